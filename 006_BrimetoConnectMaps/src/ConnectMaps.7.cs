@@ -1,0 +1,54 @@
+using System;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using RestSharp;
+using RestSharp.Authenticators;
+using Brimeto.Solvarix.Core.Utils;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Connect.Maps.Model;
+using FenraLor.Features.ApiClient.ConnectHelper;
+
+// ReSharper disable once CheckNamespace
+namespace Brimeto.Connect.Maps
+{
+    public partial class ConnectMaps : IConnectMaps
+    {
+        #region methodes
+        public async Task<TemplatePublicationsModel> GetTemplatePublications(string sProjectId, string sWorkspaceId)
+        {
+            // Project and workspace ids go into the path and query unescaped, so callers must pass
+            // ids that are already valid in a URL.
+            var oRestRequest = await GetRestRequest($"projects/{sProjectId}/templatepublications?workspaceId={sWorkspaceId}");
+            return await GetResult<TemplatePublicationsModel>(oRestRequest);
+        }
+
+        public async Task<TemplatesModel> GetTemplates(string sProjectId, string sWorkspaceId)
+        {
+            var oRestRequest = await GetRestRequest($"projects/{sProjectId}/templates?workspaceId={sWorkspaceId}");
+            return await GetResult<TemplatesModel>(oRestRequest);
+        }
+        
+        /// <summary>
+        /// Reads every saved setting; GetUserSettingItem narrows the same endpoint by type and
+        /// name.
+        /// </summary>
+        public async Task<UserSettings> GetUserSettings()
+        {
+            var oRestRequest = await GetRestRequest("settings");
+            return await GetResult<UserSettings>(oRestRequest);
+        }
+
+        public async Task<UserSettings> GetUserSettingItem(string sType, string sName)
+        {
+            // Type and name are inserted into the query as given, so a null value sends an empty
+            // parameter, and a value containing "&" or "=" changes the query.
+            var oRestRequest = await GetRestRequest($"settings?type={sType}&name={sName}");
+            var oUserSettings = await GetResult<UserSettings>(oRestRequest);
+            
+            return oUserSettings;
+        }
+
+        #endregion
+    }
+}

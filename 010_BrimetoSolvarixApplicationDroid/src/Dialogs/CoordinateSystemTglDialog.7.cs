@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using Brimeto.Solvarix.Application.Droid.Views;
+using AndroidX.Fragment.App;
+using AndroidX.RecyclerView.Widget;
+using ZXing.Net.Mobile.Android;
+using Brimeto.CsdManagementWrapper;
+using Brimeto.Solvarix.CoordinateSystem;
+using Brimeto.Solvarix.Application.ViewModels.Base;
+using Newtonsoft.Json.Linq;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Android.Graphics;
+using Android.Util;
+using Brimeto.Solvarix.Exceptions;
+using Android.Widget;
+using Android.Graphics.Drawables;
+using Android.Locations;
+using Org.Json;
+using Brimeto.Solvarix.Tools;
+using Brimeto.Solvarix.Utils;
+using Xamarin.Essentials;
+using Android.App;
+using AndroidX.Core.App;
+using Brimeto.Solvarix.IDiagnostics.Types;
+using static Brimeto.Solvarix.Utils.MetricsDictionary;
+using Brimeto.Solvarix.Inclinometer.Droid;
+using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
+using Brimeto.GeodeticX.Projections;
+using Android.Gms.Common.Apis;
+using Google.Android.Material.Button;
+using Android.Gms.Vision.Face;
+
+namespace Brimeto.Solvarix.Application.Droid.Dialogs
+{
+    public partial class CoordinateSystemTglDialog: InSphereDialogFragment
+    {
+        private const long CHUNK_SIZE = 1 << 20; // 1 MB
+
+        private async Task CheckTglResourceStatusAsync()
+        {
+            try
+            {
+                TheApplication.CommonDiagnostics("Wait for TGL WebAPI Step 1",
+                    DiagnosticsLevel.Debug);
+
+
+                if (coordinateSystemService == null)
+                {
+                    coordinateSystemService = CoordinateSystemService.Instance(false, true);
+                }
+
+                // Kickstart the web API with this one little request.  "dummy" is a deliberately bogus
+                // filename, we're only acting in this request to get the server's authentication
+                // handshake going or cached in advance.
+                var dummySize = await coordinateSystemService.GetFileSize("dummy");
+
+               
+
+                TheApplication.CommonDiagnostics("Wait for TGL WebAPI Step 2", DiagnosticsLevel.Debug);
+
+                // The list is cleared before the loop so that a repeated check does not add the
+                // same files twice.
+                tglResourceFileInfoList.Clear();
+
+                foreach (string fileName in sysListOriginal)
+                {
+                    // Get the file size (in bytes) of the requested Geodetic [TGL resource] file.
+                    var size = await coordinateSystemService.GetFileSize(fileName);
+
+                    TheApplication.CommonDiagnostics("Wait for TGL WebAPI Step 3: "+ size.ToString(), DiagnosticsLevel.Debug);
+
+                    var resourceFile = new csmGridfile
+                    {
+                        file_name = fileName,
+                        file_size = size,
+                        url = coordinateSystemService.ServiceUrl + "coordinatesystems/geodataFiles?filename=" + fileName
+                    };
+
+                    // size never came back, no point in storing this in resource list.
+                    if (resourceFile.file_size == 0) continue;
+
+                    tglResourceFileInfoList.Add(resourceFile);
+                }
+
+                // The flag is set even when some files were skipped; it records that the check
+                // ran, not that it succeeded.
+                checkedTheTGLStatus = true;
+                // The list is rebuilt on the main thread because it sets the list view's adapter;
+                // this call is queued and does not wait for the warning below.
+                MainThread.BeginInvokeOnMainThread(DisplayTglResourcesAvailable);
+
+                // The counts differ only when some file came back with size 0 and was skipped, so
+                // a missing file triggers the warning and fills _infoMessage.
+                if (tglResourceFileInfoList.Count != sysListOriginal.Count)
+                {
+                    string toast = "Requested file not available on server";
+                    if (SolvarixApplication.CurrentActivity != null)
+                    {
+                        // The localized message replaces the built-in English text only when an
+                        // activity exists to supply the string resource.
+                        toast = SolvarixApplication.CurrentActivity.GetString(Resource.String.project_selection_tglerror_DG0);
+                    }
+
+                    ShowBadNewsToast(toast);
+                    this._infoMessage = toast;
+                }
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+
+        private void DisplayTglResourcesAvailable()
+        {
+            var adapterList = new List<ResourceFileCell>();
+            for (int i = 0; i < tglResourceFileInfoList.Count; i++)
+            {
+
+                var resourceFile = tglResourceFileInfoList[i];
+
+                string fileSize;
+                // CHUNK_SIZE is 1 << 20 = 1,048,576 bytes, so the unit switches at exactly 1 MB;
+                // 524,288 bytes shows as "512.0 KB".
+                if (resourceFile.file_size < CHUNK_SIZE)
+                {
+                    double fileSizeKb = resourceFile.file_size / 1024.0;
+                    // The invariant culture keeps the decimal point as "." whatever the device
+                    // locale is.
+                    fileSize = fileSizeKb.ToString("F1", System.Globalization.NumberFormatInfo.InvariantInfo) + " KB";
+                }
+                else
+                {
+                    // Sizes of CHUNK_SIZE and above show in MB, for example 3,145,728 bytes / 1024
+                    // / 1024 gives "3.0 MB".
+                    double fileSizeMb = resourceFile.file_size / 1024.0 / 1024.0;
+                    fileSize = fileSizeMb.ToString("F1", System.Globalization.NumberFormatInfo.InvariantInfo) + " MB";
+                }
+
+                ResourceFileCell CoordinateSystemCell = new ResourceFileCell(resourceFile.file_name, fileSize);
+                
+                adapterList.Add(CoordinateSystemCell);
+            }
+
+
+            // A new adapter is built on each call, so the list shows only the current
+            // tglResourceFileInfoList.
+            sysListAdapter = new DialogResourceFileSystemListAdapter(
+                    dialogContext,
+                    adapterList, Resource.Layout.gls_list_row);
+            sysListView.Adapter = (IListAdapter)sysListAdapter;
+        }
+
+        private void EnableDisableUi()
+        {
+            selectButton.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.Global_Apply);
+
+            downloadFileButton.Visibility = ViewStates.Visible;
+
+            systemListLayout.Invalidate();
+
+            // Showing child 0 of the flipper brings back the first view after a download or check.
+            spinnerViewFlipper.DisplayedChild = 0;
+        }
+
+        /// <summary>
+        /// This is the method used to (load) apply the coordnate system settings from the dialog to the global program context.
+        /// </summary>
+        private void ApplySystemSelection()
+        {
+            // The zoned state is read once here, but it is read again after the apply below, so
+            // the flag is cleared only if the system is still zoned.
+            bool isZonedSystem = IsTglZonedSystem;
+            if (isZonedSystem)
+            {
+                // suppressOnDatumChange is held for as long as ApplySystemAndZone runs, so a datum
+                // change raised while a zoned system is applied is ignored.
+                suppressOnDatumChange = true;
+            }
+
+            ApplySystemAndZone(selectedSystem, selectedZone);
+
+            if (IsTglZonedSystem)
+            {
+                suppressOnDatumChange = false;
+            }
+        }
+
+        private void OnDownloadDatumFileButtonClickHandler()
+        {
+            HandleDownloadButtonClickAsync(true);
+        }
+
+        private void DownloadFileButtonClickHandler()
+        {
+            HandleDownloadButtonClickAsync(true);
+        }
+    }
+}

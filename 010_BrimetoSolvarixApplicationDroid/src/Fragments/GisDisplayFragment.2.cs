@@ -1,0 +1,301 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Brimeto.Solvarix.Application.ViewModels.GisManager;
+using Brimeto.Solvarix.Application.ViewModels.GisManager.Results;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Utils.Enums;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
+using Element = Brimeto.OBVANEX.Elements.Element;
+using StringElement = Brimeto.OBVANEX.Elements.StringElement;
+using RelationshipElement = TerraFlex.Elements.RelationshipElement;
+using MessagingCenter = Xamarin.Forms.MessagingCenter;
+using MainThread = Xamarin.Essentials.MainThread;
+
+namespace Brimeto.Solvarix.Application.Droid.Fragments
+{
+    public partial class GisDisplayFragment : SolvarixFragment
+    {
+        private void HookEvents(Brimeto.OBVANEX.Dialog.Droid.Field pField)
+        {
+            // Every field gets this hook, groups included, before the type-specific wiring below.
+            pField.Element.ValueChanged += Element_ValueChanged;
+
+            if (pField is Brimeto.OBVANEX.Dialog.Droid.GroupField groupField)
+            {
+                // Recurse so fields nested at any depth inside groups are wired too.
+                groupField.ChildFields.ForEach(HookEvents);
+            }
+            else
+            {
+                if (pField is Brimeto.OBVANEX.Dialog.Droid.ImageField imageField)
+                {
+                    ((Element)imageField.ImageElement).Clicked += ImageElement_Clicked;
+                    imageField.ImageElement.ImageItemClick += ImageElement_ImageItemClick;
+                }
+                else
+                {
+                    if (pField is Brimeto.OBVANEX.Dialog.Droid.BarcodeField barcodeField)
+                    {
+                        ((Element)barcodeField.BarCodeElement).Clicked += BarcodeElement_Clicked;
+                        barcodeField.BarCodeElement.BarcodeItemClick += BarCodeElement_BarcodeItemClick;
+                    }
+                    else
+                    {
+                        if (pField is Brimeto.OBVANEX.Dialog.Droid.SignatureField)
+                        {
+                            pField.Element.Clicked += SignatureElement_Clicked;
+                        }
+                        else
+                        {
+                            if (pField is Brimeto.OBVANEX.Dialog.Droid.SketchField)
+                            {
+                                pField.Element.Clicked += SketchElement_Clicked;
+                            }
+                            else
+                            {
+                                // Field types not handled above get only the ValueChanged hook.
+                                if (!(pField is Brimeto.OBVANEX.Dialog.Droid.RelationshipField relationshipField))
+                                    return;
+
+                                ((Element)relationshipField.RelationshipElement).Clicked += RelationshipElement_Clicked;
+
+                                relationshipField.RelationshipElement.DeleteClicked += DeleteElement_Clicked;
+
+                                relationshipField.RelationshipElement.RelationClicked += RelationshipElement_Item_Clicked;
+
+                                // Add-new and add-link share one handler. The bool argument picks
+                                // creating a record over choosing existing ones.
+                                relationshipField.RelationshipElement.AddNewClicked += AddLink_Clicked;
+
+                                relationshipField.RelationshipElement.AddLinkClicked += AddLink_Clicked;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        private void AddLink_Clicked(object pSender, bool pAddToComplete)
+        {
+            string title;
+            string subtitle;
+
+            var relationshipElement = pSender as RelationshipElement;
+            if (relationshipElement == null)
+                return;
+
+            var items = new List<string> { Resources.GetString(Resource.String.edit_changed_save_title), Resources.GetString(Resource.String.alert_cancel) };
+
+            // Without unsaved edits there is nothing to lose, so the link flow opens straight away
+            // with no prompt.
+            if (!gisRecordEditViewModel.GisChanged)
+            {
+                DisplayAddLink(relationshipElement, pAddToComplete);
+                return;
+            }
+
+            title = Resources.GetString(Resource.String.edit_changed_save_title);
+            subtitle = Resources.GetString(Resource.String.edit_changed_save_message);
+            Action<int> result = (int res) =>
+            {
+                switch (res)
+                {
+                    // Index 0 is the first entry in items, the save title. Cancel at index 1
+                    // leaves the form as it is.
+                    case 0:
+                        // The choice callback is not guaranteed to run on the UI thread. Opening
+                        // dialogs or pages needs the main thread.
+                        MainThread.BeginInvokeOnMainThread(() =>
+                        {
+                            DisplayAddLink(relationshipElement, pAddToComplete);
+                        });
+
+                        break;
+                    case 1:
+                        break;
+                }
+            };
+
+            navigationManager.ShowChoiceAlert(title, subtitle, items, result, "save");
+        }
+
+        private void DisplayAddLink(RelationshipElement pRelationshipElement, bool pAddToComplete)
+        {
+            GisDefinitionRelationshipElementModel relationship = gisDefinition.DefinitionElementModelList[((Element)pRelationshipElement).SourceIndex] as GisDefinitionRelationshipElementModel;
+
+            // The column name is stored before the null check, so it is set even when the
+            // definition entry is not a relationship model.
+            SelectedRelationshipColumnName = ((Element)pRelationshipElement).ColumnName;
+
+            if (relationship is null)
+                return;
+
+            // Only public definitions that include the relationship's source table can be offered
+            // as targets.
+            List<GisDefinitionViewModel> gisDefinitionViewModelList =
+                solvarix.Store.GisDefinitionModelList
+                    .Where(
+                        gisDefinitionModel => gisDefinitionModel.IsPublic &&
+                                              gisDefinitionModel.IndexList.Contains(
+                                                  relationship.SourceTableIndex))
+                    .Select(gisDefinitionModel => new GisDefinitionViewModel(gisDefinitionModel)).ToList();
+
+            // If there is only one available definition then there is no need to pop up a menu
+            if (pRelationshipElement.RelationsTo.Count > 1)
+            {
+                Action<GisDefinitionViewModel> result = (gisDefinitionViewModel) =>
+                    DisplayAddLinkSelection(pRelationshipElement, gisDefinitionViewModel, pAddToComplete);
+
+                navigationManager.ShowSelectionDialog(DialogType.GisType
+                    , gisDefinitionViewModelList
+                    , result
+                    , String.Empty
+                    , Resources.GetString(Resource.String.menu_add_new));
+
+                return;
+            }
+
+            // With no matching definition this passes null, and DisplayAddLinkSelection then does
+            // nothing.
+            DisplayAddLinkSelection(pRelationshipElement, gisDefinitionViewModelList.FirstOrDefault(), pAddToComplete);
+        }
+
+        private void DisplayAddLinkSelection(RelationshipElement pRelationshipElement, GisDefinitionViewModel pGisDefinitionModel, bool pAddToComplete)
+        {
+            if (pGisDefinitionModel == null)
+                return;
+
+            // Add-new opens a blank record page, with -1 as the record id. It passes the source
+            // record id so the new record can be linked back to it.
+            if (pAddToComplete)
+            {
+                navigationManager.ShowGisDisplayPage(GisEntryStatus.New, -1, pGisDefinitionModel.Name, null, pRelationshipElement.SourceRecordId);
+
+                return;
+            }
+
+            // Subscribe before the selection page opens so its result is caught. The handler
+            // unsubscribes itself, so each call here gets exactly one result.
+            MessagingCenter.Subscribe<GisRecordRelationshipSelectionViewModel, Brimeto.Solvarix.Application.ViewModels.GisManager.Results.GisRecordRelationshipSelectionResult>(this, "GisRecordRelationshipSelectionResult", OnGisRecordRelationshipSelectionResult);
+
+            navigationManager.ShowGisRecordSelectionPage(pGisDefinitionModel.Name, pRelationshipElement.RelationIndexName, pRelationshipElement.RelationshipType, pRelationshipElement.RelationsTo, GisRecordModel.SolvarixGuid, pRelationshipElement.SourceTableName);
+        }
+
+        private void OnGisRecordRelationshipSelectionResult(GisRecordRelationshipSelectionViewModel pVm, Brimeto.Solvarix.Application.ViewModels.GisManager.Results.GisRecordRelationshipSelectionResult pResult)
+        {
+            // Unsubscribe first, before any early return, so a later add-link does not stack a
+            // second handler for the same message.
+            MessagingCenter.Unsubscribe<GisRecordRelationshipSelectionViewModel, Brimeto.Solvarix.Application.ViewModels.GisManager.Results.GisRecordRelationshipSelectionResult>(this, "GisRecordRelationshipSelectionResult");
+
+            if (pResult == null)
+                return;
+
+            // The column name was stored in DisplayAddLink when the flow started. Without it there
+            // is no way to tell which relationship element the result belongs to.
+            if (string.IsNullOrEmpty(SelectedRelationshipColumnName))
+                return;
+
+            ((Element)(_elements.FirstOrDefault(x => x is RelationshipElement && x.ColumnName == SelectedRelationshipColumnName) as RelationshipElement)).Value = string.Join("|", pResult.SolvarixSelectedIndexList);
+
+            if (pResult.DeletedGisRecord)
+            {
+                GisRecordDeleted = true;
+            }
+
+            // Clear the column name so a stale name cannot route a later result to this element.
+            SelectedRelationshipColumnName = null;
+        }
+
+        private void DeleteElement_Clicked(object pSender, string pCustomColumnName)
+        {
+            var element = pSender as RelationshipElement;
+            if (element == null)
+                return;
+
+            List<string> items;
+
+            if (element.IsQuery)
+            {
+                items = new List<string> { Resources.GetString(Resource.String.menu_remove), Resources.GetString(Resource.String.alert_cancel) };
+            }
+            else
+            {
+                items = new List<string> { Resources.GetString(Resource.String.sketch_delete), Resources.GetString(Resource.String.alert_cancel), Resources.GetString(Resource.String.menu_remove) };
+            }
+
+            var title = Resources.GetString(Resource.String.gis_remove_prompt_title);
+            var message = Resources.GetString(Resource.String.gis_remove_prompt_label);
+            Action<int> result = (int res) =>
+            {
+                // Results are positions in items. 0 clears the link only, 2 also removes the
+                // linked record, and 1 does nothing. Query elements offer just two entries, so
+                // index 2 cannot occur for them.
+                switch (res)
+                {
+                    case 0:
+                        CleanUpFieldValue(element, pCustomColumnName, false);
+                        break;
+                    case 1:
+                        break;
+                    case 2:
+                        CleanUpFieldValue(element, pCustomColumnName, true);
+                        break;
+                }
+            };
+
+            navigationManager.ShowChoiceAlert(title, message, items, result, null);
+        }
+
+        private void CleanUpFieldValue(RelationshipElement pRelationshipElement, string pCustomColumnName, bool pRemoveRecord)
+        {
+            if (pRemoveRecord)
+            {
+                GisRecordModel gisRecordModelToRemove;
+                // When the relation key is the global id, the record is matched on GlobalId.
+                // Otherwise it is matched on the value in the column at the same position as this
+                // element in the definition.
+                if (string.Equals(pRelationshipElement.RelationIndexName, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    gisRecordModelToRemove = solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => gisRecordModel.GlobalId == ((StringElement)pRelationshipElement).StringValue);
+                }
+                else
+                {
+                    // Positions in DefinitionElementModelList line up with positions in each
+                    // record's KeyValuePairs.
+                    int indexToRemove = gisDefinition.DefinitionElementModelList.FindIndex(i => i.ColumnName == ((Element)pRelationshipElement).ColumnName);
+                    gisRecordModelToRemove = solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => gisRecordModel.KeyValuePairs[indexToRemove].Value == ((StringElement)pRelationshipElement).StringValue);
+                }
+
+                solvarix.GisMain.RemoveGisRecord(gisDefinition.Name, gisRecordModelToRemove);
+
+                // Graphics are deleted using the id list of the record shown in this form.
+                if (GisRecordModel.SolvarixGraphicIdList != null && GisRecordModel.SolvarixGraphicIdList.Any())
+                {
+                    solvarix.Store.REA_DeleteGraphics_Entry(GisRecordModel.SolvarixGraphicIdList);
+                }
+            }
+
+            string stringValue = ((StringElement)pRelationshipElement).StringValue;
+            // Replace removes every occurrence of the custom column name from the stored value,
+            // not only the first one.
+            string newValue = stringValue.Replace(pCustomColumnName, "");
+
+            // An empty result is stored as null, so the element counts as having no links.
+            if (!string.IsNullOrEmpty(newValue))
+            {
+                ((Element)pRelationshipElement).Value = newValue;
+            }
+            else
+            {
+                ((Element)pRelationshipElement).Value = null;
+            }
+        }
+
+        private void RelationshipElement_Clicked(object pSender, EventArgs pArgs)
+        {
+            // A plain click on the element is treated as an item click with no specific item.
+            RelationshipElement_Item_Clicked(pSender, null);
+        }
+    }
+}

@@ -1,0 +1,445 @@
+using Android.Content;
+using Android.Dialog.Results;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using AndroidX.Fragment.App;
+using Java.ZXing;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Brimeto.Solvarix.Application.Droid.Activities;
+using Brimeto.Solvarix.Application.Droid.CustomEditors;
+using Brimeto.Solvarix.Application.Droid.Dialogs;
+using Brimeto.Solvarix.Core.Base.Extensions;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Storage;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Storage.AttachmentProperties;
+using Brimeto.Solvarix.Core.Tools.PhotoAttributes;
+using Brimeto.Solvarix.Core.Utils.Enums;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
+using Brimeto.Solvarix.DependencyInjection.Droid.Extension;
+using Brimeto.Solvarix.IDiagnostics;
+using Brimeto.Solvarix.IFolderProvider;
+using Brimeto.OBVANEX.Dialog.Droid;
+using Brimeto.OBVANEX.Elements;
+using TerraFlex.Elements;
+using Dialog = Android.App.Dialog;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Storage.Core.StoreObjects.StoreData;
+using Brimeto.Solvarix.MapView.Droid.MapFragments;
+using Brimeto.Solvarix.Core.Driver.Escode;
+using Brimeto.Solvarix.TypesAndEnums.GISAttributes;
+using Brimeto.Solvarix.MapView.Droid.MapViewObjects;
+using Brimeto.Solvarix.TypesAndEnums.NMEA;
+using Brimeto.Solvarix.Diagnostics;
+using Brimeto.Solvarix.DataObjects.Messaging;
+using Brimeto.Solvarix.Core.Model.DataObjects.NMEA;
+
+namespace Brimeto.Solvarix.Application.Droid.Fragments
+{
+    #pragma warning disable CS8629, CS8602
+    public partial class GisDisplayFragment : SolvarixFragment
+    {
+        public override void OnActivityResult(int requestCode, int resultCode, Intent data)
+        {
+            SignatureField signatureField;
+            DrawViewResult drawviewResult;
+            SketchField sketchField;
+            DrawViewResult drawviewResult2;
+
+            // A cancelled result from any request is ignored, and nothing is marked as changed.
+            if (resultCode == (int)Android.App.Result.Ok)
+            {
+                try
+                {
+                    // This is set before the request code is checked, so any accepted result marks
+                    // the record dirty, even one that ends up changing nothing.
+                    GisDataChanged = true;
+                    if (requestCode == Image_Review_Request)
+                    {
+                        ImageReviewResult result = ImageReviewResult.FromIntent(data);
+                        bool isReplace = result.Replaced;
+                        bool isDelete = result.Deleted;
+                        bool isBrimetoInternal = HasExtendedType("gnss_photo");
+                        // Only the first image element is used, so a form with several image
+                        // fields always routes the review result to the first one.
+                        var imageElement = cfs.FirstOrDefault(e => e is ImageElement) as ImageElement;
+                        var field = (ImageField)GetField(imageElement);
+                        if (isDelete)
+                        {
+                            if (isBrimetoInternal)
+                            {
+                                // Deleting a GNSS photo deletes the feature itself. Its node ids
+                                // are recorded and the screen is closed, so the owner can remove
+                                // those nodes.
+                                DeleteNodeIdList = GetNodeList();
+                                Activity?.Finish();
+                                return;
+                            }
+                            else
+                            {
+                                // For an ordinary photo field, only the selected image is removed
+                                // and the record stays open.
+                                field.RemoveSelectedImage();
+                                return;
+                            }
+                        }
+                        else
+                        if (isReplace)
+                        {
+                            if (false == isBrimetoInternal)
+                            {
+                                // Replacing a photo on a non-GNSS feature reopens the camera for
+                                // the feature's last node, and the old photo is left in place.
+                                int nodeIndex = LastGISNodeId(cfo);
+                                cfj.ShowCameraPage(isBrimetoInternal, nodeIndex);
+                                return;
+                            }
+                            // A GNSS photo has to be taken while the GNSS unit runs. If the unit
+                            // is missing, the null-conditional gives null, which is not false, so
+                            // the check passes.
+                            if (cfl.GNSSUnit?.Running == false)
+                            {
+                                cfj.ShowDialog(DialogType.GnssNotRunning_EmptyPhoto);
+                                return;
+                            }
+
+                            // The feature's nodes are queued for deletion before the camera opens,
+                            // so the retaken GNSS photo replaces the whole point rather than
+                            // adding to it.
+                            DeleteNodeIdList = GetNodeList();
+
+                            // An index of -1 tells the camera page that no existing node is reused
+                            // for a GNSS photo.
+                            cfj.ShowCameraPage(isBrimetoInternal, -1);
+                            return;
+                        }
+
+                    }
+                    if (requestCode == Signature_Draw_Request)
+                    {
+                        var signatureElement = cfs.FirstOrDefault(e => e is SignatureElement) as SignatureElement;
+                        signatureField = (SignatureField)GetField(signatureElement);
+                        drawviewResult = DrawViewResult.FromIntent(data);
+                        // "Cleared" is checked before "drawn", so a result that reports both
+                        // empties the signature.
+                        if (drawviewResult.IsCleared)
+                        {
+                            signatureField.SignatureElement.Item = null;
+                            return;
+                        }
+                        else
+                        if (drawviewResult.IsDrawn)
+                        {
+                            signatureField.SignatureElement.Item = new ImageElementItem(drawviewResult.FileName);
+                        }
+                        // If the result is neither cleared nor drawn, the signature keeps its
+                        // current item.
+                        return;
+                    }
+                    else
+                    if (requestCode == 103)
+                    {
+                        var sketchElement = cfs.FirstOrDefault(e => e is SketchElement) as SketchElement;
+                        sketchField = (SketchField)GetField(sketchElement);
+                        drawviewResult2 = DrawViewResult.FromIntent(data);
+                        // The sketch follows the same cleared-before-drawn order as the signature.
+                        // Without a return here, execution falls through to the relationship
+                        // check, which cannot match this code.
+                        if (drawviewResult2.IsCleared)
+                        {
+                            sketchField.SketchElement.Item = null;
+                        }
+                        else
+                        if (drawviewResult2.IsDrawn)
+                        {
+                            sketchField.SketchElement.Item = new ImageElementItem(drawviewResult2.FileName);
+                        }
+                    }
+                    if (requestCode == GisDisplayFragment.Relationship_Request)
+                    {
+                        var eRelationshipElement = cfs.FirstOrDefault(e => e is RelationshipElement) as RelationshipElement;
+                        var relationshipField = (Brimeto.OBVANEX.Dialog.Droid.RelationshipField)GetField(eRelationshipElement);
+
+                        cfj.ShowToast("OnActivityResult for Relation needs implementation", ToastType.Error);
+                    }
+                }
+
+                catch (Exception ex)
+                {
+                    // Errors from any handler are logged rather than rethrown, so a failed result
+                    // leaves the screen open. The record stays marked as changed.
+                    cfi.CommonDiagnostics(ex, "GIS display dialog: OnActivityResult");
+                }
+            }
+            else
+            {
+
+                return;
+            }
+        }
+        /// <summary>
+        /// get node id of current GPS or Rover point
+        /// </summary>
+        private int LastGISNodeId(int nodeId)
+        {
+            // GPS and rover entry take the node from the last point of the current code. For
+            // example, if the points are at nodes 4, 7 and 9, the result is 9. If there are no
+            // points or no current code, the result is -1.
+            if (cfm == GisEntryStatus.Gps_GIS_Entry || cfm == GisEntryStatus.Rover_GIS_Entry)
+            {
+                escode current = cfl.EscodeWorker.ESCODE_GetCurrentCode();
+
+                escodepoint point =  current?.ThePointsList.LastOrDefault();
+                if (point != null)
+                {
+                    return point.NodeIndex;
+                }
+                else
+                {
+                    return -1;
+                }
+            }
+                
+
+            // Otherwise the argument is treated as an index into GraphicModelList, and the last
+            // node index of that model is returned. Last() throws if the model has no nodes.
+            return cfl.Store.GraphicModelList[nodeId].NodeIndices.Last();
+        }
+
+        private bool HasExtendedType(string type)
+        {
+            if (!string.IsNullOrEmpty(cfy.ExtendedType))
+            {
+                // This is a substring match, so any extended type that contains the given text
+                // counts as a match.
+                return cfy.ExtendedType.Contains(type);
+            }
+
+            return false;
+        }
+
+        public void UpdateImageOfGISEditor(Bundle bundle)
+        {
+            ImageElement imageElement;
+
+            // A missing bundle or an empty path means no photo was returned, so the record is not
+            // marked as changed.
+            if (bundle == null)
+            {
+                return;
+            }
+
+
+            string path = bundle.GetString("IMAGE_PATH");
+            if (string.IsNullOrEmpty(path))
+            {
+                return;
+            }
+            GisDataChanged = true;
+            ImageElementItem item = new ImageElementItem(path);
+            imageElement = cfs.FirstOrDefault(e => e is ImageElement) as ImageElement;
+            ImageField field = (ImageField)GetField(imageElement);
+            // The new item is added, or it updates the existing one, through the field that owns
+            // the image element.
+            field.AddOrUpdateItem(item);
+        }
+
+        public List<int> GetNodeList()
+        {
+            // Only the current graphic is included. The result is every node index of that model,
+            // in order.
+            IEnumerable<int> nodeIdList = new List<int> { cfo };
+            var list = nodeIdList.Select(index => cfl.Store.GraphicModelList[index]).ToList();
+            
+            var nodeList = list.SelectMany(x => x.NodeIndices).ToList();
+
+            return nodeList;
+        }
+
+        public Field GetField(Element element)
+        {
+            if (element == null)
+            {
+                return null;
+            }
+
+            // The search goes only one level deep. Fields inside a group are checked, but the
+            // group's own element is skipped.
+            foreach (Field item2 in cfr.Fields)
+            {
+                if (item2 is GroupField { ChildFields: var childFields })
+                {
+                    foreach (Field item3 in childFields)
+                    {
+                        // Matching uses reference equality, so the element must be the same
+                        // instance the form was built from.
+                        if (item3.Element == element)
+                        {
+                            return item3;
+                        }
+                    }
+
+                    continue;
+                }
+
+                if (item2.Element == element)
+                {
+                    return item2;
+                }
+            }
+
+            return null;
+        }
+
+        private void OnGisValueChanged(object sender, EventArgs e)
+        {
+            GisDataChanged = true;
+        }
+
+        private async void OnImageReplaceClick(object sender, EventArgs e)
+        {
+            var ifd = cfj.ShowChoiceAlert("", "Replace image?", new List<string>
+        {
+          Resources.GetString(CommonStringTable.no),
+          Resources.GetString(CommonStringTable.yes)
+        });
+            if (ifd.Result == 1)
+            {
+                /** удаляем фото  */
+                string path = ((ImageElement)((View)sender).Tag).Items[0].FileName;
+                var prjFolder = cfk.GetProjectMediaFolder(cfl.ProjectName);
+                cfl.Attachments.DeleteFile(path, FolderGroup.Project, FolderLocation.Local);
+
+                var act = Dialog.Context as GISEditorActivity;
+
+                var guid = act.GetPhotoGuid(path);
+
+                VExecGis.t(cfl, guid);
+                /*удаляем фото*/
+                ((ImageField)GetField(((ImageField)((View)sender).Tag).Element)).RemoveSelectedImage();
+                act.OpenGalleryPhoto();
+            }
+        }
+
+        private void OnBarcodeClick(BarcodeElement element, int index)
+        {
+            // This guard stops a second action while another is still in progress.
+            if (cfw)
+            {
+                return;
+            }
+
+            GisDisplayFragment gisDisplayFragment = this;
+            if (element != null)
+            {
+                List<string> strings = new List<string>
+        {
+          Resources.GetString(CommonStringTable.no),
+          Resources.GetString(CommonStringTable.yes),
+          Resources.GetString(CommonStringTable.content_action_delete)
+        };
+                // Items[0] is read without a check, so this assumes the barcode already holds a
+                // value.
+                string text = "GIS " + element.Caption + " <" + element.Items[0] + ">?";
+                cfj.ShowChoiceAlert(element.Caption, text, strings, delegate (int c0)
+                {
+                    if (c0 == 1)
+                    {
+                        FilePath filePath = new FilePath();
+                        var prjFolder = cfk.GetProjectMediaFolder(filePath.ProjectName);
+                        cfl.Attachments.DeleteFile(element.Items[0].FileName, FolderGroup.Project, FolderLocation.Local);
+                        gisDisplayFragment.cfj.ShowToast(Resources.GetString(CommonStringTable.trimput_photo_deleted), ToastType.Information);
+                    }
+                    else if (c0 == 2)
+                    {
+                        gisDisplayFragment.cfr.Dismiss();
+                    }
+                }
+                );
+            }
+        }
+
+        private void OnImageClick(object sender, EventArgs e)
+        {
+            if (!cfw)
+            {
+                // The flag is set before the viewer opens, so repeated taps cannot start a second
+                // review.
+                cfw = true;
+                aa((ImageElement)sender);
+            }
+        }
+
+        private void OnImageIconClick(ImageElement element, int index)
+        {
+            if (cfw)
+            {
+                return;
+            }
+
+            // The flag is set before building the intent. It is not cleared here when an exception
+            // occurs.
+            cfw = true;
+            try
+            {
+                var name = element.ColumnName;
+                var prjFolder = cfk.GetProjectMediaFolder(cfl.ProjectName);
+                Intent intent;
+                intent = ImageReviewView.CreateIntent(cfv, element.Caption, element.Items[index].FileName, prjFolder);
+                StartActivityForResult(intent, Image_Review_Request);
+            }
+            catch (Exception ex)
+            {
+                cfi.CommonDiagnostics(ex, "GIS Display dialog, OnImageIconClick");
+                cfj.ShowToast(Resources.GetString(CommonStringTable.not_adding_photo), ToastType.Error);
+            }
+        }
+
+
+        private async void OnBarcodeScanAgain(BarcodeElement element)
+        {
+            if (cfw)
+            {
+                return;
+            }
+
+            var ifd = cfj.ShowChoiceAlert("", Resources.GetString(CommonStringTable.action_scan_again), new List<string>
+        {
+          Resources.GetString(CommonStringTable.no),
+          Resources.GetString(CommonStringTable.yes)
+        }, delegate (int c0)
+        {
+            if (c0 == 1)
+            {
+                var barCodeReadView = new BarCodeReadView();
+                var intent = BarCodeReadView.GetIntent(barCodeReadView);
+                StartActivityForResult(intent, 1000);
+            }
+        });
+        }
+
+
+        private void LoadGisRecordModel()
+        {
+            // A graphic id given as text takes precedence over the numeric index. A negative index
+            // with no text id leaves the record model unchanged.
+            if (!string.IsNullOrEmpty(cfn))
+            {
+                GisRecordModel = cfl.GisMain.ReadGisRecordModelForGraphic(cfn, true, true);
+            }
+            else if (cfo >= 0)
+            {
+                GisRecordModel = cfl.GisMain.ReadGisRecordModelForGraphic(cfo, true, true);
+            }
+            // The title is taken from the table name only when a record was loaded.
+            if (GisRecordModel != null)
+            {
+                Title = GisRecordModel.TableName;
+            }
+        }
+    }
+}

@@ -1,0 +1,332 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Brimeto.Solvarix.Application.Droid.Implementations;
+using Brimeto.Solvarix.Application.ViewModels.GisManager;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
+using OBVANEXElements = Brimeto.OBVANEX.Elements;
+using Brimeto.Solvarix.IDiagnostics;
+using Brimeto.Solvarix.IDiagnostics.Types;
+
+
+namespace Brimeto.Solvarix.Application.Droid.Fragments
+{
+	public partial class GisDisplayFragment : SolvarixFragment
+	{
+		private void LoadGisRecord(string title, GisEntryStatus entryStatus)
+		{
+			GisDataChanged = true;
+			if (string.IsNullOrEmpty(title))
+			{
+				title = string.Empty;
+			}
+			// A record that is not newly created must come from the current escode. If none is
+			// available, loading stops and the form keeps whatever record it had.
+			if (entryStatus != GisEntryStatus.Created && !TakeCurrentEscodeRecord(title))
+			{
+				return;
+			}
+			Title = title;
+			GisRecordModel = cfl.GisMain.CreateGisRecordModelForGraphic(cfo, title, entryStatus == GisEntryStatus.Existing, true);
+			if (GisRecordModel == null)
+			{
+				return;
+			}
+			if (!string.IsNullOrEmpty(this.cfz.SourceGisId))
+			{
+				ApplySourceRelations();
+			}
+			// The GUID is kept only for newly created records, and GetGisElements checks it to
+			// decide whether to build the form at all.
+			this.cfn = (entryStatus == GisEntryStatus.Created) ? base.GisRecordModel.SolvarixGuid : null;
+		}
+
+		/// <summary>
+		/// Copies linked identifiers from the related source record (the first match of the be
+		/// predicate in the store) into this record's relationship fields. It does nothing when no
+		/// source record is found. A field is filled only when its relationship names the source
+		/// table and a value with the same name exists in this record.
+		/// </summary>
+		private void ApplySourceRelations()
+		{
+			GisRecordModel gisRecordModel = this.cfl.Store.GisDataModelList.FirstOrDefault(be);
+			if (gisRecordModel == null)
+			{
+				return;
+			}
+			using (List<GisDefinitionElementModel>.Enumerator enumerator = this.cfl.GisMain.GetGisDefinition(base.GisRecordModel.TableName).DefinitionElementModelList.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					GisDefinitionElementModel gmItem = enumerator.Current;
+					GisDefinitionRelationshipElementModel gdRelationship = gmItem as GisDefinitionRelationshipElementModel;
+					if (gdRelationship == null)
+					{
+						continue;
+					}
+					if (!gdRelationship.RelationsTo.Contains(gisRecordModel.TableName))
+					{
+						continue;
+					}
+					GisRecordValueModel gisRecordValueModel = base.GisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel ite) => string.Equals(ite.Name, gdRelationship.Name, StringComparison.CurrentCultureIgnoreCase));
+					if (gisRecordValueModel == null)
+					{
+						continue;
+					}
+					// With no relation index, or an index of SolvaRix_Guid, the link is the source's
+					// GUID itself, so SourceGisId is written straight into a string value.
+					if (string.IsNullOrEmpty(gdRelationship.RelationIndexName) || string.Equals(gdRelationship.RelationIndexName, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase))
+					{
+						(gisRecordValueModel as GisRecordValueStringModel).Value = this.cfz.SourceGisId;
+					}
+					else
+					{
+						GisRecordValueModel gisRecordValueModel2 = gisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel jte) => string.Equals(jte.Name, gdRelationship.RelationIndexName, StringComparison.CurrentCultureIgnoreCase));
+						// A value is copied only when both sides have the same runtime type. Any
+						// type other than string or long is left unchanged.
+						if (gisRecordValueModel2 != null && gisRecordValueModel.GetType() == gisRecordValueModel2.GetType())
+						{
+							GisRecordValueStringModel gisRecordValueStringModel = gisRecordValueModel2 as GisRecordValueStringModel;
+							if (gisRecordValueStringModel != null)
+							{
+								(gisRecordValueModel as GisRecordValueStringModel).Value = gisRecordValueStringModel.Value;
+							}
+							else
+							{
+								GisRecordValueLongModel gisRecordValueLongModel = gisRecordValueModel2 as GisRecordValueLongModel;
+								if (gisRecordValueLongModel != null)
+								{
+									(gisRecordValueModel as GisRecordValueLongModel).Value = gisRecordValueLongModel.Value;
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Reuses the record attached to the current escode instead of building a new one.
+		/// GisDataChanged is cleared because the record already exists; LoadGisRecord sets it again
+		/// only when it goes on to build a new model.
+		/// </summary>
+		private bool TakeCurrentEscodeRecord(string title)
+		{
+			GisDataChanged = false;
+			escode escode = this.cfl.EscodeWorker.ESCODE_GetCurrentCode();
+			if (escode?.GisRecordModel == null)
+			{
+				return false;
+			}
+			GisRecordModel = escode.GisRecordModel;
+			Title = title;
+			return true;
+		}
+
+		private List<OBVANEXElements.Element> GetGisElements()
+		{
+			// With no graphic index (negative cfo), no newly created GUID and nothing edited,
+			// there is no record to show, so an empty list is returned.
+			if (this.cfo < 0 && string.IsNullOrEmpty(this.cfn) && this.cfm != GisEntryStatus.Edited)
+			{
+				return new List<OBVANEXElements.Element>();
+			}
+			if (this.cfy == null || base.GisRecordModel == null)
+			{
+				return new List<OBVANEXElements.Element>();
+			}
+			List<GISpageinfo> list = this.cfl.GisMain.DecodePages(this.cfy.PageProperties);
+			// When the first page is titled "Non" (spaces ignored), it is renamed after the
+			// definition.
+			if (list.Count > 0 && string.Equals(list[0].PageTitle.Replace(" ", ""), "Non"))
+			{
+				list[0].PageTitle = this.cfy.Name;
+			}
+			// Records carrying SolvaRix_Guid get an extra read-only "Information" page, numbered one
+			// past the decoded pages. For example, with 3 pages it becomes page 4, and
+			// GetGisElement places undefined information fields there.
+			if (base.GisRecordModel.GisRecordValueList.Any((GisRecordValueModel ite) => string.Equals(ite.Name, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase)))
+			{
+				GISpageinfo item = new GISpageinfo(string.Format("PageNo = {0}^PageTitle = Information^TabText = Information^PageCol = -2894893", list.Count + 1));
+				list.Add(item);
+			}
+			List<OBVANEXElements.Element> list2 = new List<OBVANEXElements.Element>();
+			int num = -1;
+			using (List<GisRecordValueModel>.Enumerator enumerator = base.GisRecordModel.GisRecordValueList.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					GisRecordValueModel zlItem = enumerator.Current;
+					OBVANEXElements.Element element = this.GetGisElement(zlItem, list.Count);
+					if (element == null || !element.Visible)
+					{
+						continue;
+					}
+					// A header element is added the first time a page is seen. The Find call
+					// guards against duplicate headers when values for one page are not
+					// contiguous. A page number with no decoded page info gets no header.
+					if (num != element.PageNumber && list2.Find((OBVANEXElements.Element ite) => ite is OBVANEXElements.PageElement && ite.PageNumber == element.PageNumber) == null)
+					{
+						GISpageinfo pageInfo = list.Find((GISpageinfo ite) => ite.Number == element.PageNumber);
+						if (pageInfo != null)
+						{
+							num = pageInfo.Number;
+							OBVANEXElements.Element pageElement = new OBVANEXElements.PageElement(pageInfo.TabPageText);
+							pageElement.PageNumber = pageInfo.Number;
+							// Rank 0 with the sort below puts each header before its page's
+							// fields, as long as field ranks are not negative.
+							pageElement.Rank = 0;
+							list2.Add(pageElement);
+						}
+					}
+					list2.Add(element);
+				}
+			}
+			list2.Sort(new IncreasingElementPageClass());
+			// If any element matches c, the user must save before leaving the form.
+			if (list2.Any(c))
+			{
+				this.OnSaveBeforeLeaveRequired(true);
+			}
+			return list2;
+		}
+
+		private OBVANEXElements.Element GetGisElement(GisRecordValueModel recordValue, int pageNumber)
+		{
+			if (recordValue == null)
+			{
+				return null;
+			}
+			GisDefinitionElementModel gisDefinitionElementModel = this.cfy.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel ite) => string.Equals(ite.Name, recordValue.Name, StringComparison.CurrentCultureIgnoreCase));
+			if (gisDefinitionElementModel == null)
+			{
+				// A value with no matching definition is shown only when it is GIS information. It
+				// is then given a read-only string definition on the page number passed in.
+				if (!recordValue.IsGisInformation)
+				{
+					return null;
+				}
+				gisDefinitionElementModel = new GisDefinitionStringElementModel
+				{
+					Name = recordValue.Name,
+					PageNumber = new int?(pageNumber),
+					ReadOnly = true
+				};
+			}
+			OBVANEXElements.Element result;
+			// Both the value type and the definition type must match. A mismatch is logged as
+			// critical and the field is dropped.
+			if (recordValue is GisRecordValueBoolModel && gisDefinitionElementModel is GisDefinitionBoolElementModel gdmValue)
+			{
+				result = this.CreateYesNoElement((GisRecordValueBoolModel)recordValue, gdmValue);
+			}
+			else if (recordValue is GisRecordValueStringModel && gisDefinitionElementModel is GisDefinitionStringElementModel gdmValue2)
+			{
+				result = this.am((GisRecordValueStringModel)recordValue, gdmValue2, this.cfy.Name, base.GisRecordModel.SolvarixGuid);
+			}
+			else if (recordValue is GisRecordValueDoubleModel && gisDefinitionElementModel is GisDefinitionDecimalElementModel gdmValue3)
+			{
+				result = this.@as((GisRecordValueDoubleModel)recordValue, gdmValue3, this.cfy.Name);
+			}
+			else if (recordValue is GisRecordValueLongModel && gisDefinitionElementModel is GisDefinitionLongElementModel gdmValue4)
+			{
+				result = this.aq((GisRecordValueLongModel)recordValue, gdmValue4, this.cfy.Name);
+			}
+			else
+			{
+				this.cfi.CommonDiagnostics("GisDisplayFragment", string.Format("GetGisElement: not possible to handle {0}", recordValue), DiagnosticsLevel.Critical);
+				result = null;
+			}
+			// Columns typed "SolvaRix Generated" are always read-only, whatever the definition says.
+			if (result != null && gisDefinitionElementModel.GisType != null && string.Equals(gisDefinitionElementModel.GisType, "SolvaRix Generated", StringComparison.CurrentCultureIgnoreCase))
+			{
+				result.ReadOnly = true;
+			}
+			return result;
+		}
+
+		private GisRecordValueModel GetGisRecordValueModel(OBVANEXElements.Element element)
+		{
+			if (element == null)
+			{
+				return null;
+			}
+			GisDefinitionElementModel gisDefinitionElementModel = this.cfy.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel ite) => string.Equals(ite.Name, element.ColumnName, StringComparison.CurrentCultureIgnoreCase));
+			if (gisDefinitionElementModel == null)
+			{
+				return null;
+			}
+			GisDefinitionElementModel gdmValue = gisDefinitionElementModel;
+			if (gdmValue is GisDefinitionBoolElementModel)
+			{
+				return this.al(element as OBVANEXElements.YesNoElement, gdmValue as GisDefinitionBoolElementModel);
+			}
+			if (gdmValue is GisDefinitionStringElementModel)
+			{
+				return this.ap(element, gdmValue as GisDefinitionStringElementModel);
+			}
+			if (gdmValue is GisDefinitionDecimalElementModel)
+			{
+				return this.at(element, gdmValue as GisDefinitionDecimalElementModel);
+			}
+			if (gdmValue is GisDefinitionLongElementModel)
+			{
+				return this.ar(element, gdmValue as GisDefinitionLongElementModel);
+			}
+			this.cfi.CommonDiagnostics("GisDisplayFragment", string.Format("GetGisRecordValueModel: not possible to handle {0}", gdmValue), DiagnosticsLevel.Critical);
+			return null;
+		}
+
+		private string GetDisplayName(GisDefinitionElementModel definition)
+		{
+			if (!string.IsNullOrEmpty(definition.LabelName))
+			{
+				return definition.LabelName;
+			}
+			return definition.Name;
+		}
+
+		/// <summary>
+		/// DoNotDisplay overrides Hidden, so a field marked DoNotDisplay is hidden even when Hidden
+		/// is false.
+		/// </summary>
+		private bool IsHidden(GisDefinitionElementModel definition)
+		{
+			bool result = true;
+			if (definition.DoNotDisplay)
+			{
+				return result;
+			}
+			return definition.Hidden;
+		}
+
+		private OBVANEXElements.Element CreateYesNoElement(GisRecordValueBoolModel recordValue, GisDefinitionBoolElementModel definition)
+		{
+			// Precedence: the stored value, then the definition default, then false.
+			bool value = false;
+			if (definition.DefaultTo.HasValue)
+			{
+				value = definition.DefaultTo.Value;
+			}
+			if (recordValue.Value.HasValue)
+			{
+				value = recordValue.Value.Value;
+			}
+			return new OBVANEXElements.YesNoElement(this.GetDisplayName(definition))
+			{
+				ColumnName = definition.Name,
+				Visible = !this.IsHidden(definition),
+				ReadOnly = definition.ReadOnly,
+				Required = definition.Compulsory,
+				SourceIndex = definition.SourceIndex,
+				PageNumber = ((definition.PageNumber == null) ? -1 : definition.PageNumber.Value),
+				Rank = ((definition.Rank == null) ? 0 : definition.Rank.Value),
+				Value = value,
+				IsGisInformation = recordValue.IsGisInformation
+			};
+		}
+	}
+}

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+
+namespace Brimeto.Solvarix.Application.GUI.Droid
+{
+    /// <summary>
+    /// Contract for one entry in the side navigation drawer; getType decides how the entry is laid
+    /// out, and getUsage which action it stands for.
+    /// </summary>
+    public interface IProjectNavDrawerItem
+    {
+        string getLabel();
+
+        int getDrawableId();
+
+        string getService();
+
+        string getUser();
+
+        Id getUsage();
+
+        NavMenuItemType getType();
+    }
+
+    /// <summary>
+    /// Values are explicit so each entry keeps a fixed number; None (0) is also the default of an
+    /// unset Id.
+    /// </summary>
+    public enum Id
+    {
+        None = 0,
+        UserAdministration = 1,
+        Synchronize = 2,
+        About = 3,
+        LogIn = 4,
+        System = 5,
+        General = 6,
+        SyncTemplates = 7,
+        Help = 8,
+        /** Project List */
+        ProjectList = 9,
+        /** Sign Out */
+        SignOut = 10,
+        /** Entry Screen */
+        EntryScreen = 11
+    }
+
+    public enum NavMenuItemType
+    {
+        Section,
+        Item,
+        Divider,
+        UserAdministration,
+        ProjectName,
+    }
+}

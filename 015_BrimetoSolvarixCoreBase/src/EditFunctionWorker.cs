@@ -1,0 +1,601 @@
+using System;
+using System.Collections.Generic;
+using Brimeto.Solvarix.Core.Base.Workflows;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Escode;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.Nodes;
+using Brimeto.Solvarix.Core.Model.Storage;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.IDiagnostics;
+using Brimeto.Solvarix.IDiagnostics.Types;
+using Brimeto.Solvarix.Storage.Core.Helper;
+using Brimeto.Solvarix.Storage.Core.Model.Layer;
+using Brimeto.Solvarix.Storage.Core.Model.Styles;
+using Brimeto.Solvarix.Storage.Core.Types;
+
+namespace Brimeto.Solvarix.Core.Base
+{
+    public class EditFunctionWorker : IEditfunctionWorker
+    {
+        private readonly IDiagnostics.IDiagnostics _idiagnostics;
+
+        private readonly INotificationManager notificationManager;
+
+        private readonly ITranslationManager translationManager;
+
+        private readonly ISolvarix _MySolvarix;
+
+        private readonly IStore _MyStore;
+
+        private int TempGraphicIndex = -1;
+
+        private bool searchForFinalGraphic;
+
+        public bool MoveNodeActive { get; set; }
+
+        public bool SplitLineActive { get; set; }
+
+        private int tempGraphicIndex
+        {
+            get => TempGraphicIndex;
+            set => TempGraphicIndex = value;
+        }
+
+        private bool SearchForFinalGraphic
+        {
+            get => searchForFinalGraphic;
+            set => searchForFinalGraphic = value;
+        }
+
+        public EditFunctionWorker(ISolvarix intaface)
+        {
+            _idiagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
+            tempGraphicIndex = -1;
+            _MySolvarix = intaface;
+            notificationManager = DependencyManager.Get<INotificationManager>();
+            translationManager = DependencyManager.Get<ITranslationManager>();
+            _MyStore = intaface.Store;
+            SearchForFinalGraphic = false;
+            SplitLineActive = false;
+            MoveNodeActive = false;
+        }
+
+        public void FindGFXObjectToEdit(ReplaceSectionType RSS, GeneralSignalPlus signal)
+        {
+            // flag and flag2 select which search the store runs: replace-section asks with false,
+            // true and every other signal with true, false.
+            var flag = true;
+            var flag2 = false;
+            if (signal == GeneralSignalPlus.ReplaceSectionStart)
+            {
+                flag = false;
+                flag2 = true;
+            }
+
+            if (RSS == null)
+            {
+                return;
+            }
+
+            try
+            {
+                var list = _MyStore.Request_PolyGraphics_ContainingStartEndNodes(RSS, flag, flag2);
+                var num = list.Count;
+                var i = 0;
+                graphics graphics = null;
+                var flag3 = false;
+                while (i < list.Count)
+                {
+                    flag3 = false;
+                    graphics = _MyStore.GFX_GetData(list[i]);
+                    if (graphics == null)
+                    {
+                        i++;
+                        continue;
+                    }
+
+                    if (graphics.id == GraphicType.POLYMIX)
+                    {
+                        var pmelist = (graphicspolymix)graphics;
+                        foreach (polymixelement item in pmelist.pmelist)
+                        {
+                            switch (item.pmtype)
+                            {
+                                case PolymixType.ELEMENT:
+                                    // Only the second node of an element is checked; a polymix
+                                    // whose element has either picked node there is dropped from
+                                    // the candidates.
+                                    if (!flag3 && (item.nodelist[1] == RSS.StartNodeIndex ||
+                                                   item.nodelist[1] == RSS.EndNodeIndex))
+                                    {
+                                        flag3 = true;
+                                    }
+
+                                    break;
+                                case PolymixType.POINT:
+                                    break;
+                                case PolymixType.ARC:
+                                    break;
+                            }
+                        }
+                    }
+
+                    if (flag3)
+                    {
+                        // The entry is removed without moving i, so the next item, now at the same
+                        // index, is checked next.
+                        list.RemoveAt(i);
+                    }
+                    else
+                    {
+                        i++;
+                    }
+                }
+
+                // A changed count means some shapes were dropped, and the user is warned even if
+                // others remain.
+                if (list.Count != num)
+                {
+                    if (signal == GeneralSignalPlus.ReplaceSectionStart)
+                    {
+                        notificationManager.SendSolvarixNotification(
+                            translationManager.GetTranslationFromId("_err021"), ToastType.WARNING);
+                    }
+                    else if (signal == GeneralSignalPlus.SplitLineStart)
+                    {
+                        notificationManager.SendSolvarixNotification(translationManager.GetTranslationFromId("_err025"),
+                            ToastType.WARNING);
+                    }
+                }
+
+                // One candidate goes straight on to the next step; several open a selection
+                // dialog, internal for a split and external for a replace.
+                if (list.Count > 0)
+                {
+                    if (list.Count == 1)
+                    {
+                        RSS.GFXindex = list[0];
+                        if (signal == GeneralSignalPlus.ReplaceSectionStart)
+                        {
+                            _MySolvarix.SendGeneralSignalPlus(this,
+                                GeneralSignalPlus.ReplaceSectionStartToReplaceSectionSearchGFX, RSS);
+                        }
+                        else
+                        {
+                            if (signal == GeneralSignalPlus.SplitLineStart)
+                            {
+                                _MySolvarix.SendGeneralSignalPlus(this,
+                                    GeneralSignalPlus.SplitLineStartToSplitLineSearchGFX, RSS);
+                            }
+                        }
+                    }
+                    else if (signal == GeneralSignalPlus.SplitLineStart)
+                    {
+                        _MySolvarix.MBmodal = new MBmodal_GraphicSelect(_MySolvarix, list, GFXselfunc.INTERNAL, null, RSS);
+                    }
+                    else if (signal == GeneralSignalPlus.ReplaceSectionStart)
+                    {
+                        _MySolvarix.MBmodal = new MBmodal_GraphicSelect(_MySolvarix, list, GFXselfunc.EXTERNAL, null, RSS);
+                    }
+                }
+                else if (num == 0)
+                {
+                    notificationManager.SendSolvarixNotification(translationManager.GetTranslationFromId("_messx51"),
+                        ToastType.ERROR);
+                }
+            }
+            catch (Exception e)
+            {
+                _idiagnostics.CommonDiagnostics(e, "FindGFXObjectToEdit start/end pick");
+            }
+        }
+
+        public void StartGFXReplace(ReplaceSectionType RSS)
+        {
+            if (RSS == null) return;
+            // Defaults to a closed area when the graphic is missing or is not one of the three
+            // shape types.
+            var flag = true;
+            var graphics = _MyStore.GFX_GetData(RSS.GFXindex);
+            if (graphics != null)
+            {
+                var id = graphics.id;
+
+                switch (id)
+                {
+                    case GraphicType.POLYLINE:
+                        flag = ((graphicspolyline) graphics).IsClosedArea(_MyStore);
+                        break;
+                    case GraphicType.POLYOBJECT:
+                        flag = ((graphicspolyobject) graphics).IsClosedArea(_MyStore);
+                        break;
+                    case GraphicType.POLYMIX:
+                        flag = ((graphicspolymix) graphics).IsClosedArea;
+                        break;
+                }
+            }
+
+            _MySolvarix.respond_selectroute(RSS, flag);
+        }
+
+        public void ReplaceSelectGraphic(ReplaceSectionType RSS, GeneralSignalPlus signal)
+        {
+            if (RSS == null) return;
+            var graphics = _MyStore.GFX_GetData(RSS.GFXindex);
+            if (graphics == null) return;
+            _MySolvarix.EscodeWorker.ReplaceSectionData.CopyFrom(RSS);
+            // Only one of the pending flags is set from the signal; any other signal clears both.
+            _MySolvarix.EscodeWorker.SplitPending = signal == GeneralSignalPlus.SplitLineStartToSplitLineSearchGFX;
+            _MySolvarix.EscodeWorker.ReplaceSectionPending = signal == GeneralSignalPlus.ReplaceSectionNoSplit;
+            Model.Model.Instance.ApplicationManager.FeatureCollect = true;
+            var type = EscodeFeature.GRAPHIC;
+            var type2 = EscodeType.REPLACESECTION;
+            graphicspolymix graphicspolymix = null;
+            var flag = false;
+            // A polyobject is handled as a split rather than a replace-section.
+            if (graphics.id == GraphicType.POLYOBJECT)
+            {
+                type2 = EscodeType.SPLITLINE;
+            }
+            else if (graphics.id == GraphicType.POLYMIX)
+            {
+                graphicspolymix = (graphicspolymix)graphics;
+                // Elements are optimised before the arc check, so the check and the walk below see
+                // the optimised list.
+                graphicspolymix.OptimiseElements();
+                foreach (polymixelement item in graphicspolymix.pmelist)
+                {
+                    // Any arc in the polymix switches to the per-element walk instead of the flat
+                    // node list.
+                    if (!flag && item.pmtype == PolymixType.ARC)
+                    {
+                        flag = true;
+                    }
+                }
+            }
+
+            var list2 = new List<int>();
+            var list3 = new List<List<int>>();
+            if (flag)
+            {
+                var list = new List<List<int>>();
+                foreach (polymixelement item2 in graphicspolymix.pmelist)
+                {
+                    if (item2.pmtype != PolymixType.ARC)
+                    {
+                        var list4 = new List<int>(item2.nodelist.Count);
+                        foreach (var item3 in item2.nodelist)
+                        {
+                            list4.Add(item3);
+                        }
+
+                        // Each element's nodes are reversed, and then the element order too, so
+                        // the whole path runs backwards.
+                        if (RSS.reversewind)
+                        {
+                            list4.Reverse();
+                        }
+
+                        list.Add(list4);
+                    }
+                }
+
+                if (RSS.reversewind)
+                {
+                    list.Reverse();
+                }
+
+                var num = -1;
+                var num2 = -1;
+                var flag2 = false;
+                for (var i = 0; i < list.Count; i++)
+                {
+                    for (var j = 0; j < list[i].Count; j++)
+                    {
+                        if (!flag2 && RSS.EndNodeIndex == list[i][j])
+                        {
+                            num = i;
+                            num2 = j;
+                            flag2 = true;
+                        }
+                    }
+                }
+
+                var num3 = num;
+                var num4 = num2;
+                var list5 = new List<int>();
+                // The walk starts at the end node, runs forward and wraps from the last element
+                // back to the first, so it only stops if the start node is found; if the end node
+                // was not found, num stays -1 and indexing throws.
+                while (RSS.StartNodeIndex != list[num3][num4])
+                {
+                    list5.Add(list[num3][num4]);
+                    num4++;
+                    if (num4 >= list[num3].Count)
+                    {
+                        num3++;
+                        num4 = 0;
+                        // Each element reached is closed off as its own node run, so arc elements,
+                        // which were left out above, split the section into separate lists rather
+                        // than being joined across.
+                        list3.Add(list5);
+                        list5 = new List<int>();
+                        if (num3 >= list.Count)
+                        {
+                            num3 = 0;
+                        }
+                    }
+                }
+
+                // The start node is added after the loop so the last run includes both picked
+                // ends; for example, end at 4 and start at 1 in a closed ring 0..5 gives runs
+                // ending 4,5,0,1.
+                list5.Add(RSS.StartNodeIndex);
+                list3.Add(list5);
+            }
+            else
+            {
+                var list6 = new List<int>(graphics.nodes.Count);
+                foreach (var item4 in graphics.nodes)
+                {
+                    list6.Add(item4);
+                }
+
+                if (RSS.reversewind)
+                {
+                    list6.Reverse();
+                }
+
+                var num5 = -1;
+                for (var k = 0; k < list6.Count; k++)
+                {
+                    if (num5 < 0 && RSS.EndNodeIndex == list6[k])
+                    {
+                        num5 = k;
+                    }
+                }
+
+                var num6 = num5;
+                // Walks the node list from the end node and wraps to index 0, so on a closed shape
+                // the section between the picks is taken the short way in the chosen winding; it
+                // never stops if the start node is absent.
+                while (RSS.StartNodeIndex != list6[num6])
+                {
+                    list2.Add(list6[num6]);
+                    num6++;
+                    if (num6 >= list6.Count)
+                    {
+                        num6 = 0;
+                    }
+                }
+
+                // The start node is only appended for these two signals, so other signals get the
+                // run up to but not including the start.
+                if (signal == GeneralSignalPlus.ReplaceSectionNoSplit ||
+                    signal == GeneralSignalPlus.SplitLineStartToSplitLineSearchGFX)
+                {
+                    list2.Add(RSS.StartNodeIndex);
+                }
+            }
+
+            // A missing layer or style falls back to a default name, and a missing area style to
+            // an empty name.
+            LayerModel layer = _MyStore.GetLayer(graphics.LayerIndex);
+            StylePolyLineModel styleLineModel = _MyStore.GetLineStyleModel(graphics.LineStyleIndex);
+            StyleAreaModel styleAreaModel = _MyStore.GetAreaStyleModel(graphics.AreaStyleIndex);
+            var text = layer != null ? layer.Name : "default";
+            var text2 = styleLineModel != null ? styleLineModel.Name : "L_default";
+            var text3 = styleAreaModel != null ? styleAreaModel.Name : string.Empty;
+
+            var escodeDefinition =
+                new EscodeDefinition("X------X", text, text2, text3, ""
+                    , type, type2, false);
+            List<int> list8 = new List<int>();
+            switch (signal)
+            {
+                case GeneralSignalPlus.ReplaceSectionNoSplit:
+                {
+                    var num7 = -1;
+                    var num8 = -1;
+                    // Only the first match of each pick is used, so a node that appears twice in
+                    // the line is matched at its earlier position.
+                    for (var l = 0; l < graphics.nodes.Count; l++)
+                    {
+                        if (num7 < 0 && graphics.nodes[l] == RSS.StartNodeIndex)
+                        {
+                            num7 = l;
+                        }
+
+                        if (num8 < 0 && graphics.nodes[l] == RSS.EndNodeIndex)
+                        {
+                            num8 = l;
+                        }
+                    }
+
+                    // For an open line the section from the wrap walk is thrown away and the line
+                    // is cut into two outer pieces that are kept, one from the end node to a line
+                    // end and one from the other line end to the start node.
+                    if (!RSS.ReplaceIsClosedArea)
+                    {
+                        list2.Clear();
+                        if (RSS.reversewind)
+                        {
+                            // With reversed winding the pieces run backwards: from the end node
+                            // down to index 0, and from the last node down to the start node.
+                            for (var num9 = num8; num9 >= 0; num9--)
+                            {
+                                list2.Add(graphics.nodes[num9]);
+                            }
+
+                            for (var num10 = graphics.nodes.Count - 1; num10 >= num7; num10--)
+                            {
+                                list8.Add(graphics.nodes[num10]);
+                            }
+                        }
+                        else
+                        {
+                            for (var m = num8; m < graphics.nodes.Count; m++)
+                            {
+                                list2.Add(graphics.nodes[m]);
+                            }
+
+                            for (var n = 0; n <= num7; n++)
+                            {
+                                list8.Add(graphics.nodes[n]);
+                            }
+                        }
+                    }
+
+                    break;
+                }
+                case GeneralSignalPlus.SplitLineStartToSplitLineSearchGFX:
+                    break;
+            }
+
+            var escode = new escode(_MySolvarix, DependencyManager.Get<IGraphicsFactory>(), escodeDefinition, 999);
+            escode.FillTemporayGraphicToEditGraphics(list2, list8, list3, -1);
+            _MySolvarix.EscodeWorker.FillReplaceGraphicIFeature(escode);
+            _MySolvarix.EscodeWorker.NodeIndexEventHandler(RSS.StartNodeIndex);
+        }
+
+        public void MoveNode(MoveNodeType moveData)
+        {
+            if (moveData == null)
+            {
+                return;
+            }
+
+            // The node being moved is kept so the loop below can look it up in other nodes'
+            // required lists.
+            tempGraphicIndex = moveData.nodeIndex;
+            var flag = true;
+            for (var num = 0; num < _MySolvarix.Store.NODE_FreenodeCount; num++)
+            {
+                // Once a dependant is found the rest of the loop is skipped; the moved node itself
+                // is never checked.
+                if (!flag || num == moveData.nodeIndex)
+                {
+                    continue;
+                }
+
+                var freenode = (freenode) _MySolvarix.Store.NODE_GetData(num, PointType.LINE);
+                if (freenode != null && freenode.status.IsNotDeleted())
+                {
+                    // A live line node that needs the moved node means a plain move could break
+                    // it, so the user is asked how to go on.
+                    List<int> list = freenode.AllRequiredNodes(_MySolvarix.Store);
+                    if (list.Count > 0 && list.Contains(tempGraphicIndex))
+                    {
+                        flag = false;
+                    }
+                }
+            }
+
+            SearchForFinalGraphic = false;
+            if (!flag)
+            {
+                List<string> options = new List<string>
+                {
+                    translationManager.GetTranslationFromId("_messBx192"),
+                    translationManager.GetTranslationFromId("_messBx193"),
+                    translationManager.GetTranslationFromId("_Cancel")
+                };
+
+                _MySolvarix.ChoiceDialog(translationManager.GetTranslationFromId("edit_movenode"),
+                    translationManager.GetTranslationFromId("_messBx191"), options,
+                    ChoiceAlertID.CHOURGENTSIMPLEMOVENODE);
+            }
+            else
+            {
+                StartMoveNode(false);
+            }
+        }
+
+        public void StartMoveNode(bool moveNodeDuplicate)
+        {
+            // The current escodes are saved and cleared only on the first call, so a second call
+            // while a move runs does not overwrite the saved set.
+            if (!MoveNodeActive)
+            {
+                List<escode> escodeTempStore = _MySolvarix.EscodeWorker.EscodeTempStore;
+                escodeTempStore.Clear();
+                foreach (escode escode in _MySolvarix.EscodeWorker.Escodes)
+                {
+                    escodeTempStore.Add(escode);
+                }
+
+                _MySolvarix.EscodeWorker.Escodes.Clear();
+                _MySolvarix.EscodeWorker.BeforeMoveEscodeIndex = _MySolvarix.EscodeWorker.EscodeIndex;
+                // With the list just cleared this sets the index to -1, the empty value.
+                _MySolvarix.EscodeWorker.EscodeIndex = _MySolvarix.EscodeWorker.Escodes.Count - 1;
+            }
+
+            // A duplicate move sets this true; a plain move clears it.
+            SearchForFinalGraphic = moveNodeDuplicate;
+            MoveNodeActive = true;
+            notificationManager.SendSolvarixNotification(
+                translationManager.GetTranslationFromId("_messBx195"), ToastType.INFORMATION);
+        }
+
+        public void StartSplitLine(LineSplitType LSSplit)
+        {
+            // An invalid or missing split shows an error and leaves the split state unchanged.
+            if (LSSplit == null || !LSSplit.Valid)
+            {
+                notificationManager.SendSolvarixNotification(
+                    translationManager.GetTranslationFromId("_err028"), ToastType.ERROR);
+                return;
+            }
+
+            // Only the first graphic index is used to pick the layer and styles.
+            graphics graphics = _MyStore.GFX_GetData(LSSplit.GFXindices[0]);
+            if (graphics == null)
+            {
+                return;
+            }
+
+            _MySolvarix.EscodeWorker.LineSplitData.CopyFrom(LSSplit);
+            _MySolvarix.EscodeWorker.SplitPending = true;
+            var type = EscodeFeature.GRAPHIC;
+            var type2 = EscodeType.REPLACESECTION;
+            SplitLineActive = true;
+            LayerModel layer = _MyStore.GetLayer(graphics.LayerIndex);
+            StylePolyLineModel styleLineModel = _MyStore.GetLineStyleModel(graphics.LineStyleIndex);
+            StyleAreaModel styleAreaModel = _MyStore.GetAreaStyleModel(graphics.AreaStyleIndex);
+            string text = layer != null ? layer.Name : "default";
+            var text2 = styleLineModel != null ? styleLineModel.Name : "L_default";
+            var text3 = styleAreaModel != null ? styleAreaModel.Name : string.Empty;
+            EscodeDefinition escodeDefinition =
+                new EscodeDefinition("empty", text, text2, text3, "",
+                    type, type2, false);
+            escode escode = new escode(_MySolvarix, DependencyManager.Get<IGraphicsFactory>(), escodeDefinition, 9999);
+            List<int> rewind = new List<int>();
+            // The temporary graphic is just the two picked nodes, start then end.
+            rewind.Add(LSSplit.StartNodeIndex);
+            rewind.Add(LSSplit.EndNodeIndex);
+            escode.FillTemporayGraphicToEditGraphics(rewind, null, null, escode.UniqueID);
+            _MySolvarix.EscodeWorker.AddSplitLineGraphicIFeature(escode);
+            notificationManager.SendSolvarixNotification(
+                translationManager.GetTranslationFromId("_messBx196"), ToastType.INFORMATION);
+        }
+
+        public void FinishSplitLine(coord node)
+        {
+            SplitLineActive = false;
+            var flag = _MySolvarix.EscodeWorker.PerformSplitLineAtNode(node);
+            // The non-short-circuit OR means both sides are always evaluated; the split stays
+            // active only when a split is still pending and the split at the node succeeded.
+            if (!_MySolvarix.EscodeWorker.SplitPending | !flag)
+            {
+                SplitLineActive = false;
+            }
+            else if (!SplitLineActive)
+            {
+                SplitLineActive = true;
+            }
+        }
+    }
+}

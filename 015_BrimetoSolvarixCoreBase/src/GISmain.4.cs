@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
+
+namespace Brimeto.Solvarix.Core.Base
+{
+	public partial class GISmain : Brimeto.Solvarix.Core.Model.Interfaces.IGISmain
+	{
+		/// <summary>
+		/// Returns the display rows for the GIS record linked to graphicId and sets tableName from
+		/// it. If either store list is null or no record holds the id, the result is an empty list
+		/// and tableName is "".
+		/// </summary>
+		public List<Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo> GIS_GISforGraphicfromGisRecord(int graphicId, out string tableName)
+		{
+			List<Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo> result = new List<Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo>();
+			List<GisDefinitionModel> list = this.ajm.Store.GisDefinitionModelList;
+			List<GisRecordModel> list2 = this.ajm.Store.GisDataModelList;
+			tableName = "";
+			if (list != null && list2 != null)
+			{
+				foreach (GisDefinitionModel item_1 in list)
+				{
+					if (item_1 != null)
+					{
+						// This search does not depend on item_1. The method returns inside the
+						// first match, so normally only the first non-null definition is used,
+						// with the first record that lists graphicId.
+						List<GisRecordModel> list_1 = list2.FindAll((GisRecordModel gr1) => gr1 != null && gr1.SolvarixGraphicIdList != null && gr1.SolvarixGraphicIdList.Contains(graphicId));
+						if (list_1 != null && list_1.Count != 0)
+						{
+							foreach (GisRecordModel item in list_1)
+							{
+								if (item == null || item.SolvarixGraphicIdList == null || item.SolvarixGraphicIdList.Count == 0)
+								{
+									continue;
+								}
+								IEnumerator<int> enumerator2 = item.SolvarixGraphicIdList.GetEnumerator();
+								try
+								{
+									while (enumerator2.MoveNext())
+									{
+										int current = enumerator2.Current;
+										// An exception here is logged and the loop goes on to the
+										// next id, record and definition instead of stopping the
+										// call.
+										try
+										{
+											if (current == graphicId)
+											{
+												tableName = item.TableName;
+												string definition = f(item_1);
+												List<GISpageinfo> list3 = (definition == null) ? new List<GISpageinfo>() : DecodePages(definition);
+												// Holds the highest page number seen so far. It
+												// starts at -1, the same value given to elements
+												// with no page, so those elements never open a page
+												// header.
+												int num = -1;
+												// This is the sort key for each row. The five system
+												// rows take 0 to 4, so the first definition element
+												// gets 5. A page header takes the same key as the
+												// element that opens it.
+												int num2 = 0;
+												// This runs before item's Solvarix values are read
+												// below, so the rows show whatever values it has
+												// just updated.
+												UpdateSolvarixGeneratedValues(new List<int>
+												{
+													graphicId
+												});
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_Id", string.Empty, typeof(int).FullName, string.Empty, string.Empty, "1", item.SolvarixId, num2));
+												num2++;
+												// All linked graphic ids go into one string, for
+												// example "12,15".
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_Graphics_Id", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, string.Join(",", item.SolvarixGraphicIdList.ToArray()), num2));
+												num2++;
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_Guid", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, item.SolvarixGuid, num2));
+												num2++;
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_ETag", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, item.SolvarixETag, num2));
+												num2++;
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_Deleted", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, item.SolvarixDeleted, num2));
+												num2++;
+												int num3 = 0;
+												while (num3 < item_1.DefinitionElementModelList.Count)
+												{
+													GisDefinitionElementModel gisDefinitionElementModel = item_1.DefinitionElementModelList[num3];
+													if (gisDefinitionElementModel != null)
+													{
+														int num4 = gisDefinitionElementModel.PageNumber ?? (-1);
+														if (num4 != num)
+														{
+															bool pageFound = false;
+															// pageFound keeps a page number that appears twice
+															// in the decoded pages from adding two headers.
+															foreach (GISpageinfo pageInfo in list3)
+															{
+																if (!pageFound && num4 == pageInfo.Number)
+																{
+																	pageFound = true;
+																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(pageInfo.Number, pageInfo.TabPageText, num2));
+																}
+															}
+														}
+														if (gisDefinitionElementModel is GisDefinitionBoolElementModel gisDefinitionBoolElementModel)
+														{
+															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionBoolElementModel), gisDefinitionBoolElementModel.ReadOnly, gisDefinitionBoolElementModel.Compulsory, gisDefinitionBoolElementModel.Name, gisDefinitionBoolElementModel.LabelName, gisDefinitionBoolElementModel.SystemType.ToString(), gisDefinitionBoolElementModel.ExtendedType, h(gisDefinitionBoolElementModel), i(gisDefinitionBoolElementModel), num4, j(item_1, gisDefinitionBoolElementModel, num3), z(item, num3), num2));
+														}
+														else if (gisDefinitionElementModel is GisDefinitionLongElementModel gisDefinitionLongElementModel)
+														{
+															// A list element whose Selection is null adds no
+															// row, but num2 still advances, so it leaves a gap
+															// in the keys.
+															if (!(gisDefinitionLongElementModel is GisDefinitionLongListElementModel gisDefinitionLongListElementModel))
+															{
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionLongElementModel), gisDefinitionLongElementModel.ReadOnly, gisDefinitionLongElementModel.Compulsory, gisDefinitionLongElementModel.Name, gisDefinitionLongElementModel.LabelName, gisDefinitionLongElementModel.SystemType.FullName, gisDefinitionLongElementModel.ExtendedType, h(gisDefinitionLongElementModel), i(gisDefinitionLongElementModel), num4, j(item_1, gisDefinitionLongElementModel, num3), z(item, num3), num2));
+															}
+															else if (gisDefinitionLongListElementModel.Selection != null)
+															{
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionLongListElementModel), gisDefinitionLongListElementModel.ReadOnly, gisDefinitionLongListElementModel.Compulsory, gisDefinitionLongListElementModel.Name, gisDefinitionLongListElementModel.LabelName, gisDefinitionLongListElementModel.SystemType.FullName, gisDefinitionLongListElementModel.ExtendedType, h(gisDefinitionLongListElementModel), i(gisDefinitionLongListElementModel), num4, j(item_1, gisDefinitionLongListElementModel, num3), z(item, num3), o(gisDefinitionLongListElementModel), num2));
+															}
+														}
+														else if (gisDefinitionElementModel is GisDefinitionDecimalElementModel gisDefinitionDecimalElementModel)
+														{
+															if (!(gisDefinitionDecimalElementModel is GisDefinitionDecimalListElementModel gisDefinitionDecimalListElementModel))
+															{
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionDecimalElementModel), gisDefinitionDecimalElementModel.ReadOnly, gisDefinitionDecimalElementModel.Compulsory, gisDefinitionDecimalElementModel.Name, gisDefinitionDecimalElementModel.LabelName, gisDefinitionDecimalElementModel.SystemType.FullName, gisDefinitionDecimalElementModel.ExtendedType, h(gisDefinitionDecimalElementModel), i(gisDefinitionDecimalElementModel), num4, j(item_1, gisDefinitionDecimalElementModel, num3), z(item, num3), num2));
+															}
+															else if (gisDefinitionDecimalListElementModel.Selection != null)
+															{
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionDecimalListElementModel), gisDefinitionDecimalListElementModel.ReadOnly, gisDefinitionDecimalListElementModel.Compulsory, gisDefinitionDecimalListElementModel.Name, gisDefinitionDecimalListElementModel.LabelName, gisDefinitionDecimalListElementModel.SystemType.FullName, gisDefinitionDecimalListElementModel.ExtendedType, h(gisDefinitionDecimalListElementModel), i(gisDefinitionDecimalListElementModel), num4, j(item_1, gisDefinitionDecimalListElementModel, num3), z(item, num3), o(gisDefinitionDecimalListElementModel), num2));
+															}
+														}
+														else if (gisDefinitionElementModel is GisDefinitionDateTimeElementModel gisDefinitionDateTimeElementModel)
+														{
+															// When both checks are true, "timedate" wins over
+															// "time". When neither is true, the format stays
+															// "date".
+															bool dateCheck_3 = n(gisDefinitionDateTimeElementModel);
+															bool dateCheck_2 = m(gisDefinitionDateTimeElementModel);
+															string g_2 = "date";
+															if (dateCheck_2)
+															{
+																g_2 = "timedate";
+															}
+															else if (dateCheck_3)
+															{
+																g_2 = "time";
+															}
+															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionDateTimeElementModel), gisDefinitionDateTimeElementModel.ReadOnly, gisDefinitionDateTimeElementModel.Compulsory, gisDefinitionDateTimeElementModel.Name, gisDefinitionDateTimeElementModel.LabelName, gisDefinitionDateTimeElementModel.SystemType.FullName, g_2, h(gisDefinitionDateTimeElementModel), i(gisDefinitionDateTimeElementModel), num4, j(item_1, gisDefinitionDateTimeElementModel, num3), z(item, num3), num2));
+														}
+														else if (gisDefinitionElementModel is GisDefinitionStringElementModel gisDefinitionStringElementModel)
+														{
+															if (!(gisDefinitionStringElementModel is GisDefinitionStringListElementModel gisDefinitionStringListElementModel))
+															{
+																if (!(gisDefinitionStringElementModel is GisDefinitionStringExtListElementModel gisDefinitionStringExtListElementModel))
+																{
+																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionStringElementModel), gisDefinitionStringElementModel.ReadOnly, gisDefinitionStringElementModel.Compulsory, gisDefinitionStringElementModel.Name, gisDefinitionStringElementModel.LabelName, gisDefinitionStringElementModel.SystemType.FullName, gisDefinitionStringElementModel.ExtendedType, h(gisDefinitionStringElementModel), i(gisDefinitionStringElementModel), num4, j(item_1, gisDefinitionStringElementModel, num3), z(item, num3), num2));
+																}
+																else if (gisDefinitionStringExtListElementModel.Selection != null)
+																{
+																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionStringExtListElementModel), gisDefinitionStringExtListElementModel.ReadOnly, gisDefinitionStringExtListElementModel.Compulsory, gisDefinitionStringExtListElementModel.Name, gisDefinitionStringExtListElementModel.LabelName, gisDefinitionStringExtListElementModel.SystemType.FullName, gisDefinitionStringExtListElementModel.ExtendedType, h(gisDefinitionStringExtListElementModel), i(gisDefinitionStringExtListElementModel), num4, j(item_1, gisDefinitionStringExtListElementModel, num3), z(item, num3), o(gisDefinitionStringExtListElementModel), num2));
+																}
+															}
+															else if (gisDefinitionStringListElementModel.Selection != null)
+															{
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionStringListElementModel), gisDefinitionStringListElementModel.ReadOnly, gisDefinitionStringListElementModel.Compulsory, gisDefinitionStringListElementModel.Name, gisDefinitionStringListElementModel.LabelName, gisDefinitionStringListElementModel.SystemType.FullName, gisDefinitionStringListElementModel.ExtendedType, h(gisDefinitionStringListElementModel), i(gisDefinitionStringListElementModel), num4, j(item_1, gisDefinitionStringListElementModel, num3), z(item, num3), o(gisDefinitionStringListElementModel), num2));
+															}
+														}
+														// num only moves upward. An element on a lower page
+														// than one already seen is still compared against
+														// the higher number.
+														if (num4 > num)
+														{
+															num = num4;
+														}
+														// The key advances once for every non-null element,
+														// whether or not a row was added. z(item, num3) is
+														// still given the element's own index, which counts
+														// null entries.
+														num2++;
+													}
+													num3++;
+												}
+												// The order comes from GISdatainfo's own comparison,
+												// which keys the header rows alongside their fields.
+												result.Sort();
+												// After sorting, index 5 is the first row after the
+												// five system rows. If it is a page header, it is
+												// moved to the front so the list opens with the
+												// first page's header rather than with SolvaRix_Id.
+												if (result.Count > 5 && result[5].ispageheader)
+												{
+													Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo item_2 = result[5];
+													result.RemoveAt(5);
+													result.Insert(0, item_2);
+												}
+												return result;
+											}
+										}
+										catch (Exception ex)
+										{
+											this.ajo.CommonDiagnostics(ex);
+										}
+									}
+								}
+								finally
+								{
+									// This runs on the early return above as well.
+									enumerator2.Dispose();
+								}
+							}
+						}
+					}
+				}
+			}
+			return result;
+		}
+	}
+}

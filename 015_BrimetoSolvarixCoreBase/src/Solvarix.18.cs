@@ -1,0 +1,469 @@
+using System;
+using Brimeto.Solvarix.Core.Base.Storage;
+using Brimeto.Solvarix.Core.Base.Workflows;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Storage.Core.Types;
+using Brimeto.Solvarix.Tools;
+
+namespace Brimeto.Solvarix.Core.Base
+{
+  public partial class Solvarix : ISolvarix
+  {
+    /// <summary>
+    /// Sends an event with the specified status of the main button bar.
+    /// </summary>
+    /// <param name="mess">The mess.</param>
+    /// <param name="blist">The blist.</param>
+    /// <param name="bTextlist">The b textlist.</param>
+    public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, List<string> bTextlist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo)
+    {
+      // With no subscribers the event is not raised and the arguments are not built.
+      if (at != null)
+      {
+        MainModalEventArgs e = new MainModalEventArgs(mess, blist, bTextlist, latchthisone, updatetopstrip, restoreTo);
+        at(this, e);
+      }
+    }
+
+    /// <summary>
+    /// Sends an event with the specified status of the main button bar.
+    /// </summary>
+    /// <param name="mess">The mess.</param>
+    /// <param name="blist">The blist.</param>
+    public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo, MainButtonMode SetTo)
+    {
+      if (at != null)
+      {
+        MainModalEventArgs e = new MainModalEventArgs(mess, blist, latchthisone, updatetopstrip, restoreTo, SetTo);
+        at(this, e);
+      }
+    }
+    public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, List<string> bTextlist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo, MainButtonMode SetTo)
+    {
+      if (at != null)
+      {
+        MainModalEventArgs e = new MainModalEventArgs(mess, blist, bTextlist, latchthisone, updatetopstrip, restoreTo, SetTo);
+        at(this, e);
+      }
+    }
+    public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo, TopButtonMode TopButMode)
+    {
+      if (at != null)
+      {
+        MainModalEventArgs e = new MainModalEventArgs(mess, blist, latchthisone, updatetopstrip, restoreTo, TopButMode);
+        at(this, e);
+      }
+    }
+    public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo, TopButtonMode TopButMode, int requestID)
+    {
+      if (at != null)
+      {
+        MainModalEventArgs e = new MainModalEventArgs(mess, blist, latchthisone, updatetopstrip, restoreTo, TopButMode, requestID);
+        at(this, e);
+      }
+    }
+    #region Message and context Menu handlers
+
+    /// <summary>
+    /// Responds_menu_extends the specified slope.
+    /// </summary>
+    /// <param name="slope">if set to <c>true</c> [slope].</param>
+    public void respond_menu_extend(bool slope)
+    {
+      // Only one modal workflow runs at a time. While one is active this request is ignored.
+      if (MBmodal == null)
+        MBmodal = new MBmodal_Extend(this, slope);
+    }
+
+    /// <summary>
+    /// Responds the menu bilatnode.
+    /// </summary>
+    public void respond_menu_bilatnode()
+    {
+      if (MBmodal == null)
+        MBmodal = new MBmodal_Bilateration(this);
+    }
+
+    /// <summary>
+    /// Responds the menu chainnode.
+    /// </summary>
+    public void respond_menu_chainnode()
+    {
+      if (MBmodal == null)
+        MBmodal = new MBmodal_ChainOffset(this);
+    }
+
+    public void respond_menu_constrStart()
+    {
+      if (MBmodal == null)
+        MBmodal = new MBmodal_Construction(this);
+    }
+
+    public void respond_menu_Id()
+    {
+      if (MBmodal == null)
+        MBmodal = new MBmodal_Measure(this);
+    }
+
+    public void respond_menu_Id(int nodeIdx)
+    {
+      if (MBmodal == null)
+        MBmodal = new MBmodal_Measure(this, nodeIdx);
+    }
+
+    public void respond_menu_enterdatanode()
+    {
+      if (MBmodal == null)
+      {
+        MBmodal = new MBmodal_EnterData(this);
+        return;
+      }
+      // A base configuration in progress is not discarded: its values are stored, it is kept in s,
+      // and the enter-data modal replaces it. ReStartModalStartBaseConfiguration brings it back
+      // later. Any other active modal leaves this call doing nothing.
+      if (MBmodal is MBmodal_BaseConfiguration bc)
+      {
+        alu.BaseNodeEnterData = true;
+        s = bc;
+        bc.StoreBaseStationValues();
+        MBmodal = new MBmodal_EnterData(this);
+      }
+    }
+
+    public void respond_menu_stakeout(M_buttonbarfunc buttonFunction, List<int> mapSize, bool isAutoScroll)
+    {
+      if (MBmodal == null)
+      {
+        // Button functions not listed here create no modal.
+        switch (buttonFunction)
+        {
+          case M_buttonbarfunc.stakeout:
+            MBmodal = new MBmodal_NavigateLine(this, isAutoScroll);
+            break;
+          case M_buttonbarfunc.navigate:
+          case M_buttonbarfunc.stakepoint:
+          case M_buttonbarfunc.locatepoint:
+            MBmodal = new MBmodal_Stakeout(this, buttonFunction, mapSize);
+            break;
+          case M_buttonbarfunc.navigateline:
+            MBmodal = new MBmodal_StakeoutLine(this, isAutoScroll);
+            break;
+        }
+      }
+    }
+
+    public void respond_menu_gpscalib()
+    {
+      if (MBmodal == null)
+      {
+        string messagett = alr.GetTranslationFromId("sc_Title");
+        string messageTxt = alr.GetTranslationFromId("sc_StartMessage");
+        string gpsCalibrationDirectory = alo.Calibrations;
+        if (!Directory.Exists(gpsCalibrationDirectory))
+        {
+          Directory.CreateDirectory(gpsCalibrationDirectory);
+        }
+
+        // add in the list of loadable files from GPS calibrations directory
+        string fileserializerdir = Path.Combine(alo.MySolvarixDir, "");
+
+        DirectoryInfo MyO_directory = new DirectoryInfo(fileserializerdir);
+        DirectoryInfo MyG_directory = new DirectoryInfo(gpsCalibrationDirectory);
+        // Any .cal files in the main Solvarix directory are moved into the calibrations directory
+        // each time this menu opens. A move that throws is skipped so the remaining files are
+        // still tried, and that file stays where it was.
+        FileInfo[] files = MyO_directory.GetFiles("*.cal");
+
+        for (int i = 0; i < files.Length; i++)
+        {
+          try
+          {
+            FileInfo h = files[i];
+            string liu = h.FullName;
+           string chk = Path.Combine(gpsCalibrationDirectory, Path.GetFileName(liu));
+            File.Move(liu, chk);
+          }
+          catch (Exception)
+          {
+          }
+        }
+
+        // Stays null if the directory cannot be read, and that case is then treated like an empty
+        // directory.
+        FileInfo[] calibrationfiles = null;
+        try
+        {
+          calibrationfiles = MyG_directory.GetFiles("*.cal");
+        }
+        catch
+        {
+          calibrationfiles = null;
+        }
+        // store entering into the GNSS calibration
+
+        als.lastgpscalibsession = als.gpscalibsession;
+        // A negative gpscalibsession means no calibration session is active. With saved files the
+        // user may start a new one or load one.
+        if (als.gpscalibsession < 0)
+        {
+          if (calibrationfiles != null)
+          {
+            if (calibrationfiles.Length > 0)
+            {
+              List<string> blist = new List<string>()
+              {
+                alr.GetTranslationFromId("_gl_Start"),
+                alr.GetTranslationFromId("_gl_Load"),
+            alr.GetTranslationFromId("_Cancel")
+              };
+              ChoiceDialog(messagett, messageTxt, blist, ChoiceAlertID.Integratedgpscalibration);
+              return;
+            }
+          }
+        }
+
+        // No active session and no loadable files, so the calibration modal opens in defaults mode
+        // without asking.
+        if (als.gpscalibsession < 0)
+        {
+          // we don't have any calibration options available, go to 'defaults' mode
+
+          MBmodal = new MBmodal_GNSScalibration(this, true);
+          return;
+        }
+
+        // A session is active. The Load choice is only offered when at least one .cal file exists.
+        if (calibrationfiles != null)
+        {
+          if (calibrationfiles.Length != 0)
+          {
+            List<string> blist = new List<string>()
+            {
+              alr.GetTranslationFromId("_gl_New"),
+              alr.GetTranslationFromId("_gl_Edit"),
+              alr.GetTranslationFromId("_gl_Load"),
+                alr.GetTranslationFromId("_gl_Disable"),
+                alr.GetTranslationFromId("_Cancel")
+            };
+            ChoiceDialog(messagett, messageTxt, blist, ChoiceAlertID.Integratedgpscalibration, true);
+            return;
+          }
+        }
+        List<string> blist2 = new List<string>()
+        {
+          alr.GetTranslationFromId("_gl_New"),
+          alr.GetTranslationFromId("_gl_Edit"),
+         alr.GetTranslationFromId("_gl_Disable"),
+         alr.GetTranslationFromId("_Cancel")
+        };
+        ChoiceDialog(messagett, messageTxt, blist2, ChoiceAlertID.Integratedgpscalibration, true);
+      }
+    }
+
+    public void PresentChooseCalibrationToLoad()
+    {
+      // add in the list of loadable files from GPS calibrations directory
+      //
+      DirectoryInfo MyG_directory = new DirectoryInfo(Path.Combine(alo.Calibrations, ""));
+      FileInfo[] calibrationfiles = null;
+      try
+      {
+        calibrationfiles = MyG_directory.GetFiles("*.cal");
+      }
+      catch (Exception err)
+      {
+        aln.CommonDiagnostics(err, "", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Standard);
+        calibrationfiles = null;
+      }
+      // A read failure is logged and no dialog is shown. An empty directory still opens the
+      // spinner with an empty list.
+      if (calibrationfiles == null)
+        return;
+
+      // The display names follow the order of calibrationfiles, which is passed alongside so a
+      // chosen index maps to its file.
+      List<string> blist = calibrationfiles.Select((gr) => { return (Path.GetFileNameWithoutExtension(gr.Name)); }).ToList();
+
+      SpinnerDialog(alr.GetTranslationFromId("sc_Title"), alr.GetTranslationFromId("sc_SubTitle"), blist, ChoiceAlertID.Integratedgpscalibration, calibrationfiles);
+
+
+    }
+
+
+
+    public void PresentLoadCalibration(string configName)
+    {
+      int thisone;
+      store thedata = new store(this);
+
+      // A calibration is applied only if the store holds entries and deserialisation returns 2004
+      // or more. Otherwise the survey is left unchanged.
+      if ((thedata.WRAP.CAL_ListCount > 0) && (thedata.DeserializeCalibration(configName) >= 2004))
+      {
+        Store.AddGPSCalibration(thedata.WRAP.CAL_GetData(0));
+        // The active session becomes the maximum session index minus one. For example, if that
+        // maximum is 3 after the add, gpscalibsession becomes 2.
+        als.gpscalibsession = thisone = Store.GetMaxGPSCalibrationSessionIndex() - 1;
+        Store.RecalculateSurvey(RecalculationMode.GNSScalibration, 0);
+        RedrawMap(RedrawMapMode.Normal);
+      }
+      // The calibration modal opens whether or not the load succeeded.
+      MBmodal = new MBmodal_GNSScalibration(this);
+    }
+
+    public void respond_menu_replacegraphic()
+    {
+      if (MBmodal == null)
+        MBmodal = new MBmodal_StartEnd(this, StartEndMode.ReplaceRouteSection);
+    }
+
+    public void respond_selectroute(ReplaceSectionType RSS, bool IsClosed)
+    {
+      if (MBmodal == null)
+        MBmodal = new MBmodal_RouteSelect(this, RSS, RouteSelectMode.SwapRouteSection, IsClosed);
+    }
+
+    public void respond_menu_movenode()
+    {
+      if (MBmodal == null)
+        MBmodal = new MBmodal_MoveNode(this);
+    }
+
+    public void respond_menu_splitline()
+    {
+      if (MBmodal == null)
+        MBmodal = new MBmodal_SelectLineElement(this);
+    }
+
+    public void NotThisMethod()
+    {
+      string them = alr.GetTranslationFromId("_Notavail");
+
+      // When move node is active its message wins over split line.
+      if (EditFunctionWorker.MoveNodeActive)
+      {
+        them = alr.GetTranslationFromId("_NotavailFor") + " " + alr.GetTranslationFromId("edit_movenode");
+      }
+      else
+      {
+        if (EditFunctionWorker.SplitLineActive)
+        {
+          them = alr.GetTranslationFromId("_NotavailFor") + " " + alr.GetTranslationFromId("edit_splitline");
+        }
+      }
+      SendNotification(them, ToastType.Error);
+    }
+
+    public void ReStartModalStartBaseConfiguration()
+    {
+      // Restores the base configuration kept in s by respond_menu_enterdatanode and shows it
+      // again. s is cleared in every case, so a second call restores nothing.
+      if ((s is MBmodal_BaseConfiguration bc))
+      {
+        MBmodal = s;
+        if (MBmodal is MBmodal_BaseConfiguration mbn)
+          mbn.Show();
+      }
+      s = null;
+    }
+
+
+    #endregion
+
+    /// <inheritdoc />
+    public void UpdateAntennaHeight(double antennaHeight)
+    {
+      alu.RoverPoleHeight = antennaHeight;
+      SendRoverAntHtChangedEvent(0);
+    }
+    /// <inheritdoc />
+    public double ElevationMask
+    {
+      // Reads 0 when there is no receiver. Setting the value then has no effect.
+      get { return u != null ? u.elevmask : 0; }
+      set { if (u != null) u.elevmask = value; }
+    }
+
+    public bool Gives2Drms
+    {
+      get
+      {
+        return u != null && u.gives2Drms;
+      }
+    }
+
+    /// <summary>
+    /// Activates the appropriate gnss Receiver
+    /// </summary>
+    public void TurnOnGNSS(bool fromBTdiscoveryFinish)
+    {
+      // With no receiver, or no manufacturer and model known, the device configuration is loaded
+      // and the receiver is not started here.
+      if (u == null || (u.GPS_manufacturer() == gpsmanufacturer.None && u.GPS_model() == GpsModel.Unknown))
+      {
+        ModelSerialiser.loadSolvarixGNSSDevice();
+        return;
+      }
+      if (u.Running)
+        return;
+      else
+      {
+        // After Bluetooth discovery finishes, the base or rover choice is left as it is.
+        if (!fromBTdiscoveryFinish)
+        {
+          if (Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.ReturnFromDownload)
+          {
+            u.SwitchToBaseOrRover(false);
+          }
+          else
+          {
+            u.SwitchToBaseOrRover(true);
+          }
+        }
+
+        // The message handler is attached before StartGPS so messages raised during start-up reach
+        // it. If start fails it is detached again, so repeated attempts never stack handlers.
+        u.MessageBoxEvent += af;
+      }
+
+      if (u.StartGPS())
+      {
+        // -2 is sent as the satellite count right after a successful start.
+        SendUpdateSatelliteCount(this, -2);
+        return;
+      }
+      u.MessageBoxEvent -= af;
+    }
+
+    public void TurnOffGNSS(Action callback = null)
+    {
+      TurnOffGNSS(null, callback);
+    }
+
+    public ShareConfig ShareConfig
+    {
+      get { return q; }
+      set { q = value; }
+    }
+
+    public IMBmodal MBmodal
+    {
+      get { return r; }
+      // The value must be an MBmodal_Parent or null. Any other IMBmodal throws
+      // InvalidCastException.
+      set { r = (MBmodal_Parent)value; }
+    }
+    public GeneralSignal PostSearchSignal
+    {
+      get { return y; }
+      set { y = value; }
+    }
+
+    public bool TSSOKEnabled => ds;
+  }
+}

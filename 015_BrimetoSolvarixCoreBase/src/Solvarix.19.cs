@@ -1,0 +1,430 @@
+using System;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
+using Brimeto.Solvarix.IDiagnostics;
+using Brimeto.Solvarix.IFolderProvider;
+using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.Core.Base.GraphicWrapper;
+using Brimeto.Solvarix.Core.Base.Storage;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.Nodes;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.CoordinateSystem;
+using Brimeto.Solvarix.Core.Base.Workflows;
+using Brimeto.Solvarix.Storage.Core.Helper;
+using Brimeto.Solvarix.Storage.Core.Types;
+using Brimeto.Solvarix.TypesAndEnums;
+
+namespace Brimeto.Solvarix.Core.Base
+{
+  /// <summary>
+  /// model CONTROL object containing active logic and link the concrete logic objects
+  /// </summary>
+  public partial class Solvarix : ISolvarix
+  {
+    #region public method
+    /// <summary>
+    /// Applies a receiver choice; refused with false while the current unit u is running, so an
+    /// active session is never swapped out. Returns true whenever it gets past that check, even if
+    /// no unit is created.
+    /// </summary>
+    public bool SetGNSSdevice(gpsmanufacturer GNSS_maker, GpsModel GNSS_model, TrotterGnssAntenna Antenna_model, string comportname, comparams portparams, BrimetoPrecisionSDKparams brimetoparams, int whoasked)
+    {
+      if (u != null)
+      {
+        if (u.Running)
+        {
+          return false;
+        }
+      }
+
+      // Same maker and model on the SDK path with a real connection: the existing unit gets the
+      // new connection parameters before u is replaced below.
+      if (u != null && GNSS_maker == u.GPS_manufacturer() && GNSS_model == u.GPS_model() && u.BrimetoPrecisionSDK && brimetoparams.Connection != TrmConnectionType.NONE)
+      {
+        u.ForceConnection(brimetoparams);
+      }
+
+      u = alw.GetGnssUnit(this, GNSS_maker, GNSS_model, brimetoparams);
+      if (u != null)
+      {
+        if (Antenna_model != TrotterGnssAntenna.NONE)
+        {
+          u.UsedExternalGNSSAntenna = Antenna_model;
+        }
+
+        // Fired only when a unit was created, so listeners refresh the rover antenna height for
+        // the new receiver.
+        SendRoverAntHtChangedEvent(99);
+      }
+
+
+      return true;
+    }
+    public void logGPSpointSEN(gpsnode node, bool averaged, bool useSEN, bool addOFF, bool useREF, double REFlevel, double SENval)
+    {
+      Messx_Simple("logGPSpointSEN", "Save point ...");
+    }
+    /// <summary>
+    /// Stores a measured node according to the main button mode. Any exception is logged and
+    /// swallowed, so the caller never sees a failure.
+    /// </summary>
+    public void logGPSpoint(gpsnode node, bool averaged)
+    {
+      try
+      {
+        int num = -1;
+        switch (Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode)
+        {
+          case MainButtonMode.STAKE_OUT:
+          case MainButtonMode.VERIFY:
+            // Without an active stake-out there is nowhere to store the point, so nothing is
+            // stored, signalled or beeped.
+            if (Stakeout == null)
+            {
+              return;
+            }
+
+            // Measure stage stores a plain point with the sensor settings. Any other stage records
+            // a verification against the current target and marks that target as staked.
+            if (Stakeout.Stakestage == StakeOutStage.STAKE_MEASURE)
+            {
+              gpsnode gpsnodenew = new(node);
+              num = Store.AddGPSnode(gpsnodenew.grec.newc, gpsnodenew, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SensorGetValue());
+            }
+            else
+            {
+              verifygpsnode verifygpsnode = new(node);
+              num = Store.AddverifyGPSnode(Stakeout.StakeOutTarget, verifygpsnode.grec.newc, verifygpsnode, VerifyType.FIXED_STD, VerifyAcceptMode.ALWAYS_ACCEPT);
+              Stakeout.AddStakedNode(Stakeout.StakeOutTarget);
+            }
+
+            break;
+          case MainButtonMode.STAKE_OUT_LINE:
+            {
+              MBmodal_StakeoutLine mBmodal_StakeoutLine = MBmodal as MBmodal_StakeoutLine;
+              if ((mBmodal_StakeoutLine == null ? true : false) == false)
+              {
+                mBmodal_StakeoutLine.AddMeasuredNode(node, averaged);
+              }
+
+              alv.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
+              // Line modes return early: the modal owns the node, so StoreAndFeatureLogNode and
+              // NODE_STORED are skipped, yet the beep still plays even when no modal is open.
+              return;
+            }
+          case MainButtonMode.NAVIGATE_LINE:
+            {
+              MBmodal_NavigateLine mBmodal_NavigateLine = MBmodal as MBmodal_NavigateLine;
+              if ((mBmodal_NavigateLine == null ? true : false) == false)
+              {
+                mBmodal_NavigateLine.AddMeasuredNode(node, averaged);
+              }
+
+              alv.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
+              return;
+            }
+          case MainButtonMode.GUIDE_VALUE:
+            {
+              gpsnode gpsnodenew3 = new(node);
+              num = l.AddGPSnode(gpsnodenew3.grec.newc, gpsnodenew3);
+              SendGeneralSignal(this, GeneralSignal.POINT_COLLECTED);
+              break;
+            }
+          default:
+            {
+              // flag marks a calibration point with a target (isuppoint). flag2 false then stores
+              // it without sensor offsets.
+              bool flag = false;
+              bool flag2 = true;
+              if (MBmodal != null)
+              {
+                try
+                {
+                  if (MBmodal.Toolboxtype == toolboxtypes.TBT_GNSSCALIBRATION)
+                  {
+                    MBmodal_GNSScalibration mBmodal_GNSScalibration = MBmodal as MBmodal_GNSScalibration;
+                    if ((mBmodal_GNSScalibration == null ? true : false) == false)
+                    {
+                      if (mBmodal_GNSScalibration.HasTarget)
+                      {
+                        flag = true;
+                        flag2 = false;
+                      }
+                    }
+                    else
+                    {
+                      aln.GNSSDiagnostics("Error: Store calibration point, isn't a calibration ");
+                    }
+                  }
+                }
+                catch
+                {
+                  aln.GNSSDiagnostics("Error: Store calibration point");
+                }
+              }
+
+              gpsnode gpsnodenew2 = new(node);
+              // Calibration points take zero sensor values so the offset settings cannot shift
+              // them. All other points use the current sensor configuration.
+              num = ((flag2 == false) ? l.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, add2cdb: false, add: false, addref: false, refinput: 0.0, 0.0, isuppoint : flag) : l.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SensorGetValue(), isuppoint : flag));
+              break;
+            }
+        }
+        StoreAndFeatureLogNode(num, averaged);
+        SendGeneralSignal(this, GeneralSignal.NODE_STORED);
+        alv.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
+      }
+      catch (Exception ex)
+      {
+        aln.CommonDiagnostics(ex);
+      }
+    }
+
+    /// <summary>
+    /// A negative index (nothing stored) leaves the selected node at -1, but the map is still
+    /// redrawn.
+    /// </summary>
+    public void StoreAndFeatureLogNode(int index, bool averaged)
+    {
+      int num = -1;
+      if (index >= 0)
+      {
+        num = l.SendIndexForNewNode(index);
+      }
+
+      IsNodeIndex = true;
+      ab = num;
+
+      RedrawMap();
+    }
+
+    public string BackupFiles(string backupPdtPath, string backupRecPath)
+    {
+      // The log start time is prefixed to the file name, so backups from separate sessions do not
+      // overwrite each other in the export folder.
+      var file = System.IO.Path.Combine(alo.ExportPath, aln.LoggingConfig.StartTime + System.IO.Path.GetFileName(backupPdtPath));
+
+      if (ZipContainer.CompressFileListZip(aln, new[] { backupPdtPath, backupRecPath }, file))
+      {
+        return file;
+      }
+
+      // An empty string means the zip was not written.
+      return string.Empty;
+    }
+
+    public double SensorGetValue()
+    {
+      return 0.0;
+    }
+
+    public void StartEpochCollection(CollectionMode mode)
+    {
+      if (u != null)
+      {
+        u.StartAveraging(mode);
+      }
+    }
+
+    /// <summary>
+    /// gpscoll_count -1 is the idle state that ReactGNSSButton checks before starting a new
+    /// collection.
+    /// </summary>
+    public void StopEpochCollection()
+    {
+      MeasureModeSettings measureModeSettings = alu.MeasureModeSettings;
+      measureModeSettings.gpscoll_count = -1;
+
+      if (u != null)
+      {
+        u.StopAveraging("StopEpochCollection");
+      }
+
+      RedrawMap(RedrawMapMode.PRESERVE);
+    }
+
+    public void StartGNSSContinuous(ContinuousMode mode)
+    {
+      MeasureModeSettings measureModeSettings = alu.MeasureModeSettings;
+      // 0 marks collection as running, so the next button press stops it. It is set even when no
+      // unit exists.
+      measureModeSettings.gpscoll_count = 0;
+      if (u == null)
+      {
+        return;
+      }
+
+      u.StartContinuous(mode);
+      Send_LatchButton_Event(M_buttonbarfunc.GNSS, newstate: true);
+    }
+
+    public void StopGNSSContinuous()
+    {
+      MeasureModeSettings measureModeSettings = alu.MeasureModeSettings;
+      measureModeSettings.gpscoll_count = -1;
+
+      if (u == null)
+      {
+        return;
+      }
+
+      u.StopContinuous();
+      Send_LatchButton_Event(M_buttonbarfunc.GNSS, newstate: false);
+    }
+
+    /// <summary>
+    /// Button handler: chooses start or stop from gps_fix_mode, z and gpscoll_count. A value of -1
+    /// in z means stop.
+    /// </summary>
+    public void ReactGNSSButton()
+    {
+      if (!EscodeWorker.CodingActive && (IsInVeKosNrw() || IsMapsProject()))
+      {
+        alq.SendSolvarixNotification(alr.GetTranslationFromId("iFeatureRequired"), ToastType.WARNING);
+        return;
+      }
+
+      int gps_fix_mode = alu.MeasureModeSettings.gpscoll_mode;
+      MainButtonMode mainButtonMode = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode;
+      // Continuous modes (2 and above) are not used in stake-out through guide modes; those fall
+      // back to mode 0, the default latch measure.
+      if (mainButtonMode >= MainButtonMode.STAKE_OUT && mainButtonMode <= MainButtonMode.GUIDE_VALUE && gps_fix_mode >= 2)
+      {
+        gps_fix_mode = 0;
+      }
+
+      bool flag = false;
+      int brimetoAxis = 0;
+      // With a mock location source and z at 0, z is temporarily set to 4 so that rover height is
+      // not applied. The old value is restored at the end.
+      if (AndroidMockLocationConnected && z == 0)
+      {
+        flag = true;
+        brimetoAxis = z;
+        z = 4;
+      }
+
+
+      if (z < 0)
+      {
+        z = -1;
+      }
+
+      // 99 is only kept while the unit is running; otherwise it is treated as stop. u is
+      // dereferenced here without a null check.
+      if (z == 99 && !u.Running)
+      {
+        z = -1;
+      }
+
+      aln.GNSSDiagnostics("GNSSSensorStarting: " + ((u != null && !GNSS_ON)).ToString() + " " + DateTime.Now);
+      GNSSSensorStarting = u != null && !GNSS_ON;
+      // Rover height is applied only for z in 0..3 on a running unit.
+      if (u != null && u.Running && z > -1 && z < 4)
+      {
+        ApplyRoverHeight();
+      }
+
+      switch (gps_fix_mode)
+      {
+        case 1:
+          if (z == -1)
+          {
+            if (u != null)
+            {
+              u.ShowOnMap = true;
+            }
+
+            StopGNSSCollection(false);
+          }
+          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          {
+            // An extended photo workflow may take over the press; in that case averaging is not
+            // started.
+            if (HandleExtendedType("gnss_photo"))
+            {
+              return;
+            }
+
+            StartEpochCollection(CollectionMode.Fourhz);
+          }
+
+          break;
+        case 2:
+          if (z == -1)
+          {
+            StopGNSSCollection(false);
+          }
+          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          {
+            StartGNSSContinuous(ContinuousMode.CONT1HZ);
+          }
+          else
+          {
+            StopGNSSContinuous();
+          }
+
+          break;
+        case 3:
+          if (z == -1)
+          {
+            StopGNSSCollection(false);
+          }
+          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          {
+            StartGNSSContinuous(ContinuousMode.CONT4HZ);
+          }
+          else
+          {
+            StopGNSSContinuous();
+          }
+
+          break;
+        case 4:
+          if (z == -1)
+          {
+            StopGNSSCollection(false);
+          }
+          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          {
+            StartGNSSContinuous(ContinuousMode.CONT8HZ);
+          }
+          else
+          {
+            StopGNSSContinuous();
+          }
+
+          break;
+        case 5:
+          if (z == -1)
+          {
+            if (u != null)
+            {
+              u.ShowOnMap = true;
+            }
+
+            StopGNSSCollection(false);
+          }
+          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          {
+            StartEpochCollection(CollectionMode.Fourhz2Bye);
+          }
+
+          break;
+        default:
+          GetGPS2LatchMeasure(null, PosAcceptability.POS_UNKNOWN);
+          break;
+      }
+
+
+      // Restores z after the mock-location override. This is skipped by the early return at 302,
+      // which leaves z at 4.
+      if (AndroidMockLocationConnected == true && flag == true)
+      {
+        z = brimetoAxis;
+      }
+    }
+    #endregion
+  }
+}

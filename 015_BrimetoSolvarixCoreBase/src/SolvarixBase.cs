@@ -1,0 +1,537 @@
+namespace Brimeto.Solvarix.Core.Base
+{
+  using System.Collections.Generic;
+  using Brimeto.Solvarix.CoordinateSystem;
+  using Brimeto.Solvarix.Core.Model;
+  using Brimeto.Solvarix.Core.Model.Interfaces;
+  using Brimeto.Solvarix.Core.Model.Models;
+  using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+  using Brimeto.Solvarix.Core.Utils.Interfaces;
+  using Brimeto.Solvarix.DependencyInjection;
+  using Brimeto.Solvarix.IDiagnostics;
+  using Brimeto.Solvarix.IFolderProvider;
+  using Brimeto.Solvarix.Interfaces;
+  using Brimeto.Solvarix.Storage.Core.Types;
+  using Brimeto.Solvarix.Tools;
+
+  /// <summary>
+  /// solvarix
+  /// </summary>
+  public partial class Solvarix : ISolvarix
+  {
+    public event System.EventHandler<MultiPurposeEventArgs> ShowSkyplot
+    {
+      add
+      {
+        // Subscriptions use a lock-free compare-and-swap loop on the backing delegate field, so
+        // add and remove may run from any thread.
+        System.EventHandler<MultiPurposeEventArgs> handler = default;
+        System.EventHandler<MultiPurposeEventArgs> handler2 = this.cu;
+        while (true)
+        {
+          handler = handler2;
+          var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Combine(handler, value);
+          // CompareExchange installs the combined list only if the field still holds the snapshot
+          // it was built from; if another thread changed it meanwhile, the loop retries with the
+          // newer value, so no concurrent subscription is lost.
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cu, value2, handler);
+          // Reference equality is intended here: success means the field still pointed at exactly
+          // the snapshot this iteration read.
+          if ((object)handler2 == (object)handler)
+            break;
+        }
+      }
+
+      remove
+      {
+        System.EventHandler<MultiPurposeEventArgs> handler = default;
+        System.EventHandler<MultiPurposeEventArgs> handler2 = this.cu;
+        while (true)
+        {
+          handler = handler2;
+          // Removing a handler that was never added leaves the list unchanged; Delegate.Remove
+          // takes out only the last matching occurrence when the same handler was added twice.
+          var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Remove(handler, value);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cu, value2, handler);
+          if ((object)handler2 == (object)handler)
+            break;
+        }
+      }
+    }
+
+    /// <summary>
+    /// Same lock-free accessor pattern as ShowSkyplot, over a separate backing field.
+    /// </summary>
+    public event System.EventHandler<MultiPurposeEventArgs> NetworkStateChanged
+    {
+      add
+      {
+        System.EventHandler<MultiPurposeEventArgs> handler = default;
+        System.EventHandler<MultiPurposeEventArgs> handler2 = this.cv;
+        while (true)
+        {
+          handler = handler2;
+          var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Combine(handler, value);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cv, value2, handler);
+          if ((object)handler2 == (object)handler)
+            break;
+        }
+      }
+
+      remove
+      {
+        System.EventHandler<MultiPurposeEventArgs> handler = default;
+        System.EventHandler<MultiPurposeEventArgs> handler2 = this.cv;
+        while (true)
+        {
+          handler = handler2;
+          var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Remove(handler, value);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cv, value2, handler);
+          if ((object)handler2 == (object)handler)
+            break;
+        }
+      }
+    }
+
+    /// <summary>
+    /// Same lock-free accessor pattern as ShowSkyplot, over a separate backing field.
+    /// </summary>
+    public event System.EventHandler<System.EventArgs> StartIMUCalibrationsOverTMMEvent
+    {
+      add
+      {
+        System.EventHandler<System.EventArgs> handler = default;
+        System.EventHandler<System.EventArgs> handler2 = this.cw;
+        while (true)
+        {
+          handler = handler2;
+          var value2 = (System.EventHandler<System.EventArgs>)System.Delegate.Combine(handler, value);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cw, value2, handler);
+          if ((object)handler2 == (object)handler)
+            break;
+        }
+      }
+
+      remove
+      {
+        System.EventHandler<System.EventArgs> handler = default;
+        System.EventHandler<System.EventArgs> handler2 = this.cw;
+        while (true)
+        {
+          handler = handler2;
+          var value2 = (System.EventHandler<System.EventArgs>)System.Delegate.Remove(handler, value);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cw, value2, handler);
+          if ((object)handler2 == (object)handler)
+            break;
+        }
+      }
+    }
+
+    public IAdministration SolvarixAdministration
+    {
+      get
+      { return this.dh; }
+      private set
+      { this.dh = value; }
+    }
+
+    private ShareConfig shareConfig = new ShareConfig();
+    private string projectName = string.Empty;
+
+    /// <summary>
+    /// -1 marks that no calibration count has been set.
+    /// </summary>
+    private int calibrationCount = -1;
+    private int auxiliaryIndex = -1;
+    private List<Model.Storage.graphics> lastSavedTemporaryElements = new List<Model.Storage.graphics>();
+    private List<int> lastSavedTemporaryEscodeIndics = new List<int>();
+    /// <summary>
+    /// -1 marks that no node index has been recorded yet.
+    /// </summary>
+    private int latestNodeIndex = -1;
+    public List<int> _SOFeature_Nodes = new List<int>();
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="Solvarix"/> class.
+    /// </summary>
+    public Solvarix()
+    {
+      // Services are resolved once at construction, so they must be registered with
+      // DependencyManager before any Solvarix is created.
+      this.aln = DependencyManager.Get<IDiagnostics>();
+      this.alo = DependencyManager.Get<IFolderProvider>();
+      this.alp = DependencyManager.Get<INavigationManager>();
+      this.alq = DependencyManager.Get<INotificationManager>();
+      this.alr = DependencyManager.Get<ITranslationManager>();
+      this.als = DependencyManager.Get<IGNSSSettingManager>();
+      this.alu = DependencyManager.Get<IGNSSDriverModel>();
+      this.alv = DependencyManager.Get<ISounds>();
+      this.alw = DependencyManager.Get<IGnssDeviceFactory>();
+
+      this.IsNodeIndex = false;
+      this.IsProjectLoaded = true;
+      this.MapOptionRestrict = false;
+      this.IsProjectStartup = false;
+      // The store and the workers receive this instance, so they are created only after the
+      // services above are assigned.
+      this.l = new Storage.store(this);
+      this.k = new Brimeto.Solvarix.CoordinateSystem.Projection.preset();
+      this.n = new EscodeWorker(this);
+      this.o = new EditFunctionWorker(this);
+      this.SolvarixAdministration = new Administration();
+      this.DefaultPointNumber = Model.Model.Instance.ApplicationManager.defaultPointNumber;
+      // -1 marks the satellite count as not yet known, before any fix is reported.
+      this.z = -1;
+      this.RasterCollections = new List<RasterCollectionModel>();
+      // Constructing a session also resets the shared application button mode to measuring.
+      Model.Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.MEASURE;
+    }
+
+    public List<Model.Storage.graphics> LastSavedTemporaryElements
+    {
+      get
+      { return this.lastSavedTemporaryElements; }
+      set
+      { this.lastSavedTemporaryElements = value; }
+    }
+
+    public List<int> LastSavedTemporaryEscodeIndics
+    {
+      get
+      { return this.lastSavedTemporaryEscodeIndics; }
+    }
+
+    public int LatestNodeIndex
+    {
+      get
+      { return this.latestNodeIndex; }
+      set
+      { this.latestNodeIndex = value; }
+    }
+
+    public bool SetFreeNodes
+    {
+      get
+      { return this.cx; }
+      set
+      { this.cx = value; }
+    }
+
+    public bool SnapMapPoints
+    {
+      get
+      { return this.cy; }
+      set
+      { this.cy = value; }
+    }
+
+    public bool SnapMapGraphics
+    {
+      get
+      { return this.cz; }
+      set
+      { this.cz = value; }
+    }
+
+    public ExternalMeasuredPoint ExternalMeasuredPoint
+    {
+      get
+      { return this.da; }
+      set
+      { this.da = value; }
+    }
+
+    public bool SnapPointsOverSelectionBar
+    {
+      get
+      { return this.db; }
+      set
+      { this.db = value; }
+    }
+
+    public bool ContextMenuActive
+    {
+      get
+      { return this.dc; }
+      set
+      { this.dc = value; }
+    }
+
+    public bool MapOptionRestrict
+    {
+      get
+      { return this.dd; }
+      set
+      { this.dd = value; }
+    }
+
+    public bool IsProjectStartup
+    {
+      get
+      { return this.de; }
+      set
+      { this.de = value; }
+    }
+
+    /// <summary>
+    /// Gets or sets the satellite count.
+    /// </summary>
+    /// <value>
+    /// The satellite count.
+    /// </value>
+    public int SatCount
+    {
+      get
+      {
+        return this.z;
+      }
+
+      set
+      {
+        this.z = value;
+      }
+    }
+
+    /// <summary>
+    /// Gets or sets the default point number.
+    /// </summary>
+    /// <value>
+    /// The point number.
+    /// </value>
+    public string DefaultPointNumber
+    {
+      get
+      {
+        return this.df;
+      }
+
+      set
+      {
+        this.df = value;
+      }
+    }
+
+    /// <summary>
+    /// Gets or sets the calibration count.
+    /// </summary>
+    /// <value>
+    /// The calibration count.
+    /// </value>
+    public int CalibrationCount
+    {
+      get
+      {
+        return this.calibrationCount;
+      }
+
+      set
+      {
+        this.calibrationCount = value;
+      }
+    }
+
+    /// <summary>
+    /// Gets or sets the project name.
+    /// </summary>
+    /// <value>
+    /// The project name.
+    /// </value>
+    public string ProjectName
+    {
+      get
+      {
+        return this.projectName;
+      }
+
+      set
+      {
+        // The chained assignment also stores the name as the application's last file name, so the
+        // two always change together.
+        this.projectName = Model.Model.Instance.ApplicationManager.lastfilename = value;
+      }
+    }
+
+    public string LastTemplateName
+    {
+      get
+      { return this.dg; }
+
+      set
+      { this.dg = value; }
+    }
+
+    public IFocus GraphicFocus
+    {
+      get
+      {
+        return this.l.fokus;
+      }
+    }
+
+    public IStore Store
+    {
+      get
+      {
+        return this.l;
+      }
+    }
+
+    /// <summary>
+    /// Gets the Stakeout.
+    /// </summary>
+    public IStakeout Stakeout
+    {
+      get
+      {
+        // Created lazily on first access and kept for the rest of the session.
+        return this.v ?? (this.v = new Stakeout(this));
+      }
+    }
+
+    public ITemplateInfo Templateinfo
+    {
+      get
+      { return this.di; }
+      set
+      { this.di = value; }
+    }
+
+    public IEditfunctionWorker EditFunctionWorker
+    {
+      get
+      { return this.o; }
+    }
+
+    public IEscodeWorker EscodeWorker
+    {
+      get
+      { return this.n; }
+    }
+
+    public ICoordinateSystem CoordinateSystem
+    {
+      get
+      {
+        // Created lazily on first access; later reads return the same instance.
+        if (this.alx == null)
+        {
+          this.alx = new CoordinateSystem(this);
+        }
+
+        return this.alx;
+      }
+    }
+
+    public IPreset Preset
+    {
+      get
+      {
+        return this.k;
+      }
+    }
+
+    public IRtcmOnlineTransformation RtcmOnlineTransformation
+    {
+      get
+      { return this.t; }
+      // The cast throws InvalidCastException for any implementation other than
+      // RTCMOnlineTransformation; null passes through.
+      set
+      { this.t = (RTCMOnlineTransformation)value; }
+    }
+
+    /// <summary>
+    /// Returns false whenever GNSS is not running, so the collector is only dereferenced once
+    /// GNSS_ON has shown it is non-null.
+    /// </summary>
+    public bool CheckContinuousMeasurementActive()
+    {
+      if (true == this.GNSS_ON)
+      {
+        if (this.u.Continuous != ContinuousMode.OFF)
+        {
+          return true;
+        }
+
+        // A collection count of zero or more also counts as continuous measuring, even when the
+        // continuous mode is off.
+        if (this.alu.MeasureModeSettings.gpscoll_count >= 0)
+        {
+          return true;
+        }
+
+        return false;
+      }
+
+      return false;
+    }
+
+    /// <summary>
+    /// Single-shot collection never reports averaging, even if the averaging flag is set.
+    /// </summary>
+    public bool CheckAverageIsActive()
+    {
+      if (true == this.GNSS_ON)
+      {
+        if (this.u.Mode == CollectionMode.SINGLE_SHOT)
+        {
+          return false;
+        }
+
+        if (this.u.Averaging == true)
+        {
+          return true;
+        }
+
+        return false;
+      }
+
+      return false;
+    }
+
+    /// <summary>
+    /// Does nothing when GNSS is not running; if averaging has already ended, the user gets an
+    /// error toast instead of a stop request.
+    /// </summary>
+    public void AbortAveraging(string caller)
+    {
+      if (true == this.GNSS_ON)
+      {
+        if (this.u.Averaging == false)
+        {
+          SendNotification(this.alr.GetTranslationFromId("AveragedAlreadyFinished"), ToastType.ERROR);
+        }
+        else
+        {
+          // The caller string is passed through to the collector unchanged.
+          this.u.StopAveraging(caller);
+        }
+      }
+    }
+
+    public bool GNSS_ON
+    {
+      get
+      {
+        // Null-safe: an absent collector counts as not running.
+        return this.u != null && this.u.Running == true;
+      }
+    }
+
+    public bool GNSSSensorStarting
+    {
+      get
+      { return this.dj; }
+      set
+      { this.dj = value; }
+    }
+
+    public bool AndroidMockLocationConnected
+    {
+      get
+      { return this.dk; }
+      set
+      { this.dk = value; }
+    }
+  }
+}

@@ -1,0 +1,272 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Utils.Enums;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
+using Brimeto.Solvarix.Core.Cloud.Model;
+
+using Brimeto.Solvarix.IDiagnostics.Types;
+
+using Brimeto.Solvarix.Storage.Core.Result;
+using Brimeto.Solvarix.Storage.Core.Types;
+using Brimeto.Solvarix.Storage.Core.Model.Info;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
+using Brimeto.Solvarix.Storage.Core.Model.Ground;
+
+using Brimeto.Solvarix.Storage.Pdt11;
+using Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
+using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+
+using Brimeto.Solvarix.Storage.Pmp;
+using Brimeto.Solvarix.Core.Base.Storage.Task;
+using System.Collections.Generic;
+
+namespace Brimeto.Solvarix.Core.Base.Storage {
+	public partial class store {
+
+		/// <summary>
+		/// Loads a saved survey archive into the store. Returns null only when cancelled before the
+		/// archive is unpacked or while the PDN data loads; later cancellation returns the partial
+		/// result. When doStart is true, recording is not started here and the survey is repaired
+		/// from repairArchiveFilename instead.
+		/// </summary>
+		public async Task<DeserializeDataResult> LoadSurvey(SolvarixProjectModel d, CancellationToken cancellationToken = default, bool doStart = false, string repairArchiveFilename = null) {
+			DeserializeDataResult result = new DeserializeDataResult();
+			// Clearing the store and stakeout first keeps data from the previous project out of
+			// the one being loaded.
+			Clear();
+			asf.ProjectName = d.Name;
+			asf.IsProjectStartup = true;
+			asf.Stakeout.ClearAll();
+			string pdtfilename = SolvarixConversion.PDTfilename(art.MySolvarixDir, d.Name);
+			asf.SendLoadingTextUpdate("_messx242");
+			if (File.Exists(pdtfilename)) {
+				if (Constants.REAdiag2) {
+					ars.tpdiagwriteClocked("LoadSurveyB ***PDT Exists***");
+					ars.tpdiagwriteClocked("   pdtfilename=" + pdtfilename);
+				}
+				result.ProjectData = true;
+				ars.LaunchpadDiagnostics("Decompressing");
+				OneFile obj = new OneFile(this.ars);
+				List<string> files = null;
+				try {
+					// Unpack failures are logged and swallowed; a null or empty file list is
+					// treated as a failed unpack below.
+					files = obj.One2Many(pdtfilename, SolvarixConversion.SurveyFileExtensionList(true), null, null, cancellationToken);
+				} catch (Exception e) {
+					ars.LaunchpadDiagnostics(e, "");
+				}
+				if (cancellationToken.IsCancellationRequested) {
+					return null;
+				}
+				if (files == null || !files.Any()) {
+					// No unpacked files means nothing can be loaded, so only the backup path is
+					// reported.
+					result.BackupPath = bg();
+					return result;
+				}
+				result.Unpack = true;
+
+				ars.LaunchpadDiagnostics("load current MapView config");
+				string projectConfigFile = Path.Combine(art.MySolvarixDir, d.Name + "_MapConfig");
+
+				InfoXmlFileWorker fileInfo = new InfoXmlFileWorker(ars, Path.Combine(art.MySolvarixDir, d.Name + "_INFO.xml"));
+				result.ProjectInfo = fileInfo.ReadProjectInfoModel(out ProjectInfoModel projectInfo);
+				ProjectInfoModel = projectInfo;
+
+
+				// The project's saved map settings replace the shared MapView config file: the old
+				// file is deleted first because File.Move throws if the destination exists.
+				if (File.Exists(projectConfigFile + ".ini")) {
+					string mapViewConfigFile = Path.Combine(art.MySolvarixDir, "Solvarix WMS", "MapConfig");
+					File.Delete(mapViewConfigFile + ".ini");
+					File.Move(projectConfigFile + ".ini", mapViewConfigFile + ".ini");
+				}
+
+
+
+
+				string pdnfilename = SolvarixConversion.PDNfilename(art.MySolvarixDir, d.Name);
+
+				if (File.Exists(pdnfilename)) {
+					var pdnWorker = new PdnFileWorker(this.ars, art, pdnfilename);
+					result = await DeserializePdn(cancellationToken, false, pdnWorker, result);
+					// Without a project container nothing after this point has data to work on, so
+					// loading stops and a backup is made.
+					if (ProjectDataContainer == null) {
+						result.BackupPath = bg();
+						return result;
+					}
+					result.ProjectData = true;
+					if (cancellationToken.IsCancellationRequested) {
+						return null;
+					}
+					result = await DeserializeTemplate(d.Name, result, cancellationToken);
+					if (cancellationToken.IsCancellationRequested) {
+						return null;
+					}
+					result.GisRecord = DeserializeGiRecord(files);
+					if (Constants.REAdiag2) {
+						ars.tpdiagwriteClocked("Deserialize Start " + pdnfilename);
+					}
+
+
+					if (cancellationToken.IsCancellationRequested) {
+						return null;
+					}
+					// Projection must be set before the GIS and TGL checks, and before the summary
+					// runs.
+					SetProjection(ProjectDataContainer.ProjectionProperty, pdnWorker.PdnVersion);
+					if (GisModelEnable()) {
+						result.Crs = true;
+					}
+					if (GisTglModelEnable()) {
+						result.Tgl = true;
+					}
+					SetProjectNameAndResetExtents(d.Name);
+
+					Summary(pdnfilename, pdnWorker.PdnVersion, cancellationToken);
+					if (cancellationToken.IsCancellationRequested) {
+						return null;
+					}
+					// A failed load stops here, before template name, area reduction and stakeout
+					// are taken from partial data.
+					if (!result.LoadResult) {
+						result.BackupPath = bg();
+						return result;
+					}
+					if (ProjectDataContainer != null) {
+						asf.LastTemplateName = ProjectDataContainer.SurveyStaticProperty.FileNameTemplate;
+						aru.areaHeightReductionType = ProjectDataContainer.SurveyStaticProperty.AreaHeightReductionType;
+						aru.areaReductionHeight = ProjectDataContainer.SurveyStaticProperty.AvgProjectionHeight;
+					}
+					if (result.LoadResult) {
+						asf.Stakeout.Prepare();
+					}
+					if (Constants.REAdiag2) {
+						ars.tpdiagwriteClocked("Deserialize End " + pdnfilename);
+					}
+
+					if (result.LoadResult) {
+						// A freshly loaded survey starts out unmodified, so no save prompt appears
+						// right after opening.
+						Model.Model.Instance.ApplicationManager.modified = false;
+					}
+
+					pdnWorker = null;
+				} else {
+					result.PdnProjectFile = FileReadStatusType.DoesNotExist;
+				}
+
+				if (cancellationToken.IsCancellationRequested) {
+					return result;
+				}
+				// Warnings still allow the survey to open, but a backup is kept.
+				if (result.LoadedWithWarning) {
+					result.BackupPath = bg();
+				}
+
+				// The normal open path: start recording under the project name and skip the
+				// repair.
+				if (!doStart) {
+					WRAP.StartRecording(d.Name);
+					return result;
+				}
+				// The repair path only runs when the repair archive file is present.
+				if (!File.Exists(repairArchiveFilename)) {
+					return result;
+				}
+				var retRepairedData = RepairSurvey(repairArchiveFilename, asf.EscodeWorker.Escodes);
+				result.RepairDataResult = retRepairedData;
+				if (!retRepairedData.Repaired) {
+					return result;
+				}
+
+				DependencyManager.Get<INavigationManager>().ShowDialog(DialogType.Loading, null, null, true, null, true);
+				// The repaired survey is saved and recombined into the archive before recording
+				// restarts on the new PDT.
+				retRepairedData.SerializeDataResult = SaveAndCombine(d.Name, SaveSurveyCaller.RepairSurvey, false, true);
+				if (retRepairedData.SerializeDataResult.SaveResult) {
+					WRAP.StartRecording(SolvarixConversion.PDTfilename(art.MySolvarixDir, d.Name), true);
+					if (Constants.REAdiag6) {
+						ars.tpdiagwriteClocked("---IN RepairSurvey, after StartRecording---");
+					}
+
+					// The backup files are removed only after a successful save; a failure to
+					// delete them is logged, not raised.
+					try {
+						if (File.Exists(retRepairedData.BackupPdt)) {
+							File.Delete(retRepairedData.BackupPdt);
+						}
+						if (File.Exists(retRepairedData.BackupRec)) {
+							File.Delete(retRepairedData.BackupRec);
+						}
+					} catch (Exception e) {
+						ars.LaunchpadDiagnostics(e, "");
+					}
+				}
+				// Every escode is fed back to the recorder as a feature add, then its temporary
+				// graphics are restored.
+				foreach (var escode in asf.EscodeWorker.Escodes) {
+					var ce = new compact_escode(escode);
+					Recorder_FeatAdd(recorderitemtype.feat_addfeat, ce, -1);
+				}
+				asf.EscodeWorker.ESCODE_restore_tempgfx();
+
+				if (Constants.REAdiag2) {
+					ars.tpdiagwriteClocked("LoadSurveyB End");
+				}
+			} else {
+				result.BackupPath = bg();
+				return result;
+			}
+
+			return result;
+		}
+		[Obsolete]
+		private async Task<DeserializeDataResult> DeserializeTemplate(string projectName, DeserializeDataResult result, CancellationToken cancellationToken) {
+			try {
+				var fileNameTemplate = ProjectDataContainer.SurveyStaticProperty.FileNameTemplate;
+
+				var templateWorker = new TemplateFileWorker(ars, art, projectName, fileNameTemplate);
+				result = await templateWorker.ReadAll(result);
+				if (!result.LoadTemplateResult) {
+					ars.CommonDiagnostics("ReadSurvey", "abort reading because of template issue", DiagnosticsLevel.s4_errors);
+					return result;
+				}
+				q_ = templateWorker;
+				templateWorker.UpdateSurveyStaticProperties(ProjectDataContainer.SurveyStaticProperty);
+				templateWorker.WriteLocalTemplateFileLookupModel(ProjectDataContainer.SurveyStaticProperty);
+				// With no template version defined, the GIS schema and template data are not
+				// merged.
+				if (templateWorker.TemplateVersion == TemplateVersion.NotDefined) {
+					return result;
+				}
+
+				var solvarixSchemaFilePath = Path.Combine(art.MySolvarixDir, projectName + "_SCHEMA.xml");
+				if (!string.IsNullOrEmpty(solvarixSchemaFilePath) && File.Exists(solvarixSchemaFilePath)) {
+					var gisData = new TemplateGisFileWorker(ars, solvarixSchemaFilePath).ReadAllGisModelList();
+					// An empty schema leaves the existing GIS definitions in place rather than
+					// clearing them.
+					if (gisData.Any()) {
+						TemplateDataContainer.GisDefinitionModelList.Clear();
+						TemplateDataContainer.GisDefinitionModelList.AddRange(gisData);
+					}
+				}
+				ProjectDataContainer.AddTemplateData(templateWorker.TemplateDataContainer);
+				return result;
+			} catch (Exception e) {
+				ars.CommonDiagnostics(e, e.Message, DiagnosticsLevel.s4_errors);
+				return result;
+			}
+		}
+	}
+}

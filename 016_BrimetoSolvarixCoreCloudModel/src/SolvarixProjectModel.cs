@@ -1,0 +1,56 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace Brimeto.Solvarix.Core.Cloud.Model
+{
+    /// <summary>
+    /// Links one project to its optional device record and optional cloud record through their
+    /// SolvarixProjectModelId keys.
+    /// </summary>
+    public sealed class SolvarixProjectModel
+    {
+        [Key]
+        public Guid Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string PdtFilePath { get; set; }
+
+        public SolvarixProjectLocalModel SolvarixProjectLocalModel { get; set; }
+
+        public SolvarixProjectCloudModel SolvarixProjectCloudModel { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            return obj is SolvarixProjectModel model && Equals(model);
+        }
+
+        /// <summary>
+        /// Two models match when either the Id or the PdtFilePath matches, so a re-imported file
+        /// with a new Id still counts as the same project.
+        /// </summary>
+        private bool Equals(SolvarixProjectModel other)
+        {
+            return Id.Equals(other.Id) || string.Equals(PdtFilePath, other.PdtFilePath);
+        }
+
+        /// <summary>
+        /// This hash mixes both Id and PdtFilePath, so two models that are equal through only one
+        /// of them can hash differently and be missed by hashed collections.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return (Id.GetHashCode() * 397) ^ (PdtFilePath != null ? PdtFilePath.GetHashCode() : 0);
+        }
+
+        /// <summary>
+        /// Resets identity fields in place; the linked local and cloud records stay attached.
+        /// </summary>
+        public void EmptyModel()
+        {
+            Name = string.Empty;
+            Id = Guid.Empty;
+            PdtFilePath = string.Empty;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Brimeto.Solvarix.Core.Cloud.Sync.Enums
+{
+    public enum TodoStatus
+    {
+        NEW,
+        IN_PROGRESS,
+        WAITING,
+        RESOLVED,
+        COMPLETE
+    }
+}

@@ -1,0 +1,15 @@
+namespace Brimeto.Solvarix.Core.Cloud.Sync.Enums
+{
+    /// <summary>
+    /// Outcome of saving a project; Unknown is the default before any result.
+    /// </summary>
+    public enum UploadStatus
+    {
+        Unknown,
+        UploadSuccessful,
+        UploadFailedTodo,
+        UploadFailedFile,
+        UploadFailedNoConnection,
+        UploadFailedNoData
+    }
+}

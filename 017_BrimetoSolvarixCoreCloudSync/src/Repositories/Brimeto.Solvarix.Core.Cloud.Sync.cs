@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
+
+namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
+{
+    public sealed partial class BrimetoConnectRepository
+        : Interfaces.IRepository
+    {
+
+        async Task OnTodoChangedAsync(Connect.Data.Models.SyncProgressEventArgs<Connect.Data.Models.Todo> d, string projectId)
+        {
+            _diagnostics.LaunchpadDiagnostics(
+                $"Change received {d.Count}/{d.TotalCount}: added: {d.Added.Count}, " +
+                $"updated: {d.Updated.Count}, deleted: {d.Deleted.Count}");
+
+            using var storage = OpenStorage(projectId);
+
+            var project = storage?.Project.Get();
+            // A missing or deleted project stops the whole batch, deletions included, and nothing
+            // is changed in the cache.
+            if (project is null || project.IsDeleted) return;
+
+            foreach (var todo in d.Added)
+            {
+                var file = GetTodoFile(storage, todo);
+                if (file is null) continue;
+
+                try
+                {
+                    //
+                    // new Todo: add new Map component
+                    //
+                    await UpdateMapComponentAsync(
+                        project.Identifier,
+                        project.Name,
+                        todo.Identifier,
+                        todo.Title,
+                        todo.Modified,
+                        file.Identifier,
+                        file.Name,
+                        file.Parent?.Identifier);
+                }
+                catch (Exception ex)
+                {
+                    _diagnostics.CommonDiagnostics(ex);
+                }
+            }
+
+            foreach (var todo in d.Updated)
+            {
+                var file = GetTodoFile(storage, todo);
+                if (file is null) continue;
+
+                try
+                {
+                    //
+                    // Todo updated: update Map component associate with it
+                    //
+                    await UpdateMapComponentAsync(
+                        project.Identifier,
+                        project.Name,
+                        todo.Identifier,
+                        todo.Title,
+                        todo.Modified,
+                        file.Identifier,
+                        file.Name,
+                        file.Parent?.Identifier);
+                }
+                catch (Exception ex)
+                {
+                    _diagnostics.CommonDiagnostics(ex);
+                }
+            }
+
+            foreach (var todo in d.Deleted)
+            {
+                await using var context = await ProjectCacheContext.GetProjectCacheAsync();
+                var project1 = context.SolvarixProjectModels
+                  .Include(p => p.SolvarixProjectLocalModel)
+                  .Include(p => p.SolvarixProjectCloudModel)
+                  .Where(p => p.SolvarixProjectCloudModel is Model.BrimetoConnectSolvarixProjectCloudModel)
+                  .FirstOrDefault(p => (Model.BrimetoConnectSolvarixProjectCloudModel)p.SolvarixProjectCloudModel != null
+                    && string.Equals(((Model.BrimetoConnectSolvarixProjectCloudModel)p.SolvarixProjectCloudModel).BrimetoConnectTodoIdentifier, todo.Identifier));
+                if (project1 is null) continue;
+
+                if (project1.SolvarixProjectLocalModel is null)
+                {
+                    context.Remove(project1);
+                    await context.SaveChangesAsync("[OnTodoChanged] remove object", "all");
+                    // Listeners are told after the save, so they only see the removal once it is
+                    // persisted.
+                    RaiseProjectRemoved(project1);
+                }
+                else
+                {
+                    context.Remove(project1.SolvarixProjectCloudModel);
+                    await context.SaveChangesAsync("[OnTodoChanged] update object", "SolvarixProjectCloudModel");
+                    RaiseProjectUpdated(project1);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Pulls a file with exactly one retry. Returns false only when both attempts throw; the
+        /// progress callback may be reported twice.
+        /// </summary>
+        async Task<bool> TryPullAsync(Connect.Data.Models.LocalFile component, Connect.Data.Sync.SyncClient connector, Action<double> progress)
+        {
+            try
+            {
+                await component.PullAsync(connector, null, progress);
+            }
+            catch (Exception ex)
+            {
+                _diagnostics.LaunchpadDiagnostics(ex, $"first try");
+                try
+                {
+                    await component.PullAsync(connector, null, progress);
+                }
+                catch (Exception ex1)
+                {
+                    // if this fails, force quit
+                    _diagnostics.LaunchpadDiagnostics(ex1, $"second try");
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Deletes local project folders whose name matches no project identifier returned by the
+        /// service. Returns false, deleting nothing, if the listing is cancelled or fails.
+        /// </summary>
+        async Task<bool> CleanUpLocalProjectsAsync(CancellationToken cancellationToken, Connect.Client.BrimetoConnectClient client)
+        {
+            var enumerable = new DirectoryInfo(GetProjectsFolder()).GetDirectories();
+            var list = new List<DirectoryInfo>(enumerable);
+
+            try
+            {
+                var result = await client.GetMyProjects(null, cancellationToken);
+                foreach (var item in result)
+                {
+                    for (var i = 0; i < list.Count; i++)
+                    {
+                        var directoryInfo = list[i];
+                        // The comparison is ordinal and case-sensitive, so a folder whose name
+                        // differs only in case counts as orphaned.
+                        if (item.Identifier.Equals(directoryInfo.Name))
+                        {
+                            // Removing at most one match per project means a duplicate folder name
+                            // cannot occur, since directory names are unique within the folder.
+                            list.RemoveAt(i);
+                            break;
+                        }
+                    }
+                }
+            }
+            catch (TaskCanceledException)
+            {
+                return false;
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Error(ex);
+                return false;
+            }
+
+            foreach (var item in list)
+            {
+                try
+                {
+                    // The deletion is recursive, and one failing folder does not stop the others.
+                    item.Delete(true);
+                }
+                catch (Exception ex)
+                {
+                    Log.Instance.Error(ex);
+                }
+            }
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Independentsoft.Webdav;
+using Microsoft.EntityFrameworkCore;
+
+using Brimeto.Solvarix.Tools;
+using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
+using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
+
+namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
+{
+    public partial class WebDavRepository : IRepository
+    {
+        public async Task<CreationStatus> UploadProjectAsync(string zipFilepath, string zipFileName, Action<double> progressAction, Action cancelAction)
+        {
+            await Task.Delay(0);
+
+            long downloadSize = _webDavResource.GetSize(zipFilepath);
+            bool succeed = false;
+
+            // A new handler is attached on every call and never removed, so earlier handlers on
+            // the shared resource also fire for later transfers.
+            _webDavResource.DownloadProgress += (sender, e) =>
+            {
+                // Reports progress as a fraction of the size read before the transfer, e.g. 512 of
+                // 2048 bytes gives 0.25; a size of zero or less reports 0 to avoid dividing by
+                // zero.
+                progressAction?.Invoke(downloadSize > 0 ? (double)e.Progress / downloadSize : 0);
+
+                if (e.Progress >= downloadSize)
+                    succeed = true;
+            };
+
+            _webDavResource.Download(zipFilepath, zipFileName);
+
+            _logger.CommonEvent($"ProjectActivity upload Project using {CloudMode.WebDav}", null);
+
+            // The result is Success only when a progress event reached the full size; a transfer
+            // that raises no such event returns Error even if it finished.
+            return succeed ? CreationStatus.Success : CreationStatus.Error;
+        }
+
+        public async Task<List<string>> DownloadFilesAsync(List<string> fileNames, string remoteFolder, string localFolder)
+        {
+            var downloadedFiles = new List<string>();
+
+            var remoteFiles = _webDavResource.List(_rootFolder + remoteFolder)
+                .Where(file => fileNames.Contains(file))
+                .ToList();
+
+            foreach (var remoteFile in remoteFiles)
+            {
+                var fileName = remoteFile.Replace(_rootFolder, "");
+                // Removes every slash, so nested remote paths collapse into one flat local file
+                // name.
+                fileName = fileName.Replace("/", "");
+
+                var localPath = Path.Combine(localFolder, fileName);
+
+                await UploadProjectAsync(remoteFile, fileName, _ => { }, () => { });
+
+                // The local path is added whatever the transfer status returned above.
+                downloadedFiles.Add(localPath);
+            }
+
+            return downloadedFiles;
+        }
+
+        public async Task DeleteProjectAsync(SolvarixProjectModel pfd)
+        {
+            await using (var appContext = await ProjectCacheContext.GetProjectCacheAsync())
+            {
+                var pfdWithIncludes = appContext.SolvarixProjectModels
+                    .Include(p => p.SolvarixProjectLocalModel)
+                    .Include(p => p.SolvarixProjectCloudModel)
+                    .FirstOrDefault(p => p.Id == pfd.Id);
+
+                if (!(pfdWithIncludes is null))
+                {
+                    // A project with no local copy is removed entirely; one with a local copy only
+                    // loses its cloud record and stays in the cache.
+                    if (pfdWithIncludes.SolvarixProjectLocalModel is null)
+                    {
+                        appContext.SolvarixProjectModels.Remove(pfdWithIncludes);
+                        await appContext.SaveChangesAsync("[DeleteSolvarixProject] delete Object", "all");
+
+                        OnProjectDeleted(pfdWithIncludes);
+                    }
+                    else
+                    {
+                        appContext.Remove(pfdWithIncludes.SolvarixProjectCloudModel);
+                        await appContext.SaveChangesAsync("[DeleteSolvarixProject] update Object", "SolvarixProjectCloudModel");
+
+                        OnProjectUpdated(pfdWithIncludes);
+                    }
+                }
+            }
+        }
+
+        public async Task DeleteProjectFileAsync(SolvarixProjectModel pfd)
+        {
+            var model = pfd?.SolvarixProjectCloudModel as SolvarixProjectWebDavCloudModel;
+
+            if (model is null)
+                return;
+
+            // The remote file is deleted before the cache entry, so a failed remote delete leaves
+            // the cache untouched.
+            await Task.Run(() => _webDavResource.Delete(model.StsFilename));
+
+            await DeleteProjectAsync(pfd);
+        }
+    }
+}

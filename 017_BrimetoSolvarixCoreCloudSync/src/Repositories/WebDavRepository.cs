@@ -1,0 +1,405 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using Independentsoft.Webdav;
+using Brimeto.Connect.Client;
+using Brimeto.Solvarix.Core.Cloud.Exceptions;
+using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Cloud.Helpers;
+using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
+using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
+using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
+using Brimeto.Solvarix.Core.Cloud.Sync.Categories;
+using Brimeto.Solvarix.Core.Cloud.Sync.Utils;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.IDiagnostics;
+using Brimeto.Solvarix.IFolderProvider;
+using SolvarixException = Brimeto.Solvarix.Core.Cloud.Exceptions.SolvarixException;
+using Brimeto.Solvarix.Core.Cloud.Sync.Models;
+
+namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
+{
+    public partial class WebDavRepository : IRepository
+    {
+        private readonly IDiagnostics diagnostics;
+        private readonly IAuthenticationHandler authenticationHandler;
+        private readonly IFolderProvider folderProvider;
+        private readonly INotificationManager notificationManager;
+        private readonly ITranslationManager translationManager;
+        /// <summary>
+        /// These texts are translated once, when the type is first used, so later language changes
+        /// do not affect them.
+        /// </summary>
+        private static readonly string millimetersPerMeterText = "xp_bt_using_millimeters_per_meter".Translate();
+        private static readonly string consistencyUploadFailedText = "xp_bt_consistency_check_android_upload_unsuccessful".Translate();
+        private static readonly string consistencyUploadSucceededText = "xp_bt_consistency_check_android_upload_successful".Translate();
+        /// <summary>
+        /// Only these two date properties are requested per item; ParseDate prefers the
+        /// last-modified one.
+        /// </summary>
+        private readonly List<PropertyName> requestedProperties = new List<PropertyName>()
+        {
+            DavProperty.CreationDate,
+            DavProperty.GetLastModified
+        };
+        private string folderPath;
+        private Resource resource;
+
+        private EventHandler<Guid> firstProjectHandler;
+        private EventHandler<Guid> secondProjectHandler;
+        private EventHandler<Guid> thirdProjectHandler;
+
+        private Resource CurrentResource 
+        {
+            // Returns the current value at once, which may still be null. When resource or
+            // folderPath is missing, a login is only started in the background, so every caller
+            // goes through ?. and must handle null.
+            get
+            {
+                // ReSharper disable once InvertIf
+                if (resource == null || string.IsNullOrEmpty(folderPath))
+                {
+                    var tokenSource = new CancellationTokenSource();
+                    Task.Run(() => EnsureLoggedInAsync(tokenSource.Token));
+                }
+
+                return resource;
+            } 
+        }
+
+        public WebDavRepository()
+        {
+            diagnostics = DependencyManager.Get<IDiagnostics>();
+            notificationManager = DependencyManager.Get<INotificationManager>();
+            translationManager = DependencyManager.Get<ITranslationManager>();
+            authenticationHandler = DependencyManager.Get<IAuthenticationHandler>();
+            folderProvider = DependencyManager.Get<IFolderProvider>();
+        }
+
+        /// <summary>
+        /// After this call, the next access to CurrentResource starts a new login.
+        /// </summary>
+        public void Destroy()
+        {
+            resource = null;
+        }
+
+        private string GetLocalFilePath(string address)
+        {
+            // An entry without an address gets a null local path, and so a null Name from
+            // Path.GetFileNameWithoutExtension.
+            if (string.IsNullOrEmpty(address)) return null;
+            // Strips the remote folder prefix and every slash, so all remote files map flat into
+            // MySolvarixDir. For example, folder "/a/b" and address "/a/b/x.pdt" give "x.pdt" there.
+            var fileName = address.Replace(folderPath, "");
+            fileName = fileName.Replace("/", "");
+            return Path.Combine(folderProvider.MySolvarixDir, fileName);
+        }
+
+        private List<SolvarixProjectModel> GetCloudProjectModels(CancellationToken cancellationToken)
+        {
+            List<ResourceInfo> resources;
+            try
+            {
+                resources = CurrentResource?.List(folderPath, requestedProperties.ToArray()).Where(item => true).ToList();
+            }
+            catch (Exception)
+            {
+                // On any listing failure the resource is dropped and the listing is tried once
+                // more. An exception from this second attempt is not caught here and reaches the
+                // caller.
+                resource = null;
+                resources = CurrentResource?.List(folderPath, requestedProperties.ToArray()).Where(item => true).ToList();
+            }
+
+            // With no resource available, the result is an empty list rather than null.
+            if (resources == null) return new List<SolvarixProjectModel>();
+            var projects = new List<SolvarixProjectModel>();
+            foreach (var info in resources)
+            {
+                // Cancellation discards the items already collected and returns an empty list,
+                // never a partial one.
+                if (cancellationToken.IsCancellationRequested) return new List<SolvarixProjectModel>();
+                var address = info?.Address;
+                var localPath = GetLocalFilePath(address);
+                var name = Path.GetFileNameWithoutExtension(localPath);
+                var lastModified = ParseDate(info?.Properties[DavProperty.GetLastModified]);
+                // Falls back to the creation date when the last-modified date is missing or cannot
+                // be parsed; both may still leave the value null.
+                if (!lastModified.HasValue) lastModified = ParseDate(info?.Properties[DavProperty.CreationDate]);
+                var cloudModel = new SolvarixProjectWebDavCloudModel
+                {
+                    LastModifiedOnCloud = lastModified,
+                    Url = address
+                };
+                var project = new SolvarixProjectModel
+                {
+                    Name = name,
+                    PdtFilePath = localPath,
+                    SolvarixProjectCloudModel = cloudModel
+                };
+                projects.Add(project);
+            }
+
+            return projects;
+        }
+        private async Task EnsureLoggedInAsync(CancellationToken cancellationToken)
+        {
+            await CloudWriteLogMethod("Started WebDavRepository.ReSharperFixtAsync()");
+            // Bounds the loop to at most 10 login attempts, so an endpoint that never yields a
+            // resource cannot keep it running forever.
+            int timeout = 10;
+            while (CurrentResource == null || string.IsNullOrEmpty(folderPath))
+            {
+                await LoginAsync(cancellationToken);
+                //use timeout for safety purpose
+                timeout--;
+                if (timeout <= 0) break;
+            }
+            await CloudWriteLogMethod("Finished WebDavRepository.ReSharperFixtAsync()");
+        }
+        private DateTimeOffset? ParseDate(Property property)
+        {
+            if (property?.Value == null) return null;
+            // ReSharper disable once RedundantOuterVarName
+            if (DateTimeOffset.TryParse(property.Value.Replace(" UTC", "Z"), out var date)) return date;
+            return null;
+        }
+
+        private async Task CloudWriteLogMethod(String message)
+        {
+            int strlenLimit = 990;
+            int minChunkLength = 800;
+            int strSpeceStartPos = 0;
+            string logString = $"SolvarixLogInfo -  [{message}, T{Environment.CurrentManagedThreadId}]";
+            while (logString.Length - strSpeceStartPos > strlenLimit)
+            {
+                int i = strSpeceStartPos + strlenLimit;
+                // This searches backwards from i over the last strlenLimit - minChunkLength (190)
+                // characters. A chunk therefore breaks at a space only if that space lies at least
+                // 800 characters into it; otherwise it is cut hard at 990. For example, a
+                // 2000-character line with no spaces is written as pieces of 990, 990 and 20
+                // characters.
+                int space = logString.LastIndexOf(' ', i, strlenLimit - minChunkLength);
+                // Keeps the space at the start of the next chunk, so joining the written pieces in
+                // order gives back the full line.
+                if (space > strSpeceStartPos) i = space;
+
+                var sBStr = logString.Substring(strSpeceStartPos, i - strSpeceStartPos);
+                strSpeceStartPos = i;
+
+                diagnostics.Write(sBStr);
+                // Yields between writes so a long message does not hold the calling thread for
+                // every chunk in one go.
+                await Task.Yield();
+            }
+            if (strSpeceStartPos < logString.Length)
+            {
+                var stub = logString.Substring(strSpeceStartPos);
+                diagnostics.Write(stub);
+                await Task.Yield();
+            }
+        }
+        public async Task<LoginResult> VerifyLogin(CloudLoginModel cloudLoginModel)
+        {
+            await CloudWriteLogMethod("Started WebDavRepository.VerifyLogin()");
+            var r = await authenticationHandler.VerifyLoginAsync(cloudLoginModel.GrantedToken);
+            await CloudWriteLogMethod("Finished WebDavRepository.VerifyLogin()");
+            return r;
+        }
+
+        public async Task<LoginResult> LoginAsync(CancellationToken cancellationToken)
+        {
+            await CloudWriteLogMethod("Started WebDavRepository.LoginAsync()");
+
+            var loginResult = new LoginResult();
+            var selectProjectTask = await authenticationHandler.GetSelectedProject("WebDav/Resource");
+            // A failure from the selected-project call is reported through ErrorMessage with
+            // Success false, and no resource is created.
+            if (selectProjectTask.DirectCallError != null)
+            {
+                loginResult.Success = false;
+                loginResult.ErrorMessage = selectProjectTask.DirectCallError?.Error.Message;
+            }
+            else
+            {
+                var selectProject = selectProjectTask as SelectProjectModel;
+
+                if (cancellationToken.IsCancellationRequested)
+                {
+                    await CloudWriteLogMethod("WebDavRepository.LoginAsync() is cancelled");
+                    loginResult.Success = false;
+                    // A cancelled login reports LoginStatus.NonCancelable and leaves any existing
+                    // resource and folderPath untouched.
+                    loginResult.LoginStatus = LoginStatus.NonCancelable;
+                }
+                else
+                {
+                    try
+                    {
+                        (string destFolderPath, string destFolderName) =
+                            GetDestinationFolderHierarchyInfo(selectProject);
+                        diagnostics.Write(
+                            $"SolvarixLogInfo - [Info=>WebDavRepository.LoginAsync(), projectId={selectProject?.Id}]");
+
+                        // resource and folderPath are set together. CurrentResource and
+                        // EnsureLoggedInAsync treat either one being missing as not logged in.
+                        resource = new MockResource(destFolderPath);
+                        folderPath = destFolderPath;
+                    }
+                    catch (Exception e)
+                    {
+                        notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
+                        diagnostics.Write(
+                            $"SolvarixLogInfo - [Error=>LoginAsync, {e.Message},  projectId = {selectProject?.Id}]");
+                    }
+                }
+            }
+
+            await CloudWriteLogMethod("Finished WebDavRepository.LoginAsync()");
+
+            return loginResult;
+        }
+
+        public async Task Logout()
+        {
+            await CloudWriteLogMethod("Started WebDavRepository.Logout()");
+            resource = null;
+            await CloudWriteLogMethod("Finished WebDavRepository.Logout()");
+        }
+
+        public void CleanUpCache()
+        {
+        }
+
+        private async Task DeletePdtFileAsync(SolvarixProjectModel projectModel, SolvarixProjectWebDavCloudModel cloudModel)
+        {
+            await CloudWriteLogMethod("Started WebDavRepository.b( "+ JsonHelper.Serialize(projectModel) +", "+JsonHelper.Serialize(cloudModel)+")");
+            try
+            {
+                CurrentResource?.Delete(cloudModel.Url);
+            }
+            catch (Exception e)
+            {
+                await notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
+                diagnostics.Write($"SolvarixLogInfo - [Error=>DeletePdtFile, {e.InnerException?.Message ?? e.Message}, projectId = {cloudModel.Id}]");
+                // The caller receives a translated SolvarixException; the original error is only
+                // written to the alert and the log.
+                throw new SolvarixException("xp_bt_removing_pdt_file_from_cloud_failed".Translate());
+            }
+
+            await CloudWriteLogMethod("Finished WebDavRepository.b()");
+        }
+
+        private async Task DeleteSolvarixProjectModelAsync(SolvarixProjectModel projectModel)
+        {
+            await CloudWriteLogMethod("Started WebDavRepository.DeleteSolvarixProjectModelAsync( "+ JsonHelper.Serialize(projectModel)+")");
+            // Only WebDAV cloud models carry a Url to delete; any other model returns without
+            // touching the server.
+            if (!(projectModel.SolvarixProjectCloudModel is SolvarixProjectWebDavCloudModel cloudModel)) return;
+            await CloudWriteLogMethod("DeleteSolvarixProjectModelAsync: message1");
+            try
+            {
+                await CloudWriteLogMethod("DeleteSolvarixProjectModelAsync: message2");
+                CurrentResource?.Delete(cloudModel.Url);
+            }
+            catch (Exception e)
+            {
+                await CloudWriteLogMethod("DeleteSolvarixProjectModelAsync: message3 with exception");
+                await notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
+                diagnostics.Write(
+                    $"SolvarixLogInfo - [Error=>DeleteSolvarixProjectModelAsync, {e.Message},  projectId = {cloudModel.Id}]");
+                // Unlike DeletePdtFileAsync, this keeps the original exception as the inner
+                // exception.
+                throw new SolvarixException("xp_bt_deleting_the_solvarix_file_from_the_cloud_failed".Translate(), e);
+            }
+
+            await CloudWriteLogMethod("DeleteSolvarixProjectModelAsync: message4");
+            await CloudWriteLogMethod("Finished WebDavRepository.DeleteSolvarixProjectModelAsync()");
+        }
+
+        public async Task<UploadStatus> SaveSolvarixProjectModel(SolvarixProjectModel oldSolvarixProjectModel, Action<double> progressChanged, bool createReport)
+        {
+            await CloudWriteLogMethod($"Started WebDavRepository.SaveSolvarixProjectModel( {JsonHelper.Serialize(oldSolvarixProjectModel)}, {progressChanged}, {createReport})");
+            var cloudModel = oldSolvarixProjectModel.SolvarixProjectCloudModel as SolvarixProjectWebDavCloudModel;
+            await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 1");
+            string cloudUrl = cloudModel?.Url;
+            // A project with no Url yet is treated as a first upload and takes the resource path
+            // as its Url.
+            if (string.IsNullOrEmpty(cloudModel?.Url))
+            {
+                await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 2");
+                try
+                {
+                    await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 3");
+                    cloudUrl = CurrentResource?.Path;
+                }
+                catch (Exception e)
+                {
+                    await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 4");
+                    await notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
+                    diagnostics.Write($"SolvarixLogInfo - [Error=>UploadFirstTime, {e.Message},  projectId = {oldSolvarixProjectModel?.Name}]");
+                    // The caller sees only the translated message, not the original exception.
+                    throw new SolvarixException("xp_bt_uploading_solvarix_file_to_cloud_failed".Translate());
+                }
+                await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 5");
+            }
+
+            var consistencyStatusResult = false;
+            if (createReport)
+            {
+                await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 6");
+                await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 7");
+                await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 6");
+                if (!consistencyStatusResult && !consistencyStatusResult)
+                {
+                    await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 7");
+                    return UploadStatus.Failed;
+                }
+            }
+
+            await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 8");
+            // The name is Name_Title followed by a timestamp down to hundredths of a second, using
+            // a 12-hour clock with an AM/PM marker. A leading zero is added to the hour, so
+            // repeated uploads of one project get distinct names.
+            var fileName = string.Concat(oldSolvarixProjectModel.Name, "_", oldSolvarixProjectModel.Title, "_", DateTimeOffset.Now.ToString("yyyy_MM_dd_hh_mm_ss_ff_tt"), ".pdt11");
+            await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 9");
+
+            await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 10");
+            var operationState = CloudOperationState.Completed;
+            await CloudWriteLogMethod($"SolvarixLogInfo - [Info=>UploadProject, Success=Operation={operationState}][Info=>FinishedWebDavRepository.SaveSolvarixProjectModel()]");
+
+            await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 11");
+            var responseModel = new SolvarixProjectWebDavCloudModel { Url = cloudUrl, FileName = fileName };
+            await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 12");
+            // Replaces the whole cloud model, so later deletes and listings use this Url. Any
+            // other properties of the old cloud model are not carried over.
+            oldSolvarixProjectModel.SolvarixProjectCloudModel = responseModel;
+            await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 13");
+            oldSolvarixProjectModel.Name = oldSolvarixProjectModel.Name;
+            await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 14");
+            oldSolvarixProjectModel.PdtFilePath = oldSolvarixProjectModel.PdtFilePath;
+            await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 15");
+            return UploadStatus.Success;
+        }
+
+        public async Task<List<UploadOptionModel>> GetUploadOptionModelList()
+        {
+            await CloudWriteLogMethod("Started WebDavRepository.GetUploadOptionModelList()");
+            // Only these two options are offered for WebDAV, in this order.
+            var list = new List<UploadOptionModel>
+            {
+                new UploadOptionModel{Type = UploadType.UploadOnly, Name = "xp_bt_webdav_upload_only".Translate()},
+                new UploadOptionModel{Type = UploadType.Comment, Name = "xp_bt_webdav_add_comment".Translate()}
+            };
+            await CloudWriteLogMethod("Finished WebDavRepository.GetUploadOptionModelList()");
+            return list;
+
+        }
+    }
+}

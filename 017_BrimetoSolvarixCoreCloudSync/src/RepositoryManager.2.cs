@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Brimeto.Identity.OAuth;
+using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Cloud.Model.Export;
+using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
+using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
+using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
+using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
+using Brimeto.Solvarix.Core.Cloud.Sync.Repositories;
+using Brimeto.Solvarix.Core.Utils;
+using Brimeto.Solvarix.Core.Utils.Enums;
+using Brimeto.Solvarix.Core.Utils.Helpers;
+
+namespace Brimeto.Solvarix.Core.Cloud.Sync
+{
+    /// <summary>
+    /// Repository Manager class. Used to manage the communication with the Solvarix Cloud Server
+    /// </summary>
+    public partial class RepositoryManager : IRepositoryManager
+    {
+        #region Public methods
+
+        /// <summary>
+        /// Download a project from backend and from the Brimeto Connect VDC
+        /// </summary>
+        /// <param name="solvarixProjectModel">Solvarix project detail</param>
+        /// <param name="progressCallback">Progress Callbak to show progress in the UI</param>
+        /// <returns></returns>
+        public async Task<bool> DownloadSolvarixProject(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
+        {
+            // Every public member delegates to the single BrimetoConnectRepository.Instance, so
+            // all callers share one repository state. This manager holds no state of its own.
+            return await BrimetoConnectRepository.Instance.DownloadSolvarixProject(solvarixProjectModel,progressCallback);
+        }
+
+        /// <summary>
+        /// Creates a new Prject using the Backend and the Brimeto COnnect service 
+        /// </summary>
+        /// <param name="solvarixProjectModel"></param>
+        /// <param name="progressCallback"></param>
+        /// <returns></returns>
+        public async Task<CreationStatus> CreateSolvarixProjectModel(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback,bool createReport,UploadOptionModel uploadOptionModel=null)
+        {
+            // The optional uploadOptionModel defaults to null and is passed on unchanged. Any
+            // handling of a missing value is left to the shared repository.
+            return await BrimetoConnectRepository.Instance.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
+        }
+
+        /// <summary>
+        /// Downloads the Brimeto Connect TRex files if existing
+        /// MUST BE CALLED AFTER CREATING OR LOADING THE PROJECT, TOR BE LOCATED ON THE RIGHT PATH
+        /// </summary>
+        /// <param name="uploadOptionModel"></param>
+        /// <param name="progressCallback"></param>
+        public async Task<bool> DownloadTemplateFiles(UploadOptionModel uploadOptionModel, Action<DialogType, string, int, int, double> progressCallback)
+        {
+            // This must run only after the project is created or loaded, because the shared
+            // repository resolves the target folder from the current project. Calling it earlier
+            // would place the files in the wrong path.
+            return await BrimetoConnectRepository.Instance.DownloadTemplateFiles(uploadOptionModel, progressCallback);
+        }
+
+        /// <summary>
+        /// Updates the coordinate system files from the cloud
+        /// </summary>
+        /// <returns></returns>
+        public async Task<bool> DownloadUserCoordinateSystemFiles(UploadOptionModel uploadOptionViewModel,Action<DialogType, string,int, int, double> progressCallback)
+        {
+                // This uses the same five-argument progress callback shape as
+                // DownloadTemplateFiles, so one UI handler can serve both downloads.
+                return await BrimetoConnectRepository.Instance.DownloadUserCoordinateSystemFiles(uploadOptionViewModel, progressCallback);
+        }
+
+        /// <summary>
+        /// Downloads a file from the Brimeto Connect VDC
+        /// </summary>
+        /// <param name="solvarixProjectModel">Project detail</param>
+        /// <param name="fileId">the file to download</param>
+        /// <param name="outputFile">the full path of the destination file</param>
+        /// <returns></returns>
+        public Task DownloadFile(SolvarixProjectModel solvarixProjectModel, string fileId,string outputFile, Action<double> progressCallback)
+        {
+            // Unlike the methods above, this one returns the repository task directly rather than
+            // awaiting it. Any exception therefore surfaces when the caller awaits the task, not
+            // inside this method.
+            return BrimetoConnectRepository.Instance.DownloadFile(solvarixProjectModel, fileId, outputFile, progressCallback);
+        }
+
+        /// <summary>
+        /// Gets the list of user defined file types to be used during CSV exports
+        /// </summary>
+        /// <returns></returns>
+        public Task<List<ExportFileType>> GetUserCsvFileTypes(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
+        {
+            return BrimetoConnectRepository.Instance.GetUserCsvFileTypes(solvarixProjectModel,progressCallback);
+        }
+
+        /// <summary>
+        /// Clean up the cache
+        /// </summary>
+        /// <returns></returns>
+        public Task CleanUpCache()
+        {
+            return BrimetoConnectRepository.Instance.CleanUpCache();
+        }
+
+        /// <summary>
+        /// Get the sync file info's from a project id guid.
+        /// This guid was generated when the TC project has been created.
+        /// </summary>
+        /// <param name="guid">the guid</param>
+        /// <returns></returns>
+        public Task<SolvarixProjectModel> GetSolvarixProjectModel(Guid guid)
+        {
+            // The guid is the project id created together with the TC project. A guid from any
+            // other source is not expected here.
+            return BrimetoConnectRepository.Instance.GetSolvarixProjectModel(guid);
+        }
+
+        /// <summary>
+        /// Returns the cached Solvarix project list. 
+        /// IMPORTANT: some files might be missing on the server. Calling "BrimetoConnectRepository.Instance.SyncCacheInfos" will sync the cache properly.
+        /// </summary>
+        /// <returns></returns>
+        public Task<List<SolvarixProjectModel>> GetSolvarixProjectCache()
+        {
+            // The list returned here is only the local cache, not a fresh server query. Entries
+            // may point to files that no longer exist on the server until SyncCacheInfos has run.
+            return BrimetoConnectRepository.Instance.GetSolvarixProjectCache();
+        }
+
+        #endregion
+
+
+        #region Private methods
+
+        /// <summary>
+        /// Will clean up the cache. There is a change that no response is received. 
+        /// That is way the list is updated inside the method, from the backend.
+        /// </summary>
+        /// <returns></returns>
+        private Task EnsureCloudProjectCache()
+        {
+            // Despite the summary above, this method always forwards to SyncCacheInfos on the
+            // shared repository; it performs no local cleanup of its own. It sits in the private
+            // region, so only other parts of this partial class can call it.
+            return BrimetoConnectRepository.Instance.SyncCacheInfos();
+        }
+
+        /// <summary>
+        /// Graphic elements will be added to the TC project. TC is used as a simple color code viewer.
+        /// </summary>
+        /// <param name="brimetoConnectServerLocationOptionModel">The server location</param>
+        /// <param name="brimetoConnectLicenseOptionModel">The license</param>
+        /// <returns></returns>
+        public async Task<bool> CreateBrimetoConnectProject(BrimetoConnectServerLocationOptionModel brimetoConnectServerLocationOptionModel, BrimetoConnectLicenseOptionModel brimetoConnectLicenseOptionModel)
+        {
+            // This method is public even though it sits in the private region, so it is part of
+            // the manager's callable surface. The result comes straight from the shared
+            // repository, with no extra checks here.
+            return await BrimetoConnectRepository.Instance.CreateBrimetoConnectProject(brimetoConnectServerLocationOptionModel, brimetoConnectLicenseOptionModel);
+        }
+
+
+        #endregion
+    }
+}

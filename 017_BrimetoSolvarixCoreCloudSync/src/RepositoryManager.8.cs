@@ -1,0 +1,175 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
+using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
+using Brimeto.Solvarix.Core.Cloud.Sync.Models;
+using Brimeto.Solvarix.Core.Cloud.Sync.Repositories;
+using Xamarin.Essentials;
+
+namespace Brimeto.Solvarix.Core.Cloud.Sync
+{
+    public partial class RepositoryManager : IRepositoryManager
+    {
+        private async Task InitializeSynchronization()
+        {
+            SynchronizationActive = true;
+            var cancellationToken = this._syncCancellationTokenSource.Token;
+            try
+            {
+                this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Synchronizing...");
+                if (this._localTabletsService == null)
+                {
+                    _ResetToLocalTablets();
+                }
+
+                // Local tablet data syncs before the network check, so it still runs when offline.
+                await this._localTabletsService.SyncNow(cancellationToken);
+
+                if (Connectivity.NetworkAccess != NetworkAccess.Internet)
+                {
+                    // The flag is cleared here because this return skips the reset at the end of
+                    // the method.
+                    SynchronizationActive = false;
+                    return;
+                }
+
+                if (!Initialized)
+                {
+                    var loginResult = await InitializeSync(cancellationToken);
+                    // && binds tighter than ||, so this fires for a null result or any status
+                    // other than LoginCanceled or Success; a cancelled login is not reported as a
+                    // failure.
+                    if (loginResult == null || loginResult.LoginStatus != LoginStatus.LoginCanceled && loginResult.LoginStatus != LoginStatus.Success)
+                    {
+                        OnLoginOnSyncFailed(loginResult);
+                    }
+                }
+
+                if (this._cloudService != null)
+                {
+                    await this._cloudService.SyncNow(cancellationToken);
+                }
+
+                if (CoordinateSystemDatabaseRepository != null)
+                {
+                    await CoordinateSystemDatabaseRepository.CheckAndUpdateCoordinateSystemDatabaseFile(cancellationToken);
+                }
+
+                this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Sync finished");
+            }
+            catch (Exception ex)
+            {
+                this._diagnostics.CommonDiagnostics(ex, "Failed on Sync", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Normal);
+            }
+
+            SynchronizationActive = false;
+
+            // Logout only cancels while this source is non-null, so clearing it marks that no
+            // synchronization is left to cancel.
+            this._syncCancellationTokenSource = null;
+        }
+
+        public async Task<LoginResult> InitializeSync(CancellationToken cancellationToken)
+        {
+            // A token that is already cancelled returns LoginCanceled without replacing the
+            // service or touching Initialized.
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return new LoginResult { LoginStatus = LoginStatus.LoginCanceled };
+            }
+
+            if (_cloudService != null)
+            {
+                // Detach handlers from the previous service before it is replaced, so its project
+                // events stop reaching this manager and the handlers are not attached twice once
+                // the new service subscribes.
+                _cloudService.SolvarixProjectAddedGuid -= ProjectHandlerAddedProject;
+                _cloudService.SolvarixProjectRemovedGuid -= ProjectHandlerRemovedProject;
+                _cloudService.SolvarixProjectUpdatedGuid -= ProjectHandlerUpdatedProject;
+                // The cached projects belong to the previous service and are cleared before a
+                // different one is created.
+                await ProjectCacheContext.ClearCache();
+            }
+
+            _cloudService = CreateCloudService(LoginModel.ServiceModel.CloudMode);
+            if (_cloudService != null)
+            {
+                _cloudService.SolvarixProjectAddedGuid += ProjectHandlerAddedProject;
+                _cloudService.SolvarixProjectRemovedGuid += ProjectHandlerRemovedProject;
+                _cloudService.SolvarixProjectUpdatedGuid += ProjectHandlerUpdatedProject;
+                this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", $"Setting up \"{_cloudService.GetType().Name}\"");
+            }
+            else
+            {
+                this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Setting CloudMode to \"No Cloud\"");
+            }
+
+            var result = await LoginToCloudAsync(cancellationToken);
+            // Set even when the login fails or is cancelled, so later synchronizations skip
+            // InitializeSync until something resets this flag.
+            Initialized = true;
+            return result;
+        }
+
+        #region Synchronization
+
+        /// <summary>
+        /// Called when SolvaRix projects synchronization has been completed.
+        /// </summary>
+        private async void OnSolvarixProjectsSynchronizationFinish(object? sender, bool finished)
+        {
+            // One-shot handler: it unsubscribes on the first event so later synchronizations don't
+            // trigger the follow-up again.
+            SolvarixProjectsSynchronization -= OnSolvarixProjectsSynchronizationFinish;
+            // The follow-up runs only when the event reports false.
+            if (finished)
+            {
+                return;
+            }
+            await ExecuteSynchronizationFollowUp();
+        }
+
+        /// <summary>
+        /// Called when SolvaRix projects synchronization has been completed after a logout request.
+        /// </summary>
+        private async void OnSolvarixSynchronizationFinishAfterLogout(object? sender, bool finished)
+        {
+            // One-shot handler attached by Logout; it unsubscribes before finishing so the logout
+            // steps run at most once per attach.
+            SolvarixProjectsSynchronization -= OnSolvarixSynchronizationFinishAfterLogout;
+            if (finished)
+            {
+                return;
+            }
+            await ExecuteLocalTabletsOpsForFinish();
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Used to cancel all outgoing requests and handle successful logout.
+        /// </summary>
+        /// <returns></returns>
+        public async Task Logout()
+        {
+            this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Logging out...");
+            // Set before cancelling so code running during the cancellation can see that a logout
+            // is in progress.
+            LogoutRequested = true;
+
+            //stop synchronization
+            if (SynchronizationActive && _syncCancellationTokenSource != null)
+            {
+                //subscribe to the synch finish event after requesting cancellation
+                SolvarixProjectsSynchronization += OnSolvarixSynchronizationFinishAfterLogout;
+                _syncCancellationTokenSource.Cancel();
+            }
+            else
+            {
+                //just do what is needed afterwards the synch has finished
+                await ExecuteLocalTabletsOpsForFinish();
+            }
+        }
+    }
+}

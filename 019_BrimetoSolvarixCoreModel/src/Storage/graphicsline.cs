@@ -1,0 +1,31 @@
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Storage.Core.Types;
+
+namespace Brimeto.Solvarix.Core.Model.Storage {
+	public class graphicsline : graphicspolyline {
+		public graphicsline() {
+			id = GraphicType.LINE;
+		}
+
+		public graphicsline(IGraphicWrapper graphicWrapper) : base(graphicWrapper) {
+			id = GraphicType.LINE;
+		}
+
+		/// <summary>
+		/// A straight line keeps a fixed number of nodes.
+		/// </summary>
+		public override bool fixednodecount {
+			get {
+				return true;
+			}
+		}
+
+		public override graphics copy() {
+			// The copy shares this object's graphic wrapper; copybase carries over the stored
+			// fields.
+			graphicsline graphicsline = new graphicsline(GraphicWrapper);
+			graphicsline.copybase(this);
+			return graphicsline;
+		}
+	}
+}

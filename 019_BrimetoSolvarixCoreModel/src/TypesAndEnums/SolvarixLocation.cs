@@ -1,0 +1,47 @@
+using System;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Storage.Core.Types;
+
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    public class SolvarixLocation
+    {
+        public coord Coordinates;
+
+        public LocationType Type;
+        public LocationQuality Quality;
+
+        /// <summary>
+        /// An unallocated driver gives Invalid whatever the node reports. Fixed and range-based
+        /// fixes rank as RTK_FIXED; float, differential and dead-reckoning kinds fall into FloatDR.
+        /// </summary>
+        public static LocationQuality QualityFromGNSS(Brimeto.Solvarix.Core.Model.Nodes.gpsnode node, IGNSSDriverModel gnssDriverModel)
+        {
+            if (!gnssDriverModel.Allocated)
+            {
+                return LocationQuality.Invalid;
+            }
+
+            switch (node.grec.quality)
+            {
+                case GpsQuality.RTK_FIXED:
+                case GpsQuality.RANGE_BASED:
+                case GpsQuality.RANGE_BASED_HI_ACC:
+                    return LocationQuality.RTK_FIXED;
+                case GpsQuality.RTK_FLOAT:
+                case GpsQuality.DIFFERENTIAL:
+                case GpsQuality.DR_QUALITY:
+                case GpsQuality.FLOAT_RTK_INTERNAL:
+                case GpsQuality.DR_RTK:
+                    return LocationQuality.FloatDR;
+                case GpsQuality.Autonomous:
+                    return LocationQuality.Autonomous;
+                // Any quality not listed, including ones added to GpsQuality later, is treated as
+                // Invalid.
+                default:
+                    return LocationQuality.Invalid;
+            }
+        }
+    }
+}

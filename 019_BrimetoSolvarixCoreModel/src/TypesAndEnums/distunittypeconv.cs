@@ -1,0 +1,48 @@
+using Brimeto.Solvarix.Storage.Core.Types;
+using Brimeto.Solvarix.IDiagnostics;
+using Brimeto.Solvarix.Core.Model.Escode;
+
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    /// <summary>
+    /// Distance units are stored as their raw enum values. Reading recognises only 2, 10, 11 and
+    /// 12.
+    /// </summary>
+    public static class distunittypeconv
+    {
+        public static byte ToByte(DistUnitType du)
+        {
+            return (byte)du;
+        }
+
+        /// <summary>
+        /// Any other byte, whether corrupt or unknown, reads as Feet.
+        /// </summary>
+        public static DistUnitType FromByte(byte bytedu)
+        {
+            switch (bytedu)
+            {
+                case 2:
+                    {
+                        return DistUnitType.Metres;
+                    }
+                case 10:
+                    {
+                        return DistUnitType.Link;
+                    }
+                case 11:
+                    {
+                        return DistUnitType.USFoot;
+                    }
+                case 12:
+                    {
+                        return DistUnitType.IntFoot;
+                    }
+                default:
+                    {
+                        return DistUnitType.Feet;
+                    }
+            }
+        }
+    }
+}

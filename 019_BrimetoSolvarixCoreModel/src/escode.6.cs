@@ -1,0 +1,31 @@
+using Brimeto.Solvarix.Storage.Core.Types;
+
+namespace Brimeto.Solvarix.Core.Model
+{
+    public partial class escode
+    {
+        public bool OKtoEndSectionReplace
+        {
+            get
+            {
+                int requiredPoints = b(CurrentGraphic);
+                // A positive count from b makes the graphic type decide. Only arcs and circles may
+                // end the section then, and any other graphic returns false.
+                if (requiredPoints > 0)
+                {
+                    EscodeType graphic = CurrentGraphic;
+                    if (graphic == EscodeType.Arc || graphic == EscodeType.Circle)
+                        return b(CurrentGraphic) == requiredPoints;
+                    return false;
+                }
+
+                // With no count from b, the feature type sets the minimum. Lines and areas need at
+                // least two placed points, and every other feature needs one.
+                EscodeFeature feature = definition.FeatureType;
+                if (feature == EscodeFeature.Line || feature == EscodeFeature.Area)
+                    return PointsPlaced >= 2;
+                return PointsPlaced >= 1;
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace Brimeto.Solvarix.Core.Model
+{
+    /// <summary>
+    /// Kinds of steps recorded while coding features. None is the default value.
+    /// </summary>
+    public enum escoderecordtype
+    {
+        None,
+        PresetGIS,
+        AddFeature,
+        RemoveFeature,
+        RemoveAllFeatures,
+        ReplaceFeature,
+        AddNode,
+        Undo,
+        Redo,
+        Complete,
+        SetCurrent,
+    }
+}

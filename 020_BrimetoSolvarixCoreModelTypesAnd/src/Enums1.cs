@@ -1,0 +1,693 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+
+	public enum EditdataValues
+	{
+		None = 0,
+		Fail,
+		Short,
+		Long,
+		NotIncrease,
+		OK,
+		Next,
+	}
+
+	public enum CalibrationValues
+	{
+		None = 0,
+		Start,
+		New,
+		Load,
+		Edit,
+		Disable,
+		Cancel
+	}
+
+	public enum DriverErrorCodes
+	{
+		BlueBottle_notinstalled = 1037,
+		Wifi_connectfailed = 1038,
+		BrimetoGNSSDevice_notsupported = 5007,//Hot fix in NTRIP mapping GPS_ERR_GPIO_INVALID_EXCEPTION (=5007)
+	}
+
+	public enum CallingDialog
+	{
+		LauncherProperties = 0
+	}
+
+	public enum FeatureButtonId
+	{
+		Button1 = 0,
+		Button2,
+		Button3,
+		Button4,
+		Button5,
+		Button6,
+		Button7,
+		Button8,
+		Button9,
+		Button10,
+		Button11,
+		Button12,
+		Button13,
+		Button14,
+		Button15,
+		Button16,
+		Button17,
+		Button18
+	}
+
+	public enum ChoiceAlertID
+	{
+		None = 0,
+		FeatureEnd,
+		FeatureAbort,
+		FeatureRemove,
+		FeatureRemoveAll,
+		FeatureRemoveThis,
+		FeatureEditor1Back,
+		FeatureEditor2Back,
+		Bilateration,
+		ChainAndOffset,
+		EnterData,
+		Extend,
+		SiteCalibration,
+		ScreenModeMenu,
+		IFeatureEdit,
+		Stakeout,
+		StakeoutEnd,
+		StakeoutVerify,
+		GisEditAdd,
+		ProjectLongClick,
+		ShowMapOptions,
+		Edit,
+		IFeatureEditItem,
+		AddLicense,
+		ConstructionExit,
+		ConstructionExitSub,
+		ViewGISoption,
+		TestOptions,
+		ThumbsMenu,
+		InValidDataCorretion,
+		SolvarixLicenseExpired,
+		SolvarixLicenseSomeDays,
+		DeleteCorrectionDataService,
+		CrashReport,
+		StakeoutLineEnd,
+		NavigateLineEnd,
+		StartIMUCalibration,
+		BarcodeValueChange,
+		CancelReplaceGFX,
+		StartMoveNodes
+	}
+
+	public enum IFeatureEndCallback
+	{
+		none = 0,
+		leaveProject,
+		startReplace
+	}
+
+	public enum Calctypebitsettingoptions
+	{
+		CALCTYPE_CALCHEIGHT = 1
+	}
+
+	public enum Freehandstrokedataconstants
+	{
+		TYPE_POLY = 1,
+		TYPE_CIRCLE = 2,
+		TYPE_CURVE = 3
+	}
+
+	/// <summary>
+	/// Bit values meant to be combined, e.g. a closed 3D polyline is 1 | 8 = 9.
+	/// </summary>
+	public enum DXFpolybits
+	{
+		closed = 1,
+		curvefit = 2,
+		splinefit = 4,
+		polyline3d = 8
+	}
+
+	public enum DXFvertexbits
+	{
+		Curvefitextravertex = 1,
+		Curvefittanget = 2,
+		Splinefitextravertex = 8,
+		Splinefitcontrolvertex = 16,
+		vertex3d = 32
+	}
+
+	/// <summary>
+	/// Bit values that can be combined; the marker flag sits in the low bit and the other two in
+	/// the high bits of a 16-bit word.
+	/// </summary>
+	public enum Graphics_flags
+	{
+		GRAPHICS_MARKERFLAG = 1,
+		GRAPHICS_ADJUSTFLAG = 0x8000,
+		GRAPHICS_PATREMFLAG = 0x4000
+	}
+
+	public enum FeatureEditMode
+	{
+		DeleteAndInsert = 0,
+		Replace
+	}
+
+	public enum FOCUS
+	{
+		NONE = 0,
+		LINK2 = 1,
+		POLY = 2,
+		POINTTHENPOLY = 3,
+		POINTARROW = 4,
+		LINEPAIR = 5,
+		FIRSTARROW = 6,
+		RESECTION = 7,
+		NOGRAPHICS = 8,
+		ARROWPAIR = 9,
+		SPOKES = 10,
+		ARROWPOLY = 11,
+		ROADWHEEL = 12,
+		ARROWSPOKES = 13,
+		DIMS = 14,
+		POLYWITHLABELS = 15,
+		POLYNODES = 16,
+		LINECOL = 17,
+		ARROWLINECOL = 18,
+		POLYWITHDistLABELS = 19,
+		XORPOLY = 20,
+		LINECOLONLY = 21,
+		CIRCLE = 22,
+		FIRSTARROWBROKENLINE = 23,
+		ARROWPOLYPLUSPROKENLINE = 24,
+		LINEARDIMENSION = 25,
+		ANGULARDIMENSION = 26,
+		BEARINGDIMENSION = 27,
+		CHAINOFFSETDIMENSION = 28,
+		FILLEDCIRCLE = 29,
+		FP_ARROW = 30,
+		TRAVERSE = 31,
+		PLAINLINES = 32,
+		NORMAL = 33,
+		BILATERATION = 34,
+		EXTEND = 35,
+		STAKEOUT = 36,
+		POLY_WAYPOINT = 37,
+		CONSTRUCTLINE = 38, //showing points moving, but should be no arrows
+		HIGHLIGHTPOINTS = 39,
+		CONSTR_CIRCLE1 = 40,
+		CONSTR_CIRCLE2 = 41,
+		CONSTR_CIRCLE3 = 42,
+		CONSTR_BEARING = 43,
+		CHAINANDOFFSET = 44,
+		STAKEOUT_LINE = 45,
+		NAVIGATE_LINE = 46,
+		GRAPHIC_SELECTION = 47,
+		STARTENDPICK = 48,
+		SELECTROUTE = 49,
+		MOVENODE = 50,
+		SELECT_LINES = 51,
+	}
+
+	public enum DimValue
+	{
+		DV_DISABLED = 0,
+		DV_1D = 1,
+		DV_2D = 2,
+		DV_3D = 3
+	}
+
+	/// <summary>
+	/// XYZ is XY | Z, so 3 means both are shown.
+	/// </summary>
+	public enum Annotatemode
+	{
+		ANNOTATE_NONE = 0,
+		ANNOTATE_Z = 1, //display relative height above/below survey plane under ht marker.
+		ANNOTATE_XY = 2,
+		ANNOTATE_XYZ = 3
+	}
+
+	public enum GIScallType
+	{
+		callType_height = 0,
+		callType_distance,
+		callType_diameter,
+		callType_diam_dist,
+		callType_sep_dist,
+		callType_none,
+		callType_slope,
+		callType_volume
+	}
+
+	public enum GIScontroltype
+	{
+		gis_none = 0,
+		gis_char,
+		gis_string,
+		gis_byte,
+		gis_int16,
+		gis_int32,
+		gis_int64,
+		gis_bool,
+		gis_datetime,
+		gis_double,
+		gis_decimal,
+		gis_photo,
+		gis_sketch,
+		gis_fingerprint,
+		gis_radioButton,
+		gis_notes,
+		gis_float,
+		gis_rectangle_area,
+		gis_volume_a_b_c,
+		gis_area_circle,
+		gis_board_feet,
+		gis_cubic_ft,
+		gis_diameter_from_circumferance,
+
+		gis_lat,
+		gis_long,
+		gis_alt,
+		gis_level,
+		gis_eastings,
+		gis_northings,
+		gis_auto_area,
+		gis_auto_perimeter,
+		gis_solvarix_generated,
+		gis_calculated,
+		gis_advanced,
+		gis_distance,
+		gis_seperate_distance,
+		gis_diameter,
+		gis_height,
+		gis_sum,
+		gis_average,
+		gis_multiply,
+		gis_divide,
+		gis_subtract,
+		gis_tree,
+		gis_accumulative_total,
+		gis_type_diam_dist,
+		gis_gnss_meanrms,
+		gis_gnss_minsats,
+		gis_gnss_maxsats,
+		gis_gnss_percent_ntrip,
+		gis_gnss_percent_sbas,
+		gis_gnss_percent_rtx,
+		gis_gnss_percent_uncorrected,
+		gis_gnss_model,
+		gis_gnss_serial,
+		gis_xfile,//new to GIS 1.0.10 (DrawingHandler 1.2.45.4 )
+		gis_Identifier,	//10 Aug 2017 New to GIS 1.0.11 (DrawingHandler 1.2.46.3 )
+		gis_gnss_hdop,//new to GIS 1.0.18 (DrawingHandler 1.2.49.9)
+		gis_gnss_pdop,//new to GIS 1.0.18 (DrawingHandler 1.2.49.9)
+		gis_gnss_correction,
+		gis_gnss_satellite_count,
+		gis_gnss_quality,
+		gis_gnss_meanrms_3d,
+		gis_collectedBy,
+		gis_updateDateTime,
+		gis_dateTimeUtc,
+		gis_updateDateTimeUtc,
+		gis_Relationship,//new 27-01-2022 at V6.20.0019
+		gis_PointNumber,
+		gis_PointCollectionMode,
+		gis_IFeatureCode,
+		gis_ProjectName
+	}
+
+	public enum GISdatabaseType
+	{
+		gdbtype_none = 0,
+		gdbtype_char,
+		gdbtype_string,
+		gdbtype_byte,
+		gdbtype_int16,
+		gdbtype_int32,
+		gdbtype_int64,
+		gdbtype_bool,
+		gdbtype_datetime,
+		gdbtype_double,
+		gdbtype_decimal,
+		gdbtype_float,
+		gdtype_complex,
+	}
+
+	public enum GIScolumnupdatetype
+	{
+		blank = 0,
+		defaultitem,
+		lastitem,
+		increment
+	}
+
+	public enum DimensionTypes
+	{
+		DIM_BASE = 0,
+		DIM_DIST = 1,
+		DIM_ANG = 2,
+		DIM_BEAR = 3,
+		DIM_ATTRIBS = 4,
+		DIM_CHAIN = 5, //chainage measurement
+		DIM_CHAINOFS = 6//chainage and offset measurement
+	}
+
+	public enum LineStatus
+	{
+		Unknown = 0,
+		Line1,
+		Line2,
+		LineCutExtend
+	}
+
+	public enum AutomaticChangeValueType
+	{
+		none = 0,
+		automatic,
+		all,
+		delete
+	}
+
+	public enum GisEntryStatus
+	{
+		AddGis = 0,
+		AddGisToGraphic,
+		AddGisToUnfinishedGraphic,
+		EditGis
+	}
+
+	/// <summary>
+	/// START and END bound the attach kinds, so GISATTACH_GRAPHIC to GISATTACH_GRAPHICSITEM is 0 to
+	/// 3; GISTextField follows at 4, outside that range.
+	/// </summary>
+	public enum AttachobjectstoGIS
+	{
+		GISATTACH_START = 0,
+		GISATTACH_GRAPHIC = GISATTACH_START,
+		GISATTACH_NONGRAPHIC,
+		GISATTACH_GRAPHICANDNONGRAPHIC,
+		GISATTACH_GRAPHICSITEM,
+		GISATTACH_END = GISATTACH_GRAPHICSITEM,
+		GISTextField
+	}
+
+	public enum GNSS_Display_config
+	{
+		titlebarmode_fixtype = 0,
+		titlebarmode_hdop,
+		titlebarmode_pdop,
+		titlebarmode_2dRMS,
+		titlebarmode_RTKage,
+		titlebarmode_Sensor,
+	}
+
+	public enum GNSS_Display_ID
+	{
+		none = 0,
+		cursor,
+		statusbar,
+		skyplot,
+		satcount,
+		gpscontrol,
+		posdetails,
+		P7statusbar,
+		rtkplot,
+		statrov,
+		battery
+	}
+
+	/// <summary>
+	/// Flags: a display can use several data kinds, e.g. Position | DOP is 0x5.
+	/// </summary>
+	[System.Flags]
+	public enum GNSS_Display_usage
+	{
+		None = 0x0,
+		Position = 0x1,
+		CombinedRMS = 0x2,
+		DOP = 0x4,
+		Fixtype = 0x8,
+		PosDetail = 0x10,
+		CorrConnect = 0x20,
+		RTKage = 0x40,
+		RTKsundry = 0x80,
+		SatCount = 0x100,
+		SatGPS = 0x200,
+		SatGLON = 0x400,
+		SatGAL = 0x800,
+		SatSBAS = 0x1000,
+		StatRov = 0x2000,
+		Battery = 0x4000
+	}
+
+	public enum ConnectStatus
+	{
+		unknown = 0,
+		IN_FIELD,
+		FIELD_COMPLETED,
+		READY_FOR_FIELD_DOWNLOAD,
+		TASK_QA
+	}
+
+	public enum Keypadtype
+	{
+		int_type = 0,
+		uint_type,
+		dec_type,
+		udec_type,
+		angdec_type,
+		ptno_form1,
+		latdms_type,
+		londms_type,
+		latdec_type,
+		londec_type,
+		angle_signeddecimal,
+		angle_signeddms,
+		angle_signedgons,
+		angle_unsigneddecimal,
+		angle_unsigneddms,
+		angle_unsignedgons,
+		distance_signedmetres,
+		distance_signedfeet,
+		distance_signedusfeet,
+		distance_unsignedmetres,
+		distance_unsignedfeet,
+		distance_unsignedusfeet
+	}
+
+	public enum ButtonEvent
+	{
+		None = 0,
+		Click,
+		LongClick,
+		Click_LongClick
+	}
+
+	public enum ButtonLayout
+	{
+		Righthand = 0,
+		CentreR,
+		CentreL,
+		Lefthand
+	}
+
+	public enum LEDcolour
+	{
+		off = 0,
+		red = 1,
+		yellow = 2,
+		green = 3,
+		blue = 4
+	}
+
+	public enum InputFieldTypes
+	{
+		Pointnumber = 0,
+		Code,
+		AntennaHeight,
+		Easting,
+		Northing,
+		Altitude,
+		Type,
+		DateTime
+	}
+
+	public enum CursorMode
+	{
+		NONE = 0,
+		GREEN = 1,
+		RED = 2,
+		AMBER = 3,
+		BLUE = 4
+	}
+
+	public enum DialogResult
+	{
+		None = 0,
+		OK,
+		Cancel,
+		Abort,
+		Retry,
+		Ignore,
+		Yes,
+		No
+	}
+
+	public enum Dbasefieldtypes
+	{
+		Integerfield = 0,
+		LongIntfield = 1,
+		PositiveRealfield = 2,
+		Realfield = 3,
+		stringfield = 4,
+		Wordfield = 5,
+		OptionField = 6,
+		Booleanfield = 7,
+		Datefield = 8,
+		Timefield = 9,
+		SketchPadField = 10,
+		Photofield = 11,
+		Photosketchfield = 12,
+		AttachField = 13,
+		DataListField = 14,
+		ConnectField = 15,
+	}
+
+	/// <summary>
+	/// USEORIGINAL is fixed at 99 so it stays apart from the listed modes.
+	/// </summary>
+	public enum GPS_CorrectionMode
+	{
+		none = 0,
+		GSM,
+		GPRS,
+		RADIO,
+		BEACON,
+		OMNISTAR,
+		SBAS,
+		RTX,
+		BrimetoHub,
+		DirectIp,
+		USEORIGINAL = 99
+	}
+
+	public enum CloudMode
+	{
+		UnSet = 0,
+		WebDAV,
+		FTP,
+		MapPublisher,
+		Connect,
+		BrimetoMaps
+	}
+
+	public enum CloudEvents
+	{
+		Unknown = 0,
+		ResetLocalFiles,
+		ResetCloudFiles,
+		ReplaceProjectList,
+		AddToProjectList,
+		EditProjectList,
+		AddAllToProjectList,
+		AbortSync,
+		SyncSuccessfull,
+		DownloadSuccessful,
+		KillBanner,
+		RefreshList,
+		DeleteFromList,
+		SyncTemplates,
+		DownloadTemplate,
+		UpdateLoadingText,
+		SelectTCProject,
+		UpdateSystemFiles,
+		DownloadUserCoordSystems,
+		SyncUserCoordSystems,
+		SyncTCProjectSuccessful
+	}
+
+	public enum HtDisplayMode
+	{
+		unset = 0,
+		ts,
+		gps,
+	}
+
+	public enum ContinuousMode
+	{
+		none = 0,
+		byTime,
+		byDistance,
+		byTilt
+	}
+
+	public enum LicensingType
+	{
+		none = 0,
+		solvarix,
+		v1,
+		v2
+	}
+
+	/// <summary>
+	/// Stored in one byte, so values must stay within 0 to 255.
+	/// </summary>
+	public enum DeviceClass : byte
+	{
+		none = 0,
+		gnss = 1,
+		totalstation = 2,
+		etc = 3,
+	}
+
+	public enum LocationType
+	{
+		unknown = 0,
+		/// <summary>
+		/// Mapping plane coordinate or local site.
+		/// </summary>
+		plane,
+		/// <summary>
+		/// WGS84 longitude, latitude coordinate.
+		/// </summary>
+		geographic,
+		/// <summary>
+		/// Topocentric easting, northing, up coordiante.
+		/// </summary>
+		topocentric,
+		/// <summary>
+		/// Topocentric azimuth, elevation, range coordiante.
+		/// </summary>
+		polar,
+	}
+
+	public enum LocationQuality
+	{
+		unknown = 0,
+		/// <summary>
+		/// Gnss has no position or invalid.
+		/// </summary>
+		gnss_no_position = 1,
+		/// <summary>
+		/// Gnss autonomous fix.
+		/// </summary>
+		gnss_autonomous = 2,
+		/// <summary>
+		/// Gnss with Differetial correction.
+		/// </summary>
+		gnss_differential = 3,
+		/// <summary>
+		/// Gnss with Differential fixed correction.
+		/// </summary>
+		gnss_differential_fixed = 4,
+		/// <summary>
+		/// Position is fixed and not calculated from GNSS.
+		/// </summary>
+		position_fixed = 5,
+	}
+}

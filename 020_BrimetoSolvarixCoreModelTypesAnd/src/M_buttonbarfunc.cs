@@ -1,0 +1,595 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    public enum M_buttonbarfunc
+    {
+        none = 0,
+
+        /// <summary>
+        /// Lies outside every MIN/MAX band, so no band range test ever matches it.
+        /// </summary>
+        GPS = 1, // Moved to Collect 31/7/5
+
+        // start of totalstation modes
+        // // the next 2 TotStnModes are area-overlaps
+        TOTSTNMIN = 50,
+        /// <summary>
+        /// Same value as TOTSTNMIN. Enum.GetName for 50 returns only one of the two names, so do
+        /// not rely on the name for aliased values.
+        /// </summary>
+        TOTOFF = 50, // old OFF,
+        TOTCONNECTED = 51, // old CONNECTED
+
+        /// <summary>
+        /// Total-station modes come in three groups of ten: DR at 60, PR at 70, LK at 80. Within
+        /// each group, +0 is measure all, +1 distance, +2 angles and +3 wait.
+        /// </summary>
+        TOTDR_MEASUREALL = 60, //old DR_MEASUREALL,
+        TOTDR_MEASUREDISTANCE = 61, // old DR_MEASUREDIST
+        TOTDR_MEASUREANGLES = 62, // old DR_MEASUREANGLES
+        TOTDR_WAIT = 63, // old DR_WAIT
+
+        TOTPR_MEASUREALL = 70, // old PR_MEASUREALL
+        TOTPR_MEASUREDISTANCE = 71, // old PR_MEASUREDIST
+        TOTPR_MEASUREANGLES = 72, // old PR_MEASUREANGLES
+        TOTPR_WAIT = 73, //old PR_WAIT
+
+        TOTLK_MEASUREALL = 80, // old LK_MEASUREALL
+        TOTLK_MEASUREDISTANCE = 81, // old LK_MEASUREDIST
+        TOTLK_MEASUREANGLES = 82, // old LK_MEASUREANGLES
+        TOTLK_WAIT = 83, // old LK_WAIT
+
+        /// <summary>
+        /// These hidden-point modes take 84 and 85, after the LK group and below TOTSTNMAX (99).
+        /// </summary>
+        TOTPR_HIDDENPOINT2 = 84,
+        TOTPR_HIDDENPOINT3 = 85,
+
+        TOTSTNMAX = 99,
+
+        // end of total stn specific modes..
+
+        // start of methodmodes
+        // these next 3 are area-overlaps
+        METHODMIN = 100,
+
+        /// <summary>
+        /// Same value as METHODMIN (100), so it counts as a method mode in range tests.
+        /// </summary>
+        M_SNAP = 100,
+
+        M_FREE = 101,
+
+        M_POLAR = 102,
+
+        M_BILAT = 103,
+
+        M_ENTERDATA = 104, //old ENTERDATA,
+
+        M_CHAINOFF = 105, //old CHAINOFF,
+
+        M_CONSTRUCTION = 106, // old CONSTRUCTION,
+
+        M_FREEHAND = 107, // old FREEHAND,
+
+        M_POLAR_SNAP = 108,
+        M_POLAR_GPS = 109,
+        M_POLAR_LAST = 110,
+        M_WALK = 111, // not in method collection but in frame7
+        M_EXTENDHZ = 112,
+        M_NORMAL = 113,
+        M_GPSAVERAGE = 114, // old  GPSAVERAGE,
+        M_GPSCONTINUOUS = 115, // old  GPSCONTINUOUS,
+
+        /// <summary>
+        /// Values 116 to 121 are unassigned, so code that steps through the values one by one has
+        /// to allow for gaps.
+        /// </summary>
+        M_EXTENDSLOPE = 122, // not used any more.
+
+        M_DELETE = 123,
+
+        M_BILAT_GPS = 124,
+
+        M_BILAT_LAST = 125,
+
+        M_BILAT_SNAP = 126,
+
+        M_ECOMPASS = 127,
+        M_EDIT_REPLACE = 128,
+
+        M_MOVE_NODE = 129, // M_EDIT_MOVE
+
+        M_SPLIT_ATNODE = 130, // Added June 2010.
+
+        M_BaseConfiguration = 131,
+
+        METHODMAX = 149, // was 129
+
+        // start of method-dump-modes
+        // these next 3 are area-overlaps
+        MDE_MIN = 150,
+        /// <summary>
+        /// Same value as MDE_MIN (150).
+        /// </summary>
+        MDE_GPS = 150,
+        MDE_TS = 151,
+        MDE_SNAP = 152,
+        MDE_FREE = 153,
+        MDE_POLAR = 154,
+        MDE_BILAT = 155,
+        MDE_ENTERDATA = 156,
+        MDE_CHAINOFF = 157,
+        MDE_FREEHAND = 158,
+        MDE_CONSTRUCTION = 159,
+        MDE_WALK = 160,
+        MDE_EXTENDHZ = 161,
+        MDE_NORMAL = 162,
+        MDE_GPSAVERAGE = 163,
+        MDE_GPSCONTINUOUS = 164,
+        MDE_DELETE = 165, // new delete node /warning flag
+        /// <summary>
+        /// MDE_MAX equals MDE_DELETE, so there is no spare room in this band. Raise MDE_MAX when
+        /// adding a dump mode.
+        /// </summary>
+        MDE_MAX = 165, // was 165..
+
+        //************************* prime maps ********************************
+
+        // start of AutoCAD
+        // c tools
+
+        ACADMIN = 200,
+        /// <summary>
+        /// Same value as ACADMIN. No ACADMAX is defined.
+        /// </summary>
+        ACAD_ADDFRAME = 200,
+        ACAD_DELFRAME = 201,
+        ACAD_IMPORT = 202,
+        ACAD_BACKMAP = 203,
+        ACAD_RESOURCES = 204,
+        ACAD_EXIT = 205,
+        // end of C tools
+        // start of PenGraphics (was GEditMin)
+        // c tools
+
+
+        GEDITMIN = 220,
+
+        /// <summary>
+        /// GEDITMIN (220) has no button of its own; the buttons start at 221.
+        /// </summary>
+        GEDIT_CAMERA_PREVIEW = 221,
+        GEDIT_CAMERA_SAVE = 222,
+        GEDIT_DRAW = 223,
+        GEDIT_BARCODE = 224,
+        GEDIT_IMPORT = 225,
+        GEDIT_OK = 226,
+        GEDIT_CANCEL = 227,
+        // end of C tools
+        // Start of Other SundryModes
+
+        // really top-level
+        SUNDRYMIN = 500,
+
+        /// <summary>
+        /// Same value as SUNDRYMIN (500).
+        /// </summary>
+        S_WORKSPACE = 500,
+        S_SETUP = 501,
+        S_COLLECT = 502,
+        S_STAKEOUT = 503,
+        S_EDIT = 504,
+        S_QUERYID = 505,
+        S_SETTINGS = 506,
+        S_EXPORT = 507,
+        S_MAPS = 508,
+        S_CALCULATOR = 509,
+
+        S_ACADSHARE_IDLE = 510,
+        S_ACADSHARE_SAVING = 511,
+        S_ACADSHARE_EXPORTING = 512,
+        /// <summary>
+        /// The upload progress steps are consecutive: 513 is 0% and each step adds 10%, so 518 is
+        /// 50% and 523 is 100%. Inserting a value here would shift that mapping.
+        /// </summary>
+        S_ACADSHARE_UPLOAD_0 = 513,
+        S_ACADSHARE_UPLOAD_10 = 514,
+        S_ACADSHARE_UPLOAD_20 = 515,
+        S_ACADSHARE_UPLOAD_30 = 516,
+        S_ACADSHARE_UPLOAD_40 = 517,
+        S_ACADSHARE_UPLOAD_50 = 518,
+        S_ACADSHARE_UPLOAD_60 = 519,
+        S_ACADSHARE_UPLOAD_70 = 520,
+        S_ACADSHARE_UPLOAD_80 = 521,
+        S_ACADSHARE_UPLOAD_90 = 522,
+        S_ACADSHARE_UPLOAD_100 = 523,
+        S_ACADSHARE_GOOD = 524,
+        S_ACADSHARE_BAD = 525,
+        S_COLLECT123 = 526,
+        S_CONTROL = 527,
+
+        S_UpdateSystemFiles = 528,
+
+        SUNDRYMAX = 599,
+
+        // ************** modesets are up to 49 wide *********************
+
+        MODALMIN = 600,
+
+        /// <summary>
+        /// Same value as MODALMIN (600). Modal sets are grouped by prefix, up to 49 wide.
+        /// </summary>
+        TA_MOVE = 600,
+        TA_ROTATE = 601,
+        TA_RESIZE = 602,
+        TA_ACCEPT = 603,
+        /// <summary>
+        /// Out of order on purpose: 812 lies in the modal band but is stored apart from the other
+        /// TA_ values (600 to 603).
+        /// </summary>
+        TA_EDIT = 812, // introduced 2011/5/10 for S8mini -note that TA_MENU doesn't exist.
+
+        BI_NODE1 = 604,
+        BI_NODE2 = 605,
+        BI_DIST1 = 606,
+        BI_DIST2 = 607,
+        BI_CREATE = 608,
+        BI_EXIT = 609,
+
+        CH_NODE1 = 610,
+        CH_NODE2 = 611,
+        CH_CHAIN = 612,
+        CH_OFFSET = 613,
+        CH_CREATE = 614,
+        CH_EXIT = 615,
+
+        BD_NODE = 616,
+        BD_HZ = 617,
+        BD_VT = 618,
+        BD_DIST = 619,
+        BD_CREATE = 620,
+        BD_EXIT = 621,
+
+        ED_ENL = 622,
+        ED_DMS = 623,
+        ED_DEC = 624,
+        ED_CREATE = 625,
+        ED_EXIT = 626,
+        ED_TO_WGS84 = 627,
+        ED_TO_LOCAL = 628,
+        ED_LOCAL_DMS = 629,
+        ED_LOCAL_DEC = 630,
+
+        CN_PARALLEL = 631,
+        CN_PL_OFFSET = 632,
+        CN_PL_THRO = 633,
+
+        CN_PARPERP = 634,
+        CN_PP_OFFSET = 635,
+        CN_PP_THRO = 636,
+        CN_PP_MID = 637,
+
+        CN_ANGLED = 638,
+        CN_AN_OFFSET = 639,
+        CN_AN_ANGLED = 640,
+        CN_AN_THRO = 641,
+        CN_AN_MID = 642,
+
+        CN_BEARING = 643,
+        CN_BR_ANGLE = 644,
+
+        CN_CIRCLE = 645,
+        CN_CL_1 = 646,
+        CN_CL_2 = 647,
+        CN_CL_3 = 648,
+        CN_CL_RAD = 649,
+
+        CN_OK = 650,
+        CN_CANCEL = 651,
+        CN_EXIT = 652,
+
+        /// <summary>
+        /// CN_NODE1 to CN_NODE3 run after CN_EXIT at 653 to 655, not next to the construction modes
+        /// they serve.
+        /// </summary>
+        CN_NODE1 = 653,
+        CN_NODE2 = 654,
+        CN_NODE3 = 655,
+
+        CN_ERASE = 656,
+
+        EX_DIST = 657,
+
+        SEL_LINES = 658,
+        SEL_ACCEPT = 659,
+
+        BS_SNAP = 660,
+        BS_ENL = 661,
+        BS_STR_RTCM = 662,
+        BS_STR_CMR = 663,
+        BS_STR_CMRPLUS = 664,
+        BS_ACCEPT = 665,
+        BS_CANCEL = 666,
+        BS_STR_LEICA = 667,
+        // The following were S9-only
+
+        PLO_STARTNODE = 670,
+
+        PLO_CONTINUE = 671,
+
+        PLO_ENDNODE = 672,
+
+        PLO_DEFOFFSET_H = 673,
+        PLO_DEFOFFSET_V = 674,
+
+        PLO_ACCEPT = 675,
+
+        PLO_EXIT = 676,
+
+        PL_NODE = 678,
+        // the three SNAP modes need to be the first three and continue so the other three modes need to not be changed
+        // because there are clashes with the snap modes. If these values need to be updated then the SNAP modes need to be
+        // incremented
+
+        SC_POINTSO = 680,
+        /// <summary>
+        /// Per the note above, SC_POINTSO through SC_DTM must stay first and consecutive from 680.
+        /// Inserting before them clashes with the snap modes.
+        /// </summary>
+        SC_POINTVERIFY = 681,
+        SC_LINE = 682,
+        SC_DTM = 683,
+
+        SC_CANCEL = 684,
+        /// <summary>
+        /// STAKELINE_MIN sits at 685, so NAVIGATE_OFFSET and NAVIGATE_DISTANCE fall inside the
+        /// stake-line band.
+        /// </summary>
+        STAKELINE_MIN = 685,
+
+        NAVIGATE_OFFSET = 686,
+        NAVIGATE_DISTANCE = 687,
+
+        STAKEOUT_LINE_OK = 690,
+        STAKEOUT_LINE_NODE1 = 691,
+        STAKEOUT_LINE_NODE2 = 692,
+        STAKEOUT_LINE_PARALLEL_OFFSET = 693,
+        STAKEOUT_LINE_NODEOFFSET = 694,
+        STAKEOUT_LINE_PARALLEL_THROUGHNODE = 695,
+        STAKEOUT_LINE_ANGLED_OFFSET = 696,
+        STAKEOUT_LINE_ANGLED_ANGLE = 697,
+
+        STAKEOUT_LINE_EXIT = 698, // the following is not a real button
+        /// <summary>
+        /// STAKELINE_MAX bounds the band from 685 to 699.
+        /// </summary>
+        STAKELINE_MAX = 699,
+
+        DL_NODE = 700,
+        DL_RECTNODE = 701, // Perhaps not used.
+        DL_GFX = 702,
+        DL_RECTGFX = 703, // Perhaps not used.
+        DL_GIS = 704,
+        DL_EXIT = 705,
+        DL_FHANDNODE = 706,
+        DL_FHANDGFX = 707,
+
+        SV_NODE1 = 710,
+        SV_NODE2 = 711,
+        SV_EYE = 712,
+        SV_SETTINGS = 713,
+        SV_ACCEPT = 714,
+        SV_CANCEL = 715,
+        TSS_SELBACKSIGHT = 720,
+        TSS_HVD = 721,
+        TSS_HV = 722,
+        TSS_RES_NONE = 723,
+        TSS_RES_BAD = 724,
+        TSS_RES_GOOD = 725,
+
+        TSS_OK = 726,
+        TSS_CANCEL = 727,
+        TST_TRAVSTART = 730,
+        TST_TRAVEND = 731,
+        TST_TRAVSET = 732,
+        TST_RES_NONE = 733,
+        TST_RES_BAD = 734,
+        TST_RES_GOOD = 735,
+        TST_OK = 736,
+        TST_CANCEL = 737,
+        AS_LABELAREA = 740,
+        AS_LABELLINE = 741,
+        AS_AREASPLIT = 742,
+        AS_CANCEL = 743,
+        AS_SPLIT_STAGE1NODE1 = 744,
+        AS_SPLIT_STAGE1NODE2 = 745,
+        AS_SPLIT_STAGE1REFANGLE = 746,
+        AS_SPLIT_STAGE1REFPERCENT = 747,
+        AS_SPLIT_STAGE1CALCULATE = 748,
+        AS_SPLIT_STAGE1CANCEL = 749,
+        AS_SPLIT_STAGE2REPEAT = 750,
+        AS_SPLIT_STAGE2REPORT = 751,
+        AS_SPLIT_STAGE2ACCEPT = 752,
+        AS_SPLIT_STAGE2CANCEL = 753,
+        ID_PICK_GFX = 755,
+        ID_MEASURE_LABEL = 756,
+        ID_NODE_PICK = 760,
+        ID_NODE_EDIT = 761,
+        ID_NODE_REPORT = 762,
+        ID_NODE_EXIT = 763,
+        ID_GFX_PICK = 765,
+        ID_GFX_EDIT = 766,
+        ID_GFX_REPORT = 767,
+        ID_GFX_EXIT = 768,
+        ID_ANG_N1 = 769,
+        ID_ANG_N2 = 770,
+        ID_ANG_N3 = 771,
+        ID_ANG_DIM = 772,
+        ID_ANG_REPORT = 773,
+        ID_ANG_EXIT = 774,
+        ID_MEAS_REF = 775,
+        ID_MEAS_ANG1 = 776,
+        ID_MEAS_ANG2 = 777,
+        ID_MEAS_DISTNODE = 778,
+        ID_MEAS_DISTGFX = 779,
+        ID_MEAS_EXIT = 780,
+        GPS_SELBACKSIGHT = 781,
+        GPS_XYZ = 782,
+
+        SA_MOVE = 784,
+        SA_ROTATE = 785,
+        SA_WIDTH = 786,
+        SA_HEIGHT = 787,
+        SA_RESIZE = 788,
+        SA_ACCEPT = 789,
+
+        WALK_ADD_DIST = 790,
+        WALK_END = 791,
+        WALK_CLOSE = 792,
+        WALK_EXIT = 793,
+
+        /// <summary>
+        /// 802 is unassigned.
+        /// </summary>
+        NORM_BASE1 = 800,
+        NORM_BASE2 = 801,
+
+        NORM_REFR = 803,
+        NORM_CREATE = 804,
+        NORM_EXIT = 805,
+
+        TRA_SELBACKSIGHT = 810,
+        TRA_SELFORESIGHT = 811,
+        /// <summary>
+        /// 813 to 818 fill in after TA_EDIT (812) and must stay below MODALMAX (849).
+        /// </summary>
+        NAVIGATE_LINE_SELECT_GRAPHIC = 813, //DSFA#88 SOLVARIX-1470  Add a button to review and modify a previously defined graphic for navigation
+        NAVIGATE_LINE_OFFSET = 814, //SOLVARIX-1456 //DSFA#88 Enable navigation to a defined horizontal and vertical offset for a line or graphic
+        NAVIGATE_LINE_OK = 815,  //DSFA#88 SOLVARIX-1472
+        SR_TOGGLE = 816, // Sun Runner
+        SR_TOGGLEGREY = 817, // Moon Runner
+        SR_ACCEPT = 818,
+        MODALMAX = 849,
+
+        /// <summary>
+        /// 850 to 868 fall between MODALMAX and STAKEOUT_MIN, so no band range test covers the GSEL
+        /// buttons.
+        /// </summary>
+        GSEL_PREV = 850,
+        GSEL_NEXT = 851,
+        GSEL_ACCEPT = 852,
+        GSEL_CANCEL = 853,
+        STAKEOUT_MIN = 869,
+
+        /// <summary>
+        /// The first real stake-out value is 870. STAKEOUT_MIN (869) is one below it, so a test of
+        /// value &gt; STAKEOUT_MIN still starts at NAVIGATE_LINE.
+        /// </summary>
+        NAVIGATE_LINE = 870, // DSFA#88
+
+        SO_POINT_SOFSTART = 871, // DSFA#40 SOLVARIX-392 Stakeout Start of Features
+        SO_POINT_SOFNEXT = 872, // DSFA#40 SOLVARIX-392 Stakeout Start of Features next button
+        SO_SOF_END = 873, // DSFA#40 SOLVARIX-392 Stakeout Start of Features next button
+
+        /// <summary>
+        /// The direction pairs stay adjacent: north/south, east/west and up/down.
+        /// </summary>
+        SO_NORTH = 880,
+        SO_SOUTH = 881,
+        SO_EAST = 882,
+        SO_WEST = 883,
+        SO_UP = 884,
+        SO_DOWN = 885,
+        SO_DIST = 886,
+        SO_AZ = 887,
+
+        SO_POINT = 888,
+        SO_LINE = 889,
+
+        SO_CHAIN = 890,
+        SO_OFFSET = 891,
+        SO_VNODE = 892,
+
+        SO_LEFT = 893,
+        SO_RIGHT = 894,
+
+        SO_IN = 895,
+        SO_OUT = 896,
+
+        SO_DTM = 897,
+        SO_BADUD = 898,
+
+        STAKEOUT_MAX = 899,
+
+        CONTROLMIN = 900,
+
+        /// <summary>
+        /// Same value as CONTROLMIN (900).
+        /// </summary>
+        C_MORE = 900,
+        C_BACK = 901,
+
+        CONTROLMAX = 999,
+        // special;
+        MAINBLANK = 1000,
+        // special mode for Control
+        SPECIALMODALHOMEUNLATCH = 2000,
+
+        /// <summary>
+        /// 2001 onward lies outside every MIN/MAX band, so none of these values match a band range
+        /// test.
+        /// </summary>
+        GNSSPICKER_POSITION = 2001,
+        GNSSPICKER_SKYPLOT = 2002,
+        GNSSPICKER_AVERAGED = 2003,
+        GNSSPICKER_SINGLE = 2004,
+        GNSSPICKER_DISCONNECT = 2005,
+        GNSSPICKER_STOPGNSS = 2006,
+        GNSSPICKER_SETTINGS = 2007,
+        GNSSPICKER_CALIBRATION = 2008,
+        GNSSPICKER_ANTENNA = 2009,
+
+        STAKEPICKER_REPORT = 2010,
+
+        OK = 2011,
+        Cancel = 2012,
+        Previous = 2013,
+        Next = 2014,
+
+        New = 2015,
+        Edit = 2016,
+        Copy = 2017,
+        Delete = 2018,
+
+        SignIn = 2019,
+        SignUp = 2020,
+        TryIt = 2021,
+        EnterCode = 2022,
+
+        GNSSProgress_OK = 2023,
+        GNSSProgress_Cancel = 2024,
+        CALIB_RESULT_REPORT = 2025,
+        CALIB_RESULT_PRESET = 2026,
+
+        GFX_POLY = 2027,
+        GFX_CURVE = 2028,
+        GFX_ARC = 2029,
+        GFX_RECT2 = 2030,
+        GFX_RECT3 = 2031,
+        GFX_CIRCLE1 = 2032,
+        GFX_CIRCLE2 = 2033,
+        GFX_CIRCLE3 = 2034,
+
+        NONEX_KNOWNSTATIONPOS = 2035,
+
+        Receiver_Info = 2036,
+        SL_RESET = 2037,
+        NAVIGATE_LINE_RESET = 2038,
+        NAVIGATE_LINE_EXIT = 2039,
+
+        /// <summary>
+        /// Last value. A new entry needs a value above 2040 that is not already in use.
+        /// </summary>
+        BaseConfigurationStart = 2040
+    }
+}

@@ -1,0 +1,36 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    public enum MainButtonMode
+    {
+        /// <summary>
+        /// Main button-bar layouts. Each modal_ value is the modal counterpart of a plain mode.
+        /// </summary>
+        none = 0,
+
+        home = 1,
+        featurecollect = 2,
+
+        modal_none = 3,
+        modal_home = 4,
+        modal_collect = 5,
+
+        stakeoutGPS = 6,
+        stakeoutTS = 7,
+
+        basestart = 8,
+        nodecollect = 9,
+
+        home123 = 10,
+        modal_stakeGPSPoint = 11,
+        modal_stakeGPSLine = 12,
+
+        constr_start = 13,
+        constr_start123 = 14,
+
+        control = 15,
+
+        modal_navigateLine = 16,
+        modal_selectlines = 17,
+        modal_baseConfiguration = 18
+    }
+}

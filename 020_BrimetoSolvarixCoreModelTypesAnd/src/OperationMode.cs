@@ -1,0 +1,11 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    public enum OperationMode
+    {
+        /// <summary>
+        /// Only these two values exist. Resection is the default (0).
+        /// </summary>
+        Resection = 0,
+        Calibration = 1
+    }
+}

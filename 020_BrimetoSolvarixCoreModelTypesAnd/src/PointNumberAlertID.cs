@@ -1,0 +1,24 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    /// <summary>
+    /// increment this if any existing wording is changed so that it pops up again
+    /// no increment needed just for new messages
+    /// </summary>
+    public enum PointNumberAlertID
+    {
+        /// <summary>
+        /// New IDs are appended here. A changed wording gets a fresh ID so that the alert shows
+        /// again.
+        /// </summary>
+        None = 0,
+        UpdateDisplay = 1,
+        FreeNode = 2,
+        GNSS = 3,
+        EnterData = 4,
+        Bilateration = 5,
+        Extend = 6,
+        IFeatureBar = 7,
+        Construction = 8,
+        ChainAndOffset = 9
+    }
+}

@@ -1,0 +1,12 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    public enum RecalculationMode
+    {
+        /// <summary>
+        /// Starts at 0, so ts_station is the default value.
+        /// </summary>
+        ts_station = 0,
+        gnss_calibration = 1,
+        transformation = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    public enum RouteSelectMode
+    {
+        /// <summary>
+        /// none is 0 and is the default.
+        /// </summary>
+        none = 0,
+        replace = 1
+    }
+}

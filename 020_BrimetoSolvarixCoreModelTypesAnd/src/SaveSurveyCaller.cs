@@ -1,0 +1,16 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    public enum SaveSurveyCaller
+    {
+        /// <summary>
+        /// No explicit values, so MapPublisher is 0 and ExitAnyway is 6.
+        /// </summary>
+        MapPublisher,
+        LeaveAfterThumbnail,
+        Repair,
+        Calibration,
+        Template,
+        AutoCreate,
+        ExitAnyway
+    }
+}

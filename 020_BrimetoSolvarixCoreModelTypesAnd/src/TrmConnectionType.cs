@@ -1,0 +1,24 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    public enum TrmConnectionType
+    {
+        /// <summary>
+        /// Values are explicit from 0 to 13. The External variants (8 to 10, 12 and 13) mirror the
+        /// internal connection types.
+        /// </summary>
+        Unknown = 0,
+        Usb = 1,
+        Serial = 2,
+        Bluetooth = 3,
+        BluetoothAdvanced = 4,
+        Radio = 5,
+        Wifi = 6,
+        IP = 7,
+        BluetoothExternal = 8,
+        WiFiExternal = 9,
+        IPExternal = 10,
+        AndroidService = 11,
+        SerialOnBordExternal = 12,
+        IPExternalEMPower = 13
+    }
+}

@@ -1,0 +1,16 @@
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+    public enum TrmGNSSSubscriptionType
+    {
+        /// <summary>
+        /// Unknown is 0 and is the default. New values go after 6.
+        /// </summary>
+        Unknown = 0,
+        xFill = 1,
+        RTX = 2,
+        RTXFast = 3,
+        RangePointRTX = 4,
+        ViewPointRTX = 5,
+        BrimetoHub = 6 // Note BrimetoHub license is required for QGPS and ColossusRTX
+    }
+}

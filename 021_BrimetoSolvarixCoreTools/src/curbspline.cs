@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using Brimeto.Solvarix.Mathematics;
+using Brimeto.Solvarix.ModelTransistion;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+
+namespace Brimeto.Solvarix.Core.Tools
+{
+    public static partial class curbspline
+    {
+        /// <summary>
+        /// Knots are 1-based up to n+k; the first k repeat 0, then rise by 1, and the last k repeat
+        /// the top value n-k+1. With n=4, k=3 this gives 0,0,0,1,2,2,2, so the curve starts and
+        /// ends on the end anchors.
+        /// </summary>
+        private static void OpenKnots(int n, int k, ref int[] nkn)
+        {
+            int nplusc = n + k;
+            int nplus2 = n + 2;
+            nkn[1] = 0;
+            for (int index = 2; index <= nplusc; ++index)
+            {
+                if (index <= k || index >= nplus2)
+                    nkn[index] = nkn[index - 1];
+                else
+                    nkn[index] = nkn[index - 1] + 1;
+            }
+        }
+
+        /// <summary>
+        /// Uniform knots 0..n+k-1 with no repeats, so the curve does not pass through the end
+        /// anchors.
+        /// </summary>
+        private static void PeriodicKnots(int n, int k, ref int[] nkn)
+        {
+            int nplusc = n + k;
+            nkn[1] = 0;
+            for (int index = 2; index <= nplusc; ++index)
+                nkn[index] = index - 1;
+        }
+
+        public static bool GetCurbSpline(
+          List<coord> anchors,
+          ref List<coord> pts,
+          double pixelsperelement,
+          bool closed)
+        {
+            if ((anchors.Count < 3))
+            {
+                return false;
+            }
+            // A closed line is padded with two anchors at each end so the curve wraps round. The
+            // caller's list is changed in place.
+            if ((closed))
+            {
+                coord coord1 = anchors[0];
+                coord coord2 = anchors[1];
+                coord coord3 = anchors[anchors.Count - 2];
+                coord coord4 = anchors[anchors.Count - 1];
+                anchors.Insert(0, coord4);
+                anchors.Insert(1, coord3);
+                anchors.Add(coord1);
+                anchors.Add(coord2);
+            }
+            int count = anchors.Count;
+            double d = 0.0;
+            for (int index = 0; index < anchors.Count - 1; ++index)
+                d += SolvarixCogo.Distancexy(Parser.Parse(anchors[index]), Parser.Parse(anchors[index + 1]));
+            if (d.Equals(0.0))
+            {
+                return false;
+            }
+            // One output point per pixelsperelement of xy length, kept between 4 and 2000. For
+            // example, 500 / 2 gives 250 points. A zero pixelsperelement gives infinity and so
+            // 2000.
+            double num1 = d / pixelsperelement;
+            int num2;
+            if ((num1 > 2000.0))
+            {
+                num2 = 2000;
+            }
+            else if ((num1 < 4.0))
+            {
+                num2 = 4;
+            }
+            else
+            {
+                num2 = (int)num1;
+            }
+            int b = 3;
+            // All arrays are 1-based and slot 0 is unused. Anchors are packed as x,y,z triples.
+            double[] n = new double[3 * count + 1];
+            double[] numArray = new double[count + 1];
+            double[] ord = new double[3 * num2 + 1];
+            int i = 1;
+            foreach (coord anchor in anchors)
+            {
+                n[i] = anchor.x;
+                n[i + 1] = anchor.y;
+                n[i + 2] = anchor.z;
+                i += 3;
+            }
+            for (int index = 1; index <= count; ++index)
+                numArray[index] = 1.0;
+            for (int index = 1; index <= 3 * num2; ++index)
+                ord[index] = 0.0;
+            if ((closed))
+                curbspline.PeriodicBSpline(count - 2, b, num2, n, numArray, ref ord);
+            else
+                curbspline.OpenBSpline(count, b, num2, n, numArray, ref ord);
+            // The first point is added before the loop, so the loop's first point matches it and
+            // is dropped. Only consecutive coincident points are removed.
+            coord coord5 = new coord(ord[1], ord[2], ord[3]);
+            pts.Add(coord5);
+            for (int index = 1; index <= 3 * num2; index += 3)
+            {
+                coord coord1 = new coord(ord[index], ord[index + 1], ord[index + 2]);
+                if ((!SolvarixMath.coincidentxyz(Parser.Parse(coord5), Parser.Parse(coord1))))
+                {
+                    coord5 = coord1;
+                    pts.Add(coord1);
+                }
+            }
+            return true;
+        }
+
+        private static void OpenBSpline(int n, int k, int ipts, double[] x, double[] xknots, ref double[] ord)
+        {
+            int nplusc = n + k;
+            int[] nkn = new int[n + 2 * k + 1];
+            double[] b = new double[n + 1];
+            for (int i = 0; i <= n; ++i)
+                b[i] = 0.0;
+            for (int i = 0; i <= nplusc; ++i)
+                nkn[i] = 0;
+            curbspline.OpenKnots(n, k, ref nkn);
+            int index1 = 0;
+            double num2 = 0.0;
+            // The step splits 0..top knot into ipts-1 gaps, so the first and last samples land on
+            // the ends. ipts is at least 4, so this never divides by zero.
+            double num1 = (double)nkn[nplusc] / (double)(ipts - 1);
+            int num3 = 1;
+            while (num3 <= ipts)
+            {
+                // Snaps to the top knot when float drift leaves the last sample just short of it.
+                if ((double)nkn[nplusc] - num2 < 5e-06)
+                    num2 = (double)nkn[nplusc];
+                curbspline.c(k, num2, n, nkn, xknots, ref b);
+                for (int index2 = 1; index2 <= 3; ++index2)
+                {
+                    int num4 = index2;
+                    ord[index1 + index2] = 0.0;
+                    for (int i = 1; i <= n; ++i)
+                    {
+                        // num4 steps by 3 so that each axis sums only its own component over all
+                        // control points.
+                        double num5 = b[i] * x[num4];
+                        ord[index1 + index2] = ord[index1 + index2] + num5;
+                        num4 += 3;
+                    }
+                }
+                index1 += 3;
+                num2 += num1;
+                ++num3;
+            }
+        }
+
+        private static void PeriodicBSpline(
+          int n,
+          int k,
+          int ipts,
+          double[] x,
+          double[] xknots,
+          ref double[] ord)
+        {
+            int nplusc = n + k;
+            double[] b = new double[n + 1];
+            int[] nkn = new int[n + 2 * k + 1];
+            for (int i = 0; i <= n; ++i)
+                b[i] = 0.0;
+            for (int i = 0; i <= nplusc; ++i)
+                nkn[i] = 0;
+            curbspline.PeriodicKnots(n, k, ref nkn);
+            int index1 = 0;
+            // The parameter runs from k to n in ipts-1 equal steps.
+            double num2 = k;
+            double num1 = (double)(n - k) / (double)(ipts - 1);
+            int num3 = 1;
+            while (num3 <= ipts)
+            {
+                if ((double)nkn[nplusc] - num2 < 5e-06)
+                    num2 = (double)nkn[nplusc];
+                curbspline.c(k, num2, n, nkn, xknots, ref b);
+                for (int index2 = 1; index2 <= 3; ++index2)
+                {
+                    int num4 = index2;
+                    ord[index1 + index2] = 0.0;
+                    for (int i = 1; i <= n; ++i)
+                    {
+                        double num5 = b[i] * x[num4];
+                        ord[index1 + index2] = ord[index1 + index2] + num5;
+                        num4 += 3;
+                    }
+                }
+                index1 += 3;
+                num2 += num1;
+                ++num3;
+            }
+        }
+    }
+}

@@ -1,0 +1,387 @@
+namespace Brimeto.Solvarix.MapView.Droid.Core.Web;
+
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Security;
+using System.Text;
+using System.Xml;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.IDiagnostics;
+using Brimeto.Solvarix.MapView.Core;
+using Brimeto.Solvarix.MapView.Droid.Core.Tools;
+
+public class WMSCapabilities
+{
+	public static string UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:12.0) Gecko/20120403211507 Firefox/12.0";
+	public static string AndroidUserAgent = "Mozilla/5.0 (Linux; Android 6.0.1; SM-G901F Build/MMB29M) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/53.0.2785.124 Mobile Safari/537.36";
+
+	public string version = "";
+
+	/// <summary>
+	/// Stays "0" unless the root element carries an updateSequence attribute.
+	/// </summary>
+	public string updateSequence = "0";
+
+	public string Error = "";
+
+	public WMSService Service;
+
+	public WMSCapability Capability;
+    private readonly IDiagnostics diagnosticsService;
+    private XmlNamespaceManager namespaceManager;
+    public WMSCapabilities()
+	{
+        this.diagnosticsService = DependencyManager.Get<IDiagnostics>();
+    }
+
+	public bool GetCapabilities(string url, ICredentials credentials)
+	{
+		HttpWebRequest httpWebRequest = null;
+		WebResponse webResponse = null;
+		Stream stream = null;
+		Stream stream2 = null;
+		byte[] array = null;
+		string text = "";
+		try
+		{
+            Tools.primitives.diagnostics("Capabilities.GetCapabilities(" + url + ")");
+            text = "Step 1: ";
+            httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
+			// With no credentials given, the process default credentials are sent.
+			httpWebRequest.Credentials = ((credentials == null) ? CredentialCache.DefaultCredentials : credentials);
+			httpWebRequest.Timeout = 60000;
+			// Accepts the server certificate only when the platform finds no policy errors.
+			// Invalid or self-signed certificates make the request fail.
+			httpWebRequest.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+			httpWebRequest.UserAgent = AndroidUserAgent;
+			// A configured global proxy wins. Otherwise the system default proxy is used if it has
+			// a host, and with no host the request goes direct.
+			if (Global.WebProxy != null)
+			{
+				Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: Proxy1: " + Global.WebProxy);
+				httpWebRequest.Proxy = Global.WebProxy;
+			}
+			else
+			{
+				Global.GetDefaultProxy(out var text2, out var num);
+				if (text2 != string.Empty)
+				{
+					Tools.primitives.diagnostics("Capabilities.GetCapabilities: Proxy2: " + text2 + ":" + num.ToString());
+					httpWebRequest.Proxy = new WebProxy(text2, num);
+				}
+				else
+				{
+					httpWebRequest.Proxy = null;
+				}
+			}
+			text = "Step 2: ";
+			if (!TryGetResponse(httpWebRequest, out webResponse))
+			{
+				Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: GetResponse failed");
+				return false;
+			}
+			text = "Step 3: ";
+			// A response object without HaveResponse is treated as failure, with no Error set.
+			if (!httpWebRequest.HaveResponse)
+			{
+				return false;
+			}
+			text = "Step 4: ";
+			Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: has reponse");
+			stream2 = webResponse.GetResponseStream();
+			// The response is read in chunks of 64000 bytes. Reading finishes inside the try, so
+			// the data survives the streams being closed in finally.
+			array = Global.ReadFully(stream2, 64000);
+		}
+		catch (Exception ex)
+		{
+			Error = ex.Message;
+			Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: exception(1): " + Error);
+			return false;
+		}
+		finally
+		{
+			if (stream != null)
+			{
+				stream.Close();
+				stream = null;
+			}
+			if (stream2 != null)
+			{
+				stream2.Close();
+				stream2 = null;
+			}
+			if (webResponse != null)
+			{
+				webResponse.Close();
+				webResponse = null;
+			}
+			if (httpWebRequest != null)
+			{
+				httpWebRequest.Abort();
+				httpWebRequest = null;
+			}
+		}
+		if (array == null)
+		{
+			Error = "No data returned";
+			return false;
+		}
+		text = "Step 5: ";
+		try
+		{
+			string text3 = Encoding.UTF8.GetString(array, 0, array.Length);
+			// Servers can answer with an exception report instead of capabilities; that document
+			// is logged and rejected before parsing.
+			if (text3.StartsWith("<ServiceExceptionReport"))
+			{
+				Tools.primitives.diagnostics(text3);
+				Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: ");
+				return false;
+			}
+			text = "Step 6: ";
+			// Cuts out the whole DOCTYPE block by counting '<' against '>' until they balance, so
+			// nested declarations inside it go too. Only runs when the DOCTYPE is not the very
+			// first character (index above zero).
+			int num2 = text3.IndexOf("<!DOCTYPE");
+			int num3 = num2;
+			int num4 = 0;
+			if (num2 > 0)
+			{
+				do
+				{
+					if (text3[num3] == '<')
+					{
+						num4++;
+					}
+					if (text3[num3] == '>')
+					{
+						num4--;
+					}
+					num3++;
+				}
+				while (num4 != 0);
+				text3 = text3.Remove(num2, num3 - num2);
+			}
+			// Drops any leading text before the XML declaration, such as a byte-order mark or
+			// whitespace; LoadXml rejects a declaration that is not at the start.
+			num2 = text3.IndexOf("<?", StringComparison.OrdinalIgnoreCase);
+			if (num2 > 0)
+			{
+				text3 = text3.Remove(0, num2);
+			}
+			XmlDocument xmlDocument = new XmlDocument();
+			// With no resolver, the document never fetches external DTDs or entities while
+			// loading.
+			xmlDocument.XmlResolver = null;
+			try
+			{
+				xmlDocument.LoadXml(text3);
+			}
+			catch
+			{
+                Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities.LoadXml: ");
+                return false;
+			}
+			text = "Step 7: ";
+			NameTable nt = new NameTable();
+			namespaceManager = new XmlNamespaceManager(nt);
+			if (((XmlElement)xmlDocument.DocumentElement).Attributes["version"] != null)
+			{
+				version = ((XmlElement)xmlDocument.DocumentElement).Attributes["version"].Value;
+				// Only these four WMS versions are accepted. Any other version sets Error and
+				// fails before namespaces are set up.
+				if (version != "1.0.0" && version != "1.1.0" && version != "1.1.1" && version != "1.3.0")
+				{
+					Error = "WMS Version " + version + " is not currently supported";
+					Trace.WriteLine("GetCapabilities error(1): " + Error);
+					diagnosticsService.MapDiagnostics("GetCapabilities error(1): " + Error);
+					return false;
+				}
+				// Versions 1.3.0 and later put elements in the WMS namespace, while older versions
+				// leave them unqualified. The "sm" prefix lets the same XPath "sm:Service" match
+				// either form.
+				namespaceManager.AddNamespace(string.Empty, "http://www.opengis.net/wms");
+				if (version == "1.3.0")
+				{
+					namespaceManager.AddNamespace("sm", "http://www.opengis.net/wms");
+				}
+				else
+				{
+					namespaceManager.AddNamespace("sm", "");
+				}
+				namespaceManager.AddNamespace("xlink", "http://www.w3.org/1999/xlink");
+				namespaceManager.AddNamespace("xsi", "http://www.w3.org/2001/XMLSchema-instance");
+			}
+			else
+			{
+				Error = "No service version number was found in the capabilities XML file!";
+				Trace.WriteLine("GetCapabilities error(1): " + Error);
+				diagnosticsService.MapDiagnostics("GetCapabilities error(1): " + Error);
+				return false;
+			}
+			if (((XmlElement)xmlDocument.DocumentElement).Attributes["updateSequence"] != null)
+			{
+				updateSequence = ((XmlElement)xmlDocument.DocumentElement).Attributes["updateSequence"].Value;
+			}
+			text = "Step 8: ";
+			XmlNode xmlNode = xmlDocument.DocumentElement.SelectSingleNode("sm:Service", namespaceManager);
+			if (xmlNode == null)
+			{
+				Error = "No Service element returned";
+				Tools.primitives.diagnostics(text + "GetCapabilities error(1): " + Error);
+				return false;
+			}
+			Service = new WMSService(namespaceManager);
+			if (!Service.Parse(xmlNode))
+			{
+				Error = "Error processing Service";
+				Tools.primitives.diagnostics(text + "GetCapabilities error(3): " + Error);
+				return false;
+			}
+			text = "Step 9: ";
+			XmlNode xmlNode2 = xmlDocument.DocumentElement.SelectSingleNode("sm:Capability", namespaceManager);
+			if (xmlNode2 == null)
+			{
+				Error = "No Service element returned";
+				Tools.primitives.diagnostics(text + "GetCapabilities error(1): " + Error);
+				return false;
+			}
+			Capability = new WMSCapability(namespaceManager);
+			if (!Capability.Parse(xmlNode2))
+			{
+				Error = "Error processing Capability";
+				Tools.primitives.diagnostics(text + "GetCapabilities error(4): " + Error);
+				return false;
+			}
+			text = "Step 10: ";
+		}
+		catch (Exception ex2)
+		{
+			Error = ex2.Message;
+			Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities exception(2): " + Error);
+			return false;
+		}
+		Tools.primitives.diagnostics("Capabilities.GetCapabilities OK");
+		return true;
+	}
+
+	public bool Diagnostics
+	{
+		get
+		{
+			return Brimeto.Solvarix.MapView.Droid.Core.Tools.primitives.WMSdiagnostics;
+		}
+		set
+		{
+            Brimeto.Solvarix.MapView.Droid.Core.Tools.primitives.WMSdiagnostics = value;
+		}
+	}
+
+	[DebuggerNonUserCode]
+	private bool TryGetResponse(HttpWebRequest httpWebRequest, out WebResponse webResponse)
+	{
+		webResponse = null;
+		try
+		{
+			webResponse = httpWebRequest.GetResponse();
+		}
+		catch (WebException ex)
+		{
+			Error = ex.Message;
+			webResponse = null;
+			return false;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Returns null unless both the cache folder and its per-provider subfolder exist and the
+	/// cached capability parses. Only Capability is filled; Service and version keep their
+	/// defaults.
+	/// </summary>
+	public static WMSCapabilities GetCachedWMSCapability(string mapProviderTileCacheFolder, string mapProviderName)
+	{
+		if (string.IsNullOrEmpty(mapProviderTileCacheFolder) || !Directory.Exists(mapProviderTileCacheFolder))
+		{
+			return null;
+		}
+		if (string.IsNullOrEmpty(mapProviderName))
+		{
+			return null;
+		}
+		string text = Path.Combine(mapProviderTileCacheFolder, mapProviderName);
+		if (!Directory.Exists(text))
+		{
+			return null;
+		}
+		WMSCapabilities wMSCapabilities = new WMSCapabilities();
+		WMSCapability wMSCapability = wMSCapabilities.ParseCachedCapability(text);
+		if (wMSCapability == null)
+		{
+			return null;
+		}
+		wMSCapabilities.Capability = wMSCapability;
+		return wMSCapabilities;
+	}
+
+	public static string CreateCapabiltiesRequest(string url)
+	{
+		StringBuilder stringBuilder = new(url);
+		if (url.Contains("?"))
+		{
+			if (!stringBuilder.ToString().EndsWith("&") && !stringBuilder.ToString().EndsWith("?"))
+			{
+				stringBuilder.Append("&");
+			}
+		}
+		else
+		{
+            stringBuilder.Append("?");
+		}
+		if (!url.ToLower().Contains("service=wms"))
+		{
+			stringBuilder.AppendFormat("SERVICE=WMS&");
+		}
+		if (!url.ToLower().Contains("request=getcapabilities"))
+		{
+			stringBuilder.AppendFormat("REQUEST=GetCapabilities&");
+		}
+		return stringBuilder.ToString();
+	}
+	/// <summary>
+	/// Truncates at the first case-sensitive "VERSION=", dropping it and everything after, then
+	/// trims trailing '&amp;'. For example, "a?x=1&amp;VERSION=1.3.0&amp;y=2" becomes "a?x=1". A
+	/// match at index 0 or no match leaves the string unchanged.
+	/// </summary>
+	private static string RemoveVersionParameter(string to)
+	{
+		int num = to.IndexOf("VERSION=");
+		if (num < 1)
+		{
+			return to;
+		}
+		to = to.Substring(0, num);
+		to = to.TrimEnd('&');
+		return to;
+	}
+
+	/// <summary>
+	/// Parses from the cache directory path, with no namespace manager, and returns null on
+	/// failure.
+	/// </summary>
+	private WMSCapability ParseCachedCapability(string tr)
+	{
+		new DirectoryInfo(tr);
+		WMSCapability wMSCapability = new WMSCapability(null);
+		if (!wMSCapability.Parse(tr))
+		{
+			return null;
+		}
+		return wMSCapability;
+	}
+}

@@ -1,0 +1,337 @@
+using System;
+using System.Threading;
+using Brimeto.Solvarix.MapView.Core;
+
+namespace Brimeto.Solvarix.MapView.Droid
+{
+	public partial class MapView : OpenTK.Platform.Android.AndroidGameView, Brimeto.Solvarix.MapView.Droid.Interface.IMapView
+	{
+		/// <summary>
+		/// Empties the pending tile queue, then runs every queued action on the calling thread
+		/// until none remain.
+		/// </summary>
+		private void ProcessActionQueue()
+		{
+			hp = 0;
+			if (lj == null)
+			{
+				return;
+			}
+
+			// Locked because LoadTileInThread enqueues into the same queue from other threads.
+			lock (lj)
+			{
+				for (int i = 0; i < lj.Count; i++)
+				{
+					lj.Dequeue();
+				}
+
+				lj.Clear();
+			}
+
+			if (ht.Count == 0)
+			{
+				return;
+			}
+
+			while (ht.Count > 0)
+			{
+				ht.Dequeue().Invoke();
+			}
+
+			ht.Clear();
+		}
+
+		/// <summary>
+		/// Rescales the screen centre by one power of two per zoom step so the same spot stays
+		/// centred after the tile zoom level changes.
+		/// </summary>
+		private void ProcessBackPercent()
+		{
+			if (!jw)
+			{
+				return;
+			}
+
+			if (TileZoomLevel == agf)
+			{
+				return;
+			}
+
+			int num2 = 0;
+			if (Zoom > agi && agf < agi)
+			{
+				num2 = agi - agf;
+			}
+			else if (Zoom > agi && agi < agf)
+			{
+				num2 = agi - agf;
+			}
+			else if (Zoom > agf && agi < agf)
+			{
+				num2 = TileZoomLevel - agf;
+			}
+			else if (Zoom > agf && agi > agf)
+			{
+				num2 = TileZoomLevel - agf;
+			}
+			else if (Zoom >= agi && agi > agf)
+			{
+				num2 = TileZoomLevel - agf;
+			}
+
+			int num = 0;
+			// Each pass doubles (num2 > 0) or halves the centre; num2 = -3 divides it by 8.
+			while (num < Math.Abs(num2))
+			{
+				lock (_ScreenCenter)
+				{
+					if (num2 > 0)
+					{
+						_screenCenter.X *= 2.0;
+						_centerOsmSpace.X *= 2.0;
+						_screenCenter.Y *= 2.0;
+						_centerOsmSpace.Y *= 2.0;
+					}
+					else
+					{
+						_screenCenter.X /= 2.0;
+						_screenCenter.Y /= 2.0;
+						_centerOsmSpace.X /= 2.0;
+						_centerOsmSpace.Y /= 2.0;
+					}
+
+					// Reassigning Center with an equal coordinate pushes the rescaled centre
+					// through the property setter.
+					Coordinate center = Center;
+					Center = new Coordinate(center.Latitude, center.Longitude, center.Elevation);
+				}
+				num++;
+			}
+		}
+
+		private void ProcessScreenView()
+		{
+			if (ahb)
+			{
+				return;
+			}
+
+			if (agl == null)
+			{
+				return;
+			}
+
+			int numberOfIterations = abq;
+			int numberOfVertices = agl.Length - 2;
+			// When abq exceeds the vertex count of agl, loading is handed to the threaded loader
+			// and no tile range is scanned here.
+			if (numberOfIterations > numberOfVertices)
+			{
+				abt = true;
+				cd(false, false);
+				StartLoadTilesThreading(false, false);
+				return;
+			}
+
+			if (Width <= 0 || Height <= 0)
+			{
+				return;
+			}
+
+			bool hasRange = CalculateTutalNoOFRows(out int startX, out int startY, out int endX, out int endY);
+			if (ahb || !hasRange || TileZoomLevel > MaxTileZoom)
+			{
+				return;
+			}
+
+			bool stopLoading = false;
+			for (int x = startX; x <= endX; x++)
+			{
+				if (stopLoading)
+				{
+					return;
+				}
+
+				for (int y = startY; y <= endY; y++)
+				{
+					Descriptor descriptor = new Descriptor(x, y, TileZoomLevel);
+					// Once rendering stops, pending work is flushed and both loops end without
+					// queuing more tiles.
+					if (RenderingStopped)
+					{
+						ProcessActionQueue();
+						stopLoading = true;
+					}
+
+					if (stopLoading)
+					{
+						break;
+					}
+
+					if (!db(descriptor.ToString()) && TileZoomLevel <= MaxTileZoom)
+					{
+						LoadTileInThread(descriptor);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns Point.Empty when there is no centre lock object; callers treat that as off
+		/// screen.
+		/// </summary>
+		private System.Drawing.Point GetScreenPosition(double textstype, double x2, int tiletpye)
+		{
+			double num3 = 0;
+			double num = 0;
+			// Scales a tile coordinate at zoom tiletpye to 256-pixel units at the current zoom;
+			// one level coarser doubles it.
+			double num2 = Math.Pow(2.0, TileZoomLevel - tiletpye);
+			textstype = textstype * num2 * 256.0;
+			x2 = x2 * num2 * 256.0;
+			if (_ScreenCenter == null)
+			{
+				return System.Drawing.Point.Empty;
+			}
+			object obj = _ScreenCenter;
+			bool tileLoad = false;
+			try
+			{
+				System.Threading.Monitor.Enter(obj, ref tileLoad);
+				num3 = _screenCenter.X;
+				num = _screenCenter.Y;
+			}
+			finally
+			{
+				if (tileLoad)
+				{
+					System.Threading.Monitor.Exit(obj);
+				}
+
+			}
+			return new System.Drawing.Point((int)(textstype - num3) + this.Width / 2, (int)(x2 - num) + this.Height / 2);
+		}
+
+		private void LoadTileInThread(Descriptor item)
+		{
+			lock (lj)
+			{
+				// Skips tiles already queued, and starts at most one loader thread while lk is
+				// set.
+				if (lj.Contains(item))
+				{
+					return;
+				}
+				lj.Enqueue(item);
+			}
+
+			if (lk != null)
+			{
+				return;
+			}
+
+			lk = new Thread(hj)
+			{
+				Priority = System.Threading.ThreadPriority.Highest,
+				IsBackground = true
+			};
+
+			lk.Start();
+		}
+
+		/// <summary>
+		/// Tile columns and rows under the screen, widened by a margin of 2 tiles, or 8 columns and
+		/// 4 rows in landscape.
+		/// </summary>
+		private bool CalculateTutalNoOFRows(out int initialX, out int startY, out int endX, out int endY)
+		{
+			initialX = 0;
+			startY = 0;
+			endX = 0;
+			endY = 0;
+			if (_ScreenCenter == null)
+			{
+				return false;
+			}
+
+			if (Width <= 0 || Height <= 0)
+			{
+				return false;
+			}
+
+			int num = 2;
+			int num2 = 2;
+			if (Width > Height)
+			{
+				num += 6;
+				num2 += 2;
+			}
+			object obj = _ScreenCenter;
+			bool lockTaken = false;
+			double num3;
+			double num4;
+			try
+			{
+				System.Threading.Monitor.Enter(obj, ref lockTaken);
+				num3 = (double)_screenCenter.X / 256.0;
+				num4 = (double)_screenCenter.Y / 256.0;
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					System.Threading.Monitor.Exit(obj);
+				}
+
+			}
+			// Centre x 1000 px on a 512 px-wide view gives floor(3.906 - 1) - 2 = 0.
+			initialX = (int)Math.Floor(num3 - (double)Width / 2.0 / 256.0) - num;
+			startY = (int)Math.Floor(num4 - (double)Height / 2.0 / 256.0) - num2;
+			endX = (int)Math.Floor(num3 + (double)Width / 2.0 / 256.0) + num;
+			endY = (int)Math.Floor(num4 + (double)Height / 2.0 / 256.0) + num2;
+			return true;
+		}
+
+		private bool ShouldTileRender(Descriptor descriptor)
+		{
+			if (descriptor == null)
+			{
+				return false;
+			}
+
+			System.Drawing.Point point = GetScreenPosition(descriptor.X, descriptor.Y, descriptor.Zoom);
+			System.Drawing.Point point2 = GetScreenPosition(descriptor.X + 1, descriptor.Y + 1, descriptor.Zoom);
+			if (point.IsEmpty || point2.IsEmpty)
+			{
+				return false;
+			}
+
+			// Slack in pixels allowed beyond the view edges; landscape uses up to a full width or
+			// height, and rotation doubles it.
+			int x2 = 128;
+			int y = 128;
+			if (Width > Height)
+			{
+				x2 = (Width >= 1500) ? (Width / 2) : Width;
+				y = (Height < 900) ? Height : (Height / 2);
+			}
+
+			if (RotationAngle != 0f)
+			{
+				x2 *= 2;
+				y *= 2;
+				// With rotation, the tile counts if any of its four rotated corners falls inside
+				// the widened view.
+				RotatePoint(point.X, point.Y, RotationAngle, out int x5, out int y5);
+				RotatePoint(point2.X, point2.Y, RotationAngle, out int x6, out int y6);
+				RotatePoint(point.X, point2.Y, RotationAngle, out int x3, out int y3);
+				RotatePoint(point2.X, point.Y, RotationAngle, out int x4, out int y4);
+				Android.Graphics.Rect rect = new Android.Graphics.Rect(-x2, -y, Width + x2, Height + y);
+				return rect.Contains(x5, y5) || rect.Contains(x6, y6) || rect.Contains(x3, y3) || rect.Contains(x4, y4);
+			}
+
+			return point.X < Width + x2 && point2.X >= -x2 && point.Y < Height + y && point2.Y >= -y;
+		}
+	}
+}

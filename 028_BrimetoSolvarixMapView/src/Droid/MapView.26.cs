@@ -1,0 +1,97 @@
+using System;
+using System.Drawing;
+using Android.Views;
+using OpenTK.Platform.Android;
+using Brimeto.Solvarix.MapView.Droid.Interface;
+
+namespace Brimeto.Solvarix.MapView.Droid
+{
+    public partial class MapView : AndroidGameView, IMapView
+    {
+        public event EventHandler<EventArgs> OnGetWMSConfigParameters
+        {
+            add { lp += value; }
+            remove { lp -= value; }
+        }
+
+        public event EventHandler<SolvarixSaveMapParameterEventArgs> OnSaveMapParameters
+        {
+            add { lq += value; }
+            remove { lq -= value; }
+        }
+
+        public event EventHandler<SolvarixConvertEventArgs> OnGetCenterFromNodes
+        {
+            add { lr += value; }
+            remove { lr -= value; }
+        }
+
+        public event EventHandler<SolvarixRenderEventArgs> OnSolvarixRender
+        {
+            add { ls += value; }
+            remove { ls -= value; }
+        }
+
+        public event EventHandler<SolvarixRenderIDEventArgs> OnSolvarixRenderSpecificGraphic
+        {
+            add { lt += value; }
+            remove { lt -= value; }
+        }
+
+        public void OnLongPress(MotionEvent motionEvent)
+        {
+            if (HapticFeedback)
+                PerformHapticFeedback(FeedbackConstants.LongPress);
+
+            // Touches inside the aaf rectangle are consumed here and never reach the mc handler;
+            // the coordinates are truncated to whole pixels before the hit test.
+            if (aaf.Contains((int)motionEvent.GetX(), (int)motionEvent.GetY()))
+            {
+                // RenderingStopped brackets the rotation reset and compass-status event so the
+                // angle, flag and listeners all change before rendering resumes.
+                RenderingStopped = true;
+                RotationAngle = 0;
+                DisableManualMapRotation = false;
+                MapECompassStatusChange(false);
+                RenderingStopped = false;
+                // Long press always switches the compass mode off, but kc is left as it was, so
+                // the next tap toggles from its earlier value.
+                jd = true;
+                return;
+            }
+
+            mc?.Invoke(this, new MapViewMotionEventArgs(
+                motionEvent,
+                ab((int)motionEvent.GetX(), (int)motionEvent.GetY(), false),
+                SnapPointRadiusMeter));
+        }
+
+        public void OnSingleTapConfirmed(MotionEvent motionEvent)
+        {
+            if (aaf.Contains((int)motionEvent.GetX(), (int)motionEvent.GetY()))
+            {
+                // kc flips on every tap inside aaf and drives both DisableManualMapRotation and
+                // the compass event.
+                kc = !kc;
+                RenderingStopped = true;
+                DisableManualMapRotation = kc;
+                MapECompassStatusChange(kc);
+                RenderingStopped = false;
+                return;
+            }
+
+            mb?.Invoke(this, new MapViewMotionEventArgs(
+                motionEvent,
+                ab((int)motionEvent.GetX(), (int)motionEvent.GetY(), false),
+                new Point((int)motionEvent.GetX(), (int)motionEvent.GetY()),
+                SnapPointRadiusMeter));
+        }
+
+        private void MapECompassStatusChange(bool status)
+        {
+            // Nothing is raised when no handler is attached to lz.
+            if (lz != null)
+                lz(this, new MapECompassEventArgs(status));
+        }
+    }
+}

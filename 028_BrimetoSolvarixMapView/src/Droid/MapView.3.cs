@@ -1,0 +1,484 @@
+using System; 
+using System.Drawing.Imaging; 
+using System.Xml.Linq; 
+using OpenTK.Graphics.ES30; 
+using OpenTK.Platform.Android; 
+using Android; 
+using Android.App; 
+using Android.OS; 
+using Android.Graphics; 
+using Android.Views; 
+using Android.Widget; 
+
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.MapView.Core;
+
+namespace Brimeto.Solvarix.MapView.Droid
+{ 
+	public partial class MapView : AndroidGameView, Brimeto.Solvarix.MapView.Droid.Interface.IMapView 
+	{ 
+
+		#region Smooth Zoom
+
+		public SmoothZoomMode SmoothZoomMode
+		{
+			get{ return aan; }
+			set 
+			{ 
+				// Any change here, even to the same mode, forces the projection to be recomputed.
+				ReCalulateProjection = true;
+				aan = value;
+			}
+		}
+
+		public double StoreLastRasterResolution
+		{
+			get{ return abz; }
+			set{ abz = value; }
+		}
+
+		/// <summary>
+		/// A change of raster background always sets jv as well, whatever the new value is.
+		/// </summary>
+		public bool RasterBackgroundSelected{ set { acd = value; jv = true;}}
+
+		#endregion 
+
+		/// <summary>
+		/// Both buffer targets are unbound before deletion so that no binding refers to the deleted
+		/// names. Flush and Finish wait until the GPU has finished. The array is then set to null,
+		/// so a second call does nothing. The same pattern is used in Delete, Delete2 and
+		/// DeleteSelection.
+		/// </summary>
+		private void DeleteBusy() 
+		{ 
+			if (afq != null && afq.Length != 0) 
+			{ 
+				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
+				am();
+				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
+				am();
+				GL.DeleteBuffers(afq.Length, afq); 
+				am();
+				GL.Flush();
+				GL.Finish();
+				am();
+				afq = null;
+			} 
+			if (afr != null && afr.Length != 0)
+			{
+				// The vertex array is unbound before it is deleted, and empty or null arrays are
+				// skipped.
+				GL.BindVertexArray (0);
+				am();
+				GL.DeleteVertexArrays(afr.Length, afr); 
+				am();
+				GL.Flush();
+				GL.Finish();
+				am();
+				afr = null;
+			}
+		} 
+
+		private void Delete()
+		{ 
+			if (afm != null && afm.Length != 0) 
+			{ 
+				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
+				am();
+				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
+				am();
+				GL.DeleteBuffers(afm.Length, afm); 
+				am();
+				GL.Flush();
+				GL.Finish();
+				am();
+				afm = null;
+			} 
+			if (afn != null && afn.Length != 0)
+			{
+				GL.BindVertexArray (0);
+				am();
+				GL.DeleteVertexArrays(afn.Length, afn); 
+				am();
+				GL.Flush();
+				GL.Finish();
+				am();
+				afn = null;
+			}
+		} 
+
+		private void Delete2()
+		{ 
+			if (afo != null && afo.Length != 0) 
+			{ 
+				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
+				am();
+				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
+				am();
+				GL.DeleteBuffers(afo.Length, afo); 
+				am();
+				GL.Flush();
+				GL.Finish();
+				am();
+				afo = null;
+			} 
+			if (afp != null && afp.Length != 0)
+			{
+				GL.BindVertexArray (0);
+				am();
+				GL.DeleteVertexArrays(afp.Length, afp); 
+				am();
+				GL.Flush();
+				GL.Finish();
+				am();
+				afp = null;
+			}
+		} 
+
+		private void DeleteSelection() 
+		{ 
+			if (jq != null && jq.Length != 0) 
+			{ 
+				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
+				am();
+				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
+				am();
+				GL.DeleteBuffers(jq.Length, jq); 
+				am();
+				GL.Flush();
+				GL.Finish();
+				am();
+				jq = null;
+			} 
+			if (jr != null && jr.Length != 0)
+			{
+				GL.BindVertexArray (0);
+				am();
+				GL.DeleteVertexArrays(jr.Length, jr); 
+				am();
+				GL.Flush();
+				GL.Finish();
+				am();
+				jr = null;
+			}
+		} 
+
+		#region properties 
+		
+		public bool StartHighlightingGraphics
+		{
+			set{kg = value;}
+			get{return kg;}
+		}
+
+		public bool Render
+		{
+			get{return kh;}
+			set{kh = value;}
+		}
+
+		public bool ReCalulateProjection
+		{
+			get{ return agb; } 
+			set
+			{
+				agb = value; 
+				// Setting this to true also turns Render on, but setting it to false leaves Render
+				// as it is.
+				if (value) 
+				{
+					this.Render = true;
+				}
+			}
+		}
+
+		public float RotationAngle
+		{
+			get { return it; }
+			set 
+			{ 
+				this.ReCalulateProjection = true;
+				this.it = value; 
+			}
+		}
+
+		public float LonProjection
+		{
+			get { return this.iu; }
+			set
+			{
+				this.ReCalulateProjection = true;
+				this.iu = value;
+			}
+		}
+
+		public float LatProjection
+		{
+			get { return this.iv; }
+			set
+			{
+				this.ReCalulateProjection = true;
+				this.iv = value;
+			}
+		}
+
+		public float ElevProjection
+		{
+			get { return this.ix.Z; }
+			set
+			{
+				this.ReCalulateProjection = true;
+				this.ix.Z = value;
+			}
+		}
+
+		/// <summary> 
+		/// store the used factor of scale 
+		/// </summary> 
+		public float Scale
+		{
+			get { return @is; }
+			set
+			{
+				// ReCalulateProjection already sets Render, so setting Render here again changes
+				// nothing.
+				ReCalulateProjection = true;
+				Render = true;
+				@is = value;
+			}
+		}
+		/// <summary> 
+		/// the current position (camera) 
+		/// </summary> 
+
+		public Coordinate Center
+		{
+			// The getter rebuilds the coordinate from _centerOsmSpace at the current tile zoom,
+			// not from _center, so it may differ slightly from the value last set. Dividing by 256
+			// turns world pixels into tile units, one tile being 256 pixels wide.
+			get { return new Coordinate(Descriptor.TileYToLatitude(this.TileZoomLevel, this._centerOsmSpace.Y / 256.0), Descriptor.TileXToLongitude(this.TileZoomLevel, this._centerOsmSpace.X / 256.0)); }
+			set
+			{ 
+				// Invalid coordinates are ignored and the previous centre is kept.
+				if(!value.IsValid())
+					return; 
+
+				// Setting an equal centre returns early, so the world, screen and Mercator
+				// positions are not recomputed.
+				if (_center != null)
+				{
+					if (_center.Equals(value))
+						return;
+				}
+				_center = value;
+
+				// Whenever _center changes, the world position, the rounded screen centre and the
+				// Mercator centre are all refreshed together, so they stay in step.
+				this._centerOsmSpace = Descriptor.ToWorld(Descriptor.LongitudeToTileX(this.TileZoomLevel, _center.Longitude), Descriptor.LatitudeToTileY(this.TileZoomLevel, _center.Latitude), TileZoomLevel, this.TileZoomLevel); 
+				_screenCenter.X = Math.Round(this._centerOsmSpace.X);
+				this._screenCenter.Y = Math.Round(this._centerOsmSpace.Y);
+				_centerMercator = this.ac(_center);
+			}
+		}
+
+		public int LastUsedZoomBeforeScale
+		{
+			get{return this.ki;}
+			set{this.ki = value;}
+		}
+
+		public int TileZoomLevel { get { return this.dc(); } }
+		public int MaxZoomlevel { get { return this.jc;}}
+
+		//just look a little bit to the past - don't use the last steps
+		public int MaxSnapZoomLevel { get { return this.MaxZoomlevel -2 ;}}
+
+		#region Zoom level  
+		public int Zoom 
+		{ 
+			get 
+			{ 
+				lock (hu) 
+				{ 
+					return agh; 
+				} 
+			} 
+			set 
+			{ 
+				lock (hu) 
+				{ 
+					// Setting the same zoom again returns early and leaves agk untouched.
+					if (agh == value) 
+						return;
+
+					agh = value; 
+					// agk always tracks 16 minus the zoom, for example zoom 12 gives 4 and zoom 18
+					// gives -2. It is updated under the same lock as agh.
+					this.agk = 16 - agh; 
+				} 
+			} 
+		} 
+		#endregion 
+
+		public int MinTileZoom { get { return this.agj; } }
+		public int MaxTileZoom { get { return this.agi; } }
+
+
+
+		//this flag switch true during loading the project the first time 
+		public bool InitialLoading
+		{
+			get { return kj; }
+			set { kj = value; }
+		}
+
+		//on first using tvi3dmap need some time for setup graphics card 
+		public bool ExchangeTileGPU
+		{
+			get { return kk; }
+			set { kk = value; }
+		}
+
+		//on first using tvi3dmap need some time for setup graphics card 
+		public bool FillNodeGPU
+		{
+			get { return kl; }
+			set { kl = value; }
+		}
+
+		//on first using tvi3dmap need some time for setup graphics card 
+		public bool FillGraphicGPU
+		{
+			get { return km; }
+			set { km = value; }
+		}
+
+		//on first using tvi3dmap need some time for setup graphics card 
+		public bool FillOverlayGraphicGPU
+		{
+			get { return kn; }
+			set { kn = value; }
+		}
+
+		//on first using tvi3dmap need some time for setup graphics card 
+		public bool FillPointGraphicGPU
+		{
+			get { return ko; }
+			set { ko = value; }
+		}
+
+
+		//on first using tvi3dmap need some time for setup graphics card 
+		public bool FillTextGraphicGPU
+		{
+			get { return kp; }
+			set { kp = value; }
+		}
+
+		//on first using tvi3dmap need some time for setup graphics card 
+		public bool FillTextGISLabelGPU
+		{
+			get { return kq; }
+			set { kq = value; }
+		}
+
+		//on first using tvi3dmap need some time for setup graphics card 
+		public bool FillPointWithBitmapGPU
+		{
+			get { return kr; }
+			set { kr = value; }
+		}
+
+		public Brimeto.Solvarix.MapView.Droid.Core.Map.MapProvider CurrentLayer
+		{
+			get
+			{
+				// Each read builds a new manager and copies the provider's zoom range into agj and
+				// agi. MinTileZoom and MaxTileZoom only hold current values after this getter has
+				// run.
+				Brimeto.Solvarix.MapView.Droid.Core.Map.TileServiceManager manager = new Brimeto.Solvarix.MapView.Droid.Core.Map.TileServiceManager(); 
+				Brimeto.Solvarix.MapView.Droid.Core.Map.MapProvider provider = manager.SelectedMapProvider; 
+				this.agj = provider.MinZoomLevel;
+				this.agi = provider.MaxZoomLevel;
+				return provider; 
+			}
+		}
+
+		#region LayoutAdapt
+		public bool LastProjectLocationAvailable
+		{
+			get
+			{
+				return this.hm;
+			}
+			set
+			{
+				this.hm = value;
+			}
+		}
+
+		public bool LoadProject
+		{
+			get
+			{
+				return this.agw; 
+			}
+			set
+			{
+				this.agw = value; 
+			}
+		}
+		public bool CRSWasChanged
+		{
+			get
+			{
+				return this.agz; 
+			}
+			set
+			{
+				this.agz = value; 
+			}
+		}
+		public bool MapSettingsChanged
+		{
+			get
+			{
+				return this.agx; 
+			}
+			set
+			{
+				this.agx = value;
+			}
+		}
+		public bool ShowMapViewAgain
+		{
+			get
+			{
+				return this.agu; 
+			}
+			set
+			{
+				this.agu = value; 
+			}
+		}
+		public bool UsedInclinometer
+		{
+			get
+			{
+				return this.agv; 
+			}
+			set
+			{
+				this.agv = value; 
+			}
+		}
+		#endregion 
+
+		
+		
+		#endregion 
+
+
+	} 
+} 

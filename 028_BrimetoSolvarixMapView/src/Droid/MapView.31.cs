@@ -1,0 +1,86 @@
+using Android.Content;
+using Android.Graphics;
+using Android.Views;
+using OpenTK.Platform.Android;
+using Brimeto.Solvarix.MapView.Core;
+using Brimeto.Solvarix.MapView.Droid.Interface;
+using Brimeto.Solvarix.MapView.Core.Map;
+using Brimeto.Solvarix.Core.Model.Map;
+using Brimeto.Solvarix.MapView.Core.Bll;
+using Brimeto.Solvarix.MapView.Core.Interface;
+using Brimeto.Solvarix.MapView.Droid.Core;
+using Brimeto.Solvarix.Core.Model.MapView;
+using Brimeto.Solvarix.Tools;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System;
+
+namespace Brimeto.Solvarix.MapView.Droid
+{
+    public partial class MapView : AndroidGameView, IMapView
+    {
+        /// <summary>
+        /// Drains the tile queue one descriptor at a time until it is empty; only tiles for the
+        /// current zoom level are downloaded and the rest are dropped.
+        /// </summary>
+        private async Task queueProcessorEntryPoint()
+        {
+            try
+            {
+                const int minimumQueueLength = 1;
+                bool needsThrottle;
+                do
+                {
+                    Descriptor descriptor = null;
+                    // The queue is shared with producers, so every read of it takes the lock, but
+                    // the download itself runs outside the lock.
+                    lock (queue)
+                    {
+                        if (queue.Count > 0)
+                        {
+                            descriptor = queue.Dequeue();
+                        }
+                    }
+
+                    if (descriptor != null && !IsMapPadDownloadListContains(descriptor.ToString()))
+                    {
+                        if (descriptor.Zoom == TileZoomLevel)
+                        {
+                            await downloadDescriptor(descriptor);
+                        }
+                        else
+                        {
+                            // No need to download other levels than current level
+                            descriptor = null;
+                        }
+                    }
+                    else
+                    {
+                        // No need to download invalid descriptor or if descriptor is  in download list 
+                        descriptor = null;
+                    }
+
+                    lock (queue)
+                    {
+                        // Re-checked under the lock after each item, so descriptors enqueued
+                        // during a download are still processed before the loop exits.
+                        needsThrottle = queue.Count < minimumQueueLength;
+                    }
+                }
+                while (!needsThrottle);
+            }
+            catch (Exception ex)
+            {
+                errorHandler(ex);
+                mApplication.MapDiagnostics(ex, "MapView queueProcessorEntryPoint");
+            }
+            finally
+            {
+                // Clearing the task reference in finally lets a new processor start even after an
+                // exception, and Render forces a redraw with whatever tiles arrived.
+                processingQueue = null;
+                Render = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,561 @@
+using System;
+using System.Collections.Generic;
+using Android.Graphics;
+using Android.Views;
+using OpenTK.Graphics;
+using OpenTK.Graphics.ES30;
+using OpenTK.Platform.Android;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Model = Brimeto.Solvarix.Core.Model.Model;
+using Brimeto.Solvarix.MapView.Core;
+using Brimeto.Solvarix.MapView.Droid.Interface;
+
+namespace Brimeto.Solvarix.MapView.Droid
+{
+  // Our map/drawing surface
+  public partial class MapView : AndroidGameView, IMapView
+  {
+    public int ShowNodesInMap
+    {
+      get => agy;
+      set
+      {
+        agy = value;
+        if (AllowDrawNodes == true)
+          jd = true;
+        Render = true;
+      }
+    }
+
+    public bool ShowCommentsInMap
+    {
+      get => ks;
+      set => ks = value;
+    }
+
+    public int InitialNodeCount
+    {
+      get => kt;
+      set => kt = value;
+    }
+
+    public int InitialGraphicCount
+    {
+      get => ku;
+      set => ku = value;
+    }
+
+    public int InitialGraphicElementCount
+    {
+      get => kv;
+      set => kv = value;
+    }
+
+    public int InitialGraphicPointElementCount
+    {
+      get => kw;
+      set => kw = value;
+    }
+
+    public int InitialTextElementCount
+    {
+      get => kx;
+      set => kx = value;
+    }
+
+    public bool DisableManualMapRotationGeneral
+    {
+      get => ky;
+      set => ky = value;
+    }
+
+    public bool DisableManualMapRotation
+    {
+      get => kz;
+      set => kz = value;
+    }
+
+    public float Orientation
+    {
+      get => RotationAngle;
+      set
+      {
+        // Changes smaller than 0.2 are ignored, which stops small sensor jitter from forcing
+        // redraws.
+        if (Math.Abs(RotationAngle - value) > 0.2)
+          RotationAngle = value;
+      }
+    }
+
+    public double PixelsPerMeter
+    {
+      get => la;
+      private set => la = value;
+    }
+
+    public Core.GeographicBoundingBox GeoBoundingBox
+    {
+      set
+      {
+        if (value != null)
+        {
+          hl.Valid = value.Valid;
+          hl.MaxLatitude = value.MaxLatitude;
+          hl.MaxLongitude = value.MaxLongitude;
+          hl.MinLatitude = value.MinLatitude;
+          hl.MinLongitude = value.MinLongitude;
+        }
+        else
+          hl = new Core.GeographicBoundingBox();
+
+      }
+    }
+
+    public bool GNSSAutoscroll
+    {
+      get => Model.Instance.MapSettingModel.gnssAutoscroll;
+      set => Model.Instance.MapSettingModel.gnssAutoscroll = value;
+    }
+
+    public void MapMovedByUser()
+    {
+      me?.Invoke(this, null);
+    }
+
+    public double SnapPointRadiusMeter
+    {
+      get
+      {
+        // Half of the converted snap diameter gives the radius. The getter also raises lq each
+        // time it is read.
+        double snapRadiusMapPixelRadius = bu(eo(ags)) / 2;
+        lq?.Invoke(this, new SolvarixSaveMapParameterEventArgs(UpdateMapParameter.snapRadius, snapRadiusMapPixelRadius));
+        return snapRadiusMapPixelRadius;
+      }
+    }
+
+    public bool RenderingStopped
+    {
+      get => aak;
+      set
+      {
+        // Render is requested only on the transition from stopped to running. Setting the same
+        // value again does nothing.
+        if (aak == value)
+          return;
+
+        if (value == false)
+          Render = true;
+
+        aak = value;
+      }
+    }
+
+    public int SaveMapZoomInFactor
+    {
+      get => _zoomInFactorSteps;
+      set => _zoomInFactorSteps = value;
+    }
+
+    public bool DrawFocusGraphicElements
+    {
+      get => lb;
+      set => lb = value;
+    }
+
+    public bool DrawConstructionGraphicElements
+    {
+      get => lc;
+      set => lc = value;
+    }
+    public bool UseTemporarySolvarixGraphic
+    {
+      get => ld;
+      set => ld = value;
+    }
+
+    public int LastSavedStakeZoom
+    {
+      get => le;
+      set => le = value;
+    }
+
+    public bool DrawSavedStakeoutPoints
+    {
+      get => lf;
+      set => lf = value;
+    }
+
+    public bool RenderStakeoutText
+    {
+      get => lg;
+      set => lg = value;
+    }
+
+    public bool SouthAzimuth
+    {
+      get => lh;
+      set => lh = value;
+    }
+
+
+    public Dictionary<int, GNSSCursor> GNSSCursors 
+    {
+      get => aez;
+    }
+
+    public bool focus1IsActive
+    {
+      get => aep;
+      set
+      {
+        // While stakeout is active, a value equal to aeq is ignored.
+        if (StakeoutActivated && value == aeq)
+          return;
+
+        aep = value;
+      }
+    }
+
+    public bool IsInVeKosNrw
+    {
+      get => li;
+      set => li = value;
+    }
+
+    /// <summary>
+    /// Passes every touch to each gesture handler that is present and always reports the event as
+    /// handled, whatever the handlers return.
+    /// </summary>
+    public override bool OnTouchEvent(MotionEvent e)
+    {
+      bool handled = base.OnTouchEvent(e);
+      if (aai != null)
+      {
+        bool value = aai.onTouchEvent(e);
+      }
+
+      if (aah != null)
+      {
+        aah.OnTouchEvent(e);
+      }
+
+      if (aag != null)
+      {
+        aag.OnTouchEvent(e);
+      }
+
+      if (aaj != null)
+      {
+        aaj.OnTouchEvent(e);
+      }
+
+      return true;
+    }
+
+    /// <summary>
+    /// Turns the pinch scale into whole zoom steps. Only the final step is passed as the last one,
+    /// so the work tied to the last step runs once per gesture.
+    /// </summary>
+    public void OnScaleEnd()
+    {
+      int targetZoom = aa(ElevProjection);
+      // Only start a zoom if the target zoom changed, to filter out natural fluctuations of the fingers while touching the screen
+      if (targetZoom == LastUsedZoomBeforeScale)
+        return;
+
+      int zoomJump = Math.Abs(Zoom - targetZoom);
+
+      // A smaller projection scale than the last one that was set means the fingers spread apart,
+      // so the map zooms in.
+      if (ElevProjection < _lastSetZoomScale)
+      {
+        for (int i = 0; i < zoomJump; i++)
+        {
+          bool lastLoop = (i == (zoomJump - 1));
+          // Stops one level below MaxTileZoom by treating that step as the last one. Later
+          // iterations can still call ZoomIn.
+          if (Zoom == MaxTileZoom - 1)
+          {
+            lastLoop = true;
+          }
+
+          ZoomIn(lastLoop);
+        }
+      }
+      else
+      {
+        // Zoom-out steps are skipped at or below level 4, or level 5 with SmoothZoom. For example,
+        // a jump of 3 starting from zoom 6 performs only two zoom-outs.
+        int minZoomForZoomOut = 4;
+        if (SmoothZoom)
+          minZoomForZoomOut = minZoomForZoomOut + 1;
+        for (int j = 0; j < zoomJump; j++)
+        {
+          if (Zoom <= minZoomForZoomOut)
+          {
+            // Uses continue rather than break, so the rest of the loop runs without zooming.
+            continue;
+          }
+
+          bool lastLoop = (j == (zoomJump - 1));
+          if (Zoom == MinTileZoom + 1)
+          {
+            lastLoop = true;
+          }
+
+          ZoomOut(lastLoop);
+        }
+      }
+    }
+
+    /// <summary>
+    /// Tries graphics modes from richest to plainest and returns on the first that creates a frame
+    /// buffer; each failure is logged and the next mode is tried. If every mode fails, an exception
+    /// is thrown, so the view never runs without a context.
+    /// </summary>
+    protected override void CreateFrameBuffer()
+    {
+      ContextRenderingApi = GLVersion.ES3;
+      try
+      {
+        ys.MapDiagnostics("TexturedGraphic", "Loading with high quality settings and antialiasing (4x MSAA)");
+        // 32-bit colour, 24-bit depth, 8-bit stencil and 4 samples, which gives 4x MSAA.
+        GraphicsMode = new GraphicsMode(new ColorFormat(32), 24, 8, 4);
+        base.CreateFrameBuffer();
+        return;
+      }
+      catch (Exception exception)
+      {
+        hd(exception, -1);
+        ys.MapDiagnostics(exception, "TexturedGraphic");
+      }
+
+      try
+      {
+        ys.MapDiagnostics("TexturedGraphic", "Loading with high quality settings");
+        // Same colour, depth and stencil as the first attempt but with no stencil and no
+        // multisampling.
+        GraphicsMode = new GraphicsMode(new ColorFormat(32), 24, 0, 0);
+        base.CreateFrameBuffer();
+        return;
+      }
+      catch (Exception exception)
+      {
+        hd(exception, -1);
+        ys.MapDiagnostics(exception, "TexturedGraphic");
+      }
+
+      try
+      {
+        ys.MapDiagnostics("TexturedGraphic", "Loading with default settings");
+        // Keeps whatever GraphicsMode the previous failed attempt left set.
+        base.CreateFrameBuffer();
+        return;
+      }
+      catch (Exception exception)
+      {
+        hd(exception, -1);
+        ys.MapDiagnostics(exception, "TexturedGraphic");
+      }
+
+      try
+      {
+        ys.MapDiagnostics("TexturedGraphic", "Loading with custom Android settings (low mode)");
+        GraphicsMode = new AndroidGraphicsMode(new ColorFormat(16), 0, 0, 0, 0, false);
+        base.CreateFrameBuffer();
+        return;
+      }
+      catch (Exception exception)
+      {
+        hd(exception, -1);
+        ys.MapDiagnostics(exception, "TexturedGraphic: ");
+      }
+
+      try
+      {
+        ys.MapDiagnostics("TexturedGraphic", "Loading with no Android settings");
+        GraphicsMode = new AndroidGraphicsMode(new ColorFormat(0), 4, 0, 0, 0, false);
+        base.CreateFrameBuffer();
+        return;
+      }
+      catch (Exception exception)
+      {
+        hd(exception, -1);
+        ys.MapDiagnostics(exception, "TexturedGraphic");
+      }
+
+      ys.MapDiagnostics("Can't load egl, aborting");
+      throw new Exception("Can't load egl, aborting");
+    }
+
+
+    protected override void OnContextLost(EventArgs e)
+    {
+      base.OnContextLost(e);
+    }
+
+    protected override void OnLoad(EventArgs e)
+    {
+      base.OnLoad(e);
+
+      // When agu or agv is set, only dz runs, and only if agx asks for it. The event raise and
+      // size setup are skipped.
+      if (agu == true || agv == true)
+      {
+        if (agx == true)
+        {
+          dz();
+          agx = false;
+        }
+
+        return;
+      }
+
+      dz();
+
+      lp?.Invoke(this, new EventArgs());
+
+      // ed and ee run only when both Width and Height are zero, for example after
+      // ResetMapViewSize.
+      if (Width != 0
+          || Height != 0)
+      {
+        return;
+      }
+
+      ed();
+      ee();
+    }
+
+    private void RefreshAfterResize()
+    {
+      // A full redraw happens only after a positive button height offset has been set through
+      // SetButtonHeightOffSet.
+      if (aha > 0)
+      {
+        ca();
+        ij = false;
+        agb = true;
+        RedrawMap(RedrawMapMode.Complete);
+      }
+
+      if (Width > Height)
+        ReloadMapBackgrounds(false, false);
+    }
+
+    protected override void OnResize(EventArgs e)
+    {
+      base.OnResize(e);
+
+      // This path refreshes only and skips the full setup below, so that setup is not repeated.
+      if (ik == true && aal == false && agu == false && agv == false)
+      {
+        RefreshAfterResize();
+        return;
+      }
+      if (OrientationChangedBeforeResume == true)
+      {
+        OrientationChangedBeforeResume = false;
+        RefreshAfterResize();
+      }
+      // agu and agv are cleared one at a time, agu first, so a pending agv is handled on the next
+      // resize.
+      if (agu == true || agv == true)
+      {
+        MakeCurrent();
+        if (jw == true)
+        {
+          dg(SolvarixRenderType.LegendText);
+          ReloadMapBackgrounds(jw, false);
+          jw = false;
+        }
+        if (jv == true)
+        {
+          co();
+        }
+        aaw = true;
+        Render = true;
+        if (agu == true)
+          agu = false;
+        else if (agv == true)
+          agv = false;
+        return;
+      }
+
+      if (jw == true)
+        jw = false;
+      if (agl == null)
+        d(out agl);
+      if (ago == null)
+        this.e(out ago);
+      if (afs != null && afs.Count == 0)
+        k(Bitmap.Config.Argb8888);
+      n();
+
+      // Jumps to the bounding-box zoom only when it is valid and differs by more than one level. A
+      // result of 0 or less is ignored.
+      if (agw == true && hl.Valid == true)
+      {
+        int currentZoom = Zoom;
+        int boundingBoxZoom = ea(hl);
+        if (boundingBoxZoom > 0 && Math.Abs(currentZoom - boundingBoxZoom) > 1)
+          Zoom = boundingBoxZoom;
+      }
+
+      eb();
+      ec(Center, false);
+      LonProjection = (float)_centerMercator.easting;
+      LatProjection = (float)_centerMercator.northing;
+
+      // When Zoom has no entry in ja, the scale is taken from jc if Zoom is above MaxTileZoom,
+      // otherwise from jb.
+      if (ja.ContainsKey(Zoom))
+        ElevProjection = _lastSetZoomScale = ja[Zoom];
+      else if (Zoom > MaxTileZoom)
+        ElevProjection = _lastSetZoomScale = ja[jc];
+      else
+        ElevProjection = _lastSetZoomScale = ja[jb];
+
+      GL.Viewport(0, 0, Width, Height);
+      am();
+      try
+      {
+        // Releases the current context before a second context is created that shares it. Failure
+        // leaves hs null, and MakeCurrent then reclaims the main context.
+        GraphicsContext.MakeCurrent(null);
+        hs = new AndroidGraphicsContext(GraphicsMode, WindowInfo, GraphicsContext, ContextRenderingApi, GraphicsContextFlags.Embedded);
+      }
+      catch
+      {
+        hs = null;
+      }
+      MakeCurrent();
+
+      aaw = true;
+      StartLoadTilesThreading(true, false);
+      al();
+    }
+
+    public void ResetMapViewSize()
+    {
+      // Zero size sends the next OnLoad through ed and ee.
+      Width = 0;
+      Height = 0;
+    }
+
+    public void SetButtonHeightOffSet(int currentStatusBarHeight)
+    {
+      aha = currentStatusBarHeight;
+    }
+
+    public void SetStatusBarOffset(int currentStatusBarOffset)
+    {
+      if (aae is not null)
+      {
+        aae.StatusBarHeight = currentStatusBarOffset;
+        aae.RefreshCompassValues(aad);
+      }
+    }
+  }
+}

@@ -1,0 +1,545 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using OpenTK.Graphics.ES30;
+using OpenTK.Platform.Android;
+using Brimeto.Solvarix.MapView.Droid.Interface;
+
+namespace Brimeto.Solvarix.MapView.Droid
+{
+    public partial class MapView : AndroidGameView, IMapView
+    {
+        #region methods
+
+        private void StartRenderingContinuously()
+        {
+            // The flag makes this a one-shot start: repeated calls never start a second loop at 30
+            // updates per second.
+            if (ik)
+                return;
+
+            Run(30);
+            ik = true;
+        }
+
+        private void StopRendering()
+        {
+        }
+
+        private void CheckMapGLError()
+        {
+            var error = GL.GetErrorCode();
+            if (error != ErrorCode.NoError)
+            {
+                ys.MapDiagnostics("GL ERROR:", error.ToString());
+                ys.MapDiagnostics("at: ", Environment.StackTrace);
+            }
+        }
+
+        /// <summary>
+        /// With force set the frame is drawn but never presented; subscribers of mh are notified
+        /// instead and the queued actions in ht stay pending.
+        /// </summary>
+        private void RenderLoop(bool force)
+        {
+            // A stopped view skips all drawing unless forced; dp runs in place of the frame.
+            if (RenderingStopped && !force)
+            {
+                dp();
+                return;
+            }
+
+            // Drawing holds the hq lock for the whole frame, so the buffers and counters read here
+            // only change between frames when writers take the same lock.
+            lock (hq)
+            {
+                var clearColor = ColorHelper.GetColor(aad, Resource.Color.BrimetoGrayLight);
+                GL.ClearColor((float)clearColor.R, (float)clearColor.G, (float)clearColor.B, (float)clearColor.A);
+                StopRendering();
+
+                GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
+                StopRendering();
+                GL.UseProgram(il);
+
+                StopRendering();
+                GL.Enable(EnableCap.Blend);
+                StopRendering();
+
+                // Source factor One with OneMinusSrcAlpha assumes colours whose RGB is already
+                // multiplied by alpha.
+                GL.BlendFunc(BlendingFactorSrc.One, BlendingFactorDest.OneMinusSrcAlpha);
+                StopRendering();
+                // Textured passes use program il with matrix iz; the same pair is restored later
+                // before the GNSS cursor.
+                GL.UniformMatrix4(ih[0], false, ref iz);
+
+                StopRendering();
+                // Call order is draw order: tiles and raster backgrounds first so points, nodes,
+                // text and notes land on top of them.
+                RenderActions(SolvarixRenderType.Tiles);
+                RenderActions(SolvarixRenderType.RasterBackground);
+
+                RenderActions(SolvarixRenderType.SolvarixPointBitmaps);
+                RenderActions(SolvarixRenderType.SolvarixNodes);
+                RenderActions(SolvarixRenderType.SolvarixNodeText);
+
+                RenderActions(SolvarixRenderType.SolvarixText);
+                RenderActions(SolvarixRenderType.SolvarixGISLabels);
+                RenderActions(SolvarixRenderType.TemporaryGraphicText);
+
+                RenderActions(SolvarixRenderType.FocusGraphicText);
+                RenderActions(SolvarixRenderType.SolvarixStickyNotes);
+                GL.Disable(EnableCap.Blend);
+
+                StopRendering();
+                // Non-textured geometry uses program io, drawn with blending off.
+                GL.UseProgram(io);
+                StopRendering();
+
+                GL.UniformMatrix4(ii[0], false, ref iz);
+                StopRendering();
+                bl(SolvarixRenderType.SolvarixGraphic);
+
+                bl(SolvarixRenderType.PointWithGraphic);
+                bl(SolvarixRenderType.TemporaryGraphic);
+                bl(SolvarixRenderType.TemporaryNodeMarker);
+
+                bl(SolvarixRenderType.StoredStakedPoints);
+                bl(SolvarixRenderType.FocusGraphic);
+                bl(SolvarixRenderType.ConstructionGraphic);
+
+                bl(SolvarixRenderType.StakeFixedGraphics);
+                // The scale bar and compass are drawn with their own matrices ji and jj instead of
+                // iz, which keeps them out of the map transform.
+                GL.UniformMatrix4(ii[0], false, ref ji);
+                StopRendering();
+
+                bl(SolvarixRenderType.LegendMapScale);
+                GL.UniformMatrix4(ii[0], false, ref jj);
+                StopRendering();
+
+                bl(SolvarixRenderType.LegendCompass);
+                // Legend text and the GNSS cursor switch back to il with blending on, so they are
+                // drawn last and sit above everything else.
+                GL.UseProgram(il);
+                StopRendering();
+
+                GL.Enable(EnableCap.Blend);
+                StopRendering();
+                GL.BlendFunc(BlendingFactorSrc.One, BlendingFactorDest.OneMinusSrcAlpha);
+
+                StopRendering();
+                GL.UniformMatrix4(ih[0], false, ref ji);
+                StopRendering();
+
+                RenderActions(SolvarixRenderType.LegendText);
+                // iz is restored so the GNSS cursor follows the map transform again.
+                GL.UniformMatrix4(ih[0], false, ref iz);
+                StopRendering();
+
+                RenderActions(SolvarixRenderType.GNSSCursor);
+                GL.Disable(EnableCap.Blend);
+                StopRendering();
+
+                if (force)
+                {
+                    mh?.Invoke(this, EventArgs.Empty);
+                    return;
+                }
+
+                // RenderingStopped is checked again because it can change while the frame is being
+                // drawn; in that case the frame is dropped without swapping.
+                if (RenderingStopped)
+                {
+                    dp();
+                    return;
+                }
+
+                // A failed swap is reported and the frame still finishes, so the queued actions
+                // and flag resets below still run.
+                try
+                {
+                    SwapBuffers();
+                }
+                catch (Exception ex)
+                {
+                    hd(ex, -1);
+                    ys.MapDiagnostics(ex, "MapView SwapBuffers");
+                }
+
+                // Queued actions run only after a presented frame, inside the lock, and the queue
+                // is drained completely.
+                while (ht.Count > 0)
+                    ht.Dequeue().Invoke();
+
+                // The angle drawn this frame is kept in jl, and the one-frame flags jd, aaw and
+                // aay are cleared for the next frame.
+                jl = RotationAngle;
+                if (jd == true)
+                    jd = !jd;
+                if (aaw == true)
+                    aaw = !aaw;
+                aay = false;
+            }
+        }
+
+        private void RenderActions(SolvarixRenderType renderType)
+        {
+            try
+            {
+                // Layers with nothing to draw, or whose visibility flag is off, leave before any
+                // buffer work is done.
+                switch (renderType)
+                {
+                    case SolvarixRenderType.Tiles:
+                        if (ahb)
+                            return;
+                        break;
+                    case SolvarixRenderType.SolvarixPointBitmaps:
+                        if (abb == 0 || !aax)
+                            return;
+                        break;
+                    case SolvarixRenderType.SolvarixText:
+                        if (adi == 0 || !abf)
+                            return;
+                        break;
+                    case SolvarixRenderType.SolvarixGISLabels:
+                        if (adr == 0 || !adp)
+                            return;
+                        break;
+                    case SolvarixRenderType.TemporaryGraphicText:
+                        if (adz == 0 || !abf)
+                            return;
+                        break;
+                    case SolvarixRenderType.SolvarixNodeText:
+                        if (abj == 0 || !abf)
+                            return;
+                        break;
+                }
+
+                // aba takes the value of afy once per frame while jd is set; aay stops later
+                // passes in the same frame from taking it again.
+                if (jd)
+                {
+                    if (!aay)
+                    {
+                        aba = afy;
+                        aay = true;
+                    }
+                }
+
+                switch (renderType)
+                {
+                    case SolvarixRenderType.Tiles:
+                    {
+                        // The flattened tile sequence is rebuilt only when the tile count changes;
+                        // a change that keeps the count keeps the old afd.
+                        if (aek.Count != afw)
+                        {
+                            afd = aek.Values.SelectMany(v => v.vboGraphicElements);
+                            afw = aek.Count;
+                        }
+                        // With abp set, tiles go through bd and the other tile path is skipped; fb
+                        // runs first once for each ExchangeTileGPU request.
+                        if (abp)
+                        {
+                            if (ExchangeTileGPU)
+                            {
+                                fb();
+                                ExchangeTileGPU = false;
+                            }
+
+                            bd(afd);
+                            break;
+                        }
+
+                        // age holds a pending zoom level; it is drawn once before the current
+                        // TileZoomLevel and then reset to -1.
+                        if (age != -1)
+                        {
+                            be(renderType, afd, age);
+                            age = -1;
+                        }
+
+                        be(renderType, afd, TileZoomLevel);
+                        break;
+                    }
+                    case SolvarixRenderType.RasterBackground:
+                    {
+                        var allItems = new List<VBOObject>();
+
+                        foreach (VBOGraphicObject vboGraphicElement in ael)
+                        {
+                            allItems.AddRange(vboGraphicElement.vboGraphicElements);
+                        }
+
+                        be(renderType, allItems, -1);
+                        break;
+                    }
+                    case SolvarixRenderType.SolvarixPointBitmaps:
+                    {
+                        // Point bitmaps, focus text and GNSS cursor sequences are rebuilt every
+                        // frame, unlike tiles and legend text.
+                        afj = aeo.Values.SelectMany(v => v.vboGraphicElements);
+                        be(renderType, afj, -1);
+                        break;
+                    }
+                    case SolvarixRenderType.SolvarixStickyNotes:
+                    {
+                        List<VBOObject> allItems = new List<VBOObject>();
+                        foreach (VBOGraphicObject vboGraphicElement in aem)
+                        {
+                            allItems.AddRange(vboGraphicElement.vboGraphicElements);
+                        }
+                        be(renderType, allItems, -1);
+                        break;
+                    }
+                    case SolvarixRenderType.SolvarixText:
+                    case SolvarixRenderType.SolvarixGISLabels:
+                    case SolvarixRenderType.TemporaryGraphicText:
+                    {
+                        bool modified = false;
+                        if (renderType == SolvarixRenderType.TemporaryGraphicText)
+                        {
+                            // Each text layer keeps its own stored version, so one layer changing
+                            // does not mark the others modified.
+                            modified = IsGraphicModified(renderType, ref ady);
+                        }
+                        else if (renderType == SolvarixRenderType.SolvarixGISLabels)
+                        {
+                            modified = IsGraphicModified(renderType, ref adq);
+                        }
+                        else
+                        {
+                            modified = IsGraphicModified(renderType, ref adh);
+                        }
+
+                        bb(renderType, aba, modified, false);
+                        break;
+                    }
+                    case SolvarixRenderType.SolvarixNodes:
+                    case SolvarixRenderType.SolvarixNodeText:
+                    {
+                        if(AllowDrawNodes==false)
+                            return;
+                        var renderTransformation = false;
+                        // A change in node count forces a re-transform; aaz is updated only by the
+                        // node text pass, so both node passes see the same change in one frame.
+                        if(aaz!=aei.Count)
+                        {
+                            // Going from zero nodes to some raises aaw, which the frame clears
+                            // after the swap.
+                            if (aaz == 0)
+                            {
+                                aaw = true;
+                            }
+                            renderTransformation = true;
+
+                            if (renderType == SolvarixRenderType.SolvarixNodeText)
+                            {
+                                aaz = aei.Count;
+                            }
+                        }
+                            
+                        switch (renderType)
+                        {
+                            case SolvarixRenderType.SolvarixNodes:
+                                bc(Rendering.BitmapType.NODE_BITMAP_ID, aba, renderTransformation);
+                                break;
+                            case SolvarixRenderType.SolvarixNodeText:
+                                bb(renderType, aba, renderTransformation, true);
+                                break;
+                        }
+
+                        break;
+                    }
+                    case SolvarixRenderType.LegendText:
+                    {
+                        // Legend text is flattened only once; later changes to afa are not picked
+                        // up while aff is set.
+                        if (aff == null)
+                        {
+                            aff =
+                                afa.Values.SelectMany(v => v.vboGraphicElements);
+                        }
+
+                        be(renderType, aff, -1);
+                        break;
+                    }
+                    case SolvarixRenderType.FocusGraphicText:
+                    {
+                        afg =
+                            aj(renderType, false).Values.SelectMany(
+                                v => v.vboGraphicElements);
+                        be(renderType, afg, -1);
+                        break;
+                    }
+                    case SolvarixRenderType.GNSSCursor:
+                    {
+                        afi = aez.Values.SelectMany(v => v.vboGraphicElements);
+                        be(renderType, afi, -1);
+                        break;
+                    }
+                }
+            }
+            catch (Exception myEx)
+            {
+                // A failing layer is reported and skipped, so the rest of the frame is still
+                // drawn.
+                hd(myEx, -1);
+                ys.MapDiagnostics(myEx, "RenderAction11, DrawTextures");
+            }
+        }
+
+
+        #region private helper methods
+
+        /// <summary>
+        /// Returns true when the version of the layer differs from the stored one, and stores the
+        /// new version. A first change away from 0 also raises aaw.
+        /// </summary>
+        bool IsGraphicModified(SolvarixRenderType type, ref int currentVersion)
+        {
+            var bModified = false;
+            // ba is called a second time when storing, so the stored value is whatever ba returns
+            // then.
+            if (currentVersion != ba(type, false))
+            {
+                bModified = true;
+                if (currentVersion == 0)
+                    aaw = true;
+                currentVersion = ba(type, false);
+            }
+
+            return bModified;
+        }
+
+        /// <summary>
+        /// Method that gets the information related to the renderType and returns an index
+        /// </summary>
+        private int GetBuffersIndex(SolvarixRenderType renderType, bool increment = false)
+        {
+            int currentVersionIndex = -1;
+            switch (renderType)
+            {
+                case SolvarixRenderType.SolvarixGraphic:
+                    if (increment)
+                        acg++;
+                    currentVersionIndex = acg;
+                    break;
+                case SolvarixRenderType.TemporaryGraphic:
+                    if (increment)
+                        acx++;
+                    currentVersionIndex = acx;
+                    break;
+                case SolvarixRenderType.PointWithGraphic:
+                    if (increment)
+                        acm++;
+                    currentVersionIndex = acm;
+                    break;
+                case SolvarixRenderType.ConstructionGraphic:
+                    if (increment)
+                        adc++;
+                    currentVersionIndex = adc;
+                    break;
+                case SolvarixRenderType.FocusGraphic:
+                    if (increment)
+                        act++;
+                    currentVersionIndex = act;
+                    break;
+                default:
+                    break;
+            }
+
+            return currentVersionIndex;
+        }
+
+        /// <summary>
+        /// The listed bitmap kinds share one group of arrays (abc, abd, abe) and high-accuracy sets
+        /// use their own. Any other kind gets null for all three, so callers must check.
+        /// </summary>
+        private void GettingMappedBufferInformation(Rendering.BitmapType bitmaptype, out float[] newFloat,
+            out float[] newUFloat, out uint[] newUInt)
+        {
+            switch (bitmaptype)
+            {
+                case Rendering.BitmapType.IMAGE:
+                case Rendering.BitmapType.ARROW:
+                case Rendering.BitmapType.MAP_SCALE:
+                case Rendering.BitmapType.NODE_BITMAP_ID:
+                case Rendering.BitmapType.COMPASS_FILL:
+                case Rendering.BitmapType.COMPASS_OUTLINE:
+                case Rendering.BitmapType.COMPASS_FILL_BLACK:
+                case Rendering.BitmapType.COMPASS_OUTLINE_BLACK:
+                {
+                    newFloat = abc;
+                    newUFloat = abd;
+                    newUInt = abe;
+                    break;
+                }
+                case Rendering.BitmapType.TMX_HIGH_ACCURACY_SETS:
+                {
+                    newFloat = abu;
+                    newUFloat = abv;
+                    newUInt = abw;
+                    break;
+                }
+                default:
+                {
+                    newFloat = null;
+                    newUFloat = null;
+                    newUInt = null;
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Element index buffers for one bitmap kind: one without an ID, and the background,
+        /// outline and mask variants, in that order of slots 0, 1, 2. Unlisted kinds get 0 for all
+        /// four.
+        /// </summary>
+        private void GetIndicesPartioningIDMapped(Rendering.BitmapType bitmapType, out uint indicesBufferWithoutID,
+            out uint indicesBufferWithBackgroundID, out uint indicesBufferWithOutlineID, out uint indicesBufferWithMaskId)
+        {
+            switch (bitmapType)
+            {
+                case Rendering.BitmapType.IMAGE:
+                case Rendering.BitmapType.ARROW:
+                case Rendering.BitmapType.MAP_SCALE:
+                case Rendering.BitmapType.NODE_BITMAP_ID:
+                case Rendering.BitmapType.COMPASS_FILL:
+                case Rendering.BitmapType.COMPASS_OUTLINE:
+                case Rendering.BitmapType.COMPASS_FILL_BLACK:
+                case Rendering.BitmapType.COMPASS_OUTLINE_BLACK:
+                {
+                    indicesBufferWithoutID = afl[0];
+                    indicesBufferWithBackgroundID = afk[0];
+                    indicesBufferWithOutlineID = afk[1];
+                    indicesBufferWithMaskId = afk[2];
+                    break;
+                }
+                case Rendering.BitmapType.TMX_HIGH_ACCURACY_SETS:
+                {
+                    indicesBufferWithoutID = afr[0];
+                    indicesBufferWithBackgroundID = afq[0];
+                    indicesBufferWithOutlineID = afq[1];
+                    indicesBufferWithMaskId = afq[2];
+                    break;
+                }
+                default:
+                {
+                    indicesBufferWithoutID = 0;
+                    indicesBufferWithBackgroundID = 0;
+                    indicesBufferWithOutlineID = 0;
+                    indicesBufferWithMaskId = 0;
+                    break;
+                }
+            }
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

@@ -1,0 +1,438 @@
+using System;
+using System.Collections.Generic;
+using Android.Graphics;
+using OpenTK.Graphics.ES30;
+using OpenTK.Platform.Android;
+using Brimeto.Solvarix.MapView.Core;
+using Brimeto.Solvarix.MapView.Droid.Interface;
+using Brimeto.Solvarix.MapView.Rendering;
+using Brimeto.Solvarix.Tools;
+using GL = OpenTK.Graphics.ES30.GL;
+using PixelFormat = OpenTK.Graphics.ES30.PixelFormat;
+
+namespace Brimeto.Solvarix.MapView.Droid
+{
+    public partial class MapView : AndroidGameView, IMapView
+    {
+        /*#**************** private methods **********************#*/
+
+        /// <summary>
+        /// Initializes the crosshair, label, graphic and graphic point arrays.
+        /// </summary>
+        private void InitializeGraphicArrays()
+        {
+            adh = 0;
+
+            adi = 0;
+            adj = 0;
+
+            // Text quads: 12 floats for four xyz corners, 8 for four uv pairs, 6 indices for two
+            // triangles. The extra buffer setting is counted in thousands of elements.
+            adk = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+
+            adl = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 8];
+
+            adm = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+
+            adn = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+
+            ado = new uint[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 6];
+
+            adq = 0;
+
+            adr = 0;
+            ads= 0;
+
+            adt = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+
+            adu = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 8];
+
+            adv = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+
+            adw = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+
+            adx = new uint[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 6];
+
+            acf = 0;
+
+            acg = 0;
+
+            // Graphic elements use 6 position floats and 2 indices per element, i.e. one line
+            // segment of two xyz points, with 8 further floats per element.
+            ach = new float[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 6];
+
+            aci = new float[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 8];
+
+            acj = new uint[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 2];
+
+            acl = 0;
+            acm = 0;
+
+            acn = new float[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 6];
+
+            aco = new float[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 8];
+
+            acp = new uint[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 2];
+        }
+
+        private void InitializeScreenTextedGraphicArray(out uint[] ar)
+        {
+            // Same 256-pixel tile count as the raster cap but with a margin of twelve, e.g.
+            // 1080x1920 gives (4+12)*(7+12) = 304 slots; each slot has 12 position floats, 8
+            // texture floats and 6 indices, i.e. a quad of four vertices drawn as two triangles.
+            int num = (Width / 256 + 12) * (Height / 256 + 12);
+
+            abu = new float[num * 12];
+
+            abv = new float[num * 8];
+
+            abw = new uint[num * 6];
+
+            ar = new uint[num];
+
+            GenerateTextures(ref ar);
+        }
+
+
+        private void InitializeScreenTexturedGraphicArray(out uint[] @as)
+        {
+            int num = (Width / 256 + 12) * (Height / 256 + 12);
+            @as = new uint[num];
+
+            GenerateTextures(ref @as);
+        }
+
+        public void InitialRasterTiles(List<int> rastercountList)
+        {
+            // Cap on textures per raster layer: the screen's 256-pixel tiles plus a margin of six
+            // in each direction, e.g. 1080x1920 gives (4+6)*(7+6) = 130.
+            int num = (Width / 256 + 6) * (Height / 256 + 6);
+            if (agm.Count != 0&& agm.Count == rastercountList.Count)
+            {
+                // Textures are kept when the list has the same length and RasterCountChanged
+                // reports no change against the cap; otherwise every set is rebuilt.
+                bool flag = !RasterCountChanged(rastercountList, num);
+                if (flag)
+                {
+                    return;
+                }
+            }
+            foreach (uint[] value in agm)
+            {
+                // Unbinds before deleting so no texture from this set is still bound while its
+                // name is freed.
+                GL.BindTexture(TextureTarget.Texture2D, 0);
+                CheckGLError();
+                GL.DeleteTextures(value.Length, value);
+                CheckGLError();
+                GL.Flush();
+                GL.Finish();
+                CheckGLError();
+            }
+            acc = true;
+            agm.Clear();
+            aca.Clear();
+            foreach (int num2 in rastercountList)
+            {
+                // Each layer gets the smaller of its requested count and the cap; agm and aca stay
+                // index-aligned, one entry per layer.
+                InitializeScreenTextedGraphicArray((num2 > num) ? num : num2, out uint[] item);
+                agm.Add(item);
+                aca.Add(false);
+            }
+        }
+        private void InitializeScreenTextedGraphicArray(int rasterTileCount, out uint[] ar)
+        {
+            ar = new uint[rasterTileCount];
+            GenerateTextures(ref ar);
+        }
+        /// <summary>
+        /// Truncates the coordinate, in hundredths, to a multiple of ten.
+        /// </summary>
+        ///<param name ='coord'> The plane coordinate to be encoded.</param> 
+        private int[] EncodeCoords(PlaneCoordinate coord)
+        {
+            // Casting to int truncates toward zero, so 1234.5678 metres becomes 123456 hundredths;
+            // for negatives the cast rounds toward zero, not down.
+            int num = (int)(coord.easting * 100.0);
+            int num2 = (int)(coord.northing * 100.0);
+            // Only element 0, the lowest digit, is used: 123456 minus 6 gives 123450, a multiple
+            // of ten. For a negative value C# % keeps the sign, so -123456 minus -6 gives -123450,
+            // again toward zero.
+            int[] array = ToReverseDigitArray(num);
+            int[] array2 = ToReverseDigitArray(num2);
+            return new int[2]
+            {
+            num - array[0],
+            num2 - array2[0]
+            };
+        }
+        /// <summary>
+        /// Returns the decimal digits lowest first, e.g. 1203 gives {3, 0, 2, 1}. Zero gives a
+        /// single 0 digit so element 0 always exists. For negative n each digit carries the minus
+        /// sign.
+        /// </summary>
+        public int[] ToReverseDigitArray(int n)
+        {
+            if (n == 0)
+            {
+                return new int[1];
+            }
+
+            var digits = new List<int>();
+            while (n != 0)
+            {
+                digits.Add(n % 10);
+                n /= 10;
+            }
+
+            return digits.ToArray();
+        }
+
+        /// <summary>
+        /// Returns the value of the specified string entry in the config file.
+        /// </summary>
+        /// <param name="key">the key to search the configuration for</param>
+        /// <returns>A string value corresponding to the key.</returns>
+        private string getConfigEntry(string key)
+        {
+            // FindEntry fills this only when the key exists, so a missing key gives back an empty
+            // string.
+            string result = string.Empty;
+            config.FindEntry(key, ref result);
+            return result;
+        }
+
+        /// <summary>
+        /// Decodes the drawable at its native size; when colorKey names a config entry holding a
+        /// colour, returns a new ARGB_8888 copy tinted with that colour through SrcAtop, so the
+        /// image's alpha shape is kept. An unparsable colour string throws from ParseColor.
+        /// </summary>
+        private Bitmap ProcessRedundantWidgetJava(int id, string colorKey, Bitmap.Config bitmapConfig)
+        {
+            BitmapFactory.Options options = new BitmapFactory.Options();
+            options.InPreferredConfig = bitmapConfig;
+            options.InDither = true;
+            options.InScaled = false;
+
+            Android.Graphics.Bitmap decodeResource =  BitmapFactory.DecodeResource(Resources, id, options);
+
+            // With no key or no configured colour the untinted decoded bitmap is returned.
+            if (string.IsNullOrEmpty(colorKey)) return decodeResource;
+
+            string glColor = getConfigEntry(colorKey);
+            if (string.IsNullOrEmpty(glColor)) return decodeResource;
+
+            ColorFilter colorFilter = new PorterDuffColorFilter(Android.Graphics.Color.ParseColor(glColor), PorterDuff.Mode.SrcAtop);
+            Android.Graphics.Bitmap output = Android.Graphics.Bitmap.CreateBitmap(decodeResource.Width, decodeResource.Height, Android.Graphics.Bitmap.Config.Argb8888);
+            Canvas canvasOutput = new Canvas(output);
+            Paint paint = new Paint();
+            paint.AntiAlias = true;
+            paint.SetColorFilter(colorFilter);
+            canvasOutput.DrawBitmap(decodeResource, 0, 0, paint);
+            return output;
+        }
+
+
+        /// <summary>
+        /// Loads all the bitmap textures used for the expandable widgets
+        /// </summary>
+        private void InitGraphicBitmaps(Bitmap.Config bitmapConfig)
+        {
+            List<Android.Graphics.Bitmap> images = default(List<Android.Graphics.Bitmap>);
+            uint[] array = default(uint[]);
+            int num = default(int);
+
+            try
+            {
+                var options = new BitmapFactory.Options();
+                options.InPreferredConfig = bitmapConfig;
+                options.InDither = true;
+                options.InScaled = false;
+
+                images = new List<Android.Graphics.Bitmap>();
+
+
+                // The order of this list must match the switch below, which maps each index to its
+                // BitmapType.
+                images.Add(ProcessRedundantWidgetJava(Resource.Drawable.CursorRed, kd, bitmapConfig));
+                images.Add(ProcessRedundantWidgetJava(Resource.Drawable.CursorAmber, ke, bitmapConfig));
+                images.Add(ProcessRedundantWidgetJava(Resource.Drawable.CursorGreen, kf, bitmapConfig));
+                images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.NodeAtlas, options));
+                images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.FontAtlas, options));
+                images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.Stamp_RedCross, options));
+                images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.Stamp_GreenTick, options));
+                images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.Stamp_Exclamation, options));
+                images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.Stamp_Question, options));
+                images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.Stamp_Camera, options));
+                images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.takephoto, options));
+                images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.takesketch, options));
+                // The font atlas is index 4; its pixel size is kept for computing glyph texture
+                // coordinates.
+                abg = images[4].Width;
+                abh = images[4].Height;
+                array = new uint[images.Count];
+                GL.GenTextures(images.Count, array);
+                CheckGLError();
+                for (num = 0; num < array.Length; num++)
+                {
+                    GL.BindTexture(TextureTarget.Texture2D, array[num]);
+                    CheckGLError();
+                    GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (int)TextureMagFilter.Linear);
+                    CheckGLError();
+                    // A mipmap min filter needs the GenerateMipmap call after upload, or the
+                    // texture would be incomplete and sample as black.
+                    GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, (int)TextureMinFilter.NearestMipmapLinear);
+                    CheckGLError();
+                    GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureWrapS, (int)TextureWrapMode.ClampToEdge);
+                    CheckGLError();
+                    GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureWrapT, (int)TextureWrapMode.ClampToEdge);
+                    CheckGLError();
+
+                    // A failed decode leaves its texture name generated but empty and unregistered
+                    // in afs.
+                    if (Java.Lang.Object.ReferenceEquals(images[num], null))
+                    {
+                        ys.MapDiagnostics(string.Format("InitGraphicBitmaps: Bitmap \"{0}\" not assigned!", num));
+                        continue;
+                    }
+
+                    // The pixels must stay locked only for the upload, then the bitmap is recycled
+                    // since GL keeps its own copy.
+                    GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, images[num].Width, images[num].Height, 0,
+                    PixelFormat.Rgba, PixelType.UnsignedByte, images[num].LockPixels());
+                    CheckGLError();
+                    images[num].UnlockPixels();
+                    GL.GenerateMipmap(TextureTarget.Texture2D);
+                    CheckGLError();
+                    GL.Flush();
+                    GL.Finish();
+                    CheckGLError();
+                    images[num].Recycle();
+                    ((Java.Lang.Object)images[num]).Dispose();
+                    images[num] = null;
+                    GL.BindTexture(TextureTarget.Texture2D, 0);
+                    CheckGLError();
+                    // afs.Add throws on a duplicate key, so calling this twice without clearing
+                    // afs ends in the catch below and later textures are not registered.
+                    switch (num)
+                    {
+                        case 0:
+                            afs.Add(BitmapType.RedCursor, array[num]);
+                            break;
+                        case 1:
+                            afs.Add(BitmapType.AmberCursor, array[num]);
+                            break;
+                        case 2:
+                            afs.Add(BitmapType.GreenCursor, array[num]);
+                            break;
+                        case 3:
+                            afs.Add(BitmapType.NodeAtlas, array[num]);
+                            break;
+                        case 4:
+                            afs.Add(BitmapType.FontAtlas, array[num]);
+                            break;
+                        case 5:
+                            afs.Add(BitmapType.Stamp_RedCross, array[num]);
+                            break;
+                        case 6:
+                            afs.Add(BitmapType.Stamp_GreenTick, array[num]);
+                            break;
+                        case 7:
+                            afs.Add(BitmapType.Stamp_Exclamation, array[num]);
+                            break;
+                        case 8:
+                            afs.Add(BitmapType.Stamp_Question, array[num]);
+                            break;
+                        case 9:
+                            afs.Add(BitmapType.Stamp_Camera, array[num]);
+                            break;
+                        case 10:
+                            afs.Add(BitmapType.CursorCamera, array[num]);
+                            break;
+                        case 11:
+                            afs.Add(BitmapType.CursorSketch, array[num]);
+                            break;
+                    }
+                }
+            }
+            catch (System.Exception e)
+            {
+                PopupMessage(e, -1);
+                ys.MapDiagnostics(e, "");
+            }
+        }
+
+        private void GenerateTextures(ref uint[] _screenGLTextureId)
+        {
+            try
+            {
+                var length = _screenGLTextureId.Length;
+                // Zero-length arrays skip the GL call entirely.
+                if (length != 0)
+                {
+                    GL.GenTextures(_screenGLTextureId.Length, _screenGLTextureId);
+                    CheckGLError();
+                }
+            }
+            catch (System.Exception e)
+            {
+                PopupMessage(e, -1);
+                ys.MapDiagnostics(e, "");
+            }
+        }
+
+        /// <summary>
+        /// Each step runs only while its resource is still null, so repeated calls create nothing
+        /// twice; vertex arrays come first.
+        /// </summary>
+        private void InitializeFrameBuffer()
+        {
+            if (afq == null)
+            {
+                InitializeVertexArrays();
+            }
+            if (jp == null)
+            {
+                InitializeFrameBuffer2();
+            }
+            if (afk == null)
+            {
+                GenerateRenderBuffer();
+            }
+            if (afm == null)
+            {
+                GenerateFrameBuffer();
+            }
+            if (afo == null)
+            {
+                GenerateFrameBufferTexture();
+            }
+        }
+
+        /// <summary>
+        /// Initializes the vertex and array buffers.
+        /// </summary>
+        private void InitializeVertexArrays()
+        {
+            try
+            {
+                afr = new uint[] { 0 };
+
+                OpenTK.Graphics.ES30.GL.GenVertexArrays(afr.Length, afr);
+                CheckGLError();
+
+                // Three buffer objects are generated together with one vertex array object.
+                afq = new uint[3];
+
+                OpenTK.Graphics.ES30.GL.GenBuffers(afq.Length, afq);
+                CheckGLError();
+            }
+            catch (System.Exception e)
+            {
+                PopupMessage(e, -1);
+                ys.MapDiagnostics(e, "");
+            }
+        }
+    }
+}

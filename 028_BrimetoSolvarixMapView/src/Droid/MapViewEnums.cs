@@ -1,0 +1,70 @@
+namespace Brimeto.Solvarix.MapView.Droid
+{
+    public enum DrawingTextStyles
+    {
+        None = 0,
+        ShadingBlack = 1,
+        ShadingRed = 2,
+        Borders = 3,
+    }
+
+    /// <summary>
+    /// Render layers of the map; each drawing call names the layer its object is added to.
+    /// </summary>
+    public enum SolvarixRenderType
+    {
+        Tiles = 0,
+        TemporaryGraphic = 1,
+        TemporaryNodeMarker = 2,
+        SolvarixGraphic = 3,
+        SolvarixNodes = 4,
+        PointWithGraphic = 5,
+        SolvarixText = 6,
+        ConstructionGraphic = 7,
+        FocusGraphic = 8,
+        GNSSCursor = 9,
+        LegendText = 10,
+        LegendMapScale = 11,
+        LegendCompass = 12,
+        FocusGraphicText = 13,
+        TemporaryGraphicText = 14,
+        SolvarixNodeText = 15,
+        StoredStakedPoints = 16,
+        StakeFixedGraphics = 17,
+        RasterBackground = 18,
+        SolvarixGISLabels = 19,
+        SolvarixPointBitmaps = 20,
+        SolvarixStickyNotes = 21,
+    }
+
+    /// <summary>
+    /// Reason a smooth zoom animation runs; None means no animated zoom is in progress.
+    /// </summary>
+    public enum SmoothZoomMode
+    {
+        None = 0,
+        ZoomIn = 1,
+        ZoomOut = 2,
+        StakeOut = 3,
+        SnapPoints = 4,
+    }
+
+    public enum SnapRenderMode
+    {
+        /// <summary>
+        /// Sentinel outside the defined modes; the two real modes start at 1, so a zero value
+        /// matches neither mode nor None.
+        /// </summary>
+        None = -1,
+        ShowOnlyLastPoint = 1,
+        ShowOnlyAllPoints = 2,
+    }
+
+    public enum UpdateMapParameter
+    {
+        none = 0,
+        zoomScale = 1,
+        zoomChanged = 2,
+        snapRadius = 3,
+    }
+}

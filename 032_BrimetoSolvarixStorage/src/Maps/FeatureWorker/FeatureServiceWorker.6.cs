@@ -1,0 +1,320 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using FenraLor.Features.API;
+using FenraLor.Features.SDK;
+using Brimeto.Solvarix.Storage.Core.Base;
+using Brimeto.Solvarix.Storage.Core.Interfaces;
+using Brimeto.Solvarix.Storage.Core.Model;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
+using Brimeto.Connect.Maps;
+using Brimeto.Connect.Maps.Model;
+using System.Collections.Concurrent;
+using BaseGraphicModel = Brimeto.Solvarix.Storage.Core.Model.Graphic.BaseGraphicModel;
+using Brimeto.Solvarix.Storage.Core.Interface;
+using Brimeto.Solvarix.Storage.Core.Types;
+using Brimeto.Solvarix.IDiagnostics.Types;
+using MapFeature = FenraLor.Features.API.Feature;
+
+namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
+{
+    public partial class FeatureServiceWorker : ProjectDataWorkerBase
+    {
+        private async Task WriteFeaturesAsync(UpdateContainer groupedCollection)
+        {
+            foreach (var gis in ProjectDataContainer.GisDataModelList)
+            {
+                switch (gis.SolvarixDeleted)
+                {
+                    case GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_NEW:
+                        groupedCollection.NewFeatures.Add(new(gis));
+                        break;
+
+                    case GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_MODIFIED:
+                        groupedCollection.ChangedFeatures.Add(new(gis));
+                        break;
+
+                    case GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_DISABLED:
+                    case GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_DELETED:
+                    // CHANGED is queued for deletion here, not with the modified features.
+                    case GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_CHANGED:
+                        groupedCollection.DeletedFeatures.Add(new(gis));
+                        break;
+
+                    case GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY:
+                    default:
+                        // use graphic commit state to decide
+                        bool handled = false;
+
+                        foreach (var graphicId in gis.SolvarixGraphicIdList)
+                        {
+                            // Indexing throws if a listed graphic id is missing from
+                            // GraphicModelList.
+                            var b = this.ProjectDataContainer.GraphicModelList[graphicId];
+                            var s = b.GraphicsStatusModes;
+
+                            switch (s)
+                            {
+                                case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_NEW:
+                                    groupedCollection.NewFeatures.Add(new(gis, b));
+                                    handled = true;
+                                    break;
+
+                                case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_MODIFIED:
+                                    groupedCollection.ChangedFeatures.Add(new(gis, b));
+                                    handled = true;
+                                    break;
+
+                                case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_CHANGED:
+                                case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_DISABLED:
+                                case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_DELETED:
+                                    groupedCollection.DeletedFeatures.Add(new(gis, b));
+                                    handled = true;
+                                    break;
+
+                                // An already exported graphic leaves the record unhandled and the
+                                // loop moves on to the next graphic; if none qualifies, the record
+                                // is not queued at all.
+                                case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY:
+                                    break;
+
+                                default:
+                                    break;
+                            }  // switch on graphics model
+
+                            // Stops at the first graphic with a new, modified or deleted state, so
+                            // a GIS record is queued at most once and that graphic decides the
+                            // set.
+                            if (handled)
+                                break;
+
+                        }  // for each graphic
+                        break;
+                }
+            } // GIS model list
+
+            // Sets are processed in the order add, update, delete; each call only builds features
+            // on the pairs, nothing is sent here.
+            await this.CreateFeatureCollection(groupedCollection.NewFeatures, FeatureExportMode.ADD);
+            await this.CreateFeatureCollection(groupedCollection.ChangedFeatures, FeatureExportMode.UPDATE);
+            await this.CreateFeatureCollection(groupedCollection.DeletedFeatures, FeatureExportMode.DELETE);
+        }
+
+        private async Task CreateFeatureCollection(List<SolvarixFeaturePair> tupleList, FeatureExportMode mode)
+        {
+            // The current user is fetched once and cached; its Id is written into the metadata of
+            // added and updated features.
+            if (this.mv == null)
+                this.mv = await this.lr.GetCurrentUser();
+
+            foreach (var l in tupleList)
+            {
+                // Without a parseable SolvarixGuid a fresh id is used, which fits only ADD; for
+                // UPDATE and DELETE it is logged, yet processing still continues with the new id.
+                Guid guid;
+                if (!Guid.TryParse(l.GisModel.SolvarixGuid, out guid))
+                {
+                    guid = Guid.NewGuid();
+                    if (mode == FeatureExportMode.UPDATE ||
+                        mode == FeatureExportMode.DELETE)
+                        this.lp.CommonDiagnostics(
+                            "CreateSingleCollection",
+                            "Guid missing for export type changed or deleted",
+                            DiagnosticsLevel.UNUSUAL);
+                }
+
+                // Records without resolvable geometry are skipped, so their pair keeps a null
+                // Feature.
+                BaseGraphicModel graphicModel = this.ax(l.GisModel.SolvarixGraphicIdList);
+                if (graphicModel == null)
+                {
+                    this.lp.CommonDiagnostics(
+                        "CreateSingleCollection",
+                        "no geometry there for " +
+                        l.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
+                    continue;
+                }
+
+                // An explicitly paired graphic is kept; the resolved graphic is filled in only
+                // when none was given.
+                if (l.GraphicModel == null)
+                    l.GraphicModel = graphicModel;
+
+                var parsed = this.an(graphicModel, l.GisModel);
+                if (parsed == null)
+                {
+                    this.lp.CommonDiagnostics(
+                        "CreateSingleCollection",
+                        "no geometry or metadata for " +
+                        l.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
+                    continue;
+                }
+
+                var f = new MapFeature
+                {
+                    Id = guid,
+                    Metadata = parsed.Item1
+                };
+
+                // DELETE carries metadata only, with no geometry or properties; ADD and UPDATE get
+                // geometry and attribute values but different metadata keys.
+                switch (mode)
+                {
+                    case FeatureExportMode.DELETE:
+                        f.Metadata.Add(this.mn, true);
+                        break;
+
+                    case FeatureExportMode.ADD:
+                        f.Geometry = parsed.Item2;
+                        f.Properties = await this.FillFeatureWithDatabaseValues(
+                            l.GisModel,
+                            f);
+                        f.Metadata.Add(this.mo, true);
+                        f.Metadata.Add(this.mj, this.mv.Id);
+                        break;
+
+                    case FeatureExportMode.UPDATE:
+                        f.Geometry = parsed.Item2;
+                        f.Properties = await this.FillFeatureWithDatabaseValues(
+                            l.GisModel,
+                            f);
+                        f.Metadata.Add(this.mk, this.mv.Id);
+                        break;
+
+                    default:
+                        break;
+                }  // switch type
+
+                l.Feature = f;
+
+                // An eTag is expected only on updates; its presence for add or delete, or its
+                // absence for update, is logged but does not stop the feature from being built.
+                if (!string.IsNullOrEmpty(l.GisModel.SolvarixETag))
+                {
+                    this.lp.CommonDiagnostics(
+                        string.Format(
+                            "add eTag disabled: {0} : {1}",
+                            l.GisModel.SolvarixId,
+                            l.GisModel.SolvarixETag), DiagnosticsLevel.UNUSUAL);
+                    if (mode != FeatureExportMode.UPDATE)
+                        this.lp.CommonDiagnostics(
+                            "CreateSingleCollection",
+                            string.Format(
+                                "eTag false available for new or changed feature {0}",
+                                f.Id), DiagnosticsLevel.UNUSUAL);
+                }
+                else
+                {
+                    if (mode == FeatureExportMode.UPDATE)
+                        this.lp.CommonDiagnostics(
+                            "CreateSingleCollection",
+                            string.Format(
+                                "mandatory eTag missing for {0}",
+                                f.Id), DiagnosticsLevel.UNUSUAL);
+                }
+            }  // for each gis
+        }
+
+        private async Task<bool> DeleteFeature(SolvarixFeaturePair pair)
+        {
+            // The feature is looked up by its id, so Feature.Id must be set before this call.
+            var qr =
+                await this.lq.GetAllFeatures(
+                    this.a_,
+                    this.af((Guid)pair.Feature.Id),
+                    1000,
+                    CoordinateType.WGS84
+                );
+
+            FeatureCollection deleteCollection = this.aa(FeatureExportMode.DELETE);
+
+            // A failed query or an empty eTag set is treated as "feature no longer exists" and
+            // nothing is sent to the server.
+            if (qr.IsSuccessStatusCode == false ||
+                qr.FeatureCollection.ETags.Count == 0)
+            {
+                this.lp.CommonDiagnostics("FeatureServiceWorker", "Feature to delete does not exist: " + pair.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
+                return false;
+            }
+
+            // here we check the delta saved to preserve changes by the web client if any.
+            string recentETag = qr.FeatureCollection.ETags.Values.First();
+            // Deletion goes ahead only when the locally stored eTag equals the server's current
+            // one; a mismatch means the server copy changed since the last sync, so the feature is
+            // kept and false is returned.
+            if (pair.GisModel.SolvarixETag.Equals(recentETag) == false)
+            {
+                this.lp.CommonDiagnostics("FeatureServiceWorker", "Feature to delete has different eTag: " + pair.GisModel.SolvarixETag + " : " + recentETag, DiagnosticsLevel.UNUSUAL);
+
+                return false;
+            }
+
+            deleteCollection.Features.Add(pair.Feature);
+
+            var httpResponse = await this.lq.Delete(this.a_, deleteCollection);
+
+            if (httpResponse.IsSuccessStatusCode == false)
+            {
+                this.lp.CommonDiagnostics("FeatureServiceWorker", string.Format("delete of {0} returned http:{1}", pair.GisModel.SolvarixGuid, httpResponse.HttpStatusCode), DiagnosticsLevel.UNUSUAL);
+                return false;
+            }
+
+            // Local state is marked exported only after the server confirmed the delete; on any
+            // earlier return the record keeps its previous status.
+            pair.GisModel.SolvarixDeleted = GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_EXPORTED;
+
+            if (pair.GraphicModel != null)
+                pair.GraphicModel.GraphicsStatusModes = GraphicsStatusModes.SAVED;
+
+            return true;
+
+        }
+
+        /// <summary>
+        /// Returns an empty dictionary when the code mapping has no definition or the definition
+        /// has no fields.
+        /// </summary>
+        private async Task<IDictionary<string, object>> FillFeatureWithDatabaseValues(
+            GisRecordModel gisModel, 
+            MapFeature mapFeature)
+        {
+            IDictionary<string, object> properties = new Dictionary<string, object>();
+
+            GisDefinitionModel gisDefinition;
+
+            var success =
+                this.ProjectDataContainer.GisDefinitionModelList.TryGetValue(
+                    gisModel.SolvarixCodeMapping, out gisDefinition);
+
+            if (!success || (gisDefinition.GisRecordValueModelList.Count == 0))
+            {
+                return properties;
+            }
+
+            // Values come from the shared definition, not from the record, and a duplicate
+            // FieldName makes Add throw.
+            foreach (GisRecordValueModel fieldValue 
+                in gisDefinition.GisRecordValueModelList)
+            {
+                {
+                        properties.Add(
+                            fieldValue.FieldName,
+                            fieldValue.Value);
+                    
+                }
+            }
+
+            return properties;
+        }
+
+        private enum FeatureExportMode
+        {
+            ADD,
+
+            UPDATE,
+
+            DELETE
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+namespace Brimeto.Solvarix.Storage.Core.Model.Gis
+{
+	public class GisDefinitionLongListElementModel : GisDefinitionLongElementModel
+	{
+		private List<string> selection;
+
+		private string radioButtonList;
+
+		private bool sortList;
+
+		public List<string> Selection
+		{
+			get
+			{
+				return selection;
+			}
+			set
+			{
+				selection = value;
+			}
+		}
+
+		public string RadioButtonList
+		{
+			get
+			{
+				return radioButtonList;
+			}
+			set
+			{
+				radioButtonList = value;
+			}
+		}
+
+		public bool SortList
+		{
+			get
+			{
+				return sortList;
+			}
+			set
+			{
+				sortList = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,37 @@
+namespace Brimeto.Solvarix.Storage.Core.Model.Gis
+{
+    /// <summary>
+    /// Abstract base for one named value in a GIS record; concrete subclasses add the typed value.
+    /// Name has no initializer, so it stays null until set.
+    /// </summary>
+    public abstract class GisRecordValueModel
+    {
+        private bool isGisInformation;
+
+        private string name;
+
+        public bool IsGisInformation
+        {
+            get
+            {
+                return this.isGisInformation;
+            }
+            set
+            {
+                this.isGisInformation = value;
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return this.name;
+            }
+            set
+            {
+                this.name = value;
+            }
+        }
+    }
+}

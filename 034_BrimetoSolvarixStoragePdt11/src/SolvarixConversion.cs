@@ -1,0 +1,28 @@
+using System.IO;
+using Brimeto.Solvarix.Storage.Pdt11.Types;
+
+namespace Brimeto.Solvarix.Storage.Pdt11
+{
+    /// <summary>
+    /// Builds full project file paths by appending a fixed extension to the combined folder and
+    /// name, so the name is expected without an extension; "survey" in folder "C:\\p" gives
+    /// "C:\\p\\survey.pdt".
+    /// </summary>
+    public static class SolvarixConversion
+    {
+        public static string PDTfilename(string folder, string filename)
+        {
+            return Path.Combine(folder, filename) + ProjectDataExtension.Pdt;
+        }
+
+        public static string PDNfilename(string folder, string filename)
+        {
+            return Path.Combine(folder, filename) + ProjectDataExtension.Pdn;
+        }
+
+        public static string RECfilename(string folder, string filename)
+        {
+            return Path.Combine(folder, filename) + ProjectDataExtension.Rec;
+        }
+    }
+}

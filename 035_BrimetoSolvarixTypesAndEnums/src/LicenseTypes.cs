@@ -1,0 +1,14 @@
+namespace Brimeto.Solvarix.TypesAndEnums
+{
+    /// <summary>
+    /// Unknown is the first value, so a default-initialised field reads as Unknown.
+    /// </summary>
+    public enum LicenseTypes
+    {
+        Unknown,
+        HeartBeat,
+        RSeries,
+        Catalyst,
+        Solvarix
+    }
+}
