@@ -8,7 +8,7 @@ namespace Brimeto.Solvarix.DependencyInjection
         private static IServiceProvider serviceProvider;
         private static ServiceCollection serviceCollection;
 
-        public static void Add<Interface, Implementation>(InjectionType injectionType) where Implementation:Interface
+        public static void Add<Interface, Implementation>(InjectionType injectionType = InjectionType.TRANSIENT) where Implementation:Interface
         {
             ensureInitializedCollection();
             // A value outside the three enum members matches no case and registers nothing,
@@ -80,6 +80,7 @@ namespace Brimeto.Solvarix.DependencyInjection
     {
         SCOPED,
         SINGLETON,
+        SingleInstance = SINGLETON,
         TRANSIENT
     }
 }
