@@ -1,0 +1,46 @@
+namespace Brimeto.Solvarix.Storage.Core.Types
+{
+    /// <summary>
+    /// PolymixType. Members are the names the code reads; a name the code also reads under another spelling
+    /// is kept once with its value and the other spellings stand for the same value.
+    /// </summary>
+    public enum PolymixType
+    {
+        ELEMENT = 0,
+        POINT = 1,
+        Arc = 2,
+        ARC = Arc,
+        arc = Arc,
+        Hotspot = 3,
+        SimpleArc = 4,
+        Cradle = 5,
+        line = 6,
+        Line = line,
+        LINE = line,
+        joint = 7,
+        spline = 8,
+        polymix_polygon = 9,
+        POLYMIX_POLYLINE = 10,
+        polymix_polyline = POLYMIX_POLYLINE,
+        polymix_point = 11,
+        Vertex = 12,
+        POLY0 = 13,
+        POLY1 = 14,
+        lpoly = 15,
+        ppoly = 16,
+        apoly = 17,
+        PolyLine = 18,
+        SolidPolygon = 19,
+        PolyCurve = 20,
+        plus = 21,
+        circle = 22,
+        pmtSquareoff = 23,
+        pmtHalfcircle = 24,
+        pmtNone = 25,
+        POLYMIX_ARC = 26,
+        INST2 = 27,
+        INST1 = 28,
+        Break = 29,
+        Polygon = 30,
+    }
+}

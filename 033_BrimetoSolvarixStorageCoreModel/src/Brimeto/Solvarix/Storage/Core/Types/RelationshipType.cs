@@ -1,0 +1,20 @@
+namespace Brimeto.Solvarix.Storage.Core.Types
+{
+    /// <summary>
+    /// RelationshipType. Members are the names the code reads; a name the code also reads under another spelling
+    /// is kept once with its value and the other spellings stand for the same value.
+    /// </summary>
+    public enum RelationshipType
+    {
+        OneToOne = 0,
+        OneToMany = 1,
+        ManyToOne = 2,
+        ManyToMany = 3,
+        ChildTo = 4,
+        ParentTo = 5,
+        _0__1 = 6,
+        _0__n = 7,
+        _1__1 = 8,
+        _1__n = 9,
+    }
+}

@@ -1,0 +1,13 @@
+namespace Brimeto.Solvarix.Storage.Core.Types
+{
+    /// <summary>
+    /// TocType. Members are the names the code reads; a name the code also reads under another spelling
+    /// is kept once with its value and the other spellings stand for the same value.
+    /// </summary>
+    public enum TocType
+    {
+        WMS = 0,
+        Raster = 1,
+        Vector = 2,
+    }
+}
