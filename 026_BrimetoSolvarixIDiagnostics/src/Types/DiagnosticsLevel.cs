@@ -1,12 +1,67 @@
 namespace Brimeto.Solvarix.IDiagnostics.Types
 {
     /// <summary>
-    /// Logging detail levels, from least to most detailed; Normal is the default.
+    /// Logging detail levels, from least to most detailed; Normal is the default. The levels after
+    /// VeryVerbose are the other names callers log under; a name read under several spellings
+    /// (Info/INFO/Information ...) stands for one value.
     /// </summary>
     public enum DiagnosticsLevel
     {
-        Normal,
-        Verbose,
-        VeryVerbose
+        Normal = 0,
+        NORMAL = Normal,
+        Verbose = 1,
+        VeryVerbose = 2,
+        Information = 3,
+        Info = Information,
+        info = Information,
+        INFO = Information,
+        INFORM = Information,
+        Informational = Information,
+        Informative = Information,
+        Error = 4,
+        ERROR = Error,
+        error = Error,
+        DiagnosticsLevel_Error = Error,
+        Debug = 5,
+        debug = Debug,
+        None = 6,
+        NONE = None,
+        none = None,
+        Low = 7,
+        LOW = Low,
+        Exception = 8,
+        Commandline = 9,
+        Minimal = 10,
+        Basic = 11,
+        Critical = 12,
+        DebugException = 13,
+        Fatal = 14,
+        High = 15,
+        Mild = 16,
+        Production = 17,
+        General = 18,
+        UI_Exception = 19,
+        Failure = 20,
+        Handled = 21,
+        Release = 22,
+        Brief = 23,
+        deep = 24,
+        Standard = 25,
+        Note = 26,
+        Warning = 27,
+        DebugOnly = 28,
+        Monitor = 29,
+        SOFT = 30,
+        System = 31,
+        s4_errors = 32,
+        messaging = 33,
+        External = 34,
+        MESSAGE_NOTHING_IMPORTANT = 35,
+        CommonDiag = 36,
+        Terse = 37,
+        NonCritical = 38,
+        UNUSUAL = 39,
+        FrameworkUnexpected = 40,
+        FrameworkHigh = 41
     }
 }
