@@ -37,7 +37,7 @@ namespace Brimeto.Solvarix.Mathematics
             foreach (var polyMixElement in polyMixGraphicModel.PolyMixElementList)
             switch (polyMixElement.PmePolyMixType)
             {
-                case PolymixType.Line:
+                case PolymixType.line:
                     // Node indices missing from the dictionary are skipped silently.
                     foreach (var nodeIndex in polyMixElement.NodeIndexList)
                         if (coordinateDictionary.ContainsKey(nodeIndex))

@@ -262,7 +262,7 @@ namespace Brimeto.Solvarix.Mathematics
         public static RectangleBoxModel GetPolyBound(List<CoordinateModel> poly)
         {
             RectangleBoxModel b1 = new RectangleBoxModel();
-            setboundbox(ref b1);
+            b1 = setboundbox();
 
             // An empty list leaves the inverted seed box, with minimum greater than maximum.
             foreach (var coordinate in poly)

@@ -143,6 +143,14 @@ namespace Brimeto.Solvarix.Mathematics
             return false;
         }
 
+        /// <summary>
+        /// Like coincidentxy, with the heights also within c_tol.
+        /// </summary>
+        public static bool coincidentxyz(CoordinateModel a, CoordinateModel b)
+        {
+            return coincidentxy(a, b) && Math.Abs(a.Z - b.Z) < SolvarixUnits.c_tol;
+        }
+
         public static bool VirtuallyIdenticalXYCoord(CoordinateModel a, CoordinateModel b)
         {
             double deltaX = a.X - b.X;

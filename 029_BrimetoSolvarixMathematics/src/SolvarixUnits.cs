@@ -264,9 +264,9 @@ namespace Brimeto.Solvarix.Mathematics
                 // Straightforward conversions first.
                 // These only have 1 equivelent
 
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     return (insurveyunits * USFEET_TO_METRES);
-                case DistUnitType.Feet:
+                case DistUnitType.FEET:
                     return (insurveyunits * FEET_TO_METRES);
                 case DistUnitType.Miles:
                     #region MILES
@@ -274,7 +274,7 @@ namespace Brimeto.Solvarix.Mathematics
                         return ((insurveyunits * MILE_TO_METRES));
                     }
                     #endregion
-                case DistUnitType.Metres:
+                case DistUnitType.METRES:
                     {
                         // nothing can be converted faster...
                         return insurveyunits;
@@ -294,11 +294,11 @@ namespace Brimeto.Solvarix.Mathematics
         {
             switch (type)
             {
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     return inmetres * METRES_TO_USFEET;
                 case DistUnitType.UsSurveyInches:
                     return inmetres * METRES_TO_USFEET * 12.0;
-                case DistUnitType.Feet:
+                case DistUnitType.FEET:
                     return inmetres * METRES_TO_FEET;
                 case DistUnitType.Inches:
                     return inmetres * METRES_TO_FEET * 12.0;
@@ -320,13 +320,13 @@ namespace Brimeto.Solvarix.Mathematics
         {
             // Only feet and US survey feet are scaled back to metres. Every other unit type leaves
             // X, Y and Z as they were.
-            if (type == DistUnitType.UsSurveyFeet)
+            if (type == DistUnitType.USFEET)
             {
                 c.X = c.X / METRES_TO_USFEET;
                 c.Y = c.Y / METRES_TO_USFEET;
                 c.Z = c.Z / METRES_TO_USFEET;
             }
-            else if ((type == DistUnitType.Feet))
+            else if ((type == DistUnitType.FEET))
             {
                 c.X = c.X / METRES_TO_FEET;
                 c.Y = c.Y / METRES_TO_FEET;

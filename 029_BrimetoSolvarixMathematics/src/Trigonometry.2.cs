@@ -130,7 +130,7 @@ namespace Brimeto.Solvarix.Mathematics
             List<CoordinateModel> cloth = new List<CoordinateModel>();
            
             // Calculate clothoid points and adds them in the list.
-            getclothoid(clothoidLenght, A, n, ref cloth);
+            FresnelPoints(clothoidLenght, A, n, ref cloth);
 
             if (rotate == true)
             {

@@ -95,7 +95,7 @@ namespace Brimeto.Solvarix.Mathematics
                     pnt_1 = coordcol[coordcol.Count - 1];
                     // The end point is passed first and its predecessor second, in the reverse
                     // order to the start call above.
-                    if (e(out offsetPoint, xyoffset, pnt_1, pnt))
+                    if (getendoffset(out offsetPoint, xyoffset, pnt_1, pnt))
                     {
                         offcoordcol.Add(offsetPoint);
                     }
@@ -193,7 +193,7 @@ namespace Brimeto.Solvarix.Mathematics
                     pnt = coordcol[coordcol.Count - 2];
                     pnt_1 = coordcol[coordcol.Count - 1];
                     dist = (pnt_1.Z > 0.0) ? pnt_1.Z : xyoff;
-                    if (e(out pnt2, dist, pnt_1, pnt))
+                    if (getendoffset(out pnt2, dist, pnt_1, pnt))
                     {
                         offcoordcol.Add(pnt2);
                         return;

@@ -27,6 +27,14 @@ namespace Brimeto.Solvarix.Mathematics.Model
             mAreaValid = mArea > 0.0001;
         }
 
+        /// <summary>
+        /// A line or a single point: no area, so AreaValid is false.
+        /// </summary>
+        public LineAreaInfo(Double perimeter, double centroid_x, double centroid_y, double centroid_z)
+            : this(perimeter, 0.0, centroid_x, centroid_y, centroid_z)
+        {
+        }
+
         public Double Perimeter { get { return mPerimeter; } }
         public Double Area { get { return mArea; } }
         /// <summary>
