@@ -23,7 +23,7 @@ using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
 using Brimeto.Solvarix.Application.GUI.Droid.Controls;
 using Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection;
 using Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection.Result;
-using static Brimeto.Solvarix.Storage.Core.Types;
+using Brimeto.Solvarix.Storage.Core.Types;
 
 
 namespace Brimeto.Solvarix.Application.Droid.Dialogs
