@@ -7,24 +7,25 @@ namespace Brimeto.Solvarix.Mathematics
 {
     /// <summary>
     /// Static unit conversions for angles, distances, time and speed. Every conversion factor is a
-    /// public static field that callers read directly.
+    /// public static field that callers read directly; the values are those of Core.Tools'
+    /// SolvarixUnits.
     /// </summary>
     public static class SolvarixUnits
     {
-        public static double RadiansPerDegree;
-        public static double DegreesPerRadian;
-        public static double METRES_TO_USFEET;
-        public static double METRES_TO_FEET;
-        public static double FEET_TO_USFEET;
-        public static double USFEET_TO_FEET;
-        public static double USFEET_TO_METRES;
-        public static double FEET_TO_METRES;
-        public static double MILE_TO_METRES;
+        public static double RadiansPerDegree = 0.01745329252;
+        public static double DegreesPerRadian = 57.295779513;
+        public static double METRES_TO_USFEET = 3.280833333333333;
+        public static double METRES_TO_FEET = 3.280839895013124;
+        public static double FEET_TO_USFEET = 0.999998;
+        public static double USFEET_TO_FEET = 1.000002000004;
+        public static double USFEET_TO_METRES = 0.3048006096012192;
+        public static double FEET_TO_METRES = 0.3048;
+        public static double MILE_TO_METRES = 1609.344;
 
-        public static double c_tol; // tolerance for float comparison.
+        public static double c_tol = 0.001; // tolerance for float comparison.
 
-        public static double knotstomph;
-        public static double knotstokmph;
+        public static double knotstomph = 1.152;
+        public static double knotstokmph = 1.85;
 
         /// <summary>
         /// Converts dms to radians
