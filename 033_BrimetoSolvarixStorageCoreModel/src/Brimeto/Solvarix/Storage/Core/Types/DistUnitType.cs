@@ -1,8 +1,9 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// DistUnitType. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// Distance units. METRES, FEET (international foot) and USFEET (US survey foot) are 0, 1 and 2.
+    /// Members are the names the code reads; where it reads one under several spellings, the other
+    /// spellings stand for the same value.
     /// </summary>
     public enum DistUnitType
     {

@@ -1,8 +1,10 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// GisStatusModes. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The storage state of a GIS record, stored as its number in the GisStatus field: 0 old, 1 new, 2
+    /// changed, 4 deleted and 5 to 7 deleted from old, new and changed (see GISstatusHelper). Members
+    /// are the names the code reads; where it reads one under several spellings, the other spellings
+    /// stand for the same value.
     /// </summary>
     public enum GisStatusModes
     {

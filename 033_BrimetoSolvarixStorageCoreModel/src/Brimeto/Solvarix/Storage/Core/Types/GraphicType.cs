@@ -1,8 +1,10 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// GraphicType. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The kind of a graphic (line, arc, circle, rectangle, polyline, text, symbol ...), stored as its
+    /// number in project files. GraphText is 23, the number stored texts are read with. Members are the
+    /// names the code reads; where it reads one under several spellings, the other spellings stand for
+    /// the same value.
     /// </summary>
     public enum GraphicType
     {

@@ -1,8 +1,9 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// GraphicsStatusModes. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The state of a graphic (created, changed, deleted, hidden ...); GraphicsstatusHelper marks its
+    /// deleted form. Members are the names the code reads; where it reads one under several spellings,
+    /// the other spellings stand for the same value.
     /// </summary>
     public enum GraphicsStatusModes
     {

@@ -1,8 +1,9 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// ProjectionReductionType. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The reduction applied to distances for the projection; None (0) applies none. Members are the
+    /// names the code reads; where it reads one under several spellings, the other spellings stand for
+    /// the same value.
     /// </summary>
     public enum ProjectionReductionType
     {

@@ -1,8 +1,9 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// PtnoFormat. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The point number format; the numbered formats keep their codes (the pf8X formats are 201 to 205,
+    /// PWPTNO_8_8_4_1_5 is 204). Members are the names the code reads; where it reads one under several
+    /// spellings, the other spellings stand for the same value.
     /// </summary>
     public enum PtnoFormat
     {

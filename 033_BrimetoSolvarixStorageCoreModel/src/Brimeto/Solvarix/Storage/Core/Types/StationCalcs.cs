@@ -1,8 +1,8 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// StationCalcs. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The method a station setup is calculated with. Members are the names the code reads; where it
+    /// reads one under several spellings, the other spellings stand for the same value.
     /// </summary>
     public enum StationCalcs
     {

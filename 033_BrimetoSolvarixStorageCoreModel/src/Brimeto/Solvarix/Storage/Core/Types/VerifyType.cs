@@ -1,8 +1,9 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// VerifyType. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The kind of a verification check; passive (0) counts as a free check and FIXED_STD (3) as a
+    /// fixed one. Members are the names the code reads; where it reads one under several spellings, the
+    /// other spellings stand for the same value.
     /// </summary>
     public enum VerifyType
     {
