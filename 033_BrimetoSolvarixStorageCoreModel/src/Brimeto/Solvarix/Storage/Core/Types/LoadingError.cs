@@ -6,18 +6,18 @@ namespace Brimeto.Solvarix.Storage.Core.Types
     /// </summary>
     public enum LoadingError
     {
-        Cancelled = 0,
-        Mismatch = 1,
-        Ok = 2,
-        errNone = 3,
-        PdtZipInvalidFile = 4,
-        BadFormat = 5,
-        TooNewVersion = 6,
-        TooOldVersion = 7,
-        NotSupportedProjection = 8,
-        NotSupportedVersion = 9,
-        ParsingAborted = 10,
-        BadTemplateFormat = 11,
-        NoError = 12,
+        NoError = 0,
+        errNone = NoError,
+        Ok = NoError,
+        Cancelled = 1,
+        Mismatch = 2,
+        PdtZipInvalidFile = 3,
+        BadFormat = 4,
+        TooNewVersion = 5,
+        TooOldVersion = 6,
+        NotSupportedProjection = 7,
+        NotSupportedVersion = 8,
+        ParsingAborted = 9,
+        BadTemplateFormat = 10,
     }
 }
