@@ -39,7 +39,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     var ft = SupportFragmentManager.BeginTransaction();
                     switch (feature)
                     {
-                        case EscodeFeature.LINE:
+                        case EscodeFeature.Line:
                             // LINE and ARC open the same picker; other feature types open nothing.
                             var GFXDialogL = new GFXPickerDialog(FeatureGFXPicker_Handler, GFXPickerRecipient.feature);
                             GFXDialogL.Show(ft, "Select Graphic");
@@ -101,7 +101,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
                                         switch (feature)
                                         {
-                                            case EscodeFeature.LINE:
+                                            case EscodeFeature.Line:
                                                 _intaface.EscodeWorker.ESCODE_RequestPolyArcToggle();
                                                 break;
                                             case EscodeFeature.ARC:
@@ -258,7 +258,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
                     switch (feature)
                     {
-                        case EscodeFeature.LINE:
+                        case EscodeFeature.Line:
                         case EscodeFeature.ARC:
                             EscodeType gra = activeescode.CurrentGraphic;
                             switch (gra)

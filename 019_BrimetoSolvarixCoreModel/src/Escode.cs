@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Core.Model
             this.RemainingNodes = this.piNodesPlaced(CurrentGraphic);
             // Only polygon features close by default; CloseOnEnd can change this later, except for
             // points.
-            _closeOnEnd = this.definition.FeatureType == EscodeFeature.Polygon;
+            _closeOnEnd = this.definition.FeatureType == EscodeFeature.Area;
         }
 
         /// <summary>

@@ -89,14 +89,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                 case EscodeFeature.Point:
                     geometryType = "Symbol";
                     break;
-                case EscodeFeature.LinearFeature:
+                case EscodeFeature.Line:
                     geometryType = "Linear Group";
                     break;
                 // Each selection dialog reports only a position, so the Escode value at that
                 // position must match the label at the same position. The geometry picker casts
                 // the index straight to EscodeFeature, which holds only while FeatureTypes lists
                 // the enum values in declaration order starting at zero.
-                case EscodeFeature.AreaFeature:
+                case EscodeFeature.Area:
                     geometryType = "Area Group";
                     break;
                 }
@@ -123,14 +123,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                            {
                                EscodeType.Symbol, EscodeType.BlockText, EscodeType.Dimension, EscodeType.Circle
                            };
-                case EscodeFeature.LinearFeature:
+                case EscodeFeature.Line:
                     return new List<EscodeType>
                            {
                                EscodeType.Line, EscodeType.Arc, EscodeType.BezierPolyCurve, EscodeType.ComplexLine,
                                EscodeType.TinLine, EscodeType.TruncatedPolyCurve, EscodeType.PolyLine,
                                EscodeType.ReferenceArc, EscodeType.ReferenceLine
                            };
-                case EscodeFeature.AreaFeature:
+                case EscodeFeature.Area:
                     return new List<EscodeType>
                            {
                                EscodeType.Line, EscodeType.Arc, EscodeType.BezierPolyCurve, EscodeType.ComplexLine,
@@ -473,8 +473,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                 if (graphicType == EscodeType.NoGraphic)
                     EscodeDefinition.IFE_ChangeDefGraphicType(EscodeType.Symbol);
                 break;
-            case EscodeFeature.LinearFeature:
-            case EscodeFeature.AreaFeature:
+            case EscodeFeature.Line:
+            case EscodeFeature.Area:
                 if (graphicType == EscodeType.NoGraphic)
                     EscodeDefinition.IFE_ChangeDefGraphicType(EscodeType.Line);
                 break;
@@ -687,9 +687,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             switch (featureType) {
             case EscodeFeature.Point:
                 return Resources.GetString (2131624728);
-            case EscodeFeature.LinearFeature:
+            case EscodeFeature.Line:
                 return Resources.GetString (2131624729);
-            case EscodeFeature.AreaFeature:
+            case EscodeFeature.Area:
                 return Resources.GetString (2131624722);
             default:
                 return null;

@@ -134,7 +134,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			case EscodeFeature.Line:
 				featureModel.StyleName = "L_" + layerName;
 				break;
-			case EscodeFeature.Polygon:
+			case EscodeFeature.Area:
 				featureModel.StyleName = "L_" + layerName;
 				featureModel.AreaStyleName = "A_" + layerName;
 				break;
@@ -152,7 +152,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			case TemplateGeometrytype.LinearGroup:
 				return EscodeFeature.Line;
 			case TemplateGeometrytype.AreaGroup:
-				return EscodeFeature.Polygon;
+				return EscodeFeature.Area;
 			default:
 				return EscodeFeature.Point;
 			}

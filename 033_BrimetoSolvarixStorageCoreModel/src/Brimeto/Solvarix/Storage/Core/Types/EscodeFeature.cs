@@ -1,27 +1,24 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// The feature class of a feature code (point, line, area ...). Members are the names the code
-    /// reads; where it reads one under several spellings, the other spellings stand for the same value.
+    /// The feature class of a feature code (point, line, area ...). The values run from 0 in
+    /// declaration order with no two names for one value: the feature dialog casts a list position from
+    /// Enum.GetValues straight to this enum.
     /// </summary>
     public enum EscodeFeature
     {
         None = 0,
         Point = 1,
-        LinearFeature = 2,
-        AreaFeature = 3,
-        Line = 4,
-        LINE = Line,
-        ARC = 5,
-        GRAPHIC = 6,
-        Area = 7,
-        Intrudes = 8,
-        End = 9,
-        NotAccurate = 10,
-        Polygon = 11,
-        Breakline = 12,
-        Boundary = 13,
-        Group = 14,
-        Parcel = 15,
+        Line = 2,
+        Area = 3,
+        ARC = 4,
+        GRAPHIC = 5,
+        Intrudes = 6,
+        End = 7,
+        NotAccurate = 8,
+        Breakline = 9,
+        Boundary = 10,
+        Group = 11,
+        Parcel = 12,
     }
 }

@@ -6,8 +6,9 @@ namespace Brimeto.Solvarix.Storage.Core.Types
     /// </summary>
     public enum ProcessFeatureSaveResult
     {
-        Ok = 0,
-        OK = Ok,
+        Successful = 0,
+        Ok = Successful,
+        OK = Successful,
         Updated = 1,
         UpdatedNeedRestart = 2,
         Saved = 3,
@@ -16,6 +17,5 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         ErrorsaveLibrary = 6,
         Failed = 7,
         SavedLocally = 8,
-        Successful = 9,
     }
 }

@@ -8,6 +8,7 @@ namespace Brimeto.Solvarix.Storage.Core.Types
     public enum ProjectionReductionType
     {
         None = 0,
+        RT_None = None,
         CorrectionFactor = 1,
         ScaleFactor = 2,
         BOX = 3,
@@ -25,6 +26,5 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         Cassini = 15,
         Grid = 16,
         DirectionalGrid = 17,
-        RT_None = 18,
     }
 }

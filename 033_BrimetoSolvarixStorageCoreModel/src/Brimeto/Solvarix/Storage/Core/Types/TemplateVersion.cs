@@ -1,22 +1,24 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// The version of a template. Members are the names the code reads; where it reads one under
-    /// several spellings, the other spellings stand for the same value.
+    /// The version of a template: 1 for the Template10 format with layer, point and line style files, 2
+    /// for the Solvarix11 format with an Lsg file; the lookup file stores the number. Members are the
+    /// names the code reads; where it reads one under several spellings, the other spellings stand for
+    /// the same value.
     /// </summary>
     public enum TemplateVersion
     {
         Unknown = 0,
-        V1 = 1,
-        V2 = 2,
-        NotDefined = 3,
-        Version11 = 4,
-        Version10 = 5,
-        UnknownVersion = 6,
-        Pdt11 = 7,
-        Version1 = 8,
-        Version2 = 9,
-        Template10 = 10,
-        Solvarix11 = 11,
+        UnknownVersion = Unknown,
+        NotDefined = Unknown,
+        Template10 = 1,
+        Version1 = Template10,
+        V1 = Template10,
+        Version10 = Template10,
+        Solvarix11 = 2,
+        Version2 = Solvarix11,
+        V2 = Solvarix11,
+        Version11 = Solvarix11,
+        Pdt11 = Solvarix11,
     }
 }
