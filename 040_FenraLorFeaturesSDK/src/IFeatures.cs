@@ -20,7 +20,7 @@ namespace FenraLor.Features.SDK
         /// <param name="pageSize">Specified the number of Features to return. Should only be used together with pageStart=x to create a paging mechanism.</param>
         /// <param name="includeSchema">Ingnored.</param>
         /// <returns>An awaitable Task that represents the HTTP Response.</returns>
-        Task<FeatureCollectionResponse> GetAsync(string projectId, string filter, CoordinateType coordinateType = CoordinateType.LocalGrid, int? pageStart = null, int? pageSize = null, bool? includeSchema = null);
+        Task<FeatureCollectionResponse> GetAsync(string projectId, string filter, CoordinateType coordinateType = CoordinateType.Local, int? pageStart = null, int? pageSize = null, bool? includeSchema = null);
 
         /// <summary>
         /// <para>Get features based on a filter expression. To construct a filter expression, use the factory methods on the <see cref="Clause"/> class.</para>
@@ -37,7 +37,7 @@ namespace FenraLor.Features.SDK
         /// <param name="sortBy">A field to sort the returned collection on.</param>
         /// <param name="fields">One or more fields requested from a Feature. Does not have any effect on geometry.</param>
         /// <returns>An awaitable Task that represents the HTTP Response.</returns>
-        Task<FeatureCollectionResponse> GetAsync(string projectId, Clause[] clauses, CoordinateType coordinateType = CoordinateType.LocalGrid, int? pageStart = null, int? pageSize = null, bool? includeSchema = null, SortBy sortBy = null, IEnumerable<string> fields = null);
+        Task<FeatureCollectionResponse> GetAsync(string projectId, Clause[] clauses, CoordinateType coordinateType = CoordinateType.Local, int? pageStart = null, int? pageSize = null, bool? includeSchema = null, SortBy sortBy = null, IEnumerable<string> fields = null);
 
         /// <summary>
         /// This style of query allows you execute complate complex searches.
@@ -55,7 +55,7 @@ namespace FenraLor.Features.SDK
         /// <param name="coordinateType">Identifies how to return coordinates relative to an underlying coordinate system. LocalGrid means the underlying coordinate system should be used. WGS84 will convert a coordinate system to WGS84 coordinates.</param>
         /// <param name="includeSchema">Ingnored.</param>
         /// <returns>An awaitable Task that represents the HTTP Response.</returns>
-        Task<FeatureCollectionResponse> GetAsync(string projectId, Guid id, CoordinateType coordinateType = CoordinateType.LocalGrid, bool? includeSchema = null);
+        Task<FeatureCollectionResponse> GetAsync(string projectId, Guid id, CoordinateType coordinateType = CoordinateType.Local, bool? includeSchema = null);
 
         /// <summary>
         /// Performs query and returns a page of query results via an identifier.

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Serialization;
-using IxviRio.Authentication;
+using BrimetoCloud.Authentication;
 using FenraLor.Features.API.Converters;
 
 namespace FenraLor.Features.SDK

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using IxviRio.Authentication;
+using BrimetoCloud.Authentication;
 using FenraLor.Features.API;
 
 namespace FenraLor.Features.SDK
