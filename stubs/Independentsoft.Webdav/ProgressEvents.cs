@@ -1,0 +1,31 @@
+// Stand-in for Independentsoft.Webdav (WebDAV client library, not served): progress events of
+// downloads and uploads, counting the bytes moved so far.
+using System;
+
+namespace Independentsoft.Webdav
+{
+    public delegate void UploadProgressEventHandler(object sender, UploadProgressEventArgs e);
+
+    public delegate void DownloadProgressEventHandler(object sender, DownloadProgressEventArgs e);
+
+    public class UploadProgressEventArgs : EventArgs
+    {
+        public UploadProgressEventArgs(long bytesSent)
+        {
+            BytesSent = bytesSent;
+        }
+
+        public long BytesSent { get; }
+    }
+
+    public class DownloadProgressEventArgs : EventArgs
+    {
+        public DownloadProgressEventArgs(long progress)
+        {
+            Progress = progress;
+        }
+
+        /// <summary>Bytes received so far.</summary>
+        public long Progress { get; }
+    }
+}
