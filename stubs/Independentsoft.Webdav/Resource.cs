@@ -77,7 +77,7 @@ namespace Independentsoft.Webdav
                 return size;
 
             HttpWebRequest request = CreateRequest(uri, "HEAD");
-            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (HttpWebResponse response = Send(request))
             {
                 return response.ContentLength;
             }
@@ -87,7 +87,7 @@ namespace Independentsoft.Webdav
         public virtual void Download(string address, string filePath)
         {
             HttpWebRequest request = CreateRequest(Resolve(address), "GET");
-            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (HttpWebResponse response = Send(request))
             using (Stream input = response.GetResponseStream())
             using (FileStream output = new FileStream(filePath, FileMode.Create, FileAccess.Write))
             {
@@ -133,25 +133,25 @@ namespace Independentsoft.Webdav
                         UploadProgress?.Invoke(this, new UploadProgressEventArgs(sent));
                 }
             }
-            request.GetResponse().Dispose();
+            Send(request).Dispose();
         }
 
         public virtual void Delete(string address)
         {
-            CreateRequest(Resolve(address), "DELETE").GetResponse().Dispose();
+            Send(CreateRequest(Resolve(address), "DELETE")).Dispose();
         }
 
         /// <summary>MKCOL: creates the collection at address.</summary>
         public virtual void CreateFolder(string address)
         {
-            CreateRequest(Resolve(address), "MKCOL").GetResponse().Dispose();
+            Send(CreateRequest(Resolve(address), "MKCOL")).Dispose();
         }
 
         /// <summary>The methods the server allows on address (Allow header of an OPTIONS answer).</summary>
         public virtual string[] GetAllowedMethods(string address)
         {
             HttpWebRequest request = CreateRequest(Resolve(address), "OPTIONS");
-            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (HttpWebResponse response = Send(request))
             {
                 string allow = response.Headers["Allow"] ?? response.Headers["Public"] ?? string.Empty;
                 return allow.Split(',').Select(m => m.Trim()).Where(m => m.Length > 0).ToArray();
@@ -176,7 +176,7 @@ namespace Independentsoft.Webdav
             }
 
             XDocument answer;
-            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (HttpWebResponse response = Send(request))
             using (Stream input = response.GetResponseStream())
             {
                 answer = XDocument.Load(input);
@@ -221,6 +221,31 @@ namespace Independentsoft.Webdav
                 }
             }
             return request;
+        }
+
+        /// <summary>
+        /// GetResponse, with a refused or failed connection reported as ConnectFailure (as the
+        /// .NET Framework's HttpWebRequest did) rather than as UnknownError.
+        /// </summary>
+        private static HttpWebResponse Send(HttpWebRequest request)
+        {
+            try
+            {
+                return (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException e) when (e.Status == WebExceptionStatus.UnknownError && e.InnerException is System.Net.Http.HttpRequestException inner)
+            {
+                switch (inner.HttpRequestError)
+                {
+                    case System.Net.Http.HttpRequestError.NameResolutionError:
+                        throw new WebException(e.Message, inner, WebExceptionStatus.NameResolutionFailure, null);
+                    case System.Net.Http.HttpRequestError.ConnectionError:
+                    case System.Net.Http.HttpRequestError.SecureConnectionError:
+                        throw new WebException(e.Message, inner, WebExceptionStatus.ConnectFailure, null);
+                    default:
+                        throw;
+                }
+            }
         }
 
         /// <summary>An http(s) URL is taken as it is; any other address is a path below Address.</summary>
