@@ -174,6 +174,11 @@ namespace Brimeto.Vce.Geometry.PolySeg
                 }
             }
 
+            // Each corner is put back on the true lines and circles of the elements meeting there.
+            Coordinate[] corners = new Coordinate[edges];
+            for (int i = 0; i < edges; i++)
+                corners[i] = Snap(points[i], sources[(i + edges - 1) % edges], sources[i]);
+
             List<(VNode Node, PolySeg Original)> built = new List<(VNode, PolySeg)>();
             int k = 0;
             while (k < edges)
@@ -182,8 +187,8 @@ namespace Brimeto.Vce.Geometry.PolySeg
                 SourceElement source = sources[i];
                 int length = 1;
                 while (source != null && k + length < edges && sources[(first + k + length) % edges] == source) length++;
-                Coordinate start = points[i];
-                Coordinate end = points[(i + length) % edges];
+                Coordinate start = corners[i];
+                Coordinate end = corners[(i + length) % edges];
                 if (source == null)
                 {
                     built.Add((new Line(new Point3D(start.X, start.Y, 0), new Point3D(end.X, end.Y, 0)), null));
@@ -219,6 +224,54 @@ namespace Brimeto.Vce.Geometry.PolySeg
             }
             outline.Whole.UserDefinedAttributes.AddRange(CommonAttributes(built.Select(b => b.Original).Where(o => o != null).Distinct().ToList()));
             return outline;
+        }
+
+        /// <summary>
+        /// The corner where two elements meet, from their exact lines and circles: the crossing of a
+        /// line and a circle or of two circles nearest the noded point, else the noded point moved
+        /// onto the circle it lies on.
+        /// </summary>
+        private static Coordinate Snap(Coordinate point, SourceElement before, SourceElement after)
+        {
+            List<SourceElement> arcs = new[] { before, after }.Where(e => e?.Arc != null).Distinct().ToList();
+            if (arcs.Count == 0) return point;
+            SourceElement line = new[] { before, after }.FirstOrDefault(e => e != null && e.Arc == null);
+            List<Coordinate> candidates = new List<Coordinate>();
+            if (line != null)
+                candidates.AddRange(LineCircle(line.Node.Point, line.Node.EndPoint, arcs[0].Arc.RadiusPoint, arcs[0].Radius));
+            else if (arcs.Count == 2)
+                candidates.AddRange(CircleCircle(arcs[0].Arc.RadiusPoint, arcs[0].Radius, arcs[1].Arc.RadiusPoint, arcs[1].Radius));
+            Coordinate best = candidates.OrderBy(c => c.Distance(point)).FirstOrDefault();
+            if (best != null && best.Distance(point) <= 2 * arcs.Max(a => a.ArcTolerance)) return best;
+
+            Point3D centre = arcs[0].Arc.RadiusPoint;
+            double distance = System.Math.Sqrt((point.X - centre.X) * (point.X - centre.X) + (point.Y - centre.Y) * (point.Y - centre.Y));
+            if (distance == 0) return point;
+            return new Coordinate(centre.X + (point.X - centre.X) * arcs[0].Radius / distance, centre.Y + (point.Y - centre.Y) * arcs[0].Radius / distance);
+        }
+
+        private static IEnumerable<Coordinate> LineCircle(Point3D a, Point3D b, Point3D centre, double radius)
+        {
+            double dx = b.X - a.X, dy = b.Y - a.Y;
+            double fx = a.X - centre.X, fy = a.Y - centre.Y;
+            double qa = dx * dx + dy * dy, qb = 2 * (fx * dx + fy * dy), qc = fx * fx + fy * fy - radius * radius;
+            double discriminant = qb * qb - 4 * qa * qc;
+            if (qa == 0 || discriminant < 0) yield break;
+            double root = System.Math.Sqrt(discriminant);
+            foreach (double t in new[] { (-qb - root) / (2 * qa), (-qb + root) / (2 * qa) })
+                yield return new Coordinate(a.X + t * dx, a.Y + t * dy);
+        }
+
+        private static IEnumerable<Coordinate> CircleCircle(Point3D c0, double r0, Point3D c1, double r1)
+        {
+            double dx = c1.X - c0.X, dy = c1.Y - c0.Y;
+            double d = System.Math.Sqrt(dx * dx + dy * dy);
+            if (d == 0 || d > r0 + r1 || d < System.Math.Abs(r0 - r1)) yield break;
+            double along = (r0 * r0 - r1 * r1 + d * d) / (2 * d);
+            double h = System.Math.Sqrt(System.Math.Max(0, r0 * r0 - along * along));
+            double mx = c0.X + along * dx / d, my = c0.Y + along * dy / d;
+            yield return new Coordinate(mx + h * dy / d, my - h * dx / d);
+            yield return new Coordinate(mx - h * dy / d, my + h * dx / d);
         }
 
         /// <summary>Each slot holds the value all the polysegs agree on, else 0.</summary>
