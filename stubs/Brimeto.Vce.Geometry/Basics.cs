@@ -46,17 +46,9 @@ namespace Brimeto.Vce.Geometry
         public Point3D Max { get; }
     }
 
+    /// <summary>A plane point; the callers only name it in a using alias.</summary>
     public struct PointF
     {
-        public PointF(float x, float y)
-        {
-            X = x;
-            Y = y;
-        }
-
-        public float X { get; set; }
-
-        public float Y { get; set; }
     }
 
     /// <summary>Points found by PolySeg.Intersect.</summary>

@@ -94,7 +94,7 @@ namespace Brimeto.Vce.Geometry.PolySeg.Node
 
         public Point3D RadiusPoint { get; }
 
-        public Side Direction { get; private set; }
+        internal Side Direction { get; private set; }
 
         public override Type Type => Type.ARC;
 

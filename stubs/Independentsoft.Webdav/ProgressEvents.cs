@@ -10,7 +10,7 @@ namespace Independentsoft.Webdav
 
     public class UploadProgressEventArgs : EventArgs
     {
-        public UploadProgressEventArgs(long bytesSent)
+        internal UploadProgressEventArgs(long bytesSent)
         {
             BytesSent = bytesSent;
         }
@@ -20,7 +20,7 @@ namespace Independentsoft.Webdav
 
     public class DownloadProgressEventArgs : EventArgs
     {
-        public DownloadProgressEventArgs(long progress)
+        internal DownloadProgressEventArgs(long progress)
         {
             Progress = progress;
         }

@@ -34,6 +34,6 @@ namespace Independentsoft.Webdav
 
         public static readonly PropertyName CreationDate = new PropertyName("creationdate", Namespace);
         public static readonly PropertyName GetLastModified = new PropertyName("getlastmodified", Namespace);
-        public static readonly PropertyName GetContentLength = new PropertyName("getcontentlength", Namespace);
+        internal static readonly PropertyName GetContentLength = new PropertyName("getcontentlength", Namespace);
     }
 }

@@ -30,7 +30,7 @@ namespace Independentsoft.Webdav
             Session = session;
         }
 
-        public WebdavSession Session { get; set; }
+        internal WebdavSession Session { get; set; }
 
         /// <summary>Base URL that relative paths are resolved against.</summary>
         public string Address { get; set; }

@@ -6,7 +6,7 @@ namespace Independentsoft.Webdav
 {
     public class Property
     {
-        public Property(PropertyName name, string value)
+        internal Property(PropertyName name, string value)
         {
             Name = name;
             Value = value;
@@ -20,7 +20,7 @@ namespace Independentsoft.Webdav
     /// <summary>
     /// Properties of one resource by name; a property the server did not return reads as null.
     /// </summary>
-    public class PropertyCollection : IEnumerable<Property>
+    public class PropertyCollection
     {
         private readonly Dictionary<PropertyName, Property> properties = new Dictionary<PropertyName, Property>();
 
@@ -29,21 +29,15 @@ namespace Independentsoft.Webdav
             get { return name != null && properties.TryGetValue(name, out var property) ? property : null; }
         }
 
-        public int Count => properties.Count;
-
         internal void Add(Property property)
         {
             properties[property.Name] = property;
         }
-
-        public IEnumerator<Property> GetEnumerator() => properties.Values.GetEnumerator();
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class ResourceInfo
     {
-        public ResourceInfo(string address)
+        internal ResourceInfo(string address)
         {
             Address = address;
         }
