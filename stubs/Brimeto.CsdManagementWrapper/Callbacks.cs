@@ -15,7 +15,8 @@ namespace Brimeto.CsdManagementWrapper
     }
 
     /// <summary>
-    /// Asked by the library for the contents of a geodata file; an empty container means "read it from disk".
+    /// Callback through which the native library can take geodata file contents from the app; the stand-in reads
+    /// geodata files from the geodata folder and does not call it.
     /// </summary>
     public class CppEmbeddedDataCallback
     {
