@@ -1,0 +1,88 @@
+// Stand-in for the Android platform API (Android.Graphics.Color): a 32-bit ARGB value.
+using System;
+using System.Globalization;
+
+namespace Android.Graphics
+{
+	public struct Color : IEquatable<Color>
+	{
+		readonly int color;
+
+		public Color (int argb) { color = argb; }
+		public Color (byte r, byte g, byte b) : this (r, g, b, (byte) 255) { }
+		public Color (byte r, byte g, byte b, byte a) { color = (a << 24) | (r << 16) | (g << 8) | b; }
+		public Color (int r, int g, int b) : this (r, g, b, 255) { }
+		public Color (int r, int g, int b, int a) { color = ((a & 255) << 24) | ((r & 255) << 16) | ((g & 255) << 8) | (b & 255); }
+
+		public byte A { get => (byte) (color >> 24); }
+		public byte R { get => (byte) (color >> 16); }
+		public byte G { get => (byte) (color >> 8); }
+		public byte B { get => (byte) color; }
+
+		public int ToArgb () => color;
+
+		public static Color Argb (int alpha, int red, int green, int blue) => new Color (red, green, blue, alpha);
+		public static Color Rgb (int red, int green, int blue) => new Color (red, green, blue);
+		public static int GetAlphaComponent (int color) => (color >> 24) & 255;
+		public static int GetRedComponent (int color) => (color >> 16) & 255;
+		public static int GetGreenComponent (int color) => (color >> 8) & 255;
+		public static int GetBlueComponent (int color) => color & 255;
+
+		public static Color ParseColor (string colorString)
+		{
+			if (string.IsNullOrEmpty (colorString))
+				throw new ArgumentException ("Unknown color");
+			if (colorString [0] == '#') {
+				var v = long.Parse (colorString.Substring (1), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+				if (colorString.Length == 7)
+					v |= 0xFF000000L;
+				else if (colorString.Length != 9)
+					throw new ArgumentException ("Unknown color");
+				return new Color ((int) v);
+			}
+			var p = typeof (Color).GetProperty (colorString, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.IgnoreCase);
+			if (p == null || p.PropertyType != typeof (Color))
+				throw new ArgumentException ("Unknown color");
+			return (Color) p.GetValue (null);
+		}
+
+		public bool Equals (Color other) => color == other.color;
+		public override bool Equals (object obj) => obj is Color c && c.color == color;
+		public override int GetHashCode () => color;
+		public static bool operator == (Color a, Color b) => a.color == b.color;
+		public static bool operator != (Color a, Color b) => a.color != b.color;
+		public static implicit operator int (Color c) => c.color;
+		public override string ToString () => string.Format (CultureInfo.InvariantCulture, "Color [A={0}, R={1}, G={2}, B={3}]", A, R, G, B);
+
+		public static Color Transparent => new Color (0x00FFFFFF);
+		public static Color Black => new Color (unchecked ((int) 0xFF000000));
+		public static Color White => new Color (unchecked ((int) 0xFFFFFFFF));
+		public static Color Red => new Color (unchecked ((int) 0xFFFF0000));
+		public static Color Green => new Color (unchecked ((int) 0xFF008000));
+		public static Color Lime => new Color (unchecked ((int) 0xFF00FF00));
+		public static Color Blue => new Color (unchecked ((int) 0xFF0000FF));
+		public static Color Yellow => new Color (unchecked ((int) 0xFFFFFF00));
+		public static Color Orange => new Color (unchecked ((int) 0xFFFFA500));
+		public static Color Gray => new Color (unchecked ((int) 0xFF808080));
+		public static Color DarkGray => new Color (unchecked ((int) 0xFFA9A9A9));
+		public static Color LightGray => new Color (unchecked ((int) 0xFFD3D3D3));
+		public static Color LightBlue => new Color (unchecked ((int) 0xFFADD8E6));
+		public static Color LightGreen => new Color (unchecked ((int) 0xFF90EE90));
+		public static Color DarkGreen => new Color (unchecked ((int) 0xFF006400));
+		public static Color DarkRed => new Color (unchecked ((int) 0xFF8B0000));
+		public static Color DarkBlue => new Color (unchecked ((int) 0xFF00008B));
+		public static Color Cyan => new Color (unchecked ((int) 0xFF00FFFF));
+		public static Color Magenta => new Color (unchecked ((int) 0xFFFF00FF));
+		public static Color Purple => new Color (unchecked ((int) 0xFF800080));
+		public static Color Brown => new Color (unchecked ((int) 0xFFA52A2A));
+		public static Color Pink => new Color (unchecked ((int) 0xFFFFC0CB));
+		public static Color Silver => new Color (unchecked ((int) 0xFFC0C0C0));
+		public static Color Gold => new Color (unchecked ((int) 0xFFFFD700));
+		public static Color DarkOrange => new Color (unchecked ((int) 0xFFFF8C00));
+		public static Color OrangeRed => new Color (unchecked ((int) 0xFFFF4500));
+		public static Color Navy => new Color (unchecked ((int) 0xFF000080));
+		public static Color DimGray => new Color (unchecked ((int) 0xFF696969));
+		public static Color WhiteSmoke => new Color (unchecked ((int) 0xFFF5F5F5));
+		public static Color Violet => new Color (unchecked ((int) 0xFFEE82EE));
+	}
+}
