@@ -191,7 +191,7 @@ namespace Com.Telvavo.Cameraview.Filter {
 
     // Metadata.xml XPath constructor reference: path="/api/package[@name='com.telvavo.cameraview.filter']/class[@name='BaseFilter']/constructor[@name='BaseFilter' and count(parameter)=0]"
     [Register (".ctor", "()V", "")]
-    public BaseFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+    public unsafe BaseFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
     {
       // The handle is already set when the Java side built this object and activated the managed
       // peer. Returning here avoids creating a second Java instance.

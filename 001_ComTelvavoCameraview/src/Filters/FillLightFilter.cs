@@ -52,7 +52,7 @@ namespace Com.Telvavo.Cameraview.Filters {
 
 		// Metadata.xml XPath constructor reference: path="/package[@name='com.telvavo.cameraview.filters']/class[@name='FillLightFilter']/constructor[@name='FillLightFilter' and count(parameter)=0]"
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
-		public FillLightFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe FillLightFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 		// A handle is already present when this peer is being activated for an existing Java
 		// object. Creating another Java instance at that point would leave two.

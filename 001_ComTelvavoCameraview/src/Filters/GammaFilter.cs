@@ -49,7 +49,7 @@ namespace Com.Telvavo.Cameraview.Filters {
 
 		// Metadata.xml XPath constructor reference: path="/package[@name='com.telvavo.cameraview.filters']/class[@name='GammaFilter']/constructor[@name='GammaFilter' and count(parameter)=0]"
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
-		public GammaFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe GammaFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 		// When a handle already exists, this object is a peer being activated for a Java instance,
 		// and no new Java object may be made.

@@ -49,7 +49,7 @@ namespace Com.Telvavo.Cameraview.Filters {
 
 		// Metadata.xml XPath constructor reference: path="/package[@name='com.telvavo.cameraview.filters']/class[@name='GrainFilter']/constructor[@name='GrainFilter' and count(parameter)=0]"
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
-		public GrainFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe GrainFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 		// An existing handle means the peer is being activated for a Java object, so a second Java
 		// instance must not be created.

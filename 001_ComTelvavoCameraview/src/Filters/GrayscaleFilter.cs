@@ -48,7 +48,7 @@ namespace Com.Telvavo.Cameraview.Filters {
 
 		// Metadata.xml XPath constructor reference: path="/package[@name='com.telvavo.cameraview.filters']/class[@name='GrayscaleFilter']/constructor[@name='GrayscaleFilter' and count(parameter)=0]"
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
-		public GrayscaleFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe GrayscaleFilter () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 		// A handle already set means the peer is being activated for an existing Java object, so
 		// no new one is created.

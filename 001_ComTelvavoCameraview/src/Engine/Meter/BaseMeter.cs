@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Android.Runtime;
+using Java.Interop;
 
 namespace Com.Telvavo.Cameraview.Engine.Meter {
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Android.Runtime;
+using Java.Interop;
 
 
 namespace Com.Telvavo.Cameraview.Engine.Meter {

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using Android.Runtime;
+using Java.Interop;
 
 
 namespace Com.Telvavo.Cameraview.Engine.Meter {

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Android.Runtime;
+using Java.Interop;
 
 namespace Com.Telvavo.Cameraview.Engine.Metering {
 	// The base object that binds to Java's Object type

@@ -442,7 +442,7 @@ namespace Com.Telvavo.Cameraview.Engine.Orchestrator {
 namespace Com.Telvavo.Cameraview.Engine.Options {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.telvavo.cameraview.engine.options']/class[@name='Camera1Options']"
 	[global::Android.Runtime.Register ("com/telvavo/cameraview/engine/options/Camera1Options", DoNotGenerateAcw=true)]
-	public class Camera1Options : global::Com.Telvavo.Cameraview.Engine.Options.CameraOptions {
+	public class Camera1Options : global::Com.Telvavo.Cameraview.CameraOptions {
 
 		internal static IntPtr class_ref {
 			get {
@@ -507,7 +507,7 @@ namespace Com.Telvavo.Cameraview.Engine.Options {
 namespace Com.Telvavo.Cameraview.Engine.Options {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.telvavo.cameraview.engine.options']/class[@name='Camera2Options']"
 	[global::Android.Runtime.Register ("com/telvavo/cameraview/engine/options/Camera2Options", DoNotGenerateAcw=true)]
-	public class Camera2Options : global::Com.Telvavo.Cameraview.Engine.Options.CameraOptions {
+	public class Camera2Options : global::Com.Telvavo.Cameraview.CameraOptions {
 
 		internal static IntPtr class_ref {
 			get {

@@ -43,7 +43,7 @@ namespace Android.Runtime
 		public string JniField { get; set; }
 	}
 
-	public interface IJavaObject : IDisposable
+	public interface IJavaObject : IDisposable, global::Java.Interop.IJavaPeerable
 	{
 		IntPtr Handle { get; }
 	}
