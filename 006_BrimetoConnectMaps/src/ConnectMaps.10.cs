@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using RestSharp;
-using Brimeto.Connect.Maps.Helper;
 using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
@@ -12,11 +11,11 @@ namespace Brimeto.Connect.Maps
     public partial class ConnectMaps : IConnectMaps
     {
 
-        public async Task<SpatialWorkSpaceItem> UpdateSpatialWorkSpaceItem(string projectId, string item, DateTimeOffset createdUtc)
+        public async Task<SpatialWorkSpaceItem> UpdateWorkspace(string projectId, string item, DateTimeOffset createdUtc)
         {
             // Both ids are joined into the path as given, unescaped, so a slash or query character
             // in either changes the address requested.
-            RestRequest result = await CreateRequest("projects/" + projectId + "/spatialworkspaces/" + item);
+            RestRequest result = await GetRequestAsync("projects/" + projectId + "/spatialworkspaces/" + item);
             SpatialWorkSpaceItem workSpaceItem = new SpatialWorkSpaceItem()
             {
                 UpdatedUtc = createdUtc.UtcDateTime
@@ -26,8 +25,8 @@ namespace Brimeto.Connect.Maps
             {
                 // Only the exceptions thrown here or while reading the response are logged and
                 // turned into null; a failure inside CreateRequest propagates to the caller.
-                IRestResponse<SpatialWorkSpaceItem> response = restClient.Patch<SpatialWorkSpaceItem>(result);
-                return HandleResponse<SpatialWorkSpaceItem>(response);
+                IRestResponse<SpatialWorkSpaceItem> response = _restClient.Patch<SpatialWorkSpaceItem>(result);
+                return CheckResponse<SpatialWorkSpaceItem>(response);
             }
             catch (Exception ex)
             {
@@ -62,7 +61,7 @@ namespace Brimeto.Connect.Maps
             }
             catch (Exception ex)
             {
-                diagnostics.LaunchpadDiagnostics(ex, ClassName);
+                diagnostics.LaunchpadDiagnostics(ex, Client);
                 flag = false;
             }
             return flag;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using Brimeto.Connect.Maps.Interface;
 using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
@@ -15,18 +14,6 @@ namespace Brimeto.Connect.Maps
 {
 	public partial class ConnectMaps: IConnectMaps
 	{
-		/// <summary>
-		/// Updates the work space.
-		/// </summary>
-		/// <returns>The work space.</returns>
-		/// <param name="projectId">Project identifier.</param>
-		/// <param name="workspaceId">Workspace identifier.</param>
-		/// <param name="updated">Updated.</param>
-		public async Task<SpatialWorkSpaceItem> UpdateWorkspace(string projectId, string workspaceId, DateTimeOffset updated)
-		{
-			return null;
-		}
-
 		#region Project
 
 
@@ -47,38 +34,6 @@ namespace Brimeto.Connect.Maps
 		#region Spatial Workspaces, Templates
 
 
-
-		/// <summary>
-		/// Gets the work spaces.
-		/// </summary>
-		/// <returns>The work spaces.</returns>
-		/// <param name="projectId">Project identifier.</param>
-		public async Task<SpatialWorkSpacesModel> GetWorkSpaces (string projectId)
-		{
-			return null;
-		}
-
-		/// <summary>
-		/// Gets the workspace.
-		/// </summary>
-		/// <returns>The workspace.</returns>
-		/// <param name="projectId">Project identifier.</param>
-		/// <param name="workspaceId">Workspace identifier.</param>
-		public async Task<SpatialWorkSpaceItem> GetWorkspace (string projectId, string workspaceId)
-		{
-			return null;
-		}
-
-		/// <summary>
-		/// Gets the templates.
-		/// </summary>
-		/// <returns>The templates.</returns>
-		/// <param name="projectId">Project identifier.</param>
-		/// <param name="workspaceId">Workspace identifier.</param>
-		public async Task<TemplatesModel> GetTemplates (string projectId, string workspaceId)
-		{
-			return null;
-		}
 
 
 
@@ -128,8 +83,8 @@ namespace Brimeto.Connect.Maps
 			}
 			// The raw reply body goes to diagnostics while the user only sees the short error
 			// text.
-			m.LaunchpadDiagnostics (error, callback.Content);
-			n.SendSolvarixNotification(error, ToastType.Error);
+			diagnostics.LaunchpadDiagnostics (error, callback.Content);
+			notifications.SendSolvarixNotification(error, ToastType.SolvarixRed);
 			// On failure the caller always gets default(T): null for reference types, so callers
 			// must null-check rather than expect an exception.
 			return default(T);

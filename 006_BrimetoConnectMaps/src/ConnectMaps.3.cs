@@ -11,18 +11,11 @@ using Newtonsoft.Json;
 
 using RestSharp;
 
-using BrimetoCloud.Authentication.Interfaces;
 
 using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 
-using FenraLor.Features.API.Layers;
-using FenraLor.Features.API.Layers.Templates;
-using FenraLor.Features.API.Workspaces;
-using FenraLor.Features.API.Workspaces.TreeLayers;
-using FenraLor.Features.API.Workspaces.TreeLayers.Templates;
-using FenraLor.Features.API.Workspaces.TreeLayers.Templates.Fields;
 
 using Brimeto.Solvarix.IDiagnostics;
 
@@ -48,9 +41,9 @@ namespace Brimeto.Connect.Maps
                         msg = $"Retrieving data from Connect Maps failed: {actualResponse.StatusDescription}";
                     }
 
-                    m.LaunchpadDiagnostics(msg, actualResponse.Content);
+                    diagnostics.LaunchpadDiagnostics(msg, actualResponse.Content);
 
-                    n.SendSolvarixNotification(msg, ToastType.Error);
+                    notifications.SendSolvarixNotification(msg, ToastType.SolvarixRed);
 
                     return default;
                 }
@@ -59,109 +52,6 @@ namespace Brimeto.Connect.Maps
             }
 
             return currentResponse;
-        }
-
-        public async Task<byte[]> GetImageData(string projectId, string workspaceId)
-        {
-            try {
-                    
-                // Rewrites workspaceId to "{projectId}_{index}" unless it already ends in "_0" and
-                // is exactly 12 characters longer than projectId. An id not found among the
-                // working sets gets index -1 and becomes "{projectId}_-1".
-                if (!(workspaceId.EndsWith("_0") && workspaceId.Length == (projectId.Length + 12)))
-                {
-                    int wsId = Array.IndexOf(Connect.WorkspaceContext.WorkingSets.Select(x => x.WorkingSetId).ToArray(), workspaceId);
-
-                    workspaceId = string.Format("{0}_" + wsId.ToString(), projectId);
-                }
-
-                var url = $"{Environment.GetEnvironmentVariable(LaunchPad.Common.Constants.Constants.ConstantsEnvironment.EWBASE_URL)}/maps/api/tiles/1.0/workspace/{projectId}/{workspaceId}/{Enum.GetName(typeof(StaticImageSize), StaticImageSize.Large)}";
-
-                var request = (HttpWebRequest)WebRequest.Create(url);
-                // HEAD fetches only the headers, so the file name can be read from
-                // content-disposition before the body is downloaded.
-                request.Method = "HEAD";
-
-                var response = await request.GetResponseAsync();
-                // If content-disposition is missing, GetValues throws and the exception propagates
-                // to the caller.
-                string value = response.Headers.GetValues("content-disposition").FirstOrDefault();
-
-                int positionExt = value.LastIndexOf(".jpg");
-                int position = value.LastIndexOf(" ");
-                // Takes the text after the last space up to ".jpg", so the extension is dropped.
-                // For the header value "attachment; filename=ab.jpg", position is 10 and
-                // positionExt is 23, giving Substring(11, 12), which is "filename=ab". If ".jpg"
-                // is absent, positionExt is -1 and the length runs past the end, so Substring
-                // throws.
-                string fileName = Path.GetFileName(value.Substring(position + 1, (value.Length - position) - (value.Length - positionExt)));
-
-                string localFilePath = Path.Combine(WorkspacesPage.FeaturesFilepath, fileName);
-                await DownloadImage(url, localFilePath);
-
-                var regionList = await o.GetRegionListAsync();
-                // When no region matches projectId, region is null and reading region.Control
-                // throws.
-                var region = regionList.FirstOrDefault(q => q.LocationId.Equals(projectId));
-
-                var restClient = o.GetAuthClient<GetKmlHttpHandler>(region.Control);
-
-                var request1 = new RestRequest($"/maps/api/tiles/1.0/workspace/{projectId}/{workspaceId}/kml", Method.GET);
-
-                // The KML path is built from the shared URL path and folder names with backslash
-                // separators, not from FeaturesFilepath. The KML file therefore takes the
-                // extensionless image name plus ".kml".
-                var localFilepathKml = LaunchPad.Common.Constants.Constants.ConstantsFileDialog.SHARED_URLPATH + @"\" + WorkspacesPage.UserFolderName + @"\" + WorkspacesPage.FeaturesFolderName + @"\" + $"{fileName}.kml";
-
-                object statefromKml = await DownloadFileAsync(restClient, request1 , localFilepathKml, cancellationToken: default).ConfigureAwait(false);
-
-                // The client is disposed only on the success path, so an exception from the KML
-                // download leaves it undisposed.
-                restClient.Dispose();
-
-                // Returns the bytes of the saved image, not the KML, re-read from disk.
-                return await System.IO.File.ReadAllBytesAsync(localFilePath);
-            }
-            catch (Exception)
-            {
-                throw;
-            }
-            
-        }
-
-        public async Task<bool> GetWorkspaceImage(string projectId, string workspaceId, string destinationFileName)
-        {
-            bool flag;
-            try
-            {
-               string url = $"{Environment.GetEnvironmentVariable(LaunchPad.Common.Constants.Constants.ConstantsEnvironment.EWBASE_URL)}/maps/api/tiles/1.0/workspace/{projectId}/{workspaceId}/{Enum.GetName(typeof(StaticImageSize), StaticImageSize.Large)}";
-
-                var request = (HttpWebRequest)WebRequest.Create(url);
-                request.Method = "HEAD";
-
-                var response = await request.GetResponseAsync();
-                string value = response.Headers.GetValues("content-disposition").FirstOrDefault();
-
-                // Unlike GetImageData, the file name here keeps everything after the last space,
-                // including the extension.
-                int position = value.LastIndexOf(" ");
-                string fileName = Path.GetFileName(value.Substring(position + 1));
-
-                // The incoming destinationFileName is overwritten, so the value the caller passed
-                // is never used for the target path.
-                destinationFileName = Path.Combine(WorkspacesPage.FeaturesFilepath, fileName);
-                await DownloadImage(url, destinationFileName);
-                
-
-                flag = true;
-            }
-            catch (Exception)
-            {
-               // Any failure, whether from the header request or the download, is reported as
-               // false rather than thrown.
-               flag = false;
-            }
-            return flag;
         }
 
         public async Task<bool> DownloadImage(string url, string destinationFileName)
@@ -227,6 +117,23 @@ namespace Brimeto.Connect.Maps
             return false;
         }
 
+        /// <summary>
+        /// The boundary parameter of a multipart content type, without quotes; null when the
+        /// content type has none.
+        /// </summary>
+        private static string GetBoundary(string contentType)
+        {
+            if (string.IsNullOrEmpty(contentType) || !contentType.StartsWith("multipart/", StringComparison.OrdinalIgnoreCase))
+            {
+                return null;
+            }
+
+            string boundary = contentType.Split(';')
+                .Select(part => part.Trim())
+                .FirstOrDefault(part => part.StartsWith("boundary=", StringComparison.OrdinalIgnoreCase));
+            return boundary?.Substring("boundary=".Length).Trim('"');
+        }
+
         public async Task<bool> UploadImage(string imageFileName, string url)
         {
             bool returnValue = default;
@@ -262,8 +169,8 @@ namespace Brimeto.Connect.Maps
 
                         }
 
-                        m.LaunchpadDiagnostics(msg, responseContent);
-                        n.SendSolvarixNotification(msg, ToastType.Error);
+                        diagnostics.LaunchpadDiagnostics(msg, responseContent);
+                        notifications.SendSolvarixNotification(msg, ToastType.SolvarixRed);
 
                         return returnValue;
                     }

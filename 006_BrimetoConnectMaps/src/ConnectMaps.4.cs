@@ -15,9 +15,9 @@ namespace Brimeto.Connect.Maps
 
         #region MapsImages
 
-        public async Task<MapsImageModel> GetMapsImageAsync(string projectUuid, Guid imageUuid)
+        public async Task<MapsImageModel> CreateImageRef(string projectUuid, Guid imageUuid)
         {
-            var request = await a($"projects/" + projectUuid + "/images");
+            var request = await GetRequestAsync($"projects/" + projectUuid + "/images");
 
             ImageUuid body = new ImageUuid
             {
@@ -25,14 +25,14 @@ namespace Brimeto.Connect.Maps
             };
             request.AddJsonBody(body);
 
-            IRestResponse<MapsImageModel> response = a_.Post<MapsImageModel>(request);
-            MapsImageModel uploadModel = f<MapsImageModel>(response);
+            IRestResponse<MapsImageModel> response = _restClient.Post<MapsImageModel>(request);
+            MapsImageModel uploadModel = CheckResponse<MapsImageModel>(response);
             if (uploadModel == null || string.IsNullOrEmpty(uploadModel.UploadUrl))
             {
                 return null;
             }
 
-            var downloadUrl = new ImageUrlConverter(new Uri(t), projectUuid).ToDexImageLinkFromUuid(imageUuid);
+            var downloadUrl = new ImageUrlConverter(new Uri(BrimetoConnectMapsServiceUri), projectUuid).ToDexImageLinkFromUuid(imageUuid);
             var result = new MapsImageModel
             {
                 DownloadUrl = downloadUrl,
@@ -54,34 +54,34 @@ namespace Brimeto.Connect.Maps
             T result;
             try
             {
-                IRestResponse response = a_.Get(request);
+                IRestResponse response = _restClient.Get(request);
                 T data = JsonConvert.DeserializeObject<T>(response.Content);
-                if (s)
+                if (TestMode)
                 {
-                    d(data, response);
+                    WriteResponseToFile(response.Content, typeof(T).Name);
                 }
 
                 await Task.Delay(0);
-                result = g<T>(response, data);
+                result = ReturnResponse<T>(response, data);
             }
             catch (Exception ex)
             {
-                if (s)
+                if (TestMode)
                 {
-                    IRestResponse retryResponse = a_.Get(request);
-                    e(retryResponse.Content, typeof(T).Name);
+                    IRestResponse retryResponse = _restClient.Get(request);
+                    WriteResponseToFile(retryResponse.Content, typeof(T).Name);
                     try
                     {
                         object.Equals(JsonConvert.DeserializeObject<T>(retryResponse.Content), default(T));
                     }
                     catch (Exception parseException)
                     {
-                        m.CommonDiagnostics(parseException, "", default(DiagnosticsLevel));
+                        diagnostics.CommonDiagnostics(parseException, "", default(DiagnosticsLevel));
                     }
                 }
 
-                m.CommonDiagnostics(ex, "", default(DiagnosticsLevel));
-                result = f<T>(new RestResponse<T>());
+                diagnostics.CommonDiagnostics(ex, "", default(DiagnosticsLevel));
+                result = CheckResponse<T>(new RestResponse<T>());
             }
 
             return result;
@@ -95,12 +95,12 @@ namespace Brimeto.Connect.Maps
         {
             try
             {
-                var request = await a(resource);
-                await Task.Run(() => File.WriteAllBytes(filePath, a_.DownloadData(request)));
+                var request = await GetRequestAsync(resource);
+                await Task.Run(() => File.WriteAllBytes(filePath, _restClient.DownloadData(request)));
             }
             catch (Exception ex)
             {
-                m.LaunchpadDiagnostics(ex, l);
+                diagnostics.LaunchpadDiagnostics(ex, Client);
             }
 
             return File.Exists(filePath);

@@ -2,12 +2,8 @@ using Newtonsoft.Json;
 using RestSharp;
 using System;
 using System.Threading.Tasks;
-using Brimeto.Connect.Maps.Extensions;
-using Brimeto.Connect.Maps.Helpers;
 using Brimeto.Connect.Maps.Model;
-using Brimeto.Connect.Maps.Model.Enums;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.DependencyInjection.Attributes;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using BrimetoCloud.Authentication;
@@ -24,10 +20,10 @@ namespace Brimeto.Connect.Maps
         /// Gets the current user async.
         /// </summary>
         /// <returns>The current user async.</returns>
-        public async Task<CurrentUser> GetCurrentUserAsync()
+        public async Task<CurrentUser> GetCurrentUser()
         {
-            var request = await Request("auth/currentuser");
-            return await RequestData<CurrentUser>(request);
+            var request = await GetRequestAsync("auth/currentuser");
+            return await ExecuteGetAsync<CurrentUser>(request);
         }
 
         /// <summary>
@@ -36,10 +32,10 @@ namespace Brimeto.Connect.Maps
         /// <param name="projectId">The project id.</param>
         /// <param name="spatialWorkspaceId">The spatial workspace id.</param>
         /// <returns>The image async.</returns>
-        public async Task<byte[]> GetImageAsync(string projectId, string spatialWorkspaceId)
+        public async Task<byte[]> GetImageData(string projectId, string spatialWorkspaceId)
         {
             var url = $"projects/{projectId}/spatialworkspaces/{spatialWorkspaceId}/image";
-            var request = await Request(url);
+            var request = await GetRequestAsync(url);
             // Stays null unless the download completes, which is how a failed download reaches the
             // caller.
             byte[] data = null;
@@ -47,11 +43,11 @@ namespace Brimeto.Connect.Maps
             {
                 // Any exception here is logged and swallowed, so callers get null rather than an
                 // exception and must check for it.
-                data = _client.DownloadData(request);
+                data = _restClient.DownloadData(request);
             }
             catch (Exception e)
             {
-                _diagnostics.LaunchpadDiagnostics(e, "error loading project");
+                diagnostics.LaunchpadDiagnostics(e, "error loading project");
             }
             return data;
         }
@@ -62,12 +58,12 @@ namespace Brimeto.Connect.Maps
         /// <param name="projectId">The project id.</param>
         /// <param name="workspaceId">The workspace id.</param>
         /// <returns>The layers async.</returns>
-        public async Task<LayersModel> GetLayersAsync(string projectId, string workspaceId)
+        public async Task<LayersModel> GetLayers(string projectId, string workspaceId)
         {
             // The workspace filter is sent as the query.workspaceId parameter, so the layers
             // returned are scoped to that workspace within the project.
-            var request = await Request($"projects/{projectId}/layers?query.workspaceId={workspaceId}");
-            var result = await RequestData<LayersModel>(request);
+            var request = await GetRequestAsync($"projects/{projectId}/layers?query.workspaceId={workspaceId}");
+            var result = await ExecuteGetAsync<LayersModel>(request);
             return result;
         }
 
@@ -75,19 +71,19 @@ namespace Brimeto.Connect.Maps
         /// Gets the projects async.
         /// </summary>
         /// <returns>The projects async.</returns>
-        public async Task<ProjectsModel> GetProjectsAsync()
+        public async Task<ProjectsModel> GetProjects()
         {
-            var request = await Request($"projects");
+            var request = await GetRequestAsync($"projects");
             try
             {
                 // Only exceptions thrown by this call or by Response are caught; a failure while
                 // building the request above still propagates to the caller.
-                var result = _client.Get<ProjectsModel>(request);
-                return Response(result);
+                var result = _restClient.Get<ProjectsModel>(request);
+                return CheckResponse(result);
             }
             catch (Exception e)
             {
-                _diagnostics.CommonDiagnostics(e, "");
+                diagnostics.CommonDiagnostics(e, "");
                 // Null signals failure after logging, so callers must treat a null projects model
                 // as an error rather than as an empty list.
                 return null;

@@ -22,14 +22,14 @@ namespace Brimeto.Connect.Maps
     /// </summary>
     public partial class ConnectMaps : IConnectMaps
     {
-        public async Task<List<RegionModel>> GetRegionsAsync()
+        public async Task<List<RegionModel>> GetRegions()
         {
             // The token is fetched outside the try block, so a failure while getting it reaches
             // the caller instead of being logged.
             RestRequest request = await this.GetRequestAsync("regions");
             try
             {
-                IRestResponse<List<RegionModel>> restResponse = this.restClient.Get<List<RegionModel>>(request);
+                IRestResponse<List<RegionModel>> restResponse = this._restClient.Get<List<RegionModel>>(request);
                 // On any status other than OK the field keeps its earlier value, so callers get
                 // the last list that loaded, or null if none has loaded yet.
                 if (restResponse.StatusCode == HttpStatusCode.OK)
@@ -59,23 +59,23 @@ namespace Brimeto.Connect.Maps
         private async Task<RestRequest> GetRequestAsync(string path)
         {
             // A token is requested for every call, so each request carries the current one.
-            string accessToken = await this.authentication.GetAccessToken();
+            string accessToken = await this.authenticationHandler.GetAccessToken();
             RestRequest restRequest = new RestRequest(path, DataFormat.Json);
             restRequest.AddHeader("X-SessionMode", "Bearer");
             restRequest.AddHeader("Authorization", "Bearer " + accessToken);
             return restRequest;
         }
 
-        public async Task<StylesModel> GetStylesAsync(string projectId)
+        public async Task<StylesModel> GetStyles(string projectId)
         {
             RestRequest request = await this.GetRequestAsync($"projects/{ projectId }/styles");
-            return await this.ExecuteRequestAsync<StylesModel>(request);
+            return await this.ExecuteGetAsync<StylesModel>(request);
         }
 
-        public async Task<TemplateItem> GetTemplateAsync(string projectId, string templateId)
+        public async Task<TemplateItem> GetTemplate(string projectId, string templateId)
         {
             RestRequest request = await this.GetRequestAsync($"projects/{ projectId }/templates/{ templateId }");
-            return await this.ExecuteRequestAsync<TemplateItem>(request);
+            return await this.ExecuteGetAsync<TemplateItem>(request);
         }
 
         public async Task<TemplatePublicationsModel> GetTemplatePublicationsAsync(string projectId,
@@ -83,7 +83,7 @@ namespace Brimeto.Connect.Maps
         {
             RestRequest request
                 = await this.GetRequestAsync($"projects/{ projectId }/templates/{ templateId }/publications");
-            return await this.ExecuteRequestAsync<TemplatePublicationsModel>(request);
+            return await this.ExecuteGetAsync<TemplatePublicationsModel>(request);
         }
     }
 }

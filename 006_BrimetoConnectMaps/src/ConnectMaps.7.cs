@@ -7,7 +7,6 @@ using RestSharp.Authenticators;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Connect.Maps.Model;
-using FenraLor.Features.ApiClient.ConnectHelper;
 
 // ReSharper disable once CheckNamespace
 namespace Brimeto.Connect.Maps
@@ -19,14 +18,14 @@ namespace Brimeto.Connect.Maps
         {
             // Project and workspace ids go into the path and query unescaped, so callers must pass
             // ids that are already valid in a URL.
-            var oRestRequest = await GetRestRequest($"projects/{sProjectId}/templatepublications?workspaceId={sWorkspaceId}");
-            return await GetResult<TemplatePublicationsModel>(oRestRequest);
+            var oRestRequest = await GetRequestAsync($"projects/{sProjectId}/templatepublications?workspaceId={sWorkspaceId}");
+            return await ExecuteGetAsync<TemplatePublicationsModel>(oRestRequest);
         }
 
         public async Task<TemplatesModel> GetTemplates(string sProjectId, string sWorkspaceId)
         {
-            var oRestRequest = await GetRestRequest($"projects/{sProjectId}/templates?workspaceId={sWorkspaceId}");
-            return await GetResult<TemplatesModel>(oRestRequest);
+            var oRestRequest = await GetRequestAsync($"projects/{sProjectId}/templates?workspaceId={sWorkspaceId}");
+            return await ExecuteGetAsync<TemplatesModel>(oRestRequest);
         }
         
         /// <summary>
@@ -35,16 +34,16 @@ namespace Brimeto.Connect.Maps
         /// </summary>
         public async Task<UserSettings> GetUserSettings()
         {
-            var oRestRequest = await GetRestRequest("settings");
-            return await GetResult<UserSettings>(oRestRequest);
+            var oRestRequest = await GetRequestAsync("settings");
+            return await ExecuteGetAsync<UserSettings>(oRestRequest);
         }
 
         public async Task<UserSettings> GetUserSettingItem(string sType, string sName)
         {
             // Type and name are inserted into the query as given, so a null value sends an empty
             // parameter, and a value containing "&" or "=" changes the query.
-            var oRestRequest = await GetRestRequest($"settings?type={sType}&name={sName}");
-            var oUserSettings = await GetResult<UserSettings>(oRestRequest);
+            var oRestRequest = await GetRequestAsync($"settings?type={sType}&name={sName}");
+            var oUserSettings = await ExecuteGetAsync<UserSettings>(oRestRequest);
             
             return oUserSettings;
         }

@@ -9,9 +9,9 @@ namespace Brimeto.Connect.Maps
 {
     public partial class ConnectMaps : IConnectMaps
     {
-        public async Task<UserSettingsItem> GetUserSettings()
+        public async Task<UserSettingsItem> GetUserSettingsUser()
         {
-            var userSettings = await GetFilteredSettings("user", "me");
+            var userSettings = await GetUserSettingItem("user", "me");
             // The request for "me" can still return several entries, so only the one flagged as
             // the current user (IsCurrentUser == 1) is taken. Null if none matches or no settings
             // came back.
@@ -20,9 +20,9 @@ namespace Brimeto.Connect.Maps
             return currentUserSettings;
         }
 
-        public async Task<UserSettingsItem> GetMapWorkspaceSettings(string mapWorkspaceId)
+        public async Task<UserSettingsItem> GetUserSettingsWorkspace(string mapWorkspaceId)
         {
-            var mwSettings = await GetFilteredSettings("mapworkspace", mapWorkspaceId);
+            var mwSettings = await GetUserSettingItem("mapworkspace", mapWorkspaceId);
             // Only the entry marked IsDefault == 1 counts as the workspace default. Returns null
             // when no entry is flagged or the settings fetch yields null.
             var currentUserSettings = mwSettings?.Items.FirstOrDefault(x => x.Value?.IsDefault == 1);
@@ -30,19 +30,19 @@ namespace Brimeto.Connect.Maps
             return currentUserSettings;
         }
 
-        public async Task<SpatialWorkSpacesModel> GetSpatialWorkSpaces(string projectId)
+        public async Task<SpatialWorkSpacesModel> GetWorkSpaces(string projectId)
         {
-            var request = await GetBasicRestRequestAsync($"projects/{projectId}/spatialworkspaces");
-            var result = await this.GetRestSharpResult<SpatialWorkSpacesModel>(request);
+            var request = await GetRequestAsync($"projects/{projectId}/spatialworkspaces");
+            var result = await this.ExecuteGetAsync<SpatialWorkSpacesModel>(request);
 
             return result;
         }
 
-        public async Task<SpatialWorkSpaceItem> GetSpatialWorkspace(string projectId, string spatialWorkSpaceId)
+        public async Task<SpatialWorkSpaceItem> GetWorkspace(string projectId, string spatialWorkSpaceId)
         {
             // Both ids go into the path as given, with no escaping or null check.
-            var request = await GetBasicRestRequestAsync($"projects/{projectId}/spatialworkspaces/{spatialWorkSpaceId}");
-            var result = await this.GetRestSharpResult<SpatialWorkSpaceItem>(request);
+            var request = await GetRequestAsync($"projects/{projectId}/spatialworkspaces/{spatialWorkSpaceId}");
+            var result = await this.ExecuteGetAsync<SpatialWorkSpaceItem>(request);
 
             return result;
         }

@@ -8,17 +8,17 @@ namespace Brimeto.Connect.Maps
 {
     public partial class ConnectMaps : IConnectMaps
     {
-        public async Task<bool> SaveSpatialWorkSpaceImage(string projectId, string spatialWorkSpaceId, string filePath)
+        public async Task<bool> GetWorkspaceImage(string projectId, string spatialWorkSpaceId, string filePath)
         {
 
             try
             {
-                RestRequest request = await CreateRequest($"projects/{projectId}/spatialworkspaces/{spatialWorkSpaceId}/image");
+                RestRequest request = await GetRequestAsync($"projects/{projectId}/spatialworkspaces/{spatialWorkSpaceId}/image");
                 // DownloadData is synchronous, so it runs on a worker thread to keep the caller
                 // from blocking.
                 await Task.Run(() =>
                 {
-                    var fileBytes = client.DownloadData(request);
+                    var fileBytes = _restClient.DownloadData(request);
                     //Make sure the folder where the file will be store exists
                     System.IO.FileInfo fileInfo = new System.IO.FileInfo(filePath);
                     // Directory is null only for a root path; Create does nothing if the folder
@@ -29,7 +29,7 @@ namespace Brimeto.Connect.Maps
             }
             catch (System.Exception ex)
             {
-                diagnostics.LaunchpadDiagnostics(ex, diagnosticsCategory);
+                diagnostics.LaunchpadDiagnostics(ex, Client);
             }
             // Success is judged by the file being on disk, so a failed download still returns true
             // if a file already exists at filePath from an earlier save.
@@ -38,8 +38,8 @@ namespace Brimeto.Connect.Maps
 
         public async Task<SpatialWorkSpaceItem?> GetWorkspaceDetails(string projectId, string spatialWorkSpaceId)
         {
-            RestRequest request = await CreateRequest($"projects/{projectId}/spatialworkspaces/{spatialWorkSpaceId}");
-            return await GetSingle<SpatialWorkSpaceItem>(request);
+            RestRequest request = await GetRequestAsync($"projects/{projectId}/spatialworkspaces/{spatialWorkSpaceId}");
+            return await ExecuteGetAsync<SpatialWorkSpaceItem>(request);
         }
 
         public async Task<IConnectMaps?> GetRegionConnectMaps(string location)
@@ -58,16 +58,16 @@ namespace Brimeto.Connect.Maps
             }
 
             // The returned client shares this authentication but targets the region's endpoint.
-            return new ConnectMaps(authentication)
+            return new ConnectMaps(authenticationHandler)
             {
-                mapsApiUri = region.MapsApiUri,
+                BrimetoConnectMapsServiceUri = region.MapsApiUri,
                 locationId = region.LocationId
             };
         }
 
         public async Task<bool> ResetSession()
         {
-            session = null;
+            restClient = null;
             await Task.Delay(1000);
             return true;
         }

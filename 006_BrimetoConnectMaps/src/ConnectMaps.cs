@@ -3,8 +3,6 @@ using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using RestSharp;
-using Brimeto.Connect.Maps.Exceptions;
-using Brimeto.Connect.Maps.Helpers;
 using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
@@ -16,7 +14,7 @@ namespace Brimeto.Connect.Maps
     /// Client for the mapping service that resolves its dependencies from DependencyManager and
     /// shares one RestClient for all requests.
     /// </summary>
-    public class ConnectMaps : IConnectMaps
+    public partial class ConnectMaps : IConnectMaps
     {
         private const string Client = "[ConnectMaps]";
 
@@ -68,6 +66,14 @@ namespace Brimeto.Connect.Maps
         }
 
         /// <summary>
+        /// A client that signs in through the given handler; used for the client of another region.
+        /// </summary>
+        public ConnectMaps(IAuthenticationHandler authentication) : this()
+        {
+            authenticationHandler = authentication;
+        }
+
+        /// <summary>
         /// Empty until a value is assigned, never null.
         /// </summary>
         private string locationId = string.Empty;
@@ -88,26 +94,5 @@ namespace Brimeto.Connect.Maps
             return new RestRequest();
         }
 
-        public async Task<List<RegionModel>> GetRegions()
-        {
-            return regions;
-        }
-
-        public async Task<CurrentUser> GetCurrentUser()
-        {
-            RestRequest request = new RestRequest("Rest/CurrentUser");
-            // With the client's throw flags, an error status or a body that does not match
-            // CurrentUser throws here instead of returning null.
-            var response = _restClient.Get
-            <CurrentUser>(request);
-            return response;
-        }
-
-        public async Task<UserSettings> GetUserSettings()
-        {
-            RestRequest request = new RestRequest("Rest/UserSettings");
-            var response = _restClient.Get<UserSettings>(request);
-            return response;
-        }
     }
 }

@@ -26,7 +26,7 @@ namespace Brimeto.Connect.Maps
         // Holds the current feature service client instance. 
         // Used to interact with 
         // the Brimeto Connect Features API.
-        private Client client;
+        private FenraLor.Features.SDK.Client client;
 
         // Holds the authentication handler instance. 
         // Used to retrieve valid access tokens 
@@ -80,11 +80,11 @@ namespace Brimeto.Connect.Maps
             // A null or empty URL falls back to the shared default provider.
             if (!String.IsNullOrEmpty(featureServiceUrl))
             {
-                client = new Client(tokenProvider, new DefaultBaseUriProvider(new Uri(featureServiceUrl)));
+                client = new FenraLor.Features.SDK.Client(tokenProvider, new DefaultBaseUriProvider(new Uri(featureServiceUrl)));
             }
             else
             {
-                client = new Client(tokenProvider, defaultBaseUriProvider);
+                client = new FenraLor.Features.SDK.Client(tokenProvider, defaultBaseUriProvider);
             }
 
             // The client is built even without a token; the result only reports whether a
@@ -93,14 +93,59 @@ namespace Brimeto.Connect.Maps
         }
 
         /// <summary>
+        /// Creates the feature service client for the given base URL with the current access token.
+        /// </summary>
+        /// <param name="baseUrl">The feature service URL; null or empty uses the default one.</param>
+        /// <returns>True if an access token was obtained.</returns>
+        public async Task<bool> Login(string baseUrl)
+        {
+            return await InitService(baseUrl);
+        }
+
+        /// <summary>
+        /// Drops the client and the cached tenant projects.
+        /// </summary>
+        public async Task<bool> Logout()
+        {
+            client = null;
+            TenantProjects = null;
+            return true;
+        }
+
+        /// <summary>
+        /// Asynchronously retrieves the features of a project matching a raw filter string.
+        /// </summary>
+        /// <param name="projectId">The unique identifier of the project.</param>
+        /// <param name="filter">(Optional)The filter expression; empty for all features.</param>
+        /// <returns>The <see cref="FeatureCollectionResponse"/>.</returns>
+        public async Task<FeatureCollectionResponse> GetFeatures(string projectId, string filter = "")
+        {
+            return await client.Features.GetAsync(projectId, filter);
+        }
+
+        /// <summary>
+        /// Asynchronously retrieves one page of features for a specified project.
+        /// </summary>
+        /// <param name="projectId">The unique identifier of the project.</param>
+        /// <param name="filter">The query filter to apply.</param>
+        /// <param name="pageStart">(Optional)The offset of the first feature.</param>
+        /// <param name="pageSize">(Optional)The number of features per request.</param>
+        /// <param name="coordinateType">(Optional)The coordinate type. Default is Global.</param>
+        /// <returns>The <see cref="FeatureCollectionResponse"/>.</returns>
+        public async Task<FeatureCollectionResponse> GetFeatures(string projectId, Query filter, int? pageStart = null, int? pageSize = null, CoordinateType coordinateType = CoordinateType.Global)
+        {
+            return await client.Features.GetAsync(projectId, filter.Filter, coordinateType, pageStart, pageSize);
+        }
+
+        /// <summary>
         /// Asynchronously retrieves all features for a specified project, with optional filter and paging.
         /// </summary>
         /// <param name="projectId">The unique identifier of the project.</param>
         /// <param name="filter">(Optional)The query filter to apply.</param>
         /// <param name="pageSize">(Optional)The page size (number of features per request). Default is 1000.</param>
-        /// <param name="coordinateType">(Optional)The coordinate type. Default is Project.</param>
+        /// <param name="coordinateType">(Optional)The coordinate type. Default is Local.</param>
         /// <returns>The combined <see cref="FeatureCollectionResponse"/> with all retrieved features.</returns>
-        public async Task<FeatureCollectionResponse> GetAllFeatures(string projectId, Query filter, int pageSize = 1000, CoordinateType coordinateType = CoordinateType.Project)
+        public async Task<FeatureCollectionResponse> GetAllFeatures(string projectId, Query filter, int pageSize = 1000, CoordinateType coordinateType = CoordinateType.Local)
         {
             var start = 0;
             // The first page always starts at offset 0. The filter argument is dereferenced, so it
@@ -145,6 +190,19 @@ namespace Brimeto.Connect.Maps
                     result.FeatureCollection.ETags.Add(item.Key, item.Value);
                 }
             }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Asynchronously adds the features in the specified feature collection.
+        /// </summary>
+        /// <param name="projectId">The unique identifier of the project.</param>
+        /// <param name="featureCollection">The feature collection containing the new features (GeoJSON format).</param>
+        /// <returns>The <see cref="FeatureCollectionResponse"/>.</returns>
+        public async Task<FeatureCollectionResponse> Post(string projectId, FeatureCollection featureCollection)
+        {
+            var result = await client.Features.SaveAsync(projectId, featureCollection, false, false, false, false);
 
             return result;
         }

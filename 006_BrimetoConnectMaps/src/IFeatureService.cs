@@ -22,19 +22,19 @@ namespace Brimeto.Connect.Maps
         Task<FeatureCollectionResponse> GetFeatures(string projectId, string filter = "");
         /// <summary>
         /// Null pageStart and pageSize leave paging to the service. Coordinates default to
-        /// EPSG:4326 latitude and longitude.
+        /// Global (EPSG:4326 latitude and longitude).
         /// </summary>
         Task<FeatureCollectionResponse> GetFeatures(
             string projectId,
             Query filter,
             int? pageStart = null,
             int? pageSize = null,
-            CoordinateType coordinateType = CoordinateType.EPSG4326);
+            CoordinateType coordinateType = CoordinateType.Global);
         /// <summary>
         /// Pages through all results, 1000 per request by default, and merges them into one
         /// response.
         /// </summary>
-        Task<FeatureCollectionResponse> GetAllFeatures(string projectId, Query filter, int pageSize = 1000, CoordinateType coordinateType = CoordinateType.EPSG4326);
+        Task<FeatureCollectionResponse> GetAllFeatures(string projectId, Query filter, int pageSize = 1000, CoordinateType coordinateType = CoordinateType.Global);
 
         Task<FeatureCollectionResponse> Post(string projectId, FeatureCollection featureCollection);
         Task<FeatureCollectionResponse> Patch(string projectId, FeatureCollection featureCollection);

@@ -52,6 +52,16 @@ namespace Brimeto.Connect.Maps.Model
         Length,
         Angle,
         PageHeader,
-        Group
+        Group,
+        GnssDeviceModel,
+        GnssMeanRms3d,
+        NumericGnssMeanRms2d,
+        SurveyEquipment,
+        // The same kinds under the names the storage worker reads them by.
+        Auto = AutoField,
+        DateTime = Date,
+        Photo = Image,
+        WholeNumber = Number,
+        Code128 = Barcode
     }
 }

@@ -47,6 +47,14 @@ namespace Brimeto.Connect.Maps.Model
         /// </summary>
         [SerializeAsAttribute(Name = "lastViewedConnectFileVersionIds")] public List<object> LastViewedConnectFileVersionIds { get; set; }
         [SerializeAsAttribute(Name = "fileViewerMapWorkspace")] public object FileViewerMapWorkspace { get; set; }
+        /// <summary>
+        /// 1 marks the entry of the signed-in user among the "user" settings.
+        /// </summary>
+        [SerializeAsAttribute(Name = "isCurrentUser")] public Nullable<long> IsCurrentUser { get; set; }
+        /// <summary>
+        /// 1 marks the default entry among the "mapworkspace" settings.
+        /// </summary>
+        [SerializeAsAttribute(Name = "isDefault")] public Nullable<long> IsDefault { get; set; }
     }
 
     /// <summary>
