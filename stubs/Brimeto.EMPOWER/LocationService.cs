@@ -9,16 +9,9 @@ namespace Brimeto.EMPOWER.Common.Droid
     /// <summary>The location service the EMPOWER module runs on the device.</summary>
     public class LocationService
     {
-        public bool IsUpdating { get; private set; }
-
-        public void StartLocationUpdates()
-        {
-            IsUpdating = true;
-        }
-
+        /// <summary>Stops the location updates; the stand-in service never sends any.</summary>
         public void StopLocationUpdates()
         {
-            IsUpdating = false;
         }
     }
 

@@ -2,7 +2,6 @@
 // driver part imports; the types stand in the other files of this project.
 namespace Brimeto.EMPOWER.Common { internal static class NamespaceMarker { } }
 namespace Brimeto.EMPOWER.Common.Android.Utils { internal static class NamespaceMarker { } }
-namespace Brimeto.EMPOWER.Common.Droid { internal static class NamespaceMarker { } }
 namespace Brimeto.EMPOWER.Common.Portable { internal static class NamespaceMarker { } }
 namespace Brimeto.EMPOWER.Common.Portable.Errors { internal static class NamespaceMarker { } }
 namespace Brimeto.EMPOWER.Manager { internal static class NamespaceMarker { } }

@@ -33,6 +33,9 @@ namespace Brimeto.Ssi.Interfaces.Calibration
     {
         CalibrationStepType Type { get; }
         event EventHandler<CalibrationStateChangedEventArgs> StateChanged;
+
+        /// <summary>Confirms the step to the sensor (the user has done what the step asks).</summary>
+        void Confirm();
     }
 
     /// <summary>The calibration feature of a sensor; a calibration procedure answers for itself through it too.</summary>
