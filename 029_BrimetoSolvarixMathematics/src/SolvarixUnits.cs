@@ -7,24 +7,25 @@ namespace Brimeto.Solvarix.Mathematics
 {
     /// <summary>
     /// Static unit conversions for angles, distances, time and speed. Every conversion factor is a
-    /// public static field that callers read directly.
+    /// public static field that callers read directly; the values are those of Core.Tools'
+    /// SolvarixUnits.
     /// </summary>
     public static class SolvarixUnits
     {
-        public static double RadiansPerDegree;
-        public static double DegreesPerRadian;
-        public static double METRES_TO_USFEET;
-        public static double METRES_TO_FEET;
-        public static double FEET_TO_USFEET;
-        public static double USFEET_TO_FEET;
-        public static double USFEET_TO_METRES;
-        public static double FEET_TO_METRES;
-        public static double MILE_TO_METRES;
+        public static double RadiansPerDegree = 0.01745329252;
+        public static double DegreesPerRadian = 57.295779513;
+        public static double METRES_TO_USFEET = 3.280833333333333;
+        public static double METRES_TO_FEET = 3.280839895013124;
+        public static double FEET_TO_USFEET = 0.999998;
+        public static double USFEET_TO_FEET = 1.000002000004;
+        public static double USFEET_TO_METRES = 0.3048006096012192;
+        public static double FEET_TO_METRES = 0.3048;
+        public static double MILE_TO_METRES = 1609.344;
 
-        public static double c_tol; // tolerance for float comparison.
+        public static double c_tol = 0.001; // tolerance for float comparison.
 
-        public static double knotstomph;
-        public static double knotstokmph;
+        public static double knotstomph = 1.152;
+        public static double knotstokmph = 1.85;
 
         /// <summary>
         /// Converts dms to radians
@@ -264,9 +265,9 @@ namespace Brimeto.Solvarix.Mathematics
                 // Straightforward conversions first.
                 // These only have 1 equivelent
 
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     return (insurveyunits * USFEET_TO_METRES);
-                case DistUnitType.Feet:
+                case DistUnitType.FEET:
                     return (insurveyunits * FEET_TO_METRES);
                 case DistUnitType.Miles:
                     #region MILES
@@ -274,7 +275,7 @@ namespace Brimeto.Solvarix.Mathematics
                         return ((insurveyunits * MILE_TO_METRES));
                     }
                     #endregion
-                case DistUnitType.Metres:
+                case DistUnitType.METRES:
                     {
                         // nothing can be converted faster...
                         return insurveyunits;
@@ -294,11 +295,11 @@ namespace Brimeto.Solvarix.Mathematics
         {
             switch (type)
             {
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     return inmetres * METRES_TO_USFEET;
                 case DistUnitType.UsSurveyInches:
                     return inmetres * METRES_TO_USFEET * 12.0;
-                case DistUnitType.Feet:
+                case DistUnitType.FEET:
                     return inmetres * METRES_TO_FEET;
                 case DistUnitType.Inches:
                     return inmetres * METRES_TO_FEET * 12.0;
@@ -320,13 +321,13 @@ namespace Brimeto.Solvarix.Mathematics
         {
             // Only feet and US survey feet are scaled back to metres. Every other unit type leaves
             // X, Y and Z as they were.
-            if (type == DistUnitType.UsSurveyFeet)
+            if (type == DistUnitType.USFEET)
             {
                 c.X = c.X / METRES_TO_USFEET;
                 c.Y = c.Y / METRES_TO_USFEET;
                 c.Z = c.Z / METRES_TO_USFEET;
             }
-            else if ((type == DistUnitType.Feet))
+            else if ((type == DistUnitType.FEET))
             {
                 c.X = c.X / METRES_TO_FEET;
                 c.Y = c.Y / METRES_TO_FEET;
