@@ -152,6 +152,27 @@ namespace Brimeto.Ssi.Interfaces.Gnss.Rtk
     {
         string BluetoothAddress { get; set; }
         string ModemPin { get; set; }
+
+        /// <summary>Starts a scan for Bluetooth modems in reach of the receiver.</summary>
+        IAsyncResult BeginLoadBluetoothDevices(AsyncCallback callback, object state);
+        BluetoothDeviceScanResult EndLoadBluetoothDevices(IAsyncResult result);
+    }
+
+    /// <summary>A Bluetooth device found by a scan.</summary>
+    public interface IBluetoothDeviceInfo
+    {
+        string Name { get; }
+        string Address { get; }
+    }
+
+    public class BluetoothDeviceScanResult
+    {
+        public BluetoothDeviceScanResult(IEnumerable<IBluetoothDeviceInfo> bluetoothDevices)
+        {
+            BluetoothDevices = bluetoothDevices;
+        }
+
+        public IEnumerable<IBluetoothDeviceInfo> BluetoothDevices { get; private set; }
     }
 
     public interface ILinkParameterControllerModemSettings : ILinkParameter

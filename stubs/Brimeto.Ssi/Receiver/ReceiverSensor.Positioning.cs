@@ -67,24 +67,27 @@ namespace Brimeto.Ssi
             if (current == null)
                 return;
             ObservationContainer container = Observe(current);
-            PositioningObservation flat = new PositioningObservation
-            {
-                Wgs84Position = new Wgs84Position
+            // The flat form is only given for an epoch with a fix: a position and a solution type.
+            List<PositioningObservation> flat = new List<PositioningObservation>();
+            if (current.Latitude != null && current.Longitude != null && current.Height != null && current.SolutionType != null)
+                flat.Add(new PositioningObservation
                 {
-                    Latitude = Radians(current.Latitude),
-                    Longitude = Radians(current.Longitude),
-                    HeightAboveWgs84 = current.Height
-                },
-                SolutionType = current.SolutionType ?? SolutionType.StandAlone,
-                NumberOfSatellites = current.Satellites.Count == 0 ? (int?)null : current.Satellites.Count(s => s.Used),
-                DifferentialAge = current.CorrectionAge,
-                HorisontalStandardDeviation = current.HorizontalPrecision,
-                VerticalStandardDeviation = current.VerticalPrecision,
-                PDOP = current.PDOP,
-                HDOP = current.HDOP,
-                VDOP = current.VDOP
-            };
-            NewPositioningObservations?.Invoke(this, new PositioningObservationEventArgs(container, new[] { flat }));
+                    Wgs84Position = new Wgs84Position
+                    {
+                        Latitude = Radians(current.Latitude),
+                        Longitude = Radians(current.Longitude),
+                        HeightAboveWgs84 = current.Height
+                    },
+                    SolutionType = current.SolutionType.Value,
+                    NumberOfSatellites = current.Satellites.Count == 0 ? (int?)null : current.Satellites.Count(s => s.Used),
+                    DifferentialAge = current.CorrectionAge,
+                    HorisontalStandardDeviation = current.HorizontalPrecision,
+                    VerticalStandardDeviation = current.VerticalPrecision,
+                    PDOP = current.PDOP,
+                    HDOP = current.HDOP,
+                    VDOP = current.VDOP
+                });
+            NewPositioningObservations?.Invoke(this, new PositioningObservationEventArgs(container, flat));
         }
 
         private static double? Radians(double? degrees)
