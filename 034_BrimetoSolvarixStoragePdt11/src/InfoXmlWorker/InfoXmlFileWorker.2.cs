@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker
         /// Used as the context label for diagnostics raised while parsing coordinates.
         /// </summary>
         private const string ContextString = nameof(InfoXmlFileWorker);
-        private readonly IDiagnostics diagnostics;
+        private readonly IDiagnostics.IDiagnostics diagnostics;
         private readonly string infoXmlPath;
         private readonly string description = "Description";
         private readonly string tags = "Tags";
@@ -37,7 +37,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker
         private readonly string globalCrsId = "GlobalCrsId";
         private readonly string symphonyProjectId = "SymphonyProjectId";
 
-        public InfoXmlFileWorker(IDiagnostics diagnostics, string infoXmlPath)
+        public InfoXmlFileWorker(IDiagnostics.IDiagnostics diagnostics, string infoXmlPath)
         {
             this.diagnostics = diagnostics;
             this.infoXmlPath = infoXmlPath;

@@ -23,14 +23,14 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
     {
         #region Private Fields
 
-        private readonly IFolderProvider _folderProvider;
-        private readonly IDiagnostics _diagnostics;
+        private readonly IFolderProvider.IFolderProvider _folderProvider;
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
 
         #endregion
 
         #region Constructor
 
-        public PdnFileWorkerDataFiles(IDiagnostics diagnostics, IFolderProvider folderProvider)
+        public PdnFileWorkerDataFiles(IDiagnostics.IDiagnostics diagnostics, IFolderProvider.IFolderProvider folderProvider)
         {
             _folderProvider = folderProvider;
             _diagnostics = diagnostics;

@@ -30,8 +30,8 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
     {
         private const string Tag = "[TemplateFileWorker]";
 
-        private readonly IDiagnostics _diagnostics;
-        private readonly IFolderProvider _folderProvider;
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
+        private readonly IFolderProvider.IFolderProvider _folderProvider;
         private readonly string _templateName;
         private readonly string _projectName;
 
@@ -41,8 +41,8 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
         private string ProjectName { get { return _projectName; } }
 
-        public TemplateFileWorker(IDiagnostics diagnostics,
-            IFolderProvider folderProvider,
+        public TemplateFileWorker(IDiagnostics.IDiagnostics diagnostics,
+            IFolderProvider.IFolderProvider folderProvider,
             string projectName,
             string templateName)
         {

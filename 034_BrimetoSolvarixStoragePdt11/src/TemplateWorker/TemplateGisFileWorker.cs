@@ -20,10 +20,10 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
         private const char _qChar = '"';
         private const char _cChar = ',';
         private const string _className = "TemplateGisFileWorker";
-        private readonly IDiagnostics _diagnostics;
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
         public string LanguageLocal = CultureInfo.CurrentUICulture.Name;
         private readonly string _dBFLanguageTag = "DBFlocale";
-        public TemplateGisFileWorker(IDiagnostics diagnostics, string gisFilePath)
+        public TemplateGisFileWorker(IDiagnostics.IDiagnostics diagnostics, string gisFilePath)
         {
             this._templateGisFilePath = gisFilePath;
             this._diagnostics = diagnostics;

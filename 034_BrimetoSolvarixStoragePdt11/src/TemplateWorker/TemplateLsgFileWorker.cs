@@ -41,7 +41,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
         /// them, WriteAll writes them out in this order, and the upgrade methods fill them from the
         /// older separate files.
         /// </summary>
-        private readonly IDiagnostics m_diagnostics;
+        private readonly IDiagnostics.IDiagnostics m_diagnostics;
         private List<StylePointDrawModel> _stylePointDrawModelList = new List<StylePointDrawModel>();
         private List<StyleLineDrawModel> _styleLineDrawModelList = new List<StyleLineDrawModel>();
         private List<GroupModel> _groupModelList = new List<GroupModel>();
@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             set { _styleModelList = value; }
         }
 
-        public TemplateLsgFileWorker(IDiagnostics diagnostics)
+        public TemplateLsgFileWorker(IDiagnostics.IDiagnostics diagnostics)
         {
             m_diagnostics = diagnostics;
         }

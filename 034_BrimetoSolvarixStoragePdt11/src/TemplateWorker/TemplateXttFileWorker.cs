@@ -479,6 +479,19 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                     this.Element.name = value;
                 }
             }
+
+            /// <summary>
+            /// Orders by heirarchy, then by name
+            /// </summary>
+            public int CompareTo(object obj)
+            {
+                if (!(obj is GIStreeinfo other))
+                {
+                    return 1;
+                }
+                int result = string.CompareOrdinal(this.Heirarchy, other.Heirarchy);
+                return result != 0 ? result : string.CompareOrdinal(this.Name, other.Name);
+            }
         }
 
         /// <summary>
