@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Brimeto.Solvarix.Storage.Pdt11.Types;
 
@@ -23,6 +24,20 @@ namespace Brimeto.Solvarix.Storage.Pdt11
         public static string RECfilename(string folder, string filename)
         {
             return Path.Combine(folder, filename) + ProjectDataExtension.Rec;
+        }
+
+        /// <summary>
+        /// Extensions of the files a project package holds; with includeInfo also the info file and
+        /// the thumbnail.
+        /// </summary>
+        public static List<string> SurveyFileExtensionList(bool includeInfo)
+        {
+            List<string> extensions = new List<string>(ProjectDataExtension.SurveyFileExtension);
+            if (includeInfo)
+            {
+                extensions.AddRange(ProjectDataExtension.SurveyInfoFileExtension);
+            }
+            return extensions;
         }
     }
 }

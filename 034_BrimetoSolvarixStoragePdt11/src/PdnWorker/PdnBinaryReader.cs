@@ -150,6 +150,36 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             return values;
         }
 
+        public List<string> ReadStringValueList(int? count = null)
+        {
+            // Same layout as PdnBinaryWriter.Write(List<string>): the count, then the strings.
+            if(!count.HasValue)
+            {
+                count = this.ReadInt32();
+            }
+            var values = new List<string>();
+            for(int collectionCount = 0; collectionCount < count; collectionCount++)
+            {
+                values.Add(this.ReadString());
+            }
+            return values;
+        }
+
+        public List<CoordinateModel> ReadCoordinateXyzList(int? count = null)
+        {
+            // Same layout as PdnBinaryWriter.WriteCoordinateXyzList: the count, then the points.
+            if(!count.HasValue)
+            {
+                count = this.ReadInt32();
+            }
+            var values = new List<CoordinateModel>();
+            for(int collectionCount = 0; collectionCount < count; collectionCount++)
+            {
+                values.Add(this.ReadCoordinateXyz());
+            }
+            return values;
+        }
+
         public TextSpecification ReadTextSpecification()
         {
             // Fields are read in this exact order to match the file layout. Reordering these

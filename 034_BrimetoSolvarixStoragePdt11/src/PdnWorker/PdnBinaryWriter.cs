@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using Brimeto.Solvarix.Storage.Core.Model;
+using Brimeto.Solvarix.Storage.Core.Model.Styles;
 
 namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
 {
@@ -119,6 +120,36 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             // from WriteCoordinateXyz.
             Write(coordinateModel.X);
             Write(coordinateModel.Y);
+        }
+
+        public void Write(EarthCoordinateModel earthCoordinateModel)
+        {
+            // Same fixed layout as ReadEarthCoordinateLla: latitude, longitude, altitude.
+            if (earthCoordinateModel == null)
+                earthCoordinateModel = new EarthCoordinateModel();
+            Write(earthCoordinateModel.Latitude);
+            Write(earthCoordinateModel.Longitude);
+            Write(earthCoordinateModel.Altitude);
+        }
+
+        public void Write(TextSpecification textSpecification)
+        {
+            // Field order of ReadTextSpecification.
+            if (textSpecification == null)
+                textSpecification = new TextSpecification();
+            Write((int)textSpecification.Alignment);
+            Write(textSpecification.Angle);
+            Write(textSpecification.BackgroundColor);
+            Write(textSpecification.Bold);
+            Write(textSpecification.DataVersion);
+            Write(textSpecification.FontName);
+            Write(textSpecification.ForegroundColor);
+            Write(textSpecification.Height);
+            Write(textSpecification.Italic);
+            Write((int)textSpecification.LineAlignment);
+            Write((int)textSpecification.Mode);
+            Write(textSpecification.Text);
+            Write(textSpecification.Underline);
         }
 
         public void Write(RectangleBoxModel rectangleBox)

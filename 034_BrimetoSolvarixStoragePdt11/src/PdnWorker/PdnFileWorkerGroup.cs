@@ -26,6 +26,19 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             }
         }
 
+        public List<GroupModel> ReadGroupList(PdnBinaryReader readStream)
+        {
+            var groupModelList = new List<GroupModel>();
+
+            var count = readStream.ReadInt32();
+            for (var index = 0; index < count; index++)
+            {
+                groupModelList.Add(ReadGroupModel(readStream));
+            }
+
+            return groupModelList;
+        }
+
         private GroupModel ReadGroupModel(PdnBinaryReader readStream)
         {
             var groupModel = new GroupModel

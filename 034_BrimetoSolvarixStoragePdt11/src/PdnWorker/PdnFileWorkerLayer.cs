@@ -34,6 +34,18 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             }
         }
 
+        public List<LayerModel> ReadLayerModelList(PdnBinaryReader readStream)
+        {
+            var layerModelList = new List<LayerModel>();
+            var count = readStream.ReadInt32();
+
+            for (var i = 0; i < count; i++)
+            {
+                layerModelList.Add(ReadLayerModel(readStream));
+            }
+            return layerModelList;
+        }
+
         /// <summary>
         /// Field order must match WriteLayerModel exactly, since the stream carries no field tags.
         /// </summary>

@@ -20,6 +20,16 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             return mapBackground;
         }
 
+        public void WriteMapBackground(PdnBinaryWriter writeStream, MapBackgroundModel mapBackground)
+        {
+            // Field order of ReadMapBackground; the trailing int is the one the reader skips.
+            mapBackground = mapBackground ?? new MapBackgroundModel();
+            writeStream.Write(mapBackground.BackgroundMapDir);
+            writeStream.Write(mapBackground.BackgroundDMapDir);
+            writeStream.Write(mapBackground.MosaicLeafName);
+            writeStream.Write(0);
+        }
+
         #endregion Public Methods
     }
 }

@@ -133,7 +133,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             // The measure field exists only in files of version 3.0.35 or later; older files end
             // the record after the two-distance fields, so it must not be read there. The writer
             // always emits it, so files written here carry the newer layout.
-            if (br.PdnVersion >= PdoIndex.V_3_0_35)
+            if (br.PdnVersion >= PdnVersion.V3035)
                 cnode.Measure = br.ReadDouble();
 
             return cnode;

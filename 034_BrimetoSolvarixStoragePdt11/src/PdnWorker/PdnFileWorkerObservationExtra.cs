@@ -129,7 +129,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             // record after WeatherModel, so these fields keep their model defaults. The writer
             // always emits them, so the order here must match the last six writes in
             // WriteObsExtraProperty.
-            if (readStream.PdnVersion >= 3034)
+            if (readStream.PdnVersion >= PdnVersion.V3034)
             {
                 obsExtraProperty.DriverIdTs = readStream.ReadInt16();
                 obsExtraProperty.DeviceEdmTs = readStream.ReadInt16();

@@ -150,6 +150,13 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             return style;
         }
 
+        private void WriteStyleModelText(PdnBinaryWriter writeStream, StyleTextModel style)
+        {
+            writeStream.Write((Int32)StyleType.Text);
+            writeStream.Write(style.TextColor);
+            writeStream.Write(style.TextSpecification);
+        }
+
         private StylePolyLineModel ReadStyleModelPolyLine(PdnBinaryReader readStream)
         {
             // The field order must match WriteStyleModelPolyLine: colour, style name, then pen

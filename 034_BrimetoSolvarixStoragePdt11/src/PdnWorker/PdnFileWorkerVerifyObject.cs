@@ -21,13 +21,24 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
                 WriteVerifyObject(writeStream, item);
         }
 
+        public List<VerifyObjectModel> ReadVerifyObjectList(PdnBinaryReader readStream)
+        {
+            var verifyObjectList = new List<VerifyObjectModel>();
+            var listCount = readStream.ReadInt32();
+
+            for (var count = 0; count < listCount; count++)
+                verifyObjectList.Add(ReadVerifyObject(readStream));
+
+            return verifyObjectList;
+        }
+
         private VerifyObjectModel ReadVerifyObject(PdnBinaryReader reader)
         {
             return new VerifyObjectModel
             {
                 IncludePin = reader.ReadBoolean(),
-                NodeIndex = reader.ReadInt32(),
-                VerifyCheckRecordModels = ReadVerifyRecordList(reader)
+                VerifyCheckRecordModels = ReadVerifyRecordList(reader),
+                NodeIndex = reader.ReadInt32()
             };
         }
 

@@ -79,6 +79,15 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
 		/// <summary>
 		/// Same value as V4002; must move when a newer member is added.
 		/// </summary>
-		CurrentVersion = 4002
+		CurrentVersion = 4002,
+		/// <summary>
+		/// Release names read by the project and symbol file readers: 4.00 patch 2 is V4002; the
+		/// 5.00 releases come after every file version above.
+		/// </summary>
+		Pdn400p2 = 4002,
+		Pdn500 = 5000,
+		Pdn500p1p3 = 5013,
+		Pdn500p1p5 = 5015,
+		Pdn500p2 = 5020
 	}
 }

@@ -381,7 +381,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             // the first and the third double, so the third one is what is kept.
             dimLen.MeasuredLength = theReader.ReadDouble();
             dimLen.SdConst = theReader.ReadDouble();
-            dimLen.MeasuredLength = theReader.ReadDouble();
+            dimLen.SdRate = theReader.ReadDouble();
             dimLen.Offset = theReader.ReadDouble();
             return dimLen;
         }
