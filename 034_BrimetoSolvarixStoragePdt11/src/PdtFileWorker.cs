@@ -13,6 +13,7 @@ using Brimeto.Solvarix.Storage.Core.Result;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
+using Brimeto.Solvarix.Storage.Pdt11.Types;
 using Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker;
 using System.IO;
 using System.Linq;
@@ -298,6 +299,65 @@ namespace Brimeto.Solvarix.Storage.Pdt11
         public bool WriteAll()
         {
             return WriteAll(false);
+        }
+
+        /// <summary>
+        /// Writes the project of ProjectDataContainer to its files (project file, info, thumbnail,
+        /// GIS data) and packs them with the project's local template files into
+        /// Destination/PdtName.pdt. deleteOriginals is handed to the packer.
+        /// </summary>
+        public bool WriteAll(bool deleteOriginals)
+        {
+            _diagnostics.SaveProjectDiagnosticsStart(PdtName, "PdtFileWorker.WriteAll()");
+
+            AddDefaultProjectionStaticProperties(ProjectDataContainer);
+
+            List<string> newFiles = new List<string>();
+
+            string projectFilePath = Path.Combine(Destination, $"{PdtName}.pdn");
+            new PdnFileWorker(_diagnostics, _folderProvider, projectFilePath)
+            {
+                ProjectDataContainer = ProjectDataContainer
+            }.WriteAll();
+            newFiles.Add(projectFilePath);
+
+            if (ProjectDataContainer.ProjectInfoModel != null)
+            {
+                string infoFilePath = Path.Combine(Destination, $"{PdtName}_INFO.xml");
+                new InfoXmlFileWorker(_diagnostics, infoFilePath).WriteProjectInfoModel(ProjectDataContainer.ProjectInfoModel);
+                newFiles.Add(infoFilePath);
+            }
+
+            if (ProjectDataContainer.ProjectImageData != null)
+            {
+                string pngFilePath = Path.Combine(Destination, $"{PdtName}.png");
+                File.WriteAllBytes(pngFilePath, ProjectDataContainer.ProjectImageData);
+                newFiles.Add(pngFilePath);
+            }
+
+            if (ProjectDataContainer.GisDataModelList != null && ProjectDataContainer.GisDataModelList.Any()
+                && WriteGisRecordModelList(ProjectDataContainer.GisDataModelList))
+            {
+                newFiles.Add(Path.Combine(Destination, $"{PdtName}_DATA.xml"));
+            }
+
+            // The local template files are named after the project (see TemplateLookupFileWorker).
+            newFiles.AddRange(new[]
+            {
+                TemplateDataExtension.Tem, TemplateDataExtension.Xsd, TemplateDataExtension.Xtt,
+                TemplateDataExtension.Cod, TemplateDataExtension.Sdn, TemplateDataExtension.Lsg,
+                TemplateDataExtension.Sof, TemplateDataExtension.Rul, TemplateDataExtension.Gsl,
+                TemplateDataExtension.Gdl, TemplateDataExtension.Lay, TemplateDataExtension.Ps,
+                TemplateDataExtension.Ls
+            }.Select(extension => Path.Combine(_folderProvider.MySolvarixDir, PdtName + extension)));
+
+            newFiles = newFiles.Where(x => !string.IsNullOrEmpty(x) && File.Exists(x)).ToList();
+            OneFile oneFile = new OneFile(_diagnostics);
+            Many2OneResult many2OneResult = oneFile.Many2One(Path.Combine(Destination, PdtName + ".pdt"), newFiles, deleteOriginals);
+            bool savedOk = many2OneResult != null && many2OneResult.SavedOk;
+
+            _diagnostics.SaveProjectDiagnosticsFinish(savedOk, "PdtFileWorker.WriteAll()");
+            return savedOk;
         }
 
         /// <summary>

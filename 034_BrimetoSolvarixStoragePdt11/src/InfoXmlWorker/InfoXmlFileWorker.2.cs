@@ -301,6 +301,15 @@ namespace Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker
             return xmlLocalOriginGps;
         }
 
+        private string GetEarthCoordinateString(EarthCoordinateModel earthCoordinate)
+        {
+            // Latitude, longitude and altitude joined with ';', in the forms
+            // GetEarthCoordinateModelFromString reads them.
+            return GetDisplayGeodeticString(earthCoordinate.Latitude, displayangleunittype.degs) + ";"
+                   + GetDisplayGeodeticString(earthCoordinate.Longitude, displayangleunittype.dms) + ";"
+                   + earthCoordinate.Altitude.ToString("F3", CultureInfo.InvariantCulture);
+        }
+
         private List<CoordinateModel> GetCoordinateFromString(string viewCoord)
         {
             if (string.IsNullOrEmpty(viewCoord))
@@ -429,7 +438,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker
         private string GetDisplayGeodeticString(double geodeticValue, displayangleunittype type)
         {
             // DisplayAngle is given radians, so the stored degree value is converted first.
-            SolvarixStringExtension.DisplayAngle(geodeticValue.DegreesToRadians(), out var result, type);
+            SolvarixStringExtension.DisplayAngle(SolvarixUnits.DegreesToRadians(geodeticValue), out var result, type);
             return result;
         }
 

@@ -671,6 +671,48 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
         }
 
         /// <summary>
+        /// Reads a symbol file: the version header, the projection section of files from Pdn500
+        /// on, then the symbol list into ProjectDataContainer.
+        /// </summary>
+        public void ReadAllSymbols()
+        {
+            using (var binaryReader = new PdnBinaryReader(PdnPath))
+            {
+                binaryReader.Position = 0;
+                ReadWriteFileStatus = ReadWriteFileStatusType.PdnVersion;
+                PdnVersion = (PdnVersion)binaryReader.ReadPdnVersion();
+
+                new PdnFileWorkerProjectionProperty().ReadSdnProjectionProperty(binaryReader);
+
+                ReadWriteFileStatus = ReadWriteFileStatusType.SymbolModelList;
+                ProjectDataContainer.SymbolModelList.AddRange(new PdnFileWorkerSymbols(_diagnostics)
+                    .ReadSymbolModelList(binaryReader));
+
+                ReadWriteFileStatus = ReadWriteFileStatusType.Finish;
+            }
+        }
+
+        /// <summary>
+        /// Writes the symbol list of ProjectDataContainer as a symbol file of the current version,
+        /// which comes before Pdn500 and so holds no projection section.
+        /// </summary>
+        public void WriteAllSymbols()
+        {
+            using (var binaryWriter = new PdnBinaryWriter(PdnPath))
+            {
+                binaryWriter.Position = 0;
+                ReadWriteFileStatus = ReadWriteFileStatusType.PdnVersion;
+                binaryWriter.WritePdnVersion();
+
+                ReadWriteFileStatus = ReadWriteFileStatusType.SymbolModelList;
+                new PdnFileWorkerSymbols(_diagnostics).WriteSymbolModelList(binaryWriter,
+                    ProjectDataContainer.SymbolModelList);
+
+                ReadWriteFileStatus = ReadWriteFileStatusType.Finish;
+            }
+        }
+
+        /// <summary>
         /// Copies the source file into the BackupOldFormat folder, named as the file name plus its
         /// numeric version. For example, survey.pdn at version 3500 becomes survey.pdn.3500. An
         /// existing backup with the same name is overwritten. All failures are logged and swallowed

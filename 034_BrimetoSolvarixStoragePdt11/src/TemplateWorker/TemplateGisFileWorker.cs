@@ -8,7 +8,6 @@ using System.Xml;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.StringExtension;
-using Brimeto.Solvarix.Storage.Core.DataController;
 using Brimeto.Solvarix.Storage.Core.Helper;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 

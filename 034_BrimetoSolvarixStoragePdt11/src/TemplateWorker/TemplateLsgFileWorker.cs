@@ -810,6 +810,14 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             return Color.Black;
         }
+
+        /// <summary>
+        /// Writes a color as $RRGGBB, the form ReadColorByString reads; alpha is not kept.
+        /// </summary>
+        private static string WriteColor(Color color)
+        {
+            return $"${color.R:X2}{color.G:X2}{color.B:X2}";
+        }
         #endregion LayerModel
 
         #region StyleModel

@@ -721,6 +721,21 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
         }
 
         /// <summary>
+        /// The compare mode is written by name or number; anything else is Unknown.
+        /// </summary>
+        private CompareMode ConvertToCompareMode(string valueString)
+        {
+            if (!string.IsNullOrEmpty(valueString)
+                && Enum.TryParse(valueString.Trim(), true, out CompareMode compareMode)
+                && Enum.IsDefined(typeof(CompareMode), compareMode))
+            {
+                return compareMode;
+            }
+
+            return CompareMode.Unknown;
+        }
+
+        /// <summary>
         /// Fills the three header fields that every rule type shares. Callers check first that at
         /// least three fields exist.
         /// </summary>

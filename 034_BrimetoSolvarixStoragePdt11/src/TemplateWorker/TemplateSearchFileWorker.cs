@@ -8,6 +8,30 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
     public class TemplateSearchFileWorker
     {
         /// <summary>
+        /// Reads the search definitions of a template file. Each definition starts at its "s1="
+        /// line and runs to the next one.
+        /// </summary>
+        public List<GisSearchDefinitionModel> ReadAll(string fileName)
+        {
+            var definitions = new List<GisSearchDefinitionModel>();
+            var block = new List<string>();
+            foreach (string line in System.IO.File.ReadAllLines(fileName))
+            {
+                if (line.StartsWith("s1=", StringComparison.OrdinalIgnoreCase) && block.Count > 0)
+                {
+                    definitions.Add(ConvertToSearchModel(block));
+                    block = new List<string>();
+                }
+                block.Add(line);
+            }
+            if (block.Count > 0)
+            {
+                definitions.Add(ConvertToSearchModel(block));
+            }
+            return definitions;
+        }
+
+        /// <summary>
         /// Builds a search definition from template lines. The sub-models are created up front so
         /// every key can write into them in any order.
         /// </summary>

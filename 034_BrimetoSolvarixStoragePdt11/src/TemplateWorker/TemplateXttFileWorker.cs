@@ -5,7 +5,6 @@ using System.IO;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 
-using Brimeto.Solvarix.Storage.Core.Exception;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;

@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.Types
         /// </summary>
         /// <param name="templateName">Long template name</param>
         /// <returns>Short template name</returns>
-        public static string GetShortTemplateName(string templateName)
+        public static string GetShortTemplateName(this string templateName)
         {
             // strip off the TemplatePrefix for V1.1 templates
             if (templateName.StartsWith(TemplatePrefix, StringComparison.InvariantCultureIgnoreCase))
@@ -143,7 +143,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.Types
         /// </summary>
         /// <param name="templateName">short template name</param>
         /// <returns>Long template name</returns>
-        public static string GetLongTemplateName(string templateName)
+        public static string GetLongTemplateName(this string templateName)
         {
             // add the template prefix for V1.1 templates
             if (!templateName.StartsWith(TemplatePrefix, StringComparison.InvariantCultureIgnoreCase))
