@@ -25,5 +25,13 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
         {
             return RelationTypes[relationType];
         }
+
+        /// <summary>
+        /// To get the relationship type for the given string, such as "0..n".
+        /// </summary>
+        public static RelationshipType GetRelationshipType(string relationString)
+        {
+            return RelationTypes.FirstOrDefault(x => x.Value == relationString).Key;
+        }
     }
 }

@@ -10,5 +10,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         GreatThan = 1,
         LessThan = 2,
         SQLmode = 3,
+        Equals = 4,
     }
 }

@@ -6,17 +6,20 @@ namespace Brimeto.Solvarix.Storage.Core.Types
     /// </summary>
     public enum TemplateVersion
     {
+        // No template (read): Unknown, UnknownVersion and NotDefined are one value.
         Unknown = 0,
-        V1 = 1,
-        V2 = 2,
-        NotDefined = 3,
-        Version11 = 4,
-        Version10 = 5,
-        UnknownVersion = 6,
-        Pdt11 = 7,
-        Version1 = 8,
-        Version2 = 9,
+        UnknownVersion = 0,
+        NotDefined = 0,
+        // The layer-file templates (V1.0): the template files carry V=10.
         Template10 = 10,
+        V1 = 10,
+        Version1 = 10,
+        Version10 = 10,
+        // The lsg-file templates (V1.1): V=11.
         Solvarix11 = 11,
+        V2 = 11,
+        Version2 = 11,
+        Version11 = 11,
+        Pdt11 = 11,
     }
 }
