@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Storage.Core.Model;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Graphic;
 using Brimeto.Solvarix.Storage.Core.Model.Info;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
@@ -78,7 +79,7 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
-        public async Task SavedProject_ReadsBackWithTheSameNodesCodesAndInfo()
+        public async Task SavedProject_ReadsBackWithTheSameNodesCodesGisDataAndInfo()
         {
             TestTemplate.WriteGlobal(diagnostics, folders, "site");
             await CreateProject("job2", "road survey", "south", "1");
@@ -95,6 +96,15 @@ namespace Solvarix.Tests.Storage
             worker.ProjectDataContainer.PointData.PointDataFormat.PointDataRecordModelList.Add(
                 new PointDataRecordModel { Id = 1, IdString = "1", NodeIndex = 0, PointCode = "TREE", PointKey = "k", Strings = new List<string> { "oak" } });
             worker.ProjectDataContainer.ProjectInfoModel.Description = "road survey, day 2";
+            worker.ProjectDataContainer.GisDataModelList.Add(new GisRecordModel
+            {
+                TableName = "Tree", SolvarixId = 1, SolvarixGraphicIdList = new List<int> { 0 }, SolvarixGuid = nodeGuid.ToString(),
+                GisRecordValueList = new List<GisRecordValueModel>
+                {
+                    new GisRecordValueStringModel { Name = "Species", Value = "oak" },
+                    new GisRecordValueDoubleModel { Name = "Height", Value = 12.5 }
+                }
+            });
 
             Assert.True(worker.WriteAll());
             DeleteUnpackedFiles(folders.MySolvarixDir, "job2");
@@ -107,6 +117,9 @@ namespace Solvarix.Tests.Storage
             var record = Assert.Single(reader.ProjectDataContainer.PointData.PointDataFormat.PointDataRecordModelList);
             Assert.Equal(("TREE", "1", "oak"), (record.PointCode, record.IdString, record.Strings.Single()));
             Assert.Equal("road survey, day 2", reader.ProjectDataContainer.ProjectInfoModel.Description);
+            var gisRecord = Assert.Single(reader.ProjectDataContainer.GisDataModelList);
+            Assert.Equal(("Tree", "oak", 12.5), (gisRecord.TableName,
+                ((GisRecordValueStringModel)gisRecord.GisRecordValueList[0]).Value, ((GisRecordValueDoubleModel)gisRecord.GisRecordValueList[1]).Value));
         }
 
         [Fact]
