@@ -377,8 +377,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
         private DimLenGraphicModel ReadDimLenGraphicModel(PdnBinaryReader theReader)
         {
             var dimLen = FillGraphicModel<DimLenGraphicModel>(theReader);
-            // The record holds four doubles in this order. MeasuredLength is assigned from both
-            // the first and the third double, so the third one is what is kept.
+            // The record holds four doubles in this order.
             dimLen.MeasuredLength = theReader.ReadDouble();
             dimLen.SdConst = theReader.ReadDouble();
             dimLen.SdRate = theReader.ReadDouble();
