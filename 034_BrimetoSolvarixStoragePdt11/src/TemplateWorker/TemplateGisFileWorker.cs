@@ -8,7 +8,6 @@ using System.Xml;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.StringExtension;
-using Brimeto.Solvarix.Storage.Core.DataController;
 using Brimeto.Solvarix.Storage.Core.Helper;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 
@@ -20,10 +19,10 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
         private const char _qChar = '"';
         private const char _cChar = ',';
         private const string _className = "TemplateGisFileWorker";
-        private readonly IDiagnostics _diagnostics;
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
         public string LanguageLocal = CultureInfo.CurrentUICulture.Name;
         private readonly string _dBFLanguageTag = "DBFlocale";
-        public TemplateGisFileWorker(IDiagnostics diagnostics, string gisFilePath)
+        public TemplateGisFileWorker(IDiagnostics.IDiagnostics diagnostics, string gisFilePath)
         {
             this._templateGisFilePath = gisFilePath;
             this._diagnostics = diagnostics;
