@@ -16,6 +16,7 @@ using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Application.Droid
 {

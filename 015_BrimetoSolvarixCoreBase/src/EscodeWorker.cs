@@ -1098,7 +1098,7 @@ namespace Brimeto.Solvarix.Core.Base
                 if (escode == null) return false;
                 escode.Undo();
                 Solvarix.Send_ESUndoRedoChange_Event(escode.CanUndo, escode.CanRedo);
-                Solvarix.Send_ESrecord_Event(escoderecordtype.feat_undo, escode.Name, -1);
+                Solvarix.Send_ESrecord_Event(escoderecordtype.Undo, escode.Name, -1);
                 return true;
             }
             catch (Exception e)
@@ -1119,7 +1119,7 @@ namespace Brimeto.Solvarix.Core.Base
                 if (escode == null) return;
                 escode.Redo();
                 Solvarix.Send_ESUndoRedoChange_Event(escode.CanUndo, escode.CanRedo);
-                Solvarix.Send_ESrecord_Event(escoderecordtype.feat_redo, escode.Name, -1);
+                Solvarix.Send_ESrecord_Event(escoderecordtype.Redo, escode.Name, -1);
             }
             catch (Exception e)
             {
@@ -1266,7 +1266,7 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void ESCODE_RecordPoint(escoderecordtype rectype)
         {
-            if (rectype == escoderecordtype.feat_removeall)
+            if (rectype == escoderecordtype.RemoveAllFeatures)
                 Solvarix.Store.Recorder_FeatAdd(recorderitemtype.feat_removeall, null, -1);
         }
 
@@ -1277,7 +1277,7 @@ namespace Brimeto.Solvarix.Core.Base
 
             switch (rectype)
             {
-                case escoderecordtype.feat_addfeat:
+                case escoderecordtype.AddFeature:
                 {
                     if (codelist.Count <= 0) return;
 
@@ -1304,7 +1304,7 @@ namespace Brimeto.Solvarix.Core.Base
                     break;
                 }
 
-                case escoderecordtype.feat_removefeat:
+                case escoderecordtype.RemoveFeature:
                 {
                     if (codelist.Count <= 0) return;
                     if (escodeindx < 0) return;
@@ -1316,10 +1316,10 @@ namespace Brimeto.Solvarix.Core.Base
                     break;
                 }
 
-                case escoderecordtype.feat_addnode:
-                case escoderecordtype.feat_undo:
-                case escoderecordtype.feat_redo:
-                case escoderecordtype.feat_complete:
+                case escoderecordtype.AddNode:
+                case escoderecordtype.Undo:
+                case escoderecordtype.Redo:
+                case escoderecordtype.Complete:
                 {
                     if (codelist.Count <= 0) return;
                     if (escodeindx < 0) return;
@@ -1329,16 +1329,16 @@ namespace Brimeto.Solvarix.Core.Base
 
                     switch (rectype)
                     {
-                        case escoderecordtype.feat_addnode:
+                        case escoderecordtype.AddNode:
                             opcode = recorderitemtype.feat_addnode;
                             break;
-                        case escoderecordtype.feat_undo:
+                        case escoderecordtype.Undo:
                             opcode = recorderitemtype.feat_undo;
                             break;
-                        case escoderecordtype.feat_redo:
+                        case escoderecordtype.Redo:
                             opcode = recorderitemtype.feat_redo;
                             break;
-                        case escoderecordtype.feat_complete:
+                        case escoderecordtype.Complete:
                             opcode = recorderitemtype.feat_complete;
                             break;
                     }
@@ -1703,7 +1703,7 @@ namespace Brimeto.Solvarix.Core.Base
                 escode.node_handler(index, ref ignoreme);
                 Solvarix.Send_ESUndoRedoChange_Event(escode.CanUndo, escode.CanRedo);
                 Solvarix.Send_ESUpdateIcons_Event();
-                Solvarix.Send_ESrecord_Event(escoderecordtype.feat_addnode, escode.Name, -1);
+                Solvarix.Send_ESrecord_Event(escoderecordtype.AddNode, escode.Name, -1);
             }
             catch (Exception e)
             {

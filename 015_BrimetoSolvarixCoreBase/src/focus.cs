@@ -6,6 +6,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core.Model;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base 
 {

@@ -1,5 +1,4 @@
 using System;
-using Brimeto.Solvarix.CommunicationParams;
 
 namespace Brimeto.Solvarix.Core.Model
 {

@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.Escode;
-using Brimeto.Solvarix.Core.Model.Extensions;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.Units;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Types;
-using Brimeto.Solvarix.Types;
-using Brimeto.Solvarix.Types.GNSS;
 
 namespace Brimeto.Solvarix.Core.Model
 {

@@ -1,4 +1,3 @@
-using Brimeto.Solvarix.Core.Model.Gps;
 
 namespace Brimeto.Solvarix.Core.Model
 {

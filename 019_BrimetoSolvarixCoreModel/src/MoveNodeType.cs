@@ -1,4 +1,3 @@
-using Brimeto.Solvarix.Core.Interfaces.FileSavers;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model;
 

@@ -1,5 +1,4 @@
 using System;
-using Brimeto.Solvarix.Core.Interfaces.FileSavers;
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using System.Linq;

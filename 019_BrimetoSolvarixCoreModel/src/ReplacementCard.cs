@@ -1,4 +1,3 @@
-using Brimeto.Solvarix.Core.Interfaces.FileSavers;
 using Brimeto.Solvarix.Core.Model.Storage;
 
 namespace Brimeto.Solvarix.Core.Model

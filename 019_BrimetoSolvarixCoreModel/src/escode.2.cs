@@ -6,15 +6,11 @@ using Brimeto.Solvarix.Core.Model.Models;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Utils.Utils;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Storage.Core;
-using Brimeto.Solvarix.Storage.Core.Geometry;
-using Brimeto.Solvarix.Storage.Core.Models;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.TypesAndEnums;
-using Point = Brimeto.Solvarix.Storage.Core.Geometry.Point;
 
 namespace Brimeto.Solvarix.Core.Model {
   public partial class escode {

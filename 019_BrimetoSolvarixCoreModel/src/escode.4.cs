@@ -1,20 +1,13 @@
-using Brimeto.Solvarix.Core.Model.ConfigurationHelpers;
-using Brimeto.Solvarix.Core.Model.ConstructionSystem;
 using Brimeto.Solvarix.Core.Model.Escode;
-using Brimeto.Solvarix.Core.Model.Exceptions;
-using Brimeto.Solvarix.Core.Model.Graphics;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Provider;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.Storage.Objects;
 using Brimeto.Solvarix.Core.Model.Storage.Results;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Geodesy;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.TypesAndEnums;
-using Brimeto.Solvarix.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,8 +15,6 @@ using System.Linq;
 
 using Newtonsoft.Json;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Base.Transform;
-using Brimeto.Solvarix.Core.Model.Internal.Plausibility;
 
 namespace Brimeto.Solvarix.Core.Model
 {

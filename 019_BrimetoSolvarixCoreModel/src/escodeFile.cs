@@ -10,14 +10,6 @@ namespace Brimeto.Solvarix.Core.Model
 		public static string lastgroup = "";               
 	}
 
-	public enum escoderecordtype
-	{
-		ADD,
-		CUT,
-		REPLACE,
-		MODIFY
-	}
-
 	/// <summary>
 	/// Which fields are filled depends on the record type. CUT keeps its id in uid_new and leaves
 	/// index at -1. ADD keeps its id in uid_old together with the index.
@@ -38,18 +30,18 @@ namespace Brimeto.Solvarix.Core.Model
 			// empty or -1 values.
 			switch (rtype)
 			{
-				case escoderecordtype.ADD:
+				case escoderecordtype.AddFeature:
 					{
 						uid_old = ID_old;
 						index = curridx;
 						break;
 					}
-				case escoderecordtype.CUT:
+				case escoderecordtype.RemoveFeature:
 					{
 						uid_new = ID_new;
 						break;
 					}
-				case escoderecordtype.REPLACE:
+				case escoderecordtype.ReplaceFeature:
 					{
 						uid_old = ID_old;
 						uid_new = ID_new;
@@ -78,14 +70,14 @@ namespace Brimeto.Solvarix.Core.Model
 
 			switch (rtype)
 			{
-				case escoderecordtype.ADD:
+				case escoderecordtype.AddFeature:
 					{
 						uid_old = "";
 						index = curridx;
 						break;
 					}
 
-				case escoderecordtype.CUT:
+				case escoderecordtype.RemoveFeature:
 					{
 						uid_new = ID;
 						break;

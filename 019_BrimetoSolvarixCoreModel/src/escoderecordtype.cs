@@ -16,5 +16,14 @@ namespace Brimeto.Solvarix.Core.Model
         Redo,
         Complete,
         SetCurrent,
+        MODIFY,
+        EndDefintion,
+        HORIZONTALONLY,
+        Capture,
+        CaptureLast,
+        Stop,
+        FEATUREBUTTONICON,
+        GIS_OffMain_Target,
+        GIS_RadMain_Observation,
     }
 }

@@ -1,5 +1,3 @@
-using Brimeto.Solvarix.Core.Interfaces.FileSavers;
-using Brimeto.Solvarix.Core.Model.Exceptions;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Storage.Core.Types;
 

@@ -1,7 +1,5 @@
-using Brimeto.Solvarix.Core.Interfaces.FileSavers;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.Utils;
 using Brimeto.Solvarix.Storage.Core.Types;
 
 namespace Brimeto.Solvarix.Core.Model

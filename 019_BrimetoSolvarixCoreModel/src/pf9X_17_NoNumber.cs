@@ -1,6 +1,3 @@
-using Brimeto.Solvarix.Core.Interfaces.FileSavers;
-using Brimeto.Solvarix.Core.Interfaces.Storage;
-using Brimeto.Solvarix.Core.Model.Exceptions;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core.Types;
 

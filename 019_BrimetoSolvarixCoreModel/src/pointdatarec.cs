@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Brimeto.Solvarix.Core.Model.Retrievepoints;
 using Brimeto.Solvarix.Core.Utils;
 
 namespace Brimeto.Solvarix.Core.Model

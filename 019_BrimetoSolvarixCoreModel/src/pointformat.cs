@@ -6,7 +6,6 @@ using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Core.Model.Local;
 using Brimeto.Solvarix.Core.Model.Nodes;
 
 namespace Brimeto.Solvarix.Core.Model

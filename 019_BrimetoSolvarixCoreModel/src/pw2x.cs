@@ -1,5 +1,4 @@
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Utils;
 
 namespace Brimeto.Solvarix.Core.Model
 {

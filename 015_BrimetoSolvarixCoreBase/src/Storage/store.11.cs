@@ -11,6 +11,7 @@ using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {

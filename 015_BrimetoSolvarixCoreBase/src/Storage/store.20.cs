@@ -29,6 +29,7 @@ using Brimeto.Solvarix.SpatialIndex;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Model.Verify;
 using Brimeto.Solvarix.Core.Base.Cloud;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {

@@ -17,6 +17,7 @@ using Brimeto.Solvarix.Tools.Language;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.CoordinateSystem.Projection;
 using Brimeto.Solvarix.Core.Base.Workflows;
+using Kolor = System.Drawing.Color;
 
 
 

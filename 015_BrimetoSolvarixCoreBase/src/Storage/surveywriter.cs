@@ -33,6 +33,7 @@ using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Tools.ConstructRec;
 using Brimeto.Solvarix.Tools.Language;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {

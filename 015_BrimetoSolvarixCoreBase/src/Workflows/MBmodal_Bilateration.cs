@@ -9,6 +9,7 @@ using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Mathematics;
 using SolvarixModel = Brimeto.Solvarix.Core.Model.Model;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows {
 	/// <summary>

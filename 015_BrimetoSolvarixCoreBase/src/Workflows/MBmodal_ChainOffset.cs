@@ -11,6 +11,7 @@ using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.IDiagnostics;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {

@@ -7,6 +7,7 @@ using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Tools.ConstructRec;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {

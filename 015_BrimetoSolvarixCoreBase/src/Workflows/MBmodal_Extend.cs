@@ -15,6 +15,7 @@ using Brimeto.Solvarix.Core.Base.Functions;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using static Brimeto.Solvarix.Core.Model.Model;
 using Brimeto.Solvarix.DependencyInjection;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {

@@ -1,3 +1,4 @@
+using Kolor = System.Drawing.Color;
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {
     using System;

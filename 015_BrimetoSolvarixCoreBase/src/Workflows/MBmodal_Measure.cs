@@ -11,6 +11,7 @@ using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
 using System.Collections.Generic;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
     {

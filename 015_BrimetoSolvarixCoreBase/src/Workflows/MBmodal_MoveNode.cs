@@ -8,6 +8,7 @@ using Brimeto.Vce.Geometry;
 using ltclasses;
 using System.Collections.Generic;
 using Brimeto.Solvarix.IDiagnostics;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {

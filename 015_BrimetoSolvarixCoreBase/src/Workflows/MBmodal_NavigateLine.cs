@@ -16,6 +16,7 @@ using Brimeto.Solvarix.Tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {

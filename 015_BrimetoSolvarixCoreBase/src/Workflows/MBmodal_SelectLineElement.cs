@@ -11,6 +11,7 @@ using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
+using Kolor = System.Drawing.Color;
 
 #pragma warning disable CS0618
 #pragma warning disable IDE0037

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Model.Interfaces
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Brimeto.Solvarix.Core.Model.Models;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Operations;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;

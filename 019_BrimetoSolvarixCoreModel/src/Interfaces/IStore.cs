@@ -20,6 +20,7 @@ using Brimeto.Solvarix.Storage.Core.Model.Symbol;
 using Brimeto.Solvarix.Storage.Core.Model.Wms;
 using Brimeto.Solvarix.Storage.Core.Result;
 using Brimeto.Solvarix.Storage.Core.Types;
+using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Model.Interfaces
 {

@@ -1,11 +1,8 @@
 using System;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Core.Model.StorageConversion;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.Utilities;
-using Brimeto.Solvarix.Utilities;
 
 namespace Brimeto.Solvarix.Core.Model.Nodes {
     /// <summary>GPS/RTK observation</summary>

@@ -1,10 +1,6 @@
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Utilities;
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.StorageConversion;
-using Brimeto.Solvarix.Core.Model.Utilities;
-using Brimeto.Solvarix.Core.Model.Validate;
 using Brimeto.Solvarix.TypesAndEnums;
 
 namespace Brimeto.Solvarix.Core.Model.Nodes {

@@ -130,7 +130,7 @@ namespace Brimeto.Solvarix.Core.Model.Provider
         /// <summary>
         /// RTK quality
         /// </summary>
-        public Storage.Core.Types.GpsQuality RTKQuality { get { return m_gpsRecord.quality; } }
+        public global::Brimeto.Solvarix.Storage.Core.Types.GpsQuality RTKQuality { get { return m_gpsRecord.quality; } }
         /// <summary>
         /// The RTK fields are set only by the main constructor or by Clone. They have no setters,
         /// so a fix's link state cannot change after it is built.

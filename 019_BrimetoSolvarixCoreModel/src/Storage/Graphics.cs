@@ -331,6 +331,11 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public virtual graphics copy() { return null; }
 
         public virtual List<coord> ConnectionsFromPoint(coord c) { return new List<coord>(); }
+
+        /// <summary>
+        /// The base class has no style parameters to take over; polyline and text graphics override this.
+        /// </summary>
+        public virtual void updatepars(polyrec prec, polyelementrec pelrec, Brimeto.Solvarix.Storage.Core.Model.Styles.TextSpecification textspec) { }
         
         public bool valid
         {

@@ -1,8 +1,6 @@
-using GeodeticXWrapper;
 using Newtonsoft.Json;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Storage.Core.Model.Cloud;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Types;
 

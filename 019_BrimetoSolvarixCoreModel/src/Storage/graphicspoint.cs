@@ -1,12 +1,10 @@
 using System.Xml.Serialization;
-using GeodeticXWrapper;
 
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Storage.Core.Model.Cloud;
 using Brimeto.Solvarix.Storage.Core.Types;
 
 namespace Brimeto.Solvarix.Core.Model.Storage

@@ -1,10 +1,8 @@
-using GeodeticXWrapper;
 using Newtonsoft.Json;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Storage.Core.Model.Cloud;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Types;
 

@@ -4,12 +4,10 @@ using System.Linq;
 
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Core.Model.GNSS;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.DependencyInjection;
-using Brimeto.Solvarix.IFolderProvider;
 
 namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using anyDWG;
-using Brimeto.Solvarix.GeodeticX;
 using Brimeto.Solvarix.TypesAndEnums;
-using Brimeto.Solvarix.TypesAndEnums.ExtensionMethods;
 using Math = System.Math;
 
 

@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using GX_CtoPC.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.EscodeTypes;
-using Brimeto.Solvarix.Core.Model.Storage.Messages;
-using Brimeto.Solvarix.Core.Services;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Storage.Core;
-using Brimeto.Solvarix.Storage.Core.Interfaces;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.TypesAndEnums;
-using Brimeto.Solvarix.TypesAndEnums.Escode;
-using Brimeto.Solvarix.TypesAndEnums.TypesAndEnums.Escode;
 
 namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 {
@@ -38,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 			type = pointconv.ToByte(pointtype);
 		}
 
-		public compact_coord(GX_CtoPC.TypesAndEnums.coord c1)
+		public compact_coord(coord c1)
 		{
 			x = c1.x;
 			y = c1.y;
@@ -46,7 +39,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 			type = pointconv.ToByte(c1.type);
 		}
 
-		public void CopyFrom(GX_CtoPC.TypesAndEnums.coord c1)
+		public void CopyFrom(coord c1)
 		{
 			x = c1.x;
 			y = c1.y;
@@ -93,13 +86,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 			return ee + x.ToString(formatstring, NumberFormatInfo.InvariantInfo) + " " + nn + y.ToString(formatstring, NumberFormatInfo.InvariantInfo) + " " + ll + z.ToString(formatstring, NumberFormatInfo.InvariantInfo);
 		}
 
-		public GX_CtoPC.TypesAndEnums.coord AsCoord
+		public coord AsCoord
 		{
 			get
 			{
 				// pointconv.FromByte reverses the ToByte packing done in the constructors and
 				// CopyFrom.
-				return new GX_CtoPC.TypesAndEnums.coord(x, y, z, (int)pointconv.FromByte(type));
+				return new coord(x, y, z, (int)pointconv.FromByte(type));
 			}
 		}
 

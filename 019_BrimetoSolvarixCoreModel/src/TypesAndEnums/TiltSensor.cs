@@ -1,4 +1,3 @@
-using Brimeto.Solvarix.Engines.Common;
 
 namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 {

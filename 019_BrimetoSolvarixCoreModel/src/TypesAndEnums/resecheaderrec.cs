@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using anyDWG;
 
 using Brimeto.Solvarix.Storage.Core.Types;
 
