@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.Core.Model
             // construction still completes and the graphic is set to UnKnown.
             this.Valid = this.definition.DefaultGraphic != EscodeType.UnKnown;
             this.CurrentGraphic = this.definition.DefaultGraphic;
-            this.RemainingNodes = this.piNodesPlaced(CurrentGraphic);
+            this.RemainingNodes = this.GetRemainingNodesforGFx(CurrentGraphic);
             // Only polygon features close by default; CloseOnEnd can change this later, except for
             // points.
             _closeOnEnd = this.definition.FeatureType == EscodeFeature.Polygon;
@@ -410,7 +410,7 @@ namespace Brimeto.Solvarix.Core.Model
 
                 // The element to edit is located through the worker's current escode index, and a
                 // negative result means this feature has no temporary element yet.
-                int index = piGetIndexOfCurrentElement(this.intface.EscodeWorker.EscodeIndex);
+                int index = FindIndexForEscodeIndex(this.intface.EscodeWorker.EscodeIndex);
                 if (index <= -1)
                 {
                     return;
@@ -463,7 +463,7 @@ namespace Brimeto.Solvarix.Core.Model
                     return;
                 }
 
-                int index = piGetIndexOfCurrentElement(this.intface.EscodeWorker.EscodeIndex);
+                int index = FindIndexForEscodeIndex(this.intface.EscodeWorker.EscodeIndex);
                 if (index <= -1)
                 {
                     return;

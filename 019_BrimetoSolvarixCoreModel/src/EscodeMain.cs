@@ -29,9 +29,9 @@ namespace Brimeto.Solvarix.Core.Model
                     case EscodeType.GAR_STAR:
                     case EscodeType.SECTOR:
                         // An open star or sector is only committed when the remaining node count
-                        // equals b(CurrentGraphic). Any other count shows a message and returns
+                        // equals GetRemainingNodesforGFx(CurrentGraphic). Any other count shows a message and returns
                         // false, so nothing is drawn.
-                        if (b(CurrentGraphic) == RemainingNodes)
+                        if (GetRemainingNodesforGFx(CurrentGraphic) == RemainingNodes)
                         {
                             commitpolygraphics(false, closeEscodeAutomatic);
                             return true;
@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Core.Model
                             return false;
                         }
                     default:
-                        t.CommonDiagnostics("Should never see this (D)", DiagnosticsLevel.None);
+                        diagnostics.CommonDiagnostics("Should never see this (D)", DiagnosticsLevel.None);
                         break;
                 }
             }
@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Core.Model
                             commitpolygraphics(false, closeEscodeAutomatic);
                             return true;
                         }
-                        if (b(CurrentGraphic) != RemainingNodes)
+                        if (GetRemainingNodesforGFx(CurrentGraphic) != RemainingNodes)
                         {
                             intface.Messx_Simple(GetTrlText("_messx14"), GetTrlText("_Notavail")); // for now
                             return false;
@@ -90,7 +90,7 @@ namespace Brimeto.Solvarix.Core.Model
                         commitpolygraphics(false, closeEscodeAutomatic);
                         return true;
                     default:
-                        t.CommonDiagnostics("Should never see this (C)", DiagnosticsLevel.None);
+                        diagnostics.CommonDiagnostics("Should never see this (C)", DiagnosticsLevel.None);
                         break;
                 }
             }
@@ -122,7 +122,7 @@ namespace Brimeto.Solvarix.Core.Model
             }
             if (TheHistoryList.Count < 1)
             {
-                t.CommonDiagnostics("_messx64", DiagnosticsLevel.None);
+                diagnostics.CommonDiagnostics("_messx64", DiagnosticsLevel.None);
                 return;
             }
             if (UndoIndex < 0)
@@ -165,7 +165,7 @@ namespace Brimeto.Solvarix.Core.Model
             UndoIndex = UndoIndex - 1;
             if (UndoIndex < 0)
             {
-                t.CommonDiagnostics("_messx65", DiagnosticsLevel.None);
+                diagnostics.CommonDiagnostics("_messx65", DiagnosticsLevel.None);
                 return;
             }
             AllowRedo = true;
@@ -203,13 +203,13 @@ namespace Brimeto.Solvarix.Core.Model
 
             if (AllowRedo == false)
             {
-                t.CommonDiagnostics("_messx66", DiagnosticsLevel.None);
+                diagnostics.CommonDiagnostics("_messx66", DiagnosticsLevel.None);
                 return;
             }
 
             if (UndoIndex >= TheHistoryList.Count - 1)
             {
-                t.CommonDiagnostics("_messx67", DiagnosticsLevel.None);
+                diagnostics.CommonDiagnostics("_messx67", DiagnosticsLevel.None);
                 return;
             }
             int thisUndoIndex = UndoIndex;

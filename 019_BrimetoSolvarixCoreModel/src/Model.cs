@@ -37,7 +37,7 @@ public partial class LineSplitType : EventArgs
 		// -1 means no base node.
 		StartBaseNodeIndex = -1; 
 		EndBaseNodeIndex = -1; 
-		Status = LineStatus.None;
+		Status = LineStatus.Unknown;
 		foreach (int temp in gfxindices) {
 			GFXindices.Add(temp);
 		}
@@ -48,7 +48,7 @@ public partial class LineSplitType : EventArgs
 		StartBaseNodeIndex = basestart;
 		EndNodeIndex = end;
 		EndBaseNodeIndex = baseend;
-		Status = LineStatus.None;
+		Status = LineStatus.Unknown;
 		foreach(int temp in gfxindices)
 			GFXindices.Add(temp);
 	}
@@ -64,7 +64,7 @@ public partial class LineSplitType : EventArgs
 		GFXindices = new List<int>(0);
 		EndNodeIndex = -1;
 		StartBaseNodeIndex = -1; 
-		Status = LineStatus.None;
+		Status = LineStatus.Unknown;
 		EndBaseNodeIndex = -1;
 		StartNodeIndex = -1;
 		if(endSegment)
@@ -139,6 +139,26 @@ public partial class LineSplitType : EventArgs
 				break;
 			}
 		}
+	}
+
+	public LineSplitType()
+	{
+		StartNodeIndex = -1;
+		EndNodeIndex = -1;
+		StartBaseNodeIndex = -1;
+		EndBaseNodeIndex = -1;
+		Status = LineStatus.Unknown;
+	}
+
+	public void CopyFrom(LineSplitType copyfrom)
+	{
+		StartNodeIndex = copyfrom.StartNodeIndex;
+		EndNodeIndex = copyfrom.EndNodeIndex;
+		StartBaseNodeIndex = copyfrom.StartBaseNodeIndex;
+		EndBaseNodeIndex = copyfrom.EndBaseNodeIndex;
+		Status = copyfrom.Status;
+		ClickedPos = new Core.Model.TypesAndEnums.coord(copyfrom.ClickedPos);
+		GFXindices = new List<int>(copyfrom.GFXindices);
 	}
 
 	/// <summary>

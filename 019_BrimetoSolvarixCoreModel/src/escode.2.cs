@@ -58,7 +58,7 @@ namespace Brimeto.Solvarix.Core.Model {
               case EscodeType.POINTE_rect_smart:
                 if (intface.LastSavedTemporaryElements != null && intface.LastSavedTemporaryElements.Count > 0)
                 {
-                  int index = FindEscodeIndexInLastSaved(intface.EscodeWorker.EscodeIndex);
+                  int index = FindIndexForEscodeIndex(intface.EscodeWorker.EscodeIndex);
                   if (index > -1)
                   {
                     if (index <= intface.LastSavedTemporaryEscodeIndics.Count - 1)
@@ -90,14 +90,14 @@ namespace Brimeto.Solvarix.Core.Model {
                 // branch.
                 if (RectHeightValid)
                 {
-                  graphicsrect2 gr = new graphicsrect2(w.GetGraphicWrapper(GraphicType.GFX_RECTANGLE), p.NodeIndex, p2.NodeIndex, RectangleHeight, layindex, lstyleindex, astyleindex);
+                  graphicsrect2 gr = new graphicsrect2(graphicFactory.GetGraphicWrapper(GraphicType.GFX_RECTANGLE), p.NodeIndex, p2.NodeIndex, RectangleHeight, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event();
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gr, this, closeEscodeAutomatic);
                 }
                 else
                 {
                   double defaultradi = 0.001;
-                  graphicsrect2 gr = new graphicsrect2(w.GetGraphicWrapper(GraphicType.GFX_RECTANGLE), p.NodeIndex, p2.NodeIndex, defaultradi, layindex, lstyleindex, astyleindex);
+                  graphicsrect2 gr = new graphicsrect2(graphicFactory.GetGraphicWrapper(GraphicType.GFX_RECTANGLE), p.NodeIndex, p2.NodeIndex, defaultradi, layindex, lstyleindex, astyleindex);
                   if (GISname != null && GISname != "")
                   {
                     // Duplicates the outer test; it has no effect.
@@ -114,7 +114,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 #region POINTE_rect_smart
                 escodepoint nd1 = ThePointsList[count++];
                 escodepoint nd2 = ThePointsList[count++];
-                graphicsrect3 gr = new graphicsrect3(w.GetGraphicWrapper(GraphicType.GFX_SMART_RECTANGLE), p.NodeIndex, nd1.NodeIndex, nd2.NodeIndex, layindex, lstyleindex, astyleindex);
+                graphicsrect3 gr = new graphicsrect3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_SMART_RECTANGLE), p.NodeIndex, nd1.NodeIndex, nd2.NodeIndex, layindex, lstyleindex, astyleindex);
                 intface.Send_ESCodeEnding_Event(Name);
                 PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gr, this, closeEscodeAutomatic);
                 break;
@@ -127,13 +127,13 @@ namespace Brimeto.Solvarix.Core.Model {
                 // instead of being stored.
                 if (CircleRadValid)
                 {
-                  graphicscircle gc = new graphicscircle(w.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, layindex, lstyleindex, astyleindex);
+                  graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event(Name);
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
                 }
                 else
                 {
-                  graphicscircle gc = new graphicscircle(w.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, 1.0, layindex, lstyleindex, astyleindex);
+                  graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, 1.0, layindex, lstyleindex, astyleindex);
                   intface.SendGeneralSignalPlus(this, GeneralSignalPlus.Escode_CreateAskCircle1, gc);
                 }
                 break;
@@ -143,7 +143,7 @@ namespace Brimeto.Solvarix.Core.Model {
               {
                 #region POINTE_circle_Radiusp2p
                 escodepoint p2 = ThePointsList[count++];
-                graphicscircle2 gc = new graphicscircle2(w.GetGraphicWrapper(GraphicType.GFX_CIRCLE2), p.NodeIndex, p2.NodeIndex, layindex, lstyleindex, astyleindex);
+                graphicscircle2 gc = new graphicscircle2(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE2), p.NodeIndex, p2.NodeIndex, layindex, lstyleindex, astyleindex);
                 intface.Send_ESCodeEnding_Event(Name);
                 PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
                 break;
@@ -154,7 +154,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 #region POINTE_circle_Radius3p
                 escodepoint p2 = ThePointsList[count++];
                 escodepoint p3 = ThePointsList[count++];
-                graphicscircle3 gc = new graphicscircle3(w.GetGraphicWrapper(GraphicType.GFX_CIRCLE3), p.NodeIndex, p2.NodeIndex, p3.NodeIndex, layindex, lstyleindex, astyleindex);
+                graphicscircle3 gc = new graphicscircle3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE3), p.NodeIndex, p2.NodeIndex, p3.NodeIndex, layindex, lstyleindex, astyleindex);
                 intface.Send_ESCodeEnding_Event(Name);
                 PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
                 break;
@@ -176,7 +176,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 }
                 else
                 {
-                  graphicsarc3 gc = new graphicsarc3(w.GetGraphicWrapper(GraphicType.GFX_ARC3), p.NodeIndex, p2.NodeIndex, p3.NodeIndex, layindex, lstyleindex, astyleindex);
+                  graphicsarc3 gc = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_ARC3), p.NodeIndex, p2.NodeIndex, p3.NodeIndex, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event(Name);
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
 
@@ -204,7 +204,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 }
                 else
                 {
-                  graphicsarc3 gc = new graphicsarc3(w.GetGraphicWrapper(GraphicType.GFX_ARC3), p0.NodeIndex, p.NodeIndex, p2.NodeIndex, layindex, lstyleindex, astyleindex);
+                  graphicsarc3 gc = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_ARC3), p0.NodeIndex, p.NodeIndex, p2.NodeIndex, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event();
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
                 }
@@ -253,7 +253,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 }
                 else
                 {
-                  graphicspolyline pline = new graphicspolyline(w.GetGraphicWrapper(GraphicType.GFX_POLYLINE), nl, layindex, lstyleindex, astyleindex);
+                  graphicspolyline pline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYLINE), nl, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event();
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(pline, this, closeEscodeAutomatic);
                 }
@@ -317,7 +317,7 @@ namespace Brimeto.Solvarix.Core.Model {
                     }
                     if (CloseOnEnd) nl2.Add(nl2[0]);
                     graphicspolyobject gpoold = gpo;
-                    IGraphicWrapper gpowrapper = w.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18);
+                    IGraphicWrapper gpowrapper = graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18);
                     gpo = new graphicspolyobject(gpowrapper, layindex, lstyleindex, astyleindex);
                     // The replacement keeps the old spec and blend but takes the current layer and
                     // styles. The old blend is used for every node, including the added ones.
@@ -371,7 +371,7 @@ namespace Brimeto.Solvarix.Core.Model {
                   blend.elementsize = Model.Instance.StoreManager.arcelementsize;
                   blend.radius = Model.Instance.StoreManager.blendarcradius;
                   blend.style = PolyelementStyle.POLYSTYLE_CIRCLE;
-                  IGraphicWrapper gpowrapper = w.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18);
+                  IGraphicWrapper gpowrapper = graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18);
                   graphicspolyobject gpo = new graphicspolyobject(gpowrapper, layindex, lstyleindex, astyleindex);
                   gpo.updatepars(spec, blend, null);
                   gpo.LayerIndex = layindex;
@@ -419,7 +419,7 @@ namespace Brimeto.Solvarix.Core.Model {
               else
               {
                 // This line is stored without GIS handling, unlike the other shapes.
-                graphicspolyline pline = new graphicspolyline(w.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18), nl, layindex, lstyleindex, astyleindex);
+                graphicspolyline pline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18), nl, layindex, lstyleindex, astyleindex);
                 intface.Send_ESCodeEnding_Event();
                 PreviousGFXindex = store.REA_AddGraphicWithoutGIS(pline);
               }
@@ -440,7 +440,7 @@ namespace Brimeto.Solvarix.Core.Model {
               }
               else
               {
-                graphicspolyline pline = new graphicspolyline(w.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18), nl, layindex, lstyleindex, astyleindex);
+                graphicspolyline pline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18), nl, layindex, lstyleindex, astyleindex);
                 intface.Send_ESCodeEnding_Event();
                 PreviousGFXindex = store.REA_AddGraphicWithoutGIS(pline);
               }
@@ -565,7 +565,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 }
               }
 
-              w.GetGraphicWrapper(gpmix).calcBoundsFromNodes();
+              graphicFactory.GetGraphicWrapper(gpmix).calcBoundsFromNodes();
               store.ReplaceGraphic(gpmix, extend_gfx);
               PreviousGFXindex = extend_gfx;
             }
@@ -573,7 +573,7 @@ namespace Brimeto.Solvarix.Core.Model {
           }
           if (!done)
           {
-            graphicspolymix pline = new graphicspolymix(w.GetGraphicWrapper(GraphicType.GFX_POLYMIX), pmlist, layindex, lstyleindex, astyleindex);
+            graphicspolymix pline = new graphicspolymix(graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYMIX), pmlist, layindex, lstyleindex, astyleindex);
             intface.Send_ESCodeEnding_Event();
             PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(pline, this, closeEscodeAutomatic);
           }
@@ -587,13 +587,13 @@ namespace Brimeto.Solvarix.Core.Model {
             if (CircleRadValid)
             {
               double radipx = CircleRadius;
-              graphicscircle gc = new graphicscircle(w.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, radipx, layindex, lstyleindex, astyleindex);
+              graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, radipx, layindex, lstyleindex, astyleindex);
               intface.Send_ESCodeEnding_Event();
               PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
             }
             else
             {
-              graphicscircle gc = new graphicscircle(w.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, 1.0, layindex, lstyleindex, astyleindex);
+              graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, 1.0, layindex, lstyleindex, astyleindex);
               if (GISname != null && GISname != "")
               {
                 if (GISname != "")
@@ -618,7 +618,7 @@ namespace Brimeto.Solvarix.Core.Model {
         Started = false;
         if (CurrentGraphic == EscodeType.POINTE_craft_side)
           CurrentGraphic = EscodeType.POINTE_arc_3p;
-        RemainingNodes = ReturnMinimumPointsNeeded(CurrentGraphic);
+        RemainingNodes = GetRemainingNodesforGFx(CurrentGraphic);
         // Selecting and redrawing is skipped when the escode closes automatically, and when
         // nothing was stored.
         if (PreviousGFXindex > -1 && !closeEscodeAutomatic )
@@ -633,7 +633,7 @@ namespace Brimeto.Solvarix.Core.Model {
       }
       catch (Exception e)
       {
-        t.CommonDiagnostics(e);
+        diagnostics.CommonDiagnostics(e);
       }
     }
   }

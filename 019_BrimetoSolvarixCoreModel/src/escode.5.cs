@@ -206,7 +206,7 @@ namespace Brimeto.Solvarix.Core.Model
                     // placed, it is 2.
                     int num2 = PointsPlaced - 1;
                     graphicspolyline graphicspolyline = null;
-                    int polygonIndex = GetPolygonIndex(intface.EscodeWorker.EscodeIndex);
+                    int polygonIndex = FindIndexForEscodeIndex(intface.EscodeWorker.EscodeIndex);
                     switch (CurrentGraphic)
                     {
                         case EscodeType.PolyLine:
@@ -238,7 +238,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 // The layer is looked up again from the worker's current escode,
                                 // which overrides the definition layer found above.
                                 num = store.GetLayerIndex(intface.EscodeWorker.Escodes[intface.EscodeWorker.EscodeIndex].LayerName);
-                                graphicspolyline = new graphicspolyline(w.GetGraphicWrapper(GraphicType.gt_polyline), list, num, lineStyleModelFromString, areaStyleModelFromString);
+                                graphicspolyline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.gt_polyline), list, num, lineStyleModelFromString, areaStyleModelFromString);
                                 intface.LastSavedTemporaryElements.Add(graphicspolyline);
                                 intface.LastSavedTemporaryEscodeIndics.Add(intface.EscodeWorker.EscodeIndex);
                             }

@@ -8,14 +8,14 @@ namespace Brimeto.Solvarix.Core.Model
         {
             get
             {
-                int requiredPoints = b(CurrentGraphic);
+                int requiredPoints = GetRemainingNodesforGFx(CurrentGraphic);
                 // A positive count from b makes the graphic type decide. Only arcs and circles may
                 // end the section then, and any other graphic returns false.
                 if (requiredPoints > 0)
                 {
                     EscodeType graphic = CurrentGraphic;
                     if (graphic == EscodeType.Arc || graphic == EscodeType.Circle)
-                        return b(CurrentGraphic) == requiredPoints;
+                        return GetRemainingNodesforGFx(CurrentGraphic) == requiredPoints;
                     return false;
                 }
 

@@ -84,7 +84,7 @@ namespace Brimeto.Solvarix.Core.Model.Nodes {
     /// Latitude and longitude stay double because a float has too few digits to hold a position in
     /// degrees finely enough; only the altitude is narrowed.
     /// </summary>
-    public class compact_earthcoord {
+    public partial class compact_earthcoord {
 #pragma warning disable 1591
         public double lat, lon;
         public float alt;

@@ -291,6 +291,17 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 
         }
 
+        /// <summary>
+        /// Takes the shared state of g for a copy: what prime takes, plus the thick and showend
+        /// flags.
+        /// </summary>
+        public void copybase(graphics g)
+        {
+            prime(g);
+            thick = g.thick;
+            showend = g.showend;
+        }
+
         public virtual bool fixednodecount { get { return true; } }
 
         public virtual int firstnodeindex
@@ -451,6 +462,19 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             id = GraphicType.GTRECT2;
         }
 
+        /// <summary>
+        /// Rectangle on the side i1 to i2, rheight wide.
+        /// </summary>
+        public graphicsrect2(IGraphicWrapper graphicWrapper, int i1, int i2, double height, int layerIndex, int lineStyleIndex, int areaStyleIndex)
+            : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
+        {
+            id = GraphicType.GTRECT2;
+            rheight = height;
+            nodes.Add(i1);
+            nodes.Add(i2);
+            GraphicWrapper.getBounds();
+        }
+
         public override int MinNodesToComplete
         {
             get
@@ -482,6 +506,16 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             : base(graphicWrapper)
         {
             id = GraphicType.GTRECT3;
+        }
+
+        public graphicsrect3(IGraphicWrapper graphicWrapper, int i1, int i2, int i3, int layerIndex, int lineStyleIndex, int areaStyleIndex)
+            : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
+        {
+            id = GraphicType.GTRECT3;
+            nodes.Add(i1);
+            nodes.Add(i2);
+            nodes.Add(i3);
+            GraphicWrapper.getBounds();
         }
 
         public override int MinNodesToComplete

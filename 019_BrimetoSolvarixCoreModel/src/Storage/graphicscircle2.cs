@@ -29,6 +29,16 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             GraphicWrapper.getBounds();
         }
 
+        public graphicscircle2(IGraphicWrapper graphicWrapper, int i1, int i2, int layerIndex, int lineStyleIndex, int areaStyleIndex)
+            : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
+        {
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle2;
+
+            nodes.Add(i1);
+            nodes.Add(i2);
+            GraphicWrapper.getBounds();
+        }
+
         public override int MinNodesToComplete
         {
             get

@@ -11,6 +11,13 @@ namespace Brimeto.Solvarix.Core.Model.Storage {
 			id = GraphicType.LINE;
 		}
 
+		public graphicsline(IGraphicWrapper graphicWrapper, int i1, int i2) : base(graphicWrapper) {
+			id = GraphicType.LINE;
+			nodes.Add(i1);
+			nodes.Add(i2);
+			GraphicWrapper.calcBoundsFromNodes();
+		}
+
 		/// <summary>
 		/// A straight line keeps a fixed number of nodes.
 		/// </summary>

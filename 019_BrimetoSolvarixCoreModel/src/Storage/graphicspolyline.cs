@@ -40,6 +40,15 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             GraphicWrapper.calcBoundsFromNodes();
         }
 
+        /// <summary>
+        /// Appends node index i and widens the bound to take it in.
+        /// </summary>
+        public void addnode(int i)
+        {
+            nodes.Add(i);
+            GraphicWrapper.updateBoundfromLastnode();
+        }
+
         public override int MinNodesToComplete
         {
             get

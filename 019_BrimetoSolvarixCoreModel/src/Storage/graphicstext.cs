@@ -29,6 +29,25 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 			id = GraphicType.TEXT;
 		}
 
+		public graphicstext(IGraphicWrapper graphicWrapper, int i, int layerIndex, int lineStyleIndex, int areaStyleIndex, macrorec m) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
+		{
+			id = GraphicType.TEXT;
+			SpecFromDXF(m);
+			nodes.Add(i);
+			GraphicWrapper.updateBoundfromLastnode();
+		}
+
+		/// <summary>
+		/// The specification is cloned, as in updatepars.
+		/// </summary>
+		public graphicstext(IGraphicWrapper graphicWrapper, int i, int layerIndex, int lineStyleIndex, int areaStyleIndex, TextSpecification tspec) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
+		{
+			id = GraphicType.TEXT;
+			textspec = ObjectClone.Clone(tspec);
+			nodes.Add(i);
+			GraphicWrapper.updateBoundfromLastnode();
+		}
+
 		public graphicstext(IGraphicWrapper graphicWrapper, int i1, int i2, int layerIndex, int lineStyleIndex, int areaStyleIndex, macrorec m) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
 		{
 			id = GraphicType.TEXT;

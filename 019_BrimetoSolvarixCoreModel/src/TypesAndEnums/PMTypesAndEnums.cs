@@ -262,6 +262,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         }
 
         /// <summary>
+        /// copy name and dimensions from another macrorec
+        /// </summary>
+        public void copy(macrorec m)
+        {
+            name = m.name;
+            copydims(m);
+        }
+
+        /// <summary>
         /// copy dimensions from another macrorec
         /// </summary>
         public void copydims(macrorec m)

@@ -7,7 +7,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 	/// <summary>
 	/// One calibration observation: global, local and grid positions with its weight and residual.
 	/// </summary>
-	public class calibobsrec
+	public partial class calibobsrec
 	{
 		public string name = "";
 

@@ -27,9 +27,9 @@ DESCRIPTION: The compact_coord-based extent and intersection determination recor
    {
    switch (startas) 
    {
-     case rboxrecstart.invalidbox: mincoord.x = Constants.HUGEVAL; mincoord.y = Constants.HUGEVAL; 
+     case rboxrecstart.invalidbox: mincoord.x = Mathematics.Constants.HUGEVAL; mincoord.y = Mathematics.Constants.HUGEVAL; 
                                    mincoord.z = 0.0F; mincoord.type = 0; 
-                                   maxcoord.x = -Constants.HUGEVAL; maxcoord.y = -Constants.HUGEVAL; 
+                                   maxcoord.x = -Mathematics.Constants.HUGEVAL; maxcoord.y = -Mathematics.Constants.HUGEVAL; 
                                    maxcoord.z = 0.0F; maxcoord.type = 0; 
                                    break;
                          
@@ -130,14 +130,14 @@ DESCRIPTION: The compact_coord-based extent and intersection determination recor
   /// </summary>
   public bool isvalidrect()
   {
-    if ((mincoord.x >= Constants.HUGEVAL) ||
-      (mincoord.x <= -Constants.HUGEVAL) ||
-      (maxcoord.x >= Constants.HUGEVAL) ||
-      (maxcoord.x <= -Constants.HUGEVAL) ||
-      (mincoord.y >= Constants.HUGEVAL) ||
-      (mincoord.y <= -Constants.HUGEVAL) ||
-      (maxcoord.y >= Constants.HUGEVAL) ||
-      (maxcoord.y <= -Constants.HUGEVAL))
+    if ((mincoord.x >= Mathematics.Constants.HUGEVAL) ||
+      (mincoord.x <= -Mathematics.Constants.HUGEVAL) ||
+      (maxcoord.x >= Mathematics.Constants.HUGEVAL) ||
+      (maxcoord.x <= -Mathematics.Constants.HUGEVAL) ||
+      (mincoord.y >= Mathematics.Constants.HUGEVAL) ||
+      (mincoord.y <= -Mathematics.Constants.HUGEVAL) ||
+      (maxcoord.y >= Mathematics.Constants.HUGEVAL) ||
+      (maxcoord.y <= -Mathematics.Constants.HUGEVAL))
       return false ;
     else
       return true ;
@@ -218,13 +218,13 @@ DESCRIPTION: The compact_coord-based extent and intersection determination recor
   /// </summary>
   public void SetToHugeInvalid()
   {
-    mincoord.x = Constants.HUGEVAL;
-    mincoord.y = Constants.HUGEVAL;
+    mincoord.x = Mathematics.Constants.HUGEVAL;
+    mincoord.y = Mathematics.Constants.HUGEVAL;
     mincoord.z = 0.0f;
     mincoord.type = 0;
 
-    maxcoord.x = -Constants.HUGEVAL;
-    maxcoord.y = -Constants.HUGEVAL;
+    maxcoord.x = -Mathematics.Constants.HUGEVAL;
+    maxcoord.y = -Mathematics.Constants.HUGEVAL;
     maxcoord.z = 0.0f;
     maxcoord.type = 0;
   }

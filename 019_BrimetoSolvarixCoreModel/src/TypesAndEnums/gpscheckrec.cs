@@ -1,6 +1,6 @@
 namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 {
-	public class gpscheckrec
+	public partial class gpscheckrec
 	{
 		/// <summary>
 		/// -1 means no start session is set.

@@ -52,12 +52,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 			// Min starts at +HUGEVAL and max at -HUGEVAL so the first point passed to update sets
 			// both corners to itself. isvalidrect stays false until then.
 			case rboxrecstart.startinvalid:
-                mincoord.x = Constants.HUGEVAL;
-                mincoord.y = Constants.HUGEVAL;
+                mincoord.x = Mathematics.Constants.HUGEVAL;
+                mincoord.y = Mathematics.Constants.HUGEVAL;
 				mincoord.z=0;
 				mincoord.type=0;
-                maxcoord.x = -Constants.HUGEVAL;
-                maxcoord.y = -Constants.HUGEVAL;
+                maxcoord.x = -Mathematics.Constants.HUGEVAL;
+                maxcoord.y = -Mathematics.Constants.HUGEVAL;
 				maxcoord.z=0;
 				maxcoord.type=0;
 				break;
@@ -129,21 +129,21 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		/// those limits still passes.
 		/// </summary>
 		public bool isvalidrect() {
-            if (mincoord.x >= Constants.HUGEVAL)
+            if (mincoord.x >= Mathematics.Constants.HUGEVAL)
                 return false;
-            if (mincoord.x <= -Constants.HUGEVAL)
+            if (mincoord.x <= -Mathematics.Constants.HUGEVAL)
                 return false;
-            if (mincoord.y >= Constants.HUGEVAL)
+            if (mincoord.y >= Mathematics.Constants.HUGEVAL)
                 return false;
-            if (mincoord.y <= -Constants.HUGEVAL)
+            if (mincoord.y <= -Mathematics.Constants.HUGEVAL)
                 return false;
-            if (maxcoord.x >= Constants.HUGEVAL)
+            if (maxcoord.x >= Mathematics.Constants.HUGEVAL)
                 return false;
-            if (maxcoord.x <= -Constants.HUGEVAL)
+            if (maxcoord.x <= -Mathematics.Constants.HUGEVAL)
                 return false;
-            if (maxcoord.y >= Constants.HUGEVAL)
+            if (maxcoord.y >= Mathematics.Constants.HUGEVAL)
                 return false;
-            if (maxcoord.y <= -Constants.HUGEVAL)
+            if (maxcoord.y <= -Mathematics.Constants.HUGEVAL)
                 return false;
             return true;
 		}
@@ -256,12 +256,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.type = 0;
 				break;
 			case rboxrecstart.startinvalid:
-                mincoord.x = Constants.HUGEVAL;
-                mincoord.y = Constants.HUGEVAL;
+                mincoord.x = Mathematics.Constants.HUGEVAL;
+                mincoord.y = Mathematics.Constants.HUGEVAL;
 				mincoord.z = 0.0;
 				mincoord.type = 0;
-                maxcoord.x = -Constants.HUGEVAL;
-                maxcoord.y = -Constants.HUGEVAL;
+                maxcoord.x = -Mathematics.Constants.HUGEVAL;
+                maxcoord.y = -Mathematics.Constants.HUGEVAL;
 				maxcoord.z = 0.0;
 				maxcoord.type = 0;
 				break;

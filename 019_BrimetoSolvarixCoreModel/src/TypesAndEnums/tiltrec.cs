@@ -1,7 +1,7 @@
 
 namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 {
-    public class tiltrec
+    public partial class tiltrec
     {
         public float hPrecisionPhase; //    the phase sensor GPS solution's precision
         public float vPrecisionPhase; //    the phase sensor GPS solution's precision

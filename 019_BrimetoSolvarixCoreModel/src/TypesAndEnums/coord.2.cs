@@ -1,0 +1,101 @@
+using Brimeto.Solvarix.Storage.Core.Model;
+
+namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
+{
+	public partial struct coord
+	{
+		public coord(double e, double n, double lv)
+		{
+			x = e;
+			y = n;
+			z = lv;
+			type = 0;
+		}
+
+		public coord(double e, double n, double lv, int ctype)
+		{
+			x = e;
+			y = n;
+			z = lv;
+			type = ctype;
+		}
+
+		public coord(coord c1)
+		{
+			x = c1.x;
+			y = c1.y;
+			z = c1.z;
+			type = c1.type;
+		}
+
+		public void copyfrom(coord c1)
+		{
+			this.x = c1.x;
+			this.y = c1.y;
+			this.z = c1.z;
+			this.type = c1.type;
+		}
+
+		public void reset()
+		{
+			x = 0;
+			y = 0;
+			z = 0;
+			type = 0;
+		}
+
+		/// <summary>
+		/// The storage form of this coord.
+		/// </summary>
+		public CoordinateModel Parse()
+		{
+			return new CoordinateModel { X = x, Y = y, Z = z, Type = type };
+		}
+	}
+
+	public partial struct earthcoord
+	{
+		public earthcoord(double st_lat, double st_lon, double st_alt)
+		{
+			lat = st_lat;
+			lon = st_lon;
+			alt = st_alt;
+		}
+
+		public earthcoord(earthcoord e)
+		{
+			lat = e.lat;
+			lon = e.lon;
+			alt = e.alt;
+		}
+
+		public EarthCoordinateModel Parse()
+		{
+			return new EarthCoordinateModel { Latitude = lat, Longitude = lon, Altitude = alt };
+		}
+	}
+
+	/// <summary>
+	/// Storage forms back to the in-memory structs.
+	/// </summary>
+	public static class CoordinateModelParser
+	{
+		public static coord Parse(this CoordinateModel c)
+		{
+			if (c == null)
+			{
+				return new coord();
+			}
+			return new coord(c.X, c.Y, c.Z, c.Type);
+		}
+
+		public static earthcoord Parse(this EarthCoordinateModel e)
+		{
+			if (e == null)
+			{
+				return new earthcoord();
+			}
+			return new earthcoord(e.Latitude, e.Longitude, e.Altitude);
+		}
+	}
+}
