@@ -16,8 +16,8 @@ namespace Brimeto.Solvarix.Core.Model
         /// Defaults in radians: 0.09 degrees is about 0.00157 rad, 0.27 degrees is about 0.00471
         /// rad.
         /// </summary>
-        public double ValidInclination = 0.09 * Mathematics.Math.degreestoradians;
-        public double MaxInclination = 0.27 * Mathematics.Math.degreestoradians;
+        public double ValidInclination = Mathematics.SolvarixUnits.DegreesToRadians(0.09);
+        public double MaxInclination = Mathematics.SolvarixUnits.DegreesToRadians(0.27);
         /// <summary>
         /// Values are taken as given, in radians; MaxInclination is assumed to be at least
         /// ValidInclination, and nothing here checks this.

@@ -195,7 +195,7 @@ namespace Brimeto.Solvarix.Core.Model
         {
             switch (deviceClass)
             {
-                case DeviceClass.GNSS:
+                case DeviceClass.gnss:
                     {
                         diagnostics.GNSSDiagnostics(" DeviceInfo: GNSS");
                         diagnostics.GNSSDiagnostics(" DeviceName:   " + DeviceName);
@@ -211,7 +211,7 @@ namespace Brimeto.Solvarix.Core.Model
                             diagnostics.GNSSDiagnostics(" Subscription: " + sub.toString());
                         break;
                     }
-                case DeviceClass.Totalstation:
+                case DeviceClass.totalstation:
                     {
                         diagnostics.TSDiagnostics(" DeviceInfo: Totalstation");
                         diagnostics.TSDiagnostics(" DeviceName:   " + DeviceName);

@@ -16,6 +16,14 @@ namespace Brimeto.Solvarix.Core.Model
     }
 
     /// <summary>
+    /// gpscoll_mode numbers; averaging is 1, as the driver sets it for CollectionMode.Average.
+    /// </summary>
+    public enum GpsCollectMode
+    {
+        GPSCMODE_AVERAGE = 1,
+    }
+
+    /// <summary>
     /// Control points default to averaging mode, with the averaging epoch count set to -1 rather
     /// than a positive count.
     /// </summary>

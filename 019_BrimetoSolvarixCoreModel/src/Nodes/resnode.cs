@@ -96,6 +96,11 @@ namespace Brimeto.Solvarix.Core.Model.Nodes
             }
         }
 
+        public void Add(resobstype ro)
+        {
+            resobs.Add(ro);
+        }
+
         /// <summary>
         /// The header is assigned and each observation is added through Add, so the copy gets its
         /// own list.

@@ -37,6 +37,18 @@ namespace Brimeto.Solvarix.Core.Model.Provider
             m_ReceivedBytes = receivedBytes;
         }
 
+        /// <summary>
+        /// Construct GPS position with its status text, roving flag and declination
+        /// </summary>
+        public GNSSPositionData(gpsrec gnssRecord, string status, bool roving, double declination)
+        {
+            m_updatePosition = true;
+            m_gpsRecord = gnssRecord.Clone();
+            m_status = status;
+            m_roving = roving;
+            m_declination = declination;
+        }
+
         public GNSSPositionData Clone()
         {
             // The copy clones the record again and carries over the RTK link state, age and byte

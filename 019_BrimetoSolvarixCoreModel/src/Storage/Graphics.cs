@@ -181,6 +181,18 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             return null;
         }
 
+        public chooseitem GetItemCaseInsensitive(string findname)
+        {
+            int index = FindIndexCaseInsensitive(findname);
+
+            if ((index >= 0) && (index < Count))
+            {
+                return l[index];
+            }
+
+            return null;
+        }
+
         public bool IsSelected(string findname)
         {
             // The lookup here ignores case, unlike GetItem, so "Road" and "road" give the same

@@ -280,6 +280,26 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 
         #region Geometry_Methods
         /// <summary>
+        /// Index of the first triangle whose horizontal area holds testpoint (AreasMatch), or -1.
+        /// Triangles are counted from 1 up to tTris.
+        /// </summary>
+        public int GetEnclosingTriangleIndex(coord testpoint)
+        {
+            if (Triangle == null || Vertex == null)
+            {
+                return -1;
+            }
+            for (int i = 1; i <= tTris && i < Triangle.Length; i++)
+            {
+                if (AreasMatch(Vertex[Triangle[i].vv0], Vertex[Triangle[i].vv1], Vertex[Triangle[i].vv2], testpoint))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>
         /// Gets a list of coordinates of the DTM Triangle.
         /// </summary>
         /// <param name="testpoint"></param>

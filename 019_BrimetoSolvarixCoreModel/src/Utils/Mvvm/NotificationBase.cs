@@ -44,5 +44,13 @@ namespace Brimeto.Solvarix.Core.Utils.Mvvm
         {
             This = thing ?? new T();
         }
+
+        /// <summary>
+        /// A view model stands for its model wherever the model is wanted.
+        /// </summary>
+        public static implicit operator T(NotificationBase<T> thing)
+        {
+            return thing.This;
+        }
     }
 }
