@@ -154,7 +154,7 @@ namespace Brimeto.Solvarix.Core.Model
                 DateEnd = dateEnd;
                 // Every subscription starts as None; GNSSSubscription is a public field and has to
                 // be assigned after construction.
-                GNSSSubscription = TrmGNSSSubscriptionType.None;
+                GNSSSubscription = TrmGNSSSubscriptionType.Unknown;
 
             }
 

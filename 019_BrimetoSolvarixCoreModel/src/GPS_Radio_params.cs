@@ -45,8 +45,8 @@ namespace Brimeto.Solvarix.Core.Model
         {
             // Valid needs all three: a known radio type, channel 0 or above, and a known stream.
             // UseInternal plays no part.
-            if ((radioType == radiotype.e_radiotype_unknown) ||
-                (channel < 0) || (stream == streamtype.unknown))
+            if ((radioType == radiotype.none) ||
+                (channel < 0) || (stream == streamtype.none))
                 return false;
             return true;
         }
@@ -58,10 +58,10 @@ namespace Brimeto.Solvarix.Core.Model
         {
             // Restores the same unset state as a new instance, where channel is -1 and the enums
             // are unknown.
-            this.radioType = TypesAndEnums.radiotype.e_radiotype_unknown;
+            this.radioType = TypesAndEnums.radiotype.none;
             this.UseInternal = false;
             this.channel = -1;
-            this.stream = TypesAndEnums.streamtype.unknown;
+            this.stream = TypesAndEnums.streamtype.none;
         }
 
         public streamtype stream;

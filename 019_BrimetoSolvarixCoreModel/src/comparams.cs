@@ -22,9 +22,9 @@ namespace Brimeto.Solvarix.Core.Model
         /// Defaults to 19200 baud and 8 data bits; stop, parity and flow take the first member of
         /// their enums.
         /// </summary>
-        public baudratemodes baud = baudratemodes.mode19200;
+        public baudratemodes baud = baudratemodes.br_19200;
 
-        public databitmodes data = databitmodes.databits8;
+        public databitmodes data = databitmodes.eightbits;
 
         public stopbitmodes stop;
 
@@ -98,58 +98,58 @@ namespace Brimeto.Solvarix.Core.Model
             // An unlisted baud leaves the text empty, so the summary then starts with a comma.
             switch (baud)
             {
-                case baudratemodes.mode1200:
+                case baudratemodes.br_1200:
                     text = "1200";
                     break;
-                case baudratemodes.mode2400:
+                case baudratemodes.br_2400:
                     text = "2400";
                     break;
-                case baudratemodes.mode4800:
+                case baudratemodes.br_4800:
                     text = "4800";
                     break;
-                case baudratemodes.mode9600:
+                case baudratemodes.br_9600:
                     text = "9600";
                     break;
-                case baudratemodes.mode14400:
+                case baudratemodes.br_14400:
                     text = "14400";
                     break;
-                case baudratemodes.mode19200:
+                case baudratemodes.br_19200:
                     text = "19200";
                     break;
-                case baudratemodes.mode38400:
+                case baudratemodes.br_38400:
                     text = "38400";
                     break;
-                case baudratemodes.mode57600:
+                case baudratemodes.br_57600:
                     text = "57600";
                     break;
-                case baudratemodes.mode115200:
+                case baudratemodes.br_115200:
                     text = "115200";
                     break;
-                case baudratemodes.mode128000:
+                case baudratemodes.br_128000:
                     text = "128000";
                     break;
-                case baudratemodes.mode230400:
+                case baudratemodes.br_230400:
                     text = "230400";
                     break;
-                case baudratemodes.mode256000:
+                case baudratemodes.br_256000:
                     text = "256000";
                     break;
             }
             switch (parity)
             {
-                case paritymodes.none:
+                case paritymodes.parity_none:
                     text += ",N";
                     break;
-                case paritymodes.odd:
+                case paritymodes.parity_odd:
                     text += ",O";
                     break;
-                case paritymodes.even:
+                case paritymodes.parity_even:
                     text += ",E";
                     break;
-                case paritymodes.mark:
+                case paritymodes.parity_mark:
                     text += ",M";
                     break;
-                case paritymodes.space:
+                case paritymodes.parity_space:
                     text += ",S";
                     break;
             }
@@ -158,28 +158,28 @@ namespace Brimeto.Solvarix.Core.Model
             text = ((data != 0) ? (text + ",8") : (text + ",7"));
             switch (stop)
             {
-                case stopbitmodes.stopbit1:
+                case stopbitmodes.onebit:
                     text += ",1";
                     break;
-                case stopbitmodes.stopbit15:
+                case stopbitmodes.onehalfbit:
                     text += ",1.5";
                     break;
-                case stopbitmodes.stopbit2:
+                case stopbitmodes.twobit:
                     text += ",2";
                     break;
             }
             switch (flow)
             {
-                case handshakemodes.RTS_CTS:
+                case handshakemodes.handshake_ctsrts:
                     text += ",CTS/RTS";
                     break;
-                case handshakemodes.DTR_DSR:
+                case handshakemodes.handshake_dtrdsr:
                     text += ",DTR/DSR";
                     break;
-                case handshakemodes.FULL:
+                case handshakemodes.handshake_full:
                     text += ",Full";
                     break;
-                case handshakemodes.XON_XOFF:
+                case handshakemodes.handshake_xonxoff:
                     text += ",XON/XOFF";
                     break;
                 default:
@@ -204,40 +204,40 @@ namespace Brimeto.Solvarix.Core.Model
             int result = 9600;
             switch (baud)
             {
-                case baudratemodes.mode1200:
+                case baudratemodes.br_1200:
                     result = 1200;
                     break;
-                case baudratemodes.mode2400:
+                case baudratemodes.br_2400:
                     result = 2400;
                     break;
-                case baudratemodes.mode4800:
+                case baudratemodes.br_4800:
                     result = 4800;
                     break;
-                case baudratemodes.mode9600:
+                case baudratemodes.br_9600:
                     result = 9600;
                     break;
-                case baudratemodes.mode14400:
+                case baudratemodes.br_14400:
                     result = 14400;
                     break;
-                case baudratemodes.mode19200:
+                case baudratemodes.br_19200:
                     result = 19200;
                     break;
-                case baudratemodes.mode38400:
+                case baudratemodes.br_38400:
                     result = 38400;
                     break;
-                case baudratemodes.mode57600:
+                case baudratemodes.br_57600:
                     result = 57600;
                     break;
-                case baudratemodes.mode115200:
+                case baudratemodes.br_115200:
                     result = 115200;
                     break;
-                case baudratemodes.mode128000:
+                case baudratemodes.br_128000:
                     result = 128000;
                     break;
-                case baudratemodes.mode230400:
+                case baudratemodes.br_230400:
                     result = 230400;
                     break;
-                case baudratemodes.mode256000:
+                case baudratemodes.br_256000:
                     result = 256000;
                     break;
             }

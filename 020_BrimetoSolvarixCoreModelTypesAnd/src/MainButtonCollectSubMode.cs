@@ -25,6 +25,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         navigate_line_define = 17,
         navigate_line_navigation = 18,
         select_line = 19,
-        replace_graphic = 20
+        replace_graphic = 20,
+        DeleteCurrent,
     }
 }

@@ -31,6 +31,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 
         modal_navigateLine = 16,
         modal_selectlines = 17,
-        modal_baseConfiguration = 18
+        modal_baseConfiguration = 18,
+        ControlMode,
+        MeasureMode,
+        MeasurePullStringMode,
+        MeasureSurfaceMode,
+        MeasureTopoMode,
+        StakeoutMode,
+        EntryMenu,
+        FeatureMode,
+        SurveyMode,
     }
 }

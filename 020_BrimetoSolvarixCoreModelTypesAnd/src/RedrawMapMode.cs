@@ -10,6 +10,16 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         focus = 2,
         fromscratch = 3,
         nodeMarker = 4,
-        stakeGraphics = 5
+        stakeGraphics = 5,
+        Full,
+        Graphics,
+        View,
+        InDetail,
+        RedrawAll,
+        NO_REFRESH_NODES,
+        RedrawAfterChangingButWhenNotErasing,
+        Redraw,
+        ReloadIndexesFromStoreRedrawSelectedTempGraphics,
+        NoZoom,
     }
 }

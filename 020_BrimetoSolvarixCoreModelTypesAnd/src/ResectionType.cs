@@ -7,6 +7,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// </summary>
         KnownStation, // orientating to station of known coordinates
         Resection, // orientating to stations of known coordinates
-        Traverse // orientating to stations of unknown coordinates
+        Traverse, // orientating to stations of unknown coordinates
+        resaminimal,
+        resbfull,
+        FastTrans,
     }
 }

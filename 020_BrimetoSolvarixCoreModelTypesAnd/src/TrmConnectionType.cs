@@ -19,6 +19,19 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         IPExternal = 10,
         AndroidService = 11,
         SerialOnBordExternal = 12,
-        IPExternalEMPower = 13
+        IPExternalEMPower = 13,
+        USB,
+        TcpIp,
+        Ethernet,
+        Simulator,
+        WiFi,
+        SSI,
+        BTComPort,
+        MassStorage,
+        ActiveSyncSocket,
+        BT,
+        Toggle,
+        All,
+        allComPort,
     }
 }

@@ -255,6 +255,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         
         android,
         garviRo,
+        BRIMETONET900,
     }
 
     /// <summary>
@@ -445,6 +446,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         staked,
         verified,
         stakedandverified,
+        NS_FREE,
+        NS_FIXED,
+        NS_FIXEDFREE,
     }
 
 
@@ -760,6 +764,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         leicaproprietary,
         javadproprietary,
         cmrx,
+        eInternalRTK_UHF,
     }
 
     /// <summary>

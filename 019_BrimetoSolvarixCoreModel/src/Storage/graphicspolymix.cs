@@ -282,7 +282,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
                     List<coord> poly1=new();
                     poly1.AddRange(polyA.nodes.Select((int n) => store.GetAnyFreenode(n).c));
                     PolyRelationship ri = GraphicWrapper.GetPolygonRelationship(poly2, poly1, tolerance, crossings);
-                    bool contained = ri == PolyRelationship.polyicontainedinpolyj || ri == PolyRelationship.spolyisidenticaltopolyj;
+                    bool contained = ri == PolyRelationship.B_CONTAINS_A || ri == PolyRelationship.COINCIDENT;
                     if (sc1!=contained)
                         polyA.ReversePolygon();
                 }

@@ -292,7 +292,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     /// </summary>
     public class satrec
     {
-        public sattype type = sattype.Unknown;
+        public sattype type = sattype.unknown;
 
         public int satno;
 
@@ -315,7 +315,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
             // Matches the field defaults; kept so every field starts at zero, false or Unknown.
             satno = 0;
             used = false;
-            type = sattype.Unknown;
+            type = sattype.unknown;
             azimuth = 0.0;
             sigtonoise = 0.0;
             elevation = 0.0;

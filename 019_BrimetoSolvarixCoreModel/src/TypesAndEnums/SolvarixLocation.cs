@@ -20,7 +20,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         {
             if (!gnssDriverModel.Allocated)
             {
-                return LocationQuality.Invalid;
+                return LocationQuality.gnss_no_position;
             }
 
             switch (node.grec.quality)
@@ -28,19 +28,19 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                 case GpsQuality.RTK_FIXED:
                 case GpsQuality.RANGE_BASED:
                 case GpsQuality.RANGE_BASED_HI_ACC:
-                    return LocationQuality.RTK_FIXED;
+                    return LocationQuality.gnss_differential_fixed;
                 case GpsQuality.RTK_FLOAT:
                 case GpsQuality.DIFFERENTIAL:
                 case GpsQuality.DR_QUALITY:
                 case GpsQuality.FLOAT_RTK_INTERNAL:
                 case GpsQuality.DR_RTK:
-                    return LocationQuality.FloatDR;
+                    return LocationQuality.gnss_differential;
                 case GpsQuality.Autonomous:
-                    return LocationQuality.Autonomous;
+                    return LocationQuality.gnss_autonomous;
                 // Any quality not listed, including ones added to GpsQuality later, is treated as
                 // Invalid.
                 default:
-                    return LocationQuality.Invalid;
+                    return LocationQuality.gnss_no_position;
             }
         }
     }

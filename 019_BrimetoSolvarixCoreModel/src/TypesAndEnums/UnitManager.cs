@@ -14,7 +14,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     {
         private DistUnitType distanceUnit = DistUnitType.Meter_unit;
 
-        private angleunittype angleUnit = angleunittype.DD_MM_SS;
+        private angleunittype angleUnit = angleunittype.DMS;
 
         /// <summary>
         /// Keeps the sign of the last latitude and longitude entered; both start false.

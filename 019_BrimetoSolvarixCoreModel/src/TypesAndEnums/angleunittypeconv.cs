@@ -23,15 +23,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
             {
                 case 3:
                     {
-                        return angleunittype.radian;//0x03
+                        return angleunittype.RADIANS;//0x03
                     }
                 case 4:
                     {
-                        return angleunittype.mil;//0x04
+                        return angleunittype.MILS;//0x04
                     }
                 case 5:
                     {
-                        return angleunittype.gon;//0x05
+                        return angleunittype.GONS;//0x05
                     }
                 case 6:
                     {
@@ -43,7 +43,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                     }
                 default:
                     {
-                        return angleunittype.dms;
+                        return angleunittype.DMS;
                     }
             }
         }

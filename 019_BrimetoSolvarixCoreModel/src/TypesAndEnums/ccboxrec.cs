@@ -27,25 +27,25 @@ DESCRIPTION: The compact_coord-based extent and intersection determination recor
    {
    switch (startas) 
    {
-     case rboxrecstart.invalidbox: mincoord.x = Mathematics.Constants.HUGEVAL; mincoord.y = Mathematics.Constants.HUGEVAL; 
+     case rboxrecstart.invalidhuge: mincoord.x = Mathematics.Constants.HUGEVAL; mincoord.y = Mathematics.Constants.HUGEVAL; 
                                    mincoord.z = 0.0F; mincoord.type = 0; 
                                    maxcoord.x = -Mathematics.Constants.HUGEVAL; maxcoord.y = -Mathematics.Constants.HUGEVAL; 
                                    maxcoord.z = 0.0F; maxcoord.type = 0; 
                                    break;
                          
-     case rboxrecstart.empty: mincoord.x = 0.0; mincoord.y = 0.0; 
+     case rboxrecstart.zeroed: mincoord.x = 0.0; mincoord.y = 0.0; 
                               mincoord.z = 0.0F; mincoord.type = 0;
                               maxcoord.x = 0.0; maxcoord.y = 0.0; 
                               maxcoord.z = 0.0F; maxcoord.type = 0; 
      							break;
      							
-     case rboxrecstart.unit: mincoord.x = 0.0; mincoord.y = 0.0; 
+     case rboxrecstart.nominal2k: mincoord.x = 0.0; mincoord.y = 0.0; 
                              mincoord.z = 0.0F; mincoord.type = 0;
                              maxcoord.x = 2000.0; maxcoord.y = 2000.0; 
                              maxcoord.z = 0.0F; maxcoord.type = 0; 
      							break;
      							
-     case rboxrecstart.unit2: mincoord.x = 0.0; mincoord.y = 0.0; 
+     case rboxrecstart.nominal20: mincoord.x = 0.0; mincoord.y = 0.0; 
                               mincoord.z = 0F; mincoord.type = 0;
                               maxcoord.x = 20.0; maxcoord.y = 20.0; 
                               maxcoord.z = 0.0F; maxcoord.type = 0; 

@@ -19,7 +19,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		public rboxrec(rboxrecstart startas){
 			switch (startas)
 			{
-			case rboxrecstart.none:
+			case rboxrecstart.zeroed:
 				mincoord.x=0;
 				mincoord.y=0;
 				mincoord.z=0;
@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z=0;
 				maxcoord.type=0;
 				break;
-			case rboxrecstart.smallvalid:
+			case rboxrecstart.nominal2k:
 				mincoord.x=0;
 				mincoord.y=0;
 				mincoord.z=0;
@@ -39,7 +39,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z=0;
 				maxcoord.type=0;
 				break;
-			case rboxrecstart.startreverse:
+			case rboxrecstart.nominal20:
 				mincoord.x=0;
 				mincoord.y=0;
 				mincoord.z=0;
@@ -51,7 +51,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				break;
 			// Min starts at +HUGEVAL and max at -HUGEVAL so the first point passed to update sets
 			// both corners to itself. isvalidrect stays false until then.
-			case rboxrecstart.startinvalid:
+			case rboxrecstart.invalidhuge:
                 mincoord.x = Mathematics.Constants.HUGEVAL;
                 mincoord.y = Mathematics.Constants.HUGEVAL;
 				mincoord.z=0;
@@ -225,7 +225,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			switch (startas)
 			{
-			case rboxrecstart.none:
+			case rboxrecstart.zeroed:
 				mincoord.x = 0.0;
 				mincoord.y = 0.0;
 				mincoord.z = 0.0;
@@ -235,7 +235,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z = 0.0;
 				maxcoord.type = 0;
 				break;
-			case rboxrecstart.smallvalid:
+			case rboxrecstart.nominal2k:
 				mincoord.x = 0.0;
 				mincoord.y = 0.0;
 				mincoord.z = 0.0;
@@ -245,7 +245,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z = 0.0;
 				maxcoord.type = 0;
 				break;
-			case rboxrecstart.startreverse:
+			case rboxrecstart.nominal20:
 				mincoord.x = 0.0;
 				mincoord.y = 0.0;
 				mincoord.z = 0.0;
@@ -255,7 +255,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z = 0.0;
 				maxcoord.type = 0;
 				break;
-			case rboxrecstart.startinvalid:
+			case rboxrecstart.invalidhuge:
                 mincoord.x = Mathematics.Constants.HUGEVAL;
                 mincoord.y = Mathematics.Constants.HUGEVAL;
 				mincoord.z = 0.0;
