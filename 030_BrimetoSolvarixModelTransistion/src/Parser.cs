@@ -1050,34 +1050,34 @@ namespace Brimeto.Solvarix.ModelTransistion
         /// Each inner list becomes a new list, and the nesting and order are preserved. An empty
         /// list gives an empty list; a null list throws.
         /// </summary>
-        public static List<List<coord>> Parse(List<List<CoordinateModel>> coordinateModelList)
+        public static List<List<coord>> Parse(this List<List<CoordinateModel>> coordinateModelList)
         {
             return coordinateModelList.Select(Parse).ToList();
         }
 
-        public static List<coord> Parse(List<CoordinateModel> coordinateModelList)
+        public static List<coord> Parse(this List<CoordinateModel> coordinateModelList)
         {
             return coordinateModelList.Select(Parse).ToList();
         }
 
-        public static coord Parse(CoordinateModel coordinateModel)
+        public static coord Parse(this CoordinateModel coordinateModel)
         {
             // Every coordinate is a fresh value; X, Y, Z and Type map one to one with no unit
             // change.
             return new coord(coordinateModel.X, coordinateModel.Y, coordinateModel.Z, coordinateModel.Type);
         }
 
-        public static List<List<CoordinateModel>> Parse(List<List<coord>> coords)
+        public static List<List<CoordinateModel>> Parse(this List<List<coord>> coords)
         {
             return coords.Select(Parse).ToList();
         }
 
-        public static List<CoordinateModel> Parse(List<coord> coords)
+        public static List<CoordinateModel> Parse(this List<coord> coords)
         {
             return coords.Select(Parse).ToList();
         }
 
-        public static CoordinateModel Parse(coord coord)
+        public static CoordinateModel Parse(this coord coord)
         {
             return new CoordinateModel
             {
@@ -1088,14 +1088,14 @@ namespace Brimeto.Solvarix.ModelTransistion
             };
         }
 
-        public static earthcoord Parse(EarthCoordinateModel earthCoordinateModel)
+        public static earthcoord Parse(this EarthCoordinateModel earthCoordinateModel)
         {
             return
                 new earthcoord(earthCoordinateModel.Latitude, earthCoordinateModel.Longitude,
                     earthCoordinateModel.Altitude);
         }
 
-        public static EarthCoordinateModel Parse(earthcoord earthcoord)
+        public static EarthCoordinateModel Parse(this earthcoord earthcoord)
         {
             return new EarthCoordinateModel()
             {
@@ -1103,7 +1103,7 @@ namespace Brimeto.Solvarix.ModelTransistion
             };
         }
 
-        public static macrorec Parse(MacroRectangleModel macroRectangleModel)
+        public static macrorec Parse(this MacroRectangleModel macroRectangleModel)
         {
             return new macrorec()
             {
@@ -1116,7 +1116,7 @@ namespace Brimeto.Solvarix.ModelTransistion
             };
         }
 
-        public static MacroRectangleModel Parse(macrorec macrorec)
+        public static MacroRectangleModel Parse(this macrorec macrorec)
         {
             return new MacroRectangleModel()
             {
@@ -1129,7 +1129,7 @@ namespace Brimeto.Solvarix.ModelTransistion
             };
         }
 
-        public static rboxrec Parse(RectangleBoxModel rectangleBoxModel)
+        public static rboxrec Parse(this RectangleBoxModel rectangleBoxModel)
         {
             // Both corners are copied as given, and nothing checks that min is below max.
             return new rboxrec()
@@ -1139,7 +1139,7 @@ namespace Brimeto.Solvarix.ModelTransistion
             };
         }
 
-        public static RectangleBoxModel Parse(rboxrec rboxrec)
+        public static RectangleBoxModel Parse(this rboxrec rboxrec)
         {
             return new RectangleBoxModel()
             {

@@ -1,5 +1,3 @@
-using Brimeto.Solvarix.Storage.Core.Model;
-
 namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 {
 	public partial struct coord
@@ -43,14 +41,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 			z = 0;
 			type = 0;
 		}
-
-		/// <summary>
-		/// The storage form of this coord.
-		/// </summary>
-		public CoordinateModel Parse()
-		{
-			return new CoordinateModel { X = x, Y = y, Z = z, Type = type };
-		}
 	}
 
 	public partial struct earthcoord
@@ -67,35 +57,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 			lat = e.lat;
 			lon = e.lon;
 			alt = e.alt;
-		}
-
-		public EarthCoordinateModel Parse()
-		{
-			return new EarthCoordinateModel { Latitude = lat, Longitude = lon, Altitude = alt };
-		}
-	}
-
-	/// <summary>
-	/// Storage forms back to the in-memory structs.
-	/// </summary>
-	public static class CoordinateModelParser
-	{
-		public static coord Parse(this CoordinateModel c)
-		{
-			if (c == null)
-			{
-				return new coord();
-			}
-			return new coord(c.X, c.Y, c.Z, c.Type);
-		}
-
-		public static earthcoord Parse(this EarthCoordinateModel e)
-		{
-			if (e == null)
-			{
-				return new earthcoord();
-			}
-			return new earthcoord(e.Latitude, e.Longitude, e.Altitude);
 		}
 	}
 }

@@ -63,6 +63,21 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     /// here too, or two sets differing only in it will count as identical. A null other throws a
     /// NullReferenceException on the first access to other.aveobs.
     /// </summary>
+    /// <summary>
+    /// With usedefaults the scales start at 1 and the device names empty, so an unset record
+    /// leaves distances unscaled; every other value starts at 0 or false either way.
+    /// </summary>
+    public obsextra(bool usedefaults)
+    {
+      if (usedefaults)
+      {
+        scale = 1.0;
+        EDMscale = 1.0;
+        deviceName_TS = "";
+        deviceName_GNSS = "";
+      }
+    }
+
     public bool isidentical(obsextra other)
     {
       // Doubles are compared with Equals rather than ==. Equals treats NaN as equal to NaN, so two
