@@ -1,0 +1,9 @@
+using Brimeto.Solvarix.TypesAndEnums;
+
+namespace Brimeto.Solvarix.Interfaces
+{
+    public interface ISounds
+    {
+        void PlayBeep(SolvarixSoundType solvarixSoundType);
+    }
+}
