@@ -1,4 +1,3 @@
-using Brimeto.Solvarix.Core.Model.Gps;
 
 namespace Brimeto.Solvarix.Core.Model
 {
@@ -14,6 +13,14 @@ namespace Brimeto.Solvarix.Core.Model
         public int gpscoll_ave_epochs = 0;
         public int gpscoll_cont_interval = 0;
         public double gpscoll_dist_interval = 0.0;
+    }
+
+    /// <summary>
+    /// gpscoll_mode numbers; averaging is 1, as the driver sets it for CollectionMode.Average.
+    /// </summary>
+    public enum GpsCollectMode
+    {
+        GPSCMODE_AVERAGE = 1,
     }
 
     /// <summary>

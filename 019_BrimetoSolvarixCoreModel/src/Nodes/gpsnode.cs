@@ -1,11 +1,8 @@
 using System;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Core.Model.StorageConversion;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.Utilities;
-using Brimeto.Solvarix.Utilities;
 
 namespace Brimeto.Solvarix.Core.Model.Nodes {
     /// <summary>GPS/RTK observation</summary>
@@ -87,7 +84,7 @@ namespace Brimeto.Solvarix.Core.Model.Nodes {
     /// Latitude and longitude stay double because a float has too few digits to hold a position in
     /// degrees finely enough; only the altitude is narrowed.
     /// </summary>
-    public class compact_earthcoord {
+    public partial class compact_earthcoord {
 #pragma warning disable 1591
         public double lat, lon;
         public float alt;

@@ -1,10 +1,8 @@
-using GeodeticXWrapper;
 using Newtonsoft.Json;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Storage.Core.Model.Cloud;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Types;
 
@@ -29,6 +27,25 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 		public graphicstext(IGraphicWrapper graphicWrapper, int layerIndex, int lineStyleIndex, int areaStyleIndex) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
 		{
 			id = GraphicType.TEXT;
+		}
+
+		public graphicstext(IGraphicWrapper graphicWrapper, int i, int layerIndex, int lineStyleIndex, int areaStyleIndex, macrorec m) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
+		{
+			id = GraphicType.TEXT;
+			SpecFromDXF(m);
+			nodes.Add(i);
+			GraphicWrapper.updateBoundfromLastnode();
+		}
+
+		/// <summary>
+		/// The specification is cloned, as in updatepars.
+		/// </summary>
+		public graphicstext(IGraphicWrapper graphicWrapper, int i, int layerIndex, int lineStyleIndex, int areaStyleIndex, TextSpecification tspec) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
+		{
+			id = GraphicType.TEXT;
+			textspec = ObjectClone.Clone(tspec);
+			nodes.Add(i);
+			GraphicWrapper.updateBoundfromLastnode();
 		}
 
 		public graphicstext(IGraphicWrapper graphicWrapper, int i1, int i2, int layerIndex, int lineStyleIndex, int areaStyleIndex, macrorec m) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)

@@ -19,7 +19,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		public rboxrec(rboxrecstart startas){
 			switch (startas)
 			{
-			case rboxrecstart.none:
+			case rboxrecstart.zeroed:
 				mincoord.x=0;
 				mincoord.y=0;
 				mincoord.z=0;
@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z=0;
 				maxcoord.type=0;
 				break;
-			case rboxrecstart.smallvalid:
+			case rboxrecstart.nominal2k:
 				mincoord.x=0;
 				mincoord.y=0;
 				mincoord.z=0;
@@ -39,7 +39,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z=0;
 				maxcoord.type=0;
 				break;
-			case rboxrecstart.startreverse:
+			case rboxrecstart.nominal20:
 				mincoord.x=0;
 				mincoord.y=0;
 				mincoord.z=0;
@@ -51,13 +51,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				break;
 			// Min starts at +HUGEVAL and max at -HUGEVAL so the first point passed to update sets
 			// both corners to itself. isvalidrect stays false until then.
-			case rboxrecstart.startinvalid:
-                mincoord.x = Constants.HUGEVAL;
-                mincoord.y = Constants.HUGEVAL;
+			case rboxrecstart.invalidhuge:
+                mincoord.x = Mathematics.Constants.HUGEVAL;
+                mincoord.y = Mathematics.Constants.HUGEVAL;
 				mincoord.z=0;
 				mincoord.type=0;
-                maxcoord.x = -Constants.HUGEVAL;
-                maxcoord.y = -Constants.HUGEVAL;
+                maxcoord.x = -Mathematics.Constants.HUGEVAL;
+                maxcoord.y = -Mathematics.Constants.HUGEVAL;
 				maxcoord.z=0;
 				maxcoord.type=0;
 				break;
@@ -129,21 +129,21 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		/// those limits still passes.
 		/// </summary>
 		public bool isvalidrect() {
-            if (mincoord.x >= Constants.HUGEVAL)
+            if (mincoord.x >= Mathematics.Constants.HUGEVAL)
                 return false;
-            if (mincoord.x <= -Constants.HUGEVAL)
+            if (mincoord.x <= -Mathematics.Constants.HUGEVAL)
                 return false;
-            if (mincoord.y >= Constants.HUGEVAL)
+            if (mincoord.y >= Mathematics.Constants.HUGEVAL)
                 return false;
-            if (mincoord.y <= -Constants.HUGEVAL)
+            if (mincoord.y <= -Mathematics.Constants.HUGEVAL)
                 return false;
-            if (maxcoord.x >= Constants.HUGEVAL)
+            if (maxcoord.x >= Mathematics.Constants.HUGEVAL)
                 return false;
-            if (maxcoord.x <= -Constants.HUGEVAL)
+            if (maxcoord.x <= -Mathematics.Constants.HUGEVAL)
                 return false;
-            if (maxcoord.y >= Constants.HUGEVAL)
+            if (maxcoord.y >= Mathematics.Constants.HUGEVAL)
                 return false;
-            if (maxcoord.y <= -Constants.HUGEVAL)
+            if (maxcoord.y <= -Mathematics.Constants.HUGEVAL)
                 return false;
             return true;
 		}
@@ -225,7 +225,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			switch (startas)
 			{
-			case rboxrecstart.none:
+			case rboxrecstart.zeroed:
 				mincoord.x = 0.0;
 				mincoord.y = 0.0;
 				mincoord.z = 0.0;
@@ -235,7 +235,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z = 0.0;
 				maxcoord.type = 0;
 				break;
-			case rboxrecstart.smallvalid:
+			case rboxrecstart.nominal2k:
 				mincoord.x = 0.0;
 				mincoord.y = 0.0;
 				mincoord.z = 0.0;
@@ -245,7 +245,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z = 0.0;
 				maxcoord.type = 0;
 				break;
-			case rboxrecstart.startreverse:
+			case rboxrecstart.nominal20:
 				mincoord.x = 0.0;
 				mincoord.y = 0.0;
 				mincoord.z = 0.0;
@@ -255,13 +255,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 				maxcoord.z = 0.0;
 				maxcoord.type = 0;
 				break;
-			case rboxrecstart.startinvalid:
-                mincoord.x = Constants.HUGEVAL;
-                mincoord.y = Constants.HUGEVAL;
+			case rboxrecstart.invalidhuge:
+                mincoord.x = Mathematics.Constants.HUGEVAL;
+                mincoord.y = Mathematics.Constants.HUGEVAL;
 				mincoord.z = 0.0;
 				mincoord.type = 0;
-                maxcoord.x = -Constants.HUGEVAL;
-                maxcoord.y = -Constants.HUGEVAL;
+                maxcoord.x = -Mathematics.Constants.HUGEVAL;
+                maxcoord.y = -Mathematics.Constants.HUGEVAL;
 				maxcoord.z = 0.0;
 				maxcoord.type = 0;
 				break;
