@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.Escode;
-using Brimeto.Solvarix.Core.Model.Extensions;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.Units;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Types;
-using Brimeto.Solvarix.Types;
-using Brimeto.Solvarix.Types.GNSS;
 
 namespace Brimeto.Solvarix.Core.Model
 {
@@ -76,7 +71,7 @@ namespace Brimeto.Solvarix.Core.Model
             // construction still completes and the graphic is set to UnKnown.
             this.Valid = this.definition.DefaultGraphic != EscodeType.UnKnown;
             this.CurrentGraphic = this.definition.DefaultGraphic;
-            this.RemainingNodes = this.piNodesPlaced(CurrentGraphic);
+            this.RemainingNodes = this.GetRemainingNodesforGFx(CurrentGraphic);
             // Only polygon features close by default; CloseOnEnd can change this later, except for
             // points.
             _closeOnEnd = this.definition.FeatureType == EscodeFeature.Area;
@@ -415,7 +410,7 @@ namespace Brimeto.Solvarix.Core.Model
 
                 // The element to edit is located through the worker's current escode index, and a
                 // negative result means this feature has no temporary element yet.
-                int index = piGetIndexOfCurrentElement(this.intface.EscodeWorker.EscodeIndex);
+                int index = FindIndexForEscodeIndex(this.intface.EscodeWorker.EscodeIndex);
                 if (index <= -1)
                 {
                     return;
@@ -468,7 +463,7 @@ namespace Brimeto.Solvarix.Core.Model
                     return;
                 }
 
-                int index = piGetIndexOfCurrentElement(this.intface.EscodeWorker.EscodeIndex);
+                int index = FindIndexForEscodeIndex(this.intface.EscodeWorker.EscodeIndex);
                 if (index <= -1)
                 {
                     return;

@@ -181,6 +181,18 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             return null;
         }
 
+        public chooseitem GetItemCaseInsensitive(string findname)
+        {
+            int index = FindIndexCaseInsensitive(findname);
+
+            if ((index >= 0) && (index < Count))
+            {
+                return l[index];
+            }
+
+            return null;
+        }
+
         public bool IsSelected(string findname)
         {
             // The lookup here ignores case, unlike GetItem, so "Road" and "road" give the same
@@ -291,6 +303,17 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 
         }
 
+        /// <summary>
+        /// Takes the shared state of g for a copy: what prime takes, plus the thick and showend
+        /// flags.
+        /// </summary>
+        public void copybase(graphics g)
+        {
+            prime(g);
+            thick = g.thick;
+            showend = g.showend;
+        }
+
         public virtual bool fixednodecount { get { return true; } }
 
         public virtual int firstnodeindex
@@ -331,6 +354,11 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public virtual graphics copy() { return null; }
 
         public virtual List<coord> ConnectionsFromPoint(coord c) { return new List<coord>(); }
+
+        /// <summary>
+        /// The base class has no style parameters to take over; polyline and text graphics override this.
+        /// </summary>
+        public virtual void updatepars(polyrec prec, polyelementrec pelrec, Brimeto.Solvarix.Storage.Core.Model.Styles.TextSpecification textspec) { }
         
         public bool valid
         {
@@ -446,6 +474,19 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             id = GraphicType.GTRECT2;
         }
 
+        /// <summary>
+        /// Rectangle on the side i1 to i2, rheight wide.
+        /// </summary>
+        public graphicsrect2(IGraphicWrapper graphicWrapper, int i1, int i2, double height, int layerIndex, int lineStyleIndex, int areaStyleIndex)
+            : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
+        {
+            id = GraphicType.GTRECT2;
+            rheight = height;
+            nodes.Add(i1);
+            nodes.Add(i2);
+            GraphicWrapper.getBounds();
+        }
+
         public override int MinNodesToComplete
         {
             get
@@ -477,6 +518,16 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             : base(graphicWrapper)
         {
             id = GraphicType.GTRECT3;
+        }
+
+        public graphicsrect3(IGraphicWrapper graphicWrapper, int i1, int i2, int i3, int layerIndex, int lineStyleIndex, int areaStyleIndex)
+            : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
+        {
+            id = GraphicType.GTRECT3;
+            nodes.Add(i1);
+            nodes.Add(i2);
+            nodes.Add(i3);
+            GraphicWrapper.getBounds();
         }
 
         public override int MinNodesToComplete

@@ -1,8 +1,7 @@
-using Brimeto.Solvarix.Engines.Common;
 
 namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 {
-    public class tiltrec
+    public partial class tiltrec
     {
         public float hPrecisionPhase; //    the phase sensor GPS solution's precision
         public float vPrecisionPhase; //    the phase sensor GPS solution's precision
