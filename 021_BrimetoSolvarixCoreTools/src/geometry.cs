@@ -744,7 +744,7 @@ namespace Brimeto.Solvarix.Core.Tools
                 anchor = new coord(arm[0]);
                 return true;
             }
-            perim = SolvarixCogo.getperimeterlength(Parser.Parse(arm)) / 2;
+            perim = Trigonometry.CalculateLength(Parser.Parse(arm)) / 2;
 
             double dx = 0; int j = 0; double dist;
 
