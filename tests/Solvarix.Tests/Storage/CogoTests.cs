@@ -144,6 +144,8 @@ namespace Solvarix.Tests.Storage
             // degrees, west 270, so the angle is kept in 0..360.
             Assert.Equal(45, SolvarixUnits.RadiansToDegrees(SolvarixCogo.FindAngle(0, 0, 1, 1)), 6);
             Assert.Equal(270, SolvarixUnits.RadiansToDegrees(SolvarixCogo.FindAngle(0, 0, 0, -1)), 6);
+            // The measure tool's bearing takes the points as (x east, y north).
+            Assert.Equal(135, SolvarixCogo.ErikBearing(C(0, 0), C(1, -1)), 6);
             // The angle between two lines is taken relative to the first: a right angle.
             Assert.Equal(Math.PI / 2, SolvarixCogo.FindAngleBetween(C(1, 1), C(2, 2), C(0, 0), C(-1, 1)), 6);
         }
