@@ -198,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // extension picks the decompressor.
                 if (_downloadedTemplatePath.EndsWith(".tzp"))
                 {
-                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.ZipContainer.DecompressToDirectory(this._diagnosticsService, _downloadedTemplatePath, _templateDir, overwrite: true);
+                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.ZipContainer.DecompressToDirectory(this._diagnosticsService, _downloadedTemplatePath, _templateDir, overwriteNewer: true);
                 }
                 else
                 {

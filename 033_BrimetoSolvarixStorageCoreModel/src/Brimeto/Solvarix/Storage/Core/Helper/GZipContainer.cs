@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
@@ -227,6 +228,42 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
             {
                 diagnostics.CommonDiagnostics(ex.Message, ex.StackTrace);
             }
+        }
+
+        /// <summary>
+        /// To unpack the container into the directory, the reverse of CompressDirectory. Returns
+        /// the names of the files in the container, also those an existing newer file kept from
+        /// being written when overwrite is false. On failure the error is logged and the names
+        /// read so far are returned.
+        /// </summary>
+        public static List<string> DecompressToDirectory(IDiagnostics.IDiagnostics diagnostics, string sCompressedFile, string sDir, bool overwrite)
+        {
+            List<string> ret = new List<string>();
+            if (String.IsNullOrEmpty(sCompressedFile) || String.IsNullOrEmpty(sDir))
+                return ret;
+
+            try
+            {
+                if (!Directory.Exists(sDir))
+                    Directory.CreateDirectory(sDir);
+
+                using (FileStream inFile = new FileStream(sCompressedFile, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    using (GZipStream zipStream = new GZipStream(inFile, CompressionMode.Decompress))
+                    {
+                        while (DecompressFile(diagnostics, sDir, zipStream, overwrite, out string fileName, out _))
+                        {
+                            ret.Add(fileName);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                diagnostics.CommonDiagnostics(ex);
+            }
+
+            return ret;
         }
     }
 }
