@@ -14,7 +14,7 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
 using Google.Android.Material.Tabs;
 using Brimeto.Solvarix.IDiagnostics;
-using static Brimeto.Solvarix.IDiagnostics.Types;
+using Brimeto.Solvarix.IDiagnostics.Types;
 using AndroidX.AppCompat.Content.Res;
 
 namespace Brimeto.Solvarix.Application.Droid.Activities
