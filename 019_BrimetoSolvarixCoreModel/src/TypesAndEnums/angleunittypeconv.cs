@@ -23,11 +23,11 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
             {
                 case 3:
                     {
-                        return angleunittype.RADIANS;//0x03
+                        return angleunittype.DMS;//0x03
                     }
                 case 4:
                     {
-                        return angleunittype.MILS;//0x04
+                        return angleunittype.DECIMALDEGREE;//0x04
                     }
                 case 5:
                     {
@@ -35,11 +35,11 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                     }
                 case 6:
                     {
-                        return angleunittype.dmsnosigns;//0x06
+                        return angleunittype.MILS;//0x06
                     }
                 case 7:
                     {
-                        return angleunittype.dmswithsigns;//0x07
+                        return angleunittype.RADIANS;//0x07
                     }
                 default:
                     {

@@ -10,8 +10,6 @@ namespace Brimeto.Solvarix.Mathematics.Types
         DECIMALDEGREE = 4,
         GONS = 5,
         MILS = 6,
-        RADIANS = 7,
-        dmsnosigns,
-        dmswithsigns
+        RADIANS = 7
     }
 }
