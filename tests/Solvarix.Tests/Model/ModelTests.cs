@@ -1,6 +1,7 @@
 using System.Security.Cryptography;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Mathematics.Types;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Tools;
@@ -49,6 +50,19 @@ namespace Solvarix.Tests.Model
             Assert.DoesNotContain("s3cret", stored);
             Assert.Equal("s3cret-Pässword", StringCipher.Decrypt(stored, "surveyor1"));
             Assert.ThrowsAny<CryptographicException>(() => StringCipher.Decrypt(stored, "surveyor2"));
+        }
+    }
+
+    public class StoredUnitTests
+    {
+        // The project file keeps the angle unit as a byte; every unit must read back as itself.
+        [Fact]
+        public void AngleUnitsSurviveTheStoredByte()
+        {
+            foreach (angleunittype unit in new[] { angleunittype.DMS, angleunittype.DECIMALDEGREE, angleunittype.GONS, angleunittype.MILS, angleunittype.RADIANS })
+            {
+                Assert.Equal(unit, angleunittypeconv.FromByte(angleunittypeconv.ToByte(unit)));
+            }
         }
     }
 
