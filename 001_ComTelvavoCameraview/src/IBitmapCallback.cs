@@ -7,9 +7,9 @@ namespace Com.Telvavo.Cameraview {
 
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.telvavo.cameraview']/interface[@name='BitmapCallback']"
 	[Register ("com/telvavo/cameraview/BitmapCallback", "", "Com.Telvavo.Cameraview.IBitmapCallbackInvoker")]
-	public partial interface IBitmapCallback : IJavaObject, IJavaPeerable {
+	public interface IBitmapCallback : IJavaObject, IJavaPeerable {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview']/interface[@name='BitmapCallback']/method[@name='onBitmapReady' and count(parameter)=1]"
-		[Register ("onBitmapReady", "(Landroid/graphics/Bitmap;)V", "GetOnBitmapReady_Landroid_graphics_Bitmap_Handler:Com.Telvavo.Cameraview.IBitmapCallbackInvoker, Com.Telvavo.Cameraview")]
+		[Register ("onBitmapReady", "(Landroid/graphics/Bitmap;)V", "GetOnBitmapReady_Landroid_graphics_Bitmap_Handler:Com.Telvavo.Cameraview.IBitmapCallbackInvoker, Com.TelvaVo.CameraView")]
 		void OnBitmapReady (global::Android.Graphics.Bitmap? bitmap);
 	}
 

@@ -7,9 +7,9 @@ namespace Com.Telvavo.Cameraview {
 
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.telvavo.cameraview']/interface[@name='FileCallback']"
 	[Register ("com/telvavo/cameraview/FileCallback", "", "Com.Telvavo.Cameraview.IFileCallbackInvoker")]
-	public partial interface IFileCallback : IJavaObject, IJavaPeerable {
+	public interface IFileCallback : IJavaObject, IJavaPeerable {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview']/interface[@name='FileCallback']/method[@name='onFileReady' and count(parameter)=1]"
-		[Register ("onFileReady", "(Ljava/io/File;)V", "GetOnFileReady_Ljava_io_File_Handler:Com.Telvavo.Cameraview.IFileCallbackInvoker, Com.Telvavo.Cameraview")]
+		[Register ("onFileReady", "(Ljava/io/File;)V", "GetOnFileReady_Ljava_io_File_Handler:Com.Telvavo.Cameraview.IFileCallbackInvoker, Com.TelvaVo.CameraView")]
 		void OnFileReady (global::Java.IO.File? file);
 	}
 

@@ -7,7 +7,7 @@ namespace Com.Telvavo.Cameraview.Controls {
 
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.telvavo.cameraview.controls']/interface[@name='Control']"
 	[Register ("com/telvavo/cameraview/controls/Control", "", "Com.Telvavo.Cameraview.Controls.IControlInvoker")]
-	public partial interface IControl : IJavaObject, IJavaPeerable {
+	public interface IControl : IJavaObject, IJavaPeerable {
 	}
 
 }

@@ -96,10 +96,10 @@ namespace Com.Telvavo.Cameraview.Frame {
 	[global::Android.Runtime.Register ("com/telvavo/cameraview/frame/ByteBufferFrameManager", DoNotGenerateAcw=true)]
 	public partial class ByteBufferFrameManager : global::Com.Telvavo.Cameraview.Frame.FrameManager {
 		// Metadata.xml XPath interface reference: path="/api/package[@name='com.telvavo.cameraview.frame']/interface[@name='ByteBufferFrameManager.BufferCallback']"
-		[Register ("com/telvavo/cameraview/frame/ByteBufferFrameManager$BufferCallback", "", "Com.Telvavo.Cameraview.Frame.ByteBufferFrameManager.IBufferCallbackInvoker")]
-		public partial interface IBufferCallback : IJavaObject, IJavaPeerable {
+		[Register ("com/telvavo/cameraview/frame/ByteBufferFrameManager$BufferCallback", "", "Com.Telvavo.Cameraview.Frame.ByteBufferFrameManager/IBufferCallbackInvoker")]
+		public interface IBufferCallback : IJavaObject, IJavaPeerable {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.frame']/interface[@name='ByteBufferFrameManager.BufferCallback']/method[@name='onBufferAvailable' and count(parameter)=1]"
-			[Register ("onBufferAvailable", "([B)V", "GetOnBufferAvailable_arrayBHandler:Com.Telvavo.Cameraview.Frame.ByteBufferFrameManager.IBufferCallbackInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onBufferAvailable", "([B)V", "GetOnBufferAvailable_arrayBHandler:Com.Telvavo.Cameraview.Frame.ByteBufferFrameManager/IBufferCallbackInvoker, Com.TelvaVo.CameraView")]
 			void OnBufferAvailable (byte[]? buffer);
 		}
 

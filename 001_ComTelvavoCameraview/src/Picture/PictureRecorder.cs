@@ -9,14 +9,14 @@ namespace Com.Telvavo.Cameraview.Picture {
 	[global::Android.Runtime.Register ("com/telvavo/cameraview/picture/PictureRecorder", DoNotGenerateAcw=true)]
 	public abstract partial class PictureRecorder : global::Java.Lang.Object {
 		// Metadata.xml XPath interface reference: path="/api/package[@name='com.telvavo.cameraview.picture']/interface[@name='PictureRecorder.PictureResultListener']"
-		[Register ("com/telvavo/cameraview/picture/PictureRecorder$PictureResultListener", "", "Com.Telvavo.Cameraview.Picture.PictureRecorder.IPictureResultListenerInvoker")]
-		public partial interface IPictureResultListener : IJavaObject, IJavaPeerable {
+		[Register ("com/telvavo/cameraview/picture/PictureRecorder$PictureResultListener", "", "Com.Telvavo.Cameraview.Picture.PictureRecorder/IPictureResultListenerInvoker")]
+		public interface IPictureResultListener : IJavaObject, IJavaPeerable {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.picture']/interface[@name='PictureRecorder.PictureResultListener']/method[@name='onPictureShutter' and count(parameter)=1]"
-			[Register ("onPictureShutter", "(Z)V", "GetOnPictureShutter_ZHandler:Com.Telvavo.Cameraview.Picture.PictureRecorder.IPictureResultListenerInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onPictureShutter", "(Z)V", "GetOnPictureShutter_ZHandler:Com.Telvavo.Cameraview.Picture.PictureRecorder/IPictureResultListenerInvoker, Com.TelvaVo.CameraView")]
 			void OnPictureShutter (bool didPlaySound);
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.picture']/interface[@name='PictureRecorder.PictureResultListener']/method[@name='onPictureResult' and count(parameter)=2]"
-			[Register ("onPictureResult", "(Lcom/telvavo/cameraview/PictureResult$Stub;Ljava/lang/Exception;)V", "GetOnPictureResult_Lcom_telvavo_cameraview_PictureResult_Stub_Ljava_lang_Exception_Handler:Com.Telvavo.Cameraview.Picture.PictureRecorder.IPictureResultListenerInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onPictureResult", "(Lcom/telvavo/cameraview/PictureResult$Stub;Ljava/lang/Exception;)V", "GetOnPictureResult_Lcom_telvavo_cameraview_PictureResult_Stub_Ljava_lang_Exception_Handler:Com.Telvavo.Cameraview.Picture.PictureRecorder/IPictureResultListenerInvoker, Com.TelvaVo.CameraView")]
 			void OnPictureResult (global::Com.Telvavo.Cameraview.PictureResult.Stub? result, global::Java.Lang.Exception? error);
 		}
 

@@ -9,18 +9,18 @@ namespace Com.Telvavo.Cameraview.Preview {
 	[global::Android.Runtime.Register ("com/telvavo/cameraview/preview/CameraPreview", DoNotGenerateAcw=true)]
 	public abstract partial class CameraPreview : global::Java.Lang.Object {
 		// Metadata.xml XPath interface reference: path="/api/package[@name='com.telvavo.cameraview.preview']/interface[@name='CameraPreview.SurfaceCallback']"
-		[Register ("com/telvavo/cameraview/preview/CameraPreview$SurfaceCallback", "", "Com.Telvavo.Cameraview.Preview.CameraPreview.ISurfaceCallbackInvoker")]
-		public partial interface ISurfaceCallback : IJavaObject, IJavaPeerable {
+		[Register ("com/telvavo/cameraview/preview/CameraPreview$SurfaceCallback", "", "Com.Telvavo.Cameraview.Preview.CameraPreview/ISurfaceCallbackInvoker")]
+		public interface ISurfaceCallback : IJavaObject, IJavaPeerable {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.preview']/interface[@name='CameraPreview.SurfaceCallback']/method[@name='onSurfaceAvailable' and count(parameter)=0]"
-			[Register ("onSurfaceAvailable", "()V", "GetOnSurfaceAvailableHandler:Com.Telvavo.Cameraview.Preview.CameraPreview.ISurfaceCallbackInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onSurfaceAvailable", "()V", "GetOnSurfaceAvailableHandler:Com.Telvavo.Cameraview.Preview.CameraPreview/ISurfaceCallbackInvoker, Com.TelvaVo.CameraView")]
 			void OnSurfaceAvailable ();
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.preview']/interface[@name='CameraPreview.SurfaceCallback']/method[@name='onSurfaceChanged' and count(parameter)=0]"
-			[Register ("onSurfaceChanged", "()V", "GetOnSurfaceChangedHandler:Com.Telvavo.Cameraview.Preview.CameraPreview.ISurfaceCallbackInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onSurfaceChanged", "()V", "GetOnSurfaceChangedHandler:Com.Telvavo.Cameraview.Preview.CameraPreview/ISurfaceCallbackInvoker, Com.TelvaVo.CameraView")]
 			void OnSurfaceChanged ();
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.preview']/interface[@name='CameraPreview.SurfaceCallback']/method[@name='onSurfaceDestroyed' and count(parameter)=0]"
-			[Register ("onSurfaceDestroyed", "()V", "GetOnSurfaceDestroyedHandler:Com.Telvavo.Cameraview.Preview.CameraPreview.ISurfaceCallbackInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onSurfaceDestroyed", "()V", "GetOnSurfaceDestroyedHandler:Com.Telvavo.Cameraview.Preview.CameraPreview/ISurfaceCallbackInvoker, Com.TelvaVo.CameraView")]
 			void OnSurfaceDestroyed ();
 		}
 

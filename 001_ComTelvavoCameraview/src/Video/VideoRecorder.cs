@@ -9,18 +9,18 @@ namespace Com.Telvavo.Cameraview.Video {
 	[global::Android.Runtime.Register ("com/telvavo/cameraview/video/VideoRecorder", DoNotGenerateAcw=true)]
 	public abstract partial class VideoRecorder : global::Java.Lang.Object {
 		// Metadata.xml XPath interface reference: path="/api/package[@name='com.telvavo.cameraview.video']/interface[@name='VideoRecorder.VideoResultListener']"
-		[Register ("com/telvavo/cameraview/video/VideoRecorder$VideoResultListener", "", "Com.Telvavo.Cameraview.Video.VideoRecorder.IVideoResultListenerInvoker")]
-		public partial interface IVideoResultListener : IJavaObject, IJavaPeerable {
+		[Register ("com/telvavo/cameraview/video/VideoRecorder$VideoResultListener", "", "Com.Telvavo.Cameraview.Video.VideoRecorder/IVideoResultListenerInvoker")]
+		public interface IVideoResultListener : IJavaObject, IJavaPeerable {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.video']/interface[@name='VideoRecorder.VideoResultListener']/method[@name='onVideoRecordingStart' and count(parameter)=0]"
-			[Register ("onVideoRecordingStart", "()V", "GetOnVideoRecordingStartHandler:Com.Telvavo.Cameraview.Video.VideoRecorder.IVideoResultListenerInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onVideoRecordingStart", "()V", "GetOnVideoRecordingStartHandler:Com.Telvavo.Cameraview.Video.VideoRecorder/IVideoResultListenerInvoker, Com.TelvaVo.CameraView")]
 			void OnVideoRecordingStart ();
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.video']/interface[@name='VideoRecorder.VideoResultListener']/method[@name='onVideoRecordingEnd' and count(parameter)=0]"
-			[Register ("onVideoRecordingEnd", "()V", "GetOnVideoRecordingEndHandler:Com.Telvavo.Cameraview.Video.VideoRecorder.IVideoResultListenerInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onVideoRecordingEnd", "()V", "GetOnVideoRecordingEndHandler:Com.Telvavo.Cameraview.Video.VideoRecorder/IVideoResultListenerInvoker, Com.TelvaVo.CameraView")]
 			void OnVideoRecordingEnd ();
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.video']/interface[@name='VideoRecorder.VideoResultListener']/method[@name='onVideoResult' and count(parameter)=2]"
-			[Register ("onVideoResult", "(Lcom/telvavo/cameraview/VideoResult$Stub;Ljava/lang/Exception;)V", "GetOnVideoResult_Lcom_telvavo_cameraview_VideoResult_Stub_Ljava_lang_Exception_Handler:Com.Telvavo.Cameraview.Video.VideoRecorder.IVideoResultListenerInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onVideoResult", "(Lcom/telvavo/cameraview/VideoResult$Stub;Ljava/lang/Exception;)V", "GetOnVideoResult_Lcom_telvavo_cameraview_VideoResult_Stub_Ljava_lang_Exception_Handler:Com.Telvavo.Cameraview.Video.VideoRecorder/IVideoResultListenerInvoker, Com.TelvaVo.CameraView")]
 			void OnVideoResult (global::Com.Telvavo.Cameraview.VideoResult.Stub? result, global::Java.Lang.Exception? exception);
 		}
 

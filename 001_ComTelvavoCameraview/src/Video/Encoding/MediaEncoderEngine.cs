@@ -197,18 +197,18 @@ namespace Com.Telvavo.Cameraview.Video.Encoding {
 		public const int EndByMaxSize = 2;
 
 		// Metadata.xml XPath interface reference: path="/api/package[@name='com.telvavo.cameraview.video.encoding']/interface[@name='MediaEncoderEngine.Listener']"
-		[Register ("com/telvavo/cameraview/video/encoding/MediaEncoderEngine$Listener", "", "Com.Telvavo.Cameraview.Video.Encoding.MediaEncoderEngine.IListenerInvoker")]
-		public partial interface IListener : IJavaObject, IJavaPeerable {
+		[Register ("com/telvavo/cameraview/video/encoding/MediaEncoderEngine$Listener", "", "Com.Telvavo.Cameraview.Video.Encoding.MediaEncoderEngine/IListenerInvoker")]
+		public interface IListener : IJavaObject, IJavaPeerable {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.video.encoding']/interface[@name='MediaEncoderEngine.Listener']/method[@name='onEncodingStart' and count(parameter)=0]"
-			[Register ("onEncodingStart", "()V", "GetOnEncodingStartHandler:Com.Telvavo.Cameraview.Video.Encoding.MediaEncoderEngine.IListenerInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onEncodingStart", "()V", "GetOnEncodingStartHandler:Com.Telvavo.Cameraview.Video.Encoding.MediaEncoderEngine/IListenerInvoker, Com.TelvaVo.CameraView")]
 			void OnEncodingStart ();
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.video.encoding']/interface[@name='MediaEncoderEngine.Listener']/method[@name='onEncodingStop' and count(parameter)=0]"
-			[Register ("onEncodingStop", "()V", "GetOnEncodingStopHandler:Com.Telvavo.Cameraview.Video.Encoding.MediaEncoderEngine.IListenerInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onEncodingStop", "()V", "GetOnEncodingStopHandler:Com.Telvavo.Cameraview.Video.Encoding.MediaEncoderEngine/IListenerInvoker, Com.TelvaVo.CameraView")]
 			void OnEncodingStop ();
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.telvavo.cameraview.video.encoding']/interface[@name='MediaEncoderEngine.Listener']/method[@name='onEncodingEnd' and count(parameter)=2]"
-			[Register ("onEncodingEnd", "(ILjava/lang/Exception;)V", "GetOnEncodingEnd_ILjava_lang_Exception_Handler:Com.Telvavo.Cameraview.Video.Encoding.MediaEncoderEngine.IListenerInvoker, Com.Telvavo.Cameraview")]
+			[Register ("onEncodingEnd", "(ILjava/lang/Exception;)V", "GetOnEncodingEnd_ILjava_lang_Exception_Handler:Com.Telvavo.Cameraview.Video.Encoding.MediaEncoderEngine/IListenerInvoker, Com.TelvaVo.CameraView")]
 			void OnEncodingEnd (int reason, global::Java.Lang.Exception? e);
 		}
 

@@ -71,7 +71,8 @@ namespace Android.Views
 		public virtual View RootView { get { View v = this; while (v.Parent is View p) v = p; return v; } }
 		public virtual global::Android.OS.IBinder WindowToken => IsAttachedToWindow ? windowToken : null;
 		readonly global::Android.OS.IBinder windowToken = new global::Android.OS.Binder ();
-		public virtual bool IsAttachedToWindow { get; internal set; }
+		bool attached;
+		public virtual bool IsAttachedToWindow { get => attached; internal set { attached = value; if (this is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) g.GetChildAt (i).IsAttachedToWindow = value; } }
 		public virtual bool IsShown { get { View v = this; while (v != null) { if (v.visibility != ViewStates.Visible) return false; v = v.Parent as View; } return true; } }
 		public virtual global::Android.Graphics.Drawables.Drawable Background { get; set; }
 		public virtual int SolidBackgroundColor { get; private set; }
@@ -112,6 +113,7 @@ namespace Android.Views
 		protected virtual void OnAttachedToWindow () { }
 		protected virtual void OnDetachedFromWindow () { }
 		protected virtual void OnFinishInflate () { }
+		internal void FinishInflate () => OnFinishInflate ();
 		protected virtual void OnVisibilityChanged (View changedView, ViewStates visibility) { }
 		public virtual void OnWindowFocusChanged (bool hasWindowFocus) { }
 

@@ -83,7 +83,7 @@ namespace Java.Interop
 			var reg = type.GetCustomAttribute<global::Android.Runtime.RegisterAttribute> (false);
 			Type invoker = null;
 			if (reg != null && !string.IsNullOrEmpty (reg.Connector) && type.IsInterface)
-				invoker = type.Assembly.GetType (reg.Connector.Split (',') [0].Trim (), false);
+				invoker = type.Assembly.GetType (reg.Connector.Split (',') [0].Trim ().Replace ('/', '+'), false);
 			if (invoker == null) {
 				var name = type.IsGenericType ? type.FullName.Substring (0, type.FullName.IndexOf ('`')) : type.FullName;
 				invoker = type.Assembly.GetType (name + "Invoker", false);
@@ -124,7 +124,7 @@ namespace Java.Interop
 				var connector = reg.Connector.Split (':');
 				var holder = t;
 				if (connector.Length > 1) {
-					var typeName = connector [1].Split (',') [0].Trim ();
+					var typeName = connector [1].Split (',') [0].Trim ().Replace ('/', '+');
 					holder = t.Assembly.GetType (typeName, false) ?? t;
 				}
 				var get = holder.GetMethod (connector [0], all);

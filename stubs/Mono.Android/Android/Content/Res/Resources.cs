@@ -14,7 +14,79 @@ namespace Android.Content.Res
 		protected Resources (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 
 		public virtual DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics ();
-		public virtual Configuration Configuration { get; } = new Configuration ();
+		public virtual Configuration Configuration { get; private set; } = new Configuration ();
+
+		public string GetString (int id) => ResourceTable.Value ("string", id);
+		public string GetString (int id, params global::Java.Lang.Object [] formatArgs) => JavaFormat (GetString (id), formatArgs);
+		public string GetText (int id) => GetString (id);
+		public global::Java.Lang.ICharSequence GetTextFormatted (int id) => new global::Java.Lang.String (GetString (id));
+		public string [] GetStringArray (int id) => ResourceTable.Value ("array", id).Split ('\u0001');
+		public string GetResourceName (int resid) { var e = ResourceTable.Lookup (resid) ?? throw new NotFoundException ("Unable to find resource ID #0x" + resid.ToString ("x")); return e.Kind + "/" + e.Name; }
+		public string GetResourceEntryName (int resid) => ResourceTable.NameOf (resid) ?? throw new NotFoundException ("Unable to find resource ID #0x" + resid.ToString ("x"));
+		public int GetIdentifier (string name, string defType, string defPackage) => ResourceTable.Identifier (defType, name);
+		public int GetInteger (int id) => int.Parse (ResourceTable.Value ("integer", id), global::System.Globalization.CultureInfo.InvariantCulture);
+		public bool GetBoolean (int id) => ResourceTable.Value ("bool", id) == "true";
+		public global::Android.Graphics.Color GetColor (int id) => global::Android.Graphics.Color.ParseColor (ResourceTable.Value ("color", id));
+		public global::Android.Graphics.Color GetColor (int id, Theme theme) => GetColor (id);
+		public float GetDimension (int id) => ParseDimension (ResourceTable.Value ("dimen", id));
+		public int GetDimensionPixelSize (int id) => (int) Math.Round (GetDimension (id));
+		public int GetDimensionPixelOffset (int id) => (int) GetDimension (id);
+		public global::Android.Graphics.Drawables.Drawable GetDrawable (int id) => ResourceTable.Lookup (id) != null ? new global::Android.Graphics.Drawables.ResourceDrawable (id) : throw new NotFoundException ("Resource ID #0x" + id.ToString ("x"));
+		public global::Android.Graphics.Drawables.Drawable GetDrawable (int id, Theme theme) => GetDrawable (id);
+		public global::System.IO.Stream OpenRawResource (int id) => throw new NotFoundException ("Resource ID #0x" + id.ToString ("x"));
+		public void UpdateConfiguration (Configuration config, DisplayMetrics metrics) { if (config != null) Configuration = new Configuration (config); }
+
+		float ParseDimension (string v)
+		{
+			var m = global::System.Text.RegularExpressions.Regex.Match (v ?? "", @"^\s*(-?[0-9.]+)\s*([a-z]*)\s*$");
+			if (!m.Success)
+				throw new NotFoundException ("Bad dimension " + v);
+			var n = float.Parse (m.Groups [1].Value, global::System.Globalization.CultureInfo.InvariantCulture);
+			switch (m.Groups [2].Value) {
+			case "dp": case "dip": return TypedValue.ApplyDimension (ComplexUnitType.Dip, n, DisplayMetrics);
+			case "sp": return TypedValue.ApplyDimension (ComplexUnitType.Sp, n, DisplayMetrics);
+			case "pt": return TypedValue.ApplyDimension (ComplexUnitType.Pt, n, DisplayMetrics);
+			case "in": return TypedValue.ApplyDimension (ComplexUnitType.In, n, DisplayMetrics);
+			case "mm": return TypedValue.ApplyDimension (ComplexUnitType.Mm, n, DisplayMetrics);
+			default: return n;
+			}
+		}
+
+		// Java's String.format for the %s, %d, %f, %n forms (with argument indexes %1$s).
+		internal static string JavaFormat (string format, object [] args)
+		{
+			if (format == null || args == null || args.Length == 0)
+				return format;
+			var next = 0;
+			return global::System.Text.RegularExpressions.Regex.Replace (format, @"%(?:(\d+)\$)?([-#+ 0,(]*)(\d+)?(?:\.(\d+))?([sdfexXn%])", m => {
+				var conv = m.Groups [5].Value;
+				if (conv == "%") return "%";
+				if (conv == "n") return "\n";
+				var index = m.Groups [1].Success ? int.Parse (m.Groups [1].Value) - 1 : next++;
+				var arg = index < args.Length ? args [index] : null;
+				object v = arg is global::Java.Lang.Number num ? (conv == "d" ? (object) num.LongValue () : num.DoubleValue ()) : arg;
+				string r;
+				switch (conv) {
+				case "d": r = Convert.ToInt64 (v, global::System.Globalization.CultureInfo.InvariantCulture).ToString (global::System.Globalization.CultureInfo.InvariantCulture); break;
+				case "f": r = Convert.ToDouble (v, global::System.Globalization.CultureInfo.InvariantCulture).ToString ("F" + (m.Groups [4].Success ? m.Groups [4].Value : "6"), global::System.Globalization.CultureInfo.InvariantCulture); break;
+				case "e": r = Convert.ToDouble (v, global::System.Globalization.CultureInfo.InvariantCulture).ToString ("e" + (m.Groups [4].Success ? m.Groups [4].Value : "6"), global::System.Globalization.CultureInfo.InvariantCulture); break;
+				case "x": r = Convert.ToInt64 (v).ToString ("x"); break;
+				case "X": r = Convert.ToInt64 (v).ToString ("X"); break;
+				default: r = v?.ToString () ?? "null"; break;
+				}
+				if (m.Groups [3].Success) {
+					var w = int.Parse (m.Groups [3].Value);
+					r = m.Groups [2].Value.Contains ("-") ? r.PadRight (w) : r.PadLeft (w, m.Groups [2].Value.Contains ("0") ? '0' : ' ');
+				}
+				return r;
+			});
+		}
+
+		[Register ("android/content/res/Resources$Theme", DoNotGenerateAcw = true)]
+		public sealed partial class Theme : global::Java.Lang.Object
+		{
+			public Theme (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
+		}
 
 		public static Resources System { get; } = new Resources ();
 

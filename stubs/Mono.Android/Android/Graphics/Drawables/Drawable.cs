@@ -63,3 +63,13 @@ namespace Android.Graphics.Drawables
 		public int StateCount => states.Count;
 	}
 }
+
+namespace Android.Graphics.Drawables
+{
+	// A drawable loaded from a resource id (the image itself is not decoded on this machine).
+	public sealed class ResourceDrawable : Drawable
+	{
+		public ResourceDrawable (int resourceId) { ResourceId = resourceId; }
+		public int ResourceId { get; }
+	}
+}
