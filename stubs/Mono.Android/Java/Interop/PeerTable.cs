@@ -99,6 +99,10 @@ namespace Java.Interop
 	// handles. This is how the host delivers callbacks (listeners, lifecycle) to bound classes.
 	public static class JniHost
 	{
+		// A Java object made on the Java side and handed to managed code: a new handle wrapped as T.
+		public static T NewPeer<T> () where T : class, IJavaPeerable
+			=> (T) PeerTable.GetObject (PeerTable.NewHandle (new object ()), typeof (T));
+
 		public static object Invoke (IJavaPeerable target, string javaName, string signature, params object [] args)
 		{
 			for (var t = target.GetType (); t != null; t = t.BaseType) {
