@@ -9,6 +9,16 @@ using Android.Views;
 
 namespace Android.App
 {
+	internal enum LifecycleStage
+	{
+		Created,
+		Started,
+		Resumed,
+		Paused,
+		Stopped,
+		Destroyed,
+	}
+
 	public enum Result
 	{
 		Canceled = 0,
@@ -173,13 +183,16 @@ namespace Android.App
 		public virtual void OnAttachedToWindow () { }
 
 		// What the system does at each step; ActivityHost calls these on the UI loop.
-		internal void PerformCreate (Bundle state) { OnCreate (state); OnPostCreate (state); }
-		internal void PerformStart () => OnStart ();
+		internal void PerformCreate (Bundle state) { OnCreate (state); Dispatch (LifecycleStage.Created); OnPostCreate (state); }
+		internal void PerformStart () { OnStart (); Dispatch (LifecycleStage.Started); }
 		internal void PerformRestart () => OnRestart ();
-		internal void PerformResume () { OnResume (); OnPostResume (); IsResumed = true; }
-		internal void PerformPause () { IsResumed = false; OnPause (); }
-		internal void PerformStop () => OnStop ();
-		internal void PerformDestroy () { IsDestroyed = true; OnDestroy (); }
+		internal void PerformResume () { OnResume (); IsResumed = true; Dispatch (LifecycleStage.Resumed); OnPostResume (); }
+		internal void PerformPause () { IsResumed = false; Dispatch (LifecycleStage.Paused); OnPause (); }
+		internal void PerformStop () { Dispatch (LifecycleStage.Stopped); OnStop (); }
+		internal void PerformDestroy () { IsDestroyed = true; Dispatch (LifecycleStage.Destroyed); OnDestroy (); }
+
+		// FragmentActivity hands each step on to its fragments.
+		internal virtual void Dispatch (LifecycleStage stage) { }
 		internal void PerformNewIntent (Intent i) => OnNewIntent (i);
 		internal void PerformSaveInstanceState (Bundle b) => OnSaveInstanceState (b);
 		internal void PerformActivityResult (int requestCode, Result resultCode, Intent data) => OnActivityResult (requestCode, resultCode, data);
