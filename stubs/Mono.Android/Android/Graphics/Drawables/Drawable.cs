@@ -20,7 +20,10 @@ namespace Android.Graphics.Drawables
 		public int [] GetState () => state;
 		int [] state = new int [0];
 		public virtual bool SetState (int [] stateSet) { state = stateSet ?? new int [0]; return true; }
-		public void SetBounds (int left, int top, int right, int bottom) => Bounds = new Rect (left, top, right, bottom);
+		public void SetBounds (int left, int top, int right, int bottom) { Bounds = new Rect (left, top, right, bottom); OnBoundsChange (Bounds); }
+		public void SetBounds (Rect bounds) { Bounds = new Rect (bounds); OnBoundsChange (Bounds); }
+		protected virtual void OnBoundsChange (Rect bounds) { }
+		protected virtual bool OnStateChange (int [] state) => false;
 		public virtual void SetColorFilter (ColorFilter colorFilter) => ColorFilter = colorFilter;
 		public void SetColorFilter (Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter (color, mode);
 		public void ClearColorFilter () => ColorFilter = null;
