@@ -110,9 +110,15 @@ namespace Android.Graphics
 				Array.Copy (src, offset + r * stride, pixels, (y + r) * Width + x, width);
 		}
 		public void EraseColor (Color c) { if (pixels != null) Array.Fill (pixels, c.ToArgb ()); }
-		public void Recycle () { IsRecycled = true; pixels = null; }
-		public void LockPixels () { }
-		public void UnlockPixels () { }
+		public void Recycle () { UnlockPixels (); IsRecycled = true; pixels = null; }
+		System.Runtime.InteropServices.GCHandle pinned;
+		public IntPtr LockPixels ()
+		{
+			if (pixels == null) return IntPtr.Zero;
+			if (!pinned.IsAllocated) pinned = System.Runtime.InteropServices.GCHandle.Alloc (pixels, System.Runtime.InteropServices.GCHandleType.Pinned);
+			return pinned.AddrOfPinnedObject ();
+		}
+		public void UnlockPixels () { if (pinned.IsAllocated) pinned.Free (); }
 		public void PrepareToDraw () { }
 		internal int [] Pixels => pixels;
 		internal static Bitmap FromPixels (int width, int height, int [] argb) => CreateBitmap (argb, width, height, Config.Argb8888);

@@ -78,6 +78,7 @@ namespace AndroidX.Fragment.App
 		public virtual void OnDetach () { }
 		public virtual void OnSaveInstanceState (Bundle outState) { }
 		public virtual void OnHiddenChanged (bool hidden) { }
+		public virtual void OnActivityResult (int requestCode, int resultCode, Intent data) => OnActivityResult (requestCode, (Result) resultCode, data);
 		public virtual void OnActivityResult (int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
 		public virtual void OnRequestPermissionsResult (int requestCode, string [] permissions, [GeneratedEnum] global::Android.Content.PM.Permission [] grantResults) { }
 		public virtual void OnCreateOptionsMenu (IMenu menu, MenuInflater inflater) { }
@@ -186,7 +187,7 @@ namespace AndroidX.Fragment.App
 			base.OnActivityResult (requestCode, resultCode, data);
 			if (PendingFragmentResult is (Fragment f, int code) && code == requestCode) {
 				PendingFragmentResult = null;
-				f.OnActivityResult (requestCode, resultCode, data);
+				f.OnActivityResult (requestCode, (int) resultCode, data);
 			}
 		}
 	}

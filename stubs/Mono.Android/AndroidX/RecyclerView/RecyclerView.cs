@@ -317,8 +317,10 @@ namespace AndroidX.ViewPager.Widget
 
 		public abstract int Count { get; }
 		public abstract bool IsViewFromObject (View view, global::Java.Lang.Object @object);
-		public virtual global::Java.Lang.Object InstantiateItem (ViewGroup container, int position) => throw new global::Java.Lang.UnsupportedOperationException ("Required method instantiateItem was not overridden");
-		public virtual void DestroyItem (ViewGroup container, int position, global::Java.Lang.Object @object) => throw new global::Java.Lang.UnsupportedOperationException ("Required method destroyItem was not overridden");
+		public virtual global::Java.Lang.Object InstantiateItem (ViewGroup container, int position) => InstantiateItem ((View) container, position);
+		public virtual void DestroyItem (ViewGroup container, int position, global::Java.Lang.Object @object) => DestroyItem ((View) container, position, @object);
+		[Obsolete] public virtual global::Java.Lang.Object InstantiateItem (View container, int position) => throw new global::Java.Lang.UnsupportedOperationException ("Required method instantiateItem was not overridden");
+		[Obsolete] public virtual void DestroyItem (View container, int position, global::Java.Lang.Object @object) => throw new global::Java.Lang.UnsupportedOperationException ("Required method destroyItem was not overridden");
 		public virtual void SetPrimaryItem (ViewGroup container, int position, global::Java.Lang.Object @object) { }
 		public virtual void StartUpdate (ViewGroup container) { if (container is ViewPager p && !pagers.Contains (p)) pagers.Add (p); }
 		public virtual void FinishUpdate (ViewGroup container) { }
