@@ -96,6 +96,9 @@ namespace Android.Views
 		public int PaddingRight { get; private set; }
 		public int PaddingBottom { get; private set; }
 
+		ViewTreeObserver treeObserver;
+		public ViewTreeObserver ViewTreeObserver => treeObserver ??= new ViewTreeObserver ();
+
 		public void Layout (int l, int t, int r, int b)
 		{
 			int ow = Width, oh = Height;
@@ -103,6 +106,7 @@ namespace Android.Views
 			if (ow != Width || oh != Height)
 				OnSizeChanged (Width, Height, ow, oh);
 			OnLayout (true, l, t, r, b);
+			treeObserver?.DispatchGlobalLayout ();
 		}
 
 		public void Measure (int widthMeasureSpec, int heightMeasureSpec) => OnMeasure (widthMeasureSpec, heightMeasureSpec);
