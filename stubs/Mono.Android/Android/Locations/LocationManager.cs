@@ -101,9 +101,9 @@ namespace Android.Locations
 	[Register ("android/location/GpsStatus", DoNotGenerateAcw = true)]
 	public sealed partial class GpsStatus : global::Java.Lang.Object
 	{
-		internal GpsStatus (IEnumerable<GpsSatellite> satellites) { Satellites = new List<GpsSatellite> (satellites); }
-		public GpsStatus (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { Satellites = new List<GpsSatellite> (); }
-		public IEnumerable<GpsSatellite> Satellites { get; }
+		internal GpsStatus (IEnumerable<GpsSatellite> satellites) { Satellites = new global::Java.Util.JavaIterable<GpsSatellite> (satellites); }
+		public GpsStatus (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { Satellites = new global::Java.Util.JavaIterable<GpsSatellite> (new GpsSatellite [0]); }
+		public global::Java.Util.JavaIterable<GpsSatellite> Satellites { get; }
 		public int MaxSatellites => 255;
 		public int TimeToFirstFix { get; internal set; }
 

@@ -101,9 +101,6 @@ namespace Java.Lang
 	{
 	}
 
-	public interface IIterable : IJavaObject
-	{
-	}
 
 	[Register ("java/lang/String", DoNotGenerateAcw = true)]
 	public sealed class String : Object, ICharSequence
