@@ -211,6 +211,10 @@ namespace Android.Content
 		}
 
 		public string GetType (global::Android.Net.Uri url) => null;
+
+		// No content providers on this machine: queries find no rows and deletes remove none.
+		public global::Android.Database.ICursor Query (global::Android.Net.Uri uri, string [] projection, string selection, string [] selectionArgs, string sortOrder) => new global::Android.Database.EmptyCursor (projection);
+		public int Delete (global::Android.Net.Uri url, string where, string [] selectionArgs) => 0;
 		public void TakePersistableUriPermission (global::Android.Net.Uri uri, ActivityFlags modeFlags) { }
 	}
 

@@ -21,6 +21,30 @@ namespace Android.Graphics
 
 		public int ToArgb () => color;
 
+		public float GetHue ()
+		{
+			float r = R / 255f, g = G / 255f, b = B / 255f;
+			float max = Math.Max (r, Math.Max (g, b)), min = Math.Min (r, Math.Min (g, b));
+			if (max == min) return 0f;
+			float d = max - min, h;
+			if (max == r) h = (g - b) / d;
+			else if (max == g) h = 2f + (b - r) / d;
+			else h = 4f + (r - g) / d;
+			h *= 60f;
+			return h < 0 ? h + 360f : h;
+		}
+
+		public float GetSaturation ()
+		{
+			float r = R / 255f, g = G / 255f, b = B / 255f;
+			float max = Math.Max (r, Math.Max (g, b)), min = Math.Min (r, Math.Min (g, b));
+			if (max == min) return 0f;
+			var l = (max + min) / 2f;
+			return l <= 0.5f ? (max - min) / (max + min) : (max - min) / (2f - max - min);
+		}
+
+		public float GetBrightness () => (Math.Max (R, Math.Max (G, B)) + Math.Min (R, Math.Min (G, B))) / 510f;
+
 		public static Color Argb (int alpha, int red, int green, int blue) => new Color (red, green, blue, alpha);
 		public static Color Rgb (int red, int green, int blue) => new Color (red, green, blue);
 		public static int GetAlphaComponent (int color) => (color >> 24) & 255;
@@ -83,6 +107,7 @@ namespace Android.Graphics
 		public static Color Navy => new Color (unchecked ((int) 0xFF000080));
 		public static Color DimGray => new Color (unchecked ((int) 0xFF696969));
 		public static Color WhiteSmoke => new Color (unchecked ((int) 0xFFF5F5F5));
+		public static Color DeepSkyBlue => new Color (unchecked ((int) 0xFF00BFFF));
 		public static Color Violet => new Color (unchecked ((int) 0xFFEE82EE));
 	}
 }

@@ -26,6 +26,8 @@ namespace Android.Graphics
 		public Align TextAlign { get; set; } = Align.Left;
 		public Typeface Typeface { get; set; }
 		public bool FakeBoldText { get; set; }
+		public bool SubpixelText { get; set; }
+		public float TextScaleX { get; set; } = 1f;
 		public Cap StrokeCap { get; set; } = Cap.Butt;
 		public Join StrokeJoin { get; set; } = Join.Miter;
 		public PathEffect PathEffect { get; private set; }
@@ -153,7 +155,10 @@ namespace Android.Graphics
 		public Path () { }
 		public Path (Path src) { points.AddRange (src.points); }
 		protected Path (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-		public FillType FillType { get; set; }
+		FillType fillType = FillType.Winding;
+		public FillType GetFillType () => fillType;
+		public void SetFillType (FillType ft) => fillType = ft;
+		public bool IsInverseFillType => fillType == FillType.InverseWinding || fillType == FillType.InverseEvenOdd;
 		public bool IsEmpty => points.Count == 0;
 		public void MoveTo (float x, float y) => points.Add (new PointF (x, y));
 		public void LineTo (float x, float y) => points.Add (new PointF (x, y));
@@ -174,14 +179,18 @@ namespace Android.Graphics
 		}
 
 		public enum Direction { Cw = 0, Ccw = 1 }
-	}
 
-	public enum FillType
-	{
-		Winding = 0,
-		EvenOdd = 1,
-		InverseWinding = 2,
-		InverseEvenOdd = 3,
+		[Register ("android/graphics/Path$FillType", DoNotGenerateAcw = true)]
+		public sealed class FillType : global::Java.Lang.Object
+		{
+			readonly string name;
+			FillType (string name) { this.name = name; }
+			public static FillType Winding { get; } = new FillType ("WINDING");
+			public static FillType EvenOdd { get; } = new FillType ("EVEN_ODD");
+			public static FillType InverseWinding { get; } = new FillType ("INVERSE_WINDING");
+			public static FillType InverseEvenOdd { get; } = new FillType ("INVERSE_EVEN_ODD");
+			public override string ToString () => name;
+		}
 	}
 
 	// A 3x3 affine matrix, computed for real.

@@ -24,6 +24,7 @@ namespace Android.Net
 		public static Uri Parse (string uriString) => new StringUri (uriString ?? throw new global::Java.Lang.NullPointerException ("uriString"));
 		public static Uri FromFile (global::Java.IO.File file) => new StringUri ("file://" + file.AbsolutePath);
 		public static Uri Empty { get; } = new StringUri ("");
+		public static Uri FromParts (string scheme, string ssp, string fragment) => new StringUri (scheme + ":" + Encode (ssp) + (fragment == null ? "" : "#" + Encode (fragment)));
 		public static string Encode (string s) => System.Uri.EscapeDataString (s ?? "");
 		public static string Decode (string s) => System.Uri.UnescapeDataString (s ?? "");
 

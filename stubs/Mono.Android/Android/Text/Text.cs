@@ -227,6 +227,7 @@ namespace Android.Views.InputMethods
 		public InputMethodManager (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public bool IsShowing { get; private set; }
 		public bool IsActive => IsShowing;
+		public bool IsAcceptingText => IsShowing;
 		public bool HideSoftInputFromWindow (global::Android.OS.IBinder windowToken, HideSoftInputFlags flags) { var was = IsShowing; IsShowing = false; return was; }
 		public bool ShowSoftInput (global::Android.Views.View view, ShowFlags flags) { IsShowing = view != null; return IsShowing; }
 		public bool ShowSoftInput (global::Android.Views.View view, ShowSoftInputFlags flags) { IsShowing = view != null; return IsShowing; }

@@ -417,6 +417,19 @@ namespace Android.Database
 		public virtual void OnInvalidated () { }
 	}
 
+	public sealed class EmptyCursor : global::Java.Lang.Object, ICursor
+	{
+		readonly string [] columns;
+		public EmptyCursor (string [] columns) { this.columns = columns ?? new string [0]; }
+		public int Count => 0;
+		public bool MoveToFirst () => false;
+		public bool MoveToNext () => false;
+		public int GetColumnIndex (string columnName) => Array.IndexOf (columns, columnName);
+		public string GetString (int columnIndex) => throw new global::Java.Lang.IndexOutOfBoundsException ("Index 0 requested, with a size of 0");
+		public long GetLong (int columnIndex) => throw new global::Java.Lang.IndexOutOfBoundsException ("Index 0 requested, with a size of 0");
+		public void Close () { }
+	}
+
 	public interface ICursor : IJavaObject
 	{
 		int Count { get; }

@@ -90,6 +90,10 @@ namespace Java.Net
 		public Stream InputStream => client == null ? throw new SocketException ("Socket is not connected") : new TimeoutStream (client.GetStream ());
 		public Stream OutputStream => client == null ? throw new SocketException ("Socket is not connected") : client.GetStream ();
 
+		public void ShutdownInput () => client?.Client.Shutdown (System.Net.Sockets.SocketShutdown.Receive);
+		public void ShutdownOutput () => client?.Client.Shutdown (System.Net.Sockets.SocketShutdown.Send);
+		public bool IsInputShutdown { get; private set; }
+
 		public void Close ()
 		{
 			IsClosed = true;
