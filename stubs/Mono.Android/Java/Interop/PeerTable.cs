@@ -7,10 +7,16 @@ using System.Threading;
 
 namespace Java.Interop
 {
+	// Managed peers are held weakly, as the runtime holds them: one that nothing managed refers to any more is
+	// collected, and a later look-up by its handle makes a new wrapper. Strings and arrays handed to "Java" are
+	// held until the table is told otherwise, since bound fields keep their handles.
 	public static class PeerTable
 	{
 		static readonly Dictionary<IntPtr, object> table = new Dictionary<IntPtr, object> ();
 		static long next = 0x1000;
+
+		static object Wrap (object value) => value is IJavaPeerable ? new WeakReference (value) : value;
+		static object Unwrap (object stored) => stored is WeakReference w ? w.Target : stored;
 
 		public static IntPtr NewHandle (object value)
 		{
@@ -18,7 +24,7 @@ namespace Java.Interop
 				return IntPtr.Zero;
 			var h = new IntPtr (Interlocked.Add (ref next, 4));
 			lock (table)
-				table [h] = value;
+				table [h] = Wrap (value);
 			return h;
 		}
 
@@ -26,8 +32,21 @@ namespace Java.Interop
 		{
 			if (handle == IntPtr.Zero)
 				return;
-			lock (table)
-				table [handle] = value;
+			lock (table) {
+				table [handle] = Wrap (value);
+				if (table.Count % 4096 == 0)
+					Sweep ();
+			}
+		}
+
+		static void Sweep ()
+		{
+			var dead = new List<IntPtr> ();
+			foreach (var kv in table)
+				if (kv.Value is WeakReference w && !w.IsAlive)
+					dead.Add (kv.Key);
+			foreach (var h in dead)
+				table.Remove (h);
 		}
 
 		public static object Peek (IntPtr handle)
@@ -35,13 +54,13 @@ namespace Java.Interop
 			if (handle == IntPtr.Zero)
 				return null;
 			lock (table)
-				return table.TryGetValue (handle, out var v) ? v : null;
+				return table.TryGetValue (handle, out var v) ? Unwrap (v) : null;
 		}
 
 		public static void Remove (IntPtr handle, object value)
 		{
 			lock (table)
-				if (table.TryGetValue (handle, out var v) && ReferenceEquals (v, value))
+				if (table.TryGetValue (handle, out var v) && ReferenceEquals (Unwrap (v), value))
 					table.Remove (handle);
 		}
 
