@@ -184,11 +184,12 @@ namespace Android.App
 
 		// What the system does at each step; ActivityHost calls these on the UI loop.
 		internal void PerformCreate (Bundle state) { OnCreate (state); Dispatch (LifecycleStage.Created); OnPostCreate (state); }
-		internal void PerformStart () { OnStart (); Dispatch (LifecycleStage.Started); }
+		internal bool IsStopped { get; private set; }
+		internal void PerformStart () { IsStopped = false; OnStart (); Dispatch (LifecycleStage.Started); }
 		internal void PerformRestart () => OnRestart ();
 		internal void PerformResume () { OnResume (); IsResumed = true; Dispatch (LifecycleStage.Resumed); OnPostResume (); }
 		internal void PerformPause () { IsResumed = false; Dispatch (LifecycleStage.Paused); OnPause (); }
-		internal void PerformStop () { Dispatch (LifecycleStage.Stopped); OnStop (); }
+		internal void PerformStop () { IsStopped = true; Dispatch (LifecycleStage.Stopped); OnStop (); }
 		internal void PerformDestroy () { IsDestroyed = true; Dispatch (LifecycleStage.Destroyed); OnDestroy (); }
 
 		// FragmentActivity hands each step on to its fragments.

@@ -96,7 +96,7 @@ namespace Android.App
 		{
 			a.IsFinishing = true;
 			if (a.IsResumed) a.PerformPause ();
-			a.PerformStop ();
+			if (!a.IsStopped) a.PerformStop ();
 			a.PerformDestroy ();
 			lock (stack) stack.Remove (a);
 			foreach (var c in Callbacks.ToArray ()) c.OnActivityDestroyed (a);
@@ -120,8 +120,10 @@ namespace Android.App
 				if (activity.Caller == top && activity.RequestCode >= 0)
 					top.PerformActivityResult (activity.RequestCode, activity.ResultCode, activity.ResultData);
 				if (wasTop && !top.IsResumed) {
-					top.PerformRestart ();
-					top.PerformStart ();
+					if (top.IsStopped) {
+						top.PerformRestart ();
+						top.PerformStart ();
+					}
 					Resume (top);
 				}
 			});
