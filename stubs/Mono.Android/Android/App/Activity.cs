@@ -185,7 +185,8 @@ namespace Android.App
 		// What the system does at each step; ActivityHost calls these on the UI loop.
 		internal void PerformCreate (Bundle state) { OnCreate (state); Dispatch (LifecycleStage.Created); OnPostCreate (state); }
 		internal bool IsStopped { get; private set; }
-		internal void PerformStart () { IsStopped = false; OnStart (); Dispatch (LifecycleStage.Started); }
+		internal bool IsStarted { get; private set; }
+		internal void PerformStart () { IsStopped = false; IsStarted = true; OnStart (); Dispatch (LifecycleStage.Started); }
 		internal void PerformRestart () => OnRestart ();
 		internal void PerformResume () { OnResume (); IsResumed = true; Dispatch (LifecycleStage.Resumed); OnPostResume (); }
 		internal void PerformPause () { IsResumed = false; Dispatch (LifecycleStage.Paused); OnPause (); }

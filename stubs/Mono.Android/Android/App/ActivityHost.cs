@@ -96,7 +96,7 @@ namespace Android.App
 		{
 			a.IsFinishing = true;
 			if (a.IsResumed) a.PerformPause ();
-			if (!a.IsStopped) a.PerformStop ();
+			if (a.IsStarted && !a.IsStopped) a.PerformStop ();
 			a.PerformDestroy ();
 			lock (stack) stack.Remove (a);
 			foreach (var c in Callbacks.ToArray ()) c.OnActivityDestroyed (a);
