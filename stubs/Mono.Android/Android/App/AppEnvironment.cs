@@ -63,7 +63,7 @@ namespace Android.App
 		{
 			lock (preferences) {
 				if (!preferences.TryGetValue (name ?? "", out var p))
-					preferences [name ?? ""] = p = new SharedPreferences ();
+					preferences [name ?? ""] = p = new SharedPreferences (System.IO.Path.Combine (DataDir, "shared_prefs", (name ?? PackageName + "_preferences") + ".xml"));
 				return p;
 			}
 		}

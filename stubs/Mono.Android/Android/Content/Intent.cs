@@ -245,11 +245,62 @@ namespace Android.Content
 		ISharedPreferencesEditor Remove (string key);
 	}
 
-	// Preferences hold typed values; an editor collects changes and applies them on Commit/Apply. Reading a
-	// key as another type than it was written throws ClassCastException, as on Android.
+	// Preferences hold typed values; an editor collects changes and applies them on Commit/Apply, which also
+	// writes them to the app's shared_prefs/<name>.xml in Android's format, read back when the app starts again.
+	// Reading a key as another type than it was written throws ClassCastException, as on Android.
 	sealed class SharedPreferences : global::Java.Lang.Object, ISharedPreferences
 	{
 		readonly Dictionary<string, object> values = new Dictionary<string, object> ();
+		readonly string file;
+
+		public SharedPreferences (string file)
+		{
+			this.file = file;
+			if (file != null && System.IO.File.Exists (file))
+				Load ();
+		}
+
+		void Load ()
+		{
+			var doc = System.Xml.Linq.XDocument.Load (file);
+			foreach (var e in doc.Root.Elements ()) {
+				var name = (string) e.Attribute ("name");
+				if (name == null) continue;
+				var v = (string) e.Attribute ("value");
+				var inv = System.Globalization.CultureInfo.InvariantCulture;
+				switch (e.Name.LocalName) {
+				case "string": values [name] = e.Value; break;
+				case "int": values [name] = int.Parse (v, inv); break;
+				case "long": values [name] = long.Parse (v, inv); break;
+				case "float": values [name] = float.Parse (v, inv); break;
+				case "boolean": values [name] = v == "true"; break;
+				case "set": values [name] = new List<string> (System.Linq.Enumerable.Select (e.Elements ("string"), x => x.Value)); break;
+				}
+			}
+		}
+
+		void Save ()
+		{
+			if (file == null) return;
+			var inv = System.Globalization.CultureInfo.InvariantCulture;
+			var map = new System.Xml.Linq.XElement ("map");
+			foreach (var kv in values) {
+				System.Xml.Linq.XElement e;
+				switch (kv.Value) {
+				case string str: e = new System.Xml.Linq.XElement ("string", str); break;
+				case int i: e = new System.Xml.Linq.XElement ("int", new System.Xml.Linq.XAttribute ("value", i.ToString (inv))); break;
+				case long l: e = new System.Xml.Linq.XElement ("long", new System.Xml.Linq.XAttribute ("value", l.ToString (inv))); break;
+				case float f: e = new System.Xml.Linq.XElement ("float", new System.Xml.Linq.XAttribute ("value", f.ToString ("R", inv))); break;
+				case bool b: e = new System.Xml.Linq.XElement ("boolean", new System.Xml.Linq.XAttribute ("value", b ? "true" : "false")); break;
+				case ICollection<string> set: e = new System.Xml.Linq.XElement ("set", System.Linq.Enumerable.Select (set, x => new System.Xml.Linq.XElement ("string", x))); break;
+				default: continue;
+				}
+				e.SetAttributeValue ("name", kv.Key);
+				map.Add (e);
+			}
+			System.IO.Directory.CreateDirectory (System.IO.Path.GetDirectoryName (file));
+			new System.Xml.Linq.XDocument (new System.Xml.Linq.XDeclaration ("1.0", "utf-8", "yes"), map).Save (file);
+		}
 
 		public IDictionary<string, object> All { get { lock (values) return new Dictionary<string, object> (values); } }
 		public bool Contains (string key) { lock (values) return values.ContainsKey (key); }
@@ -303,6 +354,7 @@ namespace Android.Content
 					if (clear) owner.values.Clear ();
 					foreach (var k in removed) owner.values.Remove (k);
 					foreach (var kv in changes) owner.values [kv.Key] = kv.Value;
+					owner.Save ();
 				}
 				changes.Clear (); removed.Clear (); clear = false;
 				return true;
