@@ -37,6 +37,18 @@ namespace Brimeto.Solvarix.Core.Model.Provider
             m_ReceivedBytes = receivedBytes;
         }
 
+        /// <summary>
+        /// Construct GPS position with its status text, roving flag and declination
+        /// </summary>
+        public GNSSPositionData(gpsrec gnssRecord, string status, bool roving, double declination)
+        {
+            m_updatePosition = true;
+            m_gpsRecord = gnssRecord.Clone();
+            m_status = status;
+            m_roving = roving;
+            m_declination = declination;
+        }
+
         public GNSSPositionData Clone()
         {
             // The copy clones the record again and carries over the RTK link state, age and byte
@@ -130,7 +142,7 @@ namespace Brimeto.Solvarix.Core.Model.Provider
         /// <summary>
         /// RTK quality
         /// </summary>
-        public Storage.Core.Types.GpsQuality RTKQuality { get { return m_gpsRecord.quality; } }
+        public global::Brimeto.Solvarix.Storage.Core.Types.GpsQuality RTKQuality { get { return m_gpsRecord.quality; } }
         /// <summary>
         /// The RTK fields are set only by the main constructor or by Clone. They have no setters,
         /// so a fix's link state cannot change after it is built.

@@ -1,22 +1,27 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// TemplateVersion. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The version of a template: 10 for the Template10 format with layer, point and line style
+    /// files, 11 for the Solvarix11 format with an Lsg file; the lookup file stores the number. Members
+    /// are the names the code reads; where it reads one under several spellings, the other spellings
+    /// stand for the same value.
     /// </summary>
     public enum TemplateVersion
     {
+        // No template (read): Unknown, UnknownVersion and NotDefined are one value.
         Unknown = 0,
-        V1 = 1,
-        V2 = 2,
-        NotDefined = 3,
-        Version11 = 4,
-        Version10 = 5,
-        UnknownVersion = 6,
-        Pdt11 = 7,
-        Version1 = 8,
-        Version2 = 9,
+        UnknownVersion = 0,
+        NotDefined = 0,
+        // The layer-file templates (V1.0): the template files carry V=10.
         Template10 = 10,
+        V1 = 10,
+        Version1 = 10,
+        Version10 = 10,
+        // The lsg-file templates (V1.1): V=11.
         Solvarix11 = 11,
+        V2 = 11,
+        Version2 = 11,
+        Version11 = 11,
+        Pdt11 = 11,
     }
 }
