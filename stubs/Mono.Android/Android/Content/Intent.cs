@@ -397,6 +397,13 @@ namespace Android.Content
 		public bool IsChecked { get; }
 	}
 
+	public enum DialogButtonType
+	{
+		Positive = -1,
+		Negative = -2,
+		Neutral = -3,
+	}
+
 	public static class DialogInterface
 	{
 		public const int ButtonPositive = -1;

@@ -161,7 +161,6 @@ namespace Android.Widget
 		public EditText (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) { Focusable = true; }
 		protected EditText (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 
-		public new IEditable Text { get => new Editable (base.Text); set => base.Text = value?.ToString (); }
 		public IEditable EditableText => new Editable (base.Text);
 		public void SetSelection (int index) => Select (index, index);
 		public void SetSelection (int start, int stop) => Select (start, stop);

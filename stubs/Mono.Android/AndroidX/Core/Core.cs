@@ -9,7 +9,7 @@ namespace AndroidX.Core.Content
 {
 	public static class ContextCompat
 	{
-		public static global::Android.Graphics.Color GetColor (Context context, int id) => context.Resources.GetColor (id);
+		public static int GetColor (Context context, int id) => context.Resources.GetColor (id).ToArgb ();
 		public static global::Android.Graphics.Drawables.Drawable GetDrawable (Context context, int id) => context.Resources.GetDrawable (id);
 		public static int CheckSelfPermission (Context context, string permission) => (int) context.CheckSelfPermission (permission);
 		public static global::Java.IO.File [] GetExternalFilesDirs (Context context, string type) => context.GetExternalFilesDirs (type);

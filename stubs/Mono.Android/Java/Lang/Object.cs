@@ -77,6 +77,11 @@ namespace Java.Lang
 		public static implicit operator Object (float value) => new Float (value);
 		public static implicit operator Object (double value) => new Double (value);
 		public static explicit operator string (Object value) => value?.ToString ();
+		public static explicit operator int (Object value) => value is Number n ? n.IntValue () : throw new InvalidCastException ();
+		public static explicit operator long (Object value) => value is Number n ? n.LongValue () : throw new InvalidCastException ();
+		public static explicit operator float (Object value) => value is Number n ? n.FloatValue () : throw new InvalidCastException ();
+		public static explicit operator double (Object value) => value is Number n ? n.DoubleValue () : throw new InvalidCastException ();
+		public static explicit operator bool (Object value) => value is Boolean b ? b.BooleanValue () : throw new InvalidCastException ();
 	}
 
 	public interface ICharSequence : IJavaObject, IJavaPeerable, System.Collections.Generic.IEnumerable<char>
