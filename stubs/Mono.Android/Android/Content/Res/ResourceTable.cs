@@ -54,9 +54,11 @@ namespace Android.Content.Res
 							if (f.FieldType != typeof (int))
 								continue;
 							var id = (int) f.GetValue (null);
-							if (!byId.ContainsKey (id) || asm != typeof (ResourceTable).Assembly)
+							var framework = asm == typeof (ResourceTable).Assembly;
+							if (!byId.ContainsKey (id) || !framework)
 								byId [id] = (kind, f.Name, asm);
-							byName [(kind, f.Name)] = id;
+							if (!framework || !byName.ContainsKey ((kind, f.Name)))
+								byName [(kind, f.Name)] = id;
 						}
 					}
 				}
@@ -166,8 +168,16 @@ namespace Android.Content.Res
 
 		static string Unescape (string s) => s.Replace ("\\n", "\n").Replace ("\\'", "'").Replace ("\\\"", "\"").Replace ("\\t", "\t");
 
+		// Android's own strings the framework ids name.
+		static readonly Dictionary<int, string> frameworkStrings = new Dictionary<int, string> {
+			[global::Android.Resource.String.Ok] = "OK", [global::Android.Resource.String.Cancel] = "Cancel",
+			[global::Android.Resource.String.Yes] = "Yes", [global::Android.Resource.String.No] = "No",
+		};
+
 		public static string Value (string kind, int id)
 		{
+			if (kind == "string" && frameworkStrings.TryGetValue (id, out var fs))
+				return fs;
 			var e = Lookup (id) ?? throw new Resources.NotFoundException ("Resource ID #0x" + id.ToString ("x"));
 			var vals = Values ();
 			if (vals.TryGetValue ((kind, e.Name), out var s))
