@@ -425,6 +425,18 @@ namespace Brimeto.Solvarix.Core.Utils.Implementations
         #endregion
 
         /// <summary>
+        /// Creates the folder (with its missing parents) if it doesn't exist and returns its path.
+        /// A hidden folder is marked hidden, as the project media folders that stay out of the gallery.
+        /// </summary>
+        private static string CreateFolder(string folderPath, bool hidden)
+        {
+            DirectoryInfo di = Directory.Exists(folderPath) ? new DirectoryInfo(folderPath) : Directory.CreateDirectory(folderPath);
+            if (hidden)
+                di.Attributes |= FileAttributes.Hidden;
+            return folderPath;
+        }
+
+        /// <summary>
         /// Adds specific folder to the media gallery of the device
         /// </summary>
         /// <param name="folderName"></param>
