@@ -691,7 +691,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// <summary>
         /// Combination of standard RTCM MSM GNSS constellations GPS/GLONASS/Galileo/BeiDou
         /// </summary>
-        mixed
+        mixed,
+        SBAS_WAAS,
+        SBAS_EGNOS,
+        SBAS_SDCM,
+        NO_EGNOS_NO_WAAS,
+        /// <summary>
+        /// Every satellite type (skyplot selection)
+        /// </summary>
+        ALL
     }
 
     public enum selectatype

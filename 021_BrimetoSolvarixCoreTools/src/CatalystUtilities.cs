@@ -90,7 +90,7 @@ namespace Brimeto.Solvarix.Core.Tools
         {
             get
             {
-                // Only NotInstalled and NeedsUpdate get their own wording; every other state,
+                // Only NotInstalled and NeedsUpdating get their own wording; every other state,
                 // including states added to the enum later, falls through to the up-to-date text.
                 switch (ServiceState)
                 {
@@ -98,7 +98,7 @@ namespace Brimeto.Solvarix.Core.Tools
                         {
                             return "not installed";
                         }
-                    case ServiceStates.NeedsUpdate:
+                    case ServiceStates.NeedsUpdating:
                         {
                             return "needs update";
                         }

@@ -2,7 +2,6 @@ using System;
 using static System.Math;
 using static System.Convert;
 using Brimeto.Solvarix.Mathematics.Types;
-using static Brimeto.Solvarix.Core.Tools.StandardTools;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 

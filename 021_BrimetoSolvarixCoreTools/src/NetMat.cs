@@ -5,6 +5,7 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Storage.Core.Types;
 namespace Brimeto.Solvarix.Core.Tools
 {
     /// <summary>
@@ -356,6 +357,40 @@ namespace Brimeto.Solvarix.Core.Tools
             calib.gcal.pars[8] = (double)solution[2];
             calib.gcal.calcht = true;
             return true;
+        }
+
+        /// <summary>
+        /// One row per height point: the height difference is fitted by pars[6] plus a plane tilted
+        /// by pars[7] and pars[8], measured from the point the height model uses (WorldToLocal1d).
+        /// </summary>
+        private bool fillmatrix(gpscalibrec gcal)
+        {
+            design = new NetMatCollection();
+            weights = new List<decimal>();
+            observed = new List<decimal>();
+
+            foreach (calibobsrec j in gcal.obs)
+            {
+                if (!calibobsrec.ValidIDadjustheight(j))
+                    continue;
+
+                double dx, dy;
+                if (gcal.gcal.ctype == CalibrationType.Localized_north)
+                {
+                    dx = gcal.gcal.baselocal.E - j.planecoord.E;
+                    dy = gcal.gcal.baselocal.N - j.planecoord.N;
+                }
+                else
+                {
+                    dx = gcal.gcal.centroid.x - j.planecoord.x;
+                    dy = gcal.gcal.centroid.y - j.planecoord.y;
+                }
+
+                weights.Add((decimal)j.wt);
+                observed.Add((decimal)(j.adjustcoord.z - j.planecoord.z));
+                design.Add(new List<decimal> { 1M, (decimal)dx, (decimal)dy });
+            }
+            return design.Count > 0;
         }
 
         private void calcresiduals(ref gpscalibrec calib, ICoordinateSystem coordinateSystem)

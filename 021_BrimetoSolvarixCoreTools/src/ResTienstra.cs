@@ -164,7 +164,7 @@ namespace Brimeto.Solvarix.Core.Tools
                             coord p3 = v3.c;
                             // Collinear targets give no fix, so such triples are skipped rather
                             // than counted.
-                            if (!SolvarixCogo.colinear(Parser.Parse(p1), Parser.Parse(p2), Parser.Parse(p3)))
+                            if (!Trigonometry.Iscolinear(Parser.Parse(p1), Parser.Parse(p2), Parser.Parse(p3)))
                             {
                                 // The return values are not checked here, so an observation that
                                 // fails correction still contributes whatever value it yields.

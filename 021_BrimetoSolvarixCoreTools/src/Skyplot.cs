@@ -64,11 +64,11 @@ namespace Brimeto.Solvarix.Core.Tools
             // updates.
             switch (satelliteType)
             {
-                case sattype.GPS:
+                case sattype.gps:
                     return gpsSatellites;
-                case sattype.BEIDOU:
+                case sattype.beidou:
                     return beidouSatellites;
-                case sattype.Galileo:
+                case sattype.galileo:
                     return galileoSatellites;
                 case sattype.SBAS_WAAS:
                     return sbasWaasSatellites;
@@ -106,11 +106,11 @@ namespace Brimeto.Solvarix.Core.Tools
             // Same mapping as Satellites, but a type without a list counts as 0 instead of null.
             switch (satelliteType)
             {
-                case sattype.GPS:
+                case sattype.gps:
                     return gpsSatellites.Count;
-                case sattype.BEIDOU:
+                case sattype.beidou:
                     return beidouSatellites.Count;
-                case sattype.Galileo:
+                case sattype.galileo:
                     return galileoSatellites.Count;
                 case sattype.SBAS_WAAS:
                     return sbasWaasSatellites.Count;
@@ -153,5 +153,26 @@ namespace Brimeto.Solvarix.Core.Tools
         }
 
         #endregion
+
+        /// <summary>
+        /// Refills the lists from the received satellites; with a single type selected only
+        /// satellites of that type are taken.
+        /// </summary>
+        private void UpdateSatellites(List<satrec> satellites, sattype selectedType)
+        {
+            gpsSatellites.Clear();
+            beidouSatellites.Clear();
+            galileoSatellites.Clear();
+            sbasWaasSatellites.Clear();
+            sbasSdcmSatellites.Clear();
+            sbasEgnosSatellites.Clear();
+            nonEgnosNonWaasSatellites.Clear();
+            foreach (satrec satellite in satellites)
+            {
+                if (selectedType != sattype.ALL && satellite.type != selectedType)
+                    continue;
+                Satellites(satellite.type)?.Add(satellite);
+            }
+        }
     }
 }

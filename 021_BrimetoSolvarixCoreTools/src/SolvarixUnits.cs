@@ -194,13 +194,13 @@ namespace Brimeto.Solvarix.Core.Tools
         {
             switch (Model.Model.Instance.UnitManager.angleunit)
             {
-                case angleunittype.degrees:
+                case angleunittype.DECIMALDEGREE:
                     return angle;
-                case angleunittype.gon:
+                case angleunittype.GONS:
                     return GonsToDegrees(angle);
-                case angleunittype.mil:
+                case angleunittype.MILS:
                     return MilsToDegrees(angle);
-                case angleunittype.radians:
+                case angleunittype.RADIANS:
                     return RadiansToDegrees(angle);
                 default:
                     return -1;

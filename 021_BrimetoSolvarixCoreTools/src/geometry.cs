@@ -744,7 +744,7 @@ namespace Brimeto.Solvarix.Core.Tools
                 anchor = new coord(arm[0]);
                 return true;
             }
-            perim = SolvarixCogo.getperimeterlength(Parser.Parse(arm)) / 2;
+            perim = Trigonometry.CalculateLength(Parser.Parse(arm)) / 2;
 
             double dx = 0; int j = 0; double dist;
 
@@ -1021,7 +1021,7 @@ namespace Brimeto.Solvarix.Core.Tools
                             }
                             // Fast validation stops at the first crossing. In that case hotspots
                             // holds at most one crossing point.
-                            return PolyRelationship.invalid; // if not doing detailed analysis, can return as soon as we know this.
+                            return PolyRelationship.Invalid; // if not doing detailed analysis, can return as soon as we know this.
                         }
                     }
                 }
@@ -1250,7 +1250,7 @@ namespace Brimeto.Solvarix.Core.Tools
                         hotspots.Add(frsttc);
                     }
                 }
-                return PolyRelationship.invalid;
+                return PolyRelationship.Invalid;
             }
 
             // minab holds A's vertex count and maxab holds B's. The names do not mean minimum or
@@ -1260,15 +1260,15 @@ namespace Brimeto.Solvarix.Core.Tools
 
             if (btouchesa > 0 && btouchesa == minab)
             {
-                return PolyRelationship.AinsideB;
+                return PolyRelationship.B_CONTAINS_A;
             }
             if (atotalbtouches > 0 && atotalbtouches == maxab)
             {
-                return PolyRelationship.BinsideA;
+                return PolyRelationship.A_CONTAINS_B;
             }
             if (achsbs > 0 && btoucheda > 0 && achsbs == minab && btoucheda == maxab)
             {
-                return PolyRelationship.identical;
+                return PolyRelationship.COINCIDENT;
             }
             if (btoucheda > 0)
             {
@@ -1276,7 +1276,7 @@ namespace Brimeto.Solvarix.Core.Tools
                 {
                     if (!firstr && btoucheda == PolygonB.Count)
                     {
-                        return PolyRelationship.BinsideAAprime;
+                        return PolyRelationship.A_CONTAINSANDADJOINS_B;
                     }
                 }
             }
@@ -1286,17 +1286,17 @@ namespace Brimeto.Solvarix.Core.Tools
                 {
                     if (!lastr && achsbs == PolygonA.Count)
                     {
-                        return PolyRelationship.AinsideBBprime;
+                        return PolyRelationship.B_CONTAINSANDADJOINS_A;
                     }
                 }
             }
             if (atotalbtouches > 0 && atotalbtouches + btoucheda == maxab)
             {
-                return PolyRelationship.BinsideAAprime;
+                return PolyRelationship.A_CONTAINSANDADJOINS_B;
             }
             if (btouchesa > 0 && btouchesa + achsbs == minab)
             {
-                return PolyRelationship.AinsideBBprime;
+                return PolyRelationship.B_CONTAINSANDADJOINS_A;
             }
             // Both rings are closed, and every A vertex touches B while B has more vertices. A is
             // treated as lying along B, and hotspots is replaced by only the shared vertices.
@@ -1310,7 +1310,7 @@ namespace Brimeto.Solvarix.Core.Tools
                         hotspots.Add(tvc);
                     }
                 }
-                return PolyRelationship.AinsideBBprime;
+                return PolyRelationship.B_CONTAINSANDADJOINS_A;
             }
 
             if ((lastr && firstr) && (atotalvertics > btotalvertics) && (achsbs == btotalvertics) && (btoucheda == btotalvertics))
@@ -1323,7 +1323,7 @@ namespace Brimeto.Solvarix.Core.Tools
                         hotspots.Add(tvc);
                     }
                 }
-                return PolyRelationship.BinsideAAprime;
+                return PolyRelationship.A_CONTAINSANDADJOINS_B;
             }
             if (btouchesa == 0)
             {
@@ -1345,9 +1345,9 @@ namespace Brimeto.Solvarix.Core.Tools
                         {
                             if ((achsb > 0) || (bchsa > 0))
                             {
-                                return PolyRelationship.invalid;
+                                return PolyRelationship.Invalid;
                             }
-                            return PolyRelationship.overlap;
+                            return PolyRelationship.ADJOINING;
                         }
                     }
 
@@ -1355,14 +1355,14 @@ namespace Brimeto.Solvarix.Core.Tools
                     {
                         if ((achsb > 0) || (bchsa > 0))
                         {
-                            return PolyRelationship.invalid;
+                            return PolyRelationship.Invalid;
                         }
-                        return PolyRelationship.overlap;
+                        return PolyRelationship.ADJOINING;
                     }
-                    return PolyRelationship.disjoint;
+                    return PolyRelationship.UNCONNECTED;
                 }
             }
-            return PolyRelationship.invalid;
+            return PolyRelationship.Invalid;
         }
     }
 }

@@ -1,6 +1,5 @@
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using static Brimeto.Solvarix.Core.Tools.CompareTools;
 
 namespace Brimeto.Solvarix.Core.Tools
 {

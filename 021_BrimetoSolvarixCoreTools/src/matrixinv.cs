@@ -1,4 +1,3 @@
-using Brimeto.Solvarix.Core.Utils.TypesAndEnums;
 using System;
 using System.Collections.Generic;
 using Brimeto.Solvarix.DependencyInjection;

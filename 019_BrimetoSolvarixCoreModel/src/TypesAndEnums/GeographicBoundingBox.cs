@@ -129,6 +129,14 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         }
 
         /// <summary>
+        /// 	Gets if a latitude and longitude lie inside this bounding box (edges included).
+        /// </summary>
+        public bool Contains(double latitude, double longitude)
+        {
+            return Valid && latitude >= MinLatitude && latitude <= MaxLatitude && longitude >= MinLongitude && longitude <= MaxLongitude;
+        }
+
+        /// <summary>
         /// 	Gets if this bounding box's values are equal to another.
         /// </summary>
         /// <param name="obj">
