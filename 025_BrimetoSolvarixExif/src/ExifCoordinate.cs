@@ -43,6 +43,40 @@ namespace Brimeto.Solvarix.Exif
         public ExifCoordinate(string latitude, string latitudeRef, string longitude, string longitudeRef,
             string altitude, string altitudeRef)
         {
+            // The reverse of the properties: EXIF rationals back to radians (lat/lon) and metres,
+            // the sign taken from the reference letters. A missing tag gives 0.
+            double lat = SolvarixUnits.DegreesToRadians(RationalsToValue(latitude));
+            double lon = SolvarixUnits.DegreesToRadians(RationalsToValue(longitude));
+            double alt = RationalsToValue(altitude);
+            if (latitudeRef == "S")
+                lat = -lat;
+            if (longitudeRef == "W")
+                lon = -lon;
+            if (altitudeRef == "1")
+                alt = -alt;
+            _earthCoord.setto(lat, lon, alt);
+        }
+
+        /// <summary>
+        /// Reads EXIF rationals "a/b[,c/d[,e/f]]" as degrees, minutes and seconds (each part worth
+        /// 1/60 of the one before); a single rational is read as its value. "12/1,30/1,0/100" gives
+        /// 12.5 and "1234/100" gives 12.34.
+        /// </summary>
+        internal static double RationalsToValue(string rationals)
+        {
+            if (string.IsNullOrEmpty(rationals))
+                return 0.0;
+            double value = 0.0;
+            double unit = 1.0;
+            foreach (string part in rationals.Split(','))
+            {
+                string[] fraction = part.Split('/');
+                double numerator = double.Parse(fraction[0], System.Globalization.CultureInfo.InvariantCulture);
+                double denominator = fraction.Length > 1 ? double.Parse(fraction[1], System.Globalization.CultureInfo.InvariantCulture) : 1.0;
+                value += numerator / denominator * unit;
+                unit /= 60.0;
+            }
+            return value;
         }
     }
 }

@@ -20,6 +20,7 @@ namespace Brimeto.Solvarix.Exif
 
         public ExifImageDirection(string imageDirection, string imageDirectionRef)
         {
+            _azimuth = ExifCoordinate.RationalsToValue(imageDirection);
         }
     }
 }
