@@ -47,7 +47,9 @@ namespace Brimeto.Solvarix.Exif
             // the sign taken from the reference letters. A missing tag gives 0.
             double lat = SolvarixUnits.DegreesToRadians(RationalsToValue(latitude));
             double lon = SolvarixUnits.DegreesToRadians(RationalsToValue(longitude));
-            double alt = RationalsToValue(altitude);
+            // EXIF altitude is unsigned and its sign is the reference; the writer may also sign the
+            // value, so the magnitude is taken before the reference is applied.
+            double alt = System.Math.Abs(RationalsToValue(altitude));
             if (latitudeRef == "S")
                 lat = -lat;
             if (longitudeRef == "W")
