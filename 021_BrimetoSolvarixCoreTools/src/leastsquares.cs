@@ -1100,7 +1100,7 @@ namespace Brimeto.Solvarix.Core.Tools
 
         }
 
-        public class resdimdistobject : resdimobject
+        public partial class resdimdistobject : resdimobject
         {
             public resdimdistobject(coord appc, double appm, double appomega, coord obc, double val)
                 : base(appc, appm, appomega, obc, val)
@@ -1147,7 +1147,7 @@ namespace Brimeto.Solvarix.Core.Tools
         }
 
 
-        public class resdimangobject : resdimobject
+        public partial class resdimangobject : resdimobject
         {
             public resdimangobject(coord appc, double appm, double appomega, coord obc, double val)
                 : base(appc, appm, appomega, obc, val)

@@ -88,9 +88,9 @@ namespace Solvarix.Tests.Tools
     {
         private static readonly coord Station = new coord(1000, 2000, 50);
 
-        // Observations to known targets from the station at (1000, 2000, 50) with orientation 0,
-        // so each horizontal reading is the grid bearing; zenith 90 and no distances when angleOnly.
-        private static resnode Setup(out IStore store, StationCalcs calctype, bool angleOnly)
+        // Observations to known targets from the station at (1000, 2000, 50); each horizontal
+        // reading is the grid bearing less the orientation; zenith 90 and no distances when angleOnly.
+        private static resnode Setup(out IStore store, StationCalcs calctype, bool angleOnly, double orientation = 0.0)
         {
             var targets = new Dictionary<int, coord>
             {
@@ -105,7 +105,7 @@ namespace Solvarix.Tests.Tools
             foreach (var target in targets)
             {
                 double dx = target.Value.x - Station.x, dy = target.Value.y - Station.y;
-                double bearing = Math.Atan2(dx, dy) * 180.0 / Math.PI;
+                double bearing = Math.Atan2(dx, dy) * 180.0 / Math.PI - orientation;
                 var ob = new resobstype();
                 ob.target_number = target.Key;
                 ob.valid = true;
@@ -122,14 +122,29 @@ namespace Solvarix.Tests.Tools
         [Fact]
         public void HelmertResectionFindsTheStation()
         {
-            var node = Setup(out var store, StationCalcs.Helmert, false);
+            var node = Setup(out var store, StationCalcs.Helmert, false, 30.0);
 
             Assert.True(resec.RecalcResec(store, ref node, 0));
 
             Assert.True(node.resheader.coordvalid);
             Assert.Equal(Station.x, node.resheader.c.x, 2);
             Assert.Equal(Station.y, node.resheader.c.y, 2);
-            Assert.Equal(0.0, node.resheader.orientation, 3);
+            Assert.Equal(30.0, node.resheader.orientation, 3);
+        }
+
+        // The least-squares free station iterates from the Helmert start to the station and the
+        // orientation of the horizontal circle.
+        [Fact]
+        public void LeastSquaresResectionFindsStationAndOrientation()
+        {
+            var node = Setup(out var store, StationCalcs.LeastSquares, false, 30.0);
+
+            Assert.True(resec.RecalcResec(store, ref node, 0));
+
+            Assert.True(node.resheader.coordvalid);
+            Assert.Equal(Station.x, node.resheader.c.x, 2);
+            Assert.Equal(Station.y, node.resheader.c.y, 2);
+            Assert.Equal(30.0, node.resheader.orientation, 3);
         }
 
         // Helmert needs distances: with directions only there is nothing to fit.
