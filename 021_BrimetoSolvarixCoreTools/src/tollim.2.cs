@@ -33,9 +33,17 @@ public partial class tollim
 			hzAng = NormaliseDegrees(hzAng);
 			return true;
 		}
-		// Weather model 0 is the general formula, any other uses the coefficients of the EDM of
-		// the total station.
-		double atmospheric = (extra.WeatherModel == 0) ? GetAtmosphericCorrection(extra) : GetEdmAtmosphericCorrection(extra, (TotalStationEDMType)extra.DeviceEdmTs);
+		// Weather model 0 leaves the distance as the instrument gave it, 1 applies the general
+		// formula, any other the coefficients of the EDM of the total station.
+		double atmospheric = 1.0;
+		if (extra.WeatherModel == 1)
+		{
+			atmospheric = GetAtmosphericCorrection(extra);
+		}
+		else if (extra.WeatherModel != 0)
+		{
+			atmospheric = GetEdmAtmosphericCorrection(extra, (TotalStationEDMType)extra.DeviceEdmTs);
+		}
 		d = (dist + extra.PrismOffset) * extra.EdmScale * atmospheric;
 		double horDist = d * sinV;
 		dH = d * SolvarixMath.cos_degree(vAng);

@@ -9,9 +9,8 @@ using Brimeto.Solvarix.Storage.Core.Types;
 namespace Solvarix.Tests.Tools
 {
     /// <summary>
-    /// A project store holding only target coordinates by index; observations carry no extra
-    /// settings, so GetExtra hands out the default settings. Every other member answers its
-    /// type's default.
+    /// A project store holding only target coordinates by index and one set of observation
+    /// settings (the defaults) at index 0. Every other member answers its type's default.
     /// </summary>
     public class TargetStore : DispatchProxy
     {
@@ -28,6 +27,8 @@ namespace Solvarix.Tests.Tools
         {
             switch (targetMethod.Name)
             {
+                case "get_ObservationExtraPropertyModelList":
+                    return new List<ObservationExtraPropertyModel> { ObservationExtraPropertyModel.Default };
                 case "GetExtra" when args.Length == 2:
                     args[0] = ObservationExtraPropertyModel.Default;
                     return true;

@@ -102,6 +102,7 @@ namespace Solvarix.Tests.Tools
             var node = new resnode();
             node.resheader.calctype = calctype;
             node.resheader.scale_factor = 1.0;
+            node.resheader.theoht = 1.5;
             foreach (var target in targets)
             {
                 double dx = target.Value.x - Station.x, dy = target.Value.y - Station.y;
@@ -109,7 +110,7 @@ namespace Solvarix.Tests.Tools
                 var ob = new resobstype();
                 ob.target_number = target.Key;
                 ob.valid = true;
-                ob.obsextra_index = -1;
+                ob.obsextra_index = 0;
                 ob.Hz_Ang = bearing < 0 ? bearing + 360.0 : bearing;
                 ob.V_Ang = 90.0;
                 ob.Dist = angleOnly ? 0.0 : Math.Sqrt(dx * dx + dy * dy);
@@ -130,6 +131,8 @@ namespace Solvarix.Tests.Tools
             Assert.Equal(Station.x, node.resheader.c.x, 2);
             Assert.Equal(Station.y, node.resheader.c.y, 2);
             Assert.Equal(30.0, node.resheader.orientation, 3);
+            // Level sights to targets at 50: the instrument is at 50, its mark 1.5 below.
+            Assert.Equal(48.5, node.resheader.c.z, 3);
         }
 
         // The least-squares free station iterates from the Helmert start to the station and the
@@ -167,6 +170,34 @@ namespace Solvarix.Tests.Tools
 
             Assert.Equal(Station.x, node.resheader.c.x, 2);
             Assert.Equal(Station.y, node.resheader.c.y, 2);
+        }
+    }
+
+    public class MeasurementCorrectionTests
+    {
+        // The corrected sight the resections rest on: a slope distance of 100 at zenith 60 gives
+        // a horizontal distance of 100 sin 60 and a height difference of 100 cos 60; the grid
+        // scale applies to the horizontal distance only.
+        [Fact]
+        public void SlopeSightGivesHorizontalDistanceAndHeightDifference()
+        {
+            var settings = Brimeto.Solvarix.Storage.Core.Model.ObservationExtraPropertyModel.Default;
+            settings.Scale = 0.9996;
+
+            Assert.True(tollim.CorrectMeasurement(ref settings, 100.0, 45.0, 60.0, 0.0, 0.0,
+                out double slope, out double hz, out double zenith, out double horizontal, out double dH));
+
+            Assert.Equal(100.0, slope, 9);
+            Assert.Equal(45.0, hz, 9);
+            Assert.Equal(60.0, zenith, 9);
+            Assert.Equal(100.0 * Math.Sin(Math.PI / 3) * 0.9996, horizontal, 9);
+            Assert.Equal(50.0, dH, 9);
+
+            // Without scaling the caller's scale is set aside for the call and put back.
+            tollim.CorrectMeasurementWithoutScaling(ref settings, 100.0, 45.0, 60.0, 0.0, 0.0,
+                out _, out _, out _, out horizontal, out _);
+            Assert.Equal(100.0 * Math.Sin(Math.PI / 3), horizontal, 9);
+            Assert.Equal(0.9996, settings.Scale);
         }
     }
 
