@@ -855,6 +855,20 @@ namespace Brimeto.Solvarix.CoordinateSystem
       WriteCoordinateSystemSettings(settingsByteArray);
     }
     /// <summary>
+    /// Calculates the vertical local-to-world parameters (constant offset or inclined plane).
+    /// </summary>
+    /// <param name="gcal"></param>
+    /// <param name="LCL"></param>
+    /// <returns>the result</returns>
+    public bool Adjustment1D(ref gpscalibrec gcal, bool LCL)
+    {
+      gpstools.Transformer = transformer;
+      gpstools.timeGLTransformer = timeGLTransformer;
+      gpstools.timeLGTransformer = timeLGTransformer;
+      gpstools.targetEpoch = targetEpoch;
+      return gpstools.Adjustment1D(ref gcal, LCL, OurPreset);
+    }
+    /// <summary>
     /// Calculates a local-to-world parameters using least squares adjustment.
     /// </summary>
     /// <param name="gcal"></param>
@@ -1233,7 +1247,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
         }
         // A datum stored without a type is completed from the library's datum list. The match is
         // by name and system id, and the corrected identity is written back to the settings.
-        if (datumIdentity.Type == DatumType.None)
+        if (datumIdentity.Type == csmDatumTypes.cdtUnknown)
         {
           CSMStringListContainer clist = new CSMStringListContainer();
           if (CsdManagement.csmGetListOfDatums(clist) == csmErrorCode.Success)
@@ -1476,7 +1490,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
           projection.dRec.datumNameLong = csmCoordinateSystem.DatumName();
           // An unknown datum type gets a zero shift, scale 1 and zero rotations. A geocentric
           // datum sets only the translations. Molodensky–Badeka also sets scale and rotations.
-          if (csmCoordinateSystem.DatumType() == csmDatumTypes.Unknown)
+          if (csmCoordinateSystem.DatumType() == csmDatumTypes.cdtUnknown)
           {
             projection.dRec.dx = 0.0;
             projection.dRec.dy = 0.0;
@@ -1488,13 +1502,13 @@ namespace Brimeto.Solvarix.CoordinateSystem
           }
           else
           {
-            if (csmCoordinateSystem.DatumType() == csmDatumTypes.Geocentric || csmCoordinateSystem.DatumType() == csmDatumTypes.MolodenskyBadeka)
+            if (csmCoordinateSystem.DatumType() == csmDatumTypes.cdtMolodensky || csmCoordinateSystem.DatumType() == csmDatumTypes.cdtSevenParameter)
             {
               projection.dRec.dx = csmCoordinateSystem.DatumTranslationX();
               projection.dRec.dy = csmCoordinateSystem.DatumTranslationY();
               projection.dRec.dz = csmCoordinateSystem.DatumTranslationZ();
             }
-            if (csmCoordinateSystem.DatumType() == csmDatumTypes.MolodenskyBadeka)
+            if (csmCoordinateSystem.DatumType() == csmDatumTypes.cdtSevenParameter)
             {
               projection.dRec.M = csmCoordinateSystem.DatumScale();
               projection.dRec.alpha = csmCoordinateSystem.DatumRotationX();
@@ -1767,6 +1781,14 @@ namespace Brimeto.Solvarix.CoordinateSystem
     public byte[] GetCoordinateSystemSettings()
     {
       return csibData;
+    }
+    /// <summary>
+    /// Sets the transformation settings that GetCoordinateSystemSettings hands out.
+    /// </summary>
+    /// <param name="settingsByteArray"></param>
+    public void SetCoordinateSystemSettings(byte[] settingsByteArray)
+    {
+      csibData = settingsByteArray;
     }
     /// <summary>
     /// Retrieves transformation settings for display

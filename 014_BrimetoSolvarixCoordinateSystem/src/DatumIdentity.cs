@@ -33,7 +33,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
         {
             Name = name;
             Default = true;
-            Type = csmDatumTypes.dtUnknown;
+            Type = csmDatumTypes.cdtUnknown;
             SystemId = systemId;
         }
 
@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
                         if (tSepIdx < 0)
                         {
                             Name = tStr;
-                            Type = csmDatumTypes.dtUnknown;
+                            Type = csmDatumTypes.cdtUnknown;
                             Default = true;
                         }
                         else
@@ -178,17 +178,17 @@ namespace Brimeto.Solvarix.CoordinateSystem
         {
             switch (Type)
             {
-                case csmDatumTypes.dtMolodensky:
+                case csmDatumTypes.cdtMolodensky:
                     return "(Mol)";
-                case csmDatumTypes.dtMultipleRegression:
+                case csmDatumTypes.cdtMultipleRegression:
                     return "(Mul)";
-                case csmDatumTypes.dt7Parameter:
+                case csmDatumTypes.cdtSevenParameter:
                     return "(7P)";
-                case csmDatumTypes.dtGridBased:
+                case csmDatumTypes.cdtGridDatum:
                     return "(Grid)";
-                case csmDatumTypes.dtRTCM:
+                case csmDatumTypes.cdtRtcmDatum:
                     return "(Rtcm)";
-                case csmDatumTypes.dtUnknown:
+                case csmDatumTypes.cdtUnknown:
                     return string.Empty;
                 default:
                     return string.Empty;

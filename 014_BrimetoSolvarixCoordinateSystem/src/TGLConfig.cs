@@ -1,4 +1,5 @@
 using System;
+using Brimeto.GeodeticXWrapper;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Tools.Interfaces;
@@ -60,6 +61,30 @@ namespace Brimeto.Solvarix.CoordinateSystem
             catch (Exception ex)
             {
                 DependencyManager.Get<IDiagnostics.IDiagnostics>().CommonDiagnostics(ex, "TGLConfig, PreLoadLibs exception", DiagnosticsLevel.Critical);
+            }
+        }
+
+        /// <summary>
+        /// Points the geodetic engine (and with it the coordinate system database) at the geodata
+        /// folder. Done once until ResetConfigured; false when the folder could not be set.
+        /// </summary>
+        public static bool SetupEnvironment()
+        {
+            lock (SyncRoot)
+            {
+                if (_configured)
+                    return true;
+                try
+                {
+                    var folderProvider = DependencyManager.Get<IFolderProvider.IFolderProvider>();
+                    _configured = GeodeticX.geoSetGeodataPath(folderProvider.GeodataDir) == geoErrorCode.Success;
+                }
+                catch (Exception ex)
+                {
+                    DependencyManager.Get<IDiagnostics.IDiagnostics>().CommonDiagnostics(ex, "TGLConfig, SetupEnvironment", DiagnosticsLevel.Critical);
+                    _configured = false;
+                }
+                return _configured;
             }
         }
 

@@ -213,7 +213,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
             jxlFile = GetCorrectJxlFileName(jxlFile);
             if (!File.Exists(jxlFile))
             {
-                diagnosticsService.CommonDiagnostics("jxl file for user defined coordinate system not found: " + jxlFile, Types.DiagnosticsLevel.Info);
+                diagnosticsService.CommonDiagnostics("jxl file for user defined coordinate system not found: " + jxlFile, IDiagnostics.Types.DiagnosticsLevel.Info);
                 return csmErrorCode.cmeCannotOpenFile;
             }
             
@@ -246,13 +246,13 @@ namespace Brimeto.Solvarix.CoordinateSystem
                 _selectedCoordinateSystemRecord = null;
             }
             
-            diagnosticsService.CommonDiagnostics("ParseJXL start", Types.DiagnosticsLevel.Info);
+            diagnosticsService.CommonDiagnostics("ParseJXL start", IDiagnostics.Types.DiagnosticsLevel.Info);
             
             // The datum type read here is compared later with the datum the wrapper reports. If
             // parsing fails, the parameter is reset and the grid datum check is skipped.
             ParseJXLGeoidAndDatum(_jxlFileContent, ref geoidAndDatumFromJxlParameter);
             
-            diagnosticsService.CommonDiagnostics("ParseJXL end", Types.DiagnosticsLevel.Info);
+            diagnosticsService.CommonDiagnostics("ParseJXL end", IDiagnostics.Types.DiagnosticsLevel.Info);
             
             // Tells the wrapper not to assign EPSG ids while it reads this file.
             CsdManagement.csmSetEpsgidOnFileGetCoordinateSystem(false);
@@ -328,7 +328,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
                     }
 
                     // North and east correction grids apply only to zones measured in metres.
-                    if (_selectedCoordinateSystemRecord.ZoneType() == csmZoneTypes.ztMetres)
+                    if (_selectedCoordinateSystemRecord.ZoneType() == csmZoneTypes.ctzBritishNational)
                     {
                         // ZoneNorthGridFileName
                        var zoneNorthGridFileName = _selectedCoordinateSystemRecord.ZoneNorthGridFileName();
@@ -363,7 +363,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
                         if (datumId.ToString() != geoidAndDatumFromJxlParameter.DatumType)
                         {
                             var retDatumValue = "Incorrect datum. Missing datum shift grid files.";
-                            diagnosticsService.CommonDiagnostics("TGLUtils checking datum: " + retDatumValue, Types.DiagnosticsLevel.Info);
+                            diagnosticsService.CommonDiagnostics("TGLUtils checking datum: " + retDatumValue, IDiagnostics.Types.DiagnosticsLevel.Info);
                             retStruct.Dispose();
                             _selectedCoordinateSystemRecord = null;
                             // -109 is cast to csmErrorCode as is; there may be no named enum
@@ -421,6 +421,34 @@ namespace Brimeto.Solvarix.CoordinateSystem
             return ret;
         }
 
+        /// <summary>
+        /// Names of the geodata files (geoid, datum shift grids, zone grids) a coordinate system
+        /// needs, as they are looked up in the geodata folder.
+        /// </summary>
+        public static List<string> getRequiredFiles(ICoordinateSystem coordinateSystem)
+        {
+            var files = new List<string>();
+            if (coordinateSystem == null)
+                return files;
+            if (coordinateSystem.HasGeoid() && !string.IsNullOrEmpty(coordinateSystem.GeoidFileName()))
+                files.Add(coordinateSystem.GeoidFileName());
+            if (coordinateSystem.DatumType() == csmDatumTypes.cdtGridDatum)
+            {
+                files.Add(coordinateSystem.DatumLatitudeShiftGridFileName());
+                files.Add(coordinateSystem.DatumLongitudeShiftGridFileName());
+                if (coordinateSystem.DatumHasHeightShiftGridFile())
+                    files.Add(coordinateSystem.DatumHeightShiftGridFileName());
+            }
+            files.Add(coordinateSystem.ZoneGridFileName());
+            if (coordinateSystem.ZoneHasShiftGridFile())
+                files.Add(coordinateSystem.ZoneShiftGridFileName());
+            files.Add(coordinateSystem.ZoneNorthGridFileName());
+            files.Add(coordinateSystem.ZoneEastGridFileName());
+            files.Add(coordinateSystem.SnakeGridFileName());
+            files.RemoveAll(string.IsNullOrEmpty);
+            return files;
+        }
+
         public static ICoordinateSystem? GetSelectedRecordJXL()
         {
             return _selectedCoordinateSystemRecord;
@@ -429,7 +457,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
         public static bool ParseJXLGeoidAndDatum(string jxlFileContent, ref UserDefinedCrsParameter userCrsParams)
         {
             var diagnosticsService = DependencyManager.Get<IDiagnostics.IDiagnostics>();
-            diagnosticsService.CommonDiagnostics("ParseJXLGeoidAndDatum start", Types.DiagnosticsLevel.Info);
+            diagnosticsService.CommonDiagnostics("ParseJXLGeoidAndDatum start", IDiagnostics.Types.DiagnosticsLevel.Info);
             var success = true;
             var geoidAndDatumFromJxlFile = string.Empty;
 
@@ -448,18 +476,18 @@ namespace Brimeto.Solvarix.CoordinateSystem
                 // Display the errors that were fonnd in the JXL file
                 if (!string.IsNullOrEmpty(geoidAndDatumFromJxlFile))
                 {
-                   diagnosticsService.CommonDiagnostics("ParseJXLFile exception: "  + geoidAndDatumFromJxlFile, Types.DiagnosticsLevel.Info);
+                   diagnosticsService.CommonDiagnostics("ParseJXLFile exception: "  + geoidAndDatumFromJxlFile, IDiagnostics.Types.DiagnosticsLevel.Info);
                 }
             }
             catch (Exception ex)
             {
                 // Exceptions are logged and turned into false; the caller goes on without datum
                 // information.
-                diagnosticsService.CommonDiagnostics("ParseJXLGeoidAndDatum exception: " + ex.Message, Types.DiagnosticsLevel.Info);
+                diagnosticsService.CommonDiagnostics("ParseJXLGeoidAndDatum exception: " + ex.Message, IDiagnostics.Types.DiagnosticsLevel.Info);
                 return false;
             }
             
-            diagnosticsService.CommonDiagnostics("ParseJXLGeoidAndDatum done", Types.DiagnosticsLevel.Info);
+            diagnosticsService.CommonDiagnostics("ParseJXLGeoidAndDatum done", IDiagnostics.Types.DiagnosticsLevel.Info);
             return success;
         }
 

@@ -188,6 +188,16 @@ namespace Brimeto.Solvarix.Core.Tools
         }
 
         /// <summary>
+        /// Degrees from degree, minute and second parts; a negative degree part makes the whole
+        /// value negative.
+        /// </summary>
+        public static double DegreePartsToDegrees(double Degrees, double Minutes, double Seconds)
+        {
+            double degs = System.Math.Abs(Degrees) + Minutes / 60.0 + Seconds / 3600.0;
+            return Degrees < 0 ? -degs : degs;
+        }
+
+        /// <summary>
         /// The result depends on the global angle unit setting. An unlisted unit returns -1.
         /// </summary>
         public static double ConvertToDegree(double angle)

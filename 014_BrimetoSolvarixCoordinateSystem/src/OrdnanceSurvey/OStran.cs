@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -186,16 +187,49 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
 			return true;
 		}
 
+		/// <summary>
+		/// Inverse of doalloffsets: the point whose shifted position is source, found by applying
+		/// the shifts read at the current estimate until it moves less than 0.1 mm.
+		/// </summary>
+		private bool InverseOffsets(coord source, ref coord location)
+		{
+			double eastShift = 0.0;
+			double northShift = 0.0;
+			double heightShift = 0.0;
+			double easting = source.x;
+			double northing = source.y;
+			for (int i = 0; i < 20; i++)
+			{
+				if (!InterpolateShifts(easting, northing, ref eastShift, ref northShift, ref heightShift))
+				{
+					return false;
+				}
+				double nextEasting = source.x - eastShift;
+				double nextNorthing = source.y - northShift;
+				bool done = Math.Abs(nextEasting - easting) < 0.0001 && Math.Abs(nextNorthing - northing) < 0.0001;
+				easting = nextEasting;
+				northing = nextNorthing;
+				if (done)
+				{
+					break;
+				}
+			}
+			location.x = easting;
+			location.y = northing;
+			location.z = source.z + heightShift;
+			return true;
+		}
+
 		public bool doalloffsetsinverted(ref coord cord)
 		{
-			// cord is left as it was when f fails; the result keeps cord's type.
+			// cord is left as it was when InverseOffsets fails; the result keeps cord's type.
 			coord source = new coord(cord);
 			coord location = new coord(0.0, 0.0, 0.0, cord.type);
 			if (_stream == null)
 			{
 				return false;
 			}
-			if (!f(source, ref location))
+			if (!InverseOffsets(source, ref location))
 			{
 				return false;
 			}

@@ -75,7 +75,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
         private bool LoadGeoid(string fileName)
         {
             _lines.Clear();
-            fileName.ReadTextListFromFile(ref _lines);
+            SolvarixStringExtension.ReadTextListFromFile(fileName, ref _lines);
             if (_lines.Count > 0)
             {
                 _lines.RemoveAt(0);
@@ -106,8 +106,8 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
                 // Only fields 2 and 3 are kept, as the lat and lon coefficients; alt is always
                 // zero.
                 earthcoord earthcoord = default(earthcoord);
-                earthcoord.lat = array[2].getdouble();
-                earthcoord.lon = array[3].getdouble();
+                earthcoord.lat = SolvarixStringExtension.getdouble(array[2]);
+                earthcoord.lon = SolvarixStringExtension.getdouble(array[3]);
                 earthcoord.alt = 0.0;
                 _geoid.Add(earthcoord);
             }
@@ -170,6 +170,37 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
             }
 
             return _geoid[num].lon;
+        }
+
+        /// <summary>
+        /// Latitude and longitude shift at a position (radians) from the loaded polynomial: the
+        /// coefficients a(i, j) and b(i, j) give arc seconds for the powers of U and V; the shift
+        /// is returned in radians. False while no coefficients are loaded.
+        /// </summary>
+        private bool deltachange(earthcoord position, ref double dlat, ref double dlon)
+        {
+            dlat = 0.0;
+            dlon = 0.0;
+            if (_geoid.Count < 16)
+            {
+                return false;
+            }
+
+            double u = U(SolvarixUnits.RadiansToDegrees(position.lat));
+            double v = V(SolvarixUnits.RadiansToDegrees(position.lon));
+            for (int i = 0; i < 4; i++)
+            {
+                for (int j = 0; j < 4; j++)
+                {
+                    double term = Math.Pow(u, i) * Math.Pow(v, j);
+                    dlat += a(i, j) * term;
+                    dlon += b(i, j) * term;
+                }
+            }
+
+            dlat = SolvarixUnits.DegreesToRadians(dlat / 3600.0);
+            dlon = SolvarixUnits.DegreesToRadians(dlon / 3600.0);
+            return true;
         }
 
         public bool IGtoETRS(ref gpsnode gps)
@@ -276,7 +307,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
             // leaves the previous call's dimensions in place.
             switch (projadj)
             {
-                case projectionadjustment.pa2019v3:
+                case projectionadjustment.OSNI:
                     _columns = _smallGridColumns;
                     _rows = _smallGridRows;
                     _eastingOffset = _smallGridEastingOffset;
@@ -284,7 +315,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
                     _maxEasting = _smallGridMaxEasting;
                     _maxNorthing = _smallGridMaxNorthing;
                     break;
-                case projectionadjustment.ttno1987:
+                case projectionadjustment.OSI:
                     _columns = _largeGridColumns;
                     _rows = _largeGridRows;
                     _eastingOffset = _largeGridEastingOffset;

@@ -179,6 +179,44 @@ public partial class RSO : projection
 		return true;
 	}
 
+	/// <summary>
+	/// Constants of the oblique Mercator from the centre of the projection (central_lat,
+	/// central_lon), the scale there and the azimuth of the initial line (om_proj.angle); false
+	/// when the ellipsoid or the azimuth gives no projection.
+	/// </summary>
+	private bool SetupObliqueMercator(ref CSIB_DataStruct csib, ref OM_PRJ_DataStruct om_proj)
+	{
+		if (csib.a <= 0.0 || csib.e < 0.0 || csib.e >= 1.0)
+		{
+			return false;
+		}
+		double e2 = csib.e * csib.e;
+		double k0 = csib.scale_factor > 0.0 ? csib.scale_factor : 1.0;
+		double sinLat = Math.Sin(csib.central_lat);
+		double cosLat = Math.Cos(csib.central_lat);
+		om_proj.B = SolvarixMath.sqrt(1.0 + e2 * Math.Pow(cosLat, 4.0) / (1.0 - e2));
+		om_proj.A = csib.a * om_proj.B * k0 * SolvarixMath.sqrt(1.0 - e2) / (1.0 - e2 * sinLat * sinLat);
+		double t0 = Math.Tan(QUARTERPI - csib.central_lat / 2.0) / Math.Pow((1.0 - csib.e * sinLat) / (1.0 + csib.e * sinLat), csib.e / 2.0);
+		double d = om_proj.B * SolvarixMath.sqrt(1.0 - e2) / (cosLat * SolvarixMath.sqrt(1.0 - e2 * sinLat * sinLat));
+		if (d < 1.0)
+		{
+			d = 1.0;
+		}
+		double f = d + SolvarixMath.sqrt(d * d - 1.0) * (csib.central_lat < 0.0 ? -1.0 : 1.0);
+		om_proj.E = f * Math.Pow(t0, om_proj.B);
+		double g = (f - 1.0 / f) / 2.0;
+		om_proj.ac = om_proj.angle;
+		double sinG0 = Math.Sin(om_proj.ac) / d;
+		if (Math.Abs(sinG0) > 1.0)
+		{
+			return false;
+		}
+		om_proj.g0 = Math.Asin(sinG0);
+		om_proj.l0 = csib.central_lon - Math.Asin(g * Math.Tan(om_proj.g0)) / om_proj.B;
+		om_proj.uc = om_proj.A / om_proj.B * Math.Atan(SolvarixMath.sqrt(d * d - 1.0) / Math.Cos(om_proj.ac)) * (csib.central_lat < 0.0 ? -1.0 : 1.0);
+		return true;
+	}
+
 	private bool ScaleFactorCalcs(ref CSIB_DataStruct csib, ref OM_PRJ_DataStruct om_proj, ref geogrec geog, ref double kfactor)
 	{
 		double ts = Math.Tan(QUARTERPI - geog.latitude / 2.0) / Math.Pow((1.0 - csib.e * Math.Sin(geog.latitude)) / (1.0 + csib.e * Math.Sin(geog.latitude)), csib.e / 2.0);
@@ -255,12 +293,12 @@ public partial class RSO : projection
 
 	public override double GetlocalScale(gpsnode gref)
 	{
-		// kfactor stays 1.0 when a() returns false.
+		// kfactor stays 1.0 when SetupObliqueMercator returns false.
 		double kfactor = 1.0;
 		_csib.a = _dRec.a;
 		_csib.e = _dRec.e;
 		_csib.e2 = _dRec.e_squared;
-		if (a(ref _csib, ref _omproj))
+		if (SetupObliqueMercator(ref _csib, ref _omproj))
 		{
 			LocalScaleFactor(ref _csib, ref _omproj, ref gref.grec.newobs, ref kfactor);
 		}
@@ -272,7 +310,7 @@ public partial class RSO : projection
 		_csib.a = _dRec.a;
 		_csib.e = _dRec.e;
 		_csib.e2 = _dRec.e_squared;
-		if (!a(ref _csib, ref _omproj))
+		if (!SetupObliqueMercator(ref _csib, ref _omproj))
 		{
 			return false;
 		}

@@ -11,6 +11,7 @@ using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
+using SolvarixUnits = Brimeto.Solvarix.Core.Tools.SolvarixUnits;
 namespace Brimeto.Solvarix.CoordinateSystem.Projection
 {
     /// \class projection
@@ -846,6 +847,12 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             return a / w;
         }
 
+        /* radius of curvature in the meridian */
+        private double MeridianRadius(double a, double eSq, double lat)
+        {
+            return a * (1.0 - eSq) / Math.Pow(1.0 - eSq * SolvarixMath.sqr(Math.Sin(lat)), 1.5);
+        }
+
         private double GeometricMean(double r1, double r2)
         {
             if (r1 * r2 <= 0.0) return 0.0;
@@ -954,6 +961,53 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
                 lat = next;
             } while (iter < 10 && diff >= 1e-10);
             return next;
+        }
+
+        /// <summary>
+        /// Swiss oblique Mercator: the ellipsoid is mapped conformally onto the Gauss sphere at
+        /// the origin latitude, turned so the origin lies on the equator, and projected with a
+        /// normal Mercator of radius √(M·N)·k0. x is easting, y northing, both from the origin.
+        /// </summary>
+        public bool ObliqueMercatorSwiss(ref gpsnode pgps)
+        {
+            double lat0 = _originLatitude;
+            double radius = GeometricMean(MeridianRadius(_dRec.a, _dRec.e_squared, lat0), PrimeVerticalRadius(_dRec.a, _dRec.e_squared, lat0)) * _distortFactor;
+            double c = GaussSphereConstant(_dRec.e_squared, lat0);
+            if (c.Equals(0.0)) return false;
+            double sphereLat0 = GaussSphereLatitude(c, lat0);
+            double offset = GaussSphereOffset(sphereLat0, lat0, c, _dRec.e);
+            double lat = pgps.grec.newobs.lat;
+            double psi = ScaledMercatorLatitude(c, lat) - EllipsoidalIsometricCorrection(lat, _dRec.e) * c + offset;
+            double sphereLat = InverseScaledMercatorLatitude(1.0, psi);
+            double sphereLon = ScaledDifference(c, pgps.grec.newobs.lon, _meridianLongitude);
+            double obliqueLat = ObliqueLatitude(sphereLat0, sphereLat, sphereLon);
+            double obliqueLon = ObliqueLongitude(obliqueLat, sphereLat, sphereLon);
+            pgps.grec.newc.x = Multiply(radius, obliqueLon);
+            pgps.grec.newc.y = ScaledMercatorLatitude(radius, obliqueLat);
+            pgps.grec.newc.z = pgps.grec.newobs.alt;
+            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, pt.distanceunit, ps.ENegate, ps.NNegate);
+            pgps.grec.validcoord = true;
+            return true;
+        }
+
+        public bool InverseObliqueMercatorSwiss(ref gpsnode pgps)
+        {
+            coord cc = pgps.grec.newc;
+            SolvarixUnits.ConvertFromSurveyUnits(ref cc, pt.distanceunit, ps.ENegate, ps.NNegate);
+            double lat0 = _originLatitude;
+            double radius = GeometricMean(MeridianRadius(_dRec.a, _dRec.e_squared, lat0), PrimeVerticalRadius(_dRec.a, _dRec.e_squared, lat0)) * _distortFactor;
+            double c = GaussSphereConstant(_dRec.e_squared, lat0);
+            if (c.Equals(0.0) || radius.Equals(0.0)) return false;
+            double sphereLat0 = GaussSphereLatitude(c, lat0);
+            double offset = GaussSphereOffset(sphereLat0, lat0, c, _dRec.e);
+            double obliqueLon = Divide(radius, cc.x);
+            double obliqueLat = InverseScaledMercatorLatitude(radius, cc.y);
+            double sphereLat = NormalLatitude(obliqueLat, obliqueLon, sphereLat0);
+            double sphereLon = NormalLongitude(obliqueLat, obliqueLon, sphereLat);
+            pgps.grec.newobs.lon = OffsetLongitude(c, sphereLon, _meridianLongitude);
+            pgps.grec.newobs.lat = InverseGaussSphereLatitude(c, sphereLat, sphereLat, _dRec.e, offset);
+            pgps.grec.newobs.alt = cc.z;
+            return true;
         }
 
         private double RadiusOfCurvature(double a, double ecc, double lat)
@@ -1087,6 +1141,18 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             return next;
         }
 
+        /* isometric latitude on the projection's ellipsoid */
+        private double IsometricLatitude(double lat)
+        {
+            return IsometricLatitudeOf(lat, _dRec.e);
+        }
+
+        /* one pass of the inverse isometric latitude: the latitude whose conformal factor at lat gives psi */
+        private double InverseIsometricLatitudeStep(double psi, double lat)
+        {
+            return 2.0 * Math.Atan(IsometricLatitudeFactor(psi, lat)) - Math.PI / 2.0;
+        }
+
         private double LocalRadius(double lat)
         {
             return _dRec.a / SolvarixMath.sqrt(1.0 - SolvarixMath.sqr(_dRec.e * Math.Sin(lat)));
@@ -1200,6 +1266,36 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         private double DoubleConformalM(double lat)
         {
             return Math.Cos(lat) / SolvarixMath.sqrt(1.0 - data2.ee * SolvarixMath.sqr(Math.Sin(lat)));
+        }
+
+        /// <summary>
+        /// Lambert conformal conic constants for the two standard parallels (south and north
+        /// parallel) and the origin latitude, on the projection's ellipsoid.
+        /// </summary>
+        private void SetupDoubleConformal()
+        {
+            data2.a = _dRec.a;
+            data2.b = _dRec.b;
+            data2.e = _dRec.e;
+            data2.ee = _dRec.e_squared;
+            data2.phi0 = _originLatitude;
+            data2.phi1 = _southParallel;
+            data2.phi2 = _northParallel;
+            data2.m1 = DoubleConformalM(data2.phi1);
+            data2.m2 = DoubleConformalM(data2.phi2);
+            data2.t0 = DoubleConformalT(data2.phi0);
+            data2.t1 = DoubleConformalT(data2.phi1);
+            data2.t2 = DoubleConformalT(data2.phi2);
+            if (Math.Abs(data2.phi1 - data2.phi2) < 1e-12)
+            {
+                data2.n = Math.Sin(data2.phi1);
+            }
+            else
+            {
+                data2.n = (Math.Log(data2.m1) - Math.Log(data2.m2)) / (Math.Log(data2.t1) - Math.Log(data2.t2));
+            }
+            data2.F = data2.m1 / (data2.n * Math.Pow(data2.t1, data2.n));
+            data2.rho0 = DoubleConformalRadius(data2.t0);
         }
 
         private double DoubleConformalRadius(double t)
@@ -1414,6 +1510,11 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             return true;
         }
 
+        public void DefineWGS84Ellipsoid(ref datumrec PG)
+        {
+            DefineAnyEllipsoid(6378137.0, 1.0 / 298.257223563, ref PG);
+        }
+
         /// <summary>
         /// Builds an ellipsoid with no datum shift. b = (1 − f)·a and e² = (a² − b²)/a². For f = 0
         /// this gives b = a and e = 0.
@@ -1452,6 +1553,23 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         /// Replaces this object's datum record with WGS84 and switches it to the ITM parameters.
         /// Any projection set up earlier on this instance is overwritten.
         /// </summary>
+        public bool GetITM(earthcoord obs, ref coord coord)
+        {
+            gpsnode node = new gpsnode();
+            DefineWGS84Ellipsoid(ref _dRec);
+            node.grec.newobs = obs;
+            node.grec.newc.x = 0.0;
+            node.grec.newc.y = 0.0;
+            node.grec.newc.z = 0.0;
+            GetITMData(ref node);
+            bool result = TransverseMercator(ref node, false);
+            AddMapOffset(ref node, true);
+            coord.x = node.grec.newc.x;
+            coord.y = node.grec.newc.y;
+            coord.z = node.grec.newc.z;
+            return result;
+        }
+
         public bool GetInverseITM(ref earthcoord obs, coord coord)
         {
             gpsnode node = new gpsnode();

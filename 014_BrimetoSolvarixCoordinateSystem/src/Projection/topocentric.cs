@@ -144,7 +144,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             // These undo the sign conventions of the forward projection for east and north.
             X[0] = (baselocal.x - GPS.grec.newc.x) / 1d;
             X[1] = (-baselocal.y + GPS.grec.newc.y) / 1d;
-            X[2] = b(X);
+            X[2] = AddCurvature(X);
 
             for (int i = 0; i < 3; i++) Ans[i] = (decimal)X[i];
 
