@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker
         /// Used as the context label for diagnostics raised while parsing coordinates.
         /// </summary>
         private const string ContextString = nameof(InfoXmlFileWorker);
-        private readonly IDiagnostics diagnostics;
+        private readonly IDiagnostics.IDiagnostics diagnostics;
         private readonly string infoXmlPath;
         private readonly string description = "Description";
         private readonly string tags = "Tags";
@@ -37,7 +37,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker
         private readonly string globalCrsId = "GlobalCrsId";
         private readonly string symphonyProjectId = "SymphonyProjectId";
 
-        public InfoXmlFileWorker(IDiagnostics diagnostics, string infoXmlPath)
+        public InfoXmlFileWorker(IDiagnostics.IDiagnostics diagnostics, string infoXmlPath)
         {
             this.diagnostics = diagnostics;
             this.infoXmlPath = infoXmlPath;
@@ -301,6 +301,15 @@ namespace Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker
             return xmlLocalOriginGps;
         }
 
+        private string GetEarthCoordinateString(EarthCoordinateModel earthCoordinate)
+        {
+            // Latitude, longitude and altitude joined with ';', in the forms
+            // GetEarthCoordinateModelFromString reads them.
+            return GetDisplayGeodeticString(earthCoordinate.Latitude, displayangleunittype.degs) + ";"
+                   + GetDisplayGeodeticString(earthCoordinate.Longitude, displayangleunittype.dms) + ";"
+                   + earthCoordinate.Altitude.ToString("F3", CultureInfo.InvariantCulture);
+        }
+
         private List<CoordinateModel> GetCoordinateFromString(string viewCoord)
         {
             if (string.IsNullOrEmpty(viewCoord))
@@ -429,7 +438,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker
         private string GetDisplayGeodeticString(double geodeticValue, displayangleunittype type)
         {
             // DisplayAngle is given radians, so the stored degree value is converted first.
-            SolvarixStringExtension.DisplayAngle(geodeticValue.DegreesToRadians(), out var result, type);
+            SolvarixStringExtension.DisplayAngle(SolvarixUnits.DegreesToRadians(geodeticValue), out var result, type);
             return result;
         }
 

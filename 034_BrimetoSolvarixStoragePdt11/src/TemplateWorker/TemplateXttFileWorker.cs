@@ -5,7 +5,6 @@ using System.IO;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 
-using Brimeto.Solvarix.Storage.Core.Exception;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
@@ -478,6 +477,19 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                 {
                     this.Element.name = value;
                 }
+            }
+
+            /// <summary>
+            /// Orders by heirarchy, then by name
+            /// </summary>
+            public int CompareTo(object obj)
+            {
+                if (!(obj is GIStreeinfo other))
+                {
+                    return 1;
+                }
+                int result = string.CompareOrdinal(this.Heirarchy, other.Heirarchy);
+                return result != 0 ? result : string.CompareOrdinal(this.Name, other.Name);
             }
         }
 
