@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-using Brimeto.Solvarix.Core.Model.Internal;
 
 namespace Brimeto.Solvarix.CoordinateSystem
 {

@@ -22,7 +22,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
         private double _LonBand = 360.0;
         private double _IncrementLat = 0.5;
         private double _IncrementLon = 0.5;
-        private geoidstoragetype _Storage = geoidstoragetype.gridbyrow;   //byrow by default
+        private geoidstoragetype _Storage = geoidstoragetype.constantlatitude;   //byrow by default
         private DistUnitType _Units = DistUnitType.meters;   //meters by default
         private geoidcalctype _calcType;
         private double _HtOutside;
@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
             // values; otherwise each longitude index holds _NumCol latitude values. With the
             // defaults (_NumCol 361, _NumRow 721), column 2 and row 3 by row give value index 3 +
             // 721*2 = 1445, which is byte 5780 for 4-byte values.
-            long valueoffset = _Storage == geoidstoragetype.gridbyrow
+            long valueoffset = _Storage == geoidstoragetype.constantlatitude
                 ? (rowindex + _NumRow * indexcolumn)
                 : (indexcolumn + _NumCol * rowindex);
 

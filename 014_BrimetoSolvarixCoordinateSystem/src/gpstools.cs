@@ -253,6 +253,29 @@ namespace Brimeto.Solvarix.CoordinateSystem
             return flag5;
         }
 
+        /// <summary>
+        /// WGS84 to grid, then the calibration g (horizontal and vertical) when it has valid
+        /// parameters.
+        /// </summary>
+        public static bool ConvertFromLLAToENL(ref coord enl, earthcoord wgs84, gpscalibrec g, IProjection ourpreset)
+        {
+            if (!ConvertFromLLAToENL(ref enl, CalibrationType.CalibNone, wgs84, true, ourpreset, 0.0))
+            {
+                return false;
+            }
+
+            if (g == null || g.gcal == null || !g.gcal.validparams)
+            {
+                return true;
+            }
+
+            coord local = default(coord);
+            WorldToLocal2d(ref local, enl, g.gcal);
+            WorldToLocal1d(ref local, enl, g.gcal);
+            enl.copyfrom(local);
+            return true;
+        }
+
         public static bool ConvertFromWGS84ToGeocentric(earthcoord wgs84, ref coord geocentric)
         {
             return Tools.datum7pt.GetXYZFromLatLonAlt(ref geocentric.x, ref geocentric.y, ref geocentric.z, wgs84.lat, wgs84.lon, wgs84.alt);
@@ -866,6 +889,117 @@ namespace Brimeto.Solvarix.CoordinateSystem
             }
 
             return Adjustment1DnPt(ref gcal);
+        }
+
+        /// <summary>
+        /// Horizontal local-to-world parameters: the plane coordinates are first recomputed from
+        /// WGS84 (not for LCL), then one point gives a shift, two points shift, rotation and
+        /// scale, and more points the least squares Helmert fit. calcht adds the height fit.
+        /// </summary>
+        public static bool Adjustment2D(ref gpscalibrec gcal, bool calcht, bool wted, bool fixScale, double scale, bool LCL, IProjection ourpreset)
+        {
+            if (gcal == null)
+            {
+                return false;
+            }
+
+            int count = gpscalibrec.HowManyAdjustplanePoints(gcal);
+            if (count == 0)
+            {
+                return false;
+            }
+
+            coord enl = default(coord);
+            if (!LCL)
+            {
+                foreach (calibobsrec obs in gcal.obs)
+                {
+                    if (calibobsrec.ValidIDadjustplane(obs))
+                    {
+                        if (!ConvertFromLLAToENL(ref enl, CalibrationType.CalibNone, obs.wgs84ell, true, ourpreset, obs.RtxEpoch))
+                        {
+                            return false;
+                        }
+
+                        obs.planecoord.x = enl.x;
+                        obs.planecoord.y = enl.y;
+                    }
+                }
+            }
+
+            bool valid;
+            if (count == 1)
+            {
+                valid = Adjustment2D1pt(ref gcal);
+            }
+            else if (count == 2)
+            {
+                valid = Adjustment2D2pt(ref gcal, fixScale, scale);
+            }
+            else
+            {
+                valid = Helmert4Parameter(ref gcal, fixScale, scale);
+            }
+
+            if (valid && calcht)
+            {
+                valid = Adjustment1D(ref gcal, LCL, ourpreset);
+            }
+
+            gcal.gcal.validparams = valid;
+            return valid;
+        }
+
+        /// <summary>
+        /// The horizontal fit of the LCL and second affine calibrations; the plane coordinates
+        /// are recomputed from WGS84 unless LCL.
+        /// </summary>
+        public static bool AdjustmentLocal2D(ref gpscalibrec gcal, bool calcht, bool wted, bool fixScale, double scale, bool LCL, IProjection ourpreset)
+        {
+            return Adjustment2D(ref gcal, calcht, wted, fixScale, scale, LCL, ourpreset);
+        }
+
+        /// <summary>
+        /// Geocentric calibration: one point gives the shift of that point; more points give the
+        /// mean shift between the local and WGS84 earth-centred coordinates (no rotation, scale 1).
+        /// </summary>
+        public static bool affinetransform(ref gpscalibrec g, bool calcht, IProjection ourpreset, ICoordinateSystem coordinateSystem)
+        {
+            if (g == null)
+            {
+                return false;
+            }
+
+            int count = gpscalibrec.HowManyAffinePoints(g, true);
+            if (count <= 1)
+            {
+                return affinetransform1pt(ref g);
+            }
+
+            g.gcal.initpars(true);
+            double dx = 0.0;
+            double dy = 0.0;
+            double dz = 0.0;
+            foreach (calibobsrec obs in g.obs)
+            {
+                if (calibobsrec.ValidIDaffinepoint(obs, true))
+                {
+                    dx += obs.localgeo.x - obs.wgs84geo.x;
+                    dy += obs.localgeo.y - obs.wgs84geo.y;
+                    dz += obs.localgeo.z - obs.wgs84geo.z;
+                }
+            }
+
+            g.gcal.pars[0] = dx / count;
+            g.gcal.pars[1] = dy / count;
+            g.gcal.pars[2] = dz / count;
+            g.gcal.pars[3] = 0.0;
+            g.gcal.pars[4] = 0.0;
+            g.gcal.pars[5] = 0.0;
+            g.gcal.pars[6] = 1.0;
+            g.gcal.pars[7] = 1.0;
+            g.gcal.validparams = true;
+            return true;
         }
 
         public static bool affinetransform1pt(ref gpscalibrec g)

@@ -8,5 +8,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Default = 0,
         SolvarixGreen = 1,
         SolvarixRed = 2,
+        Info = 3,
     }
 }

@@ -174,10 +174,16 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         undelete,
     }
 
+    /// <summary>
+    /// interpolate (the default, 0) interpolates the geoid grid, biquadratic with a bilinear
+    /// fall-back; nearest takes the nearest grid node.
+    /// </summary>
     public enum geoidcalctype
     {
         bilinear,
         biquadratic,
+        interpolate = bilinear,
+        nearest = 2,
     }
 
     public enum geoidstoragetype

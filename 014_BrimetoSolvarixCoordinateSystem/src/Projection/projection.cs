@@ -1,8 +1,6 @@
 using System;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.Map;
-using Brimeto.Solvarix.Core.Model.Surface;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Tools;
