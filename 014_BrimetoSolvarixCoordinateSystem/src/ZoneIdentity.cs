@@ -39,6 +39,15 @@ namespace Brimeto.Solvarix.CoordinateSystem
             }
         }
 
+        /// <summary>
+        /// A zone from its "id,name" text, as the zone lists of the coordinate system database
+        /// give it.
+        /// </summary>
+        public static explicit operator ZoneIdentity(string str)
+        {
+            return new ZoneIdentity(str);
+        }
+
         public string SystemId
         {
             get => _systemId;
