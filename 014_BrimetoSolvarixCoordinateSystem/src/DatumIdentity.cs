@@ -39,8 +39,8 @@ namespace Brimeto.Solvarix.CoordinateSystem
 
         /// <summary>
         /// Expects "SystemId sep Type sep DefaultFlag sep Name", or the short "SystemId sep Name",
-        /// which gives Type dtUnknown and Default true. On any failure the properties already set
-        /// keep their values and the rest stay at null, dtUnknown-free defaults (zero enum, false).
+        /// which gives Type cdtUnknown and Default true. On any failure the properties already set
+        /// keep their values and the rest stay at null, cdtUnknown-free defaults (zero enum, false).
         /// </summary>
         public DatumIdentity(string str)
         {
