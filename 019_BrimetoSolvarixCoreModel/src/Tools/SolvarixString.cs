@@ -197,6 +197,18 @@ namespace Brimeto.Solvarix.Tools
         }
 
         /// <summary>
+        /// The whole number text holds, or defaultValue when it holds none.
+        /// </summary>
+        public static long getint64(string text, long defaultValue)
+        {
+            if (!string.IsNullOrEmpty(text) && long.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out long value))
+            {
+                return value;
+            }
+            return defaultValue;
+        }
+
+        /// <summary>
         /// The leading whole number of text (after blanks), or 0 when it starts with none.
         /// </summary>
         public static int getint(string text)
