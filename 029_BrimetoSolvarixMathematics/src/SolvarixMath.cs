@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System;
 using Brimeto.Solvarix.Storage.Core.Model;
 
@@ -147,20 +146,6 @@ namespace Brimeto.Solvarix.Mathematics
         /// <summary>
         /// Like coincidentxy, with the heights also within c_tol.
         /// </summary>
-        /// <summary>
-        /// Indexes of every point of the list that lies at the xy of c (coincidentxy).
-        /// </summary>
-        public static List<int> FindCoordIndices(CoordinateModel c, List<CoordinateModel> coords)
-        {
-            List<int> indices = new List<int>();
-            for (int i = 0; i < coords.Count; i++)
-            {
-                if (coincidentxy(c, coords[i]))
-                    indices.Add(i);
-            }
-            return indices;
-        }
-
         public static bool coincidentxyz(CoordinateModel a, CoordinateModel b)
         {
             return coincidentxy(a, b) && Math.Abs(a.Z - b.Z) < SolvarixUnits.c_tol;
