@@ -196,5 +196,16 @@ namespace Brimeto.Solvarix.Mathematics
         /// <summary>
         /// The indices of every coordinate within tolerance of c, in list order; empty if none is.
         /// A polyline that passes a point twice gives both positions.
+        /// </summary>
+        public static System.Collections.Generic.List<int> FindCoordIndices(CoordinateModel c, System.Collections.Generic.List<CoordinateModel> coords)
+        {
+            var indices = new System.Collections.Generic.List<int>();
+            for (int i = 0; i < coords.Count; i++)
+            {
+                if (coincidentxy(c, coords[i]))
+                    indices.Add(i);
+            }
+            return indices;
+        }
     }
 }
