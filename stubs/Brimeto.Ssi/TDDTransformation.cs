@@ -147,6 +147,17 @@ namespace TDDTransformation
             return null;
         }
 
+        /// <summary>
+        /// Transforms coordinates of the source frame at the source epoch into the target frame; null: no
+        /// time-dependent transformation is set up here (see InitializeTimeDependentTransformation).
+        /// </summary>
+        public Coordinates Transform(int sourceFrameId, double sourceEpoch, Coordinates coordinates, long gpsTime)
+        {
+            if (source == null || target == null)
+                throw new InvalidOperationException("Source and target reference frames must be set first");
+            return null;
+        }
+
         public double GetReferenceFrameEpoch(int referenceFrameId)
         {
             return -1;

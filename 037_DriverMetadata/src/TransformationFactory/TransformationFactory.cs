@@ -311,6 +311,29 @@ namespace TransformationFactory
         }
 
         /// <summary>
+        /// Transforms a position given in the frame <paramref name="sourceFrameID"/> at epoch
+        /// <paramref name="srcEpoch"/> into the target frame set up by Initialize, for the GPS time
+        /// <paramref name="gpsTime"/>; null when the data directory is missing or the library gives
+        /// no result.
+        /// </summary>
+        public TransformationResult Transform(int sourceFrameID, in double srcEpoch, in double srcL, in double srcG, in double srcH, long gpsTime)
+        {
+            if (!System.IO.Directory.Exists(geoidFilePath))
+                return null;
+
+            var transformed = coordinateTransformation.Transform(sourceFrameID, srcEpoch, new Coordinates(srcL, srcG, srcH), gpsTime);
+            if (transformed == null)
+                return null;
+
+            return new TransformationResult
+            {
+                Latitude = transformed.Latitude,
+                Longitude = transformed.Longitude,
+                Height = transformed.Height
+            };
+        }
+
+        /// <summary>
         /// Explicit interface implementation; it forwards to the class's own Transform overload.
         /// </summary>
         TransformationResult ITransformationFactory.Transform(int sourceFrameID, in double srcEpoch, in double srcL, in double srcG, in double srcH, long gpsTime)

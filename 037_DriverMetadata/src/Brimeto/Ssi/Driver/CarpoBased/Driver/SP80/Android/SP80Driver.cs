@@ -1,5 +1,4 @@
 using Android.Content;
-using Android.Provider;
 using Brimeto.Ssi.DriverProxy.Gnss.Android;
 using Brimeto.Ssi.DriverProxy.Gnss.Android.Bridge;
 using Brimeto.Ssi.DriverProxy.Gnss;
