@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Tools.GPS;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Ssi;
 using Brimeto.Ssi.DriverManagement;
@@ -21,9 +20,6 @@ using static Brimeto.Ssi.Interfaces.Gnss.Rtk.LinkParameterConfiguration;
 using Brimeto.Licensing;
 using Android.Content.PM;
 using static Brimeto.Ssi.DriverCommon.Common.BrimetoLocation;
-using static Android.Icu.Text.ListFormatter;
-using Android.Hardware.Lights;
-using Brimeto.Solvarix.DependencyInjection.Services;
 
 namespace Brimeto.Solvarix.Core.Driver
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Brimeto.Solvarix.Core.Model.DeviceInfo;
+using static Brimeto.Solvarix.Core.Model.DeviceInfo;
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;

@@ -17,7 +17,6 @@ using Brimeto.Ssi.DriverCommon.Core;
 using Xamarin.Essentials;
 using Brimeto.Solvarix.Tools.Language;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Model.Extension;
 
 namespace Brimeto.Solvarix.Core.Driver
 {

@@ -9,7 +9,6 @@ using Brimeto.Ssi.Interfaces.Gnss.StopAndGo;
 using Brimeto.Ssi.Interfaces.Gnss.Positioning;
 using Brimeto.Ssi.Interfaces.Gnss.ReferenceStation;
 using Brimeto.Ssi.Interfaces.Gnss.Satellites;
-using Brimeto.Solvarix.Core.Utils.USB;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.ModelTransistion;

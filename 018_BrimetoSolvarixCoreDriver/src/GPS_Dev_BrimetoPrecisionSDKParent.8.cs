@@ -10,13 +10,11 @@ using Brimeto.Ssi.Interfaces;
 using Brimeto.Ssi.Interfaces.Gnss.Rtk;
 using Brimeto.Ssi.DriverCommon.Interfaces.Gnss.Android;
 using Brimeto.Ssi.DriverManagement.Android;
-using static Brimeto.Solvarix.Core.Driver.A.Android.TsipHelpers;
 using System.Threading;
 
 using System.Linq;
 using Android.OS;
 
-using static Android.Print.PrintAttributes;
 
 using Brimeto.Ssi.Interfaces.Gnss.Rtk.Corrections;
 using Brimeto.Solvarix.Storage.Core.Types;
@@ -25,7 +23,6 @@ using Brimeto.Ssi.Interfaces.Gnss.Rtk.SBAS;
 
 using System.Net.NetworkInformation;
 
-using Android.Telephony;
 
 using Brimeto.Ssi.Interfaces.Gnss.Positioning;
 using Brimeto.Ssi.Interfaces.Gnss.Rtk.Corrections.Types;
@@ -48,17 +45,13 @@ using Brimeto.Ssi.Events.Gnss.Rtk.FrameLink;
 using Brimeto.Ssi.Events.Storage;
 using Brimeto.Solvarix.TypesAndEnums;
 using static Android.Content.ClipData;
-using Brimeto.Solvarix.TypesAndEnums.GNSS.Android;
 using static Xamarin.Essentials.Permissions;
-using Brimeto.Solvarix.Utils;
 using Brimeto.Ssi.Interfaces.Gnss.Rtk.Corrections.Types.Vector;
 
-using Brimeto.Solvarix.Core.Visitor.Coordinate;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Ssi.Portable.V2.Calibration;
 
 using Brimeto.Ssi.Interfaces.Gnss.InertialNavigation;
-using Brimeto.Solvarix.Core.Model.Primitives;
 using Brimeto.Ssi.Portable.V2.Gnss.InertialNavigation.Ins;
 
 using Brimeto.Solvarix.Tools;

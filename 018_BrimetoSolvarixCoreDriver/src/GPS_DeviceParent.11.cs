@@ -8,13 +8,14 @@ using Storage.Core.Types;
 using System;
 using Brimeto.Solvarix.Tools;
 using Xamarin.Essentials;
+using DeviceInfo = Brimeto.Solvarix.Core.Model.DeviceInfo;
 
 
 /// <summary>
 /// needs facility for displaying messageboxes, and stores and offers to ModelActions: configname
 /// this part lets us move towards a single GPS Device Module for Xamarin.
 /// </summary>
-public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSSPositionData>, IObservable<GNSSSatelliteData>, IObservable<Model.DeviceInfo>
+public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSSPositionData>, IObservable<GNSSSatelliteData>, IObservable<DeviceInfo>
 {
     #region ** UI service functions
 

@@ -6,22 +6,19 @@ using Brimeto.EMPOWER.Manager.Droid;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Core.Driver.Droid;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.DeviceData;
-using Brimeto.Solvarix.Core.Model.DeviceData.GPS;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Core.Model.Prism;
 using Brimeto.Solvarix.Core.Model.Provider;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Utils.CommonProperties;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Solvarix.Mathematics.Mathematics;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Ssi.DriverCommon.Interfaces.Gnss.Portable.GSOF;
 using Xamarin.Essentials;
 using StorageTypes = Brimeto.Solvarix.Storage.Core.Types;
 using System.Linq;
+using DeviceInfo = Brimeto.Solvarix.Core.Model.DeviceInfo;
+using Provider = Brimeto.Solvarix.Core.Model.Provider;
 
 namespace Brimeto.Solvarix.Core.Driver
 {

@@ -14,7 +14,6 @@ namespace Brimeto.Solvarix.Core.Driver
 {
     public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSSPositionData>, IObservable<GNSSSatelliteData>, IObservable<DeviceInfo>
     {
-        public delegate void GNSSBubbleEventHandler(object sender, CompensatorReading bubbleReading);
 
         public virtual event GNSSBubbleEventHandler GNSSBubbleEvent
         {

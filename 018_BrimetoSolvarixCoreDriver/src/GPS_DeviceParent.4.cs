@@ -5,14 +5,12 @@ using System.Linq;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Points;
 using Brimeto.Solvarix.Core.Model.Provider;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Solvarix.Storage.Core.Entities.Projects;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Ssi.DriverManagement.Interfaces.Gnss;
 
@@ -292,6 +290,15 @@ namespace Brimeto.Solvarix.Core.Driver
 
             else
                 return ReportPosAcceptability(oldnode.grec.quality, oldnode.grec.rms2D, null, true);
+        }
+
+        /// <summary>
+        /// Judges the current fix, taking the tilt into account when tilt is in use; drivers with
+        /// their own judgement override it.
+        /// </summary>
+        public virtual PosAcceptability ReportPosAcceptability()
+        {
+            return ReportPosAcceptability(UseTilt);
         }
 
         //Read from the configuration and use it when collecting data

@@ -6,6 +6,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Provider;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core.Types;
+using DeviceInfo = Brimeto.Solvarix.Core.Model.DeviceInfo;
 
 namespace Brimeto.Solvarix.Core.Driver {
     public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, 
@@ -87,6 +88,24 @@ namespace Brimeto.Solvarix.Core.Driver {
             return result;
         }
 
+        /// <summary>
+        /// Stops the receiver session: timers, averaging, continuous collection, observers and
+        /// banner are cleared. Drivers override it to also stop corrections and disconnect the
+        /// receiver; the shutdown flag is theirs to use.
+        /// </summary>
+        public virtual void StopGPS(bool sendShutdownGnss) {
+            instop = true;
+            CoordStoreMostRecent = -1;
+            stopsamepointtimer();
+            StopAveraging("StopGPS");
+            StopContinuous();
+            UnloadObservers();
+            KillBanner();
+            connectedcorr = false;
+            Running = false;
+            instop = false;
+        }
+
         public bool Averaging { get { return averaging; } }
         public ContinuousMode Continuous { get { return continuousMode; } }
         public bool ConnectedCorr { get { return connectedcorr; } }
@@ -161,6 +180,16 @@ namespace Brimeto.Solvarix.Core.Driver {
                     continuousMode = ContinuousMode.NONE;
                     break;
             }
+        }
+
+        /// <summary>
+        /// Ends continuous collection: the interval timer is stopped (the timer object is kept) and
+        /// the mode goes back to NONE, as for an unrecognised mode in StartContinuous.
+        /// </summary>
+        public void StopContinuous() {
+            stopIntervalTimer();
+            collectionMode = CollectionMode.Stop;
+            continuousMode = ContinuousMode.NONE;
         }
 
         /// <summary>

@@ -4,17 +4,14 @@ using System.Runtime.CompilerServices;
 using System.Linq;
 
 using Brimeto.Solvarix.IDiagnostics;
-using Brimeto.Solvarix.Core.Model.Enums;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Parsing;
 using Brimeto.Solvarix.Core.Model.Provider;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Ssi.Interfaces.Gnss;
-using Brimeto.Solvarix.Core.Utils.Componentservices;
 
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Core.Model;
@@ -23,10 +20,8 @@ using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Xamarin.Essentials;
 using Brimeto.Solvarix.IFolderProvider;
-using Brimeto.Solvarix.Interfaces.PresentationLayer;
 using Brimeto.Licensing.Portable;
 using Brimeto.Ssi.DriverCommon.Connection;
-using SiteVision = Brimeto.Solvarix.Storage.Core.Model.SiteVision;
 using SiteVisionRTCM = Brimeto.Ssi.DriverCommon.Connection.SiteVisionRTCM;
 using Brimeto.Ssi.DriverManagement.Core;
 using Brimeto.Solvarix.Mathematics;

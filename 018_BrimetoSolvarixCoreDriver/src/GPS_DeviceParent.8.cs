@@ -20,6 +20,7 @@ using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 
 using Brimeto.Solvarix.Mathematics;
+using DeviceInfo = Brimeto.Solvarix.Core.Model.DeviceInfo;
 
 namespace Brimeto.Solvarix.Core.Driver
 {

@@ -8,7 +8,6 @@ using System.Linq;
 using Brimeto.Solvarix.IDiagnostics;
 
 using Brimeto.Solvarix.Core.Driver.Interfaces;
-using Brimeto.Solvarix.TypesAndEnums.Survey.ExtensionMethods;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Storage.Core.Interfaces;
@@ -17,13 +16,9 @@ using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Interfaces.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Ssi.DriverCommon.Interfaces.DAL;
 using Brimeto.Ssi.DriverCommon.Interfaces.Gnss.Status;
-using Brimeto.Solvarix.TypesAndEnums.Survey;
-using Brimeto.Solvarix.Core.Utils.Base;
-using Brimeto.Solvarix.Core.Tools.ExtensionMethods;
 
 namespace Brimeto.Solvarix.Core.Driver
 {

@@ -9,7 +9,6 @@ using Java.Lang;
 using Brimeto.Solvarix.Core.Driver.AndroidServices.AndroidCompassService;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Core.Interfaces.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;

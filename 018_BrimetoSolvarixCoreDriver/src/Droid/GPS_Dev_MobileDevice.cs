@@ -7,7 +7,6 @@ using Brimeto.EMPOWER.Common.Droid;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Utils.Messages;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.Storage.Core.Types;
