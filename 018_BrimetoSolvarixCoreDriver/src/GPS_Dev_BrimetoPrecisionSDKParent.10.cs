@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Driver
         private int Sequence_RoverGSMSetup()
         {
             // Returns 1 without logging, without touching IsBusy and without setting waitEvent.
-            if (ua == null)
+            if (rtkSurvey == null)
             {
                 return 1;
             }
@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Core.Driver
             bool exit = true;
 
             IsBusy = true;
-            sy.GNSSDiagnostics("****Sequence_RoverGSMSetup****");
+            diagnostics.GNSSDiagnostics("****Sequence_RoverGSMSetup****");
             CorrectionParams.Diagnostics();
 
             ILinkParameter selectedLinkParameter = null;
@@ -59,33 +59,33 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 try
                 {
-                    supportedLinkParameterTypes = ua.ListSupportedLinkParameterTypes().ToArray();
+                    supportedLinkParameterTypes = rtkSurvey.ListSupportedLinkParameterTypes().ToArray();
 
                     // SurveyStateChanged and DataReceived are added on every pass and never
                     // removed here, so after a retry each handler is attached twice.
-                    ua.SurveyStateChanged += Survey_stateChanged;
+                    rtkSurvey.SurveyStateChanged += Survey_stateChanged;
 
                     // The received-bytes counter is reset before DataReceived is attached, so the
                     // count only covers this survey.
                     receivedBytes = 0;
 
-                    ua.DataReceived += Survey_dataReceived;
+                    rtkSurvey.DataReceived += Survey_dataReceived;
 
                     selectedLinkParameter = null;
 
                     // This data source is only used to look up the supported RTK features; each
                     // modem branch below replaces it with its own data source.
-                    selectedCorrectionDataSource = ua.CreateCorrectionDataSource(CorrectionDataSourceType.InternalGsmModem);
+                    selectedCorrectionDataSource = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.InternalGsmModem);
 
                     rtkFeaturesToActivate = new List<IRtkFeature>();
 
-                    supportedRtkFeatureTypes = ua.ListSupportedRtkFeatureTypes(selectedCorrectionDataSource.Type);
+                    supportedRtkFeatureTypes = rtkSurvey.ListSupportedRtkFeatureTypes(selectedCorrectionDataSource.Type);
 
                     // Network RTK information is requested only when Sequence_Step1 succeeded and
                     // the receiver lists that feature for the internal GSM data source type.
                     if (stepOk && (supportedRtkFeatureTypes != null) && (supportedRtkFeatureTypes.Contains(RtkFeatureType.RTCM3NetworkRtkInformation)))
                     {
-                        var rtkFeature = ua.CreateRtkFeature(RtkFeatureType.RTCM3NetworkRtkInformation);
+                        var rtkFeature = rtkSurvey.CreateRtkFeature(RtkFeatureType.RTCM3NetworkRtkInformation);
                         rtkFeaturesToActivate.Add(rtkFeature);
                     }
                     else
@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             // true on the first pass, it clears IsBusy, sets waitEvent and sleeps
                             // before closing the banner.
                             KillBanner();
-                            sy.GNSSDiagnostics("    Sequence_RoverGSMSetup: InternalModem not supported");
+                            diagnostics.GNSSDiagnostics("    Sequence_RoverGSMSetup: InternalModem not supported");
                             ShowMessageBox("RTK", "InternalModem not supported");
 
                             return 2;
@@ -113,9 +113,9 @@ namespace Brimeto.Solvarix.Core.Driver
 
                         UpdateBanner(CorrectionParams.CommonName, LanguageManager.GetTrText("_NTRIP_ConnTo"), "", "", "");
 
-                        sy.GNSSDiagnostics("    RTK Survey start");
+                        diagnostics.GNSSDiagnostics("    RTK Survey start");
 
-                        selectedLinkParameter = ua.CreateLinkParameter(LinkParameterType.InternalModem);
+                        selectedLinkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.InternalModem);
                         ILinkParameterInternalModemSettings linkParamIntMdm = selectedLinkParameter as ILinkParameterInternalModemSettings;
                         // An empty or whitespace PIN is sent as "0000". The PIN, Init1, Number and
                         // similar settings must not be null, because Trim() is called on them
@@ -125,12 +125,12 @@ namespace Brimeto.Solvarix.Core.Driver
                         else
                             linkParamIntMdm.Pin = CorrectionParams.GSM.PIN;
 
-                        selectedCorrectionDataSource = ua.CreateCorrectionDataSource(CorrectionDataSourceType.InternalGsmModem);
+                        selectedCorrectionDataSource = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.InternalGsmModem);
                         ICorrectionDataSourceGSMInternalSettings cdsIntMdm = selectedCorrectionDataSource as ICorrectionDataSourceGSMInternalSettings;
                         if (cdsIntMdm != null)
                         {
                             cdsBase = cdsIntMdm;
-                            cdsBase.DialInStatusChanged += cds_DialInStatusChanged;
+                            cdsBase.DialInStatusChanged += OnDialInStatusChanged;
                             cdsIntMdm.DataFormat = CorrectionDataFormat.RTKEncapsulatedUnknownStructure;
                             cdsIntMdm.DialInNumber = CorrectionParams.GSM.Number;
                             cdsIntMdm.DialCommand = CorrectionParams.GSM.Dial;
@@ -147,7 +147,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         if (!supportedLinkParameterTypes.Contains(LinkParameterType.BluetoothModem))
                         {
                             KillBanner();
-                            sy.GNSSDiagnostics("    Sequence_RoverGSMSetup: BluetoothModem not supported");
+                            diagnostics.GNSSDiagnostics("    Sequence_RoverGSMSetup: BluetoothModem not supported");
                             ShowMessageBox("RTK", "BluetoothModem not supported");
 
                             return 2;
@@ -155,9 +155,9 @@ namespace Brimeto.Solvarix.Core.Driver
 
                         UpdateBanner(CorrectionParams.CommonName, LanguageManager.GetTrText("_NTRIP_ConnTo"), "", "", "");
 
-                        sy.GNSSDiagnostics("    RTK Survey start");
+                        diagnostics.GNSSDiagnostics("    RTK Survey start");
 
-                        selectedLinkParameter = ua.CreateLinkParameter(LinkParameterType.BluetoothModem);
+                        selectedLinkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.BluetoothModem);
                         ILinkParameterBluetoothModemSettings linkParamBluMdm = selectedLinkParameter as ILinkParameterBluetoothModemSettings;
                         linkParamBluMdm.BluetoothAddress = CorrectionParams.GSM.COMpar.address;
                         if (CorrectionParams.GSM.PIN.Trim() == string.Empty)
@@ -165,12 +165,12 @@ namespace Brimeto.Solvarix.Core.Driver
                         else
                             linkParamBluMdm.ModemPin = CorrectionParams.GSM.PIN;
 
-                        selectedCorrectionDataSource = ua.CreateCorrectionDataSource(CorrectionDataSourceType.ExternalGsmModem);
+                        selectedCorrectionDataSource = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.ExternalGsmModem);
                         ICorrectionDataSourceGSMExternalSettings cdsBluMdm = selectedCorrectionDataSource as ICorrectionDataSourceGSMExternalSettings;
                         if (cdsBluMdm != null)
                         {
                             cdsBase = cdsBluMdm;
-                            cdsBase.DialInStatusChanged += cds_DialInStatusChanged;
+                            cdsBase.DialInStatusChanged += OnDialInStatusChanged;
                             cdsBluMdm.DataFormat = CorrectionDataFormat.RTKEncapsulatedUnknownStructure;
                             cdsBluMdm.DialInNumber = CorrectionParams.GSM.Number;
                             cdsBluMdm.DialCommand = CorrectionParams.GSM.Dial;
@@ -188,7 +188,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         if (!supportedLinkParameterTypes.Contains(LinkParameterType.ControllerModem))
                         {
                             KillBanner();
-                            sy.GNSSDiagnostics("    Sequence_RoverGSMSetup: ControllerModem not supported");
+                            diagnostics.GNSSDiagnostics("    Sequence_RoverGSMSetup: ControllerModem not supported");
                             ShowMessageBox("RTK", "ControllerModem not supported");
 
                             return 2;
@@ -196,9 +196,9 @@ namespace Brimeto.Solvarix.Core.Driver
 
                         UpdateBanner(CorrectionParams.CommonName, LanguageManager.GetTrText("_NTRIP_ConnTo"), "", "", "");
 
-                        sy.GNSSDiagnostics("    RTK Survey start");
+                        diagnostics.GNSSDiagnostics("    RTK Survey start");
 
-                        selectedLinkParameter = ua.CreateLinkParameter(LinkParameterType.ControllerModem);
+                        selectedLinkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.ControllerModem);
                         ILinkParameterControllerModemSettings linkParamCtrlModem = selectedLinkParameter as ILinkParameterControllerModemSettings;
 
                         if (CorrectionParams.GSM.PIN.Trim() == string.Empty)
@@ -216,18 +216,18 @@ namespace Brimeto.Solvarix.Core.Driver
                         }
                         catch (Exception exc)
                         {
-                            sy.GNSSDiagnostics(exc, "general exception");
+                            diagnostics.GNSSDiagnostics(exc, "general exception");
                             portNum = 1;
                         }
 
                         linkParamCtrlModem.Port = portNum;
 
-                        selectedCorrectionDataSource = ua.CreateCorrectionDataSource(CorrectionDataSourceType.ExternalGsmModem);
+                        selectedCorrectionDataSource = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.ExternalGsmModem);
                         ICorrectionDataSourceGSMExternalSettings cdsCtrlMdm = selectedCorrectionDataSource as ICorrectionDataSourceGSMExternalSettings;
                         if (cdsCtrlMdm != null)
                         {
                             cdsBase = cdsCtrlMdm;
-                            cdsBase.DialInStatusChanged += cds_DialInStatusChanged;
+                            cdsBase.DialInStatusChanged += OnDialInStatusChanged;
                             cdsCtrlMdm.DataFormat = CorrectionDataFormat.RTKEncapsulatedUnknownStructure;
                             cdsCtrlMdm.DialInNumber = CorrectionParams.GSM.Number;
                             cdsCtrlMdm.DialCommand = CorrectionParams.GSM.Dial;
@@ -241,21 +241,21 @@ namespace Brimeto.Solvarix.Core.Driver
 
                     SurveySettings surveySettings = new SurveySettings(selectedLinkParameter, selectedCorrectionDataSource, rtkFeaturesToActivate);
 
-                    sy.GNSSDiagnostics("****Sequence_RoverGSMSetup start");
+                    diagnostics.GNSSDiagnostics("****Sequence_RoverGSMSetup start");
 
-                    ua.StartSurvey(surveySettings);
-                    sy.GNSSDiagnostics("****Sequence_RoverGSMSetup start done");
+                    rtkSurvey.StartSurvey(surveySettings);
+                    diagnostics.GNSSDiagnostics("****Sequence_RoverGSMSetup start done");
 
                     // connectedcorr is set only after StartSurvey returns without throwing, and
                     // the success banner in the finally block depends on it.
                     connectedcorr = true;
-                    sy.PerformanceDiagnostics("0;GSM start");
+                    diagnostics.PerformanceDiagnostics("0;GSM start");
                     rtkStartTime = DateTime.Now;
                     performanceLogInit = true;
                 }
                 catch (Exception exc)
                 {
-                    sy.GNSSDiagnostics(exc, "RTK Survey start failed: ");
+                    diagnostics.GNSSDiagnostics(exc, "RTK Survey start failed: ");
                     // A start failure whose message contains "XFILL", in any case, triggers one
                     // more pass with stepOk and exit false, so that pass starts without the
                     // network RTK feature and skips the banner close. Any other failure ends the
@@ -284,7 +284,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     // as-cast gave null, cdsBase stays null and nothing was attached.
                     if (cdsBase != null)
                     {
-                        cdsBase.DialInStatusChanged -= cds_DialInStatusChanged;
+                        cdsBase.DialInStatusChanged -= OnDialInStatusChanged;
                     }
                     // Both exit and stepOk only ever change to false, and only on the XFILL path,
                     // so after that one retry the loop cannot repeat again.

@@ -20,7 +20,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private int Sequence_RoverRadioSetup(bool CorrectionIndexCombo)
         {
-            if (ua == null)
+            if (rtkSurvey == null)
             {
                 KillBanner();
                 return 1;
@@ -46,25 +46,25 @@ namespace Brimeto.Solvarix.Core.Driver
                     // survey that actually started.
                     receivedBytes = 0;
 
-                    var linkTypes = ua.ListSupportedLinkParameterTypes().ToArray();
+                    var linkTypes = rtkSurvey.ListSupportedLinkParameterTypes().ToArray();
 
                     // Removing each handler before adding it keeps exactly one subscription, even
                     // though this method can run many times and the loop can repeat.
-                    ua.SurveyStateChanged -= mStandard_SurveyService_SurveyStateChanged;
-                    ua.SurveyStateChanged += mStandard_SurveyService_SurveyStateChanged;
-                    ua.DataReceived -= mStandard_SurveyService_DataReceived;
-                    ua.DataReceived += mStandard_SurveyService_DataReceived;
+                    rtkSurvey.SurveyStateChanged -= mStandard_SurveyService_SurveyStateChanged;
+                    rtkSurvey.SurveyStateChanged += mStandard_SurveyService_SurveyStateChanged;
+                    rtkSurvey.DataReceived -= mStandard_SurveyService_DataReceived;
+                    rtkSurvey.DataReceived += mStandard_SurveyService_DataReceived;
 
-                    ICorrectionDataSource correctionSettings = ua.CreateCorrectionDataSource(CorrectionDataSourceType.E_CorrectionDataSourceType_Radio);
+                    ICorrectionDataSource correctionSettings = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.E_CorrectionDataSourceType_Radio);
                     SurveySettings surveySettings = null;
                     IList<IRtkFeature> rtkFeatures = new List<IRtkFeature>();
-                    IEnumerable<RtkFeatureType> rtkFeatureTypes = ua.ListSupportedRtkFeatureTypes(correctionSettings.Type);
+                    IEnumerable<RtkFeatureType> rtkFeatureTypes = rtkSurvey.ListSupportedRtkFeatureTypes(correctionSettings.Type);
 
                     // Set rtkFeatures
                     if (firstTime && rtkFeatureTypes != null && rtkFeatureTypes.Contains(RtkFeatureType.E_RtkFeatureType_NtripV1))
                     {
                         // Create new RTK feature.
-                        var rtkFeature = ua.CreateRtkFeature(RtkFeatureType.E_RtkFeatureType_NtripV1);
+                        var rtkFeature = rtkSurvey.CreateRtkFeature(RtkFeatureType.E_RtkFeatureType_NtripV1);
 
                         rtkFeatures.Add(rtkFeature);
                     }
@@ -77,22 +77,22 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         if (!linkTypes.Contains(LinkParameterType.E_LinkParameterType_InternalRadio))
                         {
-                            sy.GNSSDiagnostics("    Sequence_RoverRadioSetup: InternalRadio not supported");
+                            diagnostics.GNSSDiagnostics("    Sequence_RoverRadioSetup: InternalRadio not supported");
                             KillBanner();
                             return 2;
                         }
 
                         UpdateBanner(CorrectionParams.CommonName, LanguageManager.GetTrText("_S9_SetRadio"), "", "", "");
 
-                        sy.GNSSDiagnostics("    RTK Survey start");
+                        diagnostics.GNSSDiagnostics("    RTK Survey start");
 
                         // Link Parameters for the PC7000 internal radio are: Port, Channel Id, 
-                        var linkExternalRadio = (ILinkParameterInternalRadioSettings)ua.CreateLinkParameter(LinkParameterType.E_LinkParameterType_InternalRadio);
+                        var linkExternalRadio = (ILinkParameterInternalRadioSettings)rtkSurvey.CreateLinkParameter(LinkParameterType.E_LinkParameterType_InternalRadio);
 
                         // A new correction source is created here, replacing the one made before
                         // the branch. That earlier source was used only to query the supported
                         // feature types.
-                        correctionSettings = ua.CreateCorrectionDataSource(CorrectionDataSourceType.E_CorrectionDataSourceType_Radio);
+                        correctionSettings = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.E_CorrectionDataSourceType_Radio);
 
                         var radiorover = correctionSettings as ICorrectionDataSourceRadioRoverSettings;
                         if (radiorover != null)
@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             // Channel Id
                             linkExternalRadio.ChannelId = CorrectionParams.RADIO.channel;
 
-                            sy.GNSSDiagnostics("****Sequence_RoverRadioSetup scanning frequences");
+                            diagnostics.GNSSDiagnostics("****Sequence_RoverRadioSetup scanning frequences");
 
                             if (!CorrectionIndexCombo)
                             {
@@ -128,7 +128,7 @@ namespace Brimeto.Solvarix.Core.Driver
                                     radiochlList.Add(channel.Frequency.ToString("F4") + " MHz");
                                 }
 
-                                sy.GNSSDiagnostics("****Sequence_RoverRadioSetup scanning frequences done");
+                                diagnostics.GNSSDiagnostics("****Sequence_RoverRadioSetup scanning frequences done");
                             }
                         }
 
@@ -138,18 +138,18 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         if (!linkTypes.Contains(LinkParameterType.E_LinkParameterType_ExternalRadio))
                         {
-                            sy.GNSSDiagnostics("    Sequence_RoverRadioSetup: ExternalRadio not supported");
+                            diagnostics.GNSSDiagnostics("    Sequence_RoverRadioSetup: ExternalRadio not supported");
                             KillBanner();
                             return 2;
                         }
 
                         UpdateBanner(CorrectionParams.CommonName, LanguageManager.GetTrText("_S9_SetRadio"), "", "", "");
 
-                        sy.GNSSDiagnostics("    RTK Survey start");
+                        diagnostics.GNSSDiagnostics("    RTK Survey start");
 
-                        var linkExternalRadio = (ILinkParameterExternalRadioSettings)ua.CreateLinkParameter(LinkParameterType.E_LinkParameterType_ExternalRadio);
+                        var linkExternalRadio = (ILinkParameterExternalRadioSettings)rtkSurvey.CreateLinkParameter(LinkParameterType.E_LinkParameterType_ExternalRadio);
 
-                        correctionSettings = ua.CreateCorrectionDataSource(CorrectionDataSourceType.E_CorrectionDataSourceType_Radio);
+                        correctionSettings = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.E_CorrectionDataSourceType_Radio);
 
                         var radiorover = correctionSettings as ICorrectionDataSourceRadioRoverSettings;
                         if (radiorover != null)
@@ -165,29 +165,29 @@ namespace Brimeto.Solvarix.Core.Driver
                             linkExternalRadio.StopBits = 1;
                             linkExternalRadio.DataBits = 8;
                             linkExternalRadio.BaudRate = 38400;
-                            sy.GNSSDiagnostics("****Sequence_RoverRadioSetup scanning frequences");
+                            diagnostics.GNSSDiagnostics("****Sequence_RoverRadioSetup scanning frequences");
                         }
 
                         surveySettings = new SurveySettings(linkExternalRadio, correctionSettings, rtkFeatures);
                     }
 
-                    sy.GNSSDiagnostics("****Sequence_RoverRadioSetup start");
+                    diagnostics.GNSSDiagnostics("****Sequence_RoverRadioSetup start");
 
-                    ua.StartSurvey(surveySettings);
+                    rtkSurvey.StartSurvey(surveySettings);
 
-                    sy.GNSSDiagnostics("****Sequence_RoverRadioSetup start done");
+                    diagnostics.GNSSDiagnostics("****Sequence_RoverRadioSetup start done");
 
                     // This is set only after StartSurvey returns without throwing. The finally
                     // block checks it to decide whether to show the success banner.
                     connectedcorr = true;
 
-                    sy.PerformanceDiagnostics("0;Radio start");
+                    diagnostics.PerformanceDiagnostics("0;Radio start");
                     rtkStartTime = DateTime.Now;
                     performanceLogInit = true;
                 }
                 catch (Exception SetUpCorrectionsFailed)
                 {
-                    sy.GNSSDiagnostics(SetUpCorrectionsFailed, "RTK Survey start failed");
+                    diagnostics.GNSSDiagnostics(SetUpCorrectionsFailed, "RTK Survey start failed");
 
                     // An XFILL failure retries the whole setup once more without the NtripV1
                     // feature. Because sc is false, the finally block leaves IsBusy set and the
@@ -238,7 +238,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
         private void synergyDiagnosticsStart()
         {
-            sy.GNSSDiagnostics("****Sequence_RoverRadioSetup****");
+            diagnostics.GNSSDiagnostics("****Sequence_RoverRadioSetup****");
         }
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             var correctionDataFormat = CorrectionDataFormat.E_CorrectionDataFormat_NONE;
 
-            if (ua == null)
+            if (rtkSurvey == null)
                 return correctionDataFormat;
             var supFormats = radiorover.ListSupportedCorrectionDataFormats().ToList();
 
@@ -383,16 +383,16 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private int  Sequence_RoverSBASSetup()
         {
-           if (ua == null)
+           if (rtkSurvey == null)
                 return 1;
 
             try
             {
-                sy.GNSSDiagnostics("****Sequence_RoverSBASSetup start");
+                diagnostics.GNSSDiagnostics("****Sequence_RoverSBASSetup start");
 
                 StartSBASSurvey(true, true, true);
 
-                sy.GNSSDiagnostics("****Sequence_RoverSBASSetup start done");
+                diagnostics.GNSSDiagnostics("****Sequence_RoverSBASSetup start done");
 
                 UpdateBanner("", "", LanguageManager.GetTrText("_NTRIP_ConnOK"), "", "#AS_GOOD");
 
@@ -402,7 +402,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception e)
             {
-                sy.GNSSDiagnostics(e, "SBAS starts failed");
+                diagnostics.GNSSDiagnostics(e, "SBAS starts failed");
 
                 connectedcorr = false;
                 KillBanner();

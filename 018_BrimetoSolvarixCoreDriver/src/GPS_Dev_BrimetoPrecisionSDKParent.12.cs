@@ -22,62 +22,62 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private int Sequence_RoverBrimetoHubSetup()
         {
-            if (ua == null)
+            if (rtkSurvey == null)
             {
                 return 1;
             }
             IsBusy = true;
-            sy.GNSSDiagnostics("****Sequence_RoverBrimetoHubSetup****");
+            diagnostics.GNSSDiagnostics("****Sequence_RoverBrimetoHubSetup****");
             CorrectionParams.Diagnostics();
             // The cast assumes this factory call returns a hub settings source. When uo is null
             // nothing is subscribed and the method still returns 0 with IsBusy left true.
-            uo = (ICorrectionDataSourceBrimetoHubSettings)ua.CreateCorrectionDataSource(CorrectionDataSourceType.BrimetoHubSetting);
+            brimetoHubSettings = (ICorrectionDataSourceBrimetoHubSettings)rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.BrimetoHubSetting);
             try
             {
-                if (uo != null)
+                if (brimetoHubSettings != null)
                 {
-                    uo.UseRTXFallBack = true;
-                    uo.UseSurveyMonitor = true;
-                    uo.UseLocalSettings = false;
-                    LinkParameterType[] array = ua.ListSupportedLinkParameterTypes().ToArray();
+                    brimetoHubSettings.UseRTXFallBack = true;
+                    brimetoHubSettings.UseSurveyMonitor = true;
+                    brimetoHubSettings.UseLocalSettings = false;
+                    LinkParameterType[] array = rtkSurvey.ListSupportedLinkParameterTypes().ToArray();
                     // Handlers are added on every call and are never removed in this method, so
                     // repeated setups attach bc, be and bp more than once.
-                    ua.SurveyStateChanged += bc;
+                    rtkSurvey.SurveyStateChanged += bc;
                     // The byte counter is reset before DataReceived is hooked, so be counts only
                     // bytes from this session.
                     receivedBytes = 0;
-                    ua.DataReceived += be;
-                    uo.ConnectionStatusChanged += bp;
+                    rtkSurvey.DataReceived += be;
+                    brimetoHubSettings.ConnectionStatusChanged += bp;
                     if (array.Contains(LinkParameterType.ControllerInternet))
                     {
-                        ILinkParameter iLinkParameter = ua.CreateLinkParameter(LinkParameterType.ControllerInternet);
+                        ILinkParameter iLinkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.ControllerInternet);
                         List<IRtkFeature> list = new List<IRtkFeature>();
                         // The Mapping feature is added only when t() asks for it and the receiver
                         // lists it for this source type. Otherwise the survey starts with an empty
                         // feature list.
                         bool useMapping = t();
-                        IEnumerable<RtkFeatureType> enumerable = ua.ListSupportedRtkFeatureTypes(uo.Type);
+                        IEnumerable<RtkFeatureType> enumerable = rtkSurvey.ListSupportedRtkFeatureTypes(brimetoHubSettings.Type);
                         if (useMapping)
                         {
                             if (enumerable != null && enumerable.Contains(RtkFeatureType.Mapping))
                             {
-                                IRtkFeature iRtkFeature = ua.CreateRtkFeature(RtkFeatureType.Mapping);
+                                IRtkFeature iRtkFeature = rtkSurvey.CreateRtkFeature(RtkFeatureType.Mapping);
                                 list.Add(iRtkFeature);
                             }
                         }
-                        SurveySettings surveySettings = new SurveySettings(iLinkParameter, uo, list);
+                        SurveySettings surveySettings = new SurveySettings(iLinkParameter, brimetoHubSettings, list);
                         UpdateBanner(CorrectionParams.CommonName, LanguageManager.GetTrText("_NTRIP_ConnTo"), "", "", "");
-                        sy.GNSSDiagnostics("****Sequence_RoverNtripSetup start");
+                        diagnostics.GNSSDiagnostics("****Sequence_RoverNtripSetup start");
                         // The start is asynchronous and completes in af. rtkStartTime marks the
                         // start so the stop log can report elapsed seconds.
-                        ua.BeginStartSurvey(surveySettings, af);
-                        sy.PerformanceDiagnostics("0;NTRIP start");
+                        rtkSurvey.BeginStartSurvey(surveySettings, af);
+                        diagnostics.PerformanceDiagnostics("0;NTRIP start");
                         rtkStartTime = DateTime.Now;
                         performanceLogInit = true;
                     }
                     else
                     {
-                        sy.GNSSDiagnostics("    Sequence_RoverBrimetoHubSetup: ControllerInternet not supported");
+                        diagnostics.GNSSDiagnostics("    Sequence_RoverBrimetoHubSetup: ControllerInternet not supported");
                         KillBanner();
                         IsBusy = false;
                         // IsBusy is cleared and the banner removed here because no survey was
@@ -89,7 +89,7 @@ namespace Brimeto.Solvarix.Core.Driver
             catch (Exception aa)
             {
                 UpdateBanner("", "", LanguageManager.GetTrText("_NTRIP_failed"), aa.Message, "#AS_BAD");
-                sy.GNSSDiagnostics(aa, "RTK Survey start failed:");
+                diagnostics.GNSSDiagnostics(aa, "RTK Survey start failed:");
                 connectedcorr = false;
                 IsBusy = false;
                 // Releases anyone waiting on waitEvent so a failed start does not block them. The
@@ -108,16 +108,16 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private bool EndRtkSurvey()
         {
-            if (ua == null)
+            if (rtkSurvey == null)
             {
                 return false;
             }
-            sy.GNSSDiagnostics("RTK Survey end State=" + ua.SurveyState.ToString());
+            diagnostics.GNSSDiagnostics("RTK Survey end State=" + rtkSurvey.SurveyState.ToString());
             try
             {
-                if (ua.SurveyState == SurveyState.Connected || ua.SurveyState == SurveyState.DataIsAvailable)
+                if (rtkSurvey.SurveyState == SurveyState.Connected || rtkSurvey.SurveyState == SurveyState.DataIsAvailable)
                 {
-                    ua.EndSurvey();
+                    rtkSurvey.EndSurvey();
                     // In Internal_RTK_AS mode the RTK initialisation is reset after the survey
                     // ends. A failure there is only logged, so it does not make the end report
                     // false.
@@ -129,21 +129,21 @@ namespace Brimeto.Solvarix.Core.Driver
                         }
                         catch (Exception ex)
                         {
-                            sy.GNSSDiagnostics(ex, "");
+                            diagnostics.GNSSDiagnostics(ex, "");
                         }
                     }
                 }
-                else if (ua.SurveyState == SurveyState.Starting)
+                else if (rtkSurvey.SurveyState == SurveyState.Starting)
                 {
-                    ua.CancelStartSurvey();
+                    rtkSurvey.CancelStartSurvey();
                 }
-                sy.GNSSDiagnostics("RTK Survey end OK");
-                sy.PerformanceDiagnostics($"{(DateTime.Now - rtkStartTime).TotalSeconds.ToString("F0")};RTK stop");
+                diagnostics.GNSSDiagnostics("RTK Survey end OK");
+                diagnostics.PerformanceDiagnostics($"{(DateTime.Now - rtkStartTime).TotalSeconds.ToString("F0")};RTK stop");
                 return true;
             }
             catch (Exception ex2)
             {
-                sy.GNSSDiagnostics(ex2, "RTK Survey end failed");
+                diagnostics.GNSSDiagnostics(ex2, "RTK Survey end failed");
                 return false;
             }
             finally
@@ -242,7 +242,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     }
                 }
             }
-            if (rtxQuickstartRunning && ud != null)
+            if (rtxQuickstartRunning && rtxQuickStart != null)
             {
                 if (Sensor != null && Sensor.ConnectionState != Brimeto.Ssi.Connection.ConnectionState.Connected)
                 {
@@ -256,17 +256,17 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         rtxQuickstartRunning = false;
                         PresentBanner(LanguageManager.GetTrText("_RTX_init"), LanguageManager.GetTrText("_RTX_completed"), -1);
-                        ud.CompleteInitialization();
+                        rtxQuickStart.CompleteInitialization();
                     }
                     else if ((localtime - rtxQuickStartTime).TotalSeconds > 5 * 60.0)
                     {
                         rtxQuickstartRunning = false;
-                        ud.CompleteInitialization();
+                        rtxQuickStart.CompleteInitialization();
                     }
                 }
                 catch (Exception ex2)
                 {
-                    sy.GNSSDiagnostics(ex2, "");
+                    diagnostics.GNSSDiagnostics(ex2, "");
                 }
                 finally
                 {
@@ -298,16 +298,16 @@ namespace Brimeto.Solvarix.Core.Driver
             if (supportsBubble)
             {
                 if (Sensor != null && Sensor.ConnectionState != Brimeto.Ssi.Connection.ConnectionState.Connected) return;
-                if (ub != null)
+                if (electronicBubble != null)
                 {
                     try
                     {
-                        MotionSensorState state = ub.ElectronicBubbleState;
+                        MotionSensorState state = electronicBubble.ElectronicBubbleState;
                         TiltFlag = cj(state);
                     }
                     catch (Exception ex3)
                     {
-                        sy.GNSSDiagnostics(ex3, "RequestStatus_Tick CalibrationState failed");
+                        diagnostics.GNSSDiagnostics(ex3, "RequestStatus_Tick CalibrationState failed");
                     }
                     try
                     {
@@ -315,10 +315,10 @@ namespace Brimeto.Solvarix.Core.Driver
                         // before g() runs, so a failing read is also retried only after 33 s.
                         if (localtime > lastTiltCalibrationAgeRequest.AddSeconds(33.0))
                         {
-                            sy.GNSSDiagnostics("RequestStatus_Tick: GetCalibrationAge");
+                            diagnostics.GNSSDiagnostics("RequestStatus_Tick: GetCalibrationAge");
                             lastTiltCalibrationAgeRequest = DateTime.Now;
                             TiltCalibrationHoursLeft = g();
-                            sy.GNSSDiagnostics("RequestStatus_Tick: GetCalibrationAge remaining hours: " + TiltCalibrationHoursLeft);
+                            diagnostics.GNSSDiagnostics("RequestStatus_Tick: GetCalibrationAge remaining hours: " + TiltCalibrationHoursLeft);
                             if (allowTiltCalibration)
                             {
                                 cf();
@@ -327,7 +327,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     }
                     catch (Exception ex4)
                     {
-                        sy.GNSSDiagnostics(ex4, "RequestStatus_Tick GetCalibrationAge failed");
+                        diagnostics.GNSSDiagnostics(ex4, "RequestStatus_Tick GetCalibrationAge failed");
                     }
                 }
             }
@@ -353,11 +353,11 @@ namespace Brimeto.Solvarix.Core.Driver
             // receives the same type and count.
             if (supportsBubble)
             {
-                if (ub == null || ue == null)
+                if (electronicBubble == null || calibration == null)
                 {
                     return;
                 }
-                sy.GNSSDiagnostics("Run Tilt Calibration");
+                diagnostics.GNSSDiagnostics("Run Tilt Calibration");
                 string message = "";
                 string message2;
                 switch (calibrationType)
@@ -381,7 +381,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     LanguageManager.GetTrText("$_calib_now"),
                     LanguageManager.GetTrText("_Cancel")
                 };
-                ta.ShowChoiceAlert(message2, message, list, choice => OnTiltCalibrationChoice(choice, calibrationType, count), null);
+                navigationManager.ShowChoiceAlert(message2, message, list, choice => OnTiltCalibrationChoice(choice, calibrationType, count), null);
                 return;
             }
         }

@@ -27,54 +27,54 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private int SequenceBaseStartupRadio(bool useInternalRadio, baudratemodes baudrate, paritymodes parity, byte port, int channel)
         {
-            sy.GNSSDiagnostics("***Sequence_BaseStartupRadio " + useInternalRadio.ToString() + "***");
-            if (ua == null)
+            diagnostics.GNSSDiagnostics("***Sequence_BaseStartupRadio " + useInternalRadio.ToString() + "***");
+            if (rtkSurvey == null)
             {
                 return 1;
             }
             // The internal radio capability is required even when useInternalRadio is false, so a
             // receiver without one cannot start as a base through this sequence.
-            if (ua.ListSupportedLinkParameterTypes().ToArray().Contains(LinkParameterType.InternalRadio) != true)
+            if (rtkSurvey.ListSupportedLinkParameterTypes().ToArray().Contains(LinkParameterType.InternalRadio) != true)
             {
-                sy.GNSSDiagnostics("    Sequence_BaseStartupRadio: InternalRadio not available");
+                diagnostics.GNSSDiagnostics("    Sequence_BaseStartupRadio: InternalRadio not available");
                 KillBanner();
                 return 2;
             }
             IsBusy = false;
             PresentBanner(LanguageManager.GetTrText("_PleaseWait"), LanguageManager.GetTrText("_S9_Init"), -1);
-            sy.GNSSDiagnostics("    RTK Base start");
+            diagnostics.GNSSDiagnostics("    RTK Base start");
             // A zero-filled four-element array is passed along with the base position so the
             // displayed position is refreshed before the survey starts.
             float[] array = new float[4];
             UpdatePosition(BaseWGS84, "", useIMU: false, array, "");
             UpdateFixType(GpsQuality.SurveyModeInit, 3);
-            if (sy.GNSSdiagstarted)
+            if (diagnostics.GNSSdiagstarted)
             {
                 switch (BaseStream)
                 {
                 case streamtype.cmr:
-                    sy.GNSSDiagnostics("streamtype.cmr");
+                    diagnostics.GNSSDiagnostics("streamtype.cmr");
                     break;
                 case streamtype.cmrplus:
-                    sy.GNSSDiagnostics("streamtype.cmrplus");
+                    diagnostics.GNSSDiagnostics("streamtype.cmrplus");
                     break;
                 case streamtype.rtcm1:
-                    sy.GNSSDiagnostics("streamtype.rtcm1");
+                    diagnostics.GNSSDiagnostics("streamtype.rtcm1");
                     break;
                 case streamtype.rtcm2:
-                    sy.GNSSDiagnostics("streamtype.rtcm2");
+                    diagnostics.GNSSDiagnostics("streamtype.rtcm2");
                     break;
                 case streamtype.rtcm3:
-                    sy.GNSSDiagnostics("streamtype.rtcm3");
+                    diagnostics.GNSSDiagnostics("streamtype.rtcm3");
                     break;
                 case streamtype.rtcmauto:
-                    sy.GNSSDiagnostics("streamtype.rtcmauto");
+                    diagnostics.GNSSDiagnostics("streamtype.rtcmauto");
                     break;
                 case streamtype.rtcmgeneral:
-                    sy.GNSSDiagnostics("streamtype.rtcmgeneral");
+                    diagnostics.GNSSDiagnostics("streamtype.rtcmgeneral");
                     break;
                 default:
-                    sy.GNSSDiagnostics("streamtype.none");
+                    diagnostics.GNSSDiagnostics("streamtype.none");
                     break;
                 }
             }
@@ -85,8 +85,8 @@ namespace Brimeto.Solvarix.Core.Driver
             UpdateBanner(LanguageManager.GetTrText("_S9_SetRadio"), LanguageManager.GetTrText("_S9_Init"), "", "", "");
             if (useInternalRadio)
             {
-                ILinkParameterInternalRadioSettings linkParameterInternalRadioSettings = (ILinkParameterInternalRadioSettings)ua.CreateLinkParameter(LinkParameterType.InternalRadio);
-                correctionDataSource = ua.CreateCorrectionDataSource(CorrectionDataSourceType.Radio);
+                ILinkParameterInternalRadioSettings linkParameterInternalRadioSettings = (ILinkParameterInternalRadioSettings)rtkSurvey.CreateLinkParameter(LinkParameterType.InternalRadio);
+                correctionDataSource = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.Radio);
                 // When the created source does not expose base radio settings, format, channel,
                 // coordinates and name are all left unset, but the survey is still started with
                 // that source.
@@ -147,8 +147,8 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             else
             {
-                ILinkParameterExternalRadioSettings linkParameterExternalRadioSettings = (ILinkParameterExternalRadioSettings)ua.CreateLinkParameter(LinkParameterType.ExternalRadio);
-                correctionDataSource = ua.CreateCorrectionDataSource(CorrectionDataSourceType.Radio);
+                ILinkParameterExternalRadioSettings linkParameterExternalRadioSettings = (ILinkParameterExternalRadioSettings)rtkSurvey.CreateLinkParameter(LinkParameterType.ExternalRadio);
+                correctionDataSource = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.Radio);
                 if (correctionDataSource is ICorrectionDataSourceRadioBaseSettings iCorrectionDataSourceRadioBaseSettings2)
                 {
                     if (BaseStream == streamtype.cmr)
@@ -206,36 +206,36 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             try
             {
-                sy.GNSSDiagnostics("****Sequence_BaseStartupRadio end survey");
+                diagnostics.GNSSDiagnostics("****Sequence_BaseStartupRadio end survey");
                 // A running, stopped or still-starting survey is ended or cancelled first so
                 // StartSurvey begins from a clean state. A failure here is only logged and the
                 // start is still attempted.
-                if (ua.SurveyState == SurveyState.Stopped || ua.SurveyState == SurveyState.Running)
+                if (rtkSurvey.SurveyState == SurveyState.Stopped || rtkSurvey.SurveyState == SurveyState.Running)
                 {
-                    ua.EndSurvey();
+                    rtkSurvey.EndSurvey();
                 }
-                else if (ua.SurveyState == SurveyState.Starting)
+                else if (rtkSurvey.SurveyState == SurveyState.Starting)
                 {
-                    ua.CancelStartSurvey();
+                    rtkSurvey.CancelStartSurvey();
                 }
-                sy.GNSSDiagnostics("****Sequence_BaseStartupRadio end survey done");
+                diagnostics.GNSSDiagnostics("****Sequence_BaseStartupRadio end survey done");
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "RTK Base end survey failed");
+                diagnostics.GNSSDiagnostics(ex, "RTK Base end survey failed");
             }
             try
             {
-                sy.GNSSDiagnostics("****Sequence_BaseStartupRadio start");
+                diagnostics.GNSSDiagnostics("****Sequence_BaseStartupRadio start");
                 // A failed start is only logged. The method still returns 0, so callers cannot
                 // tell from the result whether the base is transmitting.
-                ua.StartSurvey(startParameters);
-                sy.GNSSDiagnostics("****Sequence_BaseStartupRadio start done");
+                rtkSurvey.StartSurvey(startParameters);
+                diagnostics.GNSSDiagnostics("****Sequence_BaseStartupRadio start done");
                 UpdateBanner(LanguageManager.GetTrText("_S9_BSdone"), LanguageManager.GetTrText("_modalName6"), "", "", "");
             }
             catch (Exception ex2)
             {
-                sy.GNSSDiagnostics(ex2, "RTK Base start failed");
+                diagnostics.GNSSDiagnostics(ex2, "RTK Base start failed");
                 IsBusy = false;
                 KillBanner();
             }
@@ -254,7 +254,7 @@ namespace Brimeto.Solvarix.Core.Driver
             Thread.Sleep(3000);
             KillBanner();
             IsBusy = false;
-            sy.GNSSDiagnostics(" ---END SeqBasestartupRadio---");
+            diagnostics.GNSSDiagnostics(" ---END SeqBasestartupRadio---");
             return 0;
         }
 
@@ -264,8 +264,8 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         protected bool SetWorkingMode(workingmode mode)
         {
-            sy.GNSSDiagnostics(" SetWorkingMode: " + mode.ToString());
-            if (ty == null)
+            diagnostics.GNSSDiagnostics(" SetWorkingMode: " + mode.ToString());
+            if (positioning == null)
             {
                 return false;
             }
@@ -275,7 +275,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             if (mode == workingmode.Rover)
             {
-                ax(1, workingmode.Rover);
+                SetStreamingPositioning(1, workingmode.Rover);
             }
             else
             {
@@ -283,7 +283,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     return false;
                 }
-                ax(1, workingmode.Static);
+                SetStreamingPositioning(1, workingmode.Static);
             }
             return true;
         }
@@ -296,7 +296,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         protected bool RequestDeviceInfo()
         {
-            sy.GNSSDiagnostics("RequestDeviceInfo start");
+            diagnostics.GNSSDiagnostics("RequestDeviceInfo start");
             bool result = true;
             string text = "";
             if (!Running)
@@ -311,16 +311,16 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             try
             {
-                ug = Sensor.GetInterface<ISsiSensorProperties>();
-                sy.GNSSDiagnostics("RequestDeviceInfo _ssiSensorProperties" + (ug != null));
-                if (ug != null)
+                sensorProperties = Sensor.GetInterface<ISsiSensorProperties>();
+                diagnostics.GNSSDiagnostics("RequestDeviceInfo _ssiSensorProperties" + (sensorProperties != null));
+                if (sensorProperties != null)
                 {
-                    sy.GNSSDiagnostics("RequestDeviceInfo before ISensorNameProperty");
+                    diagnostics.GNSSDiagnostics("RequestDeviceInfo before ISensorNameProperty");
                     deviceInfo.DeviceName = GetValue<ISensorNameProperty, string>(SensorPropertyType.Name);
-                    sy.GNSSDiagnostics("RequestDeviceInfo DeviceName: " + deviceInfo.DeviceName);
-                    sy.GNSSDiagnostics("RequestDeviceInfo before ISensorModelProperty");
+                    diagnostics.GNSSDiagnostics("RequestDeviceInfo DeviceName: " + deviceInfo.DeviceName);
+                    diagnostics.GNSSDiagnostics("RequestDeviceInfo before ISensorModelProperty");
                     text = GetValue<ISensorModelProperty, string>(SensorPropertyType.Model);
-                    sy.GNSSDiagnostics("RequestDeviceInfo Model: " + text);
+                    diagnostics.GNSSDiagnostics("RequestDeviceInfo Model: " + text);
                     // If the name does not already contain both words of a two-word model, any
                     // earlier suffix after ';' is cut off and the model is appended. For example,
                     // "R12i;old" with model "R12 X" becomes "R12i; R12 X". A name with ';' at
@@ -345,9 +345,9 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         deviceInfo.DeviceName = text;
                     }
-                    sy.GNSSDiagnostics("RequestDeviceInfo before receiverType");
+                    diagnostics.GNSSDiagnostics("RequestDeviceInfo before receiverType");
                     receiverType = GetValue<ISensorReceiverIdProperty, int>(SensorPropertyTypeGnss.ReceiverId);
-                    sy.GNSSDiagnostics("RequestDeviceInfo receiverType" + receiverType);
+                    diagnostics.GNSSDiagnostics("RequestDeviceInfo receiverType" + receiverType);
                     // When 'to' is set, the receiver id read above is overridden with 167.
                     if (to)
                     {
@@ -361,21 +361,21 @@ namespace Brimeto.Solvarix.Core.Driver
                     // identify the receiver instead.
                     if (receiverType > 0)
                     {
-                        sy.GNSSDiagnostics("RequestDeviceInfo receiverType" + receiverType);
+                        diagnostics.GNSSDiagnostics("RequestDeviceInfo receiverType" + receiverType);
                         PortableReceiverInfo.ForceReceiverType(ref _deviceInfo, receiverType, _gnssDriverModel);
                     }
                     else
                     {
-                        sy.GNSSDiagnostics("RequestDeviceInfo receiverType ?");
+                        diagnostics.GNSSDiagnostics("RequestDeviceInfo receiverType ?");
                         if (text != null)
                         {
                             cu(text);
                         }
                     }
                     deviceInfo.Serial = GetValue<ISensorSerialNumberProperty, string>(SensorPropertyType.SerialNumber);
-                    sy.GNSSDiagnostics("RequestDeviceInfo Serial" + deviceInfo.Serial);
+                    diagnostics.GNSSDiagnostics("RequestDeviceInfo Serial" + deviceInfo.Serial);
                     deviceInfo.Firmware = GetValue<ISensorFirmwareProperty, string>(SensorPropertyType.Firmware);
-                    sy.GNSSDiagnostics("RequestDeviceInfo Firmware" + deviceInfo.Firmware);
+                    diagnostics.GNSSDiagnostics("RequestDeviceInfo Firmware" + deviceInfo.Firmware);
                     ISsiServiceInfo serviceInfo = Sensor.GetInterface<ISsiServiceInfo>();
                     if (serviceInfo != null)
                     {
@@ -412,7 +412,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "RequestDeviceInfo exception");
+                diagnostics.GNSSDiagnostics(ex, "RequestDeviceInfo exception");
                 result = false;
             }
             deviceInfo.Diagnostics();
@@ -428,7 +428,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             try
             {
-                TProperty val = ug.GetProperty(propertyType);
+                TProperty val = sensorProperties.GetProperty(propertyType);
                 if (val != null)
                 {
                     return val.Value;
@@ -436,7 +436,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             return default(TValue);
         }
@@ -446,17 +446,17 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private CalibrationAgeInformation GetCalibrationAgeInformation()
         {
-            if (ui == null)
+            if (inertialNavigation == null)
             {
                 return null;
             }
             try
             {
-                return ui.GetCalibrationAgeInformation();
+                return inertialNavigation.GetCalibrationAgeInformation();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
                 return null;
             }
         }

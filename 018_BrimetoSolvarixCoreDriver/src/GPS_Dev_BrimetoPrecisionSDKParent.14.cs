@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 try
                 {
                     ISsiSubscriptions ssiSubscriptions = Sensor.GetInterface<ISsiSubscriptions>();
-                    sy.GNSSDiagnostics("LoadSubscriptions subscriptionsInterface" + (ssiSubscriptions != null));
+                    diagnostics.GNSSDiagnostics("LoadSubscriptions subscriptionsInterface" + (ssiSubscriptions != null));
                     if (ssiSubscriptions == null)
                     {
                         return;
@@ -152,13 +152,13 @@ namespace Brimeto.Solvarix.Core.Driver
                         }
                         catch (Exception ex)
                         {
-                            sy.GNSSDiagnostics(ex, "LoadSubscriptions 1");
+                            diagnostics.GNSSDiagnostics(ex, "LoadSubscriptions 1");
                         }
                     }
                 }
                 catch (Exception ex2)
                 {
-                    sy.GNSSDiagnostics(ex2, "LoadSubscriptions 2");
+                    diagnostics.GNSSDiagnostics(ex2, "LoadSubscriptions 2");
                 }
             }
         }
@@ -217,74 +217,74 @@ namespace Brimeto.Solvarix.Core.Driver
 
         private void SetSatelliteMask(bool trackGlonass, bool trackGalileo, bool trackSbas)
         {
-            sy.GNSSDiagnostics(" SetSatelliteMask start");
+            diagnostics.GNSSDiagnostics(" SetSatelliteMask start");
             // Without tz no mask can be sent, so the result flag is set to false.
-            if (tz == null)
+            if (satellites == null)
             {
                 up = false;
                 return;
             }
-            sy.GNSSDiagnostics("**SetSatelliteMask: Mask=" + elevationmask + " Glonass: " + trackGlonass + " Galileo: " + trackGalileo + " SBAS: " + trackSbas);
+            diagnostics.GNSSDiagnostics("**SetSatelliteMask: Mask=" + elevationmask + " Glonass: " + trackGlonass + " Galileo: " + trackGalileo + " SBAS: " + trackSbas);
             try
             {
                 List<ISatelliteMaskParameter> list = new List<ISatelliteMaskParameter>();
-                if (td != null)
+                if (minElevationMask != null)
                 {
                     // The elevation cut-off is clamped into the range the receiver reports before
                     // it is applied; a value below zero after clamping is set to zero.
-                    if (elevmask < td.MinElevationMinimum)
+                    if (elevmask < minElevationMask.MinElevationMinimum)
                     {
-                        elevmask = (byte)td.MinElevationMinimum;
+                        elevmask = (byte)minElevationMask.MinElevationMinimum;
                     }
-                    if (elevmask > td.MinElevationMaximum)
+                    if (elevmask > minElevationMask.MinElevationMaximum)
                     {
-                        elevmask = (byte)td.MinElevationMaximum;
+                        elevmask = (byte)minElevationMask.MinElevationMaximum;
                     }
                     if (elevmask < 0)
                     {
                         elevmask = 0.0;
                     }
-                    td.MinElevation = elevmask;
-                    list.Add(td);
+                    minElevationMask.MinElevation = elevmask;
+                    list.Add(minElevationMask);
                 }
                 // Systems are only switched on here; a false flag leaves that parameter out of the
                 // mask instead of setting it to false.
-                if (trackGlonass && te != null)
+                if (trackGlonass && trackGlonassMask != null)
                 {
-                    te.TrackGlonass = true;
-                    list.Add(te);
+                    trackGlonassMask.TrackGlonass = true;
+                    list.Add(trackGlonassMask);
                 }
-                if (trackGalileo && tf != null)
+                if (trackGalileo && trackGalileoMask != null)
                 {
-                    tf.TrackGalileo = true;
-                    list.Add(tf);
+                    trackGalileoMask.TrackGalileo = true;
+                    list.Add(trackGalileoMask);
                 }
-                if (trackSbas && tg != null)
+                if (trackSbas && trackSbasMask != null)
                 {
-                    tg.TrackSBAS = true;
-                    list.Add(tg);
+                    trackSbasMask.TrackSBAS = true;
+                    list.Add(trackSbasMask);
                 }
                 SatelliteMask mask = new SatelliteMask(list);
-                sy.GNSSDiagnostics("Setting Satellite tracking/elevation Mask");
-                tz.SetSatelliteMask(mask);
-                sy.GNSSDiagnostics("Setting Satellite Mask OK");
+                diagnostics.GNSSDiagnostics("Setting Satellite tracking/elevation Mask");
+                satellites.SetSatelliteMask(mask);
+                diagnostics.GNSSDiagnostics("Setting Satellite Mask OK");
                 // up records the outcome of the last attempt and is what
                 // SetSatelliteMaskOnMainThread returns.
                 up = true;
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "Setting Satellite Mask failed");
+                diagnostics.GNSSDiagnostics(ex, "Setting Satellite Mask failed");
                 up = false;
             }
         }
 
         private bool SetAntennaType()
         {
-            sy.GNSSDiagnostics("**SetAntennaType: " + deviceInfo.GNSS.AntennaType);
+            diagnostics.GNSSDiagnostics("**SetAntennaType: " + deviceInfo.GNSS.AntennaType);
             if (_gnssDriverModel != null)
             {
-                sy.GNSSDiagnostics("**SetAntennaHeight: " + _gnssDriverModel.RoverPoleHeight);
+                diagnostics.GNSSDiagnostics("**SetAntennaHeight: " + _gnssDriverModel.RoverPoleHeight);
             }
             ISsiAntenna ssiAntenna = Sensor.GetInterface<ISsiAntenna>();
             if (ssiAntenna == null)
@@ -327,11 +327,11 @@ namespace Brimeto.Solvarix.Core.Driver
                         }
                     }
                 }
-                sy.GNSSDiagnostics("Setting SetAntennaType OK");
+                diagnostics.GNSSDiagnostics("Setting SetAntennaType OK");
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "Setting SetAntennaType failed");
+                diagnostics.GNSSDiagnostics(ex, "Setting SetAntennaType failed");
                 return false;
             }
             return true;

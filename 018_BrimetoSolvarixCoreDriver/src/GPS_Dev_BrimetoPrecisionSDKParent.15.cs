@@ -54,8 +54,8 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
 
     private bool SetStreamingPositioning(int enable, workingmode workMode)
     {
-        sy.GNSSDiagnostics("Setting StartStreamingPositioning start");
-        if (ty == null)
+        diagnostics.GNSSDiagnostics("Setting StartStreamingPositioning start");
+        if (positioning == null)
         {
             return false;
         }
@@ -65,17 +65,17 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         // even if the receiver throws.
         if (enable == 0)
         {
-            sy.GNSSDiagnostics("Setting StartStreamingPositioning stop");
+            diagnostics.GNSSDiagnostics("Setting StartStreamingPositioning stop");
             try
             {
-                ty.StopPositioning();
+                positioning.StopPositioning();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "Setting StartStreamingPositioning stop exception");
+                diagnostics.GNSSDiagnostics(ex, "Setting StartStreamingPositioning stop exception");
             }
 
-            sy.GNSSDiagnostics("Setting StartStreamingPositioning done");
+            diagnostics.GNSSDiagnostics("Setting StartStreamingPositioning done");
             return true;
         }
 
@@ -85,10 +85,10 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         // settings were collected.
         try
         {
-            if (ty.IsSupported(PositioningParameterType.MotionState))
+            if (positioning.IsSupported(PositioningParameterType.MotionState))
             {
                 var positioningParameterMotionState =
-                    (IPositioningParameterMotionState)ty.CreatePositioningParameter(PositioningParameterType.MotionState);
+                    (IPositioningParameterMotionState)positioning.CreatePositioningParameter(PositioningParameterType.MotionState);
                 switch (workMode)
                 {
                     case workingmode.Static:
@@ -100,46 +100,46 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                 }
 
                 positioningSettings.Add(positioningParameterMotionState);
-                sy.GNSSDiagnostics("Setting StartStreamingPositioning positioningParameterMotionState");
+                diagnostics.GNSSDiagnostics("Setting StartStreamingPositioning positioningParameterMotionState");
             }
         }
         catch (Exception ex2)
         {
-            sy.GNSSDiagnostics(ex2, "");
+            diagnostics.GNSSDiagnostics(ex2, "");
         }
 
         try
         {
-            if (ty.IsSupported(PositioningParameterType.PositionRate))
+            if (positioning.IsSupported(PositioningParameterType.PositionRate))
             {
                 var positioningParameterRate =
-                    (IPositioningParameterRate)ty.CreatePositioningParameter(PositioningParameterType.PositionRate);
+                    (IPositioningParameterRate)positioning.CreatePositioningParameter(PositioningParameterType.PositionRate);
                 // Positions are requested at one per second.
                 positioningParameterRate.Rate = PositionRate.Hz1;
                 positioningSettings.Add(positioningParameterRate);
-                sy.GNSSDiagnostics("Setting StartStreamingPositioning PositionRate");
+                diagnostics.GNSSDiagnostics("Setting StartStreamingPositioning PositionRate");
             }
         }
         catch (Exception ex3)
         {
-            sy.GNSSDiagnostics(ex3, "");
+            diagnostics.GNSSDiagnostics(ex3, "");
         }
 
         try
         {
-            ty.StartPositioning(positioningSettings);
-            sy.GNSSDiagnostics("Start positioning streaming OK");
+            positioning.StartPositioning(positioningSettings);
+            diagnostics.GNSSDiagnostics("Start positioning streaming OK");
             started = true;
         }
         catch (Exception ex4)
         {
             if (enable == 0)
             {
-                sy.GNSSDiagnostics(ex4, "Stop positioning failed");
+                diagnostics.GNSSDiagnostics(ex4, "Stop positioning failed");
             }
             else
             {
-                sy.GNSSDiagnostics(ex4, "Start positioning failed");
+                diagnostics.GNSSDiagnostics(ex4, "Start positioning failed");
             }
 
             started = false;
@@ -151,13 +151,13 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
             IsBusy = false;
         }
 
-        sy.GNSSDiagnostics("Setting StartStreamingPositioning done");
+        diagnostics.GNSSDiagnostics("Setting StartStreamingPositioning done");
         return started;
     }
 
     private void SetSatelliteStreaming(bool start)
     {
-        if (tz == null)
+        if (satellites == null)
         {
             return;
         }
@@ -166,21 +166,21 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         {
             if (start)
             {
-                sy.GNSSDiagnostics("Start satellite streaming: CurrentStreamingState=" +
-                                   tz.CurrentStreamingState.ToString());
+                diagnostics.GNSSDiagnostics("Start satellite streaming: CurrentStreamingState=" +
+                                   satellites.CurrentStreamingState.ToString());
                 try
                 {
                     // A start is only issued from the stopped state, so any running or pending
                     // stream is stopped first; a failure here is logged and the start still goes
                     // ahead.
-                    if (tz.CurrentStreamingState != StreamingState.Stopped)
+                    if (satellites.CurrentStreamingState != StreamingState.Stopped)
                     {
-                        tz.StopSatelliteStreaming();
+                        satellites.StopSatelliteStreaming();
                     }
                 }
                 catch (Exception ex)
                 {
-                    sy.GNSSDiagnostics(ex, "Stop satellite streaming failed");
+                    diagnostics.GNSSDiagnostics(ex, "Stop satellite streaming failed");
                 }
 
                 // The receiver is given half a second after a stop before a new start is
@@ -188,16 +188,16 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                 Thread.Sleep(500);
                 // The start completes asynchronously in OnSatelliteStreamingStarted, so the busy
                 // flag is cleared before streaming is actually running.
-                tz.BeginStartSatelliteStreaming(OnSatelliteStreamingStarted);
+                satellites.BeginStartSatelliteStreaming(OnSatelliteStreamingStarted);
                 return;
             }
 
-            sy.GNSSDiagnostics("Stop satellite streaming");
-            tz.StopSatelliteStreaming();
+            diagnostics.GNSSDiagnostics("Stop satellite streaming");
+            satellites.StopSatelliteStreaming();
         }
         catch (Exception ex2)
         {
-            sy.GNSSDiagnostics(ex2, "Start|Stop satellite streaming failed");
+            diagnostics.GNSSDiagnostics(ex2, "Start|Stop satellite streaming failed");
         }
         finally
         {
@@ -209,14 +209,14 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
     {
         try
         {
-            sy.GNSSDiagnostics("Start satellite streaming OK");
+            diagnostics.GNSSDiagnostics("Start satellite streaming OK");
             // EndStartSatelliteStreaming rethrows any error from the asynchronous start, which is
             // why it sits inside the try.
-            tz.EndStartSatelliteStreaming(result);
+            satellites.EndStartSatelliteStreaming(result);
         }
         catch (Exception ex)
         {
-            sy.GNSSDiagnostics(ex, "Start satellite streaming failed");
+            diagnostics.GNSSDiagnostics(ex, "Start satellite streaming failed");
         }
     }
 
@@ -304,7 +304,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                 satsmem.Add(satrec);
             }
 
-            sy.GNSSDiagnostics(" GPS: " + gpsCount + " GLN: " + glonassCount + " GAL: " + galileoCount + " BEI: " +
+            diagnostics.GNSSDiagnostics(" GPS: " + gpsCount + " GLN: " + glonassCount + " GAL: " + galileoCount + " BEI: " +
                                beidouCount + " QZS: " + qzssCount + " SBAS: " + sbasCount + " ETC: " + otherCount);
             // The sky plot is refreshed only while it is open and no process is running; the
             // counts are logged either way.
@@ -315,7 +315,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         }
         catch (Exception ex)
         {
-            sy.GNSSDiagnostics(ex, "OnNewSatelliteObservations");
+            diagnostics.GNSSDiagnostics(ex, "OnNewSatelliteObservations");
         }
     }
 
@@ -418,7 +418,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         aux.MeanLatOffset = datumRTCMGridResiduals.MeanLatOffset;
         aux.MeanLonOffset = datumRTCMGridResiduals.MeanLongOffset;
         aux.MeanHgtOffset = datumRTCMGridResiduals.MeanAltOffset;
-        sy.GNSSDiagnostics("RTCMOnlineTrafo Grid: ID: " + aux.SystemIDNumber + " Horzizonal: " +
+        diagnostics.GNSSDiagnostics("RTCMOnlineTrafo Grid: ID: " + aux.SystemIDNumber + " Horzizonal: " +
                            aux.HorzGridQualityIndicator + " HorzIntMethode: " + aux.HorzInterpolationMethod +
                            " Vertical:   " + aux.VerticalShiftIndicator + " VertIntMethode: " +
                            aux.VertInterpolationMethod + " mHgt: " + aux.MeanHgtOffset + " mLat: " +

@@ -103,7 +103,7 @@ namespace Brimeto.Solvarix.Core.Driver
 				datumRTCMParameters.MessageNumber = e.DatumRTCMParameters.MessageNumber;
 				// Logged before SetParameters, so the received datum is recorded even when it is
 				// rejected.
-				sy.GNSSDiagnostics("RTCMOnlineTrafo Datum: Source: " + datumRTCMParameters.SourceKey + "|" + datumRTCMParameters.SourceName + " -> Target: " + datumRTCMParameters.TargetKey + "|" + datumRTCMParameters.TargetName + " DtmMethode: " + datumRTCMParameters.ComputationIndicator.ToString() + " HgtMethode: " + datumRTCMParameters.HeightIndicator.ToString());
+				diagnostics.GNSSDiagnostics("RTCMOnlineTrafo Datum: Source: " + datumRTCMParameters.SourceKey + "|" + datumRTCMParameters.SourceName + " -> Target: " + datumRTCMParameters.TargetKey + "|" + datumRTCMParameters.TargetName + " DtmMethode: " + datumRTCMParameters.ComputationIndicator.ToString() + " HgtMethode: " + datumRTCMParameters.HeightIndicator.ToString());
 				// SetParameters takes the model by ref and may modify it. The file name is stored
 				// only when the parameters were accepted and the transformation reports itself
 				// initialised.
@@ -145,7 +145,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         void ShowNtripConnectionStatus(object sender, NtripConnectionStatusChangedEventArgs e)
         {
-            sy.GNSSDiagnostics("ntripSettings_ConnectionStatusChanged status:" + e.Status.ToString());
+            diagnostics.GNSSDiagnostics("ntripSettings_ConnectionStatusChanged status:" + e.Status.ToString());
             string initText = LanguageManager.GetTrText("_S9_Init");
             switch (e.Status)
             {
@@ -218,9 +218,9 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             try
             {
-                if (ud != null)
+                if (rtxQuickStart != null)
                 {
-                    ud.EndInitRtxReferencePosition(result);
+                    rtxQuickStart.EndInitRtxReferencePosition(result);
                 }
                 // Time-dependent transformation is switched on only after
                 // EndInitRtxReferencePosition returns without throwing. The catch block switches
@@ -244,13 +244,13 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
                 pointisrecent = master;
                 UpdateBanner("", "", LanguageManager.GetTrText("_NTRIP_ConnOK"), "", "#AS_GOOD");
-                sy.GNSSDiagnostics("****Sequence_RoverRTXSetup start done");
+                diagnostics.GNSSDiagnostics("****Sequence_RoverRTXSetup start done");
             }
             catch (Exception ex)
             {
                 _intaface.CoordinateSystem.IsTimeDependentTransformation = false;
                 UpdateBanner("", "", LanguageManager.GetTrText("_NTRIP_failed"), ex.Message, "#AS_BAD");
-                sy.GNSSDiagnostics(ex, "Initialize Rtx position failed");
+                diagnostics.GNSSDiagnostics(ex, "Initialize Rtx position failed");
             }
             finally
             {
@@ -279,7 +279,7 @@ namespace Brimeto.Solvarix.Core.Driver
         void ApplyRtxInitializationState(object sender, RtxInitializationStateChangedEventArgs e)
         {
             rtxInitState = e.State;
-            sy.GNSSDiagnostics("OnRtxInitializationStateChanged: " + e.State.ToString());
+            diagnostics.GNSSDiagnostics("OnRtxInitializationStateChanged: " + e.State.ToString());
         }
         #endregion
     }

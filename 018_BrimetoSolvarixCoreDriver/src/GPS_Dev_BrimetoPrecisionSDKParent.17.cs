@@ -18,7 +18,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
 
             // A null interface makes this return null, and Start checks for that.
-            ISsiDataLogSurvey liLoggingApp = dataLogSurveyInterface;
+            ISsiDataLogSurvey liLoggingApp = dataLogSurvey;
             if (liLoggingApp == null) { Diagnostics.GNSSDiagnostics("PrepareStartLogging: dataLogSurveyInterface == null"); return null; }
 
 
@@ -27,7 +27,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // The log interval parameter is always part of the settings. Every other parameter is
             // added only when the interface reports it as supported for this session type.
-            ILogIntervalParameter logintervalsetting = dataLogSurveyInterface.CreateLogParameter<ILogIntervalParameter>(LogParameterType.LogInterval);
+            ILogIntervalParameter logintervalsetting = dataLogSurvey.CreateLogParameter<ILogIntervalParameter>(LogParameterType.LogInterval);
 
             LogSettings logsettings = new LogSettings(measMethod, logintervalsetting);
 
@@ -35,38 +35,38 @@ namespace Brimeto.Solvarix.Core.Driver
             logintervalsetting.Interval = measInterval;
 
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogStartTime))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogStartTime))
             {
-                ILogStartTimeParameter logstarttimesetting = dataLogSurveyInterface.CreateLogParameter<ILogStartTimeParameter>(LogParameterType.LogStartTime);
+                ILogStartTimeParameter logstarttimesetting = dataLogSurvey.CreateLogParameter<ILogStartTimeParameter>(LogParameterType.LogStartTime);
                 logstarttimesetting.StartTime = DateTime.Now;
                 logsettings.Add(logstarttimesetting);
             }
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogDuration))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogDuration))
             {
-                ILogDurationParameter logdurationsetting = dataLogSurveyInterface.CreateLogParameter<ILogDurationParameter>(LogParameterType.LogDuration);
+                ILogDurationParameter logdurationsetting = dataLogSurvey.CreateLogParameter<ILogDurationParameter>(LogParameterType.LogDuration);
                 // 1440 * 3600 = 5,184,000. It is evaluated as an int before assignment.
                 logdurationsetting.Duration = 1440 * 3600;
                 logsettings.Add(logdurationsetting);
             }
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogPointName))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogPointName))
             {
-                ILogPointNameParameter logpointnamesetting = dataLogSurveyInterface.CreateLogParameter<ILogPointNameParameter>(LogParameterType.LogPointName);
+                ILogPointNameParameter logpointnamesetting = dataLogSurvey.CreateLogParameter<ILogPointNameParameter>(LogParameterType.LogPointName);
                 logpointnamesetting.Name = pointName;
                 logsettings.Add(logpointnamesetting);
             }
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogPointCode))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogPointCode))
             {
-                ILogPointCodeParameter logpointcodesetting = dataLogSurveyInterface.CreateLogParameter<ILogPointCodeParameter>(LogParameterType.LogPointCode);
+                ILogPointCodeParameter logpointcodesetting = dataLogSurvey.CreateLogParameter<ILogPointCodeParameter>(LogParameterType.LogPointCode);
                 logpointcodesetting.Code = pointCode;
                 logsettings.Add(logpointcodesetting);
             }
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogAntennaHeight))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogAntennaHeight))
             {
-                ILogAntennaHeightParameter logantennaheightsetting = dataLogSurveyInterface.CreateLogParameter<ILogAntennaHeightParameter>(LogParameterType.LogAntennaHeight);
+                ILogAntennaHeightParameter logantennaheightsetting = dataLogSurvey.CreateLogParameter<ILogAntennaHeightParameter>(LogParameterType.LogAntennaHeight);
                 logantennaheightsetting.HeightConfiguration = new AntennaHeightConfiguration
                     (
                         antennaHeight,
@@ -78,9 +78,9 @@ namespace Brimeto.Solvarix.Core.Driver
             // Fast static timing is considered only for static and dynamic sessions.
             if (measMethod == SurveyLogSessionType.StaticSurvey || measMethod == SurveyLogSessionType.DynamicSurvey)
             {
-                if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogFastStaticTime))
+                if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogFastStaticTime))
                 {
-                    ILogFastStaticTimeParameter logfaststatictimesetting = dataLogSurveyInterface.CreateLogParameter<ILogFastStaticTimeParameter>(LogParameterType.LogFastStaticTime);
+                    ILogFastStaticTimeParameter logfaststatictimesetting = dataLogSurvey.CreateLogParameter<ILogFastStaticTimeParameter>(LogParameterType.LogFastStaticTime);
                     logfaststatictimesetting.Time6SV = 1200;
                     logfaststatictimesetting.Time5SV = 900;
                     logfaststatictimesetting.Time4SV = 480;
@@ -93,7 +93,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
         public override void StartRaw(int nodeindex)
         {
-            ISsiDataLogSurvey liLoggingApp = dataLogSurveyInterface;
+            ISsiDataLogSurvey liLoggingApp = dataLogSurvey;
             if (liLoggingApp == null) { return; }
 
             // Whatever session belongs to the previous index is ended before the new index
@@ -165,33 +165,33 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         public override void EndRawNormal()
         {
-            if (dataLogSurveyInterface != null)
+            if (dataLogSurvey != null)
             {
                 try
                 {
-                    dataLogSurveyInterface.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
+                    dataLogSurvey.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
                 }
                 catch { }
             }
         }
         public override void EndRawAveraged(int nodeindex)
         {
-            if (dataLogSurveyInterface != null)
+            if (dataLogSurvey != null)
             {
                 try
                 {
-                    dataLogSurveyInterface.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
+                    dataLogSurvey.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
                 }
                 catch { }
             }
         }
         public override void EndRawUnwanted(String caller)
         {
-            if (dataLogSurveyInterface != null)
+            if (dataLogSurvey != null)
             {
                 try
                 {
-                    dataLogSurveyInterface.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
+                    dataLogSurvey.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
                 }
                 catch { }
             }
@@ -216,7 +216,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
         public override void RawCleanup(int currentnodeindex)
         {
-            ISsiDataLogSurvey liLoggingApp = dataLogSurveyInterface;
+            ISsiDataLogSurvey liLoggingApp = dataLogSurvey;
 
 
             Diagnostics.GNSSDiagnostics("RawCleanup: " + currentnodeindex);
@@ -418,10 +418,10 @@ namespace Brimeto.Solvarix.Core.Driver
                     Diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate");
                     // The handler is attached before the run begins, so state changes from the
                     // start of the calibration are received.
-                    step.StateChanged += new EventHandler<Ssi.Interfaces.Calibration.CalibrationStateChangedEventArgs>(this.StepStateChanged);
+                    step.StateChanged += new EventHandler<Ssi.Interfaces.Calibration.CalibrationStateChangedEventArgs>(this.CalibrationStep_StateChanged);
                     // The node index is stored so that completion handling can refer to it.
                     this.calibrationNodeIndex = nodeindex;
-                    this.calibration.BeginRunCalibration(new AsyncCallback(this.onCalibrationCompleted));
+                    this.calibration.BeginRunCalibration(new AsyncCallback(this.CalibrationRunCallback));
                     timerDelegate = new TimerCallback(CalibrationConfirm_Tick);
                     // This is a one-shot timer that fires once after 1000 ms. A period of Infinite
                     // stops it from repeating.

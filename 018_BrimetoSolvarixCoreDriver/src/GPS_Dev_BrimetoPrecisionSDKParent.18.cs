@@ -31,46 +31,46 @@ namespace Brimeto.Solvarix.Core.Driver
         /// <param Name="NULL"></param>
         private void DoMagnetometerCalibration(int MagTest)
         {
-            sy.GNSSDiagnostics("  **DoMagnetometerCalibration");
+            diagnostics.GNSSDiagnostics("  **DoMagnetometerCalibration");
             try
             {
-                if (ue == null) return;
-                if (ue.HasCalibration(CalibrationType.MagnetometerCalibration) == false)
+                if (calibration == null) return;
+                if (calibration.HasCalibration(CalibrationType.MagnetometerCalibration) == false)
                     return;
                 // Clear the previous step so an alignment without a Complete step fails here
                 // instead of reusing an old one.
-                ur = null;
-                uq =
-                    ue.GetCalibration<MagnetometerCalibration>(CalibrationType.MagnetometerCalibration);
+                currentCalibrationStep = null;
+                calibrationContainer =
+                    calibration.GetCalibration<MagnetometerCalibration>(CalibrationType.MagnetometerCalibration);
 
-                if (uq != null)
+                if (calibrationContainer != null)
                 {
-                    foreach (var step in uq.Steps)
+                    foreach (var step in calibrationContainer.Steps)
                     {
                         if (step.Type == CalibrationStepType.Complete)
                         {
-                            ur = step;
+                            currentCalibrationStep = step;
                             break;
                         }
                     }
                 }
 
-                if (ur != null)
+                if (currentCalibrationStep != null)
                 {
-                    if (uq != null)
+                    if (calibrationContainer != null)
                     {
                         IsCalibrating = true;
-                        sy.GNSSDiagnostics("  **DoMagnetometerCalibration 1 Calibrate");
+                        diagnostics.GNSSDiagnostics("  **DoMagnetometerCalibration 1 Calibrate");
                         // The handler is added on every start and never removed here, so repeated
                         // runs on the same step raise progress more than once per change.
-                        ur.StateChanged += CalibrationStep_StateChanged;
+                        currentCalibrationStep.StateChanged += CalibrationStep_StateChanged;
                         uu = -1;
-                        uq.BeginRunCalibration(CalibrationRunCallback);
-                        us = CalibrationConfirm_Tick;
+                        calibrationContainer.BeginRunCalibration(CalibrationRunCallback);
+                        statusTimerCallback = CalibrationConfirm_Tick;
                         // One-shot timer: fires once after 1000 ms and has no period. Its tick
                         // confirms the Complete step on a timer thread.
-                        ut = new Timer(us, null, 1000, Timeout.Infinite);
-                        sy.GNSSDiagnostics("  **DoMagnetometerCalibration 1 Calibrate Done");
+                        statusTimer = new Timer(statusTimerCallback, null, 1000, Timeout.Infinite);
+                        diagnostics.GNSSDiagnostics("  **DoMagnetometerCalibration 1 Calibrate Done");
                     }
                 }
                 else
@@ -82,10 +82,10 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
 
-            sy.GNSSDiagnostics("  **DoMagnetometerCalibration Done");
+            diagnostics.GNSSDiagnostics("  **DoMagnetometerCalibration Done");
         }
 
         /// <summary>
@@ -94,41 +94,41 @@ namespace Brimeto.Solvarix.Core.Driver
         /// <param Name="NULL"></param>
         private void DoMagnetometerAlignment(int MagTest)
         {
-            sy.GNSSDiagnostics("  **DoMagnetometerAlignment");
+            diagnostics.GNSSDiagnostics("  **DoMagnetometerAlignment");
             try
             {
-                if (ue == null) return;
-                if (ue.HasCalibration(CalibrationType.MagnetometerAlignment) == false) return;
-                ur = null;
+                if (calibration == null) return;
+                if (calibration.HasCalibration(CalibrationType.MagnetometerAlignment) == false) return;
+                currentCalibrationStep = null;
                 // Alignment stores its handle in the same field as calibration, so only one of
                 // them can be running at a time.
-                uq =
-                    ue.GetCalibration<MagnetometerAlignment>(CalibrationType.MagnetometerAlignment);
+                calibrationContainer =
+                    calibration.GetCalibration<MagnetometerAlignment>(CalibrationType.MagnetometerAlignment);
 
-                if (uq != null)
+                if (calibrationContainer != null)
                 {
-                    foreach (var step in uq.Steps)
+                    foreach (var step in calibrationContainer.Steps)
                     {
                         if (step.Type == CalibrationStepType.Complete)
                         {
-                            ur = step;
+                            currentCalibrationStep = step;
                             break;
                         }
                     }
                 }
 
-                if (ur != null)
+                if (currentCalibrationStep != null)
                 {
-                    if (uq != null)
+                    if (calibrationContainer != null)
                     {
                         IsCalibrating = true;
-                        sy.GNSSDiagnostics("  **DoMagnetometerAlignment 1 Calibrate");
-                        ur.StateChanged += CalibrationStep_StateChanged;
+                        diagnostics.GNSSDiagnostics("  **DoMagnetometerAlignment 1 Calibrate");
+                        currentCalibrationStep.StateChanged += CalibrationStep_StateChanged;
                         uu = -1;
-                        uq.BeginRunCalibration(CalibrationRunCallback);
-                        us = CalibrationConfirm_Tick;
-                        ut = new Timer(us, null, 1000, Timeout.Infinite);
-                        sy.GNSSDiagnostics("  **DoMagnetometerAlignment 1 Calibrate Done");
+                        calibrationContainer.BeginRunCalibration(CalibrationRunCallback);
+                        statusTimerCallback = CalibrationConfirm_Tick;
+                        statusTimer = new Timer(statusTimerCallback, null, 1000, Timeout.Infinite);
+                        diagnostics.GNSSDiagnostics("  **DoMagnetometerAlignment 1 Calibrate Done");
                     }
                 }
                 else
@@ -138,10 +138,10 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
 
-            sy.GNSSDiagnostics("  **DoMagnetometerAlignment Done");
+            diagnostics.GNSSDiagnostics("  **DoMagnetometerAlignment Done");
         }
 
         /// <summary>
@@ -174,10 +174,10 @@ namespace Brimeto.Solvarix.Core.Driver
             if (Running == false) return;
             // Disarm the one-shot timer before confirming so the callback cannot fire again while
             // the Complete step is being confirmed.
-            ut.Change(Timeout.Infinite, Timeout.Infinite);
+            statusTimer.Change(Timeout.Infinite, Timeout.Infinite);
             // Confirms the Complete step captured when the run started; ur is always set before
             // the timer is created.
-            ur.Confirm();
+            currentCalibrationStep.Confirm();
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             var progress = CalibrationStateChanged.Progress;
             SendGPSprogress("Calibrating", progress);
-            sy.GNSSDiagnostics("   tiltInterface_TiltCalibrationProgress: " + progress);
+            diagnostics.GNSSDiagnostics("   tiltInterface_TiltCalibrationProgress: " + progress);
         }
 
         /// <summary>
@@ -225,7 +225,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
         private void OnPowerSourceChanged(object sender, PowerSourceEventArgs e)
         {
-            if (tx == null) return;
+            if (power == null) return;
             // Events are ignored while a known sensor is not connected; a null Sensor does not
             // block them.
             if (Sensor != null && Sensor.ConnectionState != ConnectionState.Connected) return;
@@ -260,12 +260,12 @@ namespace Brimeto.Solvarix.Core.Driver
                     reacttoStatusFlags(false, true);
                 }
 
-                sy.GNSSDiagnostics("  OnPowerSourceChanged: " + cmp.ToString() + " " + Battery1Percent + "%");
+                diagnostics.GNSSDiagnostics("  OnPowerSourceChanged: " + cmp.ToString() + " " + Battery1Percent + "%");
                 _intaface.SendGeneralSignal(this, GeneralSignal.GPS_EV_BatteryLevelChanged);
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "**OnPowerSourceChanged failed");
+                diagnostics.GNSSDiagnostics(ex, "**OnPowerSourceChanged failed");
             }
         }
 
@@ -322,7 +322,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             var e1 = e;
             // Logged on the calling thread; the main-thread block that follows is empty.
-            sy.GNSSDiagnostics("OnConnectionStateChanged: " + e1.ConnectionState);
+            diagnostics.GNSSDiagnostics("OnConnectionStateChanged: " + e1.ConnectionState);
             MainThread.BeginInvokeOnMainThread(() =>
             {
             });

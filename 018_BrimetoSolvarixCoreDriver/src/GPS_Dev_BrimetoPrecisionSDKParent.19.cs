@@ -24,20 +24,20 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private void CheckTrackingCapabilities()
         {
-            this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities start");
-            if (this.tz == null)
+            this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities start");
+            if (this.satellites == null)
             {
                 return;
             }
-            this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 1");
+            this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 1");
             IList<SatelliteMaskParameterType> supportedTypes;
             try
             {
-                supportedTypes = this.tz.ListSupportedSatelliteMaskParameterTypes().ToList<SatelliteMaskParameterType>();
+                supportedTypes = this.satellites.ListSupportedSatelliteMaskParameterTypes().ToList<SatelliteMaskParameterType>();
             }
             catch (Exception ex)
             {
-                this.sy.GNSSDiagnostics(ex, " Sequence_ConfigGNSS CheckTrackingCapabilities exception");
+                this.diagnostics.GNSSDiagnostics(ex, " Sequence_ConfigGNSS CheckTrackingCapabilities exception");
                 return;
             }
             // A null list is treated the same as a failed read, and none of the fields are
@@ -46,81 +46,81 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 return;
             }
-            this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 1a");
+            this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 1a");
             // Each parameter is created in its own try block, so a failure on one system sets only
             // that field to null and the remaining systems are still checked.
             try
             {
                 if (supportedTypes.Contains(SatelliteMaskParameterType.MinElevation))
                 {
-                    this.td = (ISatelliteMaskParameterMinElevation)this.tz.CreateSatelliteMaskParameter(SatelliteMaskParameterType.MinElevation);
-                    this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities MinElevation");
+                    this.minElevationMask = (ISatelliteMaskParameterMinElevation)this.satellites.CreateSatelliteMaskParameter(SatelliteMaskParameterType.MinElevation);
+                    this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities MinElevation");
                 }
                 else
                 {
-                    this.td = null;
+                    this.minElevationMask = null;
                 }
             }
             catch (Exception ex)
             {
-                this.sy.GNSSDiagnostics(ex, "");
-                this.td = null;
+                this.diagnostics.GNSSDiagnostics(ex, "");
+                this.minElevationMask = null;
             }
-            this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 2");
+            this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 2");
             try
             {
                 if (supportedTypes.Contains(SatelliteMaskParameterType.TrackGlonass))
                 {
-                    this.te = (ISatelliteMaskParameterTrackGlonass)this.tz.CreateSatelliteMaskParameter(SatelliteMaskParameterType.TrackGlonass);
-                    this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities TrackGlonass");
+                    this.trackGlonassMask = (ISatelliteMaskParameterTrackGlonass)this.satellites.CreateSatelliteMaskParameter(SatelliteMaskParameterType.TrackGlonass);
+                    this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities TrackGlonass");
                 }
                 else
                 {
-                    this.te = null;
+                    this.trackGlonassMask = null;
                 }
             }
             catch (Exception ex)
             {
-                this.sy.GNSSDiagnostics(ex, "");
-                this.te = null;
+                this.diagnostics.GNSSDiagnostics(ex, "");
+                this.trackGlonassMask = null;
             }
-            this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 3");
+            this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 3");
             try
             {
                 if (supportedTypes.Contains(SatelliteMaskParameterType.TrackGalileo))
                 {
-                    this.tf = (ISatelliteMaskParameterTrackGalileo)this.tz.CreateSatelliteMaskParameter(SatelliteMaskParameterType.TrackGalileo);
-                    this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities TrackGalileo");
+                    this.trackGalileoMask = (ISatelliteMaskParameterTrackGalileo)this.satellites.CreateSatelliteMaskParameter(SatelliteMaskParameterType.TrackGalileo);
+                    this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities TrackGalileo");
                 }
                 else
                 {
-                    this.tf = null;
+                    this.trackGalileoMask = null;
                 }
             }
             catch (Exception ex)
             {
-                this.sy.GNSSDiagnostics(ex, "");
-                this.tf = null;
+                this.diagnostics.GNSSDiagnostics(ex, "");
+                this.trackGalileoMask = null;
             }
-            this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 4");
+            this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities 4");
             try
             {
                 if (supportedTypes.Contains(SatelliteMaskParameterType.TrackSBAS))
                 {
-                    this.tg = (ISatelliteMaskParameterTrackSBAS)this.tz.CreateSatelliteMaskParameter(SatelliteMaskParameterType.TrackSBAS);
-                    this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities TrackSBAS");
+                    this.trackSbasMask = (ISatelliteMaskParameterTrackSBAS)this.satellites.CreateSatelliteMaskParameter(SatelliteMaskParameterType.TrackSBAS);
+                    this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities TrackSBAS");
                 }
                 else
                 {
-                    this.tg = null;
+                    this.trackSbasMask = null;
                 }
             }
             catch (Exception ex)
             {
-                this.sy.GNSSDiagnostics(ex, "");
-                this.tg = null;
+                this.diagnostics.GNSSDiagnostics(ex, "");
+                this.trackSbasMask = null;
             }
-            this.sy.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities done");
+            this.diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CheckTrackingCapabilities done");
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                this.sy.GNSSDiagnostics(ex, "");
+                this.diagnostics.GNSSDiagnostics(ex, "");
             }
             return null;
         }

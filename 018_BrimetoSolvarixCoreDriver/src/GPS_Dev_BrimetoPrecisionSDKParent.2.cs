@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 return base.StartGPS();
             }
 
-            sy.GNSSDiagnostics("*****StartGPS TPSDK******");
+            diagnostics.GNSSDiagnostics("*****StartGPS TPSDK******");
 
             _intaface.AndroidMockLocationConnected = false;
             to = false;
@@ -154,9 +154,9 @@ namespace Brimeto.Solvarix.Core.Driver
             // replaces tw after tw is disposed.
             if (driver != null)
             {
-                tv = driver;
-                ((IDisposable)tw).Dispose();
-                tw = this.Driver.CreateSensor();
+                this.driver = driver;
+                ((IDisposable)sensor).Dispose();
+                sensor = this.Driver.CreateSensor();
             }
 
             // A non-empty tc aborts the start. Its text is shown once, then tc is cleared so the
@@ -204,9 +204,9 @@ namespace Brimeto.Solvarix.Core.Driver
             try
             {
                 ApplicationManager applicationManager = Solvarix.Core.Model.Model.Instance.ApplicationManager;
-                sy.GNSSDiagnostics($" Driver version: {applicationManager.TPSDKVersion}");
-                sy.GNSSDiagnostics($" Driver name:    {this.Driver.Information.DisplayName}");
-                sy.GNSSDiagnostics($" TGL version:    {applicationManager.TGLVersion}");
+                diagnostics.GNSSDiagnostics($" Driver version: {applicationManager.TPSDKVersion}");
+                diagnostics.GNSSDiagnostics($" Driver name:    {this.Driver.Information.DisplayName}");
+                diagnostics.GNSSDiagnostics($" TGL version:    {applicationManager.TGLVersion}");
             }
             catch
             {
@@ -239,7 +239,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "StartGPS connect failed");
+                diagnostics.GNSSDiagnostics(ex, "StartGPS connect failed");
                 bool flag2 = true;
                 string exception = ex.Message;
                 KillBanner();
@@ -289,7 +289,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
 
             Running = true;
-            sy.GNSSDiagnostics("StartGPS connecting: " + DateTime.Now.ToString());
+            diagnostics.GNSSDiagnostics("StartGPS connecting: " + DateTime.Now.ToString());
             string message = LanguageManager.GetTrText("$_aa_ISU");
             string title = LanguageManager.GetTrText("_S9_Init");
             int num4;
@@ -351,12 +351,12 @@ namespace Brimeto.Solvarix.Core.Driver
             }
 
             UpdateBanner(title, message, 100);
-            sy.GNSSDiagnostics("StartGPS connected: " + Running + " " + DateTime.Now.ToString());
+            diagnostics.GNSSDiagnostics("StartGPS connected: " + Running + " " + DateTime.Now.ToString());
             if (_intaface.GNSSSensorStarting)
             {
                 if (!_gnssDriverModel.BaseMode)
                 {
-                    sy.GNSSDiagnostics("SendShowSkyplot: " + Running + " " + DateTime.Now.ToString());
+                    diagnostics.GNSSDiagnostics("SendShowSkyplot: " + Running + " " + DateTime.Now.ToString());
                     _intaface.SendShowSkyplot(Running);
                 }
             }
@@ -385,10 +385,10 @@ namespace Brimeto.Solvarix.Core.Driver
             try
             {
                 Sensor.EndConnect(ar);
-                sy.GNSSDiagnostics("Connection OK");
+                diagnostics.GNSSDiagnostics("Connection OK");
                 Running = true;
                 instart = false;
-                sy.GNSSDiagnostics("StartGPS connecting: " + DateTime.Now.ToString());
+                diagnostics.GNSSDiagnostics("StartGPS connecting: " + DateTime.Now.ToString());
                 if (Running)
                 {
                     UpdateBanner(title, message, 30);
@@ -427,7 +427,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     SendDeviceInfoToInfoDialog();
                 }
 
-                sy.GNSSDiagnostics("StartGPS connected: " + Running + " " + DateTime.Now.ToString());
+                diagnostics.GNSSDiagnostics("StartGPS connected: " + Running + " " + DateTime.Now.ToString());
                 KillBanner();
                 if (Running)
                 {
@@ -454,7 +454,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     if (!getInfo)
                     {
-                        sy.GNSSDiagnostics("SendShowSkyplot: " + Running + " " + DateTime.Now.ToString());
+                        diagnostics.GNSSDiagnostics("SendShowSkyplot: " + Running + " " + DateTime.Now.ToString());
                         _intaface.SendShowSkyplot(Running);
                     }
                 }
@@ -470,7 +470,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 // The 3 s pause keeps the "lost" banner readable before the finally block removes
                 // it.
                 Thread.Sleep(3000);
-                sy.GNSSDiagnostics(ex, "Connection Failed");
+                diagnostics.GNSSDiagnostics(ex, "Connection Failed");
             }
             finally
             {
@@ -579,7 +579,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception exception)
             {
-                sy.GNSSDiagnostics(exception, "");
+                diagnostics.GNSSDiagnostics(exception, "");
                 return false;
             }
 

@@ -16,7 +16,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
 {
     public override void StopGPS(bool sendShutdownGnss)
     {
-        Brimeto.Solvarix.IDiagnostics.IDiagnostics diag = sy;
+        Brimeto.Solvarix.IDiagnostics.IDiagnostics diag = diagnostics;
         diag.GNSSDiagnostics("*****StopGPS TPSDK******");
         instop = true;
         instart = false;
@@ -30,7 +30,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
             Sequence_StopGNSS();
         }
 
-        sy.GNSSDiagnostics("*****StopGPS TPSDK 1****");
+        diagnostics.GNSSDiagnostics("*****StopGPS TPSDK 1****");
         CoordStoreMostRecent = -1;
         stopsamepointtimer();
         StopAveraging("StopGPS");
@@ -39,29 +39,29 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         // Local timers, averaging and banners are always cleared, even when the receiver was never
         // running; everything after this needs a running session.
         if (!Running) return;
-        sy.GNSSDiagnostics("*****StopGPS TPSDK 2****");
+        diagnostics.GNSSDiagnostics("*****StopGPS TPSDK 2****");
         if (Sensor.ConnectionState == ConnectionState.Ready || Sensor.ConnectionState == ConnectionState.Connected)
         {
             try
             {
                 PresentBanner(LanguageManager.GetTrText("_disconnectTS"), LanguageManager.GetTrText("_PleaseWait"), -1);
-                sy.GNSSDiagnostics("*****StopGPS TPSDK unload events****");
+                diagnostics.GNSSDiagnostics("*****StopGPS TPSDK unload events****");
                 if (!emergencyStop)
                 {
-                    sy.GNSSDiagnostics("*****StopGPS TPSDK unload events 2****");
+                    diagnostics.GNSSDiagnostics("*****StopGPS TPSDK unload events 2****");
                     unloadEventhandlers();
                 }
 
-                sy.GNSSDiagnostics("*****StopGPS TPSDK unload events done****");
+                diagnostics.GNSSDiagnostics("*****StopGPS TPSDK unload events done****");
             }
             catch (Exception e)
             {
-                sy.GNSSDiagnostics(e, "*****StopGPS TPSDK unload events failed");
+                diagnostics.GNSSDiagnostics(e, "*****StopGPS TPSDK unload events failed");
             }
         }
 
         UnloadObservers();
-        sy.GNSSDiagnostics("*****StopGPS TPSDK 3****");
+        diagnostics.GNSSDiagnostics("*****StopGPS TPSDK 3****");
         KillBanner();
         Running = false;
         tq = false;
@@ -78,7 +78,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
             try
             {
                 getInfo = false;
-                sy.GNSSDiagnostics("*****StopGPS TPSDK Sensor.Disconnect");
+                diagnostics.GNSSDiagnostics("*****StopGPS TPSDK Sensor.Disconnect");
                 Sensor.ConnectionStateChanged -= new EventHandler<ConnectionStateChangedEventArgs>(Sensor_ConnectionStateChanged);
                 // BeginDisconnect completes asynchronously, so this returns at once and the UI
                 // reset below is skipped; SensorDisconnected takes over from here. The handler is
@@ -89,13 +89,13 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
             }
             catch (Exception e)
             {
-                sy.GNSSDiagnostics(e, "*****StopGPS TPSDK Sensor.Disconnect failed");
+                diagnostics.GNSSDiagnostics(e, "*****StopGPS TPSDK Sensor.Disconnect failed");
             }
         }
 
         // Reached when the sensor was not connected or the disconnect threw; the UI is reset
         // directly and the stop flags are cleared.
-        sy.GNSSDiagnostics("*****StopGPS TPSDK 4****");
+        diagnostics.GNSSDiagnostics("*****StopGPS TPSDK 4****");
         _intaface.RedrawMap(RedrawMapMode.Full);
         KillBanner();
         connectedcorr = false;
@@ -111,20 +111,20 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         _intaface.SendGNSSButtonOff();
         _intaface.SendGeneralSignal(this, GeneralSignal.DisableIdleTimer);
         _intaface.RedrawMap(RedrawMapMode.Full);
-        sy.GNSSDiagnostics("*****StopGPS Done " + Running + "******");
+        diagnostics.GNSSDiagnostics("*****StopGPS Done " + Running + "******");
     }
 
     public override void RestartIMU()
     {
         // Support for the Disabled mode is the only test here; the unit is then switched off and
         // on. Enabled is set without checking its support, and the result is not read back.
-        if (ui != null && ui.IsSupported(InertialNavigationMode.Disabled))
+        if (inertialNavigation != null && inertialNavigation.IsSupported(InertialNavigationMode.Disabled))
         {
-            sy.GNSSDiagnostics("RestartIMU - IMU will be restarted");
-            sy.GNSSDiagnostics("RestartIMU - disable IMU");
-            ui.SetInertialNavigationMode(InertialNavigationMode.Disabled);
-            sy.GNSSDiagnostics("RestartIMU - enable IMU");
-            ui.SetInertialNavigationMode(InertialNavigationMode.Enabled);
+            diagnostics.GNSSDiagnostics("RestartIMU - IMU will be restarted");
+            diagnostics.GNSSDiagnostics("RestartIMU - disable IMU");
+            inertialNavigation.SetInertialNavigationMode(InertialNavigationMode.Disabled);
+            diagnostics.GNSSDiagnostics("RestartIMU - enable IMU");
+            inertialNavigation.SetInertialNavigationMode(InertialNavigationMode.Enabled);
             tn = false;
             _intaface.SendNotification(LanguageManager.GetTrText("_messBx188"), ToastType.Warning);
         }
@@ -136,25 +136,25 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         InertialNavigationMode imuMode = InertialNavigationMode.Disabled;
         if (Running)
         {
-            if (supportsIMU && ui != null)
+            if (supportsIMU && inertialNavigation != null)
             {
                 showIMUExpiredMessage = true;
-                imuMode = ui.GetInertialNavigationMode();
-                sy.GNSSDiagnostics("StartGPS IMU NavigationMode: " + imuMode);
+                imuMode = inertialNavigation.GetInertialNavigationMode();
+                diagnostics.GNSSDiagnostics("StartGPS IMU NavigationMode: " + imuMode);
                 // An IMU that is already on is left alone, as is one whose Enabled mode is not
                 // supported.
-                if (imuMode != InertialNavigationMode.Disabled || !ui.IsSupported(InertialNavigationMode.Enabled)) return;
-                ui.SetInertialNavigationMode(InertialNavigationMode.Enabled);
+                if (imuMode != InertialNavigationMode.Disabled || !inertialNavigation.IsSupported(InertialNavigationMode.Enabled)) return;
+                inertialNavigation.SetInertialNavigationMode(InertialNavigationMode.Enabled);
                 // Reading the mode back after enabling shows whether the receiver accepted it; if
                 // it still reports Disabled, the user is told there is no subscription.
-                if (ui.GetInertialNavigationMode() == InertialNavigationMode.Disabled)
+                if (inertialNavigation.GetInertialNavigationMode() == InertialNavigationMode.Disabled)
                 {
-                    sy.GNSSDiagnostics("StartGPS IMU is disabled");
+                    diagnostics.GNSSDiagnostics("StartGPS IMU is disabled");
                     _intaface.SendNotification("IMU " + LanguageManager.GetTrText("_RTX_noSubcription"), ToastType.Warning);
                     return;
                 }
 
-                sy.GNSSDiagnostics("StartGPS IMU was enabled: " + DateTime.Now);
+                diagnostics.GNSSDiagnostics("StartGPS IMU was enabled: " + DateTime.Now);
                 _intaface.SendNotification(LanguageManager.GetTrText("_messBx189"), ToastType.Info);
             }
         }
@@ -167,7 +167,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         {
             skyplotactive = value;
             skyplotmodechanged = true;
-            sy.GNSSDiagnostics("SkyPlotActive set: " + skyplotactive);
+            diagnostics.GNSSDiagnostics("SkyPlotActive set: " + skyplotactive);
             // Turning the sky plot on refreshes the satellite list before output starts, so the
             // first plot shows the current satellites.
             if (!skyplotactive) setSkyPlotOutput(false);
@@ -176,7 +176,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                 UpdateSats(satsmem, sattype.OnlyActiveUsed, IgnoreSVSwithSNR0, (float)pdop);
                 setSkyPlotOutput(true);
             }
-            sy.GNSSDiagnostics("SkyPlotActive set done");
+            diagnostics.GNSSDiagnostics("SkyPlotActive set done");
         }
     }
 
@@ -259,7 +259,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         // Any command is ignored without bubble support, without the bubble interface, or when not
         // running.
         if (!supportsBubble) return;
-        ISsiElectronicBubble ssiElectronicBubble = ub;
+        ISsiElectronicBubble ssiElectronicBubble = electronicBubble;
         if (ssiElectronicBubble == null) return;
         bool flag = Running;
         if (!flag) return;
@@ -291,7 +291,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                 try
                 {
                     location = "eBubbleGetStatus 1";
-                    MotionSensorState be = ub.ElectronicBubbleState;
+                    MotionSensorState be = electronicBubble.ElectronicBubbleState;
                     TiltFlag = getTiltFlag(be);
 
                     location = "eBubbleGetStatus 2";
@@ -301,18 +301,18 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                 }
                 catch (Exception e)
                 {
-                    sy.GNSSDiagnostics(e, "eBubbleGetStatus exception");
+                    diagnostics.GNSSDiagnostics(e, "eBubbleGetStatus exception");
                 }
 
                 break;
 
             case GPS_DeviceParent.SensorConfigType.eMagnetometerGetStatus:
                 // Without the tilt-sensor interface this command does nothing.
-                if (uf != null)
+                if (tiltedMeasurement != null)
                 {
                     try
                     {
-                        TiltSensorCalibrationState tcs = uf.GetTiltSensorCalibrationState();
+                        TiltSensorCalibrationState tcs = tiltedMeasurement.GetTiltSensorCalibrationState();
                         int flag2 = -1;
                         switch (tcs)
                         {
@@ -345,12 +345,12 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                         }
                         catch (Exception e)
                         {
-                            sy.GNSSDiagnostics(e, "");
+                            diagnostics.GNSSDiagnostics(e, "");
                         }
                     }
                     catch (Exception e)
                     {
-                        sy.GNSSDiagnostics(e, "eBubbleGetStatus exception: at: " + location);
+                        diagnostics.GNSSDiagnostics(e, "eBubbleGetStatus exception: at: " + location);
                     }
 
                     break;
@@ -369,7 +369,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
     {
         try
         {
-            CalibrationAgeInformation cai = ub.GetCalibrationAgeInformation();
+            CalibrationAgeInformation cai = electronicBubble.GetCalibrationAgeInformation();
             // 0 hours is also returned on a missing answer or an error, so "expired" and "unknown"
             // look the same.
             if (cai == null) return 0;
@@ -386,7 +386,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         }
         catch (Exception e)
         {
-            sy.GNSSDiagnostics(e, "");
+            diagnostics.GNSSDiagnostics(e, "");
             return 0;
         }
     }
@@ -405,13 +405,13 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         // then 5 for fast or 1 for slow.
         if (isfast && !lastwasfast)
         {
-            setMessageRate(0, currentWorkingMode);
-            setMessageRate(5, currentWorkingMode);
+            SetStreamingPositioning(0, currentWorkingMode);
+            SetStreamingPositioning(5, currentWorkingMode);
         }
         else if (!isfast && lastwasfast)
         {
-            setMessageRate(0, currentWorkingMode);
-            setMessageRate(1, currentWorkingMode);
+            SetStreamingPositioning(0, currentWorkingMode);
+            SetStreamingPositioning(1, currentWorkingMode);
         }
 
         // Recorded even when nothing was sent, so the next call compares against this request.
@@ -426,9 +426,9 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         }
 
         uy = -1;
-        if (sy != null)
+        if (diagnostics != null)
         {
-            sy.GNSSDiagnostics("RestartRtkCorrectionHub()");
+            diagnostics.GNSSDiagnostics("RestartRtkCorrectionHub()");
         }
 
         // The correction hub is re-enabled on the UI thread, queued after this call returns.

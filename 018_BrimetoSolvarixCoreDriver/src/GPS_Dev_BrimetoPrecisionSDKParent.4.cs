@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             if (to)
             {
-                LicenseInfo licenseInfo = sz.CatalystLicenseInfo;
+                LicenseInfo licenseInfo = licensing.CatalystLicenseInfo;
                 if (licenseInfo != null && licenseInfo.SubscriptionType == SKU.SmartPhoneConsumerNTRIP)
                 {
                     _intaface?.SendNotification("Correction data services are not supported with " + licenseInfo.LicenseName, ToastType.DEBUG);
@@ -96,7 +96,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     return;
                 }
             }
-            sy?.GNSSDiagnostics("StartCorrections Mode: " + CorrectionParams.mode + " RTKage: " + RTKage);
+            diagnostics?.GNSSDiagnostics("StartCorrections Mode: " + CorrectionParams.mode + " RTKage: " + RTKage);
             // A correction age below 99.9 means corrections are still arriving, since 99.9 is the
             // value sent when none are connected. In that case a pending override request is
             // consumed, and with an automatic bearer the restart is skipped entirely.
@@ -110,7 +110,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             // A running survey stream is stopped before a new one starts. StopCorrections also
             // unhooks the datum handlers, so the subscriptions added below are not doubled.
-            if (ua != null && ua.SurveyState != SurveyState.Stopped)
+            if (rtkSurvey != null && rtkSurvey.SurveyState != SurveyState.Stopped)
             {
                 StopCorrections();
             }
@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // _intaface is dereferenced without the null checks used above, so the method needs a
             // live interface from this point on.
             _intaface.CoordinateSystem.IsTimeDependentTransformation = false;
-            if (rtcmOnlineTransformationEnabled && ua != null)
+            if (rtcmOnlineTransformationEnabled && rtkSurvey != null)
             {
                 if (_intaface?.RtcmOnlineTransformation == null)
                 {
@@ -128,12 +128,12 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
                 // These handlers must be removed with the same delegates in StopCorrections. Each
                 // start without a matching stop would subscribe them once more.
-                ua.DatumRTCMParametersUpdate += new EventHandler<DatumRtcmParametersEventArgs>(this.bk);
-                ua.DatumRTCMGridResidualsUpdate += new EventHandler<DatumRtcmGridResidualsEventArgs>(this.bi);
+                rtkSurvey.DatumRTCMParametersUpdate += new EventHandler<DatumRtcmParametersEventArgs>(this.bk);
+                rtkSurvey.DatumRTCMGridResidualsUpdate += new EventHandler<DatumRtcmGridResidualsEventArgs>(this.bi);
             }
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             dictionary.Add("GPS_Model", GPS_model().ToString());
-            this.sy.CommonEvent(string.Format("Start_Correction_{0}", CorrectionParams.mode), dictionary);
+            this.diagnostics.CommonEvent(string.Format("Start_Correction_{0}", CorrectionParams.mode), dictionary);
             switch (CorrectionParams.mode)
             {
                 case GpsCorrectionMode.NTRIP:
@@ -198,22 +198,22 @@ namespace Brimeto.Solvarix.Core.Driver
                 return;
             }
 
-            sy.GNSSDiagnostics("StopCorrections");
+            diagnostics.GNSSDiagnostics("StopCorrections");
             if (this.rtxQuickstartRunning)
             {
                 // Any RTX quick start still in progress is completed before the stream is torn
                 // down.
-                if (this.ud != null)
+                if (this.rtxQuickStart != null)
                 {
-                    this.ud.CompleteInitialization();
+                    this.rtxQuickStart.CompleteInitialization();
                 }
             }
             if (this.rtcmOnlineTransformationEnabled)
             {
-                if (this.ua != null)
+                if (this.rtkSurvey != null)
                 {
-                    this.ua.DatumRTCMParametersUpdate -= new EventHandler<DatumRtcmParametersEventArgs>(this.bk);
-                    this.ua.DatumRTCMGridResidualsUpdate -= new EventHandler<DatumRtcmGridResidualsEventArgs>(this.bi);
+                    this.rtkSurvey.DatumRTCMParametersUpdate -= new EventHandler<DatumRtcmParametersEventArgs>(this.bk);
+                    this.rtkSurvey.DatumRTCMGridResidualsUpdate -= new EventHandler<DatumRtcmGridResidualsEventArgs>(this.bi);
                 }
             }
             bool flag = true;
@@ -237,9 +237,9 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             if (CorrectionParams.mode == GpsCorrectionMode.RTX)
             {
-                if (this.ud != null)
+                if (this.rtxQuickStart != null)
                 {
-                    this.ud.RtxInitializationStateChanged -= new EventHandler<RtxInitializationStateChangedEventArgs>(this.bv);
+                    this.rtxQuickStart.RtxInitializationStateChanged -= new EventHandler<RtxInitializationStateChangedEventArgs>(this.bv);
                     this.rtxInitState = RtxInitializationState.NotPossible;
                 }
             }
@@ -261,10 +261,10 @@ namespace Brimeto.Solvarix.Core.Driver
             bool result = true;
             if (!Running) return false;
             if (!supportsRTX) return false;
-            if (ud == null) return false;
+            if (rtxQuickStart == null) return false;
             // The current state is read fresh from ud on every call. Only states outside the three
             // named ones start a new reference position.
-            rtxInitState = ud.CurrentState;
+            rtxInitState = rtxQuickStart.CurrentState;
 
             try
             {
@@ -275,7 +275,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         break;
 
                     case RtxInitializationState.WaitingForPosition:
-                        ud.CompleteInitialization();
+                        rtxQuickStart.CompleteInitialization();
                         break;
 
                     case RtxInitializationState.Running:
@@ -283,14 +283,14 @@ namespace Brimeto.Solvarix.Core.Driver
                         break;
 
                     default:
-                        sy.GNSSDiagnostics("Initialize Rtx position: " + wgs84.ToString());
+                        diagnostics.GNSSDiagnostics("Initialize Rtx position: " + wgs84.ToString());
                         // The antenna height is added to the altitude of the known point, because
                         // the point is measured at ground level. For example, 412.30 m with a 1.80
                         // m pole gives 414.10 m.
                         altitude = wgs84.alt + _gnssDriverModel.TotalRoverAntennaHeight;
-                        sy.GNSSDiagnostics("Initialize Rtx position started 1");
-                        ud.InitRtxReferencePosition(new Brimeto.Ssi.Interfaces.Gnss.Coordinates(wgs84.lon, wgs84.lat, altitude));
-                        sy.GNSSDiagnostics("Initialize Rtx position started 2");
+                        diagnostics.GNSSDiagnostics("Initialize Rtx position started 1");
+                        rtxQuickStart.InitRtxReferencePosition(new Brimeto.Ssi.Interfaces.Gnss.Coordinates(wgs84.lon, wgs84.lat, altitude));
+                        diagnostics.GNSSDiagnostics("Initialize Rtx position started 2");
                         // pointisrecent is forced to true only for the acceptability check and
                         // then restored, so the check treats the position as fresh.
                         wasRecent = this.pointisrecent;
@@ -307,7 +307,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                this.sy.GNSSDiagnostics(ex, "Initialize Rtx position failed");
+                this.diagnostics.GNSSDiagnostics(ex, "Initialize Rtx position failed");
                 result = false;
             }
             finally

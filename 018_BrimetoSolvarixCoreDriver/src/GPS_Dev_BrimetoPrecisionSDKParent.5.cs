@@ -43,7 +43,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // Records whether the sensor link was already down before the info request, so the
             // connection state can be judged once the info cycle ends.
-            wasSensorBeforeInfoConnected = tw != null && tw.ConnectionState == Connection.ConnectionState.Disconnected;
+            wasSensorBeforeInfoConnected = sensor != null && sensor.ConnectionState == Connection.ConnectionState.Disconnected;
 
             deviceInfo.DeviceName = "unknown";
             // getInfo tells the startup path that this start is only for reading receiver details;
@@ -103,25 +103,25 @@ namespace Brimeto.Solvarix.Core.Driver
 
             getInfo = true;
 
-            if (ua == null)
+            if (rtkSurvey == null)
                 return;
 
             // Make sure we support the bluetooth interface
-            if (!ua.ListSupportedLinkParameterTypes().ToArray().Contains(LinkParameterType.BluetoothModem))
+            if (!rtkSurvey.ListSupportedLinkParameterTypes().ToArray().Contains(LinkParameterType.BluetoothModem))
             {
                 // Exits
                 KillBanner();
-                sy.GNSSDiagnostics("    Sequence_RoverGSMSetup: BluetoothModem not supported");
+                diagnostics.GNSSDiagnostics("    Sequence_RoverGSMSetup: BluetoothModem not supported");
 
                 ShowMessageBox("RTK", "BluetoothModem not supported");
                 return;
             }
             // The cast assumes a BluetoothModem parameter object, which the supported-types check
             // above allows.
-            uc = (ILinkParameterBluetoothModemSettings)ua.CreateLinkParameter(LinkParameterType.BluetoothModem);
+            bluetoothModemSettings = (ILinkParameterBluetoothModemSettings)rtkSurvey.CreateLinkParameter(LinkParameterType.BluetoothModem);
 
             // Starts and performs asynchronous bluetooth scan
-            uc?.BeginLoadBluetoothDevices(ScanBluetoothDevicesCallback, null);
+            bluetoothModemSettings?.BeginLoadBluetoothDevices(ScanBluetoothDevicesCallback, null);
         }
 
         private void ScanBluetoothDevicesCallback(IAsyncResult result)
@@ -138,11 +138,11 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             try
             {
-                if (uc == null)
+                if (bluetoothModemSettings == null)
                     return;
 
                 // Get results
-                var BluetoothDevices = uc.EndLoadBluetoothDevices(result).BluetoothDevices.ToList();
+                var BluetoothDevices = bluetoothModemSettings.EndLoadBluetoothDevices(result).BluetoothDevices.ToList();
 
                 // Both lists are cleared and filled together, so a name and its address share the
                 // same index.
@@ -158,11 +158,11 @@ namespace Brimeto.Solvarix.Core.Driver
                 // Send completion signal
                 _intaface.SendReceivedBluetoothInfoSignal(this, BTInquiryName, BTInquiryAddress);
 
-                sy.GNSSDiagnostics("BT Device Scan Completed");
+                diagnostics.GNSSDiagnostics("BT Device Scan Completed");
             }
             catch (Exception e)
             {
-                sy.GNSSDiagnostics(e, "BT Device Scan Error");
+                diagnostics.GNSSDiagnostics(e, "BT Device Scan Error");
                 // Null lists tell the listener the scan failed, as opposed to an empty result.
                 _intaface.SendReceivedBluetoothInfoSignal(this, null, null);
             }
@@ -199,17 +199,17 @@ namespace Brimeto.Solvarix.Core.Driver
                     return null;
             }
 
-            if(ua == null)
+            if(rtkSurvey == null)
                 return null;
 
             if (!CorrectionParams.NTRIP.UseInternal)
                 return null;
 
             // Make sure we support the internal internet interface
-            if (!ua.ListSupportedLinkParameterTypes().ToArray().Contains(LinkParameterType.InternalInternet))
+            if (!rtkSurvey.ListSupportedLinkParameterTypes().ToArray().Contains(LinkParameterType.InternalInternet))
             {
                 // Exits
-                sy.GNSSDiagnostics("GetSourceTable: InternalInternet not supported");
+                diagnostics.GNSSDiagnostics("GetSourceTable: InternalInternet not supported");
 
                 KillBanner();
                 return null;
@@ -271,7 +271,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception e)
             {
-                sy.GNSSDiagnostics(e,"");
+                diagnostics.GNSSDiagnostics(e,"");
                 return false;
             }
 

@@ -106,14 +106,14 @@ namespace Brimeto.Solvarix.Core.Driver
             BaseAntHt = _gnssDriverModel.gpsbaseantht;
             BaseStream = _gnssDriverModel.BaseRadioParams.stream;
 
-            sy.GNSSDiagnostics("StartBaseStation(BaseStartEventArgs e)");
-            sy.GNSSDiagnostics("BaseWGS84.lat=" + BaseWGS84.lat.ToString("F20"));
-            sy.GNSSDiagnostics("BaseWGS84.lon=" + BaseWGS84.lon.ToString("F20"));
-            sy.GNSSDiagnostics("BaseWGS84.alt=" + BaseWGS84.alt.ToString("F20"));
-            sy.GNSSDiagnostics("BaseIndex=" + BaseIndex.ToString());
-            sy.GNSSDiagnostics("BaseAntHt=" + BaseAntHt.ToString("F3"));
-            sy.GNSSDiagnostics("BaseStream=" + BaseStream.ToString());
-            sy.GNSSDiagnostics("BaseWGS84valid=" + BaseWGS84valid.ToString());
+            diagnostics.GNSSDiagnostics("StartBaseStation(BaseStartEventArgs e)");
+            diagnostics.GNSSDiagnostics("BaseWGS84.lat=" + BaseWGS84.lat.ToString("F20"));
+            diagnostics.GNSSDiagnostics("BaseWGS84.lon=" + BaseWGS84.lon.ToString("F20"));
+            diagnostics.GNSSDiagnostics("BaseWGS84.alt=" + BaseWGS84.alt.ToString("F20"));
+            diagnostics.GNSSDiagnostics("BaseIndex=" + BaseIndex.ToString());
+            diagnostics.GNSSDiagnostics("BaseAntHt=" + BaseAntHt.ToString("F3"));
+            diagnostics.GNSSDiagnostics("BaseStream=" + BaseStream.ToString());
+            diagnostics.GNSSDiagnostics("BaseWGS84valid=" + BaseWGS84valid.ToString());
 
             // The parameterless overload runs the radio setup and returns its error code, which is
             // 0 when no radio is set up.
@@ -167,19 +167,19 @@ namespace Brimeto.Solvarix.Core.Driver
                 // The normal stream is detached before the tilt stream is attached, so fixes come
                 // from only one source at a time. If a step fails, the catch re-attaches it so
                 // positions keep flowing.
-                ty.NewPositioningObservations -= OnNewPositioningObservation;
-                uf.StreamingStateChanged += OnTiltedMeasurementStreamingStateChanged;               
-                uf.NewPositioningObservations += OnNewPositioningObservation;
-                uf.StartPositioning();
+                positioning.NewPositioningObservations -= OnNewPositioningObservation;
+                tiltedMeasurement.StreamingStateChanged += OnTiltedMeasurementStreamingStateChanged;               
+                tiltedMeasurement.NewPositioningObservations += OnNewPositioningObservation;
+                tiltedMeasurement.StartPositioning();
             }
             catch (Exception e)
             {
-                sy.GNSSDiagnostics(e, "");
+                diagnostics.GNSSDiagnostics(e, "");
                 // The text is matched against the exception message. Only a message containing
                 // "3010" shows the calibration prompt; any other failure is only logged.
                 if (e.Message.Contains("3010")) { SecureTopMessageStripEvent("Sensor needs calibration", true, 3000, true); }
                 tiltedMeasurementRunning = false;
-                ty.NewPositioningObservations += OnNewPositioningObservation;
+                positioning.NewPositioningObservations += OnNewPositioningObservation;
                 return false;
             }
 
@@ -201,16 +201,16 @@ namespace Brimeto.Solvarix.Core.Driver
             bool stopped = true;
             try
             {
-                uf.StreamingStateChanged -= OnTiltedMeasurementStreamingStateChanged;
-                uf.NewPositioningObservations -= OnNewPositioningObservation;
+                tiltedMeasurement.StreamingStateChanged -= OnTiltedMeasurementStreamingStateChanged;
+                tiltedMeasurement.NewPositioningObservations -= OnNewPositioningObservation;
                 // Puts the normal stream back. If an earlier line throws, this line or
                 // StopPositioning may be skipped, and the method reports false.
-                ty.NewPositioningObservations += OnNewPositioningObservation;
-                uf.StopPositioning();
+                positioning.NewPositioningObservations += OnNewPositioningObservation;
+                tiltedMeasurement.StopPositioning();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
                 stopped = false;
             }
             return stopped;

@@ -75,19 +75,19 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private void LicenseTimerCallback(object state)
         {
-            if (sz == null)
+            if (licensing == null)
             {
                 return;
             }
 
-            if (sz.CatalystLicenseInfo == null)
+            if (licensing.CatalystLicenseInfo == null)
             {
                 return;
             }
 
             // Only subscription and product licences carry an expiry worth warning about; every
             // other licence type is ignored.
-            if (sz.CatalystLicenseInfo.SubscriptionType != Brimeto.Solvarix.TypesAndEnums.SKU.SubscriptionBased && sz.CatalystLicenseInfo.SubscriptionType != Brimeto.Solvarix.TypesAndEnums.SKU.Product)
+            if (licensing.CatalystLicenseInfo.SubscriptionType != Brimeto.Solvarix.TypesAndEnums.SKU.SubscriptionBased && licensing.CatalystLicenseInfo.SubscriptionType != Brimeto.Solvarix.TypesAndEnums.SKU.Product)
             {
                 return;
             }
@@ -95,7 +95,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // UTCExpiredDateTime is compared against the current time converted to UTC, so both
             // sides of the subtraction are in the same time base.
-            var expirationDate = sz.CatalystLicenseInfo.UTCExpiredDateTime;
+            var expirationDate = licensing.CatalystLicenseInfo.UTCExpiredDateTime;
             var diffTime = expirationDate - DateTime.Now.ToUniversalTime();
 
             int minuteRemaining = (int)Math.Abs(diffTime.TotalMinutes);
@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 return;
             }
 
-            sy?.GNSSDiagnostics($"Check License: at {minuteRemaining}min");
+            diagnostics?.GNSSDiagnostics($"Check License: at {minuteRemaining}min");
 
             uy = minuteRemaining; 
 
@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     if (this.connected)
                     {
-                        sy?.GNSSDiagnostics("OnStreamingStateChanged() Entered! e.Streaming: " + e.Streaming + " this.connected: " + this.connected.ToString() + " this.connecting: " + this.connecting.ToString());
+                        diagnostics?.GNSSDiagnostics("OnStreamingStateChanged() Entered! e.Streaming: " + e.Streaming + " this.connected: " + this.connected.ToString() + " this.connecting: " + this.connecting.ToString());
                     }
                     
                     this.connected = true;
@@ -199,7 +199,7 @@ namespace Brimeto.Solvarix.Core.Driver
                                 _bluetoothsdkSurveyDetails.dataLoggingState.Files.Add(aFile);
                             }
 
-                            sy?.GNSSDiagnostics("ConnectCompleted DataLogging Survey_Started: CurrentLogId: " + _bluetoothsdkSurveyDetails.dataLoggingId
+                            diagnostics?.GNSSDiagnostics("ConnectCompleted DataLogging Survey_Started: CurrentLogId: " + _bluetoothsdkSurveyDetails.dataLoggingId
                                                                                                               + " CurrentFilename: " + _bluetoothsdkSurveyDetails.dataLoggingState.CurrentFilename
                                                                                                               + " DataSamplePeriod: " + _bluetoothsdkSurveyDetails.dataLoggingState.DataSamplePeriod
                                                                                                               + " DataSampleTimeOffset: " + _bluetoothsdkSurveyDetails.dataLoggingState.DataSampleTimeOffset
@@ -213,7 +213,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         }
                         catch (Exception exDataLog)
                         {
-                            sy?.GNSSDiagnostics("ConnectCompleted DataLogging Survey_Started: Failed " + exDataLog.Message);
+                            diagnostics?.GNSSDiagnostics("ConnectCompleted DataLogging Survey_Started: Failed " + exDataLog.Message);
 
                             dataLogging_canResume = false;
                         }
@@ -231,13 +231,13 @@ namespace Brimeto.Solvarix.Core.Driver
 
 
                         }
-                        sy.GNSSDiagnostics("ConnectCompleted DataLogging Started: " + getPacketForceLogDetails());
-                        sy.GNSSDiagnostics("ConnectCompleted DataLogging Started - LastDataLogFileNameActive: " + AppPreferences.LastDataLogFileNameActiveBeforeDisconnect + " LastDataLogStepBeforeDisconnect:" + AppPreferences.LastDataLogStepBeforeDisconnect + " split:" + AppPreferences.LastDataLogStepBeforeDisconnect + " constellation:" + AppPreferences.LastDataLogStepConstelationBeforeDisconnect);                       
+                        diagnostics.GNSSDiagnostics("ConnectCompleted DataLogging Started: " + getPacketForceLogDetails());
+                        diagnostics.GNSSDiagnostics("ConnectCompleted DataLogging Started - LastDataLogFileNameActive: " + AppPreferences.LastDataLogFileNameActiveBeforeDisconnect + " LastDataLogStepBeforeDisconnect:" + AppPreferences.LastDataLogStepBeforeDisconnect + " split:" + AppPreferences.LastDataLogStepBeforeDisconnect + " constellation:" + AppPreferences.LastDataLogStepConstelationBeforeDisconnect);                       
 
                         // Logging is restored automatically only when nothing stopped it on
                         // purpose, no log file was active before the disconnect, and the licence
                         // is not the free tier.
-                        if ((dataLoggingedStoppedDevice == false) && (string.IsNullOrEmpty(AppPreferences.LastDataLogFileNameActiveBeforeDisconnect) == true) && (sz.CatalystLicenseInfo != null) && (sz.CatalystLicenseInfo.SubscriptionType != (Solvarix.TypesAndEnums.SKU)Storage.Core.Hardware.Sku.Free))
+                        if ((dataLoggingedStoppedDevice == false) && (string.IsNullOrEmpty(AppPreferences.LastDataLogFileNameActiveBeforeDisconnect) == true) && (licensing.CatalystLicenseInfo != null) && (licensing.CatalystLicenseInfo.SubscriptionType != (Solvarix.TypesAndEnums.SKU)Storage.Core.Hardware.Sku.Free))
                         {
                             Task.Run(() =>
                             {
@@ -296,98 +296,98 @@ namespace Brimeto.Solvarix.Core.Driver
             UpdateBanner(LanguageManager.GetTrText("_S9_Init"), LanguageManager.GetTrText("_S9_QR"), 55);
             try
             {
-                this.tx = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Power.ISsiPower>();
+                this.power = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Power.ISsiPower>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
             try
             {
-                ty = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Positioning.ISsiPositioning>();
+                positioning = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Positioning.ISsiPositioning>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
             try
             {
-                tz = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Satellites.ISsiSatellites>();
+                satellites = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Satellites.ISsiSatellites>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
             try
             {
-                ua = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Rtk.ISsiRtkSurvey>();
+                rtkSurvey = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Rtk.ISsiRtkSurvey>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
-            }
-            
-
-            try
-            {
-                ub = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.ElectronicBubble.ISsiElectronicBubble>();
-            }
-            catch (Exception ex)
-            {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                ue = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Calibration.ISsiCalibration>();
+                electronicBubble = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.ElectronicBubble.ISsiElectronicBubble>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                uf = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Positioning.ISsiTiltedMeasurementBeta>();
+                calibration = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Calibration.ISsiCalibration>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                uh = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.DataLog.ISsiDataLogSurvey>();
+                tiltedMeasurement = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Positioning.ISsiTiltedMeasurementBeta>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                ui = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.InertialNavigation.ISsiInertialNavigation>();
+                dataLogSurvey = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.DataLog.ISsiDataLogSurvey>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                ud = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.RtxQuickStart.ISsiRtxQuickStartBeta>();
+                inertialNavigation = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.InertialNavigation.ISsiInertialNavigation>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
+            }
+            
+
+            try
+            {
+                rtxQuickStart = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.RtxQuickStart.ISsiRtxQuickStartBeta>();
+            }
+            catch (Exception ex)
+            {
+                diagnostics.GNSSDiagnostics(ex, "");
             }
 
             // Device info must be requested before the extra data update, which reads deviceInfo.
@@ -396,24 +396,24 @@ namespace Brimeto.Solvarix.Core.Driver
 
             UpdateBanner(LanguageManager.GetTrText("_S9_Init"), LanguageManager.GetTrText("_S9_QR"), 65);
 
-            if (this.tx != null)
+            if (this.power != null)
             {
-                this.tx.CurrentPowerSourceChanged += OnCurrentPowerSourceChanged;
+                this.power.CurrentPowerSourceChanged += PowerChanged;
             }
 
-            if (this.ty != null)
+            if (this.positioning != null)
             {
-                this.ty.NewPositioningObservations += OnNewPositioningObservations;
+                this.positioning.NewPositioningObservations += OnNewPositioningObservation;
             }
 
-            if (this.tz != null)
+            if (this.satellites != null)
             {
-                this.tz.SatellitesUpdate += OnSatellitesUpdate;
+                this.satellites.SatellitesUpdate += OnSatelliteUpdate;
             }
 
-            if (this.ub != null)
+            if (this.electronicBubble != null)
             {
-                this.ub.TiltValuesChanged += OnTiltValuesChanged;
+                this.electronicBubble.TiltValuesChanged += onStreamingTiltValuesChanged;
             }
 
             return true;
@@ -444,22 +444,22 @@ namespace Brimeto.Solvarix.Core.Driver
         /// <returns>bool original return value</returns>
         protected bool Sequence_ConfigGNSS()
         {
-            sy.GNSSDiagnostics($" Sequence_ConfigGNSS");
+            diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS");
 
             CheckTrackingCapabilities();
-            sy.GNSSDiagnostics($" Sequence_ConfigGNSS CheckTrackingCapabilities done");
+            diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS CheckTrackingCapabilities done");
 
             // SetAntennaType runs before SetSatelliteMask; the log messages after each call name
             // the other step.
             SetAntennaType(true, true, false);
-            sy.GNSSDiagnostics($" Sequence_ConfigGNSS SetSatelliteMask done");
+            diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS SetSatelliteMask done");
 
             SetSatelliteMask();
-            sy.GNSSDiagnostics($" Sequence_ConfigGNSS SetAntennaType done");
+            diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS SetAntennaType done");
 
             // This is the receiver's own report of RTX support. It is used as-is for both the
             // support and subscription flags.
-            Brimeto.Ssi.Interfaces.Gnss.Rtk.LinkParameterType[] supported = ua.ListSupportedLinkParameterTypes().ToArray();
+            Brimeto.Ssi.Interfaces.Gnss.Rtk.LinkParameterType[] supported = rtkSurvey.ListSupportedLinkParameterTypes().ToArray();
 
             if (supported != null)
             {
@@ -470,7 +470,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 rtxSupported = false;
                 rtxSubscription = false;
             }
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS rtxSupported " + rtxSupported);
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS rtxSupported " + rtxSupported);
 
             // Receiver models in this list are treated as able to receive satellite correction
             // service even when RTX is not among the reported link types. rtxSubscription keeps
@@ -497,7 +497,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
             }
 
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS CorrectionParams.mode " + CorrectionParams.mode);
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CorrectionParams.mode " + CorrectionParams.mode);
 
             // Automatic start of corrections applies only to a rover. A base, or any correction
             // mode not listed, leaves doAutoStartCorrections as it was.
@@ -529,14 +529,14 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
             }
 
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning start");
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning start");
 
             SetRTkJobState(1, workingmode.Rover);
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning done");
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning done");
 
             if (supportsBubble == true)
             {
-                sy.GNSSDiagnostics("Setup Tilt Sensor");
+                diagnostics.GNSSDiagnostics("Setup Tilt Sensor");
                 ConfigureTiltSensorDefaultOrOn(1);
                 lastTiltCalibrationAgeRequest = DateTime.Now;
             }
@@ -551,7 +551,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // until a correction link actually comes up.
             SendCorrChangeEvent(connectedcorr, 99.9f, 0, CorrectionParams.mode, "");
 
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS done");
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS done");
 
             return true;
         }
@@ -595,7 +595,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "HasXFill failed");
+                diagnostics.GNSSDiagnostics(ex, "HasXFill failed");
                 return false;
             }
 

@@ -26,7 +26,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         int Sequence_RoverNtripSetup(bool onlyProbingSupport)
         {
-            if (ua == null)
+            if (rtkSurvey == null)
             {
                 KillBanner();
                 return (1);
@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Core.Driver
             var addDistanceToBaseAssurance = UseDistanceToBaseAssurance();
             IsBusy = true;
 
-            sy.GNSSDiagnostics("****Sequence_RoverNtripSetup****");
+            diagnostics.GNSSDiagnostics("****Sequence_RoverNtripSetup****");
 
             CorrectionParams.Diagnostics();
 
@@ -44,26 +44,26 @@ namespace Brimeto.Solvarix.Core.Driver
                 try
                 {
                     // Create settings
-                    var linkParameterTypes = ua.ListSupportedLinkParameterTypes().ToArray();
+                    var linkParameterTypes = rtkSurvey.ListSupportedLinkParameterTypes().ToArray();
                     // These subscriptions are made before any early return, so a return of 2 still
                     // leaves them attached, and each call to this method adds them once more.
-                    ua.SurveyStateChanged += OnSurveyStateChanged;
+                    rtkSurvey.SurveyStateChanged += OnSurveyStateChanged;
                     // The byte counter is reset before DataReceived is hooked up, so the count
                     // covers only this start attempt.
                     receivedBytes = 0;
-                    ua.DataReceived += OnCorrectionDataReceived;
+                    rtkSurvey.DataReceived += OnCorrectionDataReceived;
                     ILinkParameter linkParameter = null;
                     if (CorrectionParams.NTRIP.UseInternal)
                     {
                         if (!linkParameterTypes.Contains(LinkParameterType.InternalInternet))
                         {
-                            sy.GNSSDiagnostics("    Sequence_RoverNtripSetup: InternalInternet not supported");
+                            diagnostics.GNSSDiagnostics("    Sequence_RoverNtripSetup: InternalInternet not supported");
                             KillBanner();
                             // On this path IsBusy remains true, while the ControllerInternet path
                             // below clears it before returning 2.
                             return 2;
                         }
-                        linkParameter = ua.CreateLinkParameter(LinkParameterType.InternalInternet);
+                        linkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.InternalInternet);
                         var internetInternalSetting = linkParameter as ILinkParameterInternalInternetSettings;
                         internetInternalSetting.APN = BEARER_params.APN;
 
@@ -89,21 +89,21 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         if (!linkParameterTypes.Contains(LinkParameterType.ControllerInternet))
                         {
-                            sy.GNSSDiagnostics("    Sequence_RoverNtripSetup: ControllerInternet not supported");
+                            diagnostics.GNSSDiagnostics("    Sequence_RoverNtripSetup: ControllerInternet not supported");
                             KillBanner();
                             IsBusy = false;
                             return 2;
                         }
-                        linkParameter = ua.CreateLinkParameter(LinkParameterType.ControllerInternet);
+                        linkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.ControllerInternet);
                     }
 
-                    var correctionDataSource = ua.CreateCorrectionDataSource(CorrectionDataSourceType.Ntrip);
+                    var correctionDataSource = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.Ntrip);
                     
-                    um = correctionDataSource as ICorrectionDataSourceNTRIPSettings;
+                    ntripSettings = correctionDataSource as ICorrectionDataSourceNTRIPSettings;
                     
-                    if (um != null)
+                    if (ntripSettings != null)
                     {   
-                        um.ConnectionStatusChanged += OnNtripConnectionStatusChanged;
+                        ntripSettings.ConnectionStatusChanged += OnNtripConnectionStatusChanged;
 
 
                         // NTRIP supports only two formats here: every CMR spelling, CMRX included,
@@ -114,14 +114,14 @@ namespace Brimeto.Solvarix.Core.Driver
                             case "CMRPLUS":
                             case "CMR+":
                             case "CMRX":
-                                um.DataFormat = CorrectionDataFormat.Cmr;
+                                ntripSettings.DataFormat = CorrectionDataFormat.Cmr;
                                 break;
                             default:
-                                um.DataFormat = CorrectionDataFormat.Rtcm3;
+                                ntripSettings.DataFormat = CorrectionDataFormat.Rtcm3;
                                 break;
                         }
 
-                        um.ServerAddress = CorrectionParams.NTRIP.Host.Address;
+                        ntripSettings.ServerAddress = CorrectionParams.NTRIP.Host.Address;
 
                         // The port falls back to 2101 when the text does not parse, for example
                         // when it is empty or not a number.
@@ -133,25 +133,25 @@ namespace Brimeto.Solvarix.Core.Driver
                         catch (Exception e)
                         {
                             port = 2101;
-                            sy.GNSSDiagnostics(e, "general exception");
+                            diagnostics.GNSSDiagnostics(e, "general exception");
                         }
 
-                        um.ServerPort = port;
+                        ntripSettings.ServerPort = port;
                         if (onlyProbingSupport)
                         {
                             // This null check always holds, since the enclosing block runs only
                             // when um is not null.
-                            if (um != null)
-                                um.MountPointRequested += OnMountPointRequested;
-                            um.User = " ";
-                            um.Password = " ";
-                            um.MountPoint = string.Empty;
+                            if (ntripSettings != null)
+                                ntripSettings.MountPointRequested += OnMountPointRequested;
+                            ntripSettings.User = " ";
+                            ntripSettings.Password = " ";
+                            ntripSettings.MountPoint = string.Empty;
                         }
                         else
                         {
-                            um.User = CorrectionParams.NTRIP.UserID;
-                            um.Password = CorrectionParams.NTRIP.Password;
-                            um.MountPoint = CorrectionParams.NTRIP.MountPoint;
+                            ntripSettings.User = CorrectionParams.NTRIP.UserID;
+                            ntripSettings.Password = CorrectionParams.NTRIP.Password;
+                            ntripSettings.MountPoint = CorrectionParams.NTRIP.MountPoint;
                         }
 
                     }
@@ -159,14 +159,14 @@ namespace Brimeto.Solvarix.Core.Driver
                     var rtkFeatures = new List<IRtkFeature>();
                     // When the receiver returns null here, the feature list stays empty and the
                     // survey starts without any RTK features.
-                    var supportedRtkFeatures = ua.ListSupportedRtkFeatureTypes(correctionDataSource.Type);
+                    var supportedRtkFeatures = rtkSurvey.ListSupportedRtkFeatureTypes(correctionDataSource.Type);
                     if (addDistanceToBaseAssurance)
                     {
                         if (supportedRtkFeatures != null)
                         {
                             if (supportedRtkFeatures.Contains(RtkFeatureType.DistanceToBaseAssurance))
                             {
-                                var rtkFeatureDISTANCE_TO_BASE_ASSURANCE = ua.CreateRtkFeature(RtkFeatureType.DistanceToBaseAssurance);
+                                var rtkFeatureDISTANCE_TO_BASE_ASSURANCE = rtkSurvey.CreateRtkFeature(RtkFeatureType.DistanceToBaseAssurance);
                                 rtkFeatures.Add(rtkFeatureDISTANCE_TO_BASE_ASSURANCE);
 
                             }
@@ -180,13 +180,13 @@ namespace Brimeto.Solvarix.Core.Driver
 
                     UpdateBanner(CorrectionParams.CommonName, LanguageManager.GetTrText("_NTRIP_ConnTo"), "", "", "");
 
-                    sy.GNSSDiagnostics("****Sequence_RoverNtripSetup start");
+                    diagnostics.GNSSDiagnostics("****Sequence_RoverNtripSetup start");
 
                     // The start runs asynchronously; the result comes back through
                     // StartSurveyCallBack. Reaching this line only means the request was sent.
-                    ua.BeginStartSurvey(surveySettings, StartSurveyCallBack);
+                    rtkSurvey.BeginStartSurvey(surveySettings, StartSurveyCallBack);
 
-                    sy.PerformanceDiagnostics("0;NTRIP start");
+                    diagnostics.PerformanceDiagnostics("0;NTRIP start");
 
                     // Timing and the performance log start once the request is issued, not once it
                     // is confirmed.
@@ -199,7 +199,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 catch (Exception e)
                 {
-                    sy.GNSSDiagnostics(e, "RTK Survey start failed");
+                    diagnostics.GNSSDiagnostics(e, "RTK Survey start failed");
                     // An error mentioning XFILL makes the loop retry once without the
                     // distance-to-base feature. The retry cannot repeat on the same cause, since
                     // addDistanceToBaseAssurance then stays false.
@@ -236,7 +236,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         int Sequence_RoverIpDirectSetup()
         {
-            if (ua == null)
+            if (rtkSurvey == null)
             {
                 KillBanner();
                 return (1);
@@ -245,7 +245,7 @@ namespace Brimeto.Solvarix.Core.Driver
             var addDistanceToBaseAssurance = UseDistanceToBaseAssurance();
 
             IsBusy = true;
-            sy.GNSSDiagnostics("****Sequence_RoverIpDirectSetup****");
+            diagnostics.GNSSDiagnostics("****Sequence_RoverIpDirectSetup****");
 
             CorrectionParams.Diagnostics();
 
@@ -254,21 +254,21 @@ namespace Brimeto.Solvarix.Core.Driver
                 try
                 {
                     // Create settings
-                    var linkParameterTypes = ua.ListSupportedLinkParameterTypes().ToArray();
-                    ua.SurveyStateChanged += OnSurveyStateChanged;
+                    var linkParameterTypes = rtkSurvey.ListSupportedLinkParameterTypes().ToArray();
+                    rtkSurvey.SurveyStateChanged += OnSurveyStateChanged;
                     receivedBytes = 0;
-                    ua.DataReceived += OnCorrectionDataReceived;
+                    rtkSurvey.DataReceived += OnCorrectionDataReceived;
                     ILinkParameter linkParameter = null;
                     if (CorrectionParams.NTRIP.UseInternal)
                     {
                         if (!linkParameterTypes.Contains(LinkParameterType.InternalInternet))
                         {
-                            sy.GNSSDiagnostics("    Sequence_RoverNtripSetup: InternalInternet not supported");
+                            diagnostics.GNSSDiagnostics("    Sequence_RoverNtripSetup: InternalInternet not supported");
                             KillBanner();
                             return 2;
                         }
 
-                        linkParameter = ua.CreateLinkParameter(LinkParameterType.InternalInternet);
+                        linkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.InternalInternet);
                         var internetInternalSetting = linkParameter as ILinkParameterInternalInternetSettings;
                         internetInternalSetting.APN = BEARER_params.APN;
 
@@ -291,20 +291,20 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         if (!linkParameterTypes.Contains(LinkParameterType.ControllerInternet))
                         {
-                            sy.GNSSDiagnostics("    Sequence_RoverNtripSetup: ControllerInternet not supported");
+                            diagnostics.GNSSDiagnostics("    Sequence_RoverNtripSetup: ControllerInternet not supported");
                             KillBanner();
                             IsBusy = false;
                             return 2;
                         }
 
-                        linkParameter = ua.CreateLinkParameter(LinkParameterType.ControllerInternet);
+                        linkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.ControllerInternet);
                     }
 
-                    var correctionDataSource = ua.CreateCorrectionDataSource(CorrectionDataSourceType.DirectIp);
-                    un = correctionDataSource as ICorrectionDataSourceDirectIPSettings;
-                    if (un != null)
+                    var correctionDataSource = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.DirectIp);
+                    directIPSettings = correctionDataSource as ICorrectionDataSourceDirectIPSettings;
+                    if (directIPSettings != null)
                     {
-                        un.ConnectionStatusChanged += OnDirectIpConnectionStatusChanged;
+                        directIPSettings.ConnectionStatusChanged += OnDirectIpConnectionStatusChanged;
 
 
                         // Direct IP keeps CMR+ and CMRX apart, and any other format text falls
@@ -313,17 +313,17 @@ namespace Brimeto.Solvarix.Core.Driver
                         {
                             case "CMRPLUS":
                             case "CMR+":
-                                un.DataFormat = CorrectionDataFormat.CmrPlus;
+                                directIPSettings.DataFormat = CorrectionDataFormat.CmrPlus;
                                 break;
                             case "CMRX":
-                                un.DataFormat = CorrectionDataFormat.CmrX;
+                                directIPSettings.DataFormat = CorrectionDataFormat.CmrX;
                                 break;
                             default:
-                                un.DataFormat = CorrectionDataFormat.Rtcm2;
+                                directIPSettings.DataFormat = CorrectionDataFormat.Rtcm2;
                                 break;
                         }
 
-                        un.ServerAddress = CorrectionParams.NTRIP.Host.Address;
+                        directIPSettings.ServerAddress = CorrectionParams.NTRIP.Host.Address;
 
                         // An unparsable port becomes 0 here, unlike the 2101 fallback used for
                         // NTRIP.
@@ -335,21 +335,21 @@ namespace Brimeto.Solvarix.Core.Driver
                         catch (Exception e)
                         {
                             port = 0;
-                            sy.GNSSDiagnostics(e, "general exception");
+                            diagnostics.GNSSDiagnostics(e, "general exception");
                         }
 
-                        ((ICorrectionDataSourceTCPSettings)un).ServerPort = port;
+                        ((ICorrectionDataSourceTCPSettings)directIPSettings).ServerPort = port;
                     }
 
                     var rtkFeatures = new List<IRtkFeature>();
-                    var supportedRtkFeatures = ua.ListSupportedRtkFeatureTypes(correctionDataSource.Type);
+                    var supportedRtkFeatures = rtkSurvey.ListSupportedRtkFeatureTypes(correctionDataSource.Type);
                     if (addDistanceToBaseAssurance)
                     {
                         if (supportedRtkFeatures != null)
                         {
                             if (supportedRtkFeatures.Contains(RtkFeatureType.DistanceToBaseAssurance))
                             {
-                                var rtkFeatureDISTANCE_TO_BASE_ASSURANCE = ua.CreateRtkFeature(RtkFeatureType.DistanceToBaseAssurance);
+                                var rtkFeatureDISTANCE_TO_BASE_ASSURANCE = rtkSurvey.CreateRtkFeature(RtkFeatureType.DistanceToBaseAssurance);
                                 rtkFeatures.Add(rtkFeatureDISTANCE_TO_BASE_ASSURANCE);
 
                             }
@@ -360,13 +360,13 @@ namespace Brimeto.Solvarix.Core.Driver
 
                     UpdateBanner(CorrectionParams.CommonName, LanguageManager.GetTrText("_NTRIP_ConnTo"), "", "", "");
 
-                    sy.GNSSDiagnostics("****Sequence_RoverIpDirectSetup start");
+                    diagnostics.GNSSDiagnostics("****Sequence_RoverIpDirectSetup start");
 
                     // Here the result is reported through StartDirectIpSurveyCallBack, not the
                     // NTRIP callback.
-                    ua.BeginStartSurvey(surveySettings, StartDirectIpSurveyCallBack);
+                    rtkSurvey.BeginStartSurvey(surveySettings, StartDirectIpSurveyCallBack);
 
-                    sy.PerformanceDiagnostics("0;IpDirect start");
+                    diagnostics.PerformanceDiagnostics("0;IpDirect start");
 
                     rtkStartTime = DateTime.Now;
 
@@ -378,7 +378,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 catch (Exception e)
                 {
-                    sy.GNSSDiagnostics(e, "RTK Survey start (IpDirect) failed");
+                    diagnostics.GNSSDiagnostics(e, "RTK Survey start (IpDirect) failed");
 
                     if (e.Message.ToUpper().Contains("XFILL"))
                     {

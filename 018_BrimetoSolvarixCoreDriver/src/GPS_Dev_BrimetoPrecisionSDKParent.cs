@@ -144,6 +144,30 @@ namespace Brimeto.Solvarix.Core.Driver
         private int connectionAttempts;
 
         /// <summary>
+        /// The receiver's working mode: moving rover or static occupation.
+        /// </summary>
+        public enum workingmode
+        {
+            Rover,
+            Static
+        }
+
+        // Start/stop state of the receiver session, set and read by the start and stop sequences.
+        private string tc = "";
+        private bool tl;
+        private int tm;
+        private bool tn;
+        private bool to;
+        private bool tp;
+        private bool tq;
+        private bool tr;
+        private bool ts;
+        private bool tt;
+        private bool up;
+        private int uu;
+        private int uy = -1;
+
+        /// <summary>
         /// This is virtual so subclasses can name the driver assembly for another receiver family.
         /// </summary>
         protected virtual string SsiDriverDLL
@@ -300,24 +324,24 @@ namespace Brimeto.Solvarix.Core.Driver
             // Each handler is removed only when its interface was obtained. Interfaces that stayed
             // null never had a subscription to undo.
             if (power != null)
-                power.CurrentPowerSourceChanged -= OnCurrentPowerSourceChanged;
+                power.CurrentPowerSourceChanged -= PowerChanged;
             if (positioning != null)
-                positioning.NewPositioningObservations -= OnNewPositioningObservations;
+                positioning.NewPositioningObservations -= OnNewPositioningObservation;
             if (satellites != null)
-                satellites.SatellitesUpdate -= OnSatellitesUpdate;
+                satellites.SatellitesUpdate -= OnSatelliteUpdate;
             if (rtkSurvey != null)
             {
                 rtkSurvey.SurveyStateChanged -= OnSurveyStateChanged;
                 rtkSurvey.DataReceived -= OnDataReceived;
             }
             if (electronicBubble != null)
-                electronicBubble.TiltValuesChanged -= OnTiltValuesChanged;
+                electronicBubble.TiltValuesChanged -= onStreamingTiltValuesChanged;
             if (tiltedMeasurement != null)
             {
                 tiltedMeasurement.StreamingStateChanged -= OnStreamingStateChanged;
                 // The same handler is attached to both positioning and tiltedMeasurement, so it
                 // must be removed from each source separately.
-                tiltedMeasurement.NewPositioningObservations -= OnNewPositioningObservations;
+                tiltedMeasurement.NewPositioningObservations -= OnNewPositioningObservation;
             }
             if (rtxQuickStart != null)
             {

@@ -38,31 +38,31 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
             switch ((GpsCorrectionMode)i)
             {
                 case GpsCorrectionMode.NTRIP:
-                    this.rf.GNSSDiagnostics("*****PLACE 3 Setting to NTRIP  in LoadCorrConfig(" + configname + ")");
+                    this._diagnostics.GNSSDiagnostics("*****PLACE 3 Setting to NTRIP  in LoadCorrConfig(" + configname + ")");
                     n.mode = GpsCorrectionMode.NTRIP;
                     break;
                 case GpsCorrectionMode.DirectIp:
-                    this.rf.GNSSDiagnostics("*****PLACE 3 Setting to DirectIp  in LoadCorrConfig(" + configname + ")");
+                    this._diagnostics.GNSSDiagnostics("*****PLACE 3 Setting to DirectIp  in LoadCorrConfig(" + configname + ")");
                     n.mode = GpsCorrectionMode.DirectIp;
                     break;
                 case GpsCorrectionMode.Radio:
-                    this.rf.GNSSDiagnostics("*****PLACE 4 Setting to RADIO  in LoadCorrConfig(" + configname + ")");
+                    this._diagnostics.GNSSDiagnostics("*****PLACE 4 Setting to RADIO  in LoadCorrConfig(" + configname + ")");
                     n.mode = GpsCorrectionMode.Radio;
                     break;
                 case GpsCorrectionMode.GSM:
-                    this.rf.GNSSDiagnostics("*****PLACE 5 Setting to GSM  in LoadCorrConfig(" + configname + ")");
+                    this._diagnostics.GNSSDiagnostics("*****PLACE 5 Setting to GSM  in LoadCorrConfig(" + configname + ")");
                     n.mode = GpsCorrectionMode.GSM;
                     break;
                 case GpsCorrectionMode.RTX:
-                    this.rf.GNSSDiagnostics("*****PLACE 5 Setting to RTX  in LoadCorrConfig(" + configname + ")");
+                    this._diagnostics.GNSSDiagnostics("*****PLACE 5 Setting to RTX  in LoadCorrConfig(" + configname + ")");
                     n.mode = GpsCorrectionMode.RTX;
                     break;
                 case GpsCorrectionMode.BrimetoHub:
-                    this.rf.GNSSDiagnostics("*****PLACE 5 Setting to BrimetoHub  in LoadCorrConfig(" + configname + ")");
+                    this._diagnostics.GNSSDiagnostics("*****PLACE 5 Setting to BrimetoHub  in LoadCorrConfig(" + configname + ")");
                     n.mode = GpsCorrectionMode.BrimetoHub;
                     break;
                 case GpsCorrectionMode.SBAS:
-                    this.rf.GNSSDiagnostics("*****PLACE 5 Setting to SBAS  in LoadCorrConfig(" + configname + ")");
+                    this._diagnostics.GNSSDiagnostics("*****PLACE 5 Setting to SBAS  in LoadCorrConfig(" + configname + ")");
                     n.mode = GpsCorrectionMode.SBAS;
                     break;
                 default:
@@ -441,7 +441,7 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
 
         catch (Exception ex)
         {
-            this.rf.GNSSDiagnostics(ex, "");
+            this._diagnostics.GNSSDiagnostics(ex, "");
         }
     }
 

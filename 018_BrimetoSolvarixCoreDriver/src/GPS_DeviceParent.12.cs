@@ -304,13 +304,13 @@ namespace Brimeto.Solvarix.Core.Driver
 			if (!flag)
 			{
 				List<string> list = new List<string>();
-				string translationFromId = rj.GetTranslationFromId("_Warning");
-				string translationFromId2 = rj.GetTranslationFromId("_gl_OK");
-				string text = rj.GetTranslationFromId("InValidDataCorrection");
+				string translationFromId = _translationManager.GetTranslationFromId("_Warning");
+				string translationFromId2 = _translationManager.GetTranslationFromId("_gl_OK");
+				string text = _translationManager.GetTranslationFromId("InValidDataCorrection");
 				// Only nGS receivers get the extra hint to choose another correction source.
 				if (_intaface.GNSSUnit.GPS_manufacturer() == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsmanufacturer.nGS)
 				{
-					text = text + "\n" + rj.GetTranslationFromId("ChooseDataCorrection");
+					text = text + "\n" + _translationManager.GetTranslationFromId("ChooseDataCorrection");
 				}
 				list.Add(translationFromId2);
 				_intaface.ChoiceAlert(this, translationFromId, text, list, ChoiceAlertID.Generic_Notification, null);
@@ -324,29 +324,29 @@ namespace Brimeto.Solvarix.Core.Driver
 		/// </summary>
 		public IDisposable Subscribe(IObserver<Provider.GNSSPositionData> observer)
 		{
-			if (!ag.Contains(observer))
+			if (!_positionObservers.Contains(observer))
 			{
-				ag.Add(observer);
+				_positionObservers.Add(observer);
 			}
-			return new Unsubscriber(ag, observer);
+			return new Unsubscriber(_positionObservers, observer);
 		}
 
 		public IDisposable Subscribe(IObserver<Provider.GNSSSatelliteData> observer)
 		{
-			if (!ah.Contains(observer))
+			if (!_satelliteObservers.Contains(observer))
 			{
-				ah.Add(observer);
+				_satelliteObservers.Add(observer);
 			}
-			return new Unsubscriber(ah, observer);
+			return new Unsubscriber(_satelliteObservers, observer);
 		}
 
 		public IDisposable Subscribe(IObserver<DeviceInfo> observer)
 		{
-			if (!af.Contains(observer))
+			if (!_deviceInfoObservers.Contains(observer))
 			{
-				af.Add(observer);
+				_deviceInfoObservers.Add(observer);
 			}
-			return new Unsubscriber(af, observer);
+			return new Unsubscriber(_deviceInfoObservers, observer);
 		}
 
 		protected virtual void CheckFirmware()

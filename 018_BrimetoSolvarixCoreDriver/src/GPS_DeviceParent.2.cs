@@ -22,13 +22,13 @@ namespace Brimeto.Solvarix.Core.Driver
                 // Lock-free add: if another thread swaps ro between the read and the
                 // CompareExchange, the exchange returns that newer value and the loop retries the
                 // combine against it, so no concurrent subscription is lost.
-                GNSSBubbleEventHandler current = ro;
+                GNSSBubbleEventHandler current = _gnssBubbleHandler;
                 GNSSBubbleEventHandler previous;
                 do
                 {
                     previous = current;
                     GNSSBubbleEventHandler combined = (GNSSBubbleEventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref ro, combined, previous);
+                    current = Interlocked.CompareExchange(ref _gnssBubbleHandler, combined, previous);
                 }
                 while (current != previous);
             }
@@ -36,13 +36,13 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 // Same retry loop as add. Delegate.Remove yields null once the last handler is
                 // gone, so ro is null when there are no subscribers.
-                GNSSBubbleEventHandler current = ro;
+                GNSSBubbleEventHandler current = _gnssBubbleHandler;
                 GNSSBubbleEventHandler previous;
                 do
                 {
                     previous = current;
                     GNSSBubbleEventHandler reduced = (GNSSBubbleEventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref ro, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _gnssBubbleHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -75,11 +75,11 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             get
             {
-                return ad;
+                return _communicatorProvider;
             }
             set
             {
-                ad = value;
+                _communicatorProvider = value;
             }
         }
 
@@ -87,11 +87,11 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             get
             {
-                return ae;
+                return _testConfig;
             }
             set
             {
-                ae = value;
+                _testConfig = value;
             }
         }
 
@@ -113,7 +113,7 @@ namespace Brimeto.Solvarix.Core.Driver
         public gpsnode node = new gpsnode();
         private readonly gpsnode rt = new gpsnode();
 
-        public TrotterGnssAntenna UsedExternalGNSSAntenna { get => ai; set => ai = value; }
+        public TrotterGnssAntenna UsedExternalGNSSAntenna { get => _antenna; set => _antenna = value; }
 
         public int BaseIndex = -1;
         protected double rtkage = 99.9f;
@@ -148,15 +148,15 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         public GPS_DeviceParent(ISolvarix iface, StakeoutModel stakeout, ApplicationManager application)
         {
-            this.rf = DependencyManager.Get<IDiagnostics.IDiagnostics>();
-            rg = DependencyManager.Get<IGeomagneticField>();
+            this._diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
+            _geomagneticField = DependencyManager.Get<IGeomagneticField>();
             _gnssDriverModel = DependencyManager.Get<IGNSSDriverModel>();
             _unitsModel = DependencyManager.Get<IUnitManager>();
-            this.rh = DependencyManager.Get<Interfaces.IBrimetoLicensingV2>();
-            ri = DependencyManager.Get<Core.Utils.Interfaces.INavigationManager>();
-            rj = DependencyManager.Get<Core.Utils.Interfaces.ITranslationManager>();
+            this._licensing = DependencyManager.Get<Interfaces.IBrimetoLicensingV2>();
+            _navigationManager = DependencyManager.Get<Core.Utils.Interfaces.INavigationManager>();
+            _translationManager = DependencyManager.Get<Core.Utils.Interfaces.ITranslationManager>();
 
-            rq = new SolvarixLocationManager();
+            _locationManager = new SolvarixLocationManager();
 
             _intaface = iface;
 
@@ -167,9 +167,9 @@ namespace Brimeto.Solvarix.Core.Driver
             _stakeoutModel = stakeout;
             _applicationModel = application;
 
-            af = new List<IObserver<DeviceInfo>>();
-            ag = new List<IObserver<GNSSPositionData>>();
-            ah = new List<IObserver<GNSSSatelliteData>>();
+            _deviceInfoObservers = new List<IObserver<DeviceInfo>>();
+            _positionObservers = new List<IObserver<GNSSPositionData>>();
+            _satelliteObservers = new List<IObserver<GNSSSatelliteData>>();
 
             _intaface.AndroidMockLocationConnected = false;
 
@@ -268,7 +268,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                rf.GNSSDiagnostics(ex, "");
+                _diagnostics.GNSSDiagnostics(ex, "");
             }
 
         }
@@ -324,7 +324,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch(Exception ex)
             {
-                rf.GNSSDiagnostics(ex, "");
+                _diagnostics.GNSSDiagnostics(ex, "");
             }
         }
 
@@ -340,38 +340,38 @@ namespace Brimeto.Solvarix.Core.Driver
                 // The loop ends only when OnCompleted takes the observer out of ag; an exception
                 // abandons the rest of this list, but the separate try blocks below still complete
                 // the other two lists.
-                while (ag.Count > 0)
+                while (_positionObservers.Count > 0)
                 {
                     this.ag[0].OnCompleted();
                 }
             }
             catch (Exception ex)
             {
-                rf.GNSSDiagnostics(ex, "");
+                _diagnostics.GNSSDiagnostics(ex, "");
             }
 
             try
             {
-                while (ah.Count > 0)
+                while (_satelliteObservers.Count > 0)
                 {
                     this.ah[0].OnCompleted();
                 }
             }
             catch (Exception ex)
             {
-                rf.GNSSDiagnostics(ex, "");
+                _diagnostics.GNSSDiagnostics(ex, "");
             }
 
             try
             {
-                while (af.Count > 0)
+                while (_deviceInfoObservers.Count > 0)
                 {
                     this.af[0].OnCompleted();
                 }
             }
             catch (Exception ex)
             {
-                rf.GNSSDiagnostics(ex, "");
+                _diagnostics.GNSSDiagnostics(ex, "");
             }
         }
 
@@ -404,7 +404,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                rf.GNSSDiagnostics(ex, "");
+                _diagnostics.GNSSDiagnostics(ex, "");
             }
 
             // Observers and timers are touched only from an explicit Dispose, not from the

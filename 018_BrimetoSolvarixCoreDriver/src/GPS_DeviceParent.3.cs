@@ -267,7 +267,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         {
                             // Both coordinates at exactly 0 are rejected with an error toast, and
                             // the point is not logged.
-                            _intaface.SendNotification(rj.GetTranslationFromId("PositionOutOfBounds"), ToastType.Error);
+                            _intaface.SendNotification(_translationManager.GetTranslationFromId("PositionOutOfBounds"), ToastType.Error);
                             return;
                         }
                     }
@@ -318,7 +318,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         case GpsQuality.Unknown:
                         case GpsQuality.NoSignal:
-                            _intaface.SendNotification(rj.GetTranslationFromId("BadPointMeasurement"), ToastType.Error);
+                            _intaface.SendNotification(_translationManager.GetTranslationFromId("BadPointMeasurement"), ToastType.Error);
                             break;
                         case GpsQuality.Fix:
                         case GpsQuality.FixedTerrastar:
@@ -332,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             }
                             else
                             {
-                                _intaface.SendNotification(rj.GetTranslationFromId("_RTX_TransformNotPossible"), ToastType.Info);
+                                _intaface.SendNotification(_translationManager.GetTranslationFromId("_RTX_TransformNotPossible"), ToastType.Info);
                             }
                             break;
                         default:

@@ -80,8 +80,8 @@ namespace Brimeto.Solvarix.Core.Driver {
             catch (Exception ex) {
                 // Any failure while filling the record is logged and shown to the user for one
                 // second, and the method reports false.
-                rf.GNSSDiagnostics(ex, rj.GetTranslationFromId("AveragingFailed"));
-                _intaface.SendTopMessageStripEvent(rj.GetTranslationFromId("AveragingFailed"), true, 1000, true);
+                _diagnostics.GNSSDiagnostics(ex, _translationManager.GetTranslationFromId("AveragingFailed"));
+                _intaface.SendTopMessageStripEvent(_translationManager.GetTranslationFromId("AveragingFailed"), true, 1000, true);
                 result = false;
                 return result;
             }
@@ -141,7 +141,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                     startIntervalTimer(1000);
                     tiltMeasureCount = 0;
                     tiltMeasureState = TiltMeasureState.waitingToMove;
-                    SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
+                    SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                     break;
                 case ContinuousMode.POINT:
                     collectionMode = CollectionMode.Continuous_point;
@@ -234,7 +234,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                 Intervaltimer.Change(-1, -1);
                 currentTimerInterval = 0;
             } catch (Exception ex) {
-                rf.GNSSDiagnostics(ex);
+                _diagnostics.GNSSDiagnostics(ex);
             }
         }
         /// <summary>
@@ -273,14 +273,14 @@ namespace Brimeto.Solvarix.Core.Driver {
                         case TiltMeasureState.waitingToMove:
                             if (!f(Tilt)) {
                                 tiltMeasureState = TiltMeasureState.waitingToLevel;
-                                SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
+                                SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
                             }
                             break;
                         case TiltMeasureState.waitingToLevel:
                             if (f(Tilt)) {
                                 tiltMeasureCount++;
                                 if (tiltMeasureCount == 1) {
-                                    SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_prepare_to_measure"), true, 3000, false);
+                                    SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_prepare_to_measure"), true, 3000, false);
                                 } else if (tiltMeasureCount > 1) {
                                     tiltBackToWaitingToLevel = 0;
                                     tiltMeasureState = TiltMeasureState.measure;
@@ -304,14 +304,14 @@ namespace Brimeto.Solvarix.Core.Driver {
                                     _gnssDriverModel.MeasureModeSettings.gpscoll_count = -1;
                                     _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.GPS_RawToggle_ReqStop, new ButtonLatch(M_buttonbarfunc.GPS_RawToggle_ReqStop, false));
                                 }
-                                SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
+                                SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                             } else {
                                 // After five false ticks in a row while measuring, the cycle falls
                                 // back to waiting for the pole to level.
                                 tiltBackToWaitingToLevel++;
                                 if (tiltBackToWaitingToLevel > 4) {
                                     tiltMeasureState = TiltMeasureState.waitingToLevel;
-                                    SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
+                                    SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
                                 }
                             }
                             break;
@@ -323,7 +323,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                                 _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.GPS_RawToggle_ReqStop, new ButtonLatch(M_buttonbarfunc.GPS_RawToggle_ReqStop, false));
                             }
                             tiltMeasureState = TiltMeasureState.waitingToMove;
-                            SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
+                            SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                             break;
                     }
                     break;
@@ -336,8 +336,8 @@ namespace Brimeto.Solvarix.Core.Driver {
                 return;
             }
             MultiPurposeEventArgs e = new MultiPurposeEventArgs(false, progress, textstring);
-            if (rn != null) {
-                rn(this, e);
+            if (GPSprogressEvent != null) {
+                GPSprogressEvent(this, e);
             }
         }
 
@@ -347,8 +347,8 @@ namespace Brimeto.Solvarix.Core.Driver {
             }
             MultiPurposeEventArgs multiPurposeEventArgs = new MultiPurposeEventArgs(false, id, textstring);
             multiPurposeEventArgs.a_double = val;
-            if (rn != null) {
-                rn(this, multiPurposeEventArgs);
+            if (GPSprogressEvent != null) {
+                GPSprogressEvent(this, multiPurposeEventArgs);
             }
         }
 
@@ -364,7 +364,7 @@ namespace Brimeto.Solvarix.Core.Driver {
             try {
                 Rawoneshottimer.Change(-1, -1);
             } catch (Exception ex) {
-                rf.GNSSDiagnostics(ex);
+                _diagnostics.GNSSDiagnostics(ex);
             }
         }
         protected void rawoneshottimer_Timeout(object state) {
@@ -430,7 +430,7 @@ namespace Brimeto.Solvarix.Core.Driver {
             try {
                 // Delivery stops as soon as stopping begins; an exception from any observer ends
                 // the loop for the remaining observers and is only traced.
-                foreach (IObserver<GNSSPositionData> observer in ag) {
+                foreach (IObserver<GNSSPositionData> observer in _positionObservers) {
                     if (instop) {
                         break;
                     }

@@ -99,14 +99,14 @@ namespace Brimeto.Solvarix.Core.Driver
 
 		public int Battery1Percent
 		{
-			get { return x; }
-			set { x = value; }
+			get { return xpos; }
+			set { xpos = value; }
 		}
 
 		public int Battery2Percent
 		{
-			get { return y; }
-			set { y = value; }
+			get { return ypos; }
+			set { ypos = value; }
 		}
 
 		//Signals whether to show the GPS position as a map markup or not
@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.Core.Driver
 		//The holder for this device of the latest received corrections
 		public XList CorrXlist
 		{
-			get { return ac; }
+			get { return correctionsTwoWayXlist; }
 		}
 
 		//The holder for this device of the GPS configuration params
@@ -127,24 +127,24 @@ namespace Brimeto.Solvarix.Core.Driver
 		{
 			get
 			{
-				return rp;
+				return CorrParams;
 			}
 			set
 			{
-				rp = value;
+				CorrParams = value;
 			}
 		}
 
 		public int CoordStoreMostRecent
 		{
-			get { return ab; }
-			set { ab = value; }
+			get { return dumpposcnt; }
+			set { dumpposcnt = value; }
 		}
 
 		public coord[] CoordStore
 		{
-			get { return aa; }
-			set { aa = value; }
+			get { return dumppos; }
+			set { dumppos = value; }
 		}
 		
 		public earthcoord EarthCoord
@@ -315,7 +315,7 @@ namespace Brimeto.Solvarix.Core.Driver
 		}
 		public virtual void ShowConfig(Object sender)
 		{
-			ShowMessageBox("", rj.GetTranslationFromId("_messBx085"));
+			ShowMessageBox("", _translationManager.GetTranslationFromId("_messBx085"));
 		}
 
 		public virtual void SetUpdateRate(bool isfast)
@@ -332,14 +332,14 @@ namespace Brimeto.Solvarix.Core.Driver
 			Model.GPS_CorrCombined_params config = default(Model.GPS_CorrCombined_params);
 			GpsCorrectionMode savemode = default(GpsCorrectionMode);
 			
-			rf.GNSSDiagnostics("*****PLACE 1 Local mode variable=" + mode.ToString());
+			_diagnostics.GNSSDiagnostics("*****PLACE 1 Local mode variable=" + mode.ToString());
 
 			// Work on a copy so that edits in the dialog do not change the caller's parameters
 			// before they are saved.
 			config = new GPS_CorrCombined_params("unset", GpsCorrectionMode.Unknown);
 			config.CopyFrom(param);
 			
-			rf.GNSSDiagnostics("*****PLACE 2 Local mode variable=" + mode.ToString());
+			_diagnostics.GNSSDiagnostics("*****PLACE 2 Local mode variable=" + mode.ToString());
 			
 			// MODE_S_SWITCH takes its mode from the copied config. Each stored correction mode
 			// maps to its menu mode, and an unknown value falls back to GLOBALorNTRIP. The mapped
@@ -360,7 +360,7 @@ namespace Brimeto.Solvarix.Core.Driver
 				}
 			}
 			
-			rf.GNSSDiagnostics("*****PLACE 3 Local mode variable=" + mode.ToString());
+			_diagnostics.GNSSDiagnostics("*****PLACE 3 Local mode variable=" + mode.ToString());
 			
 			DoShowRTKConfig(config, configname, savename);
 		}
@@ -395,44 +395,44 @@ namespace Brimeto.Solvarix.Core.Driver
 				switch (mode)
 				{
 				case GPS_CorrectionMode.GLOBALorNTRIP:
-					rf.GNSSDiagnostics("*****PLACE 1 Setting to NTRIP in ShowRTKConfig(" +
+					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to NTRIP in ShowRTKConfig(" +
 						mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.NTRIP;
 					break;
 				case GPS_CorrectionMode.DIRECTIP:
-					rf.GNSSDiagnostics("*****PLACE 1 Setting to DirectIp in ShowRTKConfig(" +
+					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to DirectIp in ShowRTKConfig(" +
 						mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.DirectIp;
 					break;
 				case GPS_CorrectionMode.INETRTK:
-					rf.GNSSDiagnostics("*****PLACE 1 Setting to GSM in ShowRTKConfig("
+					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to GSM in ShowRTKConfig("
 						+ mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.MobileRTK;
 					break;
 				case GPS_CorrectionMode.radio:
-					rf.GNSSDiagnostics("*****PLACE 1 Setting to RADIO in ShowRTKConfig("
+					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to RADIO in ShowRTKConfig("
 						+ mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.Radio;
 					break;
 				case GPS_CorrectionMode.SBAS: //SBAS
-					rf.GNSSDiagnostics("*****PLACE 1 Setting to SBAS in ShowRTKConfig(" +
+					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to SBAS in ShowRTKConfig(" +
 						mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.SBAS;
 					break;
 				case GPS_CorrectionMode.RTX: //RTX
-					rf.GNSSDiagnostics("*****PLACE 1 Setting to RTX in ShowRTKConfig(" +
+					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to RTX in ShowRTKConfig(" +
 						mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.CorrectionsService;
 					break;
 				case GPS_CorrectionMode.BRIMETOHUB:
-					rf.GNSSDiagnostics("*****PLACE 1 Setting to BrimetoHub in ShowRTKConfig(" +
+					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to BrimetoHub in ShowRTKConfig(" +
 						mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.BrimetoHub;
 					break;
 				}
 			}
 			
-			rf.GNSSDiagnostics("*****PLACE 2 Local mode variable=" + mode.ToString());
+			_diagnostics.GNSSDiagnostics("*****PLACE 2 Local mode variable=" + mode.ToString());
 			
 			// This mapping must match the one in the other overload, so change both together.
 			if (mode == GPS_CorrectionMode.MODE_S_SWITCH)
@@ -451,7 +451,7 @@ namespace Brimeto.Solvarix.Core.Driver
 				}
 			}
 			
-			rf.GNSSDiagnostics("*****PLACE 3 Local mode variable=" + mode.ToString());
+			_diagnostics.GNSSDiagnostics("*****PLACE 3 Local mode variable=" + mode.ToString());
 			
 			DoShowRTKConfig(config, configname, savename);
 		}

@@ -46,7 +46,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception e)
             {
-                rf.GNSSDiagnostics(e, "");
+                _diagnostics.GNSSDiagnostics(e, "");
             }
             if (newclient.MyID == GNSS_Display_ID.SKYPLOT)
                 SkyPlotActive = true;
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception e)
             {
-                rf.GNSSDiagnostics(e, "");
+                _diagnostics.GNSSDiagnostics(e, "");
             }
         }
 
@@ -96,7 +96,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception e)
             {
-                rf.GNSSDiagnostics(e, "");
+                _diagnostics.GNSSDiagnostics(e, "");
             }
         }
 
@@ -112,7 +112,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
                 catch (Exception e)
                 {
-                    rf.GNSSDiagnostics(e, "");
+                    _diagnostics.GNSSDiagnostics(e, "");
                 }
             }
         }
@@ -128,7 +128,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
                 catch (Exception e)
                 {
-                    rf.GNSSDiagnostics(e, "");
+                    _diagnostics.GNSSDiagnostics(e, "");
                 }
             }
             return false;
@@ -149,7 +149,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
                 catch (Exception e)
                 {
-                    rf.GNSSDiagnostics(e, "");
+                    _diagnostics.GNSSDiagnostics(e, "");
                 }
                 retval++;
             }
@@ -166,20 +166,20 @@ namespace Brimeto.Solvarix.Core.Driver
             NewGPSEventArgs args = new NewGPSEventArgs(node);
 
             // Copy to a temporary variable to be thread-safe.
-            EventHandler<NewGPSEventArgs> handler = rm;
+            EventHandler<NewGPSEventArgs> handler = NewGPSEvent;
 
             if (handler != null)
             {
                 // The event is raised through the field rm, not the local handler copy, so a
                 // subscriber removed between the null check and this call can still leave rm null
                 // here.
-                rm(this, args);
+                NewGPSEvent(this, args);
             }
 
             // The location is published after the event handlers run, so handlers see the previous
             // Geographic value on rq rather than this fix.
             coord ll = new coord(node.grec.newobs.lat, node.grec.newobs.lon, node.grec.newobs.alt);
-            rq.Geographic = new SolvarixLocation(ll, LocationType.GNSS, SolvarixLocation.QualityFromGNSS(node, _gnssDriverModel));
+            _locationManager.Geographic = new SolvarixLocation(ll, LocationType.GNSS, SolvarixLocation.QualityFromGNSS(node, _gnssDriverModel));
         }
 
         // 2.8.5.2 : 3d sat vis : only called from driver types that support 3d sat vis

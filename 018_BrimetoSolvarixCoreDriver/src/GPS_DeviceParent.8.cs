@@ -146,18 +146,18 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 // Rotates the new coordinate through three slots in the order 1, 2, 0. Any ab
                 // value other than 0 or 1 falls to slot 0 and resets the cycle.
-                switch (ab)
+                switch (dumpposcnt)
                 {
                     case 0:
-                        aa[1].copyfrom(c);
-                        ab = 1;
+                        dumppos[1].copyfrom(c);
+                        dumpposcnt = 1;
                         break;
-                    case 1: aa[2].copyfrom(c); ab = 2; break;
-                    default: aa[0].copyfrom(c); ab = 0; break;
+                    case 1: dumppos[2].copyfrom(c); dumpposcnt = 2; break;
+                    default: dumppos[0].copyfrom(c); dumpposcnt = 0; break;
                 }
 
                 node.grec.obsextra_index = obsextra_index;
-                double magvar = rg.GetDeclination(new EarthCoordinateModel { Latitude = (float)SolvarixUnits.RadiansToDegrees(e.lat), Longitude = (float)SolvarixUnits.RadiansToDegrees(e.lon), Altitude = (float)e.alt }, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+                double magvar = _geomagneticField.GetDeclination(new EarthCoordinateModel { Latitude = (float)SolvarixUnits.RadiansToDegrees(e.lat), Longitude = (float)SolvarixUnits.RadiansToDegrees(e.lon), Altitude = (float)e.alt }, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
                 GNSSPositionData positionData = new GNSSPositionData(node.grec, status, true, magvar);
                 if (!string.IsNullOrEmpty(imuStatus))
                 {
@@ -167,7 +167,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 // current record while oldnode takes a snapshot of it.
                 SetPosData(c);
 
-                foreach (IObserver<GNSSPositionData> po in ag)
+                foreach (IObserver<GNSSPositionData> po in _positionObservers)
                 {
                     // A stop during delivery halts notification of the remaining position
                     // listeners.
@@ -193,7 +193,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                rf.GNSSDiagnostics(ex, "");
+                _diagnostics.GNSSDiagnostics(ex, "");
             }
             sendgpsevent();
             double? stability = null;
@@ -236,7 +236,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 if (timepassed.TotalMilliseconds > 3000)
                 {
                     storedDateTime = now;//reset the counter since we are sending now
-                    string ttt = rj.GetTranslationFromId("GNSS_AccurayLow") + Environment.NewLine + rj.GetTranslationFromId("GNSS_PleaseWait");
+                    string ttt = _translationManager.GetTranslationFromId("GNSS_AccurayLow") + Environment.NewLine + _translationManager.GetTranslationFromId("GNSS_PleaseWait");
                     _intaface.SendNotification(ttt);
                 }//else throw the message away....
             }
@@ -336,7 +336,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 UpdateWholeDisplayList(useTilt, alongCrossPitchRoll, c);
                 return;
             }
-            rf.GNSSDiagnostics("UpdatePosition Averaging: ", posAcceptability.ToString());
+            _diagnostics.GNSSDiagnostics("UpdatePosition Averaging: ", posAcceptability.ToString());
             int avesize = _gnssDriverModel.MeasureModeSettings.gpscoll_count;
             // The first averaged epoch seeds the means and worst-case figures directly, so earlier
             // runs leave nothing behind in them.
@@ -403,7 +403,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 try
                 {
-                    foreach (IObserver<DeviceInfo> item in af)
+                    foreach (IObserver<DeviceInfo> item in _deviceInfoObservers)
                     {
                         item.OnNext(deviceInfo);
                     }
@@ -447,7 +447,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                rf.GNSSDiagnostics(ex, "");
+                _diagnostics.GNSSDiagnostics(ex, "");
             }
         }
         protected void UpdateCombinedRMSValue(double RMS1D, double RMS2D, double RMS3D)

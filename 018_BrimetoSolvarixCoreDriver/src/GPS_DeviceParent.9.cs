@@ -45,7 +45,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         d.ShowCombinedRMS(RMS1D, RMS2D, RMS3D);
                 }
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateFixType(GpsQuality fixqual, int fixtype)
@@ -85,10 +85,10 @@ namespace Brimeto.Solvarix.Core.Driver
                         }
                 }
                  gNSSSatelliteData = new GNSSSatelliteData(Satellites, pdop);
-                foreach (var obs in ah)
+                foreach (var obs in _satelliteObservers)
                     obs.OnNext(gNSSSatelliteData);
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateSatCountOrCorrectionMode(GpsCorrectionMode mode, GpsQuality quality, int satCount)
@@ -151,7 +151,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
 
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateSatCount(int count)
@@ -175,7 +175,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 _intaface.SendUpdateSatelliteCount(this, count);
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateRTKstats(int ggasent, int ntripin, int ntripout)
@@ -193,7 +193,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         d.ShowRTKstats(ggasent, ntripin, ntripout);
                 }
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
 
         }
 
@@ -212,7 +212,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         d.ShowStaticRoving(isroving);
                 }
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateBatteryCondition(int percentage)
@@ -230,7 +230,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         d.ShowBatteryCondition(percentage);
                 }
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         public void UpdateBubbles(double incCross, double incLength, int state, double expireHoursLeft)
@@ -244,9 +244,9 @@ namespace Brimeto.Solvarix.Core.Driver
         }
         protected void SendBubbleUpdateAction()
         {
-            if (ro != null)
+            if (_gnssBubbleHandler != null)
             {
-                ro(this, new BubbleEventArgs(
+                _gnssBubbleHandler(this, new BubbleEventArgs(
                     BubbleValues.InclinationCross,
                     BubbleValues.InclinationLength,
                     BubbleValues.InclinationStatus,

@@ -211,6 +211,23 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
 
     private bool _internalStopFlag;
 
+    // Backing fields of Running, ShowOnMap, GettingRadioFrequencies,
+    // WasReceiverStartedToGetChannels and ShowMessageShutDownReceiver.
+    private bool rr;
+    private bool rs;
+    private bool ru;
+    private bool rv;
+    private bool aj;
+
+    // Worst quality seen over the epochs of an averaging session (fewest satellites, largest
+    // HDOP, PDOP and 1D/2D/3D RMS), written to the averaged node when it ends.
+    private int rw;
+    private double rx;
+    private double ry;
+    private double rz;
+    private double sa;
+    private double w;
+
     /// <summary>
     /// Virtual, so a derived driver can override how handlers are added and removed for this event.
     /// </summary>
