@@ -317,6 +317,64 @@ namespace Brimeto.Solvarix.Core.Driver
             });
         }
 
+        /// <summary>
+        /// Follows the sensor's connection state; called with null arguments right after the
+        /// connect starts, when the sensor's own state is read. A link that fails or drops while
+        /// the receiver runs is stopped as an emergency stop, as no command can reach the receiver
+        /// any more.
+        /// </summary>
+        private void Sensor_ConnectionStateChanged(object sender, ConnectionStateChangedEventArgs e)
+        {
+            ConnectionState state = e != null ? e.ConnectionState : Sensor.ConnectionState;
+            diagnostics.GNSSDiagnostics("Sensor_ConnectionStateChanged: " + state);
+            if (instop)
+            {
+                return;
+            }
+
+            if (state == ConnectionState.Error || (state == ConnectionState.Disconnected && Running))
+            {
+                MainThread.BeginInvokeOnMainThread(() =>
+                {
+                    emergencyStop = true;
+                    StopGPS(false);
+                });
+            }
+        }
+
+        /// <summary>
+        /// Completion of the disconnect begun by StopGPS: the receiver is gone, so the display is
+        /// reset and the stop flags are cleared, as StopGPS does when it has nothing to disconnect.
+        /// </summary>
+        private void SensorDisconnected(IAsyncResult ar)
+        {
+            try
+            {
+                Sensor.EndDisconnect(ar);
+            }
+            catch (Exception e)
+            {
+                diagnostics.GNSSDiagnostics(e, "SensorDisconnected");
+            }
+
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                _intaface.RedrawMap(RedrawMapMode.Full);
+                KillBanner();
+                connectedcorr = false;
+                instop = false;
+                instart = false;
+                emergencyStop = false;
+                ShowMessageShutDownReceiver = true;
+                _intaface.Store.TectonicPlate = -1;
+                SendCorrChangeEvent(connectedcorr, 99.9f, 0, CorrectionParams.mode, "");
+                _intaface.SendUpdateSatelliteCount(this, -1);
+                _intaface.SendGNSSButtonOff();
+                _intaface.SendGeneralSignal(this, GeneralSignal.DisableIdleTimer);
+                diagnostics.GNSSDiagnostics("*****StopGPS Done " + Running + "******");
+            });
+        }
+
         // Handle the connection state
         private void OnConnectionStateChanged(object sender, ConnectionStateChangedEventArgs e)
         {

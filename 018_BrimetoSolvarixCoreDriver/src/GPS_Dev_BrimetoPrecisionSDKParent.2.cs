@@ -368,6 +368,24 @@ namespace Brimeto.Solvarix.Core.Driver
             return Running;
         }
 
+        /// <summary>
+        /// Builds the connection settings for the configured connection type and starts the
+        /// connect; EndConnect completes it. Returns null, without connecting, when no settings
+        /// can be built (GetConnectionSettings has told the user why).
+        /// </summary>
+        private ConnectionSettings Connect(ISensor sensor)
+        {
+            ConnectionSettings connectionSettings = GetConnectionSettings(sensor);
+            if (connectionSettings == null)
+            {
+                return null;
+            }
+
+            diagnostics.GNSSDiagnostics("Connect: " + connectionSettings.ConnectionType.ToString());
+            BeginConnect(connectionSettings, EndConnect);
+            return connectionSettings;
+        }
+
         private void BeginConnect(ConnectionSettings c, AsyncCallback ac)
         {
             Sensor.BeginConnect(c, ac);

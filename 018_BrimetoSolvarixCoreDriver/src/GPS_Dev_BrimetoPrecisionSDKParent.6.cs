@@ -217,6 +217,38 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
+        /// The solution type as the position readout shows it: its name and a short form.
+        /// </summary>
+        private static Tuple<string, string> text_int_convert(SolutionType solutionType)
+        {
+            switch (solutionType)
+            {
+                case SolutionType.StandAlone:
+                    return Tuple.Create("Autonomous", "AUT");
+                case SolutionType.Dgps:
+                    return Tuple.Create("DGPS", "DGPS");
+                case SolutionType.Float:
+                    return Tuple.Create("RTK Float", "FLT");
+                case SolutionType.Fixed:
+                    return Tuple.Create("RTK Fixed", "FIX");
+                case SolutionType.SingleFreqFixed:
+                    return Tuple.Create("Single Frequency Fixed", "SFF");
+                case SolutionType.Ppp:
+                    return Tuple.Create("PPP", "PPP");
+                case SolutionType.RtxConverged:
+                    return Tuple.Create("RTX Converged", "RTX");
+                case SolutionType.RtxFixed:
+                    return Tuple.Create("RTX Fixed", "RTXF");
+                case SolutionType.RtxConvergedAndFixed:
+                    return Tuple.Create("RTX Converged and Fixed", "RTXF");
+                case SolutionType.RtxGmSl:
+                    return Tuple.Create("RTX GMSL", "GMSL");
+                default:
+                    return Tuple.Create(solutionType.ToString(), "?");
+            }
+        }
+
+        /// <summary>
         /// Runs on the main thread because the app is updated from here. The handler writes shared
         /// static fields, so a later call overwrites the values of an earlier one before the app
         /// has used them.
