@@ -289,7 +289,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 // For RTCM2 the fallback is RTCMv2 even when the receiver lists none of the
                 // candidates.
-                case streamtype.RTCM2:
+                case streamtype.rtcm2:
 
                     if (supFormats.Contains(CorrectionDataFormat.E_CorrectionDataFormat_RTCMv2))
                     {
@@ -317,7 +317,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 // For RTCM3 the result is RTCM 3.1 when supported, and otherwise 3.2 without
                 // checking whether 3.2 is supported.
-                case streamtype.RTCM3:
+                case streamtype.rtcm3:
 
                     if (supFormats.Contains(CorrectionDataFormat.E_CorrectionDataFormat_RTCMv3_1))
                     {
@@ -331,7 +331,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 // For this stream CMRx is preferred over CMR. NONE is returned when neither is
                 // supported.
-                case streamtype.CMRX_CMR:
+                case streamtype.cmrx:
                     if (supFormats.Contains(CorrectionDataFormat.E_CorrectionDataFormat_CMRx))
                     {
                         correctionDataFormat = CorrectionDataFormat.E_CorrectionDataFormat_CMRx;
@@ -353,7 +353,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 // For this stream BINR is tried before CMR+. NONE is returned when neither is
                 // supported.
-                case streamtype.CMRPLUS:
+                case streamtype.cmrplus:
                     if (supFormats.Contains(CorrectionDataFormat.E_CorrectionDataFormat_BINR))
                     {
                         correctionDataFormat = CorrectionDataFormat.E_CorrectionDataFormat_BINR;

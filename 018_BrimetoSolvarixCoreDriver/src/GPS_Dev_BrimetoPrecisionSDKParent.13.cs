@@ -179,11 +179,11 @@ namespace Brimeto.Solvarix.Core.Driver
                     linkParameterExternalRadioSettings.StopBits = 1;
                     // Any parity value other than odd or even, including unknown ones, becomes no
                     // parity.
-                    if (parity == paritymodes.odd)
+                    if (parity == paritymodes.parity_odd)
                     {
                         linkParameterExternalRadioSettings.Parity = Parity.Odd;
                     }
-                    else if (parity == paritymodes.even)
+                    else if (parity == paritymodes.parity_even)
                     {
                         linkParameterExternalRadioSettings.Parity = Parity.Even;
                     }

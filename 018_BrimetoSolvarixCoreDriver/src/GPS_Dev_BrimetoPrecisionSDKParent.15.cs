@@ -272,31 +272,31 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                 switch (item.SatelliteType)
                 {
                     case SatelliteType.Gps:
-                        satrec.type = sattype.GPS;
+                        satrec.type = sattype.gps;
                         gpsCount++;
                         break;
                     case SatelliteType.Glonass:
-                        satrec.type = sattype.GLONASS;
+                        satrec.type = sattype.glonass;
                         glonassCount++;
                         break;
                     case SatelliteType.Galileo:
-                        satrec.type = sattype.Galileo;
+                        satrec.type = sattype.galileo;
                         galileoCount++;
                         break;
                     case SatelliteType.Beidou:
-                        satrec.type = sattype.BEIDOU;
+                        satrec.type = sattype.beidou;
                         beidouCount++;
                         break;
                     case SatelliteType.Omnistar:
-                        satrec.type = sattype.OmniSTAR;
+                        satrec.type = sattype.omnistar;
                         otherCount++;
                         break;
                     case SatelliteType.Sbas:
-                        satrec.type = sattype.SBASWAAS;
+                        satrec.type = sattype.SBAS_WAAS;
                         sbasCount++;
                         break;
                     case SatelliteType.Qzss:
-                        satrec.type = sattype.QZSS;
+                        satrec.type = sattype.qzss;
                         qzssCount++;
                         break;
                 }

@@ -81,7 +81,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             if (_gnssDriverModel.gpsbaseantht < 0) { return 2; }
 
-            if (_gnssDriverModel.BaseRadioParams.stream == Brimeto.Solvarix.Core.Model.TypesAndEnums.streamtype.streamnotset)
+            if (_gnssDriverModel.BaseRadioParams.stream == Brimeto.Solvarix.Core.Model.TypesAndEnums.streamtype.none)
                 return 2;
 
             var wgs84 = _intaface.CoordinateSystem.DeriveCoordFromWGS84(Parser.Parse(baseEarthCoordinateModel));
@@ -132,8 +132,8 @@ namespace Brimeto.Solvarix.Core.Driver
                     // The internal UHF radio and the US Pacific Crest radio use the same baud rate
                     // and parity. They differ only in the first argument and the fourth one (0 or
                     // 1).
-                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.internaluhf: gpserror = RadioModel_InternalByBaudrate(true, baudratemodes.BAUD_460800, paritymodes.PARITY_NONE, 0, _gnssDriverModel.BaseRadioParams.channel); break;
-                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.pacificcrestUSA: gpserror = RadioModel_InternalByBaudrate(false, baudratemodes.BAUD_460800, paritymodes.PARITY_NONE, 1, _gnssDriverModel.BaseRadioParams.channel); break;
+                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.internaluhf: gpserror = RadioModel_InternalByBaudrate(true, baudratemodes.br_460800, paritymodes.parity_none, 0, _gnssDriverModel.BaseRadioParams.channel); break;
+                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.pacificcrestUSA: gpserror = RadioModel_InternalByBaudrate(false, baudratemodes.br_460800, paritymodes.parity_none, 1, _gnssDriverModel.BaseRadioParams.channel); break;
                 }
                 
             }

@@ -319,9 +319,9 @@ namespace Brimeto.Solvarix.Core.Driver
 					hdop = (node.grec.hdop = observation6.HDOP);
 					vdop = (node.grec.vdop = observation6.VDOP);
 					pdop = (node.grec.pdop = observation6.PDOP);
-					UpdateDOPValue(node.grec.hdop, gpsdoptype.HDOP);
-					UpdateDOPValue(node.grec.vdop, gpsdoptype.VDOP);
-					UpdateDOPValue(node.grec.pdop, gpsdoptype.PDOP);
+					UpdateDOPValue(node.grec.hdop, gpsdoptype.hdop);
+					UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
+					UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
 				}
 				bool flag19 = observations2.HasObservation<IExtendedDilutionOfPrecisionObservation>(ObservationType.ExtendedDilutionOfPrecision);
 				if (flag19)
@@ -342,9 +342,9 @@ namespace Brimeto.Solvarix.Core.Driver
 					hdop = (node.grec.hdop = extendedDilutionOfPrecisionObservation.HDOP);
 					vdop = (node.grec.vdop = extendedDilutionOfPrecisionObservation.VDOP);
 					pdop = (node.grec.pdop = extendedDilutionOfPrecisionObservation.PDOP);
-					UpdateDOPValue(node.grec.hdop, gpsdoptype.HDOP);
-					UpdateDOPValue(node.grec.vdop, gpsdoptype.VDOP);
-					UpdateDOPValue(node.grec.pdop, gpsdoptype.PDOP);
+					UpdateDOPValue(node.grec.hdop, gpsdoptype.hdop);
+					UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
+					UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
 				}
 				bool flag20 = false;
 				bool flag21 = observations2.HasObservation<IRmsObservation>(ObservationType.Rms);

@@ -100,40 +100,40 @@ namespace Brimeto.Solvarix.Core.Driver
             // 38400.
             baudratemodes baud = parameters.GSM.COMpar.baud;
             switch (baud) {
-            case baudratemodes.rate1200:
+            case baudratemodes.br_1200:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 1200);
                 break;
-            case baudratemodes.rate2400:
+            case baudratemodes.br_2400:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 2400);
                 break;
-            case baudratemodes.rate4800:
+            case baudratemodes.br_4800:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 4800);
                 break;
-            case baudratemodes.rate9600:
+            case baudratemodes.br_9600:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 9600);
                 break;
-            case baudratemodes.rate14400:
+            case baudratemodes.br_14400:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 14400);
                 break;
-            case baudratemodes.rate19200:
+            case baudratemodes.br_19200:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 19200);
                 break;
-            case baudratemodes.rate38400:
+            case baudratemodes.br_38400:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 38400);
                 break;
-            case baudratemodes.rate57600:
+            case baudratemodes.br_57600:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 57600);
                 break;
-            case baudratemodes.rate115200:
+            case baudratemodes.br_115200:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 115200);
                 break;
-            case baudratemodes.rate128000:
+            case baudratemodes.br_128000:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 128000);
                 break;
-            case baudratemodes.rate230400:
+            case baudratemodes.br_230400:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 230400);
                 break;
-            case baudratemodes.rate256000:
+            case baudratemodes.br_256000:
                 config.UpdateEntry (configname + "GSM_Port_Baud", 256000);
                 break;
             default:
@@ -143,10 +143,10 @@ namespace Brimeto.Solvarix.Core.Driver
             // Anything other than data7 is saved as 8 data bits.
             databitmodes data = parameters.GSM.COMpar.data;
             switch (data) {
-            case databitmodes.data7:
+            case databitmodes.sevenbits:
                 config.UpdateEntry (configname + "GSM_Port_Data", 7);
                 break;
-            case databitmodes.data8:
+            case databitmodes.eightbits:
             default:
                 config.UpdateEntry (configname + "GSM_Port_Data", 8);
                 break;
@@ -155,13 +155,13 @@ namespace Brimeto.Solvarix.Core.Driver
             // back to "1".
             stopbitmodes stop = parameters.GSM.COMpar.stop;
             switch (stop) {
-            case stopbitmodes.stop2:
+            case stopbitmodes.twobit:
                 config.UpdateEntry (configname + "GSM_Port_Stop", "2");
                 break;
-            case stopbitmodes.stop1_5:
+            case stopbitmodes.onehalfbit:
                 config.UpdateEntry (configname + "GSM_Port_Stop", "1.5");
                 break;
-            case stopbitmodes.stop1:
+            case stopbitmodes.onebit:
             default:
                 config.UpdateEntry (configname + "GSM_Port_Stop", "1");
                 break;
@@ -169,19 +169,19 @@ namespace Brimeto.Solvarix.Core.Driver
             // Parity is saved as its first letter. Unknown values fall back to "N".
             paritymodes parity = parameters.GSM.COMpar.parity;
             switch (parity) {
-            case paritymodes.even:
+            case paritymodes.parity_even:
                 config.UpdateEntry (configname + "GSM_Port_Parity", "E");
                 break;
-            case paritymodes.mark:
+            case paritymodes.parity_mark:
                 config.UpdateEntry (configname + "GSM_Port_Parity", "M");
                 break;
-            case paritymodes.odd:
+            case paritymodes.parity_odd:
                 config.UpdateEntry (configname + "GSM_Port_Parity", "O");
                 break;
-            case paritymodes.space:
+            case paritymodes.parity_space:
                 config.UpdateEntry (configname + "GSM_Port_Parity", "S");
                 break;
-            case paritymodes.none:
+            case paritymodes.parity_none:
             default:
                 config.UpdateEntry (configname + "GSM_Port_Parity", "N");
                 break;
@@ -190,19 +190,19 @@ namespace Brimeto.Solvarix.Core.Driver
             // "XONXOFF". Unknown values fall back to "NONE".
             handshakemodes flow = parameters.GSM.COMpar.flow;
             switch (flow) {
-            case handshakemodes.hardware:
+            case handshakemodes.handshake_ctsrts:
                 config.UpdateEntry (configname + "GSM_Port_Flow", "CTSRTS");
                 break;
-            case handshakemodes.dtrdsr:
+            case handshakemodes.handshake_dtrdsr:
                 config.UpdateEntry (configname + "GSM_Port_Flow", "DTRDSR");
                 break;
-            case handshakemodes.full:
+            case handshakemodes.handshake_full:
                 config.UpdateEntry (configname + "GSM_Port_Flow", "FULL");
                 break;
-            case handshakemodes.software:
+            case handshakemodes.handshake_xonxoff:
                 config.UpdateEntry (configname + "GSM_Port_Flow", "XONXOFF");
                 break;
-            case handshakemodes.none:
+            case handshakemodes.handshake_none:
             default:
                 config.UpdateEntry (configname + "GSM_Port_Flow", "NONE");
                 break;

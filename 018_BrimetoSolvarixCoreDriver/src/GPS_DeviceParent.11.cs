@@ -82,7 +82,7 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
         i = 0;
         if (!config.FindEntry(configname + "R_STREAM", ref i))
         {
-            n.RADIO.stream = streamtype.Null;
+            n.RADIO.stream = streamtype.none;
         }
         else
         {
@@ -181,55 +181,55 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
         switch (i)
         {
             case 1200:
-                n.GSM.COMpar.baud = baudratemodes.b_1200;
+                n.GSM.COMpar.baud = baudratemodes.br_1200;
                 break;
 
             case 2400:
-                n.GSM.COMpar.baud = baudratemodes.b_2400;
+                n.GSM.COMpar.baud = baudratemodes.br_2400;
                 break;
 
             case 4800:
-                n.GSM.COMpar.baud = baudratemodes.b_4800;
+                n.GSM.COMpar.baud = baudratemodes.br_4800;
                 break;
 
             case 9600:
-                n.GSM.COMpar.baud = baudratemodes.b_9600;
+                n.GSM.COMpar.baud = baudratemodes.br_9600;
                 break;
 
             case 14400:
-                n.GSM.COMpar.baud = baudratemodes.b_14400;
+                n.GSM.COMpar.baud = baudratemodes.br_14400;
                 break;
 
             case 19200:
-                n.GSM.COMpar.baud = baudratemodes.b_19200;
+                n.GSM.COMpar.baud = baudratemodes.br_19200;
                 break;
 
             case 38400:
-                n.GSM.COMpar.baud = baudratemodes.b_38400;
+                n.GSM.COMpar.baud = baudratemodes.br_38400;
                 break;
 
             case 57600:
-                n.GSM.COMpar.baud = baudratemodes.b_57600;
+                n.GSM.COMpar.baud = baudratemodes.br_57600;
                 break;
 
             case 115200:
-                n.GSM.COMpar.baud = baudratemodes.b_115200;
+                n.GSM.COMpar.baud = baudratemodes.br_115200;
                 break;
 
             case 128000:
-                n.GSM.COMpar.baud = baudratemodes.b_128000;
+                n.GSM.COMpar.baud = baudratemodes.br_128000;
                 break;
 
             case 230400:
-                n.GSM.COMpar.baud = baudratemodes.b_230400;
+                n.GSM.COMpar.baud = baudratemodes.br_230400;
                 break;
 
             case 256000:
-                n.GSM.COMpar.baud = baudratemodes.b_256000;
+                n.GSM.COMpar.baud = baudratemodes.br_256000;
                 break;
 
             default:
-                n.GSM.COMpar.baud = baudratemodes.b_38400;
+                n.GSM.COMpar.baud = baudratemodes.br_38400;
                 break;
         }
 
@@ -238,11 +238,11 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
         switch (i)
         {
             case 7:
-                n.GSM.COMpar.data = databitmodes.d_7bits;
+                n.GSM.COMpar.data = databitmodes.sevenbits;
                 break;
 
             default:
-                n.GSM.COMpar.data = databitmodes.d_8bits;
+                n.GSM.COMpar.data = databitmodes.eightbits;
                 break;
         }
 
@@ -250,61 +250,61 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
         // Stop bits are stored as text; any value other than "2" or "1.5" means 1 stop bit.
         if (s == "2")
         {
-            n.GSM.COMpar.stop = stopbitmodes.stop2bits;
+            n.GSM.COMpar.stop = stopbitmodes.twobit;
         }
         else if (s == "1.5")
         {
-            n.GSM.COMpar.stop = stopbitmodes.stop1p5bits;
+            n.GSM.COMpar.stop = stopbitmodes.onehalfbit;
         }
         else
         {
-            n.GSM.COMpar.stop = stopbitmodes.stop1bits;
+            n.GSM.COMpar.stop = stopbitmodes.onebit;
         }
 
         config.FindEntry(configname + "GSM_Port_Parity", ref s);
         // Parity is stored as one letter; an unknown or empty value means no parity.
         if (s == "E")
         {
-            n.GSM.COMpar.parity = paritymodes.p_even;
+            n.GSM.COMpar.parity = paritymodes.parity_even;
         }
         else if (s == "M")
         {
-            n.GSM.COMpar.parity = paritymodes.p_mark;
+            n.GSM.COMpar.parity = paritymodes.parity_mark;
         }
         else if (s == "O")
         {
-            n.GSM.COMpar.parity = paritymodes.p_odd;
+            n.GSM.COMpar.parity = paritymodes.parity_odd;
         }
         else if (s == "S")
         {
-            n.GSM.COMpar.parity = paritymodes.p_space;
+            n.GSM.COMpar.parity = paritymodes.parity_space;
         }
         else
         {
-            n.GSM.COMpar.parity = paritymodes.p_none;
+            n.GSM.COMpar.parity = paritymodes.parity_none;
         }
 
         config.FindEntry(configname + "GSM_Port_Flow", ref s);
         // Flow control is stored by name; an unknown or empty value means no handshake.
         if (s == "CTSRTS")
         {
-            n.GSM.COMpar.flow = handshakemodes.altctsrts;
+            n.GSM.COMpar.flow = handshakemodes.handshake_ctsrts;
         }
         else if (s == "DTRDSR")
         {
-            n.GSM.COMpar.flow = handshakemodes.altdtrdsr;
+            n.GSM.COMpar.flow = handshakemodes.handshake_dtrdsr;
         }
         else if (s == "FULL")
         {
-            n.GSM.COMpar.flow = handshakemodes.full;
+            n.GSM.COMpar.flow = handshakemodes.handshake_full;
         }
         else if (s == "XONXOFF")
         {
-            n.GSM.COMpar.flow = handshakemodes.xonxoff;
+            n.GSM.COMpar.flow = handshakemodes.handshake_xonxoff;
         }
         else
         {
-            n.GSM.COMpar.flow = handshakemodes.none;
+            n.GSM.COMpar.flow = handshakemodes.handshake_none;
         }
 
         config.FindEntry(configname + "GSM_EXTBT_Name", ref n.GSM.COMpar.name);
@@ -334,7 +334,7 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
 
         if (!config.FindEntry(configname + "Radio_Stream", ref i))
         {
-            n.RADIO.stream = streamtype.Null;
+            n.RADIO.stream = streamtype.none;
         }
         else
         {

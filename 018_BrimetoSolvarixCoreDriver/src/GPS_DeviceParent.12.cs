@@ -191,18 +191,18 @@ namespace Brimeto.Solvarix.Core.Driver
 		{
 			return baudrate switch
 			{
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_1200 => 1200, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_2400 => 2400, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_4800 => 4800, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_9600 => 9600, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_14400 => 14400, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_19200 => 19200, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_38400 => 38400, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_57600 => 57600, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_115200 => 115200, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_128000 => 128000, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_230400 => 230400, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_256000 => 256000, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_1200 => 1200, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_2400 => 2400, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_4800 => 4800, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_9600 => 9600, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_14400 => 14400, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_19200 => 19200, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_38400 => 38400, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_57600 => 57600, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_115200 => 115200, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_128000 => 128000, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_230400 => 230400, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_256000 => 256000, 
 				_ => 9600, 
 			};
 		}

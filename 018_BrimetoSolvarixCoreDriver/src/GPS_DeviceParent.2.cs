@@ -313,8 +313,8 @@ namespace Brimeto.Solvarix.Core.Driver
                         dc.ShowPosition(pos, this.pointisrecent);
                     if ((dc.Usage & GpsBubbleUsage.Dop) == GpsBubbleUsage.Dop)
                     {
-                        dc.ShowDOP(0, gpsdoptype.HDOP);
-                        dc.ShowDOP(0, gpsdoptype.VDOP);
+                        dc.ShowDOP(0, gpsdoptype.hdop);
+                        dc.ShowDOP(0, gpsdoptype.vdop);
                     }
                     if ((dc.Usage & GpsBubbleUsage.Rms) == GpsBubbleUsage.Rms)
                     {

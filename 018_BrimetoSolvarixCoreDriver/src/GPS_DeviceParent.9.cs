@@ -69,18 +69,18 @@ namespace Brimeto.Solvarix.Core.Driver
                 GNSSSatelliteData gNSSSatelliteData;
                 switch (stype)
                 {
-                    case sattype.sattype_GPS:
-                    case sattype.sattype_GLONASS:
-                    case sattype.sattype_Galileo:
-                    case sattype.sattype_Beidou:
+                    case sattype.gps:
+                    case sattype.glonass:
+                    case sattype.galileo:
+                    case sattype.beidou:
                         {
                             Satellites.AddRange(sats.Where(s => s.type == stype && (!ignoreSVSwithSNR0 || s.sigtonoise>0)).ToList());
                             break;
                         }
-                    case sattype.sattype_UNKNOWN:
+                    case sattype.unknown:
                         {
                             // for now, consider in all unknown case all satellites have been received
-                            Satellites.AddRange(sats.Where(s =>  !ignoreSVSwithSNR0 || s.type==sattype.sattype_SBAS || s.sigtonoise>0).ToList());
+                            Satellites.AddRange(sats.Where(s =>  !ignoreSVSwithSNR0 || s.type==sattype.sbas || s.sigtonoise>0).ToList());
                             break;
                         }
                 }
@@ -267,8 +267,8 @@ namespace Brimeto.Solvarix.Core.Driver
             ResetNodeStores(clearonly);
             if(cleardops)
             {
-                UpdateDOPValue(0, gpsdoptype.GPSDOP_PDOP);
-                UpdateDOPValue(0, gpsdoptype.GPSDOP_HDOP);
+                UpdateDOPValue(0, gpsdoptype.pdop);
+                UpdateDOPValue(0, gpsdoptype.hdop);
             }
             UpdateCombinedRMSValue(0,0,0);
 

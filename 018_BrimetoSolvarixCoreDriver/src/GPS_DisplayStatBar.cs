@@ -48,10 +48,10 @@ namespace Brimeto.Solvarix.Core.Driver
 				// In two-line mode only a vertical DOP update is flagged; three-line mode flags
 				// horizontal DOP instead.
 				case Types.GNSS_Display_config.GDC_2Line:
-					updatetype = (doptype == Types.gpsdoptype.VDOP);
+					updatetype = (doptype == Types.gpsdoptype.vdop);
 					break;
 				case Types.GNSS_Display_config.GDC_3Line:
-					updatetype = (doptype == Types.gpsdoptype.HDOP);
+					updatetype = (doptype == Types.gpsdoptype.hdop);
 					break;
 				// Other modes flag no DOP type.
 				default:

@@ -218,9 +218,9 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             node.grec.CorrectionMode = GpsCorrectionMode.Unknown;
 
             SendCorrChangeEvent(connectedcorr, (float)rtkage, this.receivedBytes, GpsCorrectionMode.Unknown, "");
-            UpdateDOPValue(node.grec.vdop, gpsdoptype.V);
-            UpdateDOPValue(node.grec.hdop, gpsdoptype.H);
-            UpdateDOPValue(node.grec.pdop, gpsdoptype.P);
+            UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
+            UpdateDOPValue(node.grec.hdop, gpsdoptype.hdop);
+            UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
             UpdateRTKageValue(rtkage);
             UpdatePosition(node.grec.wgs84, "", false, hzsds, "");
             UpdateCombinedRMSValue(node.grec.rms1D, node.grec.rms2D, node.grec.rms3D);
@@ -280,32 +280,32 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
                     switch (type)
                     {
                         case GnssConstellationType.Galileo:
-                            sat.type = sattype.GAL;
+                            sat.type = sattype.galileo;
                             ga++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Beidou:
-                            sat.type = sattype.BEIDOU;
+                            sat.type = sattype.beidou;
                             bd++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Qzss:
-                            sat.type = sattype.QZSS;
+                            sat.type = sattype.qzss;
                             qz++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Sbas:
-                            sat.type = sattype.SBAS;
+                            sat.type = sattype.sbas;
                             sb++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Glonass:
-                            sat.type = sattype.GLONASS;
+                            sat.type = sattype.glonass;
                             gl++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Gps:
-                            sat.type = sattype.GPS;
+                            sat.type = sattype.gps;
                             gp++;
                             sats.Add(sat);
                             break;
@@ -332,27 +332,27 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
                     // is not counted per constellation.
                     if (sat.satno >= 65 && sat.satno <= 96)
                     {
-                        sat.type = sattype.GLONASS;
+                        sat.type = sattype.glonass;
                         gl++;
                     }
                     else if (sat.satno >= 33 && sat.satno <= 54)
                     {
-                        sat.type = sattype.SBAS;
+                        sat.type = sattype.sbas;
                         sb++;
                     }
                     else if (sat.satno >= 193 && sat.satno <= 200)
                     {
-                        sat.type = sattype.QZSS;
+                        sat.type = sattype.qzss;
                         qz++;
                     }
                     else if (sat.satno >= 201 && sat.satno <= 235)
                     {
-                        sat.type = sattype.BEIDOU;
+                        sat.type = sattype.beidou;
                         bd++;
                     }
                     else if (sat.satno <= 32)
                     {
-                        sat.type = sattype.GPS;
+                        sat.type = sattype.gps;
                         gp++;
                     }
                     sats.Add(sat);
@@ -363,7 +363,7 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             // passed is the one from the last location fix.
             if (!skyplotactive || RunningProcess)
                 return;
-            UpdateSats(sats, sattype.all, true, (float)pdop);
+            UpdateSats(sats, sattype.ALL, true, (float)pdop);
         }
 
         private void OnLocationProviderDisabled(object sender, ProviderDisabledEventArgs e)
