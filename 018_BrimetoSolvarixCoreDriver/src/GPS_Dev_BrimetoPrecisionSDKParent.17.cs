@@ -19,7 +19,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // A null interface makes this return null, and Start checks for that.
             ISsiDataLogSurvey liLoggingApp = dataLogSurvey;
-            if (liLoggingApp == null) { Diagnostics.GNSSDiagnostics("PrepareStartLogging: dataLogSurveyInterface == null"); return null; }
+            if (liLoggingApp == null) { diagnostics.GNSSDiagnostics("PrepareStartLogging: dataLogSurveyInterface == null"); return null; }
 
 
 
@@ -151,12 +151,12 @@ namespace Brimeto.Solvarix.Core.Driver
             try
             {
                 this.dataLogSurveyInterface.EndStartSurvey(ar);
-                Diagnostics.GNSSDiagnostics("onLoggingStartSurveyCompleted start done");
+                diagnostics.GNSSDiagnostics("onLoggingStartSurveyCompleted start done");
 
             }
             catch (Exception e)
             {
-                Diagnostics.GNSSDiagnostics(e, "onLoggingStartSurveyCompleted start failed");
+                diagnostics.GNSSDiagnostics(e, "onLoggingStartSurveyCompleted start failed");
             }
         }
 
@@ -205,11 +205,11 @@ namespace Brimeto.Solvarix.Core.Driver
             try
             {
                 this.dataLogSurveyInterface.EndEndSurvey(ar);
-                Diagnostics.GNSSDiagnostics("onLoggingEndSurveyCompleted start done");
+                diagnostics.GNSSDiagnostics("onLoggingEndSurveyCompleted start done");
             }
             catch (Exception e)
             {
-                Diagnostics.GNSSDiagnostics(e, "onLoggingEndSurveyCompleted start failed");
+                diagnostics.GNSSDiagnostics(e, "onLoggingEndSurveyCompleted start failed");
 
             }
         }
@@ -219,7 +219,7 @@ namespace Brimeto.Solvarix.Core.Driver
             ISsiDataLogSurvey liLoggingApp = dataLogSurvey;
 
 
-            Diagnostics.GNSSDiagnostics("RawCleanup: " + currentnodeindex);
+            diagnostics.GNSSDiagnostics("RawCleanup: " + currentnodeindex);
             if (liLoggingApp == null) { return; }
 
             // -999 ends the session and returns. Other negative indexes also end it. Non-negative
@@ -244,26 +244,26 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 if (startOrStop)
                 {
-                    Diagnostics.GNSSDiagnostics("Start streaming tilt");
+                    diagnostics.GNSSDiagnostics("Start streaming tilt");
                     bubblesToUse.StartStreamingTiltValues();
-                    Diagnostics.GNSSDiagnostics("Start streaming tilt OK");
+                    diagnostics.GNSSDiagnostics("Start streaming tilt OK");
                 }
                 else
                 {
-                    Diagnostics.GNSSDiagnostics("Stop streaming tilt");
+                    diagnostics.GNSSDiagnostics("Stop streaming tilt");
                     bubblesToUse.StopStreamingTiltValues();
-                    Diagnostics.GNSSDiagnostics("Stop streaming tilt OK");
+                    diagnostics.GNSSDiagnostics("Stop streaming tilt OK");
                 }
             }
             catch (Exception exc)
             {
                 if (startOrStop)
                 {
-                    Diagnostics.GNSSDiagnostics(exc, "Start streaming tilt failed");
+                    diagnostics.GNSSDiagnostics(exc, "Start streaming tilt failed");
                 }
                 else
                 {
-                    Diagnostics.GNSSDiagnostics(exc, "Stop streaming tilt failed");
+                    diagnostics.GNSSDiagnostics(exc, "Stop streaming tilt failed");
                 }
             }
             finally
@@ -332,12 +332,12 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception Exc)
             {
-                Diagnostics.GNSSDiagnostics(Exc);
+                diagnostics.GNSSDiagnostics(Exc);
             }
         }
         private void CheckTiltSensor()
         {
-            Diagnostics.GNSSDiagnostics("CheckTiltSensor: " + TiltFlag);
+            diagnostics.GNSSDiagnostics("CheckTiltSensor: " + TiltFlag);
             if (Running)
             {
                 String result = "";
@@ -378,14 +378,14 @@ namespace Brimeto.Solvarix.Core.Driver
                 if (result != "")
                 {
                     lastTiltCalibrationAgeRequest.AddMinutes(5);
-                    Diagnostics.GNSSDiagnostics("CheckTiltSensor result: " + result);
+                    diagnostics.GNSSDiagnostics("CheckTiltSensor result: " + result);
                 }
             }
         }
 
         private void DoTiltSencorCalibration(int nodeindex)
         {
-            Diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration");
+            diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration");
             try
             {
                 if (calibrationInterface == null)
@@ -415,7 +415,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 if (step != null && calibration != null)
                 {
                     this.IsCalibrating = true;
-                    Diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate");
+                    diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate");
                     // The handler is attached before the run begins, so state changes from the
                     // start of the calibration are received.
                     step.StateChanged += new EventHandler<Ssi.Interfaces.Calibration.CalibrationStateChangedEventArgs>(this.CalibrationStep_StateChanged);
@@ -426,7 +426,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     // This is a one-shot timer that fires once after 1000 ms. A period of Infinite
                     // stops it from repeating.
                     systemTimer = new System.Threading.Timer(timerDelegate, null, 1000, System.Threading.Timeout.Infinite);
-                    Diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate Done");
+                    diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate Done");
                 }
                 else
                 {
@@ -439,9 +439,9 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 // Exceptions during setup are logged only, and the method still writes its closing
                 // diagnostic.
-                Diagnostics.GNSSDiagnostics(Exc);
+                diagnostics.GNSSDiagnostics(Exc);
             }
-            Diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration Done");
+            diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration Done");
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // Records whether the sensor link was already down before the info request, so the
             // connection state can be judged once the info cycle ends.
-            wasSensorBeforeInfoConnected = sensor != null && sensor.ConnectionState == Connection.ConnectionState.Disconnected;
+            wasSensorBeforeInfoConnected = sensor != null && sensor.ConnectionState == Brimeto.Ssi.Connection.ConnectionState.Disconnected;
 
             deviceInfo.DeviceName = "unknown";
             // getInfo tells the startup path that this start is only for reading receiver details;

@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Driver
 				{
 					observations2.GetObservations();
 					RTKProgressStatus? rtkprogressstatus = new RTKProgressStatus?(observations2.GetObservation<IRtkProgressObservation>(ObservationType.RtkProgress).RTKProgressStatus);
-					_diagnostics.GNSSDiagnostics(string.Format("RTK Progress: {0}", rtkprogressstatus));
+					diagnostics.GNSSDiagnostics(string.Format("RTK Progress: {0}", rtkprogressstatus));
 					bool flag5 = rtkprogressstatus == RTKProgressStatus.Initialising || rtkprogressstatus == RTKProgressStatus.SearchInProgress;
 					if (flag5)
 					{
@@ -162,7 +162,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						// never cleared here.
 						case RTKErrorStatus.IMU_Error:
 							node.grec.quality = GpsQuality.Stand_Alone;
-							_diagnostics.GNSSDiagnostics("IMU error. RTK error: " + observation3.RTKErrorStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMU error. RTK error: " + observation3.RTKErrorStatus.ToString());
 							if (!_imuErrorSignalled)
 							{
 								_imuErrorSignalled = true;
@@ -171,7 +171,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							break;
 						case RTKErrorStatus.IMU_Bias_Error:
 							node.grec.quality = GpsQuality.Stand_Alone;
-							_diagnostics.GNSSDiagnostics("IMU excessive bias error. RTK error: " + observation3.RTKErrorStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMU excessive bias error. RTK error: " + observation3.RTKErrorStatus.ToString());
 							if (!_imuErrorSignalled)
 							{
 								_imuErrorSignalled = true;
@@ -192,7 +192,7 @@ namespace Brimeto.Solvarix.Core.Driver
 					switch (observation4.AlignmentStatus)
 					{
 						case IMUAlignmentStatus.Aligned:
-							_diagnostics.GNSSDiagnostics("IMUAlignmentStatus: " + observation4.AlignmentStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus: " + observation4.AlignmentStatus.ToString());
 							// imualignment still holds the previous epoch's status at this point.
 							// The toast therefore fires only on the change into Aligned.
 							if (imualignment != observation4.AlignmentStatus)
@@ -201,7 +201,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							}
 							break;
 						case IMUAlignmentStatus.Unknown:
-							_diagnostics.GNSSDiagnostics("IMUAlignmentStatus unknown. IMU state: " + observation4.AlignmentStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unknown. IMU state: " + observation4.AlignmentStatus.ToString());
 							// Unknown, Unaligned and Aligning all drop quality to Stand_Alone.
 							// Unlike the Aligned toast, these notifications repeat on every epoch.
 							node.grec.quality = GpsQuality.Stand_Alone;
@@ -209,12 +209,12 @@ namespace Brimeto.Solvarix.Core.Driver
 							break;
 						case IMUAlignmentStatus.Unaligned:
 						case IMUAlignmentStatus.Aligning:
-							_diagnostics.GNSSDiagnostics("IMUAlignmentStatus unaligned. IMU state: " + observation4.AlignmentStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unaligned. IMU state: " + observation4.AlignmentStatus.ToString());
 							this._intaface.SendNotification(LanguageManager.GetTrText("_messBx184"), ToastType.LengthLong);
 							node.grec.quality = GpsQuality.Stand_Alone;
 							break;
 						default:
-							_diagnostics.GNSSDiagnostics("IMUAlignmentStatus not defined");
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus not defined");
 							break;
 					}
 					imualignment = observation4.AlignmentStatus;
@@ -382,7 +382,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						// 2.015.
 						num += 2.0;
 						num2 += 2.0;
-						_diagnostics.GNSSDiagnostics("Added IMU offset: " + num.ToString("F3") + " " + num2.ToString("F3"));
+						diagnostics.GNSSDiagnostics("Added IMU offset: " + num.ToString("F3") + " " + num2.ToString("F3"));
 					}
 					node.grec.rms1D = num;
 					node.grec.rms2D = num2;
@@ -419,7 +419,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						{
 							num3 += 2.0;
 							num4 += 2.0;
-							_diagnostics.GNSSDiagnostics("Ground prec added IMU offset: " + num3.ToString("F3") + " " + num4.ToString("F3"));
+							diagnostics.GNSSDiagnostics("Ground prec added IMU offset: " + num3.ToString("F3") + " " + num4.ToString("F3"));
 						}
 						node.grec.rms1D = num3;
 						node.grec.rms2D = num4;
@@ -577,7 +577,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						bool flag41 = observation10.ReferenceSystem != null;
 						if (flag41)
 						{
-							_diagnostics.GNSSDiagnostics("ReferenceSource", string.Format("Source-ReferenceFrame: {0} Epoch: {1}", observation10.ReferenceSystem.Name, observation10.ReferenceSystem.Epoch));
+							diagnostics.GNSSDiagnostics("ReferenceSource", string.Format("Source-ReferenceFrame: {0} Epoch: {1}", observation10.ReferenceSystem.Name, observation10.ReferenceSystem.Epoch));
 						}
 					}
 				}
@@ -599,7 +599,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							bool flag46 = flag45;
 							if (flag46)
 							{
-								_diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-ReferenceSystem: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
+								diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-ReferenceSystem: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
 								{
 									observation11.ReferenceSystem.Name,
 									observation11.ReferenceSystem.Epoch,
@@ -623,7 +623,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						bool flag49 = flag48;
 						if (flag49)
 						{
-							_diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-From-Caster: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
+							diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-From-Caster: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
 							{
 								referenceSourceSystem.Name,
 								referenceSourceSystem.Epoch,
@@ -640,7 +640,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						bool flag51 = flag50;
 						if (flag51)
 						{
-							_diagnostics.GNSSDiagnostics("ReferenceSystem", "Source: not available");
+							diagnostics.GNSSDiagnostics("ReferenceSystem", "Source: not available");
 						}
 					}
 				}
@@ -715,7 +715,7 @@ namespace Brimeto.Solvarix.Core.Driver
 			{
 				// Failures are logged and swallowed. Whatever was written to node before the
 				// failure stays in place, and nothing more is sent for this epoch.
-				_diagnostics.GNSSDiagnostics(ex, "**OnNewTiltedPositioningObservations failed");
+				diagnostics.GNSSDiagnostics(ex, "**OnNewTiltedPositioningObservations failed");
 			}
 		}
     }

@@ -152,7 +152,7 @@ namespace Brimeto.Solvarix.Core.Driver
             _geomagneticField = DependencyManager.Get<IGeomagneticField>();
             _gnssDriverModel = DependencyManager.Get<IGNSSDriverModel>();
             _unitsModel = DependencyManager.Get<IUnitManager>();
-            this._licensing = DependencyManager.Get<Interfaces.IBrimetoLicensingV2>();
+            this._licensing = DependencyManager.Get<Brimeto.Solvarix.Interfaces.IBrimetoLicensingV2>();
             _navigationManager = DependencyManager.Get<Core.Utils.Interfaces.INavigationManager>();
             _translationManager = DependencyManager.Get<Core.Utils.Interfaces.ITranslationManager>();
 

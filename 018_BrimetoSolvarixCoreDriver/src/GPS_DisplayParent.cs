@@ -13,7 +13,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /*The gps unit must call a display method to allow it ot update its UI*/
         public class GPS_DisplayParent : IDisposable
         {
-                private readonly IDiagnostics wb;
+                private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics wb;
                 /// <summary>
                 /// Set before Decouple runs, so a second Dispose call, or one made after Decouple
                 /// threw, does not unregister again.
@@ -28,7 +28,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 public GPS_DisplayParent()
                 {
-                        this.wb = DependencyManager.Get<IDiagnostics>();
+                        this.wb = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
                 }
 
                 /// <summary>
@@ -38,7 +38,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 /// </summary>
                 public GPS_DisplayParent(GPS_DeviceParent gpsunit)
                 {
-                        this.wb = DependencyManager.Get<IDiagnostics>();
+                        this.wb = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
                         this.GPSunit = gpsunit;
                         if (GPSunit != null)
                         {

@@ -15,7 +15,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // All three parts are created empty so that a new record never holds null references.
             this.caster = new SourceTable.NTRIPCaster();
             this.stream = new SourceTable.NTRIPDataStream();
-            this.idpassword = new Brimeto.Solvarix.Core.Model.IDpassword();
+            this.idpassword = new IDpassword();
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // NullReferenceException.
             this.caster = new SourceTable.NTRIPCaster(clone.caster);
             this.stream = new SourceTable.NTRIPDataStream(clone.stream);
-            this.idpassword = new Brimeto.Solvarix.Core.Model.IDpassword(clone.idpassword.ID, clone.idpassword.Password);
+            this.idpassword = new IDpassword(clone.idpassword.ID, clone.idpassword.Password);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // change afterwards without affecting this record. All three must be non-null.
             this.caster = new SourceTable.NTRIPCaster(thecaster);
             this.stream = new SourceTable.NTRIPDataStream(thestream);
-            this.idpassword = new Brimeto.Solvarix.Core.Model.IDpassword(theidpassword.ID, theidpassword.Password);
+            this.idpassword = new IDpassword(theidpassword.ID, theidpassword.Password);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Android.OS;
+using Brimeto.EMPOWER.Common.Droid;
 
 namespace Brimeto.Solvarix.Core.Driver.Droid
 {
