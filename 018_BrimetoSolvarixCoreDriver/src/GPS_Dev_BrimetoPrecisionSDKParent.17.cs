@@ -128,13 +128,13 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 // The interface is checked again because the field is read anew here rather than
                 // through a local copy.
-                if (settings == null || this.dataLogSurveyInterface == null)
+                if (settings == null || this.dataLogSurvey == null)
                 {
                     return;
                 }
 
                 // Completion is reported asynchronously to onLoggingStartSurveyCompleted.
-                this.dataLogSurveyInterface.BeginStartSurvey(settings, this.onLoggingStartSurveyCompleted);
+                this.dataLogSurvey.BeginStartSurvey(settings, this.onLoggingStartSurveyCompleted);
 
             }
             catch (Exception e)
@@ -150,7 +150,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             try
             {
-                this.dataLogSurveyInterface.EndStartSurvey(ar);
+                this.dataLogSurvey.EndStartSurvey(ar);
                 diagnostics.GNSSDiagnostics("onLoggingStartSurveyCompleted start done");
 
             }
@@ -204,7 +204,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             try
             {
-                this.dataLogSurveyInterface.EndEndSurvey(ar);
+                this.dataLogSurvey.EndEndSurvey(ar);
                 diagnostics.GNSSDiagnostics("onLoggingEndSurveyCompleted start done");
             }
             catch (Exception e)

@@ -199,11 +199,11 @@ namespace Brimeto.Solvarix.Core.Driver
                 parameter.Port = port;
                 // The parameter list is kept in uw as well as passed to the settings, so later
                 // code can reach the same parameter objects.
-                this.uw = new List<IConnectionParameter>
+                this.connectionParameters = new List<IConnectionParameter>
                 {
                     parameter
                 };
-                ConnectionSettings settings = new ConnectionSettings(ConnectionType.InternetServerSocket, this.uw);
+                ConnectionSettings settings = new ConnectionSettings(ConnectionType.InternetServerSocket, this.connectionParameters);
                 return settings;
             }
             catch (Exception ex)
@@ -235,7 +235,7 @@ namespace Brimeto.Solvarix.Core.Driver
         private ConnectionSettings GetBluetoothCommunicatorConnectionSettings(ISensor sensor, string address)
         {
             IConnectionParameterExternalSettings parameter = (IConnectionParameterExternalSettings)sensor.CreateConnectionParameter(ConnectionParameterType.BluetoothSocket);
-            this.uw = new List<IConnectionParameter>
+            this.connectionParameters = new List<IConnectionParameter>
             {
                 parameter
             };
@@ -243,7 +243,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // keep a single screen alive.
             this._communicator = new BluetoothCommunicatorProvider.BluetoothCommunicator(address, Android.App.Application.Context);
             parameter.Communicator = this._communicator;
-            return new ConnectionSettings(ConnectionType.ExternalCommunicator, this.uw);
+            return new ConnectionSettings(ConnectionType.ExternalCommunicator, this.connectionParameters);
         }
 
         /// <summary>
@@ -253,13 +253,13 @@ namespace Brimeto.Solvarix.Core.Driver
         private ConnectionSettings GetWiFiCorrectionsConnectionSettings(ISensor sensor, string host, int port)
         {
             IConnectionParameterExternalSettings parameter = (IConnectionParameterExternalSettings)sensor.CreateConnectionParameter(ConnectionParameterType.IP);
-            this.uw = new List<IConnectionParameter>
+            this.connectionParameters = new List<IConnectionParameter>
             {
                 parameter
             };
             this._communicator = new TCPCommunicatorProvider.TCPCommunicator(host, port);
             parameter.Communicator = this._communicator;
-            return new ConnectionSettings(ConnectionType.ExternalCommunicatorClient, this.uw);
+            return new ConnectionSettings(ConnectionType.ExternalCommunicatorClient, this.connectionParameters);
         }
 
         private ConnectionSettings GetUsbConnectionSettings(ISensor sensor, int port)
@@ -274,12 +274,12 @@ namespace Brimeto.Solvarix.Core.Driver
         private ConnectionSettings GetBluetoothConnectionSettings(ISensor sensor, string address)
         {
             IConnectionParameterBluetoothSocketSettings parameter = (IConnectionParameterBluetoothSocketSettings)sensor.CreateConnectionParameter(ConnectionParameterType.BluetoothSocket);
-            this.uw = new List<IConnectionParameter>
+            this.connectionParameters = new List<IConnectionParameter>
             {
                 parameter
             };
             parameter.CreateBluetoothParameter(address);
-            return new ConnectionSettings(ConnectionType.Bluetooth, this.uw);
+            return new ConnectionSettings(ConnectionType.Bluetooth, this.connectionParameters);
         }
 
         /// <summary>
@@ -289,12 +289,12 @@ namespace Brimeto.Solvarix.Core.Driver
         private ConnectionSettings GetSerialConnectionSettings(ISensor sensor, int port)
         {
             IConnectionParameterSerialSettings parameter = (IConnectionParameterSerialSettings)sensor.CreateConnectionParameter(ConnectionParameterType.Serial);
-            this.uw = new List<IConnectionParameter>
+            this.connectionParameters = new List<IConnectionParameter>
             {
                 parameter
             };
             parameter.Port = port;
-            return new ConnectionSettings(ConnectionType.LocalSerialPort, this.uw);
+            return new ConnectionSettings(ConnectionType.LocalSerialPort, this.connectionParameters);
         }
 
         private ConnectionSettings GetRadioConnectionSettings(ISensor sensor, int port, int channel, int networkId)
@@ -351,7 +351,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private IConnectionParameter CreateConnectionParameter(ConnectionParameterType parameterType)
         {
-            return this.tw.CreateConnectionParameter(parameterType);
+            return this.sensor.CreateConnectionParameter(parameterType);
         }
     }
 }

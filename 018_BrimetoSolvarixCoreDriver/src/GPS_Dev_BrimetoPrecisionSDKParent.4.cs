@@ -128,8 +128,8 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
                 // These handlers must be removed with the same delegates in StopCorrections. Each
                 // start without a matching stop would subscribe them once more.
-                rtkSurvey.DatumRTCMParametersUpdate += new EventHandler<DatumRtcmParametersEventArgs>(this.bk);
-                rtkSurvey.DatumRTCMGridResidualsUpdate += new EventHandler<DatumRtcmGridResidualsEventArgs>(this.bi);
+                rtkSurvey.DatumRTCMParametersUpdate += new EventHandler<DatumRtcmParametersEventArgs>(this.OnDatumRtcmParametersReceived);
+                rtkSurvey.DatumRTCMGridResidualsUpdate += new EventHandler<DatumRtcmGridResidualsEventArgs>(this.OnDatumRtcmGridResiduals);
             }
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             dictionary.Add("GPS_Model", GPS_model().ToString());
@@ -152,7 +152,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsCorrectionMode.GSM:
                     {
                         base.PresentBanner(LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-                        this.y();
+                        this.Sequence_RoverGSMSetup();
                         break;
                     }
                 case GpsCorrectionMode.RADIO:
@@ -212,8 +212,8 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 if (this.rtkSurvey != null)
                 {
-                    this.rtkSurvey.DatumRTCMParametersUpdate -= new EventHandler<DatumRtcmParametersEventArgs>(this.bk);
-                    this.rtkSurvey.DatumRTCMGridResidualsUpdate -= new EventHandler<DatumRtcmGridResidualsEventArgs>(this.bi);
+                    this.rtkSurvey.DatumRTCMParametersUpdate -= new EventHandler<DatumRtcmParametersEventArgs>(this.OnDatumRtcmParametersReceived);
+                    this.rtkSurvey.DatumRTCMGridResidualsUpdate -= new EventHandler<DatumRtcmGridResidualsEventArgs>(this.OnDatumRtcmGridResiduals);
                 }
             }
             bool flag = true;

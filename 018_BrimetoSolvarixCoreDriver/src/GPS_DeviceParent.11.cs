@@ -453,14 +453,14 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
     protected bool ShowBearerConfig(ISolvarix iface, GPRS_BEARER_params bearerParams)
     {
         // With no handler attached, this returns false as if the dialog was cancelled.
-        var handler = this.rl;
+        var handler = this.FormBearerEvent;
         if (handler == null)
         {
             return false;
         }
 
         FormBearerEventArgs args = new(iface, bearerParams);
-        this.rl(args);
+        this.FormBearerEvent(args);
 
         // The handler sets ReturnCode on the shared args object to report the user's choice.
         return args.ReturnCode;
@@ -484,17 +484,17 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
     protected void ShowMessageBoxAction(string title, string message)
     {
         // These call the handler directly on the caller's thread, unlike ShowMessageBox.
-        if (this.rk != null)
+        if (this.MessageBoxEvent != null)
         {
-            this.rk(this, new MessageBoxEventArgs(MessageBoxEventArgs.Type.Ext1005, title, message));
+            this.MessageBoxEvent(this, new MessageBoxEventArgs(MessageBoxEventArgs.Type.Ext1005, title, message));
         }
     }
 
     protected void ShowMessageBoxAction(string title, string message, object data)
     {
-        if (this.rk != null)
+        if (this.MessageBoxEvent != null)
         {
-            this.rk(this, new MessageBoxEventArgs(title, message, data));
+            this.MessageBoxEvent(this, new MessageBoxEventArgs(title, message, data));
         }
     }
     protected void PresentBanner(string title, string subtitle, int percent)

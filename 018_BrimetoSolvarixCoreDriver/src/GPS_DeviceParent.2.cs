@@ -342,7 +342,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 // the other two lists.
                 while (_positionObservers.Count > 0)
                 {
-                    this.ag[0].OnCompleted();
+                    this._positionObservers[0].OnCompleted();
                 }
             }
             catch (Exception ex)
@@ -354,7 +354,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 while (_satelliteObservers.Count > 0)
                 {
-                    this.ah[0].OnCompleted();
+                    this._satelliteObservers[0].OnCompleted();
                 }
             }
             catch (Exception ex)
@@ -366,7 +366,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 while (_deviceInfoObservers.Count > 0)
                 {
-                    this.af[0].OnCompleted();
+                    this._deviceInfoObservers[0].OnCompleted();
                 }
             }
             catch (Exception ex)

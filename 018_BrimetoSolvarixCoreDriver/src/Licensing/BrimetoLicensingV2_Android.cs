@@ -407,7 +407,7 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
                                 if (expiryDate != DateTime.MinValue) licenseInfo.UTCExpiredDateTime = expiryDate;
 
                                 licenseInfo.DaysUntilExpired = license.DaysUntilExpired();
-                                licenseInfo.SubscriptionState = licenseInfo.DaysUntilExpired <= HeartBeatWarningDays ? SubscriptionStates.HasExpired : SubscriptionStates.Active;
+                                licenseInfo.SubscriptionState = licenseInfo.DaysUntilExpired <= HeartBeatWarningDays ? SubscriptionStates.Expired : SubscriptionStates.Valid;
                             }
 
                             licenseInfo.LicenseName = license.Name;
@@ -536,7 +536,7 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
 
                 foreach (LicenseInfo item in list)
                 {
-                    if (item.SubscriptionState == SubscriptionStates.HasExpired)
+                    if (item.SubscriptionState == SubscriptionStates.Expired)
                     {
                         // Non-base SKUs warn in days; base SKU licenses warn in hours and minutes
                         // and stop the loop.
@@ -634,14 +634,14 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
                 }
                 else if (licenseGroup.DaysUntilExpired() <= HeartBeatWarningDays)
                 {
-                    heartBeatLicenseInfo.SubscriptionState = SubscriptionStates.HasExpired;
+                    heartBeatLicenseInfo.SubscriptionState = SubscriptionStates.Expired;
                     // Example: with 3 days left the message shows 30 - 3 = 27 days first, followed
                     // by the 3 remaining days.
                     heartBeatLicenseInfo.LicenseName = $"{_translationManager.GetTranslationFromId("HeartBeatRecommend1")} {HeartBeatMinDays - licenseGroup.DaysUntilExpired()} {_translationManager.GetTranslationFromId("_gl_days")}. {_translationManager.GetTranslationFromId("HeartBeatRecommend2")} {licenseGroup.DaysUntilExpired()} {_translationManager.GetTranslationFromId("_gl_days")}. ";
                 }
                 else
                 {
-                    heartBeatLicenseInfo.SubscriptionState = SubscriptionStates.Active;
+                    heartBeatLicenseInfo.SubscriptionState = SubscriptionStates.Valid;
                 }
 
                 LicenseInfos.Add(heartBeatLicenseInfo);
@@ -735,9 +735,9 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
                                 }
                                 else
                                 {
-                                    heartBeatInfo.SubscriptionState = heartBeatInfo.DaysUntilExpired <= HeartBeatWarningDays ? SubscriptionStates.HasExpired : SubscriptionStates.Active;
+                                    heartBeatInfo.SubscriptionState = heartBeatInfo.DaysUntilExpired <= HeartBeatWarningDays ? SubscriptionStates.Expired : SubscriptionStates.Valid;
 
-                                    if (heartBeatInfo.SubscriptionState == SubscriptionStates.HasExpired)
+                                    if (heartBeatInfo.SubscriptionState == SubscriptionStates.Expired)
                                     {
                                         heartBeatInfo.LicenseName = $"{_translationManager.GetTranslationFromId("HeartBeatRecommend2")} {heartBeatInfo.DaysUntilExpired} {_translationManager.GetTranslationFromId("_gl_days")}. ";
                                     }
@@ -777,7 +777,7 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
                         licenseInfo.DaysUntilExpired = license.DaysUntilExpired();
                         // A license with HeartBeatWarningDays (5) or fewer days left is marked
                         // HasExpired, which means "warn", while the license is still valid.
-                        licenseInfo.SubscriptionState = licenseInfo.DaysUntilExpired <= HeartBeatWarningDays ? SubscriptionStates.HasExpired : SubscriptionStates.Active;
+                        licenseInfo.SubscriptionState = licenseInfo.DaysUntilExpired <= HeartBeatWarningDays ? SubscriptionStates.Expired : SubscriptionStates.Valid;
                     }
 
                     licenseInfo.LicenseName = license.Name;
