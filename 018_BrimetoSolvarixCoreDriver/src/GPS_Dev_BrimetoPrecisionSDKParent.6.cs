@@ -14,6 +14,7 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Tools.Language;
+using Brimeto.Solvarix.Storage.Core.Types;
 
 namespace Brimeto.Solvarix.Core.Driver
 {
@@ -217,34 +218,106 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
-        /// The solution type as the position readout shows it: its name and a short form.
+        /// The solution type as text and as the quality number it is stored under (the GpsQuality
+        /// value, as a string), the way a streamed position carries it.
         /// </summary>
         private static Tuple<string, string> text_int_convert(SolutionType solutionType)
         {
+            GpsQuality quality;
             switch (solutionType)
             {
                 case SolutionType.StandAlone:
-                    return Tuple.Create("Autonomous", "AUT");
+                    quality = GpsQuality.Stand_Alone;
+                    break;
                 case SolutionType.Dgps:
-                    return Tuple.Create("DGPS", "DGPS");
+                    quality = GpsQuality.Dgps;
+                    break;
                 case SolutionType.Float:
-                    return Tuple.Create("RTK Float", "FLT");
+                    quality = GpsQuality.Float;
+                    break;
                 case SolutionType.Fixed:
-                    return Tuple.Create("RTK Fixed", "FIX");
+                    quality = GpsQuality.Fixed;
+                    break;
                 case SolutionType.SingleFreqFixed:
-                    return Tuple.Create("Single Frequency Fixed", "SFF");
+                    quality = GpsQuality.SingleFreq_Fixed;
+                    break;
                 case SolutionType.Ppp:
-                    return Tuple.Create("PPP", "PPP");
+                    quality = GpsQuality.PrecisePositioningService;
+                    break;
                 case SolutionType.RtxConverged:
-                    return Tuple.Create("RTX Converged", "RTX");
+                    quality = GpsQuality.Rtx_Converged;
+                    break;
                 case SolutionType.RtxFixed:
-                    return Tuple.Create("RTX Fixed", "RTXF");
+                    quality = GpsQuality.Rtx_Fixed;
+                    break;
                 case SolutionType.RtxConvergedAndFixed:
-                    return Tuple.Create("RTX Converged and Fixed", "RTXF");
+                    quality = GpsQuality.Rtx_ConvergedAndFixed;
+                    break;
                 case SolutionType.RtxGmSl:
-                    return Tuple.Create("RTX GMSL", "GMSL");
+                    quality = GpsQuality.Hybrid_Float;
+                    break;
                 default:
-                    return Tuple.Create(solutionType.ToString(), "?");
+                    quality = GpsQuality.Invalid;
+                    break;
+            }
+            return Tuple.Create(solutionType.ToString(), ((int)quality).ToString());
+        }
+
+        /// <summary>
+        /// Takes a streamed position into the current node and reports it, as the observation path
+        /// of the tilted measurement does without tilt: the WGS84 position brought down by the
+        /// antenna height, the quality, satellites, DOPs, precisions and correction age.
+        /// </summary>
+        private void HandleGTMTLessEventReceived(object sender, string timestamp, double latitude, double longitude, double height,
+            StreamingPosOrNMEA posType, string solutionText, string solutionQuality, ushort numSVs, double ellipsoidValue,
+            double differentialAge, double precisionLatitude, double precisionLongitude, double precisionHeight,
+            double pdopValue, double hdopValue, double vdopValue)
+        {
+            try
+            {
+                int quality;
+                node.grec.quality = int.TryParse(solutionQuality, out quality) ? (GpsQuality)quality : GpsQuality.Invalid;
+                node.grec.svsused = numSVs;
+                rtkage = differentialAge;
+
+                hdop = (node.grec.hdop = hdopValue);
+                vdop = (node.grec.vdop = vdopValue);
+                pdop = (node.grec.pdop = pdopValue);
+                UpdateDOPValue(node.grec.hdop, gpsdoptype.hdop);
+                UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
+                UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
+
+                double horizontal = Math.Sqrt(precisionLatitude * precisionLatitude + precisionLongitude * precisionLongitude);
+                node.grec.rms1D = precisionHeight;
+                node.grec.rms2D = horizontal;
+                node.grec.rms3D = Math.Sqrt(precisionHeight * precisionHeight + horizontal * horizontal);
+
+                node.grec.wgs84.lon = longitude;
+                node.grec.wgs84.lat = latitude;
+                node.grec.wgs84.alt = height;
+                node.grec.geoidsep = 0.0;
+                node.grec.antht = _gnssDriverModel.TotalRoverAntennaHeight;
+                node.grec.antvoff = _gnssDriverModel.AntennaHeightOffsetMetres;
+                node.grec.wgs84.alt = node.grec.wgs84.alt - node.grec.antht;
+                node.grec.validcoord = !(latitude.Equals(0.0) && longitude.Equals(0.0) && height.Equals(0.0));
+                node.grec.withinlimits = true;
+                node.grec.baseid = referenceID;
+                node.grec.CorrectionMode = CorrectionParams.mode;
+
+                if (!node.grec.wgs84.isEmpty() && node.grec.quality != GpsQuality.Invalid && node.grec.svsused > 0)
+                {
+                    UpdatePosition(node.grec.wgs84, solutionText, false, new float[] { 0f, 0f, 0f, 0f });
+                    UpdateFixType(node.grec.quality, node.grec.fixtype);
+                }
+
+                if (!RunningProcess && Running)
+                {
+                    UpdateSatCountOrCorrectionMode(node.grec.CorrectionMode, node.grec.quality, node.grec.svsused);
+                }
+            }
+            catch (Exception ex)
+            {
+                diagnostics.GNSSDiagnostics(ex, "HandleGTMTLessEventReceived failed");
             }
         }
 
