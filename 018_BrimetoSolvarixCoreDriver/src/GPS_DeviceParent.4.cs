@@ -340,7 +340,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             if (instop == true)
                 return;
-            continuousMode = ContinuousMode.NO_Interim;
+            continuousMode = ContinuousMode.none;
 
             if (mode == Brimeto.Solvarix.Storage.Core.Types.CollectionMode.Tilt)
             {

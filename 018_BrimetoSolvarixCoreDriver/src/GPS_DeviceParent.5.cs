@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                 return;
             }
 
-            if (mode != ContinuousMode.TILTED) {
+            if (mode != ContinuousMode.byTilt) {
                 if (ReportPosAcceptability() == PosAcceptability.Good) {
                     AcceptPosition(false);
                     lastContinuousStored.copyfrom(oldnode.grec.newc);
@@ -136,14 +136,14 @@ namespace Brimeto.Solvarix.Core.Driver {
             stopIntervalTimer();
 
             switch (mode) {
-                case ContinuousMode.TILTED:
+                case ContinuousMode.byTilt:
                     collectionMode = CollectionMode.Continuous_tilted;
                     startIntervalTimer(1000);
                     tiltMeasureCount = 0;
-                    tiltMeasureState = TiltMeasureState.waitingToMove;
+                    tiltMeasureState = TiltMeasureState.WaitingToMove;
                     SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                     break;
-                case ContinuousMode.POINT:
+                case ContinuousMode.byTime:
                     collectionMode = CollectionMode.Continuous_point;
                     if (RawModeEnabled == true) {
                         // With raw recording on, intervals below two seconds are doubled, so a
@@ -161,7 +161,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                     }
                     startIntervalTimer(_gnssDriverModel.MeasureModeSettings.gpscoll_cont_interval * 1000);
                     break;
-                case ContinuousMode.STAKING:
+                case ContinuousMode.byDistance:
                     collectionMode = CollectionMode.Continuous_staking;
                     if (RawModeEnabled == true) {
                         // Stake-out ticks every 2 s when raw recording is on, otherwise every 600
@@ -177,7 +177,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                 default:
                     collectionMode = CollectionMode.Stop;
                     averaging = false;
-                    continuousMode = ContinuousMode.NONE;
+                    continuousMode = ContinuousMode.none;
                     break;
             }
         }
@@ -189,7 +189,7 @@ namespace Brimeto.Solvarix.Core.Driver {
         public void StopContinuous() {
             stopIntervalTimer();
             collectionMode = CollectionMode.Stop;
-            continuousMode = ContinuousMode.NONE;
+            continuousMode = ContinuousMode.none;
         }
 
         /// <summary>
@@ -248,11 +248,11 @@ namespace Brimeto.Solvarix.Core.Driver {
                 return;
             }
             switch (continuousMode) {
-                case ContinuousMode.POINT:
+                case ContinuousMode.byTime:
                     AcceptPosition(false);
                     lastContinuousStored.copyfrom(oldnode.grec.newc);
                     break;
-                case ContinuousMode.STAKING:
+                case ContinuousMode.byDistance:
                     distInterval = _gnssDriverModel.MeasureModeSettings.gpscoll_dist_interval;
                     minInterval = 0.0;
                     // A distance interval of zero or less disables stake-out storing; otherwise a
@@ -265,34 +265,34 @@ namespace Brimeto.Solvarix.Core.Driver {
                         }
                     }
                     break;
-                case ContinuousMode.TILTED:
+                case ContinuousMode.byTilt:
                     // Tilted cycle: wait until f(Tilt) turns false, then until it is true again;
                     // two consecutive true ticks are needed before measuring, the first only
                     // warning the user to prepare.
                     switch (tiltMeasureState) {
-                        case TiltMeasureState.waitingToMove:
+                        case TiltMeasureState.WaitingToMove:
                             if (!f(Tilt)) {
-                                tiltMeasureState = TiltMeasureState.waitingToLevel;
+                                tiltMeasureState = TiltMeasureState.WaitingToLevel;
                                 SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
                             }
                             break;
-                        case TiltMeasureState.waitingToLevel:
+                        case TiltMeasureState.WaitingToLevel:
                             if (f(Tilt)) {
                                 tiltMeasureCount++;
                                 if (tiltMeasureCount == 1) {
                                     SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_prepare_to_measure"), true, 3000, false);
                                 } else if (tiltMeasureCount > 1) {
                                     tiltBackToWaitingToLevel = 0;
-                                    tiltMeasureState = TiltMeasureState.measure;
+                                    tiltMeasureState = TiltMeasureState.Measuring;
                                 }
                             }
                             break;
-                        case TiltMeasureState.measure:
+                        case TiltMeasureState.Measuring:
                             // Counting restarts so the next cycle again needs two true ticks
                             // before measuring.
                             tiltMeasureCount = 0;
                             if (f(Tilt)) {
-                                tiltMeasureState = TiltMeasureState.waitingToMove;
+                                tiltMeasureState = TiltMeasureState.WaitingToMove;
                                 AcceptPosition(false);
                                 lastContinuousStored.copyfrom(oldnode.grec.newc);
                                 if (InRequestTiltedMeasurementDecision) {
@@ -310,19 +310,19 @@ namespace Brimeto.Solvarix.Core.Driver {
                                 // back to waiting for the pole to level.
                                 tiltBackToWaitingToLevel++;
                                 if (tiltBackToWaitingToLevel > 4) {
-                                    tiltMeasureState = TiltMeasureState.waitingToLevel;
+                                    tiltMeasureState = TiltMeasureState.WaitingToLevel;
                                     SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
                                 }
                             }
                             break;
-                        case TiltMeasureState.waitingToStart:
+                        case TiltMeasureState.None:
                             if (InRequestTiltedMeasurementDecision) {
                                 Mode = CollectionMode.C_TILT;
                                 InRequestTiltedMeasurementDecision = false;
                                 _gnssDriverModel.MeasureModeSettings.gpscoll_count = -1;
                                 _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.GPS_RawToggle_ReqStop, new ButtonLatch(M_buttonbarfunc.GPS_RawToggle_ReqStop, false));
                             }
-                            tiltMeasureState = TiltMeasureState.waitingToMove;
+                            tiltMeasureState = TiltMeasureState.WaitingToMove;
                             SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                             break;
                     }
