@@ -25,7 +25,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private int GetCalibrationHoursLeft()
         {
-            var calibrationAgeInformation = GetCalibrationAge();
+            var calibrationAgeInformation = GetCalibrationAgeInformation();
             if (calibrationAgeInformation == null)
             {
                 // int.MinValue is the sentinel for "no calibration information";
@@ -72,7 +72,7 @@ namespace Brimeto.Solvarix.Core.Driver
         private string GetCalibrationStatus()
         {
             string result = string.Empty;
-            CalibrationAgeInformation calibrationAge = GetCalibrationAge();
+            CalibrationAgeInformation calibrationAge = GetCalibrationAgeInformation();
             if (calibrationAge == null)
             {
                 return result;

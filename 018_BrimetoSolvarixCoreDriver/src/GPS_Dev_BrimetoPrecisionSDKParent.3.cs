@@ -21,7 +21,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         instop = true;
         instart = false;
         forcedStopRTK = false;
-        StopReceiverEventListener();
+        DisposeTimers();
         // On an emergency stop no commands are sent to the receiver; corrections and the GNSS stop
         // sequence are skipped, as is unloading the event handlers below.
         if (!emergencyStop)
@@ -49,7 +49,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                 if (!emergencyStop)
                 {
                     diagnostics.GNSSDiagnostics("*****StopGPS TPSDK unload events 2****");
-                    unloadEventhandlers();
+                    CleanupEvents();
                 }
 
                 diagnostics.GNSSDiagnostics("*****StopGPS TPSDK unload events done****");

@@ -64,6 +64,14 @@ namespace Brimeto.Solvarix.Core.Driver
 {
     public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
     {
+        /// <summary>
+        /// The datum name of a reference system; empty when there is none.
+        /// </summary>
+        private static string getDatum(IReferenceSystem referenceSystem)
+        {
+            return referenceSystem == null ? string.Empty : referenceSystem.Name;
+        }
+
         private static string ReferenceSystemToString(IReferenceSystem referenceSystem)
         {
             return $"{referenceSystem.Id},{referenceSystem.GlobalEpsgId},{referenceSystem.ISOId},{referenceSystem.Name},{referenceSystem.Epoch}";
@@ -541,7 +549,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 lastTiltCalibrationAgeRequest = DateTime.Now;
             }
 
-            timerRequestsDelegate = new System.Threading.TimerCallback(AdditionalRequestTimer_Tick);
+            timerRequestsDelegate = new System.Threading.TimerCallback(RequestStatus_Tick);
 
             // The extra requests start 5 seconds after configuration and repeat every 3.3 seconds.
             additionalRequestsTimer = new System.Threading.Timer(timerRequestsDelegate, null, 5000, 3300);
