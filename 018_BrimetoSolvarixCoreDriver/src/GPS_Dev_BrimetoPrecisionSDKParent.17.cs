@@ -388,44 +388,44 @@ namespace Brimeto.Solvarix.Core.Driver
             diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration");
             try
             {
-                if (calibrationInterface == null)
+                if (calibration == null)
                 {
                     return;
                 }
-                calibration = calibrationInterface.GetCalibration<TiltSensorCalibration>(CalibrationType.TiltSensorCalibration);
+                calibrationContainer = calibration.GetCalibration<TiltSensorCalibration>(CalibrationType.TiltSensorCalibration);
                 {
                     // The step is reset before the search so that a step from an earlier run is
                     // never reused.
-                    step = null;
+                    currentCalibrationStep = null;
                 }
                 // The search runs only when the receiver reports a tilt calibration. It takes the
                 // first step of type Calibrate.
-                if (calibration != null && calibrationInterface.HasCalibration(CalibrationType.TiltSensorCalibration))
+                if (calibrationContainer != null && calibration.HasCalibration(CalibrationType.TiltSensorCalibration))
                 {
-                    foreach (ICalibrationStep s in calibration.Steps)
+                    foreach (ICalibrationStep s in calibrationContainer.Steps)
                     {
                         if (s.Type == CalibrationStepType.Calibrate)
                         {
-                            step = s;
+                            currentCalibrationStep = s;
                             break;
                         }
                     }
                 }
 
-                if (step != null && calibration != null)
+                if (currentCalibrationStep != null && calibrationContainer != null)
                 {
                     this.IsCalibrating = true;
                     diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate");
                     // The handler is attached before the run begins, so state changes from the
                     // start of the calibration are received.
-                    step.StateChanged += new EventHandler<Ssi.Interfaces.Calibration.CalibrationStateChangedEventArgs>(this.CalibrationStep_StateChanged);
+                    currentCalibrationStep.StateChanged += new EventHandler<Ssi.Interfaces.Calibration.CalibrationStateChangedEventArgs>(this.CalibrationStep_StateChanged);
                     // The node index is stored so that completion handling can refer to it.
-                    this.calibrationNodeIndex = nodeindex;
-                    this.calibration.BeginRunCalibration(new AsyncCallback(this.CalibrationRunCallback));
-                    timerDelegate = new TimerCallback(CalibrationConfirm_Tick);
+                    this.uu = nodeindex;
+                    this.calibrationContainer.BeginRunCalibration(new AsyncCallback(this.CalibrationRunCallback));
+                    statusTimerCallback = new TimerCallback(CalibrationConfirm_Tick);
                     // This is a one-shot timer that fires once after 1000 ms. A period of Infinite
                     // stops it from repeating.
-                    systemTimer = new System.Threading.Timer(timerDelegate, null, 1000, System.Threading.Timeout.Infinite);
+                    statusTimer = new System.Threading.Timer(statusTimerCallback, null, 1000, System.Threading.Timeout.Infinite);
                     diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate Done");
                 }
                 else

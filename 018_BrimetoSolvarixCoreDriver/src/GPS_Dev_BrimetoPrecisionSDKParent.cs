@@ -164,7 +164,11 @@ namespace Brimeto.Solvarix.Core.Driver
         private bool ts;
         private bool tt;
         private bool up;
+
+        // Node index of the running calibration (-1: none).
         private int uu;
+
+        // Last minute of licence time left that was reported, so each minute is reported once.
         private int uy = -1;
 
         /// <summary>
