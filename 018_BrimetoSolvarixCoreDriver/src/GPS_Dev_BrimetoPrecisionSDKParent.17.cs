@@ -9,6 +9,7 @@ using Brimeto.Ssi.Interfaces.Gnss.DataLog;
 using Brimeto.Ssi.Interfaces.Calibration;
 using Math = System.Math;
 using Boolean = System.Boolean;
+using CalibrationType = Brimeto.Ssi.Interfaces.Calibration.CalibrationType;
 
 namespace Brimeto.Solvarix.Core.Driver
 {

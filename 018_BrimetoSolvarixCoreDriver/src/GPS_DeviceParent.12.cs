@@ -101,6 +101,13 @@ namespace Brimeto.Solvarix.Core.Driver
 		protected void UpdateBanner(string title, string subtitle, int percent) => MainThread.BeginInvokeOnMainThread(() => UpdateBannerAction(title, subtitle, percent));
 
 		/// <summary>
+		/// A banner with a title only, or a title and subtitle, without a percentage (-1).
+		/// </summary>
+		protected void UpdateBanner(string title) => UpdateBanner(title, string.Empty, -1);
+
+		protected void UpdateBanner(string title, string subtitle) => UpdateBanner(title, subtitle, -1);
+
+		/// <summary>
 		/// The title and subtitle are passed swapped into ProgressDialogCommand's first two
 		/// arguments. Report, subreport and icon are left empty.
 		/// </summary>
@@ -108,7 +115,7 @@ namespace Brimeto.Solvarix.Core.Driver
 		{
 			if (!BannerActive)
 			{
-				_intaface.ProgressDialogCommand(subtitle, title, string.Empty, string.Empty, string.Empty, percent, isBlocking: false);
+				_intaface.ProgressDialogCommand(subtitle, title, string.Empty, string.Empty, string.Empty, percent, close: false);
 			}
 		}
 
@@ -180,7 +187,7 @@ namespace Brimeto.Solvarix.Core.Driver
 			// and only when it was set.
 			if (!BannerActive)
 			{
-				_intaface.ProgressDialogCommand(message, title, report, subreport, iconname, percent, isBlocking: false);
+				_intaface.ProgressDialogCommand(message, title, report, subreport, iconname, percent, close: false);
 			}
 		}
 
@@ -237,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Driver
 		public void KillBanner() => MainThread.BeginInvokeOnMainThread(KillBannerAction);
 
 		/// <summary>
-		/// Clears the flag before the call that dismisses the dialog. isBlocking: true with empty
+		/// Clears the flag before the call that dismisses the dialog. close: true with empty
 		/// text and -1 is the close request.
 		/// </summary>
 		protected void KillBannerAction()
@@ -245,7 +252,7 @@ namespace Brimeto.Solvarix.Core.Driver
 			if (BannerActive)
 			{
 				BannerActive = false;
-				_intaface.ProgressDialogCommand(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, -1, isBlocking: true);
+				_intaface.ProgressDialogCommand(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, -1, close: true);
 			}
 		}
 
