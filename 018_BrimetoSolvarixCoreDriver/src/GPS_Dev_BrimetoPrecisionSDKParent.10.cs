@@ -63,13 +63,13 @@ namespace Brimeto.Solvarix.Core.Driver
 
                     // SurveyStateChanged and DataReceived are added on every pass and never
                     // removed here, so after a retry each handler is attached twice.
-                    rtkSurvey.SurveyStateChanged += Survey_stateChanged;
+                    rtkSurvey.SurveyStateChanged += OnSurveyStateChanged;
 
                     // The received-bytes counter is reset before DataReceived is attached, so the
                     // count only covers this survey.
                     receivedBytes = 0;
 
-                    rtkSurvey.DataReceived += Survey_dataReceived;
+                    rtkSurvey.DataReceived += OnCorrectionDataReceived;
 
                     selectedLinkParameter = null;
 

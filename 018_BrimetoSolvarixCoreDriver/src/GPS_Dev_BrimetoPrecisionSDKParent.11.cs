@@ -50,10 +50,10 @@ namespace Brimeto.Solvarix.Core.Driver
 
                     // Removing each handler before adding it keeps exactly one subscription, even
                     // though this method can run many times and the loop can repeat.
-                    rtkSurvey.SurveyStateChanged -= mStandard_SurveyService_SurveyStateChanged;
-                    rtkSurvey.SurveyStateChanged += mStandard_SurveyService_SurveyStateChanged;
-                    rtkSurvey.DataReceived -= mStandard_SurveyService_DataReceived;
-                    rtkSurvey.DataReceived += mStandard_SurveyService_DataReceived;
+                    rtkSurvey.SurveyStateChanged -= OnSurveyStateChanged;
+                    rtkSurvey.SurveyStateChanged += OnSurveyStateChanged;
+                    rtkSurvey.DataReceived -= OnCorrectionDataReceived;
+                    rtkSurvey.DataReceived += OnCorrectionDataReceived;
 
                     ICorrectionDataSource correctionSettings = rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.E_CorrectionDataSourceType_Radio);
                     SurveySettings surveySettings = null;

@@ -195,7 +195,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							diagnostics.GNSSDiagnostics("IMUAlignmentStatus: " + observation4.AlignmentStatus.ToString());
 							// imualignment still holds the previous epoch's status at this point.
 							// The toast therefore fires only on the change into Aligned.
-							if (imualignment != observation4.AlignmentStatus)
+							if (imuAlignmentStatus != observation4.AlignmentStatus)
 							{
 								this._intaface.SendNotification(LanguageManager.GetTrText("_messBx185"), ToastType.LengthShort);
 							}
@@ -217,14 +217,14 @@ namespace Brimeto.Solvarix.Core.Driver
 							diagnostics.GNSSDiagnostics("IMUAlignmentStatus not defined");
 							break;
 					}
-					imualignment = observation4.AlignmentStatus;
+					imuAlignmentStatus = observation4.AlignmentStatus;
 					// This feeds the 2.0 offset added to precision and ground precision below.
-					imuNotAligned = (imualignment != IMUAlignmentStatus.Aligned);
+					imuNotAligned = (imuAlignmentStatus != IMUAlignmentStatus.Aligned);
 				}
 				string older1x;
 				if(this.isAtuctioningEnabled())
                 {
-					older1x = imualignment.ToString();
+					older1x = imuAlignmentStatus.ToString();
 				}
 				else
                 {
@@ -694,7 +694,7 @@ namespace Brimeto.Solvarix.Core.Driver
 					bool flag56 = node.grec.quality != GpsQuality.Invalid && node.grec.svsused > 0;
 					if (flag56)
 					{
-						older1x = (isAtuctioningEnabled()) ? imualignment.ToString() : String.Empty;
+						older1x = (isAtuctioningEnabled()) ? imuAlignmentStatus.ToString() : String.Empty;
 						UpdatePosition(node.grec.wgs84, "", node.grec.tiltSensor.UseTilt, array, older1x);
 						UpdateFixType(node.grec.quality, node.grec.fixtype);
 					}

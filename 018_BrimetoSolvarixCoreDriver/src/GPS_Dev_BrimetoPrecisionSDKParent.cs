@@ -171,6 +171,14 @@ namespace Brimeto.Solvarix.Core.Driver
         // Last minute of licence time left that was reported, so each minute is reported once.
         private int uy = -1;
 
+        // Backing field of ShowMessageShutDownReceiver.
+        private bool sdmessage;
+
+        // Horizontal and vertical precision of the last phase-centre position, copied into the
+        // tilt record when ground coordinates replace it.
+        private double _rtstd;
+        private double _intst;
+
         /// <summary>
         /// This is virtual so subclasses can name the driver assembly for another receiver family.
         /// </summary>

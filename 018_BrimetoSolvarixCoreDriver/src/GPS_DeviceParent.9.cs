@@ -238,6 +238,22 @@ namespace Brimeto.Solvarix.Core.Driver
             MainThread.BeginInvokeOnMainThread(() => UpdateBubblesAction(incCross, incLength,state,expireHoursLeft));
 
         }
+        /// <summary>
+        /// Takes a bubble reading (cross and along inclination, status, hours left on the tilt
+        /// calibration) and passes it to the bubble display.
+        /// </summary>
+        protected void UpdateBubblesAction(double incCross, double incLength, int state, double expireHoursLeft)
+        {
+            lock (lockobject)
+            {
+                bubbleReading.InclinationCross = incCross;
+                bubbleReading.InclinationLength = incLength;
+                bubbleReading.InclinationStatus = state;
+                bubbleReading.ExpireLimit = expireHoursLeft;
+            }
+            SendBubbleUpdateAction();
+        }
+
         protected void SendBubbleUpdate()
         {
             MainThread.BeginInvokeOnMainThread(SendBubbleUpdateAction);
