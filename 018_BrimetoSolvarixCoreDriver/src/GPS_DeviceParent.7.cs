@@ -48,7 +48,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 _diagnostics.GNSSDiagnostics(e, "");
             }
-            if (newclient.MyID == GNSS_Display_ID.SKYPLOT)
+            if (newclient.MyID == GNSS_Display_ID.skyplot)
                 SkyPlotActive = true;
         }
 
@@ -57,7 +57,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // 2.5.0.68 : track skyplot
             switch (killclient.MyID)
             {
-                case GNSS_Display_ID.SKYPLOT:
+                case GNSS_Display_ID.skyplot:
                     SkyPlotActive = false;
                     break;
                 default:

@@ -13,12 +13,12 @@ namespace Brimeto.Solvarix.Core.Driver
 
 		public override Types.GNSS_Display_ID MyID
 		{
-			get { return Types.GNSS_Display_ID.GDID_GPS_Battery; }
+			get { return Types.GNSS_Display_ID.battery; }
 		}
 
 		public override Types.GNSS_Display_usage Usage
 		{
-			get { return Types.GNSS_Display_usage.GDU_Battery; }
+			get { return Types.GNSS_Display_usage.Battery; }
 		}
 
 		public GPS_DisplayBattery(GPS_DeviceParent gpsunit) : base(gpsunit)

@@ -14,7 +14,7 @@ namespace Brimeto.Solvarix.Core.Driver
 	{
 		public override Types.GNSS_Display_ID MyID
 		{
-			get { return Types.GNSS_Display_ID.GDID_GPS_Cursor; }
+			get { return Types.GNSS_Display_ID.cursor; }
 		}
 
 		public override Types.GNSS_Display_usage Usage

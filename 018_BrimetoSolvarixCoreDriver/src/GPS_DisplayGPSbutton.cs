@@ -11,7 +11,7 @@ namespace Brimeto.Solvarix.Core.Driver {
   public class GPS_DisplayGPSbutton : GPS_DisplayParent {
     public GPS_DisplayGPSbutton(GPS_DeviceParent gpsunit) : base(gpsunit) { }
 
-    public override Types.GNSS_Display_ID MyID => Types.GNSS_Display_ID.GDID_GPS_Button;
+    public override Types.GNSS_Display_ID MyID => Types.GNSS_Display_ID.gpscontrol;
 
     public override Types.GNSS_Display_usage Usage => Types.GNSS_Display_usage.GDU_GPSB;
 

@@ -112,7 +112,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                         get
                         {
-                                return GNSS_Display_ID.Default;
+                                return GNSS_Display_ID.none;
                         }
                 }
 

@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
 		public override Types.GNSS_Display_ID MyID
 		{
-			get { return Types.GNSS_Display_ID.GDID_GPS_StatBar; }
+			get { return Types.GNSS_Display_ID.statusbar; }
 		}
 
 		public override Types.GNSS_Display_usage Usage

@@ -15,12 +15,12 @@ namespace Brimeto.Solvarix.Core.Driver
 
 		public override Types.GNSS_Display_ID MyID
 		{
-			get { return Types.GNSS_Display_ID.GDID_GPS_StatRov; }
+			get { return Types.GNSS_Display_ID.statrov; }
 		}
 
 		public override Types.GNSS_Display_usage Usage
 		{
-			get { return Types.GNSS_Display_usage.GDU_Static; }
+			get { return Types.GNSS_Display_usage.StatRov; }
 		}
 
 		public GPS_DisplayStatRov(GPS_DeviceParent gpsunit) : base(gpsunit)

@@ -99,7 +99,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 // plane frame.
                 this.polar.Coordinates.x = this.polar.Coordinates.x - this.backsideOffset;
                 this.polar.Quality = this.referencePlane.Quality;
-                this.polar.Type = LocationType.LOCATION_POLAR;
+                this.polar.Type = LocationType.polar;
                 return this.polar;
             }
             set
