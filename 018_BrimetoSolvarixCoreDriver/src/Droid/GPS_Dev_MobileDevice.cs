@@ -46,6 +46,18 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             }
         }
 
+        /// <summary>
+        /// The device's own location receiver, reached through the location service; the service
+        /// is started and bound when the receiver is started.
+        /// </summary>
+        public GPS_Dev_MobileDevice(Core.Model.Interfaces.ISolvarix iface, StakeoutModel stakeout, ApplicationManager application) : base(iface, stakeout, application)
+        {
+            diagnostics = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
+            translationManager = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<Core.Utils.Interfaces.ITranslationManager>();
+            sats = new List<satrec>();
+            StartLocationServiceIntent = new Intent(Android.App.Application.Context, typeof(LocationService));
+        }
+
         ~GPS_Dev_MobileDevice()
         {
             this.Dispose(false);
