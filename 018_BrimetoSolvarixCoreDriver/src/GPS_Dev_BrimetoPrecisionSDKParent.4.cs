@@ -233,13 +233,13 @@ namespace Brimeto.Solvarix.Core.Driver
             // set for them.
             if (forcedStopRTK || CorrectionParams.mode == GpsCorrectionMode.GSM || CorrectionParams.mode == GpsCorrectionMode.NTRIP || CorrectionParams.mode == GpsCorrectionMode.RADIO_INT)
             {
-                flag = this.ag();
+                flag = this.EndRtkSurvey();
             }
             if (CorrectionParams.mode == GpsCorrectionMode.RTX)
             {
                 if (this.rtxQuickStart != null)
                 {
-                    this.rtxQuickStart.RtxInitializationStateChanged -= new EventHandler<RtxInitializationStateChangedEventArgs>(this.bv);
+                    this.rtxQuickStart.RtxInitializationStateChanged -= new EventHandler<RtxInitializationStateChangedEventArgs>(this.OnRtxInitializationStateChanged);
                     this.rtxInitState = RtxInitializationState.NotPossible;
                 }
             }
