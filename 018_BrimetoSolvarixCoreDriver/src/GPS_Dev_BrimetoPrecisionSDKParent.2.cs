@@ -582,11 +582,11 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     flag = false;
                 }
-                else if (GPS_manufacturer() == gpsmanufacturer.Brimeto)
+                else if (GPS_manufacturer() == gpsmanufacturer.brimeto)
                 {
                     flag = true;
                 }
-                else if (GPS_manufacturer() == gpsmanufacturer.GarviRo)
+                else if (GPS_manufacturer() == gpsmanufacturer.garviRo)
                 {
                     flag = true;
                 }

@@ -137,7 +137,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 // Only some cases set Manufacturer; the others keep whatever deviceInfo already
                 // holds.
                 case 1020:
-                    deviceInfo.Manufacturer = solvarix.GNSSManufacturerName(gpsmanufacturer.SpectraGeospatial);
+                    deviceInfo.Manufacturer = solvarix.GNSSManufacturerName(gpsmanufacturer.garviRo);
                     SetAntenna(ref deviceInfo, "SP20 Internal", 616, "YD", 0.05504);
                     break;
                 case 1021:
@@ -147,7 +147,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     SetAntenna(ref deviceInfo, "EM100", 574, "FE", 0.06);
                     break;
                 case 1041:
-                    deviceInfo.Manufacturer = solvarix.GNSSManufacturerName(gpsmanufacturer.SpectraGeospatial);
+                    deviceInfo.Manufacturer = solvarix.GNSSManufacturerName(gpsmanufacturer.garviRo);
                     SetAntenna(ref deviceInfo, "Spectra SP60", 557, "CY", 0.0687);
                     break;
                 case 1059:
@@ -158,11 +158,11 @@ namespace Brimeto.Solvarix.Core.Driver
                     SetAntenna(ref deviceInfo, "Brimeto R4s Internal", 608, "IW", 0.0687);
                     break;
                 case 300:
-                    deviceInfo.Manufacturer = solvarix.GNSSManufacturerName(gpsmanufacturer.SpectraGeospatial);
+                    deviceInfo.Manufacturer = solvarix.GNSSManufacturerName(gpsmanufacturer.garviRo);
                     SetAntenna(ref deviceInfo, "Spectra SP80", 468, "CV", 0.0846);
                     break;
                 case 321:
-                    deviceInfo.Manufacturer = solvarix.GNSSManufacturerName(gpsmanufacturer.SpectraGeospatial);
+                    deviceInfo.Manufacturer = solvarix.GNSSManufacturerName(gpsmanufacturer.garviRo);
                     SetAntenna(ref deviceInfo, "Spectra SP85", 662, "YJ", 0.0846);
                     break;
                 default:

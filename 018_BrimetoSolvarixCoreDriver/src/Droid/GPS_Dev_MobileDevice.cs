@@ -94,7 +94,7 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
 
         public override gpsmanufacturer GPS_manufacturer()
         {
-            return gpsmanufacturer.Emulator;
+            return gpsmanufacturer.android;
         }
 
         public override GpsModel GPS_model()
