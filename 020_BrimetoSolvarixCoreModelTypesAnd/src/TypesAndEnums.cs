@@ -21,6 +21,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         br_128000,
         br_230400,
         br_256000,       
+        br_460800,
     }
 
     /// <summary>
@@ -705,7 +706,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// <summary>
         /// Every satellite type (skyplot selection)
         /// </summary>
-        ALL
+        ALL,
+        // Satellite selections the receiver driver passes to its displays.
+        NonSat,
+        OnlyActiveUsed,
+        INUSE_SV,
+        ALMOST_USED_FOR_POS,
+        EMPTY
     }
 
     public enum selectatype
@@ -779,6 +786,20 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         javadproprietary,
         cmrx,
         eInternalRTK_UHF,
+        // Correction formats and links the receiver driver offers besides the ones above.
+        BINR_RTCM23,
+        SiteVision,
+        SiteVision_Europe,
+        SiteVision_Custom,
+        LEICAMOUNTPOINT,
+        SSID5TCP,
+        SSID5USB,
+        SSID5SERIAL,
+        SSID10TCP,
+        SSID10SERIAL,
+        RTCAv3TCP,
+        RTCAv3SERIAL,
+        UBXSERIAL,
     }
 
     /// <summary>
