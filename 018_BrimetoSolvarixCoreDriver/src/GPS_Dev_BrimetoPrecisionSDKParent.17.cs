@@ -9,6 +9,7 @@ using Brimeto.Ssi.Interfaces.Gnss.DataLog;
 using Brimeto.Ssi.Interfaces.Calibration;
 using Math = System.Math;
 using Boolean = System.Boolean;
+using CalibrationType = Brimeto.Ssi.Interfaces.Calibration.CalibrationType;
 
 namespace Brimeto.Solvarix.Core.Driver
 {
@@ -18,8 +19,8 @@ namespace Brimeto.Solvarix.Core.Driver
         {
 
             // A null interface makes this return null, and Start checks for that.
-            ISsiDataLogSurvey liLoggingApp = dataLogSurveyInterface;
-            if (liLoggingApp == null) { Diagnostics.GNSSDiagnostics("PrepareStartLogging: dataLogSurveyInterface == null"); return null; }
+            ISsiDataLogSurvey liLoggingApp = dataLogSurvey;
+            if (liLoggingApp == null) { diagnostics.GNSSDiagnostics("PrepareStartLogging: dataLogSurveyInterface == null"); return null; }
 
 
 
@@ -27,7 +28,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // The log interval parameter is always part of the settings. Every other parameter is
             // added only when the interface reports it as supported for this session type.
-            ILogIntervalParameter logintervalsetting = dataLogSurveyInterface.CreateLogParameter<ILogIntervalParameter>(LogParameterType.LogInterval);
+            ILogIntervalParameter logintervalsetting = dataLogSurvey.CreateLogParameter<ILogIntervalParameter>(LogParameterType.LogInterval);
 
             LogSettings logsettings = new LogSettings(measMethod, logintervalsetting);
 
@@ -35,38 +36,38 @@ namespace Brimeto.Solvarix.Core.Driver
             logintervalsetting.Interval = measInterval;
 
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogStartTime))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogStartTime))
             {
-                ILogStartTimeParameter logstarttimesetting = dataLogSurveyInterface.CreateLogParameter<ILogStartTimeParameter>(LogParameterType.LogStartTime);
+                ILogStartTimeParameter logstarttimesetting = dataLogSurvey.CreateLogParameter<ILogStartTimeParameter>(LogParameterType.LogStartTime);
                 logstarttimesetting.StartTime = DateTime.Now;
                 logsettings.Add(logstarttimesetting);
             }
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogDuration))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogDuration))
             {
-                ILogDurationParameter logdurationsetting = dataLogSurveyInterface.CreateLogParameter<ILogDurationParameter>(LogParameterType.LogDuration);
+                ILogDurationParameter logdurationsetting = dataLogSurvey.CreateLogParameter<ILogDurationParameter>(LogParameterType.LogDuration);
                 // 1440 * 3600 = 5,184,000. It is evaluated as an int before assignment.
                 logdurationsetting.Duration = 1440 * 3600;
                 logsettings.Add(logdurationsetting);
             }
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogPointName))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogPointName))
             {
-                ILogPointNameParameter logpointnamesetting = dataLogSurveyInterface.CreateLogParameter<ILogPointNameParameter>(LogParameterType.LogPointName);
+                ILogPointNameParameter logpointnamesetting = dataLogSurvey.CreateLogParameter<ILogPointNameParameter>(LogParameterType.LogPointName);
                 logpointnamesetting.Name = pointName;
                 logsettings.Add(logpointnamesetting);
             }
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogPointCode))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogPointCode))
             {
-                ILogPointCodeParameter logpointcodesetting = dataLogSurveyInterface.CreateLogParameter<ILogPointCodeParameter>(LogParameterType.LogPointCode);
+                ILogPointCodeParameter logpointcodesetting = dataLogSurvey.CreateLogParameter<ILogPointCodeParameter>(LogParameterType.LogPointCode);
                 logpointcodesetting.Code = pointCode;
                 logsettings.Add(logpointcodesetting);
             }
 
-            if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogAntennaHeight))
+            if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogAntennaHeight))
             {
-                ILogAntennaHeightParameter logantennaheightsetting = dataLogSurveyInterface.CreateLogParameter<ILogAntennaHeightParameter>(LogParameterType.LogAntennaHeight);
+                ILogAntennaHeightParameter logantennaheightsetting = dataLogSurvey.CreateLogParameter<ILogAntennaHeightParameter>(LogParameterType.LogAntennaHeight);
                 logantennaheightsetting.HeightConfiguration = new AntennaHeightConfiguration
                     (
                         antennaHeight,
@@ -78,9 +79,9 @@ namespace Brimeto.Solvarix.Core.Driver
             // Fast static timing is considered only for static and dynamic sessions.
             if (measMethod == SurveyLogSessionType.StaticSurvey || measMethod == SurveyLogSessionType.DynamicSurvey)
             {
-                if (dataLogSurveyInterface.IsSupported(measMethod, LogParameterType.LogFastStaticTime))
+                if (dataLogSurvey.IsSupported(measMethod, LogParameterType.LogFastStaticTime))
                 {
-                    ILogFastStaticTimeParameter logfaststatictimesetting = dataLogSurveyInterface.CreateLogParameter<ILogFastStaticTimeParameter>(LogParameterType.LogFastStaticTime);
+                    ILogFastStaticTimeParameter logfaststatictimesetting = dataLogSurvey.CreateLogParameter<ILogFastStaticTimeParameter>(LogParameterType.LogFastStaticTime);
                     logfaststatictimesetting.Time6SV = 1200;
                     logfaststatictimesetting.Time5SV = 900;
                     logfaststatictimesetting.Time4SV = 480;
@@ -93,7 +94,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
         public override void StartRaw(int nodeindex)
         {
-            ISsiDataLogSurvey liLoggingApp = dataLogSurveyInterface;
+            ISsiDataLogSurvey liLoggingApp = dataLogSurvey;
             if (liLoggingApp == null) { return; }
 
             // Whatever session belongs to the previous index is ended before the new index
@@ -128,13 +129,13 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 // The interface is checked again because the field is read anew here rather than
                 // through a local copy.
-                if (settings == null || this.dataLogSurveyInterface == null)
+                if (settings == null || this.dataLogSurvey == null)
                 {
                     return;
                 }
 
                 // Completion is reported asynchronously to onLoggingStartSurveyCompleted.
-                this.dataLogSurveyInterface.BeginStartSurvey(settings, this.onLoggingStartSurveyCompleted);
+                this.dataLogSurvey.BeginStartSurvey(settings, this.onLoggingStartSurveyCompleted);
 
             }
             catch (Exception e)
@@ -150,13 +151,13 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             try
             {
-                this.dataLogSurveyInterface.EndStartSurvey(ar);
-                Diagnostics.GNSSDiagnostics("onLoggingStartSurveyCompleted start done");
+                this.dataLogSurvey.EndStartSurvey(ar);
+                diagnostics.GNSSDiagnostics("onLoggingStartSurveyCompleted start done");
 
             }
             catch (Exception e)
             {
-                Diagnostics.GNSSDiagnostics(e, "onLoggingStartSurveyCompleted start failed");
+                diagnostics.GNSSDiagnostics(e, "onLoggingStartSurveyCompleted start failed");
             }
         }
 
@@ -165,33 +166,33 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         public override void EndRawNormal()
         {
-            if (dataLogSurveyInterface != null)
+            if (dataLogSurvey != null)
             {
                 try
                 {
-                    dataLogSurveyInterface.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
+                    dataLogSurvey.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
                 }
                 catch { }
             }
         }
         public override void EndRawAveraged(int nodeindex)
         {
-            if (dataLogSurveyInterface != null)
+            if (dataLogSurvey != null)
             {
                 try
                 {
-                    dataLogSurveyInterface.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
+                    dataLogSurvey.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
                 }
                 catch { }
             }
         }
         public override void EndRawUnwanted(String caller)
         {
-            if (dataLogSurveyInterface != null)
+            if (dataLogSurvey != null)
             {
                 try
                 {
-                    dataLogSurveyInterface.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
+                    dataLogSurvey.BeginEndSurvey(new AsyncCallback(onLoggingEndSurveyCompleted));
                 }
                 catch { }
             }
@@ -204,22 +205,22 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             try
             {
-                this.dataLogSurveyInterface.EndEndSurvey(ar);
-                Diagnostics.GNSSDiagnostics("onLoggingEndSurveyCompleted start done");
+                this.dataLogSurvey.EndEndSurvey(ar);
+                diagnostics.GNSSDiagnostics("onLoggingEndSurveyCompleted start done");
             }
             catch (Exception e)
             {
-                Diagnostics.GNSSDiagnostics(e, "onLoggingEndSurveyCompleted start failed");
+                diagnostics.GNSSDiagnostics(e, "onLoggingEndSurveyCompleted start failed");
 
             }
         }
 
         public override void RawCleanup(int currentnodeindex)
         {
-            ISsiDataLogSurvey liLoggingApp = dataLogSurveyInterface;
+            ISsiDataLogSurvey liLoggingApp = dataLogSurvey;
 
 
-            Diagnostics.GNSSDiagnostics("RawCleanup: " + currentnodeindex);
+            diagnostics.GNSSDiagnostics("RawCleanup: " + currentnodeindex);
             if (liLoggingApp == null) { return; }
 
             // -999 ends the session and returns. Other negative indexes also end it. Non-negative
@@ -244,26 +245,26 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 if (startOrStop)
                 {
-                    Diagnostics.GNSSDiagnostics("Start streaming tilt");
+                    diagnostics.GNSSDiagnostics("Start streaming tilt");
                     bubblesToUse.StartStreamingTiltValues();
-                    Diagnostics.GNSSDiagnostics("Start streaming tilt OK");
+                    diagnostics.GNSSDiagnostics("Start streaming tilt OK");
                 }
                 else
                 {
-                    Diagnostics.GNSSDiagnostics("Stop streaming tilt");
+                    diagnostics.GNSSDiagnostics("Stop streaming tilt");
                     bubblesToUse.StopStreamingTiltValues();
-                    Diagnostics.GNSSDiagnostics("Stop streaming tilt OK");
+                    diagnostics.GNSSDiagnostics("Stop streaming tilt OK");
                 }
             }
             catch (Exception exc)
             {
                 if (startOrStop)
                 {
-                    Diagnostics.GNSSDiagnostics(exc, "Start streaming tilt failed");
+                    diagnostics.GNSSDiagnostics(exc, "Start streaming tilt failed");
                 }
                 else
                 {
-                    Diagnostics.GNSSDiagnostics(exc, "Stop streaming tilt failed");
+                    diagnostics.GNSSDiagnostics(exc, "Stop streaming tilt failed");
                 }
             }
             finally
@@ -332,12 +333,12 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception Exc)
             {
-                Diagnostics.GNSSDiagnostics(Exc);
+                diagnostics.GNSSDiagnostics(Exc);
             }
         }
         private void CheckTiltSensor()
         {
-            Diagnostics.GNSSDiagnostics("CheckTiltSensor: " + TiltFlag);
+            diagnostics.GNSSDiagnostics("CheckTiltSensor: " + TiltFlag);
             if (Running)
             {
                 String result = "";
@@ -378,55 +379,55 @@ namespace Brimeto.Solvarix.Core.Driver
                 if (result != "")
                 {
                     lastTiltCalibrationAgeRequest.AddMinutes(5);
-                    Diagnostics.GNSSDiagnostics("CheckTiltSensor result: " + result);
+                    diagnostics.GNSSDiagnostics("CheckTiltSensor result: " + result);
                 }
             }
         }
 
         private void DoTiltSencorCalibration(int nodeindex)
         {
-            Diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration");
+            diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration");
             try
             {
-                if (calibrationInterface == null)
+                if (calibration == null)
                 {
                     return;
                 }
-                calibration = calibrationInterface.GetCalibration<TiltSensorCalibration>(CalibrationType.TiltSensorCalibration);
+                calibrationContainer = calibration.GetCalibration<TiltSensorCalibration>(CalibrationType.TiltSensorCalibration);
                 {
                     // The step is reset before the search so that a step from an earlier run is
                     // never reused.
-                    step = null;
+                    currentCalibrationStep = null;
                 }
                 // The search runs only when the receiver reports a tilt calibration. It takes the
                 // first step of type Calibrate.
-                if (calibration != null && calibrationInterface.HasCalibration(CalibrationType.TiltSensorCalibration))
+                if (calibrationContainer != null && calibration.HasCalibration(CalibrationType.TiltSensorCalibration))
                 {
-                    foreach (ICalibrationStep s in calibration.Steps)
+                    foreach (ICalibrationStep s in calibrationContainer.Steps)
                     {
                         if (s.Type == CalibrationStepType.Calibrate)
                         {
-                            step = s;
+                            currentCalibrationStep = s;
                             break;
                         }
                     }
                 }
 
-                if (step != null && calibration != null)
+                if (currentCalibrationStep != null && calibrationContainer != null)
                 {
                     this.IsCalibrating = true;
-                    Diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate");
+                    diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate");
                     // The handler is attached before the run begins, so state changes from the
                     // start of the calibration are received.
-                    step.StateChanged += new EventHandler<Ssi.Interfaces.Calibration.CalibrationStateChangedEventArgs>(this.StepStateChanged);
+                    currentCalibrationStep.StateChanged += new EventHandler<Ssi.Interfaces.Calibration.CalibrationStateChangedEventArgs>(this.CalibrationStep_StateChanged);
                     // The node index is stored so that completion handling can refer to it.
-                    this.calibrationNodeIndex = nodeindex;
-                    this.calibration.BeginRunCalibration(new AsyncCallback(this.onCalibrationCompleted));
-                    timerDelegate = new TimerCallback(CalibrationConfirm_Tick);
+                    this.uu = nodeindex;
+                    this.calibrationContainer.BeginRunCalibration(new AsyncCallback(this.CalibrationRunCallback));
+                    statusTimerCallback = new TimerCallback(CalibrationConfirm_Tick);
                     // This is a one-shot timer that fires once after 1000 ms. A period of Infinite
                     // stops it from repeating.
-                    systemTimer = new System.Threading.Timer(timerDelegate, null, 1000, System.Threading.Timeout.Infinite);
-                    Diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate Done");
+                    statusTimer = new System.Threading.Timer(statusTimerCallback, null, 1000, System.Threading.Timeout.Infinite);
+                    diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration 1 Calibrate Done");
                 }
                 else
                 {
@@ -439,9 +440,9 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 // Exceptions during setup are logged only, and the method still writes its closing
                 // diagnostic.
-                Diagnostics.GNSSDiagnostics(Exc);
+                diagnostics.GNSSDiagnostics(Exc);
             }
-            Diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration Done");
+            diagnostics.GNSSDiagnostics("  **DoTiltSencorCalibration Done");
         }
     }
 }

@@ -1,8 +1,6 @@
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Enums;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Utils.Helpers;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Ssi;
 using Brimeto.Ssi.Connection;
@@ -32,11 +30,8 @@ using Brimeto.Ssi.Interfaces.SensorProperties;
 using Brimeto.Ssi.Interfaces.Gnss.RtxQuickStart;
 using Brimeto.Ssi.Interfaces.Gnss.ElectronicBubble;
 using Brimeto.Ssi.Interfaces.Calibration;
-using CalibrationInfo = Brimeto.Solvarix.Core.Model.Interfaces.CalibrationInfo;
 using Brimeto.Solvarix.Core.Utils;
-using static Brimeto.Solvarix.Mathematics.Transformation;
 using Brimeto.Ssi.Interfaces.InvertedRoving;
-using CalibrationPoint = Brimeto.Solvarix.Core.Model.CalibrationPoint;
 using Brimeto.Ssi.DriverManagement;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
@@ -147,6 +142,42 @@ namespace Brimeto.Solvarix.Core.Driver
         private List<IConnectionParameter> connectionParameters;
         private AndroidServiceConnectionSettingsProvider connectionSettingsProvider;
         private int connectionAttempts;
+
+        /// <summary>
+        /// The receiver's working mode: moving rover or static occupation.
+        /// </summary>
+        public enum workingmode
+        {
+            Rover,
+            Static
+        }
+
+        // Start/stop state of the receiver session, set and read by the start and stop sequences.
+        private string tc = "";
+        private bool tl;
+        private int tm;
+        private bool tn;
+        private bool to;
+        private bool tp;
+        private bool tq;
+        private bool tr;
+        private bool ts;
+        private bool tt;
+        private bool up;
+
+        // Node index of the running calibration (-1: none).
+        private int uu;
+
+        // Last minute of licence time left that was reported, so each minute is reported once.
+        private int uy = -1;
+
+        // Backing field of ShowMessageShutDownReceiver.
+        private bool sdmessage;
+
+        // Horizontal and vertical precision of the last phase-centre position, copied into the
+        // tilt record when ground coordinates replace it.
+        private double _rtstd;
+        private double _intst;
 
         /// <summary>
         /// This is virtual so subclasses can name the driver assembly for another receiver family.
@@ -305,24 +336,24 @@ namespace Brimeto.Solvarix.Core.Driver
             // Each handler is removed only when its interface was obtained. Interfaces that stayed
             // null never had a subscription to undo.
             if (power != null)
-                power.CurrentPowerSourceChanged -= OnCurrentPowerSourceChanged;
+                power.CurrentPowerSourceChanged -= PowerChanged;
             if (positioning != null)
-                positioning.NewPositioningObservations -= OnNewPositioningObservations;
+                positioning.NewPositioningObservations -= OnNewPositioningObservation;
             if (satellites != null)
-                satellites.SatellitesUpdate -= OnSatellitesUpdate;
+                satellites.SatellitesUpdate -= OnSatelliteUpdate;
             if (rtkSurvey != null)
             {
                 rtkSurvey.SurveyStateChanged -= OnSurveyStateChanged;
                 rtkSurvey.DataReceived -= OnDataReceived;
             }
             if (electronicBubble != null)
-                electronicBubble.TiltValuesChanged -= OnTiltValuesChanged;
+                electronicBubble.TiltValuesChanged -= onStreamingTiltValuesChanged;
             if (tiltedMeasurement != null)
             {
                 tiltedMeasurement.StreamingStateChanged -= OnStreamingStateChanged;
                 // The same handler is attached to both positioning and tiltedMeasurement, so it
                 // must be removed from each source separately.
-                tiltedMeasurement.NewPositioningObservations -= OnNewPositioningObservations;
+                tiltedMeasurement.NewPositioningObservations -= OnNewPositioningObservation;
             }
             if (rtxQuickStart != null)
             {
