@@ -1,6 +1,5 @@
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Tools.ConstructRec;
-using Brimeto.Solvarix.Core.Model.Records;
 using Brimeto.Solvarix.Tools;
 
 namespace Brimeto.Solvarix.Core.Base.Storage

@@ -1,6 +1,5 @@
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.Model;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Model;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
@@ -130,11 +129,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 st.Pointsystem = null;
 
                 // This will destroy any existing point store!!!!
-                Model.Instance.ApplicationManager.pnformat = 220;
+                Model.Model.Instance.ApplicationManager.pnformat = 220;
                 st.Pointsystem = new pointdata();
             }
 
-            if (!Model.Instance.ApplicationManager.pointnumberactive)
+            if (!Model.Model.Instance.ApplicationManager.pointnumberactive)
             {
                 return pnridx;
             }
@@ -197,7 +196,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             fn.pnr_index = idx;
-            fn.pnr_id = (byte)Model.Instance.ApplicationManager.pnformat;
+            fn.pnr_id = (byte)Model.Model.Instance.ApplicationManager.pnformat;
 
             return idx;
         }

@@ -7,9 +7,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Mathematics;
-using Brimeto.Solvarix.Interfaces.FileProvider;
 
-using Brimeto.Solvarix.Core.Model.Cloud;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {

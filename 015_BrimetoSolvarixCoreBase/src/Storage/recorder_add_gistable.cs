@@ -3,7 +3,6 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 	using Brimeto.Solvarix.Core.Model;
 	using Brimeto.Solvarix.Core.Model.Interfaces;
 	using System;
-	using Brimeto.Solvarix.Storage.Core.SurveyData;
 	using Brimeto.Solvarix.Tools;
 	using System.Data;
 

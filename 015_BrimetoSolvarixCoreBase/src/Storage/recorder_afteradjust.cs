@@ -5,7 +5,6 @@ using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.Styles;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Tools;

@@ -1,6 +1,5 @@
 using Brimeto.Solvarix.Core.Model;
 
-using Brimeto.Solvarix.Core.Model.Cloud;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {

@@ -5,12 +5,9 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
-using Brimeto.Solvarix.Mathematics.Vector;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Mathematics.Geodetic;
 using Brimeto.Solvarix.Core.Base.Storage;
-using Brimeto.Solvarix.Core.Base.Rules;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.Core.Base.Workflows;
 

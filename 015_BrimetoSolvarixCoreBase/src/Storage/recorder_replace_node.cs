@@ -6,7 +6,6 @@ using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
-using Brimeto.Solvarix.IDiagnostics.Extensions;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Storage.Core.Types;

@@ -4,7 +4,6 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 	using Brimeto.Solvarix.Core.Model.Interfaces;
 	using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 	using Brimeto.Solvarix.DependencyInjection;
-	using Brimeto.Solvarix.Storage.Core.SurveyData;
 	using Brimeto.Solvarix.Storage.Core.Types;
 	using System;
 

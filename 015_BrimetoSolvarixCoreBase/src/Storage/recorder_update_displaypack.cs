@@ -2,7 +2,6 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 {
 	using Brimeto.Solvarix.Core.Model;
 	using Brimeto.Solvarix.Core.Model.Interfaces;
-	using Brimeto.Solvarix.Storage.Core.SurveyData;
 	using Brimeto.Solvarix.Tools;
 
     /// <summary>

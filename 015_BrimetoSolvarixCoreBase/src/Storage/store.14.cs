@@ -5,7 +5,7 @@ using System.Linq;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.VCE.Geometry;
+using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.SpatialIndex;
 using Brimeto.Solvarix.StringExtension;
@@ -18,9 +18,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Storage.Core.Repositories;
 using Brimeto.Solvarix.Storage.Pdt11;
-using Brimeto.Solvarix.ModelTransition;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 

@@ -1,4 +1,4 @@
-using GeodeticXWrapper;
+using Brimeto.GeodeticXWrapper;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -7,10 +7,8 @@ using Brimeto.Solvarix.Core.Base.Workflows;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Settings;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.xmlModel;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.IDiagnostics;
@@ -20,7 +18,6 @@ using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Pdt11.Model;
 using PEN = Brimeto.Solvarix.Core.Base.Workflows.DBNames;
 using TextTypes = Brimeto.Solvarix.Core.Model.Storage.TextTypes;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
@@ -28,7 +25,6 @@ using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Core.Cloud.Model.Pdt;
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
     public partial class store : IStore

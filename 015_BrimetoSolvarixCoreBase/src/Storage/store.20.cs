@@ -2,18 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Brimeto.Solvarix.Core.Base.Controller;
-using Brimeto.Solvarix.Core.Base.Dal;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.CheckTool;
-using Brimeto.Solvarix.Core.Model.Feature;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.Verify;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Utils.Types;
-using Brimeto.Solvarix.Core.Utils.Utils;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.ModelTransistion;
@@ -22,13 +15,11 @@ using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Core.Base.SystemWrapper;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.SpatialIndex;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Model.Verify;
-using Brimeto.Solvarix.Core.Base.Cloud;
 using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Storage

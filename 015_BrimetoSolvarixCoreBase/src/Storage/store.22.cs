@@ -1,30 +1,17 @@
 using System.Linq;
 
 using Brimeto.Solvarix.Storage.Core.Result;
-using Brimeto.Solvarix.Storage.Core.Model.Zone;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Core.Model;
-using Brimeto.Solvarix.Storage.Core.Model.Ground;
 
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker;
 using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 
-using Brimeto.Solvarix.Storage.Pdt11.Extensions;
-using Brimeto.Solvarix.Storage.Core.Model.Stakeout;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Core.Base.Storage.Task;
-using Brimeto.Solvarix.Core.Base.Model;
-using Brimeto.Solvarix.Core.Base.Geometry;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Base.IOC;
-using Brimeto.Solvarix.Core.Model.Project;
-using Brimeto.Solvarix.Core.Base.Mapping;
-using Brimeto.Solvarix.Core.Base.Storage.Task.ListTask;
-using Brimeto.Solvarix.Core.Base.Mapping.MapPointGroup;
-using Brimeto.Solvarix.Core.Base.Exceptions;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Mathematics;
 

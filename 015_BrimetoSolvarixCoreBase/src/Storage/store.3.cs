@@ -1,14 +1,12 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Brimeto.Solvarix.Core.Control.Instances;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Model.Verify;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Core.Utils;
 using Constants = Brimeto.Solvarix.Core.Control.Instances.Constants;
 using basenode = Brimeto.Solvarix.Core.Model.Nodes.basenode;
 using bearingnode = Brimeto.Solvarix.Core.Model.Nodes.bearingnode;

@@ -8,30 +8,15 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Base.Workflows;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Model.Enums;
-using Brimeto.Solvarix.Core.Model.Interfaces.Penreck;
-using Brimeto.Solvarix.Core.Model.Arrow;
-using Brimeto.Solvarix.Core.Model.GraphicalObject.MeasurementData;
-using Brimeto.Solvarix.Storage.Core.Enums;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Core.Model.enums;
 using Brimeto.Solvarix.Mathematics;
-using Brimeto.Solvarix.Mathematics.Cordinate;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.SpatialIndex;
 using Brimeto.Solvarix.SpatialIndex.Common;
-using Brimeto.Solvarix.Storage.Core.Results;
-using Brimeto.Solvarix.Interfaces.Exchange.Penge;
 using Brimeto.Vce.Geometry;
-using Brimeto.Solvarix.Core.Interfaces.CrossSectionManager;
-using Brimeto.Solvarix.Core.Model.GraphicalObject;
 using Brimeto.Solvarix.CoordinateSystem;
-using Brimeto.Solvarix.CoordinateSystem.CoordinateServices;
-using Brimeto.Solvarix.CoordinateSystem.EGMServices;
-using Brimeto.Solvarix.Core.Model.Callbacks;
-using Brimeto.Solvarix.Core.Model.Mediatr;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {

@@ -16,7 +16,6 @@ using Brimeto.Solvarix.Storage.Core.Result;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Core.Model.Info;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
-using Brimeto.Solvarix.Storage.Core.Model.Ground;
 
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker;
@@ -25,8 +24,6 @@ using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 
-using Brimeto.Solvarix.Storage.Pmp;
-using Brimeto.Solvarix.Core.Base.Storage.Task;
 using System.Collections.Generic;
 
 namespace Brimeto.Solvarix.Core.Base.Storage {
