@@ -28,7 +28,7 @@ public partial class store : IStore
 {
     public void ChangeVerticalUnits()
     {
-        ProjectDataContainer.SurveyStaticProperty.VerticalUnits = aru.crsVerticallUnit;
+        ProjectDataContainer.SurveyStaticProperty.VerticalUnits = csMgr.crsVerticallUnit;
     }
 
     public bool TransformationEnabled
@@ -69,11 +69,11 @@ public partial class store : IStore
     {
         get
         {
-            return asu;
+            return lastIndex;
         }
         set
         {
-            asu = value;
+            lastIndex = value;
         }
     }
 
@@ -112,7 +112,7 @@ public partial class store : IStore
 
             if (freenode.NodeState == nodestate.STAKED)
             {
-                asf.Stakeout.AddStakedNode(freenode.common_index);
+                iface.Stakeout.AddStakedNode(freenode.common_index);
             }
 
             if (!freenode.HasVerifyNode)
@@ -128,7 +128,7 @@ public partial class store : IStore
                 continue;
             }
 
-            asf.Stakeout.AddVerifiedNode(freenode.common_index);
+            iface.Stakeout.AddVerifiedNode(freenode.common_index);
         }
     }
 
@@ -334,7 +334,7 @@ public partial class store : IStore
         {
             // Errors are logged at low level and not rethrown; graphics deleted before the failure
             // stay deleted with no undo entry.
-            ars.CommonDiagnostics(ex, "Error during deletion", DiagnosticsLevel.LOW);
+            diagnostics.CommonDiagnostics(ex, "Error during deletion", DiagnosticsLevel.LOW);
         }
     }
 
@@ -372,7 +372,7 @@ public partial class store : IStore
             // present in the project media folder; a missing file is skipped.
             if (String.Equals(file.extendedtype, "photo"))
             {
-                string combine = Path.Combine(art.GetProjectMediaFolder(asf.ProjectName), file.dataval.ToString()!);
+                string combine = Path.Combine(folderProvider.GetProjectMediaFolder(iface.ProjectName), file.dataval.ToString()!);
                 if (File.Exists(combine))
                 {
                     File.Delete(combine);

@@ -61,7 +61,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // texts indexes that list.
                 if (layerIndexNew < 0)
                 {
-                    ars.CommonDiagnostics("SetupLsgForPdn10Graphics", $"layer \"{container.LayerModel10List[layerIndex].Name}\" not found, use index 0 instead", DiagnosticsLevel.Warning);
+                    diagnostics.CommonDiagnostics("SetupLsgForPdn10Graphics", $"layer \"{container.LayerModel10List[layerIndex].Name}\" not found, use index 0 instead", DiagnosticsLevel.Warning);
                     layerIndexNew = 0;
                 }
                 // The new index has to be stored before the style helpers are called, since they

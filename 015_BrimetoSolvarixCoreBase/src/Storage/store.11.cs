@@ -184,12 +184,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             CapsuleType capsuleType = default;
 
-            if (asf.GisMain == null)
+            if (iface.GisMain == null)
             {
                 return;
             }
 
-            foreach (GIScapsuleInfo current in asf.GisMain.GIS_GetGIScapsules())
+            foreach (GIScapsuleInfo current in iface.GisMain.GIS_GetGIScapsules())
             {
                 capsuleType = current.ctype;
                 var capsuleIndex = (int)capsuleType;
@@ -220,7 +220,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return serializeDataResult;
             }
 
-            var text = Path.Combine(art.MySolvarixDir, projectName + ".pdt");
+            var text = Path.Combine(folderProvider.MySolvarixDir, projectName + ".pdt");
 
             serializeDataResult.Pack = this.Combine(text, false, true, caller);
 
@@ -250,16 +250,16 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         private string getbackuppath()
         {
-            var arg = this.asf.ProjectName;
+            var arg = this.iface.ProjectName;
             // Second-level timestamps keep repeated backups apart; two backups within the same
             // second would collide.
             var str = $"{arg}_{DateTime.UtcNow:yyyyMMdd-HHmmss}";
-            var text = Path.Combine(this.art.Backup, str);
-            var zipPath = Path.Combine(this.art.Backup, str + ".zip");
+            var text = Path.Combine(this.folderProvider.Backup, str);
+            var zipPath = Path.Combine(this.folderProvider.Backup, str + ".zip");
             try
             {
                 Directory.CreateDirectory(text);
-                var directoryInfo = new DirectoryInfo(this.art.MySolvarixDir);
+                var directoryInfo = new DirectoryInfo(this.folderProvider.MySolvarixDir);
                 // Project files are matched by name containing the project name, so other projects
                 // whose names include it are copied too.
                 foreach (var fileInfo in directoryInfo.GetFiles().Where(info => info.Name.Contains(arg)))
@@ -270,7 +270,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     catch (Exception arg2)
                     {
-                        this.ars.CommonDiagnostics(arg2,
+                        this.diagnostics.CommonDiagnostics(arg2,
                             "error fetching project file " + fileInfo.Name,
                             DiagnosticsLevel.Information);
                     }
@@ -278,7 +278,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception arg3)
             {
-                this.ars.CommonDiagnostics(arg3, "error fetching project files",
+                this.diagnostics.CommonDiagnostics(arg3, "error fetching project files",
                     DiagnosticsLevel.Information);
             }
 
@@ -286,7 +286,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             try
             {
                 Directory.CreateDirectory(text2);
-                var text3 = this.art.GetProjectMediaFolder(arg);
+                var text3 = this.folderProvider.GetProjectMediaFolder(arg);
                 var directoryInfo2 = new DirectoryInfo(text3);
                 var files = directoryInfo2.GetFiles();
                 var num = 0;
@@ -299,7 +299,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     catch (Exception arg4)
                     {
-                        this.ars.CommonDiagnostics(arg4,
+                        this.diagnostics.CommonDiagnostics(arg4,
                             "error fetching media file " + fileInfo2.Name,
                             DiagnosticsLevel.Information);
                     }
@@ -309,7 +309,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception arg5)
             {
-                this.ars.CommonDiagnostics(arg5, "error fetching media files",
+                this.diagnostics.CommonDiagnostics(arg5, "error fetching media files",
                     DiagnosticsLevel.Information);
             }
 
@@ -317,7 +317,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             try
             {
                 Directory.CreateDirectory(text4);
-                var logFileDir = this.art.LogFileDir;
+                var logFileDir = this.folderProvider.LogFileDir;
                 var directoryInfo3 = new DirectoryInfo(logFileDir);
                 var files2 = directoryInfo3.GetFiles();
                 var num2 = 0;
@@ -330,7 +330,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     catch (Exception arg6)
                     {
-                        this.ars.CommonDiagnostics(arg6,
+                        this.diagnostics.CommonDiagnostics(arg6,
                             "error fetching log file " + fileInfo3.Name,
                             DiagnosticsLevel.Information);
                     }
@@ -340,7 +340,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception arg7)
             {
-                this.ars.CommonDiagnostics(arg7, "error fetching log files",
+                this.diagnostics.CommonDiagnostics(arg7, "error fetching log files",
                     DiagnosticsLevel.Information);
             }
 
@@ -350,7 +350,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception arg8)
             {
-                this.ars.CommonDiagnostics(arg8, "error zipping files",
+                this.diagnostics.CommonDiagnostics(arg8, "error zipping files",
                     DiagnosticsLevel.Information);
                 return zipPath;
             }
@@ -368,7 +368,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception arg9)
             {
-                this.ars.CommonDiagnostics(arg9, "error deleting backup folder",
+                this.diagnostics.CommonDiagnostics(arg9, "error deleting backup folder",
                     DiagnosticsLevel.Information);
             }
 
@@ -382,7 +382,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private SerializeDataResult getsurveyasgisresult(string fileNameBase,
             SaveSurveyCaller callee)
         {
-            this.ars.CommonDiagnostics($"SaveSurvey Start [{callee}]",
+            this.diagnostics.CommonDiagnostics($"SaveSurvey Start [{callee}]",
                 DiagnosticsLevel.Information);
             SerializeDataResult serializeDataResult = null;
             // Integrity is checked before writing so that a consistent state is written to disk.
@@ -393,7 +393,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception arg)
             {
-                this.ars.CommonDiagnostics(arg, "error serializing project files",
+                this.diagnostics.CommonDiagnostics(arg, "error serializing project files",
                     DiagnosticsLevel.Information);
             }
 
@@ -409,17 +409,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // The last used coordinate system is stored only when the project is being closed.
                 if (callee == SaveSurveyCaller.closeproject)
                 {
-                    arv.saveLastUsedCRSSystem = true;
-                    aru.coordinateSystem.SaveLastUsedCrsSystemForMap();
+                    gnssSettingManager.saveLastUsedCRSSystem = true;
+                    csMgr.coordinateSystem.SaveLastUsedCrsSystemForMap();
                 }
 
                 // The model and config file are saved even when serialization failed.
-                this.ModelSerialiser.Save(this.asf);
+                this.ModelSerialiser.Save(this.iface);
                 this.ModelSerialiser.ForceSaveConfigFile();
             }
             catch (Exception arg2)
             {
-                this.ars.CommonDiagnostics(arg2, "SaveSurvey",
+                this.diagnostics.CommonDiagnostics(arg2, "SaveSurvey",
                     DiagnosticsLevel.Information);
                 return serializeDataResult;
             }
@@ -435,10 +435,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             if (Constants.REAdiag2)
             {
-                this.ars.tpdiagwriteClocked("Serialize Start " + filenamebase);
+                this.diagnostics.tpdiagwriteClocked("Serialize Start " + filenamebase);
             }
 
-            var text = Path.Combine(this.art.MySolvarixDir, filenamebase + ".pdn");
+            var text = Path.Combine(this.folderProvider.MySolvarixDir, filenamebase + ".pdn");
             var wri = new surveywriter(text);
             // Capsule file names have to be registered with the writer before WriteSurvey is
             // called.
@@ -448,7 +448,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 GisDefinition = GisSchemaWriter.WriteGisSchema()
             };
             var pdtFileWorker =
-                new PdtFileWorker(this.ars, this.art, filenamebase, this.art.MySolvarixDir);
+                new PdtFileWorker(this.diagnostics, this.folderProvider, filenamebase, this.folderProvider.MySolvarixDir);
             serializeDataResult.GisRecord =
                 pdtFileWorker.WriteGisRecordModelList(GisDataModelList);
             serializeDataResult.ProjectData = wri.WriteSurvey(this, false);
@@ -456,7 +456,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 this.WriteCompanyInfoModel(filenamebase, ProjectInfoModel);
             if (Constants.REAdiag2)
             {
-                this.ars.tpdiagwriteClocked("Serialize End " + filenamebase);
+                this.diagnostics.tpdiagwriteClocked("Serialize End " + filenamebase);
             }
 
             return serializeDataResult;

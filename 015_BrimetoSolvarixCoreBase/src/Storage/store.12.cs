@@ -29,21 +29,21 @@ namespace Brimeto.Solvarix.Core.Base.Storage
     {        
         public bool Combine(string fullfilename, bool deleteoriginals, bool ResetRecording, SaveSurveyCaller caller)
         {
-            if (REAdiag2) ars.tpdiagwriteClocked("Combine Start [" + caller.ToString() + "]");
-            if (REAdiag2) ars.tpdiagwriteClocked("   " + fullfilename);
-            if (REAdiag2) ars.tpdiagwriteClocked("   deleteoriginals:" + deleteoriginals.ToString());
-            if (REAdiag2) ars.tpdiagwriteClocked("   ResetRecording:" + ResetRecording.ToString());
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("Combine Start [" + caller.ToString() + "]");
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("   " + fullfilename);
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("   deleteoriginals:" + deleteoriginals.ToString());
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("   ResetRecording:" + ResetRecording.ToString());
             
             // A path with no file name falls back to the project name, so the archive still gets a
             // name.
             var savefilename = SafePath.GetFileNameWithoutExtension(fullfilename);
             if (savefilename == string.Empty)
-                savefilename = asf.ProjectName;
+                savefilename = iface.ProjectName;
 
-            string tempfilename = SolvarixConversion.PDTfilename(this.art.MySolvarixDir, savefilename);
+            string tempfilename = SolvarixConversion.PDTfilename(this.folderProvider.MySolvarixDir, savefilename);
 
             string tempFileName_basename = System.IO.Path.Combine(SafePath.GetDirectoryName(fullfilename), savefilename);
-            if (REAdiag2) ars.tpdiagwriteClocked("   basename" + tempFileName_basename);
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("   basename" + tempFileName_basename);
             List<string> subfiles = this.getfilenamesmatchingspecificcase(tempFileName_basename, false);
           
 
@@ -62,26 +62,26 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // Order of the list passed here is the order in the archive: the INFO file first, then
             // the png, then the survey files.
-            var m2o = new OneFile(ars).Many2One(tempfilename, subfiles, deleteoriginals);
+            var m2o = new OneFile(diagnostics).Many2One(tempfilename, subfiles, deleteoriginals);
 
-            this.art.RemoveFileFromMediaGallery(System.IO.Path.Combine(this.art.MySolvarixDir, tempfilename + ".pdt"));
+            this.folderProvider.RemoveFileFromMediaGallery(System.IO.Path.Combine(this.folderProvider.MySolvarixDir, tempfilename + ".pdt"));
 
             // The result is recorded even when saving failed; CleanupOldFiles skips those entries
             // and still clears them.
-            asa.Add(m2o);
+            M21Result.Add(m2o);
 
             // Originals are only deleted later by CleanupOldFiles, and only for archives that
             // saved.
             if (!m2o.SavedOk)
             {
-                if (REAdiag2) ars.tpdiagwriteClocked("Combine End BAD");
+                if (REAdiag2) diagnostics.tpdiagwriteClocked("Combine End BAD");
                 return false;
             }
 
             string recname = null;
             if (ResetRecording)
             {
-                WRAP.RestartRecording(tempfilename, asf);
+                WRAP.RestartRecording(tempfilename, iface);
 
                 // Loading a survey restarts recording but leaves it off and drops any leftover
                 // .rec file for this archive.
@@ -95,7 +95,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
             }
 
-            if (REAdiag2) ars.tpdiagwriteClocked("Combine End GOOD");
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("Combine End GOOD");
             return true;
         }
 
@@ -106,7 +106,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public void CleanupOldFiles()
         {
-            foreach (var m2o in asa)
+            foreach (var m2o in M21Result)
             {
                 if (!m2o.SavedOk)
                     continue;
@@ -143,18 +143,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                             catch (Exception excp)
                             {
-                                ars.CommonDiagnostics(excp);
+                                diagnostics.CommonDiagnostics(excp);
                             }
                         }
                     }
                 }
 
                 // This runs for every saved entry, even when its archive file no longer exists.
-                art.DeleteProjectMediaFolder(System.IO.Path.GetFileNameWithoutExtension(asf.ProjectName));
+                folderProvider.DeleteProjectMediaFolder(System.IO.Path.GetFileNameWithoutExtension(iface.ProjectName));
             }
             // Every entry is dropped here, so later calls only see archives combined after this
             // one.
-            asa.Clear();
+            M21Result.Clear();
         }
 
         private List<string> getfilenamesmatchingspecificcase(string indexfilename, bool ssix)
@@ -187,7 +187,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         private bool SaveProjectInfo(string pName, ProjectInfoModel projectInfoModel)
         {
-            ars.SaveProjectDiagnostics(new Dictionary<string, string>
+            diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
             {
                 { "FileType", "_INFO.xml" },
                 { "Action", "writing data" },
@@ -195,7 +195,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             });
             if (projectInfoModel == null)
             {
-                ars.SaveProjectDiagnostics(new Dictionary<string, string>
+                diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
                 {
                     { "FileType", "_INFO.xml" },
                     { "Action", "writing data" },
@@ -209,11 +209,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // The timestamp is set before writing so the file carries it; it stays set on the
                 // model even if the write fails.
                 projectInfoModel.LastModified = DateTimeOffset.UtcNow;
-                string fileNameProjectInfo = System.IO.Path.Combine(this.art.MySolvarixDir, pName + "_INFO.xml");
+                string fileNameProjectInfo = System.IO.Path.Combine(this.folderProvider.MySolvarixDir, pName + "_INFO.xml");
 
-                InfoXmlFileWorker infoXmlWorker = new InfoXmlFileWorker(this.ars, fileNameProjectInfo);
+                InfoXmlFileWorker infoXmlWorker = new InfoXmlFileWorker(this.diagnostics, fileNameProjectInfo);
 
-                ars.SaveProjectDiagnostics(new Dictionary<string, string>
+                diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
                 {
                     { "FileType", "_INFO.xml" },
                     { "Action", "writing data" },
@@ -222,7 +222,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 infoXmlWorker.WriteProjectInfoModel(projectInfoModel);
                 
-                ars.SaveProjectDiagnostics(new Dictionary<string, string>
+                diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
                 {
                     { "FileType", "_INFO.xml" },
                     { "Action", "writing data" },
@@ -234,7 +234,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception excp)
             {
-                ars.SaveProjectDiagnostics(new Dictionary<string, string>
+                diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
                 {
                     { "FileType", "_INFO.xml" },
                     { "Action", "writing data" },

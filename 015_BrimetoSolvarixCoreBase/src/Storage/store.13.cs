@@ -78,8 +78,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         public bool CheckForNode(coord target, double radius)
         {
             // Without the spatial index this scans every free node. With it, only the candidates
-            // that ash returns near target are tested.
-            if (asg == false)
+            // that spatialNodeIndex returns near target are tested.
+            if (pointsdirty == false)
             {
                 double sqrRadius = radius * radius;
                 for (int index = 0; index < WRAP.NODE_FreenodeCount; index++)
@@ -102,7 +102,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // The radius is narrowed to float for the index query, so the index returns
                 // candidates and each one is checked again below against the exact double radius.
-                foreach (QTreePointD nodePoint in ash.GetNodeIndexesAroundCoordinate(new PointD(target.x, target.y), true, (float)radius / 1f))
+                foreach (QTreePointD nodePoint in spatialNodeIndex.GetNodeIndexesAroundCoordinate(new PointD(target.x, target.y), true, (float)radius / 1f))
                 {
                     // Index is direct index
                     freenode node = (freenode)WRAP.NODE_GetData(nodePoint.Index);
@@ -214,7 +214,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             bool flag = false;
             // The result is true only when the distance is strictly below radius. A graphic at
             // exactly radius does not count, while the node searches accept equality.
-            dist = asi.GetGraphicWrapper(g).getmindist(target, this, false);
+            dist = graphicsFactory.GetGraphicWrapper(g).getmindist(target, this, false);
             flag = (dist < radius);
             return flag;
         }
@@ -283,7 +283,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                     if (skip == false)
                     {
-                        dist = asi.GetGraphicWrapper(graphics).getmindist(target, this, false);
+                        dist = graphicsFactory.GetGraphicWrapper(graphics).getmindist(target, this, false);
                         if (dist < radius)
                         {
                             DistanceIndexClass di = new DistanceIndexClass(dist, gindex);

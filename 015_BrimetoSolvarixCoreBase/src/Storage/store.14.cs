@@ -107,7 +107,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 if(isMatch)
                 {
-                    double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, false);
+                    double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, false);
 
                     if (mindist < imprecision)
                     {
@@ -166,7 +166,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // excluded.
                 if (!excludedgfxindices.Contains(index))
                 {
-                    double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, false);
+                    double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, false);
 
                     // find the ones within the search radius
                     if (mindist < radius)
@@ -221,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 if (!excludedgfxindices.Contains(index))
                 {
-                    double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, false);
+                    double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, false);
 
                     // find the ones within the search radius
                     if (mindist < radius)
@@ -307,7 +307,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 if (!excludedgfxindices.Contains(index))
                 {
-                    double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, false);
+                    double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, false);
 
                     // find the ones within the search radius
                     if (mindist < radius)
@@ -350,7 +350,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 index++;
                 // Passing true to getmindist is the only place in this file that does so, and it
                 // is the text-deletion path. The other searches pass false.
-                double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, true);
+                double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, true);
 
                 // find the ones within the search radius
                 if (mindist < imprecision)

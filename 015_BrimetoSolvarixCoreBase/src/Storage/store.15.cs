@@ -51,7 +51,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 if ((gt == GraphicType.UNDEFINED) || (gfxloop.id == gt))
                 {
-                    var dist = asi.GetGraphicWrapper(gfxloop).getmindist(pos, this, reverseorder);
+                    var dist = graphicsFactory.GetGraphicWrapper(gfxloop).getmindist(pos, this, reverseorder);
                     var drec = new DistanceIndexClass(dist, index);
                     // The comparison is strict, so a graphic exactly at maxdist is excluded. A
                     // maxdist of zero or less therefore returns nothing.
@@ -395,7 +395,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // Failures are reported at SOFT level, and the caller gets an empty list instead
                 // of an exception.
-                ars.CommonDiagnostics(
+                diagnostics.CommonDiagnostics(
                     localException,
                     "FindCommonLineGraphics",
                     DiagnosticsLevel.SOFT);

@@ -49,14 +49,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 var orignode =
                     (freenode)
-                    asf.Store.NODE_GetData(orignodeindex, PointType.point);
+                    iface.Store.NODE_GetData(orignodeindex, PointType.point);
                 int nugetindex;
                 freenode nnode;
                 if (!moveNodeDuplicate)
                 {
                     if (!isGNSSPoint)
                     {
-                        nugetindex = asf.Store.Addfreenode(replacementpos);
+                        nugetindex = iface.Store.Addfreenode(replacementpos);
                     }
                     else
                     {
@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                         }
 
-                        var grapher = asi.GetGraphicWrapper(gfx);
+                        var grapher = graphicsFactory.GetGraphicWrapper(gfx);
                         if (grapher != null)
                         {
                             grapher.RecalcBounds();
@@ -235,11 +235,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
 
                 // The map is redrawn on every path that passes validation.
-                asf.RedrawMap();
+                iface.RedrawMap();
             }
             catch (Exception ex)
             {
-                ars.CommonDiagnostics(ex, nameof(MoveNodeMakeFree), DiagnosticsLevel.info);
+                diagnostics.CommonDiagnostics(ex, nameof(MoveNodeMakeFree), DiagnosticsLevel.info);
             }
         }
 
@@ -284,7 +284,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
 
                 var graph =
-                    this.asi.GetGraphicWrapper(gfx);
+                    this.graphicsFactory.GetGraphicWrapper(gfx);
                 if (graph == null)
                 {
                     continue;
@@ -354,7 +354,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     node.c = NodeCalculations.recalculate(this, (extendnode)cnode);
                     break;
                 case PointType.gnss:
-                    node.c = NodeCalculations.recalculate(this, asf.CoordinateSystem, (gpsnode)cnode);
+                    node.c = NodeCalculations.recalculate(this, iface.CoordinateSystem, (gpsnode)cnode);
                     break;
                 case PointType.residual:
                     var residual = (resnode)cnode;
@@ -448,7 +448,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return ((freenode)node).c;
             }
 
-            return NodeCalculations.recalculate(this, asf.CoordinateSystem, (gpsnode)node);
+            return NodeCalculations.recalculate(this, iface.CoordinateSystem, (gpsnode)node);
         }
 
         /// <summary>
@@ -493,7 +493,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 if (node.c.type == (int)PointType.gnss)
                 {
                     gnss = (gpsnode)cnode;
-                    node.c = NodeCalculations.recalculate(this, asf.CoordinateSystem, gnss);
+                    node.c = NodeCalculations.recalculate(this, iface.CoordinateSystem, gnss);
                 }
                 else
                 {

@@ -247,7 +247,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 catch (Exception xc)
                 {
-                    this.ars.CommonDiagnostics(xc, string.Empty, DiagnosticsLevel.Critical);
+                    this.diagnostics.CommonDiagnostics(xc, string.Empty, DiagnosticsLevel.Critical);
                     // One failing node clears the result for the whole scan, although indices
                     // already added to the list stay there.
                     found = false;
@@ -327,7 +327,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // The map is redrawn only when the application is not already flagged as modified.
             if (Model.Model.Instance.ApplicationManager.modified == false)
             {
-                this.asf.RedrawMap(RedrawMapMode.FromFilteringUpdate);
+                this.iface.RedrawMap(RedrawMapMode.FromFilteringUpdate);
             }
         }
 
@@ -365,12 +365,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             if (gr != null)
             {
-                this.ars.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
+                this.diagnostics.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
             }
 
             // The add request is sent even if the store returned a negative index, since this
             // overload does not check it.
-            this.asf.SendGISaddRequest(index, tablename);
+            this.iface.SendGISaddRequest(index, tablename);
             return index;
         }
 
@@ -390,7 +390,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             int index = this.REA_AddGraphicWithoutGIS(gr);
 
             // Send event to corresponding ESCODE object. This is based on PDMP-2256.
-            this.asf.Send_ESrecord_Event(escoderecordtype.EndDefintion, esc.Name, -1);
+            this.iface.Send_ESrecord_Event(escoderecordtype.EndDefintion, esc.Name, -1);
 
             // The end-definition event has already been sent by this point, so it fires even when
             // the graphic is closed automatically or could not be stored.
@@ -405,24 +405,24 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return index;
             }
 
-            if (this.asf.GisMain.HasGisDefinition(esc.GISname) == false)
+            if (this.iface.GisMain.HasGisDefinition(esc.GISname) == false)
             {
                 return index;
             }
 
             // Unlike the table-name overload, gr is not null-checked here, so a null graphic that
             // still yields a non-negative index fails at this line.
-            this.ars.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
+            this.diagnostics.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
 
             // We need to create new GIS object and there is new PM TP
             if (esc.GisRecordModel == null)
             {
-                this.asf.SendGISaddRequest(index, esc.GISname);
+                this.iface.SendGISaddRequest(index, esc.GISname);
             }
             else
             {
                 // Existing object must be recreated in GIS map when PT is updated to PM store.
-                this.asf.SendGISaddExistingRequest(index, esc.GISname, esc);
+                this.iface.SendGISaddExistingRequest(index, esc.GISname, esc);
             }
 
             return index;

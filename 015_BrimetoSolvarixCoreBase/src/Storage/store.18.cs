@@ -52,7 +52,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 Model.Model.Instance.ApplicationManager.modified = true;
 
                 // Only the replaced index has its generated values recalculated.
-                asf.GisMain.UpdateSolvarixGeneratedValues(new List<int>() {index});
+                iface.GisMain.UpdateSolvarixGeneratedValues(new List<int>() {index});
                 return true;
             }
 
@@ -64,7 +64,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public bool RefreshGISwithReplacedGFXId(List<ReplacementCard> Replacements)
         {
-            return ((asf.GisMain != null) && asf.GisMain.GIS_RefreshGFXIdAfterReplace(Replacements));
+            return ((iface.GisMain != null) && iface.GisMain.GIS_RefreshGFXIdAfterReplace(Replacements));
         }
 
 
@@ -182,7 +182,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     continue;
                 }
 
-                var wrapper = asi.GetGraphicWrapper(gfx);
+                var wrapper = graphicsFactory.GetGraphicWrapper(gfx);
 
                 if (wrapper == null)
                 {
@@ -552,8 +552,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 case ResidualDistributionType.None:
                 {
-                    aru.DistributionOfResidualsGNSS = null;
-                    aru.DistributionOfResidualsTS = null;
+                    csMgr.DistributionOfResidualsGNSS = null;
+                    csMgr.DistributionOfResidualsTS = null;
                     break;
                 }
                 default:
@@ -562,37 +562,37 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     {
                         try
                         {
-                            aru.DistributionOfResidualsGNSS = new DistributionOfResiduals();
+                            csMgr.DistributionOfResidualsGNSS = new DistributionOfResiduals();
 
-                            aru.DistributionOfResidualsGNSS.ResidualDistributionMode =
+                            csMgr.DistributionOfResidualsGNSS.ResidualDistributionMode =
                                 Model.Model.Instance.StoreManager.distributionOfResiduals;
 
                             // Reset runs before the observations are added so that residuals from
                             // an earlier calibration are not mixed in.
-                            aru.DistributionOfResidualsGNSS.Reset();
+                            csMgr.DistributionOfResidualsGNSS.Reset();
 
-                            for (var ind0 = 0; ind0 < arv.current_gpscalibrec.obs.Count; ind0++)
+                            for (var ind0 = 0; ind0 < gnssSettingManager.current_gpscalibrec.obs.Count; ind0++)
                             {
                                 // Observations that cannot be read are skipped, so the
                                 // distribution uses only readable ones.
-                                if (!arv.current_gpscalibrec.GetObs(ref observation, ind0))
+                                if (!gnssSettingManager.current_gpscalibrec.GetObs(ref observation, ind0))
                                 {
                                     continue;
                                 }
 
-                                aru.DistributionOfResidualsGNSS.Add(observation.adjustcoord, observation.residual);
+                                csMgr.DistributionOfResidualsGNSS.Add(observation.adjustcoord, observation.residual);
                             }
                         }
                         catch (Exception ex)
                         {
-                            ars.CommonDiagnostics(ex,
+                            diagnostics.CommonDiagnostics(ex,
                                 LanguageManager.GetTrText("_gl_Exception") + " " +
                                 LanguageManager.GetTrText("ErrorSetResidualsGNSS"),
                                 DiagnosticsLevel.ERROR);
 
                             // After a failure the distribution is set to null, so a partly filled
                             // one is never used.
-                            aru.DistributionOfResidualsGNSS = null;
+                            csMgr.DistributionOfResidualsGNSS = null;
                         }
                     }
 
@@ -606,7 +606,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public gpscalibrec GetCurrentGPScalibration()
         {
-            return WRAP.CAL_GetData(arv.gpscalibsession);
+            return WRAP.CAL_GetData(gnssSettingManager.gpscalibsession);
         }
 
 
@@ -618,17 +618,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             var result = false;
 
-            arv.current_gpscalibrec = GetCurrentGPScalibration();
+            gnssSettingManager.current_gpscalibrec = GetCurrentGPScalibration();
 
-            var calibration = arv.current_gpscalibrec;
+            var calibration = gnssSettingManager.current_gpscalibrec;
 
             if (calibration != null)
             {
-                arv.gpspresetselected = arv.current_gpscalibrec.gcal.name;
+                gnssSettingManager.gpspresetselected = gnssSettingManager.current_gpscalibrec.gcal.name;
 
                 var presetObject = new preset();
 
-                aru.current_projection = presetObject.GetPresetObjectFromFile(arv.gpspresetselected);
+                csMgr.current_projection = presetObject.GetPresetObjectFromFile(gnssSettingManager.gpspresetselected);
 
                 double scaleFactor = 1d;
 
@@ -636,22 +636,22 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 // Mean distance and manual calibrations keep the scale stored in pars[3]; other
                 // types let the resolver work out the scale, starting from 1.
-                if (arv.current_gpscalibrec.gcal.ctype == CalibrationType.MEANDISTANCE ||
-                    arv.current_gpscalibrec.gcal.ctype == CalibrationType.MANUAL)
+                if (gnssSettingManager.current_gpscalibrec.gcal.ctype == CalibrationType.MEANDISTANCE ||
+                    gnssSettingManager.current_gpscalibrec.gcal.ctype == CalibrationType.MANUAL)
                 {
                     fixedScale = true;
 
-                    scaleFactor = arv.current_gpscalibrec.gcal.pars[3];
+                    scaleFactor = gnssSettingManager.current_gpscalibrec.gcal.pars[3];
                 }
 
                 // The resolver works on its own reference, and the current record is replaced only
                 // when resolving succeeds.
-                var resolved = arv.current_gpscalibrec;
+                var resolved = gnssSettingManager.current_gpscalibrec;
 
-                if (gpstools.calibrationresolve(ref resolved, arv.current_gpscalibrec.gcal.calcht, fixedScale, scaleFactor,
-                    asf.CoordinateSystem.OurPreset))
+                if (gpstools.calibrationresolve(ref resolved, gnssSettingManager.current_gpscalibrec.gcal.calcht, fixedScale, scaleFactor,
+                    iface.CoordinateSystem.OurPreset))
                 {
-                    arv.current_gpscalibrec = resolved;
+                    gnssSettingManager.current_gpscalibrec = resolved;
 
                     result = true;
                 }
@@ -662,7 +662,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             // The projection change is applied whether or not a calibration was found.
-            asf.EnforceProjChange(false);
+            iface.EnforceProjChange(false);
 
             return result;
         }
@@ -716,7 +716,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public void ChangeHorizontalUnits()
         {
-            ProjectDataContainer.SurveyStaticProperty.HorizontalUnits = aru.crsHorizontalUnit;
+            ProjectDataContainer.SurveyStaticProperty.HorizontalUnits = csMgr.crsHorizontalUnit;
         }
     }
 }

@@ -115,27 +115,27 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       /// </summary>
       public short TectonicPlate
       {
-         get { return asm; }
-         set { asm = value; }
+         get { return CalculateExistGSofTypeMask; }
+         set { CalculateExistGSofTypeMask = value; }
       }
 
-		public bool UseRTCMOnlineTrafo { get => asn; set => asn = value; }
+		public bool UseRTCMOnlineTrafo { get => useRTCMOnlineTrafo; set => useRTCMOnlineTrafo = value; }
 
       /// <summary>
       /// survey Guid  
       /// </summary>
       public Guid SurveyId
       {
-         get { return aso; }
-         private set { aso = value; }
+         get { return hashcode20231106; }
+         private set { hashcode20231106 = value; }
       }
       /// <summary>
       /// id number assigned to the EPSG coordinate system
       /// </summary>
       public string EpsgName
       {
-         get { return asp; }
-         set { asp = value; }
+         get { return lastWmsCrs; }
+         set { lastWmsCrs = value; }
       }
       
       /// <summary>
@@ -143,8 +143,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       /// </summary>
       public dtmset DtmSet
       {
-         get { return asq; }
-         set { asq = value; }
+         get { return dtmSet; }
+         set { dtmSet = value; }
       }
       
       /// <summary>
@@ -183,14 +183,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       {
          if (Constants.REAdiag2)
          {
-            ars.tpdiagwriteClocked("ReadSurvey Start " + path);
-            ars.tpdiagwriteClocked(" n  justsymbols=" + false.ToString());
+            diagnostics.tpdiagwriteClocked("ReadSurvey Start " + path);
+            diagnostics.tpdiagwriteClocked(" n  justsymbols=" + false.ToString());
          }
 
          try
          {
-            ars.LaunchpadDiagnostics("read    PDT Version: " + (int)version);// FileVersion
-            ars.LaunchpadDiagnostics("current PDT Version: " + PdnWorker.PdnVersion.V4002);
+            diagnostics.LaunchpadDiagnostics("read    PDT Version: " + (int)version);// FileVersion
+            diagnostics.LaunchpadDiagnostics("current PDT Version: " + PdnWorker.PdnVersion.V4002);
 
             // Files already in V4002 or V3007 format are not backed up. Every other version is,
             // including newer ones, because the backup runs before the newer-version check below.
@@ -201,7 +201,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                   try
                   {
                      // The directory for copying the old .PDT file for migration in case of unlikely failure
-                     string cTempDirPath = System.IO.Path.Combine(art.MySolvarixDir, "VersionBackup");
+                     string cTempDirPath = System.IO.Path.Combine(folderProvider.MySolvarixDir, "VersionBackup");
                      if (!System.IO.Directory.Exists(cTempDirPath))
                      {
                         System.IO.Directory.CreateDirectory(cTempDirPath);
@@ -221,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                   }
                   catch (Exception cEx)
                   {
-                     ars.CommonDiagnostics(cEx, "", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Info);
+                     diagnostics.CommonDiagnostics(cEx, "", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Info);
                   }
                }
             }
@@ -237,9 +237,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // container has been read into the store at this point.
             if ((int)version > (int)PdnWorker.PdnVersion.V4002)
             {
-               asf.Messx_Simple(Brimeto.Solvarix.Tools.Language.LanguageManager.GetTrText("_messBx108"),
+               iface.Messx_Simple(Brimeto.Solvarix.Tools.Language.LanguageManager.GetTrText("_messBx108"),
                    Brimeto.Solvarix.Tools.Language.LanguageManager.GetTrText("_Warning"));
-               if (Constants.REAdiag2) { ars.tpdiagwriteClocked("ReadSurvey Exit2"); }
+               if (Constants.REAdiag2) { diagnostics.tpdiagwriteClocked("ReadSurvey Exit2"); }
                return LoadingError.Mismatch;
             }
 
@@ -270,12 +270,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 .Select(g => Brimeto.Solvarix.ModelTransistion.Parser.Parse(g)).ToList();
 
             #region aftermath of store~fxc
-            asf.SendLoadingTextUpdate("_messx241");
+            iface.SendLoadingTextUpdate("_messx241");
             WRAP.CNST_ListForReadPDN = ConvertBaseConstructionModelToBaseConstruction(ProjectDataContainer.BaseConstructionModelList);
             WRAP.CAL_ListForReadPDN = ConvertGnssCalibrationModelToCalibration(ProjectDataContainer.GnssCalibrationModel);
             // Pointsystem must be built before POINTSYSTEM_New, because its Currentformat is
             // passed on.
-            Pointsystem = new pointdata(asf, ProjectDataContainer.PointData);
+            Pointsystem = new pointdata(iface, ProjectDataContainer.PointData);
             WRAP.POINTSYSTEM_New(Pointsystem.Currentformat);
 
             ConvertBlockModelTo(ProjectDataContainer.BlockModelList);
@@ -302,13 +302,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
          catch (Exception ex)
          {
             string error = "An exception: " + ex.Message + " has been raised during a survey read from storage volume... reading aborted";
-            ars.LaunchpadDiagnostics(ex, "LoadingProject: " + error);
-            asf.Messx_Simple(error, Brimeto.Solvarix.Tools.Language.LanguageManager.GetTrText("ApplicationName"));
+            diagnostics.LaunchpadDiagnostics(ex, "LoadingProject: " + error);
+            iface.Messx_Simple(error, Brimeto.Solvarix.Tools.Language.LanguageManager.GetTrText("ApplicationName"));
             EnsureDataIntegrity();
             Kernel_G10_SurveyEntity();
             if (Constants.REAdiag2)
             {
-               ars.tpdiagwriteClocked("ReadSurvey Exit4");
+               diagnostics.tpdiagwriteClocked("ReadSurvey Exit4");
             }
             return LoadingError.Mismatch;
          }
@@ -326,14 +326,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
          }
          catch (Exception ex)
          {
-             ars.CommonDiagnostics(ex, "store", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Info);
+             diagnostics.CommonDiagnostics(ex, "store", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Info);
              throw;
          }
 
 
          if (Constants.REAdiag2)
          {
-            ars.tpdiagwriteClocked("ReadSurvey End " + path);
+            diagnostics.tpdiagwriteClocked("ReadSurvey End " + path);
          }
          return LoadingError.Ok;
       }

@@ -152,7 +152,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // Errors are reported and not rethrown, so a failed deletion leaves undo data that
                 // may be partial.
-                ars.CommonDiagnostics(ex, "Error during deletion");
+                diagnostics.CommonDiagnostics(ex, "Error during deletion");
             }
 
             // Recording goes back to its earlier state on both the normal and the error path.

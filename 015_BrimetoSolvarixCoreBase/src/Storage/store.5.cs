@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             // An unknown construction type yields null, so callers must handle a missing record.
-            this.ars.CommonDiagnostics(nameof(store), $"ParseConstructRec: baseConstructionModel is unknown {baseConstructionModel}", DiagnosticsLevel.Debug);
+            this.diagnostics.CommonDiagnostics(nameof(store), $"ParseConstructRec: baseConstructionModel is unknown {baseConstructionModel}", DiagnosticsLevel.Debug);
             return null;
         }
 
@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             // The session is stored on the shared state as a side effect; the records are returned
             // as a new list.
-            this.arv.gpscalibsession = item.GnssCalibrationSession;
+            this.gnssSettingManager.gpscalibsession = item.GnssCalibrationSession;
             return item.GnssCalibrationRecordModels.Select(Parser.Parse).ToList();
         }
 
@@ -100,7 +100,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     // Unknown blocks are only logged at debug level, and parsing continues with
                     // the next block.
                     default:
-                        this.ars.CommonDiagnostics(nameof(store), $"ReadBlocks: blockModel is unknown {blockModel}", DiagnosticsLevel.Debug);
+                        this.diagnostics.CommonDiagnostics(nameof(store), $"ReadBlocks: blockModel is unknown {blockModel}", DiagnosticsLevel.Debug);
                         break;
                 }
             }
@@ -146,34 +146,34 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if ((int)version < 1018)
                 return;
 
-            this.aru.projectionreductionType = projectionPropertyModel.ProjectionReductionType;
+            this.csMgr.projectionreductionType = projectionPropertyModel.ProjectionReductionType;
             // Reduction is on for any nonzero type. For example, type 0 gives false and type 2
             // gives true.
-            this.aru.projectionreduction = this.aru.projectionreductionType != 0;
+            this.csMgr.projectionreduction = this.csMgr.projectionreductionType != 0;
 
             switch (projectionPropertyModel)
             {
                 case SolvarixProjectionPropertyModel x:
-                    this.aru.UseSolvarixProjection = true;
-                    this.arv.gpspresetselected = "";
+                    this.csMgr.UseSolvarixProjection = true;
+                    this.gnssSettingManager.gpspresetselected = "";
                     break;
                 case TglProjectionPropertyModel x:
-                    this.aru.UseSolvarixProjection = false;
-                    this.aru.UseBrimetoGeodeticLibrary = true;
-                    this.arv.Survey_SystemSelected = x.SystemSelected;
-                    this.arv.Survey_ZoneSelected = x.ZoneSelected;
-                    this.arv.Survey_DatumSelected = x.DatumSelected;
-                    this.arv.Survey_GeoidSelected = x.GeoidSelected;
+                    this.csMgr.UseSolvarixProjection = false;
+                    this.csMgr.UseBrimetoGeodeticLibrary = true;
+                    this.gnssSettingManager.Survey_SystemSelected = x.SystemSelected;
+                    this.gnssSettingManager.Survey_ZoneSelected = x.ZoneSelected;
+                    this.gnssSettingManager.Survey_DatumSelected = x.DatumSelected;
+                    this.gnssSettingManager.Survey_GeoidSelected = x.GeoidSelected;
                     // When no settings are stored, the previous CSIB and coordinate system
                     // settings are kept unchanged.
                     if (x.BrimetoSettings != null)
                     {
-                        this.arv.Survey_SystemCSIB = x.BrimetoSettings;
-                        this.aru.coordinateSystem.WriteBrimetoCoordinateSystemSettings(x.BrimetoSettings);
+                        this.gnssSettingManager.Survey_SystemCSIB = x.BrimetoSettings;
+                        this.csMgr.coordinateSystem.WriteBrimetoCoordinateSystemSettings(x.BrimetoSettings);
                     }
                     break;
                 default:
-                    this.ars.CommonDiagnostics(nameof(store), $"ReadProjection: projectionPropertyModel is unknown {projectionPropertyModel}", DiagnosticsLevel.Debug);
+                    this.diagnostics.CommonDiagnostics(nameof(store), $"ReadProjection: projectionPropertyModel is unknown {projectionPropertyModel}", DiagnosticsLevel.Debug);
                     // This returns rather than breaks, so an unknown model skips the projection
                     // change and the unit copy below, leaving the previous projection in effect.
                     return;
@@ -181,20 +181,20 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // This is reached only for a recognised projection model, after all of its settings
             // have been written, so the change is applied to the complete new state.
-            this.asf.EnforceProjChange(true);
+            this.iface.EnforceProjChange(true);
             // Units always come from the project's static survey properties, whichever projection
             // model was read.
-            this.aru.crsHorizontalUnit = this.ProjectDataContainer.SurveyStaticProperty.HorizontalUnits;
-            this.aru.crsVerticallUnit = this.ProjectDataContainer.SurveyStaticProperty.VerticalUnits;
+            this.csMgr.crsHorizontalUnit = this.ProjectDataContainer.SurveyStaticProperty.HorizontalUnits;
+            this.csMgr.crsVerticallUnit = this.ProjectDataContainer.SurveyStaticProperty.VerticalUnits;
         }
 
         private bool ValidateBrimetoGeodata()
         {
             // The Solvarix projection needs no JXL file, so it always passes.
-            if (this.aru.UseSolvarixProjection)
+            if (this.csMgr.UseSolvarixProjection)
                 return true;
 
-            string jxlfilename = TGLUtils.GetJXLFileName(this.arv.Survey_ZoneSelected);
+            string jxlfilename = TGLUtils.GetJXLFileName(this.gnssSettingManager.Survey_ZoneSelected);
             // A zone with no JXL file name has nothing to check and passes.
             if (string.IsNullOrEmpty(jxlfilename))
                 return true;
@@ -205,10 +205,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private bool ValidateGeodataFiles()
         {
             // This returns false at the first missing grid file. An empty list returns true.
-            var gridFilenames = this.aru.coordinateSystem.RequiredGridFiles;
+            var gridFilenames = this.csMgr.coordinateSystem.RequiredGridFiles;
             foreach (var coordinateSystemGridFilename in gridFilenames)
             {
-                if (!File.Exists(Path.Combine(this.art.GeodataDir, coordinateSystemGridFilename)))
+                if (!File.Exists(Path.Combine(this.folderProvider.GeodataDir, coordinateSystemGridFilename)))
                     return false;
             }
 
@@ -228,7 +228,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if (string.IsNullOrEmpty(selectedFile) || !File.Exists(selectedFile))
                 return FileReadStatusType.Denied;
 
-            var dataXmlFileWorker = new DataXmlFileWorker(this.ars, selectedFile, this.GisDefinitionModelList);
+            var dataXmlFileWorker = new DataXmlFileWorker(this.diagnostics, selectedFile, this.GisDefinitionModelList);
             try
             {
                 var gisDataModelList = dataXmlFileWorker.ReadGisDataModelList();
@@ -244,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // Any read failure is logged and reported as Error instead of being thrown to the
                 // caller.
-                this.ars.CommonDiagnostics(exception, "Error reading gis record data", DiagnosticsLevel.Debug);
+                this.diagnostics.CommonDiagnostics(exception, "Error reading gis record data", DiagnosticsLevel.Debug);
                 return FileReadStatusType.Error;
             }
         }

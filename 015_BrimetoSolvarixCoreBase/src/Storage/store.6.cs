@@ -27,8 +27,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             var     dresult = new RepairDataResult();
             string? dname;
-            asf.SendLoadingTextUpdate("_messx252");
-            ars.CommonEvent("RepairSurvey", null);
+            iface.SendLoadingTextUpdate("_messx252");
+            diagnostics.CommonEvent("RepairSurvey", null);
             // Must happen before the reload so that replayed records land in empty structures and
             // not on top of the damaged ones.
             WRAP.Clear(); //Throw away existing structures
@@ -55,14 +55,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     // being replayed.
                     File.Copy(dname + ".pdt", dresult.BackupPdt, true);
                 } catch (System.Exception e) {
-                    ars.CommonDiagnostics(e);
+                    diagnostics.CommonDiagnostics(e);
                 }
             }
             if (File.Exists(dname + ".rec")) {
                 try {
                     File.Copy(dname + ".rec", dresult.BackupRec, true);
                 } catch (System.Exception e) {
-                    ars.CommonDiagnostics(e);
+                    diagnostics.CommonDiagnostics(e);
                 }
             }
             #endregion
@@ -72,18 +72,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 WRAP.Reload(ffile); //its a REC base-name
                 // The replay must finish before the escodes are stored, because the feature
                 // records are appended after the replayed state.
-                WRAP.Replay(asf, this); //Replay the recording on the new structures
+                WRAP.Replay(iface, this); //Replay the recording on the new structures
 
                 if (Constants.REAdiag6) {
-                    ars.tpdiagwriteClocked("---IN RepairSurvey, before StartRecording---");
-                    ars.tpdiagwriteClocked("---" + dname + ".pdt ---");
-                    ars.tpdiagwriteClocked("---IN RepairSurvey, before escode storing---");
+                    diagnostics.tpdiagwriteClocked("---IN RepairSurvey, before StartRecording---");
+                    diagnostics.tpdiagwriteClocked("---" + dname + ".pdt ---");
+                    diagnostics.tpdiagwriteClocked("---IN RepairSurvey, before escode storing---");
                 }
 
                 //2 Store the escodes
                 foreach (escode plyesc in escodes) {
                     if (Constants.REAdiag6) {
-                        ars.tpdiagwriteClocked("--- " + plyesc.Name + " ---");
+                        diagnostics.tpdiagwriteClocked("--- " + plyesc.Name + " ---");
                     }
                     // Each escode is wrapped in its compact form before it is recorded. The index
                     // -1 is passed to the recorder as the target index.
@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     Recorder_FeatAdd(recorderitemtype.feat_addfeat, comesc, -1);
                 }
                 if (Constants.REAdiag6) {
-                    ars.tpdiagwriteClocked("---IN RepairSurvey, after escode storing---");
+                    diagnostics.tpdiagwriteClocked("---IN RepairSurvey, after escode storing---");
                 }
                 // This is set only when the reload, the replay and every escode add have all
                 // returned without throwing. Add failures inside Recorder_FeatAdd are swallowed
@@ -99,12 +99,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 dresult.Repaired = true;
 
             } catch (System.Exception e) {
-                ars.CommonDiagnostics(e);
+                diagnostics.CommonDiagnostics(e);
             }
             
             if (Constants.REAdiag2)
             {
-                ars.tpdiagwriteClocked("RepairSurvey END");
+                diagnostics.tpdiagwriteClocked("RepairSurvey END");
             }
             return dresult;
         }
@@ -130,7 +130,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public void Recorder_FeatAdd(object recitemtype, object thedata, int index)
         {
-            if (Constants.REAdiag6)    {    ars.tpdiagwriteClocked("Recorder_FeatAdd Start " + (recitemtype == null ? "" : recitemtype.ToString()));    }
+            if (Constants.REAdiag6)    {    diagnostics.tpdiagwriteClocked("Recorder_FeatAdd Start " + (recitemtype == null ? "" : recitemtype.ToString()));    }
             recorderitemtype dclass = (recorderitemtype)recitemtype;
             switch (dclass)
             {
@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         break;
                     }
                     try {
-                        if (Constants.REAdiag6) { ars.tpdiagwriteClocked(">>feat_addfeat"); }
+                        if (Constants.REAdiag6) { diagnostics.tpdiagwriteClocked(">>feat_addfeat"); }
                         // Adds, removes and remove-all use the forced recorder path. Node, undo,
                         // redo and complete use the normal path.
                         this.WRAP.iFeatureRecorderForced(dclass, thedata, index);
@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         {
                             try
                             {
-                                if (Constants.REAdiag6) { ars.tpdiagwriteClocked(">>feat_removefeat"); }
+                                if (Constants.REAdiag6) { diagnostics.tpdiagwriteClocked(">>feat_removefeat"); }
                                 this.WRAP.iFeatureRecorderForced(dclass, thedata, index);
                             }
                             catch (Exception)
@@ -168,7 +168,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 case recorderitemtype.feat_removeall:
                     try
                     {
-                        if (Constants.REAdiag6) { ars.tpdiagwriteClocked(">>feat_removeall"); }
+                        if (Constants.REAdiag6) { diagnostics.tpdiagwriteClocked(">>feat_removeall"); }
                         // Remove-all never passes data, whatever the caller supplied.
                         WRAP.iFeatureRecorderForced(dclass, null, index);
                     }
@@ -198,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 default:
                     break;
             }
-            if (Constants.REAdiag6) { ars.tpdiagwriteClocked("Recorder_FeatAdd End " + (recitemtype == null ? "" : recitemtype.ToString()));    }
+            if (Constants.REAdiag6) { diagnostics.tpdiagwriteClocked("Recorder_FeatAdd End " + (recitemtype == null ? "" : recitemtype.ToString()));    }
         }
 
         /// <summary>
@@ -435,7 +435,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception ex)
             {
-                ars.CommonDiagnostics(ex, string.Concat(new string[]
+                diagnostics.CommonDiagnostics(ex, string.Concat(new string[]
                 {
                     "Store, ",
                     ex.Source,
@@ -446,7 +446,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         // The summary is logged only when at least one entry was replaced.
         if (replacedcountsymbols > 0 || replacedcountlayers > 0 || replacedcountnodes > 0 || replacedcountverify > 0 || replacedcountgraphics > 0 || replacedcountconstructions > 0)
             {
-                ars.CommonDiagnostics("Store", string.Concat(new string[]
+                diagnostics.CommonDiagnostics("Store", string.Concat(new string[]
                 {
                     "Integrity check fixed ",
                     replacedcountsymbols.ToString(),

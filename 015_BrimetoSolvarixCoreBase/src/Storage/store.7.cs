@@ -33,7 +33,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return String.Empty;
             }
 
-            return (Pointsystem.getpointnumberstring(free.pnr_index, arw));
+            return (Pointsystem.getpointnumberstring(free.pnr_index, wipcontext));
         }
 
         public string GetFormattedPointIDfromFreenode(freenode free)
@@ -127,7 +127,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 else
                 {
-                    ret = Pointsystem.getpointnumberstring(node.pnr_index, arw);
+                    ret = Pointsystem.getpointnumberstring(node.pnr_index, wipcontext);
                     // The formatted strip is looked up only when the plain number is non-empty, so
                     // an unnumbered node still falls through to the reference lookup.
                     if (ret != string.Empty && formatted)
@@ -172,7 +172,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                             else
                             {
-                                return Pointsystem.getpointnumberstring(fn.pnr_index, arw);
+                                return Pointsystem.getpointnumberstring(fn.pnr_index, wipcontext);
                             }
 
 
@@ -200,7 +200,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                             else
                             {
-                                ret = Pointsystem.getpointnumberstring(node2.pnr_index, arw);
+                                ret = Pointsystem.getpointnumberstring(node2.pnr_index, wipcontext);
                             }
 
                             // This returns before atRef runs, so a verify suffix is never returned
@@ -247,7 +247,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                             else
                             {
-                                ret = Pointsystem.getpointnumberstring(refnode.pnr_index, arw);
+                                ret = Pointsystem.getpointnumberstring(refnode.pnr_index, wipcontext);
                             }
 
                             // The "_cal" suffix is appended only to a non-empty number, so an
@@ -417,7 +417,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             int rt;
             int rs;
-            if (asf == null)
+            if (iface == null)
             {
                 return -1;
             }
@@ -473,15 +473,15 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // On failure -1 is returned, which also keeps the node out of the spatial index
                 // below.
                 rs = -1;
-                ars.CommonDiagnostics(x, "Add node failed[1].", DiagnosticsLevel.System);
+                diagnostics.CommonDiagnostics(x, "Add node failed[1].", DiagnosticsLevel.System);
             }
 
 
-            if ((asg) && (rs > -1))
+            if ((pointsdirty) && (rs > -1))
             {
                 // The spatial index entry uses the node index with 2D x/y only, and it is added
-                // only when asg is set.
-                ash.Add(new PointD(a.x, a.y), rs);
+                // only when pointsdirty is set.
+                spatialNodeIndex.Add(new PointD(a.x, a.y), rs);
 
             }
             return (rs);

@@ -236,20 +236,20 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             get
             {
-                return ast;
+                return previousMessageId;
             }
             set
             {
-                ast = value;
+                previousMessageId = value;
             }
         }
 
         public void SetFilterIndices(List<int> filters)
         {
-            asr.Clear();
+            indexList.Clear();
             foreach (int filter in filters)
             {
-                asr.Add(filter);
+                indexList.Add(filter);
             }
         }
 
@@ -280,18 +280,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
-        /// CurrentRequest and ass are always written together here.
+        /// CurrentRequest and lastMessageId are always written together here.
         /// </summary>
         private void SetRequest(messageid sx)
         {
             CurrentRequest = sx;
-            ass = sx;
+            lastMessageId = sx;
         }
 
         private void ShowMessage(string sy)
         {
             // Shows the prompt for 3000 and stops further propagation of the event.
-            asf.SendTopMessageStripEvent(sy, isStopPropagation: true, 3000L, openView: false);
+            iface.SendTopMessageStripEvent(sy, isStopPropagation: true, 3000L, openView: false);
         }
 
         public void endsearchmode(object MBmodalParent)
@@ -317,7 +317,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             Request_Null();
             // Sends an empty prompt with -1 and no propagation stop, replacing whatever prompt is
             // shown.
-            asf.SendTopMessageStripEvent("", isStopPropagation: false, -1L, openView: false);
+            iface.SendTopMessageStripEvent("", isStopPropagation: false, -1L, openView: false);
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         public void cancelallselections()
         {
-            ars.CommonDiagnostics("intaface.cancelallselections()");
+            diagnostics.CommonDiagnostics("intaface.cancelallselections()");
             SetRequest(messageid.MSG_SAVED_STATE);
         }
     }

@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
     {
         /// <summary>
         /// Routes a pen tap to the search behaviour of the given action and passes the result on
-        /// through asf. A searchRadius of zero or less is replaced by the application's default
+        /// through iface. A searchRadius of zero or less is replaced by the application's default
         /// radius in metres.
         /// </summary>
         public void coresearchfunctions(messageid messageID, double searchRadius, double clickEasting, double clickNorthing)
@@ -55,7 +55,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     // If no node moved, the raw tap position is sent so the receiver always gets
                     // one coordinate.
                     if (worldCoordList.Count == 0) worldCoordList.Add(clickCoord);
-                    asf.SendCoordinates(ref worldCoordList, ref found_external, messageID);
+                    iface.SendCoordinates(ref worldCoordList, ref found_external, messageID);
                     return;
                 case messageid.snap_stretch_polygon:
                 case messageid.snap_edit_polygon2:
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     catch (Exception e)
                     {
-                        ars.CommonDiagnostics(e, "", DiagnosticsLevel.Verbose);
+                        diagnostics.CommonDiagnostics(e, "", DiagnosticsLevel.Verbose);
                     }
                     break;
                 case messageid.snap_edit_polygon1:
@@ -78,9 +78,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 case messageid.exporting_nodename:
                 case messageid.cyc_external_issnap:
                     GetNearestCoords(clickCoord, ref worldCoordList, ref found_external, searchRadius, false);
-                    // With no designated CAD layers (asr null or empty), every search hit is
+                    // With no designated CAD layers (indexList null or empty), every search hit is
                     // discarded, so these actions never snap to an existing node.
-                    if (asr == null || asr.Count < 1)
+                    if (indexList == null || indexList.Count < 1)
                     {
                         found_external.Clear();
                         worldCoordList.Clear();
@@ -92,7 +92,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         for (int i = 0; i < found_external.Count; )     // keep only elements belonging to a designated CAD layer
                         {
                             bool change = true;
-                            foreach (int temp in asr)
+                            foreach (int temp in indexList)
                             {
                                 if (found_external[i] == temp)
                                 {
@@ -145,7 +145,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     return;
                 case messageid.cyc_external_preview_update_legacy:
                     GetNearestCoords(clickCoord, ref worldCoordList, ref found_external, searchRadius, false);
-                    asf.SendCoordinates(ref worldCoordList, ref found_external, messageID);
+                    iface.SendCoordinates(ref worldCoordList, ref found_external, messageID);
                     return;
                 default: return;
             }
@@ -185,7 +185,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 {
                     // An empty list still produces a reply, an empty coordinate with index -1, so
                     // the receiver is not left waiting.
-                    asf.SendCoordinateAndGraphic(new coord(), -1, messageID, false); // send empty coordinate
+                    iface.SendCoordinateAndGraphic(new coord(), -1, messageID, false); // send empty coordinate
                     return false;
                 }
                 coord clickcoord = coords[0];    // we assume that only the first coordinate is the penmarker, the other coordinates are dummy coords required for action preview
@@ -196,7 +196,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 if (snap_elements.Count == 0)    // no snap node available
                 {
-                    asf.SendCoordinateAndGraphic(clickcoord, -1, messageID, false); // correct for non-snap actions 
+                    iface.SendCoordinateAndGraphic(clickcoord, -1, messageID, false); // correct for non-snap actions 
                     return true;
                 }
 
@@ -204,7 +204,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // is picked here.
                 if (snap_elements.Count > 1)// multiple snap nodes available
                 {
-                    asf.SendCoordinateAndGraphicList(clickcoord, snap_elements, messageID, false);   // send multiple snapnodes for preview
+                    iface.SendCoordinateAndGraphicList(clickcoord, snap_elements, messageID, false);   // send multiple snapnodes for preview
                     return true;
                 }
 
@@ -212,7 +212,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 if (snap_elements.Count > 0)
                 {
                     index = snap_elements[0];
-                    asf.SendCoordinateAndGraphic(clickcoord, index, messageID, false);
+                    iface.SendCoordinateAndGraphic(clickcoord, index, messageID, false);
                 }
                 return true;
             }
@@ -244,10 +244,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // coordinates.
             if (coords.Count > 1)
             {
-                asf.SendSnapPoints(messageID, ref found_external);
+                iface.SendSnapPoints(messageID, ref found_external);
                 return true;
             }
-            asf.SendCoordinates(ref coords, ref found_external, messageID);
+            iface.SendCoordinates(ref coords, ref found_external, messageID);
             return true;
         }
 
@@ -267,7 +267,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             if (newindex >= 0)
             {
-                asf.EscodeWorker.NodeIndexEventHandler(newindex);
+                iface.EscodeWorker.NodeIndexEventHandler(newindex);
             }
             return newindex;
         }
@@ -280,12 +280,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if (node_index >= 0)
             {
                 freenode node = (freenode)WRAP.NODE_GetData(node_index, PointType.FreeNode);
-                asf.EscodeWorker.NodeIndexEventHandler(node_index);
+                iface.EscodeWorker.NodeIndexEventHandler(node_index);
                 return node.common_index;
             }
             node_index = Addfreenode(c);
 
-            asf.EscodeWorker.NodeIndexEventHandler(node_index);
+            iface.EscodeWorker.NodeIndexEventHandler(node_index);
             return node_index;
         }
 
@@ -402,7 +402,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return layerExistsIndex;
             }
             string temp = layername.Replace("@@", "");
-            ars.CommonDiagnostics("store", "layer created by name only: " + temp, DiagnosticsLevel.Verbose);
+            diagnostics.CommonDiagnostics("store", "layer created by name only: " + temp, DiagnosticsLevel.Verbose);
             // create layer since it's not found
             return AddLayerViaName(temp, true);
         }

@@ -40,26 +40,26 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 			// Clearing the store and stakeout first keeps data from the previous project out of
 			// the one being loaded.
 			Clear();
-			asf.ProjectName = d.Name;
-			asf.IsProjectStartup = true;
-			asf.Stakeout.ClearAll();
-			string pdtfilename = SolvarixConversion.PDTfilename(art.MySolvarixDir, d.Name);
-			asf.SendLoadingTextUpdate("_messx242");
+			iface.ProjectName = d.Name;
+			iface.IsProjectStartup = true;
+			iface.Stakeout.ClearAll();
+			string pdtfilename = SolvarixConversion.PDTfilename(folderProvider.MySolvarixDir, d.Name);
+			iface.SendLoadingTextUpdate("_messx242");
 			if (File.Exists(pdtfilename)) {
 				if (Constants.REAdiag2) {
-					ars.tpdiagwriteClocked("LoadSurveyB ***PDT Exists***");
-					ars.tpdiagwriteClocked("   pdtfilename=" + pdtfilename);
+					diagnostics.tpdiagwriteClocked("LoadSurveyB ***PDT Exists***");
+					diagnostics.tpdiagwriteClocked("   pdtfilename=" + pdtfilename);
 				}
 				result.ProjectData = true;
-				ars.LaunchpadDiagnostics("Decompressing");
-				OneFile obj = new OneFile(this.ars);
+				diagnostics.LaunchpadDiagnostics("Decompressing");
+				OneFile obj = new OneFile(this.diagnostics);
 				List<string> files = null;
 				try {
 					// Unpack failures are logged and swallowed; a null or empty file list is
 					// treated as a failed unpack below.
 					files = obj.One2Many(pdtfilename, SolvarixConversion.SurveyFileExtensionList(true), null, null, cancellationToken);
 				} catch (Exception e) {
-					ars.LaunchpadDiagnostics(e, "");
+					diagnostics.LaunchpadDiagnostics(e, "");
 				}
 				if (cancellationToken.IsCancellationRequested) {
 					return null;
@@ -72,10 +72,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				}
 				result.Unpack = true;
 
-				ars.LaunchpadDiagnostics("load current MapView config");
-				string projectConfigFile = Path.Combine(art.MySolvarixDir, d.Name + "_MapConfig");
+				diagnostics.LaunchpadDiagnostics("load current MapView config");
+				string projectConfigFile = Path.Combine(folderProvider.MySolvarixDir, d.Name + "_MapConfig");
 
-				InfoXmlFileWorker fileInfo = new InfoXmlFileWorker(ars, Path.Combine(art.MySolvarixDir, d.Name + "_INFO.xml"));
+				InfoXmlFileWorker fileInfo = new InfoXmlFileWorker(diagnostics, Path.Combine(folderProvider.MySolvarixDir, d.Name + "_INFO.xml"));
 				result.ProjectInfo = fileInfo.ReadProjectInfoModel(out ProjectInfoModel projectInfo);
 				ProjectInfoModel = projectInfo;
 
@@ -83,7 +83,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				// The project's saved map settings replace the shared MapView config file: the old
 				// file is deleted first because File.Move throws if the destination exists.
 				if (File.Exists(projectConfigFile + ".ini")) {
-					string mapViewConfigFile = Path.Combine(art.MySolvarixDir, "Solvarix WMS", "MapConfig");
+					string mapViewConfigFile = Path.Combine(folderProvider.MySolvarixDir, "Solvarix WMS", "MapConfig");
 					File.Delete(mapViewConfigFile + ".ini");
 					File.Move(projectConfigFile + ".ini", mapViewConfigFile + ".ini");
 				}
@@ -91,10 +91,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 
 
 
-				string pdnfilename = SolvarixConversion.PDNfilename(art.MySolvarixDir, d.Name);
+				string pdnfilename = SolvarixConversion.PDNfilename(folderProvider.MySolvarixDir, d.Name);
 
 				if (File.Exists(pdnfilename)) {
-					var pdnWorker = new PdnFileWorker(this.ars, art, pdnfilename);
+					var pdnWorker = new PdnFileWorker(this.diagnostics, folderProvider, pdnfilename);
 					result = await DeserializePdn(cancellationToken, false, pdnWorker, result);
 					// Without a project container nothing after this point has data to work on, so
 					// loading stops and a backup is made.
@@ -112,7 +112,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					}
 					result.GisRecord = DeserializeGiRecord(files);
 					if (Constants.REAdiag2) {
-						ars.tpdiagwriteClocked("Deserialize Start " + pdnfilename);
+						diagnostics.tpdiagwriteClocked("Deserialize Start " + pdnfilename);
 					}
 
 
@@ -141,15 +141,15 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 						return result;
 					}
 					if (ProjectDataContainer != null) {
-						asf.LastTemplateName = ProjectDataContainer.SurveyStaticProperty.FileNameTemplate;
-						aru.areaHeightReductionType = ProjectDataContainer.SurveyStaticProperty.AreaHeightReductionType;
-						aru.areaReductionHeight = ProjectDataContainer.SurveyStaticProperty.AvgProjectionHeight;
+						iface.LastTemplateName = ProjectDataContainer.SurveyStaticProperty.FileNameTemplate;
+						csMgr.areaHeightReductionType = ProjectDataContainer.SurveyStaticProperty.AreaHeightReductionType;
+						csMgr.areaReductionHeight = ProjectDataContainer.SurveyStaticProperty.AvgProjectionHeight;
 					}
 					if (result.LoadResult) {
-						asf.Stakeout.Prepare();
+						iface.Stakeout.Prepare();
 					}
 					if (Constants.REAdiag2) {
-						ars.tpdiagwriteClocked("Deserialize End " + pdnfilename);
+						diagnostics.tpdiagwriteClocked("Deserialize End " + pdnfilename);
 					}
 
 					if (result.LoadResult) {
@@ -181,7 +181,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				if (!File.Exists(repairArchiveFilename)) {
 					return result;
 				}
-				var retRepairedData = RepairSurvey(repairArchiveFilename, asf.EscodeWorker.Escodes);
+				var retRepairedData = RepairSurvey(repairArchiveFilename, iface.EscodeWorker.Escodes);
 				result.RepairDataResult = retRepairedData;
 				if (!retRepairedData.Repaired) {
 					return result;
@@ -192,9 +192,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				// restarts on the new PDT.
 				retRepairedData.SerializeDataResult = SaveAndCombine(d.Name, SaveSurveyCaller.RepairSurvey, false, true);
 				if (retRepairedData.SerializeDataResult.SaveResult) {
-					WRAP.StartRecording(SolvarixConversion.PDTfilename(art.MySolvarixDir, d.Name), true);
+					WRAP.StartRecording(SolvarixConversion.PDTfilename(folderProvider.MySolvarixDir, d.Name), true);
 					if (Constants.REAdiag6) {
-						ars.tpdiagwriteClocked("---IN RepairSurvey, after StartRecording---");
+						diagnostics.tpdiagwriteClocked("---IN RepairSurvey, after StartRecording---");
 					}
 
 					// The backup files are removed only after a successful save; a failure to
@@ -207,19 +207,19 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 							File.Delete(retRepairedData.BackupRec);
 						}
 					} catch (Exception e) {
-						ars.LaunchpadDiagnostics(e, "");
+						diagnostics.LaunchpadDiagnostics(e, "");
 					}
 				}
 				// Every escode is fed back to the recorder as a feature add, then its temporary
 				// graphics are restored.
-				foreach (var escode in asf.EscodeWorker.Escodes) {
+				foreach (var escode in iface.EscodeWorker.Escodes) {
 					var ce = new compact_escode(escode);
 					Recorder_FeatAdd(recorderitemtype.feat_addfeat, ce, -1);
 				}
-				asf.EscodeWorker.ESCODE_restore_tempgfx();
+				iface.EscodeWorker.ESCODE_restore_tempgfx();
 
 				if (Constants.REAdiag2) {
-					ars.tpdiagwriteClocked("LoadSurveyB End");
+					diagnostics.tpdiagwriteClocked("LoadSurveyB End");
 				}
 			} else {
 				result.BackupPath = bg();
@@ -233,10 +233,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 			try {
 				var fileNameTemplate = ProjectDataContainer.SurveyStaticProperty.FileNameTemplate;
 
-				var templateWorker = new TemplateFileWorker(ars, art, projectName, fileNameTemplate);
+				var templateWorker = new TemplateFileWorker(diagnostics, folderProvider, projectName, fileNameTemplate);
 				result = await templateWorker.ReadAll(result);
 				if (!result.LoadTemplateResult) {
-					ars.CommonDiagnostics("ReadSurvey", "abort reading because of template issue", DiagnosticsLevel.s4_errors);
+					diagnostics.CommonDiagnostics("ReadSurvey", "abort reading because of template issue", DiagnosticsLevel.s4_errors);
 					return result;
 				}
 				q_ = templateWorker;
@@ -248,9 +248,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					return result;
 				}
 
-				var solvarixSchemaFilePath = Path.Combine(art.MySolvarixDir, projectName + "_SCHEMA.xml");
+				var solvarixSchemaFilePath = Path.Combine(folderProvider.MySolvarixDir, projectName + "_SCHEMA.xml");
 				if (!string.IsNullOrEmpty(solvarixSchemaFilePath) && File.Exists(solvarixSchemaFilePath)) {
-					var gisData = new TemplateGisFileWorker(ars, solvarixSchemaFilePath).ReadAllGisModelList();
+					var gisData = new TemplateGisFileWorker(diagnostics, solvarixSchemaFilePath).ReadAllGisModelList();
 					// An empty schema leaves the existing GIS definitions in place rather than
 					// clearing them.
 					if (gisData.Any()) {
@@ -261,7 +261,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				ProjectDataContainer.AddTemplateData(templateWorker.TemplateDataContainer);
 				return result;
 			} catch (Exception e) {
-				ars.CommonDiagnostics(e, e.Message, DiagnosticsLevel.s4_errors);
+				diagnostics.CommonDiagnostics(e, e.Message, DiagnosticsLevel.s4_errors);
 				return result;
 			}
 		}

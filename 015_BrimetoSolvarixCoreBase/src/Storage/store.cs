@@ -73,6 +73,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private messageid lastMessageId;
         private messageid previousMessageId;
         private int lastIndex = -1;
+        private bool useRTCMOnlineTrafo;
         #endregion
 
         #region Public Properties

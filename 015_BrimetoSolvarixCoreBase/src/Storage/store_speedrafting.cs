@@ -21,17 +21,17 @@ public partial class store : IStore
     private void RebuildSpatialNodeIndex()
     {
         // set up the new spatial node index (for fast loading of nodes)
-        if (asg)
+        if (pointsdirty)
         {
             // The index is rebuilt from scratch, so keys must match current free-node positions.
             // Deleted nodes are left out.
-            ash.Clear();
+            spatialNodeIndex.Clear();
             for (int i = 0; i < WRAP.NODE_FreenodeCount; i++)
             {
                 freenode freenode = (freenode)WRAP.NODE_GetData(i, PointType.FreeNode);
                 if (!PointsstatusHelper.IsDeleted(freenode.status))
                 {
-                    ash.Add(new PointD(freenode.c.x, freenode.c.y), i);
+                    spatialNodeIndex.Add(new PointD(freenode.c.x, freenode.c.y), i);
                 }
             }
         }
@@ -170,11 +170,11 @@ public partial class store : IStore
 
         // Without a coordinate system no grid coordinate can be derived. The GPS record has
         // already been changed in memory at this point, but nothing is written back.
-        if (asf.CoordinateSystem == null)
+        if (iface.CoordinateSystem == null)
         {
             return false;
         }
-        c = asf.CoordinateSystem.CalcCoord(ref gpsnode, gpsnode.grec.wgs84, true, true);
+        c = iface.CoordinateSystem.CalcCoord(ref gpsnode, gpsnode.grec.wgs84, true, true);
         fn.c = new coord(c.x, c.y, c.z, c.type);
         fn.status = PointsstatusHelper.TryToChanged(fn.status);
         pndr = ad(fn);
@@ -211,7 +211,7 @@ public partial class store : IStore
         num = newantht - (verifygpsnode.grec.antht - verifygpsnode.grec.antvoff);
         verifygpsnode.grec.antht += num;
         verifygpsnode.grec.wgs84.alt -= num;
-        if (asf.CoordinateSystem == null)
+        if (iface.CoordinateSystem == null)
         {
             return false;
         }
@@ -219,7 +219,7 @@ public partial class store : IStore
         // variable.
         gpsnode grecSpeedraft = verifygpsnode;
         coord
-            c2 = asf.CoordinateSystem.CalcCoord(ref grecSpeedraft, verifygpsnode.grec.wgs84, true, true);
+            c2 = iface.CoordinateSystem.CalcCoord(ref grecSpeedraft, verifygpsnode.grec.wgs84, true, true);
         fn.c = new coord(c2.x, c2.y, c2.z, c2.type);
         WRAP.NODE_ReplaceData(verifygpsnode, index2, fn, index, ad(fn), PointType.VerifyGPSNode, owneroldcoord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
