@@ -59,6 +59,28 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             indexval = indexVal;
             thedata = theData;
         }
+        /// <summary>
+        /// Node references of a saved graphic as node indices of the store: references without a
+        /// node (negative index) and indices the store does not hold (any more) are left out, so
+        /// the list may be shorter than the saved one.
+        /// </summary>
+        protected List<int> GetNodeRefs(List<compact_gfxnoderef> noderefs, store st)
+        {
+            List<int> ret = new List<int>(noderefs == null ? 0 : noderefs.Count);
+            if (noderefs == null || st == null)
+            {
+                return ret;
+            }
+            foreach (compact_gfxnoderef noderef in noderefs)
+            {
+                if (noderef != null && noderef.nindex >= 0 && noderef.nindex < st.NODE_FreenodeCount)
+                {
+                    ret.Add(noderef.nindex);
+                }
+            }
+            return ret;
+        }
+
         public recorderitemtype MyType
         {
             get

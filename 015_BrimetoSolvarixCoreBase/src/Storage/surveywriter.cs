@@ -459,6 +459,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             nStep = 15;
         }
 
+        /// <summary>
+        /// write a compact coord in the order surveyreader.ReadCompactCoord reads it back
+        /// </summary>
+        public void WriteCompactCoord(compact_coord c)
+        {
+            Write(c.x);
+            Write(c.y);
+            Write(c.z);
+            Write(c.type);
+        }
+
         public void WriteCompactEarthCoord(compact_earthcoord e)
         {
             Write(e.lat);
