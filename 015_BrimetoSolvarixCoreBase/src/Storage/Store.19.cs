@@ -217,7 +217,7 @@ public partial class store : IStore
             nodeIndex,
             freenode,
             nodeIndex,
-            ad(freenode),
+            GetPointRecordFromFreenode(freenode),
             PointType.FREENODE,
             coord,
             this);
@@ -254,7 +254,7 @@ public partial class store : IStore
             record.NodeIndex,
             freenode,
             record.NodeIndex,
-            ad(freenode),
+            GetPointRecordFromFreenode(freenode),
             PointType.FREENODE,
             coordTmp,
             this);

@@ -181,7 +181,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 nlist.Count - 1,
                                 replacement,
                                 orignodeindex,
-                                ad(lastpoint),
+                                GetPointRecordFromFreenode(lastpoint),
                                 PointType.gnss, orignode.c, this);
                             if (list != null)
                             {
@@ -220,7 +220,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         };
                         // The new node is written over its own slot, so its index and every
                         // reference shapes hold to it stay valid.
-                        WRAP.NODE_ReplaceData(newnode, orignodeindex, newnode, orignodeindex, ad(newnode),
+                        WRAP.NODE_ReplaceData(newnode, orignodeindex, newnode, orignodeindex, GetPointRecordFromFreenode(newnode),
                             PointType.point, orignode.c, this);
                         if (list != null)
                         {
@@ -428,7 +428,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return;
             }
 
-            WRAP.NODE_ReplaceData(node, nodeindex, node, nodeindex, ad(node), PointType.point, p2, this);
+            WRAP.NODE_ReplaceData(node, nodeindex, node, nodeindex, GetPointRecordFromFreenode(node), PointType.point, p2, this);
             Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         }
 
@@ -506,7 +506,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return;
             }
 
-            WRAP.NODE_ReplaceData(node, nodeindex, node, nodeindex, ad(node), PointType.point, p2, this);
+            WRAP.NODE_ReplaceData(node, nodeindex, node, nodeindex, GetPointRecordFromFreenode(node), PointType.point, p2, this);
             Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         }
     }

@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // The staff height is set only after both coordinates have moved. Every early return
             // above leaves the point untouched.
             totstnnode.staffht = newstaff;
-            pointdatarec data = ad(freenode);
+            pointdatarec data = GetPointRecordFromFreenode(freenode);
             freenode.status = PointsstatusHelper.TryToChanged(freenode.status);
             WRAP.NODE_ReplaceData(totstnnode, extra_index, freenode, index, data, PointType.SoloTS, oldcoord, this);
             Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;

@@ -72,7 +72,7 @@ public partial class store : IStore
         freenode fb = new freenode(freenode2, this);
         fb.pnr_id = freenode2.pnr_id;
         fb.pnr_index = freenode2.pnr_index;
-        WRAP.NODE_ReplaceData(fb, index, fb, index, ad(freenode2), PointType.FreeNode, coordO, this);
+        WRAP.NODE_ReplaceData(fb, index, fb, index, GetPointRecordFromFreenode(freenode2), PointType.FreeNode, coordO, this);
         cp();
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
@@ -106,7 +106,7 @@ public partial class store : IStore
         freenode2.Is2D = freenode.Is2D;
         freenode2.HasVerifyNode = freenode.HasVerifyNode;
         freenode2.recalcflag = freenode.recalcflag;
-        WRAP.NODE_ReplaceData(freenode2, index, freenode2, index, ad(freenode), PointType.FreeNode, coordm, this);
+        WRAP.NODE_ReplaceData(freenode2, index, freenode2, index, GetPointRecordFromFreenode(freenode), PointType.FreeNode, coordm, this);
         return true;
     }
 
@@ -177,7 +177,7 @@ public partial class store : IStore
         c = iface.CoordinateSystem.CalcCoord(ref gpsnode, gpsnode.grec.wgs84, true, true);
         fn.c = new coord(c.x, c.y, c.z, c.type);
         fn.status = PointsstatusHelper.TryToChanged(fn.status);
-        pndr = ad(fn);
+        pndr = GetPointRecordFromFreenode(fn);
         // Writes the GPS record at extra_index and the owning free node at index in one replace,
         // passing the old owner coordinate so the change can be tracked.
         WRAP.NODE_ReplaceData(gpsnode, index2, fn, index, pndr, PointType.GPSNode, owneroldcoord, this);
@@ -221,7 +221,7 @@ public partial class store : IStore
         coord
             c2 = iface.CoordinateSystem.CalcCoord(ref grecSpeedraft, verifygpsnode.grec.wgs84, true, true);
         fn.c = new coord(c2.x, c2.y, c2.z, c2.type);
-        WRAP.NODE_ReplaceData(verifygpsnode, index2, fn, index, ad(fn), PointType.VerifyGPSNode, owneroldcoord, this);
+        WRAP.NODE_ReplaceData(verifygpsnode, index2, fn, index, GetPointRecordFromFreenode(fn), PointType.VerifyGPSNode, owneroldcoord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }
@@ -254,7 +254,7 @@ public partial class store : IStore
         freenode2.recalcflag = freenode.recalcflag;
         ((basenode)freenode2).guid = ((basenode)freenode).guid;
 
-        WRAP.NODE_ReplaceData(freenode2, index, freenode2, index, ad(freenode), PointType.FreeNode, coordd, this);
+        WRAP.NODE_ReplaceData(freenode2, index, freenode2, index, GetPointRecordFromFreenode(freenode), PointType.FreeNode, coordd, this);
 
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
@@ -275,7 +275,7 @@ public partial class store : IStore
 
         freenode freenode = (freenode)WRAP.NODE_GetData(index, PointType.FreeNode);
         coord coord = new coord(freenode.c);
-        // The stored node itself is changed here, before the copy is made. ad(freenode) below
+        // The stored node itself is changed here, before the copy is made. GetPointRecordFromFreenode(freenode) below
         // therefore sees the new coordinate, while the saved coord keeps the old one.
         freenode.status = PointsstatusHelper.TryToChanged(freenode.status);
         freenode.c = c;
@@ -284,7 +284,7 @@ public partial class store : IStore
         // This assumes the model list, filtered to PointStatus 0, lines up with the store's
         // free-node indices. A shorter list throws here.
         ProjectDataContainer.NodeList.Where((BaseNodeModel node) => (node as FreeNodeModel)!.PointStatus == 0).Cast<FreeNodeModel>().ToList()[index].Coordinate = Parser.Parse(c);
-        WRAP.NODE_ReplaceData(value, index, value, index, ad(freenode), PointType.FreeNode, coord, this);
+        WRAP.NODE_ReplaceData(value, index, value, index, GetPointRecordFromFreenode(freenode), PointType.FreeNode, coord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }
