@@ -11,6 +11,8 @@ using Brimeto.Solvarix.IFolderProvider;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
+    using IDiagnostics = Brimeto.Solvarix.IDiagnostics.IDiagnostics;
+    using IFolderProvider = Brimeto.Solvarix.IFolderProvider.IFolderProvider;
     public class TemplateTools
     {
         #region private members

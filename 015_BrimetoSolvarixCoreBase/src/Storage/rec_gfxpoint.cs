@@ -5,6 +5,7 @@ using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Storage.Core.Types;
 
 namespace Brimeto.Solvarix.Core.Base.Storage;
+using IDiagnostics = Brimeto.Solvarix.IDiagnostics.IDiagnostics;
 
 /// <summary>
 /// Stores a point's index, narrowed to a short, and the name of its point style.

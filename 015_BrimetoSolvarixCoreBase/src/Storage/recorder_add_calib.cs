@@ -2,7 +2,6 @@ using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 
 
-using p = Brimeto.Solvarix.Core.Model.Constants.Preferences;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Base.Workflows;
