@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 		/// result. When doStart is true, recording is not started here and the survey is repaired
 		/// from repairArchiveFilename instead.
 		/// </summary>
-		public async Task<DeserializeDataResult> LoadSurvey(SolvarixProjectModel d, CancellationToken cancellationToken = default, bool doStart = false, string repairArchiveFilename = null) {
+		public async Task<DeserializeDataResult> LoadSurvey(SolvarixProjectModel d, string repairArchiveFilename, bool doStart, CancellationToken cancellationToken) {
 			DeserializeDataResult result = new DeserializeDataResult();
 			// Clearing the store and stakeout first keeps data from the previous project out of
 			// the one being loaded.
@@ -239,7 +239,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					diagnostics.CommonDiagnostics("ReadSurvey", "abort reading because of template issue", DiagnosticsLevel.s4_errors);
 					return result;
 				}
-				q_ = templateWorker;
+				templateController = templateWorker;
 				templateWorker.UpdateSurveyStaticProperties(ProjectDataContainer.SurveyStaticProperty);
 				templateWorker.WriteLocalTemplateFileLookupModel(ProjectDataContainer.SurveyStaticProperty);
 				// With no template version defined, the GIS schema and template data are not
