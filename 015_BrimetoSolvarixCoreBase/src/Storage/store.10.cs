@@ -33,10 +33,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 // This wrong-type message is followed by the "undefined" message below, so one bad
                 // index logs two errors.
-                DiagnosticsHelper.CommonDiagnostics(nameof(store), $"PointStyle wrong type: {index}", DiagnosticsLevel.Error);
+                diagnostics.CommonDiagnostics(nameof(store), $"PointStyle wrong type: {index}", DiagnosticsLevel.Error);
             }
 
-            DiagnosticsHelper.CommonDiagnostics(nameof(store), $"PointStyle undefined: {index}", DiagnosticsLevel.Error);
+            diagnostics.CommonDiagnostics(nameof(store), $"PointStyle undefined: {index}", DiagnosticsLevel.Error);
             return DefaultPointStyle;
         }
 
@@ -50,10 +50,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     return line;
                 }
 
-                DiagnosticsHelper.CommonDiagnostics(nameof(store), $"LineStyle wrong type: {index}", DiagnosticsLevel.Error);
+                diagnostics.CommonDiagnostics(nameof(store), $"LineStyle wrong type: {index}", DiagnosticsLevel.Error);
             }
 
-            DiagnosticsHelper.CommonDiagnostics(nameof(store), $"LineStyle undefined: {index}", DiagnosticsLevel.Error);
+            diagnostics.CommonDiagnostics(nameof(store), $"LineStyle undefined: {index}", DiagnosticsLevel.Error);
             return DefaultLineStyle;
         }
 
@@ -67,7 +67,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     return area;
                 }
 
-                DiagnosticsHelper.CommonDiagnostics(nameof(store), $"AreaStyle wrong type: {index}", DiagnosticsLevel.Warning);
+                diagnostics.CommonDiagnostics(nameof(store), $"AreaStyle wrong type: {index}", DiagnosticsLevel.Warning);
             }
 
             return null;
@@ -85,10 +85,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 // A wrong type here logs as a warning, not an error, and the default text style is
                 // still returned.
-                DiagnosticsHelper.CommonDiagnostics(nameof(store), $"TextStyle wrong type: {index}", DiagnosticsLevel.Warning);
+                diagnostics.CommonDiagnostics(nameof(store), $"TextStyle wrong type: {index}", DiagnosticsLevel.Warning);
             }
 
-            DiagnosticsHelper.CommonDiagnostics(nameof(store), $"TextStyle undefined: {index}", DiagnosticsLevel.Warning);
+            diagnostics.CommonDiagnostics(nameof(store), $"TextStyle undefined: {index}", DiagnosticsLevel.Warning);
             return DefaultTextStyle;
         }
 
@@ -185,7 +185,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception e)
             {
-                DiagnosticsHelper.CommonDiagnostics(e, "", DiagnosticsLevel.Warning);
+                diagnostics.CommonDiagnostics(e, "", DiagnosticsLevel.Warning);
             }
         }
 

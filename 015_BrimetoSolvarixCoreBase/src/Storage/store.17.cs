@@ -202,31 +202,31 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     bool newIndex = false;
                     switch (fn.mytype)
                     {
-                        case (int)NodeType.Bilat:
+                        case (int)PointType.Bilateration:
                             newIndex = ((bilatnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Bearing:
+                        case (int)PointType.Bearing:
                             newIndex = ((bearingnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Chainage:
+                        case (int)PointType.Chain:
                             newIndex = ((chainnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Normal:
+                        case (int)PointType.Normal:
                             newIndex = ((normalnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Construct:
+                        case (int)PointType.Construct:
                             newIndex = ((constructnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Extend:
+                        case (int)PointType.Extend:
                             newIndex = ((extendnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Hidden:
+                        case (int)PointType.HiddenPoint:
                             newIndex = ((hiddenpointnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Resection:
+                        case (int)PointType.Resection:
                             newIndex = ((resnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Totstn:
+                        case (int)PointType.TotalStation:
                             newIndex = ((totstnnode)dd).childof(index);
                             break;
                         default:

@@ -18,6 +18,7 @@ using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Base.Workflows;
 using System.IO;
+using PdnWorker = Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {

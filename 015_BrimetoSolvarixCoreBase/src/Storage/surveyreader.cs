@@ -18,6 +18,7 @@ using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.CoordinateSystem.Projection;
 using Brimeto.Solvarix.Core.Base.Workflows;
 using Kolor = System.Drawing.Color;
+using PdnWorker = Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 
 
 
@@ -344,7 +345,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             zoneNameStored = false;
 
             // Older formats are not supported
-            if (pdnVersion < PdnWorker.PdnVersion.SaveVersion1018)
+            if (pdnVersion < PdnWorker.PdnVersion.V1018)
             {                
                 return false;
             }            
@@ -365,13 +366,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if ( !readStatus )
             {
                 // kept for back compatibility (reads an unused bool)
-                if (pdnVersion >= PdnWorker.PdnVersion.SaveVersion3027)
+                if (pdnVersion >= PdnWorker.PdnVersion.V3027)
                 {
                     ReadBoolean();
                 }
 
                 // set the output/display unit storage, we should default this to meters
-                if( pdnVersion >= PdnWorker.PdnVersion.SaveVersion4002 && !skipStoredUnit)
+                if( pdnVersion >= PdnWorker.PdnVersion.V4002 && !skipStoredUnit)
                 {
                     switch ((DistUnitType) ReadByte())
                     {
@@ -393,7 +394,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
 
                 // zone group, zone, datum and geoid are stored separately
-                if( pdnVersion >= PdnWorker.PdnVersion.SaveVersion3025)
+                if( pdnVersion >= PdnWorker.PdnVersion.V3025)
                 {
                     m_zonegroup = ReadString();
                     m_zone      = ReadString();
@@ -414,7 +415,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
             }
 
-            if (pdnVersion >= PdnWorker.PdnVersion.SaveVersion3030)
+            if (pdnVersion >= PdnWorker.PdnVersion.V3030)
             {
                 int projectionReductionTypeInt = ReadInteger();
                 // Values outside 0 to 3 leave the previously held reduction type in place.
@@ -1134,7 +1135,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             int elementcount;
 
             // Older formats carry no calibration list
-            if (pdnVersion < PdnWorker.PdnVersion.SaveVersion1002)
+            if (pdnVersion < (PdnWorker.PdnVersion)1002)
             {
                 return retVal;
             }
