@@ -360,7 +360,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             EditdataValues ret = work.Store.Pointsystem.editdata();		//Confirms valid number.
             // Only a value that editdata reports as pedit_NumberOK_Exists goes on to the
             // availability check; any other result is handed back to the caller.
-            if (ret == EditdataValues.pedit_NumberOK_Exists)
+            if (ret == EditdataValues.OK)
             {
               if (!work.Store.Pointsystem.is_alphanumeric)
               {
@@ -393,7 +393,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 work.RedrawNode(nodeIdx);
               }
               work.Store.Pointsystem.Currentnumber = save_currentnumber;
-              return EditdataValues.pedit_NumberOK_Exists;
+              return EditdataValues.OK;
             }
             this.work.Store.Pointsystem.Currentnumber = save_currentnumber;
             return ret;
@@ -402,7 +402,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       }
       // This value is also returned when the node is missing, has no point record or the number is
       // unchanged.
-      return EditdataValues.pedit_NumberOK_Exists;	//Fail
+      return EditdataValues.OK;	//Fail
     }
 
     /// <summary>
