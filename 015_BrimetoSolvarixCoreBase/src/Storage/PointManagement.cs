@@ -94,7 +94,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         return null;
       // With allnodes false, only nodes whose state is NS_none get a row; staked or verified nodes
       // are skipped.
-      if (!allnodes && (n.NodeState != nodestate.NS_none)) // Include as an option.
+      if (!allnodes && (n.NodeState != nodestate.none)) // Include as an option.
         return null;
       retarr[0] = GetItem(n, c1);
       retarr[1] = GetItem(n, c2);
@@ -209,11 +209,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         case PointManColumn.Info:
           switch (fnode.NodeState)
           {
-            case nodestate.NS_staked:
+            case nodestate.staked:
               return LanguageManager.GetTrText("_gl_Staked");
-            case nodestate.NS_staked_and_verified:
+            case nodestate.stakedandverified:
               return LanguageManager.GetTrTextPair("_gl_Staked", "_gl_Verified");
-            case nodestate.NS_verified:
+            case nodestate.verified:
               return LanguageManager.GetTrText("_gl_Verified");
             default:
               // "None" is returned untranslated, unlike the other state labels.

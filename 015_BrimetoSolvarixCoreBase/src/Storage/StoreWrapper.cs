@@ -602,7 +602,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             var POINTSYSTEM_packageLabel_package = new configurationpackage();
             POINTSYSTEM_packageLabel_package.PNformat_Include = true;
             POINTSYSTEM_packageLabel_package.PNformat = newpnFormat;
-            Recorder.Add(recorderitemtype.recorderitem_update_config, POINTSYSTEM_packageLabel_package, -1);
+            Recorder.Add(recorderitemtype.configpack, POINTSYSTEM_packageLabel_package, -1);
         }
 
 
@@ -611,7 +611,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             var pkg = new configurationUpdatePackage();
             pkg.CoordSys_ProjectionInclude = true;
             pkg.CoordSys_ReductionType = (int)coordinateSystemManager.projectionreductionType;
-            Recorder.Add(recorderitemtype.recorderitem_update_coordsys, pkg, -1);
+            Recorder.Add(recorderitemtype.configpack_update, pkg, -1);
         }
 
 
@@ -628,7 +628,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             pkg.Display_WMSConfigCRS = Core.Model.Model.Instance.ApplicationManager.iSolvarix.Store.WMSConfigCRS;
             pkg.Display_WMSConfigLayer = Core.Model.Model.Instance.ApplicationManager.iSolvarix.Store.WMSConfigLayer;
             pkg.WMS_Include = WMSConfigAvailable;
-            Recorder.Add(recorderitemtype.recorderitem_update_display, pkg, -1);
+            Recorder.Add(recorderitemtype.displaypack_update, pkg, -1);
         }
         #endregion
         #endregion
@@ -824,7 +824,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return;
             }
 
-            Recorder.Add(recorderitemtype.recorderitem_add_graphic, graphics, index, st);
+            Recorder.Add(recorderitemtype.gfx_add, graphics, index, st);
         }
 
         public int GFX_ReplaceData(graphics graphics, int index, store st)
@@ -861,7 +861,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             if (AllowThisAdd)
             {
-                Recorder.Add(recorderitemtype.recorderitem_replace_graphic, graphics, index, st);
+                Recorder.Add(recorderitemtype.gfx_replace, graphics, index, st);
             }
 
             return index;
@@ -897,7 +897,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return true;
             }
 
-            Recorder.Add(recorderitemtype.recorderitem_remove_graphic, t, index);
+            Recorder.Add(recorderitemtype.gfx_remove, t, index);
             return true;
         }
         #endregion
@@ -1027,7 +1027,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return index;
             }
 
-            Recorder.Add(recorderitemtype.recorderitem_add_construct, thedata, index);
+            Recorder.Add(recorderitemtype.construct_add, thedata, index);
             return index;
         }
 
@@ -1060,7 +1060,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return index;
             }
 
-            Recorder.Add(recorderitemtype.recorderitem_replace_construct, thedata, index);
+            Recorder.Add(recorderitemtype.construct_replace, thedata, index);
             return index;
         }
 
@@ -1090,7 +1090,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return true;
             }
 
-            Recorder.Add(recorderitemtype.recorderitem_remove_construct, t, index);
+            Recorder.Add(recorderitemtype.construct_remove, t, index);
             return true;
         }
 
@@ -1576,7 +1576,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             if (AllowThisAdd)
             {
-                Recorder.Add(recorderitemtype.recorderitem_add_calibration, thedata, CAL_ListCount - 1);
+                Recorder.Add(recorderitemtype.calib_add, thedata, CAL_ListCount - 1);
             }
 
             return CAL_ListCount - 1;
@@ -1614,7 +1614,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return index;
             }
 
-            Recorder.Add(recorderitemtype.recorderitem_replace_calibration, thedata, index);
+            Recorder.Add(recorderitemtype.calib_replace, thedata, index);
             return index;
         }
 
@@ -1639,7 +1639,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return true;
             }
 
-            Recorder.Add(recorderitemtype.recorderitem_remove_calibration, t, index);
+            Recorder.Add(recorderitemtype.calib_remove, t, index);
             return true;
         }
 
@@ -1758,7 +1758,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return index;
             }
 
-            Recorder.Add(recorderitemtype.recorderitem_replace_verify, thedata, index);
+            Recorder.Add(recorderitemtype.verify_replace, thedata, index);
             return index;
         }
 
@@ -1827,7 +1827,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             if (AllowThisAdd)
             {
-                Recorder.Add(recorderitemtype.recorderitem_add_verify, vo, index);
+                Recorder.Add(recorderitemtype.verify_add, vo, index);
             }
 
             data2.incpin = false;
@@ -1872,7 +1872,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             if (AllowThisAdd)
             {
-                Recorder.Add(recorderitemtype.recorderitem_add_verify, vo, index);
+                Recorder.Add(recorderitemtype.verify_add, vo, index);
             }
 
             data2.incpin = false;

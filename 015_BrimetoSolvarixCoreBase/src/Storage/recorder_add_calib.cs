@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Only the index goes into the description; the calibration data itself is not shown.
         /// </summary>
         public recorder_add_calib(object theData, int indexVal)
-            : base(recorderitemtype.add_calib, theData, indexVal)
+            : base(recorderitemtype.calib_add, theData, indexVal)
         {
             description = "Add calib:" + indexval.ToString();
         }

@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// The description records only the index value, not the construction data it goes with.
         /// </summary>
         public recorder_add_construct(object theData, int indexVal)
-            : base(recorderitemtype.add_construct, theData, indexVal)
+            : base(recorderitemtype.construct_add, theData, indexVal)
         {
             description = "Add construct:" + indexval.ToString();
         }

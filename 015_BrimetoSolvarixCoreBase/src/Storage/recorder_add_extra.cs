@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// it.
         /// </summary>
         public recorder_add_extra(object theData, int indexVal)
-            : base(recorderitemtype.add_extra, theData, indexVal)
+            : base(recorderitemtype.extra_add, theData, indexVal)
         {
             description = "Add extra:" + indexval.ToString();
         }

@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Only the index goes into the description; the verification data is not included.
         /// </summary>
         public recorder_add_verify(object theData, int indexVal)
-            : base(recorderitemtype.add_verify, theData, indexVal)
+            : base(recorderitemtype.verify_add, theData, indexVal)
         {
             description = "Add verify:" + indexval.ToString();
         }

@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// The description uses the index alone, regardless of what theData holds.
         /// </summary>
         public recorder_remove_calib(object theData, int indexVal)
-            : base(recorderitemtype.remove_calib, theData, indexVal)
+            : base(recorderitemtype.calib_remove, theData, indexVal)
         {
             description = "Remove calib:" + indexval.ToString();
         }

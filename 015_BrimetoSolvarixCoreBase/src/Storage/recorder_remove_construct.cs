@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Only the index appears in the description; theData is passed to the base untouched.
         /// </summary>
         public recorder_remove_construct(object theData, int indexVal)
-            : base(recorderitemtype.remove_construct, theData, indexVal)
+            : base(recorderitemtype.construct_remove, theData, indexVal)
         {
             description = "Remove construct:" + indexval.ToString();
         }

@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// The description carries only the index passed in, whatever theData holds.
         /// </summary>
         public recorder_remove_extra(object theData, int indexVal)
-            : base(recorderitemtype.remove_extra, theData, indexVal)
+            : base(recorderitemtype.extra_remove, theData, indexVal)
         {
             description = "Remove extra:" + indexval.ToString();
         }

@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// The description names the index only, so it does not say which verification was removed.
         /// </summary>
         public recorder_remove_verify(object theData, int indexVal)
-            : base(recorderitemtype.remove_verify, theData, indexVal)
+            : base(recorderitemtype.verify_remove, theData, indexVal)
         {
             description = "Remove verify:" + indexval.ToString();
         }

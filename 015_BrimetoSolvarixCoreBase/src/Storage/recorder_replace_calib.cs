@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Built from the index only, so the replaced calibration is not identified in the history.
         /// </summary>
         public recorder_replace_calib(object theData, int indexVal)
-            : base(recorderitemtype.replace_calib, theData, indexVal)
+            : base(recorderitemtype.calib_replace, theData, indexVal)
         {
             description = "Replace calib:" + indexval.ToString();
         }

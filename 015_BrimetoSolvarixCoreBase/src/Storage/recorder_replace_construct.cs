@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// same.
         /// </summary>
         public recorder_replace_construct(object theData, int indexVal)
-            : base(recorderitemtype.replace_construct, theData, indexVal)
+            : base(recorderitemtype.construct_replace, theData, indexVal)
         {
             description = "Replace construct:" + indexval.ToString();
         }

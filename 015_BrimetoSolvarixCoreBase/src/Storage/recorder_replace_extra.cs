@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Built from the index alone; the description ignores what the replaced item is.
         /// </summary>
         public recorder_replace_extra(object theData, int indexVal)
-            : base(recorderitemtype.replace_extra, theData, indexVal)
+            : base(recorderitemtype.extra_replace, theData, indexVal)
         {
             description = "Replace extra:" + indexval.ToString();
         }

@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Built from the index alone; the replacement data is kept but not described.
         /// </summary>
         public recorder_replace_verify(object theData, int indexVal)
-            : base(recorderitemtype.replace_verify, theData, indexVal)
+            : base(recorderitemtype.verify_replace, theData, indexVal)
         {
             description = "Replace verify:" + indexval.ToString();
         }

@@ -326,7 +326,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // The recorded position is the new item's index, taken after the add, so it always
                 // equals the value this method returns.
-                WRAP.Recorder.Add(recorderitemtype.obsextra, bextra, ObservationExtraPropertyModelList.Count - 1);
+                WRAP.Recorder.Add(recorderitemtype.extra_add, bextra, ObservationExtraPropertyModelList.Count - 1);
             }
 
             return ObservationExtraPropertyModelList.Count - 1;

@@ -60,7 +60,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // Recording only happens when a replacement took place and adding is allowed.
             if (WRAP.AllowThisAdd)
             {
-                WRAP.Recorder.Add(recorderitemtype.obsextra, myTypedObj,
+                WRAP.Recorder.Add(recorderitemtype.extra_replace, myTypedObj,
                     Locfrom);
             }
 
