@@ -7,7 +7,6 @@ using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.Tools;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Core.Utils.Interfaces;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Brimeto.Solvarix.Core.Base;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
-using Brimeto.Solvarix.Core.Extensions;
-using Brimeto.Solvarix.Core.Files.Gis;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -14,7 +12,6 @@ using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Vce.GeometryBasic;
 
 namespace Brimeto.Solvarix.Core.Base
 {

@@ -6,8 +6,6 @@ using System.IO.Compression;
 using System.Linq;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Core.Tools.Helpers;
-using Brimeto.Solvarix.Core.Tools.Models;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
@@ -17,6 +15,8 @@ using Brimeto.Solvarix.TypesAndEnums;
 
 namespace Brimeto.Solvarix.Core.Base
 {
+    using IDiagnostics = Brimeto.Solvarix.IDiagnostics.IDiagnostics;
+
     public partial class GISmain : IGISmain
     {
 

@@ -1,8 +1,5 @@
 using System;
-using Brimeto.Solvarix.Core.Base.Formatters;
 using Brimeto.Solvarix.Core.Base.Workflows;
-using Brimeto.Solvarix.Core.Base.Workflows.Launchpad;
-using Brimeto.Solvarix.Core.Base.Workflows.Stakeout;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.DependencyInjection;
@@ -12,11 +9,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Mathematics.Types;
-using Brimeto.Solvarix.Core.Base.GIS;
-using Brimeto.Solvarix.Storage.Interfaces;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using Brimeto.Solvarix.Core.Model.Types;
-using Brimeto.Solvarix.Core.Model.Cloud.Types;
 
 
 namespace Brimeto.Solvarix.Core.Base

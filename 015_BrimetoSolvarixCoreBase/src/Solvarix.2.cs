@@ -6,12 +6,9 @@ using System;
 using Brimeto.Solvarix.Core.Base.Workflows;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Mathematics;
-using Brimeto.Solvarix.Core.Base.Logic;
-using Brimeto.Solvarix.Config;
 using Brimeto.Solvarix.Core.Base;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Solvarix.CoordinateSystem;
-using Brimeto.Solvarix.Core.Tools.Geo;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Tools;
 

@@ -7,7 +7,6 @@ using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.StringExtension;
-using Brimeto.Vce.Geometry.Curve;
 
 namespace Brimeto.Solvarix.Core.Base
 {

@@ -4,7 +4,6 @@ using Brimeto.Vce.Geometry;
 using System.Runtime.InteropServices.ComTypes;
 using Brimeto.Solvarix.Core.Base.Workflows;
 using System.Net.Sockets;
-using Brimeto.Solvarix.Core.Base.Instruments.GPS;
 using Brimeto.Solvarix.Core.Base.Storage;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Storage.Core;

@@ -143,7 +143,7 @@ namespace Brimeto.Solvarix.Core.Base
     /// </summary>
     private int calibrationCount = -1;
     private int auxiliaryIndex = -1;
-    private List<Model.Storage.graphics> lastSavedTemporaryElements = new List<Model.Storage.graphics>();
+    private List<Brimeto.Solvarix.Core.Model.Storage.graphics> lastSavedTemporaryElements = new List<Brimeto.Solvarix.Core.Model.Storage.graphics>();
     private List<int> lastSavedTemporaryEscodeIndics = new List<int>();
     /// <summary>
     /// -1 marks that no node index has been recorded yet.
@@ -187,7 +187,7 @@ namespace Brimeto.Solvarix.Core.Base
       Model.Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.MEASURE;
     }
 
-    public List<Model.Storage.graphics> LastSavedTemporaryElements
+    public List<Brimeto.Solvarix.Core.Model.Storage.graphics> LastSavedTemporaryElements
     {
       get
       { return this.lastSavedTemporaryElements; }

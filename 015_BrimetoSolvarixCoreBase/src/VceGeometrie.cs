@@ -9,7 +9,6 @@ using Brimeto.Vce.Geometry;
 using Brimeto.Vce.Geometry.PolySeg;
 using Brimeto.Vce.Geometry.PolySeg.Node;
 using Brimeto.Vce.Geometry.Region;
-using Brimeto.Solvarix.Storage.Pdt11.PolymixStorage;
 using Brimeto.Solvarix.Storage.Core.Types;
 using System.Runtime.CompilerServices;
 using Xamarin.Essentials;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Brimeto.Solvarix.Core.Base.Data;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.GFX;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;

@@ -17,7 +17,6 @@ using Brimeto.Vce.Geometry;
 
 using graphics = Brimeto.Solvarix.Core.Model.Storage.graphics;
 using CoordinateModel = Brimeto.Solvarix.Storage.Core.Model.CoordinateModel;
-using GraphicModel = Brimeto.Solvarix.Storage.Core.Model.GraphicModel;
 using GraphicsstatusHelper = Brimeto.Solvarix.Storage.Core.Helper.GraphicsstatusHelper;
 
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper

@@ -1,23 +1,14 @@
 using System.Reflection.Emit;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.Storage.Codes;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Mathematics;
-using Brimeto.Solvarix.Storage.Core.Errors;
 using Brimeto.Solvarix.Storage.Core.Base;
-using Brimeto.Solvarix.Storage.Core.Default;
-using Brimeto.Solvarix.Storage.Core.Interfaces.IStorageSegment;
-using Brimeto.Solvarix.Storage.Core.Interfaces.IStore;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Core.Tools;
 
-using Brimeto.Solvarix.Storage.Core.Serializer.BinaryXftgs;
 
 using LineType = Brimeto.Solvarix.Core.Model.Storage.graphicsline;
-using LineShape = Brimeto.Solvarix.Core.Model.Storage.graphicslineshape;
-using LineBreakpoints = Brimeto.Solvarix.Core.Model.Storage.graphicslinebreakpoints;
-using LineStyle = Brimeto.Solvarix.Core.Model.Storage.LineStyle;
 
 
 

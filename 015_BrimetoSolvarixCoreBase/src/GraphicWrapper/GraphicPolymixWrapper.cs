@@ -4,26 +4,19 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Attribute;
-using Brimeto.Solvarix.Core.Model.Grammar;
-using Brimeto.Solvarix.Core.Model.Helpers;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Tools.Logger;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Mathematics;
-using Brimeto.Solvarix.Mathematics.CoordinateTransforms;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Core.Helper;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Tools.ModelTransistion;
-using Brimeto.Solvarix.Tools.Ramp;
 using Brimeto.Solvarix.TypesAndEnums;
 
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core;
-using Brimeto.Solvarix.Core.Model.Context;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Mathematics;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Graphics;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -10,10 +9,8 @@ using Brimeto.Solvarix.Mathematics.Model;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Core.Helper;
-using Brimeto.Solvarix.Storage.Documents;
 using Brimeto.Solvarix.StringExtension;
 using Brimeto.Solvarix.TypesAndEnums;
-using Brimeto.Solvarix.Workflows;
 
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {

@@ -7,7 +7,6 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.ModelTransistion;
-using Brimeto.Solvarix.Core.Model.Lines;
 using Brimeto.Solvarix.Interfaces;
 using System.Timers;
 using Brimeto.Solvarix.DependencyInjection;

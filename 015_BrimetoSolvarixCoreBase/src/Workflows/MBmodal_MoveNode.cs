@@ -5,13 +5,14 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Vce.Geometry;
-using ltclasses;
 using System.Collections.Generic;
 using Brimeto.Solvarix.IDiagnostics;
 using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {
+    using IDiagnostics = Brimeto.Solvarix.IDiagnostics.IDiagnostics;
+
     public partial class MBmodal_MoveNode : MBmodal_Parent
     {
         private readonly IDiagnostics m_diagnostics;

@@ -1,6 +1,5 @@
 using Brimeto.Solvarix;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Enums;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
@@ -9,9 +8,7 @@ using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Mathematics;
-using Brimeto.Solvarix.Storage.Core.Server.NodeEntities;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Pdt11.Common;
 using Brimeto.Solvarix.Tools;
 using System;
 using System.Collections.Generic;
@@ -89,14 +86,14 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             // Returns the override when one is set, otherwise the live stakeout horizontal limit.
             // A later change to that limit therefore still applies while no override exists.
-            get { return _toleranceOverride ?? Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit; }
+            get { return _toleranceOverride ?? Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit; }
             set
             {
                 // A value equal to the stakeout horizontal limit clears the override rather than
                 // storing it. The tolerance button then shows unlatched, and the value follows the
                 // stakeout limit again. For example, with a limit of 0.05, entering 0.05 sets the
                 // override to null, while entering 0.1 stores 0.1.
-                double differAmount = Math.Abs(value - Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit);
+                double differAmount = Math.Abs(value - Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit);
                 if (differAmount > 0)
                     _toleranceOverride = value;
                 else
@@ -326,10 +323,10 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         private void _SetNavigateLineTolerance()
         {
             var _titletoken = _translationManager.GetTranslationFromId("navigate_line_tolerance");
-            Action<Solvarix.Core.Model.TypesAndEnums.DialogResult, object> _action = this._HandleToleranceCallback;
+            Action<Brimeto.Solvarix.Core.Model.TypesAndEnums.DialogResult, object> _action = this._HandleToleranceCallback;
             var _messag = this._tolerance.ToString("#.###");
 
-            Intface.KeypadDistanceDismissfirst(_titletoken, _messag, Solvarix.Core.Model.Model.Instance.UnitManager.distanceunit, true, true, true, _action);
+            Intface.KeypadDistanceDismissfirst(_titletoken, _messag, Brimeto.Solvarix.Core.Model.Model.Instance.UnitManager.distanceunit, true, true, true, _action);
         }
         private void _OpenNavigating()
         {
@@ -370,11 +367,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             this._RedrawGraphics(true);
             this._SendLatchedButtons();
         }
-        private void _HandleToleranceCallback(Solvarix.Core.Model.TypesAndEnums.DialogResult result, object returnValue)
+        private void _HandleToleranceCallback(Brimeto.Solvarix.Core.Model.TypesAndEnums.DialogResult result, object returnValue)
         {
             // Cancelled dialogs change nothing. Input that cannot be parsed resets the tolerance
             // to the stakeout limit, which clears the override.
-            if (result != Solvarix.Core.Model.TypesAndEnums.DialogResult.Ok)
+            if (result != Brimeto.Solvarix.Core.Model.TypesAndEnums.DialogResult.Ok)
                 return;
             double value;
             if (double.TryParse(returnValue.ToString(), out value))
@@ -383,7 +380,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             }
             else
             {
-                this._tolerance = Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit;
+                this._tolerance = Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit;
             }
         }
         private void _RecalculateNavigateLine()
@@ -508,7 +505,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             var theresult = _navigationResult;
             if (theresult == null || gnssNode == null)
                 return;
-            var stakeoutInfo = Solvarix.Core.Model.Model.Instance.StakeoutModel;
+            var stakeoutInfo = Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel;
             var horizontalDistance = theresult.HorizontalOffset;
             var horizontalConstraint = this._tolerance;
             var hasReferenceGraphic = theresult.HasChain;

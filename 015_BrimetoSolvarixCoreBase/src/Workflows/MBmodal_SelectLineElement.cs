@@ -18,6 +18,8 @@ using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {
+    using TypesAndEnums = Brimeto.Solvarix.Core.Model.TypesAndEnums;
+
     public class MBmodal_SelectLineElement : MBmodal_Parent
     {
         private readonly IDiagnostics.IDiagnostics diagnostics;
