@@ -597,5 +597,35 @@ namespace Brimeto.Solvarix.Core.Base
                 SplitLineActive = true;
             }
         }
+
+        /// <summary>
+        /// Ends a node move: the node picked by MoveNode is moved to c (an invalid c, as sent on
+        /// cancel, moves nothing), and the escodes saved by StartMoveNode are put back.
+        /// </summary>
+        public void FinishMoveNode(coord c, bool isGNSSPoint)
+        {
+            if (MoveNodeActive && tempGraphicIndex >= 0)
+            {
+                _MySolvarix.Store.MoveNodeMakeFree(SearchForFinalGraphic, tempGraphicIndex, c, isGNSSPoint);
+            }
+
+            if (MoveNodeActive)
+            {
+                List<escode> escodeTempStore = _MySolvarix.EscodeWorker.EscodeTempStore;
+                _MySolvarix.EscodeWorker.Escodes.Clear();
+                foreach (escode escode in escodeTempStore)
+                {
+                    _MySolvarix.EscodeWorker.Escodes.Add(escode);
+                }
+
+                escodeTempStore.Clear();
+                _MySolvarix.EscodeWorker.EscodeIndex = _MySolvarix.EscodeWorker.BeforeMoveEscodeIndex;
+            }
+
+            tempGraphicIndex = -1;
+            SearchForFinalGraphic = false;
+            MoveNodeActive = false;
+            _MySolvarix.RedrawMap(RedrawMapMode.UpdateStoreOnly);
+        }
     }
 }

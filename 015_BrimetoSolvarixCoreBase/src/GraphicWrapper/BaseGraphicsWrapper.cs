@@ -120,6 +120,17 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         }
 
         /// <summary>
+        /// Sets the box of a new graphic to the reset bound, as the constructor does for a wrapped
+        /// graphic.
+        /// </summary>
+        public virtual void setBoundBox(ref rboxrec boundrect)
+        {
+            var bndmod = boundrect.Parse();
+            bndmod.setboundbox();
+            boundrect = bndmod.Parse();
+        }
+
+        /// <summary>
         /// This function recalulates the graphics 
         /// bounds. It does not use the node bound values.
         /// This version only checks valid nodes.

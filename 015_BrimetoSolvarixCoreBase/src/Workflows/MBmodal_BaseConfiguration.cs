@@ -128,6 +128,9 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
         }
     }
     
+    // The base configuration holds no survey-derived values, so a survey change leaves it as it is.
+    public override bool Recalculate() => false;
+
     public override bool HandleBack()
     {
         // If the receiver is running, TurnOff is passed as the callback to TurnOffGNSS. Otherwise
