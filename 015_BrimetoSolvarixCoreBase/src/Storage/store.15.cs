@@ -8,22 +8,11 @@ using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.Core.Base.Storage;
 using Brimeto.Solvarix.Core.Base.Workflows;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Cloud;
-using Brimeto.Solvarix.Core.Model.Cloud.Model;
-using Brimeto.Solvarix.Core.Model.Cloud.Storage;
-using Brimeto.Solvarix.Core.Model.Cloud.Utils;
-using Brimeto.Solvarix.Core.Model.Dlls;
-using Brimeto.Solvarix.Core.Model.Graphics;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Resection;
 using Brimeto.Solvarix.Core.Model.Storage;
-using Brimeto.Solvarix.Core.Model.StrokePath;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.Utils.FontManager;
-using Brimeto.Solvarix.Core.Model.Vce;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Utils.IOImplementations;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
@@ -31,10 +20,7 @@ using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
-using Brimeto.Solvarix.SpatialIndex.Tools;
 using Brimeto.Solvarix.Storage.Core;
-using Brimeto.Solvarix.Storage.Core.Messages;
-using Brimeto.Solvarix.Storage.Core.Request;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Tools.ConstructRec;
 using Brimeto.Vce.Geometry;
@@ -65,7 +51,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 if ((gt == GraphicType.UNDEFINED) || (gfxloop.id == gt))
                 {
-                    var dist = asi.GetGraphicWrapper(gfxloop).getmindist(pos, this, reverseorder);
+                    var dist = graphicsFactory.GetGraphicWrapper(gfxloop).getmindist(pos, this, reverseorder);
                     var drec = new DistanceIndexClass(dist, index);
                     // The comparison is strict, so a graphic exactly at maxdist is excluded. A
                     // maxdist of zero or less therefore returns nothing.
@@ -409,7 +395,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // Failures are reported at SOFT level, and the caller gets an empty list instead
                 // of an exception.
-                ars.CommonDiagnostics(
+                diagnostics.CommonDiagnostics(
                     localException,
                     "FindCommonLineGraphics",
                     DiagnosticsLevel.SOFT);

@@ -1,4 +1,4 @@
-using GeodeticXWrapper;
+using Brimeto.GeodeticXWrapper;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -7,10 +7,8 @@ using Brimeto.Solvarix.Core.Base.Workflows;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Settings;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.xmlModel;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.IDiagnostics;
@@ -20,7 +18,6 @@ using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Pdt11.Model;
 using PEN = Brimeto.Solvarix.Core.Base.Workflows.DBNames;
 using TextTypes = Brimeto.Solvarix.Core.Model.Storage.TextTypes;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
@@ -28,7 +25,6 @@ using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Core.Cloud.Model.Pdt;
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
     public partial class store : IStore
@@ -251,7 +247,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 catch (Exception xc)
                 {
-                    this.ars.CommonDiagnostics(xc, string.Empty, DiagnosticsLevel.Critical);
+                    this.diagnostics.CommonDiagnostics(xc, string.Empty, DiagnosticsLevel.Critical);
                     // One failing node clears the result for the whole scan, although indices
                     // already added to the list stay there.
                     found = false;
@@ -331,7 +327,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // The map is redrawn only when the application is not already flagged as modified.
             if (Model.Model.Instance.ApplicationManager.modified == false)
             {
-                this.asf.RedrawMap(RedrawMapMode.FromFilteringUpdate);
+                this.iface.RedrawMap(RedrawMapMode.FromFilteringUpdate);
             }
         }
 
@@ -369,12 +365,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             if (gr != null)
             {
-                this.ars.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
+                this.diagnostics.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
             }
 
             // The add request is sent even if the store returned a negative index, since this
             // overload does not check it.
-            this.asf.SendGISaddRequest(index, tablename);
+            this.iface.SendGISaddRequest(index, tablename);
             return index;
         }
 
@@ -394,7 +390,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             int index = this.REA_AddGraphicWithoutGIS(gr);
 
             // Send event to corresponding ESCODE object. This is based on PDMP-2256.
-            this.asf.Send_ESrecord_Event(escoderecordtype.EndDefintion, esc.Name, -1);
+            this.iface.Send_ESrecord_Event(escoderecordtype.EndDefintion, esc.Name, -1);
 
             // The end-definition event has already been sent by this point, so it fires even when
             // the graphic is closed automatically or could not be stored.
@@ -409,24 +405,24 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return index;
             }
 
-            if (this.asf.GisMain.HasGisDefinition(esc.GISname) == false)
+            if (this.iface.GisMain.HasGisDefinition(esc.GISname) == false)
             {
                 return index;
             }
 
             // Unlike the table-name overload, gr is not null-checked here, so a null graphic that
             // still yields a non-negative index fails at this line.
-            this.ars.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
+            this.diagnostics.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
 
             // We need to create new GIS object and there is new PM TP
             if (esc.GisRecordModel == null)
             {
-                this.asf.SendGISaddRequest(index, esc.GISname);
+                this.iface.SendGISaddRequest(index, esc.GISname);
             }
             else
             {
                 // Existing object must be recreated in GIS map when PT is updated to PM store.
-                this.asf.SendGISaddExistingRequest(index, esc.GISname, esc);
+                this.iface.SendGISaddExistingRequest(index, esc.GISname, esc);
             }
 
             return index;
