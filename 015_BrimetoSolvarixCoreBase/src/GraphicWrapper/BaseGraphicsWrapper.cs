@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Brimeto.Solvarix.Core.Base.Data;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.GFX;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
@@ -119,6 +117,17 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         /// </summary>
         public virtual void getBounds()
         {
+        }
+
+        /// <summary>
+        /// Sets the box of a new graphic to the reset bound, as the constructor does for a wrapped
+        /// graphic.
+        /// </summary>
+        public virtual void setBoundBox(ref rboxrec boundrect)
+        {
+            var bndmod = boundrect.Parse();
+            bndmod.setboundbox();
+            boundrect = bndmod.Parse();
         }
 
         /// <summary>
