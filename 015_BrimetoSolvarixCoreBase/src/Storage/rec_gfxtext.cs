@@ -1,5 +1,6 @@
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Utils;
+using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Types;
 
 namespace Brimeto.Solvarix.Core.Base.Storage;
@@ -9,6 +10,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage;
 /// </summary>
 public class rec_gfxtext : rec_gfx
 {
+	public TextSpecification textspec;
+
 	public bool overidelayer;
 
 	public rec_gfxtext(graphics thegfx, string layname)

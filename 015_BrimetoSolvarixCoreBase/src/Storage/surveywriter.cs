@@ -495,6 +495,27 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             Write(b.maxcoord.y);
         }
 
+        /// <summary>
+        /// write a text specification in the order surveyreader.Readtextspecification reads it
+        /// back (the properties in alphabetical order, the two colours as ARGB ints)
+        /// </summary>
+        public void Writetextspecification(TextSpecification t)
+        {
+            Write((int)t.Alignment);
+            Write(t.Angle);
+            Writekolor(t.BackgroundColor);
+            Write(t.Bold);
+            Write(t.DataVersion);
+            Write(t.FontName ?? string.Empty);
+            Writekolor(t.ForegroundColor);
+            Write(t.Height);
+            Write(t.Italic);
+            Write((int)t.LineAlignment);
+            Write((int)t.Mode);
+            Write(t.Text ?? string.Empty);
+            Write(t.Underline);
+        }
+
         private void Writekolor(Kolor kolor)
         {
             // Colour is stored as a single 32-bit ARGB int.
