@@ -57,7 +57,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 {
                     if (replaceitem < st.WRAP.GFX_ListCount)
                     {
-                        Solvarix.Core.Model.Storage.graphics replacesub = st.WRAP.GFX_GetData(replaceitem);
+                        Brimeto.Solvarix.Core.Model.Storage.graphics replacesub = st.WRAP.GFX_GetData(replaceitem);
                         if (replacesub != null)
                         {
                             // Every occurrence of the old node is replaced, not only the first.
@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                             // polymix_Linear4pt graphics also keep a node list per element. These
                             // are updated too, so no element still refers to the old node.
-                            if (replacesub.id == Solvarix.Storage.Core.Types.GraphicType.polymix_Linear4pt)
+                            if (replacesub.id == Brimeto.Solvarix.Storage.Core.Types.GraphicType.polymix_Linear4pt)
                             {
                                 foreach (var pelem in ((Core.Model.Storage.graphicspolymix)replacesub).pmelist)
                                 {

@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       {
          list_point = false; list_line = false; list_area = false;
 
-         Solvarix.Core.Model.Storage.graphics gc = GFX_GetData(gfxindex);
+         Brimeto.Solvarix.Core.Model.Storage.graphics gc = GFX_GetData(gfxindex);
          if (gc == null) { return; }
 
          GraphicType ac = gc.id;

@@ -64,13 +64,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         public surveyreader(string name)
         {
             diagnostics = DependencyInjection.DependencyManager.Get<IDiagnostics>();
-            folderProvider = Solvarix.DependencyInjection.DependencyManager.Get<IFolderProvider>();
-            solvarix = Solvarix.DependencyInjection.DependencyManager.Get<ISolvarix>();
+            folderProvider = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<IFolderProvider>();
+            solvarix = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<ISolvarix>();
             m_filename = name;
-            gNSSSettingManager = Solvarix.DependencyInjection.DependencyManager.Get<IGNSSSettingManager>();
+            gNSSSettingManager = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<IGNSSSettingManager>();
             // Init must run before any date delimiter is used; it fills all eight slots.
             Init();
-            coordinateSystemManager = Solvarix.DependencyInjection.DependencyManager.Get<ICoordinateSystemManager>();
+            coordinateSystemManager = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<ICoordinateSystemManager>();
         }
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception e)
             {
-                Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning(
+                Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning(
                     "Problem reading a double value " + "fs.position: " + fs.Position + " fs.length: " + fs.Length + " exception: " + 
                     e.Message , LanguageManager.GetTrText("ApplicationName") );
 
@@ -254,7 +254,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception e)
             {
-                Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning(
+                Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning(
                     "Problem reading a double value " + "fs.position: " + fs.Position + " fs.length: " + fs.Length + " exception: " + 
                     e.Message , LanguageManager.GetTrText("ApplicationName") );
             }
@@ -1109,7 +1109,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 String message = "An exception: " + e.Message + " has been raised during a survey read from storage volume... reading aborted";
 
-                Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning( message, LanguageManager.GetTrText("ApplicationName") );
+                Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning( message, LanguageManager.GetTrText("ApplicationName") );
 
                 this.diagnostics.CommonDiagnostics( e, message, DiagnosticsLevel.System );
 

@@ -123,6 +123,30 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Opens the output as a new file, replacing one of the same name. On any failure both
+        /// streams are left null and false is returned.
+        /// </summary>
+        private bool opentowritebinaryfile()
+        {
+            bool success = false;
+            try
+            {
+                outputFileStream = new FileStream(outputFileName, FileMode.Create, FileAccess.Write, FileShare.Write);
+                outputBinaryStream = new BinaryWriter(outputFileStream);
+            }
+            catch
+            {
+                outputFileStream = null;
+                outputBinaryStream = null;
+                success = false;
+                return success;
+            }
+
+            success = true;
+            return success;
+        }
+
+        /// <summary>
         /// Opens the output in append mode, so new records go after whatever the file already
         /// holds. On any failure both streams are left null and false is returned. Later Write
         /// calls would then fail on the null writer.
@@ -475,6 +499,33 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             Write(e.lat);
             Write(e.lon);
             Write(e.alt);
+        }
+
+        /// <summary>
+        /// write a full coord: x, y and z as doubles, then the type
+        /// </summary>
+        private void writecoordrec(coord c)
+        {
+            Write(c.x);
+            Write(c.y);
+            Write(c.z);
+            Write(c.type);
+        }
+
+        /// <summary>
+        /// write a ground check record in the order surveyreader.ReadGPScheckrec reads it back
+        /// </summary>
+        private void writegpscheckobject(gpscheckrec g)
+        {
+            WriteEarthCoord(g.actcoord);
+            Write(g.actualcheck);
+            Write(g.avebas);
+            Write(g.aveob);
+            WriteEarthCoord(g.chkcoord);
+            Write(g.hasactpos);
+            Write(g.haschkpos);
+            Write(g.maxcheck);
+            Write(g.startsession);
         }
 
         public void WriteEarthCoord(earthcoord e)
