@@ -352,7 +352,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// order. Graphics with no match add nothing, so the result can be shorter than grafics and
         /// its positions need not line up with it.
         /// </summary>
-        public List<int> CorrectedGFXindices(Brimeto.Solvarix.Core.Model.Storage.store st)
+        public List<int> CorrectedGFXindices(store st)
         {
             bool found;
             int indpos = 0;

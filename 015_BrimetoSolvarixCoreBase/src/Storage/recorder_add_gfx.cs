@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Builds the entry from a live graphic; ProcessGraphic fills thedata from theData, so
         /// Description and Replay depend on it having run.
         /// </summary>
-        public recorder_add_gfx(object theData, int indexVal, engine.store st)
+        public recorder_add_gfx(object theData, int indexVal, store st)
         {
             itemtype = recorderitemtype.gfx_add;
 	indexval = indexVal;
@@ -48,7 +48,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return "Add " + SolvarixString.getgfxname(gfx.MyType);
             }
         }
-        public override bool Replay(ISolvarix pm, engine.store st)
+        public override bool Replay(ISolvarix pm, store st)
         {
 	    if ( Constants.ReplayDiag == true )
 	    {

@@ -7,6 +7,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Mathematics;
+using Constants = Brimeto.Solvarix.Core.Model.Constants;
 
 
 namespace Brimeto.Solvarix.Core.Base.Storage

@@ -11,6 +11,7 @@ using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Vce.Geometry;
+using Constants = Brimeto.Solvarix.Core.Model.Constants;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
