@@ -361,7 +361,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Name throws here.
         /// </summary>
         private string GetStyleKey(StyleModel styleModel) => $"{styleModel.ExternalId.ToLower()}@@{styleModel.Name.ToLower()}";
-        private List<ConstructRec> GetConstructRecs(List<BaseConstructionModel> constructionModels) => constructionModels.Where(db).Select(m).ToList();
+        private List<ConstructRec> GetConstructRecs(List<BaseConstructionModel> constructionModels) => constructionModels.Where(IsSupportedConstruction).Select(ParseConstructRec).ToList();
         /// <summary>
         /// Accepts only the DirectCoordCircle3, DirectCoordCurvedLine3 and DeltaCoordinate
         /// construction types. All other types are rejected.

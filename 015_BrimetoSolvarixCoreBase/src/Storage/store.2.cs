@@ -250,7 +250,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             // Nodes are loaded before the verify objects and graphics, which come after them.
-            NodeList_AddNodes(ProjectDataContainer.NodeList);
+            readallnodes(ProjectDataContainer.NodeList);
 
             if (cancellationToken.IsCancellationRequested)
             {
@@ -272,17 +272,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             #region aftermath of store~fxc
             iface.SendLoadingTextUpdate("_messx241");
-            WRAP.CNST_ListForReadPDN = ConvertBaseConstructionModelToBaseConstruction(ProjectDataContainer.BaseConstructionModelList);
-            WRAP.CAL_ListForReadPDN = ConvertGnssCalibrationModelToCalibration(ProjectDataContainer.GnssCalibrationModel);
+            WRAP.CNST_ListForReadPDN = GetConstructRecs(ProjectDataContainer.BaseConstructionModelList);
+            WRAP.CAL_ListForReadPDN = ParseGnssCalibrationModel(ProjectDataContainer.GnssCalibrationModel);
             // Pointsystem must be built before POINTSYSTEM_New, because its Currentformat is
             // passed on.
             Pointsystem = new pointdata(iface, ProjectDataContainer.PointData);
             WRAP.POINTSYSTEM_New(Pointsystem.Currentformat);
 
-            ConvertBlockModelTo(ProjectDataContainer.BlockModelList);
+            ParseBlocks(ProjectDataContainer.BlockModelList);
 
-            SetRtxin(ProjectDataContainer.RtxSettings);
-            SetSurveyName(ProjectDataContainer.SurveyIdentification);
+            ParseTectonicPlateIndex(ProjectDataContainer.RtxSettings);
+            ParseSurveyModel(ProjectDataContainer.SurveyIdentification);
             FileNameRTCMOnlineTransformation = ProjectDataContainer.RtcmOnlineTransformation.FileName;
             // A name that begins with a NUL character counts as no file at all, so it is reset to
             // empty. A name like "\0abc" becomes "".

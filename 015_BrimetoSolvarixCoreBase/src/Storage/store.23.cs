@@ -28,6 +28,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Names the opened project and forgets what was drawn of the previous one, so the map
+        /// draws every node and graphic of this project again.
+        /// </summary>
+        private void SetProjectNameAndResetExtents(string projectName)
+        {
+            iface.ProjectName = projectName;
+            lastgfxrendered = -1;
+            LastNodeRendered = -1;
+        }
+
+        /// <summary>
         /// Creates a new project from the named template as MySolvarixDir/projectName.pdt (project
         /// file, _INFO.xml and the project's copy of the template) with the coordinate system, area
         /// reduction and map source now chosen. The store itself is not changed; the project is

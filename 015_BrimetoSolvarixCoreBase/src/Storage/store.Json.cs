@@ -67,7 +67,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				if (files == null || !files.Any()) {
 					// No unpacked files means nothing can be loaded, so only the backup path is
 					// reported.
-					result.BackupPath = bg();
+					result.BackupPath = getbackuppath();
 					return result;
 				}
 				result.Unpack = true;
@@ -95,11 +95,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 
 				if (File.Exists(pdnfilename)) {
 					var pdnWorker = new PdnFileWorker(this.diagnostics, folderProvider, pdnfilename);
-					result = await DeserializePdn(cancellationToken, false, pdnWorker, result);
+					result = await DeSerializeData(pdnWorker, result, cancellationToken, false);
 					// Without a project container nothing after this point has data to work on, so
 					// loading stops and a backup is made.
 					if (ProjectDataContainer == null) {
-						result.BackupPath = bg();
+						result.BackupPath = getbackuppath();
 						return result;
 					}
 					result.ProjectData = true;
@@ -110,7 +110,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					if (cancellationToken.IsCancellationRequested) {
 						return null;
 					}
-					result.GisRecord = DeserializeGiRecord(files);
+					result.GisRecord = LoadGis(files);
 					if (Constants.REAdiag2) {
 						diagnostics.tpdiagwriteClocked("Deserialize Start " + pdnfilename);
 					}
@@ -121,23 +121,23 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					}
 					// Projection must be set before the GIS and TGL checks, and before the summary
 					// runs.
-					SetProjection(ProjectDataContainer.ProjectionProperty, pdnWorker.PdnVersion);
-					if (GisModelEnable()) {
+					ParseProjection(ProjectDataContainer.ProjectionProperty, pdnWorker.PdnVersion);
+					if (ValidateBrimetoGeodata()) {
 						result.Crs = true;
 					}
-					if (GisTglModelEnable()) {
+					if (ValidateGeodataFiles()) {
 						result.Tgl = true;
 					}
 					SetProjectNameAndResetExtents(d.Name);
 
-					Summary(pdnfilename, pdnWorker.PdnVersion, cancellationToken);
+					ReadSurveyFromStorage(pdnfilename, pdnWorker.PdnVersion, cancellationToken);
 					if (cancellationToken.IsCancellationRequested) {
 						return null;
 					}
 					// A failed load stops here, before template name, area reduction and stakeout
 					// are taken from partial data.
 					if (!result.LoadResult) {
-						result.BackupPath = bg();
+						result.BackupPath = getbackuppath();
 						return result;
 					}
 					if (ProjectDataContainer != null) {
@@ -168,7 +168,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				}
 				// Warnings still allow the survey to open, but a backup is kept.
 				if (result.LoadedWithWarning) {
-					result.BackupPath = bg();
+					result.BackupPath = getbackuppath();
 				}
 
 				// The normal open path: start recording under the project name and skip the
@@ -222,7 +222,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					diagnostics.tpdiagwriteClocked("LoadSurveyB End");
 				}
 			} else {
-				result.BackupPath = bg();
+				result.BackupPath = getbackuppath();
 				return result;
 			}
 
