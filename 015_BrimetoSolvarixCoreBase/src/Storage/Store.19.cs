@@ -110,7 +110,7 @@ public partial class store : IStore
                 continue;
             }
 
-            if (freenode.NodeState == nodestate.STAKED)
+            if (freenode.NodeState == nodestate.staked)
             {
                 iface.Stakeout.AddStakedNode(freenode.common_index);
             }

@@ -1,6 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.Storage;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Tools;
+using Brimeto.Solvarix.Storage.Core.Model.Feature;
+using Brimeto.Solvarix.Storage.Core.Model.Styles;
+using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11;
+using Color = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
@@ -52,6 +63,148 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 gnssSettingManager.Survey_DatumSelected, gnssSettingManager.Survey_GeoidSelected,
                 csMgr.areaReductionHeight, csMgr.areaHeightReductionType, csMgr.UseBrimetoGeodeticLibrary,
                 gnssSettingManager.Survey_SystemCSIB, csMgr.projectionreductionType, null);
+        }
+
+        /// <summary>
+        /// After the survey is read: resection nodes are linked to their fixed nodes and the
+        /// spatial node index is built from the loaded nodes.
+        /// </summary>
+        private void Kernel_G10_SurveyEntity()
+        {
+            LinkResectionNodes();
+            RebuildSpatialNodeIndex();
+        }
+
+        /// <summary>
+        /// Last step of reading a survey: the graphics' bounds are worked out from their nodes.
+        /// </summary>
+        private void kernel_Z10_finished()
+        {
+            RecalculateRenderCoordinates();
+        }
+
+        /// <summary>
+        /// Works every node from start on out again from the data it was measured with, in index
+        /// order, so a node is recalculated after the nodes it was built from; then the bounds of
+        /// the graphics follow the nodes.
+        /// </summary>
+        public void RecalculateSurvey(RecalculationMode mode, int start)
+        {
+            for (int nodeindex = Math.Max(start, 0); nodeindex < WRAP.NODE_FreenodeCount; nodeindex++)
+            {
+                RecalculateNode(nodeindex, true);
+            }
+            RecalculateRenderCoordinates();
+        }
+
+        /// <summary>
+        /// Works each graphic's bounds out from its nodes again; graphics drawn before are drawn
+        /// again when a bound changed.
+        /// </summary>
+        public void RecalculateRenderCoordinates()
+        {
+            if (GetGraphicsWithChangedBounds().Count > 0)
+            {
+                lastgfxrendered = -1;
+            }
+        }
+
+        /// <summary>
+        /// True when the node is a control point of a GNSS calibration.
+        /// </summary>
+        public bool IndexInCalibration(int index)
+        {
+            List<gpscalibrec> calibrations = WRAP.CAL_GetList;
+            if (index < 0 || calibrations == null)
+            {
+                return false;
+            }
+            return calibrations.Any(cal => cal != null && cal.obs.Any(ob => ob != null && ob.planecoordindex == index));
+        }
+
+        /// <summary>
+        /// The colour of a line style; an index that is not a line style gives the default line
+        /// style's colour (see GetLineStyleModel).
+        /// </summary>
+        public Color GetStyleColor(int lineStyleIndex)
+        {
+            StylePolyLineModel line = GetLineStyleModel(lineStyleIndex);
+            return line == null ? Color.Empty : line.LineColor;
+        }
+
+        /// <summary>
+        /// The graphics within radius of the position, nearest first.
+        /// </summary>
+        public List<int> GetGraphics(coord worldmouse, double radius)
+        {
+            List<int> foundgraphiclist = new List<int>();
+            GetNearestGraphicsForAnyNonGIS(worldmouse, ref foundgraphiclist, radius, new List<int>());
+            return foundgraphiclist;
+        }
+
+        /// <summary>
+        /// Like GetNearestLinearGraphicsForAnyNonGIS, for the point-like graphics (points, blobs and
+        /// symbols) only. Indices are positions in GFX_GetList.
+        /// </summary>
+        public int GetNearestPointGraphicsForAnyNonGIS(coord worldmouse, ref List<int> foundgraphiclist, double radius, List<int> excludedgfxindices)
+        {
+            int returnnumber = 0;
+            int index = -1;
+            List<DistanceIndexClass> dllist = new List<DistanceIndexClass>();
+            coord CMouse = new coord(worldmouse);
+            foundgraphiclist.Clear();
+            foreach (graphics g in this.WRAP.GFX_GetList)
+            {
+                index++;
+                GraphicType tt = g.id;
+                if ((tt != GraphicType.graphicsfield_MTYPE_FPOINT) &&
+                    (tt != GraphicType.graphicsfield_MTYPE_POINT) &&
+                    (tt != GraphicType.graphicsfield_MTYPE_BLOB) &&
+                    (tt != GraphicType.graphicsfield_MTYPE_LSYMBOL) &&
+                    (tt != GraphicType.graphicsfield_MTYPE_SYMBOL))
+                    continue;
+                if (excludedgfxindices != null && excludedgfxindices.Contains(index))
+                    continue;
+                double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, false);
+                if (mindist < radius)
+                {
+                    dllist.Add(new DistanceIndexClass(mindist, index));
+                    returnnumber++;
+                }
+            }
+            dllist.Sort(new IncreasingDistanceIndexClass());
+            foreach (DistanceIndexClass di in dllist)
+                foundgraphiclist.Add(di.index);
+            return returnnumber;
+        }
+
+        /// <summary>
+        /// Replaces a feature definition: in place when it stays in its group, otherwise it is
+        /// taken out of the old group (an emptied group goes too) and added to the new one.
+        /// Features are matched by name, as AddFeatureModel keeps names unique.
+        /// </summary>
+        public void UpdateFeatureModel(string originalGroupName, FeatureModel originalFeatureModel, string updatedGroupName, FeatureModel updatedFeatureModel)
+        {
+            if (originalFeatureModel == null || updatedFeatureModel == null)
+            {
+                return;
+            }
+            FeatureGroupModel originalGroup = FeatureGroupModelList.FirstOrDefault(a => a.Name.Equals(originalGroupName ?? string.Empty, StringComparison.OrdinalIgnoreCase));
+            int position = originalGroup == null ? -1 : originalGroup.FeatureModelList.FindIndex(b => b.Name.Equals(originalFeatureModel.Name));
+            if (position >= 0 && originalGroup.Name.Equals(updatedGroupName ?? string.Empty, StringComparison.OrdinalIgnoreCase))
+            {
+                originalGroup.FeatureModelList[position] = updatedFeatureModel;
+                return;
+            }
+            if (position >= 0)
+            {
+                originalGroup.FeatureModelList.RemoveAt(position);
+                if (!originalGroup.FeatureModelList.Any())
+                {
+                    FeatureGroupModelList.Remove(originalGroup);
+                }
+            }
+            AddFeatureModel(updatedGroupName, updatedFeatureModel);
         }
     }
 }
