@@ -63,7 +63,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 someList.Add(new TemplateModel()
                 {
                     Name = _translation.GetTranslationFromId("tm_NoSelection"),
-                    TemplateType = TemplateTypes.NoTemplate
+                    TemplateType = TemplateTypes.noSelection
                 });
             if (startWithCreate)
             {
@@ -73,13 +73,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     someList.Add(new TemplateModel()
                     {
                         Name = _translation.GetTranslationFromId("DownloadTemplate"),
-                        TemplateType = TemplateTypes.DownloadTemplate
+                        TemplateType = TemplateTypes.download
                     });
                 }
                 someList.Add(new TemplateModel()
                 {
                     Name = _translation.GetTranslationFromId("tm_AutoCreate"),
-                    TemplateType = TemplateTypes.AutoCreate
+                    TemplateType = TemplateTypes.autoCreate
                 });
             }
 
@@ -100,7 +100,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 if (length > 0)
                     name = result.Substring(start + 1, length);
                 if (name != string.Empty)
-                    someList.Add(new TemplateModel() { Name = name, TemplateType = TemplateTypes.UserTemplate });
+                    someList.Add(new TemplateModel() { Name = name, TemplateType = TemplateTypes.existing });
             }
 
             return someList;
@@ -126,14 +126,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // entries in place.
             names.Clear();
             if (noSelection)
-                names.Add(_translation.GetTranslationFromId("tm_NoSelection"), TemplateTypes.NoTemplate);
+                names.Add(_translation.GetTranslationFromId("tm_NoSelection"), TemplateTypes.noSelection);
             if(startwithcreate)
             {
                 if (download)
                 {
-                    names.Add(_translation.GetTranslationFromId("DownloadTemplate"), TemplateTypes.DownloadTemplate);
+                    names.Add(_translation.GetTranslationFromId("DownloadTemplate"), TemplateTypes.download);
                 }
-                names.Add(_translation.GetTranslationFromId("tm_AutoCreate"), TemplateTypes.AutoCreate);
+                names.Add(_translation.GetTranslationFromId("tm_AutoCreate"), TemplateTypes.autoCreate);
             }
 
             foreach (string f in files)
@@ -148,7 +148,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 if (length > 0)
                     name = result.Substring(start + 1, length);
                 if (name != string.Empty)
-                    names.Add(name, TemplateTypes.UserTemplate);
+                    names.Add(name, TemplateTypes.existing);
             }
 
             return names.Count;

@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// <summary>
         /// Default is degree angles.
         /// </summary>
-        public angleunittype CoordSys_angleunit = angleunittype.Deg; //# (4)
+        public angleunittype CoordSys_angleunit = angleunittype.DECIMALDEGREE; //# (4)
         public bool CoordSys_UnitInclude;
     }
     /// <summary>

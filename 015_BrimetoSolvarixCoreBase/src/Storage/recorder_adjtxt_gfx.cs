@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 orgr.nodes.Count == gfxadj.origTxt.nodes.Count)
             {
                 //check that the node is the same!
-                TypesAndEnums.coord coo = st.coordAtIndex(orgr.nodes[0]);
+                Core.Model.TypesAndEnums.coord coo = st.coordAtIndex(orgr.nodes[0]);
                 if (coo.IdenticalCoord(gfxadj.origTxt.nodes[0].c.AsCoord))
                 {
                     st.DeleteGraphic(gfxadj.origTxtIndex);

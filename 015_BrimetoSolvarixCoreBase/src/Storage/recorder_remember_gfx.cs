@@ -148,8 +148,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 // then appended with its bounds updated and one blend added, so
                                 // blends always has one entry per node.
                                 graphicspolyobject gr = new graphicspolyobject(graph, layindex, plindex, pnindex);
-                                TypesAndEnums.polyrec gd = new TypesAndEnums.polyrec(gdat.spec);
-                                TypesAndEnums.polyelementrec pelrec = new TypesAndEnums.polyelementrec(gdat.pelrec);
+                                Core.Model.TypesAndEnums.polyrec gd = new Core.Model.TypesAndEnums.polyrec(gdat.spec);
+                                Core.Model.TypesAndEnums.polyelementrec pelrec = new Core.Model.TypesAndEnums.polyelementrec(gdat.pelrec);
                                 gr.updatepars(gd, pelrec);
                                 foreach (int a in nlist)
                                 {
@@ -244,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 // first two nodes place it.
                                 if (nlist.Count == 1)
                                 {
-                                    var msp = new TypesAndEnums.macrorec();
+                                    var msp = new Core.Model.TypesAndEnums.macrorec();
                                     msp.name = gdat.sdata.name;
                                     msp.ht = gdat.sdata.ht;
                                     msp.wd = gdat.sdata.wd;
@@ -301,7 +301,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             GetNodeRefs(gfxdat.nodes,st);
                             if (gdat.pmelist.Count > 0)
                             {
-                                List<TypesAndEnums.polymixelement> pmlist = new List<TypesAndEnums.polymixelement>(gdat.pmelist.Count);
+                                List<Core.Model.TypesAndEnums.polymixelement> pmlist = new List<Core.Model.TypesAndEnums.polymixelement>(gdat.pmelist.Count);
                                 foreach (compact_polymixelement cp in gdat.pmelist)
                                 {
                                     // Null elements and elements whose nodes do not resolve are
@@ -311,17 +311,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                         List<int> noderefs = GetNodeRefs(cp.nodelist, st);
                                         if (noderefs.Count > 0)
                                         {
-                                            PolymixType pmt = TypesAndEnums.polymixtypeconv.FromByte(cp.pmtype);
+                                            PolymixType pmt = Core.Model.TypesAndEnums.polymixtypeconv.FromByte(cp.pmtype);
                                             switch (pmt)
                                             {
                                                 case PolymixType.Line:
-                                                    pmlist.Add(new TypesAndEnums.polymixelement(PolymixType.Line, noderefs));
+                                                    pmlist.Add(new Core.Model.TypesAndEnums.polymixelement(PolymixType.Line, noderefs));
                                                     break;
                                                 case PolymixType.Arc:
-                                                    pmlist.Add(new TypesAndEnums.polymixelement(PolymixType.Arc, noderefs));
+                                                    pmlist.Add(new Core.Model.TypesAndEnums.polymixelement(PolymixType.Arc, noderefs));
                                                     break;
                                                 default:
-                                                    pmlist.Add(new TypesAndEnums.polymixelement(PolymixType.Vertex, noderefs));
+                                                    pmlist.Add(new Core.Model.TypesAndEnums.polymixelement(PolymixType.Vertex, noderefs));
                                                     break;
                                             }
                                         }

@@ -286,7 +286,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 			if ((st.Pointsystem != null) && (st.Pointsystem.Currentformat != PtnoFormat.Unassigned)) {
 				// Point numbers are applied only when they were recorded in the point format now
 				// in use; any other case falls through to the inactive/invalid report below.
-				if (ptnoFormatconv.FromByte(pointFormat) == st.Pointsystem.Currentformat) {
+				if (ptnoFormatconv.ToByte(st.Pointsystem.Currentformat) == pointFormat) {
 					// the point being updated is in the same format as current point format
 					int index = this.FindNodeIndex(st);
 					// find the point index to update
