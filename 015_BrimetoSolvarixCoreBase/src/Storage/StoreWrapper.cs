@@ -311,7 +311,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             return blist[index];
         }
 
-        public basenode NODE_GetData(int index, PointType WhichList)
+        public basenode NODE_GetData(int index, PointType WhichList = PointType.FreeNode)
         {
             return NODE_GetData(index, (int)WhichList);
         }

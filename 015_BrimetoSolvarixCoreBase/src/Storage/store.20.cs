@@ -104,8 +104,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 // The true and false passes build two separate index lists from the same nodes,
                 // one for undelete and one for sort-order replacement.
-                tempapplyundeleteindex = insertgraphic(nodeindices, true);
-                tempreplaceindex = insertgraphic(nodeindices, false);
+                tempapplyundeleteindex = FindAllGraphicDependenies(nodeindices, true);
+                tempreplaceindex = FindAllGraphicDependenies(nodeindices, false);
                 // Both lists are sorted in descending order, so entries are handled from the
                 // highest index down.
                 tempapplyundeleteindex.Sort();
@@ -114,7 +114,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 tempreplaceindex.Reverse();
 
                 // PREPARE UNDELETE
-                tempundeleteGIS = insertGraphicGIS(tempapplyundeleteindex);
+                tempundeleteGIS = MarkGisRecordsDeleted(tempapplyundeleteindex);
                 // This runs before the node records are built below, so the sort order is replaced
                 // first.
                 replacesortorder(tempreplaceindex, nodeindices);
@@ -132,7 +132,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
 
                     // add node itself to undelete
-                    tempundeleteNode.Add(insertNode(node));
+                    tempundeleteNode.Add(MarkFreenodeDeleted(node));
 
                     // get flag values associated with node for later construction
                     freenode = GetAnyFreenode(node);
@@ -186,7 +186,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // Nodes are restored in the order the undo object lists them.
             foreach (var node in undel.Nodes)
             {
-                unapply_undelete_node(node);
+                RestoreFreenode(node);
             }
 
             RetVal.gfxindex = undel.getearliestgfx;

@@ -206,5 +206,59 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             AddFeatureModel(updatedGroupName, updatedFeatureModel);
         }
+
+        /// <summary>
+        /// The graphics that use one of the nodes: with usefixedNodeCount those whose node count is
+        /// fixed (they cannot lose a node and go with it), otherwise those that can lose nodes.
+        /// </summary>
+        private List<int> cz(List<int> nodeindices, bool usefixedNodeCount)
+        {
+            List<int> ret = new List<int>();
+            for (int index = 0; index < WRAP.GFX_ListCount; index++)
+            {
+                graphics graphic = WRAP.GFX_GetData(index);
+                if (graphic == null || !graphic.valid || graphic.fixednodecount != usefixedNodeCount)
+                {
+                    continue;
+                }
+                if (graphic.nodes.Any(nodeindices.Contains))
+                {
+                    ret.Add(index);
+                }
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// Takes the deleted nodes out of the graphics that keep going without them.
+        /// </summary>
+        private void replacesortorder(List<int> graphicindices, List<int> nodeindices)
+        {
+            foreach (int graphicindex in graphicindices)
+            {
+                RemoveNodesFromGraphic(graphicindex, nodeindices);
+            }
+        }
+
+        /// <summary>
+        /// Adds to list the nodes built from any of the nodes (and, with recursive, the nodes built
+        /// from those), each once.
+        /// </summary>
+        private void AddDependents(List<int> nodeindices, ref List<int> list, bool recursive)
+        {
+            foreach (int nodeindex in nodeindices)
+            {
+                ListAllDependencies(nodeindex, ref list, recursive);
+            }
+        }
+
+        /// <summary>
+        /// A node built from a deleted node loses what it was built from: it stays where it is as
+        /// a free node.
+        /// </summary>
+        private void DeleteDependents(int nodeindex)
+        {
+            MoveNodeMakeFree(true, nodeindex, coordAtIndex(nodeindex), false);
+        }
     }
 }
