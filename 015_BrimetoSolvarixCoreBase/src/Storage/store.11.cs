@@ -414,8 +414,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
 
                 // The model and config file are saved even when serialization failed.
-                this.ModelSerialiser.Save(this.iface);
-                this.ModelSerialiser.ForceSaveConfigFile();
+                ModelSerialiser.Save(this.iface);
+                ModelSerialiser.ForceSaveConfigFile();
             }
             catch (Exception arg2)
             {
@@ -445,7 +445,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             this.SaveAllNodesToWriter(ref wri);
             var serializeDataResult = new SerializeDataResult
             {
-                GisDefinition = GisSchemaWriter.WriteGisSchema()
+                GisDefinition = WriteGisSchema(filenamebase)
             };
             var pdtFileWorker =
                 new PdtFileWorker(this.diagnostics, this.folderProvider, filenamebase, this.folderProvider.MySolvarixDir);
@@ -453,7 +453,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 pdtFileWorker.WriteGisRecordModelList(GisDataModelList);
             serializeDataResult.ProjectData = wri.WriteSurvey(this, false);
             serializeDataResult.ProjectInfo =
-                this.WriteCompanyInfoModel(filenamebase, ProjectInfoModel);
+                this.SaveProjectInfo(filenamebase, ProjectInfoModel);
             if (Constants.REAdiag2)
             {
                 this.diagnostics.tpdiagwriteClocked("Serialize End " + filenamebase);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Core.Model;
@@ -8,9 +9,11 @@ using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Storage.Core.Model.Feature;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11;
+using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
 using Color = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
@@ -259,6 +262,25 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private void DeleteDependents(int nodeindex)
         {
             MoveNodeMakeFree(true, nodeindex, coordAtIndex(nodeindex), false);
+        }
+
+        /// <summary>
+        /// Writes the GIS definitions of the project as filenamebase_SCHEMA.xml in MySolvarixDir,
+        /// the file the project's template reading takes them back from. False when writing fails.
+        /// </summary>
+        private bool WriteGisSchema(string filenamebase)
+        {
+            string schemaFilePath = Path.Combine(folderProvider.MySolvarixDir, filenamebase + "_SCHEMA.xml");
+            try
+            {
+                new TemplateGisFileWorker(diagnostics, schemaFilePath).WriteAll(GisDefinitionModelList ?? new List<GisDefinitionModel>());
+                return File.Exists(schemaFilePath);
+            }
+            catch (Exception ex)
+            {
+                diagnostics.CommonDiagnostics(ex, "Error writing gis schema");
+                return false;
+            }
         }
     }
 }

@@ -190,7 +190,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				DependencyManager.Get<INavigationManager>().ShowDialog(DialogType.Loading, null, null, true, null, true);
 				// The repaired survey is saved and recombined into the archive before recording
 				// restarts on the new PDT.
-				retRepairedData.SerializeDataResult = SaveAndCombine(d.Name, SaveSurveyCaller.RepairSurvey, false, true);
+				retRepairedData.SerializeDataResult = SaveAndCombine(d.Name, SaveSurveyCaller.Repair, false, true);
 				if (retRepairedData.SerializeDataResult.SaveResult) {
 					WRAP.StartRecording(SolvarixConversion.PDTfilename(folderProvider.MySolvarixDir, d.Name), true);
 					if (Constants.REAdiag6) {
