@@ -133,7 +133,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         public bool getsurveylimits(ref rboxrec r)
         {
             // The box is reset before any early return, so callers never see an old extent.
-            r = new rboxrec(rboxrecstart.pos);
+            r = new rboxrec(rboxrecstart.invalidhuge);
 
             if (WRAP.NODE_FreenodeCount == 0)
             {

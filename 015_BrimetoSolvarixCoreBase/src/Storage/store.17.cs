@@ -18,8 +18,6 @@ using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
-using PEN = Brimeto.Solvarix.Core.Base.Workflows.DBNames;
-using TextTypes = Brimeto.Solvarix.Core.Model.Storage.TextTypes;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.TypesAndEnums;
@@ -72,7 +70,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     index,
                     fnode,
                     index,
-                    NODE_GetSz(fnode),
+                    GetPointRecordFromFreenode(fnode),
                     PointType.Freenode,
                     co,
                     this);
@@ -98,7 +96,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 index,
                 fnode,
                 index,
-                NODE_GetSz(fnode),
+                GetPointRecordFromFreenode(fnode),
                 PointType.Freenode,
                 co,
                 this);

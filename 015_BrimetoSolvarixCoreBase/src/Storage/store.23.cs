@@ -282,5 +282,16 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return false;
             }
         }
+
+        /// <summary>
+        /// Adds the graphic to the store's graphic list (recorded for undo by the wrapper) and
+        /// returns its index, or -1 when it was not added.
+        /// </summary>
+        private int REA_storenewgraphic(graphics gr)
+        {
+            int count = WRAP.GFX_ListCount;
+            WRAP.GFX_AddData(gr, this);
+            return WRAP.GFX_ListCount > count ? WRAP.GFX_ListCount - 1 : -1;
+        }
     }
 }
