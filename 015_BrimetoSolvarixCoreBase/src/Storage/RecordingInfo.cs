@@ -139,6 +139,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Writes the header in the order Read takes it back, under the current record version.
+        /// </summary>
+        public void Write(surveywriter sw)
+        {
+            sw.Write(RECORDVERSION);
+            sw.Write(this.m_filename ?? string.Empty);
+            sw.Write(this.m_startDT);
+            sw.Write(this.m_lastwriteDT);
+            sw.Write(this.m_survey_filesize);
+        }
+
+        /// <summary>
         /// Returns false for an older version or any read error, leaving the fields cleared or
         /// partly filled.
         /// </summary>
