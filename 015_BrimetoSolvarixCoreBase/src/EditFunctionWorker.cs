@@ -142,12 +142,12 @@ namespace Brimeto.Solvarix.Core.Base
                     if (signal == GeneralSignalPlus.ReplaceSectionStart)
                     {
                         notificationManager.SendSolvarixNotification(
-                            translationManager.GetTranslationFromId("_err021"), ToastType.WARNING);
+                            translationManager.GetTranslationFromId("_err021"), ToastType.Warning);
                     }
                     else if (signal == GeneralSignalPlus.SplitLineStart)
                     {
                         notificationManager.SendSolvarixNotification(translationManager.GetTranslationFromId("_err025"),
-                            ToastType.WARNING);
+                            ToastType.Warning);
                     }
                 }
 
@@ -184,7 +184,7 @@ namespace Brimeto.Solvarix.Core.Base
                 else if (num == 0)
                 {
                     notificationManager.SendSolvarixNotification(translationManager.GetTranslationFromId("_messx51"),
-                        ToastType.ERROR);
+                        ToastType.Error);
                 }
             }
             catch (Exception e)
@@ -537,7 +537,7 @@ namespace Brimeto.Solvarix.Core.Base
             SearchForFinalGraphic = moveNodeDuplicate;
             MoveNodeActive = true;
             notificationManager.SendSolvarixNotification(
-                translationManager.GetTranslationFromId("_messBx195"), ToastType.INFORMATION);
+                translationManager.GetTranslationFromId("_messBx195"), ToastType.Information);
         }
 
         public void StartSplitLine(LineSplitType LSSplit)
@@ -546,7 +546,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (LSSplit == null || !LSSplit.Valid)
             {
                 notificationManager.SendSolvarixNotification(
-                    translationManager.GetTranslationFromId("_err028"), ToastType.ERROR);
+                    translationManager.GetTranslationFromId("_err028"), ToastType.Error);
                 return;
             }
 
@@ -579,7 +579,7 @@ namespace Brimeto.Solvarix.Core.Base
             escode.FillTemporayGraphicToEditGraphics(rewind, null, null, escode.UniqueID);
             _MySolvarix.EscodeWorker.AddSplitLineGraphicIFeature(escode);
             notificationManager.SendSolvarixNotification(
-                translationManager.GetTranslationFromId("_messBx196"), ToastType.INFORMATION);
+                translationManager.GetTranslationFromId("_messBx196"), ToastType.Information);
         }
 
         public void FinishSplitLine(coord node)

@@ -281,7 +281,7 @@ namespace Brimeto.Solvarix.Core.Base
     {
       if (!EscodeWorker.CodingActive && (IsInVeKosNrw() || IsMapsProject()))
       {
-        alq.SendSolvarixNotification(alr.GetTranslationFromId("iFeatureRequired"), ToastType.WARNING);
+        alq.SendSolvarixNotification(alr.GetTranslationFromId("iFeatureRequired"), ToastType.Warning);
         return;
       }
 

@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Core.Base
             // up in the out-of-bounds toast.
             if (gnodeacceptance == 0 || gnodeacceptance == PosAcceptability.Out_of_bounds)
             {
-                SendNotification(alr.GetTranslationFromId("PositionOutOfBounds"), ToastType.warning);
+                SendNotification(alr.GetTranslationFromId("PositionOutOfBounds"), ToastType.Warning);
                 return;
             }
 
@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Core.Base
             switch (gnodeacceptance)
             {
                 case PosAcceptability.BAD_pos_request:
-                    SendNotification(alr.GetTranslationFromId("BadPointMeasurement"), ToastType.warning);
+                    SendNotification(alr.GetTranslationFromId("BadPointMeasurement"), ToastType.Warning);
                     return;
                 case PosAcceptability.Radial_POS_REQUEST_accepted:
                     if (HandleExtendedType("gnss_photo"))
@@ -150,7 +150,7 @@ namespace Brimeto.Solvarix.Core.Base
 
         private void IssueNoGPSnode()
         {
-            SendNotification(alr.GetTranslationFromId("_messx4"), ToastType.warning);
+            SendNotification(alr.GetTranslationFromId("_messx4"), ToastType.Warning);
         }
 
         #region functions

@@ -499,7 +499,7 @@ namespace Brimeto.Solvarix.Core.Base
       {
         if (this.u.Averaging == false)
         {
-          SendNotification(this.alr.GetTranslationFromId("AveragedAlreadyFinished"), ToastType.ERROR);
+          SendNotification(this.alr.GetTranslationFromId("AveragedAlreadyFinished"), ToastType.Error);
         }
         else
         {

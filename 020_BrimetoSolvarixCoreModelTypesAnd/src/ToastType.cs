@@ -8,5 +8,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Default = 0,
         SolvarixGreen = 1,
         SolvarixRed = 2,
+        // Kinds of message the engine and the views ask for.
+        Information = 3,
+        Warning = 4,
+        Error = 5,
+        Success = 6,
+        Failure = 7,
+        Neutral = 8,
     }
 }

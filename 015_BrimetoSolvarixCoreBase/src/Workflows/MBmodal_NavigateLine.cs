@@ -229,7 +229,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // active.
             if (e.graphicindex == -1)
             {
-                this._notificationManager.SendSolvarixNotification(_translationManager.GetTranslationFromId("_messx51"), ToastType.success);
+                this._notificationManager.SendSolvarixNotification(_translationManager.GetTranslationFromId("_messx51"), ToastType.Success);
                 return;
             }
 
@@ -344,7 +344,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // Any earlier latch is released first, so its search mode and snap request are reset
             // before the new ones are set.
             this._TurnOffLatchedButton();
-            Intface.SendNotification(_translationManager.GetTranslationFromId("select_graphic_notification"), ToastType.info);
+            Intface.SendNotification(_translationManager.GetTranslationFromId("select_graphic_notification"), ToastType.Information);
             this._currentButtonLatched = func;
             Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.RequestSnap, new RequestSnapEventArgs(messageid.select_graphic, snapPointMode.graphics));
             Intface.Send_LatchButton_Event(func, true);

@@ -296,7 +296,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // none is active.
             EndLineSplit();
 
-            Intface.SendNotification(this.translationManager.GetTranslationFromId("select_lineElem_notification"), TypesAndEnums.ToastType.Info);
+            Intface.SendNotification(this.translationManager.GetTranslationFromId("select_lineElem_notification"), TypesAndEnums.ToastType.Information);
 
             // Setting _startType enables tap handling in Intface_SendCoords.
             _startType = buttonValue;

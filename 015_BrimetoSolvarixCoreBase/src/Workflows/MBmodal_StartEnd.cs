@@ -132,7 +132,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                             }
                             else
                             {
-                                this.notificationManager.SendSolvarixNotification(this.translationManager.GetTranslationFromId("_err026"), ToastType.Info);
+                                this.notificationManager.SendSolvarixNotification(this.translationManager.GetTranslationFromId("_err026"), ToastType.Information);
                             }
                         }
 
