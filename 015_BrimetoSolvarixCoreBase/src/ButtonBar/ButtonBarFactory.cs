@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
         /// </summary>
         private readonly M_buttonbarfunc[] _mainNumberedButtonBarFunctions = { M_buttonbarfunc.mbf_GNSSController, M_buttonbarfunc.mbf_SurveyNewPointNumbered, M_buttonbarfunc.mbf_StakeOutSetButton, M_buttonbarfunc.mbf_Listen, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _surveyConnectButtonBarFunctions = { M_buttonbarfunc.mbf_SurveyConnect, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
-        private readonly M_buttonbarfunc[] _collectButtonBarFunctions = { M_buttonbarfunc.mbf_SurveyConnect, M_buttonbarfunc.m_Edit_Snap, M_buttonbarfunc.m_Locate_ModeFree, M_buttonbarfunc.m_Offset, M_buttonbarfunc.m_Locate_ModeH, M_buttonbarfunc.m_BiLat, M_buttonbarfunc.m_Combine, M_buttonbarfunc.m_Coordinates_TS, M_buttonbarfunc.m_Combine_Break_Replace, M_buttonbarfunc.m_Combine_Break_Move, M_buttonbarfunc.m_Combine_Break_Add, M_buttonbarfunc.mbf_Undefined };
+        private readonly M_buttonbarfunc[] _collectButtonBarFunctions = { M_buttonbarfunc.mbf_SurveyConnect, M_buttonbarfunc.m_Edit_Snap, M_buttonbarfunc.m_Locate_ModeFree, M_buttonbarfunc.m_Offset, M_buttonbarfunc.m_Locate_ModeH, M_buttonbarfunc.M_BILAT, M_buttonbarfunc.m_Combine, M_buttonbarfunc.m_Coordinates_TS, M_buttonbarfunc.m_Combine_Break_Replace, M_buttonbarfunc.m_Combine_Break_Move, M_buttonbarfunc.m_Combine_Break_Add, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _stakeOutLinesButtonBarFunctions = { M_buttonbarfunc.mbf_StakeOutLinesOffsetNode, M_buttonbarfunc.mbf_SurveyConnect, M_buttonbarfunc.mbf_StakeOutConnectPointOnVerticalMonitor, M_buttonbarfunc.mbf_FreeHandLine2, M_buttonbarfunc.mbf_NavigateTo, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _stakeOutLinesTotalStationButtonBarFunctions = { M_buttonbarfunc.mbf_StakeOutLinesOffsetNode, M_buttonbarfunc.mbf_TotalStation, M_buttonbarfunc.mbf_StakeOutConnectPointOnVerticalMonitor, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _coordinatesButtonBarFunctions = { M_buttonbarfunc.m_Coordinates_Parallel, M_buttonbarfunc.m_Coordinates_Perp, M_buttonbarfunc.m_Coordinates_Ang, M_buttonbarfunc.m_Coordinates_Bearings, M_buttonbarfunc.m_Coordinates_Circle1_Polar, M_buttonbarfunc.mbf_Cancel2, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
@@ -323,11 +323,11 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "M_POLAR_GPSFIRE";
                 case M_buttonbarfunc.m_PolOffset_LastPt:
                     return "M_POLAR_LASTFIRE";
-                case M_buttonbarfunc.m_BiLat:
+                case M_buttonbarfunc.M_BILAT:
                     return "M_BILAT";
-                case M_buttonbarfunc.m_BiLat_Snap:
+                case M_buttonbarfunc.M_BILAT_SNAP:
                     return "M_BILAT_SNAPFIRE";
-                case M_buttonbarfunc.m_BiLat_GPS:
+                case M_buttonbarfunc.M_BILAT_GPS:
                     return "M_BILAT_GPSFIRE";
                 case M_buttonbarfunc.m_BiLat_LastPt:
                     return "M_BILAT_LASTFIRE";

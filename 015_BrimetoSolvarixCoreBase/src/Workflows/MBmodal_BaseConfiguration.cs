@@ -166,7 +166,7 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
         M_buttonbarfunc[] buttonList =
         {
             M_buttonbarfunc.BaseStart, M_buttonbarfunc.GetPosition, M_buttonbarfunc.Base, M_buttonbarfunc.Latch,
-            M_buttonbarfunc.None, M_buttonbarfunc.None, M_buttonbarfunc.None
+            M_buttonbarfunc.none, M_buttonbarfunc.none, M_buttonbarfunc.none
         };
 
         // Only the first six entries are passed, so the seventh None is never used.
@@ -174,7 +174,7 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
             buttonList[3], buttonList[4], buttonList[5]);
         MainModalEventArgs MFE = new MainModalEventArgs
         {
-            buts = buts, latchme = M_buttonbarfunc.None, message = "",
+            buts = buts, latchme = M_buttonbarfunc.none, message = "",
             restoremode = MainButtonMode.BaseMode, settomode = MainButtonMode.CollectMode,
             submode = MainButtonCollectSubMode.LastReceivedRaw, topstripaction = false 
         };

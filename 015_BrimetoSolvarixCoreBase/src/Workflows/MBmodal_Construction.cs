@@ -435,7 +435,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.GL_Offset_parallel, M_buttonbarfunc.GL_Offset_future,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
 
-            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.None, false, EntryMode, MainButtonCollectSubMode.ConstructNormParral);
+            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructNormParral);
         }
 
         private void NormalConstructClick()
@@ -455,7 +455,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.GL_Latch_offset, M_buttonbarfunc.GL_Cont_act_construct,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
 
-            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.None, false, EntryMode, MainButtonCollectSubMode.ConstructNormal);
+            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructNormal);
         }
 
         private void createoblique()
@@ -475,7 +475,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.GL_OffsetProject, M_buttonbarfunc.GL_OffsetGaon,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
 
-            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.None, false, EntryMode, MainButtonCollectSubMode.ConstructOblique);
+            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructOblique);
         }
 
         private void CreateObliqueProjectButtons()
@@ -487,7 +487,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.GL_Latch_With_project, M_buttonbarfunc.GL_OffsetGaon,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
 
-            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.None, false, EntryMode, MainButtonCollectSubMode.ConstructOblique);
+            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructOblique);
         }
 
         private void CreateBearingButtons()
@@ -499,7 +499,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.Empty, M_buttonbarfunc.Empty,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
 
-            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.None, false, EntryMode, MainButtonCollectSubMode.ConstructBearing);
+            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructBearing);
         }
 
         /// <summary>
@@ -516,7 +516,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.GL_circ_for3points, M_buttonbarfunc.Empty,
                 M_buttonbarfunc.Empty, M_buttonbarfunc.GL_Latch_OK);
 
-            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.None, false, EntryMode, MainButtonCollectSubMode.ConstructCircleSelect);
+            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructCircleSelect);
         }
 
         private void CreateCircleOnePointButtons()
@@ -529,7 +529,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.Empty, M_buttonbarfunc.Empty,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
 
-            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.None, false, EntryMode, MainButtonCollectSubMode.ConstructCircle1);
+            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructCircle1);
         }
 
         private void CreateCircleTwoPointButtons()
@@ -542,7 +542,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.GL_Circadr_of_active, M_buttonbarfunc.Empty,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
 
-            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.None, false, EntryMode, MainButtonCollectSubMode.ConstructCircle2);
+            Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructCircle2);
         }
 
         private void ParallelLatchButtons()

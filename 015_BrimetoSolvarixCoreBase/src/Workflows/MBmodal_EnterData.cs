@@ -47,11 +47,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // left empty.
             if (allowlocal)
             {
-                lbf = Intface.prepare_MB_List(M_buttonbarfunc.MB_Northing, M_buttonbarfunc.MB_Latitude, M_buttonbarfunc.MB_Elevation, M_buttonbarfunc.MB_More, M_buttonbarfunc.NONE, M_buttonbarfunc.MB_Cancel);
+                lbf = Intface.prepare_MB_List(M_buttonbarfunc.MB_Northing, M_buttonbarfunc.MB_Latitude, M_buttonbarfunc.MB_Elevation, M_buttonbarfunc.MB_More, M_buttonbarfunc.none, M_buttonbarfunc.MB_Cancel);
             }
             else
             {
-                lbf = Intface.prepare_MB_List(M_buttonbarfunc.MB_Northing, M_buttonbarfunc.MB_Latitude, M_buttonbarfunc.MB_Elevation, M_buttonbarfunc.NONE, M_buttonbarfunc.NONE, M_buttonbarfunc.MB_Cancel);
+                lbf = Intface.prepare_MB_List(M_buttonbarfunc.MB_Northing, M_buttonbarfunc.MB_Latitude, M_buttonbarfunc.MB_Elevation, M_buttonbarfunc.none, M_buttonbarfunc.none, M_buttonbarfunc.MB_Cancel);
             }
             Intface.SendMainModalEvent("", lbf, 0, false, EntryMode);
         }

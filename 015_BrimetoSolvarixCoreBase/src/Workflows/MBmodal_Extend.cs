@@ -102,7 +102,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.EXTEND_cutNodeActive,
                 M_buttonbarfunc.EXTEND_cutNodeLine_latch_on_off,
                 M_buttonbarfunc.done, 
-                M_buttonbarfunc.cancel,
+                M_buttonbarfunc.Cancel,
                 M_buttonbarfunc.none);
             
             // The button bar is shown before the focus graphic is turned on, and the same order is
@@ -204,7 +204,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                                 Intface.BroadcastMainButtonEvent(M_buttonbarfunc.done);
                                 return;
                             case 2:
-                                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.cancel);
+                                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.Cancel);
                                 return;
                         }
                         return;
@@ -213,13 +213,13 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     // Without Accept, the list is Discard, Cancel. Only choice 1 (Discard) exits,
                     // and the Cancel choice leaves the tool active.
                     if (choice == 1)
-                        Intface.BroadcastMainButtonEvent(M_buttonbarfunc.cancel);
+                        Intface.BroadcastMainButtonEvent(M_buttonbarfunc.Cancel);
                 }, null);
             }
             else
             {
                 // With nothing picked there is nothing to lose, so the tool exits without asking.
-                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.cancel);
+                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.Cancel);
             }
 
             // Back is always reported as handled, so the caller never runs its own back behaviour
@@ -267,7 +267,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     M_buttonbarfunc.EXTEND_cutNodeActive,
                     M_buttonbarfunc.EXTEND_cutNodeLine_latch_on_off,
                     M_buttonbarfunc.done,
-                    M_buttonbarfunc.cancel,
+                    M_buttonbarfunc.Cancel,
                     M_buttonbarfunc.none);
             }
 

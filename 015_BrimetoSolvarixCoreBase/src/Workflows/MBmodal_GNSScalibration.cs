@@ -94,7 +94,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.calibratesettings,
                 M_buttonbarfunc.calibrationresults,
                 M_buttonbarfunc.finishandsave,
-                M_buttonbarfunc.cancel);
+                M_buttonbarfunc.Cancel);
 
             // Show the Modal Dlg
             Intface.SendMainModalEvent(
@@ -371,7 +371,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                         break;
                     }
 
-                case M_buttonbarfunc.cancel:
+                case M_buttonbarfunc.Cancel:
                     {
                         // Restoring must happen before the survey is recalculated, so that points
                         // are recomputed with the original parameters rather than the edited ones.
@@ -487,7 +487,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     M_buttonbarfunc.calibratesettings,
                     M_buttonbarfunc.calibrationresults,
                     M_buttonbarfunc.finishandsave,
-                    M_buttonbarfunc.cancel);
+                    M_buttonbarfunc.Cancel);
             }
 
             Intface.SendMainModalEvent(
@@ -2120,7 +2120,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 return;
 
             Intface.SendGeneralSignal(this, GeneralSignal.Create3DFrom6DConfirmed);
-            Intface.BroadcastMainButtonEvent(M_buttonbarfunc.cancel);
+            Intface.BroadcastMainButtonEvent(M_buttonbarfunc.Cancel);
         }
     }
 }

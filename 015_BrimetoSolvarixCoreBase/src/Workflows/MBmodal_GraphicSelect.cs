@@ -102,21 +102,21 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (outFunction == GFXselfunc.PointGenation)
             {
                 if (graphicsList.Count < 2)
-                    buttonList = Intface.prepare_MB_List(M_buttonbarfunc.None, M_buttonbarfunc.None, M_buttonbarfunc.Clear_Other_Selections);
+                    buttonList = Intface.prepare_MB_List(M_buttonbarfunc.none, M_buttonbarfunc.none, M_buttonbarfunc.Clear_Other_Selections);
                 else
                     buttonList = Intface.prepare_MB_List(M_buttonbarfunc.Next_Selection, M_buttonbarfunc.Previous_Selection, M_buttonbarfunc.Clear_Other_Selections);
             }
             else
             {
                 if (graphicsList.Count < 2)
-                    buttonList = Intface.prepare_MB_List(M_buttonbarfunc.None, M_buttonbarfunc.None, M_buttonbarfunc.Clear_Other_Selections, M_buttonbarfunc.Clear_All_Selections);
+                    buttonList = Intface.prepare_MB_List(M_buttonbarfunc.none, M_buttonbarfunc.none, M_buttonbarfunc.Clear_Other_Selections, M_buttonbarfunc.Clear_All_Selections);
                 else
                     buttonList = Intface.prepare_MB_List(M_buttonbarfunc.Next_Selection, M_buttonbarfunc.Previous_Selection, M_buttonbarfunc.Clear_Other_Selections, M_buttonbarfunc.Clear_All_Selections);
             }
             // Set here and reset on cancel and forced close, so every exit path must clear it
             // again.
             Intface.MapOptionRestrict = true;
-            Intface.SendMainModalEvent("", buttonList, M_buttonbarfunc.None, false, EntryMode);
+            Intface.SendMainModalEvent("", buttonList, M_buttonbarfunc.none, false, EntryMode);
             Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.DrawSelectionPoints, true);
             UpdateSelectionDisplay();
             // The first tick fires after 500 ms with highlightOn true, so the candidate shows
