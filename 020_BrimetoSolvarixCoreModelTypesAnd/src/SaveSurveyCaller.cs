@@ -11,6 +11,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Calibration,
         Template,
         AutoCreate,
-        ExitAnyway
+        ExitAnyway,
+        projectexchange,
+        background,
+        closeproject,
+        LoadSurvey
     }
 }
