@@ -5,8 +5,6 @@ using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Tools.ConstructRec;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Utils.Recording;
-using Brimeto.Solvarix.Utils.Recording.ConstructRec;
 using Brimeto.Solvarix.TypesAndEnums;
 
 namespace Brimeto.Solvarix.Core.Base.Storage

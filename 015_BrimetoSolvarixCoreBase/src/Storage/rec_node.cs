@@ -83,7 +83,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return noderesidx;
             }
 
-            noderesidx = st.NodeExists(base_coord, false);
+            noderesidx = st.NodeExistsReverse(base_coord);
 
             if (noderesidx < 0)
             {

@@ -81,6 +81,28 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             return ret;
         }
 
+        /// <summary>
+        /// The layer a replayed graphic goes on: the layer of the saved name, else the saved index
+        /// while the store has a layer there, else a layer made under the saved name; 0 when no
+        /// name was saved.
+        /// </summary>
+        protected int GetBestLayIndex(string layername, int layerindex, store st)
+        {
+            if (!string.IsNullOrEmpty(layername))
+            {
+                int index = st.LayerExists(layername);
+                if (index >= 0)
+                {
+                    return index;
+                }
+            }
+            if (st.LayerModelList != null && layerindex >= 0 && layerindex < st.LayerModelList.Count)
+            {
+                return layerindex;
+            }
+            return string.IsNullOrEmpty(layername) ? 0 : st.GetLayerIndex(layername);
+        }
+
         public recorderitemtype MyType
         {
             get
