@@ -7,13 +7,11 @@ using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Model.Verify;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Constants = Brimeto.Solvarix.Core.Control.Instances.Constants;
 using basenode = Brimeto.Solvarix.Core.Model.Nodes.basenode;
 using bearingnode = Brimeto.Solvarix.Core.Model.Nodes.bearingnode;
 using bilatnode = Brimeto.Solvarix.Core.Model.Nodes.bilatnode;
 using chainnode = Brimeto.Solvarix.Core.Model.Nodes.chainnode;
 using constructnode = Brimeto.Solvarix.Tools.constructnode;
-using ConstructionModel = Brimeto.Solvarix.Core.Model.ConstructionModel;
 using extendnode = Brimeto.Solvarix.Core.Model.Nodes.extendnode;
 using freenode = Brimeto.Solvarix.Core.Model.Nodes.freenode;
 using gpsnode = Brimeto.Solvarix.Core.Model.Nodes.gpsnode;
@@ -164,8 +162,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // Both construction references are rebuilt from their stored models after parsing,
             // because Parser.Parse fills only the node itself and leaves con1 and con2 as the
             // parse left them.
-            tmp.con1 = GetConstruct(node.ConstructionModel1);
-            tmp.con2 = GetConstruct(node.ConstructionModel2);
+            tmp.con1 = ParseConstructRec(node.ConstructionModel1);
+            tmp.con2 = ParseConstructRec(node.ConstructionModel2);
 
             return tmp;
         }

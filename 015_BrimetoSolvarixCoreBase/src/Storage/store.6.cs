@@ -115,7 +115,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
         public object CreateRecorderGISrow(GisDefinitionModel gisdef, GisRecordModel gisrecord)
         {
-            return WRAP.CreateRecorderGISrow(gisdef, gisrecord);
+            return WRAP.CreateRecorderGISrow(gisdef, gisrecord, new List<int>());
         }
         public void Recorder_Add(object recitemtype, object gisrow, int gid)
         {
@@ -272,7 +272,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             d2.Is2D = true;
             d2.status = Brimeto.Solvarix.Storage.Core.Helper.PointsstatusHelper.ToDeleted(d2.status);
             freenode vanillaData = d2;
-            WRAP.NODE_ReplaceData(d2, contourIndex, vanillaData, contourIndex, Recorder_Validatepoint(vanillaData), PointType.freenode, bogus, this);
+            WRAP.NODE_ReplaceData(d2, contourIndex, vanillaData, contourIndex, GetPointRecordFromFreenode(vanillaData), PointType.freenode, bogus, this);
         }
 
         /// <summary>
@@ -293,7 +293,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             d2.Is2D = Model.Model.Instance.ApplicationManager.Mode2D;
             d2.status = 0;
             freenode vanillaData = d2;
-            WRAP.NODE_ReplaceData(d2, contourIndex, vanillaData, contourIndex, Recorder_Validatepoint(vanillaData), PointType.freenode, bogus, this);
+            WRAP.NODE_ReplaceData(d2, contourIndex, vanillaData, contourIndex, GetPointRecordFromFreenode(vanillaData), PointType.freenode, bogus, this);
         }
         #endregion
 
