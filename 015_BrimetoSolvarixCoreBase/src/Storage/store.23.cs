@@ -5,9 +5,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
+using Brimeto.Solvarix.Mathematics;
+using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
@@ -292,6 +295,24 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             int count = WRAP.GFX_ListCount;
             WRAP.GFX_AddData(gr, this);
             return WRAP.GFX_ListCount > count ? WRAP.GFX_ListCount - 1 : -1;
+        }
+
+        /// <summary>
+        /// The first live free node at the position (in x and y only with checkOnlyXY), or -1.
+        /// </summary>
+        public int NodeExists(coord c, bool checkOnlyXY)
+        {
+            for (int index = 0; index < WRAP.NODE_FreenodeCount; index++)
+            {
+                if (WRAP.NODE_GetData(index, PointType.FreeNode) is freenode node && node.status >= 0 &&
+                    (checkOnlyXY
+                        ? SolvarixMath.coincidentxy(Parser.Parse(node.c), Parser.Parse(c))
+                        : SolvarixMath.coincidentxyz(Parser.Parse(node.c), Parser.Parse(c))))
+                {
+                    return index;
+                }
+            }
+            return -1;
         }
     }
 }
