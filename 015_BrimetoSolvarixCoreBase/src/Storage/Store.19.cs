@@ -19,7 +19,6 @@ using Brimeto.Solvarix.Storage.Core.Helper;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Point3d = Brimeto.Solvarix.Core.Model.Graphics.Point3d;
 using File = System.IO.File;
 
 namespace Brimeto.Solvarix.Core.Base.Storage;

@@ -290,8 +290,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         private void ShowMessage(string sy)
         {
-            // Shows the prompt for 3000 and stops further propagation of the event.
-            iface.SendTopMessageStripEvent(sy, isStopPropagation: true, 3000L, openView: false);
+            // Shows the prompt for 3000 ms, not in red.
+            iface.SendTopMessageStripEvent(sy, true, 3000, false);
         }
 
         public void endsearchmode(object MBmodalParent)
@@ -315,9 +315,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         public void endsearchmode()
         {
             Request_Null();
-            // Sends an empty prompt with -1 and no propagation stop, replacing whatever prompt is
+            // Sends an empty prompt that is not shown, replacing whatever prompt is
             // shown.
-            iface.SendTopMessageStripEvent("", isStopPropagation: false, -1L, openView: false);
+            iface.SendTopMessageStripEvent("", false, -1, false);
         }
 
         /// <summary>

@@ -187,7 +187,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					return result;
 				}
 
-				DependencyManager.Get<INavigationManager>().ShowDialog(DialogType.Loading, null, null, true, null, true);
+				DependencyManager.Get<INavigationManager>().ShowDialog(DialogType.LoadingAnimation, null, null, true, null, true);
 				// The repaired survey is saved and recombined into the archive before recording
 				// restarts on the new PDT.
 				retRepairedData.SerializeDataResult = SaveAndCombine(d.Name, SaveSurveyCaller.Repair, false, true);

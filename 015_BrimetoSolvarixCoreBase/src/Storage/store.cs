@@ -283,7 +283,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public T GetBaseNode<T>(int index, PointType listType) where T : basenode
         {
-            return this.WRAP.NODE_GetList((int)listType).Where(r => r is T).FirstOrDefault(r => r.index == index) as T;
+            return this.WRAP.NODE_GetList((int)listType).Where(r => r is T).FirstOrDefault(r => r.common_index == index) as T;
         }
         public void POINTDATA_RecordChange(pointdatarec before, pointdatarec after, int pdrindex) 
         {
