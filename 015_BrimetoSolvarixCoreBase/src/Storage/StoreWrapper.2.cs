@@ -39,5 +39,28 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             Recorder.AddRecalculatedNodesandBounds(startnodeindex, Store);
         }
+
+        /// <summary>
+        /// The frame of the line from (x1,y1) to (x2,y2) for CONS_rotateforgetrot and
+        /// CONS_rotateforset2: origin (x1,y1), hypot the length, sinang/cosang its direction. A
+        /// line of no length gets the direction of the x axis.
+        /// </summary>
+        void CONS_createhypot(double x1, double y1, double x2, double y2, out rotaterec rot)
+        {
+            rot = new rotaterec();
+            rot.orgx = x1;
+            rot.orgy = y1;
+            rot.hypot = CONS_sqrt(CONS_sqr(x2 - x1) + CONS_sqr(y2 - y1));
+            if (rot.hypot > 0)
+            {
+                rot.sinang = (y2 - y1) / rot.hypot;
+                rot.cosang = (x2 - x1) / rot.hypot;
+            }
+            else
+            {
+                rot.sinang = 0;
+                rot.cosang = 1;
+            }
+        }
     }
 }
