@@ -1415,7 +1415,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 projectDataContainer.RtcmOnlineTransformation = ParseRtcmOnlineTransformationModel(store);
                 projectDataContainer.HeXmlFileName = store.FileName_HeXML;
                 projectDataContainer.ResidualDistributionType =
-                    DistributionOfResiduals.distributionOfResiduals;
+                    Brimeto.Solvarix.Core.Model.Model.Instance.StoreManager.distributionOfResiduals;
                 projectDataContainer.DimensionModelList.AddRange(
                     DimensionListToDimentionModelList(store.WRAP.DIM_GetList));
 
