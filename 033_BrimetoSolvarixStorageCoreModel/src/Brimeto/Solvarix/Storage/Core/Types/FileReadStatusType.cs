@@ -1,25 +1,25 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// FileReadStatusType. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The result of reading one part of a project or template. Members are the names the code reads;
+    /// where it reads one under several spellings, the other spellings stand for the same value.
     /// </summary>
     public enum FileReadStatusType
     {
-        Ok = 0,
-        Missing = 1,
-        NoProject = 2,
-        ProjectOpened = 3,
-        Denied = 4,
-        Error = 5,
-        Success = 6,
-        DoesNotExist = 7,
-        Absent = 8,
-        Available = 9,
-        NotFound = 10,
-        NoFile = 11,
-        Partly = 12,
-        Successful = 13,
-        Failed = 14,
+        NotFound = 0,
+        Missing = NotFound,
+        Absent = NotFound,
+        NoFile = NotFound,
+        DoesNotExist = NotFound,
+        NoProject = NotFound,
+        Success = 1,
+        Successful = Success,
+        Ok = Success,
+        ProjectOpened = Success,
+        Available = Success,
+        Error = 2,
+        Failed = Error,
+        Denied = 3,
+        Partly = 4,
     }
 }

@@ -1,13 +1,14 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// ProcessFeatureSaveResult. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The result of saving the features of a template. Members are the names the code reads; where it
+    /// reads one under several spellings, the other spellings stand for the same value.
     /// </summary>
     public enum ProcessFeatureSaveResult
     {
-        Ok = 0,
-        OK = Ok,
+        Successful = 0,
+        Ok = Successful,
+        OK = Successful,
         Updated = 1,
         UpdatedNeedRestart = 2,
         Saved = 3,
@@ -16,6 +17,5 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         ErrorsaveLibrary = 6,
         Failed = 7,
         SavedLocally = 8,
-        Successful = 9,
     }
 }
