@@ -18,8 +18,6 @@ using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
-using PEN = Brimeto.Solvarix.Core.Base.Workflows.DBNames;
-using TextTypes = Brimeto.Solvarix.Core.Model.Storage.TextTypes;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.TypesAndEnums;
@@ -72,7 +70,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     index,
                     fnode,
                     index,
-                    NODE_GetSz(fnode),
+                    GetPointRecordFromFreenode(fnode),
                     PointType.Freenode,
                     co,
                     this);
@@ -98,7 +96,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 index,
                 fnode,
                 index,
-                NODE_GetSz(fnode),
+                GetPointRecordFromFreenode(fnode),
                 PointType.Freenode,
                 co,
                 this);
@@ -202,31 +200,31 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     bool newIndex = false;
                     switch (fn.mytype)
                     {
-                        case (int)NodeType.Bilat:
+                        case (int)PointType.Bilateration:
                             newIndex = ((bilatnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Bearing:
+                        case (int)PointType.Bearing:
                             newIndex = ((bearingnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Chainage:
+                        case (int)PointType.Chain:
                             newIndex = ((chainnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Normal:
+                        case (int)PointType.Normal:
                             newIndex = ((normalnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Construct:
+                        case (int)PointType.Construct:
                             newIndex = ((constructnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Extend:
+                        case (int)PointType.Extend:
                             newIndex = ((extendnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Hidden:
+                        case (int)PointType.HiddenPoint:
                             newIndex = ((hiddenpointnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Resection:
+                        case (int)PointType.Resection:
                             newIndex = ((resnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Totstn:
+                        case (int)PointType.TotalStation:
                             newIndex = ((totstnnode)dd).childof(index);
                             break;
                         default:

@@ -18,6 +18,7 @@ using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Base.Workflows;
 using System.IO;
+using PdnWorker = Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
@@ -34,7 +35,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       {
          list_point = false; list_line = false; list_area = false;
 
-         Solvarix.Core.Model.Storage.graphics gc = GFX_GetData(gfxindex);
+         Brimeto.Solvarix.Core.Model.Storage.graphics gc = GFX_GetData(gfxindex);
          if (gc == null) { return; }
 
          GraphicType ac = gc.id;
@@ -249,7 +250,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             // Nodes are loaded before the verify objects and graphics, which come after them.
-            NodeList_AddNodes(ProjectDataContainer.NodeList);
+            readallnodes(ProjectDataContainer.NodeList);
 
             if (cancellationToken.IsCancellationRequested)
             {
@@ -271,17 +272,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             #region aftermath of store~fxc
             iface.SendLoadingTextUpdate("_messx241");
-            WRAP.CNST_ListForReadPDN = ConvertBaseConstructionModelToBaseConstruction(ProjectDataContainer.BaseConstructionModelList);
-            WRAP.CAL_ListForReadPDN = ConvertGnssCalibrationModelToCalibration(ProjectDataContainer.GnssCalibrationModel);
+            WRAP.CNST_ListForReadPDN = GetConstructRecs(ProjectDataContainer.BaseConstructionModelList);
+            WRAP.CAL_ListForReadPDN = ParseGnssCalibrationModel(ProjectDataContainer.GnssCalibrationModel);
             // Pointsystem must be built before POINTSYSTEM_New, because its Currentformat is
             // passed on.
             Pointsystem = new pointdata(iface, ProjectDataContainer.PointData);
             WRAP.POINTSYSTEM_New(Pointsystem.Currentformat);
 
-            ConvertBlockModelTo(ProjectDataContainer.BlockModelList);
+            ParseBlocks(ProjectDataContainer.BlockModelList);
 
-            SetRtxin(ProjectDataContainer.RtxSettings);
-            SetSurveyName(ProjectDataContainer.SurveyIdentification);
+            ParseTectonicPlateIndex(ProjectDataContainer.RtxSettings);
+            ParseSurveyModel(ProjectDataContainer.SurveyIdentification);
             FileNameRTCMOnlineTransformation = ProjectDataContainer.RtcmOnlineTransformation.FileName;
             // A name that begins with a NUL character counts as no file at all, so it is reset to
             // empty. A name like "\0abc" becomes "".
