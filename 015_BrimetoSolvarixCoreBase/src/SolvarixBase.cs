@@ -135,7 +135,7 @@ namespace Brimeto.Solvarix.Core.Base
       { this.dh = value; }
     }
 
-    private ShareConfig shareConfig = new ShareConfig();
+    private ShareConfig q = new ShareConfig();
     private string projectName = string.Empty;
 
     /// <summary>
