@@ -1,12 +1,14 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// GraphicsStatusModes. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The state of a graphic (created, changed, deleted, hidden ...); GraphicsstatusHelper marks its
+    /// deleted form. Members are the names the code reads; where it reads one under several spellings,
+    /// the other spellings stand for the same value.
     /// </summary>
     public enum GraphicsStatusModes
     {
-        Undefined = 0,
+        GraphicUnspec = 0,
+        Undefined = GraphicUnspec,
         GSMforcedeleted = 1,
         GSMstaledeleted = 2,
         GSMdeleted = 3,
@@ -14,19 +16,18 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         GSMvisible = 5,
         GSMchipped = 6,
         GSM_hidden = 7,
-        GraphicUnspec = 8,
-        GraphicCreated = 9,
-        GraphicChanged = 10,
-        GraphicDeleted = 11,
-        ObjectUnspec = 12,
-        NotDisplayed = 13,
-        Resource = 14,
-        MAPPED_EXPORT_SUCCESSFULLY_NEW = 15,
-        MAPPED_EXPORT_SUCCESSFULLY_MODIFIED = 16,
-        MAPPED_EXPORT_SUCCESSFULLY_CHANGED = 17,
-        MAPPED_EXPORT_SUCCESSFULLY_DISABLED = 18,
-        MAPPED_EXPORT_SUCCESSFULLY_DELETED = 19,
-        MAPPED_EXPORT_SUCCESSFULLY = 20,
-        SAVED = 21,
+        GraphicCreated = 8,
+        GraphicChanged = 9,
+        GraphicDeleted = 10,
+        ObjectUnspec = 11,
+        NotDisplayed = 12,
+        Resource = 13,
+        MAPPED_EXPORT_SUCCESSFULLY_NEW = 14,
+        MAPPED_EXPORT_SUCCESSFULLY_MODIFIED = 15,
+        MAPPED_EXPORT_SUCCESSFULLY_CHANGED = 16,
+        MAPPED_EXPORT_SUCCESSFULLY_DISABLED = 17,
+        MAPPED_EXPORT_SUCCESSFULLY_DELETED = 18,
+        MAPPED_EXPORT_SUCCESSFULLY = 19,
+        SAVED = 20,
     }
 }

@@ -1,8 +1,10 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// TemplateVersion. Members are the names the code reads; a name the code also reads under another spelling
-    /// is kept once with its value and the other spellings stand for the same value.
+    /// The version of a template: 10 for the Template10 format with layer, point and line style
+    /// files, 11 for the Solvarix11 format with an Lsg file; the lookup file stores the number. Members
+    /// are the names the code reads; where it reads one under several spellings, the other spellings
+    /// stand for the same value.
     /// </summary>
     public enum TemplateVersion
     {
