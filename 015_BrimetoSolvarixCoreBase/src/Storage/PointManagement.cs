@@ -11,6 +11,7 @@ using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Tools.Language;
 using Brimeto.Solvarix.StringExtension;
 using static Brimeto.Solvarix.StringExtension.SolvarixStringExtension;
@@ -294,7 +295,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                   string retvalue;
                   // Resection and hidden-point heights go through the current distance unit
                   // setting, while the other heights are raw values with three decimals.
-                  DisplayDistance(rn.resheader.theoht, out retvalue, Model.Model.Instance.UnitManager.distanceunit);
+                  retvalue = SolvarixString.DisplayDistance(rn.resheader.theoht, Model.Model.Instance.UnitManager.distanceunit);
                   return retvalue;
                 }
               case (int)PointType.Pt_bearingnode:
@@ -310,7 +311,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 else
                 {
                   string retvalue;
-                  DisplayDistance(hpnode.Extend, out retvalue, Model.Model.Instance.UnitManager.distanceunit);
+                  retvalue = SolvarixString.DisplayDistance(hpnode.Extend, Model.Model.Instance.UnitManager.distanceunit);
                   return retvalue;
                 }
               default:

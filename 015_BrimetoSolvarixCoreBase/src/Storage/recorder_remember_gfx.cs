@@ -52,7 +52,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             get
             {
                 rec_gfx gfx = (rec_gfx)thedata;
-                return "Remember " + Tools.SolvarixString.getgfxname(gfx.MyType);
+                return "Remember " + Brimeto.Solvarix.Tools.SolvarixString.getgfxname(gfx.MyType);
             }
         }
 

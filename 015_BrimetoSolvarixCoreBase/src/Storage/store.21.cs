@@ -11,7 +11,6 @@ using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 using Xamarin.Essentials;
 using Brimeto.Solvarix.Storage;
-using static Brimeto.Solvarix.Storage.Core.StorageCoreControl;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Result;
@@ -60,11 +59,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             var startPointNumberText = PointIDhelper.DecreasePointnumber("1", PointIDhelper.KeepNumberLength, PointIDhelper.EndNumberOnly);
             await PdtFileWorker.CreateNew(LastTemplate, latitude, longitude,
                 Brimeto.Solvarix.Core.Model.Model.Instance.MapSettingModel.currentMapLayer,
-                projectConfigWizardInitModel.Survey_SystemSelected, projectConfigWizardInitModel.Survey_ZoneSelected,
-                projectConfigWizardInitModel.Survey_DatumSelected, projectConfigWizardInitModel.Survey_GeoidSelected,
-                projectParaterWizardInitModel.areaReductionHeight, projectParaterWizardInitModel.areaHeightReductionType,
-                projectParaterWizardInitModel.UseBrimetoGeodeticLibrary, projectParaterWizardInitModel.coordinateSystem.GetBrimetoCoordinateSystemSettings(),
-                projectParaterWizardInitModel.projectionreductionType, startPointNumberText);
+                gnssSettingManager.Survey_SystemSelected, gnssSettingManager.Survey_ZoneSelected,
+                gnssSettingManager.Survey_DatumSelected, gnssSettingManager.Survey_GeoidSelected,
+                csMgr.areaReductionHeight, csMgr.areaHeightReductionType,
+                csMgr.UseBrimetoGeodeticLibrary, csMgr.coordinateSystem.GetBrimetoCoordinateSystemSettings(),
+                csMgr.projectionreductionType, startPointNumberText);
 
             // The path must match the name and destination given to the worker above. It runs
             // after CreateNew so the file already exists when it is dropped from the media
@@ -78,7 +77,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // Creating a project does not open it; the flag stays false until the project is
             // loaded.
-            projectState.IsProjectLoaded = false;
+            iface.IsProjectLoaded = false;
         }
 
         /// <summary>
