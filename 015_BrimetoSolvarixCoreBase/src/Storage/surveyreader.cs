@@ -873,6 +873,89 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Read a full coord as surveywriter writes it: x, y and z as doubles, then the type
+        /// </summary>
+        coord ReadCoordrec()
+        {
+            double x = ReadDouble();
+            double y = ReadDouble();
+            double z = ReadDouble();
+            return new coord(x, y, z, ReadInteger());
+        }
+
+        /// <summary>
+        /// Read the calculation block of a calibration in the order surveywriter writes it
+        /// </summary>
+        gpscalculationrec ReadGPScalculationrec()
+        {
+            gpscalculationrec retVal = new gpscalculationrec();
+
+            retVal.basecoord = ReadEarthCoord();
+            retVal.baselocal = ReadCoordrec();
+            retVal.basepos = ReadInteger();
+            retVal.calcht = ReadBoolean();
+            retVal.centroid = ReadCoordrec();
+            for (int i = 0; i < 5; i++)
+            {
+                retVal.chkdata[i] = ReadDouble();
+            }
+            retVal.ctype = (CalibrationType)ReadInteger();
+            retVal.currentsessionindex = ReadInteger();
+            retVal.exponent = ReadDouble();
+            retVal.geoidhtapprox = ReadDouble();
+            retVal.geoidstatus = ReadInteger();
+            retVal.gpscheck = ReadGPScheckrec();
+            retVal.nachbar = ReadBoolean();
+            retVal.name = ReadString();
+            for (int j = 0; j < 9; j++)
+            {
+                retVal.pars[j] = ReadDouble();
+            }
+            retVal.s0 = ReadDouble();
+            for (int i = 0; i < 9; i++)
+            {
+                retVal.sdpars[i] = ReadDouble();
+            }
+            retVal.usedefht = ReadBoolean();
+            retVal.validparams = ReadBoolean();
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Read a calibration observation in the order surveywriter writes it
+        /// </summary>
+        calibobsrec ReadCalibobsrec(PdnWorker.PdnVersion pdnVersion)
+        {
+            calibobsrec retVal = new calibobsrec();
+
+            retVal.name = ReadString();
+            retVal.wgs84ell = ReadEarthCoord();
+            retVal.wgs84geo = ReadCoordrec();
+            retVal.ctype = (CalibrationType)ReadInteger();
+            retVal.localell = ReadEarthCoord();
+            retVal.localgeo = ReadCoordrec();
+            retVal.planecoord = ReadCoordrec();
+            retVal.planecoordcal = ReadCoordrec();
+            retVal.planecoordindex = ReadInteger();
+            retVal.antht = ReadDouble();
+            for (int i = 0; i < 5; i++)
+            {
+                retVal.wgs84qual[i] = ReadDouble();
+            }
+            retVal.adjustcoord = ReadCoordrec();
+            retVal.adjustcoordcal = ReadCoordrec();
+            retVal.residual = ReadCoordrec();
+            retVal.measuredcoordindex = ReadInteger();
+            retVal.wt = ReadDouble();
+            retVal.E = ReadDouble();
+            retVal.RtxEpoch = ReadDouble();
+            retVal.idtype = ReadInteger();
+
+            return retVal;
+        }
+
+        /// <summary>
         /// Reads a GPS calibration record
         /// </summary>
         /// <returns></returns>
@@ -882,7 +965,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             int i, j;
 
-            retVal.gcal = ReadGPScheckrec();
+            retVal.gcal = ReadGPScalculationrec();
 
             i = ReadInteger();
 

@@ -528,6 +528,35 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             Write(g.startsession);
         }
 
+        /// <summary>
+        /// write a calibration observation in the order surveyreader.ReadCalibobsrec reads it back
+        /// </summary>
+        private void writecalibrationobserrec(calibobsrec o)
+        {
+            Write(o.name ?? string.Empty);
+            WriteEarthCoord(o.wgs84ell);
+            writecoordrec(o.wgs84geo);
+            Write((int)o.ctype);
+            WriteEarthCoord(o.localell);
+            writecoordrec(o.localgeo);
+            writecoordrec(o.planecoord);
+            writecoordrec(o.planecoordcal);
+            Write(o.planecoordindex);
+            Write(o.antht);
+            for (int i = 0; i < 5; i++)
+            {
+                Write(o.wgs84qual[i]);
+            }
+            writecoordrec(o.adjustcoord);
+            writecoordrec(o.adjustcoordcal);
+            writecoordrec(o.residual);
+            Write(o.measuredcoordindex);
+            Write(o.wt);
+            Write(o.E);
+            Write(o.RtxEpoch);
+            Write(o.idtype);
+        }
+
         public void WriteEarthCoord(earthcoord e)
         {
             Write(e.lat);
