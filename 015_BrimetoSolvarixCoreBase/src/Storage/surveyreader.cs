@@ -566,6 +566,42 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Reads the GIS values of a record as surveywriter.WriteGisRecordValueModelList writes
+        /// them: a count, then per value its type tag (1 bool, 8 long, 14 double, 5 string; 100
+        /// more for a null value, whose value bytes are left out) and name. An unknown tag ends the
+        /// list, as the bytes after it cannot be followed.
+        /// </summary>
+        List<GisRecordValueModel> ReadListGisRecordValueInterfaces()
+        {
+            List<GisRecordValueModel> retVal = new List<GisRecordValueModel>();
+            int count = ReadInteger();
+            for (int i = 0; i < count; i++)
+            {
+                byte type = ReadByte();
+                string name = ReadString();
+                bool hasValue = type < 100;
+                switch (type % 100)
+                {
+                    case 1:
+                        retVal.Add(new GisRecordValueBoolModel { Name = name, Value = hasValue ? ReadBoolean() : null });
+                        break;
+                    case 8:
+                        retVal.Add(new GisRecordValueLongModel { Name = name, Value = hasValue ? ReadInt64() : null });
+                        break;
+                    case 14:
+                        retVal.Add(new GisRecordValueDoubleModel { Name = name, Value = hasValue ? ReadDouble() : null });
+                        break;
+                    case 5:
+                        retVal.Add(new GisRecordValueStringModel { Name = name, Value = hasValue ? ReadString() : null });
+                        break;
+                    default:
+                        return retVal;
+                }
+            }
+            return retVal;
+        }
+
+        /// <summary>
         /// Reads the bytes for a comple Gis record
         /// </summary>
         /// <returns></returns>
