@@ -54,6 +54,30 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
         }
         /// <summary>
+        /// Captures a placed symbol: its point mode, the name, size, rotation and alignment of its
+        /// definition (packed into the text bits the getters read) and its anchor points.
+        /// </summary>
+        public compact_symbolrec(int pointmode, macrorec srec, List<coord> anchors)
+        {
+            this.pointmode = (byte)pointmode;
+            name = srec.name;
+            ht = (float)srec.ht;
+            wd = (float)srec.wd;
+            rot = (float)srec.rot;
+            byte xbits = (byte)(srec.xalign == StringAlignment.Far ? 2 : srec.xalign == StringAlignment.Center ? 1 : 0);
+            byte ybits = (byte)(srec.yalign == StringAlignment.Far ? 12 : srec.yalign == StringAlignment.Center ? 8 : 0);
+            _textbits = (byte)(xbits | ybits);
+            _pointsOfbox = new List<compact_coord>(anchors == null ? 0 : anchors.Count);
+            if (anchors != null)
+            {
+                foreach (coord anchor in anchors)
+                {
+                    _pointsOfbox.Add(new compact_coord(anchor));
+                }
+            }
+        }
+
+        /// <summary>
         /// Reads the fields in the order Write emits them. The point mode byte is read before the
         /// loop, so the SY_POINTMODE step only advances.
         /// </summary>

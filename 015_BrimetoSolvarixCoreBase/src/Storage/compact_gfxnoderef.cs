@@ -33,7 +33,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         public compact_gfxnoderef(int index, compact_coord cc)
         {
             this.nindex = index;
-            this.c.CopyFrom(cc);
+            this.c = new compact_coord(cc.x, cc.y, cc.z, cc.type);
         }
         public compact_gfxnoderef(int index, coord cc)
         {

@@ -235,7 +235,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
 
                 // The map is redrawn on every path that passes validation.
-                iface.RedrawMap();
+                iface.RedrawMap(RedrawMapMode.asneeded);
             }
             catch (Exception ex)
             {
