@@ -261,12 +261,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         public void RestoreFeatureGroupModelList()
         {
-            featureStore.RestoreFeatureGroupModelList();
+            templateController.RestoreFeatureGroupModelList();
         }
 
         public ProcessFeatureSaveResult SaveFeatureGroupModelList(string newName = null)
         {
-            return featureStore.SaveFeatureGroupModelList(newName);
+            return templateController.SaveFeatureGroupModelList(newName);
         }
 
         public void AddExtra(ObservationExtraPropertyModel observationExtraPropertyModel)
