@@ -271,7 +271,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         public void AddExtra(ObservationExtraPropertyModel observationExtraPropertyModel)
         {
-            AddExtraToList(observationExtraPropertyModel);
+            setobsextra(observationExtraPropertyModel);
             AddExtraToSource(observationExtraPropertyModel);
         }
 
@@ -305,8 +305,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return false;
             }
 
-            RemoveExtraFromList(observationExtraPropertyModel, index);
-            AddExtraToList(observationExtraPropertyModel);
+            add_observation_extra(observationExtraPropertyModel, index);
+            setobsextra(observationExtraPropertyModel);
             return true;
         }
 
