@@ -14,6 +14,7 @@ using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
+using Brimeto.Solvarix.Storage.Core.Model.Verify;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
@@ -313,6 +314,25 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
             }
             return -1;
+        }
+
+        /// <summary>
+        /// The verify objects of the project file as the store keeps them (sorted by set-out node).
+        /// </summary>
+        private StoreWrapper.verifycollection BuildVerifyObjectListAsync(List<VerifyObjectModel> verifyObjectModels)
+        {
+            StoreWrapper.verifycollection ret = new StoreWrapper.verifycollection();
+            if (verifyObjectModels != null)
+            {
+                foreach (VerifyObjectModel verifyObjectModel in verifyObjectModels)
+                {
+                    if (verifyObjectModel != null)
+                    {
+                        ret.Add(Parser.Parse(verifyObjectModel));
+                    }
+                }
+            }
+            return ret;
         }
     }
 }
