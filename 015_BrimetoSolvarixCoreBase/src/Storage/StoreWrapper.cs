@@ -1079,7 +1079,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             // This is cloned before removal so the journal entry does not share the live object.
-            ConstructRec t = CNST_GetData(index).Clone();
+            ConstructRec t = new ConstructRec(CNST_GetData(index));
 
             CNST_GetList.RemoveAt(index);
 

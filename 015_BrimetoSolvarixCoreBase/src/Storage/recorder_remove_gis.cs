@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model;
-using static Brimeto.Solvarix.Core.Base.MetaUtils;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
-using static Brimeto.Solvarix.Core.Base.MetaUtils;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
