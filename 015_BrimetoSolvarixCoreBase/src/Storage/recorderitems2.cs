@@ -254,6 +254,25 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 			return;
 		}
 
+        /// <summary>
+        /// The point data record of the node (its pnr_index) when the point system holds it, else
+        /// -1; recordindex is set to the same value.
+        /// </summary>
+        private int CheckRecord(int nodeindex, store st, ref int recordindex)
+        {
+            recordindex = -1;
+            Core.Model.Nodes.freenode fn = st.GetAnyFreenode(nodeindex);
+            if (fn != null && fn.pnr_index >= 0 && st.Pointsystem != null)
+            {
+                pointdatarec pdr = new pointdatarec();
+                if (st.Pointsystem.GetRecord(ref pdr, fn.pnr_index))
+                {
+                    recordindex = fn.pnr_index;
+                }
+            }
+            return recordindex;
+        }
+
         private int FindNodeIndex(store pj)
         {
             int num = -1;

@@ -362,7 +362,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             List<int> idList = new List<int>();       
 
-            if (GetAnyFreenodesAroundSortedByDistance(search, PointType.RESECTION, ref coordList, ref idList, searchDist) <= 0)
+            if (InternalGetNearestCoordsWithIndices(search, PointType.RESECTION, ref coordList, ref idList, searchDist) <= 0)
             {
                 
                 return 0;
