@@ -334,5 +334,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             return ret;
         }
+
+        /// <summary>
+        /// The GIS values of the graphic's GIS record (files such as photos among them).
+        /// </summary>
+        private List<GISdatainfo> GetGraphicFileInfo(int graphicIndex)
+        {
+            return iface.GisMain.GIS_GISforGraphicfromGisRecord(graphicIndex) ?? new List<GISdatainfo>();
+        }
     }
 }
