@@ -285,9 +285,9 @@ public partial class store : IStore
         {
             DeleteGraphic(index);
 
-            // Graphic records are matched on Id equal to the graphic index; graphics with no
+            // The graphic's record is the one whose graphic ids hold the index; graphics with no
             // record are deleted without a GIS change.
-            gis = GisDataModelList.FirstOrDefault(x => x.Id == index);
+            gis = GisDataModelList.FirstOrDefault(x => x.SolvarixGraphicIdList != null && x.SolvarixGraphicIdList.Contains(index));
 
             if (gis is null)
             {
