@@ -342,5 +342,22 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             return iface.GisMain.GIS_GISforGraphicfromGisRecord(graphicIndex) ?? new List<GISdatainfo>();
         }
+
+        /// <summary>
+        /// The graphics that use the node.
+        /// </summary>
+        private List<int> cg(int nodeindex)
+        {
+            List<int> ret = new List<int>();
+            for (int index = 0; index < WRAP.GFX_ListCount; index++)
+            {
+                graphics graphic = WRAP.GFX_GetData(index);
+                if (graphic != null && graphic.nodes.Contains(nodeindex))
+                {
+                    ret.Add(index);
+                }
+            }
+            return ret;
+        }
     }
 }
