@@ -1578,7 +1578,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 var args = (MessageBoxEventArgs) returndata;
 
-                if (answer == DialogResult.Ok)
+                if (answer == DialogResult.OK)
                 {
                     if (args.Id == 1003)
                     {
@@ -1606,7 +1606,7 @@ namespace Brimeto.Solvarix.Core.Base
             // callback cannot add it twice.
             var g = _tempextendreplacementgraphic;
 
-            if (g != null && answer == DialogResult.Ok)
+            if (g != null && answer == DialogResult.OK)
             {
                 var i = -1;
                 var gtype = g.id;

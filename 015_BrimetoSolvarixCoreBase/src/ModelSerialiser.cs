@@ -274,7 +274,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (config.FindEntry(ConfigurationKeyEnum.GPSP7_make.ToString(), ref temp))
                 model.gps7_manu = (gpsmanufacturer)temp;
             else
-                model.gps7_manu = gpsmanufacturer.None;
+                model.gps7_manu = gpsmanufacturer.none;
 
             if (config.FindEntry(ConfigurationKeyEnum.GPSP7_model.ToString(), ref temp))
                 model.gps7_model = (GpsModel)temp;
@@ -326,7 +326,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (config.FindEntry(ConfigurationKeyEnum.BaseGPS_RadioType.ToString(), ref temp))
                 model.BaseRadioParams.radioType = (radiotype)temp;
             else
-                model.BaseRadioParams.radioType = radiotype.None;
+                model.BaseRadioParams.radioType = radiotype.none;
 
             if (config.FindEntry(ConfigurationKeyEnum.BaseGPS_RadioInternal.ToString(), ref model.BaseRadioParams.UseInternal))
                 ;

@@ -162,21 +162,21 @@ public partial class Solvarix : ISolvarix
         // Unlisted manufacturers fall back to the translated "unknown" label instead of throwing.
         return manufacturer switch
         {
-            gpsmanufacturer.Brimeto => "Brimeto",
-            gpsmanufacturer.Topcon => "Topcon",
-            gpsmanufacturer.Sokkia => "Sokkia",
-            gpsmanufacturer.Leica => "Leica",
-            gpsmanufacturer.Javad => "Javad",
-            gpsmanufacturer.NMEA => "NMEA",
-            gpsmanufacturer.Demo => "Demo",
+            gpsmanufacturer.brimeto => "Brimeto",
+            gpsmanufacturer.topcon => "Topcon",
+            gpsmanufacturer.sokkia => "Sokkia",
+            gpsmanufacturer.leica => "Leica",
+            gpsmanufacturer.javad => "Javad",
+            gpsmanufacturer.nmea => "NMEA",
+            gpsmanufacturer.demo => "Demo",
             gpsmanufacturer.Generic_NT => "WM 5/6",
             gpsmanufacturer.Winmate => "F4Devices",
             gpsmanufacturer.Getac => "F4Devices",
             gpsmanufacturer.Totalstation => "Simulation",
-            gpsmanufacturer.Stonex => "Stonex",
-            gpsmanufacturer.Panasonic => "Panasonic",
-            gpsmanufacturer.Android => "Android",
-            gpsmanufacturer.GarviRo => "GarviRo",
+            gpsmanufacturer.stonex => "Stonex",
+            gpsmanufacturer.panasonic => "Panasonic",
+            gpsmanufacturer.android => "Android",
+            gpsmanufacturer.garviRo => "GarviRo",
             _ => alr.GetTranslationFromId("_gl_Unknown"),
         };
     }
@@ -319,11 +319,11 @@ public partial class Solvarix : ISolvarix
                 "Ashtech 111661"
             },
             {
-                TrotterGnssAntenna.SPGA_ROVER,
+                TrotterGnssAntenna.SPGARover,
                 "SPGA Rover"
             },
             {
-                TrotterGnssAntenna.ZEPHYR_3_ROVER,
+                TrotterGnssAntenna.Zephyr3Rover,
                 "Zephyr 3 Rover"
             }
         };

@@ -309,7 +309,7 @@ namespace Brimeto.Solvarix.Core.Base
         // The active session becomes the maximum session index minus one. For example, if that
         // maximum is 3 after the add, gpscalibsession becomes 2.
         als.gpscalibsession = thisone = Store.GetMaxGPSCalibrationSessionIndex() - 1;
-        Store.RecalculateSurvey(RecalculationMode.GNSScalibration, 0);
+        Store.RecalculateSurvey(RecalculationMode.gnss_calibration, 0);
         RedrawMap(RedrawMapMode.Normal);
       }
       // The calibration modal opens whether or not the load succeeded.
@@ -404,7 +404,7 @@ namespace Brimeto.Solvarix.Core.Base
     {
       // With no receiver, or no manufacturer and model known, the device configuration is loaded
       // and the receiver is not started here.
-      if (u == null || (u.GPS_manufacturer() == gpsmanufacturer.None && u.GPS_model() == GpsModel.Unknown))
+      if (u == null || (u.GPS_manufacturer() == gpsmanufacturer.none && u.GPS_model() == GpsModel.Unknown))
       {
         ModelSerialiser.loadSolvarixGNSSDevice();
         return;

@@ -242,7 +242,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (u == null) return false;
             // With continuous mode off, this reports false without asking u.
-            if (u.Continuous != ContinuousMode.off)
+            if (u.Continuous != ContinuousMode.OFF)
                 return u.IsGNSSContinuousTimerRunning();
             return false;
         }
@@ -251,7 +251,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (u == null) return;
             // Pausing is a no-op when u is missing or continuous mode is off.
-            if (u.Continuous == ContinuousMode.off) return;
+            if (u.Continuous == ContinuousMode.OFF) return;
             u.ContinuousTimerPause(true);
         }
 
@@ -259,7 +259,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (u == null) return;
             // Resuming is a no-op when u is missing or continuous mode is off.
-            if (u.Continuous == ContinuousMode.off) return;
+            if (u.Continuous == ContinuousMode.OFF) return;
             u.ContinuousTimerPause(false);
         }
 

@@ -179,12 +179,12 @@ namespace Brimeto.Solvarix.Core.Base
       this.n = new EscodeWorker(this);
       this.o = new EditFunctionWorker(this);
       this.SolvarixAdministration = new Administration();
-      this.DefaultPointNumber = Model.Model.Instance.ApplicationManager.defaultPointNumber;
+      this.DefaultPointNumber = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.defaultPointNumber;
       // -1 marks the satellite count as not yet known, before any fix is reported.
       this.z = -1;
       this.RasterCollections = new List<RasterCollectionModel>();
       // Constructing a session also resets the shared application button mode to measuring.
-      Model.Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.MEASURE;
+      Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.MEASURE;
     }
 
     public List<Brimeto.Solvarix.Core.Model.Storage.graphics> LastSavedTemporaryElements
@@ -347,7 +347,7 @@ namespace Brimeto.Solvarix.Core.Base
       {
         // The chained assignment also stores the name as the application's last file name, so the
         // two always change together.
-        this.projectName = Model.Model.Instance.ApplicationManager.lastfilename = value;
+        this.projectName = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.lastfilename = value;
       }
     }
 

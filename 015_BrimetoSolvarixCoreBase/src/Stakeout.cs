@@ -299,7 +299,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                 // The stage is reset to NONE before the event fires; the in-range stage set above
                 // is only visible to code that runs between these lines.
-                Stakestage = StakeOutStage.NONE;
+                Stakestage = StakeOutStage.none;
                 if (_gNSSFlag)
                 {
                     GNSSTakenWithoutOffset(tmp, tmpWgs84);
@@ -326,7 +326,7 @@ namespace Brimeto.Solvarix.Core.Base
 
             bool hoG = hoDiff > 0;
             hoDiff = Math.Abs(hoDiff);
-            Stakestage = StakeOutStage.NONE;
+            Stakestage = StakeOutStage.none;
 
             if (!_gNSSFlag)
             {
@@ -1195,7 +1195,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                 var state = node.NodeState;
 
-                if ((state == nodestate.STAKED) || (state == nodestate.VERIFIED))
+                if ((state == nodestate.staked) || (state == nodestate.verified))
                 {
                     var options = new List<string>();
                     options.Add(_translationManager.GetTranslationFromId("_StakeMess9"));
@@ -1294,7 +1294,7 @@ namespace Brimeto.Solvarix.Core.Base
 
             if (_gNSSFlag)
             {
-                Stakestage = StakeOutStage.NONE;
+                Stakestage = StakeOutStage.none;
                 return;
             }
 
@@ -1365,7 +1365,7 @@ namespace Brimeto.Solvarix.Core.Base
             // saved in Prepare.
             if ((calledfrom == 0) || (calledfrom == 1))
             {
-                Stakestage = StakeOutStage.NONE;
+                Stakestage = StakeOutStage.none;
             }
 
             _navigateTracking = false;

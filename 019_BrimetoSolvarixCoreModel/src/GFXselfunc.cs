@@ -17,5 +17,14 @@ namespace Brimeto.Solvarix.Core.Model
         forEditGraphic,
         forSplitLinear,
         forSplitLineGraphic,
+        // Read by the engine (015) under these names, which stood under no name here.
+        EXTERNAL = 11,
+        INTERNAL = 12,
+        LineFixing = 13,
+        LineSplit = 14,
+        PointGenation = 15,
+        ReplaceSection = 16,
+        select = 17,
+        selectheads = 18,
     }
 }

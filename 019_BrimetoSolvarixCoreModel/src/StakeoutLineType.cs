@@ -8,5 +8,7 @@ namespace Brimeto.Solvarix.Core.Model
         none,
         parallel,
         oblique = 3,
+        // Read by the engine (015) under these names, which stood under no name here.
+        ObliqueAngle = 4,
     }
 }

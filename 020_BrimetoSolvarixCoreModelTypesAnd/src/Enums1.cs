@@ -98,8 +98,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		StartIMUCalibration,
 		BarcodeValueChange,
 		CancelReplaceGFX,
-		StartMoveNodes
-	}
+		StartMoveNodes,
+		// Read by the engine (015) under these names, which stood under no name here.
+		CHOURGENTSIMPLEMOVENODE = 40,
+		Integratedgpscalibration = 41,
+		STAKEOUT_INCOMPLETE = 42,
+		STAKEOUT_VERIFY_NODE = 43,
+    }
 
 	public enum IFeatureEndCallback
 	{
@@ -218,8 +223,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		DV_DISABLED = 0,
 		DV_1D = 1,
 		DV_2D = 2,
-		DV_3D = 3
-	}
+		DV_3D = 3,
+		// Read by the engine (015) under these names, which stood under no name here.
+		Dim1 = 4,
+		Dim2 = 5,
+		Dim3 = 6,
+    }
 
 	/// <summary>
 	/// XYZ is XY | Z, so 3 means both are shown.
@@ -318,8 +327,48 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		gis_PointNumber,
 		gis_PointCollectionMode,
 		gis_IFeatureCode,
-		gis_ProjectName
-	}
+		gis_ProjectName,
+		// Read by the engine (015) under these names, which stood under no name here.
+		CentroidLatitudeElevationValue = 72,
+		CentroidLatitudeValue = 73,
+		CentroidLongitudeValue = 74,
+		CentroidXValue = 75,
+		CentroidYValue = 76,
+		CentroidZValue = 77,
+		DataAreaMeasurementMethodValue = 78,
+		DataAreaMethodValue = 79,
+		DataAreaValue = 80,
+		DataCheckSumValue = 81,
+		DataDocumentDataDate = 82,
+		DataDocumentDate = 83,
+		DataFirstObservationMethodName = 84,
+		DataFirstObservationName = 85,
+		DataIdent = 86,
+		DataLastObservationName = 87,
+		DataMaxSatellites = 88,
+		DataMinSatellites = 89,
+		DataNtripValue = 90,
+		DataPerimeterMeasurementMethodValue = 91,
+		DataPerimeterMethodValue = 92,
+		DataPerimeterValue = 93,
+		DataProject = 94,
+		DataRms3DValue = 95,
+		DataRmsValue = 96,
+		DataRtxValue = 97,
+		DataSbasValue = 98,
+		DataSouceSystemValue = 99,
+		DataStorageDataDate = 100,
+		DataStorageDate = 101,
+		DataUncorrectedValue = 102,
+		DataUserName = 103,
+		DeviceCorrectionsValue = 104,
+		DeviceHdopValue = 105,
+		DeviceModelValue = 106,
+		DeviceNumberOfSatelitesValue = 107,
+		DevicePdopValue = 108,
+		DeviceQuallityValue = 109,
+		DeviceSerialNumberValue = 110,
+    }
 
 	public enum GISdatabaseType
 	{
@@ -477,8 +526,14 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		distance_signedusfeet,
 		distance_unsignedmetres,
 		distance_unsignedfeet,
-		distance_unsignedusfeet
-	}
+		distance_unsignedusfeet,
+		// Read by the engine (015) under these names, which stood under no name here.
+		Distance = 22,
+		Latitude = 23,
+		LatitudeDMS = 24,
+		Longitude = 25,
+		LongitudeDMS = 26,
+    }
 
 	public enum ButtonEvent
 	{
@@ -535,8 +590,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Retry,
 		Ignore,
 		Yes,
-		No
-	}
+		No,
+		// Read by the engine (015) under these names, which stood under no name here.
+		Accepted = 8,
+    }
 
 	public enum Dbasefieldtypes
 	{
@@ -623,8 +680,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		none = 0,
 		byTime,
 		byDistance,
-		byTilt
-	}
+		byTilt,
+		// Read by the engine (015) under these names, which stood under no name here.
+		CONT1HZ = 4,
+		CONT4HZ = 5,
+		CONT8HZ = 6,
+		OFF = 7,
+    }
 
 	public enum LicensingType
 	{

@@ -27,5 +27,19 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         select_line = 19,
         replace_graphic = 20,
         DeleteCurrent,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Calibrate = 22,
+        ConstructBearing = 23,
+        ConstructCircle1 = 24,
+        ConstructCircle2 = 25,
+        ConstructCircleSelect = 26,
+        ConstructNormParral = 27,
+        ConstructNormal = 28,
+        ConstructOblique = 29,
+        LastReceivedRaw = 30,
+        StakeoutLineMeasure = 31,
+        StakeoutLineSetup = 32,
+        navigateline = 33,
+        navigateline_navigate = 34,
     }
 }

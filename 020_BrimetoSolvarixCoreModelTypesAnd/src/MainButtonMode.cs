@@ -41,5 +41,19 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         EntryMenu,
         FeatureMode,
         SurveyMode,
+        // Read by the engine (015) under these names, which stood under no name here.
+        BaseMode = 28,
+        CollectMode = 29,
+        Existing_point_radial = 30,
+        GUIDE_VALUE = 31,
+        MEASURE = 32,
+        NAVIGATE_LINE = 33,
+        Navigate = 34,
+        Photo = 35,
+        ReturnFromDownload = 36,
+        STAKE_OUT = 37,
+        STAKE_OUT_LINE = 38,
+        VERIFY = 40,
+        collect = 41,
     }
 }

@@ -19,6 +19,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Extend = 6,
         IFeatureBar = 7,
         Construction = 8,
-        ChainAndOffset = 9
+        ChainAndOffset = 9,
+        // Read by the engine (015) under these names, which stood under no name here.
+        BilatN = 10,
+        eEnterCoordinates = 11,
     }
 }

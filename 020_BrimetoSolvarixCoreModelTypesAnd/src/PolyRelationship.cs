@@ -20,7 +20,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 
         A_CONTAINSANDADJOINS_B = 6,
         //A encloses B and some coincident points
-        B_CONTAINSANDADJOINS_A = 7
+        B_CONTAINSANDADJOINS_A = 7,
         // B encloses A and some coincident points
+        // Read by the engine (015) under these names, which stood under no name here.
+        Invalid = 8,
     }
 }

@@ -12,7 +12,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         tiltOverSpec = 3, //too tilted
         allOverSpec = 4, //tilt and rms
         notCorrected = 5, //not corrected either ms or RTK for a position
-        goodPos = 10
+        goodPos = 10,
         //good
+        // Read by the engine (015) under these names, which stood under no name here.
+        BAD_pos_request = 11,
+        Both_POS_REQUEST = 12,
+        Occupation_POS_REQUEST = 13,
+        Out_of_bounds = 14,
+        POS_UNKNOWN = 15,
+        Radial_POS_REQUEST_accepted = 16,
+        height_request = 17,
     }
 }

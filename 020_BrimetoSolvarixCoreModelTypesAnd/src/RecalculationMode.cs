@@ -7,6 +7,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// </summary>
         ts_station = 0,
         gnss_calibration = 1,
-        transformation = 2
+        transformation = 2,
+        // Read by the engine (015) under these names, which stood under no name here.
+        IncludeLengthCalc = 3,
     }
 }

@@ -15,6 +15,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         projectexchange,
         background,
         closeproject,
-        LoadSurvey
+        LoadSurvey,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Calibrate = 11,
     }
 }

@@ -16,6 +16,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 
         toLineCoarse = 6,
         toLineFine = 7,
-        SurfaceNav =8
+        SurfaceNav =8,
+        // Read by the engine (015) under these names, which stood under no name here.
+        DTM_DIFFERENCE = 9,
+        HODIFF_OUTRANGE = 10,
+        NEXT_POINT = 11,
+        OFFSET = 12,
+        OFFSET_FROM_LINE = 13,
+        REFRESH_OF_THE_GRAPH = 14,
     }
 }

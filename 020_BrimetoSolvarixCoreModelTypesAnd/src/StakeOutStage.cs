@@ -15,6 +15,14 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         verify_coarse = 6,
         verify_fine = 7,
         surfacenav = 8,
-        preselected = 9
+        preselected = 9,
+        // Read by the engine (015) under these names, which stood under no name here.
+        InRANGE = 10,
+        OFFSET = 11,
+        OUTOFRANGE = 12,
+        OUTRANGE = 13,
+        PICKTWONODES = 14,
+        STAKE_MEASURE = 15,
+        WITHINRANGE = 16,
     }
 }

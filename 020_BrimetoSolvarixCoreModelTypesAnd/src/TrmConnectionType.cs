@@ -33,5 +33,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Toggle,
         All,
         allComPort,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Bluetooth_internal = 27,
+        NONE = 28,
+        Radio_external = 29,
     }
 }

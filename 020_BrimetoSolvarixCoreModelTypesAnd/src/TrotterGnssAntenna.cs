@@ -9,6 +9,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         ASH111660 = 1,
         ASH111661 = 2,
         SPGARover = 3,
-        Zephyr3Rover = 4
+        Zephyr3Rover = 4,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Ashtech_111660 = 5,
+        Ashtech_111661 = 6,
+        GnssAntenna_None = 7,
+        Integrated = 8,
+        Internal = 9,
+        NONE = 10,
     }
 }

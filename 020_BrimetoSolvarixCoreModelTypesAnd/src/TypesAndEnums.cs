@@ -256,6 +256,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         android,
         garviRo,
         BRIMETONET900,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Generic_NT = 20,
+        Getac = 21,
+        KolidaExtNetrixMc03 = 22,
+        Totalstation = 23,
+        Winmate = 24,
     }
 
     /// <summary>
@@ -405,6 +411,39 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         request_filterednodes_in_circle_0,
         request_linegraphic_no_gis,
         request_nodes_in_circle_movenode,
+        // Read by the engine (015) under these names, which stood under no name here.
+        BACKSPACE = 40,
+        BILAT = 41,
+        BREAK = 42,
+        DODGE = 43,
+        NoCircle = 44,
+        NodeWasFound = 45,
+        OK_CANCEL_SNAP_UTILITY = 47,
+        RESET_SNAP_MODE = 48,
+        SET_SNAP_MODE = 49,
+        SendBackSightCoords = 50,
+        Unknown = 51,
+        UpdateFokusAdd = 52,
+        UpdateFokusCross = 53,
+        UpdateFokusCrossReplace = 54,
+        UpdateFokusNode = 55,
+        UpdateFokusReplace = 56,
+        _SNAP = 57,
+        construct = 58,
+        constructline = 59,
+        constructnode = 60,
+        cursor = 61,
+        deleteconstruct = 62,
+        deleteconstructline = 63,
+        graphic_snap = 64,
+        invalid = 65,
+        move_event = 66,
+        new_position = 67,
+        none = 68,
+        nullmessid = 69,
+        picker_frame = 70,
+        request_node = 71,
+        select_graphic = 72,
     }
 
     /// <summary>
@@ -449,6 +488,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         NS_FREE,
         NS_FIXED,
         NS_FIXEDFREE,
+        // Read by the engine (015) under these names, which stood under no name here.
+        calc = 7,
     }
 
 
@@ -525,7 +566,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     {
         none,
         startonly,
-        startandend
+        startandend,
+        // Read by the engine (015) under these names, which stood under no name here.
+        PATH = 3,
     }
 
     /// <summary>
@@ -551,7 +594,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     {
         none,
         internal_radio,
-        tdl_450,        
+        tdl_450,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Internal = 3,
     }
 
     public enum rangefindermode
@@ -560,6 +605,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         SNAPFIRE,
         GPSFIRE,
         LASTFIRE,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Floating = 4,
+        Laser = 5,
+        Measure = 6,
+        Stakeout = 7,
+        StakeoutVerify = 8,
     }
 
     public enum rboxrecstart
@@ -567,7 +618,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         zeroed,             // standard
         nominal2k,          // start from nominal numbers
         nominal20,          // nominal50 etc just for node inc for traversing because dies with SET_COUNT
-        invalidhuge,        // tidy up when 2147483647 problem starts
+        invalidhuge,        // tidy up when 2147483647 problem starts,
+        // Read by the engine (015) under these names, which stood under no name here.
+        initial = 4,
     }
 
     /// <summary>
@@ -726,6 +779,32 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         snap_stop,
         snap_start,
         snap_clear,
+        // Read by the engine (015) under these names, which stood under no name here.
+        ALL = 3,
+        AddBilateration = 4,
+        ClearCorrectNode = 5,
+        DrawNow = 6,
+        FROM_CIRCLE = 7,
+        NODE = 8,
+        NODES = 9,
+        NODE_and_LINE = 10,
+        NODE_only = 11,
+        None = 13,
+        Off = 14,
+        ShowActionSearch = 15,
+        Simple = 16,
+        Snap = 17,
+        SnapToGrid = 18,
+        SnapToNode = 19,
+        StartActionSearch = 20,
+        Use_Nothing = 21,
+        Use_Only_When_Available = 22,
+        cursor = 23,
+        graphics = 24,
+        graphicsAndPosition = 25,
+        line = 26,
+        nosnap = 27,
+        startmoving = 28,
     }
 
     public enum stakeoutoptype
@@ -735,6 +814,14 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         stakepoint,
         verifypoint,
         surfnav,
+        // Read by the engine (015) under these names, which stood under no name here.
+        PT = 5,
+        PT9 = 6,
+        PTLV = 7,
+        PTLV9 = 8,
+        submit = 9,
+        verify = 10,
+        verifysubmit = 11,
     }
 
     /// <summary>
@@ -765,6 +852,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         javadproprietary,
         cmrx,
         eInternalRTK_UHF,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Csd = 12,
+        NA = 13,
     }
 
     /// <summary>
@@ -825,7 +915,21 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         startendtool,      // startend select
         routeseltool,      // route select
         movenodetool,
-        picklinetool       // select a line
+        picklinetool,      // select a line
+        // Read by the engine (015) under these names, which stood under no name here.
+        EDIT_STARTEND = 23,
+        GraphicsAndProces = 24,
+        LINE = 25,
+        Picksearch = 26,
+        Toolbox = 27,
+        Workflows = 28,
+        construct = 29,
+        createnode = 30,
+        enter = 31,
+        measure = 32,
+        node = 33,
+        stakeoutline = 34,
+        tb_cat_unknown = 35,
     }
 
     /// <summary>
@@ -941,6 +1045,22 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         stakeoutMode,
         navigateLinePick,
         lineElementPick,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Base = 79,
+        Construct = 80,
+        EDIT = 81,
+        Earth_Bilat = 82,
+        EnterData = 83,
+        GraphicSelect = 84,
+        LINE_EXTEND = 85,
+        TBT_GNSSCALIBRATION = 86,
+        chainoffset = 87,
+        intersection = 88,
+        movenode = 89,
+        navigateline = 90,
+        seltool = 91,
+        squaresqform = 92,
+        tb_unknown = 93,
     }
 
     /// <summary>

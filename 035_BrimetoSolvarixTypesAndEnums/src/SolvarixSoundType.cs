@@ -20,6 +20,9 @@ namespace Brimeto.Solvarix.TypesAndEnums
         goOut,
         highRMS,
         obsStored,
-        outOffTollerance
+        outOffTollerance,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Alert = 16,
+        BEEP_SUCCESS = 17,
     }
 }

@@ -322,7 +322,7 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
     private bool CheckRadioParams()
     {
         // The check rejects no radio, a negative channel, or no stream. Channel 0 is accepted.
-        if (RadioType == radiotype.None || ChannelNumber < 0 || StreamType == streamtype.NA)
+        if (RadioType == radiotype.none || ChannelNumber < 0 || StreamType == streamtype.NA)
         {
             _toastManager.ShowToastLong(_translationManager.GetTranslationFromId("_BaseError03"),ToastType.Warning);
             return false;

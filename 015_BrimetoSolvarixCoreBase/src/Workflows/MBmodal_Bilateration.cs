@@ -146,13 +146,13 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 				case M_buttonbarfunc.MBbilat_dist1:
 					// Manual opens a keypad; any other mode starts a background wait for an
 					// instrument reading.
-					if (SolvarixModel.Instance.ApplicationManager.bilaterationmode == rangefindermode.Manual)
+					if (SolvarixModel.Instance.ApplicationManager.bilaterationmode == rangefindermode.MANUAL)
 						this.ClickDist1();
 					else
 						this.StartDistanceMeasurement1();
 					break;
 				case M_buttonbarfunc.MBbilat_dist2:
-					if (SolvarixModel.Instance.ApplicationManager.bilaterationmode == rangefindermode.Manual)
+					if (SolvarixModel.Instance.ApplicationManager.bilaterationmode == rangefindermode.MANUAL)
 						this.ClickDist2();
 					else
 						this.StartDistanceMeasurement2();

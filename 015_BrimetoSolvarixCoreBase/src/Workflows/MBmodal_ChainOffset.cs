@@ -342,7 +342,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             _selectingStartNode = true;
             _selectingEndNode = false;
 
-            Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.SendSnapMode, new RequestSnapEventArgs(messageid.request_node, snapPointMode.Node));
+            Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.SendSnapMode, new RequestSnapEventArgs(messageid.request_node, snapPointMode.NODE));
 
             Intface.Store.Request_Node_in_Circle(false);
         }
@@ -356,7 +356,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             _selectingStartNode = false;
             _selectingEndNode = true;
 
-            Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.SendSnapMode, new RequestSnapEventArgs(messageid.request_node, snapPointMode.Node));
+            Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.SendSnapMode, new RequestSnapEventArgs(messageid.request_node, snapPointMode.NODE));
 
             Intface.Store.Request_Node_in_Circle(false);
         }
@@ -386,7 +386,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     // falls through to the reset below, which clears the chain and unlatches its
                     // button.
                     _chain = (double)theValue;
-                    Intface.RedrawMap(RedrawMapMode.Focus);
+                    Intface.RedrawMap(RedrawMapMode.focus);
                     refreshFocusGraphics();
                     return;
                 }
@@ -397,7 +397,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             _chainSet = false;
             _chain = 0.0;
-            Intface.RedrawMap(RedrawMapMode.Focus);
+            Intface.RedrawMap(RedrawMapMode.focus);
             refreshFocusGraphics();
 
             Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_chain, false);
@@ -426,7 +426,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     // A new offset always starts on the default side. Any earlier tap that flipped
                     // the side is discarded.
                     _swapSide = false;
-                    Intface.RedrawMap(RedrawMapMode.Focus);
+                    Intface.RedrawMap(RedrawMapMode.focus);
                     refreshFocusGraphics();
                     return;
                 }
@@ -437,7 +437,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             _offsetSet = false;
             _offset = 0.0;
-            Intface.RedrawMap(RedrawMapMode.Focus);
+            Intface.RedrawMap(RedrawMapMode.focus);
             refreshFocusGraphics();
 
             Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_offset, false);

@@ -231,7 +231,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void OnXCoordTakenPopup(DialogResult result, object value)
         {
-            if (result != DialogResult.Ok)
+            if (result != DialogResult.OK)
             {
                 messageDone = false;
                 onCancel();
@@ -257,7 +257,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 // injected straight into the next step.
                 if (Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.active)
                 {
-                    OnYCoordTakenPopup(DialogResult.Ok, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue2);
+                    OnYCoordTakenPopup(DialogResult.OK, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue2);
                     return;
                 }
 
@@ -276,7 +276,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
                 if (Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.active)
                 {
-                    OnYCoordTakenPopup(DialogResult.Ok, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue2);
+                    OnYCoordTakenPopup(DialogResult.OK, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue2);
                     return;
                 }
 
@@ -291,7 +291,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void OnYCoordTakenPopup(DialogResult result, object value)
         {
-            if (result != DialogResult.Ok)
+            if (result != DialogResult.OK)
             {
                 secondmessagedone = false;
                 onCancel();
@@ -311,7 +311,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
                 if (Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.active)
                 {
-                    OnHeightTakenPopup(DialogResult.Ok, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue3);
+                    OnHeightTakenPopup(DialogResult.OK, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue3);
                     return;
                 }
 
@@ -325,7 +325,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
                 if (Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.active)
                 {
-                    OnHeightTakenPopup(DialogResult.Ok, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue3);
+                    OnHeightTakenPopup(DialogResult.OK, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue3);
                     return;
                 }
 
@@ -340,7 +340,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void OnHeightTakenPopup(DialogResult result, object value)
         {
-            if (result == DialogResult.Ok)
+            if (result == DialogResult.OK)
             {
                 double height = (double)value;
 

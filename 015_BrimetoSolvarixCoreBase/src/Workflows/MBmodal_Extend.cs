@@ -468,7 +468,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 {
                     if (!cutNode)
                         Intface.Send_LatchButton_Event(M_buttonbarfunc.EXTEND_cutNodeLineActive, false);
-                    Intface.PostSearchSignal = GeneralSignal.ExtendNode1;
+                    Intface.PostSearchSignal = GeneralSignal.Extend_Node1;
                     return;
                 }
 
@@ -476,7 +476,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 {
                     if (!bothNode)
                         Intface.Send_LatchButton_Event(M_buttonbarfunc.EXTEND_cutNodeActive, false);
-                    Intface.PostSearchSignal = GeneralSignal.ExtendNode2;
+                    Intface.PostSearchSignal = GeneralSignal.Extend_Node2;
                 }
                 return;
             }
@@ -485,13 +485,13 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // entry. The active flags stay set so the next reply is routed the same way.
             if (cutNodeLineactive)
             {
-                Intface.PostSearchSignal = GeneralSignal.ExtendNode2;
+                Intface.PostSearchSignal = GeneralSignal.Extend_Node2;
                 return;
             }
 
             if (cutNodeactive)
             {
-                Intface.PostSearchSignal = GeneralSignal.ExtendDistance;
+                Intface.PostSearchSignal = GeneralSignal.Extend_Distance;
                 return;
             }
 

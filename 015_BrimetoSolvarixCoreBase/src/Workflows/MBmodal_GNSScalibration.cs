@@ -87,7 +87,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             _diagnostics.CommonDiagnostics("GNSS site calibration: start ");
             _calibrationActive = true;
 
-            SetMyFunction(toolboxtypes.gnsscalibration, toolboxcategory.none);
+            SetMyFunction(toolboxtypes.GNSScalibration, toolboxcategory.none);
             this.COMMANDSleft = Intface.prepare_MB_List(
                 M_buttonbarfunc.nextstep,
                 M_buttonbarfunc.separator,
@@ -838,7 +838,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (!_calibrationActive)
                 return;
 
-            if (result != DialogResult.Ok)
+            if (result != DialogResult.OK)
                 return;
 
             if (res == null)
@@ -889,7 +889,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (!_calibrationActive)
                 return;
 
-            if (dialogResult != DialogResult.Ok)
+            if (dialogResult != DialogResult.OK)
                 return;
 
             if (args == null)
@@ -1561,7 +1561,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (!_calibrationActive)
                 return;
 
-            if (result == DialogResult.Ok)
+            if (result == DialogResult.OK)
             {
                 GNSSCalibrationSettings cset = res as GNSSCalibrationSettings;
                 if (cset != null)

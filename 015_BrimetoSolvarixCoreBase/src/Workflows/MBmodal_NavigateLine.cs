@@ -168,7 +168,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         private void _SendVisualParams()
         {
             List<M_buttonbarfunc> buts;
-            MainButtonMode setToMode = MainButtonMode.stakeout;
+            MainButtonMode setToMode = MainButtonMode.STAKE_OUT;
             EntryMode = setToMode;
 
             // Both layouts always hold exactly six entries, because all six are passed by index
@@ -180,7 +180,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             //send message
             buts = Intface.prepare_MB_List(functions[0], functions[1], functions[2], functions[3], functions[4], functions[5]);
-            MainModalEventArgs messa = new MainModalEventArgs() { message = "", buts = buts, latchme = M_buttonbarfunc.zero, topstripaction = false, restoremode = MainButtonMode.collect, submode = subMode, settomode = MainButtonMode.stakeout };
+            MainModalEventArgs messa = new MainModalEventArgs() { message = "", buts = buts, latchme = M_buttonbarfunc.zero, topstripaction = false, restoremode = MainButtonMode.collect, submode = subMode, settomode = MainButtonMode.STAKE_OUT };
 
             Intface.SendMainModalEvent(messa);
         }
@@ -371,7 +371,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             // Cancelled dialogs change nothing. Input that cannot be parsed resets the tolerance
             // to the stakeout limit, which clears the override.
-            if (result != Brimeto.Solvarix.Core.Model.TypesAndEnums.DialogResult.Ok)
+            if (result != Brimeto.Solvarix.Core.Model.TypesAndEnums.DialogResult.OK)
                 return;
             double value;
             if (double.TryParse(returnValue.ToString(), out value))

@@ -49,7 +49,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // Toggling through the setter also builds the button bar and computes the first
             // definition. At construction the field holds its default value, so the starting mode
             // depends on which enum member that is.
-            this.WantedStakeoutLineMode = this.WantedStakeoutLineMode == StakeoutLineType.Parallel ? StakeoutLineType.ObliqueAngle : StakeoutLineType.Parallel;
+            this.WantedStakeoutLineMode = this.WantedStakeoutLineMode == StakeoutLineType.parallel ? StakeoutLineType.ObliqueAngle : StakeoutLineType.parallel;
 
             this.isAutoScroll = isAutoScroll;
             this.SendStakeoutSignal(false);
@@ -264,7 +264,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         private void CreateButtons()
         {
             var submode = MainButtonCollectSubMode.StakeoutLineSetup;
-            this.EntryMode = MainButtonMode.StakeoutLine;
+            this.EntryMode = MainButtonMode.STAKE_OUT_LINE;
             M_buttonbarfunc[] buttons = null;
 
             if (this.MeasureToLine)
@@ -276,7 +276,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     M_buttonbarfunc.Invalid, M_buttonbarfunc.Invalid, M_buttonbarfunc.Invalid
                 };
             }
-            else if (this.WantedStakeoutLineMode == StakeoutLineType.Parallel)
+            else if (this.WantedStakeoutLineMode == StakeoutLineType.parallel)
             {
                 buttons = new[]
                 {
@@ -306,7 +306,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 topstripaction = false,
                 restoremode = MainButtonMode.Navigate,
                 submode = submode,
-                settomode = MainButtonMode.StakeoutLine
+                settomode = MainButtonMode.STAKE_OUT_LINE
             };
             this.Intface.SendMainModalEvent(args);
         }
@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // button's own action is not run.
             if (longClick)
             {
-                WantedStakeoutLineMode = WantedStakeoutLineMode == StakeoutLineType.Parallel ? StakeoutLineType.ObliqueAngle : StakeoutLineType.Parallel;
+                WantedStakeoutLineMode = WantedStakeoutLineMode == StakeoutLineType.parallel ? StakeoutLineType.ObliqueAngle : StakeoutLineType.parallel;
                 return;
             }
             switch (buttonbarfunc)
@@ -416,7 +416,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             this.Intface.Send_LatchButton_Event(M_buttonbarfunc.AddStakeoutLinePointTwo, this.P2.IsValid());
 
-            if (this.WantedStakeoutLineMode == StakeoutLineType.Parallel)
+            if (this.WantedStakeoutLineMode == StakeoutLineType.parallel)
             {
                 this.Intface.Send_LatchButton_Event(
                     M_buttonbarfunc.StakeoutLineParallelOffset,
@@ -573,7 +573,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             StakeoutLineDefinition definition = null;
             var tol = Model.Model.Instance.StakeoutModel.stakeout_Hlimit;
             var stakeoutMode = this.stakeoutLineMode;
-            if (stakeoutMode == StakeoutLineType.Parallel)
+            if (stakeoutMode == StakeoutLineType.parallel)
             {
                 // A snapped through-node takes priority over the typed offset. Setting
                 // WantedOffset clears the node, and setting the node resets the offset to zero, so
@@ -733,7 +733,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             this.Intface.SendGeneralSignalPlus(
                 this,
                 GeneralSignalPlus.SnapModeChangeRequested,
-                new RequestSnapEventArgs(messageid.None, snapPointMode.ShowActionSearch));
+                new RequestSnapEventArgs(messageid.none, snapPointMode.ShowActionSearch));
 
             var hasSearchResults = e.list.Any();
 

@@ -70,7 +70,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             // A part delete started on a known graphic records it as the selected graphic; an
             // index of -1 means none is given.
-            if (this.workMode == StartEndMode.PARTDELETE && this.graphicIndex >= 0)
+            if (this.workMode == StartEndMode.partdelete && this.graphicIndex >= 0)
             {
                 this.selectedGraphics.Add(this.Intface.Store.GFX_GetData(this.graphicIndex));
             }
@@ -84,8 +84,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 {
                     case StartEndMode.NULL: return " ";
                     case StartEndMode.REPLACESECTION: return this.translationManager.GetTranslationFromId("edit_replace");
-                    case StartEndMode.AREASPLIT: return this.translationManager.GetTranslationFromId("edit_areasplit");
-                    case StartEndMode.PARTDELETE: return this.translationManager.GetTranslationFromId("edit_partdelete");
+                    case StartEndMode.areasplit: return this.translationManager.GetTranslationFromId("edit_areasplit");
+                    case StartEndMode.partdelete: return this.translationManager.GetTranslationFromId("edit_partdelete");
                     case StartEndMode.SPLITLINE: return this.translationManager.GetTranslationFromId("edit_splitline");
                     default: return " ";
                 }
@@ -150,10 +150,10 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                         {
                             case StartEndMode.NULL: break;
                             case StartEndMode.REPLACESECTION: this.Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.NNZetReplaceSectionCentreLine, new ReplaceSectionType(this.startNode, this.endNode)); break;
-                            case StartEndMode.AREASPLIT: this.Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.NNZetReplaceSectionArea, new ReplaceSectionType(this.startNode, this.endNode)); break;
+                            case StartEndMode.areasplit: this.Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.NNZetReplaceSectionArea, new ReplaceSectionType(this.startNode, this.endNode)); break;
                             // Only PARTDELETE passes the graphic index given to the constructor;
                             // with the short constructor it is -1.
-                            case StartEndMode.PARTDELETE: this.Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.NNZetReplaceSectionPartDelete, new ReplaceSectionType(this.startNode, this.endNode, this.graphicIndex, false)); break;
+                            case StartEndMode.partdelete: this.Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.NNZetReplaceSectionPartDelete, new ReplaceSectionType(this.startNode, this.endNode, this.graphicIndex, false)); break;
                         }
 
                         break;
@@ -446,8 +446,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     {
                         case StartEndMode.NULL: break;
                         case StartEndMode.REPLACESECTION: break;
-                        case StartEndMode.AREASPLIT: ID = this.translationManager.GetTranslationFromId("_aa_Error"); message = this.translationManager.GetTranslationFromId("_StartEndMess1"); break;
-                        case StartEndMode.PARTDELETE: ID = "Part delete"; message = this.translationManager.GetTranslationFromId("_StartEndMess1"); break;
+                        case StartEndMode.areasplit: ID = this.translationManager.GetTranslationFromId("_aa_Error"); message = this.translationManager.GetTranslationFromId("_StartEndMess1"); break;
+                        case StartEndMode.partdelete: ID = "Part delete"; message = this.translationManager.GetTranslationFromId("_StartEndMess1"); break;
                         case StartEndMode.SPLITLINE: ID = "Split line"; message = this.translationManager.GetTranslationFromId("_StartEndMess1"); break;
                     }
 

@@ -10,6 +10,8 @@ namespace Brimeto.Solvarix.Mathematics.Types
         DECIMALDEGREE = 4,
         GONS = 5,
         MILS = 6,
-        RADIANS = 7
+        RADIANS = 7,
+        // Read by the engine (015) under these names, which stood under no name here.
+        deg = 8,
     }
 }
