@@ -13,7 +13,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             // The null-conditional invoke reads the delegate once, so a handler that unsubscribes
             // in between cannot cause a null call.
-            GeneralSignalPlusEvent?.Invoke(sender, new GeneralSignalPlusEventArgs(signal, data));
+            ap?.Invoke(sender, new GeneralSignalPlusEventArgs(signal, data));
         }
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         public void SendGeneralSignalPlus(object sender, GeneralSignalPlus signal, object data, bool flag)
         {
-            GeneralSignalPlusEvent?.Invoke(sender, new GeneralSignalPlusEventArgs(signal, data, flag));
+            ap?.Invoke(sender, new GeneralSignalPlusEventArgs(signal, data, flag));
         }
 
         public void SendSolvarixLicensingMessage(object sender, SolvarixLicensingSignal signal, object data)
@@ -144,20 +144,20 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void SendRedrawSurveyStart()
         {
-            if (RedrawSurveyStartEvent != null)
-                RedrawSurveyStartEvent(this, new EventArgs());
+            if (bv != null)
+                bv(this, new EventArgs());
         }
 
         public void SendRedrawSurveyEnd()
         {
-            if (RedrawSurveyEndEvent != null)
-                RedrawSurveyEndEvent(this, new EventArgs());
+            if (bw != null)
+                bw(this, new EventArgs());
         }
 
         public void SendRedrawMapEnd()
         {
-            if (RedrawMapEndEvent != null)
-                RedrawMapEndEvent(this, new EventArgs());
+            if (bx != null)
+                bx(this, new EventArgs());
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace Brimeto.Solvarix.Core.Base
         public void SendCoordinates(coord c, int i, messageid themessage)
         {
             if (SendCoordsEvent != null)
-                SendCoordsEvent(this, new SendCoordsEventArgs(c, i, themessage));
+                SendCoordsEvent(this, new SendCoordsEventArgs(themessage, c, i));
         }
 
         /// <summary>
@@ -425,9 +425,9 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void SendNetworkStateChanged(bool connected)
         {
-            if (NetworkStateChanged != null)
+            if (cv != null)
             {
-                NetworkStateChanged(this, new MultiPurposeEventArgs(connected, 0));
+                cv(this, new MultiPurposeEventArgs(connected, 0));
             }
         }
 

@@ -166,6 +166,37 @@ namespace Brimeto.Solvarix.Core.Base
         private EventHandler<DataEventArgs> cl => UpdateLoadingTextEvent;
         private EventHandler<GISlocateGFXEventArgs> cm => queryGISProcess;
         private EventHandler<EventArgs> cs => ShowNotSupportedMessageEvent;
+        private EventHandler<CompassChangedEventArgs> CompassChangedEvent => AzimuthEvent;
+        private EventHandler<MultiPurposeEventArgs> ConstructionGraphicEvent => cc;
+        private EventHandler<MultiPurposeEventArgs> FocusGraphicEvent => cb;
+        private EventHandler<GFXselEventArgs> GFXselectionMade => GFXselectedEvent;
+        private EventHandler<MultiPurposeEventArgs> GPSrunningEvent => GNSSrunningEvent;
+        private EventHandler<MultiPurposeEventArgs> InfoSatellitesCountChanged => GNSSNumberOfSatellitesEvent;
+        private EventHandler<EventArgs> MainButtonUpdate => MainButtonUpdateEvent;
+        private EventHandler<MouseCoordEventArgs> MouseDown => MouseDownEvent;
+        private EventHandler<DataEventArgs> PnrCodeCheck => SendData;
+        private EventHandler<DataEventArgs> SendActionBarUpdateEvent => ActionBarEvent;
+        private EventHandler<SendCoordsEventArgs> SendCoordsEvent => SendCoords;
+        private EventHandler<SendCoordsEventArgs> SendSnapPointsEvent => SendCoords;
+        private EventHandler<MultiPurposeEventArgs> SendGISaddExistingRequestEvent => AddGISexistingEvent;
+        private EventHandler<MultiPurposeEventArgs> SendGISaddRequestEvent => AddGISdialogEvent;
+        private EventHandler<GeneralSignalPlusEventArgs> SendGISforIncompleteFeaturRequestEvent => GISforIncompleteFeatureEvent;
+        private EventHandler<EventArgs> SendGNSSButtonOffEvent => GNSSButtonOffEvent;
+        private EventHandler<EventArgs> SendShowCRSDialogAfterExceptionEvent => ShowCRSDialog;
+        private EventHandler<MultiPurposeEventArgs> SendUpdateStakeoutDistanceEvent => UpdateStakeoutDistanceUI;
+        private EventHandler<MultiPurposeEventArgs> SetStakeoutCenterInMapEvent => ch;
+        private EventHandler<MessageBoxEventArgs> ShowMessageBox => MessageBoxEvent;
+        private EventHandler<MultiPurposeEventArgs> ShowSkyplotEvent => cu;
+        private EventHandler<MultiPurposeEventArgs> ShowStakeProgressUIEvent => ci;
+        private EventHandler<SolvarixLicensingEventArgs> SolvarixLicensingMessage => aq;
+        private EventHandler<MultiPurposeEventArgs> TopMessageStripEvent => an;
+        private EventHandler<MultiPurposeEventArgs> UpdateGNSSButtonNotCorrectNTRIPMode => GNSSNotCorrectNTRIPModeEvent;
+        private EventHandler<UpdateStakeProgressUIEventArgs> UpdateStakeProgressUIEvent => cj;
+        private EventHandler<GISlocateGFXEventArgs> _ShowMapOptionMenu => cd;
+        private EventHandler<Brimeto.Solvarix.Core.Model.ErrorEventArgs> msgLoadErrorEvent => ErrorEvent;
+        private EventHandler<NotificationEventArgs> msgNotification => NotificationEvent;
+        private EventHandler<EventArgs> signalEndSearch => SignalEndSearch;
+        private int satSendCount;
         #endregion
     }
 }
