@@ -26,6 +26,7 @@ using Xamarin.Essentials;
 
 namespace Brimeto.Solvarix.Core.Base
 {
+    using TypesAndEnums = Brimeto.Solvarix.Core.Model.TypesAndEnums;
     /// <summary>
     /// The main Solvarix class representing the core solvarix calculation and mapping functionality.
     /// </summary>

@@ -10,6 +10,8 @@ using Brimeto.Solvarix.StringExtension;
 
 namespace Brimeto.Solvarix.Core.Base
 {
+    using Model = Brimeto.Solvarix.Core.Model.Model;
+    using Tools = Brimeto.Solvarix.Tools;
     public partial class Solvarix : ISolvarix
     {
         //starts gnss pos request for accept and cont 

@@ -21,6 +21,7 @@ using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Tools.ConstructRec;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 
+using SolvarixUnits = Brimeto.Solvarix.Mathematics.SolvarixUnits;
 namespace Brimeto.Solvarix.Core.Base
 {
     public partial class Stakeout : IStakeout

@@ -19,6 +19,7 @@ using RectangleBoxModel = Brimeto.Solvarix.Storage.Core.Model.RectangleBoxModel;
 using LayerModel = Brimeto.Solvarix.Storage.Core.Model.Layer.LayerModel;
 using SolvarixModel = Brimeto.Solvarix.Core.Model.Model;
 
+using Constants = Brimeto.Solvarix.Mathematics.Constants;
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {
     /// <summary>

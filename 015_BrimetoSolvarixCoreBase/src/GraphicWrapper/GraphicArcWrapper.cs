@@ -13,6 +13,7 @@ using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Helper;
 using Brimeto.Solvarix.Storage.Core.Model;
 
+using Constants = Brimeto.Solvarix.Mathematics.Constants;
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {
     public class GraphicArcWrapper : BaseGraphicsWrapper

@@ -19,6 +19,7 @@ using graphics = Brimeto.Solvarix.Core.Model.Storage.graphics;
 using CoordinateModel = Brimeto.Solvarix.Storage.Core.Model.CoordinateModel;
 using GraphicsstatusHelper = Brimeto.Solvarix.Storage.Core.Helper.GraphicsstatusHelper;
 
+using Constants = Brimeto.Solvarix.Mathematics.Constants;
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {
     public partial class GraphicCircle2Wrapper : BaseGraphicsWrapper

@@ -10,6 +10,7 @@ using Brimeto.Solvarix.Storage.Core.Model;
 using System;
 using System.Collections.Generic;
 
+using Constants = Brimeto.Solvarix.Mathematics.Constants;
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {
     /// <summary>

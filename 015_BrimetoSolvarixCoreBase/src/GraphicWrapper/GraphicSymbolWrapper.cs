@@ -16,6 +16,7 @@ using Brimeto.Solvarix.Storage.Core.Model.Symbol;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Tools.Language;
 
+using Constants = Brimeto.Solvarix.Mathematics.Constants;
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {
     public class GraphicSymbolWrapper : BaseGraphicsWrapper

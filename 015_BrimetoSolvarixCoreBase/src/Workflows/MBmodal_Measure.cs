@@ -13,6 +13,7 @@ using Brimeto.Solvarix.ModelTransistion;
 using System.Collections.Generic;
 using Kolor = System.Drawing.Color;
 
+using SolvarixUnits = Brimeto.Solvarix.Mathematics.SolvarixUnits;
 namespace Brimeto.Solvarix.Core.Base.Workflows
     {
 

@@ -340,23 +340,23 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (_instructOBJ is not null && _instructOBJ.StartNodeIndex > -1)
             {
                 TypesAndEnums.coord obj = Intface.Store.coordAtIndex(_instructOBJ.StartNodeIndex);
-                Store.addtofocus(obj, TypesAndEnums.Kolor.Red, "1");
+                Store.addtofocus(obj, Kolor.Red, "1");
             }
             else
             {
                 // An invalid coord still fills slot "1", so both labelled slots always exist, even
                 // with no selection.
-                Store.addtofocus(TypesAndEnums.coord.Invalid, TypesAndEnums.Kolor.Red, "1");
+                Store.addtofocus(TypesAndEnums.coord.Invalid, Kolor.Red, "1");
             }
 
             if (_instructOBJ is not null && _instructOBJ.EndNodeIndex > -1)
             {
                 var obj = Intface.Store.coordAtIndex(_instructOBJ.EndNodeIndex);
-                Store.addtofocus(obj, TypesAndEnums.Kolor.Red, "2");
+                Store.addtofocus(obj, Kolor.Red, "2");
             }
             else
             {
-                Store.addtofocus(TypesAndEnums.coord.Invalid, TypesAndEnums.Kolor.Red, "2");
+                Store.addtofocus(TypesAndEnums.coord.Invalid, Kolor.Red, "2");
             }
 
             // Clears the current graphic highlight so only the two end nodes are shown in focus.
