@@ -70,17 +70,17 @@ namespace Brimeto.Solvarix.Core.Base
 												{
 													graphicId
 												});
-												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_Id", string.Empty, typeof(int).FullName, string.Empty, string.Empty, "1", item.SolvarixId, num2));
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(true, true, true, false, "SolvaRix_Id", string.Empty, typeof(int).FullName, string.Empty, string.Empty, "1", item.SolvarixId, num2));
 												num2++;
 												// All linked graphic ids go into one string, for
 												// example "12,15".
-												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_Graphics_Id", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, string.Join(",", item.SolvarixGraphicIdList.ToArray()), num2));
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(true, true, true, false, "SolvaRix_Graphics_Id", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, string.Join(",", item.SolvarixGraphicIdList.ToArray()), num2));
 												num2++;
-												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_Guid", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, item.SolvarixGuid, num2));
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(true, true, true, false, "SolvaRix_Guid", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, item.SolvarixGuid, num2));
 												num2++;
-												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_ETag", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, item.SolvarixETag, num2));
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(true, true, true, false, "SolvaRix_ETag", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, item.SolvarixETag, num2));
 												num2++;
-												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: true, isedittable: true, IscModccurW: true, ispageheader: false, "SolvaRix_Deleted", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, item.SolvarixDeleted, num2));
+												result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(true, true, true, false, "SolvaRix_Deleted", string.Empty, typeof(string).FullName, string.Empty, string.Empty, string.Empty, item.SolvarixDeleted, num2));
 												num2++;
 												int num3 = 0;
 												while (num3 < item_1.DefinitionElementModelList.Count)
@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Base
 														}
 														if (gisDefinitionElementModel is GisDefinitionBoolElementModel gisDefinitionBoolElementModel)
 														{
-															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionBoolElementModel), gisDefinitionBoolElementModel.ReadOnly, gisDefinitionBoolElementModel.Compulsory, gisDefinitionBoolElementModel.Name, gisDefinitionBoolElementModel.LabelName, gisDefinitionBoolElementModel.SystemType.ToString(), gisDefinitionBoolElementModel.ExtendedType, h(gisDefinitionBoolElementModel), i(gisDefinitionBoolElementModel), num4, j(item_1, gisDefinitionBoolElementModel, num3), z(item, num3), num2));
+															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionBoolElementModel), gisDefinitionBoolElementModel.ReadOnly, gisDefinitionBoolElementModel.Compulsory, gisDefinitionBoolElementModel.Name, gisDefinitionBoolElementModel.LabelName, gisDefinitionBoolElementModel.SystemType.ToString(), gisDefinitionBoolElementModel.ExtendedType, h(gisDefinitionBoolElementModel), i(gisDefinitionBoolElementModel), num4, j(item_1, gisDefinitionBoolElementModel, num3), z(item, num3), num2));
 														}
 														else if (gisDefinitionElementModel is GisDefinitionLongElementModel gisDefinitionLongElementModel)
 														{
@@ -114,22 +114,22 @@ namespace Brimeto.Solvarix.Core.Base
 															// in the keys.
 															if (!(gisDefinitionLongElementModel is GisDefinitionLongListElementModel gisDefinitionLongListElementModel))
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionLongElementModel), gisDefinitionLongElementModel.ReadOnly, gisDefinitionLongElementModel.Compulsory, gisDefinitionLongElementModel.Name, gisDefinitionLongElementModel.LabelName, gisDefinitionLongElementModel.SystemType.FullName, gisDefinitionLongElementModel.ExtendedType, h(gisDefinitionLongElementModel), i(gisDefinitionLongElementModel), num4, j(item_1, gisDefinitionLongElementModel, num3), z(item, num3), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionLongElementModel), gisDefinitionLongElementModel.ReadOnly, gisDefinitionLongElementModel.Compulsory, gisDefinitionLongElementModel.Name, gisDefinitionLongElementModel.LabelName, gisDefinitionLongElementModel.SystemType.FullName, gisDefinitionLongElementModel.ExtendedType, h(gisDefinitionLongElementModel), i(gisDefinitionLongElementModel), num4, j(item_1, gisDefinitionLongElementModel, num3), z(item, num3), num2));
 															}
 															else if (gisDefinitionLongListElementModel.Selection != null)
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionLongListElementModel), gisDefinitionLongListElementModel.ReadOnly, gisDefinitionLongListElementModel.Compulsory, gisDefinitionLongListElementModel.Name, gisDefinitionLongListElementModel.LabelName, gisDefinitionLongListElementModel.SystemType.FullName, gisDefinitionLongListElementModel.ExtendedType, h(gisDefinitionLongListElementModel), i(gisDefinitionLongListElementModel), num4, j(item_1, gisDefinitionLongListElementModel, num3), z(item, num3), o(gisDefinitionLongListElementModel), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionLongListElementModel), gisDefinitionLongListElementModel.ReadOnly, gisDefinitionLongListElementModel.Compulsory, gisDefinitionLongListElementModel.Name, gisDefinitionLongListElementModel.LabelName, gisDefinitionLongListElementModel.SystemType.FullName, gisDefinitionLongListElementModel.ExtendedType, h(gisDefinitionLongListElementModel), i(gisDefinitionLongListElementModel), num4, j(item_1, gisDefinitionLongListElementModel, num3), z(item, num3), o(gisDefinitionLongListElementModel), num2));
 															}
 														}
 														else if (gisDefinitionElementModel is GisDefinitionDecimalElementModel gisDefinitionDecimalElementModel)
 														{
 															if (!(gisDefinitionDecimalElementModel is GisDefinitionDecimalListElementModel gisDefinitionDecimalListElementModel))
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionDecimalElementModel), gisDefinitionDecimalElementModel.ReadOnly, gisDefinitionDecimalElementModel.Compulsory, gisDefinitionDecimalElementModel.Name, gisDefinitionDecimalElementModel.LabelName, gisDefinitionDecimalElementModel.SystemType.FullName, gisDefinitionDecimalElementModel.ExtendedType, h(gisDefinitionDecimalElementModel), i(gisDefinitionDecimalElementModel), num4, j(item_1, gisDefinitionDecimalElementModel, num3), z(item, num3), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionDecimalElementModel), gisDefinitionDecimalElementModel.ReadOnly, gisDefinitionDecimalElementModel.Compulsory, gisDefinitionDecimalElementModel.Name, gisDefinitionDecimalElementModel.LabelName, gisDefinitionDecimalElementModel.SystemType.FullName, gisDefinitionDecimalElementModel.ExtendedType, h(gisDefinitionDecimalElementModel), i(gisDefinitionDecimalElementModel), num4, j(item_1, gisDefinitionDecimalElementModel, num3), z(item, num3), num2));
 															}
 															else if (gisDefinitionDecimalListElementModel.Selection != null)
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionDecimalListElementModel), gisDefinitionDecimalListElementModel.ReadOnly, gisDefinitionDecimalListElementModel.Compulsory, gisDefinitionDecimalListElementModel.Name, gisDefinitionDecimalListElementModel.LabelName, gisDefinitionDecimalListElementModel.SystemType.FullName, gisDefinitionDecimalListElementModel.ExtendedType, h(gisDefinitionDecimalListElementModel), i(gisDefinitionDecimalListElementModel), num4, j(item_1, gisDefinitionDecimalListElementModel, num3), z(item, num3), o(gisDefinitionDecimalListElementModel), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionDecimalListElementModel), gisDefinitionDecimalListElementModel.ReadOnly, gisDefinitionDecimalListElementModel.Compulsory, gisDefinitionDecimalListElementModel.Name, gisDefinitionDecimalListElementModel.LabelName, gisDefinitionDecimalListElementModel.SystemType.FullName, gisDefinitionDecimalListElementModel.ExtendedType, h(gisDefinitionDecimalListElementModel), i(gisDefinitionDecimalListElementModel), num4, j(item_1, gisDefinitionDecimalListElementModel, num3), z(item, num3), o(gisDefinitionDecimalListElementModel), num2));
 															}
 														}
 														else if (gisDefinitionElementModel is GisDefinitionDateTimeElementModel gisDefinitionDateTimeElementModel)
@@ -148,7 +148,7 @@ namespace Brimeto.Solvarix.Core.Base
 															{
 																g_2 = "time";
 															}
-															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionDateTimeElementModel), gisDefinitionDateTimeElementModel.ReadOnly, gisDefinitionDateTimeElementModel.Compulsory, gisDefinitionDateTimeElementModel.Name, gisDefinitionDateTimeElementModel.LabelName, gisDefinitionDateTimeElementModel.SystemType.FullName, g_2, h(gisDefinitionDateTimeElementModel), i(gisDefinitionDateTimeElementModel), num4, j(item_1, gisDefinitionDateTimeElementModel, num3), z(item, num3), num2));
+															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionDateTimeElementModel), gisDefinitionDateTimeElementModel.ReadOnly, gisDefinitionDateTimeElementModel.Compulsory, gisDefinitionDateTimeElementModel.Name, gisDefinitionDateTimeElementModel.LabelName, gisDefinitionDateTimeElementModel.SystemType.FullName, g_2, h(gisDefinitionDateTimeElementModel), i(gisDefinitionDateTimeElementModel), num4, j(item_1, gisDefinitionDateTimeElementModel, num3), z(item, num3), num2));
 														}
 														else if (gisDefinitionElementModel is GisDefinitionStringElementModel gisDefinitionStringElementModel)
 														{
@@ -156,16 +156,16 @@ namespace Brimeto.Solvarix.Core.Base
 															{
 																if (!(gisDefinitionStringElementModel is GisDefinitionStringExtListElementModel gisDefinitionStringExtListElementModel))
 																{
-																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionStringElementModel), gisDefinitionStringElementModel.ReadOnly, gisDefinitionStringElementModel.Compulsory, gisDefinitionStringElementModel.Name, gisDefinitionStringElementModel.LabelName, gisDefinitionStringElementModel.SystemType.FullName, gisDefinitionStringElementModel.ExtendedType, h(gisDefinitionStringElementModel), i(gisDefinitionStringElementModel), num4, j(item_1, gisDefinitionStringElementModel, num3), z(item, num3), num2));
+																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionStringElementModel), gisDefinitionStringElementModel.ReadOnly, gisDefinitionStringElementModel.Compulsory, gisDefinitionStringElementModel.Name, gisDefinitionStringElementModel.LabelName, gisDefinitionStringElementModel.SystemType.FullName, gisDefinitionStringElementModel.ExtendedType, h(gisDefinitionStringElementModel), i(gisDefinitionStringElementModel), num4, j(item_1, gisDefinitionStringElementModel, num3), z(item, num3), num2));
 																}
 																else if (gisDefinitionStringExtListElementModel.Selection != null)
 																{
-																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionStringExtListElementModel), gisDefinitionStringExtListElementModel.ReadOnly, gisDefinitionStringExtListElementModel.Compulsory, gisDefinitionStringExtListElementModel.Name, gisDefinitionStringExtListElementModel.LabelName, gisDefinitionStringExtListElementModel.SystemType.FullName, gisDefinitionStringExtListElementModel.ExtendedType, h(gisDefinitionStringExtListElementModel), i(gisDefinitionStringExtListElementModel), num4, j(item_1, gisDefinitionStringExtListElementModel, num3), z(item, num3), o(gisDefinitionStringExtListElementModel), num2));
+																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionStringExtListElementModel), gisDefinitionStringExtListElementModel.ReadOnly, gisDefinitionStringExtListElementModel.Compulsory, gisDefinitionStringExtListElementModel.Name, gisDefinitionStringExtListElementModel.LabelName, gisDefinitionStringExtListElementModel.SystemType.FullName, gisDefinitionStringExtListElementModel.ExtendedType, h(gisDefinitionStringExtListElementModel), i(gisDefinitionStringExtListElementModel), num4, j(item_1, gisDefinitionStringExtListElementModel, num3), z(item, num3), o(gisDefinitionStringExtListElementModel), num2));
 																}
 															}
 															else if (gisDefinitionStringListElementModel.Selection != null)
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(isactive: false, g(gisDefinitionStringListElementModel), gisDefinitionStringListElementModel.ReadOnly, gisDefinitionStringListElementModel.Compulsory, gisDefinitionStringListElementModel.Name, gisDefinitionStringListElementModel.LabelName, gisDefinitionStringListElementModel.SystemType.FullName, gisDefinitionStringListElementModel.ExtendedType, h(gisDefinitionStringListElementModel), i(gisDefinitionStringListElementModel), num4, j(item_1, gisDefinitionStringListElementModel, num3), z(item, num3), o(gisDefinitionStringListElementModel), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionStringListElementModel), gisDefinitionStringListElementModel.ReadOnly, gisDefinitionStringListElementModel.Compulsory, gisDefinitionStringListElementModel.Name, gisDefinitionStringListElementModel.LabelName, gisDefinitionStringListElementModel.SystemType.FullName, gisDefinitionStringListElementModel.ExtendedType, h(gisDefinitionStringListElementModel), i(gisDefinitionStringListElementModel), num4, j(item_1, gisDefinitionStringListElementModel, num3), z(item, num3), o(gisDefinitionStringListElementModel), num2));
 															}
 														}
 														// num only moves upward. An element on a lower page
