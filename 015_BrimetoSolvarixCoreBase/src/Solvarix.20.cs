@@ -10,6 +10,8 @@ using Brimeto.Solvarix.StringExtension;
 
 namespace Brimeto.Solvarix.Core.Base
 {
+    using Model = Brimeto.Solvarix.Core.Model.Model;
+    using Tools = Brimeto.Solvarix.Tools;
     public partial class Solvarix : ISolvarix
     {
         //starts gnss pos request for accept and cont 
@@ -242,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (u == null) return false;
             // With continuous mode off, this reports false without asking u.
-            if (u.Continuous != ContinuousMode.off)
+            if (u.Continuous != ContinuousMode.OFF)
                 return u.IsGNSSContinuousTimerRunning();
             return false;
         }
@@ -251,7 +253,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (u == null) return;
             // Pausing is a no-op when u is missing or continuous mode is off.
-            if (u.Continuous == ContinuousMode.off) return;
+            if (u.Continuous == ContinuousMode.OFF) return;
             u.ContinuousTimerPause(true);
         }
 
@@ -259,7 +261,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (u == null) return;
             // Resuming is a no-op when u is missing or continuous mode is off.
-            if (u.Continuous == ContinuousMode.off) return;
+            if (u.Continuous == ContinuousMode.OFF) return;
             u.ContinuousTimerPause(false);
         }
 
