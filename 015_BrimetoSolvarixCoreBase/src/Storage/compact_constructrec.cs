@@ -44,7 +44,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // Angle, offset and radius are narrowed from double to float, so values carry only
             // about seven significant digits after a round trip.
             angle = (float)(constrold.Angle);
-            contype = constructconv.ToByte(constrold.ConstructType);
+            contype = (byte)constrold.ConstructType;
             midpoint = constrold.MidPoint;
             offset = (float)(constrold.Offset);
             radius = (float)(constrold.Radius);

@@ -242,7 +242,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 wcrec.NodeIndex3 = wnode3;
                 wcrec.Node3.copyfrom(con1.c3);
             }
-            wcrec.ConstructType = constructconv.Toconstruct(con1.contype);
+            wcrec.ConstructType = (ConstructType)con1.contype;
             wcrec.Angle = con1.angle;
             wcrec.SenseCount = con1.sensecount;
             wcrec.Radius = con1.radius;
@@ -283,7 +283,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 wcrec2.NodeIndex3 = wnode3a;
                 wcrec2.Node3.copyfrom(con2.c3);
             }
-            wcrec2.ConstructType = constructconv.Toconstruct(con2.contype);
+            wcrec2.ConstructType = (ConstructType)con2.contype;
             wcrec2.Angle = con2.angle;
             wcrec2.SenseCount = con2.sensecount;
             wcrec2.Radius = con2.radius;

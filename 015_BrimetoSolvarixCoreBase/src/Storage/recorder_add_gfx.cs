@@ -137,7 +137,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 				graphicspolyobject gpoly = new graphicspolyobject(g,lix,lnix,agix);
 				polyrec ap = new polyrec(gp.spec);
 				polyelementrec ael = new polyelementrec(gp.pelrec);
-				gpoly.updatepars(ap, ael);
+				gpoly.updatepars(ap, ael, null);
 				
 				foreach ( int ix in n )
 				{

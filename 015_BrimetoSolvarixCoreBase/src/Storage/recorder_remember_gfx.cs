@@ -150,7 +150,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 graphicspolyobject gr = new graphicspolyobject(graph, layindex, plindex, pnindex);
                                 Core.Model.TypesAndEnums.polyrec gd = new Core.Model.TypesAndEnums.polyrec(gdat.spec);
                                 Core.Model.TypesAndEnums.polyelementrec pelrec = new Core.Model.TypesAndEnums.polyelementrec(gdat.pelrec);
-                                gr.updatepars(gd, pelrec);
+                                gr.updatepars(gd, pelrec, null);
                                 foreach (int a in nlist)
                                 {
                                     gr.nodes.Add(a); graph.updateBoundfromLastnode();

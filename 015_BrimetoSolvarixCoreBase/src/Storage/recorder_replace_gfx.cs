@@ -251,7 +251,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                                     polyrec pr = new polyrec(rpol.spec);
                                     polyelementrec per = new polyelementrec(rpol.pelrec);
-                                    s.updatepars(pr, per);
+                                    s.updatepars(pr, per, null);
 
 
                                     // Every node gets the same element record as its blend, so the

@@ -36,6 +36,15 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             // this one node.
             GraphicWrapper.calcBoundsFromNodes();
         }
+        /// <summary>
+        /// A point drawn with the given point style instead of the current one.
+        /// </summary>
+        public graphicspoint(IGraphicWrapper graphicWrapper, int i1, int layerIndex, int lineStyleIndex, int areaStyleIndex, int pointIndex)
+            : this(graphicWrapper, i1, layerIndex, lineStyleIndex, areaStyleIndex)
+        {
+            pointindex = pointIndex;
+        }
+
         public override int MinNodesToComplete
         {
             get

@@ -50,5 +50,18 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 
             align = sr.ReadByte();
         }
+
+        /// <summary>
+        /// Writes the fields in the order the reading constructor takes them back.
+        /// </summary>
+        public void Write(ISurveyWriter sw)
+        {
+            sw.Write(mode);
+            sw.Write(leftoffset);
+            sw.Write(rightoffset);
+            sw.Write(leftvertoffset);
+            sw.Write(rightvertoffset);
+            sw.Write(align);
+        }
     }
 }
