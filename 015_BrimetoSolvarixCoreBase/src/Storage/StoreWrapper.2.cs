@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Tools.ConstructRec;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
@@ -61,6 +63,45 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 rot.sinang = 0;
                 rot.cosang = 1;
             }
+        }
+
+        /// <summary>
+        /// Records that the bounds of the graphics at the node were worked out again (the graphic
+        /// index is one of them; the replay recalculates all graphics at the node).
+        /// </summary>
+        public void AddRecalculatedBoundsforNode(int nodeindex, int gfxindex)
+        {
+            Recorder.AddRecalculatedNodesandBounds(nodeindex, Store);
+        }
+
+        /// <summary>
+        /// The points where the construction at index1 meets each of the other constructions.
+        /// </summary>
+        public List<object> GetIntersectionsWithCurrent(int index1)
+        {
+            List<object> ret = new List<object>();
+            ConstructRec con1 = CNST_GetData(index1);
+            if (con1 == null)
+            {
+                return ret;
+            }
+            for (int index = 0; index < CNST_ListCount; index++)
+            {
+                ConstructRec con2 = CNST_GetData(index);
+                if (index == index1 || con2 == null)
+                {
+                    continue;
+                }
+                List<coord> pts = new List<coord>();
+                if (xxconsxero(ref pts, con1, con2))
+                {
+                    foreach (coord pt in pts)
+                    {
+                        ret.Add(pt);
+                    }
+                }
+            }
+            return ret;
         }
     }
 }

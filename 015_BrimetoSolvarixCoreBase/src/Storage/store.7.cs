@@ -286,7 +286,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // Only the first check with a matching field record index is used. Duplicate checks
             // after it are ignored.
-            verifycheckrec check = nodev.checks.FirstOrDefault(it => it.FieldRecordIndex == index);
+            verifycheckrec check = nodev.checks.FirstOrDefault(it => it.nodeindex == index);
             if (check == null)
             {
                 return ret;
@@ -332,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         {
                             if (check != null && nodev.nodeindex > -1)
                             {
-                                if (check.FieldRecordIndex == common_index)
+                                if (check.nodeindex == common_index)
                                 {
                                     return nodev.nodeindex;
                                 }
