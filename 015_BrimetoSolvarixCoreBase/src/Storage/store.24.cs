@@ -84,5 +84,30 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             GetNearestLinearGraphicsForAnyNonGIS(click, ref snapElements, radius, new List<int>());
         }
+
+        /// <summary>
+        /// The graphics within imprecision of the tap, nearest first (the non-text form of
+        /// SelectGraphicIndexRelatedToTextUsingCoordinate).
+        /// </summary>
+        private int SelectGraphicIndexRelatedToGraphicUsingCoordinate(coord worldmouse, ref List<int> foundgraphiclist, double imprecision)
+        {
+            return GetNearestGraphicsForAnyNonGIS(worldmouse, ref foundgraphiclist, imprecision, new List<int>());
+        }
+
+        /// <summary>
+        /// The graphics that use the node nearest to the tap within imprecision.
+        /// </summary>
+        private int SelectGraphicIndexRelatedToGraphicNodeUsingCoordinate(coord worldmouse, ref List<int> foundgraphiclist, double imprecision)
+        {
+            List<coord> coords = new List<coord>();
+            List<int> indices = new List<int>();
+            foundgraphiclist.Clear();
+            MoveElementsAtNode(worldmouse, ref coords, ref indices, imprecision);
+            if (indices.Count > 0)
+            {
+                foundgraphiclist.AddRange(cg(indices[0]));
+            }
+            return foundgraphiclist.Count;
+        }
     }
 }
