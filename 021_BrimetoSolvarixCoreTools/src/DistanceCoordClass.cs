@@ -11,5 +11,12 @@ namespace Brimeto.Solvarix.Core.Tools
         public double dist;
         public coord c;        
         public Int32 index;        
+
+        public DistanceCoordClass(double dist, coord c, Int32 index)
+        {
+            this.dist = dist;
+            this.c = c;
+            this.index = index;
+        }
     }
 }
