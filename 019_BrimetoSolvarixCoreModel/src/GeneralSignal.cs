@@ -225,5 +225,7 @@ namespace Brimeto.Solvarix.Core.Model
         navigateLineCorridorNeedRecalculation = 208,
         showcaptureanimation = 209,
         updateScaleBar = 210,
+        // Read by the store (015 Storage) under this name, which stood under no name here.
+        general_signal_blockxecute = 211,
     }
 }

@@ -45,5 +45,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         ResetIndexJustRedraw = 36,
         UpdateStoreOnly = 37,
         kill = 38,
+        // Read by the store (015 Storage) under this name, which stood under no name here.
+        FromFilteringUpdate = 39,
     }
 }

@@ -11,5 +11,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         resaminimal,
         resbfull,
         FastTrans,
+        SubSixUnknown,
     }
 }

@@ -539,6 +539,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         NS_FIXEDFREE,
         // Read by the engine (015) under these names, which stood under no name here.
         calc = 7,
+        PASS,
+        FAIL,
     }
 
 
