@@ -53,9 +53,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             foreach (var graphicModel in container.GraphicModelList)
             {
                 layerIndex = graphicModel.LayerIndex;
-                // Layers are matched by ExternalId, not by position. If layerIndex is outside
+                // Layers are matched by name, not by position. If layerIndex is outside
                 // LayerModel10List, this line throws.
-                int layerIndexNew = container.LayerModelList.FindIndex(l => l.ExternalId == container.LayerModel10List[layerIndex].ExternalId);
+                int layerIndexNew = container.LayerModelList.FindIndex(l => l.Name == container.LayerModel10List[layerIndex].Name);
                 // An unmatched layer only logs a warning and falls back to index 0. This assumes
                 // LayerModelList is not empty, because the style setup for points, symbols and
                 // texts indexes that list.

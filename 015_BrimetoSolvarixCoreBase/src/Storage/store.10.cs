@@ -112,9 +112,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // Marker pairs "@@" are removed before matching, so "@@Road@@" and "Road" find the
             // same style.
             to = to.Replace("@@", "");
-            // Matching is case-insensitive and returns the first match, so with duplicate
-            // descriptions the earlier style wins.
-            int index = StyleModelList.FindIndex(a => a.Description.Equals(to, StringComparison.OrdinalIgnoreCase));
+            // Matching on the style name is case-insensitive and returns the first match, so with duplicate
+            // names the earlier style wins.
+            int index = StyleModelList.FindIndex(a => a.Name.Equals(to, StringComparison.OrdinalIgnoreCase));
             if (index < 0)
             {
                 // If the name has no match, the index of the given default style is returned. This
@@ -149,7 +149,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             // Symbol names are compared here by exact, case-sensitive equality. The result is -1
             // if nothing matches.
-            return StylePointDrawModelList.FindIndex(a => a.SymbolName == symbolname);
+            return StylePointDrawModelList.FindIndex(a => a.Name == symbolname);
         }
 
         public BaseSymbolModel GetSymbol(string name)

@@ -8,6 +8,12 @@ namespace Brimeto.Solvarix.Storage.Core.Model.Feature
     /// </summary>
     public class FeatureModel
     {
+        /// <summary>
+        /// Identity of the entry while the app runs (a new one per instance, kept by copies), so
+        /// an entry can be found again whatever its name.
+        /// </summary>
+        public string Guid { get; set; } = System.Guid.NewGuid().ToString();
+
         public string Name
         {
             get
