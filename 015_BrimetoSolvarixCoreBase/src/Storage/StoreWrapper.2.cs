@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Tools.ConstructRec;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
@@ -102,6 +103,31 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
             }
             return ret;
+        }
+
+        public partial class verifycollection
+        {
+            /// <summary>
+            /// Like AddNode, with the accept mode of the new check: the set-out node's object is
+            /// reused (or made and inserted in sorted order) and the check is attached to it.
+            /// </summary>
+            public int AddNodeNew(int setoutnode, int verifynode, VerifyAcceptMode acceptmode, VerifyType flagtype)
+            {
+                verifyobject key = new verifyobject(setoutnode, true);
+                verifyobject vo;
+                int index = BinarySearch(0, Count, key, null);
+                if (index >= 0)
+                {
+                    vo = (verifyobject)this[index];
+                }
+                else
+                {
+                    vo = new verifyobject(setoutnode, true);
+                    index = Add(vo);
+                }
+                vo.addverifynodeNew(verifynode, acceptmode, flagtype);
+                return index;
+            }
         }
     }
 }

@@ -57,7 +57,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 {
                     ok = true;
                     resnode = (resnode)newnode;
-                    fnode.c = NodeCalculations.recalculate(this, resnode);
+                    fnode.c = resnode.recalculate(this);
                 }
             }
 

@@ -66,5 +66,29 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
             checks.Add(p);
         }
 
+        /// <summary>
+        /// Counts the checks of this set-out node: activecount the included checks whose node the
+        /// store still holds, setoutcount the stake-out checks among them, hassetouts whether there
+        /// is one.
+        /// </summary>
+        public void GetCounts(Brimeto.Solvarix.Core.Model.Interfaces.IStore st, ref int activecount, ref int setoutcount, ref bool hassetouts)
+        {
+            activecount = 0;
+            setoutcount = 0;
+            foreach (verifycheckrec check in checks)
+            {
+                if (check == null || !check.include || !st.IsValidNodeIndex(check.nodeindex))
+                {
+                    continue;
+                }
+                activecount++;
+                if (check.flagtype == Brimeto.Solvarix.Storage.Core.Types.VerifyType.STAKEOUT)
+                {
+                    setoutcount++;
+                }
+            }
+            hassetouts = setoutcount > 0;
+        }
+
     }
 }
