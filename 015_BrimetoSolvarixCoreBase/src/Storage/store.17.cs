@@ -44,16 +44,16 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             coord co = new coord(fnode.c);
             bool ok = false;
-            // Geo coordinates are left untouched; only line-referenced coordinates are recomputed
+            // GNSS (geo) coordinates are left untouched; only resection (line-referenced) coordinates are recomputed
             // and written back.
-            if (fnode.c.type != (int)coordtype.geo)
+            if (fnode.c.type != (int)PointType.GNSS)
             {
                 fnode.recalcflag = true;
                 // The node is flagged for recalculation before its source data are read.
                 newnode = MoreDataAtPointNumberOK(fnode);
                 // Only a lineref coordinate is assumed to carry a resection record, which the cast
                 // below relies on.
-                if (fnode.c.type == (int)coordtype.lineref)
+                if (fnode.c.type == (int)PointType.Resection)
                 {
                     ok = true;
                     resnode = (resnode)newnode;

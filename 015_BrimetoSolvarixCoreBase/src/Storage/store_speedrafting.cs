@@ -283,7 +283,7 @@ public partial class store : IStore
         value.status = PointsstatusHelper.TryToChanged(freenode.status);
         // This assumes the model list, filtered to PointStatus 0, lines up with the store's
         // free-node indices. A shorter list throws here.
-        ProjectDataContainer.NodeList.Where((BaseNodeModel node) => (node as FreeNodeModel)!.PointStatus == 0).Cast<FreeNodeModel>().ToList()[index].Coordinate = Parser.Parse(c);
+        ProjectDataContainer.NodeList.Where((BaseNodeModel node) => ((node as FreeNodeModel)!.Flags & 7) == 0).Cast<FreeNodeModel>().ToList()[index].Coordinate = Parser.Parse(c);
         WRAP.NODE_ReplaceData(value, index, value, index, GetPointRecordFromFreenode(freenode), PointType.FreeNode, coord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
