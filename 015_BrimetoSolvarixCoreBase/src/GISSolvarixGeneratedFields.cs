@@ -135,7 +135,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             string strperimeter;
 
-            SolvarixStringExtension.DisplayDistance(GISData.Circumference, out strperimeter, Model.Instance.UnitManager.distanceunit);
+            strperimeter = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(GISData.Circumference, Model.Instance.UnitManager.distanceunit);
 
             return strperimeter;
         }
@@ -247,22 +247,19 @@ namespace Brimeto.Solvarix.Core.Base
 
                         case GIScontroltype.CentroidYValue:
                             {
-                                SolvarixStringExtension.DisplayDistance(this.GISData.Centroid.E, out solvarixGeneratedValue,
-                                    Model.Instance.UnitManager.distanceunit);
+                                solvarixGeneratedValue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(this.GISData.Centroid.E, Model.Instance.UnitManager.distanceunit);
                                 break;
                             }
 
                         case GIScontroltype.CentroidXValue:
                             {
-                                SolvarixStringExtension.DisplayDistance(this.GISData.Centroid.N, out solvarixGeneratedValue,
-                                    Model.Instance.UnitManager.distanceunit);
+                                solvarixGeneratedValue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(this.GISData.Centroid.N, Model.Instance.UnitManager.distanceunit);
                                 break;
                             }
 
                         case GIScontroltype.CentroidZValue:
                             {
-                                SolvarixStringExtension.DisplayDistance(this.GISData.CentroidLLA.alt, out solvarixGeneratedValue,
-                                    Model.Instance.UnitManager.distanceunit);
+                                solvarixGeneratedValue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(this.GISData.CentroidLLA.alt, Model.Instance.UnitManager.distanceunit);
                                 break;
                             }
                         #endregion
@@ -276,8 +273,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                         case GIScontroltype.CentroidLatitudeElevationValue:
                             {
-                                SolvarixStringExtension.DisplayDistance(this.GISData.Centroid.L, out solvarixGeneratedValue,
-                                    Model.Instance.UnitManager.distanceunit);
+                                solvarixGeneratedValue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(this.GISData.Centroid.L, Model.Instance.UnitManager.distanceunit);
                                 break;
                             }
 

@@ -109,8 +109,8 @@ namespace Brimeto.Solvarix.Core.Base
             switch (gnodeacceptance)
             {
                 case PosAcceptability.Occupation_POS_REQUEST:
-                    SolvarixStringExtension.DisplayDistance(GPSnode.grec.rms2D, out strmeasvalue, Model.Instance.UnitManager.distanceunit);
-                    SolvarixStringExtension.DisplayDistance(alu.gpsmaxrms_green, out strlimitvalue, Model.Instance.UnitManager.distanceunit);
+                    strmeasvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(GPSnode.grec.rms2D, Model.Instance.UnitManager.distanceunit);
+                    strlimitvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpsmaxrms_green, Model.Instance.UnitManager.distanceunit);
                     // The message always states the measured value as exceeding the limit. It is
                     // formatted in the current distance unit.
                     strmessage = $"RMS: {strmeasvalue} > {strlimitvalue} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}";
@@ -119,16 +119,16 @@ namespace Brimeto.Solvarix.Core.Base
                     // The tilt magnitude is the vector length sqrt(TiltX² + TiltY²). For example,
                     // 0.03 and 0.04 give 0.05. It is formatted with the distance unit, the same as
                     // its tolerance.
-                    SolvarixStringExtension.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), out strmeasvalue, Model.Instance.UnitManager.distanceunit);
-                    SolvarixStringExtension.DisplayDistance(alu.gpscoll_tiltTolerance, out strlimitvalue, Model.Instance.UnitManager.distanceunit);
+                    strmeasvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), Model.Instance.UnitManager.distanceunit);
+                    strlimitvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpscoll_tiltTolerance, Model.Instance.UnitManager.distanceunit);
                     strmessage = $"Tilt: {strmeasvalue} > {strlimitvalue} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}";
                     break;
                 case PosAcceptability.Both_POS_REQUEST:
                     {
-                        SolvarixStringExtension.DisplayDistance(GPSnode.grec.rms2D, out var strRMS, Model.Instance.UnitManager.distanceunit);
-                        SolvarixStringExtension.DisplayDistance(alu.gpsmaxrms_green, out var strRMSlimit, Model.Instance.UnitManager.distanceunit);
-                        SolvarixStringExtension.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), out var strTILT, Model.Instance.UnitManager.distanceunit);
-                        SolvarixStringExtension.DisplayDistance(alu.gpscoll_tiltTolerance, out var strTILTlimit, Model.Instance.UnitManager.distanceunit);
+                        var strRMS = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(GPSnode.grec.rms2D, Model.Instance.UnitManager.distanceunit);
+                        var strRMSlimit = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpsmaxrms_green, Model.Instance.UnitManager.distanceunit);
+                        var strTILT = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), Model.Instance.UnitManager.distanceunit);
+                        var strTILTlimit = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpscoll_tiltTolerance, Model.Instance.UnitManager.distanceunit);
                         strmessage = $"RMS: {strRMS} > {strRMSlimit} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}\nTilt: {strTILT} > {strTILTlimit} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}";
                         break;
                     }

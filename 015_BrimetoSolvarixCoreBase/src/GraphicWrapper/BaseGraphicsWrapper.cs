@@ -57,6 +57,10 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         /// The wrapper type
         /// </summary>
         public WrapperType WT;
+        /// <summary>
+        /// The layer of the graphic (behind layer).
+        /// </summary>
+        protected LayerModel _layer;
 
         //----------------------------------------------------------------------------------------------------
         //----- Constructors and stuff -----------------------------------------------------------------------

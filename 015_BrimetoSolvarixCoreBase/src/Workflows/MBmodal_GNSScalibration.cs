@@ -1394,14 +1394,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     bool indv = IsResidualInTolerance(calibobsrec, 1);
 
                     dwttl = Store.GetPointDataFromNodeIndexOrResectionFixed(calibobsrec.planecoordindex, true, false);
-                    SolvarixStringExtension.DisplayDistance(calibobsrec.residual.E, out dif_e, shu);
-                    SolvarixStringExtension.DisplayDistance(calibobsrec.residual.N, out dif_n, shu);
+                    dif_e = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(calibobsrec.residual.E, shu);
+                    dif_n = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(calibobsrec.residual.N, shu);
                     // The radial residual is the square root of dE² + dN². For example, 0.03 and
                     // 0.04 give 0.05.
-                    SolvarixStringExtension.DisplayDistance(
-                        Math.Sqrt(calibobsrec.residual.E * calibobsrec.residual.E + calibobsrec.residual.N * calibobsrec.residual.N),
-                        out dif_r,
-                        shu);
+                    dif_r = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(Math.Sqrt(calibobsrec.residual.E * calibobsrec.residual.E + calibobsrec.residual.N * calibobsrec.residual.N), shu);
                     SolvarixString.DisplayCoordinates(calibobsrec.adjustcoord, _coordinateSystemManager.crsHorizontalUnit, _coordinateSystemManager.crsVerticallUnit, 3, ref ref_e, ref ref_n, ref ref_h);
                     SolvarixString.DisplayCoordinates(calibobsrec.adjustcoordcal, _coordinateSystemManager.crsHorizontalUnit, _coordinateSystemManager.crsVerticallUnit, 3, ref act_e, ref act_n, ref ref_z);
                     SolvarixString.DisplayCoordinates(calibobsrec.planecoord, _coordinateSystemManager.crsHorizontalUnit, _coordinateSystemManager.crsVerticallUnit, 3, ref plane_e, ref plane_n, ref act_z);
@@ -1410,9 +1407,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     // horizontal differences.
                     if (calibobsrec.idtype == 1 || calibobsrec.idtype == 3)
                     {
-                        SolvarixStringExtension.DisplayDistance(calibobsrec.adjustcoord.z, out ref_z, _coordinateSystemManager.crsVerticallUnit);
-                        SolvarixStringExtension.DisplayDistance(calibobsrec.adjustcoordcal.z, out act_z, _coordinateSystemManager.crsVerticallUnit);
-                        SolvarixStringExtension.DisplayDistance(calibobsrec.residual.z, out dif_z, svu);
+                        ref_z = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(calibobsrec.adjustcoord.z, _coordinateSystemManager.crsVerticallUnit);
+                        act_z = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(calibobsrec.adjustcoordcal.z, _coordinateSystemManager.crsVerticallUnit);
+                        dif_z = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(calibobsrec.residual.z, svu);
 
                         if (calibobsrec.idtype == 1)
                         {

@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                                 rt1 = outremote;
                             }
                         }
-                        descriptions.Add(new twostr(lay + " <" + rt1 + ">", node.mytype.getnodename()));
+                        descriptions.Add(new twostr(lay + " <" + rt1 + ">", Brimeto.Solvarix.Tools.SolvarixString.getnodename(node.mytype)));
                     }
                     else
                         descriptions.Add(new twostr("Unknown", "Unknown"));
@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 // "Unknown".
                 BaseGraphicModel gfx = (k < 0) || (k >= ct) ? null : intface.Store.GraphicModelList[k];
                 if (gfx is object)
-                    descriptions.Add(new twostr(gfx.Id.getgfxname(), intface.Store.GetLayer(gfx.LayerIndex).Name));
+                    descriptions.Add(new twostr(Brimeto.Solvarix.Tools.SolvarixString.getgfxname(gfx.Id), intface.Store.GetLayer(gfx.LayerIndex).Name));
                 else
                     descriptions.Add(new twostr("Unknown", "Unknown"));
             }
