@@ -618,8 +618,8 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 // A cast to freenode throws when the stored node is of another type. The catch
                 // below covers that case as well as lookup failures.
-                startNode = (freenode) Solvarix.Store.NODE_GetData(LineSplitData.StartNodeIndex);
-                endNode = (freenode) Solvarix.Store.NODE_GetData(LineSplitData.EndNodeIndex);
+                startNode = (freenode) Solvarix.Store.NODE_GetData(LineSplitData.StartNodeIndex, PointType.FreeNode);
+                endNode = (freenode) Solvarix.Store.NODE_GetData(LineSplitData.EndNodeIndex, PointType.FreeNode);
             }
             catch (Exception e)
             {
@@ -723,9 +723,9 @@ namespace Brimeto.Solvarix.Core.Base
 
             try
             {
-                var startFeeNode = (freenode) Store.NODE_GetData(lineSplitData.StartNodeIndex);
+                var startFeeNode = (freenode) Store.NODE_GetData(lineSplitData.StartNodeIndex, PointType.FreeNode);
                 startcoord.copyfrom(startFeeNode.c);
-                var endfreenode = (freenode) Store.NODE_GetData(lineSplitData.EndNodeIndex);
+                var endfreenode = (freenode) Store.NODE_GetData(lineSplitData.EndNodeIndex, PointType.FreeNode);
                 endcoord.copyfrom(endfreenode.c);
             }
             catch (Exception e)

@@ -110,7 +110,7 @@ namespace Brimeto.Solvarix.Core.Base
             // Rebuilds the box from scratch on each call: setboundbox resets it, then every point
             // widens it. With no points the earlier box is kept as it was.
             RectangleBoxModel bx = ModelTransistion.Parser.Parse(bbox);
-            Mathematics.SolvarixCogo.setboundbox(ref bx);
+            bx = Mathematics.SolvarixCogo.setboundbox();
             for (int i = 0; i < Count; i++)
             {
                 bx=Mathematics.SolvarixCogo.updateboundbox(bx, ModelTransistion.Parser.Parse(this[i]));

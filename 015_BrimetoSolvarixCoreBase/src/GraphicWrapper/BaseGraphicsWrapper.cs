@@ -95,7 +95,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             // The stored bound goes through the model, is normalised by setboundbox, and is
             // written back, so every wrapped graphic starts with a reset bound.
             var bndmod = _graphicBase.bound.Parse();
-            bndmod.setboundbox();
+            bndmod = SolvarixCogo.setboundbox();
             _graphicBase.bound = bndmod.Parse();
 
 
@@ -131,7 +131,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         public virtual void setBoundBox(ref rboxrec boundrect)
         {
             var bndmod = boundrect.Parse();
-            bndmod.setboundbox();
+            bndmod = SolvarixCogo.setboundbox();
             boundrect = bndmod.Parse();
         }
 
@@ -288,7 +288,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             var bndmod = _graphicBase.bound.Parse();
             // The box is reset before the nodes are accumulated, so the old extent never survives
             // into the new one.
-            bndmod.setboundbox();
+            bndmod = SolvarixCogo.setboundbox();
             while (true)
             {
                 if (nidx >= _nodes.Count)
@@ -301,7 +301,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                     // A node is used only when coordAtIndex returns false. A true return means the
                     // node is skipped, as in insidebox and insidepoly.
                     if (!_store.coordAtIndex(ref xcoord, id))
-                        bndmod = bndmod.updateboundbox(xcoord.Parse());
+                        bndmod = SolvarixCogo.updateboundbox(bndmod, xcoord.Parse());
                 }
                 catch (Exception e)
                 {
@@ -338,7 +338,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             // If no node is accepted, idx ends at -1 and the bound is left untouched.
             if (idx >= 0)
             {
-                var bndmod = _graphicBase.bound.Parse().updateboundbox(xcoord.Parse());
+                var bndmod = SolvarixCogo.updateboundbox(_graphicBase.bound.Parse(), xcoord.Parse());
                 _graphicBase.bound = bndmod.Parse();
             }
         }
@@ -353,11 +353,11 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             var boundbox = _graphicBase.bound.Parse();
             // As in calcboundfromnodes, the box is reset first. The result then covers only the
             // given coords, whatever the stored nodes are.
-            boundbox.setboundbox();
+            boundbox = SolvarixCogo.setboundbox();
           
             foreach (var xcoord in coords)
             {
-                boundbox = boundbox.updateboundbox(xcoord.Parse());
+                boundbox = SolvarixCogo.updateboundbox(boundbox, xcoord.Parse());
             }
 
             _graphicBase.bound = boundbox.Parse();

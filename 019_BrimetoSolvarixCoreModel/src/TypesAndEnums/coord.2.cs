@@ -34,6 +34,17 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 			this.type = c1.type;
 		}
 
+		/// <summary>
+		/// Rounds the position to the millimetre, so positions that differ only below that compare
+		/// as one.
+		/// </summary>
+		public void Round()
+		{
+			x = System.Math.Round(x, 3);
+			y = System.Math.Round(y, 3);
+			z = System.Math.Round(z, 3);
+		}
+
 		public void reset()
 		{
 			x = 0;

@@ -80,6 +80,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		/// <summary>
 		/// The type is always reset to 0, whatever it held before.
 		/// </summary>
+		/// <summary>
+		/// The lower corner; like setmax the type is reset to 0.
+		/// </summary>
+		public void setmin(double x, double y, double z) {
+			mincoord.x = x;
+			mincoord.y = y;
+			mincoord.z = z;
+			mincoord.type = 0;
+		}
 		public void setmax(double x, double y, double z) {
 			maxcoord.x = x;
 			maxcoord.y = y;
