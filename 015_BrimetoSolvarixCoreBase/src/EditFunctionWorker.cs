@@ -506,7 +506,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                 _MySolvarix.ChoiceDialog(translationManager.GetTranslationFromId("edit_movenode"),
                     translationManager.GetTranslationFromId("_messBx191"), options,
-                    ChoiceAlertID.CHOURGENTSIMPLEMOVENODE);
+                    ChoiceAlertID.CHOURGENTSIMPLEMOVENODE, null);
             }
             else
             {
@@ -585,7 +585,7 @@ namespace Brimeto.Solvarix.Core.Base
         public void FinishSplitLine(coord node)
         {
             SplitLineActive = false;
-            var flag = _MySolvarix.EscodeWorker.PerformSplitLineAtNode(node);
+            var flag = _MySolvarix.EscodeWorker.PerformSplitLineAtNode(node, true);
             // The non-short-circuit OR means both sides are always evaluated; the split stays
             // active only when a split is still pending and the split at the node succeeded.
             if (!_MySolvarix.EscodeWorker.SplitPending | !flag)

@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Base
     {
       if (MBmodal == null)
       {
-        MBmodal = new MBmodal_EnterData(this);
+        MBmodal = new MBmodal_EnterData(this, true);
         return;
       }
       // A base configuration in progress is not discarded: its values are stored, it is kept in s,
@@ -131,7 +131,7 @@ namespace Brimeto.Solvarix.Core.Base
         alu.BaseNodeEnterData = true;
         s = bc;
         bc.StoreBaseStationValues();
-        MBmodal = new MBmodal_EnterData(this);
+        MBmodal = new MBmodal_EnterData(this, true);
       }
     }
 
@@ -221,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Base
                 alr.GetTranslationFromId("_gl_Load"),
             alr.GetTranslationFromId("_Cancel")
               };
-              ChoiceDialog(messagett, messageTxt, blist, ChoiceAlertID.Integratedgpscalibration);
+              ChoiceDialog(messagett, messageTxt, blist, ChoiceAlertID.Integratedgpscalibration, null);
               return;
             }
           }
@@ -313,7 +313,7 @@ namespace Brimeto.Solvarix.Core.Base
         RedrawMap(RedrawMapMode.Normal);
       }
       // The calibration modal opens whether or not the load succeeded.
-      MBmodal = new MBmodal_GNSScalibration(this);
+      MBmodal = new MBmodal_GNSScalibration(this, false);
     }
 
     public void respond_menu_replacegraphic()
