@@ -33,14 +33,14 @@ namespace Brimeto.Solvarix.CoordinateSystem
         {
             Name = name;
             Default = true;
-            Type = csmDatumTypes.dtUnknown;
+            Type = csmDatumTypes.cdtUnknown;
             SystemId = systemId;
         }
 
         /// <summary>
         /// Expects "SystemId sep Type sep DefaultFlag sep Name", or the short "SystemId sep Name",
-        /// which gives Type dtUnknown and Default true. On any failure the properties already set
-        /// keep their values and the rest stay at null, dtUnknown-free defaults (zero enum, false).
+        /// which gives Type cdtUnknown and Default true. On any failure the properties already set
+        /// keep their values and the rest stay at null, cdtUnknown-free defaults (zero enum, false).
         /// </summary>
         public DatumIdentity(string str)
         {
@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
                         if (tSepIdx < 0)
                         {
                             Name = tStr;
-                            Type = csmDatumTypes.dtUnknown;
+                            Type = csmDatumTypes.cdtUnknown;
                             Default = true;
                         }
                         else
@@ -178,17 +178,17 @@ namespace Brimeto.Solvarix.CoordinateSystem
         {
             switch (Type)
             {
-                case csmDatumTypes.dtMolodensky:
+                case csmDatumTypes.cdtMolodensky:
                     return "(Mol)";
-                case csmDatumTypes.dtMultipleRegression:
+                case csmDatumTypes.cdtMultipleRegression:
                     return "(Mul)";
-                case csmDatumTypes.dt7Parameter:
+                case csmDatumTypes.cdtSevenParameter:
                     return "(7P)";
-                case csmDatumTypes.dtGridBased:
+                case csmDatumTypes.cdtGridDatum:
                     return "(Grid)";
-                case csmDatumTypes.dtRTCM:
+                case csmDatumTypes.cdtRtcmDatum:
                     return "(Rtcm)";
-                case csmDatumTypes.dtUnknown:
+                case csmDatumTypes.cdtUnknown:
                     return string.Empty;
                 default:
                     return string.Empty;

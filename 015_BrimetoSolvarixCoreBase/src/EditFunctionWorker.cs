@@ -537,7 +537,7 @@ namespace Brimeto.Solvarix.Core.Base
             SearchForFinalGraphic = moveNodeDuplicate;
             MoveNodeActive = true;
             notificationManager.SendSolvarixNotification(
-                translationManager.GetTranslationFromId("_messBx195"), ToastType.Information);
+                translationManager.GetTranslationFromId("_messBx195"), ToastType.Info);
         }
 
         public void StartSplitLine(LineSplitType LSSplit)
@@ -579,7 +579,7 @@ namespace Brimeto.Solvarix.Core.Base
             escode.FillTemporayGraphicToEditGraphics(rewind, null, null, escode.UniqueID);
             _MySolvarix.EscodeWorker.AddSplitLineGraphicIFeature(escode);
             notificationManager.SendSolvarixNotification(
-                translationManager.GetTranslationFromId("_messBx196"), ToastType.Information);
+                translationManager.GetTranslationFromId("_messBx196"), ToastType.Info);
         }
 
         public void FinishSplitLine(coord node)

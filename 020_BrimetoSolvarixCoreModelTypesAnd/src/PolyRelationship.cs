@@ -22,7 +22,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         //A encloses B and some coincident points
         B_CONTAINSANDADJOINS_A = 7,
         // B encloses A and some coincident points
-        // Read by the engine (015) under these names, which stood under no name here.
-        Invalid = 8,
+        Invalid = 8
+        // edges cross, or no relationship could be found
     }
 }

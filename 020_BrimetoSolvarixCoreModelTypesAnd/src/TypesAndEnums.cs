@@ -174,10 +174,16 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         undelete,
     }
 
+    /// <summary>
+    /// interpolate (the default, 0) interpolates the geoid grid, biquadratic with a bilinear
+    /// fall-back; nearest takes the nearest grid node.
+    /// </summary>
     public enum geoidcalctype
     {
         bilinear,
         biquadratic,
+        interpolate = bilinear,
+        nearest = 2,
     }
 
     public enum geoidstoragetype
@@ -744,7 +750,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// <summary>
         /// Combination of standard RTCM MSM GNSS constellations GPS/GLONASS/Galileo/BeiDou
         /// </summary>
-        mixed
+        mixed,
+        SBAS_WAAS,
+        SBAS_EGNOS,
+        SBAS_SDCM,
+        NO_EGNOS_NO_WAAS,
+        /// <summary>
+        /// Every satellite type (skyplot selection)
+        /// </summary>
+        ALL
     }
 
     public enum selectatype

@@ -77,7 +77,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     else
                     {
                         NoMan.SendSolvarixNotification("No node selected. Try again!",
-                            ToastType.Information);
+                            ToastType.Info);
                     }
 
                     break;

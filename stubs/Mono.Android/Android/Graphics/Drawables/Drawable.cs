@@ -20,7 +20,10 @@ namespace Android.Graphics.Drawables
 		public int [] GetState () => state;
 		int [] state = new int [0];
 		public virtual bool SetState (int [] stateSet) { state = stateSet ?? new int [0]; return true; }
-		public void SetBounds (int left, int top, int right, int bottom) => Bounds = new Rect (left, top, right, bottom);
+		public void SetBounds (int left, int top, int right, int bottom) { Bounds = new Rect (left, top, right, bottom); OnBoundsChange (Bounds); }
+		public void SetBounds (Rect bounds) { Bounds = new Rect (bounds); OnBoundsChange (Bounds); }
+		protected virtual void OnBoundsChange (Rect bounds) { }
+		protected virtual bool OnStateChange (int [] state) => false;
 		public virtual void SetColorFilter (ColorFilter colorFilter) => ColorFilter = colorFilter;
 		public void SetColorFilter (Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter (color, mode);
 		public void ClearColorFilter () => ColorFilter = null;
@@ -61,5 +64,15 @@ namespace Android.Graphics.Drawables
 		protected StateListDrawable (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public void AddState (int [] stateSet, Drawable drawable) => states.Add ((stateSet, drawable));
 		public int StateCount => states.Count;
+	}
+}
+
+namespace Android.Graphics.Drawables
+{
+	// A drawable loaded from a resource id (the image itself is not decoded on this machine).
+	public sealed class ResourceDrawable : Drawable
+	{
+		public ResourceDrawable (int resourceId) { ResourceId = resourceId; }
+		public int ResourceId { get; }
 	}
 }
