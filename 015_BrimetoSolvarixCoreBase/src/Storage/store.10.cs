@@ -261,17 +261,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         public void RestoreFeatureGroupModelList()
         {
-            featureStore.RestoreFeatureGroupModelList();
+            templateController.RestoreFeatureGroupModelList();
         }
 
         public ProcessFeatureSaveResult SaveFeatureGroupModelList(string newName = null)
         {
-            return featureStore.SaveFeatureGroupModelList(newName);
+            return templateController.SaveFeatureGroupModelList(newName);
         }
 
         public void AddExtra(ObservationExtraPropertyModel observationExtraPropertyModel)
         {
-            AddExtraToList(observationExtraPropertyModel);
+            setobsextra(observationExtraPropertyModel);
             AddExtraToSource(observationExtraPropertyModel);
         }
 
@@ -305,8 +305,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return false;
             }
 
-            RemoveExtraFromList(observationExtraPropertyModel, index);
-            AddExtraToList(observationExtraPropertyModel);
+            add_observation_extra(observationExtraPropertyModel, index);
+            setobsextra(observationExtraPropertyModel);
             return true;
         }
 

@@ -5,12 +5,16 @@ using System.Linq;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
+using Brimeto.Solvarix.Mathematics;
+using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
+using Brimeto.Solvarix.Storage.Core.Model.Verify;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
@@ -292,6 +296,68 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             int count = WRAP.GFX_ListCount;
             WRAP.GFX_AddData(gr, this);
             return WRAP.GFX_ListCount > count ? WRAP.GFX_ListCount - 1 : -1;
+        }
+
+        /// <summary>
+        /// The first live free node at the position (in x and y only with checkOnlyXY), or -1.
+        /// </summary>
+        public int NodeExists(coord c, bool checkOnlyXY)
+        {
+            for (int index = 0; index < WRAP.NODE_FreenodeCount; index++)
+            {
+                if (WRAP.NODE_GetData(index, PointType.FreeNode) is freenode node && node.status >= 0 &&
+                    (checkOnlyXY
+                        ? SolvarixMath.coincidentxy(Parser.Parse(node.c), Parser.Parse(c))
+                        : SolvarixMath.coincidentxyz(Parser.Parse(node.c), Parser.Parse(c))))
+                {
+                    return index;
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// The verify objects of the project file as the store keeps them (sorted by set-out node).
+        /// </summary>
+        private StoreWrapper.verifycollection BuildVerifyObjectListAsync(List<VerifyObjectModel> verifyObjectModels)
+        {
+            StoreWrapper.verifycollection ret = new StoreWrapper.verifycollection();
+            if (verifyObjectModels != null)
+            {
+                foreach (VerifyObjectModel verifyObjectModel in verifyObjectModels)
+                {
+                    if (verifyObjectModel != null)
+                    {
+                        ret.Add(Parser.Parse(verifyObjectModel));
+                    }
+                }
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// The GIS values of the graphic's GIS record (files such as photos among them).
+        /// </summary>
+        private List<GISdatainfo> GetGraphicFileInfo(int graphicIndex)
+        {
+            return iface.GisMain.GIS_GISforGraphicfromGisRecord(graphicIndex) ?? new List<GISdatainfo>();
+        }
+
+        /// <summary>
+        /// The graphics that use the node.
+        /// </summary>
+        private List<int> cg(int nodeindex)
+        {
+            List<int> ret = new List<int>();
+            for (int index = 0; index < WRAP.GFX_ListCount; index++)
+            {
+                graphics graphic = WRAP.GFX_GetData(index);
+                if (graphic != null && graphic.nodes.Contains(nodeindex))
+                {
+                    ret.Add(index);
+                }
+            }
+            return ret;
         }
     }
 }

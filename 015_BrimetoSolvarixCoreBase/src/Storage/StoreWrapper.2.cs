@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Tools.ConstructRec;
+
+namespace Brimeto.Solvarix.Core.Base.Storage
+{
+    public partial class StoreWrapper
+    {
+        /// <summary>
+        /// Records the coordinate system now chosen (system, zone, datum, geoid and the geodetic
+        /// library switch), the way SaveProjectReductionTypes records the reduction type.
+        /// </summary>
+        public void SaveCoordinateSystemChanges()
+        {
+            var pkg = new configurationUpdatePackage();
+            pkg.CoordSys_Include = true;
+            pkg.CoordSys_UseSolvarixProjection = coordinateSystemManager.UseSolvarixProjection;
+            pkg.CoordSys_UseBrimetoGeodeticLibrary = coordinateSystemManager.UseBrimetoGeodeticLibrary;
+            pkg.CoordSys_gpspresetselected = gnssSettingManager.gpspresetselected;
+            pkg.CoordSys_SystemSelected = gnssSettingManager.Survey_SystemSelected;
+            pkg.CoordSys_ZoneSelected = gnssSettingManager.Survey_ZoneSelected;
+            pkg.CoordSys_DatumSelected = gnssSettingManager.Survey_DatumSelected;
+            pkg.CoordSys_GeoidSelected = gnssSettingManager.Survey_GeoidSelected;
+            pkg.CoordSys_brimetobin = gnssSettingManager.Survey_SystemCSIB;
+            Recorder.Add(recorderitemtype.configpack_update, pkg, -1);
+        }
+
+        /// <summary>
+        /// Records that the graphic uses newNode where it used originalNode.
+        /// </summary>
+        public void AddGFXnodereplaced(int originalNode, int newNode, int graphicIndex)
+        {
+            Recorder.AddGfxNodeReplaced(graphicIndex, originalNode, newNode, Store);
+        }
+
+        /// <summary>
+        /// Records that the nodes from startnodeindex on and the bounds of their graphics were
+        /// worked out again.
+        /// </summary>
+        public void AddRecalculatedNodesandBounds(int startnodeindex)
+        {
+            Recorder.AddRecalculatedNodesandBounds(startnodeindex, Store);
+        }
+
+        /// <summary>
+        /// The frame of the line from (x1,y1) to (x2,y2) for CONS_rotateforgetrot and
+        /// CONS_rotateforset2: origin (x1,y1), hypot the length, sinang/cosang its direction. A
+        /// line of no length gets the direction of the x axis.
+        /// </summary>
+        void CONS_createhypot(double x1, double y1, double x2, double y2, out rotaterec rot)
+        {
+            rot = new rotaterec();
+            rot.orgx = x1;
+            rot.orgy = y1;
+            rot.hypot = CONS_sqrt(CONS_sqr(x2 - x1) + CONS_sqr(y2 - y1));
+            if (rot.hypot > 0)
+            {
+                rot.sinang = (y2 - y1) / rot.hypot;
+                rot.cosang = (x2 - x1) / rot.hypot;
+            }
+            else
+            {
+                rot.sinang = 0;
+                rot.cosang = 1;
+            }
+        }
+
+        /// <summary>
+        /// Records that the bounds of the graphics at the node were worked out again (the graphic
+        /// index is one of them; the replay recalculates all graphics at the node).
+        /// </summary>
+        public void AddRecalculatedBoundsforNode(int nodeindex, int gfxindex)
+        {
+            Recorder.AddRecalculatedNodesandBounds(nodeindex, Store);
+        }
+
+        /// <summary>
+        /// The points where the construction at index1 meets each of the other constructions.
+        /// </summary>
+        public List<object> GetIntersectionsWithCurrent(int index1)
+        {
+            List<object> ret = new List<object>();
+            ConstructRec con1 = CNST_GetData(index1);
+            if (con1 == null)
+            {
+                return ret;
+            }
+            for (int index = 0; index < CNST_ListCount; index++)
+            {
+                ConstructRec con2 = CNST_GetData(index);
+                if (index == index1 || con2 == null)
+                {
+                    continue;
+                }
+                List<coord> pts = new List<coord>();
+                if (xxconsxero(ref pts, con1, con2))
+                {
+                    foreach (coord pt in pts)
+                    {
+                        ret.Add(pt);
+                    }
+                }
+            }
+            return ret;
+        }
+    }
+}
