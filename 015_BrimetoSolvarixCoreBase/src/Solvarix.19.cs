@@ -90,7 +90,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (Stakeout.Stakestage == StakeOutStage.STAKE_MEASURE)
             {
               gpsnode gpsnodenew = new(node);
-              num = Store.AddGPSnode(gpsnodenew.grec.newc, gpsnodenew, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SensorGetValue());
+              num = Store.AddGPSnode(gpsnodenew.grec.newc, gpsnodenew, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SensorGetValue(), false);
             }
             else
             {
@@ -127,7 +127,7 @@ namespace Brimeto.Solvarix.Core.Base
           case MainButtonMode.GUIDE_VALUE:
             {
               gpsnode gpsnodenew3 = new(node);
-              num = l.AddGPSnode(gpsnodenew3.grec.newc, gpsnodenew3);
+              num = l.AddGPSnode(gpsnodenew3.grec.newc, gpsnodenew3, false, false, false, 0.0, 0.0, false);
               SendGeneralSignal(this, GeneralSignal.POINT_COLLECTED);
               break;
             }
@@ -167,7 +167,7 @@ namespace Brimeto.Solvarix.Core.Base
               gpsnode gpsnodenew2 = new(node);
               // Calibration points take zero sensor values so the offset settings cannot shift
               // them. All other points use the current sensor configuration.
-              num = ((flag2 == false) ? l.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, add2cdb: false, add: false, addref: false, refinput: 0.0, 0.0, isuppoint : flag) : l.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SensorGetValue(), isuppoint : flag));
+              num = ((flag2 == false) ? l.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, false, false, false, 0.0, 0.0, flag) : l.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SensorGetValue(), flag));
               break;
             }
         }
@@ -196,7 +196,7 @@ namespace Brimeto.Solvarix.Core.Base
       IsNodeIndex = true;
       ab = num;
 
-      RedrawMap();
+      RedrawMap(RedrawMapMode.Normal);
     }
 
     public string BackupFiles(string backupPdtPath, string backupRecPath)
@@ -256,7 +256,7 @@ namespace Brimeto.Solvarix.Core.Base
       }
 
       u.StartContinuous(mode);
-      Send_LatchButton_Event(M_buttonbarfunc.GNSS, newstate: true);
+      Send_LatchButton_Event(M_buttonbarfunc.GNSS, latch: true);
     }
 
     public void StopGNSSContinuous()
@@ -270,7 +270,7 @@ namespace Brimeto.Solvarix.Core.Base
       }
 
       u.StopContinuous();
-      Send_LatchButton_Event(M_buttonbarfunc.GNSS, newstate: false);
+      Send_LatchButton_Event(M_buttonbarfunc.GNSS, latch: false);
     }
 
     /// <summary>

@@ -341,7 +341,7 @@ namespace Brimeto.Solvarix.Core.Base
                     {
                         case stakeoutoptype.submit:
                             gpsnode result = new gpsnode(NODE);
-                            NEXT_PN = Store.AddGPSnode(result.grec.newc, result, false, false, false);
+                            NEXT_PN = Store.AddGPSnode(result.grec.newc, result, false, false, false, 0.0, 0.0, false);
                             Stakeout.AddStakedNode(NEXT_PN);
                             break;
                         case stakeoutoptype.verify:

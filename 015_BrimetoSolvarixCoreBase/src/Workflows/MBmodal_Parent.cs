@@ -270,7 +270,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             }
             else if (redrawMap)
             {
-                Intface.RedrawMap();
+                Intface.RedrawMap(RedrawMapMode.Normal);
             }
 
             ReEnableAutoSAve();
