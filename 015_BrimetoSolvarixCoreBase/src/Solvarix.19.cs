@@ -413,7 +413,7 @@ namespace Brimeto.Solvarix.Core.Base
 
           break;
         default:
-          GetGPS2LatchMeasure(null, PosAcceptability.POS_UNKNOWN);
+          GNSSRequestPointcoords(null, PosAcceptability.POS_UNKNOWN);
           break;
       }
 

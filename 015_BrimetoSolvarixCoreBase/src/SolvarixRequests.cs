@@ -92,5 +92,38 @@ namespace Brimeto.Solvarix.Core.Base
         {
             return false;
         }
+
+        /// <summary>
+        /// Ends a running GNSS collection: the collection counter goes back to idle (-1) and the
+        /// receiver stops continuous logging and averaging; useData keeps the averaged epochs.
+        /// </summary>
+        private void StopGNSSCollection(bool useData)
+        {
+            alu.MeasureModeSettings.gpscoll_count = -1;
+            if (u == null)
+            {
+                return;
+            }
+            if (u.Continuous != ContinuousMode.OFF)
+            {
+                u.StopContinuous();
+            }
+            if (useData)
+            {
+                u.StopAveragingUseData();
+            }
+            else
+            {
+                u.StopAveraging("StopGNSSCollection");
+            }
+        }
+
+        /// <summary>
+        /// Sends the rover pole height to the receiver before a measurement.
+        /// </summary>
+        private void ApplyRoverHeight()
+        {
+            u?.SetAntenntaHeightToReceiver();
+        }
     }
 }

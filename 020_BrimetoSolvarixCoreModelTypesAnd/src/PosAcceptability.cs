@@ -19,7 +19,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Both_POS_REQUEST = 12,
         Occupation_POS_REQUEST = 13,
         Out_of_bounds = 14,
-        POS_UNKNOWN = 15,
+        POS_UNKNOWN = 0,
         Radial_POS_REQUEST_accepted = 16,
         height_request = 17,
     }
