@@ -506,7 +506,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                 _MySolvarix.ChoiceDialog(translationManager.GetTranslationFromId("edit_movenode"),
                     translationManager.GetTranslationFromId("_messBx191"), options,
-                    ChoiceAlertID.CHOURGENTSIMPLEMOVENODE);
+                    ChoiceAlertID.CHOURGENTSIMPLEMOVENODE, null);
             }
             else
             {
@@ -537,7 +537,7 @@ namespace Brimeto.Solvarix.Core.Base
             SearchForFinalGraphic = moveNodeDuplicate;
             MoveNodeActive = true;
             notificationManager.SendSolvarixNotification(
-                translationManager.GetTranslationFromId("_messBx195"), ToastType.Information);
+                translationManager.GetTranslationFromId("_messBx195"), ToastType.Info);
         }
 
         public void StartSplitLine(LineSplitType LSSplit)
@@ -579,13 +579,13 @@ namespace Brimeto.Solvarix.Core.Base
             escode.FillTemporayGraphicToEditGraphics(rewind, null, null, escode.UniqueID);
             _MySolvarix.EscodeWorker.AddSplitLineGraphicIFeature(escode);
             notificationManager.SendSolvarixNotification(
-                translationManager.GetTranslationFromId("_messBx196"), ToastType.Information);
+                translationManager.GetTranslationFromId("_messBx196"), ToastType.Info);
         }
 
         public void FinishSplitLine(coord node)
         {
             SplitLineActive = false;
-            var flag = _MySolvarix.EscodeWorker.PerformSplitLineAtNode(node);
+            var flag = _MySolvarix.EscodeWorker.PerformSplitLineAtNode(node, true);
             // The non-short-circuit OR means both sides are always evaluated; the split stays
             // active only when a split is still pending and the split at the node succeeded.
             if (!_MySolvarix.EscodeWorker.SplitPending | !flag)

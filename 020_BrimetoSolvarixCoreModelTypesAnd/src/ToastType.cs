@@ -8,8 +8,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Default = 0,
         SolvarixGreen = 1,
         SolvarixRed = 2,
-        // Kinds of message the engine and the views ask for.
-        Information = 3,
+        Info = 3,
+        // Kinds of message the engine asks for.
         Warning = 4,
         Error = 5,
         Success = 6,

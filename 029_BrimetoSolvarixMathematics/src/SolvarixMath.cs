@@ -205,7 +205,6 @@ namespace Brimeto.Solvarix.Mathematics
                 if (coincidentxy(c, coords[i]))
                     indices.Add(i);
             }
-
             return indices;
         }
     }

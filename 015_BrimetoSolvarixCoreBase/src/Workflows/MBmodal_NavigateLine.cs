@@ -344,7 +344,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // Any earlier latch is released first, so its search mode and snap request are reset
             // before the new ones are set.
             this._TurnOffLatchedButton();
-            Intface.SendNotification(_translationManager.GetTranslationFromId("select_graphic_notification"), ToastType.Information);
+            Intface.SendNotification(_translationManager.GetTranslationFromId("select_graphic_notification"), ToastType.Info);
             this._currentButtonLatched = func;
             Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.RequestSnap, new RequestSnapEventArgs(messageid.select_graphic, snapPointMode.graphics));
             Intface.Send_LatchButton_Event(func, true);
