@@ -359,5 +359,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             return ret;
         }
+
+        /// <summary>
+        /// Takes down what the stake-out put into the focus beside the marked points, which
+        /// killfocus leaves: the distance circle around the target goes back to its starting radius.
+        /// </summary>
+        public void ErasestakelineObjects()
+        {
+            fokus.circrad = new focus(0).circrad;
+        }
     }
 }
