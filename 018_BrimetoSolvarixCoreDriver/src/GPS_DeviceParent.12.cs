@@ -6,22 +6,19 @@ using Brimeto.EMPOWER.Manager.Droid;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Core.Driver.Droid;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.DeviceData;
-using Brimeto.Solvarix.Core.Model.DeviceData.GPS;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Core.Model.Prism;
 using Brimeto.Solvarix.Core.Model.Provider;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Utils.CommonProperties;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Solvarix.Mathematics.Mathematics;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Ssi.DriverCommon.Interfaces.Gnss.Portable.GSOF;
 using Xamarin.Essentials;
 using StorageTypes = Brimeto.Solvarix.Storage.Core.Types;
 using System.Linq;
+using DeviceInfo = Brimeto.Solvarix.Core.Model.DeviceInfo;
+using Provider = Brimeto.Solvarix.Core.Model.Provider;
 
 namespace Brimeto.Solvarix.Core.Driver
 {
@@ -104,6 +101,13 @@ namespace Brimeto.Solvarix.Core.Driver
 		protected void UpdateBanner(string title, string subtitle, int percent) => MainThread.BeginInvokeOnMainThread(() => UpdateBannerAction(title, subtitle, percent));
 
 		/// <summary>
+		/// A banner with a title only, or a title and subtitle, without a percentage (-1).
+		/// </summary>
+		protected void UpdateBanner(string title) => UpdateBanner(title, string.Empty, -1);
+
+		protected void UpdateBanner(string title, string subtitle) => UpdateBanner(title, subtitle, -1);
+
+		/// <summary>
 		/// The title and subtitle are passed swapped into ProgressDialogCommand's first two
 		/// arguments. Report, subreport and icon are left empty.
 		/// </summary>
@@ -111,7 +115,7 @@ namespace Brimeto.Solvarix.Core.Driver
 		{
 			if (!BannerActive)
 			{
-				_intaface.ProgressDialogCommand(subtitle, title, string.Empty, string.Empty, string.Empty, percent, isBlocking: false);
+				_intaface.ProgressDialogCommand(subtitle, title, string.Empty, string.Empty, string.Empty, percent, close: false);
 			}
 		}
 
@@ -183,7 +187,7 @@ namespace Brimeto.Solvarix.Core.Driver
 			// and only when it was set.
 			if (!BannerActive)
 			{
-				_intaface.ProgressDialogCommand(message, title, report, subreport, iconname, percent, isBlocking: false);
+				_intaface.ProgressDialogCommand(message, title, report, subreport, iconname, percent, close: false);
 			}
 		}
 
@@ -194,18 +198,18 @@ namespace Brimeto.Solvarix.Core.Driver
 		{
 			return baudrate switch
 			{
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_1200 => 1200, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_2400 => 2400, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_4800 => 4800, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_9600 => 9600, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_14400 => 14400, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_19200 => 19200, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_38400 => 38400, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_57600 => 57600, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_115200 => 115200, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_128000 => 128000, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_230400 => 230400, 
-				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.BAUD_256000 => 256000, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_1200 => 1200, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_2400 => 2400, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_4800 => 4800, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_9600 => 9600, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_14400 => 14400, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_19200 => 19200, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_38400 => 38400, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_57600 => 57600, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_115200 => 115200, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_128000 => 128000, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_230400 => 230400, 
+				Brimeto.Solvarix.Core.Model.TypesAndEnums.baudratemodes.br_256000 => 256000, 
 				_ => 9600, 
 			};
 		}
@@ -240,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Driver
 		public void KillBanner() => MainThread.BeginInvokeOnMainThread(KillBannerAction);
 
 		/// <summary>
-		/// Clears the flag before the call that dismisses the dialog. isBlocking: true with empty
+		/// Clears the flag before the call that dismisses the dialog. close: true with empty
 		/// text and -1 is the close request.
 		/// </summary>
 		protected void KillBannerAction()
@@ -248,7 +252,7 @@ namespace Brimeto.Solvarix.Core.Driver
 			if (BannerActive)
 			{
 				BannerActive = false;
-				_intaface.ProgressDialogCommand(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, -1, isBlocking: true);
+				_intaface.ProgressDialogCommand(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, -1, close: true);
 			}
 		}
 
@@ -307,13 +311,13 @@ namespace Brimeto.Solvarix.Core.Driver
 			if (!flag)
 			{
 				List<string> list = new List<string>();
-				string translationFromId = rj.GetTranslationFromId("_Warning");
-				string translationFromId2 = rj.GetTranslationFromId("_gl_OK");
-				string text = rj.GetTranslationFromId("InValidDataCorrection");
+				string translationFromId = _translationManager.GetTranslationFromId("_Warning");
+				string translationFromId2 = _translationManager.GetTranslationFromId("_gl_OK");
+				string text = _translationManager.GetTranslationFromId("InValidDataCorrection");
 				// Only nGS receivers get the extra hint to choose another correction source.
 				if (_intaface.GNSSUnit.GPS_manufacturer() == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsmanufacturer.nGS)
 				{
-					text = text + "\n" + rj.GetTranslationFromId("ChooseDataCorrection");
+					text = text + "\n" + _translationManager.GetTranslationFromId("ChooseDataCorrection");
 				}
 				list.Add(translationFromId2);
 				_intaface.ChoiceAlert(this, translationFromId, text, list, ChoiceAlertID.Generic_Notification, null);
@@ -327,29 +331,29 @@ namespace Brimeto.Solvarix.Core.Driver
 		/// </summary>
 		public IDisposable Subscribe(IObserver<Provider.GNSSPositionData> observer)
 		{
-			if (!ag.Contains(observer))
+			if (!_positionObservers.Contains(observer))
 			{
-				ag.Add(observer);
+				_positionObservers.Add(observer);
 			}
-			return new Unsubscriber(ag, observer);
+			return new Unsubscriber(_positionObservers, observer);
 		}
 
 		public IDisposable Subscribe(IObserver<Provider.GNSSSatelliteData> observer)
 		{
-			if (!ah.Contains(observer))
+			if (!_satelliteObservers.Contains(observer))
 			{
-				ah.Add(observer);
+				_satelliteObservers.Add(observer);
 			}
-			return new Unsubscriber(ah, observer);
+			return new Unsubscriber(_satelliteObservers, observer);
 		}
 
 		public IDisposable Subscribe(IObserver<DeviceInfo> observer)
 		{
-			if (!af.Contains(observer))
+			if (!_deviceInfoObservers.Contains(observer))
 			{
-				af.Add(observer);
+				_deviceInfoObservers.Add(observer);
 			}
-			return new Unsubscriber(af, observer);
+			return new Unsubscriber(_deviceInfoObservers, observer);
 		}
 
 		protected virtual void CheckFirmware()
