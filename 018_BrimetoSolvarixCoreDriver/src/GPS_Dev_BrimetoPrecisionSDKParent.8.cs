@@ -10,13 +10,11 @@ using Brimeto.Ssi.Interfaces;
 using Brimeto.Ssi.Interfaces.Gnss.Rtk;
 using Brimeto.Ssi.DriverCommon.Interfaces.Gnss.Android;
 using Brimeto.Ssi.DriverManagement.Android;
-using static Brimeto.Solvarix.Core.Driver.A.Android.TsipHelpers;
 using System.Threading;
 
 using System.Linq;
 using Android.OS;
 
-using static Android.Print.PrintAttributes;
 
 using Brimeto.Ssi.Interfaces.Gnss.Rtk.Corrections;
 using Brimeto.Solvarix.Storage.Core.Types;
@@ -25,7 +23,6 @@ using Brimeto.Ssi.Interfaces.Gnss.Rtk.SBAS;
 
 using System.Net.NetworkInformation;
 
-using Android.Telephony;
 
 using Brimeto.Ssi.Interfaces.Gnss.Positioning;
 using Brimeto.Ssi.Interfaces.Gnss.Rtk.Corrections.Types;
@@ -48,17 +45,13 @@ using Brimeto.Ssi.Events.Gnss.Rtk.FrameLink;
 using Brimeto.Ssi.Events.Storage;
 using Brimeto.Solvarix.TypesAndEnums;
 using static Android.Content.ClipData;
-using Brimeto.Solvarix.TypesAndEnums.GNSS.Android;
 using static Xamarin.Essentials.Permissions;
-using Brimeto.Solvarix.Utils;
 using Brimeto.Ssi.Interfaces.Gnss.Rtk.Corrections.Types.Vector;
 
-using Brimeto.Solvarix.Core.Visitor.Coordinate;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Ssi.Portable.V2.Calibration;
 
 using Brimeto.Ssi.Interfaces.Gnss.InertialNavigation;
-using Brimeto.Solvarix.Core.Model.Primitives;
 using Brimeto.Ssi.Portable.V2.Gnss.InertialNavigation.Ins;
 
 using Brimeto.Solvarix.Tools;
@@ -71,6 +64,14 @@ namespace Brimeto.Solvarix.Core.Driver
 {
     public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
     {
+        /// <summary>
+        /// The datum name of a reference system; empty when there is none.
+        /// </summary>
+        private static string getDatum(IReferenceSystem referenceSystem)
+        {
+            return referenceSystem == null ? string.Empty : referenceSystem.Name;
+        }
+
         private static string ReferenceSystemToString(IReferenceSystem referenceSystem)
         {
             return $"{referenceSystem.Id},{referenceSystem.GlobalEpsgId},{referenceSystem.ISOId},{referenceSystem.Name},{referenceSystem.Epoch}";
@@ -82,19 +83,19 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private void LicenseTimerCallback(object state)
         {
-            if (sz == null)
+            if (licensing == null)
             {
                 return;
             }
 
-            if (sz.CatalystLicenseInfo == null)
+            if (licensing.CatalystLicenseInfo == null)
             {
                 return;
             }
 
             // Only subscription and product licences carry an expiry worth warning about; every
             // other licence type is ignored.
-            if (sz.CatalystLicenseInfo.SubscriptionType != Brimeto.Solvarix.TypesAndEnums.SKU.SubscriptionBased && sz.CatalystLicenseInfo.SubscriptionType != Brimeto.Solvarix.TypesAndEnums.SKU.Product)
+            if (licensing.CatalystLicenseInfo.SubscriptionType != Brimeto.Solvarix.TypesAndEnums.SKU.SubscriptionBased && licensing.CatalystLicenseInfo.SubscriptionType != Brimeto.Solvarix.TypesAndEnums.SKU.Product)
             {
                 return;
             }
@@ -102,7 +103,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // UTCExpiredDateTime is compared against the current time converted to UTC, so both
             // sides of the subtraction are in the same time base.
-            var expirationDate = sz.CatalystLicenseInfo.UTCExpiredDateTime;
+            var expirationDate = licensing.CatalystLicenseInfo.UTCExpiredDateTime;
             var diffTime = expirationDate - DateTime.Now.ToUniversalTime();
 
             int minuteRemaining = (int)Math.Abs(diffTime.TotalMinutes);
@@ -127,7 +128,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 return;
             }
 
-            sy?.GNSSDiagnostics($"Check License: at {minuteRemaining}min");
+            diagnostics?.GNSSDiagnostics($"Check License: at {minuteRemaining}min");
 
             uy = minuteRemaining; 
 
@@ -160,7 +161,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     if (this.connected)
                     {
-                        sy?.GNSSDiagnostics("OnStreamingStateChanged() Entered! e.Streaming: " + e.Streaming + " this.connected: " + this.connected.ToString() + " this.connecting: " + this.connecting.ToString());
+                        diagnostics?.GNSSDiagnostics("OnStreamingStateChanged() Entered! e.Streaming: " + e.Streaming + " this.connected: " + this.connected.ToString() + " this.connecting: " + this.connecting.ToString());
                     }
                     
                     this.connected = true;
@@ -206,7 +207,7 @@ namespace Brimeto.Solvarix.Core.Driver
                                 _bluetoothsdkSurveyDetails.dataLoggingState.Files.Add(aFile);
                             }
 
-                            sy?.GNSSDiagnostics("ConnectCompleted DataLogging Survey_Started: CurrentLogId: " + _bluetoothsdkSurveyDetails.dataLoggingId
+                            diagnostics?.GNSSDiagnostics("ConnectCompleted DataLogging Survey_Started: CurrentLogId: " + _bluetoothsdkSurveyDetails.dataLoggingId
                                                                                                               + " CurrentFilename: " + _bluetoothsdkSurveyDetails.dataLoggingState.CurrentFilename
                                                                                                               + " DataSamplePeriod: " + _bluetoothsdkSurveyDetails.dataLoggingState.DataSamplePeriod
                                                                                                               + " DataSampleTimeOffset: " + _bluetoothsdkSurveyDetails.dataLoggingState.DataSampleTimeOffset
@@ -220,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         }
                         catch (Exception exDataLog)
                         {
-                            sy?.GNSSDiagnostics("ConnectCompleted DataLogging Survey_Started: Failed " + exDataLog.Message);
+                            diagnostics?.GNSSDiagnostics("ConnectCompleted DataLogging Survey_Started: Failed " + exDataLog.Message);
 
                             dataLogging_canResume = false;
                         }
@@ -238,13 +239,13 @@ namespace Brimeto.Solvarix.Core.Driver
 
 
                         }
-                        sy.GNSSDiagnostics("ConnectCompleted DataLogging Started: " + getPacketForceLogDetails());
-                        sy.GNSSDiagnostics("ConnectCompleted DataLogging Started - LastDataLogFileNameActive: " + AppPreferences.LastDataLogFileNameActiveBeforeDisconnect + " LastDataLogStepBeforeDisconnect:" + AppPreferences.LastDataLogStepBeforeDisconnect + " split:" + AppPreferences.LastDataLogStepBeforeDisconnect + " constellation:" + AppPreferences.LastDataLogStepConstelationBeforeDisconnect);                       
+                        diagnostics.GNSSDiagnostics("ConnectCompleted DataLogging Started: " + getPacketForceLogDetails());
+                        diagnostics.GNSSDiagnostics("ConnectCompleted DataLogging Started - LastDataLogFileNameActive: " + AppPreferences.LastDataLogFileNameActiveBeforeDisconnect + " LastDataLogStepBeforeDisconnect:" + AppPreferences.LastDataLogStepBeforeDisconnect + " split:" + AppPreferences.LastDataLogStepBeforeDisconnect + " constellation:" + AppPreferences.LastDataLogStepConstelationBeforeDisconnect);                       
 
                         // Logging is restored automatically only when nothing stopped it on
                         // purpose, no log file was active before the disconnect, and the licence
                         // is not the free tier.
-                        if ((dataLoggingedStoppedDevice == false) && (string.IsNullOrEmpty(AppPreferences.LastDataLogFileNameActiveBeforeDisconnect) == true) && (sz.CatalystLicenseInfo != null) && (sz.CatalystLicenseInfo.SubscriptionType != (Solvarix.TypesAndEnums.SKU)Storage.Core.Hardware.Sku.Free))
+                        if ((dataLoggingedStoppedDevice == false) && (string.IsNullOrEmpty(AppPreferences.LastDataLogFileNameActiveBeforeDisconnect) == true) && (licensing.CatalystLicenseInfo != null) && (licensing.CatalystLicenseInfo.SubscriptionType != (Solvarix.TypesAndEnums.SKU)Storage.Core.Hardware.Sku.Free))
                         {
                             Task.Run(() =>
                             {
@@ -303,98 +304,98 @@ namespace Brimeto.Solvarix.Core.Driver
             UpdateBanner(LanguageManager.GetTrText("_S9_Init"), LanguageManager.GetTrText("_S9_QR"), 55);
             try
             {
-                this.tx = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Power.ISsiPower>();
+                this.power = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Power.ISsiPower>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
             try
             {
-                ty = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Positioning.ISsiPositioning>();
+                positioning = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Positioning.ISsiPositioning>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
             try
             {
-                tz = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Satellites.ISsiSatellites>();
+                satellites = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Satellites.ISsiSatellites>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
             try
             {
-                ua = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Rtk.ISsiRtkSurvey>();
+                rtkSurvey = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Rtk.ISsiRtkSurvey>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
-            }
-            
-
-            try
-            {
-                ub = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.ElectronicBubble.ISsiElectronicBubble>();
-            }
-            catch (Exception ex)
-            {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                ue = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Calibration.ISsiCalibration>();
+                electronicBubble = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.ElectronicBubble.ISsiElectronicBubble>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                uf = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Positioning.ISsiTiltedMeasurementBeta>();
+                calibration = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Calibration.ISsiCalibration>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                uh = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.DataLog.ISsiDataLogSurvey>();
+                tiltedMeasurement = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.Positioning.ISsiTiltedMeasurementBeta>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                ui = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.InertialNavigation.ISsiInertialNavigation>();
+                dataLogSurvey = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.DataLog.ISsiDataLogSurvey>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
             }
             
 
             try
             {
-                ud = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.RtxQuickStart.ISsiRtxQuickStartBeta>();
+                inertialNavigation = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.InertialNavigation.ISsiInertialNavigation>();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
+            }
+            
+
+            try
+            {
+                rtxQuickStart = Sensor.GetInterface<Brimeto.Ssi.Interfaces.Gnss.RtxQuickStart.ISsiRtxQuickStartBeta>();
+            }
+            catch (Exception ex)
+            {
+                diagnostics.GNSSDiagnostics(ex, "");
             }
 
             // Device info must be requested before the extra data update, which reads deviceInfo.
@@ -403,24 +404,24 @@ namespace Brimeto.Solvarix.Core.Driver
 
             UpdateBanner(LanguageManager.GetTrText("_S9_Init"), LanguageManager.GetTrText("_S9_QR"), 65);
 
-            if (this.tx != null)
+            if (this.power != null)
             {
-                this.tx.CurrentPowerSourceChanged += OnCurrentPowerSourceChanged;
+                this.power.CurrentPowerSourceChanged += PowerChanged;
             }
 
-            if (this.ty != null)
+            if (this.positioning != null)
             {
-                this.ty.NewPositioningObservations += OnNewPositioningObservations;
+                this.positioning.NewPositioningObservations += OnNewPositioningObservation;
             }
 
-            if (this.tz != null)
+            if (this.satellites != null)
             {
-                this.tz.SatellitesUpdate += OnSatellitesUpdate;
+                this.satellites.SatellitesUpdate += OnSatelliteUpdate;
             }
 
-            if (this.ub != null)
+            if (this.electronicBubble != null)
             {
-                this.ub.TiltValuesChanged += OnTiltValuesChanged;
+                this.electronicBubble.TiltValuesChanged += onStreamingTiltValuesChanged;
             }
 
             return true;
@@ -451,22 +452,22 @@ namespace Brimeto.Solvarix.Core.Driver
         /// <returns>bool original return value</returns>
         protected bool Sequence_ConfigGNSS()
         {
-            sy.GNSSDiagnostics($" Sequence_ConfigGNSS");
+            diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS");
 
             CheckTrackingCapabilities();
-            sy.GNSSDiagnostics($" Sequence_ConfigGNSS CheckTrackingCapabilities done");
+            diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS CheckTrackingCapabilities done");
 
             // SetAntennaType runs before SetSatelliteMask; the log messages after each call name
             // the other step.
             SetAntennaType(true, true, false);
-            sy.GNSSDiagnostics($" Sequence_ConfigGNSS SetSatelliteMask done");
+            diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS SetSatelliteMask done");
 
             SetSatelliteMask();
-            sy.GNSSDiagnostics($" Sequence_ConfigGNSS SetAntennaType done");
+            diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS SetAntennaType done");
 
             // This is the receiver's own report of RTX support. It is used as-is for both the
             // support and subscription flags.
-            Brimeto.Ssi.Interfaces.Gnss.Rtk.LinkParameterType[] supported = ua.ListSupportedLinkParameterTypes().ToArray();
+            Brimeto.Ssi.Interfaces.Gnss.Rtk.LinkParameterType[] supported = rtkSurvey.ListSupportedLinkParameterTypes().ToArray();
 
             if (supported != null)
             {
@@ -477,7 +478,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 rtxSupported = false;
                 rtxSubscription = false;
             }
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS rtxSupported " + rtxSupported);
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS rtxSupported " + rtxSupported);
 
             // Receiver models in this list are treated as able to receive satellite correction
             // service even when RTX is not among the reported link types. rtxSubscription keeps
@@ -504,7 +505,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
             }
 
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS CorrectionParams.mode " + CorrectionParams.mode);
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS CorrectionParams.mode " + CorrectionParams.mode);
 
             // Automatic start of corrections applies only to a rover. A base, or any correction
             // mode not listed, leaves doAutoStartCorrections as it was.
@@ -536,19 +537,19 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
             }
 
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning start");
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning start");
 
             SetRTkJobState(1, workingmode.Rover);
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning done");
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning done");
 
             if (supportsBubble == true)
             {
-                sy.GNSSDiagnostics("Setup Tilt Sensor");
+                diagnostics.GNSSDiagnostics("Setup Tilt Sensor");
                 ConfigureTiltSensorDefaultOrOn(1);
                 lastTiltCalibrationAgeRequest = DateTime.Now;
             }
 
-            timerRequestsDelegate = new System.Threading.TimerCallback(AdditionalRequestTimer_Tick);
+            timerRequestsDelegate = new System.Threading.TimerCallback(RequestStatus_Tick);
 
             // The extra requests start 5 seconds after configuration and repeat every 3.3 seconds.
             additionalRequestsTimer = new System.Threading.Timer(timerRequestsDelegate, null, 5000, 3300);
@@ -558,7 +559,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // until a correction link actually comes up.
             SendCorrChangeEvent(connectedcorr, 99.9f, 0, CorrectionParams.mode, "");
 
-            sy.GNSSDiagnostics(" Sequence_ConfigGNSS done");
+            diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS done");
 
             return true;
         }
@@ -602,7 +603,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "HasXFill failed");
+                diagnostics.GNSSDiagnostics(ex, "HasXFill failed");
                 return false;
             }
 

@@ -5,19 +5,14 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Models;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Provider;
-using Brimeto.Solvarix.Core.Model.Provider.Gps;
-using Brimeto.Solvarix.Core.Model.Provider.Modules;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Tools.Images;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
-using Brimeto.Solvarix.CoordinateSystem.Interfaces;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Tools.Utilities;
 using Brimeto.Ssi.Driver;
 using Brimeto.Ssi.Framework.Android.Logs;
 using Brimeto.Ssi.Gnss;
@@ -272,7 +267,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         {
                             // Both coordinates at exactly 0 are rejected with an error toast, and
                             // the point is not logged.
-                            _intaface.SendNotification(rj.GetTranslationFromId("PositionOutOfBounds"), ToastType.Error);
+                            _intaface.SendNotification(_translationManager.GetTranslationFromId("PositionOutOfBounds"), ToastType.Error);
                             return;
                         }
                     }
@@ -323,7 +318,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         case GpsQuality.Unknown:
                         case GpsQuality.NoSignal:
-                            _intaface.SendNotification(rj.GetTranslationFromId("BadPointMeasurement"), ToastType.Error);
+                            _intaface.SendNotification(_translationManager.GetTranslationFromId("BadPointMeasurement"), ToastType.Error);
                             break;
                         case GpsQuality.Fix:
                         case GpsQuality.FixedTerrastar:
@@ -337,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             }
                             else
                             {
-                                _intaface.SendNotification(rj.GetTranslationFromId("_RTX_TransformNotPossible"), ToastType.Info);
+                                _intaface.SendNotification(_translationManager.GetTranslationFromId("_RTX_TransformNotPossible"), ToastType.Info);
                             }
                             break;
                         default:

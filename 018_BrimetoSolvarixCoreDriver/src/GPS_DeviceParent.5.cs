@@ -6,6 +6,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Provider;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core.Types;
+using DeviceInfo = Brimeto.Solvarix.Core.Model.DeviceInfo;
 
 namespace Brimeto.Solvarix.Core.Driver {
     public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, 
@@ -79,12 +80,30 @@ namespace Brimeto.Solvarix.Core.Driver {
             catch (Exception ex) {
                 // Any failure while filling the record is logged and shown to the user for one
                 // second, and the method reports false.
-                rf.GNSSDiagnostics(ex, rj.GetTranslationFromId("AveragingFailed"));
-                _intaface.SendTopMessageStripEvent(rj.GetTranslationFromId("AveragingFailed"), true, 1000, true);
+                _diagnostics.GNSSDiagnostics(ex, _translationManager.GetTranslationFromId("AveragingFailed"));
+                _intaface.SendTopMessageStripEvent(_translationManager.GetTranslationFromId("AveragingFailed"), true, 1000, true);
                 result = false;
                 return result;
             }
             return result;
+        }
+
+        /// <summary>
+        /// Stops the receiver session: timers, averaging, continuous collection, observers and
+        /// banner are cleared. Drivers override it to also stop corrections and disconnect the
+        /// receiver; the shutdown flag is theirs to use.
+        /// </summary>
+        public virtual void StopGPS(bool sendShutdownGnss) {
+            instop = true;
+            CoordStoreMostRecent = -1;
+            stopsamepointtimer();
+            StopAveraging("StopGPS");
+            StopContinuous();
+            UnloadObservers();
+            KillBanner();
+            connectedcorr = false;
+            Running = false;
+            instop = false;
         }
 
         public bool Averaging { get { return averaging; } }
@@ -101,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                 return;
             }
 
-            if (mode != ContinuousMode.TILTED) {
+            if (mode != ContinuousMode.byTilt) {
                 if (ReportPosAcceptability() == PosAcceptability.Good) {
                     AcceptPosition(false);
                     lastContinuousStored.copyfrom(oldnode.grec.newc);
@@ -117,14 +136,14 @@ namespace Brimeto.Solvarix.Core.Driver {
             stopIntervalTimer();
 
             switch (mode) {
-                case ContinuousMode.TILTED:
+                case ContinuousMode.byTilt:
                     collectionMode = CollectionMode.Continuous_tilted;
                     startIntervalTimer(1000);
                     tiltMeasureCount = 0;
-                    tiltMeasureState = TiltMeasureState.waitingToMove;
-                    SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
+                    tiltMeasureState = TiltMeasureState.WaitingToMove;
+                    SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                     break;
-                case ContinuousMode.POINT:
+                case ContinuousMode.byTime:
                     collectionMode = CollectionMode.Continuous_point;
                     if (RawModeEnabled == true) {
                         // With raw recording on, intervals below two seconds are doubled, so a
@@ -142,7 +161,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                     }
                     startIntervalTimer(_gnssDriverModel.MeasureModeSettings.gpscoll_cont_interval * 1000);
                     break;
-                case ContinuousMode.STAKING:
+                case ContinuousMode.byDistance:
                     collectionMode = CollectionMode.Continuous_staking;
                     if (RawModeEnabled == true) {
                         // Stake-out ticks every 2 s when raw recording is on, otherwise every 600
@@ -158,9 +177,19 @@ namespace Brimeto.Solvarix.Core.Driver {
                 default:
                     collectionMode = CollectionMode.Stop;
                     averaging = false;
-                    continuousMode = ContinuousMode.NONE;
+                    continuousMode = ContinuousMode.none;
                     break;
             }
+        }
+
+        /// <summary>
+        /// Ends continuous collection: the interval timer is stopped (the timer object is kept) and
+        /// the mode goes back to NONE, as for an unrecognised mode in StartContinuous.
+        /// </summary>
+        public void StopContinuous() {
+            stopIntervalTimer();
+            collectionMode = CollectionMode.Stop;
+            continuousMode = ContinuousMode.none;
         }
 
         /// <summary>
@@ -205,7 +234,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                 Intervaltimer.Change(-1, -1);
                 currentTimerInterval = 0;
             } catch (Exception ex) {
-                rf.GNSSDiagnostics(ex);
+                _diagnostics.GNSSDiagnostics(ex);
             }
         }
         /// <summary>
@@ -219,11 +248,11 @@ namespace Brimeto.Solvarix.Core.Driver {
                 return;
             }
             switch (continuousMode) {
-                case ContinuousMode.POINT:
+                case ContinuousMode.byTime:
                     AcceptPosition(false);
                     lastContinuousStored.copyfrom(oldnode.grec.newc);
                     break;
-                case ContinuousMode.STAKING:
+                case ContinuousMode.byDistance:
                     distInterval = _gnssDriverModel.MeasureModeSettings.gpscoll_dist_interval;
                     minInterval = 0.0;
                     // A distance interval of zero or less disables stake-out storing; otherwise a
@@ -236,34 +265,34 @@ namespace Brimeto.Solvarix.Core.Driver {
                         }
                     }
                     break;
-                case ContinuousMode.TILTED:
+                case ContinuousMode.byTilt:
                     // Tilted cycle: wait until f(Tilt) turns false, then until it is true again;
                     // two consecutive true ticks are needed before measuring, the first only
                     // warning the user to prepare.
                     switch (tiltMeasureState) {
-                        case TiltMeasureState.waitingToMove:
+                        case TiltMeasureState.WaitingToMove:
                             if (!f(Tilt)) {
-                                tiltMeasureState = TiltMeasureState.waitingToLevel;
-                                SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
+                                tiltMeasureState = TiltMeasureState.WaitingToLevel;
+                                SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
                             }
                             break;
-                        case TiltMeasureState.waitingToLevel:
+                        case TiltMeasureState.WaitingToLevel:
                             if (f(Tilt)) {
                                 tiltMeasureCount++;
                                 if (tiltMeasureCount == 1) {
-                                    SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_prepare_to_measure"), true, 3000, false);
+                                    SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_prepare_to_measure"), true, 3000, false);
                                 } else if (tiltMeasureCount > 1) {
                                     tiltBackToWaitingToLevel = 0;
-                                    tiltMeasureState = TiltMeasureState.measure;
+                                    tiltMeasureState = TiltMeasureState.Measuring;
                                 }
                             }
                             break;
-                        case TiltMeasureState.measure:
+                        case TiltMeasureState.Measuring:
                             // Counting restarts so the next cycle again needs two true ticks
                             // before measuring.
                             tiltMeasureCount = 0;
                             if (f(Tilt)) {
-                                tiltMeasureState = TiltMeasureState.waitingToMove;
+                                tiltMeasureState = TiltMeasureState.WaitingToMove;
                                 AcceptPosition(false);
                                 lastContinuousStored.copyfrom(oldnode.grec.newc);
                                 if (InRequestTiltedMeasurementDecision) {
@@ -275,26 +304,26 @@ namespace Brimeto.Solvarix.Core.Driver {
                                     _gnssDriverModel.MeasureModeSettings.gpscoll_count = -1;
                                     _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.GPS_RawToggle_ReqStop, new ButtonLatch(M_buttonbarfunc.GPS_RawToggle_ReqStop, false));
                                 }
-                                SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
+                                SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                             } else {
                                 // After five false ticks in a row while measuring, the cycle falls
                                 // back to waiting for the pole to level.
                                 tiltBackToWaitingToLevel++;
                                 if (tiltBackToWaitingToLevel > 4) {
-                                    tiltMeasureState = TiltMeasureState.waitingToLevel;
-                                    SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
+                                    tiltMeasureState = TiltMeasureState.WaitingToLevel;
+                                    SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
                                 }
                             }
                             break;
-                        case TiltMeasureState.waitingToStart:
+                        case TiltMeasureState.None:
                             if (InRequestTiltedMeasurementDecision) {
                                 Mode = CollectionMode.C_TILT;
                                 InRequestTiltedMeasurementDecision = false;
                                 _gnssDriverModel.MeasureModeSettings.gpscoll_count = -1;
                                 _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.GPS_RawToggle_ReqStop, new ButtonLatch(M_buttonbarfunc.GPS_RawToggle_ReqStop, false));
                             }
-                            tiltMeasureState = TiltMeasureState.waitingToMove;
-                            SecureTopMessageStripEvent(rj.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
+                            tiltMeasureState = TiltMeasureState.WaitingToMove;
+                            SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                             break;
                     }
                     break;
@@ -307,8 +336,8 @@ namespace Brimeto.Solvarix.Core.Driver {
                 return;
             }
             MultiPurposeEventArgs e = new MultiPurposeEventArgs(false, progress, textstring);
-            if (rn != null) {
-                rn(this, e);
+            if (GPSprogressEvent != null) {
+                GPSprogressEvent(this, e);
             }
         }
 
@@ -318,8 +347,8 @@ namespace Brimeto.Solvarix.Core.Driver {
             }
             MultiPurposeEventArgs multiPurposeEventArgs = new MultiPurposeEventArgs(false, id, textstring);
             multiPurposeEventArgs.a_double = val;
-            if (rn != null) {
-                rn(this, multiPurposeEventArgs);
+            if (GPSprogressEvent != null) {
+                GPSprogressEvent(this, multiPurposeEventArgs);
             }
         }
 
@@ -335,7 +364,7 @@ namespace Brimeto.Solvarix.Core.Driver {
             try {
                 Rawoneshottimer.Change(-1, -1);
             } catch (Exception ex) {
-                rf.GNSSDiagnostics(ex);
+                _diagnostics.GNSSDiagnostics(ex);
             }
         }
         protected void rawoneshottimer_Timeout(object state) {
@@ -401,7 +430,7 @@ namespace Brimeto.Solvarix.Core.Driver {
             try {
                 // Delivery stops as soon as stopping begins; an exception from any observer ends
                 // the loop for the remaining observers and is only traced.
-                foreach (IObserver<GNSSPositionData> observer in ag) {
+                foreach (IObserver<GNSSPositionData> observer in _positionObservers) {
                     if (instop) {
                         break;
                     }
