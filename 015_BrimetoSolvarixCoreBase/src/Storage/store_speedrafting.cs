@@ -73,7 +73,7 @@ public partial class store : IStore
         fb.pnr_id = freenode2.pnr_id;
         fb.pnr_index = freenode2.pnr_index;
         WRAP.NODE_ReplaceData(fb, index, fb, index, GetPointRecordFromFreenode(freenode2), PointType.FreeNode, coordO, this);
-        cp();
+        RebuildSpatialNodeIndex();
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }
