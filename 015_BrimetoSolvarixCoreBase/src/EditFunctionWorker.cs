@@ -142,12 +142,12 @@ namespace Brimeto.Solvarix.Core.Base
                     if (signal == GeneralSignalPlus.ReplaceSectionStart)
                     {
                         notificationManager.SendSolvarixNotification(
-                            translationManager.GetTranslationFromId("_err021"), ToastType.WARNING);
+                            translationManager.GetTranslationFromId("_err021"), ToastType.Warning);
                     }
                     else if (signal == GeneralSignalPlus.SplitLineStart)
                     {
                         notificationManager.SendSolvarixNotification(translationManager.GetTranslationFromId("_err025"),
-                            ToastType.WARNING);
+                            ToastType.Warning);
                     }
                 }
 
@@ -184,7 +184,7 @@ namespace Brimeto.Solvarix.Core.Base
                 else if (num == 0)
                 {
                     notificationManager.SendSolvarixNotification(translationManager.GetTranslationFromId("_messx51"),
-                        ToastType.ERROR);
+                        ToastType.Error);
                 }
             }
             catch (Exception e)
@@ -506,7 +506,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                 _MySolvarix.ChoiceDialog(translationManager.GetTranslationFromId("edit_movenode"),
                     translationManager.GetTranslationFromId("_messBx191"), options,
-                    ChoiceAlertID.CHOURGENTSIMPLEMOVENODE);
+                    ChoiceAlertID.CHOURGENTSIMPLEMOVENODE, null);
             }
             else
             {
@@ -537,7 +537,7 @@ namespace Brimeto.Solvarix.Core.Base
             SearchForFinalGraphic = moveNodeDuplicate;
             MoveNodeActive = true;
             notificationManager.SendSolvarixNotification(
-                translationManager.GetTranslationFromId("_messBx195"), ToastType.INFORMATION);
+                translationManager.GetTranslationFromId("_messBx195"), ToastType.Info);
         }
 
         public void StartSplitLine(LineSplitType LSSplit)
@@ -546,7 +546,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (LSSplit == null || !LSSplit.Valid)
             {
                 notificationManager.SendSolvarixNotification(
-                    translationManager.GetTranslationFromId("_err028"), ToastType.ERROR);
+                    translationManager.GetTranslationFromId("_err028"), ToastType.Error);
                 return;
             }
 
@@ -579,13 +579,13 @@ namespace Brimeto.Solvarix.Core.Base
             escode.FillTemporayGraphicToEditGraphics(rewind, null, null, escode.UniqueID);
             _MySolvarix.EscodeWorker.AddSplitLineGraphicIFeature(escode);
             notificationManager.SendSolvarixNotification(
-                translationManager.GetTranslationFromId("_messBx196"), ToastType.INFORMATION);
+                translationManager.GetTranslationFromId("_messBx196"), ToastType.Info);
         }
 
         public void FinishSplitLine(coord node)
         {
             SplitLineActive = false;
-            var flag = _MySolvarix.EscodeWorker.PerformSplitLineAtNode(node);
+            var flag = _MySolvarix.EscodeWorker.PerformSplitLineAtNode(node, true);
             // The non-short-circuit OR means both sides are always evaluated; the split stays
             // active only when a split is still pending and the split at the node succeeded.
             if (!_MySolvarix.EscodeWorker.SplitPending | !flag)
@@ -596,6 +596,36 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 SplitLineActive = true;
             }
+        }
+
+        /// <summary>
+        /// Ends a node move: the node picked by MoveNode is moved to c (an invalid c, as sent on
+        /// cancel, moves nothing), and the escodes saved by StartMoveNode are put back.
+        /// </summary>
+        public void FinishMoveNode(coord c, bool isGNSSPoint)
+        {
+            if (MoveNodeActive && tempGraphicIndex >= 0)
+            {
+                _MySolvarix.Store.MoveNodeMakeFree(SearchForFinalGraphic, tempGraphicIndex, c, isGNSSPoint);
+            }
+
+            if (MoveNodeActive)
+            {
+                List<escode> escodeTempStore = _MySolvarix.EscodeWorker.EscodeTempStore;
+                _MySolvarix.EscodeWorker.Escodes.Clear();
+                foreach (escode escode in escodeTempStore)
+                {
+                    _MySolvarix.EscodeWorker.Escodes.Add(escode);
+                }
+
+                escodeTempStore.Clear();
+                _MySolvarix.EscodeWorker.EscodeIndex = _MySolvarix.EscodeWorker.BeforeMoveEscodeIndex;
+            }
+
+            tempGraphicIndex = -1;
+            SearchForFinalGraphic = false;
+            MoveNodeActive = false;
+            _MySolvarix.RedrawMap(RedrawMapMode.UpdateStoreOnly);
         }
     }
 }

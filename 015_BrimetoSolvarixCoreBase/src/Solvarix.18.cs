@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Base
     {
       if (MBmodal == null)
       {
-        MBmodal = new MBmodal_EnterData(this);
+        MBmodal = new MBmodal_EnterData(this, true);
         return;
       }
       // A base configuration in progress is not discarded: its values are stored, it is kept in s,
@@ -131,7 +131,7 @@ namespace Brimeto.Solvarix.Core.Base
         alu.BaseNodeEnterData = true;
         s = bc;
         bc.StoreBaseStationValues();
-        MBmodal = new MBmodal_EnterData(this);
+        MBmodal = new MBmodal_EnterData(this, true);
       }
     }
 
@@ -221,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Base
                 alr.GetTranslationFromId("_gl_Load"),
             alr.GetTranslationFromId("_Cancel")
               };
-              ChoiceDialog(messagett, messageTxt, blist, ChoiceAlertID.Integratedgpscalibration);
+              ChoiceDialog(messagett, messageTxt, blist, ChoiceAlertID.Integratedgpscalibration, null);
               return;
             }
           }
@@ -309,11 +309,11 @@ namespace Brimeto.Solvarix.Core.Base
         // The active session becomes the maximum session index minus one. For example, if that
         // maximum is 3 after the add, gpscalibsession becomes 2.
         als.gpscalibsession = thisone = Store.GetMaxGPSCalibrationSessionIndex() - 1;
-        Store.RecalculateSurvey(RecalculationMode.GNSScalibration, 0);
+        Store.RecalculateSurvey(RecalculationMode.gnss_calibration, 0);
         RedrawMap(RedrawMapMode.Normal);
       }
       // The calibration modal opens whether or not the load succeeded.
-      MBmodal = new MBmodal_GNSScalibration(this);
+      MBmodal = new MBmodal_GNSScalibration(this, false);
     }
 
     public void respond_menu_replacegraphic()
@@ -404,7 +404,7 @@ namespace Brimeto.Solvarix.Core.Base
     {
       // With no receiver, or no manufacturer and model known, the device configuration is loaded
       // and the receiver is not started here.
-      if (u == null || (u.GPS_manufacturer() == gpsmanufacturer.None && u.GPS_model() == GpsModel.Unknown))
+      if (u == null || (u.GPS_manufacturer() == gpsmanufacturer.none && u.GPS_model() == GpsModel.Unknown))
       {
         ModelSerialiser.loadSolvarixGNSSDevice();
         return;

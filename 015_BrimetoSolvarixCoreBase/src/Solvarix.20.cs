@@ -7,10 +7,11 @@ using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.StringExtension;
-using Brimeto.Vce.Geometry.Curve;
 
 namespace Brimeto.Solvarix.Core.Base
 {
+    using Model = Brimeto.Solvarix.Core.Model.Model;
+    using Tools = Brimeto.Solvarix.Tools;
     public partial class Solvarix : ISolvarix
     {
         //starts gnss pos request for accept and cont 
@@ -80,7 +81,7 @@ namespace Brimeto.Solvarix.Core.Base
             // up in the out-of-bounds toast.
             if (gnodeacceptance == 0 || gnodeacceptance == PosAcceptability.Out_of_bounds)
             {
-                SendNotification(alr.GetTranslationFromId("PositionOutOfBounds"), ToastType.warning);
+                SendNotification(alr.GetTranslationFromId("PositionOutOfBounds"), ToastType.Warning);
                 return;
             }
 
@@ -89,7 +90,7 @@ namespace Brimeto.Solvarix.Core.Base
             switch (gnodeacceptance)
             {
                 case PosAcceptability.BAD_pos_request:
-                    SendNotification(alr.GetTranslationFromId("BadPointMeasurement"), ToastType.warning);
+                    SendNotification(alr.GetTranslationFromId("BadPointMeasurement"), ToastType.Warning);
                     return;
                 case PosAcceptability.Radial_POS_REQUEST_accepted:
                     if (HandleExtendedType("gnss_photo"))
@@ -108,8 +109,8 @@ namespace Brimeto.Solvarix.Core.Base
             switch (gnodeacceptance)
             {
                 case PosAcceptability.Occupation_POS_REQUEST:
-                    SolvarixStringExtension.DisplayDistance(GPSnode.grec.rms2D, out strmeasvalue, Model.Instance.UnitManager.distanceunit);
-                    SolvarixStringExtension.DisplayDistance(alu.gpsmaxrms_green, out strlimitvalue, Model.Instance.UnitManager.distanceunit);
+                    strmeasvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(GPSnode.grec.rms2D, Model.Instance.UnitManager.distanceunit);
+                    strlimitvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpsmaxrms_green, Model.Instance.UnitManager.distanceunit);
                     // The message always states the measured value as exceeding the limit. It is
                     // formatted in the current distance unit.
                     strmessage = $"RMS: {strmeasvalue} > {strlimitvalue} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}";
@@ -118,16 +119,16 @@ namespace Brimeto.Solvarix.Core.Base
                     // The tilt magnitude is the vector length sqrt(TiltX² + TiltY²). For example,
                     // 0.03 and 0.04 give 0.05. It is formatted with the distance unit, the same as
                     // its tolerance.
-                    SolvarixStringExtension.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), out strmeasvalue, Model.Instance.UnitManager.distanceunit);
-                    SolvarixStringExtension.DisplayDistance(alu.gpscoll_tiltTolerance, out strlimitvalue, Model.Instance.UnitManager.distanceunit);
+                    strmeasvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), Model.Instance.UnitManager.distanceunit);
+                    strlimitvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpscoll_tiltTolerance, Model.Instance.UnitManager.distanceunit);
                     strmessage = $"Tilt: {strmeasvalue} > {strlimitvalue} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}";
                     break;
                 case PosAcceptability.Both_POS_REQUEST:
                     {
-                        SolvarixStringExtension.DisplayDistance(GPSnode.grec.rms2D, out var strRMS, Model.Instance.UnitManager.distanceunit);
-                        SolvarixStringExtension.DisplayDistance(alu.gpsmaxrms_green, out var strRMSlimit, Model.Instance.UnitManager.distanceunit);
-                        SolvarixStringExtension.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), out var strTILT, Model.Instance.UnitManager.distanceunit);
-                        SolvarixStringExtension.DisplayDistance(alu.gpscoll_tiltTolerance, out var strTILTlimit, Model.Instance.UnitManager.distanceunit);
+                        var strRMS = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(GPSnode.grec.rms2D, Model.Instance.UnitManager.distanceunit);
+                        var strRMSlimit = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpsmaxrms_green, Model.Instance.UnitManager.distanceunit);
+                        var strTILT = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), Model.Instance.UnitManager.distanceunit);
+                        var strTILTlimit = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpscoll_tiltTolerance, Model.Instance.UnitManager.distanceunit);
                         strmessage = $"RMS: {strRMS} > {strRMSlimit} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}\nTilt: {strTILT} > {strTILTlimit} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}";
                         break;
                     }
@@ -151,7 +152,7 @@ namespace Brimeto.Solvarix.Core.Base
 
         private void IssueNoGPSnode()
         {
-            SendNotification(alr.GetTranslationFromId("_messx4"), ToastType.warning);
+            SendNotification(alr.GetTranslationFromId("_messx4"), ToastType.Warning);
         }
 
         #region functions
@@ -243,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (u == null) return false;
             // With continuous mode off, this reports false without asking u.
-            if (u.Continuous != ContinuousMode.off)
+            if (u.Continuous != ContinuousMode.OFF)
                 return u.IsGNSSContinuousTimerRunning();
             return false;
         }
@@ -252,7 +253,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (u == null) return;
             // Pausing is a no-op when u is missing or continuous mode is off.
-            if (u.Continuous == ContinuousMode.off) return;
+            if (u.Continuous == ContinuousMode.OFF) return;
             u.ContinuousTimerPause(true);
         }
 
@@ -260,7 +261,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (u == null) return;
             // Resuming is a no-op when u is missing or continuous mode is off.
-            if (u.Continuous == ContinuousMode.off) return;
+            if (u.Continuous == ContinuousMode.OFF) return;
             u.ContinuousTimerPause(false);
         }
 

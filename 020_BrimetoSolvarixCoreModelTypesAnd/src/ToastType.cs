@@ -9,5 +9,11 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         SolvarixGreen = 1,
         SolvarixRed = 2,
         Info = 3,
+        // Kinds of message the engine asks for.
+        Warning = 4,
+        Error = 5,
+        Success = 6,
+        Failure = 7,
+        Neutral = 8,
     }
 }

@@ -6,29 +6,19 @@ using System.IO;
 using Brimeto.Solvarix.StringExtension;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Files;
-using Brimeto.Solvarix.Core.Model.Graphics;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.Storage.Results;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.TypesAndEnums.IO;
-using Brimeto.Solvarix.Core.Storage;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Tools.DxfExport;
-using Brimeto.Solvarix.Core.Tools.GlobalVariables;
-using Brimeto.Solvarix.Core.Tools.GraphicWrapper;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Storage.Core.Helper;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
-using Brimeto.Solvarix.Storage.Core.Model.ProjectData;
-using Brimeto.Solvarix.Storage.Core.Model.Setting;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Point3d = Brimeto.Solvarix.Core.Model.Graphics.Point3d;
 using File = System.IO.File;
 
 namespace Brimeto.Solvarix.Core.Base.Storage;
@@ -37,7 +27,7 @@ public partial class store : IStore
 {
     public void ChangeVerticalUnits()
     {
-        ProjectDataContainer.SurveyStaticProperty.VerticalUnits = aru.crsVerticallUnit;
+        ProjectDataContainer.SurveyStaticProperty.VerticalUnits = csMgr.crsVerticallUnit;
     }
 
     public bool TransformationEnabled
@@ -78,11 +68,11 @@ public partial class store : IStore
     {
         get
         {
-            return asu;
+            return lastIndex;
         }
         set
         {
-            asu = value;
+            lastIndex = value;
         }
     }
 
@@ -119,9 +109,9 @@ public partial class store : IStore
                 continue;
             }
 
-            if (freenode.NodeState == nodestate.STAKED)
+            if (freenode.NodeState == nodestate.staked)
             {
-                asf.Stakeout.AddStakedNode(freenode.common_index);
+                iface.Stakeout.AddStakedNode(freenode.common_index);
             }
 
             if (!freenode.HasVerifyNode)
@@ -137,7 +127,7 @@ public partial class store : IStore
                 continue;
             }
 
-            asf.Stakeout.AddVerifiedNode(freenode.common_index);
+            iface.Stakeout.AddVerifiedNode(freenode.common_index);
         }
     }
 
@@ -226,7 +216,7 @@ public partial class store : IStore
             nodeIndex,
             freenode,
             nodeIndex,
-            ad(freenode),
+            GetPointRecordFromFreenode(freenode),
             PointType.FREENODE,
             coord,
             this);
@@ -263,7 +253,7 @@ public partial class store : IStore
             record.NodeIndex,
             freenode,
             record.NodeIndex,
-            ad(freenode),
+            GetPointRecordFromFreenode(freenode),
             PointType.FREENODE,
             coordTmp,
             this);
@@ -295,9 +285,9 @@ public partial class store : IStore
         {
             DeleteGraphic(index);
 
-            // Graphic records are matched on Id equal to the graphic index; graphics with no
+            // The graphic's record is the one whose graphic ids hold the index; graphics with no
             // record are deleted without a GIS change.
-            gis = GisDataModelList.FirstOrDefault(x => x.Id == index);
+            gis = GisDataModelList.FirstOrDefault(x => x.SolvarixGraphicIdList != null && x.SolvarixGraphicIdList.Contains(index));
 
             if (gis is null)
             {
@@ -343,7 +333,7 @@ public partial class store : IStore
         {
             // Errors are logged at low level and not rethrown; graphics deleted before the failure
             // stay deleted with no undo entry.
-            ars.CommonDiagnostics(ex, "Error during deletion", DiagnosticsLevel.LOW);
+            diagnostics.CommonDiagnostics(ex, "Error during deletion", DiagnosticsLevel.LOW);
         }
     }
 
@@ -381,7 +371,7 @@ public partial class store : IStore
             // present in the project media folder; a missing file is skipped.
             if (String.Equals(file.extendedtype, "photo"))
             {
-                string combine = Path.Combine(art.GetProjectMediaFolder(asf.ProjectName), file.dataval.ToString()!);
+                string combine = Path.Combine(folderProvider.GetProjectMediaFolder(iface.ProjectName), file.dataval.ToString()!);
                 if (File.Exists(combine))
                 {
                     File.Delete(combine);

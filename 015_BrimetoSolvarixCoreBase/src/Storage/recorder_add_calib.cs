@@ -2,7 +2,6 @@ using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 
 
-using p = Brimeto.Solvarix.Core.Model.Constants.Preferences;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Base.Workflows;
@@ -17,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Only the index goes into the description; the calibration data itself is not shown.
         /// </summary>
         public recorder_add_calib(object theData, int indexVal)
-            : base(recorderitemtype.add_calib, theData, indexVal)
+            : base(recorderitemtype.calib_add, theData, indexVal)
         {
             description = "Add calib:" + indexval.ToString();
         }

@@ -2,7 +2,6 @@ using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 
 
-using p = Brimeto.Solvarix.Core.Model.Constants.Preferences;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Base.Workflows;
@@ -18,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// it.
         /// </summary>
         public recorder_add_extra(object theData, int indexVal)
-            : base(recorderitemtype.add_extra, theData, indexVal)
+            : base(recorderitemtype.extra_add, theData, indexVal)
         {
             description = "Add extra:" + indexval.ToString();
         }

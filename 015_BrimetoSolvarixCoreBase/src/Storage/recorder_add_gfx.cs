@@ -5,7 +5,6 @@ using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Core.StagedSurvey;
 using Brimeto.Solvarix.Tools;
 
 
@@ -18,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Builds the entry from a live graphic; ProcessGraphic fills thedata from theData, so
         /// Description and Replay depend on it having run.
         /// </summary>
-        public recorder_add_gfx(object theData, int indexVal, engine.store st)
+        public recorder_add_gfx(object theData, int indexVal, store st)
         {
             itemtype = recorderitemtype.gfx_add;
 	indexval = indexVal;
@@ -49,7 +48,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return "Add " + SolvarixString.getgfxname(gfx.MyType);
             }
         }
-        public override bool Replay(ISolvarix pm, engine.store st)
+        public override bool Replay(ISolvarix pm, store st)
         {
 	    if ( Constants.ReplayDiag == true )
 	    {
@@ -138,7 +137,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 				graphicspolyobject gpoly = new graphicspolyobject(g,lix,lnix,agix);
 				polyrec ap = new polyrec(gp.spec);
 				polyelementrec ael = new polyelementrec(gp.pelrec);
-				gpoly.updatepars(ap, ael);
+				gpoly.updatepars(ap, ael, null);
 				
 				foreach ( int ix in n )
 				{

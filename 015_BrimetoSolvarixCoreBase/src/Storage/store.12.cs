@@ -3,45 +3,24 @@ using System.Collections.Generic;
 using System.Linq;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Vce.Geometry;
-using Brimeto.Solvarix.Core.Model.Persistance;
-using Brimeto.Solvarix.Core.Model.Timeframe;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Sensor;
-using Brimeto.Solvarix.Core.Model.Connections;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Interfaces.Cloud;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
-using Dalrilio;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Solvarix.Core.Model.GNSS;
-using Brimeto.Solvarix.Storage.Core.Model.GNSS;
 using Brimeto.Solvarix.Storage.Core.Model.Info;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Model.Triangle;
-using Brimeto.Solvarix.Tools.CoordConverter.Tools;
-using Brimeto.Solvarix.Tools.CoordConverter.Bean;
-using Brimeto.Solvarix.Core.Tools.GeoidDll;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.CoordinateSystem;
-using Brimeto.Solvarix.Storage.Pdt11.DbfWorker;
-using Brimeto.Solvarix.Storage.Pdt11.OneFileWorkerStricklyPerEpoch;
-using Brimeto.Solvarix.Storage.Pdt11.LogMdbWorker.Types;
-using Brimeto.Solvarix.Storage.Pdt11.LogMdbWorker;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker;
-using Solvarix.Cloud.Model.Events.EventArgs;
-using Solvarix.Cloud.Model.Events;
-using Solvarix.Cloud.Model;
 using Newtonsoft.Json;
-using Brimeto.Solvarix.Core.Cloud.Model.Result.HistoryGet;
-using Brimeto.Solvarix.Core.Cloud.Model.Request.HistoryGet;
 using static Brimeto.Solvarix.Core.Model.Constants;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
@@ -50,21 +29,21 @@ namespace Brimeto.Solvarix.Core.Base.Storage
     {        
         public bool Combine(string fullfilename, bool deleteoriginals, bool ResetRecording, SaveSurveyCaller caller)
         {
-            if (REAdiag2) ars.tpdiagwriteClocked("Combine Start [" + caller.ToString() + "]");
-            if (REAdiag2) ars.tpdiagwriteClocked("   " + fullfilename);
-            if (REAdiag2) ars.tpdiagwriteClocked("   deleteoriginals:" + deleteoriginals.ToString());
-            if (REAdiag2) ars.tpdiagwriteClocked("   ResetRecording:" + ResetRecording.ToString());
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("Combine Start [" + caller.ToString() + "]");
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("   " + fullfilename);
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("   deleteoriginals:" + deleteoriginals.ToString());
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("   ResetRecording:" + ResetRecording.ToString());
             
             // A path with no file name falls back to the project name, so the archive still gets a
             // name.
             var savefilename = SafePath.GetFileNameWithoutExtension(fullfilename);
             if (savefilename == string.Empty)
-                savefilename = asf.ProjectName;
+                savefilename = iface.ProjectName;
 
-            string tempfilename = SolvarixConversion.PDTfilename(this.art.MySolvarixDir, savefilename);
+            string tempfilename = SolvarixConversion.PDTfilename(this.folderProvider.MySolvarixDir, savefilename);
 
             string tempFileName_basename = System.IO.Path.Combine(SafePath.GetDirectoryName(fullfilename), savefilename);
-            if (REAdiag2) ars.tpdiagwriteClocked("   basename" + tempFileName_basename);
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("   basename" + tempFileName_basename);
             List<string> subfiles = this.getfilenamesmatchingspecificcase(tempFileName_basename, false);
           
 
@@ -83,26 +62,26 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // Order of the list passed here is the order in the archive: the INFO file first, then
             // the png, then the survey files.
-            var m2o = new OneFile(ars).Many2One(tempfilename, subfiles, deleteoriginals);
+            var m2o = new OneFile(diagnostics).Many2One(tempfilename, subfiles, deleteoriginals);
 
-            this.art.RemoveFileFromMediaGallery(System.IO.Path.Combine(this.art.MySolvarixDir, tempfilename + ".pdt"));
+            this.folderProvider.RemoveFileFromMediaGallery(System.IO.Path.Combine(this.folderProvider.MySolvarixDir, tempfilename + ".pdt"));
 
             // The result is recorded even when saving failed; CleanupOldFiles skips those entries
             // and still clears them.
-            asa.Add(m2o);
+            M21Result.Add(m2o);
 
             // Originals are only deleted later by CleanupOldFiles, and only for archives that
             // saved.
             if (!m2o.SavedOk)
             {
-                if (REAdiag2) ars.tpdiagwriteClocked("Combine End BAD");
+                if (REAdiag2) diagnostics.tpdiagwriteClocked("Combine End BAD");
                 return false;
             }
 
             string recname = null;
             if (ResetRecording)
             {
-                WRAP.RestartRecording(tempfilename, asf);
+                WRAP.RestartRecording(tempfilename, iface);
 
                 // Loading a survey restarts recording but leaves it off and drops any leftover
                 // .rec file for this archive.
@@ -116,7 +95,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
             }
 
-            if (REAdiag2) ars.tpdiagwriteClocked("Combine End GOOD");
+            if (REAdiag2) diagnostics.tpdiagwriteClocked("Combine End GOOD");
             return true;
         }
 
@@ -127,7 +106,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public void CleanupOldFiles()
         {
-            foreach (var m2o in asa)
+            foreach (var m2o in M21Result)
             {
                 if (!m2o.SavedOk)
                     continue;
@@ -164,18 +143,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                             catch (Exception excp)
                             {
-                                ars.CommonDiagnostics(excp);
+                                diagnostics.CommonDiagnostics(excp);
                             }
                         }
                     }
                 }
 
                 // This runs for every saved entry, even when its archive file no longer exists.
-                art.DeleteProjectMediaFolder(System.IO.Path.GetFileNameWithoutExtension(asf.ProjectName));
+                folderProvider.DeleteProjectMediaFolder(System.IO.Path.GetFileNameWithoutExtension(iface.ProjectName));
             }
             // Every entry is dropped here, so later calls only see archives combined after this
             // one.
-            asa.Clear();
+            M21Result.Clear();
         }
 
         private List<string> getfilenamesmatchingspecificcase(string indexfilename, bool ssix)
@@ -208,7 +187,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         private bool SaveProjectInfo(string pName, ProjectInfoModel projectInfoModel)
         {
-            ars.SaveProjectDiagnostics(new Dictionary<string, string>
+            diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
             {
                 { "FileType", "_INFO.xml" },
                 { "Action", "writing data" },
@@ -216,7 +195,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             });
             if (projectInfoModel == null)
             {
-                ars.SaveProjectDiagnostics(new Dictionary<string, string>
+                diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
                 {
                     { "FileType", "_INFO.xml" },
                     { "Action", "writing data" },
@@ -230,11 +209,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // The timestamp is set before writing so the file carries it; it stays set on the
                 // model even if the write fails.
                 projectInfoModel.LastModified = DateTimeOffset.UtcNow;
-                string fileNameProjectInfo = System.IO.Path.Combine(this.art.MySolvarixDir, pName + "_INFO.xml");
+                string fileNameProjectInfo = System.IO.Path.Combine(this.folderProvider.MySolvarixDir, pName + "_INFO.xml");
 
-                InfoXmlFileWorker infoXmlWorker = new InfoXmlFileWorker(this.ars, fileNameProjectInfo);
+                InfoXmlFileWorker infoXmlWorker = new InfoXmlFileWorker(this.diagnostics, fileNameProjectInfo);
 
-                ars.SaveProjectDiagnostics(new Dictionary<string, string>
+                diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
                 {
                     { "FileType", "_INFO.xml" },
                     { "Action", "writing data" },
@@ -243,7 +222,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 infoXmlWorker.WriteProjectInfoModel(projectInfoModel);
                 
-                ars.SaveProjectDiagnostics(new Dictionary<string, string>
+                diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
                 {
                     { "FileType", "_INFO.xml" },
                     { "Action", "writing data" },
@@ -255,7 +234,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception excp)
             {
-                ars.SaveProjectDiagnostics(new Dictionary<string, string>
+                diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
                 {
                     { "FileType", "_INFO.xml" },
                     { "Action", "writing data" },
@@ -383,7 +362,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             List<int> idList = new List<int>();       
 
-            if (GetAnyFreenodesAroundSortedByDistance(search, PointType.RESECTION, ref coordList, ref idList, searchDist) <= 0)
+            if (InternalGetNearestCoordsWithIndices(search, PointType.RESECTION, ref coordList, ref idList, searchDist) <= 0)
             {
                 
                 return 0;

@@ -5,7 +5,7 @@ using System.Linq;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.VCE.Geometry;
+using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.SpatialIndex;
 using Brimeto.Solvarix.StringExtension;
@@ -18,9 +18,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Storage.Core.Repositories;
 using Brimeto.Solvarix.Storage.Pdt11;
-using Brimeto.Solvarix.ModelTransition;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 
@@ -109,7 +107,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 if(isMatch)
                 {
-                    double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, false);
+                    double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, false);
 
                     if (mindist < imprecision)
                     {
@@ -168,7 +166,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // excluded.
                 if (!excludedgfxindices.Contains(index))
                 {
-                    double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, false);
+                    double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, false);
 
                     // find the ones within the search radius
                     if (mindist < radius)
@@ -223,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 if (!excludedgfxindices.Contains(index))
                 {
-                    double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, false);
+                    double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, false);
 
                     // find the ones within the search radius
                     if (mindist < radius)
@@ -309,7 +307,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 if (!excludedgfxindices.Contains(index))
                 {
-                    double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, false);
+                    double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, false);
 
                     // find the ones within the search radius
                     if (mindist < radius)
@@ -352,7 +350,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 index++;
                 // Passing true to getmindist is the only place in this file that does so, and it
                 // is the text-deletion path. The other searches pass false.
-                double mindist = asi.GetGraphicWrapper(g).getmindist(CMouse, this, true);
+                double mindist = graphicsFactory.GetGraphicWrapper(g).getmindist(CMouse, this, true);
 
                 // find the ones within the search radius
                 if (mindist < imprecision)
