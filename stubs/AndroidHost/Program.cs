@@ -1,0 +1,358 @@
+// Stands in for the Android host (the system's part of running the app, no more): it creates the app's
+// Application subclass through its (IntPtr, JniHandleOwnership) constructor, calls OnCreate, starts the activity
+// marked [Activity (MainLauncher = true)]; ActivityHost runs each started activity's lifecycle on the one UI loop.
+// It prints each screen shown (activity, visible views with their text, dialogs, toasts) and delivers user events.
+//
+// Usage: AndroidHost [--app <assembly.dll>] [<events file> | -]
+//   --app   the app assembly (default: Brimeto.Solvarix.Application.Droid, referenced or beside the host)
+//   events  a file of user events; without one (or with -) they are read from standard input.
+//
+// Events, one a line; blank lines and lines starting with # are skipped. <view> is an id name from the app's
+// Resource.Id (e.g. loginButton) or the id number.
+//   click <view>                         a tap on the view
+//   longclick <view>                     a long press on the view
+//   type <view> <text>                   the view takes focus and its text becomes <text>
+//   key <view> done|go|next|search|send  the keyboard's action key while typing into the view
+//   item <view> <n>                      the n-th row of a list, or the n-th entry of a spinner (from 0)
+//   item <n>                             the n-th item of the dialog shown
+//   button positive|negative|neutral     a button of the dialog shown
+//   menu <item id>                       an item of the activity's options menu
+//   tap <x> <y>                          a touch at x, y (pixels) on the map (the surface view shown)
+//   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
+//   back                                 the Back key (to the dialog shown, else to the top activity)
+//   wait <ms>                            lets the app run for <ms> milliseconds
+// After each event the host lets the UI loop run for half a second and prints the screen when it changed.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Text;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.Content.Res;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Java.Interop;
+
+namespace AndroidHost
+{
+	static class Program
+	{
+		const string DefaultApp = "Brimeto.Solvarix.Application.Droid";
+		static readonly HashSet<SurfaceView> surfaces = new HashSet<SurfaceView> ();
+		static string lastScreen;
+		static int toastsPrinted;
+
+		static int Main (string [] args)
+		{
+			string appPath = null, eventsPath = null;
+			for (int i = 0; i < args.Length; i++) {
+				if (args [i] == "--app" && i + 1 < args.Length) appPath = args [++i];
+				else eventsPath = args [i];
+			}
+
+			var types = Types (LoadApp (appPath));
+			var appType = types.FirstOrDefault (t => typeof (Application).IsAssignableFrom (t) && t.IsDefined (typeof (ApplicationAttribute), false))
+				?? types.FirstOrDefault (t => typeof (Application).IsAssignableFrom (t) && !t.IsAbstract);
+			var launcher = types.FirstOrDefault (t => typeof (Activity).IsAssignableFrom (t) && (t.GetCustomAttribute<ActivityAttribute> (false)?.MainLauncher ?? false));
+			if (launcher == null) {
+				Console.Error.WriteLine ("No activity with [Activity (MainLauncher = true)] in the app.");
+				return 2;
+			}
+			ActivityHost.LauncherType = launcher;
+			ActivityHost.ActivityResumed += a => new Handler (Looper.MainLooper).Post (ShowScreen);
+
+			Application app = null;
+			Looper.MainLooper.RunAndWait (() => {
+				app = appType == null ? new Application () : (Application) NewPeer (appType);
+				app.OnCreate ();
+			});
+			var intent = Intent.MakeMainActivity (new ComponentName (app.PackageName, launcher));
+			intent.AddFlags (ActivityFlags.NewTask);
+			ActivityHost.Start (app, intent, -1, null);
+			Settle (1000);
+
+			var failures = 0;
+			using (var input = eventsPath == null || eventsPath == "-" ? Console.In : new StreamReader (eventsPath)) {
+				string line;
+				while ((line = input.ReadLine ()) != null) {
+					line = line.Trim ();
+					if (line.Length == 0 || line.StartsWith ("#", StringComparison.Ordinal))
+						continue;
+					Console.WriteLine ("> " + line);
+					try {
+						Deliver (line);
+					} catch (Exception e) {
+						while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+						Console.WriteLine ("! " + e.Message);
+						failures++;
+					}
+					Settle (500);
+				}
+			}
+			return failures == 0 ? 0 : 1;
+		}
+
+		static Assembly LoadApp (string path)
+		{
+			if (path == null) {
+				try { return Assembly.Load (DefaultApp); } catch (FileNotFoundException) { }
+				path = Path.Combine (AppContext.BaseDirectory, DefaultApp + ".dll");
+			}
+			path = Path.GetFullPath (path);
+			var dir = Path.GetDirectoryName (path);
+			AssemblyLoadContext.Default.Resolving += (context, name) => {
+				var file = Path.Combine (dir, name.Name + ".dll");
+				return File.Exists (file) ? context.LoadFromAssemblyPath (file) : null;
+			};
+			return AssemblyLoadContext.Default.LoadFromAssemblyPath (path);
+		}
+
+		static Type [] Types (Assembly a)
+		{
+			try { return a.GetTypes (); } catch (ReflectionTypeLoadException e) { return e.Types.Where (t => t != null).ToArray (); }
+		}
+
+		// The Java side makes the Application and hands it to managed code: a peer made through (IntPtr, JniHandleOwnership).
+		static object NewPeer (Type t)
+		{
+			try {
+				return typeof (JniHost).GetMethod (nameof (JniHost.NewPeer)).MakeGenericMethod (t).Invoke (null, null);
+			} catch (TargetInvocationException e) {
+				throw e.InnerException;
+			}
+		}
+
+		// Lets the UI loop run, then shows what is on the screen.
+		static void Settle (int ms)
+		{
+			for (var end = DateTime.UtcNow.AddMilliseconds (ms); DateTime.UtcNow < end;) {
+				Thread.Sleep (50);
+				Looper.MainLooper.RunAndWait (() => { });
+			}
+			Looper.MainLooper.RunAndWait (ShowScreen);
+		}
+
+		static void Deliver (string line)
+		{
+			var w = line.Split ((char []) null, StringSplitOptions.RemoveEmptyEntries);
+			string Arg (int i) => i < w.Length ? w [i] : throw new ArgumentException ("missing argument: " + line);
+			switch (w [0].ToLowerInvariant ()) {
+			case "click":
+				Ui (() => { if (!FindView (Arg (1)).PerformClick ()) throw new InvalidOperationException (Arg (1) + " does not take clicks"); });
+				break;
+			case "longclick":
+				Ui (() => FindView (Arg (1)).PerformLongClick ());
+				break;
+			case "type":
+				var text = line.Substring (line.IndexOf (Arg (1), w [0].Length, StringComparison.Ordinal) + Arg (1).Length).Trim ();
+				Ui (() => {
+					var tv = FindView (Arg (1)) as TextView ?? throw new InvalidOperationException (Arg (1) + " takes no text");
+					tv.RequestFocus ();
+					tv.Text = text;
+				});
+				break;
+			case "key":
+				var action = (Android.Views.InputMethods.ImeAction) Enum.Parse (typeof (Android.Views.InputMethods.ImeAction), Arg (2), true);
+				Ui (() => ((TextView) FindView (Arg (1))).OnEditorAction (action));
+				break;
+			case "item":
+				if (w.Length == 2) {
+					Ui (() => (TopDialog () as AlertDialog ?? throw new InvalidOperationException ("no dialog with items")).PerformItemClick (int.Parse (Arg (1))));
+					break;
+				}
+				Ui (() => {
+					var list = FindView (Arg (1)) as AdapterView ?? throw new InvalidOperationException (Arg (1) + " is no list");
+					var n = int.Parse (Arg (2));
+					if (n < 0 || n >= list.Count) throw new InvalidOperationException (Arg (1) + " has no item " + n);
+					if (list is AbsSpinner) list.SetSelection (n);
+					else list.PerformItemClick (Row (list, n), n, list.GetItemIdAtPosition (n));
+				});
+				break;
+			case "button":
+				var which = Arg (1).ToLowerInvariant () switch { "positive" => DialogInterface.ButtonPositive, "negative" => DialogInterface.ButtonNegative, "neutral" => DialogInterface.ButtonNeutral, _ => throw new ArgumentException ("button positive|negative|neutral") };
+				Ui (() => (TopDialog () as AlertDialog ?? throw new InvalidOperationException ("no dialog shown")).GetButton (which).PerformClick ());
+				break;
+			case "menu":
+				Ui (() => {
+					var a = ActivityHost.Current;
+					var menu = new Menu (a);
+					a.OnCreateOptionsMenu (menu);
+					a.OnPrepareOptionsMenu (menu);
+					var item = menu.FindItem (Id (Arg (1))) ?? throw new InvalidOperationException ("no menu item " + Arg (1));
+					a.OnOptionsItemSelected (item);
+				});
+				break;
+			case "tap":
+				float x = float.Parse (Arg (1), System.Globalization.CultureInfo.InvariantCulture), y = float.Parse (Arg (2), System.Globalization.CultureInfo.InvariantCulture);
+				SurfaceView map = null;
+				var down = System.Environment.TickCount64;
+				Ui (() => {
+					map = surfaces.FirstOrDefault (s => s.IsShown) ?? throw new InvalidOperationException ("no map shown");
+					map.DispatchTouchEvent (MotionEvent.Obtain (down, down, MotionEventActions.Down, x, y, 0));
+				});
+				Thread.Sleep (60);
+				Ui (() => map.DispatchTouchEvent (MotionEvent.Obtain (down, System.Environment.TickCount64, MotionEventActions.Up, x, y, 0)));
+				break;
+			case "grant":
+				AppEnvironment.Current.Grant (w.Skip (1).Select (p => p.Contains ('.') ? p : "android.permission." + p).ToArray ());
+				break;
+			case "back":
+				var dialog = TopDialog ();
+				if (dialog != null) Ui (() => dialog.PressKey (Keycode.Back));
+				else ActivityHost.PressBack ();
+				break;
+			case "wait":
+				Settle (int.Parse (Arg (1)));
+				break;
+			default:
+				throw new ArgumentException ("unknown event: " + line);
+			}
+		}
+
+		static void Ui (Action a) => Looper.MainLooper.RunAndWait (a);
+
+		static Dialog TopDialog () => Dialog.Showing.LastOrDefault ();
+
+		static int Id (string name)
+		{
+			if (int.TryParse (name, out var n))
+				return n;
+			var id = ResourceTable.Identifier ("id", name);
+			return id != 0 ? id : throw new ArgumentException ("no id " + name);
+		}
+
+		// Android hands a touch to the window on top: a dialog shown, else the top activity.
+		static View FindView (string name)
+		{
+			var id = Id (name);
+			var roots = Dialog.Showing.Reverse ().Select (d => d.Window.DecorView).ToList ();
+			if (ActivityHost.Current != null)
+				roots.Add (ActivityHost.Current.Window.DecorView);
+			foreach (var d in Dialog.Showing.Reverse ().OfType<AlertDialog> ())
+				foreach (var b in new [] { DialogInterface.ButtonPositive, DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral })
+					if (d.GetButton (b) is Button button && button.Id == id && button.IsShown) return button;
+			foreach (var root in roots) {
+				var v = root.FindViewById (id);
+				if (v != null && v.IsShown)
+					return v;
+			}
+			throw new InvalidOperationException ("no view " + name + " shown");
+		}
+
+		static View Row (AdapterView list, int position)
+		{
+			var adapter = (list as AdapterView<IListAdapter>)?.Adapter ?? (IAdapter) (list as AdapterView<ISpinnerAdapter>)?.Adapter;
+			try { return adapter?.GetView (position, null, list); } catch (Exception) { return null; }
+		}
+
+		// Runs on the UI loop: gives the surface views shown their surface (and takes it from those gone), then
+		// prints the screen when it differs from the one printed last, and the toasts shown since.
+		static void ShowScreen ()
+		{
+			var activity = ActivityHost.Current;
+			var shown = new List<SurfaceView> ();
+			if (activity != null && !activity.IsFinishing)
+				Collect (activity.Window.DecorView, shown);
+			foreach (var s in surfaces.Except (shown).ToList ()) { s.DestroySurface (); surfaces.Remove (s); }
+			foreach (var s in shown.Where (s => !surfaces.Contains (s))) {
+				if (s.Width == 0 || s.Height == 0) {
+					var display = new Display ();
+					s.Layout (0, 0, display.Width, display.Height);
+				}
+				surfaces.Add (s);
+				s.CreateSurface (s.Width, s.Height);
+			}
+
+			var sb = new StringBuilder ();
+			if (activity == null)
+				sb.AppendLine ("=== (no activity) ===");
+			else {
+				var label = activity.Title ?? activity.GetType ().GetCustomAttribute<ActivityAttribute> (false)?.Label;
+				try { label = ResourceTable.Text (activity, label); } catch (Exception) { }
+				sb.AppendLine ("=== " + activity.GetType ().Name + (string.IsNullOrEmpty (label) ? "" : " \"" + label + "\"") + " ===");
+				Print (sb, activity.Window.DecorView, 1);
+			}
+			foreach (var d in Dialog.Showing) {
+				sb.AppendLine ("  [dialog]" + (d.Title == null ? "" : " \"" + d.Title + "\""));
+				if (d is AlertDialog a) {
+					if (a.Message != null) sb.AppendLine ("    " + a.Message);
+					if (a is ProgressDialog p && !p.Indeterminate) sb.AppendLine ("    progress " + p.Progress + "/" + p.Max);
+					for (int i = 0; a.Items != null && i < a.Items.Length; i++)
+						sb.AppendLine ("    " + i + (i == a.CheckedItem ? " (*) " : ": ") + a.Items [i]);
+				}
+				Print (sb, d.Window.DecorView, 2);
+				if (d is AlertDialog ad) {
+					var buttons = new [] { ("positive", DialogInterface.ButtonPositive), ("negative", DialogInterface.ButtonNegative), ("neutral", DialogInterface.ButtonNeutral) }
+						.Select (b => (b.Item1, View: ad.GetButton (b.Item2))).Where (b => b.View != null && b.View.Visibility == ViewStates.Visible && !string.IsNullOrEmpty (b.View.Text))
+						.Select (b => "[" + b.Item1 + ": " + b.View.Text + "]").ToList ();
+					if (buttons.Count > 0) sb.AppendLine ("    " + string.Join (" ", buttons));
+				}
+			}
+			var screen = sb.ToString ();
+			if (screen != lastScreen)
+				Console.Write (screen);
+			lastScreen = screen;
+			var toasts = Toast.History;
+			for (; toastsPrinted < toasts.Count; toastsPrinted++)
+				Console.WriteLine ("  [toast] " + toasts [toastsPrinted].Text);
+		}
+
+		static void Collect (View v, List<SurfaceView> into)
+		{
+			if (v.Visibility != ViewStates.Visible) return;
+			if (v is SurfaceView s) into.Add (s);
+			if (v is ViewGroup g)
+				for (int i = 0; i < g.ChildCount; i++) Collect (g.GetChildAt (i), into);
+		}
+
+		// One line a view that has an id, a text or items; other layouts only pass their children on.
+		static void Print (StringBuilder sb, View v, int depth)
+		{
+			if (v.Visibility != ViewStates.Visible)
+				return;
+			var line = Describe (v);
+			if (line != null)
+				sb.Append (' ', depth * 2).AppendLine (line);
+			var inner = line == null ? depth : depth + 1;
+			if (v is AdapterView list && !(list is AbsSpinner))
+				for (int i = 0; i < list.Count && i < 50; i++)
+					sb.Append (' ', inner * 2).AppendLine (i + ": " + RowText (list, i));
+			else if (v is ViewGroup g)
+				for (int i = 0; i < g.ChildCount; i++)
+					Print (sb, g.GetChildAt (i), inner);
+		}
+
+		static string Describe (View v)
+		{
+			var parts = new List<string> ();
+			if (v.Id != View.NoId)
+				parts.Add ("#" + (ResourceTable.NameOf (v.Id) ?? v.Id.ToString ()));
+			if (v is TextView t) {
+				if (!string.IsNullOrEmpty (t.Text)) parts.Add ("\"" + t.Text + "\"");
+				else if (!string.IsNullOrEmpty (t.Hint)) parts.Add ("(hint \"" + t.Hint + "\")");
+			}
+			if (v is CompoundButton c) parts.Add (c.Checked ? "[x]" : "[ ]");
+			if (v is AbsSpinner sp && sp.SelectedItemPosition >= 0) parts.Add ("selected " + sp.SelectedItemPosition + ": " + RowText (sp, sp.SelectedItemPosition));
+			if (v is AdapterView a && !(v is AbsSpinner)) parts.Add (a.Count + " rows");
+			if (v is SurfaceView s) parts.Add ("(surface " + s.Width + "x" + s.Height + ")");
+			if (parts.Count == 0 && !(v is AdapterView) && !(v is TextView))
+				return null;
+			if (!v.Enabled) parts.Add ("(disabled)");
+			return v.GetType ().Name + " " + string.Join (" ", parts);
+		}
+
+		static string RowText (AdapterView list, int position)
+		{
+			var row = Row (list, position);
+			var texts = new List<string> ();
+			void Texts (View v) { if (v.Visibility != ViewStates.Visible) return; if (v is TextView t && !string.IsNullOrEmpty (t.Text)) texts.Add (t.Text); if (v is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) Texts (g.GetChildAt (i)); }
+			if (row != null) Texts (row);
+			return texts.Count > 0 ? string.Join (" | ", texts) : list.GetItemAtPosition (position)?.ToString ();
+		}
+	}
+}
