@@ -55,7 +55,13 @@ namespace AndroidHost
 				else eventsPath = args [i];
 			}
 
-			var types = Types (LoadApp (appPath));
+			Type [] types;
+			try {
+				types = Types (LoadApp (appPath));
+			} catch (Exception e) when (e is FileNotFoundException || e is BadImageFormatException) {
+				Console.Error.WriteLine (e.Message);
+				return 2;
+			}
 			var appType = types.FirstOrDefault (t => typeof (Application).IsAssignableFrom (t) && t.IsDefined (typeof (ApplicationAttribute), false))
 				?? types.FirstOrDefault (t => typeof (Application).IsAssignableFrom (t) && !t.IsAbstract);
 			var launcher = types.FirstOrDefault (t => typeof (Activity).IsAssignableFrom (t) && (t.GetCustomAttribute<ActivityAttribute> (false)?.MainLauncher ?? false));
@@ -65,6 +71,7 @@ namespace AndroidHost
 			}
 			ActivityHost.LauncherType = launcher;
 			ActivityHost.ActivityResumed += a => new Handler (Looper.MainLooper).Post (ShowScreen);
+			ActivityHost.ActivityDestroyed += a => SyncSurfaces ();
 
 			Application app = null;
 			Looper.MainLooper.RunAndWait (() => {
@@ -104,9 +111,12 @@ namespace AndroidHost
 				path = Path.Combine (AppContext.BaseDirectory, DefaultApp + ".dll");
 			}
 			path = Path.GetFullPath (path);
-			var dir = Path.GetDirectoryName (path);
+			if (!File.Exists (path))
+				throw new FileNotFoundException ("No app assembly " + path + " (give one with --app <assembly.dll>)");
+			// The app's other assemblies: from its deps.json (packages too), else beside it.
+			var resolver = new AssemblyDependencyResolver (path);
 			AssemblyLoadContext.Default.Resolving += (context, name) => {
-				var file = Path.Combine (dir, name.Name + ".dll");
+				var file = resolver.ResolveAssemblyToPath (name) ?? Path.Combine (Path.GetDirectoryName (path), name.Name + ".dll");
 				return File.Exists (file) ? context.LoadFromAssemblyPath (file) : null;
 			};
 			return AssemblyLoadContext.Default.LoadFromAssemblyPath (path);
@@ -250,9 +260,8 @@ namespace AndroidHost
 			try { return adapter?.GetView (position, null, list); } catch (Exception) { return null; }
 		}
 
-		// Runs on the UI loop: gives the surface views shown their surface (and takes it from those gone), then
-		// prints the screen when it differs from the one printed last, and the toasts shown since.
-		static void ShowScreen ()
+		// On the UI loop: the surface views shown in the top activity get their surface; those gone lose it.
+		static void SyncSurfaces ()
 		{
 			var activity = ActivityHost.Current;
 			var shown = new List<SurfaceView> ();
@@ -267,6 +276,13 @@ namespace AndroidHost
 				surfaces.Add (s);
 				s.CreateSurface (s.Width, s.Height);
 			}
+		}
+
+		// On the UI loop: prints the screen when it differs from the one printed last, and the toasts shown since.
+		static void ShowScreen ()
+		{
+			SyncSurfaces ();
+			var activity = ActivityHost.Current;
 
 			var sb = new StringBuilder ();
 			if (activity == null)
