@@ -13,7 +13,6 @@ using System.Runtime.InteropServices;
 
 using Brimeto.Solvarix.Core;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
-using Brimeto.Solvarix.MapView.Core.Locator;
 
 namespace Brimeto.Solvarix.MapView.Core
 {

@@ -1,4 +1,5 @@
 using System;
+using Brimeto.Solvarix.SpatialIndex.Common;
 
 namespace Brimeto.Solvarix.MapView.Core
 {

@@ -181,7 +181,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             Render = true;
         }
 
-        private void RemoveGNSSCursor(int cursorId)
+        public void RemoveGNSSCursor(int cursorId)
         {
             lock (aez)
             {

@@ -3,7 +3,6 @@ using System.Threading;
 using OpenTK.Graphics.ES30;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Droid.Core.Handlers;
 
 
 namespace Brimeto.Solvarix.MapView.Droid

@@ -5,17 +5,13 @@ using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
 using System;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.TypesAndEnums.Layers;
-using Brimeto.Solvarix.Core.Model.TypesAndEnums.TAPcV3GPS;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.MapCache;
-using Brimeto.Solvarix.MapView.Droid.Android.Controls;
 using Brimeto.Solvarix.MapView.Droid.Interface;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Tools.Tools;
 using Point = OpenTK.Point;
 
 namespace Brimeto.Solvarix.MapView.Droid

@@ -1,4 +1,5 @@
 using System;
+using GeographicBoundingBox = Brimeto.Solvarix.MapView.Core.GeographicBoundingBox;
 using System.Linq;
 using Android.Content;
 using Android.Graphics;
@@ -13,7 +14,6 @@ using OpenTK.Graphics.ES30;
 
 using Environment = Android.OS.Environment;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.MapView.Droid.Utils;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;

@@ -10,13 +10,11 @@ using Android.Net.Wifi;
 using Android.OS;
 using Android.Text;
 using Android.Util;
-using AndroidX.Core.Math;
 using OpenTK.Graphics.ES30;
 using System.Runtime.Versioning;
 using BitmapType = Brimeto.Solvarix.MapView.Rendering.BitmapType;
 using TextureParameterName = OpenTK.Graphics.ES30.TextureParameterName;
 using TriangleFace = OpenTK.Graphics.ES30.TriangleFace;
-using Brimeto.Solvarix.Core.Model.Internal.GIS;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {
@@ -36,7 +34,6 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         float aspectRatio;
 
-        public bool RenderingStopped { get; set; }
       
 
         /// <summary>

@@ -8,17 +8,10 @@ using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Core.Rendering;
 using Brimeto.Solvarix.MapView.Droid.Core;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
-using Brimeto.Solvarix.MapView.Droid.Events;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Droid.View.MapData;
-using Brimeto.Solvarix.MapView.Rendering;
-using static Brimeto.Solvarix.MapView.Droid.Core.Base.BorderSelectionControl;
 using System.Collections.Generic;
-using Brimeto.Solvarix.MapView.Droid.Core.Gestures;
-using static Brimeto.Solvarix.MapView.Droid.Core.Gestures.TouchGestureDetector;
 using MapPackDetails = Brimeto.Solvarix.MapView.Droid.Core.Map.MapPackDetails;
 
 namespace Brimeto.Solvarix.MapView.Droid

@@ -10,21 +10,14 @@ using OpenTK.Platform.Android;
 using System;
 using System.Linq;
 using Brimeto.Solvarix.Core.Base;
-using Brimeto.Solvarix.Core.Enums;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapCache;
-using Brimeto.Solvarix.MapCache.Map;
-using Brimeto.Solvarix.MapJson;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Core.Chart;
-using Brimeto.Solvarix.MapView.Core.DataEntities;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
-using Brimeto.Solvarix.MapView.Droid.Graphics;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using DPolyline = Brimeto.Solvarix.Map.Polyline;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {

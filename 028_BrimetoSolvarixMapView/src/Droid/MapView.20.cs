@@ -1,11 +1,9 @@
 using Android.Content;
 using Android.Opengl;
 using Android.OS;
-using Android.PrintServices;
 using Android.Util;
 using OpenTK;
 using OpenTK.Graphics;
-using OpenTK.Graphics.ES11;
 using OpenTK.Platform.Android;
 using System;
 using System.Security.Cryptography;
@@ -13,25 +11,13 @@ using Xamarin.Essentials;
 using AndroidGraphics = Android.Graphics;
 using Context = Android.Content.Context;
 using System.Collections.Generic;
-using Brimeto.Solvarix.MapView.Droid.Geometry.Octree;
-using Brimeto.Solvarix.MapView.Droid.Core.Geometry;
 using System.Linq;
-using Brimeto.Solvarix.MapView.Core.Graphic;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid.Interface;
 using Android.Graphics;
-using Brimeto.Solvarix.Core.Model.Graphic;
-using static Brimeto.Solvarix.MapView.Droid.Core.Gl2Program;
 using Android.Widget;
 using System.Drawing;
-using Brimeto.Solvarix.MapView.Droid.Core.Map.Events;
-using Brimeto.Solvarix.MapView.Core.Geometry.Geodesy.EPSG;
-using Brimeto.Solvarix.MapView.Droid.Core.Piplines;
-using Brimeto.Solvarix.MapView.Core.Map;
-using Brimeto.Solvarix.MapView.Core.Map.Graphic;
-using Brimeto.Solvarix.Core.Clipping.Model;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.MapView.Core.Entity.Model;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {

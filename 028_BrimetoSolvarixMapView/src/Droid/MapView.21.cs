@@ -1,20 +1,12 @@
 using System.Collections.Generic;
+using Brimeto.Solvarix.MapView.Rendering;
 using Android.Graphics;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Core.Base;
-using Brimeto.Solvarix.MapView.Core.Diagnostics;
-using Brimeto.Solvarix.MapView.Core.Interface;
-using Brimeto.Solvarix.MapView.Core.Rendering;
-using Brimeto.Solvarix.MapView.Core.Rendering.VBO;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Droid.Number;
-using Brimeto.Solvarix.MapView.Droid.Utils;
-using Brimeto.Solvarix.MapView.Droid.Visualizer;
-using Brimeto.Solvarix.MapView.Rendering;
 using Color = Android.Graphics.Color;
 using Point = System.Drawing.Point;
 
@@ -70,27 +62,27 @@ public partial class MapView : AndroidGameView, Interface.IMapView
                     }
                     case "Stamp_Camera.png":
                     {
-                        bitmapType = BitmapType.StampCamera;
+                        bitmapType = BitmapType.Stamp_Camera;
                         break;
                     }
                     case "Stamp_Exclamation.png":
                     {
-                        bitmapType = BitmapType.StampExclamation;
+                        bitmapType = BitmapType.Stamp_Exclamation;
                         break;
                     }
                     case "Stamp_GreenTick.png":
                     {
-                        bitmapType = BitmapType.StampGreenTick;
+                        bitmapType = BitmapType.Stamp_GreenTick;
                         break;
                     }
                     case "Stamp_Question.png":
                     {
-                        bitmapType = BitmapType.StampQuestion;
+                        bitmapType = BitmapType.Stamp_Question;
                         break;
                     }
                     case "Stamp_RedCross.png":
                     {
-                        bitmapType = BitmapType.StampRedCross;
+                        bitmapType = BitmapType.Stamp_RedCross;
                         break;
                     }
                     default:

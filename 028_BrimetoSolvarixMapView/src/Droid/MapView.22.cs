@@ -1,4 +1,5 @@
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -6,14 +7,10 @@ using Android.Content;
 using Android.Util;
 using OpenTK;
 using OpenTK.Graphics;
-using OpenTK.Graphics.ES11;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Geometry;
-using Brimeto.Solvarix.MapView.Rendering;
-using Brimeto.Solvarix.MapView.Utils;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {

@@ -1,18 +1,15 @@
 using Android.Graphics;
+using Brimeto.Solvarix.MapView.Rendering;
 using OpenTK;
 using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
 using System;
 using System.Collections.Concurrent;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Droid.MapCache.MapCache;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Droid.Core.Layer;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Rendering;
-using Brimeto.Solvarix.MapView.Viewport;
 using Point = System.Drawing.Point;
 
 namespace Brimeto.Solvarix.MapView.Droid

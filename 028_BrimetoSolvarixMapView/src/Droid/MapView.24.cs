@@ -1,4 +1,5 @@
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
@@ -9,14 +10,11 @@ using Android.Content;
 using Android.Util;
 using Brimeto.Solvarix.MapView.Core;
 using OpenTK.Graphics.ES30;
-using Brimeto.Solvarix.MapView.Rendering;
 using System.Reflection.Emit;
-using OpenTK.Input;
 using Android.Graphics;
 using Android.Views;
 using Android.Locations;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using static Brimeto.Solvarix.Core.Utils.SolvarixConstants;
 using Point = Android.Graphics.Point;
 
 namespace Brimeto.Solvarix.MapView.Droid

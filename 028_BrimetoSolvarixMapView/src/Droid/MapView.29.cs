@@ -10,17 +10,9 @@ using Android.Util;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.Core.Model.Layers;
-using Brimeto.Solvarix.MapView.Droid.Helpers;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Managers;
-using Brimeto.Solvarix.MapView.Extensions;
 using Brimeto.Solvarix.IDiagnostics;
-using Brimeto.Solvarix.MapView.Droid.Renderer;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.MapView.Core.Events;
-using Brimeto.Solvarix.MapView.Renderer;
-using Brimeto.Solvarix.Core.Cloud.Sync.Services;
 using Brimeto.Solvarix.IFolderProvider;
 
 namespace Brimeto.Solvarix.MapView.Droid

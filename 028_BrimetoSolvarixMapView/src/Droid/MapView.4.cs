@@ -93,8 +93,9 @@ namespace Brimeto.Solvarix.MapView.Droid
       private set => la = value;
     }
 
-    public Core.GeographicBoundingBox GeoBoundingBox
+    public Brimeto.Solvarix.MapView.Core.GeographicBoundingBox GeoBoundingBox
     {
+      get => hl;
       set
       {
         if (value != null)
@@ -106,7 +107,7 @@ namespace Brimeto.Solvarix.MapView.Droid
           hl.MinLongitude = value.MinLongitude;
         }
         else
-          hl = new Core.GeographicBoundingBox();
+          hl = new Brimeto.Solvarix.MapView.Core.GeographicBoundingBox();
 
       }
     }

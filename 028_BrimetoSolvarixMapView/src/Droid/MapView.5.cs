@@ -1,4 +1,5 @@
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
 using System.Collections.Generic;
 using System.Linq;
 using OpenTK.Graphics.ES30;

@@ -11,9 +11,7 @@ using Android.Util;
 using OpenTK.Graphics.ES30;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Core.Graphics;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Droid.Model;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {

@@ -1,9 +1,9 @@
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
 using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Rendering;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {

@@ -5,10 +5,7 @@ using Android.Content;
 using Android.Opengl;
 using Android.OS;
 using Android.Runtime;
-using Android.Systems;
 using Android.Util;
-using Javax.Microedition.Khronos.Egl;
-using Javax.Microedition.Khronos.Opengles;
 using OpenTK;
 using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
@@ -20,14 +17,7 @@ using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.MapCache;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
-using Brimeto.Solvarix.MapView.Droid.Core.Utils;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Droid.OpenTK.Buffers;
-using Brimeto.Solvarix.MapView.Droid.OpenTK.Core.Map;
-using Brimeto.Solvarix.MapView.Droid.OpenTK.Core.Misc;
-using Brimeto.Solvarix.MapView.Droid.OpenTK.Core.Utils;
-using Brimeto.Solvarix.MapView.Droid.OpenTK.Objects;
-using Brimeto.Solvarix.MapView.Droid.OpenTK.Objects.GraphicElements;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {

@@ -1,6 +1,8 @@
 namespace Brimeto.Solvarix.MapView.Droid;
 
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
+using Brimeto.Solvarix.SpatialIndex.Common;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
@@ -14,7 +16,6 @@ using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Rendering;
 
 using Rectangle = global::Android.Graphics.Rect;
 

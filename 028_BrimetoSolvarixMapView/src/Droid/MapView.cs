@@ -1,11 +1,11 @@
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
 using System.Collections.Generic;
 using Android.Graphics;
 using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Rendering;
 using Brimeto.Solvarix.Tools;
 using GL = OpenTK.Graphics.ES30.GL;
 using PixelFormat = OpenTK.Graphics.ES30.PixelFormat;

@@ -1,6 +1,8 @@
 #region
 
 using System;
+using GeographicBoundingBox = Brimeto.Solvarix.MapView.Core.GeographicBoundingBox;
+using Brimeto.Solvarix.SpatialIndex.Common;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
