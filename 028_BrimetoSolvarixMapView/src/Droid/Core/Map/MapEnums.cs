@@ -16,5 +16,7 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
         Tile = 1,
         GetMap = 2,
         None = 3,
+        cache = 4,
+        cache_weblayer = 5,
     }
 }

@@ -25,6 +25,8 @@ using File = Java.IO.File;
 
 namespace Brimeto.Solvarix.MapView.Droid.Core.Map
 {
+    using Global = Brimeto.Solvarix.MapView.Core.Global;
+
     public partial class MapProvider
     {
         private const string TAG = "MapView";

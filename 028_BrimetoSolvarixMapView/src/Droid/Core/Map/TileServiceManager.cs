@@ -21,6 +21,8 @@ using Exception = System.Exception;
 
 namespace Brimeto.Solvarix.MapView.Droid.Core.Map
 {
+    using Global = Brimeto.Solvarix.MapView.Core.Global;
+
     /// <summary>
     ///     Loads predefined wms urls
     /// </summary>

@@ -9,7 +9,7 @@ using Brimeto.Solvarix.DependencyInjection;
 /// Static helpers for integer parsing and timed diagnostic messages; all logging state is shared
 /// and guarded by one lock.
 /// </summary>
-public class primitives
+public static class primitives
 {
 	public static bool WMSdiagnostics;
 	private static readonly object m_o;
@@ -37,7 +37,7 @@ public class primitives
 	/// An empty string returns int.MinValue as a marker value; null or non-numeric input still
 	/// throws from int.Parse.
 	/// </summary>
-	public static int ToInteger(string In)
+	public static int ToInteger(this string In)
 	{
 		if (In == "")
 		{
@@ -50,7 +50,7 @@ public class primitives
 	/// <summary>
 	/// Empty or unparsable input returns Default instead of throwing.
 	/// </summary>
-	public static int ToInteger(string In, int Default)
+	public static int ToInteger(this string In, int Default)
 	{
 		if (In == "")
 		{
