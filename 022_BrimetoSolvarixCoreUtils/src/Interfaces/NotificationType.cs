@@ -44,7 +44,8 @@ namespace Brimeto.Solvarix.Core.Utils.Interfaces
         /// <summary>
         /// Placed last, so its value depends on all the members above it.
         /// </summary>
-        SaveProject
+        SaveProject,
+        Warning
     }
 
     /// <summary>

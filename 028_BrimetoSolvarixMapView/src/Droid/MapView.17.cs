@@ -310,7 +310,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.BindTexture(TextureTarget.Texture2D, tileId);
 
                 //Clear errors
-                CheckErrors();
+                CheckGLError();
 
                 // A recycled bitmap is not uploaded; mipmaps are still generated and the id is
                 // still returned.
@@ -334,7 +334,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                        );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckGLError();
 
                         //Setup filtering parameters
                         GL.TexParameter(TextureTarget.Texture2D,
@@ -343,7 +343,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapS,
@@ -351,7 +351,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapT,
@@ -359,7 +359,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckGLError();
 
                         // Load tile
                         GLUtils.TexImage2D(
@@ -370,7 +370,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckGLError();
                     }
                 }
 
@@ -378,7 +378,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.GenerateMipmap(TextureTarget.Texture2D);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckGLError();
 
                 // Complete gl operations
                 GL.Flush();
@@ -387,13 +387,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.Finish();
 
                 //Clear gl error code
-                CheckErrors();
+                CheckGLError();
 
                 // Unbind texture
                 GL.BindTexture(TextureTarget.Texture2D, 0);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckGLError();
             }
             catch (Exception ex)
             {
@@ -433,7 +433,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.BindTexture(TextureTarget.Texture2D, tileId);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckGLError();
 
                 //Check if bitmap recycled
                 if (!bm.IsRecycled)
@@ -458,7 +458,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckGLError();
 
                         //Setup filtering parameters
                         GL.TexParameter(TextureTarget.Texture2D,
@@ -467,7 +467,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapS,
@@ -475,7 +475,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapT,
@@ -483,7 +483,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckGLError();
 
                         //Load tile
                         GLUtils.TexImage2D(
@@ -499,7 +499,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.GenerateMipmap(TextureTarget.Texture2D);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckGLError();
 
                 // Complete gl operations
                 GL.Flush();
@@ -507,13 +507,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.Finish();
 
                 //Clear gl error code
-                CheckErrors();
+                CheckGLError();
 
                 // Unbind texture
                 GL.BindTexture(TextureTarget.Texture2D, 0);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckGLError();
             }
             catch (Exception ex)
             {
@@ -564,13 +564,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.ReadPixels(0, 0, this.Width, this.Height, PixelFormat.Rgba, PixelType.UnsignedByte, pixelBuffer);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckGLError();
 
                 // Finish gl pipe operation
                 GL.Finish();
 
                 //Clear gl error code
-                CheckErrors();
+                CheckGLError();
 
                 // Reference allocated buffer
                 screenshot = pixelBuffer;

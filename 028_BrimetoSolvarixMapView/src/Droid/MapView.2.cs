@@ -32,10 +32,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // deleted by their Length.
                 locationVertexArrays = new uint[5];
                 GL.GenVertexArrays(locationVertexArrays.Length, locationVertexArrays);
-                CheckError();
+                CheckGLError();
                 locationBuffers = new uint[15];
                 GL.GenBuffers(locationBuffers.Length, locationBuffers);
-                CheckError();
+                CheckGLError();
             }
             catch (Exception ex)
             {
@@ -55,10 +55,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // leaves them allocated in GL.
                 lineVertexArrays = new uint[4];
                 GL.GenVertexArrays(lineVertexArrays.Length, lineVertexArrays);
-                CheckError();
+                CheckGLError();
                 boundsBuffers = new uint[20];
                 GL.GenBuffers(boundsBuffers.Length, boundsBuffers);
-                CheckError();
+                CheckGLError();
             }
             catch (Exception ex)
             {
@@ -364,12 +364,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // The Flush and Finish calls wait until GL has completed the deletion before
                     // the next group is handled.
                     GL.BindTexture(TextureTarget.Texture2D, 0);
-                    CheckError();
+                    CheckGLError();
                     GL.DeleteTextures(textureGroup.Length, textureGroup);
-                    CheckError();
+                    CheckGLError();
                     GL.Flush();
                     GL.Finish();
-                    CheckError();
+                    CheckGLError();
                 }
                 textureGroups = null;
             }
@@ -378,12 +378,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (textureIds != null && textureIds.Length > 0)
             {
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckError();
+                CheckGLError();
                 GL.DeleteTextures(textureIds.Length, textureIds);
-                CheckError();
+                CheckGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckGLError();
                 textureIds = null;
             }
             if (markerIcons != null)
@@ -392,24 +392,24 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // deleted in one call. The dictionary is cleared afterwards.
                 uint[] iconTextures = markerIcons.Values.ToArray();
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckError();
+                CheckGLError();
                 GL.DeleteTextures(iconTextures.Length, iconTextures);
-                CheckError();
+                CheckGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckGLError();
                 markerIcons.Clear();
                 markerIcons = null;
             }
             if (pointClusterIcons != null && pointClusterIcons.Length > 0)
             {
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckError();
+                CheckGLError();
                 GL.DeleteTextures(pointClusterIcons.Length, pointClusterIcons);
-                CheckError();
+                CheckGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckGLError();
                 pointClusterIcons = null;
             }
         }
@@ -421,14 +421,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Both the array buffer target and the element buffer target are unbound before
                 // the buffers are deleted.
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                CheckError();
+                CheckGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                CheckError();
+                CheckGLError();
                 GL.DeleteBuffers(locationObjectBuffers.Length, locationObjectBuffers);
-                CheckError();
+                CheckGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckGLError();
                 locationObjectBuffers = null;
             }
             if (locationObjectVertexArrays != null && locationObjectVertexArrays.Length > 0)
@@ -437,12 +437,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // After deletion each field is set to null, so calling the method a second time
                 // does nothing.
                 GL.BindVertexArray(0);
-                CheckError();
+                CheckGLError();
                 GL.DeleteVertexArrays(locationObjectVertexArrays.Length, locationObjectVertexArrays);
-                CheckError();
+                CheckGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckGLError();
                 locationObjectVertexArrays = null;
             }
         }

@@ -19,12 +19,12 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <param name="motionEvent"><see cref="MotionEvent"/> Object</param>
         public void OnShowPress(MotionEvent motionEvent)
         {
-            if (md is null)
+            if (MapViewOnShowPress is null)
             {
                 return;
             }
             // Press events carry no map coordinate, so a null coordinate is passed on.
-            md(this, new MapViewMotionEventArgs(motionEvent, (Coordinate)null));
+            MapViewOnShowPress(this, new MapViewMotionEventArgs(motionEvent, (Coordinate)null));
         }
         #endregion Events
 
@@ -533,10 +533,10 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                GL.GenVertexArrays(1, out vaoId); CheckError();
+                GL.GenVertexArrays(1, out vaoId); CheckGLError();
             }
 
-            GL.BindVertexArray(vaoId); CheckError();
+            GL.BindVertexArray(vaoId); CheckGLError();
 
             if (vec.Length == 3 && vec[1] != 0)
             {
@@ -544,28 +544,28 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                GL.GenBuffers(1, out vertexId); CheckError();
+                GL.GenBuffers(1, out vertexId); CheckGLError();
             }
 
-            GL.BindBuffer(BufferTarget.ArrayBuffer, vertexId); CheckError(); // vertex coordinate values
+            GL.BindBuffer(BufferTarget.ArrayBuffer, vertexId); CheckGLError(); // vertex coordinate values
 
             // Reading the size tells a new buffer (size 0) apart from a reused one, which is
             // updated in place.
-            GL.GetBufferParameter(BufferTarget.ArrayBuffer, BufferParameterName.BufferSize, out int BuffSize); CheckError();
+            GL.GetBufferParameter(BufferTarget.ArrayBuffer, BufferParameterName.BufferSize, out int BuffSize); CheckGLError();
 
             if (BuffSize <= 0)
             {
                 // Only the first upload allocates storage, 12 floats or 48 bytes; later calls
                 // overwrite those same 48 bytes with BufferSubData.
-                GL.BufferData(BufferTarget.ArrayBuffer, new IntPtr(vertexArray.Length * sizeof(float)), vertexArray, BufferUsage.DynamicDraw); CheckError();
+                GL.BufferData(BufferTarget.ArrayBuffer, new IntPtr(vertexArray.Length * sizeof(float)), vertexArray, BufferUsage.DynamicDraw); CheckGLError();
             }
             else
             {
                 // BufferSubData needs the earlier allocation to be at least 48 bytes.
-                GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, new IntPtr(vertexArray.Length * sizeof(float)), vertexArray); CheckError();
+                GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, new IntPtr(vertexArray.Length * sizeof(float)), vertexArray); CheckGLError();
             }
 
-            GL.BindBuffer(BufferTarget.ArrayBuffer, 0); CheckError(); // now we unbind the Array Buffer
+            GL.BindBuffer(BufferTarget.ArrayBuffer, 0); CheckGLError(); // now we unbind the Array Buffer
 
             if (vec.Length == 3 && vec[2] != 0)
             {
@@ -573,24 +573,24 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                GL.GenBuffers(1, out indicsId); CheckError();
+                GL.GenBuffers(1, out indicsId); CheckGLError();
             }
 
             // The index data is uploaded only when the vertex buffer was new; a reused index id is
             // expected to already hold the four indices.
             if (BuffSize == 0)
             {
-                GL.BindBuffer(BufferTarget.ElementArrayBuffer, indicsId); CheckError();
+                GL.BindBuffer(BufferTarget.ElementArrayBuffer, indicsId); CheckGLError();
 
                 GL.BufferData(BufferTarget.ElementArrayBuffer,
                     new IntPtr(indexArray.Length * sizeof(uint)),
-                    indexArray, BufferUsage.StaticDraw); CheckError();
+                    indexArray, BufferUsage.StaticDraw); CheckGLError();
 
-                GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); CheckError();
+                GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); CheckGLError();
             }
 
             // The vertex array is unbound so later buffer binds cannot change it by accident.
-            GL.BindVertexArray(0); CheckError();
+            GL.BindVertexArray(0); CheckGLError();
 
             var rectangle = new VBOObject
             {

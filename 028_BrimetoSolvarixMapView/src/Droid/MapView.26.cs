@@ -60,7 +60,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            mc?.Invoke(this, new MapViewMotionEventArgs(
+            MapViewOnLongPress?.Invoke(this, new MapViewMotionEventArgs(
                 motionEvent,
                 ab((int)motionEvent.GetX(), (int)motionEvent.GetY(), false),
                 SnapPointRadiusMeter));
@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            mb?.Invoke(this, new MapViewMotionEventArgs(
+            MapViewOnDown?.Invoke(this, new MapViewMotionEventArgs(
                 motionEvent,
                 ab((int)motionEvent.GetX(), (int)motionEvent.GetY(), false),
                 new Point((int)motionEvent.GetX(), (int)motionEvent.GetY()),
@@ -90,8 +90,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         private void MapECompassStatusChange(bool status)
         {
             // Nothing is raised when no handler is attached to lz.
-            if (lz != null)
-                lz(this, new MapECompassEventArgs(status));
+            if (OnECompassAccess != null)
+                OnECompassAccess(this, new MapECompassEventArgs(status));
         }
     }
 }

@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
     public void MapMovedByUser()
     {
-      me?.Invoke(this, null);
+      MapViewOnMove?.Invoke(this, null);
     }
 
     public double SnapPointRadiusMeter

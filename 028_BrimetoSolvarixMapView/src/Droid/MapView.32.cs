@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Android.Content;
+using Android.Graphics;
+using OpenTK;
+using OpenTK.Graphics;
+using OpenTK.Platform;
+using OpenTK.Platform.Android;
+using Brimeto.Solvarix.MapView.Core;
+using Brimeto.Solvarix.MapView.Droid.Interface;
+using Brimeto.Solvarix.MapView.Rendering;
+
+namespace Brimeto.Solvarix.MapView.Droid
+{
+    /// <summary>
+    /// The state of the map view that its other pieces read and write, declared once here.
+    /// </summary>
+    public partial class MapView : AndroidGameView, IMapView
+    {
+        private const int GraphicExtraBuffer = 2;
+        private const int ScreenGraphicExtraBuffer = 2;
+
+        private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics ys = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
+        private Brimeto.Solvarix.IDiagnostics.IDiagnostics DiagnosticsLogger => ys;
+        private Brimeto.Solvarix.IDiagnostics.IDiagnostics mApplication => ys;
+
+        // GL context, shared context and the locks that guard them
+        private AndroidGraphicsContext hs;
+        private IGraphicsContext sharedGraphicsContext;
+        private IWindowInfo sharedWindowInfo;
+        private readonly object hq = new object();
+        private readonly object hr = new object();
+        private readonly object hu = new object();
+        private readonly object aeg = new object();
+        public bool IsGLReady;
+        public bool IsSleep;
+
+        // shader programs, shaders and uniform handles
+        private int _programHandle;
+        private int _programHandleObject;
+        private int _vertexShader;
+        private int _fragmentShader;
+        private int _vertexShaderObject;
+        private int _fragmentShaderObject;
+        private int il;
+        private int io;
+        private int[] ih = new int[16];
+        private int[] ii = new int[16];
+        private int[] _hUniformsTexture = new int[16];
+        private int[] _hUniformsObject = new int[16];
+        private int _loaded;
+        private bool _initialized;
+        private bool _useInvalidate;
+
+        // projection matrices and camera
+        private Matrix4 iz;
+        private Matrix4 ji;
+        private Matrix4 jj;
+        private Matrix4 _projectionForTexture;
+        private Matrix4 _projectionForObject;
+        private Matrix4 _projectionForProjection;
+        private Matrix4 _projectionForCompass;
+        private Vector3 _target;
+        private Vector3 _eye = Vector3.UnitY;
+        private float elevationPrj;
+        private float elevationCoefCos;
+        private float elevationProjCoef;
+
+        // GL buffer, vertex array and texture names
+        private uint[] afq;
+        private uint[] afr;
+        private uint[] afm;
+        private uint[] afn;
+        private uint[] afo;
+        private uint[] afp;
+        private uint[] jq;
+        private uint[] jr;
+        private uint[] afk;
+        private uint[] afl;
+        private uint[] m_iBuffers;
+        private uint[] m_iBuffersId;
+        private uint[] m_iBuffersVAO;
+        private uint[] textureIds;
+        private uint[] pointClusterIcons;
+        private List<uint[]> textureGroups;
+        private Dictionary<string, uint> markerIcons;
+        private uint[] locationObjectBuffers;
+        private uint[] locationObjectVertexArrays;
+        private uint[] locationBuffers;
+        private uint[] locationVertexArrays;
+        private uint[] lineVertexArrays;
+        private uint[] boundsBuffers;
+        private uint[] lineBuffers;
+        private uint[] pointClusterBuffers;
+        private uint[] pointLocationBuffers;
+        private Dictionary<BitmapType, uint> afs;
+        private Dictionary<string, uint> _bitmapIDs;
+        private List<int[]> YoyoTextures;
+        private Dictionary<string, int> shaderPrograms;
+
+        // vertex data of the screen texts, graphics and nodes
+        private float[] abc;
+        private float[] abd;
+        private uint[] abe;
+        private float[] abk;
+        private float[] abm;
+        private float[] abl;
+        private float[] abn;
+        private uint[] abo;
+        private float[] abu;
+        private float[] abv;
+        private uint[] abw;
+        private float[] ach;
+        private float[] aci;
+        private uint[] acj;
+        private float[] acn;
+        private float[] aco;
+        private uint[] acp;
+        private float[] adk;
+        private float[] adm;
+        private float[] adl;
+        private float[] adn;
+        private uint[] ado;
+        private float[] adt;
+        private float[] adv;
+        private float[] adu;
+        private float[] adw;
+        private uint[] adx;
+        private float[] aeb;
+        private float[] aed;
+        private float[] aec;
+        private float[] aee;
+        private int[] aef;
+
+        // element counts and version counters of the buffers above
+        private int aaz;
+        private int abb;
+        private int abi;
+        private int abj;
+        private int acf;
+        private int acg;
+        private int acl;
+        private int acm;
+        private int acr;
+        private int act;
+        private int acx;
+        private int adc;
+        private int adh;
+        private int adi;
+        private int adj;
+        private int adq;
+        private int adr;
+        private int ads;
+        private int ady;
+        private int adz;
+        private int aea;
+        private int afu;
+        private int afv;
+        private int afw;
+        private int aba;
+        private int afy;
+        private int afz;
+        private bool aax;
+        private bool aay;
+        private bool abf;
+        private bool abp;
+        private bool acs;
+        private bool adp;
+        private bool ace;
+        private bool ack;
+        private bool aaw;
+
+        // graphic objects by kind
+        private readonly Dictionary<string, VBOGraphicObject> aek = new Dictionary<string, VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> ael = new List<VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> aem = new List<VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> aeh = new List<VBOGraphicObject>();
+        private readonly Dictionary<string, VBOBufferObject> aei = new Dictionary<string, VBOBufferObject>();
+        private readonly Dictionary<string, VBOBufferObject> aej = new Dictionary<string, VBOBufferObject>();
+        private readonly Dictionary<string, VBOGraphicObject> aeo = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<int, GNSSCursor> aez = new Dictionary<int, GNSSCursor>();
+        private readonly Dictionary<string, VBOGraphicObject> afa = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> afc = new Dictionary<string, VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> aet = new List<VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> aeu = new List<VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> aev = new List<VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> aey = new List<VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> afb = new List<VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _graphicObjectDict = new Dictionary<string, VBOGraphicObject>();
+        private Dictionary<string, VBOGraphicObject> m_dcLegendObjects = new Dictionary<string, VBOGraphicObject>();
+        private IEnumerable<VBOObject> afd;
+        private IEnumerable<VBOObject> aff;
+        private IEnumerable<VBOObject> afg;
+        private IEnumerable<VBOObject> afi;
+        private IEnumerable<VBOObject> afj;
+        private readonly List<Coordinate> agt = new List<Coordinate>();
+        private readonly List<int> jz = new List<int>();
+        private readonly List<int> ka = new List<int>();
+
+        // tiles
+        private readonly List<uint[]> agm = new List<uint[]>();
+        private readonly List<bool> aca = new List<bool>();
+        private uint[] agl;
+        private uint[] ago;
+        private int abq;
+        private int abr;
+        private int abs;
+        private int agn;
+        private bool abt;
+        private bool ahb;
+        private Queue<Descriptor> lj;
+        private readonly Queue<Descriptor> queue = new Queue<Descriptor>();
+        private Queue<Descriptor> processingQueue;
+        private readonly Queue<Action> ht = new Queue<Action>();
+        private Thread lk;
+        private int hp;
+
+        // zoom levels and scales
+        private int agi;
+        private int agf;
+        private int agj;
+        private int agg;
+        private int age;
+        private int aar;
+        private int aaq;
+        private int jb;
+        private int jc;
+        private Dictionary<int, double> ja = new Dictionary<int, double>();
+        private float aao;
+        private double aap;
+        private float jh;
+        private int jg;
+        private float jl;
+        private double abz;
+        private bool acb;
+        private bool acc;
+        private bool acd;
+
+        // state flags
+        private bool aas;
+        private bool aal;
+        private bool agu;
+        private bool agv;
+        private bool agw;
+        private bool agx;
+        private bool agz;
+        private bool hm;
+        private bool ij;
+        private bool ik;
+        private bool jd;
+        private bool jm;
+        private bool jv;
+        private bool jw;
+        private bool jx;
+        private bool jy;
+        private bool ju;
+        private bool kc;
+        private bool m_bFireUpdateCopyright;
+        private bool m_bComputeCenter;
+        private string hn;
+        private int aha;
+        private int agh;
+        private int ags;
+        private SnapRenderMode agr;
+
+        // context, helpers and screen layout
+        private Context m_Context;
+        private Context aad => m_Context;
+        private MapViewHelper m_viewHelper;
+        private MapViewHelper aae => m_viewHelper;
+        private MapViewHelper _instance => m_viewHelper;
+        private MapViewHelper mapConfig => m_viewHelper;
+        private int m_iBottomBarHeight;
+        private double m_dPixelsWithoutUnits;
+        private Rect aaf = new Rect();
+        private int ig = 10;
+        private int abg;
+        private int abh;
+        private float abx = 1f;
+        private Color4 aby;
+        private float aga = 1f;
+        private int _geoSphereRenderPointSizePixels = 10;
+        private Bitmap compassBitmap;
+        private Bitmap scaleBitmap;
+        private Bitmap myTexture;
+
+        // gesture detectors
+        private MyScaleDetector aag;
+        private MyRotationDetector aah;
+        private RotationGestureDetector aai;
+        private MultiTouchGestureDetector aaj;
+        private Android.Views.GestureDetector gestureDetector;
+        private Android.Views.ScaleGestureDetector scaleGestureDetector;
+        private Android.OS.Handler renderHandler;
+
+        // events raised under their backing fields
+        private EventHandler<EventArgs> lp;
+        private EventHandler<SolvarixSaveMapParameterEventArgs> lq;
+        private EventHandler<SolvarixConvertEventArgs> lr;
+        private EventHandler<SolvarixRenderEventArgs> ls;
+        private EventHandler<SolvarixRenderIDEventArgs> lt;
+        private EventHandler<MapViewDiagEventArgs> mg;
+        private EventHandler<EventArgs> mh;
+        private EventHandler onGraphicZoomToAll;
+        private EventHandler<MapViewMotionEventArgs> onMapTapped;
+        private EventHandler<MapViewMotionEventArgs> onMapLongPressed;
+        private EventHandler onMapMoved;
+        private EventHandler onZoomChanged;
+
+        // vertex data, matrices and draw lists released by FreeResources
+        private float[] matrixProjection;
+        private float[] matrixX;
+        private float[] matrixXMirror;
+        private float[] matrixModelView;
+        private float[] matrixCompassView;
+        private float[] matrixIdentity;
+        private float[] matrixScaleView;
+        private float[] matrixRotation;
+        private float[] matrixTranslation;
+        private float[] matrixScaling;
+        private float[] matrixLocation;
+        private float[] pointVertices;
+        private float[] pointColors;
+        private float[] pointSizes;
+        private float[] lineVertices;
+        private float[] lineColors;
+        private float[] lineWidths;
+        private float[] polygonVertices;
+        private float[] polygonColors;
+        private ushort[] polygonIndices;
+        private float[] textVertices;
+        private float[] textTexCoords;
+        private float[] textColors;
+        private float[] labelVertices;
+        private float[] labelTexCoords;
+        private float[] labelColors;
+        private float[] labelOffsets;
+        private float[] symbolVertices;
+        private float[] symbolTexCoords;
+        private float[] symbolColors;
+        private float[] clusterVertices;
+        private float[] clusterTexCoords;
+        private float[] clusterColors;
+        private float[] selectionVertices;
+        private float[] selectionColors;
+        private ushort[] selectionIndices;
+        private float[] snapVertices;
+        private float[] snapColors;
+        private float[] measureVertices;
+        private float[] measureColors;
+        private ushort[] measureIndices;
+        private float[] gridVertices;
+        private float[] gridColors;
+        private float[] boundsVertices;
+        private float[] boundsColors;
+        private float[] compassVertices;
+        private float[] compassTexCoords;
+        private float[] scaleVertices;
+        private float[] scaleTexCoords;
+        private float[] locationVertices;
+        private float[] locationColors;
+        private float[] accuracyVertices;
+        private float[] accuracyColors;
+        private float[] headingVertices;
+        private float[] headingColors;
+        private float[] trackVertices;
+        private float[] trackColors;
+        private float[] stakeoutVertices;
+        private float[] stakeoutColors;
+        private List<VBOGraphicObject> pointsToDraw;
+        private List<VBOGraphicObject> linesToDraw;
+        private List<VBOGraphicObject> polygonsToDraw;
+        private List<VBOGraphicObject> textsToDraw;
+        private List<VBOGraphicObject> clustersToDraw;
+        private List<VBOGraphicObject> labelsToDraw;
+        private List<VBOGraphicObject> symbolsToDraw;
+        private List<VBOGraphicObject> selectedObjects;
+        private List<Coordinate> snapPoints;
+        private double? _CenterLatitude;
+        private double? _CenterLongitude;
+        private TextRendering.TextRenderer textRenderer;
+        private Dictionary<string, Bitmap> textBitmapCache;
+        private Coordinate currentLocation;
+        private Coordinate snapPoint;
+        private VBOGraphicObject selectedFeature;
+        private PointF lastTouchPoint;
+        private PointF previousTouchPoint;
+        private PointF panStartPoint;
+    }
+}
