@@ -23,55 +23,55 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (graphicObject.vaoID > 0)
                     {
                         GL.BindVertexArray(0);
-                        am();
+                        CheckMapGLError();
 
                         // The id is passed by ref, so it is read from the object's own field.
                         GL.DeleteVertexArrays(1, ref graphicObject.vaoID);
-                        am();
+                        CheckMapGLError();
 
                         GL.Flush();
                         GL.Finish();
-                        am();
+                        CheckMapGLError();
                     }
                 }
 
                 if (graphicObject.VertexId > 0)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
 
                     GL.DeleteBuffers(1, ref graphicObject.VertexId);
-                    am();
+                    CheckMapGLError();
 
                     GL.Flush();
                     GL.Finish();
-                    am();
+                    CheckMapGLError();
                 }
 
                 if (graphicObject.IndicsId > 0)
                 {
                     GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
 
                     GL.DeleteBuffers(1, ref graphicObject.IndicsId);
-                    am();
+                    CheckMapGLError();
 
                     GL.Flush();
                     GL.Finish();
-                    am();
+                    CheckMapGLError();
                 }
 
                 if (graphicObject.TextureCoordId > 0)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
 
                     GL.DeleteBuffers(1, ref graphicObject.TextureCoordId);
-                    am();
+                    CheckMapGLError();
 
                     GL.Flush();
                     GL.Finish();
-                    am();
+                    CheckMapGLError();
                 }
 
                 // Textures that are shared can be kept by passing false.
@@ -80,15 +80,15 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (graphicObject.TextureId > 0)
                     {
                         GL.BindTexture(TextureTarget.Texture2D, 0);
-                        am();
+                        CheckMapGLError();
 
                         GL.DeleteTexture(graphicObject.TextureId);
-                        am();
+                        CheckMapGLError();
 
                         GL.Flush();
                         GL.Finish();
 
-                        am();
+                        CheckMapGLError();
                     }
                 }
 
@@ -461,7 +461,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             dl();
             dn();
             ij = true;
-            am();
+            CheckMapGLError();
         }
         #endregion
 

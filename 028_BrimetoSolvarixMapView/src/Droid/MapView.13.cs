@@ -105,10 +105,10 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     StartHighlightingGraphics = false;
 
-                    if (lu != null){
+                    if (OnStartHighlightingGraphics != null){
 
                         SolvarixRenderEventArgs required = new SolvarixRenderEventArgs(this);
-                        lu(this, required);
+                        OnStartHighlightingGraphics(this, required);
                     }
                 }
             }
@@ -275,9 +275,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                     DrawFocusGraphicElements = false;
                     DrawSavedStakeoutPoints = false;
 					
-                    if (lx != null)
+                    if (OnSolvarixConstructionRender != null)
                     {
-                        lx(this, new SolvarixRenderEventArgs(this, 0));
+                        OnSolvarixConstructionRender(this, new SolvarixRenderEventArgs(this, 0));
                     }
 					
                     DrawFocusGraphicElements = flag1;
@@ -313,9 +313,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                     bool drawConstructionGraphicElements = this.DrawConstructionGraphicElements;
                     DrawFocusGraphicElements = false;
                     this.DrawConstructionGraphicElements = false;
-                    if (ly != null)
+                    if (OnSolvarixStakeoutPointRender != null)
                     {
-                        ly(this, new SolvarixRenderEventArgs(this, 0));
+                        OnSolvarixStakeoutPointRender(this, new SolvarixRenderEventArgs(this, 0));
                     }
                     DrawFocusGraphicElements = flag3;
                     this.DrawConstructionGraphicElements = drawConstructionGraphicElements;
@@ -344,9 +344,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                         bool drawSavedStakeoutPoints1 = DrawSavedStakeoutPoints;
                         this.DrawConstructionGraphicElements = false;
                         DrawSavedStakeoutPoints = false;
-                        if (lv != null)
+                        if (OnSolvarixFocusRender != null)
                         {
-                            lv(this, new SolvarixRenderEventArgs(this, 0));
+                            OnSolvarixFocusRender(this, new SolvarixRenderEventArgs(this, 0));
                         }
                         this.DrawConstructionGraphicElements = drawConstructionGraphicElements1;
                         DrawSavedStakeoutPoints = drawSavedStakeoutPoints1;
@@ -365,9 +365,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             abr = 0;
 			
             jv = false;
-            if (lw != null)
+            if (OnSolvarixRasterBackground != null)
             {
-                lw(this, new SolvarixRenderEventArgs(this, 0));
+                OnSolvarixRasterBackground(this, new SolvarixRenderEventArgs(this, 0));
             }
         }
 

@@ -310,7 +310,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.BindTexture(TextureTarget.Texture2D, tileId);
 
                 //Clear errors
-                CheckGLError();
+                CheckMapGLError();
 
                 // A recycled bitmap is not uploaded; mipmaps are still generated and the id is
                 // still returned.
@@ -334,7 +334,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                        );
 
                         //Clear gl error code
-                        CheckGLError();
+                        CheckMapGLError();
 
                         //Setup filtering parameters
                         GL.TexParameter(TextureTarget.Texture2D,
@@ -343,7 +343,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckGLError();
+                        CheckMapGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapS,
@@ -351,7 +351,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckGLError();
+                        CheckMapGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapT,
@@ -359,7 +359,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckGLError();
+                        CheckMapGLError();
 
                         // Load tile
                         GLUtils.TexImage2D(
@@ -370,7 +370,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckGLError();
+                        CheckMapGLError();
                     }
                 }
 
@@ -378,7 +378,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.GenerateMipmap(TextureTarget.Texture2D);
 
                 //Clear gl error code
-                CheckGLError();
+                CheckMapGLError();
 
                 // Complete gl operations
                 GL.Flush();
@@ -387,19 +387,19 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.Finish();
 
                 //Clear gl error code
-                CheckGLError();
+                CheckMapGLError();
 
                 // Unbind texture
                 GL.BindTexture(TextureTarget.Texture2D, 0);
 
                 //Clear gl error code
-                CheckGLError();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {
                 // Failures are logged and reported, and tileId is still returned even if it was
                 // already taken from the pool.
-                LogException(ex, -1);
+                RaiseOnMapViewError(ex, -1);
 
                 ys.MapDiagnostics(ex, "MapView LoadTileTexture");
             }
@@ -433,7 +433,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.BindTexture(TextureTarget.Texture2D, tileId);
 
                 //Clear gl error code
-                CheckGLError();
+                CheckMapGLError();
 
                 //Check if bitmap recycled
                 if (!bm.IsRecycled)
@@ -458,7 +458,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckGLError();
+                        CheckMapGLError();
 
                         //Setup filtering parameters
                         GL.TexParameter(TextureTarget.Texture2D,
@@ -467,7 +467,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckGLError();
+                        CheckMapGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapS,
@@ -475,7 +475,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckGLError();
+                        CheckMapGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapT,
@@ -483,7 +483,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckGLError();
+                        CheckMapGLError();
 
                         //Load tile
                         GLUtils.TexImage2D(
@@ -499,7 +499,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.GenerateMipmap(TextureTarget.Texture2D);
 
                 //Clear gl error code
-                CheckGLError();
+                CheckMapGLError();
 
                 // Complete gl operations
                 GL.Flush();
@@ -507,18 +507,18 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.Finish();
 
                 //Clear gl error code
-                CheckGLError();
+                CheckMapGLError();
 
                 // Unbind texture
                 GL.BindTexture(TextureTarget.Texture2D, 0);
 
                 //Clear gl error code
-                CheckGLError();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {
                 // Errors are logged and the fetched id is still returned.
-                LogException(ex, -1);
+                RaiseOnMapViewError(ex, -1);
 
                 ys.MapDiagnostics(ex, "MapView LoadTileTexture");
             }
@@ -564,20 +564,20 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.ReadPixels(0, 0, this.Width, this.Height, PixelFormat.Rgba, PixelType.UnsignedByte, pixelBuffer);
 
                 //Clear gl error code
-                CheckGLError();
+                CheckMapGLError();
 
                 // Finish gl pipe operation
                 GL.Finish();
 
                 //Clear gl error code
-                CheckGLError();
+                CheckMapGLError();
 
                 // Reference allocated buffer
                 screenshot = pixelBuffer;
             }
             catch (Exception e)
             {
-                LogException(e, -1);
+                RaiseOnMapViewError(e, -1);
                 // On failure the result is null, and the out dimensions still hold the view size.
                 screenshot = null;
                 ys.MapDiagnostics(e, "");
@@ -657,7 +657,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         public void SaveCurrentScreenBoundingBox()
         {
             // No subscriber means nothing to report, and no screen conversion is done.
-            if (ma == null) return;
+            if (OnMapConvertPlaneCoordinates == null) return;
             // Save coordinates of screen LUC and BRC
             var upperLeftCorner = ScreenPointToPMGeodeticCoordinate(0, 0, true);
 
@@ -679,7 +679,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             );
 
             // Run surface bounding box event
-            ma(this, boundingBoxCoordinates);
+            OnMapConvertPlaneCoordinates(this, boundingBoxCoordinates);
         }
 
         private int GetDipSpacing(int index)

@@ -84,48 +84,48 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // The vertex array stays bound while the buffers are filled and is unbound
                         // only after the last one, at the end of the loop body.
                         GL.GenVertexArrays(1, out item.vaoID);
-                        CheckGLError();
+                        CheckMapGLError();
                         GL.BindVertexArray(item.vaoID);
-                        CheckGLError();
+                        CheckMapGLError();
                         GL.GenBuffers(1, out item.VertexId);
-                        CheckGLError();
+                        CheckMapGLError();
                         GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, item.VertexId);
-                        CheckGLError();
+                        CheckMapGLError();
                         // The size is given in bytes, four for each element, so 12 position values
                         // give 48 bytes. Positions use DynamicDraw, while indices and texture
                         // coordinates use StaticDraw.
                         GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(item.verticesArray.Length * 4), item.verticesArray, OpenTK.Graphics.ES30.BufferUsage.DynamicDraw);
-                        CheckGLError();
+                        CheckMapGLError();
                         GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-                        CheckGLError();
+                        CheckMapGLError();
                         GL.GenBuffers(1, out item.IndicsId);
-                        CheckGLError();
+                        CheckMapGLError();
                         GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, item.IndicsId);
-                        CheckGLError();
+                        CheckMapGLError();
                         // The byte count comes from IndicsLength, not from the length of
                         // indicesArray, so the two have to agree or the upload will not cover the
                         // whole array.
                         GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, (IntPtr)(item.IndicsLength * 4), item.indicesArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-                        CheckGLError();
+                        CheckMapGLError();
                         GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, 0);
-                        CheckGLError();
+                        CheckMapGLError();
 
                         // Texture coordinates are only uploaded on the image path, which is also
                         // the only path that filters out elements without them.
                         if (IsFromImage)
                         {
                             GL.GenBuffers(1, out item.TextureCoordId);
-                            CheckGLError();
+                            CheckMapGLError();
                             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, item.TextureCoordId);
-                            CheckGLError();
+                            CheckMapGLError();
                             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(item.texturesArray.Length * 2), item.texturesArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-                            CheckGLError();
+                            CheckMapGLError();
                             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-                            CheckGLError();
+                            CheckMapGLError();
                         }
 
                         GL.BindVertexArray(0);
-                        CheckGLError();
+                        CheckMapGLError();
                     }
                 }
             }
@@ -144,31 +144,31 @@ namespace Brimeto.Solvarix.MapView.Droid
             // The buffers are filled while this type's vertex array is bound, and it is unbound
             // again once all three uploads are done.
             GL.BindVertexArray(vao);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, TriangleVerticesId);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(VerticesArray.Length * 4), VerticesArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, TriangleTexturesIdId);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(TextureCoordArray.Length * 4), TextureCoordArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, IndiciesId);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, (IntPtr)(IndicesArray.Length * 4), IndicesArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindVertexArray(0);
-            CheckGLError();
+            CheckMapGLError();
         }
 
         /// <summary>
@@ -183,45 +183,45 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             GetExtendedBuffers(Type, out var vao, out var TriangleVerticesId, out var TriangleTexturesIdId, out var ExtraBuffer1Id, out var ExtraBuffer2Id, out var IndiciesId);
             GL.BindVertexArray(vao);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, TriangleVerticesId);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(VerticesArray.Length * 4), VerticesArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, TriangleTexturesIdId);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(TextureCoordArray.Length * 4), TextureCoordArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, ExtraBuffer1Id);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(ExtraArray1.Length * 4), ExtraArray1, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, ExtraBuffer2Id);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(ExtraArray2.Length * 4), ExtraArray2, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, IndiciesId);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, (IntPtr)(IndicesArray.Length * 4), IndicesArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindVertexArray(0);
-            CheckGLError();
+            CheckMapGLError();
         }
 
         /// <summary>
@@ -238,36 +238,36 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (Type != Rendering.BitmapType.Overlay)
             {
                 GL.BindVertexArray(vao);
-                CheckGLError();
+                CheckMapGLError();
             }
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, TriangleVerticesId);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(VerticesArray.Length * 4), VerticesArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, IndiciesId);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, (IntPtr)(IndicesArray.Length * 4), IndicesArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ElementArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, TriangleTexturesIdId);
-            CheckGLError();
+            CheckMapGLError();
             GL.BufferData(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, (IntPtr)(TextureCoordArray.Length * 4), TextureCoordArray, OpenTK.Graphics.ES30.BufferUsage.StaticDraw);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindBuffer(OpenTK.Graphics.ES30.BufferTarget.ArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             // This matches the bind above. For Overlay the current vertex array binding is left as
             // it was.
             if (Type != Rendering.BitmapType.Overlay)
             {
                 GL.BindVertexArray(0);
-                CheckGLError();
+                CheckMapGLError();
             }
         }
     }

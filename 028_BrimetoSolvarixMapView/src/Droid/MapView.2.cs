@@ -32,16 +32,16 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // deleted by their Length.
                 locationVertexArrays = new uint[5];
                 GL.GenVertexArrays(locationVertexArrays.Length, locationVertexArrays);
-                CheckGLError();
+                CheckMapGLError();
                 locationBuffers = new uint[15];
                 GL.GenBuffers(locationBuffers.Length, locationBuffers);
-                CheckGLError();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {
                 // A GL failure is recorded with code -1 and logged instead of being thrown, so the
                 // view carries on with whatever names were generated before the failure.
-                SetException(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 DiagnosticsLogger.MapDiagnostics(ex, "");
             }
         }
@@ -55,14 +55,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // leaves them allocated in GL.
                 lineVertexArrays = new uint[4];
                 GL.GenVertexArrays(lineVertexArrays.Length, lineVertexArrays);
-                CheckGLError();
+                CheckMapGLError();
                 boundsBuffers = new uint[20];
                 GL.GenBuffers(boundsBuffers.Length, boundsBuffers);
-                CheckGLError();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {
-                SetException(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 DiagnosticsLogger.MapDiagnostics(ex, "");
             }
         }
@@ -364,12 +364,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // The Flush and Finish calls wait until GL has completed the deletion before
                     // the next group is handled.
                     GL.BindTexture(TextureTarget.Texture2D, 0);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.DeleteTextures(textureGroup.Length, textureGroup);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.Flush();
                     GL.Finish();
-                    CheckGLError();
+                    CheckMapGLError();
                 }
                 textureGroups = null;
             }
@@ -378,12 +378,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (textureIds != null && textureIds.Length > 0)
             {
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.DeleteTextures(textureIds.Length, textureIds);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckGLError();
+                CheckMapGLError();
                 textureIds = null;
             }
             if (markerIcons != null)
@@ -392,24 +392,24 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // deleted in one call. The dictionary is cleared afterwards.
                 uint[] iconTextures = markerIcons.Values.ToArray();
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.DeleteTextures(iconTextures.Length, iconTextures);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckGLError();
+                CheckMapGLError();
                 markerIcons.Clear();
                 markerIcons = null;
             }
             if (pointClusterIcons != null && pointClusterIcons.Length > 0)
             {
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.DeleteTextures(pointClusterIcons.Length, pointClusterIcons);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckGLError();
+                CheckMapGLError();
                 pointClusterIcons = null;
             }
         }
@@ -421,14 +421,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Both the array buffer target and the element buffer target are unbound before
                 // the buffers are deleted.
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.DeleteBuffers(locationObjectBuffers.Length, locationObjectBuffers);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckGLError();
+                CheckMapGLError();
                 locationObjectBuffers = null;
             }
             if (locationObjectVertexArrays != null && locationObjectVertexArrays.Length > 0)
@@ -437,12 +437,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // After deletion each field is set to null, so calling the method a second time
                 // does nothing.
                 GL.BindVertexArray(0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.DeleteVertexArrays(locationObjectVertexArrays.Length, locationObjectVertexArrays);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckGLError();
+                CheckMapGLError();
                 locationObjectVertexArrays = null;
             }
         }

@@ -377,15 +377,15 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.GenVertexArrays(1, out vertId);
 
                 //Enroll the vertex array object we just made to the current gl context
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindVertexArray(vertId);
 
                 // Generate and fill the vertex buffer
-                CheckGLError();
+                CheckMapGLError();
                 GL.GenBuffers(1, out vertexBufferId);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBufferId);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BufferData(
                     BufferTarget.ArrayBuffer,
                     (IntPtr)(vertices.Length * sizeof(float)),
@@ -393,43 +393,43 @@ namespace Brimeto.Solvarix.MapView.Droid
                     BufferUsage.DynamicDraw);
 
                 // Unbind current vertex
-                CheckGLError();
+                CheckMapGLError();
                 // The array buffer is unbound before the index buffer is bound, so the next
                 // binding does not land on the vertex buffer.
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
 
                 // Generate and fill the index buffer
-                CheckGLError();
+                CheckMapGLError();
                 GL.GenBuffers(1, out indicsIRef);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, indicsIRef);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BufferData(
                     BufferTarget.ElementArrayBuffer,
                     (IntPtr)(indices.Length * sizeof(uint)),
                     indices, BufferUsage.StaticDraw);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
 
                 // Generate and fill the texture buffer
-                CheckGLError();
+                CheckMapGLError();
                 GL.GenBuffers(1, out textCoordIRef);
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, textCoordIRef);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BufferData(
                     BufferTarget.ElementArrayBuffer,
                     (IntPtr)(textures.Length * sizeof(ushort)),
                     textures,
                     BufferUsage.StaticDraw);
-                CheckGLError();
+                CheckMapGLError();
 
                 //unbind array resources
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                CheckGLError();
+                CheckMapGLError();
                 // The vertex array object is unbound last, so later buffer bindings do not change
                 // its state.
                 GL.BindVertexArray(0);
-                CheckGLError();
+                CheckMapGLError();
 
                 //Store the vertex data
                 sO.vaoID = vertId;

@@ -63,38 +63,38 @@ namespace Brimeto.Solvarix.MapView.Droid
             #region Create VAO and bind to it
 
             GL.GenVertexArrays(1, out vao_id);
-            log();
+            CheckMapGLError();
             //bind the VAO for modification
             GL.BindVertexArray(vao_id);
-            log();
+            CheckMapGLError();
 
             #endregion
             #region Create vertices VB and save vertices
 
             GL.GenBuffers(1, out vertex_id);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ArrayBuffer, vertex_id);
-            log();
+            CheckMapGLError();
             GL.BufferData(BufferTarget.ArrayBuffer,
                                     (IntPtr)(texturedRawRectVertices.Length * sizeof(float)),
                                     texturedRawRectVertices, BufferUsage.DynamicDraw);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-            log();
+            CheckMapGLError();
 
             #endregion
             #region Create indices VB and save the vertex order
 
             GL.GenBuffers(1, out indics_id);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, indics_id);
-            log();
+            CheckMapGLError();
             GL.BufferData(BufferTarget.ElementArrayBuffer,
                                     (IntPtr)(indices.Length * sizeof(UInt32)),
                                     indices, BufferUsage.StaticDraw);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            log();
+            CheckMapGLError();
 
             #endregion
             #region Create the Texture coordinate
@@ -103,18 +103,18 @@ namespace Brimeto.Solvarix.MapView.Droid
             // attributes are set while the VAO is bound.
             GL.GenBuffers(1, out uv_id);
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, uv_id);
-            log();
+            CheckMapGLError();
             GL.BufferData(BufferTarget.ElementArrayBuffer,
                                     (IntPtr)(texturedRawCoords.Length * sizeof(ushort)),
                                     texturedRawCoords, BufferUsage.StaticDraw);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            log();
+            CheckMapGLError();
 
             #endregion
 
             GL.BindVertexArray(0);
-            log();
+            CheckMapGLError();
 
             #endregion
 
@@ -212,43 +212,43 @@ namespace Brimeto.Solvarix.MapView.Droid
                 #region Create VAO and bind to it
 
                 GL.GenVertexArrays(1, out vao_id);
-                log();
+                CheckMapGLError();
                 //bind the VAO for modification
                 GL.BindVertexArray(vao_id);
-                log();
+                CheckMapGLError();
 
                 #endregion
                 #region Create vertices VB and save vertices
 
                 GL.GenBuffers(1, out vertex_id);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vertex_id);
-                log();
+                CheckMapGLError();
                 GL.BufferData(BufferTarget.ArrayBuffer,
                                         (IntPtr)(verticesArray.Length * sizeof(float)),
                                         verticesArray, BufferUsage.DynamicDraw);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                log();
+                CheckMapGLError();
 
                 #endregion
                 #region Create indices VB and save the vertex order
                 GL.GenBuffers(1, out indices_id);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, indices_id);
-                log();
+                CheckMapGLError();
                 GL.BufferData(BufferTarget.ElementArrayBuffer,
                                         (IntPtr)(indicesArray.Length * sizeof(UInt32)),
                                         indicesArray, BufferUsage.StaticDraw);
 
-                log();
+                CheckMapGLError();
                 #endregion
                 #region Unbind
 
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                log();
+                CheckMapGLError();
                 GL.BindVertexArray(0);
-                log();
+                CheckMapGLError();
 
                 #endregion
             }
@@ -343,7 +343,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // Failures are logged and swallowed, so a bad line is skipped and the rest of the
                 // frame can still be drawn.
-                LogDiagnostic(e, 1);
+                RaiseOnMapViewError(e, 1);
                 ys.MapDiagnostics(e, "DrawLineOpenTK");
             }
         }
@@ -368,7 +368,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
                 catch (Exception e)
                 {
-                    LogDiagnostic(e, -1);
+                    RaiseOnMapViewError(e, -1);
                     ys.MapDiagnostics(e, "DrawLinesOpenTK");
                 }
             }
@@ -448,34 +448,34 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (!InitialLoading)
             {
                 GL.GenVertexArrays(1, out vao_id);
-                log();
+                CheckMapGLError();
                 //bind the VAO for modification
                 GL.BindVertexArray(vao_id);
-                log();
+                CheckMapGLError();
 
                 GL.GenBuffers(1, out vertex_id);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vertex_id);
-                log();
+                CheckMapGLError();
                 GL.BufferData(BufferTarget.ArrayBuffer,
                                         (IntPtr)(verticesArray.Length * sizeof(float)),
                                         verticesArray, BufferUsage.DynamicDraw);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                log();
+                CheckMapGLError();
 
                 GL.GenBuffers(1, out indices_id);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, indices_id);
-                log();
+                CheckMapGLError();
                 GL.BufferData(BufferTarget.ElementArrayBuffer,
                                         (IntPtr)(indicesArray.Length * sizeof(UInt32)),
                                         indicesArray, BufferUsage.StaticDraw);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                log();
+                CheckMapGLError();
                 GL.BindVertexArray(0);
-                log();
+                CheckMapGLError();
             }
 
             #endregion

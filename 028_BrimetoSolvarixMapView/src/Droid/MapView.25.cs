@@ -60,7 +60,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (Exception ex)
             {
-                SetLastGLError(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 this.ys.MapDiagnostics(ex, "DrawEllipseOpenTK");
             }
         }
@@ -352,7 +352,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
                 catch (Exception ex)
                 {
-                    SetLastGLError(ex, -1);
+                    RaiseOnMapViewError(ex, -1);
                     ys.MapDiagnostics(ex, "DrawTextBufferArray");
                     // The error is logged and then rethrown, so callers see the failure and the
                     // slots written before it remain filled.
@@ -533,10 +533,10 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                GL.GenVertexArrays(1, out vaoId); CheckGLError();
+                GL.GenVertexArrays(1, out vaoId); CheckMapGLError();
             }
 
-            GL.BindVertexArray(vaoId); CheckGLError();
+            GL.BindVertexArray(vaoId); CheckMapGLError();
 
             if (vec.Length == 3 && vec[1] != 0)
             {
@@ -544,28 +544,28 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                GL.GenBuffers(1, out vertexId); CheckGLError();
+                GL.GenBuffers(1, out vertexId); CheckMapGLError();
             }
 
-            GL.BindBuffer(BufferTarget.ArrayBuffer, vertexId); CheckGLError(); // vertex coordinate values
+            GL.BindBuffer(BufferTarget.ArrayBuffer, vertexId); CheckMapGLError(); // vertex coordinate values
 
             // Reading the size tells a new buffer (size 0) apart from a reused one, which is
             // updated in place.
-            GL.GetBufferParameter(BufferTarget.ArrayBuffer, BufferParameterName.BufferSize, out int BuffSize); CheckGLError();
+            GL.GetBufferParameter(BufferTarget.ArrayBuffer, BufferParameterName.BufferSize, out int BuffSize); CheckMapGLError();
 
             if (BuffSize <= 0)
             {
                 // Only the first upload allocates storage, 12 floats or 48 bytes; later calls
                 // overwrite those same 48 bytes with BufferSubData.
-                GL.BufferData(BufferTarget.ArrayBuffer, new IntPtr(vertexArray.Length * sizeof(float)), vertexArray, BufferUsage.DynamicDraw); CheckGLError();
+                GL.BufferData(BufferTarget.ArrayBuffer, new IntPtr(vertexArray.Length * sizeof(float)), vertexArray, BufferUsage.DynamicDraw); CheckMapGLError();
             }
             else
             {
                 // BufferSubData needs the earlier allocation to be at least 48 bytes.
-                GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, new IntPtr(vertexArray.Length * sizeof(float)), vertexArray); CheckGLError();
+                GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, new IntPtr(vertexArray.Length * sizeof(float)), vertexArray); CheckMapGLError();
             }
 
-            GL.BindBuffer(BufferTarget.ArrayBuffer, 0); CheckGLError(); // now we unbind the Array Buffer
+            GL.BindBuffer(BufferTarget.ArrayBuffer, 0); CheckMapGLError(); // now we unbind the Array Buffer
 
             if (vec.Length == 3 && vec[2] != 0)
             {
@@ -573,24 +573,24 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                GL.GenBuffers(1, out indicsId); CheckGLError();
+                GL.GenBuffers(1, out indicsId); CheckMapGLError();
             }
 
             // The index data is uploaded only when the vertex buffer was new; a reused index id is
             // expected to already hold the four indices.
             if (BuffSize == 0)
             {
-                GL.BindBuffer(BufferTarget.ElementArrayBuffer, indicsId); CheckGLError();
+                GL.BindBuffer(BufferTarget.ElementArrayBuffer, indicsId); CheckMapGLError();
 
                 GL.BufferData(BufferTarget.ElementArrayBuffer,
                     new IntPtr(indexArray.Length * sizeof(uint)),
-                    indexArray, BufferUsage.StaticDraw); CheckGLError();
+                    indexArray, BufferUsage.StaticDraw); CheckMapGLError();
 
-                GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); CheckGLError();
+                GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); CheckMapGLError();
             }
 
             // The vertex array is unbound so later buffer binds cannot change it by accident.
-            GL.BindVertexArray(0); CheckGLError();
+            GL.BindVertexArray(0); CheckMapGLError();
 
             var rectangle = new VBOObject
             {

@@ -55,14 +55,14 @@ namespace Brimeto.Solvarix.MapView.Droid
 			if (afq != null && afq.Length != 0) 
 			{ 
 				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
-				am();
+				CheckMapGLError();
 				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
-				am();
+				CheckMapGLError();
 				GL.DeleteBuffers(afq.Length, afq); 
-				am();
+				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
-				am();
+				CheckMapGLError();
 				afq = null;
 			} 
 			if (afr != null && afr.Length != 0)
@@ -70,12 +70,12 @@ namespace Brimeto.Solvarix.MapView.Droid
 				// The vertex array is unbound before it is deleted, and empty or null arrays are
 				// skipped.
 				GL.BindVertexArray (0);
-				am();
+				CheckMapGLError();
 				GL.DeleteVertexArrays(afr.Length, afr); 
-				am();
+				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
-				am();
+				CheckMapGLError();
 				afr = null;
 			}
 		} 
@@ -85,25 +85,25 @@ namespace Brimeto.Solvarix.MapView.Droid
 			if (afm != null && afm.Length != 0) 
 			{ 
 				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
-				am();
+				CheckMapGLError();
 				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
-				am();
+				CheckMapGLError();
 				GL.DeleteBuffers(afm.Length, afm); 
-				am();
+				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
-				am();
+				CheckMapGLError();
 				afm = null;
 			} 
 			if (afn != null && afn.Length != 0)
 			{
 				GL.BindVertexArray (0);
-				am();
+				CheckMapGLError();
 				GL.DeleteVertexArrays(afn.Length, afn); 
-				am();
+				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
-				am();
+				CheckMapGLError();
 				afn = null;
 			}
 		} 
@@ -113,25 +113,25 @@ namespace Brimeto.Solvarix.MapView.Droid
 			if (afo != null && afo.Length != 0) 
 			{ 
 				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
-				am();
+				CheckMapGLError();
 				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
-				am();
+				CheckMapGLError();
 				GL.DeleteBuffers(afo.Length, afo); 
-				am();
+				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
-				am();
+				CheckMapGLError();
 				afo = null;
 			} 
 			if (afp != null && afp.Length != 0)
 			{
 				GL.BindVertexArray (0);
-				am();
+				CheckMapGLError();
 				GL.DeleteVertexArrays(afp.Length, afp); 
-				am();
+				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
-				am();
+				CheckMapGLError();
 				afp = null;
 			}
 		} 
@@ -141,25 +141,25 @@ namespace Brimeto.Solvarix.MapView.Droid
 			if (jq != null && jq.Length != 0) 
 			{ 
 				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
-				am();
+				CheckMapGLError();
 				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
-				am();
+				CheckMapGLError();
 				GL.DeleteBuffers(jq.Length, jq); 
-				am();
+				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
-				am();
+				CheckMapGLError();
 				jq = null;
 			} 
 			if (jr != null && jr.Length != 0)
 			{
 				GL.BindVertexArray (0);
-				am();
+				CheckMapGLError();
 				GL.DeleteVertexArrays(jr.Length, jr); 
-				am();
+				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
-				am();
+				CheckMapGLError();
 				jr = null;
 			}
 		} 

@@ -25,6 +25,44 @@ namespace Brimeto.Solvarix.MapView.Droid
         private Brimeto.Solvarix.IDiagnostics.IDiagnostics DiagnosticsLogger => ys;
         private Brimeto.Solvarix.IDiagnostics.IDiagnostics mApplication => ys;
 
+        // backing fields of the public properties
+        private SmoothZoomMode aan;
+        private bool kg;
+        private bool kh;
+        private bool agb;
+        private float it;
+        private float @is = 1f;
+        private bool kj;
+        private bool kk;
+        private bool kl;
+        private bool km;
+        private bool kn;
+        private bool ko;
+        private bool kp;
+        private bool kq;
+        private bool kr;
+        private int agy;
+        private bool ks;
+        private int kt = 1000;
+        private int ku = 1000;
+        private int kv = 1000;
+        private int kw = 1000;
+        private int kx = 1000;
+        private bool ky;
+        private bool kz;
+        private double la;
+        private Brimeto.Solvarix.MapView.Core.GeographicBoundingBox hl = new Brimeto.Solvarix.MapView.Core.GeographicBoundingBox();
+        private bool aak;
+        private bool lb;
+        private bool lc;
+        private bool ld;
+        private int le;
+        private bool lf;
+        private bool lg;
+        private bool lh;
+        private bool aep;
+        private bool li;
+
         // GL context, shared context and the locks that guard them
         private AndroidGraphicsContext hs;
         private IGraphicsContext sharedGraphicsContext;

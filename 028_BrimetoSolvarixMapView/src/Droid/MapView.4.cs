@@ -519,7 +519,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         ElevProjection = _lastSetZoomScale = ja[jb];
 
       GL.Viewport(0, 0, Width, Height);
-      am();
+      CheckMapGLError();
       try
       {
         // Releases the current context before a second context is created that shares it. Failure

@@ -128,13 +128,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                             }
 
                             GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer05);
-                            CheckGLError();
+                            CheckMapGLError();
                             // The size is given in bytes, four per float. BufferSubData only
                             // overwrites data, so the buffer must already be at least this large.
                             GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(floats.Length * 4), floats);
-                            CheckGLError();
+                            CheckMapGLError();
                             GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                            CheckGLError();
+                            CheckMapGLError();
                             // This records that the vertex buffer was already uploaded in this
                             // call, so the final-texture branch skips a second identical upload.
                             extraPass = true;
@@ -157,25 +157,25 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (!extraPass)
                     {
                         GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer05);
-                        CheckGLError();
+                        CheckMapGLError();
                         GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(floats.Length * 4), floats);
-                        CheckGLError();
+                        CheckMapGLError();
                         GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                        CheckGLError();
+                        CheckMapGLError();
                     }
 
                     GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer06);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(floats2.Length * 4), floats2);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ElementArrayBuffer, (int)buffer07);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.BufferSubData(BufferTarget.ElementArrayBuffer, IntPtr.Zero, (IntPtr)(uints.Length * 4), uints);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                    CheckGLError();
+                    CheckMapGLError();
                 }
             }
 
@@ -187,58 +187,58 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Otherwise values left over from an earlier object, such as a rotation flag or raster
             // tint, would carry over.
             GL.Uniform1(ih[3], 0);
-            CheckGLError();
+            CheckMapGLError();
             GL.Uniform1(ih[6], 0);
-            CheckGLError();
+            CheckMapGLError();
             GL.Uniform1(ih[5], 0f);
-            CheckGLError();
+            CheckMapGLError();
             GL.Uniform1(ih[9], 1f);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindTexture(TextureTarget.Texture2D, textureid);
-            CheckGLError();
+            CheckMapGLError();
             GL.BindVertexArray(buffer04);
-            CheckGLError();
+            CheckMapGLError();
             // Attribute pointers are set only when aaw is set, and the flag records whether the
             // array buffer binding has to be cleared afterwards.
             if (aaw)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer05);
-                CheckGLError();
+                CheckMapGLError();
                 GL.VertexAttribPointer(0, 3, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                CheckGLError();
+                CheckMapGLError();
                 GL.EnableVertexAttribArray(0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer06);
-                CheckGLError();
+                CheckMapGLError();
                 GL.VertexAttribPointer(2, 2, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                CheckGLError();
+                CheckMapGLError();
                 GL.EnableVertexAttribArray(2);
-                CheckGLError();
+                CheckMapGLError();
                 NichtGebind = true;
             }
 
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, (int)buffer07);
-            CheckGLError();
+            CheckMapGLError();
             GL.DrawElements(BeginMode.Triangles, num3, DrawElementsType.UnsignedInt, IntPtr.Zero);
-            CheckGLError();
+            CheckMapGLError();
 
             if (buffer04 > 0)
             {
                 GL.BindVertexArray(0);
-                CheckGLError();
+                CheckMapGLError();
             }
 
             if (NichtGebind)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                CheckGLError();
+                CheckMapGLError();
             }
 
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            CheckGLError();
+            CheckMapGLError();
 
             GL.BindTexture(TextureTarget.Texture2D, 0);
-            CheckGLError();
+            CheckMapGLError();
         }
 
         /// <summary>
@@ -315,32 +315,32 @@ namespace Brimeto.Solvarix.MapView.Droid
                         var matM = OpenTK.Matrix4.Mult(mat1, mat);
                         newvbo.rotationMatrix = OpenTK.Matrix4.Mult(matM, mat2);
                         GL.UniformMatrix4(ih[4], false, ref newvbo.rotationMatrix);
-                        CheckGLError();
+                        CheckMapGLError();
                     }
                 }
 
                 // A value of 1 tells the shader to apply the rotation matrix that was just
                 // uploaded. With no heading the value stays 0 and no matrix is sent.
                 GL.Uniform1(ih[3], rotate);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Uniform1(ih[6], 0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Uniform1(ih[5], 0f);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Uniform1(ih[9], 1f);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindTexture(TextureTarget.Texture2D, newvbo.TextureId);
-                CheckGLError();
+                CheckMapGLError();
                 // A raster background switches the shader into mode 2 and applies the aby colour
                 // and the abx value in place of the defaults set above.
                 if (type == SolvarixRenderType.RasterBackground)
                 {
                     GL.Uniform1(ih[5], 2f);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.Uniform4(ih[2], aby);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.Uniform1(ih[9], abx);
-                    CheckGLError();
+                    CheckMapGLError();
                 }
 
                 bool vao = true;
@@ -352,7 +352,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (newvbo.vaoID > 0)
                 {
                     GL.BindVertexArray(newvbo.vaoID);
-                    CheckGLError();
+                    CheckMapGLError();
                     if (newvbo.addedVertexAttributs == false)
                     {
                         newvbo.addedVertexAttributs = true;
@@ -367,43 +367,43 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (bindfalse)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, newvbo.VertexId);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.VertexAttribPointer(0, 3, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.EnableVertexAttribArray(0);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, newvbo.TextureCoordId);
-                    CheckGLError();
+                    CheckMapGLError();
                     // Texture coordinates here are read as unsigned shorts that are not
                     // normalized, whereas the node path reads them as floats.
                     GL.VertexAttribPointer(2, 2, VertexAttribPointerType.UnsignedShort, false, 0, IntPtr.Zero);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.EnableVertexAttribArray(2);
-                    CheckGLError();
+                    CheckMapGLError();
                 }
 
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, newvbo.IndicsId);
-                CheckGLError();
+                CheckMapGLError();
                 GL.DrawElements(newvbo.openGLType, newvbo.IndicsLength, DrawElementsType.UnsignedInt, IntPtr.Zero);
-                CheckGLError();
+                CheckMapGLError();
 
                 if (newvbo.vaoID > 0)
                 {
                     GL.BindVertexArray(0); //unbind VAO after loop
-                    CheckGLError();
+                    CheckMapGLError();
                 }
 
                 if (vao)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    CheckGLError();
+                    CheckMapGLError();
                 }
 
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                CheckGLError();
+                CheckMapGLError();
 
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckGLError();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {

@@ -337,13 +337,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
 
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vboObject.VertexId);
-                am();
+                CheckMapGLError();
                 // The upload length is 4 bytes per float and overwrites from the start of the
                 // existing buffer; the buffer must already be at least this large.
                 GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(vertices.Length * 4), vertices);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                am();
+                CheckMapGLError();
                 vertices = null;
             }
         }
@@ -474,7 +474,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 lineWidth *= 2f;
             }
             GL.LineWidth(lineWidth);
-            am();
+            CheckMapGLError();
 
             if (jd && ack && renderType == SolvarixRenderType.PointWithGraphic)
             {
@@ -518,11 +518,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
 
                     GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBufferId);
-                    am();
+                    CheckMapGLError();
                     GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(vertices.Length * 4), vertices);
-                    am();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
                     verticesUploaded = true;
                 }
                 catch (Exception ex)
@@ -539,74 +539,74 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (!verticesUploaded)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBufferId);
-                    am();
+                    CheckMapGLError();
                     GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(vertices.Length * 4), vertices);
-                    am();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
                 }
 
                 GL.BindBuffer(BufferTarget.ArrayBuffer, colorBufferId);
-                am();
+                CheckMapGLError();
                 GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(colors.Length * 4), colors);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, indexBufferId);
-                am();
+                CheckMapGLError();
                 GL.BufferSubData(BufferTarget.ElementArrayBuffer, IntPtr.Zero, (IntPtr)(indices.Length * 4), indices);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                am();
+                CheckMapGLError();
             }
 
             int indexCount = indices.Length;
             bool attributesBound = false;
             GL.BindVertexArray(vertexArrayId);
-            am();
+            CheckMapGLError();
             // Attribute pointers are set only when aaw is true; otherwise the vertex array object
             // is relied on to keep the layout of position at slot 0 and RGBA colour at slot 1.
             if (aaw)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBufferId);
-                am();
+                CheckMapGLError();
                 GL.VertexAttribPointer(0, 3, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                am();
+                CheckMapGLError();
                 GL.EnableVertexAttribArray(0);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, colorBufferId);
-                am();
+                CheckMapGLError();
                 GL.VertexAttribPointer(1, 4, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                am();
+                CheckMapGLError();
                 GL.EnableVertexAttribArray(1);
-                am();
+                CheckMapGLError();
                 attributesBound = true;
             }
 
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, indexBufferId);
-            am();
+            CheckMapGLError();
             // Indices are drawn as separate line pairs, so an odd count leaves the last index
             // unused.
             GL.DrawElements(BeginMode.Lines, indexCount, DrawElementsType.UnsignedInt, IntPtr.Zero);
-            am();
+            CheckMapGLError();
             if (vertexArrayId > 0)
             {
                 GL.BindVertexArray(0);
-                am();
+                CheckMapGLError();
             }
 
             if (attributesBound)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                am();
+                CheckMapGLError();
             }
 
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            am();
+            CheckMapGLError();
             GL.BindTexture(TextureTarget.Texture2D, 0);
-            am();
+            CheckMapGLError();
             GL.LineWidth(1f);
-            am();
+            CheckMapGLError();
         }
     }
 }

@@ -50,19 +50,19 @@ namespace Brimeto.Solvarix.MapView.Droid
                         if (vboGraphicElement.lineWidth > 1f)
                         {
                             GL.LineWidth(vboGraphicElement.lineWidth);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         if (vboGraphicElement.drawOpaque)
                         {
                             GL.Enable(EnableCap.Blend);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         else
                         {
                             GL.Disable(EnableCap.Blend);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         Color4 color = this.ha(vboGraphicElement.color);
                         if (vboGraphicElement.drawOpaque)
@@ -75,11 +75,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // Attribute 1 holds one constant colour for the whole element, not a
                         // per-vertex array.
                         GL.VertexAttrib4(1, color.R, color.G, color.B, color.A);
-                        this.am();
+                        this.CheckMapGLError();
                         if (vboGraphicElement.vaoID > 0u)
                         {
                             GL.BindVertexArray(vboGraphicElement.vaoID);
-                            this.am();
+                            this.CheckMapGLError();
                             // The first draw through a vertex array object records the attribute
                             // setup below; later draws skip it and also leave the array buffer
                             // bound, since the vertex array object already holds the pointer.
@@ -100,23 +100,23 @@ namespace Brimeto.Solvarix.MapView.Droid
                             if (!vboGraphicElement.useDrawArray)
                             {
                                 GL.BindBuffer(BufferTarget.ArrayBuffer, vboGraphicElement.VertexId);
-                                this.am();
+                                this.CheckMapGLError();
                                 GL.VertexAttribPointer(0, 3, VertexAttribPointerType.Float, normalized: false, 0, IntPtr.Zero);
                             }
                             else
                             {
                                 GL.BindBuffer(BufferTarget.ArrayBuffer, vboGraphicElement.VertexId);
-                                this.am();
+                                this.CheckMapGLError();
                                 GL.VertexAttribPointer(0, 2, VertexAttribPointerType.Float, normalized: false, 0, IntPtr.Zero);
                             }
-                            this.am();
+                            this.CheckMapGLError();
                             GL.EnableVertexAttribArray(0);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         if (!vboGraphicElement.useDrawArray)
                         {
                             GL.BindBuffer(BufferTarget.ElementArrayBuffer, vboGraphicElement.IndicsId);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         // Outlines tagged "2DPolyLine" drawn as a triangle fan are filled with the
                         // stencil parity trick, which also fills concave and self-overlapping
@@ -126,69 +126,69 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // The stencil is cleared for each element, so the parity from one
                             // outline never carries into the next.
                             GL.Clear(ClearBufferMask.StencilBufferBit);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.Enable(EnableCap.StencilTest);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.ClearStencil(0);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.ColorMask(red: false, green: false, blue: false, alpha: false);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.StencilFunc(StencilFunction.Always, 1, 0);
-                            this.am();
+                            this.CheckMapGLError();
                             // The first pass writes no colour and inverts bit 0 for every fan
                             // triangle covering a pixel, so pixels covered an odd number of times
                             // end with 1 and lie inside the outline.
                             GL.StencilOp(StencilOp.Keep, StencilOp.Keep, StencilOp.Invert);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.StencilMask(1);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.DrawElements(vboGraphicElement.openGLType, vboGraphicElement.IndicsLength, DrawElementsType.UnsignedInt, IntPtr.Zero);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.ColorMask(red: true, green: true, blue: true, alpha: true);
-                            this.am();
+                            this.CheckMapGLError();
                             // The second pass colours only pixels whose bit is 1; incrementing to
                             // 2 makes later triangles over the same pixel fail the test, so
                             // overlapping triangles never blend twice.
                             GL.StencilFunc(StencilFunction.Equal, 1, 1);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.StencilOp(StencilOp.Keep, StencilOp.Keep, StencilOp.Incr);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.DrawElements(vboGraphicElement.openGLType, vboGraphicElement.IndicsLength, DrawElementsType.UnsignedInt, IntPtr.Zero);
-                            this.am();
+                            this.CheckMapGLError();
                             GL.Disable(EnableCap.StencilTest);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         else if (vboGraphicElement.useDrawArray)
                         {
                             // With two floats per vertex, the vertex count is the float count
                             // halved, e.g. 20 floats give 10 vertices.
                             GL.DrawArrays(vboGraphicElement.openGLType, 0, vboGraphicElement.IndicsLength / 2);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         else
                         {
                             GL.DrawElements(vboGraphicElement.openGLType, vboGraphicElement.IndicsLength, DrawElementsType.UnsignedInt, IntPtr.Zero);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         if (vboGraphicElement.drawOpaque)
                         {
                             GL.Disable(EnableCap.Blend);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         if (vboGraphicElement.vaoID > 0u)
                         {
                             GL.BindVertexArray(0u);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         if (!vboGraphicElement.useDrawArray)
                         {
                             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         if (flag)
                         {
                             GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                         // Line width and blending are restored after each element, so the next
                         // element always starts from width 1 with blending off unless it sets them
@@ -196,7 +196,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         if (vboGraphicElement.lineWidth > 1f)
                         {
                             GL.LineWidth(1f);
-                            this.am();
+                            this.CheckMapGLError();
                         }
                     }
                 }

@@ -35,36 +35,36 @@ namespace Brimeto.Solvarix.MapView.Droid
             uint[] drawIndex = new uint[] { 0, 1, 2, 1, 2, 3 };
 
             GL.GenBuffers(1, out uint vertexBuffer);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBuffer);
-            am();
+            CheckMapGLError();
             // The size is given in bytes: 12 floats × 4 = 48.
             GL.BufferData<float>(BufferTarget.ArrayBuffer, (IntPtr)(vertexAttributes.Length * 4), vertexAttributes, BufferUsage.StaticDraw);
-            am();
+            CheckMapGLError();
             // Unbinding after each upload keeps these buffers from being changed by later buffer
             // calls that do not bind their own.
             GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-            am();
+            CheckMapGLError();
             GL.GenBuffers(1, out uint indexBuffer);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, indexBuffer);
-            am();
+            CheckMapGLError();
             // The size is 6 uints × 4 = 24 bytes. Drawing must therefore read these indices as
             // unsigned int.
             GL.BufferData<uint>(BufferTarget.ElementArrayBuffer, (IntPtr)(drawIndex.Length * 4), drawIndex, BufferUsage.StaticDraw);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            am();
+            CheckMapGLError();
             GL.GenBuffers(1, out uint textureCoordBuffer);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, textureCoordBuffer);
-            am();
+            CheckMapGLError();
             // The texture coordinates are uploaded as ushort through the element-array target. 8
             // values × 2 = 16 bytes.
             GL.BufferData<ushort>(BufferTarget.ElementArrayBuffer, (IntPtr)(textureCoords.Length * 2), textureCoords, BufferUsage.StaticDraw);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            am();
+            CheckMapGLError();
 
             VBOObject vbObject = new VBOObject
             {
@@ -102,29 +102,29 @@ namespace Brimeto.Solvarix.MapView.Droid
             uint[] drawIndex = new uint[] { 0, 1, 2, 1, 2, 3 };
 
             GL.GenBuffers(1, out uint vertexBuffer);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBuffer);
-            am();
+            CheckMapGLError();
             GL.BufferData<float>(BufferTarget.ArrayBuffer, (IntPtr)(vertexAttributes.Length * 4), vertexAttributes, BufferUsage.StaticDraw);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-            am();
+            CheckMapGLError();
             GL.GenBuffers(1, out uint indexBuffer);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, indexBuffer);
-            am();
+            CheckMapGLError();
             GL.BufferData<uint>(BufferTarget.ElementArrayBuffer, (IntPtr)(drawIndex.Length * 4), drawIndex, BufferUsage.StaticDraw);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            am();
+            CheckMapGLError();
             GL.GenBuffers(1, out uint textureCoordBuffer);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, textureCoordBuffer);
-            am();
+            CheckMapGLError();
             GL.BufferData<ushort>(BufferTarget.ElementArrayBuffer, (IntPtr)(textureCoords.Length * 2), textureCoords, BufferUsage.StaticDraw);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            am();
+            CheckMapGLError();
 
             VBOObject vbObject = new VBOObject
             {
@@ -162,30 +162,30 @@ namespace Brimeto.Solvarix.MapView.Droid
             uint[] drawIndex = new uint[] { 0, 1, 2, 1, 2, 3 };
 
             GL.GenBuffers(1, out uint vertexBuffer);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBuffer);
-            am();
-            am();
+            CheckMapGLError();
+            CheckMapGLError();
             GL.BufferData<float>(BufferTarget.ArrayBuffer, (IntPtr)(vertexAttributes.Length * 4), vertexAttributes, BufferUsage.StaticDraw);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-            am();
+            CheckMapGLError();
             GL.GenBuffers(1, out uint indexBuffer);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, indexBuffer);
-            am();
+            CheckMapGLError();
             GL.BufferData<uint>(BufferTarget.ElementArrayBuffer, (IntPtr)(drawIndex.Length * 4), drawIndex, BufferUsage.StaticDraw);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            am();
+            CheckMapGLError();
             GL.GenBuffers(1, out uint textureCoordBuffer);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, textureCoordBuffer);
-            am();
+            CheckMapGLError();
             GL.BufferData<ushort>(BufferTarget.ElementArrayBuffer, (IntPtr)(textureCoords.Length * 2), textureCoords, BufferUsage.StaticDraw);
-            am();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            am();
+            CheckMapGLError();
 
             VBOObject vbObject = new VBOObject
             {

@@ -174,14 +174,14 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 m_iBuffersId = new uint[12];
                 GL.GenBuffers(m_iBuffersId.Length, m_iBuffersId);
-                CheckGLError();
+                CheckMapGLError();
             }
 
             if (m_iBuffersVAO == null)
             {
                 m_iBuffersVAO = new uint[12];
                 GL.GenVertexArrays(m_iBuffersVAO.Length, m_iBuffersVAO);
-                CheckGLError();
+                CheckMapGLError();
             }
 
             iSelectedBuffers[0] = m_iBuffersVAO[iBufferIndexVAO];
@@ -349,7 +349,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Cleared after one pass, so the centre-based estimate runs only once per request and
             // later passes use the visible bounding box.
             m_bComputeCenter = false;
-            CheckGLError();
+            CheckMapGLError();
         }
 
         /// <summary>
@@ -405,11 +405,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                     };
 
                     GL.BindBuffer(BufferTarget.ArrayBuffer, vboLegendText.vboGraphicElements[0].VertexId);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.BufferSubData<float>(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(f.Length * 4), f);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    CheckGLError();
+                    CheckMapGLError();
                 }
             }
             else

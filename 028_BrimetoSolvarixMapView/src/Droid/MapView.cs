@@ -122,12 +122,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Unbinds before deleting so no texture from this set is still bound while its
                 // name is freed.
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.DeleteTextures(value.Length, value);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckGLError();
+                CheckMapGLError();
             }
             acc = true;
             agm.Clear();
@@ -273,21 +273,21 @@ namespace Brimeto.Solvarix.MapView.Droid
                 abh = images[4].Height;
                 array = new uint[images.Count];
                 GL.GenTextures(images.Count, array);
-                CheckGLError();
+                CheckMapGLError();
                 for (num = 0; num < array.Length; num++)
                 {
                     GL.BindTexture(TextureTarget.Texture2D, array[num]);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (int)TextureMagFilter.Linear);
-                    CheckGLError();
+                    CheckMapGLError();
                     // A mipmap min filter needs the GenerateMipmap call after upload, or the
                     // texture would be incomplete and sample as black.
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, (int)TextureMinFilter.NearestMipmapLinear);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureWrapS, (int)TextureWrapMode.ClampToEdge);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureWrapT, (int)TextureWrapMode.ClampToEdge);
-                    CheckGLError();
+                    CheckMapGLError();
 
                     // A failed decode leaves its texture name generated but empty and unregistered
                     // in afs.
@@ -301,18 +301,18 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // since GL keeps its own copy.
                     GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, images[num].Width, images[num].Height, 0,
                     PixelFormat.Rgba, PixelType.UnsignedByte, images[num].LockPixels());
-                    CheckGLError();
+                    CheckMapGLError();
                     images[num].UnlockPixels();
                     GL.GenerateMipmap(TextureTarget.Texture2D);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.Flush();
                     GL.Finish();
-                    CheckGLError();
+                    CheckMapGLError();
                     images[num].Recycle();
                     ((Java.Lang.Object)images[num]).Dispose();
                     images[num] = null;
                     GL.BindTexture(TextureTarget.Texture2D, 0);
-                    CheckGLError();
+                    CheckMapGLError();
                     // afs.Add throws on a duplicate key, so calling this twice without clearing
                     // afs ends in the catch below and later textures are not registered.
                     switch (num)
@@ -372,7 +372,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (length != 0)
                 {
                     GL.GenTextures(_screenGLTextureId.Length, _screenGLTextureId);
-                    CheckGLError();
+                    CheckMapGLError();
                 }
             }
             catch (System.Exception e)
@@ -420,13 +420,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 afr = new uint[] { 0 };
 
                 OpenTK.Graphics.ES30.GL.GenVertexArrays(afr.Length, afr);
-                CheckGLError();
+                CheckMapGLError();
 
                 // Three buffer objects are generated together with one vertex array object.
                 afq = new uint[3];
 
                 OpenTK.Graphics.ES30.GL.GenBuffers(afq.Length, afq);
-                CheckGLError();
+                CheckMapGLError();
             }
             catch (System.Exception e)
             {
