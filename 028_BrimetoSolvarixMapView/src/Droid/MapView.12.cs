@@ -150,7 +150,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             var currentZoom = Zoom;
 
-            zoomLevel = ea(pointBoundingBox);
+            zoomLevel = CalculateZoomLevel(pointBoundingBox);
 
             // The result is always above the current zoom; a fit at or below it becomes the
             // current zoom plus three.
@@ -173,7 +173,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             SaveMapZoomInFactor = 0;
 
             int currentZoom = Zoom;
-            zoomLevel = ea(pointBoundingBox);
+            zoomLevel = CalculateZoomLevel(pointBoundingBox);
 
             // A box with no width and no height, such as a single point, gives no fit, so a fixed
             // level six below the snap limit is used.
@@ -205,7 +205,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             int currentZoom = Zoom;
 
-            zoomLevel = ea(pointBoundingBox);
+            zoomLevel = CalculateZoomLevel(pointBoundingBox);
 
             if (zoomLevel <= currentZoom)
             {

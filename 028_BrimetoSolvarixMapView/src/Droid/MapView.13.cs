@@ -398,8 +398,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The two corners are padded pixel positions converted to geographic coordinates, and
             // they span the view plus the offsets on every side.
-            Coordinate argsMin = ab(-xOffset, -yOffset, true);
-            Coordinate argsMax = ab(Width + xOffset, Height + yOffset, true);
+            Coordinate argsMin = ScreenPointToPMGeodeticCoordinate(-xOffset, -yOffset, true);
+            Coordinate argsMax = ScreenPointToPMGeodeticCoordinate(Width + xOffset, Height + yOffset, true);
             GeographicBoundingBox geographicBoundingBox = new GeographicBoundingBox();
             geographicBoundingBox.LowerLeft = argsMin;
             geographicBoundingBox.UpperRight = argsMax;

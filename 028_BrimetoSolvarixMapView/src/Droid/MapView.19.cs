@@ -185,7 +185,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             double length = Math.Sqrt(dx * dx + dy * dy);
 
             // too short for an arrow, only the line is drawn
-            if (length < 0.0003 || PixelToWorldLength(arrowLengthPx) > 0f && length < PixelToWorldLength(arrowLengthPx))
+            if (length < 0.0003 || ConvertPixelToPlanarOffset(arrowLengthPx) > 0f && length < ConvertPixelToPlanarOffset(arrowLengthPx))
             {
                 // Focus graphics are reset before the short line is added in its place.
                 ResetFocusGraphics(true);
@@ -207,10 +207,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                 double angle = Math.Atan2(dy, dx);
                 // The head length and width are set in dp and turned into world units at the
                 // current zoom, so the head keeps its on-screen size whatever the map scale.
-                double lengthX = PixelToWorldLength(arrowLengthPx) * Math.Cos(angle);
-                double lengthY = PixelToWorldLength(arrowLengthPx) * Math.Sin(angle);
-                double widthX = PixelToWorldLength(arrowWidthPx) * Math.Cos(angle + Math.PI / 2);
-                double widthY = PixelToWorldLength(arrowWidthPx) * Math.Sin(angle + Math.PI / 2);
+                double lengthX = ConvertPixelToPlanarOffset(arrowLengthPx) * Math.Cos(angle);
+                double lengthY = ConvertPixelToPlanarOffset(arrowLengthPx) * Math.Sin(angle);
+                double widthX = ConvertPixelToPlanarOffset(arrowWidthPx) * Math.Cos(angle + Math.PI / 2);
+                double widthY = ConvertPixelToPlanarOffset(arrowWidthPx) * Math.Sin(angle + Math.PI / 2);
 
                 // The head's base is moved back by half its length so the filled head ends up
                 // centred on the segment's midpoint.

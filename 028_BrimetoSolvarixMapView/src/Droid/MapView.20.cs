@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Invalid coordinates and empty text are ignored without drawing anything.
             if (pointCoordinate.IsValid() == false || text.Equals(string.Empty)) return;
 
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
 
             // A coordinate that fails to project leaves all layers unchanged.
             if (point.IsValid() == false) return;
@@ -184,7 +184,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             if (coordinate.IsValid() == false) return;
 
-            var point = ProjectCoordinateToPlane(coordinate);
+            var point = ConvertToPlaneCoordinate(coordinate);
 
             // Projection can fail even for a valid coordinate, so the result is checked
             // separately.
@@ -233,7 +233,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // At least one offset is needed, though lines only appear from two upwards.
             if (pointCoordinate.IsValid() == false || pointOffsetList.Count < 1) return;
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
             if (point.IsValid() == false) return;
 
             var bufferIndex = 0;
@@ -290,7 +290,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         public void DrawGraphicPointPolyLine(SolvarixRenderType layer, Coordinate pointCoordinate, List<System.Drawing.Point> pointOffsetList, float lineSize, Android.Graphics.Color pointColor, int currentIndex = -1, bool lineLoop = false)
         {
             if (pointCoordinate.IsValid() == false || pointOffsetList.Count < 1) return;
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
             if (point.IsValid() == false) return;
 
             List<System.Drawing.Point> pointOffsetScaledList = new List<System.Drawing.Point>();
@@ -329,7 +329,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             if (pointCoordinate.IsValid() == false && pointOffsetList.Count <= 1) return;
 
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
 
             if (point.IsValid() == false) return;
 
@@ -370,7 +370,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Exactly two offsets are required, because they are the opposite corners of the
             // ellipse's bounding box.
             if (pointCoordinate.IsValid() == false || pointOffsetList.Count != 2) return;
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
             if (point.IsValid() == false) return;
 
             // Each radius is half the span between the two offsets, using integer division.
@@ -400,7 +400,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         public void DrawGraphicPointEllipseDeprecated(SolvarixRenderType layer, ref VBOGraphicObject vboGraphicPoint, Coordinate pointCoordinate, List<System.Drawing.Point> pointOffsetList, float lineSize, Android.Graphics.Color pointColor, bool filled) // Objects
         {
             if (pointCoordinate.IsValid() == false || pointOffsetList.Count != 2) return;
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
             if (point.IsValid() == false) return;
 
             var pointOffset = pointOffsetList[1];

@@ -99,8 +99,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // One vertical and one horizontal line of width 4 cross at coord, and each reaches
                 // scalePixels screen pixels out from the centre after conversion to map units.
-                AddGraphic(graphicType, coord.easting, (coord.northing - geospatialPixelsPerPixelOnScreen(scalePixels)), coord.level, coord.easting, (coord.northing + geospatialPixelsPerPixelOnScreen(scalePixels)), coord.level, 4.0f, col);
-                AddGraphic(graphicType, (coord.easting - geospatialPixelsPerPixelOnScreen(scalePixels)), coord.northing, coord.level, (coord.easting + geospatialPixelsPerPixelOnScreen(scalePixels)), coord.northing, coord.level, 4.0f, col);
+                AddGraphic(graphicType, coord.easting, (coord.northing - ConvertPixelToPlanarOffset(scalePixels)), coord.level, coord.easting, (coord.northing + ConvertPixelToPlanarOffset(scalePixels)), coord.level, 4.0f, col);
+                AddGraphic(graphicType, (coord.easting - ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, (coord.easting + ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, 4.0f, col);
             }
         }
 
@@ -115,8 +115,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             int index = 0;
             if (renderAsCross)
             {
-                CreateGraphicObject(ref _graphicObjectToAugment, coord.easting, (coord.northing - geospatialPixelsPerPixelOnScreen(scalePixels)), coord.level, coord.easting, (coord.northing + geospatialPixelsPerPixelOnScreen(scalePixels)), coord.level, 4.0f, col);
-                CreateGraphicObject(ref _graphicObjectToAugment, (coord.easting - geospatialPixelsPerPixelOnScreen(scalePixels)), coord.northing, coord.level, (coord.easting + geospatialPixelsPerPixelOnScreen(scalePixels)), coord.northing, coord.level, 4.0f, col);
+                CreateGraphicObject(ref _graphicObjectToAugment, coord.easting, (coord.northing - ConvertPixelToPlanarOffset(scalePixels)), coord.level, coord.easting, (coord.northing + ConvertPixelToPlanarOffset(scalePixels)), coord.level, 4.0f, col);
+                CreateGraphicObject(ref _graphicObjectToAugment, (coord.easting - ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, (coord.easting + ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, 4.0f, col);
                 // The first element belongs to the vertical line and the second to the horizontal
                 // one, which is the order in which they were created above, and their offsets
                 // follow those axes.
@@ -157,7 +157,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (graphicType == SolvarixRenderType.SolvarixGraphic)
                 {
                     VBOGraphicObject point1 = CreateNewVBOGraphicObjectWithSolvarixID(-1, "SinglePoint", true);
-                    CreatePoint(SolvarixRenderType.PointWithGraphic, ref point1, coord.easting, coord.northing, col, geospatialPixelsPerPixelOnScreen(scalePixels), true);
+                    CreatePoint(SolvarixRenderType.PointWithGraphic, ref point1, coord.easting, coord.northing, col, ConvertPixelToPlanarOffset(scalePixels), true);
                     if (point1?.vboGraphicElements.Count > 0)
                     {
                         VBOObject vboObject = point1.vboGraphicElements[0];
@@ -177,7 +177,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
 
                 } else {
-                    CreatePoint(graphicType, ref _graphicObjectToAugment, coord.easting, coord.northing, col, geospatialPixelsPerPixelOnScreen(scalePixels), true);
+                    CreatePoint(graphicType, ref _graphicObjectToAugment, coord.easting, coord.northing, col, ConvertPixelToPlanarOffset(scalePixels), true);
 
                 }
 

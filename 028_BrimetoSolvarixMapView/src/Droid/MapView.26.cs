@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             MapViewOnLongPress?.Invoke(this, new MapViewMotionEventArgs(
                 motionEvent,
-                ab((int)motionEvent.GetX(), (int)motionEvent.GetY(), false),
+                ScreenPointToPMGeodeticCoordinate((int)motionEvent.GetX(), (int)motionEvent.GetY(), false),
                 SnapPointRadiusMeter));
         }
 
@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             MapViewOnDown?.Invoke(this, new MapViewMotionEventArgs(
                 motionEvent,
-                ab((int)motionEvent.GetX(), (int)motionEvent.GetY(), false),
+                ScreenPointToPMGeodeticCoordinate((int)motionEvent.GetX(), (int)motionEvent.GetY(), false),
                 new Point((int)motionEvent.GetX(), (int)motionEvent.GetY()),
                 SnapPointRadiusMeter));
         }

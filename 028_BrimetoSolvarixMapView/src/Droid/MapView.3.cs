@@ -278,7 +278,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 				this._centerOsmSpace = Descriptor.ToWorld(Descriptor.LongitudeToTileX(this.TileZoomLevel, _center.Longitude), Descriptor.LatitudeToTileY(this.TileZoomLevel, _center.Latitude), TileZoomLevel, this.TileZoomLevel); 
 				_screenCenter.X = Math.Round(this._centerOsmSpace.X);
 				this._screenCenter.Y = Math.Round(this._centerOsmSpace.Y);
-				_centerMercator = this.ac(_center);
+				_centerMercator = this.ConvertToPlaneCoordinate(_center);
 			}
 		}
 

@@ -499,7 +499,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       if (agw == true && hl.Valid == true)
       {
         int currentZoom = Zoom;
-        int boundingBoxZoom = ea(hl);
+        int boundingBoxZoom = CalculateZoomLevel(hl);
         if (boundingBoxZoom > 0 && Math.Abs(currentZoom - boundingBoxZoom) > 1)
           Zoom = boundingBoxZoom;
       }

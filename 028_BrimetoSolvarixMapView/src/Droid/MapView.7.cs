@@ -215,7 +215,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 point = vboObject.offsetPointList[1];
                                 halfWidth = Math.Abs(point.X - vboObject.offsetPointList[0].X) / 2f;
                                 halfHeight = Math.Abs(point.Y - vboObject.offsetPointList[0].Y) / 2f;
-                               vertices = gq(centroid, hb(halfWidth), hb(halfHeight));
+                               vertices = gq(centroid, ConvertPixelToPlanarOffset(halfWidth), ConvertPixelToPlanarOffset(halfHeight));
                             }
                             else if(vboObject.graphicElement.Equals("2DPolyLine") ||
                                 vboObject.graphicElement.Equals("2DLine") || vboObject.graphicElement.Equals("StakeoutArrow"))
@@ -236,13 +236,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                                     // perpendicular at angle + 90 degrees.
                                     angle = Math.Atan2(deltaNorthing, deltaEasting);
                                     point = vboObject.offsetPointList[0];
-                                    lengthX = hb(point.X) * Math.Cos(angle);
+                                    lengthX = ConvertPixelToPlanarOffset(point.X) * Math.Cos(angle);
                                     point = vboObject.offsetPointList[0];
-                                    lengthY = hb(point.X) * Math.Sin(angle);
+                                    lengthY = ConvertPixelToPlanarOffset(point.X) * Math.Sin(angle);
                                     point = vboObject.offsetPointList[0];
-                                    headX = hb(point.Y) * Math.Cos(angle + Math.PI / 2);
+                                    headX = ConvertPixelToPlanarOffset(point.Y) * Math.Cos(angle + Math.PI / 2);
                                     point = vboObject.offsetPointList[0];
-                                    headY = hb(point.Y) * Math.Sin(angle + Math.PI / 2);
+                                    headY = ConvertPixelToPlanarOffset(point.Y) * Math.Sin(angle + Math.PI / 2);
                                     // Shifting back by half the length centres the arrow on the
                                     // midpoint between cursor and centroid instead of starting it
                                     // there.
@@ -263,8 +263,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                                     for (int i = 0; i < vboObject.offsetPointList.Count - 1; i++)
                                     {
                                         PlaneCoordinate start, end;
-                                        start = new PlaneCoordinate(centroid.easting + hb(vboObject.offsetPointList[i].X), centroid.northing - hb(vboObject.offsetPointList[i].Y), centroid.level);
-                                        end = new PlaneCoordinate(centroid.easting + hb(vboObject.offsetPointList[i + 1].X), centroid.northing - hb(vboObject.offsetPointList[i + 1].Y), centroid.level);
+                                        start = new PlaneCoordinate(centroid.easting + ConvertPixelToPlanarOffset(vboObject.offsetPointList[i].X), centroid.northing - ConvertPixelToPlanarOffset(vboObject.offsetPointList[i].Y), centroid.level);
+                                        end = new PlaneCoordinate(centroid.easting + ConvertPixelToPlanarOffset(vboObject.offsetPointList[i + 1].X), centroid.northing - ConvertPixelToPlanarOffset(vboObject.offsetPointList[i + 1].Y), centroid.level);
                                         // A start equal to the previous end is skipped, so a chain
                                         // of joined segments yields N+1 coordinates rather than
                                         // 2N; a broken chain keeps both points.
@@ -488,8 +488,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // Each consecutive pair of ellipse points becomes one line segment, so
                             // an ellipse of n points writes 2(n-1) points; vertices must be sized
                             // for this or the write throws and the catch skips the upload.
-                            float[] ellipse = gr(pointObject.CentroidX, pointObject.CentroidY, pointObject.CentroidZ, hb(pointObject.Width),
-                                hb(pointObject.Weight));
+                            float[] ellipse = gr(pointObject.CentroidX, pointObject.CentroidY, pointObject.CentroidZ, ConvertPixelToPlanarOffset(pointObject.Width),
+                                ConvertPixelToPlanarOffset(pointObject.Weight));
                             // The bound Length - 3 stops before the last point, since each step
                             // reads the following point too.
                             for (int i = 0; i < ellipse.Length - 3; i += 3)
@@ -509,8 +509,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                             {
                                 // Offset y is subtracted because screen offsets grow downward
                                 // while northing grows upward.
-                                vertices[offset] = (float)(pointObject.CentroidX + hb(point.X));
-                                vertices[offset + 1] = (float)(pointObject.CentroidY - hb(point.Y));
+                                vertices[offset] = (float)(pointObject.CentroidX + ConvertPixelToPlanarOffset(point.X));
+                                vertices[offset + 1] = (float)(pointObject.CentroidY - ConvertPixelToPlanarOffset(point.Y));
                                 vertices[offset + 2] = (float)pointObject.CentroidZ;
                                 offset += 3;
                             }

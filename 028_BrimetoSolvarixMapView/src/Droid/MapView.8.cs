@@ -311,8 +311,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private double GetPixelDistance(int pixels)
         {
-            Coordinate coordinate = this.ab(base.Width / 2, base.Height / 2, false);
-            Coordinate coordinate2 = this.ab(base.Width / 2 + pixels, base.Height / 2, false);
+            Coordinate coordinate = this.ScreenPointToPMGeodeticCoordinate(base.Width / 2, base.Height / 2, false);
+            Coordinate coordinate2 = this.ScreenPointToPMGeodeticCoordinate(base.Width / 2 + pixels, base.Height / 2, false);
             return Datum.WGS84.Distance(coordinate.Latitude, coordinate.Longitude, coordinate2.Latitude, coordinate2.Longitude);
         }
 
@@ -342,10 +342,10 @@ namespace Brimeto.Solvarix.MapView.Droid
             // methods expect for corners 0 to 3.
             return new PlaneCoordinate[4]
             {
-                this.ac(coordinate4),
-                this.ac(coordinate3),
-                this.ac(coordinate),
-                this.ac(coordinate2)
+                this.ConvertToPlaneCoordinate(coordinate4),
+                this.ConvertToPlaneCoordinate(coordinate3),
+                this.ConvertToPlaneCoordinate(coordinate),
+                this.ConvertToPlaneCoordinate(coordinate2)
             };
         }
     }

@@ -318,11 +318,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             else
             {
                 var geoBoundingBox = new Brimeto.Solvarix.MapView.Core.GeographicBoundingBox();
-                var pos = POINTFToPixelLocal(0, 0, true);
+                var pos = ScreenPointToPMGeodeticCoordinate(0, 0, true);
                 geoBoundingBox.MinLatitude = pos.Latitude;
                 geoBoundingBox.MinLongitude = pos.Longitude;
 
-                pos = POINTFToPixelLocal(Width, Height, true);
+                pos = ScreenPointToPMGeodeticCoordinate(Width, Height, true);
                 geoBoundingBox.MaxLatitude = pos.Latitude;
                 geoBoundingBox.MaxLongitude = pos.Longitude;
 
