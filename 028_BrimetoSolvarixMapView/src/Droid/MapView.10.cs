@@ -326,7 +326,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (Exception ex)
             {
-                hd(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 ys.MapDiagnostics(ex, "Clean up");
             }
 

@@ -183,15 +183,15 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         public void RemoveGNSSCursor(int cursorId)
         {
-            lock (aez)
+            lock (_gnssCursors)
             {
                 // An unknown cursor id is ignored, but a redraw is still requested.
-                if (aez.ContainsKey(cursorId))
+                if (_gnssCursors.ContainsKey(cursorId))
                 {
-                    GNSSCursor cursor = aez[cursorId];
+                    GNSSCursor cursor = _gnssCursors[cursorId];
                     // Position cursors are released without depth.
                     ReleaseVBOGraphicElementObject(cursor.VboGraphicObject, true, false);
-                    aez.Remove(cursorId);
+                    _gnssCursors.Remove(cursorId);
                 }
             }
 
@@ -205,14 +205,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            lock (aez)
+            lock (_gnssCursors)
             {
-                foreach (GNSSCursor cursor in aez.Values)
+                foreach (GNSSCursor cursor in _gnssCursors.Values)
                 {
                     ReleaseVBOGraphicElementObject(cursor.VboGraphicObject, true, aas);
                 }
 
-                aez.Clear();
+                _gnssCursors.Clear();
             }
 
             Render = true;

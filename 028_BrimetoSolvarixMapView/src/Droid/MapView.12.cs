@@ -231,7 +231,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             int deltaZoom = Math.Abs(zoomLevel - currentZoom);
             // While the target is below that limit, the number of levels jumped is added up in
             // SaveMapZoomInFactor; ZoomInFixedToBoundingBox resets it to zero.
-            if (zoomLevel < jc)
+            if (zoomLevel < _maxZoomLevel)
             {
                 SaveMapZoomInFactor += deltaZoom;
             }
@@ -329,7 +329,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         public void ZoomIn(bool render)
         {
-            if (Zoom < jc)
+            if (Zoom < _maxZoomLevel)
             {
                 if (Zoom < CurrentLayer.MaxZoomLevel - 1 && agi < CurrentLayer.MaxZoomLevel)
                 {
@@ -408,7 +408,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         public void ZoomInSmooth()
         {
-            if (Zoom < jc)
+            if (Zoom < _maxZoomLevel)
             {
                 int i = Zoom;
                 int max = CurrentLayer.MaxZoomLevel - 1;
@@ -431,24 +431,24 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             lock (CameraLock)
             {
-                if (ja.ContainsKey(Zoom))
+                if (_zoomLevelScales.ContainsKey(Zoom))
                 {
-                    ElevProjection = (float)ja[Zoom];
-                    _lastSetZoomScale = (float)ja[Zoom];
+                    ElevProjection = (float)_zoomLevelScales[Zoom];
+                    _lastSetZoomScale = (float)_zoomLevelScales[Zoom];
                 }
                 else
                 {
-                    // Zoom levels that have no scale entry use the jc entry when past the tile
-                    // range, and the jb entry otherwise.
+                    // Zoom levels that have no scale entry use the _maxZoomLevel entry when past the tile
+                    // range, and the _minZoomLevel entry otherwise.
                     if (Zoom > MaxTileZoom)
                     {
-                        ElevProjection = (float)ja[jc];
-                        _lastSetZoomScale = (float)ja[jc];
+                        ElevProjection = (float)_zoomLevelScales[_maxZoomLevel];
+                        _lastSetZoomScale = (float)_zoomLevelScales[_maxZoomLevel];
                     }
                     else
                     {
-                        ElevProjection = (float)ja[jb];
-                        _lastSetZoomScale = (float)ja[jb];
+                        ElevProjection = (float)_zoomLevelScales[_minZoomLevel];
+                        _lastSetZoomScale = (float)_zoomLevelScales[_minZoomLevel];
                     }
                 }
                 // The flag is set inside the camera lock, together with the new scale values.

@@ -40,16 +40,16 @@ namespace Brimeto.Solvarix.MapView.Droid
             vBOGraphicObject.Name = "LegendCompass";
 
             // Middle of the compass.
-            this.gt(SolvarixRenderType.LegendCompass, ref vBOGraphicObject, this.aae.CompassRightPos - this.aae.CompassOffset, this.aae.CompassMiddlePos, ColorHelper.GetColor(this.aad, Resource.Color.CompassMiddleColor), this.aae.CompassSize, true, false);
+            this.gt(SolvarixRenderType.LegendCompass, ref vBOGraphicObject, this._mapViewHelper.CompassRightPos - this._mapViewHelper.CompassOffset, this._mapViewHelper.CompassMiddlePos, ColorHelper.GetColor(this._context, Resource.Color.CompassMiddleColor), this._mapViewHelper.CompassSize, true, false);
 
             List<PlaneCoordinate> planeCoordinateList = new List<PlaneCoordinate>();
             PlaneCoordinate planeCoordinate = PlaneCoordinate.Zero;
             PlaneCoordinate planeCoordinate1 = PlaneCoordinate.Zero;
             PlaneCoordinate planeCoordinate2 = PlaneCoordinate.Zero;
 
-            int startX = this.aae.CompassRightPos - this.aae.CompassOffset;
-            int startY = this.aae.CompassTrianglePosNorth;
-            int size = this.aae.CompassSize;
+            int startX = this._mapViewHelper.CompassRightPos - this._mapViewHelper.CompassOffset;
+            int startY = this._mapViewHelper.CompassTrianglePosNorth;
+            int size = this._mapViewHelper.CompassSize;
 
             // Triangle pointing north.
             planeCoordinate.easting = startX;
@@ -64,12 +64,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             planeCoordinate2.easting = startX + size / 4;
             planeCoordinate2.northing = startY + size / 4;
             planeCoordinateList.Add(planeCoordinate2);
-            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this.aad, Resource.Color.BrimetoRed), true, 0, true);
+            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.BrimetoRed), true, 0, true);
             planeCoordinateList.Clear();
 
             // Triangle pointing south.
-            startX = this.aae.CompassRightPos - this.aae.CompassOffset;
-            startY = this.aae.CompassTrianglePosSouth;
+            startX = this._mapViewHelper.CompassRightPos - this._mapViewHelper.CompassOffset;
+            startY = this._mapViewHelper.CompassTrianglePosSouth;
             planeCoordinate.easting = startX + size / 4;
             planeCoordinate.northing = startY - size / 4;
             planeCoordinateList.Add(planeCoordinate);
@@ -81,7 +81,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // size/2 below it.
             planeCoordinate2.northing = startY + size / 2;
             planeCoordinateList.Add(planeCoordinate2);
-            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this.aad, Resource.Color.NodeColor), true, 0, true);
+            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.NodeColor), true, 0, true);
 
             // The object is registered under "mapCompass", the key the guard above checks, even
             // though its Name is "LegendCompass".
@@ -467,7 +467,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // This picks the first resolution strictly greater than the zoom value and stores its
             // index in agn. The list is assumed to be in ascending order.
-            double zoomtipp = ja[Zoom];
+            double zoomtipp = _zoomLevelScales[Zoom];
             for (int i = 0; i < resolutions.Length; i++)
             {
                 if (zoomtipp < resolutions[i])

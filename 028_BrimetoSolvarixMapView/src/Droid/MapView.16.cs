@@ -442,9 +442,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             // The compass turns around its own centre (CompassRightPos - CompassOffset,
             // CompassMiddlePos): move it to the origin, rotate by the same -RotationAngle as the
             // map, move it back, then map to pixels through the orthographic matrix.
-            Matrix4 projectionCompass = Matrix4.CreateTranslation((float)-(_instance.CompassRightPos - _instance.CompassOffset), -(float)(_instance.CompassMiddlePos), 0.0f);
+            Matrix4 projectionCompass = Matrix4.CreateTranslation((float)-(_mapViewHelper.CompassRightPos - _mapViewHelper.CompassOffset), -(float)(_mapViewHelper.CompassMiddlePos), 0.0f);
             Matrix4 rotateCompass = Matrix4.CreateRotationZ(MathHelper.DegreesToRadians(-(RotationAngle)));
-            Matrix4 rotateCompassInvert = Matrix4.CreateTranslation((float)(_instance.CompassRightPos - _instance.CompassOffset), (float)(_instance.CompassMiddlePos), 0.0f);
+            Matrix4 rotateCompassInvert = Matrix4.CreateTranslation((float)(_mapViewHelper.CompassRightPos - _mapViewHelper.CompassOffset), (float)(_mapViewHelper.CompassMiddlePos), 0.0f);
 
             Matrix4 projectionCompassMultiply = Matrix4.Mult(projectionCompass, rotateCompass);
             projectionCompassMultiply = Matrix4.Mult(projectionCompassMultiply, rotateCompassInvert);

@@ -70,22 +70,22 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 case SmoothZoomMode.ZoomIn:
                     // Obtain increased scale
-                    ja.TryGetValue(Zoom + 1, out smoothZoomMax);
+                    _zoomLevelScales.TryGetValue(Zoom + 1, out smoothZoomMax);
 
                     break;
                 case SmoothZoomMode.ZoomOut:
                     // Obtain decreased scale
-                    ja.TryGetValue(Zoom - 1, out smoothZoomMax);
+                    _zoomLevelScales.TryGetValue(Zoom - 1, out smoothZoomMax);
 
                     break;
                 case SmoothZoomMode.StakeOut:
                     // StakeOut targets the scale in aao directly, while the other modes look up a
-                    // scale in ja by zoom level.
+                    // scale in _zoomLevelScales by zoom level.
                     smoothZoomMax = aao;
                     break;
                 case SmoothZoomMode.SnapPoints:
-                    // If ja has no entry for the key, TryGetValue leaves smoothZoomMax at 0.
-                    ja.TryGetValue(aar, out smoothZoomMax);
+                    // If _zoomLevelScales has no entry for the key, TryGetValue leaves smoothZoomMax at 0.
+                    _zoomLevelScales.TryGetValue(aar, out smoothZoomMax);
                     break;
             }
             bool outOfRange = false;
@@ -619,11 +619,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                         LatProjection = (float)_centerMercator.northing;
 
                         // Update elevation value according to current zoom
-                        if(ja.ContainsKey(Zoom))
+                        if(_zoomLevelScales.ContainsKey(Zoom))
                         {
-                            // The scale for the current zoom is applied only when ja has an entry
+                            // The scale for the current zoom is applied only when _zoomLevelScales has an entry
                             // for it; otherwise ElevProjection keeps its value.
-                            _lastSetZoomScale = ja[Zoom];
+                            _lastSetZoomScale = _zoomLevelScales[Zoom];
                             ElevProjection = _lastSetZoomScale;
                         }
                         
@@ -687,12 +687,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (index)
             {
                 case 0:
-                   // Index 0 uses 3 units; every other index uses ig, both converted with aad.
-                   return MapViewHelper.DpiToPx(3, aad);
+                   // Index 0 uses 3 units; every other index uses ig, both converted with _context.
+                   return MapViewHelper.DpiToPx(3, _context);
                 case 1:
-                    return MapViewHelper.DpiToPx(ig, aad);
+                    return MapViewHelper.DpiToPx(ig, _context);
                 default:
-                    return MapViewHelper.DpiToPx(ig, aad);
+                    return MapViewHelper.DpiToPx(ig, _context);
             }
         }
     }

@@ -176,8 +176,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             int arrowWidthPx = 0;
             if (arrowfilled)
             {
-                arrowLengthPx = MapViewHelper.DpToPx(4, aad);
-                arrowWidthPx = MapViewHelper.DpToPx(2, aad);
+                arrowLengthPx = MapViewHelper.DpToPx(4, _context);
+                arrowWidthPx = MapViewHelper.DpToPx(2, _context);
             }
 
             double dx = endPoint.easting - startPoint.easting;

@@ -236,9 +236,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void FreeResources()
         {
-            mapConfig.CompassRect = null;
-            mapConfig.ScaleBarOffset = null;
-            mapConfig = null;
+            _mapViewHelper.CompassRect = null;
+            _mapViewHelper.ScaleBarOffset = null;
+            _mapViewHelper = null;
             matrixProjection = null; 
             matrixX = null;
             matrixXMirror = null;

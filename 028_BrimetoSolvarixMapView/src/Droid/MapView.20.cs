@@ -122,7 +122,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // small font size, overriding GetDrawingFontSize.
                             if (textSize.Equals(1))
                             {
-                                drawingFontSize = aae.FontSizeSmall;
+                                drawingFontSize = _mapViewHelper.FontSizeSmall;
                             }
                         }
 

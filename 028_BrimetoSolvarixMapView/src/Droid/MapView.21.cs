@@ -196,10 +196,10 @@ public partial class MapView : AndroidGameView, Interface.IMapView
     /// </summary>
     private int GetFontSize(float fontsizeinmycsetting)
     {
-        var fontSize = aae.FontSizeBig;
+        var fontSize = _mapViewHelper.FontSizeBig;
         if (fontsizeinmycsetting > 1)
         {
-            fontSize = MapViewHelper.DpToPx((int)fontsizeinmycsetting, aad);
+            fontSize = MapViewHelper.DpToPx((int)fontsizeinmycsetting, _context);
         }
         return fontSize;
     }
@@ -216,16 +216,16 @@ public partial class MapView : AndroidGameView, Interface.IMapView
         if (text != string.Empty)
         {
             var typeFace = Typeface.Create(Typeface.SansSerif, TypefaceStyle.Bold);
-            _ = aae.TextPaint.SetTypeface(typeFace);
-            aae.TextPaint.TextSize = fontSizeInput;
-            aae.TextPaint.TextScaleX = 1;
-            aae.TextPaint.GetTextBounds(text, 0, text.Length, rect);
+            _ = _mapViewHelper.TextPaint.SetTypeface(typeFace);
+            _mapViewHelper.TextPaint.TextSize = fontSizeInput;
+            _mapViewHelper.TextPaint.TextScaleX = 1;
+            _mapViewHelper.TextPaint.GetTextBounds(text, 0, text.Length, rect);
             actualTextheight = rect.Height();
             // Glyph bounds are tight, so 10 dp of padding is added to both the height and the
             // width.
-            actualTextheight = actualTextheight +  MapViewHelper.DpToPx(10, aad);
+            actualTextheight = actualTextheight +  MapViewHelper.DpToPx(10, _context);
             maxTextWidth = rect.Width();
-            maxTextWidth = maxTextWidth +  MapViewHelper.DpToPx(10, aad);
+            maxTextWidth = maxTextWidth +  MapViewHelper.DpToPx(10, _context);
             if (nowrap)
             {
                 // Grows the box in 3 dp steps until its height exceeds the font size by at least a
@@ -234,7 +234,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
                 while (actualTextheight - fontSizeInput < 0 ||
                     System.Math.Abs(actualTextheight - fontSizeInput) < fontSizeInput / 5)
                 {
-                    actualTextheight = actualTextheight + MapViewHelper.DpToPx(3, aad);
+                    actualTextheight = actualTextheight + MapViewHelper.DpToPx(3, _context);
                 }
             }
         }

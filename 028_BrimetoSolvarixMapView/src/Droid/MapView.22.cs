@@ -191,7 +191,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private void DrawCircle(Coordinate newPosition, float radius)
         {
             DrawEllipse(SolvarixRenderType.TemporaryNodeMarker, newPosition, radius, radius, 4f,
-                            ColorHelper.GetColor(aad, Resource.Color.BrimetoRed), false, 0, -1);
+                            ColorHelper.GetColor(_context, Resource.Color.BrimetoRed), false, 0, -1);
         }
 
         /// <summary>

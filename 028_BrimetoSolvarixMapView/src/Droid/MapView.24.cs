@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
 
             // Without the texture map nothing can be textured, so no GL objects are created.
-            if (afs == null)
+            if (_nodeTextures == null)
                 return;
 
             //use the render type ident
@@ -138,11 +138,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // An empty texture map is filled on first use. If renderType is still missing
                 // afterwards, the lookup throws and the object is kept with no texture id.
-                if (afs.Count == 0)
+                if (_nodeTextures.Count == 0)
                 {
                     SetRenderType2DTextures(Android.Graphics.Bitmap.Config.Argb8888);
                 }
-                myobj.TextureId = afs[renderType];
+                myobj.TextureId = _nodeTextures[renderType];
             }
             catch (Exception ex)
             {

@@ -483,11 +483,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Even rows use the dark colour and odd rows use the light one, so row 0 is dark.
             if (rowIndex % 2 == 0)
             {
-                rowColor = ColorHelper.GetColor(aad, Resource.Color.SolvarixTextColorDark);
+                rowColor = ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorDark);
             }
             else
             {
-                rowColor = ColorHelper.GetColor(aad, Resource.Color.SolvarixTextColorLight);
+                rowColor = ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorLight);
             }
 
             DrawRectangleVBO(ref vboObject, vec, x, y, width, height, rowColor, 1f, true);

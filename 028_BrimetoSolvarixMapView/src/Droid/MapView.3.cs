@@ -289,7 +289,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 		}
 
 		public int TileZoomLevel { get { return this.dc(); } }
-		public int MaxZoomlevel { get { return this.jc;}}
+		public int MaxZoomlevel { get { return this._maxZoomLevel;}}
 
 		//just look a little bit to the past - don't use the last steps
 		public int MaxSnapZoomLevel { get { return this.MaxZoomlevel -2 ;}}

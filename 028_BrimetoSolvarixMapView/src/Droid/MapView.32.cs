@@ -132,7 +132,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         private uint[] lineBuffers;
         private uint[] pointClusterBuffers;
         private uint[] pointLocationBuffers;
-        private Dictionary<BitmapType, uint> afs;
         private Dictionary<string, uint> _bitmapIDs;
         private List<int[]> YoyoTextures;
         private Dictionary<string, int> shaderPrograms;
@@ -217,7 +216,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         private readonly Dictionary<string, VBOBufferObject> aei = new Dictionary<string, VBOBufferObject>();
         private readonly Dictionary<string, VBOBufferObject> aej = new Dictionary<string, VBOBufferObject>();
         private readonly Dictionary<string, VBOGraphicObject> aeo = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<int, GNSSCursor> aez = new Dictionary<int, GNSSCursor>();
         private readonly Dictionary<string, VBOGraphicObject> afa = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> afc = new Dictionary<string, VBOGraphicObject>();
         private readonly List<VBOGraphicObject> aet = new List<VBOGraphicObject>();
@@ -262,9 +260,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int age;
         private int aar;
         private int aaq;
-        private int jb;
-        private int jc;
-        private Dictionary<int, double> ja = new Dictionary<int, double>();
         private float aao;
         private double aap;
         private float jh;
@@ -303,12 +298,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         private SnapRenderMode agr;
 
         // context, helpers and screen layout
-        private Context m_Context;
-        private Context aad => m_Context;
-        private MapViewHelper m_viewHelper;
-        private MapViewHelper aae => m_viewHelper;
-        private MapViewHelper _instance => m_viewHelper;
-        private MapViewHelper mapConfig => m_viewHelper;
         private int m_iBottomBarHeight;
         private double m_dPixelsWithoutUnits;
         private Rect aaf = new Rect();
@@ -324,10 +313,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         private Bitmap myTexture;
 
         // gesture detectors
-        private MyScaleDetector aag;
-        private MyRotationDetector aah;
-        private RotationGestureDetector aai;
-        private MultiTouchGestureDetector aaj;
         private Android.Views.GestureDetector gestureDetector;
         private Android.Views.ScaleGestureDetector scaleGestureDetector;
         private Android.OS.Handler renderHandler;

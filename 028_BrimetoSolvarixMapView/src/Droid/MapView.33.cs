@@ -8,26 +8,25 @@ using Brimeto.Solvarix.MapView.Droid.Interface;
 namespace Brimeto.Solvarix.MapView.Droid
 {
     /// <summary>
-    /// The map's projection. Plane coordinates are web-Mercator normalised to one world: easting
-    /// 0..1 from 180°W eastwards, northing 0..1 from the south edge (85.05°S) northwards. The
-    /// camera looks straight down from the height ElevProjection through a 45° field of view on
-    /// (LonProjection, LatProjection), so one screen pixel covers
-    /// 2 * ElevProjection * tan(22.5°) / Height plane units; the map turns by RotationAngle around
-    /// the screen centre.
+    /// The map's projection. Plane coordinates are spherical web-Mercator in kilometres (easting
+    /// east of Greenwich, northing north of the equator), the unit the zoom scale table
+    /// (_zoomLevelScales) is made for. The camera looks straight down from the height
+    /// ElevProjection through a 45° field of view on (LonProjection, LatProjection), so one screen
+    /// pixel covers 2 * ElevProjection * tan(22.5°) / Height plane units; the map turns by
+    /// RotationAngle around the screen centre.
     /// </summary>
     public partial class MapView : AndroidGameView, IMapView
     {
         private const double MercatorLatitudeLimit = 85.05112878;
         private const double FieldOfViewDegrees = 45.0;
-        private const int MinTableZoom = 1;
-        private const int MaxTableZoom = 24;
+        private const double MercatorRadiusKm = 6378.137;
 
         /// <summary>WGS84 latitude and longitude (degrees) to the map plane.</summary>
         public PlaneCoordinate CalculateMercator(double latitude, double longitude)
         {
             double lat = Math.Max(-MercatorLatitudeLimit, Math.Min(MercatorLatitudeLimit, latitude)) * Math.PI / 180.0;
-            double easting = (longitude + 180.0) / 360.0;
-            double northing = 0.5 + Math.Log(Math.Tan(Math.PI / 4.0 + lat / 2.0)) / (2.0 * Math.PI);
+            double easting = MercatorRadiusKm * longitude * Math.PI / 180.0;
+            double northing = MercatorRadiusKm * Math.Log(Math.Tan(Math.PI / 4.0 + lat / 2.0));
             return new PlaneCoordinate(easting, northing, 0.0);
         }
 
@@ -47,8 +46,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <summary>A point of the map plane back to WGS84.</summary>
         private Coordinate PlaneCoordToMapCoord(PlaneCoordinate plane)
         {
-            double longitude = plane.easting * 360.0 - 180.0;
-            double latitude = Math.Atan(Math.Sinh(2.0 * Math.PI * (plane.northing - 0.5))) * 180.0 / Math.PI;
+            double longitude = plane.easting / MercatorRadiusKm * 180.0 / Math.PI;
+            double latitude = Math.Atan(Math.Sinh(plane.northing / MercatorRadiusKm)) * 180.0 / Math.PI;
             return new Coordinate(latitude, longitude, plane.level);
         }
 
@@ -119,50 +118,33 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// The camera height at which one 256 pixel tile of the zoom level fills 256 screen
-        /// pixels.
+        /// The (fractional) zoom level of a camera height: the scale table halves the height at each
+        /// level.
         /// </summary>
-        private double ZoomLevelToElevation(double zoomLevel)
-        {
-            int height = Height > 0 ? Height : 256;
-            double planeHeight = height / (256.0 * Math.Pow(2.0, zoomLevel));
-            return planeHeight / (2.0 * Math.Tan(FieldOfViewDegrees * Math.PI / 360.0));
-        }
-
-        /// <summary>The (fractional) zoom level of a camera height; the inverse of ZoomLevelToElevation.</summary>
         private double LatitudeToZoomLevel(double elevation)
         {
-            int height = Height > 0 ? Height : 256;
-            double planeHeight = 2.0 * elevation * Math.Tan(FieldOfViewDegrees * Math.PI / 360.0);
-            return Math.Log(height / (256.0 * planeHeight), 2.0);
+            return _minZoomLevel + Math.Log(_zoomLevelScales[_minZoomLevel] / elevation, 2.0);
         }
 
-        /// <summary>
-        /// Fills the zoom level to camera height table (ja) and its lowest (jb) and highest (jc)
-        /// zoom level.
-        /// </summary>
-        private void FillZoomScaleTable()
-        {
-            ja.Clear();
-            for (int zoom = MinTableZoom; zoom <= MaxTableZoom; zoom++)
-                ja[zoom] = ZoomLevelToElevation(zoom);
-            jb = MinTableZoom;
-            jc = MaxTableZoom;
-        }
-
-        /// <summary>The highest whole zoom level at which the box fits on the screen.</summary>
+        /// <summary>The highest zoom level of the scale table at which the box fits on the screen.</summary>
         private int CalculateZoomLevel(GeographicBoundingBox box)
         {
             PlaneCoordinate min = CalculateMercator(box.MinLatitude, box.MinLongitude);
             PlaneCoordinate max = CalculateMercator(box.MaxLatitude, box.MaxLongitude);
             double width = Math.Abs(max.easting - min.easting);
             double height = Math.Abs(max.northing - min.northing);
-            int screenWidth = Width > 0 ? Width : 256;
-            int screenHeight = Height > 0 ? Height : 256;
+            int screenWidth = Width > 0 ? Width : 1;
+            int screenHeight = Height > 0 ? Height : 1;
+            double unitsPerPixelPerHeight = 2.0 * Math.Tan(FieldOfViewDegrees * Math.PI / 360.0) / screenHeight;
 
-            int zoom = MaxTableZoom;
-            while (zoom > MinTableZoom && (width * 256.0 * Math.Pow(2.0, zoom) > screenWidth || height * 256.0 * Math.Pow(2.0, zoom) > screenHeight))
+            int zoom = _maxZoomLevel;
+            while (zoom > _minZoomLevel)
+            {
+                double unitsPerPixel = _zoomLevelScales[zoom] * unitsPerPixelPerHeight;
+                if (width <= unitsPerPixel * screenWidth && height <= unitsPerPixel * screenHeight)
+                    break;
                 zoom--;
+            }
             return zoom;
         }
 
@@ -178,12 +160,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
         }
         /// <summary>
-        /// Sets up the zoom table and puts the camera over the start centre; with applyZoomScale
-        /// the camera height of the current zoom level is set too.
+        /// Puts the camera over the start centre; with applyZoomScale the camera height of the
+        /// current zoom level is set too.
         /// </summary>
         private void InitCenter(Coordinate center, bool applyZoomScale)
         {
-            FillZoomScaleTable();
             if (center != null && center.IsValid())
             {
                 _defaultCenter = center;

@@ -202,7 +202,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
     public Dictionary<int, GNSSCursor> GNSSCursors 
     {
-      get => aez;
+      get => _gnssCursors;
     }
 
     public bool focus1IsActive
@@ -231,24 +231,24 @@ namespace Brimeto.Solvarix.MapView.Droid
     public override bool OnTouchEvent(MotionEvent e)
     {
       bool handled = base.OnTouchEvent(e);
-      if (aai != null)
+      if (_rotationGestureDetector != null)
       {
-        bool value = aai.onTouchEvent(e);
+        bool value = _rotationGestureDetector.onTouchEvent(e);
       }
 
-      if (aah != null)
+      if (_gestureDetector != null)
       {
-        aah.OnTouchEvent(e);
+        _gestureDetector.OnTouchEvent(e);
       }
 
-      if (aag != null)
+      if (_scaleGestureDetector != null)
       {
-        aag.OnTouchEvent(e);
+        _scaleGestureDetector.OnTouchEvent(e);
       }
 
-      if (aaj != null)
+      if (_multiTouchGestureDetector != null)
       {
-        aaj.OnTouchEvent(e);
+        _multiTouchGestureDetector.OnTouchEvent(e);
       }
 
       return true;
@@ -328,7 +328,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       }
       catch (Exception exception)
       {
-        hd(exception, -1);
+        RaiseOnMapViewError(exception, -1);
         ys.MapDiagnostics(exception, "TexturedGraphic");
       }
 
@@ -343,7 +343,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       }
       catch (Exception exception)
       {
-        hd(exception, -1);
+        RaiseOnMapViewError(exception, -1);
         ys.MapDiagnostics(exception, "TexturedGraphic");
       }
 
@@ -356,7 +356,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       }
       catch (Exception exception)
       {
-        hd(exception, -1);
+        RaiseOnMapViewError(exception, -1);
         ys.MapDiagnostics(exception, "TexturedGraphic");
       }
 
@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       }
       catch (Exception exception)
       {
-        hd(exception, -1);
+        RaiseOnMapViewError(exception, -1);
         ys.MapDiagnostics(exception, "TexturedGraphic: ");
       }
 
@@ -382,7 +382,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       }
       catch (Exception exception)
       {
-        hd(exception, -1);
+        RaiseOnMapViewError(exception, -1);
         ys.MapDiagnostics(exception, "TexturedGraphic");
       }
 
@@ -490,8 +490,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         d(out agl);
       if (ago == null)
         this.e(out ago);
-      if (afs != null && afs.Count == 0)
-        k(Bitmap.Config.Argb8888);
+      if (_nodeTextures != null && _nodeTextures.Count == 0)
+        SetRenderType2DTextures(Bitmap.Config.Argb8888);
       n();
 
       // Jumps to the bounding-box zoom only when it is valid and differs by more than one level. A
@@ -509,14 +509,14 @@ namespace Brimeto.Solvarix.MapView.Droid
       LonProjection = (float)_centerMercator.easting;
       LatProjection = (float)_centerMercator.northing;
 
-      // When Zoom has no entry in ja, the scale is taken from jc if Zoom is above MaxTileZoom,
-      // otherwise from jb.
-      if (ja.ContainsKey(Zoom))
-        ElevProjection = _lastSetZoomScale = ja[Zoom];
+      // When Zoom has no entry in _zoomLevelScales, the scale is taken from _maxZoomLevel if Zoom is above MaxTileZoom,
+      // otherwise from _minZoomLevel.
+      if (_zoomLevelScales.ContainsKey(Zoom))
+        ElevProjection = _lastSetZoomScale = _zoomLevelScales[Zoom];
       else if (Zoom > MaxTileZoom)
-        ElevProjection = _lastSetZoomScale = ja[jc];
+        ElevProjection = _lastSetZoomScale = _zoomLevelScales[_maxZoomLevel];
       else
-        ElevProjection = _lastSetZoomScale = ja[jb];
+        ElevProjection = _lastSetZoomScale = _zoomLevelScales[_minZoomLevel];
 
       GL.Viewport(0, 0, Width, Height);
       CheckMapGLError();
@@ -552,10 +552,10 @@ namespace Brimeto.Solvarix.MapView.Droid
 
     public void SetStatusBarOffset(int currentStatusBarOffset)
     {
-      if (aae is not null)
+      if (_mapViewHelper is not null)
       {
-        aae.StatusBarHeight = currentStatusBarOffset;
-        aae.RefreshCompassValues(aad);
+        _mapViewHelper.StatusBarHeight = currentStatusBarOffset;
+        _mapViewHelper.RefreshCompassValues(_context);
       }
     }
   }

@@ -27,6 +27,12 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
         }
 
+        protected override void OnRenderFrame(OpenTK.FrameEventArgs e)
+        {
+            base.OnRenderFrame(e);
+            RenderLoop(false);
+        }
+
         private void CheckMapGLError()
         {
             var error = GL.GetErrorCode();
@@ -54,7 +60,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // only change between frames when writers take the same lock.
             lock (hq)
             {
-                var clearColor = ColorHelper.GetColor(aad, Resource.Color.BrimetoGrayLight);
+                var clearColor = ColorHelper.GetColor(_context, Resource.Color.BrimetoGrayLight);
                 GL.ClearColor((float)clearColor.R, (float)clearColor.G, (float)clearColor.B, (float)clearColor.A);
                 StopRendering();
 
@@ -164,7 +170,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
                 catch (Exception ex)
                 {
-                    hd(ex, -1);
+                    RaiseOnMapViewError(ex, -1);
                     ys.MapDiagnostics(ex, "MapView SwapBuffers");
                 }
 
@@ -377,7 +383,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
                     case SolvarixRenderType.GNSSCursor:
                     {
-                        afi = aez.Values.SelectMany(v => v.vboGraphicElements);
+                        afi = _gnssCursors.Values.SelectMany(v => v.vboGraphicElements);
                         be(renderType, afi, -1);
                         break;
                     }
@@ -387,7 +393,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // A failing layer is reported and skipped, so the rest of the frame is still
                 // drawn.
-                hd(myEx, -1);
+                RaiseOnMapViewError(myEx, -1);
                 ys.MapDiagnostics(myEx, "RenderAction11, DrawTextures");
             }
         }

@@ -48,7 +48,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             uint textureid;
             bool NichtGebind = false;
-            var mode = afs;
+            var mode = _nodeTextures;
 
             if (mode == null)
                 return;
@@ -182,7 +182,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // The index count passed to DrawElements is the length of the whole index array, so
             // every uploaded index is drawn as triangles.
             int num3 = uints.Length;
-            textureid = afs[drawBmpType];
+            textureid = _nodeTextures[drawBmpType];
             // These uniforms are reset to the plain texture state with no rotation before drawing.
             // Otherwise values left over from an earlier object, such as a rotation flag or raster
             // tint, would carry over.

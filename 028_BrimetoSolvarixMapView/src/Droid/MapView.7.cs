@@ -324,7 +324,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         }
                         catch (Exception ex)
                         {
-                            hd(ex, -1);
+                            RaiseOnMapViewError(ex, -1);
                             ys.MapDiagnostics(ex, "Update vertices");
                         }
 
@@ -527,7 +527,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
                 catch (Exception ex)
                 {
-                    hd(ex, -1);
+                    RaiseOnMapViewError(ex, -1);
                     ys.MapDiagnostics(ex, "DrawBufferGraphics");
                 }
             }

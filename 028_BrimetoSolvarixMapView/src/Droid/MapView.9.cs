@@ -277,7 +277,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // An out-of-range slot or any other failure is reported and the method returns
                 // before the GPU update and before aek.Add, so no half-registered tile is left in
                 // the dictionary.
-                hd(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 ys.MapDiagnostics(ex, "");
                 return;
             }

@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private void UpdateCopyright()
         {
-            if (m_dcLegendObjects == null || m_Context == null || m_dcLegendObjects.ContainsKey("copyrightText"))
+            if (m_dcLegendObjects == null || _context == null || m_dcLegendObjects.ContainsKey("copyrightText"))
             {
                 return;
             }
@@ -40,24 +40,24 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            if (m_viewHelper == null)
+            if (_mapViewHelper == null)
             {
-                m_viewHelper = new MapViewHelper(m_Context);
+                _mapViewHelper = new MapViewHelper(_context);
             }
 
-            m_viewHelper.CopyrightTextScale = 0.75;
+            _mapViewHelper.CopyrightTextScale = 0.75;
 
             VBOGraphicObject vboCopyright = new VBOGraphicObject() {Name = "2DText"};
 
             //compute endpoint
             var y = Height - m_iBottomBarHeight - MapViewHelper.DpToPx(4, Context);
             //copyright text
-            var color = ColorHelper.GetColor(m_Context, Resource.Color.SolvarixTextColorDark);
+            var color = ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorDark);
 
             DrawingTextStyles textStyle = DrawingTextStyles.None;
             if (TileZoomLevel <= MaxTileZoom)
             {
-                color = ColorHelper.GetColor(m_Context, Resource.Color.SolvarixTextColorLight);
+                color = ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorLight);
                 textStyle = DrawingTextStyles.Borders;
             }
 
@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 iImageResourceId = (int) m_iBuffers[0];
             }
 
-            BuildText(ref vboCopyright, iImageResourceId, CurrentLayer.Copyright, m_viewHelper.CopyrightTextPosX, y, Width, m_viewHelper.CopyrightTextPosHeight, color, m_viewHelper.FontSizeSmall, textStyle, false, isCopyright: true, textScale: m_viewHelper.CopyrightTextScale);
+            BuildText(ref vboCopyright, iImageResourceId, CurrentLayer.Copyright, _mapViewHelper.CopyrightTextPosX, y, Width, _mapViewHelper.CopyrightTextPosHeight, color, _mapViewHelper.FontSizeSmall, textStyle, false, isCopyright: true, textScale: _mapViewHelper.CopyrightTextScale);
 
             if (vboCopyright.vboGraphicElements.Count > 0)
             {
@@ -109,14 +109,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                     return;
                 }
 
-                if (m_Context == null)
+                if (_context == null)
                 {
                     return;
                 }
 
-                if (m_viewHelper == null)
+                if (_mapViewHelper == null)
                 {
-                    m_viewHelper = new MapViewHelper(m_Context);
+                    _mapViewHelper = new MapViewHelper(_context);
                 }
 
                 // An entry without elements cannot be updated in place, so it is dropped and built
@@ -134,12 +134,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                     //compute endpoint
                     var y = Height - m_iBottomBarHeight - MapViewHelper.DpToPx(4, Context);
                     //copyright text
-                    var color = ColorHelper.GetColor(m_Context, Resource.Color.SolvarixTextColorDark);
+                    var color = ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorDark);
 
                     var textStyle = DrawingTextStyles.None;
                     if (TileZoomLevel <= MaxTileZoom)
                     {
-                        color = ColorHelper.GetColor(m_Context, Resource.Color.SolvarixTextColorLight);
+                        color = ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorLight);
                         textStyle = DrawingTextStyles.Borders;
                     }
 
@@ -151,7 +151,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         iImageResourceId = (int) vboCopyright.vboGraphicElements[0].TextureId;
                     }
 
-                    UpdateText(ref vboCopyright, iImageResourceId, CurrentLayer.Copyright, m_viewHelper.CopyrightTextPosX, y, Width, m_viewHelper.CopyrightTextPosHeight, color, m_viewHelper.FontSizeSmall, textStyle, false, true, m_viewHelper.CopyrightTextScale);
+                    UpdateText(ref vboCopyright, iImageResourceId, CurrentLayer.Copyright, _mapViewHelper.CopyrightTextPosX, y, Width, _mapViewHelper.CopyrightTextPosHeight, color, _mapViewHelper.FontSizeSmall, textStyle, false, true, _mapViewHelper.CopyrightTextScale);
                 }
             }
             else
@@ -208,7 +208,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             var endX = 0;
             // Places the bar above the bottom bar, offset by ScaleBarOffset.Y plus three quarters
             // of a line height.
-            var endY = Height - m_viewHelper.ScaleBarOffset.Y - m_viewHelper.LineHeight / 2 - m_viewHelper.LineHeight / 4 - m_iBottomBarHeight;
+            var endY = Height - _mapViewHelper.ScaleBarOffset.Y - _mapViewHelper.LineHeight / 2 - _mapViewHelper.LineHeight / 4 - m_iBottomBarHeight;
 
             // Splits the bar by length. Below 250 px it uses 2 halves; from 250 to 499 px it uses
             // 3 thirds; from 500 px up it uses 4 quarters. For example, 600 px gives 4 rects of
@@ -236,7 +236,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             for (int iNbRectsBorder = 1; iNbRectsBorder <= iNbRects; iNbRectsBorder++)
             {
-                BuildRectLegend(vboMapScaleRects, InitBuffers(iIndex, iIndexVAO), iNbRectsBorder, endX + m_viewHelper.ScaleBarOffset.X, endY, iRectSizePx2, m_viewHelper.LineHeight / 2);
+                BuildRectLegend(vboMapScaleRects, InitBuffers(iIndex, iIndexVAO), iNbRectsBorder, endX + _mapViewHelper.ScaleBarOffset.X, endY, iRectSizePx2, _mapViewHelper.LineHeight / 2);
                 endX += iRectSizePx2;
                 // Each rect takes two buffer ids and one VAO. With at most 4 rects plus the line,
                 // buffer indices reach 9 and VAO indices reach 4, which stays inside the 12
@@ -249,7 +249,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             vboMapScaleLineStrip = new VBOGraphicObject();
             vboMapScaleLineStrip.Name = "LegendLineStrip";
-            BuildLine(ref vboMapScaleLineStrip, InitBuffers(iIndex, iIndexVAO), m_viewHelper.ScaleBarOffset.X, endY, iStepTextPos, m_viewHelper.LineHeight / 2f, ColorHelper.GetColor(m_Context, Resource.Color.SolvarixTextColorDark), 1f, transparentAlpha: false);
+            BuildLine(ref vboMapScaleLineStrip, InitBuffers(iIndex, iIndexVAO), _mapViewHelper.ScaleBarOffset.X, endY, iStepTextPos, _mapViewHelper.LineHeight / 2f, ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorDark), 1f, transparentAlpha: false);
             AddLegendElement(SolvarixRenderType.LegendMapScale, vboMapScaleLineStrip, "LegendLineStrip");
         }
 
@@ -333,7 +333,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // m_dPixelsWithoutUnits is a distance in metres, because it is formatted with metre
             // units later. Its product with PixelsPerMeter is the bar length on screen in pixels.
-            m_dPixelsWithoutUnits = SelectLimit(MapViewHelper.DpToPx(50, m_Context) * 4);
+            m_dPixelsWithoutUnits = SelectLimit(MapViewHelper.DpToPx(50, _context) * 4);
             var viewBarWidthMeters = m_dPixelsWithoutUnits * PixelsPerMeter;
 
             var viewBarRectWidth = (int) viewBarWidthMeters;
@@ -369,13 +369,13 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
 
             VBOGraphicObject vboLegendText;
-            var endY = Height - m_viewHelper.ScaleBarOffset.Y - m_viewHelper.LineHeight - m_iBottomBarHeight;
+            var endY = Height - _mapViewHelper.ScaleBarOffset.Y - _mapViewHelper.LineHeight - m_iBottomBarHeight;
 
-            var color = ColorHelper.GetColor(m_Context, Resource.Color.SolvarixTextColorDark);
+            var color = ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorDark);
             DrawingTextStyles textStyle = DrawingTextStyles.None;
             if (!m_bFireUpdateCopyright && TileZoomLevel <= MaxTileZoom)
             {
-                color = ColorHelper.GetColor(m_Context, Resource.Color.SolvarixTextColorLight);
+                color = ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorLight);
                 textStyle = DrawingTextStyles.Borders;
             }
 
@@ -389,13 +389,13 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 lock (m_dcLegendObjects)
                 {
-                    var x = m_viewHelper.ScaleBarOffset.X + iStepTextPos + m_viewHelper.LineHeight / 2;
-                    var y = endY - MapViewHelper.DpToPx(7, m_Context);
-                    var width = MapViewHelper.DpToPx(50, m_Context);
-                    var height = MapViewHelper.DpToPx(22, m_Context);
+                    var x = _mapViewHelper.ScaleBarOffset.X + iStepTextPos + _mapViewHelper.LineHeight / 2;
+                    var y = endY - MapViewHelper.DpToPx(7, _context);
+                    var width = MapViewHelper.DpToPx(50, _context);
+                    var height = MapViewHelper.DpToPx(22, _context);
 
                     vboLegendText = m_dcLegendObjects["mapScaleText"];
-                    UpdateText(ref vboLegendText, iImageResourceId, mapScaleText, x, y, width, height, color, m_viewHelper.FontSizeSmall, textStyle, false, true, 1);
+                    UpdateText(ref vboLegendText, iImageResourceId, mapScaleText, x, y, width, height, color, _mapViewHelper.FontSizeSmall, textStyle, false, true, 1);
 
                     // Rewrites the quad positions directly, four x,y,z corners in 12 floats (48
                     // bytes). This lets the existing text follow the new bar end without
@@ -416,7 +416,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 vboLegendText = new VBOGraphicObject();
                 vboLegendText.Name = "2DText";
-                BuildText(ref vboLegendText, iImageResourceId, mapScaleText, m_viewHelper.ScaleBarOffset.X + iStepTextPos + m_viewHelper.LineHeight / 2, endY - MapViewHelper.DpToPx(7, m_Context), MapViewHelper.DpToPx(50, m_Context), MapViewHelper.DpToPx(22, m_Context), color, m_viewHelper.FontSizeSmall, textStyle, false, isCopyright: true, textScale: 1);
+                BuildText(ref vboLegendText, iImageResourceId, mapScaleText, _mapViewHelper.ScaleBarOffset.X + iStepTextPos + _mapViewHelper.LineHeight / 2, endY - MapViewHelper.DpToPx(7, _context), MapViewHelper.DpToPx(50, _context), MapViewHelper.DpToPx(22, _context), color, _mapViewHelper.FontSizeSmall, textStyle, false, isCopyright: true, textScale: 1);
                 AddLegendElement(SolvarixRenderType.LegendText, vboLegendText, "mapScaleText");
             }
         }

@@ -290,7 +290,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     CheckMapGLError();
 
                     // A failed decode leaves its texture name generated but empty and unregistered
-                    // in afs.
+                    // in _nodeTextures.
                     if (Java.Lang.Object.ReferenceEquals(images[num], null))
                     {
                         ys.MapDiagnostics(string.Format("InitGraphicBitmaps: Bitmap \"{0}\" not assigned!", num));
@@ -313,52 +313,52 @@ namespace Brimeto.Solvarix.MapView.Droid
                     images[num] = null;
                     GL.BindTexture(TextureTarget.Texture2D, 0);
                     CheckMapGLError();
-                    // afs.Add throws on a duplicate key, so calling this twice without clearing
-                    // afs ends in the catch below and later textures are not registered.
+                    // _nodeTextures.Add throws on a duplicate key, so calling this twice without clearing
+                    // _nodeTextures ends in the catch below and later textures are not registered.
                     switch (num)
                     {
                         case 0:
-                            afs.Add(BitmapType.RedCursor, array[num]);
+                            _nodeTextures.Add(BitmapType.RedCursor, array[num]);
                             break;
                         case 1:
-                            afs.Add(BitmapType.AmberCursor, array[num]);
+                            _nodeTextures.Add(BitmapType.AmberCursor, array[num]);
                             break;
                         case 2:
-                            afs.Add(BitmapType.GreenCursor, array[num]);
+                            _nodeTextures.Add(BitmapType.GreenCursor, array[num]);
                             break;
                         case 3:
-                            afs.Add(BitmapType.NodeAtlas, array[num]);
+                            _nodeTextures.Add(BitmapType.NodeAtlas, array[num]);
                             break;
                         case 4:
-                            afs.Add(BitmapType.FontAtlas, array[num]);
+                            _nodeTextures.Add(BitmapType.FontAtlas, array[num]);
                             break;
                         case 5:
-                            afs.Add(BitmapType.Stamp_RedCross, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_RedCross, array[num]);
                             break;
                         case 6:
-                            afs.Add(BitmapType.Stamp_GreenTick, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_GreenTick, array[num]);
                             break;
                         case 7:
-                            afs.Add(BitmapType.Stamp_Exclamation, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_Exclamation, array[num]);
                             break;
                         case 8:
-                            afs.Add(BitmapType.Stamp_Question, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_Question, array[num]);
                             break;
                         case 9:
-                            afs.Add(BitmapType.Stamp_Camera, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_Camera, array[num]);
                             break;
                         case 10:
-                            afs.Add(BitmapType.CursorCamera, array[num]);
+                            _nodeTextures.Add(BitmapType.CursorCamera, array[num]);
                             break;
                         case 11:
-                            afs.Add(BitmapType.CursorSketch, array[num]);
+                            _nodeTextures.Add(BitmapType.CursorSketch, array[num]);
                             break;
                     }
                 }
             }
             catch (System.Exception e)
             {
-                PopupMessage(e, -1);
+                RaiseOnMapViewError(e, -1);
                 ys.MapDiagnostics(e, "");
             }
         }
@@ -377,7 +377,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (System.Exception e)
             {
-                PopupMessage(e, -1);
+                RaiseOnMapViewError(e, -1);
                 ys.MapDiagnostics(e, "");
             }
         }
@@ -430,7 +430,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (System.Exception e)
             {
-                PopupMessage(e, -1);
+                RaiseOnMapViewError(e, -1);
                 ys.MapDiagnostics(e, "");
             }
         }
