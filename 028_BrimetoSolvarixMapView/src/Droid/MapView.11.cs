@@ -167,7 +167,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void ModeFlipRenderType(SolvarixRenderType renderType, bool releaseElementFlag, bool hasDepth = true)
         {
-            var modeDifferCollection = aj(renderType, false);
+            var modeDifferCollection = GetSolvarixGraphicElementList(renderType, false);
             lock (modeDifferCollection)
             {
                 foreach (VBOGraphicObject modeDiffer in modeDifferCollection.Values)
@@ -252,7 +252,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                var modeDifferCollection = aj(renderType, collectionFlag);
+                var modeDifferCollection = GetSolvarixGraphicElementList(renderType, collectionFlag);
                 // A render type without a collection returns early and skips the redraw request.
                 if (modeDifferCollection == null)
                     return;

@@ -324,7 +324,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			
             // The temporary node markers are rebuilt when markers are pending in agt and either
             // none of them are drawn yet or jx forces a rebuild.
-            if (agt.Count > 0 && (aj(SolvarixRenderType.TemporaryNodeMarker, false).Count == 0 || jx))
+            if (agt.Count > 0 && (GetSolvarixGraphicElementList(SolvarixRenderType.TemporaryNodeMarker, false).Count == 0 || jx))
             {
                 fs();
             }
@@ -333,7 +333,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 lock (hr)
                 {
-                    Dictionary<string, VBOGraphicObject> focusGraphics = aj(SolvarixRenderType.FocusGraphic, true);
+                    Dictionary<string, VBOGraphicObject> focusGraphics = GetSolvarixGraphicElementList(SolvarixRenderType.FocusGraphic, true);
                     // Focus graphics are requested only when none exist, and either aeu is empty
                     // or the stakeout line is active. The lock on hr keeps this check and the
                     // request together.

@@ -43,7 +43,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private void RenderVertices(SolvarixRenderType Type, bool IsFromImage = false)
         {
-            Dictionary<string, VBOGraphicObject> currentDictionary = GetRenderDictionary(Type, false);
+            Dictionary<string, VBOGraphicObject> currentDictionary = GetSolvarixGraphicElementList(Type, false);
             // Each of these guards returns before any GL call. Without a graphics context the
             // calls have nothing to act on, and while rendering is stopped the upload is skipped
             // on purpose.

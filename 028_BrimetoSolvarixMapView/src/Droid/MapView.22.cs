@@ -112,7 +112,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void RenderGraphicElement(SolvarixRenderType rt, string solvarixID, bool newInsert = true)
         {
-            Dictionary<string, VBOGraphicObject> TranspObjects = GetSpecificVBOGraphicObject(rt, false);
+            Dictionary<string, VBOGraphicObject> TranspObjects = GetSolvarixGraphicElementList(rt, false);
             if (TranspObjects == null) return;
             lock (TranspObjects)
             {

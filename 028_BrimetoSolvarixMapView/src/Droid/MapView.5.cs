@@ -376,7 +376,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     case SolvarixRenderType.FocusGraphicText:
                     {
                         afg =
-                            aj(renderType, false).Values.SelectMany(
+                            GetSolvarixGraphicElementList(renderType, false).Values.SelectMany(
                                 v => v.vboGraphicElements);
                         be(renderType, afg, -1);
                         break;

@@ -23,7 +23,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         [Obsolete]
         private void RenderGraphicObjects(SolvarixRenderType renderType)
         {
-            Dictionary<string, VBOGraphicObject> dictionary = this.aj(renderType, false);
+            Dictionary<string, VBOGraphicObject> dictionary = this.GetSolvarixGraphicElementList(renderType, false);
             if (base.GraphicsContext == null || dictionary == null || this.RenderingStopped)
             {
                 return;
