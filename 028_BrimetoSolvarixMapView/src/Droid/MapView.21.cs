@@ -184,7 +184,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
         // rendering.
         if (useTransparentColor)
         {
-            aby = GetColor(transparentColor);
+            aby = ConvertDroidColor(transparentColor);
         }
         abx = opacity;
         RenderImage(img, bbPts);

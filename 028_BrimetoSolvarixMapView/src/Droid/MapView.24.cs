@@ -495,7 +495,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 if (color.A == 255)
                     color.A = (byte)(color.A * ((100d - polyAreaTransparency) / 100d));
-                opacity = ConvertColor(color).A;
+                opacity = ConvertDroidColor(color).A;
             }
 
             string graphicElement = "2DPolyLine";

@@ -309,5 +309,25 @@ namespace Brimeto.Solvarix.MapView.Droid
                     return _solvarixGraphics;
             }
         }
+        // config entries holding the tint colours of the red, amber and green GNSS cursors
+        private readonly string kd = "gnssCursorRedColor";
+        private readonly string ke = "gnssCursorAmberColor";
+        private readonly string kf = "gnssCursorGreenColor";
+
+        /// <summary>An Android colour as the GL colour (channels 0..1).</summary>
+        private OpenTK.Graphics.Color4 ConvertDroidColor(Color color)
+        {
+            return new OpenTK.Graphics.Color4(color.R / 255f, color.G / 255f, color.B / 255f, color.A / 255f);
+        }
+
+        private float[] ConvertColorToFloatArray(Color color)
+        {
+            return new[] { color.R / 255f, color.G / 255f, color.B / 255f, color.A / 255f };
+        }
+
+        private int ConvertDpToPixel(float dp)
+        {
+            return MapViewHelper.DpToPx((int)Math.Round(dp), _context);
+        }
     }
 }
