@@ -33,6 +33,14 @@ namespace Brimeto.Solvarix.MapView.Droid
 		}
 
 		/// <summary>
+		/// The second finger going down starts the two-finger state that zoom and rotation need.
+		/// </summary>
+		void OnSecondPointerDown(MotionEvent e)
+		{
+			this._paintingView._twoFingerTouchstarted = true;
+		}
+
+		/// <summary>
 		/// Lifting the second finger ends every two-finger state at once, so zoom and rotation
 		/// cannot carry on with one finger.
 		/// </summary>
