@@ -157,7 +157,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             VBOGraphicObject lineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Singleline", true);
             FillVBOSingleLine(ref lineGraphic, startPoint, endPoint, lineSize, currentColor);
-            AddGraphicToLayer(layer, lineGraphic);
+            AddObjectToLayer(layer, lineGraphic);
         }
 
         /// <summary>
@@ -191,7 +191,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 ResetFocusGraphics(true);
                 VBOGraphicObject shortLineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Singleline", true);
                 FillVBOSingleLine(ref shortLineGraphic, startPoint, endPoint, lineSize, currentColor);
-                AddGraphicToLayer(SolvarixRenderType.FocusGraphic, shortLineGraphic);
+                AddObjectToLayer(SolvarixRenderType.FocusGraphic, shortLineGraphic);
                 return;
             }
 
@@ -248,7 +248,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 arrowPoints.Add(startPoint);
                 arrowPoints.Add(endPoint);
                 FillVBOPolyline(ref lineGraphic, arrowPoints, lineSize, currentColor, false, transparency, false);
-                AddGraphicToLayer(SolvarixRenderType.FocusGraphic, lineGraphic);
+                AddObjectToLayer(SolvarixRenderType.FocusGraphic, lineGraphic);
 
                 string arrowName = "Arrow";
                 if (StakeoutActivated)
@@ -284,12 +284,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                     arrowElement.centroidOriginal = PlaneCoordinate.Invalid;
                     arrowElement.centroidOriginal.Copyfrom(endPoint);
                     arrowElement.offsetPointList.Add(new System.Drawing.Point(arrowLengthPx, arrowWidthPx));
-                    AddGraphicToLayer(SolvarixRenderType.StakeFixedGraphics, arrowGraphic);
+                    AddObjectToLayer(SolvarixRenderType.StakeFixedGraphics, arrowGraphic);
                     return;
                 }
 
                 FillVBOPolyline(ref arrowGraphic, arrowPoints, lineSize, currentColor, true, transparency, true);
-                AddGraphicToLayer(SolvarixRenderType.FocusGraphic, arrowGraphic);
+                AddObjectToLayer(SolvarixRenderType.FocusGraphic, arrowGraphic);
                 return;
             }
 
@@ -304,7 +304,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             arrowPoints.Add(midPoint);
             arrowPoints.Add(endPoint);
             FillVBOPolyline(ref lineArrowGraphic, arrowPoints, lineSize, currentColor, true, 0, false);
-            AddGraphicToLayer(SolvarixRenderType.FocusGraphic, lineArrowGraphic);
+            AddObjectToLayer(SolvarixRenderType.FocusGraphic, lineArrowGraphic);
         }
 
         public void DrawPolyline(SolvarixRenderType layer, List<Coordinate> mapPointList, float lineSize, Color currentColor, bool lineLoop, int currentIndex = -1, bool replaceGraphicObject = true)
@@ -333,7 +333,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 polylineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Polyline", true);
 
             FillVBOPolyline(ref polylineGraphic, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, lineLoop, 0, false);
-            AddGraphicToLayer(layer, polylineGraphic);
+            AddObjectToLayer(layer, polylineGraphic);
         }
 
         /// <summary>
@@ -363,7 +363,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 areaGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "PolylineArea", true);
 
             FillVBOPolyline(ref areaGraphic, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, false, transparencyPercent, true);
-            AddGraphicToLayer(layer, areaGraphic);
+            AddObjectToLayer(layer, areaGraphic);
         }
     }
 }

@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 vboBufferText.ListIndex = listIndex;
                                 vboBufferText.ObjectLength = text.Length;
 
-                                AddBufferToLayer(layerToUse, vboBufferText);
+                                AddObjectToSolvarixVboList(layerToUse, vboBufferText);
                             }
                             else
                             {
@@ -207,7 +207,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 VBOPointWithGraphicObject vboSinglePoint = null;
                 vboSinglePoint = CreatePointWithGraphicObjectWithSolvarixID(currentIndex, layer.ToString(), point, pointOffsetList);
-                AddToBufferPointList(layer, vboSinglePoint); //buffer
+                AddObjectToSolvarixVboList(layer, vboSinglePoint); //buffer
                 DrawGraphicPoint(layer, point, ConvertColorToFloatArray(pointColor), pointSize, usePointStyle);
             }
             else
@@ -320,7 +320,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // coordinates. This lets the line be recomputed for a new scale.
             var vboGraphicPointLine = CreatePointWithGraphicObjectWithSolvarixID(currentIndex, layer.ToString(), point, pointOffsetScaledList);
 
-            AddToBufferPointList(layer, vboGraphicPointLine);
+            AddObjectToSolvarixVboList(layer, vboGraphicPointLine);
         }
 
         //Adds a polygon border
@@ -384,7 +384,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // it is rebuilt.
             var vboGraphicEllipse = CreatePointWithGraphicObjectWithSolvarixID(currentIndex, layer.ToString(), point, circleXRadius, circleYRadius);
 
-            AddToBufferPointList(layer, vboGraphicEllipse);
+            AddObjectToSolvarixVboList(layer, vboGraphicEllipse);
         }
 
         /// <summary>

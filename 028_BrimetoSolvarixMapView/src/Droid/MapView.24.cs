@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // afterwards, the lookup throws and the object is kept with no texture id.
                 if (_nodeTextures.Count == 0)
                 {
-                    SetRenderType2DTextures(Android.Graphics.Bitmap.Config.Argb8888);
+                    InitGraphicBitmaps(Android.Graphics.Bitmap.Config.Argb8888);
                 }
                 myobj.TextureId = _nodeTextures[renderType];
             }

@@ -491,7 +491,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       if (ago == null)
         this.e(out ago);
       if (_nodeTextures != null && _nodeTextures.Count == 0)
-        SetRenderType2DTextures(Bitmap.Config.Argb8888);
+        InitGraphicBitmaps(Bitmap.Config.Argb8888);
       n();
 
       // Jumps to the bounding-box zoom only when it is valid and differs by more than one level. A

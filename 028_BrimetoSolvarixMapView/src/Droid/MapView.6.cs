@@ -142,7 +142,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
                     catch (Exception ex)
                     {
-                        RemoveOpenGLBufferObjects(ex, -1);
+                        RaiseOnMapViewError(ex, -1);
                         ys.MapDiagnostics(ex, "DrawBufferNodes");
                     }
                 }
@@ -287,7 +287,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (Exception ex)
             {
-                RemoveOpenGLBufferObjects(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 ys.MapDiagnostics(ex, "RenderAction, DrawTextures");
             }
 
@@ -407,7 +407,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (Exception ex)
             {
-                RemoveOpenGLBufferObjects(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 ys.MapDiagnostics(ex, "RenderAction, DrawTextureVBO");
             }
         }
