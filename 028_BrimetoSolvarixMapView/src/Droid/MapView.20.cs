@@ -114,12 +114,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         var vboGraphicText = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "2DText", true);
 
-                        int drawingFontSize = GetDrawingFontSize(textSize);
+                        int drawingFontSize = GetFontSize(textSize);
 
                         if (layer == SolvarixRenderType.FocusGraphic)
                         {
                             // On the focus layer a requested size of exactly 1 is replaced by the
-                            // small font size, overriding GetDrawingFontSize.
+                            // small font size, overriding GetFontSize.
                             if (textSize.Equals(1))
                             {
                                 drawingFontSize = _mapViewHelper.FontSizeSmall;
