@@ -1,8 +1,5 @@
 using System;
-using Brimeto.Solvarix.Core.Base.Formatters;
 using Brimeto.Solvarix.Core.Base.Workflows;
-using Brimeto.Solvarix.Core.Base.Workflows.Launchpad;
-using Brimeto.Solvarix.Core.Base.Workflows.Stakeout;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.DependencyInjection;
@@ -12,11 +9,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Mathematics.Types;
-using Brimeto.Solvarix.Core.Base.GIS;
-using Brimeto.Solvarix.Storage.Interfaces;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using Brimeto.Solvarix.Core.Model.Types;
-using Brimeto.Solvarix.Core.Model.Cloud.Types;
 
 
 namespace Brimeto.Solvarix.Core.Base
@@ -281,7 +274,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (config.FindEntry(ConfigurationKeyEnum.GPSP7_make.ToString(), ref temp))
                 model.gps7_manu = (gpsmanufacturer)temp;
             else
-                model.gps7_manu = gpsmanufacturer.None;
+                model.gps7_manu = gpsmanufacturer.none;
 
             if (config.FindEntry(ConfigurationKeyEnum.GPSP7_model.ToString(), ref temp))
                 model.gps7_model = (GpsModel)temp;
@@ -333,7 +326,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (config.FindEntry(ConfigurationKeyEnum.BaseGPS_RadioType.ToString(), ref temp))
                 model.BaseRadioParams.radioType = (radiotype)temp;
             else
-                model.BaseRadioParams.radioType = radiotype.None;
+                model.BaseRadioParams.radioType = radiotype.none;
 
             if (config.FindEntry(ConfigurationKeyEnum.BaseGPS_RadioInternal.ToString(), ref model.BaseRadioParams.UseInternal))
                 ;

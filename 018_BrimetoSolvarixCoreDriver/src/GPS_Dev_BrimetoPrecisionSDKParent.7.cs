@@ -6,25 +6,12 @@ using Java.Util;
 using Brimeto.EMPOWER.Common.Droid;
 using Brimeto.EMPOWER.Manager.Droid;
 using Brimeto.Licensing.Utilities;
-using Brimeto.Solvarix.CoordinateSystem.ReferenceSystem;
-using Brimeto.Solvarix.CoordinateSystem.ReferenceSystem.GlobalDatums;
-using Brimeto.Solvarix.Core.Driver.Droid.BroadCast;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.JobConfiguration.Rtk;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Saving;
-using Brimeto.Solvarix.Core.Model.Utils;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Utils.Event;
-using Brimeto.Solvarix.Core.Utils.Resource;
-using Brimeto.Solvarix.Core.Utils.UsefulObjects;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.ModelTransistion;
-using Brimeto.Solvarix.ModelTransistion.HeightSystem;
-using Brimeto.Solvarix.ModelTransistion.PointDistorsionRemover;
-using Brimeto.Solvarix.ModelTransistion.Transformations;
-using Brimeto.Solvarix.ModelTransistion.ZClusterCorrector;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Tools.Language;
 using Brimeto.Solvarix.TypesAndEnums;
@@ -133,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Driver
 				{
 					observations2.GetObservations();
 					RTKProgressStatus? rtkprogressstatus = new RTKProgressStatus?(observations2.GetObservation<IRtkProgressObservation>(ObservationType.RtkProgress).RTKProgressStatus);
-					_diagnostics.GNSSDiagnostics(string.Format("RTK Progress: {0}", rtkprogressstatus));
+					diagnostics.GNSSDiagnostics(string.Format("RTK Progress: {0}", rtkprogressstatus));
 					bool flag5 = rtkprogressstatus == RTKProgressStatus.Initialising || rtkprogressstatus == RTKProgressStatus.SearchInProgress;
 					if (flag5)
 					{
@@ -175,7 +162,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						// never cleared here.
 						case RTKErrorStatus.IMU_Error:
 							node.grec.quality = GpsQuality.Stand_Alone;
-							_diagnostics.GNSSDiagnostics("IMU error. RTK error: " + observation3.RTKErrorStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMU error. RTK error: " + observation3.RTKErrorStatus.ToString());
 							if (!_imuErrorSignalled)
 							{
 								_imuErrorSignalled = true;
@@ -184,7 +171,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							break;
 						case RTKErrorStatus.IMU_Bias_Error:
 							node.grec.quality = GpsQuality.Stand_Alone;
-							_diagnostics.GNSSDiagnostics("IMU excessive bias error. RTK error: " + observation3.RTKErrorStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMU excessive bias error. RTK error: " + observation3.RTKErrorStatus.ToString());
 							if (!_imuErrorSignalled)
 							{
 								_imuErrorSignalled = true;
@@ -205,16 +192,16 @@ namespace Brimeto.Solvarix.Core.Driver
 					switch (observation4.AlignmentStatus)
 					{
 						case IMUAlignmentStatus.Aligned:
-							_diagnostics.GNSSDiagnostics("IMUAlignmentStatus: " + observation4.AlignmentStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus: " + observation4.AlignmentStatus.ToString());
 							// imualignment still holds the previous epoch's status at this point.
 							// The toast therefore fires only on the change into Aligned.
-							if (imualignment != observation4.AlignmentStatus)
+							if (imuAlignmentStatus != observation4.AlignmentStatus)
 							{
 								this._intaface.SendNotification(LanguageManager.GetTrText("_messBx185"), ToastType.LengthShort);
 							}
 							break;
 						case IMUAlignmentStatus.Unknown:
-							_diagnostics.GNSSDiagnostics("IMUAlignmentStatus unknown. IMU state: " + observation4.AlignmentStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unknown. IMU state: " + observation4.AlignmentStatus.ToString());
 							// Unknown, Unaligned and Aligning all drop quality to Stand_Alone.
 							// Unlike the Aligned toast, these notifications repeat on every epoch.
 							node.grec.quality = GpsQuality.Stand_Alone;
@@ -222,22 +209,22 @@ namespace Brimeto.Solvarix.Core.Driver
 							break;
 						case IMUAlignmentStatus.Unaligned:
 						case IMUAlignmentStatus.Aligning:
-							_diagnostics.GNSSDiagnostics("IMUAlignmentStatus unaligned. IMU state: " + observation4.AlignmentStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unaligned. IMU state: " + observation4.AlignmentStatus.ToString());
 							this._intaface.SendNotification(LanguageManager.GetTrText("_messBx184"), ToastType.LengthLong);
 							node.grec.quality = GpsQuality.Stand_Alone;
 							break;
 						default:
-							_diagnostics.GNSSDiagnostics("IMUAlignmentStatus not defined");
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus not defined");
 							break;
 					}
-					imualignment = observation4.AlignmentStatus;
+					imuAlignmentStatus = observation4.AlignmentStatus;
 					// This feeds the 2.0 offset added to precision and ground precision below.
-					imuNotAligned = (imualignment != IMUAlignmentStatus.Aligned);
+					imuNotAligned = (imuAlignmentStatus != IMUAlignmentStatus.Aligned);
 				}
 				string older1x;
 				if(this.isAtuctioningEnabled())
                 {
-					older1x = imualignment.ToString();
+					older1x = imuAlignmentStatus.ToString();
 				}
 				else
                 {
@@ -332,9 +319,9 @@ namespace Brimeto.Solvarix.Core.Driver
 					hdop = (node.grec.hdop = observation6.HDOP);
 					vdop = (node.grec.vdop = observation6.VDOP);
 					pdop = (node.grec.pdop = observation6.PDOP);
-					UpdateDOPValue(node.grec.hdop, gpsdoptype.HDOP);
-					UpdateDOPValue(node.grec.vdop, gpsdoptype.VDOP);
-					UpdateDOPValue(node.grec.pdop, gpsdoptype.PDOP);
+					UpdateDOPValue(node.grec.hdop, gpsdoptype.hdop);
+					UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
+					UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
 				}
 				bool flag19 = observations2.HasObservation<IExtendedDilutionOfPrecisionObservation>(ObservationType.ExtendedDilutionOfPrecision);
 				if (flag19)
@@ -355,9 +342,9 @@ namespace Brimeto.Solvarix.Core.Driver
 					hdop = (node.grec.hdop = extendedDilutionOfPrecisionObservation.HDOP);
 					vdop = (node.grec.vdop = extendedDilutionOfPrecisionObservation.VDOP);
 					pdop = (node.grec.pdop = extendedDilutionOfPrecisionObservation.PDOP);
-					UpdateDOPValue(node.grec.hdop, gpsdoptype.HDOP);
-					UpdateDOPValue(node.grec.vdop, gpsdoptype.VDOP);
-					UpdateDOPValue(node.grec.pdop, gpsdoptype.PDOP);
+					UpdateDOPValue(node.grec.hdop, gpsdoptype.hdop);
+					UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
+					UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
 				}
 				bool flag20 = false;
 				bool flag21 = observations2.HasObservation<IRmsObservation>(ObservationType.Rms);
@@ -395,7 +382,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						// 2.015.
 						num += 2.0;
 						num2 += 2.0;
-						_diagnostics.GNSSDiagnostics("Added IMU offset: " + num.ToString("F3") + " " + num2.ToString("F3"));
+						diagnostics.GNSSDiagnostics("Added IMU offset: " + num.ToString("F3") + " " + num2.ToString("F3"));
 					}
 					node.grec.rms1D = num;
 					node.grec.rms2D = num2;
@@ -432,7 +419,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						{
 							num3 += 2.0;
 							num4 += 2.0;
-							_diagnostics.GNSSDiagnostics("Ground prec added IMU offset: " + num3.ToString("F3") + " " + num4.ToString("F3"));
+							diagnostics.GNSSDiagnostics("Ground prec added IMU offset: " + num3.ToString("F3") + " " + num4.ToString("F3"));
 						}
 						node.grec.rms1D = num3;
 						node.grec.rms2D = num4;
@@ -590,7 +577,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						bool flag41 = observation10.ReferenceSystem != null;
 						if (flag41)
 						{
-							_diagnostics.GNSSDiagnostics("ReferenceSource", string.Format("Source-ReferenceFrame: {0} Epoch: {1}", observation10.ReferenceSystem.Name, observation10.ReferenceSystem.Epoch));
+							diagnostics.GNSSDiagnostics("ReferenceSource", string.Format("Source-ReferenceFrame: {0} Epoch: {1}", observation10.ReferenceSystem.Name, observation10.ReferenceSystem.Epoch));
 						}
 					}
 				}
@@ -612,7 +599,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							bool flag46 = flag45;
 							if (flag46)
 							{
-								_diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-ReferenceSystem: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
+								diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-ReferenceSystem: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
 								{
 									observation11.ReferenceSystem.Name,
 									observation11.ReferenceSystem.Epoch,
@@ -636,7 +623,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						bool flag49 = flag48;
 						if (flag49)
 						{
-							_diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-From-Caster: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
+							diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-From-Caster: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
 							{
 								referenceSourceSystem.Name,
 								referenceSourceSystem.Epoch,
@@ -653,7 +640,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						bool flag51 = flag50;
 						if (flag51)
 						{
-							_diagnostics.GNSSDiagnostics("ReferenceSystem", "Source: not available");
+							diagnostics.GNSSDiagnostics("ReferenceSystem", "Source: not available");
 						}
 					}
 				}
@@ -707,7 +694,7 @@ namespace Brimeto.Solvarix.Core.Driver
 					bool flag56 = node.grec.quality != GpsQuality.Invalid && node.grec.svsused > 0;
 					if (flag56)
 					{
-						older1x = (isAtuctioningEnabled()) ? imualignment.ToString() : String.Empty;
+						older1x = (isAtuctioningEnabled()) ? imuAlignmentStatus.ToString() : String.Empty;
 						UpdatePosition(node.grec.wgs84, "", node.grec.tiltSensor.UseTilt, array, older1x);
 						UpdateFixType(node.grec.quality, node.grec.fixtype);
 					}
@@ -728,7 +715,7 @@ namespace Brimeto.Solvarix.Core.Driver
 			{
 				// Failures are logged and swallowed. Whatever was written to node before the
 				// failure stays in place, and nothing more is sent for this epoch.
-				_diagnostics.GNSSDiagnostics(ex, "**OnNewTiltedPositioningObservations failed");
+				diagnostics.GNSSDiagnostics(ex, "**OnNewTiltedPositioningObservations failed");
 			}
 		}
     }

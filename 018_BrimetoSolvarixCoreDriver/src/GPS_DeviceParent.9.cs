@@ -11,12 +11,11 @@ using Brimeto.Solvarix.Storage;
 using Xamarin.Essentials;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Constants;
+using static Brimeto.Solvarix.Core.Model.Constants;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Provider;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.TachyonInterface;
 using Brimeto.Ssi.DriverCommon.Core.Utils;
 using Brimeto.Ssi.DriverCommon.Interfaces.Gnss;
 using Brimeto.Ssi.DriverManagement;
@@ -46,7 +45,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         d.ShowCombinedRMS(RMS1D, RMS2D, RMS3D);
                 }
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateFixType(GpsQuality fixqual, int fixtype)
@@ -70,26 +69,26 @@ namespace Brimeto.Solvarix.Core.Driver
                 GNSSSatelliteData gNSSSatelliteData;
                 switch (stype)
                 {
-                    case sattype.sattype_GPS:
-                    case sattype.sattype_GLONASS:
-                    case sattype.sattype_Galileo:
-                    case sattype.sattype_Beidou:
+                    case sattype.gps:
+                    case sattype.glonass:
+                    case sattype.galileo:
+                    case sattype.beidou:
                         {
                             Satellites.AddRange(sats.Where(s => s.type == stype && (!ignoreSVSwithSNR0 || s.sigtonoise>0)).ToList());
                             break;
                         }
-                    case sattype.sattype_UNKNOWN:
+                    case sattype.unknown:
                         {
                             // for now, consider in all unknown case all satellites have been received
-                            Satellites.AddRange(sats.Where(s =>  !ignoreSVSwithSNR0 || s.type==sattype.sattype_SBAS || s.sigtonoise>0).ToList());
+                            Satellites.AddRange(sats.Where(s =>  !ignoreSVSwithSNR0 || s.type==sattype.sbas || s.sigtonoise>0).ToList());
                             break;
                         }
                 }
                  gNSSSatelliteData = new GNSSSatelliteData(Satellites, pdop);
-                foreach (var obs in ah)
+                foreach (var obs in _satelliteObservers)
                     obs.OnNext(gNSSSatelliteData);
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateSatCountOrCorrectionMode(GpsCorrectionMode mode, GpsQuality quality, int satCount)
@@ -152,7 +151,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
 
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateSatCount(int count)
@@ -176,7 +175,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 _intaface.SendUpdateSatelliteCount(this, count);
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateRTKstats(int ggasent, int ntripin, int ntripout)
@@ -194,7 +193,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         d.ShowRTKstats(ggasent, ntripin, ntripout);
                 }
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
 
         }
 
@@ -213,7 +212,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         d.ShowStaticRoving(isroving);
                 }
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         protected void UpdateBatteryCondition(int percentage)
@@ -231,7 +230,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         d.ShowBatteryCondition(percentage);
                 }
             }
-            catch (Exception ex) { rf.GNSSDiagnostics(ex); }
+            catch (Exception ex) { _diagnostics.GNSSDiagnostics(ex); }
         }
 
         public void UpdateBubbles(double incCross, double incLength, int state, double expireHoursLeft)
@@ -239,15 +238,31 @@ namespace Brimeto.Solvarix.Core.Driver
             MainThread.BeginInvokeOnMainThread(() => UpdateBubblesAction(incCross, incLength,state,expireHoursLeft));
 
         }
+        /// <summary>
+        /// Takes a bubble reading (cross and along inclination, status, hours left on the tilt
+        /// calibration) and passes it to the bubble display.
+        /// </summary>
+        protected void UpdateBubblesAction(double incCross, double incLength, int state, double expireHoursLeft)
+        {
+            lock (lockobject)
+            {
+                bubbleReading.InclinationCross = incCross;
+                bubbleReading.InclinationLength = incLength;
+                bubbleReading.InclinationStatus = state;
+                bubbleReading.ExpireLimit = expireHoursLeft;
+            }
+            SendBubbleUpdateAction();
+        }
+
         protected void SendBubbleUpdate()
         {
             MainThread.BeginInvokeOnMainThread(SendBubbleUpdateAction);
         }
         protected void SendBubbleUpdateAction()
         {
-            if (ro != null)
+            if (_gnssBubbleHandler != null)
             {
-                ro(this, new BubbleEventArgs(
+                _gnssBubbleHandler(this, new BubbleEventArgs(
                     BubbleValues.InclinationCross,
                     BubbleValues.InclinationLength,
                     BubbleValues.InclinationStatus,
@@ -268,8 +283,8 @@ namespace Brimeto.Solvarix.Core.Driver
             ResetNodeStores(clearonly);
             if(cleardops)
             {
-                UpdateDOPValue(0, gpsdoptype.GPSDOP_PDOP);
-                UpdateDOPValue(0, gpsdoptype.GPSDOP_HDOP);
+                UpdateDOPValue(0, gpsdoptype.pdop);
+                UpdateDOPValue(0, gpsdoptype.hdop);
             }
             UpdateCombinedRMSValue(0,0,0);
 

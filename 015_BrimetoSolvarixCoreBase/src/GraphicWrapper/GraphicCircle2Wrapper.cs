@@ -17,9 +17,9 @@ using Brimeto.Vce.Geometry;
 
 using graphics = Brimeto.Solvarix.Core.Model.Storage.graphics;
 using CoordinateModel = Brimeto.Solvarix.Storage.Core.Model.CoordinateModel;
-using GraphicModel = Brimeto.Solvarix.Storage.Core.Model.GraphicModel;
 using GraphicsstatusHelper = Brimeto.Solvarix.Storage.Core.Helper.GraphicsstatusHelper;
 
+using Constants = Brimeto.Solvarix.Mathematics.Constants;
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {
     public partial class GraphicCircle2Wrapper : BaseGraphicsWrapper

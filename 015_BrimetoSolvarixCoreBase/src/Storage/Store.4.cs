@@ -53,15 +53,15 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             foreach (var graphicModel in container.GraphicModelList)
             {
                 layerIndex = graphicModel.LayerIndex;
-                // Layers are matched by ExternalId, not by position. If layerIndex is outside
+                // Layers are matched by name, not by position. If layerIndex is outside
                 // LayerModel10List, this line throws.
-                int layerIndexNew = container.LayerModelList.FindIndex(l => l.ExternalId == container.LayerModel10List[layerIndex].ExternalId);
+                int layerIndexNew = container.LayerModelList.FindIndex(l => l.Name == container.LayerModel10List[layerIndex].Name);
                 // An unmatched layer only logs a warning and falls back to index 0. This assumes
                 // LayerModelList is not empty, because the style setup for points, symbols and
                 // texts indexes that list.
                 if (layerIndexNew < 0)
                 {
-                    ars.CommonDiagnostics("SetupLsgForPdn10Graphics", $"layer \"{container.LayerModel10List[layerIndex].Name}\" not found, use index 0 instead", DiagnosticsLevel.Warning);
+                    diagnostics.CommonDiagnostics("SetupLsgForPdn10Graphics", $"layer \"{container.LayerModel10List[layerIndex].Name}\" not found, use index 0 instead", DiagnosticsLevel.Warning);
                     layerIndexNew = 0;
                 }
                 // The new index has to be stored before the style helpers are called, since they
@@ -361,7 +361,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Name throws here.
         /// </summary>
         private string GetStyleKey(StyleModel styleModel) => $"{styleModel.ExternalId.ToLower()}@@{styleModel.Name.ToLower()}";
-        private List<ConstructRec> GetConstructRecs(List<BaseConstructionModel> constructionModels) => constructionModels.Where(db).Select(m).ToList();
+        private List<ConstructRec> GetConstructRecs(List<BaseConstructionModel> constructionModels) => constructionModels.Where(IsSupportedConstruction).Select(ParseConstructRec).ToList();
         /// <summary>
         /// Accepts only the DirectCoordCircle3, DirectCoordCurvedLine3 and DeltaCoordinate
         /// construction types. All other types are rejected.

@@ -2,7 +2,6 @@ using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 
 
-using p = Brimeto.Solvarix.Core.Model.Constants.Preferences;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Base.Workflows;
@@ -17,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// The description records only the index value, not the construction data it goes with.
         /// </summary>
         public recorder_add_construct(object theData, int indexVal)
-            : base(recorderitemtype.add_construct, theData, indexVal)
+            : base(recorderitemtype.construct_add, theData, indexVal)
         {
             description = "Add construct:" + indexval.ToString();
         }

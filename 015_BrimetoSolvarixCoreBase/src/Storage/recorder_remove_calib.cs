@@ -2,7 +2,6 @@ using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 
 
-using p = Brimeto.Solvarix.Core.Model.Constants.Preferences;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Base.Workflows;
@@ -17,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// The description uses the index alone, regardless of what theData holds.
         /// </summary>
         public recorder_remove_calib(object theData, int indexVal)
-            : base(recorderitemtype.remove_calib, theData, indexVal)
+            : base(recorderitemtype.calib_remove, theData, indexVal)
         {
             description = "Remove calib:" + indexval.ToString();
         }

@@ -2,7 +2,6 @@ using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 
 
-using p = Brimeto.Solvarix.Core.Model.Constants.Preferences;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Base.Workflows;
@@ -17,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Only the index appears in the description; theData is passed to the base untouched.
         /// </summary>
         public recorder_remove_construct(object theData, int indexVal)
-            : base(recorderitemtype.remove_construct, theData, indexVal)
+            : base(recorderitemtype.construct_remove, theData, indexVal)
         {
             description = "Remove construct:" + indexval.ToString();
         }

@@ -33,10 +33,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 // This wrong-type message is followed by the "undefined" message below, so one bad
                 // index logs two errors.
-                DiagnosticsHelper.CommonDiagnostics(nameof(store), $"PointStyle wrong type: {index}", DiagnosticsLevel.Error);
+                diagnostics.CommonDiagnostics(nameof(store), $"PointStyle wrong type: {index}", DiagnosticsLevel.Error);
             }
 
-            DiagnosticsHelper.CommonDiagnostics(nameof(store), $"PointStyle undefined: {index}", DiagnosticsLevel.Error);
+            diagnostics.CommonDiagnostics(nameof(store), $"PointStyle undefined: {index}", DiagnosticsLevel.Error);
             return DefaultPointStyle;
         }
 
@@ -50,10 +50,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     return line;
                 }
 
-                DiagnosticsHelper.CommonDiagnostics(nameof(store), $"LineStyle wrong type: {index}", DiagnosticsLevel.Error);
+                diagnostics.CommonDiagnostics(nameof(store), $"LineStyle wrong type: {index}", DiagnosticsLevel.Error);
             }
 
-            DiagnosticsHelper.CommonDiagnostics(nameof(store), $"LineStyle undefined: {index}", DiagnosticsLevel.Error);
+            diagnostics.CommonDiagnostics(nameof(store), $"LineStyle undefined: {index}", DiagnosticsLevel.Error);
             return DefaultLineStyle;
         }
 
@@ -67,7 +67,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     return area;
                 }
 
-                DiagnosticsHelper.CommonDiagnostics(nameof(store), $"AreaStyle wrong type: {index}", DiagnosticsLevel.Warning);
+                diagnostics.CommonDiagnostics(nameof(store), $"AreaStyle wrong type: {index}", DiagnosticsLevel.Warning);
             }
 
             return null;
@@ -85,10 +85,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 // A wrong type here logs as a warning, not an error, and the default text style is
                 // still returned.
-                DiagnosticsHelper.CommonDiagnostics(nameof(store), $"TextStyle wrong type: {index}", DiagnosticsLevel.Warning);
+                diagnostics.CommonDiagnostics(nameof(store), $"TextStyle wrong type: {index}", DiagnosticsLevel.Warning);
             }
 
-            DiagnosticsHelper.CommonDiagnostics(nameof(store), $"TextStyle undefined: {index}", DiagnosticsLevel.Warning);
+            diagnostics.CommonDiagnostics(nameof(store), $"TextStyle undefined: {index}", DiagnosticsLevel.Warning);
             return DefaultTextStyle;
         }
 
@@ -112,9 +112,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // Marker pairs "@@" are removed before matching, so "@@Road@@" and "Road" find the
             // same style.
             to = to.Replace("@@", "");
-            // Matching is case-insensitive and returns the first match, so with duplicate
-            // descriptions the earlier style wins.
-            int index = StyleModelList.FindIndex(a => a.Description.Equals(to, StringComparison.OrdinalIgnoreCase));
+            // Matching on the style name is case-insensitive and returns the first match, so with duplicate
+            // names the earlier style wins.
+            int index = StyleModelList.FindIndex(a => a.Name.Equals(to, StringComparison.OrdinalIgnoreCase));
             if (index < 0)
             {
                 // If the name has no match, the index of the given default style is returned. This
@@ -149,7 +149,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             // Symbol names are compared here by exact, case-sensitive equality. The result is -1
             // if nothing matches.
-            return StylePointDrawModelList.FindIndex(a => a.SymbolName == symbolname);
+            return StylePointDrawModelList.FindIndex(a => a.Name == symbolname);
         }
 
         public BaseSymbolModel GetSymbol(string name)
@@ -185,7 +185,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception e)
             {
-                DiagnosticsHelper.CommonDiagnostics(e, "", DiagnosticsLevel.Warning);
+                diagnostics.CommonDiagnostics(e, "", DiagnosticsLevel.Warning);
             }
         }
 
@@ -261,17 +261,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         public void RestoreFeatureGroupModelList()
         {
-            featureStore.RestoreFeatureGroupModelList();
+            templateController.RestoreFeatureGroupModelList();
         }
 
         public ProcessFeatureSaveResult SaveFeatureGroupModelList(string newName = null)
         {
-            return featureStore.SaveFeatureGroupModelList(newName);
+            return templateController.SaveFeatureGroupModelList(newName);
         }
 
         public void AddExtra(ObservationExtraPropertyModel observationExtraPropertyModel)
         {
-            AddExtraToList(observationExtraPropertyModel);
+            setobsextra(observationExtraPropertyModel);
             AddExtraToSource(observationExtraPropertyModel);
         }
 
@@ -305,8 +305,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return false;
             }
 
-            RemoveExtraFromList(observationExtraPropertyModel, index);
-            AddExtraToList(observationExtraPropertyModel);
+            add_observation_extra(observationExtraPropertyModel, index);
+            setobsextra(observationExtraPropertyModel);
             return true;
         }
 
@@ -326,7 +326,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // The recorded position is the new item's index, taken after the add, so it always
                 // equals the value this method returns.
-                WRAP.Recorder.Add(recorderitemtype.obsextra, bextra, ObservationExtraPropertyModelList.Count - 1);
+                WRAP.Recorder.Add(recorderitemtype.extra_add, bextra, ObservationExtraPropertyModelList.Count - 1);
             }
 
             return ObservationExtraPropertyModelList.Count - 1;

@@ -1,4 +1,4 @@
-using GeodeticXWrapper;
+using Brimeto.GeodeticXWrapper;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -7,10 +7,8 @@ using Brimeto.Solvarix.Core.Base.Workflows;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Settings;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.xmlModel;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.IDiagnostics;
@@ -20,15 +18,11 @@ using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Pdt11.Model;
-using PEN = Brimeto.Solvarix.Core.Base.Workflows.DBNames;
-using TextTypes = Brimeto.Solvarix.Core.Model.Storage.TextTypes;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Core.Cloud.Model.Pdt;
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
     public partial class store : IStore
@@ -50,20 +44,20 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             coord co = new coord(fnode.c);
             bool ok = false;
-            // Geo coordinates are left untouched; only line-referenced coordinates are recomputed
+            // GNSS (geo) coordinates are left untouched; only resection (line-referenced) coordinates are recomputed
             // and written back.
-            if (fnode.c.type != (int)coordtype.geo)
+            if (fnode.c.type != (int)PointType.GNSS)
             {
                 fnode.recalcflag = true;
                 // The node is flagged for recalculation before its source data are read.
                 newnode = MoreDataAtPointNumberOK(fnode);
                 // Only a lineref coordinate is assumed to carry a resection record, which the cast
                 // below relies on.
-                if (fnode.c.type == (int)coordtype.lineref)
+                if (fnode.c.type == (int)PointType.Resection)
                 {
                     ok = true;
                     resnode = (resnode)newnode;
-                    fnode.c = NodeCalculations.recalculate(this, resnode);
+                    fnode.c = resnode.recalculate(this);
                 }
             }
 
@@ -76,7 +70,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     index,
                     fnode,
                     index,
-                    NODE_GetSz(fnode),
+                    GetPointRecordFromFreenode(fnode),
                     PointType.Freenode,
                     co,
                     this);
@@ -102,7 +96,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 index,
                 fnode,
                 index,
-                NODE_GetSz(fnode),
+                GetPointRecordFromFreenode(fnode),
                 PointType.Freenode,
                 co,
                 this);
@@ -206,31 +200,31 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     bool newIndex = false;
                     switch (fn.mytype)
                     {
-                        case (int)NodeType.Bilat:
+                        case (int)PointType.Bilateration:
                             newIndex = ((bilatnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Bearing:
+                        case (int)PointType.Bearing:
                             newIndex = ((bearingnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Chainage:
+                        case (int)PointType.Chain:
                             newIndex = ((chainnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Normal:
+                        case (int)PointType.Normal:
                             newIndex = ((normalnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Construct:
+                        case (int)PointType.Construct:
                             newIndex = ((constructnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Extend:
+                        case (int)PointType.Extend:
                             newIndex = ((extendnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Hidden:
+                        case (int)PointType.HiddenPoint:
                             newIndex = ((hiddenpointnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Resection:
+                        case (int)PointType.Resection:
                             newIndex = ((resnode)dd).childof(index);
                             break;
-                        case (int)NodeType.Totstn:
+                        case (int)PointType.TotalStation:
                             newIndex = ((totstnnode)dd).childof(index);
                             break;
                         default:
@@ -251,7 +245,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 catch (Exception xc)
                 {
-                    this.ars.CommonDiagnostics(xc, string.Empty, DiagnosticsLevel.Critical);
+                    this.diagnostics.CommonDiagnostics(xc, string.Empty, DiagnosticsLevel.Critical);
                     // One failing node clears the result for the whole scan, although indices
                     // already added to the list stay there.
                     found = false;
@@ -331,7 +325,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // The map is redrawn only when the application is not already flagged as modified.
             if (Model.Model.Instance.ApplicationManager.modified == false)
             {
-                this.asf.RedrawMap(RedrawMapMode.FromFilteringUpdate);
+                this.iface.RedrawMap(RedrawMapMode.FromFilteringUpdate);
             }
         }
 
@@ -369,12 +363,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             if (gr != null)
             {
-                this.ars.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
+                this.diagnostics.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
             }
 
             // The add request is sent even if the store returned a negative index, since this
             // overload does not check it.
-            this.asf.SendGISaddRequest(index, tablename);
+            this.iface.SendGISaddRequest(index, tablename);
             return index;
         }
 
@@ -394,7 +388,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             int index = this.REA_AddGraphicWithoutGIS(gr);
 
             // Send event to corresponding ESCODE object. This is based on PDMP-2256.
-            this.asf.Send_ESrecord_Event(escoderecordtype.EndDefintion, esc.Name, -1);
+            this.iface.Send_ESrecord_Event(escoderecordtype.EndDefintion, esc.Name, -1);
 
             // The end-definition event has already been sent by this point, so it fires even when
             // the graphic is closed automatically or could not be stored.
@@ -409,24 +403,24 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return index;
             }
 
-            if (this.asf.GisMain.HasGisDefinition(esc.GISname) == false)
+            if (this.iface.GisMain.HasGisDefinition(esc.GISname) == false)
             {
                 return index;
             }
 
             // Unlike the table-name overload, gr is not null-checked here, so a null graphic that
             // still yields a non-negative index fails at this line.
-            this.ars.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
+            this.diagnostics.CommonEvent("StoreNewGISData: " + gr.id.ToString(), null);
 
             // We need to create new GIS object and there is new PM TP
             if (esc.GisRecordModel == null)
             {
-                this.asf.SendGISaddRequest(index, esc.GISname);
+                this.iface.SendGISaddRequest(index, esc.GISname);
             }
             else
             {
                 // Existing object must be recreated in GIS map when PT is updated to PM store.
-                this.asf.SendGISaddExistingRequest(index, esc.GISname, esc);
+                this.iface.SendGISaddExistingRequest(index, esc.GISname, esc);
             }
 
             return index;

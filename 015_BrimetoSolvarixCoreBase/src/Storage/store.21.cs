@@ -3,41 +3,25 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Core.Base.Storage;
-using Brimeto.Solvarix.Core.Cloud.Base.Services.Model;
 using Brimeto.Solvarix.Core.Cloud.Model;
-using Brimeto.Solvarix.Core.Cloud.Model.ServiceData.Areas;
-using Brimeto.Solvarix.Core.Cloud.Model.ServiceData.Solutions.Models;
-using Brimeto.Solvarix.Core.Utilities.Class;
-using Brimeto.Solvarix.Core.Utilities.Class.Navigation;
-using Brimeto.Solvarix.CoreView.Wizards;
-using Brimeto.Solvarix.CoreViewModel.Base.Cloud.Enums;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Core.Base;
 using Brimeto.Solvarix.Storage.Core.Model.Layer;
-using Brimeto.Solvarix.Storage.Core.Model.Navigation;
-using Brimeto.Solvarix.Storage.Core.Tools.Intersetcion;
 using Brimeto.Solvarix.Storage.Pdt11;
-using Brimeto.Solvarix.Storage.Pdt11.AreaIntersection;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
-using Brimeto.Solvarix.Tools.Tools;
 using Xamarin.Essentials;
 using Brimeto.Solvarix.Storage;
-using static Brimeto.Solvarix.Storage.Core.StorageCoreControl;
-using Brimeto.Solvarix.Storage.Core.Static.Base;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Result;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Model.Projection;
 using Brimeto.Solvarix.StringExtension;
-using Brimeto.Solvarix.Common.Component.StringLibrary;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
-using Brimeto.Solvarix.Core.Model.ModelFactory;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Model.Projection;
 using Brimeto.Solvarix.Tools;
 using System.Runtime.CompilerServices;
 using Brimeto.Solvarix.Core.Base.Workflows;
@@ -75,11 +59,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             var startPointNumberText = PointIDhelper.DecreasePointnumber("1", PointIDhelper.KeepNumberLength, PointIDhelper.EndNumberOnly);
             await PdtFileWorker.CreateNew(LastTemplate, latitude, longitude,
                 Brimeto.Solvarix.Core.Model.Model.Instance.MapSettingModel.currentMapLayer,
-                projectConfigWizardInitModel.Survey_SystemSelected, projectConfigWizardInitModel.Survey_ZoneSelected,
-                projectConfigWizardInitModel.Survey_DatumSelected, projectConfigWizardInitModel.Survey_GeoidSelected,
-                projectParaterWizardInitModel.areaReductionHeight, projectParaterWizardInitModel.areaHeightReductionType,
-                projectParaterWizardInitModel.UseBrimetoGeodeticLibrary, projectParaterWizardInitModel.coordinateSystem.GetBrimetoCoordinateSystemSettings(),
-                projectParaterWizardInitModel.projectionreductionType, startPointNumberText);
+                gnssSettingManager.Survey_SystemSelected, gnssSettingManager.Survey_ZoneSelected,
+                gnssSettingManager.Survey_DatumSelected, gnssSettingManager.Survey_GeoidSelected,
+                csMgr.areaReductionHeight, csMgr.areaHeightReductionType,
+                csMgr.UseBrimetoGeodeticLibrary, csMgr.coordinateSystem.GetBrimetoCoordinateSystemSettings(),
+                csMgr.projectionreductionType, startPointNumberText);
 
             // The path must match the name and destination given to the worker above. It runs
             // after CreateNew so the file already exists when it is dropped from the media
@@ -93,7 +77,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // Creating a project does not open it; the flag stays false until the project is
             // loaded.
-            projectState.IsProjectLoaded = false;
+            iface.IsProjectLoaded = false;
         }
 
         /// <summary>

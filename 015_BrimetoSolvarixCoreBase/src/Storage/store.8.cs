@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // The staff height is set only after both coordinates have moved. Every early return
             // above leaves the point untouched.
             totstnnode.staffht = newstaff;
-            pointdatarec data = ad(freenode);
+            pointdatarec data = GetPointRecordFromFreenode(freenode);
             freenode.status = PointsstatusHelper.TryToChanged(freenode.status);
             WRAP.NODE_ReplaceData(totstnnode, extra_index, freenode, index, data, PointType.SoloTS, oldcoord, this);
             Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
@@ -236,20 +236,20 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             get
             {
-                return ast;
+                return previousMessageId;
             }
             set
             {
-                ast = value;
+                previousMessageId = value;
             }
         }
 
         public void SetFilterIndices(List<int> filters)
         {
-            asr.Clear();
+            indexList.Clear();
             foreach (int filter in filters)
             {
-                asr.Add(filter);
+                indexList.Add(filter);
             }
         }
 
@@ -280,18 +280,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
-        /// CurrentRequest and ass are always written together here.
+        /// CurrentRequest and lastMessageId are always written together here.
         /// </summary>
         private void SetRequest(messageid sx)
         {
             CurrentRequest = sx;
-            ass = sx;
+            lastMessageId = sx;
         }
 
         private void ShowMessage(string sy)
         {
-            // Shows the prompt for 3000 and stops further propagation of the event.
-            asf.SendTopMessageStripEvent(sy, isStopPropagation: true, 3000L, openView: false);
+            // Shows the prompt for 3000 ms, not in red.
+            iface.SendTopMessageStripEvent(sy, true, 3000, false);
         }
 
         public void endsearchmode(object MBmodalParent)
@@ -315,9 +315,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         public void endsearchmode()
         {
             Request_Null();
-            // Sends an empty prompt with -1 and no propagation stop, replacing whatever prompt is
+            // Sends an empty prompt that is not shown, replacing whatever prompt is
             // shown.
-            asf.SendTopMessageStripEvent("", isStopPropagation: false, -1L, openView: false);
+            iface.SendTopMessageStripEvent("", false, -1, false);
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         public void cancelallselections()
         {
-            ars.CommonDiagnostics("intaface.cancelallselections()");
+            diagnostics.CommonDiagnostics("intaface.cancelallselections()");
             SetRequest(messageid.MSG_SAVED_STATE);
         }
     }

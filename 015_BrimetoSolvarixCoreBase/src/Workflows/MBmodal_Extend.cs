@@ -4,14 +4,12 @@ using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.ModelTransistion;
-using Brimeto.Solvarix.Core.Base.Specialized;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using System;
 using System.Collections.Generic;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core;
-using Brimeto.Solvarix.Core.Base.Functions;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using static Brimeto.Solvarix.Core.Model.Model;
 using Brimeto.Solvarix.DependencyInjection;
@@ -104,7 +102,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 M_buttonbarfunc.EXTEND_cutNodeActive,
                 M_buttonbarfunc.EXTEND_cutNodeLine_latch_on_off,
                 M_buttonbarfunc.done, 
-                M_buttonbarfunc.cancel,
+                M_buttonbarfunc.Cancel,
                 M_buttonbarfunc.none);
             
             // The button bar is shown before the focus graphic is turned on, and the same order is
@@ -206,7 +204,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                                 Intface.BroadcastMainButtonEvent(M_buttonbarfunc.done);
                                 return;
                             case 2:
-                                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.cancel);
+                                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.Cancel);
                                 return;
                         }
                         return;
@@ -215,13 +213,13 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     // Without Accept, the list is Discard, Cancel. Only choice 1 (Discard) exits,
                     // and the Cancel choice leaves the tool active.
                     if (choice == 1)
-                        Intface.BroadcastMainButtonEvent(M_buttonbarfunc.cancel);
+                        Intface.BroadcastMainButtonEvent(M_buttonbarfunc.Cancel);
                 }, null);
             }
             else
             {
                 // With nothing picked there is nothing to lose, so the tool exits without asking.
-                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.cancel);
+                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.Cancel);
             }
 
             // Back is always reported as handled, so the caller never runs its own back behaviour
@@ -269,7 +267,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     M_buttonbarfunc.EXTEND_cutNodeActive,
                     M_buttonbarfunc.EXTEND_cutNodeLine_latch_on_off,
                     M_buttonbarfunc.done,
-                    M_buttonbarfunc.cancel,
+                    M_buttonbarfunc.Cancel,
                     M_buttonbarfunc.none);
             }
 
@@ -470,7 +468,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 {
                     if (!cutNode)
                         Intface.Send_LatchButton_Event(M_buttonbarfunc.EXTEND_cutNodeLineActive, false);
-                    Intface.PostSearchSignal = GeneralSignal.ExtendNode1;
+                    Intface.PostSearchSignal = GeneralSignal.Extend_Node1;
                     return;
                 }
 
@@ -478,7 +476,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 {
                     if (!bothNode)
                         Intface.Send_LatchButton_Event(M_buttonbarfunc.EXTEND_cutNodeActive, false);
-                    Intface.PostSearchSignal = GeneralSignal.ExtendNode2;
+                    Intface.PostSearchSignal = GeneralSignal.Extend_Node2;
                 }
                 return;
             }
@@ -487,13 +485,13 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // entry. The active flags stay set so the next reply is routed the same way.
             if (cutNodeLineactive)
             {
-                Intface.PostSearchSignal = GeneralSignal.ExtendNode2;
+                Intface.PostSearchSignal = GeneralSignal.Extend_Node2;
                 return;
             }
 
             if (cutNodeactive)
             {
-                Intface.PostSearchSignal = GeneralSignal.ExtendDistance;
+                Intface.PostSearchSignal = GeneralSignal.Extend_Distance;
                 return;
             }
 
