@@ -17,7 +17,6 @@ namespace Brimeto.Solvarix.MapView.Droid
     {
         private const float GNSSLowPassFactor = 0.3f;
         private double[] _mapScaleSteps;
-        private bool _imperialUnits;
         private bool _gisLabelsRendered;
 
         public GeographicBoundingBox GeoBoundingBoxToRenderNodes { get; set; }
@@ -50,7 +49,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         public void SetImperialUnits(bool value)
         {
-            _imperialUnits = value;
+            UnitFormatter.ImperialUnits = value;
             jd = true;
             Render = true;
         }

@@ -694,7 +694,7 @@ public partial class MapView : AndroidGameView, IMapView
         StakeoutLineActivated = false;
         // A new TileManager is assigned to the shared Global slot each time a MapView is built, so
         // the most recently built view replaces the tile manager any earlier view used.
-        Global.TileManager = new TileManager();
+        Brimeto.Solvarix.MapView.Core.Global.TileManager = new TileManager();
         // The tile image proxy is set on TileManager itself rather than on the instance above, so
         // it applies to every tile manager.
         TileManager.TileImageProxy = AndroidImageProxy.Instance;
