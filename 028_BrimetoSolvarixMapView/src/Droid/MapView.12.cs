@@ -3,7 +3,6 @@ using System.Threading;
 using OpenTK.Graphics.ES30;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Droid.Core.Handlers;
 
 
 namespace Brimeto.Solvarix.MapView.Droid
@@ -24,55 +23,55 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (graphicObject.vaoID > 0)
                     {
                         GL.BindVertexArray(0);
-                        am();
+                        CheckMapGLError();
 
                         // The id is passed by ref, so it is read from the object's own field.
                         GL.DeleteVertexArrays(1, ref graphicObject.vaoID);
-                        am();
+                        CheckMapGLError();
 
                         GL.Flush();
                         GL.Finish();
-                        am();
+                        CheckMapGLError();
                     }
                 }
 
                 if (graphicObject.VertexId > 0)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
 
                     GL.DeleteBuffers(1, ref graphicObject.VertexId);
-                    am();
+                    CheckMapGLError();
 
                     GL.Flush();
                     GL.Finish();
-                    am();
+                    CheckMapGLError();
                 }
 
                 if (graphicObject.IndicsId > 0)
                 {
                     GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
 
                     GL.DeleteBuffers(1, ref graphicObject.IndicsId);
-                    am();
+                    CheckMapGLError();
 
                     GL.Flush();
                     GL.Finish();
-                    am();
+                    CheckMapGLError();
                 }
 
                 if (graphicObject.TextureCoordId > 0)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
 
                     GL.DeleteBuffers(1, ref graphicObject.TextureCoordId);
-                    am();
+                    CheckMapGLError();
 
                     GL.Flush();
                     GL.Finish();
-                    am();
+                    CheckMapGLError();
                 }
 
                 // Textures that are shared can be kept by passing false.
@@ -81,15 +80,15 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (graphicObject.TextureId > 0)
                     {
                         GL.BindTexture(TextureTarget.Texture2D, 0);
-                        am();
+                        CheckMapGLError();
 
                         GL.DeleteTexture(graphicObject.TextureId);
-                        am();
+                        CheckMapGLError();
 
                         GL.Flush();
                         GL.Finish();
 
-                        am();
+                        CheckMapGLError();
                     }
                 }
 
@@ -151,7 +150,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             var currentZoom = Zoom;
 
-            zoomLevel = ea(pointBoundingBox);
+            zoomLevel = CalculateZoomLevel(pointBoundingBox);
 
             // The result is always above the current zoom; a fit at or below it becomes the
             // current zoom plus three.
@@ -174,7 +173,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             SaveMapZoomInFactor = 0;
 
             int currentZoom = Zoom;
-            zoomLevel = ea(pointBoundingBox);
+            zoomLevel = CalculateZoomLevel(pointBoundingBox);
 
             // A box with no width and no height, such as a single point, gives no fit, so a fixed
             // level six below the snap limit is used.
@@ -206,7 +205,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             int currentZoom = Zoom;
 
-            zoomLevel = ea(pointBoundingBox);
+            zoomLevel = CalculateZoomLevel(pointBoundingBox);
 
             if (zoomLevel <= currentZoom)
             {
@@ -232,7 +231,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             int deltaZoom = Math.Abs(zoomLevel - currentZoom);
             // While the target is below that limit, the number of levels jumped is added up in
             // SaveMapZoomInFactor; ZoomInFixedToBoundingBox resets it to zero.
-            if (zoomLevel < jc)
+            if (zoomLevel < _maxZoomLevel)
             {
                 SaveMapZoomInFactor += deltaZoom;
             }
@@ -330,7 +329,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         public void ZoomIn(bool render)
         {
-            if (Zoom < jc)
+            if (Zoom < _maxZoomLevel)
             {
                 if (Zoom < CurrentLayer.MaxZoomLevel - 1 && agi < CurrentLayer.MaxZoomLevel)
                 {
@@ -409,7 +408,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         public void ZoomInSmooth()
         {
-            if (Zoom < jc)
+            if (Zoom < _maxZoomLevel)
             {
                 int i = Zoom;
                 int max = CurrentLayer.MaxZoomLevel - 1;
@@ -432,24 +431,24 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             lock (CameraLock)
             {
-                if (ja.ContainsKey(Zoom))
+                if (_zoomLevelScales.ContainsKey(Zoom))
                 {
-                    ElevProjection = (float)ja[Zoom];
-                    _lastSetZoomScale = (float)ja[Zoom];
+                    ElevProjection = (float)_zoomLevelScales[Zoom];
+                    _lastSetZoomScale = (float)_zoomLevelScales[Zoom];
                 }
                 else
                 {
-                    // Zoom levels that have no scale entry use the jc entry when past the tile
-                    // range, and the jb entry otherwise.
+                    // Zoom levels that have no scale entry use the _maxZoomLevel entry when past the tile
+                    // range, and the _minZoomLevel entry otherwise.
                     if (Zoom > MaxTileZoom)
                     {
-                        ElevProjection = (float)ja[jc];
-                        _lastSetZoomScale = (float)ja[jc];
+                        ElevProjection = (float)_zoomLevelScales[_maxZoomLevel];
+                        _lastSetZoomScale = (float)_zoomLevelScales[_maxZoomLevel];
                     }
                     else
                     {
-                        ElevProjection = (float)ja[jb];
-                        _lastSetZoomScale = (float)ja[jb];
+                        ElevProjection = (float)_zoomLevelScales[_minZoomLevel];
+                        _lastSetZoomScale = (float)_zoomLevelScales[_minZoomLevel];
                     }
                 }
                 // The flag is set inside the camera lock, together with the new scale values.
@@ -462,7 +461,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             dl();
             dn();
             ij = true;
-            am();
+            CheckMapGLError();
         }
         #endregion
 

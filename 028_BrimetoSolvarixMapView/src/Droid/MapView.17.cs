@@ -1,4 +1,5 @@
 using System;
+using GeographicBoundingBox = Brimeto.Solvarix.MapView.Core.GeographicBoundingBox;
 using System.Linq;
 using Android.Content;
 using Android.Graphics;
@@ -13,7 +14,6 @@ using OpenTK.Graphics.ES30;
 
 using Environment = Android.OS.Environment;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.MapView.Droid.Utils;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -70,22 +70,22 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 case SmoothZoomMode.ZoomIn:
                     // Obtain increased scale
-                    ja.TryGetValue(Zoom + 1, out smoothZoomMax);
+                    _zoomLevelScales.TryGetValue(Zoom + 1, out smoothZoomMax);
 
                     break;
                 case SmoothZoomMode.ZoomOut:
                     // Obtain decreased scale
-                    ja.TryGetValue(Zoom - 1, out smoothZoomMax);
+                    _zoomLevelScales.TryGetValue(Zoom - 1, out smoothZoomMax);
 
                     break;
                 case SmoothZoomMode.StakeOut:
                     // StakeOut targets the scale in aao directly, while the other modes look up a
-                    // scale in ja by zoom level.
+                    // scale in _zoomLevelScales by zoom level.
                     smoothZoomMax = aao;
                     break;
                 case SmoothZoomMode.SnapPoints:
-                    // If ja has no entry for the key, TryGetValue leaves smoothZoomMax at 0.
-                    ja.TryGetValue(aar, out smoothZoomMax);
+                    // If _zoomLevelScales has no entry for the key, TryGetValue leaves smoothZoomMax at 0.
+                    _zoomLevelScales.TryGetValue(aar, out smoothZoomMax);
                     break;
             }
             bool outOfRange = false;
@@ -310,7 +310,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.BindTexture(TextureTarget.Texture2D, tileId);
 
                 //Clear errors
-                CheckErrors();
+                CheckMapGLError();
 
                 // A recycled bitmap is not uploaded; mipmaps are still generated and the id is
                 // still returned.
@@ -334,7 +334,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                        );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckMapGLError();
 
                         //Setup filtering parameters
                         GL.TexParameter(TextureTarget.Texture2D,
@@ -343,7 +343,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckMapGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapS,
@@ -351,7 +351,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckMapGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapT,
@@ -359,7 +359,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckMapGLError();
 
                         // Load tile
                         GLUtils.TexImage2D(
@@ -370,7 +370,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckMapGLError();
                     }
                 }
 
@@ -378,7 +378,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.GenerateMipmap(TextureTarget.Texture2D);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckMapGLError();
 
                 // Complete gl operations
                 GL.Flush();
@@ -387,19 +387,19 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.Finish();
 
                 //Clear gl error code
-                CheckErrors();
+                CheckMapGLError();
 
                 // Unbind texture
                 GL.BindTexture(TextureTarget.Texture2D, 0);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {
                 // Failures are logged and reported, and tileId is still returned even if it was
                 // already taken from the pool.
-                LogException(ex, -1);
+                RaiseOnMapViewError(ex, -1);
 
                 ys.MapDiagnostics(ex, "MapView LoadTileTexture");
             }
@@ -433,7 +433,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.BindTexture(TextureTarget.Texture2D, tileId);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckMapGLError();
 
                 //Check if bitmap recycled
                 if (!bm.IsRecycled)
@@ -458,7 +458,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckMapGLError();
 
                         //Setup filtering parameters
                         GL.TexParameter(TextureTarget.Texture2D,
@@ -467,7 +467,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckMapGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapS,
@@ -475,7 +475,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckMapGLError();
 
                         GL.TexParameter(TextureTarget.Texture2D,
                             TextureParameterName.TextureWrapT,
@@ -483,7 +483,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         );
 
                         //Clear gl error code
-                        CheckErrors();
+                        CheckMapGLError();
 
                         //Load tile
                         GLUtils.TexImage2D(
@@ -499,7 +499,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.GenerateMipmap(TextureTarget.Texture2D);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckMapGLError();
 
                 // Complete gl operations
                 GL.Flush();
@@ -507,18 +507,18 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.Finish();
 
                 //Clear gl error code
-                CheckErrors();
+                CheckMapGLError();
 
                 // Unbind texture
                 GL.BindTexture(TextureTarget.Texture2D, 0);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {
                 // Errors are logged and the fetched id is still returned.
-                LogException(ex, -1);
+                RaiseOnMapViewError(ex, -1);
 
                 ys.MapDiagnostics(ex, "MapView LoadTileTexture");
             }
@@ -564,20 +564,20 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.ReadPixels(0, 0, this.Width, this.Height, PixelFormat.Rgba, PixelType.UnsignedByte, pixelBuffer);
 
                 //Clear gl error code
-                CheckErrors();
+                CheckMapGLError();
 
                 // Finish gl pipe operation
                 GL.Finish();
 
                 //Clear gl error code
-                CheckErrors();
+                CheckMapGLError();
 
                 // Reference allocated buffer
                 screenshot = pixelBuffer;
             }
             catch (Exception e)
             {
-                LogException(e, -1);
+                RaiseOnMapViewError(e, -1);
                 // On failure the result is null, and the out dimensions still hold the view size.
                 screenshot = null;
                 ys.MapDiagnostics(e, "");
@@ -619,11 +619,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                         LatProjection = (float)_centerMercator.northing;
 
                         // Update elevation value according to current zoom
-                        if(ja.ContainsKey(Zoom))
+                        if(_zoomLevelScales.ContainsKey(Zoom))
                         {
-                            // The scale for the current zoom is applied only when ja has an entry
+                            // The scale for the current zoom is applied only when _zoomLevelScales has an entry
                             // for it; otherwise ElevProjection keeps its value.
-                            _lastSetZoomScale = ja[Zoom];
+                            _lastSetZoomScale = _zoomLevelScales[Zoom];
                             ElevProjection = _lastSetZoomScale;
                         }
                         
@@ -657,7 +657,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         public void SaveCurrentScreenBoundingBox()
         {
             // No subscriber means nothing to report, and no screen conversion is done.
-            if (ma == null) return;
+            if (OnMapConvertPlaneCoordinates == null) return;
             // Save coordinates of screen LUC and BRC
             var upperLeftCorner = ScreenPointToPMGeodeticCoordinate(0, 0, true);
 
@@ -679,7 +679,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             );
 
             // Run surface bounding box event
-            ma(this, boundingBoxCoordinates);
+            OnMapConvertPlaneCoordinates(this, boundingBoxCoordinates);
         }
 
         private int GetDipSpacing(int index)
@@ -687,12 +687,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (index)
             {
                 case 0:
-                   // Index 0 uses 3 units; every other index uses ig, both converted with aad.
-                   return MapViewHelper.DpiToPx(3, aad);
+                   // Index 0 uses 3 units; every other index uses ig, both converted with _context.
+                   return MapViewHelper.DpiToPx(3, _context);
                 case 1:
-                    return MapViewHelper.DpiToPx(ig, aad);
+                    return MapViewHelper.DpiToPx(ig, _context);
                 default:
-                    return MapViewHelper.DpiToPx(ig, aad);
+                    return MapViewHelper.DpiToPx(ig, _context);
             }
         }
     }

@@ -8,17 +8,10 @@ using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Core.Rendering;
 using Brimeto.Solvarix.MapView.Droid.Core;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
-using Brimeto.Solvarix.MapView.Droid.Events;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Droid.View.MapData;
-using Brimeto.Solvarix.MapView.Rendering;
-using static Brimeto.Solvarix.MapView.Droid.Core.Base.BorderSelectionControl;
 using System.Collections.Generic;
-using Brimeto.Solvarix.MapView.Droid.Core.Gestures;
-using static Brimeto.Solvarix.MapView.Droid.Core.Gestures.TouchGestureDetector;
 using MapPackDetails = Brimeto.Solvarix.MapView.Droid.Core.Map.MapPackDetails;
 
 namespace Brimeto.Solvarix.MapView.Droid
@@ -164,7 +157,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             VBOGraphicObject lineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Singleline", true);
             FillVBOSingleLine(ref lineGraphic, startPoint, endPoint, lineSize, currentColor);
-            AddGraphicToLayer(layer, lineGraphic);
+            AddObjectToLayer(layer, lineGraphic);
         }
 
         /// <summary>
@@ -183,8 +176,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             int arrowWidthPx = 0;
             if (arrowfilled)
             {
-                arrowLengthPx = MapViewHelper.DpToPx(4, aad);
-                arrowWidthPx = MapViewHelper.DpToPx(2, aad);
+                arrowLengthPx = MapViewHelper.DpToPx(4, _context);
+                arrowWidthPx = MapViewHelper.DpToPx(2, _context);
             }
 
             double dx = endPoint.easting - startPoint.easting;
@@ -192,13 +185,13 @@ namespace Brimeto.Solvarix.MapView.Droid
             double length = Math.Sqrt(dx * dx + dy * dy);
 
             // too short for an arrow, only the line is drawn
-            if (length < 0.0003 || PixelToWorldLength(arrowLengthPx) > 0f && length < PixelToWorldLength(arrowLengthPx))
+            if (length < 0.0003 || ConvertPixelToPlanarOffset(arrowLengthPx) > 0f && length < ConvertPixelToPlanarOffset(arrowLengthPx))
             {
                 // Focus graphics are reset before the short line is added in its place.
                 ResetFocusGraphics(true);
                 VBOGraphicObject shortLineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Singleline", true);
                 FillVBOSingleLine(ref shortLineGraphic, startPoint, endPoint, lineSize, currentColor);
-                AddGraphicToLayer(SolvarixRenderType.FocusGraphic, shortLineGraphic);
+                AddObjectToLayer(SolvarixRenderType.FocusGraphic, shortLineGraphic);
                 return;
             }
 
@@ -214,10 +207,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                 double angle = Math.Atan2(dy, dx);
                 // The head length and width are set in dp and turned into world units at the
                 // current zoom, so the head keeps its on-screen size whatever the map scale.
-                double lengthX = PixelToWorldLength(arrowLengthPx) * Math.Cos(angle);
-                double lengthY = PixelToWorldLength(arrowLengthPx) * Math.Sin(angle);
-                double widthX = PixelToWorldLength(arrowWidthPx) * Math.Cos(angle + Math.PI / 2);
-                double widthY = PixelToWorldLength(arrowWidthPx) * Math.Sin(angle + Math.PI / 2);
+                double lengthX = ConvertPixelToPlanarOffset(arrowLengthPx) * Math.Cos(angle);
+                double lengthY = ConvertPixelToPlanarOffset(arrowLengthPx) * Math.Sin(angle);
+                double widthX = ConvertPixelToPlanarOffset(arrowWidthPx) * Math.Cos(angle + Math.PI / 2);
+                double widthY = ConvertPixelToPlanarOffset(arrowWidthPx) * Math.Sin(angle + Math.PI / 2);
 
                 // The head's base is moved back by half its length so the filled head ends up
                 // centred on the segment's midpoint.
@@ -255,7 +248,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 arrowPoints.Add(startPoint);
                 arrowPoints.Add(endPoint);
                 FillVBOPolyline(ref lineGraphic, arrowPoints, lineSize, currentColor, false, transparency, false);
-                AddGraphicToLayer(SolvarixRenderType.FocusGraphic, lineGraphic);
+                AddObjectToLayer(SolvarixRenderType.FocusGraphic, lineGraphic);
 
                 string arrowName = "Arrow";
                 if (StakeoutActivated)
@@ -291,12 +284,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                     arrowElement.centroidOriginal = PlaneCoordinate.Invalid;
                     arrowElement.centroidOriginal.Copyfrom(endPoint);
                     arrowElement.offsetPointList.Add(new System.Drawing.Point(arrowLengthPx, arrowWidthPx));
-                    AddGraphicToLayer(SolvarixRenderType.StakeFixedGraphics, arrowGraphic);
+                    AddObjectToLayer(SolvarixRenderType.StakeFixedGraphics, arrowGraphic);
                     return;
                 }
 
                 FillVBOPolyline(ref arrowGraphic, arrowPoints, lineSize, currentColor, true, transparency, true);
-                AddGraphicToLayer(SolvarixRenderType.FocusGraphic, arrowGraphic);
+                AddObjectToLayer(SolvarixRenderType.FocusGraphic, arrowGraphic);
                 return;
             }
 
@@ -311,7 +304,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             arrowPoints.Add(midPoint);
             arrowPoints.Add(endPoint);
             FillVBOPolyline(ref lineArrowGraphic, arrowPoints, lineSize, currentColor, true, 0, false);
-            AddGraphicToLayer(SolvarixRenderType.FocusGraphic, lineArrowGraphic);
+            AddObjectToLayer(SolvarixRenderType.FocusGraphic, lineArrowGraphic);
         }
 
         public void DrawPolyline(SolvarixRenderType layer, List<Coordinate> mapPointList, float lineSize, Color currentColor, bool lineLoop, int currentIndex = -1, bool replaceGraphicObject = true)
@@ -340,7 +333,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 polylineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Polyline", true);
 
             FillVBOPolyline(ref polylineGraphic, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, lineLoop, 0, false);
-            AddGraphicToLayer(layer, polylineGraphic);
+            AddObjectToLayer(layer, polylineGraphic);
         }
 
         /// <summary>
@@ -370,7 +363,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 areaGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "PolylineArea", true);
 
             FillVBOPolyline(ref areaGraphic, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, false, transparencyPercent, true);
-            AddGraphicToLayer(layer, areaGraphic);
+            AddObjectToLayer(layer, areaGraphic);
         }
     }
 }

@@ -10,21 +10,14 @@ using OpenTK.Platform.Android;
 using System;
 using System.Linq;
 using Brimeto.Solvarix.Core.Base;
-using Brimeto.Solvarix.Core.Enums;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapCache;
-using Brimeto.Solvarix.MapCache.Map;
-using Brimeto.Solvarix.MapJson;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Core.Chart;
-using Brimeto.Solvarix.MapView.Core.DataEntities;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
-using Brimeto.Solvarix.MapView.Droid.Graphics;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using DPolyline = Brimeto.Solvarix.Map.Polyline;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {
@@ -39,16 +32,16 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // deleted by their Length.
                 locationVertexArrays = new uint[5];
                 GL.GenVertexArrays(locationVertexArrays.Length, locationVertexArrays);
-                CheckError();
+                CheckMapGLError();
                 locationBuffers = new uint[15];
                 GL.GenBuffers(locationBuffers.Length, locationBuffers);
-                CheckError();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {
                 // A GL failure is recorded with code -1 and logged instead of being thrown, so the
                 // view carries on with whatever names were generated before the failure.
-                SetException(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 DiagnosticsLogger.MapDiagnostics(ex, "");
             }
         }
@@ -62,14 +55,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // leaves them allocated in GL.
                 lineVertexArrays = new uint[4];
                 GL.GenVertexArrays(lineVertexArrays.Length, lineVertexArrays);
-                CheckError();
+                CheckMapGLError();
                 boundsBuffers = new uint[20];
                 GL.GenBuffers(boundsBuffers.Length, boundsBuffers);
-                CheckError();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {
-                SetException(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 DiagnosticsLogger.MapDiagnostics(ex, "");
             }
         }
@@ -243,9 +236,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void FreeResources()
         {
-            mapConfig.CompassRect = null;
-            mapConfig.ScaleBarOffset = null;
-            mapConfig = null;
+            _mapViewHelper.CompassRect = null;
+            _mapViewHelper.ScaleBarOffset = null;
+            _mapViewHelper = null;
             matrixProjection = null; 
             matrixX = null;
             matrixXMirror = null;
@@ -371,12 +364,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // The Flush and Finish calls wait until GL has completed the deletion before
                     // the next group is handled.
                     GL.BindTexture(TextureTarget.Texture2D, 0);
-                    CheckError();
+                    CheckMapGLError();
                     GL.DeleteTextures(textureGroup.Length, textureGroup);
-                    CheckError();
+                    CheckMapGLError();
                     GL.Flush();
                     GL.Finish();
-                    CheckError();
+                    CheckMapGLError();
                 }
                 textureGroups = null;
             }
@@ -385,12 +378,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (textureIds != null && textureIds.Length > 0)
             {
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckError();
+                CheckMapGLError();
                 GL.DeleteTextures(textureIds.Length, textureIds);
-                CheckError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckMapGLError();
                 textureIds = null;
             }
             if (markerIcons != null)
@@ -399,24 +392,24 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // deleted in one call. The dictionary is cleared afterwards.
                 uint[] iconTextures = markerIcons.Values.ToArray();
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckError();
+                CheckMapGLError();
                 GL.DeleteTextures(iconTextures.Length, iconTextures);
-                CheckError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckMapGLError();
                 markerIcons.Clear();
                 markerIcons = null;
             }
             if (pointClusterIcons != null && pointClusterIcons.Length > 0)
             {
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckError();
+                CheckMapGLError();
                 GL.DeleteTextures(pointClusterIcons.Length, pointClusterIcons);
-                CheckError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckMapGLError();
                 pointClusterIcons = null;
             }
         }
@@ -428,14 +421,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Both the array buffer target and the element buffer target are unbound before
                 // the buffers are deleted.
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                CheckError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                CheckError();
+                CheckMapGLError();
                 GL.DeleteBuffers(locationObjectBuffers.Length, locationObjectBuffers);
-                CheckError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckMapGLError();
                 locationObjectBuffers = null;
             }
             if (locationObjectVertexArrays != null && locationObjectVertexArrays.Length > 0)
@@ -444,12 +437,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // After deletion each field is set to null, so calling the method a second time
                 // does nothing.
                 GL.BindVertexArray(0);
-                CheckError();
+                CheckMapGLError();
                 GL.DeleteVertexArrays(locationObjectVertexArrays.Length, locationObjectVertexArrays);
-                CheckError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckError();
+                CheckMapGLError();
                 locationObjectVertexArrays = null;
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
 using System.Collections.Generic;
 using System.Linq;
 using OpenTK.Graphics.ES30;
@@ -24,6 +25,12 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void StopRendering()
         {
+        }
+
+        protected override void OnRenderFrame(OpenTK.FrameEventArgs e)
+        {
+            base.OnRenderFrame(e);
+            RenderLoop(false);
         }
 
         private void CheckMapGLError()
@@ -53,7 +60,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // only change between frames when writers take the same lock.
             lock (hq)
             {
-                var clearColor = ColorHelper.GetColor(aad, Resource.Color.BrimetoGrayLight);
+                var clearColor = ColorHelper.GetColor(_context, Resource.Color.BrimetoGrayLight);
                 GL.ClearColor((float)clearColor.R, (float)clearColor.G, (float)clearColor.B, (float)clearColor.A);
                 StopRendering();
 
@@ -163,7 +170,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
                 catch (Exception ex)
                 {
-                    hd(ex, -1);
+                    RaiseOnMapViewError(ex, -1);
                     ys.MapDiagnostics(ex, "MapView SwapBuffers");
                 }
 
@@ -369,14 +376,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                     case SolvarixRenderType.FocusGraphicText:
                     {
                         afg =
-                            aj(renderType, false).Values.SelectMany(
+                            GetSolvarixGraphicElementList(renderType, false).Values.SelectMany(
                                 v => v.vboGraphicElements);
                         be(renderType, afg, -1);
                         break;
                     }
                     case SolvarixRenderType.GNSSCursor:
                     {
-                        afi = aez.Values.SelectMany(v => v.vboGraphicElements);
+                        afi = _gnssCursors.Values.SelectMany(v => v.vboGraphicElements);
                         be(renderType, afi, -1);
                         break;
                     }
@@ -386,7 +393,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // A failing layer is reported and skipped, so the rest of the frame is still
                 // drawn.
-                hd(myEx, -1);
+                RaiseOnMapViewError(myEx, -1);
                 ys.MapDiagnostics(myEx, "RenderAction11, DrawTextures");
             }
         }
