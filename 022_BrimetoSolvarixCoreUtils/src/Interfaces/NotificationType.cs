@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Core.Utils.Interfaces
         /// </summary>
         Information,
         /// <summary>
-        /// Placed last, so its value depends on all the members above it.
+        /// Its value depends on all the members above it.
         /// </summary>
         SaveProject,
         Warning
