@@ -11,7 +11,6 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
 using Brimeto.Solvarix.Core.Cloud.Sync.Repositories;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Core.Utils.Enums;
-using Brimeto.Solvarix.Core.Utils.Helpers;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync
 {

@@ -1,26 +1,14 @@
 using System;
 using Newtonsoft.Json;
-using Brimeto.Solvarix.Core.Cloud.Model.Entities;
-using Brimeto.Solvarix.Core.Cloud.Repositories;
-using Brimeto.Solvarix.Core.Cloud.Services;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
-using Brimeto.Solvarix.Core.Cloud.Sync.Models.API;
 using Brimeto.Solvarix.Core.Cloud.Sync.Repositories;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using SyncPreReq = Brimeto.Solvarix.Core.Cloud.Sync.Services.SyncPreReq;
-using Brimeto.Solvarix.Core.Cloud.Services.Interfaces;
 using Brimeto.Identity.OAuth;
-using Brimeto.Solvarix.Core.Cloud.Repositories.Interfaces;
 using Brimeto.Solvarix.IDiagnostics;
-using Brimeto.Solvarix.Core.Cloud.Sync.Repositories.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Utilities;
-using Brimeto.Identity.OAuth.Web;
 using System.Security.Cryptography;
-using IdentityApiConstants = Brimeto.Solvarix.Core.Cloud.Sync.Constants.IdentityApiConstants;
-using Constants = Brimeto.Solvarix.TypesAndEnums.Constants;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync
 {

@@ -13,7 +13,6 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Repositories;
 using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using Brimeto.Solvarix.Storage.Interfaces;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync
 {

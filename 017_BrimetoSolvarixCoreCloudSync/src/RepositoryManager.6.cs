@@ -5,14 +5,11 @@ using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Repositories;
-using Brimeto.Solvarix.Core.Cloud.Sync.Update;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Utils.Enums;
-using Brimeto.Solvarix.Core.Cloud.Sync.Repositories.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Cloud.Sync.Update.Model;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync
 {

@@ -6,10 +6,7 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
-using Brimeto.Solvarix.Core.Utils.Types;
 using Brimeto.Solvarix.DependencyInjection;
-using Brimeto.Solvarix.Tools.Providers;
-using Brimeto.BrideRo.Basic.Interface;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync
 {

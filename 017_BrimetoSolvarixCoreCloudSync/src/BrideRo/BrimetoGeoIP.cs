@@ -9,9 +9,6 @@ using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using Brimeto.Solvarix.Tools.Localization;
-using Brimeto.Solvarix.Tools.Providers;
-using Brimeto.BrideRo.Basic.Interface;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.BrideRo
 {
@@ -21,7 +18,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.BrideRo
     public class BrimetoGeoIP
     {
         // diagnostics
-        private readonly IDiagnostics diagnostics;
+        private readonly IDiagnostics.IDiagnostics diagnostics;
 
         // service url provider
         private readonly IServiceUrlProvider urlProvider;

@@ -14,7 +14,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
     using Brimeto.Solvarix.Core.Cloud.Sync;
     using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
     using Cloud = Brimeto.Solvarix.Core.Cloud.Model;
-    using Resource = Model.Resource;
 
     using System;
     using System.Collections.Generic;

@@ -17,7 +17,6 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
-using static Brimeto.Solvarix.Core.Cloud.Model.Constants;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {

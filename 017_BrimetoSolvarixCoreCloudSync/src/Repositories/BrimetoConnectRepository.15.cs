@@ -4,37 +4,20 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Brimeto.Connect.Client;
-using Brimeto.Connect.Client.Constants.OutputCoordinateSystem;
 using Brimeto.Connect.Data;
 using Brimeto.Connect.Data.Models;
 using Brimeto.Connect.Data.Queries;
 using Brimeto.Connect.Data.Sync;
-using Brimeto.Identity.OAuth.Extensions;
-using Brimeto.Solvarix.Core.Cloud.Extensions;
-using Brimeto.Solvarix.Core.Cloud.Factory;
-using Brimeto.Solvarix.Core.Cloud.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
-using Brimeto.Solvarix.Core.Cloud.Sync.Helper;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.TypesAndEnums.Utils;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Utils.Abstractions;
 using Brimeto.Solvarix.DependencyInjection;
-using Brimeto.Solvarix.IDiagnostics.Interfaces;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Solvarix.Interfaces.Cloud;
-using Brimeto.Solvarix.Interfaces.DataAccess;
 using Brimeto.Solvarix.TypesAndEnums;
-using Brimeto.Solvarix.TypesAndEnums.Cloud;
-using Brimeto.Solvarix.TypesAndEnums.Cloud.Enums;
-using Brimeto.Solvarix.TypesAndEnums.Project;
-using Brimeto.Bridero.NetStandard.Basic.Utils;
-using Feature = Brimeto.Solvarix.Core.Model.TypesAndEnums.Feature;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {

@@ -11,15 +11,12 @@ using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.TypesAndEnums.Cloud;
 using Brimeto.Solvarix.Core.Utils.Enums;
-using Brimeto.Solvarix.Core.Utils.Services;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.unv;
-using Brimeto.Solvarix.Utils;
 using Brimeto.Solvarix.Storage;
 using Brimeto.Connect.Client;
 using Brimeto.Connect;
@@ -29,7 +26,6 @@ using Brimeto.Connect.Data.Sync;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
-using Brimeto.Solvarix.Core.Cloud.Sync.Storage;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {

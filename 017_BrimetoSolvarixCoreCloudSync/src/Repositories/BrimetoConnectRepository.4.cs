@@ -1,12 +1,10 @@
 using Brimeto.Connect.Client;
 using Brimeto.Connect.Client.Common;
-using Brimeto.Connect.Client.Interfaces;
 using Brimeto.Connect.Client.Models;
 using Brimeto.Connect.Data;
 using Brimeto.Connect.Data.Interfaces;
 using Brimeto.Connect.Data.Models;
 using Brimeto.Connect.Data.Sync;
-using Brimeto.Solvarix.Core.Cache;
 using Microsoft.EntityFrameworkCore;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
@@ -14,9 +12,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
-using Brimeto.Connect.Client.Credentials;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
-using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices.Terms;
 using Brimeto.Solvarix.Storage;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories

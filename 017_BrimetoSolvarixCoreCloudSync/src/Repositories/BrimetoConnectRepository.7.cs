@@ -13,9 +13,7 @@ using Brimeto.Identity.OAuth;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.ExchangeFormats;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Diagnostic;
 using Brimeto.Solvarix.Interfaces;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories

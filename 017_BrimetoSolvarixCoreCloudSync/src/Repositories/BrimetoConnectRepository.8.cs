@@ -7,7 +7,6 @@ using Brimeto.Connect.Client.Common;
 using Brimeto.Connect.Client.Models;
 using Brimeto.Connect.Data;
 using Brimeto.Connect.Data.Sync;
-using Brimeto.Solvarix.Core.Cloud.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;

@@ -10,19 +10,11 @@ using Brimeto.Connect.Maps.Model;
 using Brimeto.Identity.OAuth;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Model.Export;
-using Brimeto.Solvarix.Core.Cloud.Model.BrimetoConnect;
-using Brimeto.Solvarix.Core.Cloud.Model.XmlModel;
-using Brimeto.Solvarix.Core.Cloud.Sync.CloudInterceptors;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
-using Brimeto.Solvarix.Core.Cloud.Sync.Exceptions;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.Processor.CloudScriptProcessors;
-using Brimeto.Solvarix.Core.Cloud.Sync.Processor.Events;
-using Brimeto.Solvarix.Core.Cloud.Sync.Sqlite;
-using Brimeto.Solvarix.Core.Model.Constants;
+using static Brimeto.Solvarix.Core.Model.Constants;
 using Brimeto.Solvarix.Core.Utils.Enums;
-using Brimeto.Solvarix.Core.Utils.Events.CloudEvents;
 using Brimeto.Solvarix.IDiagnostics;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Brimeto.Solvarix.Core.Cloud.Sync.Data.Contexts;
-using Brimeto.Solvarix.Core.Cloud.Sync.Extensions;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Cloud.Model;

@@ -7,13 +7,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Identity.OAuth;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Identity.OAuth.TokenStorageProvider;
 using Brimeto.Connect.Client;
-using Brimeto.Connect.Client.Handler;
 using Brimeto.Identity.OAuth.Model;
-using Brimeto.Connect.Client.GeoMobile;
-using Brimeto.Connect.Client.GeoMobile.Model;
-using Brimeto.Connect.Client.Common.Tools;
 using Brimeto.Connect.Client.Common;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Connect.Maps;
@@ -21,7 +16,6 @@ using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using static Brimeto.Connect.Maps.Database.SQLite.DbEntities.DeviceDbModel;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {

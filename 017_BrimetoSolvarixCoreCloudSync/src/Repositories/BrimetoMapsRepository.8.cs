@@ -8,10 +8,7 @@ using System.Net.Http.Headers;
 using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Connect.Maps;
-using Brimeto.Connect.Maps.Extensions;
 using Brimeto.Solvarix.Core.Cloud.Model;
-using Brimeto.Solvarix.CoordinateSystem.GisCoordinateConversion;
-using Brimeto.Solvarix.CoordinateSystem.TglConverter;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Model.Interfaces;
@@ -22,8 +19,6 @@ using Brimeto.Solvarix.Storage;
 using Brimeto.Solvarix.Storage.Maps.FeatureWorker;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.TypesAndEnums;
-using Brimeto.Solvarix.TypesAndEnums.Enums;
-using CollectionType = Brimeto.Solvarix.Core.Utils.Model.CollectionType;
 
 #endregion
 

@@ -12,11 +12,9 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.Core.Utils.Enums;
-using Brimeto.Solvarix.Core.Utils.Extensions;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Identity.OAuth.Model;
 using Brimeto.Connect.Data.Sync.Model;
-using Brimeto.Solvarix.Core.Utils.Enums.Common;
 
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
 

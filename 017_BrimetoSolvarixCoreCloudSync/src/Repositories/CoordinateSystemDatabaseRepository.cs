@@ -23,7 +23,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// <summary>
         /// The diagnostics
         /// </summary>
-        private readonly IDiagnostics _diagnostics;
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
         /// <summary>
         /// The translation manager
         /// </summary>
@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// <summary>
         /// The folder provider
         /// </summary>
-        private readonly IFolderProvider _folderProvider;
+        private readonly IFolderProvider.IFolderProvider _folderProvider;
         /// <summary>
         /// The notification manager
         /// </summary>
@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// <param name="translationManager">The translation manager.</param>
         /// <param name="folderProvider">The folder provider.</param>
         /// <param name="notificationManager">The notification manager.</param>
-        public CoordinateSystemDatabaseRepository(IDiagnostics diagnostics, ITranslationManager translationManager,IFolderProvider folderProvider, INotificationManager notificationManager)
+        public CoordinateSystemDatabaseRepository(IDiagnostics.IDiagnostics diagnostics, ITranslationManager translationManager,IFolderProvider.IFolderProvider folderProvider, INotificationManager notificationManager)
         {
             _diagnostics = diagnostics;
             _translationManager = translationManager;

@@ -11,7 +11,6 @@ using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.LogHandling;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
 using Brimeto.Solvarix.Core.Utils;

@@ -9,26 +9,18 @@ using System.Threading.Tasks;
 using Brimeto.Connect.Client;
 using Brimeto.Connect.Data;
 using Brimeto.Connect.Data.Sync;
-using Brimeto.Solvarix.Core.Cloud.Data;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
-using Brimeto.Solvarix.Core.Cloud.Sync.Data.Local;
-using Brimeto.Solvarix.Core.Cloud.Sync.DTOs;
-using Brimeto.Solvarix.Core.Cloud.Sync.Diagnostics;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.Logging;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
-using Brimeto.Solvarix.Core.Cloud.Sync.Settings;
-using Brimeto.Solvarix.Core.Cloud.Sync.Utilities;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Storage;
 using Brimeto.Solvarix.Tools;
 using static Brimeto.Connect.Data.GetFolderInfoRequest;
-using static Brimeto.Solvarix.Core.Cloud.Sync.Enums.ProcessIds;
 using static Brimeto.Solvarix.Core.Cloud.Sync.Processor.ProcessorPasswordCredentialsProvider;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories

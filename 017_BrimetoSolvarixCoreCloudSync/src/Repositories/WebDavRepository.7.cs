@@ -7,7 +7,6 @@ using Independentsoft.Webdav;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
-using Brimeto.Solvarix.Core.Cloud.Sync.Helpers;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 

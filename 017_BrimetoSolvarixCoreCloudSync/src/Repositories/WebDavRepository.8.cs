@@ -12,15 +12,11 @@ using Microsoft.EntityFrameworkCore;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
-using Brimeto.Solvarix.Core.Cloud.Sync.Helpers;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Model.Models;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.CoordinateSystem.Helpers;
-using Brimeto.Solvarix.DependencyInjection.Interfaces.Diagnostics;
-using Brimeto.Solvarix.Tools.Helpers.System;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {

@@ -7,14 +7,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using Independentsoft.Webdav;
 using Brimeto.Connect.Client;
-using Brimeto.Solvarix.Core.Cloud.Exceptions;
 using Brimeto.Solvarix.Core.Cloud.Model;
-using Brimeto.Solvarix.Core.Cloud.Helpers;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.Categories;
-using Brimeto.Solvarix.Core.Cloud.Sync.Utils;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
@@ -26,9 +22,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
     public partial class WebDavRepository : IRepository
     {
-        private readonly IDiagnostics diagnostics;
+        private readonly IDiagnostics.IDiagnostics diagnostics;
         private readonly IAuthenticationHandler authenticationHandler;
-        private readonly IFolderProvider folderProvider;
+        private readonly IFolderProvider.IFolderProvider folderProvider;
         private readonly INotificationManager notificationManager;
         private readonly ITranslationManager translationManager;
         /// <summary>
