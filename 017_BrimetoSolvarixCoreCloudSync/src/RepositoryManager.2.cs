@@ -22,19 +22,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         #region Public methods
 
         /// <summary>
-        /// Download a project from backend and from the Brimeto Connect VDC
-        /// </summary>
-        /// <param name="solvarixProjectModel">Solvarix project detail</param>
-        /// <param name="progressCallback">Progress Callbak to show progress in the UI</param>
-        /// <returns></returns>
-        public async Task<bool> DownloadSolvarixProject(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
-        {
-            // Every public member delegates to the single BrimetoConnectRepository.Instance, so
-            // all callers share one repository state. This manager holds no state of its own.
-            return await BrimetoConnectRepository.Instance.DownloadSolvarixProject(solvarixProjectModel,progressCallback);
-        }
-
-        /// <summary>
         /// Creates a new Prject using the Backend and the Brimeto COnnect service 
         /// </summary>
         /// <param name="solvarixProjectModel"></param>
@@ -62,17 +49,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         }
 
         /// <summary>
-        /// Updates the coordinate system files from the cloud
-        /// </summary>
-        /// <returns></returns>
-        public async Task<bool> DownloadUserCoordinateSystemFiles(UploadOptionModel uploadOptionViewModel,Action<DialogType, string,int, int, double> progressCallback)
-        {
-                // This uses the same five-argument progress callback shape as
-                // DownloadTemplateFiles, so one UI handler can serve both downloads.
-                return await BrimetoConnectRepository.Instance.DownloadUserCoordinateSystemFiles(uploadOptionViewModel, progressCallback);
-        }
-
-        /// <summary>
         /// Downloads a file from the Brimeto Connect VDC
         /// </summary>
         /// <param name="solvarixProjectModel">Project detail</param>
@@ -85,15 +61,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             // awaiting it. Any exception therefore surfaces when the caller awaits the task, not
             // inside this method.
             return BrimetoConnectRepository.Instance.DownloadFile(solvarixProjectModel, fileId, outputFile, progressCallback);
-        }
-
-        /// <summary>
-        /// Gets the list of user defined file types to be used during CSV exports
-        /// </summary>
-        /// <returns></returns>
-        public Task<List<ExportFileType>> GetUserCsvFileTypes(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
-        {
-            return BrimetoConnectRepository.Instance.GetUserCsvFileTypes(solvarixProjectModel,progressCallback);
         }
 
         /// <summary>
@@ -146,20 +113,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             // shared repository; it performs no local cleanup of its own. It sits in the private
             // region, so only other parts of this partial class can call it.
             return BrimetoConnectRepository.Instance.SyncCacheInfos();
-        }
-
-        /// <summary>
-        /// Graphic elements will be added to the TC project. TC is used as a simple color code viewer.
-        /// </summary>
-        /// <param name="brimetoConnectServerLocationOptionModel">The server location</param>
-        /// <param name="brimetoConnectLicenseOptionModel">The license</param>
-        /// <returns></returns>
-        public async Task<bool> CreateBrimetoConnectProject(BrimetoConnectServerLocationOptionModel brimetoConnectServerLocationOptionModel, BrimetoConnectLicenseOptionModel brimetoConnectLicenseOptionModel)
-        {
-            // This method is public even though it sits in the private region, so it is part of
-            // the manager's callable surface. The result comes straight from the shared
-            // repository, with no extra checks here.
-            return await BrimetoConnectRepository.Instance.CreateBrimetoConnectProject(brimetoConnectServerLocationOptionModel, brimetoConnectLicenseOptionModel);
         }
 
 

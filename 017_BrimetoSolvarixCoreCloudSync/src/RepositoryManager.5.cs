@@ -25,7 +25,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// Tears down the online session first, then local state. The cache is wiped and its schema
         /// recreated so the next sign-in starts from an empty but usable database.
         /// </summary>
-        public async Task Logout()
+        private async Task ExecuteLocalTabletsOpsForFinish()
         {
             // Cloud logout runs only when a cloud repository exists; the local reset and cache
             // clearing below run either way.

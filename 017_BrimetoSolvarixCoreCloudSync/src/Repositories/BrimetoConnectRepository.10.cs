@@ -1,11 +1,6 @@
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
-    using Plugins.Gama;
-    using Shared;
-    using Shared.Interfaces;
-    using Shared.Models;
     using Interfaces;
-    using Shared.Types;
     using Brimeto.Connect.Client;
     using Brimeto.Connect.Client.Models;
     using Brimeto.Connect.Data;
@@ -27,30 +22,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
     /// </summary>
     public sealed partial class BrimetoConnectRepository : IRepository
     {
-        /// <summary>
-        /// Method get Brimeto Connect licenses
-        /// </summary>
-        /// <returns>List of BrimetoConnectLicenseOptionModel</returns>
-        public async Task<List<Cloud.BrimetoConnectLicenseOptionModel>> GetBrimetoConnectLicenses()
-        {
-            try
-            {
-                var licensesEnumeration = await this.connectClient.GetLicensesAsync();
-
-                // Only licences whose IsActive flag is set are offered; an empty list means the
-                // user holds no active licence, while null means the request failed.
-                return licensesEnumeration.ToList().Where(x => x.IsActive).Select(x => new Cloud.BrimetoConnectLicenseOptionModel { BrimetoConnectLicense = x }).ToList();
-            }
-            catch (Exception ex)
-            {
-                this.diagnostics.LaunchpadDiagnostics(ex, "Error get Brimeto Connect licenses");
-            }
-
-            // Reached only after an exception was logged, so callers must tell null (failure)
-            // apart from an empty list.
-            return null;
-        }
-
         /// <summary>
         /// Method get Brimeto Connect Project Locations
         /// </summary>

@@ -256,37 +256,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         #region IRepository Method
 
         /// <summary>
-        /// DownloadTemplateFiles
-        /// </summary>
-        /// <param name="optionModel"></param>
-        /// <param name="progressCallback"></param>
-        /// <returns></returns>
-        public async Task<bool> DownloadTemplateFiles(UploadOptionModel optionModel, Action<DialogType, string, int, int, double> progressCallback)
-        {
-            Action<string, int, int, double> callback = null;
-
-            if (optionModel != null)
-            {
-                // The callback is wrapped only when both the option model and progressCallback are
-                // present. It reports every file as a Processing dialog labelled "Downloading
-                // <name>".
-                if (progressCallback != null)
-                    callback = (fileName, totalFilesCount, downloadedCount, speed) => progressCallback(DialogType.Processing, $"Downloading {fileName}", totalFilesCount, downloadedCount, speed);
-            }
-            var newFolderPath = await this.DownloadSelectedTemplateFiles(optionModel.TemplateServerPath, optionModel.SolvarixProjectsServerPath, optionModel.LocalPath, callback);
-
-            // Leftover .unv files are removed after every download attempt, whether it succeeded
-            // or not.
-            StorageFileHandler.RemoveFiles(no, ".unv");
-
-            // Success is judged only by a non-empty folder path from the download.
-            if (string.IsNullOrEmpty(newFolderPath))
-                return await Task.FromResult(false);
-            else
-                return await Task.FromResult(true);
-        }
-
-        /// <summary>
         /// Download SelectedTemplate Files
         /// </summary>
         /// <param name="templateServerPath">templateServerPath</param>
@@ -426,20 +395,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
 
             return newFolderPath;
-        }
-
-        /// <summary>
-        /// SaveSolvarixProjectModel
-        /// </summary>
-        /// <param name="updatedSolvarixProjectModel"></param>
-        /// <param name="progressChanged"></param>
-        /// <param name="createReport"></param>
-        /// <returns></returns>
-        public async Task<UploadStatus> SaveSolvarixProjectModel(SolvarixProjectModel updatedSolvarixProjectModel, Action<double> progressChanged, bool createReport)
-        {
-            var newFolderPath = Path.GetFileName(updatedSolvarixProjectModel.SolvarixProjectLocalModel.PenDatFilePath);
-
-            return UploadStatus.Success;
         }
 
         /// <summary>

@@ -309,11 +309,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return await FileCloudService.GetBrimetoConnectRegions();
         }
 
-        public async Task<List<BrimetoConnectLicenseOptionModel>> GetBrimetoConnectLicenses()
-        {
-            return await FileCloudService.GetBrimetoConnectLicenseAsync();
-        }
-
         /// <summary>
         /// Csv file types which are available to project. This is presented during upload
         /// </summary>

@@ -90,40 +90,5 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             await _connectMaps.Logout();
         }
 
-        /// <summary>
-        /// Retrieves all remote connect maps projects
-        /// Filters remote maps projects by SOLVARIX workspace type
-        /// </summary>
-        public async Task<List<SolvarixProjectModel>> RetrieveAllRemoteMapsProjects(CancellationToken ct)
-        {
-            // Without a maps client, an empty list is returned instead of throwing, so callers
-            // cannot tell this apart from having no projects.
-            if (_connectMaps == null)
-            {
-                _solvarixDiagnosticLog.LaunchpadDiagnostics("[BrimetoMapsRepository]", "RetrieveAllRemoteMapsProjects: connectMaps not accessible!");
-                return new List<SolvarixProjectModel>();
-            }
-
-            // Unlike the login path, a null result here is not guarded, so the loop below would
-            // throw on it.
-            var region = await _connectMaps.GetRegions();
-
-            var solvarixProjectsList = new List<SolvarixProjectModel>();
-
-            foreach (var item in region)
-            {
-                // Regions are fetched one after another and the results are appended in region
-                // order; the token is only passed on, not checked between regions.
-                var list = await this.GetAllFeaturesByRegionId(ct, item.LocationId);
-                solvarixProjectsList.AddRange(list);
-            }
-
-            // Projects from all regions are merged first, then only those whose workspace category
-            // matches the Solvarix workspace type name are kept; a null SpatialWorkSpaceItem on any
-            // project throws here.
-            List<SolvarixProjectModel> toReturn = solvarixProjectsList.Where(pp => pp.SpatialWorkSpaceItem.Category == WorkspaceType.Solvarix.ToString()).ToList();
-            return toReturn;
-        }
-
     }
 }

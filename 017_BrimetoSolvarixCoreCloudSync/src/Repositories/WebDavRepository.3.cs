@@ -60,9 +60,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// </summary>
         /// <param name="project">The Solvarix project model. </param>
         /// <param name="progressCallback">The callback action for showing progress updates for file stream.</param>
-        /// <param name="cancellationToken">Optional cancellation token</param>
+        /// <param name="createReport">Not used for WebDAV</param>
         /// <returns>Solvarix project's Cloud operation status.</returns>
-        public async Task<CreationStatus> CreateAsync(SolvarixProjectModel project, Action<double> progressCallback, CancellationToken? cancellationToken = null)
+        public async Task<CreationStatus> CreateSolvarixProjectModel(SolvarixProjectModel project, Action<double> progressCallback, bool createReport, UploadOptionModel uploadOptionModel = null)
         {
             // A null project or an empty file path returns a status without attempting any upload.
             if (project == null || string.IsNullOrEmpty(project.PdtFilePath))

@@ -12,12 +12,11 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
+using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.Storage;
 using Brimeto.Solvarix.Storage.Core.Helper;
-using WebDAVClient;
-using WebDAVClient.Model;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
@@ -37,7 +36,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return null;
         }
 
-        public async Task<bool> DownloadCloudTemplatesAsync()
+        public async Task<bool> DownloadTemplateFiles(UploadOptionModel optionModel, Action<DialogType, string, int, int, double> progressCallback)
         {
             /* 1)
              * Get every .tzp or .ptz file from webDav server webdav
@@ -142,7 +141,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return full.StartsWith(root, StringComparison.Ordinal);
         }
 
-        public async Task<bool> DownloadCloudGeoDataAsync()
+        public async Task<bool> DownloadUserCoordinateSystemFiles(UploadOptionModel optionModel, Action<DialogType, string, int, int, double> progressCallback)
         {
             var geoExtensions = new List<string> { ".jxl" };
 

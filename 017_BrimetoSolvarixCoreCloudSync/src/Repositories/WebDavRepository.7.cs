@@ -140,15 +140,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
         }
 
-        public async Task Logout()
-        {
-            await Task.Delay(0);
-            // Only the stored credentials are cleared. The service URL and any other state are
-            // kept.
-            _username = null;
-            _password = null;
-        }
-
         public async Task<UploadStatus> UploadProjectAsync(SolvarixProjectModel solvarixProjectModel, Action<double> progressAction)
         {
             // Only WebDAV cloud models are accepted. A null project, or a model for another
@@ -159,7 +150,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 return UploadStatus.UploadFailedNoData;
             }
 
-            var creationStatus = await CreateAsync(solvarixProjectWebDavCloudModel.Url, solvarixProjectModel.PdtFilePath, progressAction, () =>
+            var creationStatus = await UploadAsync(solvarixProjectWebDavCloudModel.Url, solvarixProjectModel.PdtFilePath, progressAction, () =>
             {
             });
 

@@ -22,7 +22,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
 	public partial class WebDavRepository : IRepository
 	{
-		public async Task<bool> SyncNowAsync(CancellationToken cancellationToken)
+		public async Task<bool> SyncNow(CancellationToken cancellationToken)
 		{
 			if (cancellationToken.IsCancellationRequested)
 			{

@@ -292,7 +292,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             await CloudWriteLogMethod("Finished WebDavRepository.b()");
         }
 
-        private async Task DeleteSolvarixProjectModelAsync(SolvarixProjectModel projectModel)
+        public async Task DeleteSolvarixProjectModel(SolvarixProjectModel projectModel)
         {
             await CloudWriteLogMethod("Started WebDavRepository.DeleteSolvarixProjectModelAsync( "+ JsonHelper.Serialize(projectModel)+")");
             // Only WebDAV cloud models carry a Url to delete; any other model returns without
