@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <param name="deleteOption"></param>
         /// <param name="solvarixProject"></param>
         /// <returns></returns>
-        public async Task DeleteProject(DeleteProjectType deleteOption, SolvarixProjectModel solvarixProject)
+        public async Task DeleteSolvarixProjectModel(SolvarixProjectModel solvarixProject, DeleteProjectType deleteOption)
         {
             // AllProjects removes both copies, cached first; a repository that is null is skipped
             // without error.

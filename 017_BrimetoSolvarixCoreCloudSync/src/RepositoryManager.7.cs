@@ -35,12 +35,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <summary>
         /// Each option list is null, not empty, when v is absent, so callers must check for null.
         /// </summary>
-        public async Task<List<BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectServerLocationOptionModelList()
+        public async Task<List<BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectRegions()
         {
             return  v!=null?await v.GetBrimetoConnectRegions():null;
         }
 
-        public async Task<List<BrimetoConnectLicenseOptionModel>> GetBrimetoConnectLicenseOptionModelList()
+        public async Task<List<BrimetoConnectLicenseOptionModel>> GetBrimetoConnectLicenses()
         {
             return v != null ? await v.GetBrimetoConnectLicenses() : null;
         }
