@@ -86,7 +86,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return connectProjects;
         }
 
-        public async Task<List<ExportFileType>> GetUserCsvFileTypes(SolvarixProjectModel project)
+        public async Task<List<ExportFileType>> GetUserCsvFileTypes(SolvarixProjectModel project, Action<double> progressCallback)
         {
             var userCSVExportFileTypes = new List<ExportFileType>();
 

@@ -26,7 +26,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             };
         }
 
-        public virtual async Task<List<UploadOptionModel>> GetUploadOptions()
+        public virtual async Task<List<UploadOptionModel>> GetUploadOptionModelList()
         {
             await Task.Delay(0);
             // A single option with default values, so callers always have one upload choice.
