@@ -123,13 +123,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         {
             // AllProjects removes both copies, cached first; a repository that is null is skipped
             // without error.
-            if ((deleteOption == DeleteProjectType.AllProjects || deleteOption == DeleteProjectType.CachedProject)
+            if ((deleteOption == DeleteProjectType.DeleteLocalAndCloud || deleteOption == DeleteProjectType.DeleteLocal)
                 && cachedRepository != null)
             {
                 await cachedRepository.DeleteSolvarixProjectModel(solvarixProject);
             }
 
-            if ((deleteOption == DeleteProjectType.CloudProject || deleteOption == DeleteProjectType.AllProjects)
+            if ((deleteOption == DeleteProjectType.DeleteCloud || deleteOption == DeleteProjectType.DeleteLocalAndCloud)
                 && cloudRepository != null)
             {
                 await cloudRepository.DeleteSolvarixProjectModel(solvarixProject);

@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                     // && binds tighter than ||, so this fires for a null result or any status
                     // other than LoginCanceled or Success; a cancelled login is not reported as a
                     // failure.
-                    if (loginResult == null || loginResult.LoginStatus != LoginStatus.LoginCanceled && loginResult.LoginStatus != LoginStatus.Success)
+                    if (loginResult == null || loginResult.LoginStatus != LoginStatus.LoginCanceled && loginResult.LoginStatus != LoginStatus.LoginSuccessful)
                     {
                         OnLoginOnSyncFailed(loginResult);
                     }

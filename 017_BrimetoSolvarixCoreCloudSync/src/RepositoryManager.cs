@@ -165,10 +165,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             {
                 // No cloud mode yields no repository, which CloudAvailable reports as false rather
                 // than as an error.
-                case CloudMode.None:
+                case CloudMode.UnSet:
                     return null;
 
-                case CloudMode.WebDav:
+                case CloudMode.WebDAV:
                     return new WebDavRepository();
 
                 case CloudMode.Connect:

@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.CloudServices
             // even if the file lists nothing.
             var models = new List<CloudServiceModel>
             {
-                new CloudServiceModel { CloudMode = CloudMode.NoCloud, Name = _translationManager.GetTranslationFromId("NoCloud") }
+                new CloudServiceModel { CloudMode = CloudMode.UnSet, Name = _translationManager.GetTranslationFromId("NoCloud") }
             };
 
             foreach (var rows in File.ReadAllLines(Path.Combine(_fixedFolderProvider.FixedDir, "shareservices.txt")).ToList())
@@ -106,7 +106,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.CloudServices
                 {
                     url = _serviceUrlProvider.BrimetoConnectServiceUri;
                 }
-                else if (cloudMode == CloudMode.TcMaps)
+                else if (cloudMode == CloudMode.BrimetoMaps)
                 {
                     url = _serviceUrlProvider.BrimetoConnectMapsServiceUri;
                 }
@@ -138,15 +138,15 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.CloudServices
             {
                 case "ftp":
                 case "ftp:":
-                    return CloudMode.Ftp;
+                    return CloudMode.FTP;
                 case "webdav":
-                    return CloudMode.WebDav;
+                    return CloudMode.WebDAV;
                 case "connect":
                     return CloudMode.Connect;
                 case "maps":
-                    return CloudMode.TcMaps;
+                    return CloudMode.BrimetoMaps;
                 default:
-                    return CloudMode.NoCloud;
+                    return CloudMode.UnSet;
             }
         }
 
@@ -176,7 +176,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.CloudServices
                 _brimetoLicensingV2.LicenseFlavor == LicensingFlavor.Free ||
                 SolvarixModel.Instance.ApplicationManager.iSolvarix.IsInVeKosNrw())
             {
-                var models = ServiceModels.FirstOrDefault(s => s.CloudMode == CloudMode.NoCloud);
+                var models = ServiceModels.FirstOrDefault(s => s.CloudMode == CloudMode.UnSet);
                 UpdateSelectedService(models);
 
                 return models;
@@ -192,7 +192,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.CloudServices
             {
                 // Cleared so the forced WebDav reset happens only once per user change.
                 licensing.tidUserChanged = false;
-                var models = ServiceModels.FirstOrDefault(s => s.CloudMode == CloudMode.WebDav);
+                var models = ServiceModels.FirstOrDefault(s => s.CloudMode == CloudMode.WebDAV);
                 UpdateSelectedService(models);
 
                 return models;
@@ -203,7 +203,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.CloudServices
             var foundServiceModel = ServiceModels.FirstOrDefault(s => string.Equals(s.Name, entryString));
             if (foundServiceModel == null)
             {
-                foundServiceModel = ServiceModels.FirstOrDefault(s => s.CloudMode == CloudMode.NoCloud);
+                foundServiceModel = ServiceModels.FirstOrDefault(s => s.CloudMode == CloudMode.UnSet);
             }
             return foundServiceModel;
         }

@@ -8,6 +8,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Enums
         FailedUnknown,
         FailedInvalidParameter,
         FailedSolvarixProjectAlreadyExists,
+        FailedProcessor,
+        StatusNotReported,
         Successful
     }
 }

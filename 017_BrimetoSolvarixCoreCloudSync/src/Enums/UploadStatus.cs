@@ -10,6 +10,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Enums
         UploadFailedTodo,
         UploadFailedFile,
         UploadFailedNoConnection,
-        UploadFailedNoData
+        UploadFailedNoData,
+        NotPresentInCloud
     }
 }

@@ -546,7 +546,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 Directory.Delete(FoldNewName, true);
             }
 
-            return CreationStatus.Success;
+            return CreationStatus.Successful;
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       // This source is never cancelled, so the logins run without a caller-driven cancel.
       var tokenSource = new CancellationTokenSource();
       var loginResult = await LoginAsync(tokenSource.Token);
-      if(loginResult.LoginStatus != LoginStatus.Success)
+      if(loginResult.LoginStatus != LoginStatus.LoginSuccessful)
       {
         _commonDiagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login to Maps failed: {loginResult.LoginStatus}");
         _toast.ShowToast("login to Maps failed", Core.Model.TypesAndEnums.ToastType.Failure);
@@ -75,7 +75,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       // The feature service is signed in against the location of the found project, so this must
       // follow the project lookup.
       var loginFeatureServiceResult = await this.LoginFeatureServiceAsync(project.Location);
-      if (loginFeatureServiceResult.LoginStatus != LoginStatus.Success)
+      if (loginFeatureServiceResult.LoginStatus != LoginStatus.LoginSuccessful)
       {
         _commonDiagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login to Feature Service failed.");
         _commonDiagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login message: {loginFeatureServiceResult.LoginFailedMessage}");

@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var loginResult = await LoginAsync(cancellationToken);
             // Listing and folder creation run only after a successful login; any other login
             // status leaves the folder untouched.
-            if (loginResult.LoginStatus == TypesAndEnums.LoginStatus.Success)
+            if (loginResult.LoginStatus == LoginStatus.LoginSuccessful)
             {
                 try
                 {

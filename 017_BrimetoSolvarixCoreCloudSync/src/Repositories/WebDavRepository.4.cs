@@ -39,11 +39,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             _webDavResource.Download(zipFilepath, zipFileName);
 
-            _logger.CommonEvent($"ProjectActivity upload Project using {CloudMode.WebDav}", null);
+            _logger.CommonEvent($"ProjectActivity upload Project using {CloudMode.WebDAV}", null);
 
             // The result is Success only when a progress event reached the full size; a transfer
             // that raises no such event returns Error even if it finished.
-            return succeed ? CreationStatus.Success : CreationStatus.Error;
+            return succeed ? CreationStatus.Successful : CreationStatus.FailedUnknown;
         }
 
         public async Task<List<string>> DownloadFilesAsync(List<string> fileNames, string remoteFolder, string localFolder)

@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (solvarixProject?.SolvarixProjectCloudModel is SolvarixProjectWebDavCloudModel solvarixProjectCloudWebDavModel)
             {
                 await this.CreateWebDavProjectAsync(solvarixProjectCloudWebDavModel.Url, solvarixProject.PdtFilePath, progress => { }, () => { });
-                this.platform.CommonEvent($"ProjectActivity download Project using {CloudMode.WebDav}", null);
+                this.platform.CommonEvent($"ProjectActivity download Project using {CloudMode.WebDAV}", null);
                 return solvarixProject;
             }
 

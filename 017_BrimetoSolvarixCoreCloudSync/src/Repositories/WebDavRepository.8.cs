@@ -215,7 +215,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			}
 
 			this.commonServices!.CommonEvent(
-				$"ProjectActivity upload Project using {CloudMode.WebDav}",
+				$"ProjectActivity upload Project using {CloudMode.WebDAV}",
 				null);
 
 			return CreationStatus.Successful;

@@ -230,9 +230,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 {
                     await CloudWriteLogMethod("WebDavRepository.LoginAsync() is cancelled");
                     loginResult.Success = false;
-                    // A cancelled login reports LoginStatus.NonCancelable and leaves any existing
+                    // A cancelled login reports LoginStatus.LoginCanceled and leaves any existing
                     // resource and folderPath untouched.
-                    loginResult.LoginStatus = LoginStatus.NonCancelable;
+                    loginResult.LoginStatus = LoginStatus.LoginCanceled;
                 }
                 else
                 {
@@ -355,7 +355,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 if (!consistencyStatusResult && !consistencyStatusResult)
                 {
                     await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 7");
-                    return UploadStatus.Failed;
+                    return UploadStatus.UploadFailedFile;
                 }
             }
 
@@ -381,7 +381,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 14");
             oldSolvarixProjectModel.PdtFilePath = oldSolvarixProjectModel.PdtFilePath;
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 15");
-            return UploadStatus.Success;
+            return UploadStatus.UploadSuccessful;
         }
 
         public async Task<List<UploadOptionModel>> GetUploadOptionModelList()
