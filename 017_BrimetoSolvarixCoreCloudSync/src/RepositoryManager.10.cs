@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
@@ -10,8 +9,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
     {
         /// <summary>
         /// Synchronizes the local projects and the selected cloud service. A call while a
-        /// synchronization or a logout is running does nothing. SolvarixProjectsSynchronization
-        /// reports true at the start and false when it has finished.
+        /// synchronization or a logout is running does nothing.
         /// </summary>
         public async Task Sync()
         {
@@ -19,10 +17,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             {
                 return;
             }
-            this._syncCancellationTokenSource = new CancellationTokenSource();
-            OnSolvarixProjectsSynchronization(true);
             await InitializeSynchronization();
-            OnSolvarixProjectsSynchronization(false);
         }
 
         /// <summary>

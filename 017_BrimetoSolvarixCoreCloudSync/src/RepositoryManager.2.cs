@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         {
             // The optional uploadOptionModel defaults to null and is passed on unchanged. Any
             // handling of a missing value is left to the shared repository.
-            return await BrimetoConnectRepository.Instance.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
+            return await cloudRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             // This must run only after the project is created or loaded, because the shared
             // repository resolves the target folder from the current project. Calling it earlier
             // would place the files in the wrong path.
-            return await BrimetoConnectRepository.Instance.DownloadTemplateFiles(uploadOptionModel, progressCallback);
+            return await cloudRepository.DownloadTemplateFiles(uploadOptionModel, progressCallback);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             // Unlike the methods above, this one returns the repository task directly rather than
             // awaiting it. Any exception therefore surfaces when the caller awaits the task, not
             // inside this method.
-            return BrimetoConnectRepository.Instance.DownloadFile(solvarixProjectModel, fileId, outputFile, progressCallback);
+            return cloudRepository.DownloadFile(solvarixProjectModel, fileId, outputFile, progressCallback);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <returns></returns>
         public Task CleanUpCache()
         {
-            return BrimetoConnectRepository.Instance.CleanUpCache();
+            return cloudRepository.CleanUpCache();
         }
 
         /// <summary>
@@ -82,19 +82,19 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         {
             // The guid is the project id created together with the TC project. A guid from any
             // other source is not expected here.
-            return BrimetoConnectRepository.Instance.GetSolvarixProjectModel(guid);
+            return cloudRepository.GetSolvarixProjectModel(guid);
         }
 
         /// <summary>
         /// Returns the cached Solvarix project list. 
-        /// IMPORTANT: some files might be missing on the server. Calling "BrimetoConnectRepository.Instance.SyncCacheInfos" will sync the cache properly.
+        /// IMPORTANT: some files might be missing on the server. Calling "cloudRepository.SyncCacheInfos" will sync the cache properly.
         /// </summary>
         /// <returns></returns>
         public Task<List<SolvarixProjectModel>> GetSolvarixProjectCache()
         {
             // The list returned here is only the local cache, not a fresh server query. Entries
             // may point to files that no longer exist on the server until SyncCacheInfos has run.
-            return BrimetoConnectRepository.Instance.GetSolvarixProjectCache();
+            return cloudRepository.GetSolvarixProjectCache();
         }
 
         #endregion
@@ -112,7 +112,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             // Despite the summary above, this method always forwards to SyncCacheInfos on the
             // shared repository; it performs no local cleanup of its own. It sits in the private
             // region, so only other parts of this partial class can call it.
-            return BrimetoConnectRepository.Instance.SyncCacheInfos();
+            return cloudRepository.SyncCacheInfos();
         }
 
 

@@ -37,7 +37,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             ClearSession();
             Initialized = false;
             cloudRepository = null;
-            SettingsService.SelectedServiceModel = null;
+            cloudServiceProvider.SelectedServiceModel = null;
             // Failures while clearing or recreating the cache are logged and swallowed, so logout
             // always finishes and LogoutRequested is always reset.
             try
@@ -50,13 +50,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             }
             catch (SqliteException sqliteEx)
             {
-                log.CommonDiagnostics(sqliteEx, "Failed on EnsureCreatedAsync");
+                diagnostics.CommonDiagnostics(sqliteEx, "Failed on EnsureCreatedAsync");
             }
             catch (Exception ex)
             {
-                log.CommonDiagnostics(ex, "Failed on ContinueLogout");
+                diagnostics.CommonDiagnostics(ex, "Failed on ContinueLogout");
             }
-            log.LaunchpadDiagnostics("[RepositoryManager]", "Logging out finished");
+            diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Logging out finished");
             LogoutRequested = false;
         }
 
@@ -74,7 +74,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             {
                 try
                 {
-                    await cachedRepository.CreateSolvarixProjectModel(pmProject, progressCallback);
+                    await solvarixRepository.CreateSolvarixProjectModel(pmProject, progressCallback, false);
                 }
                 catch
                 {
@@ -89,11 +89,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 {
                     // This dereferences cloudRepository without a null check, but an exception
                     // here is caught and reported as FailedUnknown.
-                    status = await cloudRepository.CreateSolvarixProjectModel(pmProject, progressCallback, overwriteExisting, uploadOption: uploadOption);
+                    status = await cloudRepository.CreateSolvarixProjectModel(pmProject, progressCallback, overwriteExisting, uploadOptionModel: uploadOption);
                 }
                 catch (Exception ex)
                 {
-                    log.CommonDiagnostics(ex, $"Failed to upload project {pmProject.Name}");
+                    diagnostics.CommonDiagnostics(ex, $"Failed to upload project {pmProject.Name}");
                     return CreationStatus.FailedUnknown;
                 }
                 // A non-successful upload status is returned as is, and the local copy is not
@@ -107,7 +107,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 // local model data. Exceptions from this save are not caught here.
                 if (pmProject?.SolvarixProjectLocalModel != null)
                 {
-                    await cachedRepository.SaveSolvarixProjectModel(pmProject, progressCallback, false);
+                    await solvarixRepository.SaveSolvarixProjectModel(pmProject, progressCallback, false);
                 }
                 return CreationStatus.Successful;
             }
@@ -124,9 +124,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             // AllProjects removes both copies, cached first; a repository that is null is skipped
             // without error.
             if ((deleteOption == DeleteProjectType.DeleteLocalAndCloud || deleteOption == DeleteProjectType.DeleteLocal)
-                && cachedRepository != null)
+                && solvarixRepository != null)
             {
-                await cachedRepository.DeleteSolvarixProjectModel(solvarixProject);
+                await solvarixRepository.DeleteSolvarixProjectModel(solvarixProject);
             }
 
             if ((deleteOption == DeleteProjectType.DeleteCloud || deleteOption == DeleteProjectType.DeleteLocalAndCloud)

@@ -63,32 +63,32 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <param name="actionUpdateMessage"></param>
         public async Task<bool> DownloadSolvarixProject(SolvarixProjectModel projectModel, Action<double> actionUpdateMessage)
         {
-            lD.CommonDiagnostics($"Start DownloadSolvarixProject", DiagnosticsLevel.Debug);
+            diagnostics.CommonDiagnostics($"Start DownloadSolvarixProject", DiagnosticsLevel.Debug);
 
             if (cloudRepository == null)
             {
-                lD.CommonDiagnostics($"Cloud repository is null", DiagnosticsLevel.Debug);
+                diagnostics.CommonDiagnostics($"Cloud repository is null", DiagnosticsLevel.Debug);
                 // Besides the debug log, the user sees a toast here, unlike the template and
                 // coordinate system downloads, which return false silently.
                 lU.ShowToast("Cloud repository is null", ToastType.Error);
                 return false;
             }
 
-            lD.CommonDiagnostics($"DownloadSolvarixProject: Cloud is there", DiagnosticsLevel.Debug);
+            diagnostics.CommonDiagnostics($"DownloadSolvarixProject: Cloud is there", DiagnosticsLevel.Debug);
             // The download result replaces the passed model, so later checks see what the cloud
             // call returned, which may be null.
             projectModel = await this.cloudRepository.DownloadPdtFile(projectModel, actionUpdateMessage);
 
             // A project is recorded locally only when a PDT file path came back and a local
             // repository exists; otherwise nothing is written and false is returned.
-            if (projectModel == null || String.IsNullOrEmpty(projectModel.PdtFilePath) || localLocalRepository == null)
+            if (projectModel == null || String.IsNullOrEmpty(projectModel.PdtFilePath) || solvarixRepository == null)
             {
-                lD.CommonDiagnostics($"projectModel or PdtFilePath is empty", DiagnosticsLevel.Debug);
+                diagnostics.CommonDiagnostics($"projectModel or PdtFilePath is empty", DiagnosticsLevel.Debug);
                 return false;
             }
 
-            lD.CommonDiagnostics($"DownloadSolvarixProject: start create local modell", DiagnosticsLevel.Debug);
-            await this.localLocalRepository.CreateSolvarixProjectModel(projectModel, null, false, null);
+            diagnostics.CommonDiagnostics($"DownloadSolvarixProject: start create local modell", DiagnosticsLevel.Debug);
+            await this.solvarixRepository.CreateSolvarixProjectModel(projectModel, null, false, null);
 
             return true;
         }

@@ -33,42 +33,42 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         }
 
         /// <summary>
-        /// Each option list is null, not empty, when v is absent, so callers must check for null.
+        /// Each option list is null, not empty, when cloudRepository is absent, so callers must check for null.
         /// </summary>
         public async Task<List<BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectRegions()
         {
-            return  v!=null?await v.GetBrimetoConnectRegions():null;
+            return  cloudRepository!=null?await cloudRepository.GetBrimetoConnectRegions():null;
         }
 
         public async Task<List<BrimetoConnectLicenseOptionModel>> GetBrimetoConnectLicenses()
         {
-            return v != null ? await v.GetBrimetoConnectLicenses() : null;
+            return cloudRepository != null ? await cloudRepository.GetBrimetoConnectLicenses() : null;
         }
 
         public async Task<List<UploadOptionModel>> GetUploadOptionModelList()
         {
-            return v != null ? await v.GetUploadOptionModelList() : null; 
+            return cloudRepository != null ? await cloudRepository.GetUploadOptionModelList() : null; 
         }
         #endregion
 
         #region Public methods
 
         /// <summary>
-        /// Returns null when no LoginModel is set. The selected service is recorded before the v
-        /// check, so it is set even when no v is present.
+        /// Returns null when no LoginModel is set. The selected service is recorded before the cloudRepository
+        /// check, so it is set even when no cloudRepository is present.
         /// </summary>
         public async Task<LoginResult> LoginAsync(CancellationToken cancellationToken)
         {
             if(LoginModel != null)
             {
-                lt.SelectedServiceModel = LoginModel.ServiceModel;
-                if(v != null)
+                cloudServiceProvider.SelectedServiceModel = LoginModel.ServiceModel;
+                if(cloudRepository != null)
                 {
-                    // Credentials and the cloud-mode notification come before v.LoginAsync, so the
+                    // Credentials and the cloud-mode notification come before cloudRepository.LoginAsync, so the
                     // login runs with the newly selected mode and credentials.
-                    ln.SetCredentials(LoginModel.ServiceModel.CloudMode, LoginModel.NetworkCredential);
+                    authenticationHandler.SetCredentials(LoginModel.ServiceModel.CloudMode, LoginModel.NetworkCredential);
                     OnCloudModeUpdated();
-                    return await v.LoginAsync(cancellationToken);
+                    return await cloudRepository.LoginAsync(cancellationToken);
                 }
                 else
                 {
@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         }
         public async Task<List<ExportFileType>> GetUserCsvFileTypes(SolvarixProjectModel projectModel,Action<double> progressUpdated)
         {
-           return v!=null? await v.GetUserCsvFileTypes(projectModel, progressUpdated):null;
+           return cloudRepository!=null? await cloudRepository.GetUserCsvFileTypes(projectModel, progressUpdated):null;
         }
 
         #endregion

@@ -14,17 +14,17 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         private async Task InitializeSynchronization()
         {
             SynchronizationActive = true;
-            var cancellationToken = this._syncCancellationTokenSource.Token;
+            var cancellationToken = this.synchronizationCancellationTokenSource.Token;
             try
             {
-                this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Synchronizing...");
-                if (this._localTabletsService == null)
+                this.diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Synchronizing...");
+                if (this.solvarixRepository == null)
                 {
-                    _ResetToLocalTablets();
+                    CreateLocalRepository();
                 }
 
                 // Local tablet data syncs before the network check, so it still runs when offline.
-                await this._localTabletsService.SyncNow(cancellationToken);
+                await this.solvarixRepository.SyncNow(cancellationToken);
 
                 if (Connectivity.NetworkAccess != NetworkAccess.Internet)
                 {
@@ -46,9 +46,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                     }
                 }
 
-                if (this._cloudService != null)
+                if (this.cloudRepository != null)
                 {
-                    await this._cloudService.SyncNow(cancellationToken);
+                    await this.cloudRepository.SyncNow(cancellationToken);
                 }
 
                 if (CoordinateSystemDatabaseRepository != null)
@@ -56,18 +56,18 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                     await CoordinateSystemDatabaseRepository.CheckAndUpdateCoordinateSystemDatabaseFile(cancellationToken);
                 }
 
-                this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Sync finished");
+                this.diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Sync finished");
             }
             catch (Exception ex)
             {
-                this._diagnostics.CommonDiagnostics(ex, "Failed on Sync", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Normal);
+                this.diagnostics.CommonDiagnostics(ex, "Failed on Sync", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Normal);
             }
 
             SynchronizationActive = false;
 
             // Logout only cancels while this source is non-null, so clearing it marks that no
             // synchronization is left to cancel.
-            this._syncCancellationTokenSource = null;
+            this.synchronizationCancellationTokenSource = null;
         }
 
         public async Task<LoginResult> InitializeSync(CancellationToken cancellationToken)
@@ -79,33 +79,33 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 return new LoginResult { LoginStatus = LoginStatus.LoginCanceled };
             }
 
-            if (_cloudService != null)
+            if (cloudRepository != null)
             {
                 // Detach handlers from the previous service before it is replaced, so its project
                 // events stop reaching this manager and the handlers are not attached twice once
                 // the new service subscribes.
-                _cloudService.SolvarixProjectAddedGuid -= ProjectHandlerAddedProject;
-                _cloudService.SolvarixProjectRemovedGuid -= ProjectHandlerRemovedProject;
-                _cloudService.SolvarixProjectUpdatedGuid -= ProjectHandlerUpdatedProject;
+                cloudRepository.SolvarixProjectAddedGuid -= OnSolvarixProjectAddedGuid;
+                cloudRepository.SolvarixProjectRemovedGuid -= OnSolvarixProjectRemovedGuid;
+                cloudRepository.SolvarixProjectUpdatedGuid -= OnSolvarixProjectUpdatedGuid;
                 // The cached projects belong to the previous service and are cleared before a
                 // different one is created.
                 await ProjectCacheContext.ClearCache();
             }
 
-            _cloudService = CreateCloudService(LoginModel.ServiceModel.CloudMode);
-            if (_cloudService != null)
+            cloudRepository = CreateRepository(LoginModel.ServiceModel.CloudMode);
+            if (cloudRepository != null)
             {
-                _cloudService.SolvarixProjectAddedGuid += ProjectHandlerAddedProject;
-                _cloudService.SolvarixProjectRemovedGuid += ProjectHandlerRemovedProject;
-                _cloudService.SolvarixProjectUpdatedGuid += ProjectHandlerUpdatedProject;
-                this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", $"Setting up \"{_cloudService.GetType().Name}\"");
+                cloudRepository.SolvarixProjectAddedGuid += OnSolvarixProjectAddedGuid;
+                cloudRepository.SolvarixProjectRemovedGuid += OnSolvarixProjectRemovedGuid;
+                cloudRepository.SolvarixProjectUpdatedGuid += OnSolvarixProjectUpdatedGuid;
+                this.diagnostics.LaunchpadDiagnostics("[RepositoryManager]", $"Setting up \"{cloudRepository.GetType().Name}\"");
             }
             else
             {
-                this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Setting CloudMode to \"No Cloud\"");
+                this.diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Setting CloudMode to \"No Cloud\"");
             }
 
-            var result = await LoginToCloudAsync(cancellationToken);
+            var result = await LoginAsync(cancellationToken);
             // Set even when the login fails or is cancelled, so later synchronizations skip
             // InitializeSync until something resets this flag.
             Initialized = true;
@@ -153,17 +153,17 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <returns></returns>
         public async Task Logout()
         {
-            this._diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Logging out...");
+            this.diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Logging out...");
             // Set before cancelling so code running during the cancellation can see that a logout
             // is in progress.
             LogoutRequested = true;
 
             //stop synchronization
-            if (SynchronizationActive && _syncCancellationTokenSource != null)
+            if (SynchronizationActive && synchronizationCancellationTokenSource != null)
             {
                 //subscribe to the synch finish event after requesting cancellation
                 SolvarixProjectsSynchronization += OnSolvarixSynchronizationFinishAfterLogout;
-                _syncCancellationTokenSource.Cancel();
+                synchronizationCancellationTokenSource.Cancel();
             }
             else
             {

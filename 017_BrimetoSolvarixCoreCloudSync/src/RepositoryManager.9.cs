@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             if (cloudLoginModel is null)
                 return null;
 
-            var repository = GetRepository(cloudLoginModel.ServiceModel.CloudMode);
+            var repository = CreateRepository(cloudLoginModel.ServiceModel.CloudMode);
 
             if (repository is null)
             {
@@ -51,10 +51,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                     failed = true;
             }
 
-            if (localRepository != null
+            if (solvarixRepository != null
                 && solvarixProjectModel.SolvarixProjectLocalModel != null)
             {
-                updateResult.UploadStatusLocal = await localRepository.SaveSolvarixProjectModel(solvarixProjectModel, progress, false);
+                updateResult.UploadStatusLocal = await solvarixRepository.SaveSolvarixProjectModel(solvarixProjectModel, progress, false);
                 if (updateResult.UploadStatusLocal != UploadStatus.UploadSuccessful)
                     failed = true;
             }

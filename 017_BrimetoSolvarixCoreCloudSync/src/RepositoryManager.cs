@@ -48,7 +48,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 synchronizationActive = value;
                 // Listeners are told before the token source is swapped, so a handler that reads
                 // the source during this call still sees the previous one.
-                OnStartSynchronizationOccurredSynchronizeManager(value);
+                OnSolvarixProjectsSynchronization(value);
                 // The token source is created only while a run is active and dropped when it ends,
                 // so a cancel after completion has nothing to act on; a new run always gets a
                 // fresh, uncancelled source.
