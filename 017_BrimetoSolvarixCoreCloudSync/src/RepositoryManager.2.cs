@@ -69,7 +69,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <returns></returns>
         public Task CleanUpCache()
         {
-            return cloudRepository.CleanUpCache();
+            cloudRepository?.CleanUpCache();
+            OnCleanUpCacheFinished(true);
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -82,19 +84,19 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         {
             // The guid is the project id created together with the TC project. A guid from any
             // other source is not expected here.
-            return cloudRepository.GetSolvarixProjectModel(guid);
+            return GetSolvarixProjectModelAsync(guid);
         }
 
         /// <summary>
         /// Returns the cached Solvarix project list. 
-        /// IMPORTANT: some files might be missing on the server. Calling "cloudRepository.SyncCacheInfos" will sync the cache properly.
+        /// IMPORTANT: some files might be missing on the server. Calling "cloudRepository.SyncNow" will sync the cache properly.
         /// </summary>
         /// <returns></returns>
         public Task<List<SolvarixProjectModel>> GetSolvarixProjectCache()
         {
             // The list returned here is only the local cache, not a fresh server query. Entries
-            // may point to files that no longer exist on the server until SyncCacheInfos has run.
-            return cloudRepository.GetSolvarixProjectCache();
+            // may point to files that no longer exist on the server until SyncNow has run.
+            return GetAllSolvarixProjectCache();
         }
 
         #endregion
@@ -109,10 +111,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <returns></returns>
         private Task EnsureCloudProjectCache()
         {
-            // Despite the summary above, this method always forwards to SyncCacheInfos on the
-            // shared repository; it performs no local cleanup of its own. It sits in the private
+            // Despite the summary above, this method always forwards to SyncNow on the
+            // cloud repository; it performs no local cleanup of its own. It sits in the private
             // region, so only other parts of this partial class can call it.
-            return cloudRepository.SyncCacheInfos();
+            return cloudRepository.SyncNow(System.Threading.CancellationToken.None);
         }
 
 

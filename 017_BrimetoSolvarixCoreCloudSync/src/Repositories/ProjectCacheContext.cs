@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Brimeto.Solvarix.Core.Cloud.Model;
@@ -39,6 +40,17 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             await using var context = new ProjectCacheContext();
             await context.Database.EnsureDeletedAsync();
+        }
+
+        /// <summary>
+        /// Saves the changes and writes which operation changed which part of the cache to the
+        /// diagnostics log.
+        /// </summary>
+        public async Task<int> SaveChangesAsync(string operation, string changedPart = "all", CancellationToken cancellationToken = default)
+        {
+            var count = await SaveChangesAsync(cancellationToken);
+            DependencyManager.Get<IDiagnostics.IDiagnostics>().CommonDiagnostics("[ProjectCacheContext]", $"{operation}: {count} row(s) of {changedPart} saved");
+            return count;
         }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)

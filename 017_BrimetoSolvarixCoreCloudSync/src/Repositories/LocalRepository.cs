@@ -1,0 +1,309 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
+using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Cloud.Model.Export;
+using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
+using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
+using Brimeto.Solvarix.Core.Cloud.Sync.Models;
+using Brimeto.Solvarix.Core.Utils.Enums;
+using Brimeto.Solvarix.DependencyInjection;
+
+namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
+{
+    /// <summary>
+    /// The projects on the device: the .pdt files in MySolvarixDir, kept in the project cache
+    /// with their local record. Cloud-only members have nothing to do here.
+    /// </summary>
+    public class LocalRepository : IRepository
+    {
+        private const string PdtExtension = ".pdt";
+
+        public event EventHandler<Guid> SolvarixProjectAddedGuid;
+        public event EventHandler<Guid> SolvarixProjectRemovedGuid;
+        public event EventHandler<Guid> SolvarixProjectUpdatedGuid;
+
+        private static string MySolvarixDir => DependencyManager.Get<IFolderProvider.IFolderProvider>().MySolvarixDir;
+
+        public async Task<LoginResult> LoginAsync(CancellationToken cancellationToken)
+        {
+            await Task.Delay(0);
+            return new LoginResult { LoginStatus = LoginStatus.LoginSuccessful };
+        }
+
+        public Task<LoginResult> VerifyLogin(CloudLoginModel cloudLoginModel)
+        {
+            return LoginAsync(CancellationToken.None);
+        }
+
+        /// <summary>
+        /// Adds the .pdt files of MySolvarixDir that the cache does not know yet and drops the
+        /// local record of projects whose file is gone (the project itself when it has no cloud
+        /// record either).
+        /// </summary>
+        public async Task<bool> SyncNow(CancellationToken cancellationToken)
+        {
+            var files = Directory.Exists(MySolvarixDir)
+                ? Directory.GetFiles(MySolvarixDir, "*" + PdtExtension).Select(Path.GetFullPath).ToList()
+                : new List<string>();
+
+            await using var context = await ProjectCacheContext.GetProjectCacheAsync();
+            var projects = await context.SolvarixProjectModels
+                .Include(p => p.SolvarixProjectLocalModel)
+                .Include(p => p.SolvarixProjectCloudModel)
+                .ToListAsync(cancellationToken);
+
+            var added = new List<Guid>();
+            var removed = new List<Guid>();
+            var updated = new List<Guid>();
+            foreach (var file in files)
+            {
+                if (projects.Any(p => !string.IsNullOrEmpty(p.PdtFilePath) && Path.GetFullPath(p.PdtFilePath) == file))
+                {
+                    continue;
+                }
+                var project = new SolvarixProjectModel
+                {
+                    Id = Guid.NewGuid(),
+                    Name = Path.GetFileNameWithoutExtension(file),
+                    PdtFilePath = file,
+                    SolvarixProjectLocalModel = CreateLocalModel(file)
+                };
+                await context.SolvarixProjectModels.AddAsync(project, cancellationToken);
+                added.Add(project.Id);
+            }
+            foreach (var project in projects.Where(p => p.SolvarixProjectLocalModel != null))
+            {
+                if (!string.IsNullOrEmpty(project.PdtFilePath) && File.Exists(project.PdtFilePath))
+                {
+                    continue;
+                }
+                if (project.SolvarixProjectCloudModel == null)
+                {
+                    context.SolvarixProjectModels.Remove(project);
+                    removed.Add(project.Id);
+                }
+                else
+                {
+                    context.Remove(project.SolvarixProjectLocalModel);
+                    project.SolvarixProjectLocalModel = null;
+                    updated.Add(project.Id);
+                }
+            }
+            await context.SaveChangesAsync("[LocalRepository.SyncNow] add and remove Object", "all", cancellationToken);
+
+            added.ForEach(id => SolvarixProjectAddedGuid?.Invoke(this, id));
+            removed.ForEach(id => SolvarixProjectRemovedGuid?.Invoke(this, id));
+            updated.ForEach(id => SolvarixProjectUpdatedGuid?.Invoke(this, id));
+            return true;
+        }
+
+        public async Task Logout()
+        {
+            await Task.Delay(0);
+        }
+
+        public void CleanUpCache()
+        {
+        }
+
+        public void Destroy()
+        {
+        }
+
+        /// <summary>
+        /// Puts the project into the cache with its local record.
+        /// </summary>
+        public async Task<CreationStatus> CreateSolvarixProjectModel(SolvarixProjectModel solvarixProjectModel, Action<double> progressChanged, bool createReport, UploadOptionModel uploadOptionModel = null)
+        {
+            if (solvarixProjectModel == null || string.IsNullOrEmpty(solvarixProjectModel.PdtFilePath))
+            {
+                return CreationStatus.FailedInvalidParameter;
+            }
+
+            await using var context = await ProjectCacheContext.GetProjectCacheAsync();
+            var existing = await context.SolvarixProjectModels
+                .Include(p => p.SolvarixProjectLocalModel)
+                .FirstOrDefaultAsync(p => p.Id == solvarixProjectModel.Id || p.PdtFilePath == solvarixProjectModel.PdtFilePath);
+            if (existing != null)
+            {
+                if (existing.SolvarixProjectLocalModel != null)
+                {
+                    return CreationStatus.FailedSolvarixProjectAlreadyExists;
+                }
+                // A cloud project that has been downloaded gets its local record.
+                existing.PdtFilePath = solvarixProjectModel.PdtFilePath;
+                existing.SolvarixProjectLocalModel = solvarixProjectModel.SolvarixProjectLocalModel ?? CreateLocalModel(solvarixProjectModel.PdtFilePath);
+                existing.SolvarixProjectLocalModel.SolvarixProjectModelId = existing.Id;
+                await context.SaveChangesAsync("[LocalRepository.CreateSolvarixProjectModel] update Object", nameof(SolvarixProjectLocalModel));
+                SolvarixProjectUpdatedGuid?.Invoke(this, existing.Id);
+                return CreationStatus.Successful;
+            }
+
+            if (solvarixProjectModel.Id == Guid.Empty)
+            {
+                solvarixProjectModel.Id = Guid.NewGuid();
+            }
+            if (string.IsNullOrEmpty(solvarixProjectModel.Name))
+            {
+                solvarixProjectModel.Name = Path.GetFileNameWithoutExtension(solvarixProjectModel.PdtFilePath);
+            }
+            solvarixProjectModel.SolvarixProjectLocalModel ??= CreateLocalModel(solvarixProjectModel.PdtFilePath);
+            await context.SolvarixProjectModels.AddAsync(solvarixProjectModel);
+            await context.SaveChangesAsync("[LocalRepository.CreateSolvarixProjectModel] add Object", "all");
+            SolvarixProjectAddedGuid?.Invoke(this, solvarixProjectModel.Id);
+            return CreationStatus.Successful;
+        }
+
+        /// <summary>
+        /// Writes the changed name, file path and local record (comment, tags, image) into the cache.
+        /// </summary>
+        public async Task<UploadStatus> SaveSolvarixProjectModel(SolvarixProjectModel solvarixProjectModel, Action<double> progressChanged, bool createReport)
+        {
+            if (solvarixProjectModel?.SolvarixProjectLocalModel == null)
+            {
+                return UploadStatus.UploadFailedNoData;
+            }
+
+            await using var context = await ProjectCacheContext.GetProjectCacheAsync();
+            var cached = await context.SolvarixProjectModels
+                .Include(p => p.SolvarixProjectLocalModel)
+                .FirstOrDefaultAsync(p => p.Id == solvarixProjectModel.Id);
+            if (cached == null)
+            {
+                return UploadStatus.UploadFailedNoData;
+            }
+
+            var localModel = solvarixProjectModel.SolvarixProjectLocalModel;
+            localModel.LastModifiedOnDevice = DateTimeOffset.Now;
+            cached.Name = solvarixProjectModel.Name;
+            cached.PdtFilePath = solvarixProjectModel.PdtFilePath;
+            if (cached.SolvarixProjectLocalModel == null)
+            {
+                localModel.SolvarixProjectModelId = cached.Id;
+                cached.SolvarixProjectLocalModel = localModel;
+            }
+            else
+            {
+                localModel.Id = cached.SolvarixProjectLocalModel.Id;
+                localModel.SolvarixProjectModelId = cached.Id;
+                context.Entry(cached.SolvarixProjectLocalModel).CurrentValues.SetValues(localModel);
+            }
+            await context.SaveChangesAsync("[LocalRepository.SaveSolvarixProjectModel] update Object", nameof(SolvarixProjectLocalModel));
+            SolvarixProjectUpdatedGuid?.Invoke(this, cached.Id);
+            return UploadStatus.UploadSuccessful;
+        }
+
+        /// <summary>
+        /// Deletes the project's .pdt file and its local record; a project without a cloud record
+        /// leaves the cache.
+        /// </summary>
+        public async Task DeleteSolvarixProjectModel(SolvarixProjectModel oldSolvarixProjectModel)
+        {
+            if (oldSolvarixProjectModel == null)
+            {
+                return;
+            }
+            if (!string.IsNullOrEmpty(oldSolvarixProjectModel.PdtFilePath) && File.Exists(oldSolvarixProjectModel.PdtFilePath))
+            {
+                File.Delete(oldSolvarixProjectModel.PdtFilePath);
+            }
+
+            await using var context = await ProjectCacheContext.GetProjectCacheAsync();
+            var cached = await context.SolvarixProjectModels
+                .Include(p => p.SolvarixProjectLocalModel)
+                .Include(p => p.SolvarixProjectCloudModel)
+                .FirstOrDefaultAsync(p => p.Id == oldSolvarixProjectModel.Id);
+            if (cached == null)
+            {
+                return;
+            }
+            if (cached.SolvarixProjectCloudModel == null)
+            {
+                context.SolvarixProjectModels.Remove(cached);
+                await context.SaveChangesAsync("[LocalRepository.DeleteSolvarixProjectModel] remove Object", "all");
+                SolvarixProjectRemovedGuid?.Invoke(this, cached.Id);
+                return;
+            }
+            if (cached.SolvarixProjectLocalModel != null)
+            {
+                context.Remove(cached.SolvarixProjectLocalModel);
+                cached.SolvarixProjectLocalModel = null;
+            }
+            await context.SaveChangesAsync("[LocalRepository.DeleteSolvarixProjectModel] update Object", nameof(SolvarixProjectLocalModel));
+            SolvarixProjectUpdatedGuid?.Invoke(this, cached.Id);
+        }
+
+        public async Task<List<UploadOptionModel>> GetUploadOptionModelList()
+        {
+            await Task.Delay(0);
+            return new List<UploadOptionModel>();
+        }
+
+        /// <summary>
+        /// A local project is already on the device.
+        /// </summary>
+        public async Task<SolvarixProjectModel> DownloadPdtFile(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
+        {
+            await Task.Delay(0);
+            return solvarixProjectModel;
+        }
+
+        // Templates, coordinate systems, files and the Brimeto Connect options come from a cloud
+        // service only.
+        public async Task<bool> DownloadTemplateFiles(UploadOptionModel optionModel, Action<DialogType, string, int, int, double> progressCallback)
+        {
+            await Task.Delay(0);
+            return false;
+        }
+
+        public async Task<bool> DownloadUserCoordinateSystemFiles(UploadOptionModel optionModel, Action<DialogType, string, int, int, double> progressCallback)
+        {
+            await Task.Delay(0);
+            return false;
+        }
+
+        public async Task DownloadFile(SolvarixProjectModel solvarixProjectModel, string fileId, string outputFile, Action<double> progressCallback)
+        {
+            await Task.Delay(0);
+        }
+
+        public async Task<List<BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectRegions()
+        {
+            await Task.Delay(0);
+            return null;
+        }
+
+        public async Task<List<BrimetoConnectLicenseOptionModel>> GetBrimetoConnectLicenses()
+        {
+            await Task.Delay(0);
+            return null;
+        }
+
+        public async Task<bool> CreateBrimetoConnectProject(BrimetoConnectServerLocationOptionModel brimetoConnectServerLocationOptionModel, BrimetoConnectLicenseOptionModel brimetoConnectLicenseOptionModel)
+        {
+            await Task.Delay(0);
+            return false;
+        }
+
+        public async Task<List<ExportFileType>> GetUserCsvFileTypes(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
+        {
+            await Task.Delay(0);
+            return null;
+        }
+
+        private static SolvarixProjectLocalModel CreateLocalModel(string pdtFilePath)
+        {
+            return new SolvarixProjectLocalModel
+            {
+                Id = Guid.NewGuid(),
+                CreationDate = File.Exists(pdtFilePath) ? new DateTimeOffset(File.GetCreationTime(pdtFilePath)) : DateTimeOffset.Now,
+                LastModifiedOnDevice = File.Exists(pdtFilePath) ? new DateTimeOffset(File.GetLastWriteTime(pdtFilePath)) : (DateTimeOffset?)null
+            };
+        }
+    }
+}
