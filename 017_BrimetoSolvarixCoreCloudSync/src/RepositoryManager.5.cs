@@ -33,7 +33,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             {
                 await cloudRepository.Logout();
             }
-            Reset();
+            DestroyCloudRepository();
             ClearSession();
             Initialized = false;
             cloudRepository = null;

@@ -70,7 +70,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 diagnostics.CommonDiagnostics($"Cloud repository is null", DiagnosticsLevel.Debug);
                 // Besides the debug log, the user sees a toast here, unlike the template and
                 // coordinate system downloads, which return false silently.
-                lU.ShowToast("Cloud repository is null", ToastType.Error);
+                navigationManager.ShowToast("Cloud repository is null", ToastType.Error);
                 return false;
             }
 

@@ -44,8 +44,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// <summary>
         /// Initializes a new instance of the <see cref="CoordinateSystemDatabaseRepository" /> class.
         /// </summary>
-        public CoordinateSystemDatabaseRepository() : this(DependencyManager.Get<IDiagnostics>(),
-            DependencyManager.Get<ITranslationManager>(), DependencyManager.Get<IFolderProvider>(), DependencyManager.Get<INotificationManager>())
+        public CoordinateSystemDatabaseRepository() : this(DependencyManager.Get<IDiagnostics.IDiagnostics>(),
+            DependencyManager.Get<ITranslationManager>(), DependencyManager.Get<IFolderProvider.IFolderProvider>(), DependencyManager.Get<INotificationManager>())
         {
         }
 

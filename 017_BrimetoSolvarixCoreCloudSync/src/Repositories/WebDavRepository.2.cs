@@ -13,33 +13,37 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// Sets the remote folder names once per type, before any instance is used. Each ends with
         /// "/" so a file or project name can be appended directly to form a path.
         /// </summary>
+        private static readonly string SolvarixCloudFolder;
+        private static readonly string WebdavWorkveoTemplatesLocation;
+        private static readonly string WebdavWorkveoGeoLocation;
+
         static WebDavRepository()
         {
-            qq = "My Solvarix/";
-            qr = "configfiles/";
-            qs = "usercoordfiles/";
+            SolvarixCloudFolder = "My Solvarix/";
+            WebdavWorkveoTemplatesLocation = "configfiles/";
+            WebdavWorkveoGeoLocation = "usercoordfiles/";
         }
 
         /// <summary>
-        /// Custom accessors store handlers in rb, so subscribing adds to the same delegate
+        /// Custom accessors store handlers in firstProjectHandler, so subscribing adds to the same delegate
         /// OnSolvarixProjectAdded raises. The handler receives the project's Id, not the model.
         /// </summary>
         public event EventHandler<Guid> SolvarixProjectAddedGuid
         {
-             add { rb += value; }
-             remove { rb -= value; }
+             add { firstProjectHandler += value; }
+             remove { firstProjectHandler -= value; }
         }
 
         public event EventHandler<Guid> SolvarixProjectRemovedGuid
         {
-             add { rc += value; }
-             remove { rc -= value; }
+             add { secondProjectHandler += value; }
+             remove { secondProjectHandler -= value; }
         }
 
         public event EventHandler<Guid> SolvarixProjectUpdatedGuid
         {
-             add { rd += value; }
-             remove { rd -= value; }
+             add { thirdProjectHandler += value; }
+             remove { thirdProjectHandler -= value; }
         }
 
         private void OnSolvarixProjectAdded(SolvarixProjectModel solvarixProject)
@@ -49,7 +53,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (solvarixProject == null)
                 return;
             // Notify
-            rb?.Invoke(this, solvarixProject.Id);
+            firstProjectHandler?.Invoke(this, solvarixProject.Id);
         }
 
         private void OnSolvarixProjectRemoved(SolvarixProjectModel solvarixProject)
@@ -57,7 +61,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (solvarixProject == null)
                 return;
             // Notify
-            rc?.Invoke(this, solvarixProject.Id);
+            secondProjectHandler?.Invoke(this, solvarixProject.Id);
         }
 
         private void OnSolvarixProjectUpdated(SolvarixProjectModel solvarixProject)
@@ -65,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (solvarixProject == null)
                 return;
             // Notify
-            rd?.Invoke(this, solvarixProject.Id);
+            thirdProjectHandler?.Invoke(this, solvarixProject.Id);
         }
     }
 }

@@ -38,18 +38,18 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     var cloudService = new CloudServiceProvider().SelectedServiceModel;
                     // The cloud folder is matched by name suffix among the listed entries, and
                     // null entries are skipped; FirstOrDefault yields null when nothing matches.
-                    solvarixCloudFolder = _webDavSession.List(cloudService.Url)
+                    folderPath = resource.List(cloudService.Url)
                         .FirstOrDefault(x => x?.EndsWith(SolvarixCloudFolder) == true);
-                    if (string.IsNullOrEmpty(solvarixCloudFolder))
+                    if (string.IsNullOrEmpty(folderPath))
                     {
-                        _webDavSession.CreateFolder(cloudService.Url + SolvarixCloudFolder);
+                        resource.CreateFolder(cloudService.Url + SolvarixCloudFolder);
                     }
                 }
                 catch (Exception e)
                 {
                     // Errors from listing or creating the folder are logged and not rethrown, so
                     // InitAsync still completes.
-                    _diagnostics.LaunchpadDiagnostics(e.Message + ", " + e.StackTrace);
+                    diagnostics.LaunchpadDiagnostics(e.Message + ", " + e.StackTrace);
                 }
 
             }
@@ -71,9 +71,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
 
             var filePath = project.PdtFilePath;
-            // The file name is appended directly to solvarixCloudFolder, so that value must already
+            // The file name is appended directly to folderPath, so that value must already
             // end with a path separator.
-            var url = solvarixCloudFolder + Path.GetFileName(filePath);
+            var url = folderPath + Path.GetFileName(filePath);
             // The cloud record is built inside the callback handed to UploadAsync, so its id and
             // timestamp are created when that callback runs.
             return await UploadAsync(url, filePath, progressCallback, async () =>

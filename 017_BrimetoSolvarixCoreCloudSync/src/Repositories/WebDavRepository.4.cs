@@ -21,12 +21,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             await Task.Delay(0);
 
-            long downloadSize = _webDavResource.GetSize(zipFilepath);
+            long downloadSize = resource.GetSize(zipFilepath);
             bool succeed = false;
 
             // A new handler is attached on every call and never removed, so earlier handlers on
             // the shared resource also fire for later transfers.
-            _webDavResource.DownloadProgress += (sender, e) =>
+            resource.DownloadProgress += (sender, e) =>
             {
                 // Reports progress as a fraction of the size read before the transfer, e.g. 512 of
                 // 2048 bytes gives 0.25; a size of zero or less reports 0 to avoid dividing by
@@ -37,7 +37,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     succeed = true;
             };
 
-            _webDavResource.Download(zipFilepath, zipFileName);
+            resource.Download(zipFilepath, zipFileName);
 
             _logger.CommonEvent($"ProjectActivity upload Project using {CloudMode.WebDAV}", null);
 
@@ -50,7 +50,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             var downloadedFiles = new List<string>();
 
-            var remoteFiles = _webDavResource.List(_rootFolder + remoteFolder)
+            var remoteFiles = resource.List(_rootFolder + remoteFolder)
                 .Where(file => fileNames.Contains(file))
                 .ToList();
 
@@ -112,7 +112,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             // The remote file is deleted before the cache entry, so a failed remote delete leaves
             // the cache untouched.
-            await Task.Run(() => _webDavResource.Delete(model.StsFilename));
+            await Task.Run(() => resource.Delete(model.StsFilename));
 
             await DeleteProjectAsync(pfd);
         }

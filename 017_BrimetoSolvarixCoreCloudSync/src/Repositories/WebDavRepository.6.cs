@@ -119,18 +119,18 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             WebdavSession webdavSession = new WebdavSession(cloudLoginModel.NetworkCredential);
             // The resource is kept in the field, so later WebDAV calls reuse this session and
             // address.
-            webDavResource = new Resource(webdavSession)
+            resource = new Resource(webdavSession)
             {
                 AllowAutoRedirect = true,
                 Address = cloudLoginModel.ServiceModel.Url
             };
 
             // Cancellation is checked after the resource is built, so a cancelled call still
-            // replaces webDavResource.
+            // replaces resource.
             if (cancellationToken.IsCancellationRequested)
                 return new LoginResult() { LoginStatus = LoginStatus.LoginFailed };
 
-            var loginResult = await LogInAsync(cloudLoginModel, webDavResource, cancellationToken);
+            var loginResult = await LogInAsync(cloudLoginModel, resource, cancellationToken);
 
             return loginResult;
         }

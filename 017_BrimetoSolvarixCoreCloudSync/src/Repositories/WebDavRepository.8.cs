@@ -188,7 +188,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
 			// Every call adds one more progress handler to the shared webdav client and none is
 			// removed, so later uploads also run the handlers of earlier ones.
-			this.webdav.UploadProgress += new UploadProgressEventHandler(
+			this.resource.UploadProgress += new UploadProgressEventHandler(
 				(sender, e)
 					=>
 					{
@@ -205,7 +205,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 						}
 				});
 
-			this.webdav.UploadFile(fileName, sourcePath);
+			this.resource.UploadFile(fileName, sourcePath);
 
 			// Completion is seen only through the progress handler: the loop ends once BytesSent
 			// reaches the local file length, and nothing else stops it.

@@ -70,11 +70,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
         public WebDavRepository()
         {
-            diagnostics = DependencyManager.Get<IDiagnostics>();
+            diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
             notificationManager = DependencyManager.Get<INotificationManager>();
             translationManager = DependencyManager.Get<ITranslationManager>();
             authenticationHandler = DependencyManager.Get<IAuthenticationHandler>();
-            folderProvider = DependencyManager.Get<IFolderProvider>();
+            folderProvider = DependencyManager.Get<IFolderProvider.IFolderProvider>();
         }
 
         /// <summary>
