@@ -17,6 +17,7 @@ using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using SolvarixException = Brimeto.Solvarix.Core.Cloud.Exceptions.SolvarixException;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
@@ -189,7 +190,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 var sBStr = logString.Substring(strSpeceStartPos, i - strSpeceStartPos);
                 strSpeceStartPos = i;
 
-                diagnostics.Write(sBStr);
+                diagnostics.CommonDiagnostics(sBStr);
                 // Yields between writes so a long message does not hold the calling thread for
                 // every chunk in one go.
                 await Task.Yield();
@@ -197,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (strSpeceStartPos < logString.Length)
             {
                 var stub = logString.Substring(strSpeceStartPos);
-                diagnostics.Write(stub);
+                diagnostics.CommonDiagnostics(stub);
                 await Task.Yield();
             }
         }
@@ -240,7 +241,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     {
                         (string destFolderPath, string destFolderName) =
                             GetDestinationFolderHierarchyInfo(selectProject);
-                        diagnostics.Write(
+                        diagnostics.CommonDiagnostics(
                             $"SolvarixLogInfo - [Info=>WebDavRepository.LoginAsync(), projectId={selectProject?.Id}]");
 
                         // resource and folderPath are set together. CurrentResource and
@@ -250,8 +251,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     }
                     catch (Exception e)
                     {
-                        notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
-                        diagnostics.Write(
+                        notificationManager.SendSolvarixNotification(e.InnerException?.Message ?? e.Message, ToastType.SolvarixRed);
+                        diagnostics.CommonDiagnostics(
                             $"SolvarixLogInfo - [Error=>LoginAsync, {e.Message},  projectId = {selectProject?.Id}]");
                     }
                 }
@@ -282,8 +283,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception e)
             {
-                await notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
-                diagnostics.Write($"SolvarixLogInfo - [Error=>DeletePdtFile, {e.InnerException?.Message ?? e.Message}, projectId = {cloudModel.Id}]");
+                notificationManager.SendSolvarixNotification(e.InnerException?.Message ?? e.Message, ToastType.SolvarixRed);
+                diagnostics.CommonDiagnostics($"SolvarixLogInfo - [Error=>DeletePdtFile, {e.InnerException?.Message ?? e.Message}, projectId = {cloudModel.Id}]");
                 // The caller receives a translated SolvarixException; the original error is only
                 // written to the alert and the log.
                 throw new SolvarixException("xp_bt_removing_pdt_file_from_cloud_failed".Translate());
@@ -307,8 +308,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             catch (Exception e)
             {
                 await CloudWriteLogMethod("DeleteSolvarixProjectModelAsync: message3 with exception");
-                await notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
-                diagnostics.Write(
+                notificationManager.SendSolvarixNotification(e.InnerException?.Message ?? e.Message, ToastType.SolvarixRed);
+                diagnostics.CommonDiagnostics(
                     $"SolvarixLogInfo - [Error=>DeleteSolvarixProjectModelAsync, {e.Message},  projectId = {cloudModel.Id}]");
                 // Unlike DeletePdtFileAsync, this keeps the original exception as the inner
                 // exception.
@@ -338,8 +339,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 catch (Exception e)
                 {
                     await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 4");
-                    await notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
-                    diagnostics.Write($"SolvarixLogInfo - [Error=>UploadFirstTime, {e.Message},  projectId = {oldSolvarixProjectModel?.Name}]");
+                    notificationManager.SendSolvarixNotification(e.InnerException?.Message ?? e.Message, ToastType.SolvarixRed);
+                    diagnostics.CommonDiagnostics($"SolvarixLogInfo - [Error=>UploadFirstTime, {e.Message},  projectId = {oldSolvarixProjectModel?.Name}]");
                     // The caller sees only the translated message, not the original exception.
                     throw new SolvarixException("xp_bt_uploading_solvarix_file_to_cloud_failed".Translate());
                 }
