@@ -29,12 +29,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				return false;
 			}
 
-			// The login services and base URL are built only when missing, so later syncs reuse
+			// The WebDAV resource and folder are built only when missing, so later syncs reuse
 			// them.
-			if (this.loginServices == null
-				|| string.IsNullOrEmpty(this.baseUrl))
+			if (this.resource == null
+				|| string.IsNullOrEmpty(this.folderPath))
 			{
-				await ConstructWebdavRequirementsAsync(cancellationToken);
+				await EnsureLoggedInAsync(cancellationToken);
 			}
 
 			if (cancellationToken.IsCancellationRequested)
@@ -54,7 +54,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				return false;
 			}
 
-			var objects = GetFilesCloud(cancellationToken);
+			var objects = GetCloudProjectModels(cancellationToken);
 
 			foreach (var projectModel in objects)
 			{
@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 						return false;
 					}
 
-					this.SyncAddingAsync(projectModel);
+					this.OnSolvarixProjectAdded(projectModel);
 
 					continue;
 				}
@@ -102,7 +102,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 						return false;
 					}
 
-					this.SyncUpdatingAsync(mapping);
+					this.OnSolvarixProjectUpdated(mapping);
 
 					continue;
 				}
@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 					return false;
 				}
 
-				this.SyncUpdatingAsync(mapping);
+				this.OnSolvarixProjectUpdated(mapping);
 			}
 
 			foreach (var mapping in mappingProjectModels)
@@ -143,7 +143,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 							return false;
 						}
 
-						this.SyncAllDropedAsync(mapping);
+						this.OnSolvarixProjectRemoved(mapping);
 
 						// The method returns false right after the first fully removed project, so
 						// the remaining cache entries are left for the next sync.
@@ -162,7 +162,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 							return false;
 						}
 
-						this.SyncUpdatingAsync(mapping);
+						this.OnSolvarixProjectUpdated(mapping);
 					}
 				}
 			}
@@ -186,9 +186,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			var fileSize = new System.IO.FileInfo(sourcePath).Length;
 			var uploaded = false;
 
-			// Every call adds one more progress handler to the shared webdav client and none is
-			// removed, so later uploads also run the handlers of earlier ones.
-			this.resource.UploadProgress += new UploadProgressEventHandler(
+			// The progress handler is attached to the shared webdav client for this upload only.
+			var progressHandler = new UploadProgressEventHandler(
 				(sender, e)
 					=>
 					{
@@ -204,8 +203,16 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 							uploaded = true;
 						}
 				});
+			this.resource.UploadProgress += progressHandler;
 
-			this.resource.UploadFile(fileName, sourcePath);
+			try
+			{
+				this.resource.UploadFile(fileName, sourcePath);
+			}
+			finally
+			{
+				this.resource.UploadProgress -= progressHandler;
+			}
 
 			// Completion is seen only through the progress handler: the loop ends once BytesSent
 			// reaches the local file length, and nothing else stops it.
@@ -214,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				await Task.Delay(100);
 			}
 
-			this.commonServices!.CommonEvent(
+			this.diagnostics.CommonEvent(
 				$"ProjectActivity upload Project using {CloudMode.WebDAV}",
 				null);
 
