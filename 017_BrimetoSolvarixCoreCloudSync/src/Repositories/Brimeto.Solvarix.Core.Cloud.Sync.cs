@@ -14,7 +14,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
         async Task OnTodoChangedAsync(Connect.Data.Models.SyncProgressEventArgs<Connect.Data.Models.Todo> d, string projectId)
         {
-            _diagnostics.LaunchpadDiagnostics(
+            diagnostics.LaunchpadDiagnostics(
                 $"Change received {d.Count}/{d.TotalCount}: added: {d.Added.Count}, " +
                 $"updated: {d.Updated.Count}, deleted: {d.Deleted.Count}");
 
@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception ex)
                 {
-                    _diagnostics.CommonDiagnostics(ex);
+                    diagnostics.CommonDiagnostics(ex);
                 }
             }
 
@@ -73,7 +73,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception ex)
                 {
-                    _diagnostics.CommonDiagnostics(ex);
+                    diagnostics.CommonDiagnostics(ex);
                 }
             }
 
@@ -117,7 +117,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {
-                _diagnostics.LaunchpadDiagnostics(ex, $"first try");
+                diagnostics.LaunchpadDiagnostics(ex, $"first try");
                 try
                 {
                     await component.PullAsync(connector, null, progress);
@@ -125,7 +125,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 catch (Exception ex1)
                 {
                     // if this fails, force quit
-                    _diagnostics.LaunchpadDiagnostics(ex1, $"second try");
+                    diagnostics.LaunchpadDiagnostics(ex1, $"second try");
                     return false;
                 }
             }

@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// </summary>
         public async Task OnFilesChanged(SyncProgressEventArgs<LocalFile> syncFileProgressArgs, string projectId)
         {
-            _diagnostics.LaunchpadDiagnostics($"Change received {syncFileProgressArgs.Count}/{syncFileProgressArgs.TotalCount}: " +
+            diagnostics.LaunchpadDiagnostics($"Change received {syncFileProgressArgs.Count}/{syncFileProgressArgs.TotalCount}: " +
                 $"added: {syncFileProgressArgs.Added.Count}, " +
                 $"updated: {syncFileProgressArgs.Updated.Count}, " +
                 $"deleted: {syncFileProgressArgs.Deleted.Count}");
@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                                item.Identifier, item.Title, item.Modified, addedFile.Identifier, addedFile.Name,
                                addedFile.Parent?.Identifier);
                         }
-                        catch (Exception ex) { _diagnostics.CommonDiagnostics(ex); }
+                        catch (Exception ex) { diagnostics.CommonDiagnostics(ex); }
                     }
                 }
 
@@ -55,7 +55,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                                 item.Identifier, item.Title, item.Modified, changedFile.Identifier, changedFile.Name,
                                 changedFile.Parent?.Identifier);
                         }
-                        catch (Exception ex) { _diagnostics.CommonDiagnostics(ex); }
+                        catch (Exception ex) { diagnostics.CommonDiagnostics(ex); }
                     }
                 }
 

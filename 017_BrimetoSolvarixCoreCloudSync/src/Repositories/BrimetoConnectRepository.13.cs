@@ -104,7 +104,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {
-                _solvarixDiagnosticProvider.CommonDiagnostics(ex, String.Empty, DiagnosticsLevel.Warning);
+                diagnostics.CommonDiagnostics(ex, String.Empty, DiagnosticsLevel.Warning);
             }
 
             return true;
@@ -199,7 +199,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception ex)
                 {
-                    _solvarixDiagnosticProvider.LaunchpadDiagnostics(ex, String.Empty);
+                    diagnostics.LaunchpadDiagnostics(ex, String.Empty);
                 }
             }
             finally

@@ -27,7 +27,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 		{
 			if (data == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no data is available.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no data is available.");
 				return UploadStatus.UploadFailedNoData;
 			}
 
@@ -37,7 +37,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			var solvarixProjectCloudModel = solvarixProjectModel?.SolvarixProjectCloudModel as BrimetoConnectSolvarixProjectCloudModel;
 			if (solvarixProjectCloudModel == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local data found.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local data found.");
 				return UploadStatus.UploadFailedNoData;
 			}
 
@@ -49,7 +49,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			// storage yields nulls here and the same no-data result.
 			if (project == null || project.IsDeleted || file == null || todo == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local Brimeto Connect data found.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local Brimeto Connect data found.");
 				return UploadStatus.UploadFailedNoData;
 			}
 
@@ -57,7 +57,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			// no connection.
 			if (_brimetoConnectClient == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no Brimeto Connect Client is available.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no Brimeto Connect Client is available.");
 				return UploadStatus.UploadFailedNoConnection;
 			}
 
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			}
 			catch (Exception e)
 			{
-				_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error creating SyncClient in SaveSolvarixProjectModel");
+				diagnostics.LaunchpadDiagnostics(e, "Error creating SyncClient in SaveSolvarixProjectModel");
 				return UploadStatus.UploadFailedNoConnection;
 			}
 
@@ -83,7 +83,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				}
 				catch (Exception e)
 				{
-					_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error updating file in SaveSolvarixProjectModel; Retrying...");
+					diagnostics.LaunchpadDiagnostics(e, "Error updating file in SaveSolvarixProjectModel; Retrying...");
 					success = false;
 				}
 
@@ -92,11 +92,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 					try
 					{
 						await file.UpdateFileAsync(solvarixProjectModel.PdtFilePath);
-						_solvarixDiagnostics.LaunchpadDiagnostics("Updating file UpdateFileAsync: pdt successful");
+						diagnostics.LaunchpadDiagnostics("Updating file UpdateFileAsync: pdt successful");
 					}
 					catch (Exception e)
 					{
-						_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error updating file again in SaveSolvarixProjectModel; Aborting...");
+						diagnostics.LaunchpadDiagnostics(e, "Error updating file again in SaveSolvarixProjectModel; Aborting...");
 						return UploadStatus.UploadFailedFile;
 					}
 				}
@@ -109,7 +109,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				}
 				catch (Exception e)
 				{
-					_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error updating file in SaveSolvarixProjectModel;");
+					diagnostics.LaunchpadDiagnostics(e, "Error updating file in SaveSolvarixProjectModel;");
 					return UploadStatus.UploadFailedFile;
 				}
 			}
@@ -122,7 +122,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			}
 			catch (Exception e)
 			{
-				_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error updating todo in SaveSolvarixProjectModel");
+				diagnostics.LaunchpadDiagnostics(e, "Error updating todo in SaveSolvarixProjectModel");
 				return UploadStatus.UploadFailedTodo;
 			}
 
@@ -132,7 +132,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			solvarixProjectModel = await dbContext.SolvarixProjectModels.Include(p => p.SolvarixProjectCloudModel).FirstOrDefaultAsync(p => string.Equals(p.PdtFilePath, data.PdtFilePath));
 			if (solvarixProjectModel?.SolvarixProjectCloudModel == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local data found.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local data found.");
 				return UploadStatus.UploadFailedNoData;
 			}
 			// Local wall-clock time with offset, taken after the pushes, so the stamp is never
@@ -152,12 +152,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 					   }
 					   catch (Exception e)
 					   {
-						   _solvarixDiagnostics.LaunchpadDiagnostics(e);
+						   diagnostics.LaunchpadDiagnostics(e);
 					   }
 				   });
 			}
 
-			_solvarixDiagnostics.CommonEvent("UploadProjectToConnect");
+			diagnostics.CommonEvent("UploadProjectToConnect");
 
 			RefreshProjectModel(data);
 			return UploadStatus.UploadSuccessful;

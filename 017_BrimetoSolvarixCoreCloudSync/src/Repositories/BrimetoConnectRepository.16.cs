@@ -47,14 +47,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // Only a successful status is logged; any other status passes silently.
                 if (status == Processor.ProcessorTaskStatus.Successful)
                 {
-                    _diagnostics.LaunchpadDiagnostics(@"Processor started with option ""reports""");
+                    diagnostics.LaunchpadDiagnostics(@"Processor started with option ""reports""");
                 }
             }
             catch (Exception exception)
             {
                 // Every failure, including a failed e-mail lookup or client call, is logged and
                 // swallowed, so callers never see an exception from this method.
-                _diagnostics.LaunchpadDiagnostics(exception, @"ProcessorTask ""reports"":");
+                diagnostics.LaunchpadDiagnostics(exception, @"ProcessorTask ""reports"":");
             }
         }
 

@@ -28,11 +28,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
     public sealed partial class BrimetoConnectRepository : IRepository
     {
-        private readonly IServiceUrlProvider _serviceUrlProvider;
-        private readonly IAuthenticationHandler _authenticationHandler;
-        private readonly Brimeto.Solvarix.IFolderProvider.IFolderProvider _folderProvider;
-
-        private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics _diagnostics;
 
         public event EventHandler<Guid> SolvarixProjectAddedGuid;
         public event EventHandler<Guid> SolvarixProjectRemovedGuid;
@@ -108,7 +103,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {
-                _diagnostics.CommonDiagnostics(ex, "Create Todo For Solvarix File Error");
+                diagnostics.CommonDiagnostics(ex, "Create Todo For Solvarix File Error");
             }
 
             await cloudProject.UploadPendingAsync().ConfigureAwait(false);
@@ -119,7 +114,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             try
             {
                 // Each database is a file named by the pdab id inside the Brimeto Connect folder.
-                var brimetoConnectFilePath = Path.Combine(_folderProvider.BrimetoConnectDir, pdabId);
+                var brimetoConnectFilePath = Path.Combine(folderProvider.BrimetoConnectDir, pdabId);
 
                 return TryGetDatabaseAt(brimetoConnectFilePath);
             }
@@ -127,7 +122,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // Any failure while building the path or opening the database is logged and gives
                 // null, so callers must handle null.
-                _diagnostics.LaunchpadDiagnostics(ex, "");
+                diagnostics.LaunchpadDiagnostics(ex, "");
             }
             return null;
         }
@@ -142,7 +137,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {
-                _diagnostics.LaunchpadDiagnostics(ex,
+                diagnostics.LaunchpadDiagnostics(ex,
                     $"[BrimetoConnectRepository] database file in \"{databaseFilePath}\" could not be loaded");
                 return null;
             }
@@ -156,17 +151,17 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             var tcConfig = new BrimetoConnectClientConfig
             {
-                ServiceURI = new Uri(_serviceUrlProvider.BrimetoConnectServiceUri)
+                ServiceURI = new Uri(serviceUrlProvider.BrimetoConnectServiceUri)
             };
             try
             {
                 // A client that cannot be built is logged at the lowest level and returned as
                 // null; the login and logout calls receive that null unchanged.
-                return new BrimetoConnectClient(tcConfig, _authenticationHandler.CredentialsProvider);
+                return new BrimetoConnectClient(tcConfig, authenticationHandler.CredentialsProvider);
             }
             catch (Exception ex)
             {
-                _diagnostics.CommonDiagnostics(ex, "Error creating BrimetoConnectClient", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.MESSAGE_NOTHING_IMPORTANT);
+                diagnostics.CommonDiagnostics(ex, "Error creating BrimetoConnectClient", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.MESSAGE_NOTHING_IMPORTANT);
 
                 return null;
             }

@@ -74,14 +74,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception e)
                 {
-                    _launchpadDiagnostics.LaunchpadDiagnostics(e, "AddFileAsync: unv");
+                    diagnostics.LaunchpadDiagnostics(e, "AddFileAsync: unv");
                     // On a failed upload, find any partial template file left behind, delete it,
                     // and try once more; a second failure is not caught and leaves this method
                     // with an exception.
                     unvFile = solvarixProjectFolder.Children.FirstOrDefault(o => o.Name == "$Template.unv" && !o.IsDeleted);
                     unvFile?.Delete();
                     unvFile = await solvarixProjectFolder.AddFileAsync(unvFilePath);
-                    _launchpadDiagnostics.LaunchpadDiagnostics("Retry AddFileAsync: unv successful");
+                    diagnostics.LaunchpadDiagnostics("Retry AddFileAsync: unv successful");
                 }
             }
 
@@ -99,13 +99,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception e)
                 {
-                    _launchpadDiagnostics.LaunchpadDiagnostics(e, "AddFileAsync: pdt");
+                    diagnostics.LaunchpadDiagnostics(e, "AddFileAsync: pdt");
                     // Same single retry as the template: clear a partial file, then upload again
                     // without catching a second failure.
                     pdtFile = solvarixProjectFolder.Children.FirstOrDefault(o => o.Name == solvarixProjectModel.SolvarixProjectLocalModel.PdtFileName && !o.IsDeleted);
                     pdtFile?.Delete();
                     pdtFile = await solvarixProjectFolder.AddFileAsync(solvarixProjectModel.PdtFilePath);
-                    _launchpadDiagnostics.LaunchpadDiagnostics("Retry AddFileAsync: pdt successful");  
+                    diagnostics.LaunchpadDiagnostics("Retry AddFileAsync: pdt successful");  
                 } 
             }
             // Carry the device's last-modified time onto the uploaded file, so the remote copy
@@ -143,11 +143,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception e)
             {
-                _launchpadDiagnostics.LaunchpadDiagnostics(e, "Error occured in CreateSolvarixProjectModel");
+                diagnostics.LaunchpadDiagnostics(e, "Error occured in CreateSolvarixProjectModel");
                 return CreationStatus.FailedInvalidParameter;
             }
             todo = storage.Todos[todoLocalId];
-            _launchpadDiagnostics.CommonEvent("CreateProjectOnConnect");
+            diagnostics.CommonEvent("CreateProjectOnConnect");
             await AddToCacheAsync(project.Identifier, project.Name, todo.Identifier, todo.Title, todo.Modified, pdtFile.Identifier, pdtFile.Name, pdtFile.ParentFolder?.Identifier);
 
             if (useExistingProjectOnConnect)

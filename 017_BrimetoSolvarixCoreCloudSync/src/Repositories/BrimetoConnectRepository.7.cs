@@ -60,7 +60,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {
-                m_diagnostics.LaunchpadDiagnostics(ex, "Error creating Brimeto Connect Project");
+                diagnostics.LaunchpadDiagnostics(ex, "Error creating Brimeto Connect Project");
                 flag = false;
             }
 
@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {                    
-                m_diagnostics.LaunchpadDiagnostics(ex, "Error occured in DeleteSolvarixProjectModel");
+                diagnostics.LaunchpadDiagnostics(ex, "Error occured in DeleteSolvarixProjectModel");
                 return;
             }
 
@@ -143,7 +143,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // Brimeto Connect directory.
             string path = Path.Combine(m_folderProvider.BrimetoConnectDir, project.Identifier);
 
-            m_diagnostics.LaunchpadDiagnostics("Creating new storage at '{0}'", path);
+            diagnostics.LaunchpadDiagnostics("Creating new storage at '{0}'", path);
 
             try
             {
@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             catch (Exception ex)
             {
                 // On failure null is returned, so callers must check the result.
-                m_diagnostics.LaunchpadDiagnostics(ex, "Error occured in CreateStorageAsync");
+                diagnostics.LaunchpadDiagnostics(ex, "Error occured in CreateStorageAsync");
                 storage = null;
             }
             return storage;

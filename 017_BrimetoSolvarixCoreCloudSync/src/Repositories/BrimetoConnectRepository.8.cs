@@ -84,7 +84,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception ex)
                 {
-                    _launchpadDiagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadAllFilesFromDirectory");
+                    diagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadAllFilesFromDirectory");
                     continue;
                 }
 
@@ -160,7 +160,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception ex)
                 {
-                    _launchpadDiagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadFile");
+                    diagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadFile");
                     return;
                 }
 
@@ -221,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {
-                _launchpadDiagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadFile");
+                diagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadFile");
                 return null;
             }
 

@@ -55,7 +55,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch(Exception ex)
                 {
-                    _diagnosticsService.LaunchpadDiagnostics(ex, "Error occured in DownloadPdtFile");
+                    diagnostics.LaunchpadDiagnostics(ex, "Error occured in DownloadPdtFile");
                     return null;
                 }           
 
@@ -103,11 +103,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     }
                     catch(Exception ex)
                     {
-                        _diagnosticsService.LaunchpadDiagnostics(ex, "");
+                        diagnostics.LaunchpadDiagnostics(ex, "");
                     }
                 }
 
-                this._diagnosticsService.CommonEvent("DownloadPdtFileFromConnect");
+                this.diagnostics.CommonEvent("DownloadPdtFileFromConnect");
                 solvarixProjectModel.PdtFilePath = _copiedPath;
                 return solvarixProjectModel;
             }
@@ -137,7 +137,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch(Exception ex)
             {
-                _diagnosticsService.LaunchpadDiagnostics(ex, "");
+                diagnostics.LaunchpadDiagnostics(ex, "");
             }
 
             // CreateDirectory errors are only logged, so the existence check is what actually
@@ -188,7 +188,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch(Exception ex)
                 {
-                    _diagnosticsService.LaunchpadDiagnostics(ex, "");
+                    diagnostics.LaunchpadDiagnostics(ex, "");
                 }
 
                 //decompress template to it
@@ -197,11 +197,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // extension picks the decompressor.
                 if (_downloadedTemplatePath.EndsWith(".tzp"))
                 {
-                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.ZipContainer.DecompressToDirectory(this._diagnosticsService, _downloadedTemplatePath, _templateDir, overwriteNewer: true);
+                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.ZipContainer.DecompressToDirectory(this.diagnostics, _downloadedTemplatePath, _templateDir, overwriteNewer: true);
                 }
                 else
                 {
-                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.GZipContainer.DecompressToDirectory(this._diagnosticsService, _downloadedTemplatePath, _templateDir, overwrite: true);
+                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.GZipContainer.DecompressToDirectory(this.diagnostics, _downloadedTemplatePath, _templateDir, overwrite: true);
                 }
 
                 // A template archive is only accepted if it holds an entry named like the archive
@@ -228,7 +228,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
             }
 
-            this._diagnosticsService.CommonEvent("DownloadTemplateFiles");
+            this.diagnostics.CommonEvent("DownloadTemplateFiles");
 
             //delete extraction folder
             Directory.Delete(_extractDir, true);
@@ -249,7 +249,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 progressCallback(DialogType.FILE_SAVE, string.Format(this._localization.GetTranslationFromId("downloadingUserCoordinateSystemFiles"), taskName), jobCount, jobTotal, 0);
             });
 
-            this._diagnosticsService.CommonEvent("DownloadUserCoordinateSystemFiles");
+            this.diagnostics.CommonEvent("DownloadUserCoordinateSystemFiles");
 
             return true;
         }

@@ -37,12 +37,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       // throwing.
       BrimetoMapsSolvarixProjectCloudModel mapsModel = solvarixProjectCloudModel as BrimetoMapsSolvarixProjectCloudModel;
 
-      _commonDiagnostics.CommonDiagnostics("MapsRepository.DownloadPdtFile");
+      Diagnostics.CommonDiagnostics("MapsRepository.DownloadPdtFile");
       DependencyManager.Get<INavigationManager>().HideCurrentDialog();
 
       if (mapsModel == null)
       {
-        _commonDiagnostics.CommonDiagnostics("no cloud model");
+        Diagnostics.CommonDiagnostics("no cloud model");
         _toast.ShowToast("no cloud model", Core.Model.TypesAndEnums.ToastType.Failure);
         return null;
       }
@@ -55,7 +55,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       var loginResult = await LoginAsync(tokenSource.Token);
       if(loginResult.LoginStatus != LoginStatus.LoginSuccessful)
       {
-        _commonDiagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login to Maps failed: {loginResult.LoginStatus}");
+        Diagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login to Maps failed: {loginResult.LoginStatus}");
         _toast.ShowToast("login to Maps failed", Core.Model.TypesAndEnums.ToastType.Failure);
         return null;
       }
@@ -71,21 +71,21 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       if (project == null) 
         return null;
 
-      _commonDiagnostics.CommonDiagnostics("Login Feature Service");
+      Diagnostics.CommonDiagnostics("Login Feature Service");
       // The feature service is signed in against the location of the found project, so this must
       // follow the project lookup.
       var loginFeatureServiceResult = await this.LoginFeatureServiceAsync(project.Location);
       if (loginFeatureServiceResult.LoginStatus != LoginStatus.LoginSuccessful)
       {
-        _commonDiagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login to Feature Service failed.");
-        _commonDiagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login message: {loginFeatureServiceResult.LoginFailedMessage}");
+        Diagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login to Feature Service failed.");
+        Diagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login message: {loginFeatureServiceResult.LoginFailedMessage}");
         _toast.ShowToast("login to feature service failed", Core.Model.TypesAndEnums.ToastType.Failure);
         return null;
       }
 
       ActionProgressUpdated?.Invoke(20);
       
-      _commonDiagnostics.CommonDiagnostics("Request Template");
+      Diagnostics.CommonDiagnostics("Request Template");
       TemplateMapsWorker templateMapsWorker = new TemplateMapsWorker(maps, mapsModel.ProjectId, mapsModel.WorkspaceId);
       // The template container must be filled before the feature worker is built, because that
       // worker is given it.
@@ -93,8 +93,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
       ActionProgressUpdated?.Invoke(30);
     
-      _commonDiagnostics.CommonDiagnostics("Request Info");
-      ProjectInfoWorker projectInfoService = new ProjectInfoWorker(_commonDiagnostics, maps, mapsModel.ProjectId, mapsModel.WorkspaceId);
+      Diagnostics.CommonDiagnostics("Request Info");
+      ProjectInfoWorker projectInfoService = new ProjectInfoWorker(Diagnostics, maps, mapsModel.ProjectId, mapsModel.WorkspaceId);
       ProjectInfoModel projectInfoModel = await projectInfoService.ReadProjectInfoModel();
 
       // Read before the features, since FeatureServiceWorker takes this projection property.
@@ -102,7 +102,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
       ActionProgressUpdated?.Invoke(60);
 
-      _commonDiagnostics.CommonDiagnostics("Request Features");
+      Diagnostics.CommonDiagnostics("Request Features");
       var coordinateSystem = DependencyManager.Get<ISolvarix>().CoordinateSystem;
       FeatureServiceWorker projectDataService = new FeatureServiceWorker(maps, mapsModel.ProjectId, mapsModel.WorkspaceId, solvarixProjectModel.Name, templateMapsWorker.TemplateDataContainer, coordinateSystem, projectionPropertyWorker);
       await projectDataService.ReadAll();
@@ -125,17 +125,17 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       projectDataContainer.ProjectInfoModel = projectInfoModel;
       projectDataContainer.ProjectionProperty = projectionPropertyWorker;
 
-      _commonDiagnostics.CommonDiagnostics("write pdt file");
+      Diagnostics.CommonDiagnostics("write pdt file");
       ActionProgressUpdated?.Invoke(70);
 
-      PdtFileWorker pdtWorker = new(_commonDiagnostics, _fileSystemProvider, solvarixProjectModel.Name, _fileSystemProvider.MySolvarixDir);
+      PdtFileWorker pdtWorker = new(Diagnostics, _fileSystemProvider, solvarixProjectModel.Name, _fileSystemProvider.MySolvarixDir);
       pdtWorker.ProjectDataContainer = projectDataContainer;
       pdtWorker.TemplateDataContainer = templateData;
       ActionProgressUpdated?.Invoke(80);
 
       pdtWorker.WriteAll();
 
-      _commonDiagnostics.CommonEvent("DownloadProjectFromConnectMaps");
+      Diagnostics.CommonEvent("DownloadProjectFromConnectMaps");
       ActionProgressUpdated?.Invoke(95);
 
       // The path is rebuilt from the same folder and name given to PdtFileWorker, with a ".pdt"

@@ -28,12 +28,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// <returns>The result of the login.</returns>
         public async Task<LoginResult> LoginFeatureServiceAsync(string region)
         {
-            _solvarixDiagnosticLog.CommonDiagnostics("LoginFeatureServiceAsync");
+            Diagnostics.CommonDiagnostics("LoginFeatureServiceAsync");
             try
             {
                 // Get a used region with identical region as the parameter.
                 RegionModel usedRegion;
-                var regionsAvailable = await _connectMaps.GetRegions();
+                var regionsAvailable = await ConnectMaps.GetRegions();
                 // The null-conditional covers a null region list, which then falls into the "not
                 // available" branch below; names are compared exactly, case included, and the
                 // first match wins.
@@ -41,7 +41,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                 if (usedRegion == null)
                 {
-                    _solvarixDiagnosticLog.CommonDiagnostics($"Login Feature Service failed: region \"{region}\" not available");
+                    Diagnostics.CommonDiagnostics($"Login Feature Service failed: region \"{region}\" not available");
                     return new LoginResult
                     {
                         LoginStatus = LoginStatus.LoginFailed,
@@ -50,7 +50,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 else
                 {
-                    _solvarixDiagnosticLog.LaunchpadDiagnostics("used region:" + usedRegion.LocationId);
+                    Diagnostics.LaunchpadDiagnostics("used region:" + usedRegion.LocationId);
                 }
 
                 // Login to the features service of the region.
@@ -65,14 +65,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // Any exception from fetching regions or logging in becomes a failed result
                 // carrying the exception message, so callers never see it thrown.
-                _solvarixDiagnosticLog.CommonDiagnostics(ex, "Login Feature Service failed");
+                Diagnostics.CommonDiagnostics(ex, "Login Feature Service failed");
                 return new LoginResult
                 {
                     LoginStatus = LoginStatus.LoginFailed,
                     LoginFailedMessage = ex.Message
                 };
             }
-            _solvarixDiagnosticLog.CommonDiagnostics($"Login successful");
+            Diagnostics.CommonDiagnostics($"Login successful");
             return new LoginResult
             {
                 LoginStatus = LoginStatus.LoginSuccessful
@@ -87,7 +87,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             // Sign-out goes through the maps client, not the features client that
             // LoginFeatureServiceAsync signed in with.
-            await _connectMaps.Logout();
+            await ConnectMaps.Logout();
         }
 
     }

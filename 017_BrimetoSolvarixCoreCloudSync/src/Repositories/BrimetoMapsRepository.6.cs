@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // list is returned rather than null.
             if (ConnectMaps == null)
             {
-                _ = _performanceDiagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", "RetrieveAllRemoteMapsProjects: connectMaps not accessible!");
+                Diagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", "RetrieveAllRemoteMapsProjects: connectMaps not accessible!");
                 return new List<SolvarixProjectModel>();
             }
 
@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var connectMapsList = connectMapsTaskList.Select(task => task.Result).Where(task => task != null).ToList();
 
             // Each diagnostics call marks the end of a stage for timing.
-            _ = _performanceDiagnostics.PerformanceDiagnostics("connectMapsList");
+            Diagnostics.PerformanceDiagnostics("connectMapsList");
 
             // For Each connectMaps with the given id should retrieve the projects
             var connectAndItemTaskList = new List<Task<List<Tuple<IConnectMaps, ProjectItem>>>>();
@@ -63,7 +63,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // each project keeps the connection it was listed from for the later calls.
             var connectAndItemTupleList = connectAndItemTaskList.Select(task => task.Result).ToList().SelectMany(task => task).ToList();
 
-            _ = _performanceDiagnostics.PerformanceDiagnostics("connectAndItemTupleList");
+            Diagnostics.PerformanceDiagnostics("connectAndItemTupleList");
 
             // For each item get the item and workspace
 
@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // without a workspace simply contributes nothing.
             var connectAndSpatialWorkSpaceTupleList = connectAndSpatialWorkSpaceTaskList.Select(task => task.Result).ToList().SelectMany(task => task).ToList();
 
-            _ = _performanceDiagnostics.PerformanceDiagnostics("connectAndItems");
+            Diagnostics.PerformanceDiagnostics("connectAndItems");
 
             // Create SolvarixProjectModel
 
@@ -98,7 +98,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // starts.
             var solvarixProjectModelList = solvarixProjectModelTaskList.Select(task => task.Result).Where(task => task != null).ToList();
 
-            _ = _performanceDiagnostics.PerformanceDiagnostics("solvarixProjectModelList");
+            Diagnostics.PerformanceDiagnostics("solvarixProjectModelList");
 
             return solvarixProjectModelList;
         }
