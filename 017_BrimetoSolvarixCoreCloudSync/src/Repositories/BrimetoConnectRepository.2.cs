@@ -404,7 +404,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             // Only subdirectories of the cache folder are deleted, and each one is deleted
             // recursively. Files sitting directly in the cache folder are kept.
-            var dirs = Directory.GetDirectories(np.BrimetoConnectDir);
+            var dirs = Directory.GetDirectories(folderProvider.BrimetoConnectDir);
 
             for (int i = 0; i < dirs.Count(); i++)
             {
@@ -431,7 +431,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             string? PdtFileName__Path = null;
             // A GUID-named temp folder keeps concurrent or repeated runs from colliding. The
             // finally block deletes it on every exit path, including early returns and exceptions.
-            var FoldNewName = Path.Combine(np.TempPath, Guid.NewGuid().ToString());
+            var FoldNewName = Path.Combine(folderProvider.TempPath, Guid.NewGuid().ToString());
 
 
             // The status is already set to 33 before this check, so a missing pdt path leaves that
@@ -528,7 +528,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 unv.SetHeaderParameter();
 
                 //Makeing template unv file
-                unv.WriteUnv(Path.Combine(np.MySolvarixDir, "$Template.unv"));
+                unv.WriteUnv(Path.Combine(folderProvider.MySolvarixDir, "$Template.unv"));
 
                 progressChanged?.Invoke(0.9);
 
@@ -557,7 +557,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         private bool CreateTemplateUnv(SolvarixProjectModel cloudModel)
         {
             string? PdtFileName__Path = null;
-            var FoldNewName = Path.Combine(np.TempPath, Guid.NewGuid().ToString());
+            var FoldNewName = Path.Combine(folderProvider.TempPath, Guid.NewGuid().ToString());
 
 
             try
@@ -638,7 +638,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 unv.SetHeaderParameter();
 
                 //Makeing template unv file
-                unv.WriteUnv(Path.Combine(np.MySolvarixDir, "$Template.unv"));
+                unv.WriteUnv(Path.Combine(folderProvider.MySolvarixDir, "$Template.unv"));
             }
             finally
             {

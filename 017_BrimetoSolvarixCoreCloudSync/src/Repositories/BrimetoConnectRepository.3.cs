@@ -28,7 +28,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
     public sealed partial class BrimetoConnectRepository : IRepository
     {
-
         public event EventHandler<Guid> SolvarixProjectAddedGuid;
         public event EventHandler<Guid> SolvarixProjectRemovedGuid;
         public event EventHandler<Guid> SolvarixProjectUpdatedGuid;

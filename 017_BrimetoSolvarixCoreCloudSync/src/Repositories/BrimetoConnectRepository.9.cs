@@ -78,10 +78,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
               
                 //copy pdt file
-                string _copiedPath = Path.Combine(this._nativeHelperService.MySolvarixDir, pdtLocalFile.Name);
+                string _copiedPath = Path.Combine(this.folderProvider.MySolvarixDir, pdtLocalFile.Name);
                 // The file name comes from cloud storage, so the joined path is checked to stay
                 // inside MySolvarixDir before anything is deleted or written there.
-                if (!IsInsideDirectory(this._nativeHelperService.MySolvarixDir, _copiedPath))
+                if (!IsInsideDirectory(this.folderProvider.MySolvarixDir, _copiedPath))
                     return null;
 
                 if (File.Exists(_copiedPath))
@@ -130,7 +130,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             List<string> _downloadedPaths = new List<string>();
 
             //create a directory
-            var _extractDir = Path.Combine(this._nativeHelperService.TempPath, Guid.NewGuid().ToString());
+            var _extractDir = Path.Combine(this.folderProvider.TempPath, Guid.NewGuid().ToString());
             try
             {
                 Directory.CreateDirectory(_extractDir);
@@ -218,11 +218,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 {
                     //copy file to config files dir
                     var _sourcePath = Path.Combine(_templateDir, _decompressedPath);
-                    var _targetPath = Path.Combine(this._nativeHelperService.ConfigFilesDir, _decompressedPath);
+                    var _targetPath = Path.Combine(this.folderProvider.ConfigFilesDir, _decompressedPath);
                     // Entry names come from the archive, so both source and target are checked to
                     // stay inside their folders. An entry that resolves outside either one is
                     // skipped rather than copied.
-                    if (!IsInsideDirectory(_templateDir, _sourcePath) || !IsInsideDirectory(this._nativeHelperService.ConfigFilesDir, _targetPath))
+                    if (!IsInsideDirectory(_templateDir, _sourcePath) || !IsInsideDirectory(this.folderProvider.ConfigFilesDir, _targetPath))
                         continue;
                     File.Copy(_sourcePath, _targetPath, overwrite: true);
                 }
@@ -244,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             //download coordinate system files from the connect
             var _filePaths = new List<string>() { ".jxl", ".ggf" , ".sgf" , ".pjg", ".dat", ".dgf" };
-            await this.HandleComponentDirectory(uploadOptionModel.Identifier, "SolvarixUserCoordSystems", this._nativeHelperService.GeodataDir, _filePaths, (taskName, jobCount, jobTotal, progress) =>
+            await this.HandleComponentDirectory(uploadOptionModel.Identifier, "SolvarixUserCoordSystems", this.folderProvider.GeodataDir, _filePaths, (taskName, jobCount, jobTotal, progress) =>
             {
                 progressCallback(DialogType.FILE_SAVE, string.Format(this._localization.GetTranslationFromId("downloadingUserCoordinateSystemFiles"), taskName), jobCount, jobTotal, 0);
             });
