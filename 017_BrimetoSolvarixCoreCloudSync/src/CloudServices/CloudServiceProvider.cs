@@ -170,10 +170,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.CloudServices
         {
             var entryString = string.Empty;
             var licensing = SolvarixModel.Instance.LicensingManager;
-            // Without licensing, on a Free flavour or in VeKos NRW mode, the choice is forced to
+            // Without licensing, on a freemium flavour or in VeKos NRW mode, the choice is forced to
             // NoCloud and written back to settings.
             if (licensing == null ||
-                _brimetoLicensingV2.LicenseFlavor == LicensingFlavor.Free ||
+                _brimetoLicensingV2.LicenseFlavor == LicensingFlavor.freemium ||
                 SolvarixModel.Instance.ApplicationManager.iSolvarix.IsInVeKosNrw())
             {
                 var models = ServiceModels.FirstOrDefault(s => s.CloudMode == CloudMode.UnSet);
