@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.BrideRo
         public BrimetoGeoIP()
         {
             // dependency injection - diagnostics
-            diagnostics = DependencyManager.Get<IDiagnostics>();
+            diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
 
             // dependency injection - service url provider
             urlProvider = DependencyManager.Get<IServiceUrlProvider>();

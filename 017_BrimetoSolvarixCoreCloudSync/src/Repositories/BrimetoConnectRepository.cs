@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 bool result = false;
                 // The result stays false unless FindEntry writes a value for the key, so
                 // synchronisation is off by default.
-                Tools.config.FindEntry(Tools.ConfigurationKeyEnum.BRIMETO_CONNECT_SYNCHRONISATION_ENABLED.ToString(), ref result);
+                Brimeto.Solvarix.Tools.config.FindEntry(Brimeto.Solvarix.Tools.ConfigurationKeyEnum.BRIMETO_CONNECT_SYNCHRONISATION_ENABLED.ToString(), ref result);
                 return result;
             }
         }
@@ -72,7 +72,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             // A full repository sync is triggered only when no LAST_SYNC entry exists yet, so
             // later calls return true without syncing.
-            if (!Model.BrimetoConnect.TypesAndEnums.Extensions.HasEntry(this.CreateClient(), Tools.ConfigurationKeyEnum.LAST_SYNC)) await RepositoryManager.SyncNow(Repository.BrimetoConnect);
+            if (!Model.BrimetoConnect.TypesAndEnums.Extensions.HasEntry(this.CreateClient(), Brimeto.Solvarix.Tools.ConfigurationKeyEnum.LAST_SYNC)) await RepositoryManager.SyncNow(Repository.BrimetoConnect);
             return true;
         }
 
