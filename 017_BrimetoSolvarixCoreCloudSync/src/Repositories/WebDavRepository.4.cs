@@ -24,9 +24,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             long downloadSize = resource.GetSize(zipFilepath);
             bool succeed = false;
 
-            // A new handler is attached on every call and never removed, so earlier handlers on
-            // the shared resource also fire for later transfers.
-            resource.DownloadProgress += (sender, e) =>
+            // The progress handler is attached to the shared resource for this transfer only.
+            DownloadProgressEventHandler progressHandler = (sender, e) =>
             {
                 // Reports progress as a fraction of the size read before the transfer, e.g. 512 of
                 // 2048 bytes gives 0.25; a size of zero or less reports 0 to avoid dividing by
@@ -36,10 +35,18 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 if (e.Progress >= downloadSize)
                     succeed = true;
             };
+            resource.DownloadProgress += progressHandler;
 
-            resource.Download(zipFilepath, zipFileName);
+            try
+            {
+                resource.Download(zipFilepath, zipFileName);
+            }
+            finally
+            {
+                resource.DownloadProgress -= progressHandler;
+            }
 
-            _logger.CommonEvent($"ProjectActivity upload Project using {CloudMode.WebDAV}", null);
+            diagnostics.CommonEvent($"ProjectActivity upload Project using {CloudMode.WebDAV}", null);
 
             // The result is Success only when a progress event reached the full size; a transfer
             // that raises no such event returns Error even if it finished.
@@ -50,13 +57,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             var downloadedFiles = new List<string>();
 
-            var remoteFiles = resource.List(_rootFolder + remoteFolder)
+            var remoteFiles = resource.List(folderPath + remoteFolder)
                 .Where(file => fileNames.Contains(file))
                 .ToList();
 
             foreach (var remoteFile in remoteFiles)
             {
-                var fileName = remoteFile.Replace(_rootFolder, "");
+                var fileName = remoteFile.Replace(folderPath, "");
                 // Removes every slash, so nested remote paths collapse into one flat local file
                 // name.
                 fileName = fileName.Replace("/", "");
@@ -90,14 +97,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                         appContext.SolvarixProjectModels.Remove(pfdWithIncludes);
                         await appContext.SaveChangesAsync("[DeleteSolvarixProject] delete Object", "all");
 
-                        OnProjectDeleted(pfdWithIncludes);
+                        OnSolvarixProjectRemoved(pfdWithIncludes);
                     }
                     else
                     {
                         appContext.Remove(pfdWithIncludes.SolvarixProjectCloudModel);
                         await appContext.SaveChangesAsync("[DeleteSolvarixProject] update Object", "SolvarixProjectCloudModel");
 
-                        OnProjectUpdated(pfdWithIncludes);
+                        OnSolvarixProjectUpdated(pfdWithIncludes);
                     }
                 }
             }
@@ -112,7 +119,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             // The remote file is deleted before the cache entry, so a failed remote delete leaves
             // the cache untouched.
-            await Task.Run(() => resource.Delete(model.StsFilename));
+            await Task.Run(() => resource.Delete(model.Url));
 
             await DeleteProjectAsync(pfd);
         }
