@@ -112,7 +112,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // credential and the provider's selected service URL.
             CloudLoginModel cloudLoginModel = new CloudLoginModel()
             {
-                NetworkCredential = this.userSolvaRixCloudViewModel.WebDavNetworkCredential,
+                NetworkCredential = this.authenticationHandler.WebDavNetworkCredential,
                 ServiceModel = cloudServiceProvider.SelectedServiceModel
             };
 
@@ -144,7 +144,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 return new LoginResult() { LoginStatus = LoginStatus.LoginFailed };
             }
-            var loginResult = await LogInAsyncWebDavPasswordFlow(loginModel, session, cancellationToken);
+            var loginResult = await LoginAsync(loginModel, cancellationToken);
 
             // Waits this long even after a successful login; the value is passed as milliseconds
             // to Task.Delay.

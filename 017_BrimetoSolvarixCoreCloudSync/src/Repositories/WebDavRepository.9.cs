@@ -15,8 +15,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
     public partial class WebDavRepository : IRepository
     {
         /// <summary>
-        /// Builds a WebDAV resource rooted at the service URL and hands it to TestCredential, whose
-        /// result is returned unchanged.
+        /// Builds a WebDAV resource rooted at the service URL and checks the credentials with
+        /// LoginAsync, whose result is returned unchanged.
         /// </summary>
         public async Task<LoginResult> Login(CloudLoginModel loginCredential)
         {
@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // This source is never cancelled here, so the check cannot be cancelled from Login.
             CancellationTokenSource c = new CancellationTokenSource();
 
-            LoginResult result = await TestCredential(loginCredential, rootResource, c.Token);
+            LoginResult result = await LoginAsync(loginCredential, c.Token);
 
             return result;
         }

@@ -205,7 +205,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         public async Task<LoginResult> VerifyLogin(CloudLoginModel cloudLoginModel)
         {
             await CloudWriteLogMethod("Started WebDavRepository.VerifyLogin()");
-            var r = await authenticationHandler.VerifyLoginAsync(cloudLoginModel.GrantedToken);
+            var r = await LoginAsync(cloudLoginModel, CancellationToken.None);
             await CloudWriteLogMethod("Finished WebDavRepository.VerifyLogin()");
             return r;
         }
