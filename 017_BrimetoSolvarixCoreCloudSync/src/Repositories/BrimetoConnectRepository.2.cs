@@ -11,15 +11,12 @@ using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.TypesAndEnums.Cloud;
 using Brimeto.Solvarix.Core.Utils.Enums;
-using Brimeto.Solvarix.Core.Utils.Services;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.unv;
-using Brimeto.Solvarix.Utils;
 using Brimeto.Solvarix.Storage;
 using Brimeto.Connect.Client;
 using Brimeto.Connect;
@@ -29,7 +26,6 @@ using Brimeto.Connect.Data.Sync;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
-using Brimeto.Solvarix.Core.Cloud.Sync.Storage;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
@@ -260,37 +256,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         #region IRepository Method
 
         /// <summary>
-        /// DownloadTemplateFiles
-        /// </summary>
-        /// <param name="optionModel"></param>
-        /// <param name="progressCallback"></param>
-        /// <returns></returns>
-        public async Task<bool> DownloadTemplateFiles(UploadOptionModel optionModel, Action<DialogType, string, int, int, double> progressCallback)
-        {
-            Action<string, int, int, double> callback = null;
-
-            if (optionModel != null)
-            {
-                // The callback is wrapped only when both the option model and progressCallback are
-                // present. It reports every file as a Processing dialog labelled "Downloading
-                // <name>".
-                if (progressCallback != null)
-                    callback = (fileName, totalFilesCount, downloadedCount, speed) => progressCallback(DialogType.Processing, $"Downloading {fileName}", totalFilesCount, downloadedCount, speed);
-            }
-            var newFolderPath = await this.DownloadSelectedTemplateFiles(optionModel.TemplateServerPath, optionModel.SolvarixProjectsServerPath, optionModel.LocalPath, callback);
-
-            // Leftover .unv files are removed after every download attempt, whether it succeeded
-            // or not.
-            StorageFileHandler.RemoveFiles(no, ".unv");
-
-            // Success is judged only by a non-empty folder path from the download.
-            if (string.IsNullOrEmpty(newFolderPath))
-                return await Task.FromResult(false);
-            else
-                return await Task.FromResult(true);
-        }
-
-        /// <summary>
         /// Download SelectedTemplate Files
         /// </summary>
         /// <param name="templateServerPath">templateServerPath</param>
@@ -433,27 +398,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         }
 
         /// <summary>
-        /// SaveSolvarixProjectModel
-        /// </summary>
-        /// <param name="updatedSolvarixProjectModel"></param>
-        /// <param name="progressChanged"></param>
-        /// <param name="createReport"></param>
-        /// <returns></returns>
-        public async Task<UploadStatus> SaveSolvarixProjectModel(SolvarixProjectModel updatedSolvarixProjectModel, Action<double> progressChanged, bool createReport)
-        {
-            var newFolderPath = Path.GetFileName(updatedSolvarixProjectModel.SolvarixProjectLocalModel.PenDatFilePath);
-
-            return UploadStatus.Success;
-        }
-
-        /// <summary>
         /// Clean Cache Folder Brimeto Connect Downloaded pbn Project folders
         /// </summary>
         public void CleanUpCache()
         {
             // Only subdirectories of the cache folder are deleted, and each one is deleted
             // recursively. Files sitting directly in the cache folder are kept.
-            var dirs = Directory.GetDirectories(np.BrimetoConnectDir);
+            var dirs = Directory.GetDirectories(folderProvider.BrimetoConnectDir);
 
             for (int i = 0; i < dirs.Count(); i++)
             {
@@ -480,7 +431,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             string? PdtFileName__Path = null;
             // A GUID-named temp folder keeps concurrent or repeated runs from colliding. The
             // finally block deletes it on every exit path, including early returns and exceptions.
-            var FoldNewName = Path.Combine(np.TempPath, Guid.NewGuid().ToString());
+            var FoldNewName = Path.Combine(folderProvider.TempPath, Guid.NewGuid().ToString());
 
 
             // The status is already set to 33 before this check, so a missing pdt path leaves that
@@ -577,7 +528,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 unv.SetHeaderParameter();
 
                 //Makeing template unv file
-                unv.WriteUnv(Path.Combine(np.MySolvarixDir, "$Template.unv"));
+                unv.WriteUnv(Path.Combine(folderProvider.MySolvarixDir, "$Template.unv"));
 
                 progressChanged?.Invoke(0.9);
 
@@ -595,7 +546,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 Directory.Delete(FoldNewName, true);
             }
 
-            return CreationStatus.Success;
+            return CreationStatus.Successful;
         }
 
         /// <summary>
@@ -606,7 +557,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         private bool CreateTemplateUnv(SolvarixProjectModel cloudModel)
         {
             string? PdtFileName__Path = null;
-            var FoldNewName = Path.Combine(np.TempPath, Guid.NewGuid().ToString());
+            var FoldNewName = Path.Combine(folderProvider.TempPath, Guid.NewGuid().ToString());
 
 
             try
@@ -687,7 +638,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 unv.SetHeaderParameter();
 
                 //Makeing template unv file
-                unv.WriteUnv(Path.Combine(np.MySolvarixDir, "$Template.unv"));
+                unv.WriteUnv(Path.Combine(folderProvider.MySolvarixDir, "$Template.unv"));
             }
             finally
             {

@@ -13,9 +13,7 @@ using Brimeto.Identity.OAuth;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.ExchangeFormats;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Diagnostic;
 using Brimeto.Solvarix.Interfaces;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
@@ -62,7 +60,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {
-                m_diagnostics.LaunchpadDiagnostics(ex, "Error creating Brimeto Connect Project");
+                diagnostics.LaunchpadDiagnostics(ex, "Error creating Brimeto Connect Project");
                 flag = false;
             }
 
@@ -107,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {                    
-                m_diagnostics.LaunchpadDiagnostics(ex, "Error occured in DeleteSolvarixProjectModel");
+                diagnostics.LaunchpadDiagnostics(ex, "Error occured in DeleteSolvarixProjectModel");
                 return;
             }
 
@@ -145,7 +143,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // Brimeto Connect directory.
             string path = Path.Combine(m_folderProvider.BrimetoConnectDir, project.Identifier);
 
-            m_diagnostics.LaunchpadDiagnostics("Creating new storage at '{0}'", path);
+            diagnostics.LaunchpadDiagnostics("Creating new storage at '{0}'", path);
 
             try
             {
@@ -155,7 +153,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             catch (Exception ex)
             {
                 // On failure null is returned, so callers must check the result.
-                m_diagnostics.LaunchpadDiagnostics(ex, "Error occured in CreateStorageAsync");
+                diagnostics.LaunchpadDiagnostics(ex, "Error occured in CreateStorageAsync");
                 storage = null;
             }
             return storage;

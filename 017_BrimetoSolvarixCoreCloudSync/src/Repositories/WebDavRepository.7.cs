@@ -7,7 +7,6 @@ using Independentsoft.Webdav;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
-using Brimeto.Solvarix.Core.Cloud.Sync.Helpers;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 
@@ -141,15 +140,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
         }
 
-        public async Task Logout()
-        {
-            await Task.Delay(0);
-            // Only the stored credentials are cleared. The service URL and any other state are
-            // kept.
-            _username = null;
-            _password = null;
-        }
-
         public async Task<UploadStatus> UploadProjectAsync(SolvarixProjectModel solvarixProjectModel, Action<double> progressAction)
         {
             // Only WebDAV cloud models are accepted. A null project, or a model for another
@@ -160,7 +150,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 return UploadStatus.UploadFailedNoData;
             }
 
-            var creationStatus = await CreateAsync(solvarixProjectWebDavCloudModel.Url, solvarixProjectModel.PdtFilePath, progressAction, () =>
+            var creationStatus = await UploadAsync(solvarixProjectWebDavCloudModel.Url, solvarixProjectModel.PdtFilePath, progressAction, () =>
             {
             });
 

@@ -7,28 +7,25 @@ using System.Threading;
 using System.Threading.Tasks;
 using Independentsoft.Webdav;
 using Brimeto.Connect.Client;
-using Brimeto.Solvarix.Core.Cloud.Exceptions;
 using Brimeto.Solvarix.Core.Cloud.Model;
-using Brimeto.Solvarix.Core.Cloud.Helpers;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.Categories;
-using Brimeto.Solvarix.Core.Cloud.Sync.Utils;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using SolvarixException = Brimeto.Solvarix.Core.Cloud.Exceptions.SolvarixException;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
     public partial class WebDavRepository : IRepository
     {
-        private readonly IDiagnostics diagnostics;
+        private readonly IDiagnostics.IDiagnostics diagnostics;
         private readonly IAuthenticationHandler authenticationHandler;
-        private readonly IFolderProvider folderProvider;
+        private readonly IFolderProvider.IFolderProvider folderProvider;
         private readonly INotificationManager notificationManager;
         private readonly ITranslationManager translationManager;
         /// <summary>
@@ -74,11 +71,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
         public WebDavRepository()
         {
-            diagnostics = DependencyManager.Get<IDiagnostics>();
+            diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
             notificationManager = DependencyManager.Get<INotificationManager>();
             translationManager = DependencyManager.Get<ITranslationManager>();
             authenticationHandler = DependencyManager.Get<IAuthenticationHandler>();
-            folderProvider = DependencyManager.Get<IFolderProvider>();
+            folderProvider = DependencyManager.Get<IFolderProvider.IFolderProvider>();
         }
 
         /// <summary>
@@ -193,7 +190,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 var sBStr = logString.Substring(strSpeceStartPos, i - strSpeceStartPos);
                 strSpeceStartPos = i;
 
-                diagnostics.Write(sBStr);
+                diagnostics.CommonDiagnostics(sBStr);
                 // Yields between writes so a long message does not hold the calling thread for
                 // every chunk in one go.
                 await Task.Yield();
@@ -201,14 +198,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (strSpeceStartPos < logString.Length)
             {
                 var stub = logString.Substring(strSpeceStartPos);
-                diagnostics.Write(stub);
+                diagnostics.CommonDiagnostics(stub);
                 await Task.Yield();
             }
         }
         public async Task<LoginResult> VerifyLogin(CloudLoginModel cloudLoginModel)
         {
             await CloudWriteLogMethod("Started WebDavRepository.VerifyLogin()");
-            var r = await authenticationHandler.VerifyLoginAsync(cloudLoginModel.GrantedToken);
+            var r = await LoginAsync(cloudLoginModel, CancellationToken.None);
             await CloudWriteLogMethod("Finished WebDavRepository.VerifyLogin()");
             return r;
         }
@@ -234,9 +231,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 {
                     await CloudWriteLogMethod("WebDavRepository.LoginAsync() is cancelled");
                     loginResult.Success = false;
-                    // A cancelled login reports LoginStatus.NonCancelable and leaves any existing
+                    // A cancelled login reports LoginStatus.LoginCanceled and leaves any existing
                     // resource and folderPath untouched.
-                    loginResult.LoginStatus = LoginStatus.NonCancelable;
+                    loginResult.LoginStatus = LoginStatus.LoginCanceled;
                 }
                 else
                 {
@@ -244,7 +241,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     {
                         (string destFolderPath, string destFolderName) =
                             GetDestinationFolderHierarchyInfo(selectProject);
-                        diagnostics.Write(
+                        diagnostics.CommonDiagnostics(
                             $"SolvarixLogInfo - [Info=>WebDavRepository.LoginAsync(), projectId={selectProject?.Id}]");
 
                         // resource and folderPath are set together. CurrentResource and
@@ -254,8 +251,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     }
                     catch (Exception e)
                     {
-                        notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
-                        diagnostics.Write(
+                        notificationManager.SendSolvarixNotification(e.InnerException?.Message ?? e.Message, ToastType.SolvarixRed);
+                        diagnostics.CommonDiagnostics(
                             $"SolvarixLogInfo - [Error=>LoginAsync, {e.Message},  projectId = {selectProject?.Id}]");
                     }
                 }
@@ -286,8 +283,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception e)
             {
-                await notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
-                diagnostics.Write($"SolvarixLogInfo - [Error=>DeletePdtFile, {e.InnerException?.Message ?? e.Message}, projectId = {cloudModel.Id}]");
+                notificationManager.SendSolvarixNotification(e.InnerException?.Message ?? e.Message, ToastType.SolvarixRed);
+                diagnostics.CommonDiagnostics($"SolvarixLogInfo - [Error=>DeletePdtFile, {e.InnerException?.Message ?? e.Message}, projectId = {cloudModel.Id}]");
                 // The caller receives a translated SolvarixException; the original error is only
                 // written to the alert and the log.
                 throw new SolvarixException("xp_bt_removing_pdt_file_from_cloud_failed".Translate());
@@ -296,7 +293,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             await CloudWriteLogMethod("Finished WebDavRepository.b()");
         }
 
-        private async Task DeleteSolvarixProjectModelAsync(SolvarixProjectModel projectModel)
+        public async Task DeleteSolvarixProjectModel(SolvarixProjectModel projectModel)
         {
             await CloudWriteLogMethod("Started WebDavRepository.DeleteSolvarixProjectModelAsync( "+ JsonHelper.Serialize(projectModel)+")");
             // Only WebDAV cloud models carry a Url to delete; any other model returns without
@@ -311,8 +308,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             catch (Exception e)
             {
                 await CloudWriteLogMethod("DeleteSolvarixProjectModelAsync: message3 with exception");
-                await notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
-                diagnostics.Write(
+                notificationManager.SendSolvarixNotification(e.InnerException?.Message ?? e.Message, ToastType.SolvarixRed);
+                diagnostics.CommonDiagnostics(
                     $"SolvarixLogInfo - [Error=>DeleteSolvarixProjectModelAsync, {e.Message},  projectId = {cloudModel.Id}]");
                 // Unlike DeletePdtFileAsync, this keeps the original exception as the inner
                 // exception.
@@ -342,8 +339,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 catch (Exception e)
                 {
                     await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 4");
-                    await notificationManager.AlertAsync(e.InnerException?.Message ?? e.Message);
-                    diagnostics.Write($"SolvarixLogInfo - [Error=>UploadFirstTime, {e.Message},  projectId = {oldSolvarixProjectModel?.Name}]");
+                    notificationManager.SendSolvarixNotification(e.InnerException?.Message ?? e.Message, ToastType.SolvarixRed);
+                    diagnostics.CommonDiagnostics($"SolvarixLogInfo - [Error=>UploadFirstTime, {e.Message},  projectId = {oldSolvarixProjectModel?.Name}]");
                     // The caller sees only the translated message, not the original exception.
                     throw new SolvarixException("xp_bt_uploading_solvarix_file_to_cloud_failed".Translate());
                 }
@@ -359,7 +356,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 if (!consistencyStatusResult && !consistencyStatusResult)
                 {
                     await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 7");
-                    return UploadStatus.Failed;
+                    return UploadStatus.UploadFailedFile;
                 }
             }
 
@@ -385,7 +382,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 14");
             oldSolvarixProjectModel.PdtFilePath = oldSolvarixProjectModel.PdtFilePath;
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 15");
-            return UploadStatus.Success;
+            return UploadStatus.UploadSuccessful;
         }
 
         public async Task<List<UploadOptionModel>> GetUploadOptionModelList()
