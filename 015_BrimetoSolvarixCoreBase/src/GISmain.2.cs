@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Base
                         break;
                     }
 
-                    GisRecordValueModel gisRecordValue = gisRecordModelTemp.GisRecordValueList.FirstOrDefault(gr => gr.KeyName == relationIndexName);
+                    GisRecordValueModel gisRecordValue = gisRecordModelTemp.GisRecordValueList.FirstOrDefault(gr => gr.Name == relationIndexName);
                     if (gisRecordValue is GisRecordValueLongModel gisRecordValueLongModel)
                     {
                         if (gisRecordValueLongModel.Value.ToString().Equals(value))

@@ -147,7 +147,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (lastGisRecord is not { GisRecordValueList: not null })
                 return gisDefinitionModel.AutoIncrementSeed;
 
-            int recordIndex = lastGisRecord.GisRecordValueList.FindIndex(x => x.IdName == gisDefinitionModel.KeyName);
+            int recordIndex = lastGisRecord.GisRecordValueList.FindIndex(x => x.Name == gisDefinitionModel.Name);
             if (recordIndex < 0)
                 return gisDefinitionModel.AutoIncrementSeed;
 

@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Core.Base
             var oldObExPropModel = ObservationExtraPropertyModel.Default;
             st.GetExtra(ref oldObExPropModel, tstnnode.obex_ind);
             double hi = 0, xi = 0, yi = 0, si = 0, zi = 0;
-            if (!tollim.CorrectMeasurement(ref oldObExPropModel, tstnnode.d, tstnnode.h, tstnnode.v, tstnnode.lr, tstnnode.fb, ref hi, ref xi, ref yi, ref si, ref zi)) return false;
+            if (!tollim.CorrectMeasurement(ref oldObExPropModel, tstnnode.d, tstnnode.h, tstnnode.v, tstnnode.lr, tstnnode.fb, out hi, out xi, out yi, out si, out zi)) return false;
             // The corrected horizontal angle becomes a grid azimuth by adding the station
             // orientation; sin gives the easting part and cos the northing part.
             var acimuth = xi + inst.resheader.orientation;

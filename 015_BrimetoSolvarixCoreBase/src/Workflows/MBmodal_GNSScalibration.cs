@@ -1156,7 +1156,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             prett.Add(headerDiv);
             prett.Add(new XElement("br"));
 
-            Intface.CoordinateSystem.GetCoordinateSystemSettings4Display(ref crsName, ref zone, ref datum, ref geoid);
+            Intface.CoordinateSystem.GetCoordinateSystemSettings4Display(out crsName, out zone, out datum, out geoid);
 
             var crsDiv = new XElement("div", new XAttribute("style", "width:400px;"));
             var crsTable = new XElement("table");
