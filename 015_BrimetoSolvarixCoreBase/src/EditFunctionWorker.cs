@@ -482,7 +482,7 @@ namespace Brimeto.Solvarix.Core.Base
                 }
 
                 var freenode = (freenode) _MySolvarix.Store.NODE_GetData(num, PointType.LINE);
-                if (freenode != null && freenode.status.IsNotDeleted())
+                if (freenode != null && !PointsstatusHelper.IsDeleted(freenode.status))
                 {
                     // A live line node that needs the moved node means a plain move could break
                     // it, so the user is asked how to go on.

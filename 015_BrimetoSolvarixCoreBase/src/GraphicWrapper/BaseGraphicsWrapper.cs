@@ -249,7 +249,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 // Nodes for which coordAtIndex returns true are skipped. The first accepted node
                 // inside the box is enough to return true.
                 if (_store.coordAtIndex(ref acoord, nd)) { continue; }
-                if (acoord.Parse().iscoordinrect(r.Parse())) { return true; }
+                if (SolvarixCogo.iscoordinrect(acoord.Parse(), r.Parse())) { return true; }
             }
 
 
@@ -271,7 +271,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 // Same node filter as insidebox. A single accepted node inside the polygon counts
                 // as the element being inside.
                 if (_store.coordAtIndex(ref acoord, nd)) { continue; }
-                if (acoord.Parse().iscoordinpoly(polycoord.Parse(), polybounds.Parse())) { return true; }
+                if (SolvarixCogo.iscoordinpoly(acoord.Parse(), polycoord.Parse(), polybounds.Parse())) { return true; }
             }
 
 
@@ -482,7 +482,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             foreach (var set in sets)
             {
                 var node = new CoordinateModel();
-                d = set.getmindist(c.Parse(), ref node, false, _coordinateSystemManager.projectionreductionType,
+                d = SolvarixCogo.getmindist(set, c.Parse(), ref node, false, _coordinateSystemManager.projectionreductionType,
                     _coordinateSystemManager.coordinateSystem.FalseEasting, _coordinateSystemManager.coordinateSystem.ZoneOriginScale);
                 if (d >= result) continue;
                 result = d;
@@ -546,7 +546,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         /// <returns></returns>
         public virtual string IDString()
         {
-            return _graphicBase.id.getgfxname() ;
+            return SolvarixString.getgfxname(_graphicBase.id) ;
         }
 
         /// <summary>
@@ -615,7 +615,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                             ans.Centroid.x = (fn1.c.x + fn2.c.x) / 2;
                             ans.Centroid.y = (fn1.c.y + fn2.c.y) / 2;
                             ans.Centroid.z = (fn1.c.z + fn2.c.z) / 2;
-                            ans.Length = fn1.c.Parse().Distancexyz(fn2.c.Parse());
+                            ans.Length = SolvarixCogo.Distancexyz(fn1.c.Parse(), fn2.c.Parse());
                             return ans;
                         }
                     default:
@@ -629,7 +629,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                             // are pooled into one list for the centroid.
                             foreach (var li in Exploded().Parse())
                             {
-                                complen += li.CalculateLength();
+                                complen += Trigonometry.CalculateLength(li);
                                 foreach (var n in li)
                                     ncl.Add(n);
                             }
@@ -654,7 +654,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                             // instead.
                             if ((!comploc.IsValid()) || (!comploc.IsNonZero()))
                             {
-                                comploc = ncl.AveCoord().Parse();
+                                comploc = Trigonometry.AveCoord(ncl).Parse();
                             }
 
                             // If even the average is invalid, the unmarked result is returned and
@@ -713,7 +713,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 n = _store.GetAnyFreenode(nd);
                 if(n != null)
                 {
-                    if (!n.status.IsDeleted())
+                    if (!PointsstatusHelper.IsDeleted(n.status))
                     {
                         faderef.Add(n);
                     }

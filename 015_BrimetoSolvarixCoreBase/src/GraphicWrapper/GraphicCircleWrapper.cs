@@ -80,9 +80,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             coords.Clear();
             // Deleted circles draw nothing unless the element is forced to draw.
             if (!_graphicBase.forcedraw
-                && _circle.status
-
-                    .IsDeleted())
+                && GraphicsstatusHelper.IsDeleted(_circle.status))
             {
                 return false;
             }
@@ -190,7 +188,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 
         public override List<List<coord>> Exploded()
         {
-            return _circle.status.IsDeleted() ? new List<List<coord>>() : PolyExplodedLimit(false);
+            return GraphicsstatusHelper.IsDeleted(_circle.status) ? new List<List<coord>>() : PolyExplodedLimit(false);
         }
 
         public override List<List<coord>> ExplodedRegardlessOfStatus()
@@ -234,7 +232,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         {
             var l = new List<freenode>();
             var rn = new List<List<freenode>>();
-            if (!_circle.status.IsDeleted())
+            if (!GraphicsstatusHelper.IsDeleted(_circle.status))
             {
                 var n = _nodes.Count;
                 // Runs once for the single centre node; returns an empty list when there are no

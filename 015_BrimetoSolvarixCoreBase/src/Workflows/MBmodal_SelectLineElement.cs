@@ -424,7 +424,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     node2 = nodeCoords[intformed + 1]; // Get the second coordinate in the line string segment
                     // A zero-length segment has no direction to split along, so it is rejected and
                     // the split stays invalid.
-                    if (node1.coincidentxy(node2))
+                    if (SolvarixMath.coincidentxy(node1, node2))
                     {
                         break;
                     }
