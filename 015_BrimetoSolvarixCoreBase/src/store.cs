@@ -24,6 +24,10 @@ namespace Brimeto.Solvarix.Core.Base
 	{
 		public partial class store: IStore
         {
+            // The add-node pieces read the session and the diagnostics under these names.
+            private ISolvarix asf => iface;
+            private Brimeto.Solvarix.IDiagnostics.IDiagnostics ars => diagnostics;
+
 
             /// <summary>
             /// Shared add path for all computed nodes. Returns the new node index, or -1 when no
