@@ -15,5 +15,24 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// </summary>
         public bool sense;
         public bool suppressPN = false;
+
+        public BilaterationType()
+        {
+        }
+
+        /// <summary>
+        /// The bilaterated point, its two base nodes with their distances, the side and whether a
+        /// point number is kept back, in the order the workflow gathers them.
+        /// </summary>
+        public BilaterationType(coord cint, int p1, double memd1, int p2, double memd2, bool sense, bool suppressPN)
+        {
+            this.cint = cint;
+            this.p1 = p1;
+            this.memd1 = memd1;
+            this.p2 = p2;
+            this.memd2 = memd2;
+            this.sense = sense;
+            this.suppressPN = suppressPN;
+        }
     }
 }

@@ -14,5 +14,23 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// </summary>
         public bool slopeextend = false;
         public bool suppressPn = false;
+
+        public ExtendType()
+        {
+        }
+
+        /// <summary>
+        /// The extended point, the two nodes of the line, the distance, slope or horizontal, and
+        /// whether a point number is kept back, in the order the workflow gathers them.
+        /// </summary>
+        public ExtendType(coord cx, int p1, int p2, double d1, bool slopeextend, bool suppressPn)
+        {
+            this.cx = cx;
+            this.p1 = p1;
+            this.p2 = p2;
+            this.d1 = d1;
+            this.slopeextend = slopeextend;
+            this.suppressPn = suppressPn;
+        }
     }
 }
