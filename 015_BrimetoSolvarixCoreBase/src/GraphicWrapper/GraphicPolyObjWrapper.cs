@@ -375,7 +375,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             catch (Exception _e)
             {
                 // Any error while rebuilding geometry is logged and the previous bound is kept.
-                _diag.CommonDiagnostics(_e, "", _level: DiagnosticsLevel.NORMAL);
+                _diag.CommonDiagnostics(_e, "", DiagnosticsLevel.NORMAL);
             }
         }
 

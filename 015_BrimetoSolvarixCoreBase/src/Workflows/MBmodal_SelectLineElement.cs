@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             ConfigureID();
             GraphicIndex = gfxID;
             translationManager = DependencyManager.Get<ITranslationManager>();
-            _instructOBJ = new LineSplitType(type);
+            _instructOBJ = LineSplitType.Clone(type);
             notificationManager = DependencyManager.Get<INotificationManager>();
             // Latched only when the carried graphic index is valid.
             Intface.Send_LatchButton_Event(TypesAndEnums.M_buttonbarfunc.M_selectelement_linesplit, GraphicIndex > -1);
@@ -280,7 +280,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
                 // The modal is closed before the split signal goes out.
                 Intface_ModalCompleted();
-                Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.id_SPLITLINE, new LineSplitType(_instructOBJ));
+                Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.id_SPLITLINE, LineSplitType.Clone(_instructOBJ));
                 return;
             }
 
