@@ -381,7 +381,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 
         public override double getmindist(coord c, IStore st, ref coord contactcoord, bool includehidden)
         {
-            if(_isValidAndVisible == false && !includehidden)
+            if(_thispolygonobject.validAndVisible == false && !includehidden)
                 return Mathematics.Constants.HUGEVAL;
 
             int _mutlilayer = layermodifier(_thispolygonobject.LayerIndex);

@@ -215,7 +215,7 @@ namespace Brimeto.Solvarix.Core.Model.Interfaces
         bool NodeExistsRegardlessOfStatus(int nodeindex);
         
         freenode GetExactCoordThatsValid(coord c);
-        T GetBaseNode<T>(int index, PointType listType) where T : basenode;
+        T GetBaseNode<T>(int index, PointType listType = PointType.FreeNode) where T : basenode;
 
         string GetPointCodeFromFreenode(freenode free);
 
@@ -324,7 +324,7 @@ namespace Brimeto.Solvarix.Core.Model.Interfaces
 
         freenode GetAnyFreenode(int nodeindex);
 
-        string GetPointDataFromNodeIndexOrResectionFixed(int nodeindex, bool getnumber, bool formatted);
+        string GetPointDataFromNodeIndexOrResectionFixed(int nodeindex, bool getnumber = true, bool formatted = false);
 
         /**********
                                         calculations
