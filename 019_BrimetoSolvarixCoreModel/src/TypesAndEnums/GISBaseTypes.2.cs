@@ -4,7 +4,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums {
         /// Sets every value to its empty start: no graphic (-1), zero measures and counts, zero
         /// centroid and empty GNSS texts.
         /// </summary>
-        protected void InitData () {
+        public void InitData () {
             GraphicId = -1;
             Circumference = 0.0;
             MeasuredArea = 0.0;
