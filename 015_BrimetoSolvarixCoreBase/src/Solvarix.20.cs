@@ -415,7 +415,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 // Both flags are passed as given, so the receiver can enable undo and redo
                 // independently.
-                var multiPurposeEventArgs = new MultiPurposeEventArgs(undo, redo);
+                var multiPurposeEventArgs = new MultiPurposeEventArgs(undo, redo, 0);
                 bl(this, multiPurposeEventArgs);
             }
         }
@@ -425,7 +425,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (bl != null)
             {
                 // The flag means showundo here. EsMultiPurpose selects how the receiver reads it.
-                var multiPurposeEventArgs = new MultiPurposeEventArgs(showundo, EsMultiPurpose.ShowUndoRedo);
+                var multiPurposeEventArgs = new MultiPurposeEventArgs(showundo, (int)EsMultiPurpose.ShowUndoRedo);
                 bl(this, multiPurposeEventArgs);
             }
         }
@@ -435,7 +435,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (bl != null)
             {
                 // Same flag as the undo variant, but tagged ShowCmd.
-                var multiPurposeEventArgs = new MultiPurposeEventArgs(showundo, EsMultiPurpose.ShowCmd);
+                var multiPurposeEventArgs = new MultiPurposeEventArgs(showundo, (int)EsMultiPurpose.ShowCmd);
                 bl(this, multiPurposeEventArgs);
             }
         }
@@ -444,7 +444,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (bl != null)
             {
-                var multiPurposeEventArgs = new MultiPurposeEventArgs(false, EsMultiPurpose.ClearAllUndos);
+                var multiPurposeEventArgs = new MultiPurposeEventArgs(false, (int)EsMultiPurpose.ClearAllUndos);
                 bl(this, multiPurposeEventArgs);
             }
         }
@@ -453,7 +453,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (bl != null)
             {
-                var multiPurposeEventArgs = new MultiPurposeEventArgs(false, EsMultiPurpose.UpdateIcons);
+                var multiPurposeEventArgs = new MultiPurposeEventArgs(false, (int)EsMultiPurpose.UpdateIcons);
                 bl(this, multiPurposeEventArgs);
             }
         }

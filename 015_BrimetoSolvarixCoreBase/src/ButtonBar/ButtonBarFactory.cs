@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
         {
             // The carry-over is skipped entirely when IsInDraroVanNrw reports true, so those
             // installations keep their stored layouts untouched.
-            if (_solvarix.IsInDraroVanNrw()) return;
+            if (_solvarix.IsInVeKosNrw()) return;
 
             // A null or empty previous version means there is nothing to upgrade from, so no
             // stored keys are touched.

@@ -198,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
                 Intface.SendTopMessageStripEvent(
                     translationManager.GetTranslationFromId("_tbds_Mess14") + "\n" +
-                    translationManager.GetTranslationFromId("_tbds_Mess15"), true);
+                    translationManager.GetTranslationFromId("_tbds_Mess15"), true, 0, ToastType.Info);
                 if (stillsearching)
                 {
                     if (!isCoordPicked)
