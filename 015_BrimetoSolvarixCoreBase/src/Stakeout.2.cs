@@ -63,5 +63,25 @@ namespace Brimeto.Solvarix.Core.Base
                 StakeoutLineToleranceRightEnd = obliqueRight.NodeB
             };
         }
+
+        /// <summary>
+        /// The node picked on the map after GetNode1: the snap search ends and stakeout starts on
+        /// that node; a cancelled pick or one without a node only ends the search.
+        /// </summary>
+        private void OnRequestCoords(object sender, SendCoordsEventArgs e)
+        {
+            ClearSnapNavigationhandler(false);
+            _navigateLineNodeIferenced = false;
+            if (e == null || e.usercancel)
+            {
+                return;
+            }
+            int nodeindex = e.ilist != null && e.ilist.Count > 0 ? e.ilist[0] : -1;
+            if (nodeindex < 0)
+            {
+                return;
+            }
+            StartWithIndex(nodeindex, FromPointManager);
+        }
     }
 }
