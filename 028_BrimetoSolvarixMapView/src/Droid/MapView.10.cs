@@ -7,25 +7,12 @@ using Android.Util;
 using Android.Views;
 using OpenTK;
 using OpenTK.Graphics;
-using OpenTK.Graphics.ES11;
-using OpenTK.Graphics.ES20;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.Core;
-using Brimeto.Solvarix.Core.Constants;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Graphic;
-using Brimeto.Solvarix.Core.Model.MapContent;
-using Brimeto.Solvarix.Core.Model.MapRuleRendering;
-using Brimeto.Solvarix.Core.Model.Render;
-using Brimeto.Solvarix.Core.Model.Rule;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Core.Location;
-using Brimeto.Solvarix.MapView.Core.Map;
-using Brimeto.Solvarix.MapView.Core.MapProvider;
-using Brimeto.Solvarix.MapView.Core.WFS.Model;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
-using Brimeto.Solvarix.MapView.Droid.Core.Model;
 using Brimeto.Solvarix.MapView.Droid.Interface;
 
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -339,7 +326,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (Exception ex)
             {
-                hd(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 ys.MapDiagnostics(ex, "Clean up");
             }
 

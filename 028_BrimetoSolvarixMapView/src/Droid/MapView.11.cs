@@ -167,7 +167,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void ModeFlipRenderType(SolvarixRenderType renderType, bool releaseElementFlag, bool hasDepth = true)
         {
-            var modeDifferCollection = aj(renderType, false);
+            var modeDifferCollection = GetSolvarixGraphicElementList(renderType, false);
             lock (modeDifferCollection)
             {
                 foreach (VBOGraphicObject modeDiffer in modeDifferCollection.Values)
@@ -181,17 +181,17 @@ namespace Brimeto.Solvarix.MapView.Droid
             Render = true;
         }
 
-        private void RemoveGNSSCursor(int cursorId)
+        public void RemoveGNSSCursor(int cursorId)
         {
-            lock (aez)
+            lock (_gnssCursors)
             {
                 // An unknown cursor id is ignored, but a redraw is still requested.
-                if (aez.ContainsKey(cursorId))
+                if (_gnssCursors.ContainsKey(cursorId))
                 {
-                    GNSSCursor cursor = aez[cursorId];
+                    GNSSCursor cursor = _gnssCursors[cursorId];
                     // Position cursors are released without depth.
                     ReleaseVBOGraphicElementObject(cursor.VboGraphicObject, true, false);
-                    aez.Remove(cursorId);
+                    _gnssCursors.Remove(cursorId);
                 }
             }
 
@@ -205,14 +205,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            lock (aez)
+            lock (_gnssCursors)
             {
-                foreach (GNSSCursor cursor in aez.Values)
+                foreach (GNSSCursor cursor in _gnssCursors.Values)
                 {
                     ReleaseVBOGraphicElementObject(cursor.VboGraphicObject, true, aas);
                 }
 
-                aez.Clear();
+                _gnssCursors.Clear();
             }
 
             Render = true;
@@ -252,7 +252,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                var modeDifferCollection = aj(renderType, collectionFlag);
+                var modeDifferCollection = GetSolvarixGraphicElementList(renderType, collectionFlag);
                 // A render type without a collection returns early and skips the redraw request.
                 if (modeDifferCollection == null)
                     return;

@@ -40,16 +40,16 @@ namespace Brimeto.Solvarix.MapView.Droid
             vBOGraphicObject.Name = "LegendCompass";
 
             // Middle of the compass.
-            this.gt(SolvarixRenderType.LegendCompass, ref vBOGraphicObject, this.aae.CompassRightPos - this.aae.CompassOffset, this.aae.CompassMiddlePos, ColorHelper.GetColor(this.aad, Resource.Color.CompassMiddleColor), this.aae.CompassSize, true, false);
+            this.gt(SolvarixRenderType.LegendCompass, ref vBOGraphicObject, this._mapViewHelper.CompassRightPos - this._mapViewHelper.CompassOffset, this._mapViewHelper.CompassMiddlePos, ColorHelper.GetColor(this._context, Resource.Color.CompassMiddleColor), this._mapViewHelper.CompassSize, true, false);
 
             List<PlaneCoordinate> planeCoordinateList = new List<PlaneCoordinate>();
             PlaneCoordinate planeCoordinate = PlaneCoordinate.Zero;
             PlaneCoordinate planeCoordinate1 = PlaneCoordinate.Zero;
             PlaneCoordinate planeCoordinate2 = PlaneCoordinate.Zero;
 
-            int startX = this.aae.CompassRightPos - this.aae.CompassOffset;
-            int startY = this.aae.CompassTrianglePosNorth;
-            int size = this.aae.CompassSize;
+            int startX = this._mapViewHelper.CompassRightPos - this._mapViewHelper.CompassOffset;
+            int startY = this._mapViewHelper.CompassTrianglePosNorth;
+            int size = this._mapViewHelper.CompassSize;
 
             // Triangle pointing north.
             planeCoordinate.easting = startX;
@@ -64,12 +64,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             planeCoordinate2.easting = startX + size / 4;
             planeCoordinate2.northing = startY + size / 4;
             planeCoordinateList.Add(planeCoordinate2);
-            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this.aad, Resource.Color.BrimetoRed), true, 0, true);
+            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.BrimetoRed), true, 0, true);
             planeCoordinateList.Clear();
 
             // Triangle pointing south.
-            startX = this.aae.CompassRightPos - this.aae.CompassOffset;
-            startY = this.aae.CompassTrianglePosSouth;
+            startX = this._mapViewHelper.CompassRightPos - this._mapViewHelper.CompassOffset;
+            startY = this._mapViewHelper.CompassTrianglePosSouth;
             planeCoordinate.easting = startX + size / 4;
             planeCoordinate.northing = startY - size / 4;
             planeCoordinateList.Add(planeCoordinate);
@@ -81,7 +81,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // size/2 below it.
             planeCoordinate2.northing = startY + size / 2;
             planeCoordinateList.Add(planeCoordinate2);
-            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this.aad, Resource.Color.NodeColor), true, 0, true);
+            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.NodeColor), true, 0, true);
 
             // The object is registered under "mapCompass", the key the guard above checks, even
             // though its Name is "LegendCompass".
@@ -105,10 +105,10 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     StartHighlightingGraphics = false;
 
-                    if (lu != null){
+                    if (OnStartHighlightingGraphics != null){
 
                         SolvarixRenderEventArgs required = new SolvarixRenderEventArgs(this);
-                        lu(this, required);
+                        OnStartHighlightingGraphics(this, required);
                     }
                 }
             }
@@ -275,9 +275,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                     DrawFocusGraphicElements = false;
                     DrawSavedStakeoutPoints = false;
 					
-                    if (lx != null)
+                    if (OnSolvarixConstructionRender != null)
                     {
-                        lx(this, new SolvarixRenderEventArgs(this, 0));
+                        OnSolvarixConstructionRender(this, new SolvarixRenderEventArgs(this, 0));
                     }
 					
                     DrawFocusGraphicElements = flag1;
@@ -313,9 +313,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                     bool drawConstructionGraphicElements = this.DrawConstructionGraphicElements;
                     DrawFocusGraphicElements = false;
                     this.DrawConstructionGraphicElements = false;
-                    if (ly != null)
+                    if (OnSolvarixStakeoutPointRender != null)
                     {
-                        ly(this, new SolvarixRenderEventArgs(this, 0));
+                        OnSolvarixStakeoutPointRender(this, new SolvarixRenderEventArgs(this, 0));
                     }
                     DrawFocusGraphicElements = flag3;
                     this.DrawConstructionGraphicElements = drawConstructionGraphicElements;
@@ -324,7 +324,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			
             // The temporary node markers are rebuilt when markers are pending in agt and either
             // none of them are drawn yet or jx forces a rebuild.
-            if (agt.Count > 0 && (aj(SolvarixRenderType.TemporaryNodeMarker, false).Count == 0 || jx))
+            if (agt.Count > 0 && (GetSolvarixGraphicElementList(SolvarixRenderType.TemporaryNodeMarker, false).Count == 0 || jx))
             {
                 fs();
             }
@@ -333,7 +333,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 lock (hr)
                 {
-                    Dictionary<string, VBOGraphicObject> focusGraphics = aj(SolvarixRenderType.FocusGraphic, true);
+                    Dictionary<string, VBOGraphicObject> focusGraphics = GetSolvarixGraphicElementList(SolvarixRenderType.FocusGraphic, true);
                     // Focus graphics are requested only when none exist, and either aeu is empty
                     // or the stakeout line is active. The lock on hr keeps this check and the
                     // request together.
@@ -344,9 +344,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                         bool drawSavedStakeoutPoints1 = DrawSavedStakeoutPoints;
                         this.DrawConstructionGraphicElements = false;
                         DrawSavedStakeoutPoints = false;
-                        if (lv != null)
+                        if (OnSolvarixFocusRender != null)
                         {
-                            lv(this, new SolvarixRenderEventArgs(this, 0));
+                            OnSolvarixFocusRender(this, new SolvarixRenderEventArgs(this, 0));
                         }
                         this.DrawConstructionGraphicElements = drawConstructionGraphicElements1;
                         DrawSavedStakeoutPoints = drawSavedStakeoutPoints1;
@@ -365,9 +365,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             abr = 0;
 			
             jv = false;
-            if (lw != null)
+            if (OnSolvarixRasterBackground != null)
             {
-                lw(this, new SolvarixRenderEventArgs(this, 0));
+                OnSolvarixRasterBackground(this, new SolvarixRenderEventArgs(this, 0));
             }
         }
 
@@ -398,8 +398,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The two corners are padded pixel positions converted to geographic coordinates, and
             // they span the view plus the offsets on every side.
-            Coordinate argsMin = ab(-xOffset, -yOffset, true);
-            Coordinate argsMax = ab(Width + xOffset, Height + yOffset, true);
+            Coordinate argsMin = ScreenPointToPMGeodeticCoordinate(-xOffset, -yOffset, true);
+            Coordinate argsMax = ScreenPointToPMGeodeticCoordinate(Width + xOffset, Height + yOffset, true);
             GeographicBoundingBox geographicBoundingBox = new GeographicBoundingBox();
             geographicBoundingBox.LowerLeft = argsMin;
             geographicBoundingBox.UpperRight = argsMax;
@@ -467,7 +467,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // This picks the first resolution strictly greater than the zoom value and stores its
             // index in agn. The list is assumed to be in ascending order.
-            double zoomtipp = ja[Zoom];
+            double zoomtipp = _zoomLevelScales[Zoom];
             for (int i = 0; i < resolutions.Length; i++)
             {
                 if (zoomtipp < resolutions[i])

@@ -1,18 +1,15 @@
 using Android.Graphics;
+using Brimeto.Solvarix.MapView.Rendering;
 using OpenTK;
 using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
 using System;
 using System.Collections.Concurrent;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Droid.MapCache.MapCache;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Droid.Core.Layer;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Rendering;
-using Brimeto.Solvarix.MapView.Viewport;
 using Point = System.Drawing.Point;
 
 namespace Brimeto.Solvarix.MapView.Droid
@@ -102,8 +99,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // One vertical and one horizontal line of width 4 cross at coord, and each reaches
                 // scalePixels screen pixels out from the centre after conversion to map units.
-                AddGraphic(graphicType, coord.easting, (coord.northing - geospatialPixelsPerPixelOnScreen(scalePixels)), coord.level, coord.easting, (coord.northing + geospatialPixelsPerPixelOnScreen(scalePixels)), coord.level, 4.0f, col);
-                AddGraphic(graphicType, (coord.easting - geospatialPixelsPerPixelOnScreen(scalePixels)), coord.northing, coord.level, (coord.easting + geospatialPixelsPerPixelOnScreen(scalePixels)), coord.northing, coord.level, 4.0f, col);
+                AddGraphic(graphicType, coord.easting, (coord.northing - ConvertPixelToPlanarOffset(scalePixels)), coord.level, coord.easting, (coord.northing + ConvertPixelToPlanarOffset(scalePixels)), coord.level, 4.0f, col);
+                AddGraphic(graphicType, (coord.easting - ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, (coord.easting + ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, 4.0f, col);
             }
         }
 
@@ -118,8 +115,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             int index = 0;
             if (renderAsCross)
             {
-                CreateGraphicObject(ref _graphicObjectToAugment, coord.easting, (coord.northing - geospatialPixelsPerPixelOnScreen(scalePixels)), coord.level, coord.easting, (coord.northing + geospatialPixelsPerPixelOnScreen(scalePixels)), coord.level, 4.0f, col);
-                CreateGraphicObject(ref _graphicObjectToAugment, (coord.easting - geospatialPixelsPerPixelOnScreen(scalePixels)), coord.northing, coord.level, (coord.easting + geospatialPixelsPerPixelOnScreen(scalePixels)), coord.northing, coord.level, 4.0f, col);
+                CreateGraphicObject(ref _graphicObjectToAugment, coord.easting, (coord.northing - ConvertPixelToPlanarOffset(scalePixels)), coord.level, coord.easting, (coord.northing + ConvertPixelToPlanarOffset(scalePixels)), coord.level, 4.0f, col);
+                CreateGraphicObject(ref _graphicObjectToAugment, (coord.easting - ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, (coord.easting + ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, 4.0f, col);
                 // The first element belongs to the vertical line and the second to the horizontal
                 // one, which is the order in which they were created above, and their offsets
                 // follow those axes.
@@ -160,7 +157,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (graphicType == SolvarixRenderType.SolvarixGraphic)
                 {
                     VBOGraphicObject point1 = CreateNewVBOGraphicObjectWithSolvarixID(-1, "SinglePoint", true);
-                    CreatePoint(SolvarixRenderType.PointWithGraphic, ref point1, coord.easting, coord.northing, col, geospatialPixelsPerPixelOnScreen(scalePixels), true);
+                    CreatePoint(SolvarixRenderType.PointWithGraphic, ref point1, coord.easting, coord.northing, col, ConvertPixelToPlanarOffset(scalePixels), true);
                     if (point1?.vboGraphicElements.Count > 0)
                     {
                         VBOObject vboObject = point1.vboGraphicElements[0];
@@ -180,7 +177,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
 
                 } else {
-                    CreatePoint(graphicType, ref _graphicObjectToAugment, coord.easting, coord.northing, col, geospatialPixelsPerPixelOnScreen(scalePixels), true);
+                    CreatePoint(graphicType, ref _graphicObjectToAugment, coord.easting, coord.northing, col, ConvertPixelToPlanarOffset(scalePixels), true);
 
                 }
 
@@ -380,15 +377,15 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.GenVertexArrays(1, out vertId);
 
                 //Enroll the vertex array object we just made to the current gl context
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindVertexArray(vertId);
 
                 // Generate and fill the vertex buffer
-                CheckGLError();
+                CheckMapGLError();
                 GL.GenBuffers(1, out vertexBufferId);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBufferId);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BufferData(
                     BufferTarget.ArrayBuffer,
                     (IntPtr)(vertices.Length * sizeof(float)),
@@ -396,43 +393,43 @@ namespace Brimeto.Solvarix.MapView.Droid
                     BufferUsage.DynamicDraw);
 
                 // Unbind current vertex
-                CheckGLError();
+                CheckMapGLError();
                 // The array buffer is unbound before the index buffer is bound, so the next
                 // binding does not land on the vertex buffer.
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
 
                 // Generate and fill the index buffer
-                CheckGLError();
+                CheckMapGLError();
                 GL.GenBuffers(1, out indicsIRef);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, indicsIRef);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BufferData(
                     BufferTarget.ElementArrayBuffer,
                     (IntPtr)(indices.Length * sizeof(uint)),
                     indices, BufferUsage.StaticDraw);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
 
                 // Generate and fill the texture buffer
-                CheckGLError();
+                CheckMapGLError();
                 GL.GenBuffers(1, out textCoordIRef);
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, textCoordIRef);
-                CheckGLError();
+                CheckMapGLError();
                 GL.BufferData(
                     BufferTarget.ElementArrayBuffer,
                     (IntPtr)(textures.Length * sizeof(ushort)),
                     textures,
                     BufferUsage.StaticDraw);
-                CheckGLError();
+                CheckMapGLError();
 
                 //unbind array resources
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                CheckGLError();
+                CheckMapGLError();
                 // The vertex array object is unbound last, so later buffer bindings do not change
                 // its state.
                 GL.BindVertexArray(0);
-                CheckGLError();
+                CheckMapGLError();
 
                 //Store the vertex data
                 sO.vaoID = vertId;

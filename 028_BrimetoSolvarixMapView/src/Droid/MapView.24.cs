@@ -1,4 +1,5 @@
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
@@ -9,14 +10,11 @@ using Android.Content;
 using Android.Util;
 using Brimeto.Solvarix.MapView.Core;
 using OpenTK.Graphics.ES30;
-using Brimeto.Solvarix.MapView.Rendering;
 using System.Reflection.Emit;
-using OpenTK.Input;
 using Android.Graphics;
 using Android.Views;
 using Android.Locations;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using static Brimeto.Solvarix.Core.Utils.SolvarixConstants;
 using Point = Android.Graphics.Point;
 
 namespace Brimeto.Solvarix.MapView.Droid
@@ -31,7 +29,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
 
             // Without the texture map nothing can be textured, so no GL objects are created.
-            if (afs == null)
+            if (_nodeTextures == null)
                 return;
 
             //use the render type ident
@@ -65,38 +63,38 @@ namespace Brimeto.Solvarix.MapView.Droid
             #region Create VAO and bind to it
 
             GL.GenVertexArrays(1, out vao_id);
-            log();
+            CheckMapGLError();
             //bind the VAO for modification
             GL.BindVertexArray(vao_id);
-            log();
+            CheckMapGLError();
 
             #endregion
             #region Create vertices VB and save vertices
 
             GL.GenBuffers(1, out vertex_id);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ArrayBuffer, vertex_id);
-            log();
+            CheckMapGLError();
             GL.BufferData(BufferTarget.ArrayBuffer,
                                     (IntPtr)(texturedRawRectVertices.Length * sizeof(float)),
                                     texturedRawRectVertices, BufferUsage.DynamicDraw);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-            log();
+            CheckMapGLError();
 
             #endregion
             #region Create indices VB and save the vertex order
 
             GL.GenBuffers(1, out indics_id);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, indics_id);
-            log();
+            CheckMapGLError();
             GL.BufferData(BufferTarget.ElementArrayBuffer,
                                     (IntPtr)(indices.Length * sizeof(UInt32)),
                                     indices, BufferUsage.StaticDraw);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            log();
+            CheckMapGLError();
 
             #endregion
             #region Create the Texture coordinate
@@ -105,18 +103,18 @@ namespace Brimeto.Solvarix.MapView.Droid
             // attributes are set while the VAO is bound.
             GL.GenBuffers(1, out uv_id);
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, uv_id);
-            log();
+            CheckMapGLError();
             GL.BufferData(BufferTarget.ElementArrayBuffer,
                                     (IntPtr)(texturedRawCoords.Length * sizeof(ushort)),
                                     texturedRawCoords, BufferUsage.StaticDraw);
-            log();
+            CheckMapGLError();
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            log();
+            CheckMapGLError();
 
             #endregion
 
             GL.BindVertexArray(0);
-            log();
+            CheckMapGLError();
 
             #endregion
 
@@ -140,11 +138,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // An empty texture map is filled on first use. If renderType is still missing
                 // afterwards, the lookup throws and the object is kept with no texture id.
-                if (afs.Count == 0)
+                if (_nodeTextures.Count == 0)
                 {
-                    SetRenderType2DTextures(Android.Graphics.Bitmap.Config.Argb8888);
+                    InitGraphicBitmaps(Android.Graphics.Bitmap.Config.Argb8888);
                 }
-                myobj.TextureId = afs[renderType];
+                myobj.TextureId = _nodeTextures[renderType];
             }
             catch (Exception ex)
             {
@@ -214,43 +212,43 @@ namespace Brimeto.Solvarix.MapView.Droid
                 #region Create VAO and bind to it
 
                 GL.GenVertexArrays(1, out vao_id);
-                log();
+                CheckMapGLError();
                 //bind the VAO for modification
                 GL.BindVertexArray(vao_id);
-                log();
+                CheckMapGLError();
 
                 #endregion
                 #region Create vertices VB and save vertices
 
                 GL.GenBuffers(1, out vertex_id);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vertex_id);
-                log();
+                CheckMapGLError();
                 GL.BufferData(BufferTarget.ArrayBuffer,
                                         (IntPtr)(verticesArray.Length * sizeof(float)),
                                         verticesArray, BufferUsage.DynamicDraw);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                log();
+                CheckMapGLError();
 
                 #endregion
                 #region Create indices VB and save the vertex order
                 GL.GenBuffers(1, out indices_id);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, indices_id);
-                log();
+                CheckMapGLError();
                 GL.BufferData(BufferTarget.ElementArrayBuffer,
                                         (IntPtr)(indicesArray.Length * sizeof(UInt32)),
                                         indicesArray, BufferUsage.StaticDraw);
 
-                log();
+                CheckMapGLError();
                 #endregion
                 #region Unbind
 
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                log();
+                CheckMapGLError();
                 GL.BindVertexArray(0);
-                log();
+                CheckMapGLError();
 
                 #endregion
             }
@@ -345,7 +343,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // Failures are logged and swallowed, so a bad line is skipped and the rest of the
                 // frame can still be drawn.
-                LogDiagnostic(e, 1);
+                RaiseOnMapViewError(e, 1);
                 ys.MapDiagnostics(e, "DrawLineOpenTK");
             }
         }
@@ -370,7 +368,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
                 catch (Exception e)
                 {
-                    LogDiagnostic(e, -1);
+                    RaiseOnMapViewError(e, -1);
                     ys.MapDiagnostics(e, "DrawLinesOpenTK");
                 }
             }
@@ -450,34 +448,34 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (!InitialLoading)
             {
                 GL.GenVertexArrays(1, out vao_id);
-                log();
+                CheckMapGLError();
                 //bind the VAO for modification
                 GL.BindVertexArray(vao_id);
-                log();
+                CheckMapGLError();
 
                 GL.GenBuffers(1, out vertex_id);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vertex_id);
-                log();
+                CheckMapGLError();
                 GL.BufferData(BufferTarget.ArrayBuffer,
                                         (IntPtr)(verticesArray.Length * sizeof(float)),
                                         verticesArray, BufferUsage.DynamicDraw);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                log();
+                CheckMapGLError();
 
                 GL.GenBuffers(1, out indices_id);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, indices_id);
-                log();
+                CheckMapGLError();
                 GL.BufferData(BufferTarget.ElementArrayBuffer,
                                         (IntPtr)(indicesArray.Length * sizeof(UInt32)),
                                         indicesArray, BufferUsage.StaticDraw);
-                log();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                log();
+                CheckMapGLError();
                 GL.BindVertexArray(0);
-                log();
+                CheckMapGLError();
             }
 
             #endregion
@@ -497,7 +495,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 if (color.A == 255)
                     color.A = (byte)(color.A * ((100d - polyAreaTransparency) / 100d));
-                opacity = ConvertColor(color).A;
+                opacity = ConvertDroidColor(color).A;
             }
 
             string graphicElement = "2DPolyLine";

@@ -1,11 +1,11 @@
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
 using System.Collections.Generic;
 using Android.Graphics;
 using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Rendering;
 using Brimeto.Solvarix.Tools;
 using GL = OpenTK.Graphics.ES30.GL;
 using PixelFormat = OpenTK.Graphics.ES30.PixelFormat;
@@ -122,12 +122,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Unbinds before deleting so no texture from this set is still bound while its
                 // name is freed.
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                CheckGLError();
+                CheckMapGLError();
                 GL.DeleteTextures(value.Length, value);
-                CheckGLError();
+                CheckMapGLError();
                 GL.Flush();
                 GL.Finish();
-                CheckGLError();
+                CheckMapGLError();
             }
             acc = true;
             agm.Clear();
@@ -273,24 +273,24 @@ namespace Brimeto.Solvarix.MapView.Droid
                 abh = images[4].Height;
                 array = new uint[images.Count];
                 GL.GenTextures(images.Count, array);
-                CheckGLError();
+                CheckMapGLError();
                 for (num = 0; num < array.Length; num++)
                 {
                     GL.BindTexture(TextureTarget.Texture2D, array[num]);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (int)TextureMagFilter.Linear);
-                    CheckGLError();
+                    CheckMapGLError();
                     // A mipmap min filter needs the GenerateMipmap call after upload, or the
                     // texture would be incomplete and sample as black.
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, (int)TextureMinFilter.NearestMipmapLinear);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureWrapS, (int)TextureWrapMode.ClampToEdge);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureWrapT, (int)TextureWrapMode.ClampToEdge);
-                    CheckGLError();
+                    CheckMapGLError();
 
                     // A failed decode leaves its texture name generated but empty and unregistered
-                    // in afs.
+                    // in _nodeTextures.
                     if (Java.Lang.Object.ReferenceEquals(images[num], null))
                     {
                         ys.MapDiagnostics(string.Format("InitGraphicBitmaps: Bitmap \"{0}\" not assigned!", num));
@@ -301,64 +301,64 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // since GL keeps its own copy.
                     GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, images[num].Width, images[num].Height, 0,
                     PixelFormat.Rgba, PixelType.UnsignedByte, images[num].LockPixels());
-                    CheckGLError();
+                    CheckMapGLError();
                     images[num].UnlockPixels();
                     GL.GenerateMipmap(TextureTarget.Texture2D);
-                    CheckGLError();
+                    CheckMapGLError();
                     GL.Flush();
                     GL.Finish();
-                    CheckGLError();
+                    CheckMapGLError();
                     images[num].Recycle();
                     ((Java.Lang.Object)images[num]).Dispose();
                     images[num] = null;
                     GL.BindTexture(TextureTarget.Texture2D, 0);
-                    CheckGLError();
-                    // afs.Add throws on a duplicate key, so calling this twice without clearing
-                    // afs ends in the catch below and later textures are not registered.
+                    CheckMapGLError();
+                    // _nodeTextures.Add throws on a duplicate key, so calling this twice without clearing
+                    // _nodeTextures ends in the catch below and later textures are not registered.
                     switch (num)
                     {
                         case 0:
-                            afs.Add(BitmapType.RedCursor, array[num]);
+                            _nodeTextures.Add(BitmapType.RedCursor, array[num]);
                             break;
                         case 1:
-                            afs.Add(BitmapType.AmberCursor, array[num]);
+                            _nodeTextures.Add(BitmapType.AmberCursor, array[num]);
                             break;
                         case 2:
-                            afs.Add(BitmapType.GreenCursor, array[num]);
+                            _nodeTextures.Add(BitmapType.GreenCursor, array[num]);
                             break;
                         case 3:
-                            afs.Add(BitmapType.NodeAtlas, array[num]);
+                            _nodeTextures.Add(BitmapType.NodeAtlas, array[num]);
                             break;
                         case 4:
-                            afs.Add(BitmapType.FontAtlas, array[num]);
+                            _nodeTextures.Add(BitmapType.FontAtlas, array[num]);
                             break;
                         case 5:
-                            afs.Add(BitmapType.Stamp_RedCross, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_RedCross, array[num]);
                             break;
                         case 6:
-                            afs.Add(BitmapType.Stamp_GreenTick, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_GreenTick, array[num]);
                             break;
                         case 7:
-                            afs.Add(BitmapType.Stamp_Exclamation, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_Exclamation, array[num]);
                             break;
                         case 8:
-                            afs.Add(BitmapType.Stamp_Question, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_Question, array[num]);
                             break;
                         case 9:
-                            afs.Add(BitmapType.Stamp_Camera, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_Camera, array[num]);
                             break;
                         case 10:
-                            afs.Add(BitmapType.CursorCamera, array[num]);
+                            _nodeTextures.Add(BitmapType.CursorCamera, array[num]);
                             break;
                         case 11:
-                            afs.Add(BitmapType.CursorSketch, array[num]);
+                            _nodeTextures.Add(BitmapType.CursorSketch, array[num]);
                             break;
                     }
                 }
             }
             catch (System.Exception e)
             {
-                PopupMessage(e, -1);
+                RaiseOnMapViewError(e, -1);
                 ys.MapDiagnostics(e, "");
             }
         }
@@ -372,12 +372,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (length != 0)
                 {
                     GL.GenTextures(_screenGLTextureId.Length, _screenGLTextureId);
-                    CheckGLError();
+                    CheckMapGLError();
                 }
             }
             catch (System.Exception e)
             {
-                PopupMessage(e, -1);
+                RaiseOnMapViewError(e, -1);
                 ys.MapDiagnostics(e, "");
             }
         }
@@ -420,17 +420,17 @@ namespace Brimeto.Solvarix.MapView.Droid
                 afr = new uint[] { 0 };
 
                 OpenTK.Graphics.ES30.GL.GenVertexArrays(afr.Length, afr);
-                CheckGLError();
+                CheckMapGLError();
 
                 // Three buffer objects are generated together with one vertex array object.
                 afq = new uint[3];
 
                 OpenTK.Graphics.ES30.GL.GenBuffers(afq.Length, afq);
-                CheckGLError();
+                CheckMapGLError();
             }
             catch (System.Exception e)
             {
-                PopupMessage(e, -1);
+                RaiseOnMapViewError(e, -1);
                 ys.MapDiagnostics(e, "");
             }
         }

@@ -1,6 +1,8 @@
 #region
 
 using System;
+using GeographicBoundingBox = Brimeto.Solvarix.MapView.Core.GeographicBoundingBox;
+using Brimeto.Solvarix.SpatialIndex.Common;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -23,6 +25,8 @@ using File = Java.IO.File;
 
 namespace Brimeto.Solvarix.MapView.Droid.Core.Map
 {
+    using Global = Brimeto.Solvarix.MapView.Core.Global;
+
     public partial class MapProvider
     {
         private const string TAG = "MapView";
