@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             ConfigureID();
             GraphicIndex = gfxID;
             translationManager = DependencyManager.Get<ITranslationManager>();
-            _instructOBJ = new LineSplitType(type);
+            _instructOBJ = LineSplitType.Clone(type);
             notificationManager = DependencyManager.Get<INotificationManager>();
             // Latched only when the carried graphic index is valid.
             Intface.Send_LatchButton_Event(TypesAndEnums.M_buttonbarfunc.M_selectelement_linesplit, GraphicIndex > -1);
@@ -280,7 +280,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
                 // The modal is closed before the split signal goes out.
                 Intface_ModalCompleted();
-                Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.id_SPLITLINE, new LineSplitType(_instructOBJ));
+                Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.id_SPLITLINE, LineSplitType.Clone(_instructOBJ));
                 return;
             }
 
@@ -424,7 +424,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     node2 = nodeCoords[intformed + 1]; // Get the second coordinate in the line string segment
                     // A zero-length segment has no direction to split along, so it is rejected and
                     // the split stays invalid.
-                    if (node1.coincidentxy(node2))
+                    if (SolvarixMath.coincidentxy(node1, node2))
                     {
                         break;
                     }
