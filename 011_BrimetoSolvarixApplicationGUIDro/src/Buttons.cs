@@ -4,7 +4,7 @@ using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
-using static Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 
 namespace Brimeto.Solvarix.Application.GUI.Droid {
 
@@ -15,7 +15,7 @@ namespace Brimeto.Solvarix.Application.GUI.Droid {
     /// </summary>
     public class SolvarixImageButton : ImageButton {
 
-        M_buttonbarfunc m_buttonBarFunc = M_buttonbarfunc.M_buttonbarfunc_none;
+        M_buttonbarfunc m_buttonBarFunc = M_buttonbarfunc.none;
 
         /// <summary>
         /// Used by the Xamarin runtime when it wraps an existing Java instance, so keep it for
@@ -58,7 +58,7 @@ namespace Brimeto.Solvarix.Application.GUI.Droid {
     /// </summary>
     public class MainButtonContent {
 
-        M_buttonbarfunc m_buttonBarFunc = M_buttonbarfunc.M_buttonbarfunc_none;
+        M_buttonbarfunc m_buttonBarFunc = M_buttonbarfunc.none;
 
         bool m_bLatched = false;
 
@@ -148,7 +148,7 @@ namespace Brimeto.Solvarix.Application.GUI.Droid {
     /// instead of a property. It defaults to M_buttonbarfunc_none.
     /// </summary>
     public class SolvarixButtonToggle : ToggleButton {
-        M_buttonbarfunc m_buttonBarFunc = (M_buttonbarfunc.M_buttonbarfunc_none);
+        M_buttonbarfunc m_buttonBarFunc = (M_buttonbarfunc.none);
 
         protected SolvarixButtonToggle(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) {
 

@@ -9,6 +9,13 @@ namespace Brimeto.Solvarix.Application.GUI.Droid
       public float H;
       public float S;
       public float V;
+
+      public HSV(float h, float s, float v)
+      {
+        H = h;
+        S = s;
+        V = v;
+      }
     }
 
     /// <summary>

@@ -48,6 +48,16 @@ namespace Brimeto.Solvarix.Application.GUI.Droid.Buttons
         }
 
         /// <summary>
+        /// Sets the badge count with the colour of its circle, drawn as an oval when oval is set.
+        /// </summary>
+        public virtual void SetBadgeContent(int count, Color color, bool oval)
+        {
+            _badgeContentGNSS.BadgeColor = color;
+            _badgeContentGNSS.BadgeDrawOval = oval;
+            SetBadgeCount(count);
+        }
+
+        /// <summary>
         /// Turns on the antenna height and accuracy row and stores both as formatted strings. The
         /// view is then invalidated so the next OnDraw shows them.
         /// </summary>
@@ -116,7 +126,7 @@ namespace Brimeto.Solvarix.Application.GUI.Droid.Buttons
 
             // During the RTK RMS calibration toolbox, only the accuracy is drawn, at its own
             // calibration X position. The antenna height is skipped.
-            if (Core.Model.Model.Instance.ApplicationManager.iSolvarix.MBmodal != null && Core.Model.Model.Instance.ApplicationManager.iSolvarix.MBmodal.Toolboxtype == Core.Model.TypesAndEnums.toolboxtypes.calib_rtkrms)
+            if (Core.Model.Model.Instance.ApplicationManager.iSolvarix.MBmodal != null && Core.Model.Model.Instance.ApplicationManager.iSolvarix.MBmodal.Toolboxtype == Core.Model.TypesAndEnums.toolboxtypes.GNSScalibration)
             {
                 // The accuracy icon is two concentric circles, an outline ring and a filled dot.
                 // Both are centred a third of the text size above the text baseline so they line

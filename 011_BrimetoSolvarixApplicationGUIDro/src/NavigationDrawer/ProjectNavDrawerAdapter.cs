@@ -7,6 +7,7 @@ using AndroidX.RecyclerView.Widget;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.DependencyInjection;
+using ViewHolder = Brimeto.Solvarix.Application.GUI.Droid.ProjectNavDrawerItemViewHolder;
 
 namespace Brimeto.Solvarix.Application.GUI.Droid.NavigationDrawer
 {
@@ -65,11 +66,11 @@ namespace Brimeto.Solvarix.Application.GUI.Droid.NavigationDrawer
                         View v2 = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.MainNavDrawerDivider, parent, false);
                         // Dividers and sections get no click callback, so tapping them raises no
                         // ItemClick.
-                        viewHolder = new ViewHolder(v2);
+                        viewHolder = new ViewHolder(v2, null);
                         break;
                     default:
                         View section = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.MainNavDrawerSection, parent, false);
-                        viewHolder = new ViewHolder(section);
+                        viewHolder = new ViewHolder(section, null);
                         break;
                 }
             }
@@ -106,29 +107,29 @@ namespace Brimeto.Solvarix.Application.GUI.Droid.NavigationDrawer
             // title or an icon.
             if (Items[adapterPosition].getUsage() == Id.UserAdministration)
             {
-                if (viewHolder.Service != null)
+                if (viewHolder.tvCloudServiceName != null)
                 {
-                    viewHolder.Service.Text = Items[adapterPosition].getService();
+                    viewHolder.tvCloudServiceName.Text = Items[adapterPosition].getService();
                 }
-                if (viewHolder.User != null)
+                if (viewHolder.tvUsername != null)
                 {
-                    viewHolder.User.Text = Items[adapterPosition].getUser();
+                    viewHolder.tvUsername.Text = Items[adapterPosition].getUser();
                 }
                 return;
             }
             else
             {
-                if (viewHolder.Title != null)
+                if (viewHolder.tvCloudProjectName != null)
                 {
-                    viewHolder.Title.Text = Items[adapterPosition].getLabel();
+                    viewHolder.tvCloudProjectName.Text = Items[adapterPosition].getLabel();
                 }
             }
 
             // A drawable id of -1 means the entry has no icon. Recycled rows then keep whatever
             // icon they showed before.
-            if (viewHolder.Icon != null && (Items[adapterPosition].getDrawableId() != -1))
+            if (viewHolder.ivIcon != null && (Items[adapterPosition].getDrawableId() != -1))
             {
-                viewHolder.Icon.SetImageResource(Items[adapterPosition].getDrawableId());
+                viewHolder.ivIcon.SetImageResource(Items[adapterPosition].getDrawableId());
             }
         }
         #endregion

@@ -52,6 +52,35 @@ namespace Android.Graphics
 		public static int GetGreenComponent (int color) => (color >> 8) & 255;
 		public static int GetBlueComponent (int color) => color & 255;
 
+		// HSV (hue 0..360, saturation and value 0..1) to and from packed colours, as android.graphics.Color does.
+		public static Color HSVToColor (float [] hsv) => HSVToColor (255, hsv);
+		public static Color HSVToColor (int alpha, float [] hsv)
+		{
+			float h = ((hsv [0] % 360f) + 360f) % 360f, s = Math.Clamp (hsv [1], 0f, 1f), v = Math.Clamp (hsv [2], 0f, 1f);
+			float c = v * s, x = c * (1 - Math.Abs ((h / 60f) % 2 - 1)), m = v - c;
+			float r, g, b;
+			switch ((int) (h / 60f)) {
+			case 0: r = c; g = x; b = 0; break;
+			case 1: r = x; g = c; b = 0; break;
+			case 2: r = 0; g = c; b = x; break;
+			case 3: r = 0; g = x; b = c; break;
+			case 4: r = x; g = 0; b = c; break;
+			default: r = c; g = 0; b = x; break;
+			}
+			return new Color ((int) Math.Round ((r + m) * 255), (int) Math.Round ((g + m) * 255), (int) Math.Round ((b + m) * 255), alpha);
+		}
+		public static void ColorToHSV (Color color, float [] hsv)
+		{
+			float r = color.R / 255f, g = color.G / 255f, b = color.B / 255f;
+			float max = Math.Max (r, Math.Max (g, b)), min = Math.Min (r, Math.Min (g, b)), d = max - min;
+			float h = 0;
+			if (d > 0)
+				h = max == r ? 60f * (((g - b) / d) % 6) : max == g ? 60f * ((b - r) / d + 2) : 60f * ((r - g) / d + 4);
+			hsv [0] = h < 0 ? h + 360f : h;
+			hsv [1] = max == 0 ? 0 : d / max;
+			hsv [2] = max;
+		}
+
 		public static Color ParseColor (string colorString)
 		{
 			if (string.IsNullOrEmpty (colorString))
