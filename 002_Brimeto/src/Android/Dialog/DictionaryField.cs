@@ -15,10 +15,10 @@ namespace Android.Dialog
     using Android.Views.InputMethods;
     using Android.Widget;
     using AndroidX.AppCompat.App;
-    using TerraFlex.Elements;
     using Brimeto.Solvarix.Core.Utils.Interfaces;
     using Brimeto.Solvarix.DependencyInjection;
     using Brimeto.OBVANEX.Dialog.Droid;
+    using Brimeto.OBVANEX.Elements;
     using Object = Java.Lang.Object;
 
     public class DictionaryField : StringField, IDialogInterfaceOnCancelListener

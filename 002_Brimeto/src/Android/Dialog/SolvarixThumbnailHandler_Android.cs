@@ -23,7 +23,7 @@ namespace Android.Dialog
             // call produced a new file.
             ThumbnailHandler dialogThumbnail = new ThumbnailHandler(); ;
             dialogThumbnail.CreateThumbnail(
-                isSignature ? ThumbnailType.Signature : ThumbnailType.Image,
+                isSignature ? ThumbnailType.Signature : ThumbnailType.ImageElement,
                 imageFileName,
                 thumbnailFileName);
 

@@ -237,9 +237,11 @@ namespace Android.App
 			public Builder SetSingleChoiceItems (string [] items, int checkedItem, IDialogInterfaceOnClickListener listener) => Step (d => { d.Items = items; d.CheckedItem = checkedItem; d.ItemListener = listener; d.SingleChoice = true; });
 			public Builder SetSingleChoiceItems (global::Java.Lang.ICharSequence [] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) => SetSingleChoiceItems (Array.ConvertAll (items, i => i?.ToString ()), checkedItem, handler);
 
+			protected virtual AlertDialog NewDialog (Context context) => new AlertDialog (context);
+
 			public AlertDialog Create ()
 			{
-				var d = new AlertDialog (context);
+				var d = NewDialog (context);
 				foreach (var s in steps) s (d);
 				return d;
 			}

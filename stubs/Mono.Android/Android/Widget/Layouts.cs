@@ -175,7 +175,8 @@ namespace Android.Widget
 		public int ImageResource { get; private set; }
 		public global::Android.Net.Uri ImageUri { get; private set; }
 		public ColorFilter ColorFilter { get; private set; }
-		public ScaleType ScaleType { get; private set; } = ScaleType.FitCenter;
+		ScaleType scaleType = ScaleType.FitCenter;
+		public ScaleType GetScaleType () => scaleType;
 		public bool AdjustViewBounds { get; set; }
 		public virtual void SetImageBitmap (Bitmap bm) => SetImageDrawable (bm == null ? null : new global::Android.Graphics.Drawables.BitmapDrawable (bm));
 		public virtual void SetImageDrawable (global::Android.Graphics.Drawables.Drawable drawable) { Drawable = drawable; ImageResource = 0; ImageUri = null; }
@@ -185,9 +186,9 @@ namespace Android.Widget
 		public void SetColorFilter (Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter (color, mode);
 		public void SetColorFilter (ColorFilter cf) => ColorFilter = cf;
 		public void ClearColorFilter () => ColorFilter = null;
-		public void SetScaleType (ScaleType scaleType) => ScaleType = scaleType;
-	}
+		public void SetScaleType (ScaleType scaleType) => this.scaleType = scaleType;
 
+	// Android's ImageView.ScaleType, nested as the binding has it.
 	public sealed class ScaleType
 	{
 		readonly string name;
@@ -201,6 +202,7 @@ namespace Android.Widget
 		public static ScaleType CenterCrop { get; } = new ScaleType ("CENTER_CROP");
 		public static ScaleType CenterInside { get; } = new ScaleType ("CENTER_INSIDE");
 		public override string ToString () => name;
+	}
 	}
 
 	[Register ("android/widget/ImageButton", DoNotGenerateAcw = true)]

@@ -297,6 +297,7 @@ namespace Android.Widget
 		public CheckedTextView (Context context) : base (context) { }
 		public CheckedTextView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		public CheckedTextView (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) { }
+		public CheckedTextView (Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base (context, attrs, defStyleAttr, defStyleRes) { }
 		protected CheckedTextView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public virtual bool Checked { get; set; }
 		public virtual void Toggle () => Checked = !Checked;

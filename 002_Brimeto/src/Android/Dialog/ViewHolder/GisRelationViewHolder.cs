@@ -4,6 +4,8 @@ using System;
 
 namespace Android.Dialog.ViewHolder
 {
+    using Resource = Brimeto.Resource;
+
     // File:    GisRelationViewHolder.cs
     // Created: 27.07.2020
     // Updated: 06.04.2021
@@ -23,6 +25,19 @@ namespace Android.Dialog.ViewHolder
             // The clear button raises its own event, separate from the row click passed in as
             // listener.
             _imageButton.Click += (sender, e) => OnButtonClick(AbsoluteAdapterPosition);
+        }
+
+        /// <summary>
+        /// For a row whose text view and clear button the caller has already looked up.
+        /// </summary>
+        public GisRelationViewHolder(Android.Views.View itemView, TextView textView, ImageButton imageButton, Action<int> listener) : base(itemView)
+        {
+            _textView = textView;
+            _imageButton = imageButton;
+
+            itemView.Click += (sender, e) => listener(AbsoluteAdapterPosition);
+            if (_imageButton != null)
+                _imageButton.Click += (sender, e) => OnButtonClick(AbsoluteAdapterPosition);
         }
 
         //! @ingroup File_Public

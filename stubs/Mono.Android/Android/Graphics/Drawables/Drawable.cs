@@ -50,6 +50,7 @@ namespace Android.Graphics.Drawables
 		public BitmapDrawable () { }
 		public BitmapDrawable (Bitmap bitmap) { Bitmap = bitmap; }
 		public BitmapDrawable (global::Android.Content.Res.Resources res, Bitmap bitmap) { Bitmap = bitmap; }
+		public BitmapDrawable (global::Android.Content.Res.Resources res, string filepath) { Bitmap = string.IsNullOrEmpty (filepath) ? null : BitmapFactory.DecodeFile (filepath); }
 		protected BitmapDrawable (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public Bitmap Bitmap { get; protected set; }
 		public override int IntrinsicWidth => Bitmap?.Width ?? -1;

@@ -63,11 +63,27 @@ namespace Brimeto.OBVANEX.Dialog.Common
             // whole inside theirs, keeping the aspect ratio.
             imageBitmap = BitmapHelper.DecodeFile(imageFileName, size.Width, size.Height,
                 type == ThumbnailType.Signature
-                    ? BitmapHelper.ScalingLogic.CropMaintainAspect
-                    : BitmapHelper.ScalingLogic.FitMaintainAspect);
+                    ? BitmapHelper.ScalingLogic.Crop
+                    : BitmapHelper.ScalingLogic.Fit);
            
 
             return CreateThumbnail(type, imageBitmap, thumbnailFileName);
+        }
+
+        /// <summary>
+        /// Scales the source to the size of its kind, keeps the preview in thumbnailFileName and
+        /// returns it.
+        /// </summary>
+        public Bitmap CreateThumbnail(ThumbnailType type, Bitmap source, string thumbnailFileName)
+        {
+            if (source == null)
+                return null;
+
+            var size = GetSize(type);
+            var thumbnail = Bitmap.CreateScaledBitmap(source, GetPixelsFromDip(size.Width), GetPixelsFromDip(size.Height), true);
+            SaveImage(thumbnail, thumbnailFileName);
+
+            return thumbnail;
         }
 
         private void SaveImage(Bitmap source, string imagePath)

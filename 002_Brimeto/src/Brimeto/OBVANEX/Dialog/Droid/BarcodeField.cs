@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Brimeto.OBVANEX.Elements;
-using Brimeto.OBVANEX.Events;
 
 namespace Brimeto.OBVANEX.Dialog.Droid
 {

@@ -49,6 +49,8 @@ namespace Brimeto.OBVANEX.Dialog.Droid
 		public Field(Element element)
 		{
 			Element = element;
+			_resourceHelper = new ResourceHelper(global::Android.App.Application.Context);
+			textReadOnlyColor = _resourceHelper.GetColor("dialoglist_readonly_textcolor");
 
 			// Each element change is routed to a handler that updates this field's views; most
 			// handlers do nothing while the view or label is still null.
@@ -135,9 +137,11 @@ namespace Brimeto.OBVANEX.Dialog.Droid
 			{
 				return view;
 			}
-			protected set
+			set
 			{
 				view = value;
+				if (view == null)
+					OnViewNulled();
 			}
 		}
 

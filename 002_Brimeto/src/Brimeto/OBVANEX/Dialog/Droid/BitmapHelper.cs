@@ -1,6 +1,5 @@
 using Android.Graphics;
 using Brimeto.OBVANEX.Dialog.Common;
-using Brimeto.OBVANEX.AppInterface;
 using System.IO;
 using Java.Lang;
 using Android.Widget;

@@ -10,7 +10,7 @@ using AndroidX.Fragment.App;
 using AndroidX.ViewPager.Widget;
 using Brimeto.OBVANEX.Elements;
 using Java.Interop;
-using TerraFlex.Elements;
+using Brimeto.OBVANEX.Elements;
 using PageElement = Brimeto.OBVANEX.Elements.PageElement;
 
 namespace Brimeto.OBVANEX.Dialog.Droid
@@ -303,7 +303,7 @@ namespace Brimeto.OBVANEX.Dialog.Droid
                     fields.Add(new BarcodeField(element));
                 else if (element is ListElement)
                     fields.Add(new ListField(element));                
-                else if (element is TerraFlex.Elements.DictionaryElement)
+                else if (element is Brimeto.OBVANEX.Elements.DictionaryElement)
                     fields.Add(new Android.Dialog.DictionaryField(element));
                 else if (element is PageElement)
                     fields.Add(new PageField(Activity, _resHelper, element));

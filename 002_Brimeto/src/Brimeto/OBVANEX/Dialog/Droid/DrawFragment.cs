@@ -16,7 +16,6 @@ using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Themes;
 
 namespace Brimeto.OBVANEX.Dialog.Droid
 {

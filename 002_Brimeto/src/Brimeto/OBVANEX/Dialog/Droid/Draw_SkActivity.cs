@@ -41,6 +41,18 @@ namespace Brimeto.OBVANEX.Dialog.Droid
 			Title = m_translationManager.GetTranslationFromId("EnterSketch");
 		}
 
+		/// <summary>
+		/// Opens the sketch pad on fileName (an empty pad when null); the result comes back to
+		/// activity with Sketch_Draw_Request.
+		/// </summary>
+		public static void LaunchWithResult(Activity activity, string fileName)
+		{
+			Intent intent = new Intent(activity, typeof(Draw_SkActivity));
+			if (fileName != null)
+				intent.PutExtra("filename", fileName);
+			activity.StartActivityForResult(intent, Sketch_Draw_Request);
+		}
+
 		public void OnCancel()
 		{
 			// A cancelled result carries no intent data back to the caller.

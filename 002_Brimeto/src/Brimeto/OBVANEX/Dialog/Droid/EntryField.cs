@@ -2,13 +2,10 @@ using Android.Content;
 using Android.Dialog;
 using Android.Dialog.Adapter;
 using Android.Dialog.Helper;
-using Android.Dialog.Views;
 using Android.Graphics;
 using Android.OS;
 using Android.Text;
 using Android.Text.Method;
-using Android.Text.Style;
-using Android.Utils;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
@@ -20,7 +17,6 @@ using System.Linq;
 using Brimeto.OBVANEX.Dialog.Helper;
 using Brimeto.OBVANEX.Elements;
 using static Android.Views.View;
-using Com.Minti.Dialog;
 using Xamarin.Essentials;
 
 namespace Brimeto.OBVANEX.Dialog.Droid

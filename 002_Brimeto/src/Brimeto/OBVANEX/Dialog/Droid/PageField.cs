@@ -14,6 +14,17 @@ namespace Brimeto.OBVANEX.Dialog.Droid
         private bool isSelected;
         public TextView NotApplicableTextView { get; private set; }
 
+        /// <summary>
+        /// A page tab; it shares the fragment's resource helper.
+        /// </summary>
+        public PageField(Context context, ResourceHelper resourceHelper, Brimeto.OBVANEX.Elements.Element element)
+            : base(element)
+        {
+            translationManager = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<ITranslationManager>();
+            _resourceHelper = resourceHelper ?? _resourceHelper;
+            LayoutId = (int)DroidResources.ElementLayout.dialog_pagetabitem;
+        }
+
      
         public bool IsSelected
         {

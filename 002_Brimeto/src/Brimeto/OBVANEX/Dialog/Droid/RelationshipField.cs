@@ -2,13 +2,10 @@ using System;
 using Android.Content;
 using Android.Dialog;
 using Android.Dialog.Adapter;
-using Android.Dialog.Controls;
-using Android.Dialog.Interfaces;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using TerraFlex.Elements;
-using Brimeto.OBVANEX.Dialog.Display.Factory;
+using Brimeto.OBVANEX.Elements;
 using Brimeto.OBVANEX.Elements;
 
 namespace Brimeto.OBVANEX.Dialog.Droid

@@ -1,7 +1,5 @@
 using Brimeto.OBVANEX.Dialog.Common;
-using Android.Dialog.Models;
 using System;
-using Android.Dialog.Views;
 using Brimeto.OBVANEX.Elements;
 using Android.Graphics;
 using Android.Views;

@@ -42,6 +42,39 @@ namespace Brimeto.OBVANEX.Dialog.Droid
         }
 
         /// <summary>
+        /// Builds the row of the caption with Yes and No buttons, checking the one the element's
+        /// value names; an unanswered element checks neither.
+        /// </summary>
+        public override void CreateView(Context context)
+        {
+            View = DroidResources.LoadLayout(context, LayoutId);
+            if (View == null)
+                return;
+
+            _label = View.FindViewById<TextView>(_resourceHelper.GetViewId("dialog_LabelField"));
+            _radioGroup = View.FindViewById<RadioGroup>(_resourceHelper.GetViewId("dialog_RadioGroup"));
+            _yesButton = View.FindViewById<RadioButton>(_resourceHelper.GetViewId("dialog_YesButton"));
+            _noButton = View.FindViewById<RadioButton>(_resourceHelper.GetViewId("dialog_NoButton"));
+
+            _normalTextColor = _resourceHelper.GetColor("dialoglist_label_textcolor");
+            _readOnlyTextColor = _resourceHelper.GetColor("dialoglist_editable_textcolor");
+
+            _yesButton!.Text = translationManager.GetTranslationFromId("Yes");
+            _noButton!.Text = translationManager.GetTranslationFromId("No");
+
+            Label = _label;
+
+            if (YesNoElement.BooleanValue == true)
+                _radioGroup!.Check(_yesButton.Id);
+            else if (YesNoElement.BooleanValue == false)
+                _radioGroup!.Check(_noButton.Id);
+
+            _radioGroup!.SetOnCheckedChangeListener(this);
+
+            OnReadOnlyChanged();
+        }
+
+        /// <summary>
         /// Any checked id other than the yes button's, including -1 when the group is cleared,
         /// stores false.
         /// </summary>

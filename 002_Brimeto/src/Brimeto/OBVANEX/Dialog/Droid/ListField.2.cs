@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Views;
+using Android.Widget;
+using Brimeto.OBVANEX.Elements;
+
+namespace Brimeto.OBVANEX.Dialog.Droid
+{
+  public partial class ListField
+  {
+    /// <summary>
+    /// Multi-select: one check row per choice, checked when the current value holds it, and the
+    /// "other" row last when free text is allowed. OK stores the checked choices.
+    /// </summary>
+    private void AddListItemsToCheckLayout()
+    {
+      _checkedTextViews.Clear();
+      List<string> selected = (ListElement.Value as IEnumerable<object>)?.Select(o => o?.ToString()).ToList() ?? new List<string>();
+      int num = 0;
+      foreach (string stringChoice in ListElement.StringChoices)
+      {
+        View view = _resourceHelper.LoadLayout("list_checkedtextcheck");
+        CheckedTextView checkedTextView = view.FindViewById<CheckedTextView>(_resourceHelper.GetViewId("checkedTextView"));
+        checkedTextView.Checked = selected.Contains(stringChoice);
+        ((View) checkedTextView).Click += new EventHandler(Checked_OnClick);
+        ((View) checkedTextView).Id = num++;
+        ((TextView) checkedTextView).Text = stringChoice;
+        ((ViewGroup) _radioGroup).AddView(view);
+        _checkedTextViews.Add(checkedTextView);
+      }
+      if (!ListElement.AllowNonDomainValues)
+        return;
+      bool otherChecked = !string.IsNullOrEmpty(ListElement.OtherTextValue);
+      View view1 = _resourceHelper.LoadLayout("list_checkedtextcheck");
+      CheckedTextView otherTextView = view1.FindViewById<CheckedTextView>(_resourceHelper.GetViewId("checkedTextView"));
+      ((View) otherTextView).Id = num;
+      otherTextView.Checked = otherChecked;
+      ((View) _otherEditText).Enabled = otherChecked;
+      ((TextView) otherTextView).Text = _otherText;
+      ((View) otherTextView).Click += new EventHandler(OnOtherClicked);
+      ((ViewGroup) _radioGroup).AddView(view1);
+      _otherCheckedTextView = otherTextView;
+    }
+
+    /// <summary>
+    /// Single select: the tapped choice becomes the value at once and the dialog closes.
+    /// </summary>
+    private void OnRadioClick(object sender, EventArgs e)
+    {
+      CheckedTextView clicked = (CheckedTextView) sender;
+      foreach (CheckedTextView checkedTextView in _checkedTextViews)
+        checkedTextView.Checked = checkedTextView == clicked;
+      if (_otherCheckedTextView != null)
+      {
+        _otherCheckedTextView.Checked = false;
+        ((View) _otherEditText).Enabled = false;
+        ListElement.OtherTextValue = string.Empty;
+      }
+
+      string fromFieldValue = ((StringElement) ListElement).StringValue;
+      ((Element) ListElement).Value = ListElement.ObjectChoices[((View) clicked).Id];
+      if (ListElement.StringValue != fromFieldValue && SelectedItemChanged != null)
+        SelectedItemChanged((object) this, EventArgs.Empty);
+
+      UpdateEditState(false);
+      if (_dialog != null)
+        _dialog.Dismiss();
+      _dialog = null;
+    }
+
+    /// <summary>
+    /// Puts the cursor in the "other" box once the keyboard has had time to open.
+    /// </summary>
+    private void OnSoftInputDelayed()
+    {
+      if (_otherEditText == null)
+        return;
+      ((TextView) _otherEditText).SetCursorVisible(true);
+      ((View) _otherEditText).RequestFocus();
+    }
+  }
+}

@@ -1,0 +1,45 @@
+// Stand-in for Brimeto.OBVANEX.Elements (outside library): a link from the feature to records of another table.
+using System;
+using System.Collections.Generic;
+
+namespace Brimeto.OBVANEX.Elements
+{
+	public class RelationshipElement : StringElement
+	{
+		public RelationshipElement (string caption, string value, List<string> relationsTo, object relationshipType, string displayText, List<string> displayColumns, bool isQuery, string sourceTableName, string sourceRecordId, bool isSpatial) : base (caption, value)
+		{
+			RelationsTo = relationsTo ?? new List<string> ();
+			RelationshipType = relationshipType;
+			DisplayText = displayText;
+			DisplayColumns = displayColumns ?? new List<string> ();
+			IsQuery = isQuery;
+			SourceTableName = sourceTableName;
+			SourceRecordId = sourceRecordId;
+			IsSpatial = isSpatial;
+		}
+
+		public List<string> RelationsTo { get; }
+		public object RelationshipType { get; }
+		public string DisplayText { get; set; }
+		public List<string> DisplayColumns { get; }
+		public bool IsQuery { get; }
+		public bool IsSpatial { get; }
+		public string SourceTableName { get; }
+		public string SourceRecordId { get; }
+		public string RelationIndexName { get; set; }
+
+		public event EventHandler AddLinkClicked, AddNewClicked;
+		public event EventHandler<string> DeleteClicked, RelationClicked;
+		/// <summary>Asked for the display text of the linked records, by key.</summary>
+		public event Func<List<string>, string, string, List<string>, Dictionary<string, string>> OnDisplayTextChanged;
+		/// <summary>Asked for the text of a query relation.</summary>
+		public event Func<string, string, List<string>, object, string> OnQueryRelations;
+
+		public Dictionary<string, string> GetDisplayTextDictionary () => OnDisplayTextChanged?.Invoke (RelationsTo, StringValue, RelationIndexName, DisplayColumns) ?? new Dictionary<string, string> ();
+
+		public void OnAddLinkClicked () => AddLinkClicked?.Invoke (this, EventArgs.Empty);
+		public void OnAddNewClicked () => AddNewClicked?.Invoke (this, EventArgs.Empty);
+		public void OnDeleteClicked (string id) => DeleteClicked?.Invoke (this, id);
+		public void OnRelationClicked (string id) => RelationClicked?.Invoke (this, id);
+	}
+}
