@@ -9,12 +9,12 @@ using Brimeto.Ssi.Interfaces.Gnss.StopAndGo;
 using Brimeto.Ssi.Interfaces.Gnss.Positioning;
 using Brimeto.Ssi.Interfaces.Gnss.ReferenceStation;
 using Brimeto.Ssi.Interfaces.Gnss.Satellites;
-using Brimeto.Solvarix.Core.Utils.USB;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Tools.Language;
+using Brimeto.Solvarix.Storage.Core.Types;
 
 namespace Brimeto.Solvarix.Core.Driver
 {
@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             if (_gnssDriverModel.gpsbaseantht < 0) { return 2; }
 
-            if (_gnssDriverModel.BaseRadioParams.stream == Brimeto.Solvarix.Core.Model.TypesAndEnums.streamtype.streamnotset)
+            if (_gnssDriverModel.BaseRadioParams.stream == Brimeto.Solvarix.Core.Model.TypesAndEnums.streamtype.none)
                 return 2;
 
             var wgs84 = _intaface.CoordinateSystem.DeriveCoordFromWGS84(Parser.Parse(baseEarthCoordinateModel));
@@ -107,14 +107,14 @@ namespace Brimeto.Solvarix.Core.Driver
             BaseAntHt = _gnssDriverModel.gpsbaseantht;
             BaseStream = _gnssDriverModel.BaseRadioParams.stream;
 
-            sy.GNSSDiagnostics("StartBaseStation(BaseStartEventArgs e)");
-            sy.GNSSDiagnostics("BaseWGS84.lat=" + BaseWGS84.lat.ToString("F20"));
-            sy.GNSSDiagnostics("BaseWGS84.lon=" + BaseWGS84.lon.ToString("F20"));
-            sy.GNSSDiagnostics("BaseWGS84.alt=" + BaseWGS84.alt.ToString("F20"));
-            sy.GNSSDiagnostics("BaseIndex=" + BaseIndex.ToString());
-            sy.GNSSDiagnostics("BaseAntHt=" + BaseAntHt.ToString("F3"));
-            sy.GNSSDiagnostics("BaseStream=" + BaseStream.ToString());
-            sy.GNSSDiagnostics("BaseWGS84valid=" + BaseWGS84valid.ToString());
+            diagnostics.GNSSDiagnostics("StartBaseStation(BaseStartEventArgs e)");
+            diagnostics.GNSSDiagnostics("BaseWGS84.lat=" + BaseWGS84.lat.ToString("F20"));
+            diagnostics.GNSSDiagnostics("BaseWGS84.lon=" + BaseWGS84.lon.ToString("F20"));
+            diagnostics.GNSSDiagnostics("BaseWGS84.alt=" + BaseWGS84.alt.ToString("F20"));
+            diagnostics.GNSSDiagnostics("BaseIndex=" + BaseIndex.ToString());
+            diagnostics.GNSSDiagnostics("BaseAntHt=" + BaseAntHt.ToString("F3"));
+            diagnostics.GNSSDiagnostics("BaseStream=" + BaseStream.ToString());
+            diagnostics.GNSSDiagnostics("BaseWGS84valid=" + BaseWGS84valid.ToString());
 
             // The parameterless overload runs the radio setup and returns its error code, which is
             // 0 when no radio is set up.
@@ -133,8 +133,8 @@ namespace Brimeto.Solvarix.Core.Driver
                     // The internal UHF radio and the US Pacific Crest radio use the same baud rate
                     // and parity. They differ only in the first argument and the fourth one (0 or
                     // 1).
-                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.internaluhf: gpserror = RadioModel_InternalByBaudrate(true, baudratemodes.BAUD_460800, paritymodes.PARITY_NONE, 0, _gnssDriverModel.BaseRadioParams.channel); break;
-                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.pacificcrestUSA: gpserror = RadioModel_InternalByBaudrate(false, baudratemodes.BAUD_460800, paritymodes.PARITY_NONE, 1, _gnssDriverModel.BaseRadioParams.channel); break;
+                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.internaluhf: gpserror = RadioModel_InternalByBaudrate(true, baudratemodes.br_460800, paritymodes.parity_none, 0, _gnssDriverModel.BaseRadioParams.channel); break;
+                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.pacificcrestUSA: gpserror = RadioModel_InternalByBaudrate(false, baudratemodes.br_460800, paritymodes.parity_none, 1, _gnssDriverModel.BaseRadioParams.channel); break;
                 }
                 
             }
@@ -168,19 +168,19 @@ namespace Brimeto.Solvarix.Core.Driver
                 // The normal stream is detached before the tilt stream is attached, so fixes come
                 // from only one source at a time. If a step fails, the catch re-attaches it so
                 // positions keep flowing.
-                ty.NewPositioningObservations -= OnNewPositioningObservation;
-                uf.StreamingStateChanged += OnTiltedMeasurementStreamingStateChanged;               
-                uf.NewPositioningObservations += OnNewPositioningObservation;
-                uf.StartPositioning();
+                positioning.NewPositioningObservations -= OnNewPositioningObservation;
+                tiltedMeasurement.StreamingStateChanged += OnTiltedMeasurementStreamingStateChanged;               
+                tiltedMeasurement.NewPositioningObservations += OnNewPositioningObservation;
+                tiltedMeasurement.StartPositioning();
             }
             catch (Exception e)
             {
-                sy.GNSSDiagnostics(e, "");
+                diagnostics.GNSSDiagnostics(e, "");
                 // The text is matched against the exception message. Only a message containing
                 // "3010" shows the calibration prompt; any other failure is only logged.
                 if (e.Message.Contains("3010")) { SecureTopMessageStripEvent("Sensor needs calibration", true, 3000, true); }
                 tiltedMeasurementRunning = false;
-                ty.NewPositioningObservations += OnNewPositioningObservation;
+                positioning.NewPositioningObservations += OnNewPositioningObservation;
                 return false;
             }
 
@@ -202,19 +202,123 @@ namespace Brimeto.Solvarix.Core.Driver
             bool stopped = true;
             try
             {
-                uf.StreamingStateChanged -= OnTiltedMeasurementStreamingStateChanged;
-                uf.NewPositioningObservations -= OnNewPositioningObservation;
+                tiltedMeasurement.StreamingStateChanged -= OnTiltedMeasurementStreamingStateChanged;
+                tiltedMeasurement.NewPositioningObservations -= OnNewPositioningObservation;
                 // Puts the normal stream back. If an earlier line throws, this line or
                 // StopPositioning may be skipped, and the method reports false.
-                ty.NewPositioningObservations += OnNewPositioningObservation;
-                uf.StopPositioning();
+                positioning.NewPositioningObservations += OnNewPositioningObservation;
+                tiltedMeasurement.StopPositioning();
             }
             catch (Exception ex)
             {
-                sy.GNSSDiagnostics(ex, "");
+                diagnostics.GNSSDiagnostics(ex, "");
                 stopped = false;
             }
             return stopped;
+        }
+
+        /// <summary>
+        /// The solution type as text and as the quality number it is stored under (the GpsQuality
+        /// value, as a string), the way a streamed position carries it.
+        /// </summary>
+        private static Tuple<string, string> text_int_convert(SolutionType solutionType)
+        {
+            GpsQuality quality;
+            switch (solutionType)
+            {
+                case SolutionType.StandAlone:
+                    quality = GpsQuality.Stand_Alone;
+                    break;
+                case SolutionType.Dgps:
+                    quality = GpsQuality.Dgps;
+                    break;
+                case SolutionType.Float:
+                    quality = GpsQuality.Float;
+                    break;
+                case SolutionType.Fixed:
+                    quality = GpsQuality.Fixed;
+                    break;
+                case SolutionType.SingleFreqFixed:
+                    quality = GpsQuality.SingleFreq_Fixed;
+                    break;
+                case SolutionType.Ppp:
+                    quality = GpsQuality.PrecisePositioningService;
+                    break;
+                case SolutionType.RtxConverged:
+                    quality = GpsQuality.Rtx_Converged;
+                    break;
+                case SolutionType.RtxFixed:
+                    quality = GpsQuality.Rtx_Fixed;
+                    break;
+                case SolutionType.RtxConvergedAndFixed:
+                    quality = GpsQuality.Rtx_ConvergedAndFixed;
+                    break;
+                case SolutionType.RtxGmSl:
+                    quality = GpsQuality.Hybrid_Float;
+                    break;
+                default:
+                    quality = GpsQuality.Invalid;
+                    break;
+            }
+            return Tuple.Create(solutionType.ToString(), ((int)quality).ToString());
+        }
+
+        /// <summary>
+        /// Takes a streamed position into the current node and reports it, as the observation path
+        /// of the tilted measurement does without tilt: the WGS84 position brought down by the
+        /// antenna height, the quality, satellites, DOPs, precisions and correction age.
+        /// </summary>
+        private void HandleGTMTLessEventReceived(object sender, string timestamp, double latitude, double longitude, double height,
+            StreamingPosOrNMEA posType, string solutionText, string solutionQuality, ushort numSVs, double ellipsoidValue,
+            double differentialAge, double precisionLatitude, double precisionLongitude, double precisionHeight,
+            double pdopValue, double hdopValue, double vdopValue)
+        {
+            try
+            {
+                int quality;
+                node.grec.quality = int.TryParse(solutionQuality, out quality) ? (GpsQuality)quality : GpsQuality.Invalid;
+                node.grec.svsused = numSVs;
+                rtkage = differentialAge;
+
+                hdop = (node.grec.hdop = hdopValue);
+                vdop = (node.grec.vdop = vdopValue);
+                pdop = (node.grec.pdop = pdopValue);
+                UpdateDOPValue(node.grec.hdop, gpsdoptype.hdop);
+                UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
+                UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
+
+                double horizontal = Math.Sqrt(precisionLatitude * precisionLatitude + precisionLongitude * precisionLongitude);
+                node.grec.rms1D = precisionHeight;
+                node.grec.rms2D = horizontal;
+                node.grec.rms3D = Math.Sqrt(precisionHeight * precisionHeight + horizontal * horizontal);
+
+                node.grec.wgs84.lon = longitude;
+                node.grec.wgs84.lat = latitude;
+                node.grec.wgs84.alt = height;
+                node.grec.geoidsep = 0.0;
+                node.grec.antht = _gnssDriverModel.TotalRoverAntennaHeight;
+                node.grec.antvoff = _gnssDriverModel.AntennaHeightOffsetMetres;
+                node.grec.wgs84.alt = node.grec.wgs84.alt - node.grec.antht;
+                node.grec.validcoord = !(latitude.Equals(0.0) && longitude.Equals(0.0) && height.Equals(0.0));
+                node.grec.withinlimits = true;
+                node.grec.baseid = referenceID;
+                node.grec.CorrectionMode = CorrectionParams.mode;
+
+                if (!node.grec.wgs84.isEmpty() && node.grec.quality != GpsQuality.Invalid && node.grec.svsused > 0)
+                {
+                    UpdatePosition(node.grec.wgs84, solutionText, false, new float[] { 0f, 0f, 0f, 0f });
+                    UpdateFixType(node.grec.quality, node.grec.fixtype);
+                }
+
+                if (!RunningProcess && Running)
+                {
+                    UpdateSatCountOrCorrectionMode(node.grec.CorrectionMode, node.grec.quality, node.grec.svsused);
+                }
+            }
+            catch (Exception ex)
+            {
+                diagnostics.GNSSDiagnostics(ex, "HandleGTMTLessEventReceived failed");
+            }
         }
 
         /// <summary>

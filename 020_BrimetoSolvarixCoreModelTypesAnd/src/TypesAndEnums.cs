@@ -21,6 +21,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         br_128000,
         br_230400,
         br_256000,       
+        br_460800,
     }
 
     /// <summary>
@@ -174,10 +175,16 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         undelete,
     }
 
+    /// <summary>
+    /// interpolate (the default, 0) interpolates the geoid grid, biquadratic with a bilinear
+    /// fall-back; nearest takes the nearest grid node.
+    /// </summary>
     public enum geoidcalctype
     {
         bilinear,
         biquadratic,
+        interpolate = bilinear,
+        nearest = 2,
     }
 
     public enum geoidstoragetype
@@ -699,7 +706,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// <summary>
         /// Every satellite type (skyplot selection)
         /// </summary>
-        ALL
+        ALL,
+        // Satellite selections the receiver driver passes to its displays.
+        NonSat,
+        OnlyActiveUsed,
+        INUSE_SV,
+        ALMOST_USED_FOR_POS,
+        EMPTY
     }
 
     public enum selectatype
@@ -773,6 +786,20 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         javadproprietary,
         cmrx,
         eInternalRTK_UHF,
+        // Correction formats and links the receiver driver offers besides the ones above.
+        BINR_RTCM23,
+        SiteVision,
+        SiteVision_Europe,
+        SiteVision_Custom,
+        LEICAMOUNTPOINT,
+        SSID5TCP,
+        SSID5USB,
+        SSID5SERIAL,
+        SSID10TCP,
+        SSID10SERIAL,
+        RTCAv3TCP,
+        RTCAv3SERIAL,
+        UBXSERIAL,
     }
 
     /// <summary>

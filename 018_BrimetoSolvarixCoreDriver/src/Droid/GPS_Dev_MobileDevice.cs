@@ -7,7 +7,6 @@ using Brimeto.EMPOWER.Common.Droid;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Utils.Messages;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.Storage.Core.Types;
@@ -47,6 +46,18 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             }
         }
 
+        /// <summary>
+        /// The device's own location receiver, reached through the location service; the service
+        /// is started and bound when the receiver is started.
+        /// </summary>
+        public GPS_Dev_MobileDevice(Core.Model.Interfaces.ISolvarix iface, StakeoutModel stakeout, ApplicationManager application) : base(iface, stakeout, application)
+        {
+            diagnostics = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
+            translationManager = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<Core.Utils.Interfaces.ITranslationManager>();
+            sats = new List<satrec>();
+            StartLocationServiceIntent = new Intent(Android.App.Application.Context, typeof(LocationService));
+        }
+
         ~GPS_Dev_MobileDevice()
         {
             this.Dispose(false);
@@ -83,7 +94,7 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
 
         public override gpsmanufacturer GPS_manufacturer()
         {
-            return gpsmanufacturer.Emulator;
+            return gpsmanufacturer.android;
         }
 
         public override GpsModel GPS_model()
@@ -219,9 +230,9 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             node.grec.CorrectionMode = GpsCorrectionMode.Unknown;
 
             SendCorrChangeEvent(connectedcorr, (float)rtkage, this.receivedBytes, GpsCorrectionMode.Unknown, "");
-            UpdateDOPValue(node.grec.vdop, gpsdoptype.V);
-            UpdateDOPValue(node.grec.hdop, gpsdoptype.H);
-            UpdateDOPValue(node.grec.pdop, gpsdoptype.P);
+            UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
+            UpdateDOPValue(node.grec.hdop, gpsdoptype.hdop);
+            UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
             UpdateRTKageValue(rtkage);
             UpdatePosition(node.grec.wgs84, "", false, hzsds, "");
             UpdateCombinedRMSValue(node.grec.rms1D, node.grec.rms2D, node.grec.rms3D);
@@ -281,32 +292,32 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
                     switch (type)
                     {
                         case GnssConstellationType.Galileo:
-                            sat.type = sattype.GAL;
+                            sat.type = sattype.galileo;
                             ga++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Beidou:
-                            sat.type = sattype.BEIDOU;
+                            sat.type = sattype.beidou;
                             bd++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Qzss:
-                            sat.type = sattype.QZSS;
+                            sat.type = sattype.qzss;
                             qz++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Sbas:
-                            sat.type = sattype.SBAS;
+                            sat.type = sattype.sbas;
                             sb++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Glonass:
-                            sat.type = sattype.GLONASS;
+                            sat.type = sattype.glonass;
                             gl++;
                             sats.Add(sat);
                             break;
                         case GnssConstellationType.Gps:
-                            sat.type = sattype.GPS;
+                            sat.type = sattype.gps;
                             gp++;
                             sats.Add(sat);
                             break;
@@ -333,27 +344,27 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
                     // is not counted per constellation.
                     if (sat.satno >= 65 && sat.satno <= 96)
                     {
-                        sat.type = sattype.GLONASS;
+                        sat.type = sattype.glonass;
                         gl++;
                     }
                     else if (sat.satno >= 33 && sat.satno <= 54)
                     {
-                        sat.type = sattype.SBAS;
+                        sat.type = sattype.sbas;
                         sb++;
                     }
                     else if (sat.satno >= 193 && sat.satno <= 200)
                     {
-                        sat.type = sattype.QZSS;
+                        sat.type = sattype.qzss;
                         qz++;
                     }
                     else if (sat.satno >= 201 && sat.satno <= 235)
                     {
-                        sat.type = sattype.BEIDOU;
+                        sat.type = sattype.beidou;
                         bd++;
                     }
                     else if (sat.satno <= 32)
                     {
-                        sat.type = sattype.GPS;
+                        sat.type = sattype.gps;
                         gp++;
                     }
                     sats.Add(sat);
@@ -364,7 +375,7 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             // passed is the one from the last location fix.
             if (!skyplotactive || RunningProcess)
                 return;
-            UpdateSats(sats, sattype.all, true, (float)pdop);
+            UpdateSats(sats, sattype.ALL, true, (float)pdop);
         }
 
         private void OnLocationProviderDisabled(object sender, ProviderDisabledEventArgs e)
