@@ -40,6 +40,8 @@ namespace Android.Content.Res
 				if (asm.IsDynamic || scanned.Contains (asm))
 					continue;
 				scanned.Add (asm);
+				// A part loaded after the values were read brings its own: read them again.
+				values = null;
 				var name = asm.GetName ().Name;
 				if (name.StartsWith ("System", StringComparison.Ordinal) || name.StartsWith ("Microsoft", StringComparison.Ordinal) || name.StartsWith ("xunit", StringComparison.Ordinal))
 					continue;
@@ -117,7 +119,8 @@ namespace Android.Content.Res
 						i = n.IndexOf (dotted, StringComparison.Ordinal);
 						file = i >= 0 ? n.Substring (i + dotted.Length) : null;
 					}
-					if (file != null && seen.Add (file))
+					// Values files of every part are read (each part has its own colors.xml, strings.xml).
+					if (file != null && seen.Add (folder == "values" ? asm.FullName + "/" + file : file))
 						yield return (file, () => asm.GetManifestResourceStream (res));
 				}
 			}
