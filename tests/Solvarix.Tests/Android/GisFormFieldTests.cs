@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -36,25 +37,37 @@ namespace Solvarix.Tests.Android
             DependencyManager.Add<ITranslationManager, CoordinateSystemTests.IdTranslations>(InjectionType.SINGLETON);
             DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
             // The engine as the form asks it: only the open project's name.
-            var engineType = DispatchProxy.Create<ISolvarix, OpenProject>().GetType();
             typeof(DependencyManager).GetMethod(nameof(DependencyManager.Add))
-                .MakeGenericMethod(typeof(ISolvarix), engineType)
+                .MakeGenericMethod(typeof(ISolvarix), OpenProjectEngine.Value)
                 .Invoke(null, new object[] { InjectionType.SINGLETON });
             _app = (Application)Application.Context ?? new Application();
         }
 
         public void Dispose() => DependencyManager.ResetService();
 
-        public class OpenProject : DispatchProxy
+        /// <summary>
+        /// An engine type whose ProjectName is "Parcels" and whose other members answer their
+        /// type's default (built at run time: the dependency manager takes types, not instances).
+        /// </summary>
+        private static readonly Lazy<Type> OpenProjectEngine = new Lazy<Type>(() =>
         {
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                if (targetMethod.Name == "get_ProjectName")
-                    return "Parcels";
-                var type = targetMethod.ReturnType;
-                return type == typeof(void) || !type.IsValueType ? null : Activator.CreateInstance(type);
-            }
-        }
+            var module = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("OpenProjectEngine"), AssemblyBuilderAccess.Run).DefineDynamicModule("OpenProjectEngine");
+            var type = module.DefineType("OpenProjectEngine", TypeAttributes.Public | TypeAttributes.Class, typeof(object), new[] { typeof(ISolvarix) });
+            foreach (var iface in typeof(ISolvarix).GetInterfaces().Append(typeof(ISolvarix)))
+                foreach (var m in iface.GetMethods())
+                {
+                    var method = type.DefineMethod(iface.Name + "." + m.Name, MethodAttributes.Private | MethodAttributes.Virtual | MethodAttributes.Final | MethodAttributes.HideBySig | MethodAttributes.NewSlot,
+                        m.ReturnType, m.GetParameters().Select(p => p.ParameterType).ToArray());
+                    var il = method.GetILGenerator();
+                    if (m.Name == "get_ProjectName")
+                        il.Emit(OpCodes.Ldstr, "Parcels");
+                    else if (m.ReturnType != typeof(void))
+                        il.Emit(OpCodes.Ldloc, il.DeclareLocal(m.ReturnType));
+                    il.Emit(OpCodes.Ret);
+                    type.DefineMethodOverride(method, m);
+                }
+            return type.CreateType();
+        });
 
         private static T Find<T>(View root, Func<T, bool> match) where T : View
         {
@@ -237,12 +250,12 @@ namespace Solvarix.Tests.Android
             looper.RunAndWait(() => caller = (Caller)ActivityHost.Current);
             looper.RunAndWait(() => Draw_SkActivity.LaunchWithResult(caller, null));
 
-            Draw_SkView pad = null;
+            looper.RunAndWait(() => { });
             looper.RunAndWait(() =>
             {
                 var sketch = (Draw_SkActivity)ActivityHost.Current;
                 var root = sketch.SupportFragmentManager.FindFragmentByTag("drawFragment").View;
-                pad = Find<Draw_SkView>(root, v => true);
+                var pad = Find<Draw_SkView>(root, v => true);
                 pad.Layout(0, 0, 300, 300);
                 pad.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 20, 20, 0));
                 pad.DispatchTouchEvent(MotionEvent.Obtain(0, 10, MotionEventActions.Move, 120, 80, 0));
