@@ -227,6 +227,35 @@ namespace Solvarix.Tests.Android
             Assert.Equal(new[] { "A-200" }, element.Items);
         }
 
+        [Fact]
+        public void SignaturePadSavesTheSignatureWithItsThumbnail()
+        {
+            var looper = global::Android.OS.Looper.MainLooper;
+            looper.RunAndWait(() => ActivityHost.Start(_app, new Intent(_app, typeof(Caller)), -1, null));
+            Caller caller = null;
+            looper.RunAndWait(() => caller = (Caller)ActivityHost.Current);
+            looper.RunAndWait(() => caller.StartActivityForResult(DrawActivity.CreateIntent(null), DrawActivity.Signature_Draw_Request));
+            looper.RunAndWait(() => { });
+            looper.RunAndWait(() =>
+            {
+                var root = ((DrawActivity)ActivityHost.Current).SupportFragmentManager.FindFragmentByTag("drawFragment").View;
+                var pad = Find<DrawView>(root, v => true);
+                pad.Layout(0, 0, 400, 150);
+                pad.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 30, 100, 0));
+                pad.DispatchTouchEvent(MotionEvent.Obtain(0, 10, MotionEventActions.Move, 150, 60, 0));
+                pad.DispatchTouchEvent(MotionEvent.Obtain(0, 20, MotionEventActions.Up, 300, 110, 0));
+                Find<Button>(root, b => b.Text == "_gl_OK").PerformClick();
+            });
+            looper.RunAndWait(() => { });
+
+            Assert.Equal(DrawActivity.Signature_Draw_Request, caller.ResultRequest);
+            Assert.Equal(Result.Ok, caller.ResultCode);
+            var media = DependencyManager.Get<IFolderProvider>().GetProjectMediaFolder("Parcels");
+            var fileName = caller.ResultData.GetStringExtra("filename");
+            Assert.True(File.Exists(Path.Combine(media, fileName)));
+            Assert.Single(Directory.GetFiles(Path.Combine(media, "Thumbnails"), Path.GetFileNameWithoutExtension(fileName) + "-*"));
+        }
+
         public class Caller : Activity
         {
             public int ResultRequest;
