@@ -5,32 +5,28 @@ using Brimeto.Solvarix.Core.Base.Workflows;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Storage.Core.Core;
-using Brimeto.Solvarix.Core.Model.Constraints;
 using Brimeto.Solvarix.Storage.Core.Interfaces;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Base.Storage;
 using Brimeto.Solvarix.StringExtension;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Model.Codes;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Model.Cloud;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Core.Base.Interfaces;
 using Brimeto.Solvarix.CoordinateSystem;
-using GeoModelManager = Brimeto.Solvarix.Core.Base.Storage.GeoModelManager;
 using Brimeto.Solvarix.Tools;
 using PointF = Brimeto.Vce.Geometry.PointF;
 using Brimeto.Solvarix.Mathematics.Types;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Interfaces;
-using GeodeticXWrapper;
+using Brimeto.GeodeticXWrapper;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Xamarin.Essentials;
 
 namespace Brimeto.Solvarix.Core.Base
 {
+    using TypesAndEnums = Brimeto.Solvarix.Core.Model.TypesAndEnums;
     /// <summary>
     /// The main Solvarix class representing the core solvarix calculation and mapping functionality.
     /// </summary>

@@ -135,7 +135,7 @@ namespace Brimeto.Solvarix.Core.Base
       { this.dh = value; }
     }
 
-    private ShareConfig shareConfig = new ShareConfig();
+    private ShareConfig q = new ShareConfig();
     private string projectName = string.Empty;
 
     /// <summary>
@@ -143,7 +143,7 @@ namespace Brimeto.Solvarix.Core.Base
     /// </summary>
     private int calibrationCount = -1;
     private int auxiliaryIndex = -1;
-    private List<Model.Storage.graphics> lastSavedTemporaryElements = new List<Model.Storage.graphics>();
+    private List<Brimeto.Solvarix.Core.Model.Storage.graphics> lastSavedTemporaryElements = new List<Brimeto.Solvarix.Core.Model.Storage.graphics>();
     private List<int> lastSavedTemporaryEscodeIndics = new List<int>();
     /// <summary>
     /// -1 marks that no node index has been recorded yet.
@@ -179,15 +179,15 @@ namespace Brimeto.Solvarix.Core.Base
       this.n = new EscodeWorker(this);
       this.o = new EditFunctionWorker(this);
       this.SolvarixAdministration = new Administration();
-      this.DefaultPointNumber = Model.Model.Instance.ApplicationManager.defaultPointNumber;
+      this.DefaultPointNumber = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.defaultPointNumber;
       // -1 marks the satellite count as not yet known, before any fix is reported.
       this.z = -1;
       this.RasterCollections = new List<RasterCollectionModel>();
       // Constructing a session also resets the shared application button mode to measuring.
-      Model.Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.MEASURE;
+      Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.MEASURE;
     }
 
-    public List<Model.Storage.graphics> LastSavedTemporaryElements
+    public List<Brimeto.Solvarix.Core.Model.Storage.graphics> LastSavedTemporaryElements
     {
       get
       { return this.lastSavedTemporaryElements; }
@@ -347,7 +347,7 @@ namespace Brimeto.Solvarix.Core.Base
       {
         // The chained assignment also stores the name as the application's last file name, so the
         // two always change together.
-        this.projectName = Model.Model.Instance.ApplicationManager.lastfilename = value;
+        this.projectName = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.lastfilename = value;
       }
     }
 
@@ -499,7 +499,7 @@ namespace Brimeto.Solvarix.Core.Base
       {
         if (this.u.Averaging == false)
         {
-          SendNotification(this.alr.GetTranslationFromId("AveragedAlreadyFinished"), ToastType.ERROR);
+          SendNotification(this.alr.GetTranslationFromId("AveragedAlreadyFinished"), ToastType.Error);
         }
         else
         {

@@ -11,6 +11,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Calibration,
         Template,
         AutoCreate,
-        ExitAnyway
+        ExitAnyway,
+        projectexchange,
+        background,
+        closeproject,
+        LoadSurvey,
+        // Read by the engine (015) under these names, which stood under no name here.
+        Calibrate = 11,
     }
 }

@@ -2,7 +2,6 @@ using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 
 
-using p = Brimeto.Solvarix.Core.Model.Constants.Preferences;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Base.Workflows;
@@ -17,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// The description names the index only, so it does not say which verification was removed.
         /// </summary>
         public recorder_remove_verify(object theData, int indexVal)
-            : base(recorderitemtype.remove_verify, theData, indexVal)
+            : base(recorderitemtype.verify_remove, theData, indexVal)
         {
             description = "Remove verify:" + indexval.ToString();
         }

@@ -2,18 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Brimeto.Solvarix.Core.Base.Controller;
-using Brimeto.Solvarix.Core.Base.Dal;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.CheckTool;
-using Brimeto.Solvarix.Core.Model.Feature;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.Verify;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Utils.Types;
-using Brimeto.Solvarix.Core.Utils.Utils;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.ModelTransistion;
@@ -22,13 +15,11 @@ using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Core.Base.SystemWrapper;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.SpatialIndex;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Brimeto.Solvarix.Storage.Core.Model.Verify;
-using Brimeto.Solvarix.Core.Base.Cloud;
 using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
@@ -113,8 +104,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 // The true and false passes build two separate index lists from the same nodes,
                 // one for undelete and one for sort-order replacement.
-                tempapplyundeleteindex = insertgraphic(nodeindices, true);
-                tempreplaceindex = insertgraphic(nodeindices, false);
+                tempapplyundeleteindex = FindAllGraphicDependenies(nodeindices, true);
+                tempreplaceindex = FindAllGraphicDependenies(nodeindices, false);
                 // Both lists are sorted in descending order, so entries are handled from the
                 // highest index down.
                 tempapplyundeleteindex.Sort();
@@ -123,7 +114,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 tempreplaceindex.Reverse();
 
                 // PREPARE UNDELETE
-                tempundeleteGIS = insertGraphicGIS(tempapplyundeleteindex);
+                tempundeleteGIS = MarkGisRecordsDeleted(tempapplyundeleteindex);
                 // This runs before the node records are built below, so the sort order is replaced
                 // first.
                 replacesortorder(tempreplaceindex, nodeindices);
@@ -141,7 +132,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
 
                     // add node itself to undelete
-                    tempundeleteNode.Add(insertNode(node));
+                    tempundeleteNode.Add(MarkFreenodeDeleted(node));
 
                     // get flag values associated with node for later construction
                     freenode = GetAnyFreenode(node);
@@ -161,7 +152,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // Errors are reported and not rethrown, so a failed deletion leaves undo data that
                 // may be partial.
-                ars.CommonDiagnostics(ex, "Error during deletion");
+                diagnostics.CommonDiagnostics(ex, "Error during deletion");
             }
 
             // Recording goes back to its earlier state on both the normal and the error path.
@@ -195,7 +186,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // Nodes are restored in the order the undo object lists them.
             foreach (var node in undel.Nodes)
             {
-                unapply_undelete_node(node);
+                RestoreFreenode(node);
             }
 
             RetVal.gfxindex = undel.getearliestgfx;

@@ -5,27 +5,22 @@ using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Storage.Core.Base;
 using Brimeto.Solvarix.Storage.Core.Model;
-using Brimeto.Solvarix.Storage.Pdt11.Config;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core.Model.Info;
-using Brimeto.Solvarix.Storage.Core.Exceptions;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.IFolderProvider;
-using Brimeto.Solvarix.Storage.Core.Model.Errors;
 using Brimeto.Solvarix.TypesAndEnums;
-using Brimeto.Solvarix.Tools.RTCM;
 using Brimeto.Solvarix.SpatialIndex;
 using Brimeto.Solvarix.Core.Model.Interfaces ;
 using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
-using Brimeto.Solvarix.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.GisDisplay;
 using Brimeto.Solvarix.Storage.Core.Model.Layer;
@@ -34,7 +29,6 @@ using Brimeto.Solvarix.Storage.Core.Model.Symbol;
 using Brimeto.Solvarix.Storage.Core.Model.Group;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Model.Graphic;
-using Brimeto.Solvarix.Storage.Core.Model.Coordinate ;
 using RefToTemplateDataContainer = Brimeto.Solvarix.Storage.Core.Model.TemplateDataContainer;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
@@ -79,6 +73,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private messageid lastMessageId;
         private messageid previousMessageId;
         private int lastIndex = -1;
+        private bool useRTCMOnlineTrafo;
         #endregion
 
         #region Public Properties
@@ -288,7 +283,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public T GetBaseNode<T>(int index, PointType listType) where T : basenode
         {
-            return this.WRAP.NODE_GetList((int)listType).Where(r => r is T).FirstOrDefault(r => r.index == index) as T;
+            return this.WRAP.NODE_GetList((int)listType).Where(r => r is T).FirstOrDefault(r => r.common_index == index) as T;
         }
         public void POINTDATA_RecordChange(pointdatarec before, pointdatarec after, int pdrindex) 
         {

@@ -1,18 +1,15 @@
 #nullable disable
 using System.Linq;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
-using Brimeto.Solvarix.Core.Cloud.Model.Coordinates;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Parameters;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.SpatialIndex;
 using Brimeto.Solvarix.SpatialIndex.Common;
 using Brimeto.Solvarix.Storage.Core.Helper;
-using Brimeto.Solvarix.Storage.Core.Model.Coordinates;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Tools;
@@ -24,17 +21,17 @@ public partial class store : IStore
     private void RebuildSpatialNodeIndex()
     {
         // set up the new spatial node index (for fast loading of nodes)
-        if (asg)
+        if (pointsdirty)
         {
             // The index is rebuilt from scratch, so keys must match current free-node positions.
             // Deleted nodes are left out.
-            ash.Clear();
+            spatialNodeIndex.Clear();
             for (int i = 0; i < WRAP.NODE_FreenodeCount; i++)
             {
                 freenode freenode = (freenode)WRAP.NODE_GetData(i, PointType.FreeNode);
                 if (!PointsstatusHelper.IsDeleted(freenode.status))
                 {
-                    ash.Add(new PointD(freenode.c.x, freenode.c.y), i);
+                    spatialNodeIndex.Add(new PointD(freenode.c.x, freenode.c.y), i);
                 }
             }
         }
@@ -75,8 +72,8 @@ public partial class store : IStore
         freenode fb = new freenode(freenode2, this);
         fb.pnr_id = freenode2.pnr_id;
         fb.pnr_index = freenode2.pnr_index;
-        WRAP.NODE_ReplaceData(fb, index, fb, index, ad(freenode2), PointType.FreeNode, coordO, this);
-        cp();
+        WRAP.NODE_ReplaceData(fb, index, fb, index, GetPointRecordFromFreenode(freenode2), PointType.FreeNode, coordO, this);
+        RebuildSpatialNodeIndex();
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }
@@ -109,7 +106,7 @@ public partial class store : IStore
         freenode2.Is2D = freenode.Is2D;
         freenode2.HasVerifyNode = freenode.HasVerifyNode;
         freenode2.recalcflag = freenode.recalcflag;
-        WRAP.NODE_ReplaceData(freenode2, index, freenode2, index, ad(freenode), PointType.FreeNode, coordm, this);
+        WRAP.NODE_ReplaceData(freenode2, index, freenode2, index, GetPointRecordFromFreenode(freenode), PointType.FreeNode, coordm, this);
         return true;
     }
 
@@ -173,14 +170,14 @@ public partial class store : IStore
 
         // Without a coordinate system no grid coordinate can be derived. The GPS record has
         // already been changed in memory at this point, but nothing is written back.
-        if (asf.CoordinateSystem == null)
+        if (iface.CoordinateSystem == null)
         {
             return false;
         }
-        c = asf.CoordinateSystem.CalcCoord(ref gpsnode, gpsnode.grec.wgs84, true, true);
+        c = iface.CoordinateSystem.CalcCoord(ref gpsnode, gpsnode.grec.wgs84, true, true);
         fn.c = new coord(c.x, c.y, c.z, c.type);
         fn.status = PointsstatusHelper.TryToChanged(fn.status);
-        pndr = ad(fn);
+        pndr = GetPointRecordFromFreenode(fn);
         // Writes the GPS record at extra_index and the owning free node at index in one replace,
         // passing the old owner coordinate so the change can be tracked.
         WRAP.NODE_ReplaceData(gpsnode, index2, fn, index, pndr, PointType.GPSNode, owneroldcoord, this);
@@ -214,7 +211,7 @@ public partial class store : IStore
         num = newantht - (verifygpsnode.grec.antht - verifygpsnode.grec.antvoff);
         verifygpsnode.grec.antht += num;
         verifygpsnode.grec.wgs84.alt -= num;
-        if (asf.CoordinateSystem == null)
+        if (iface.CoordinateSystem == null)
         {
             return false;
         }
@@ -222,9 +219,9 @@ public partial class store : IStore
         // variable.
         gpsnode grecSpeedraft = verifygpsnode;
         coord
-            c2 = asf.CoordinateSystem.CalcCoord(ref grecSpeedraft, verifygpsnode.grec.wgs84, true, true);
+            c2 = iface.CoordinateSystem.CalcCoord(ref grecSpeedraft, verifygpsnode.grec.wgs84, true, true);
         fn.c = new coord(c2.x, c2.y, c2.z, c2.type);
-        WRAP.NODE_ReplaceData(verifygpsnode, index2, fn, index, ad(fn), PointType.VerifyGPSNode, owneroldcoord, this);
+        WRAP.NODE_ReplaceData(verifygpsnode, index2, fn, index, GetPointRecordFromFreenode(fn), PointType.VerifyGPSNode, owneroldcoord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }
@@ -257,7 +254,7 @@ public partial class store : IStore
         freenode2.recalcflag = freenode.recalcflag;
         ((basenode)freenode2).guid = ((basenode)freenode).guid;
 
-        WRAP.NODE_ReplaceData(freenode2, index, freenode2, index, ad(freenode), PointType.FreeNode, coordd, this);
+        WRAP.NODE_ReplaceData(freenode2, index, freenode2, index, GetPointRecordFromFreenode(freenode), PointType.FreeNode, coordd, this);
 
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
@@ -278,7 +275,7 @@ public partial class store : IStore
 
         freenode freenode = (freenode)WRAP.NODE_GetData(index, PointType.FreeNode);
         coord coord = new coord(freenode.c);
-        // The stored node itself is changed here, before the copy is made. ad(freenode) below
+        // The stored node itself is changed here, before the copy is made. GetPointRecordFromFreenode(freenode) below
         // therefore sees the new coordinate, while the saved coord keeps the old one.
         freenode.status = PointsstatusHelper.TryToChanged(freenode.status);
         freenode.c = c;
@@ -286,8 +283,8 @@ public partial class store : IStore
         value.status = PointsstatusHelper.TryToChanged(freenode.status);
         // This assumes the model list, filtered to PointStatus 0, lines up with the store's
         // free-node indices. A shorter list throws here.
-        ProjectDataContainer.NodeList.Where((BaseNodeModel node) => (node as FreeNodeModel)!.PointStatus == 0).Cast<FreeNodeModel>().ToList()[index].Coordinate = Parser.Parse(c);
-        WRAP.NODE_ReplaceData(value, index, value, index, ad(freenode), PointType.FreeNode, coord, this);
+        ProjectDataContainer.NodeList.Where((BaseNodeModel node) => ((node as FreeNodeModel)!.Flags & 7) == 0).Cast<FreeNodeModel>().ToList()[index].Coordinate = Parser.Parse(c);
+        WRAP.NODE_ReplaceData(value, index, value, index, GetPointRecordFromFreenode(freenode), PointType.FreeNode, coord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }

@@ -18,6 +18,7 @@ using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.CoordinateSystem.Projection;
 using Brimeto.Solvarix.Core.Base.Workflows;
 using Kolor = System.Drawing.Color;
+using PdnWorker = Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 
 
 
@@ -63,13 +64,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         public surveyreader(string name)
         {
             diagnostics = DependencyInjection.DependencyManager.Get<IDiagnostics>();
-            folderProvider = Solvarix.DependencyInjection.DependencyManager.Get<IFolderProvider>();
-            solvarix = Solvarix.DependencyInjection.DependencyManager.Get<ISolvarix>();
+            folderProvider = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<IFolderProvider>();
+            solvarix = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<ISolvarix>();
             m_filename = name;
-            gNSSSettingManager = Solvarix.DependencyInjection.DependencyManager.Get<IGNSSSettingManager>();
+            gNSSSettingManager = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<IGNSSSettingManager>();
             // Init must run before any date delimiter is used; it fills all eight slots.
             Init();
-            coordinateSystemManager = Solvarix.DependencyInjection.DependencyManager.Get<ICoordinateSystemManager>();
+            coordinateSystemManager = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<ICoordinateSystemManager>();
         }
 
         /// <summary>
@@ -233,7 +234,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception e)
             {
-                Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning(
+                Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning(
                     "Problem reading a double value " + "fs.position: " + fs.Position + " fs.length: " + fs.Length + " exception: " + 
                     e.Message , LanguageManager.GetTrText("ApplicationName") );
 
@@ -253,7 +254,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch (Exception e)
             {
-                Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning(
+                Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning(
                     "Problem reading a double value " + "fs.position: " + fs.Position + " fs.length: " + fs.Length + " exception: " + 
                     e.Message , LanguageManager.GetTrText("ApplicationName") );
             }
@@ -344,7 +345,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             zoneNameStored = false;
 
             // Older formats are not supported
-            if (pdnVersion < PdnWorker.PdnVersion.SaveVersion1018)
+            if (pdnVersion < PdnWorker.PdnVersion.V1018)
             {                
                 return false;
             }            
@@ -365,13 +366,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if ( !readStatus )
             {
                 // kept for back compatibility (reads an unused bool)
-                if (pdnVersion >= PdnWorker.PdnVersion.SaveVersion3027)
+                if (pdnVersion >= PdnWorker.PdnVersion.V3027)
                 {
                     ReadBoolean();
                 }
 
                 // set the output/display unit storage, we should default this to meters
-                if( pdnVersion >= PdnWorker.PdnVersion.SaveVersion4002 && !skipStoredUnit)
+                if( pdnVersion >= PdnWorker.PdnVersion.V4002 && !skipStoredUnit)
                 {
                     switch ((DistUnitType) ReadByte())
                     {
@@ -393,7 +394,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
 
                 // zone group, zone, datum and geoid are stored separately
-                if( pdnVersion >= PdnWorker.PdnVersion.SaveVersion3025)
+                if( pdnVersion >= PdnWorker.PdnVersion.V3025)
                 {
                     m_zonegroup = ReadString();
                     m_zone      = ReadString();
@@ -414,7 +415,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
             }
 
-            if (pdnVersion >= PdnWorker.PdnVersion.SaveVersion3030)
+            if (pdnVersion >= PdnWorker.PdnVersion.V3030)
             {
                 int projectionReductionTypeInt = ReadInteger();
                 // Values outside 0 to 3 leave the previously held reduction type in place.
@@ -561,6 +562,42 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 retVal.Add(this.ReadBoolean());
             }
 
+            return retVal;
+        }
+
+        /// <summary>
+        /// Reads the GIS values of a record as surveywriter.WriteGisRecordValueModelList writes
+        /// them: a count, then per value its type tag (1 bool, 8 long, 14 double, 5 string; 100
+        /// more for a null value, whose value bytes are left out) and name. An unknown tag ends the
+        /// list, as the bytes after it cannot be followed.
+        /// </summary>
+        List<GisRecordValueModel> ReadListGisRecordValueInterfaces()
+        {
+            List<GisRecordValueModel> retVal = new List<GisRecordValueModel>();
+            int count = ReadInteger();
+            for (int i = 0; i < count; i++)
+            {
+                byte type = ReadByte();
+                string name = ReadString();
+                bool hasValue = type < 100;
+                switch (type % 100)
+                {
+                    case 1:
+                        retVal.Add(new GisRecordValueBoolModel { Name = name, Value = hasValue ? ReadBoolean() : null });
+                        break;
+                    case 8:
+                        retVal.Add(new GisRecordValueLongModel { Name = name, Value = hasValue ? ReadInt64() : null });
+                        break;
+                    case 14:
+                        retVal.Add(new GisRecordValueDoubleModel { Name = name, Value = hasValue ? ReadDouble() : null });
+                        break;
+                    case 5:
+                        retVal.Add(new GisRecordValueStringModel { Name = name, Value = hasValue ? ReadString() : null });
+                        break;
+                    default:
+                        return retVal;
+                }
+            }
             return retVal;
         }
 
@@ -872,6 +909,89 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Read a full coord as surveywriter writes it: x, y and z as doubles, then the type
+        /// </summary>
+        coord ReadCoordrec()
+        {
+            double x = ReadDouble();
+            double y = ReadDouble();
+            double z = ReadDouble();
+            return new coord(x, y, z, ReadInteger());
+        }
+
+        /// <summary>
+        /// Read the calculation block of a calibration in the order surveywriter writes it
+        /// </summary>
+        gpscalculationrec ReadGPScalculationrec()
+        {
+            gpscalculationrec retVal = new gpscalculationrec();
+
+            retVal.basecoord = ReadEarthCoord();
+            retVal.baselocal = ReadCoordrec();
+            retVal.basepos = ReadInteger();
+            retVal.calcht = ReadBoolean();
+            retVal.centroid = ReadCoordrec();
+            for (int i = 0; i < 5; i++)
+            {
+                retVal.chkdata[i] = ReadDouble();
+            }
+            retVal.ctype = (CalibrationType)ReadInteger();
+            retVal.currentsessionindex = ReadInteger();
+            retVal.exponent = ReadDouble();
+            retVal.geoidhtapprox = ReadDouble();
+            retVal.geoidstatus = ReadInteger();
+            retVal.gpscheck = ReadGPScheckrec();
+            retVal.nachbar = ReadBoolean();
+            retVal.name = ReadString();
+            for (int j = 0; j < 9; j++)
+            {
+                retVal.pars[j] = ReadDouble();
+            }
+            retVal.s0 = ReadDouble();
+            for (int i = 0; i < 9; i++)
+            {
+                retVal.sdpars[i] = ReadDouble();
+            }
+            retVal.usedefht = ReadBoolean();
+            retVal.validparams = ReadBoolean();
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Read a calibration observation in the order surveywriter writes it
+        /// </summary>
+        calibobsrec ReadCalibobsrec(PdnWorker.PdnVersion pdnVersion)
+        {
+            calibobsrec retVal = new calibobsrec();
+
+            retVal.name = ReadString();
+            retVal.wgs84ell = ReadEarthCoord();
+            retVal.wgs84geo = ReadCoordrec();
+            retVal.ctype = (CalibrationType)ReadInteger();
+            retVal.localell = ReadEarthCoord();
+            retVal.localgeo = ReadCoordrec();
+            retVal.planecoord = ReadCoordrec();
+            retVal.planecoordcal = ReadCoordrec();
+            retVal.planecoordindex = ReadInteger();
+            retVal.antht = ReadDouble();
+            for (int i = 0; i < 5; i++)
+            {
+                retVal.wgs84qual[i] = ReadDouble();
+            }
+            retVal.adjustcoord = ReadCoordrec();
+            retVal.adjustcoordcal = ReadCoordrec();
+            retVal.residual = ReadCoordrec();
+            retVal.measuredcoordindex = ReadInteger();
+            retVal.wt = ReadDouble();
+            retVal.E = ReadDouble();
+            retVal.RtxEpoch = ReadDouble();
+            retVal.idtype = ReadInteger();
+
+            return retVal;
+        }
+
+        /// <summary>
         /// Reads a GPS calibration record
         /// </summary>
         /// <returns></returns>
@@ -881,7 +1001,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             int i, j;
 
-            retVal.gcal = ReadGPScheckrec();
+            retVal.gcal = ReadGPScalculationrec();
 
             i = ReadInteger();
 
@@ -1108,7 +1228,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 String message = "An exception: " + e.Message + " has been raised during a survey read from storage volume... reading aborted";
 
-                Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning( message, LanguageManager.GetTrText("ApplicationName") );
+                Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning( message, LanguageManager.GetTrText("ApplicationName") );
 
                 this.diagnostics.CommonDiagnostics( e, message, DiagnosticsLevel.System );
 
@@ -1134,7 +1254,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             int elementcount;
 
             // Older formats carry no calibration list
-            if (pdnVersion < PdnWorker.PdnVersion.SaveVersion1002)
+            if (pdnVersion < (PdnWorker.PdnVersion)1002)
             {
                 return retVal;
             }

@@ -128,6 +128,9 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
         }
     }
     
+    // The base configuration holds no survey-derived values, so a survey change leaves it as it is.
+    public override bool Recalculate() => false;
+
     public override bool HandleBack()
     {
         // If the receiver is running, TurnOff is passed as the callback to TurnOffGNSS. Otherwise
@@ -163,7 +166,7 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
         M_buttonbarfunc[] buttonList =
         {
             M_buttonbarfunc.BaseStart, M_buttonbarfunc.GetPosition, M_buttonbarfunc.Base, M_buttonbarfunc.Latch,
-            M_buttonbarfunc.None, M_buttonbarfunc.None, M_buttonbarfunc.None
+            M_buttonbarfunc.none, M_buttonbarfunc.none, M_buttonbarfunc.none
         };
 
         // Only the first six entries are passed, so the seventh None is never used.
@@ -171,7 +174,7 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
             buttonList[3], buttonList[4], buttonList[5]);
         MainModalEventArgs MFE = new MainModalEventArgs
         {
-            buts = buts, latchme = M_buttonbarfunc.None, message = "",
+            buts = buts, latchme = M_buttonbarfunc.none, message = "",
             restoremode = MainButtonMode.BaseMode, settomode = MainButtonMode.CollectMode,
             submode = MainButtonCollectSubMode.LastReceivedRaw, topstripaction = false 
         };
@@ -319,7 +322,7 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
     private bool CheckRadioParams()
     {
         // The check rejects no radio, a negative channel, or no stream. Channel 0 is accepted.
-        if (RadioType == radiotype.None || ChannelNumber < 0 || StreamType == streamtype.NA)
+        if (RadioType == radiotype.none || ChannelNumber < 0 || StreamType == streamtype.NA)
         {
             _toastManager.ShowToastLong(_translationManager.GetTranslationFromId("_BaseError03"),ToastType.Warning);
             return false;
