@@ -85,19 +85,33 @@ namespace Solvarix.Tests.Android
 
         private static T Last<T>() where T : Dialog => Dialog.Showing.OfType<T>().Last();
 
-        [Fact]
-        public void TextFieldShowsTheValueAndStoresTheTypedTextOnDone()
+        public class FormHost : AndroidX.Fragment.App.FragmentActivity
         {
-            var element = new EntryElement("Tree", "Species", "Oak");
-            var field = new EntryField(element) { DialogListFragment = new DialogListFragment() };
-            field.CreateView(_app);
+        }
+
+        [Fact]
+        public void FormShowsTheTextValueAndStoresTheTypedTextOnDone()
+        {
+            var looper = global::Android.OS.Looper.MainLooper;
+            looper.RunAndWait(() => ActivityHost.Start(_app, new Intent(_app, typeof(FormHost)), -1, null));
+            var form = new DialogListFragment();
+            looper.RunAndWait(() => ((FormHost)ActivityHost.Current).SupportFragmentManager.BeginTransaction().Add(global::Android.Resource.Id.Content, form, "form").Commit());
+            var species = new EntryElement("Tree", "Species", "Oak");
+            var height = new EntryElement("Tree", "Height", "12");
+            looper.RunAndWait(() => form.AddElements(new List<Element> { species, height }));
+
+            var field = (EntryField)form.Fields.Single(f => f.Element == species);
             Assert.Equal("Oak", field.EditText.Text);
+            Assert.Same(form.Fields.Single(f => f.Element == height), field.NextField);
 
-            field.EditText.Text = "Beech";
-            field.EditText.OnEditorAction(ImeAction.Done);
-            Assert.Equal("Beech", element.Value);
+            looper.RunAndWait(() =>
+            {
+                field.EditText.Text = "Beech";
+                field.EditText.OnEditorAction(ImeAction.Done);
+            });
+            Assert.Equal("Beech", species.Value);
 
-            element.Value = "Ash";
+            looper.RunAndWait(() => species.Value = "Ash");
             Assert.Equal("Ash", field.EditText.Text);
         }
 
