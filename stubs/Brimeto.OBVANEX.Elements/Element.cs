@@ -55,7 +55,6 @@ namespace Brimeto.OBVANEX.Elements
 
 		public void RaiseClick () => Clicked?.Invoke (this, EventArgs.Empty);
 		public void RaiseValueChanged () => ValueChanged?.Invoke (this, EventArgs.Empty);
-		public void RaiseScrollIntoView () => ScrollIntoView?.Invoke (this, EventArgs.Empty);
 		protected void RaisePredictionChanged () => PredictionChanged?.Invoke (this, EventArgs.Empty);
 	}
 

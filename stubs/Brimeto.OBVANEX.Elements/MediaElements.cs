@@ -30,7 +30,6 @@ namespace Brimeto.OBVANEX.Elements
 		/// <summary>Raised with the index of the picture tapped.</summary>
 		public event EventHandler<int> ImageItemClick;
 
-		public void RaiseImageDownloaded (ImageElementItem item) { item.ImageNeedsDownloading = false; ImageDownloaded?.Invoke (item); }
 		public void RaiseImageItemClick (int index) => ImageItemClick?.Invoke (this, index);
 	}
 
@@ -50,7 +49,6 @@ namespace Brimeto.OBVANEX.Elements
 		/// <summary>Raised with the index of the barcode tapped.</summary>
 		public event EventHandler<int> BarcodeItemClick;
 
-		public void RaiseBarcodeDownloaded (string barcode) => BarcodeDownloaded?.Invoke (barcode);
 		public void RaiseBarcodeItemClick (int index) => BarcodeItemClick?.Invoke (this, index);
 	}
 
@@ -60,7 +58,6 @@ namespace Brimeto.OBVANEX.Elements
 		public SketchElement (string caption, ImageElementItem item) : base (caption) { Value = item; }
 		public ImageElementItem Item { get => Value as ImageElementItem; set => Value = value; }
 		public event Action ImageDownloaded;
-		public void RaiseImageDownloaded () { if (Item != null) Item.ImageNeedsDownloading = false; ImageDownloaded?.Invoke (); }
 	}
 
 	/// <summary>A signature kept as one picture file.</summary>
@@ -69,7 +66,6 @@ namespace Brimeto.OBVANEX.Elements
 		public SignatureElement (string caption, ImageElementItem item) : base (caption) { Value = item; }
 		public ImageElementItem Item { get => Value as ImageElementItem; set => Value = value; }
 		public event Action ImageDownloaded;
-		public void RaiseImageDownloaded () { if (Item != null) Item.ImageNeedsDownloading = false; ImageDownloaded?.Invoke (); }
 	}
 
 	public class ButtonElement : Element
