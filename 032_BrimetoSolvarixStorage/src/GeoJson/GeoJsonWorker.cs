@@ -27,8 +27,8 @@ namespace Brimeto.Solvarix.Storage.GeoJson
 {
     public partial class GeoJsonWorker : ProjectDataWorkerBase
     {
-        private readonly IDiagnostics _diagnostics;
-        private readonly IFolderProvider _folderProvider;
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
+        private readonly IFolderProvider.IFolderProvider _folderProvider;
         private string _projectName;
         private readonly string _locationId;
         private DistUnitType _horizontalDistanceUnit;
@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Storage.GeoJson
         private readonly string GisLayerId = "common_layerId";
         private readonly string GisLocationId = "common_location";
 
-        public GeoJsonWorker(IDiagnostics diagnostics, IFolderProvider folderProvider
+        public GeoJsonWorker(IDiagnostics.IDiagnostics diagnostics, IFolderProvider.IFolderProvider folderProvider
             , string projectName, string locationId, DistUnitType horizontalDistanceUnit, DistUnitType verticalDistanceUnit)
         {
             _diagnostics = diagnostics;
@@ -56,6 +56,23 @@ namespace Brimeto.Solvarix.Storage.GeoJson
             _locationId = locationId;
             _horizontalDistanceUnit = horizontalDistanceUnit;
             _verticalDistanceUnit = verticalDistanceUnit;
+        }
+
+        /// <summary>
+        /// Exports the project with its template as GeoJSON to ExportPath/&lt;project name&gt;.json,
+        /// copying the media the records refer to.
+        /// </summary>
+        public Task<bool> WriteAll(ProjectDataContainer targetProject, TemplateDataContainer targetTemplate)
+        {
+            return CreateAsync(targetProject, targetTemplate);
+        }
+
+        /// <summary>
+        /// The GeoJSON worker only exports; there is nothing to read.
+        /// </summary>
+        public override Task ReadAll(bool compatibilityMode = false, System.Threading.CancellationToken token = default(System.Threading.CancellationToken))
+        {
+            throw new NotSupportedException("GeoJsonWorker only writes GeoJSON.");
         }
 
         private async Task<bool> CreateAsync(

@@ -16,7 +16,6 @@ using Brimeto.Solvarix.SpatialIndex.Common;
 using FenraLor.Features.API;
 using Brimeto.Solvarix.Mathematics;
 using FenraLor.Features.SDK;
-using FenraLor.Features.SDK.Helpers;
 using Brimeto.Connect.Maps;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 

@@ -5,11 +5,9 @@ using System.Threading.Tasks;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Storage.Core.Base;
 
-using Brimeto.Solvarix.Storage.Core.Event;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Info;
-using Brimeto.Solvarix.Storage.Maps.Services;
 using FenraLor.Features.API;
 using FenraLor.Features.SDK;
 
@@ -98,7 +96,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             return featureProperties;
         }
 
-        private async Task ReadAll()
+        public override async Task ReadAll(bool compatibilityMode = false, System.Threading.CancellationToken token = default(System.Threading.CancellationToken))
         {
             this.InitializeRead();
 

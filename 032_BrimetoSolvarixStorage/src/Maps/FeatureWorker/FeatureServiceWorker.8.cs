@@ -6,27 +6,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using Brimeto.Connect.Maps;
 using Brimeto.Connect.Maps.Model;
-using Brimeto.Connect.Maps.Model.Discriminator;
-using Brimeto.Connect.Maps.Model.Shared;
-using Brimeto.Solvarix.Attributes;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using Brimeto.Solvarix.Storage.Converter;
-using Brimeto.Solvarix.Storage.Converter.Map;
-using Brimeto.Solvarix.Storage.Converter.Map.FeatureCollection;
 using Brimeto.Solvarix.Storage.Core.Base;
 using Brimeto.Solvarix.Storage.Core.Interfaces;
 using Brimeto.Solvarix.Storage.Core.Model;
-using Brimeto.Solvarix.Storage.Core.Model.Enums;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Graphic;
-using Brimeto.Solvarix.Storage.Exceptions;
-using Brimeto.Solvarix.Storage.Maps.Extensions;
-using Brimeto.Solvarix.Storage.Maps.Model;
-using Brimeto.Solvarix.Storage.Maps.Utilities;
-using Brimeto.Solvarix.Storage.Services.Graphic;
 using Brimeto.Solvarix.Storage.STDM;
 using StdmConfigurationModel = Brimeto.Solvarix.Storage.STDM.StdmConfigurationModel;
-using Polygon = FenraLor.Features.Shared.Polygon;
+using Polygon = FenraLor.Features.API.Polygon;
 using Brimeto.Solvarix.Storage.Base;
 
 namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker

@@ -286,39 +286,5 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             });
         }
 
-        /// <summary>
-        /// Converts a single polygon into a poly-mix graphic with exactly one element covering all
-        /// of its node indices.
-        /// </summary>
-        private void ReadPolygon(Feature feature)
-        {
-            // The same index list instance is used both as NodeIndices and as the single element's
-            // NodeIndexList, so changing one list changes the other.
-            List<int> indcies = this.q(feature.Geometry as FenraLor.Features.API.Polygon);
-            PolyMixGraphicModel model = this.i<PolyMixGraphicModel>(feature);
-            if (model == null)
-                return;
-            model.NodeIndices = indcies;
-            model.PolyMixElementList = new List<PolyMixElementModel>();
-
-            PolyMixElementModel newModel
-                = new PolyMixElementModel
-                {
-                    NodeIndexList = indcies,
-                    PmePolyMixType = default(PolymixType)
-                };
-
-            model.PolyMixElementList.Add(newModel);
-
-            // The graphic is passed to k before it is added to the list, so it is not yet part of
-            // GraphicModelList during that call.
-            this.k(model);
-            this.ProjectDataContainer.GraphicModelList.Add(model);
-            this.w(feature,
-                   new List<int>()
-                       {
-                           this.ProjectDataContainer.GraphicModelList.Count - 1
-                       });
-        }
     }
 }

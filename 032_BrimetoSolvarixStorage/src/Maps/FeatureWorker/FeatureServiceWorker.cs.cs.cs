@@ -9,12 +9,12 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 {
     public partial class FeatureServiceWorker : ProjectDataWorkerBase
     {
-        private FeatureCollection CreateSingleCollection(im collectionType)
+        private FeatureCollection CreateSingleCollection(FeatureExportMode collectionType)
         {
             var featureCollection = new FeatureCollection();
-            // Only the default collection type and im.b get ETags and a CRS; any other type
+            // Only the default collection type and UPDATE get ETags and a CRS; any other type
             // returns a bare, empty collection.
-            if (collectionType != default(im) && collectionType != im.b)
+            if (collectionType != default(FeatureExportMode) && collectionType != FeatureExportMode.UPDATE)
             {
                 return featureCollection;
             }

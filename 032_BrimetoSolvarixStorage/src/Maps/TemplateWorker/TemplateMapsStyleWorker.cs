@@ -1,11 +1,7 @@
 using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.IDiagnostics;
-using Brimeto.Solvarix.IDiagnostics.Common;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using Brimeto.Solvarix.Storage.Core.Model.Gis.Styles;
-using Brimeto.Solvarix.Storage.Core.Model.Gis.Styles.Bitmap;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
-using Brimeto.Solvarix.Storage.Core.Model.Styles.Bitmap;
 using Brimeto.Solvarix.Storage.Core.Types;
 
 namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker

@@ -23,7 +23,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 		/// <summary>
 		///  This property readonly Diagnostics object
 		/// </summary>
-		private readonly IDiagnostics _diagnostics;
+		private readonly IDiagnostics.IDiagnostics _diagnostics;
 
 		/// <summary>
 		/// This Property readonly Connect Maps object
@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 		/// </summary>
 		/// <param name="diagnostics"></param>
 		///  <param name="connectMaps"></param>
-		public TemplateMapsWorker(IDiagnostics diagnostics, IConnectMaps connectMaps)
+		public TemplateMapsWorker(IDiagnostics.IDiagnostics diagnostics, IConnectMaps connectMaps)
 		{
 			// This constructor leaves BrimetoConnectProjectId and WorkspaceId unset, so they must
 			// be assigned through their setters before any read.
@@ -53,7 +53,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
         {
 			// This constructor takes diagnostics from the dependency manager, so that service must
 			// be registered before the worker is created.
-			_diagnostics = DependencyManager.Get<IDiagnostics>();
+			_diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
 			// The project and workspace IDs are set here because ReadLayers and ReadTemplates pass
 			// them to the service workers.
 			WorkspaceId = workspaceId;

@@ -1,20 +1,14 @@
 namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 {
     using System;
-    using CSDmanagementWrapper.Model.Dto.BgCsCatalog;
-    using CsdManagementWrapper;
     using Newtonsoft.Json;
-    using NTS.Interface.Geometries;
     using Brimeto.Connect.Maps.Model;
-    using Brimeto.Solvarix.Diagnostics;
     using Brimeto.Solvarix.IDiagnostics.Types;
     using Brimeto.Solvarix.Storage.Base;
-    using Brimeto.Solvarix.Storage.Core.Enums;
     using Brimeto.Solvarix.Storage.Core.Helper;
     using Brimeto.Solvarix.Storage.Core.Model.Feature;
     using Brimeto.Solvarix.Storage.Core.Model.Layer;
     using Brimeto.Solvarix.Storage.Core.Model.Styles;
-    using Brimeto.Solvarix.Storage.Maps.Template;
     using System.Threading.Tasks;
 
     /// <summary>

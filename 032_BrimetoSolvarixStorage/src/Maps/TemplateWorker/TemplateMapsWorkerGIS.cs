@@ -14,7 +14,7 @@ using Brimeto.Solvarix.Storage.Core.Types;
 
 namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 {
-	public class TemplateMapsWorkerGIS : GisFileWorkerBase
+	public partial class TemplateMapsWorkerGIS : GisFileWorkerBase
 	{
 		private const string tag = "[TemplateMapsWorkerGIS]";
 
@@ -28,11 +28,11 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 
 		private readonly IConnectMaps connectMapsService;
 
-		private readonly IDiagnostics m_diagnostics;
+		private readonly IDiagnostics.IDiagnostics m_diagnostics;
 
 		private readonly TemplateDataContainer m_data;
 
-		public TemplateMapsWorkerGIS(IDiagnostics diagnostics, IConnectMaps connectMaps, TemplateDataContainer templateDataContainer)
+		public TemplateMapsWorkerGIS(IDiagnostics.IDiagnostics diagnostics, IConnectMaps connectMaps, TemplateDataContainer templateDataContainer)
 		{
 			m_diagnostics = diagnostics;
 			connectMapsService = connectMaps;

@@ -13,11 +13,11 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 {
     public class TemplateMapsWorkerLayer
     {
-        private readonly IDiagnostics _diagnostics;
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
         private readonly IConnectMaps _connectMaps;
         private readonly TemplateDataContainer _templateDataContainer;
 
-        public TemplateMapsWorkerLayer(IDiagnostics diagnostics, IConnectMaps connectMaps, TemplateDataContainer templateDataContainer)
+        public TemplateMapsWorkerLayer(IDiagnostics.IDiagnostics diagnostics, IConnectMaps connectMaps, TemplateDataContainer templateDataContainer)
         {
             _connectMaps = connectMaps;
             _diagnostics = diagnostics;
