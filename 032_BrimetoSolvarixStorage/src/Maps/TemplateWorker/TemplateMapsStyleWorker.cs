@@ -14,6 +14,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
         private const string AreaStylePrefix = "A_";
         private const string TextStylePrefix = "T_";
         private readonly IDiagnostics.IDiagnostics _diagnostics;
+        private readonly LayerMapsExtensionModel _layerExtModel;
 
         public TemplateMapsStyleWorker(IDiagnostics.IDiagnostics diagnostics, LayerMapsExtensionModel layerExtModel)
         {

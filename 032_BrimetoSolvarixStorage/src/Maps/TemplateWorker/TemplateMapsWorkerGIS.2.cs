@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 
                 // All layers feed one shared "default" group; graphics from every template end up
                 // together in it.
-                foreach (var layerModel1 in m_GisDefinitionMapsModel.LayerModelList)
+                foreach (var layerModel1 in m_data.LayerModelList)
                 {
                     var template = layerModel1;
 
@@ -39,7 +39,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
                     // earlier layers were already processed.
                     if (template is not LayerMapsExtensionModel lyrMapsLayer)
                     {
-                        logHelper.CommonDiagnostics(
+                        m_diagnostics.CommonDiagnostics(
                             "[TemplateMapsWorkerGIS]",
                             $"ReadTemplateOverLayers: LayerModel is not LayerMapsExtensionModel",
                             DiagnosticsLevel.Critical);
@@ -50,14 +50,14 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
                     var t = lyrMapsLayer.ExternalId;
 
                     // get the template 
-                    var tItem = await templatesApi.GetTemplate(projectId,
+                    var tItem = await connectMapsService.GetTemplate(projectId,
                         lyrMapsLayer.TemplateId);
 
                     // A missing template is logged and skipped, so the remaining layers are still
                     // read.
                     if (tItem == null)
                     {
-                        logHelper.CommonDiagnostics(
+                        m_diagnostics.CommonDiagnostics(
                             "[TemplateMapsWorkerGIS]",
                             $"ReadTemplateOverLayers: template from projectId:\"{projectId}\" with Id:\"{lyrMapsLayer.TemplateId}\" mit found",
                             DiagnosticsLevel.Critical);
@@ -67,7 +67,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
                     {
                         // The layer name is passed so graphics from this template can be tied to
                         // their source layer within the shared group.
-                        this.GraphicOverlaysOfTemplate(tItem, fGroup, template.Name);
+                        this.ReadTemplateData(tItem, fGroup, template.Name);
                     }
 
                     lyrMapsLayer = null;
@@ -78,14 +78,14 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
                 // list leaves the group list unchanged.
                 if (fGroup.FeatureModelList != null)
                 {
-                    m_GisDefinitionMapsModel.FeatureGroupModelList.Add(fGroup);
+                    m_data.FeatureGroupModelList.Add(fGroup);
                 }
 
                 return true;
             }
             catch (Exception ex)
             {
-                logHelper.CommonDiagnostics(
+                m_diagnostics.CommonDiagnostics(
                     "[TemplateMapsWorkerGIS]",
                     $"ReadTemplateOverLayers: {ex.Message} StackTrace:{ex.StackTrace}", DiagnosticsLevel.Critical);
             }

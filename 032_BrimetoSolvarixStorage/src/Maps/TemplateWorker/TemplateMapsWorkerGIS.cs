@@ -149,9 +149,9 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 		{
 			switch (templateGeometrytype)
 			{
-			case TemplateGeometrytype.LinearGroup:
+			case TemplateGeometrytype.Line:
 				return EscodeFeature.Line;
-			case TemplateGeometrytype.AreaGroup:
+			case TemplateGeometrytype.Area:
 				return EscodeFeature.Area;
 			default:
 				return EscodeFeature.Point;
@@ -165,9 +165,9 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 		{
 			switch (templateGeometrytype)
 			{
-			case TemplateGeometrytype.LinearGroup:
+			case TemplateGeometrytype.Line:
 				return EscodeType.Linear;
-			case TemplateGeometrytype.AreaGroup:
+			case TemplateGeometrytype.Area:
 				return EscodeType.Linear;
 			default:
 				return EscodeType.Feature;
@@ -306,11 +306,11 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 		{
 			switch (fieldType)
 			{
-			case TemplateGeometrytype.Symbol:
+			case TemplateGeometrytype.Point:
 				return "symbol";
-			case TemplateGeometrytype.AreaGroup:
+			case TemplateGeometrytype.Area:
 				return "area group";
-			case TemplateGeometrytype.LinearGroup:
+			case TemplateGeometrytype.Line:
 				return "linear group";
 			default:
 				return string.Empty;
@@ -391,7 +391,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			gisDefinitionDateTimeElementModel.RangeTo = (DateTime?)field.Maximum;
 			// UpdateDate fields are marked to auto-increment, so they take a new value on each
 			// update rather than only on creation.
-			gisDefinitionDateTimeElementModel.AutoIncrement = field.ModelType == TemplateFieldModelType.UpdateDate;
+			gisDefinitionDateTimeElementModel.AutoIncrement = field.ModelType == TemplateFieldModelType.UpdateDatetime;
 			return gisDefinitionDateTimeElementModel;
 		}
 
@@ -429,13 +429,13 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			// none is given. Any other type leaves Units unset.
 			switch (field.NumberType.GetValueOrDefault())
 			{
-			case TemplateNumberType.Standard:
+			case TemplateNumberType.General:
 				gisDefinitionDecimalElementModel.Units = (field.DistanceUnit ?? "Meters");
 				break;
 			case TemplateNumberType.Angle:
 				gisDefinitionDecimalElementModel.Units = (field.AngleUnit ?? "Degree");
 				break;
-			case TemplateNumberType.Distance:
+			case TemplateNumberType.Length:
 				gisDefinitionDecimalElementModel.Units = (field.DistanceUnit ?? "Meters");
 				break;
 			}
@@ -551,31 +551,31 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			{
 				switch (type.Value)
 				{
-				case TemplateFieldModelType.UpdateDate:
+				case TemplateFieldModelType.UpdateDatetime:
 					if (!isUtcKey)
 					{
 						return "updateDateTimeKey";
 					}
 					return "updateDateTimeUtcKey";
-				case TemplateFieldModelType.GnssModel:
+				case TemplateFieldModelType.DeviceType:
 					return "gnss model";
-				case TemplateFieldModelType.GnssSerialNumber:
+				case TemplateFieldModelType.DeviceId:
 					return "gnss serialnumber";
-				case TemplateFieldModelType.GnssUiFields:
+				case TemplateFieldModelType.CorrectionStatus:
 					return "gnssQuality";
-				case TemplateFieldModelType.GnssPdop:
+				case TemplateFieldModelType.Pdop:
 					return "gnss pdop";
-				case TemplateFieldModelType.GnssHdop:
+				case TemplateFieldModelType.Hdop:
 					return "gnss hdop";
-				case TemplateFieldModelType.GnssMeanRms:
+				case TemplateFieldModelType.EstimatedAccuracy:
 					return "gnss mean rms";
-				case TemplateFieldModelType.GnssCorrectionAge:
+				case TemplateFieldModelType.CorrectionSource:
 					return "GNSS Correction";
 				case TemplateFieldModelType.CollectedBy:
 					return "collectedBy";
-				case TemplateFieldModelType.GnssMeanRms3d:
+				case TemplateFieldModelType.EstimatedVerticalPrecision:
 					return "gnssMeanRms3d";
-				case TemplateFieldModelType.AutoDate:
+				case TemplateFieldModelType.CreationDatetime:
 					if (!isUtcKey)
 					{
 						return "datetime";
