@@ -26,7 +26,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         {
             var polyIndices =
             ReadPolyIndices(feature.Geometry as
-                    MultiLineString);
+                    Polygon);
 
             var stylePolyLine =
                 GenerateGraphicModel<PolyMixGraphicModel>(feature);
@@ -63,7 +63,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 Add(stylePolyLine);
             // The graphic was just appended, so Count - 1 is its index. SetMetaData has to run
             // right after the Add, before any other graphic is added.
-            SetMetaData(feature,
+            CreateGisRecord(feature,
                 new List<int>()
                 {
                 ProjectDataContainer
@@ -108,7 +108,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 GraphicModelList.
                 Add(stylePolyLine);
             // Count - 1 is the index of the graphic appended just above.
-            SetMetaData(feature,
+            CreateGisRecord(feature,
                 new List<int>()
                 {
                 ProjectDataContainer
@@ -122,7 +122,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         /// </summary>
         private void ReadMultiPoint(Feature feature)
         {
-            _diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
+            diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
                 "ReadMultiPoint not supported yet !",
                 DiagnosticsLevel.Informative);
         }
@@ -159,9 +159,9 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         private bool FillLayerIndexAndGenerateStyle(
             BaseGraphicModel graphicModel, Feature feature)
         {
-            if (_templateDataContainer.LayerModelList.Count == 0)
+            if (templateDataContainer.LayerModelList.Count == 0)
             {
-                _diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
+                diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
                     "FillLayerIndexAndGenerateStyle: layer list is empty!",
                     DiagnosticsLevel.Informative);
                 return false;
@@ -174,28 +174,28 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             // A missing layer-name entry leaves the name empty, and that feature is then rejected
             // below.
             if (
-                feature.Metadata.TryGetValue(LayerNameKey, out var property))
+                feature.Metadata.TryGetValue(layerIdKey, out var property))
                 layer = new
                 {
-                    name = Convert.ToString(property)
+                    name = (string)Convert.ToString(property)
                 };
             if (string.IsNullOrEmpty(layer.name))
             {
-                _diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
+                diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
                     "FillLayerIndexAndGenerateStyle: empty layer model!",
                     DiagnosticsLevel.Informative);
                 return false;
             }
 
             // Matching is by exact name, and the first layer with that name wins.
-            var layerModel = _templateDataContainer.LayerModelList.
+            var layerModel = templateDataContainer.LayerModelList.
                 FirstOrDefault(f =>
-                    f.LayerModelName == layer.name);
+                    f.ExternalId == layer.name);
             // A null result also fails this test, so an unknown layer name and a layer of the
             // wrong kind are reported the same way.
             if (!(layerModel is LayerMapsExtensionModel))
             {
-                _diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
+                diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
                     "FillLayerIndexAndGenerateStyle: wrong or empty layer model!",
                     DiagnosticsLevel.Informative);
                 return false;
@@ -204,13 +204,13 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             var layerExtModel = layerModel as LayerMapsExtensionModel;
 
             // LayerIndex points into the template layer list, not the project's lists.
-            graphicModel.LayerIndex = _templateDataContainer.LayerModelList.IndexOf(layerModel);
+            graphicModel.LayerIndex = templateDataContainer.LayerModelList.IndexOf(layerModel);
 
             var geomType = feature.Geometry.Type;
             StyleModel _styleModel = null;
             StyleModel _areaStyleModel = null;
 
-            var styleWorker = new TemplateMapsStyleWorker(_diagnostics, layerExtModel);
+            var styleWorker = new TemplateMapsStyleWorker(diagnostics, layerExtModel);
             // The layer's style is reused when the template already holds a style of that name.
             // Otherwise one is generated from the layer's template settings. Any other geometry
             // type leaves both styles null but still returns true, so the graphic keeps index -1.
@@ -219,8 +219,8 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 case "Point":
                 case "MultiPoint":
                     var extStyle =
-                        _templateDataContainer.StyleModelList
-                        .FirstOrDefault(f => f.StyleModelName == layerExtModel.LayerStyle);
+                        templateDataContainer.StyleModelList
+                        .FirstOrDefault(f => f.Name == styleWorker.GetPointStyleName());
 
                     if (extStyle == null)
                         _styleModel = styleWorker.GenerateStylePointModel();
@@ -231,8 +231,8 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
                 case "LineString":
                 case "MultiLineString":
-                    var extLineStyle = _templateDataContainer.StyleModelList
-                        .FirstOrDefault(f => f.StyleModelName == layerExtModel.LayerStyle);
+                    var extLineStyle = templateDataContainer.StyleModelList
+                        .FirstOrDefault(f => f.Name == styleWorker.GetLineStyleName());
 
                     if (extLineStyle == null)
                         _styleModel = styleWorker.GenerateStyleLineModel();
@@ -244,16 +244,16 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 // Polygons receive both a line style and an area style.
                 case "Polygon":
                 case "MultiPolygon":
-                    var extLineStyle2 = _templateDataContainer.StyleModelList
-                        .FirstOrDefault(f => f.StyleModelName == layerExtModel.LayerStyle);
+                    var extLineStyle2 = templateDataContainer.StyleModelList
+                        .FirstOrDefault(f => f.Name == styleWorker.GetLineStyleName());
 
                     if (extLineStyle2 == null)
                         _styleModel = styleWorker.GenerateStyleLineModel();
                     else
                         _styleModel = extLineStyle2;
 
-                    var extAreaStyle = _templateDataContainer.StyleModelList
-                        .FirstOrDefault(f => f.StyleModelName == layerExtModel.LayerStyle);
+                    var extAreaStyle = templateDataContainer.StyleModelList
+                        .FirstOrDefault(f => f.Name == styleWorker.GetAreaStyleName());
                     if (extAreaStyle == null)
                         _areaStyleModel =
                         styleWorker.GenerateStyleAreaModel();
@@ -263,7 +263,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     break;
 
                 case "GeometryCollection":
-                    _diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker)
+                    diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker)
                         , "FillLayerIndex: GeometryCollection is undefined",
                         DiagnosticsLevel.Informative);
                     break;
@@ -275,20 +275,20 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 // A generated style is appended once, so it lands at the end of the list. A style
                 // that already exists keeps its position. In both cases the index is read back
                 // after any Add.
-                if (_templateDataContainer.StyleModelList.IndexOf(_styleModel) <= -1)
-                    _templateDataContainer.StyleModelList
+                if (templateDataContainer.StyleModelList.IndexOf(_styleModel) <= -1)
+                    templateDataContainer.StyleModelList
                         .Add(_styleModel);
-                graphicModel.StyleIndex = _templateDataContainer.StyleModelList.IndexOf(_styleModel);
+                graphicModel.StyleIndex = templateDataContainer.StyleModelList.IndexOf(_styleModel);
             }
 
             if (_areaStyleModel != null)
             {
-                if (_templateDataContainer.StyleModelList.IndexOf(_areaStyleModel) <= -1)
-                    _templateDataContainer.StyleModelList
+                if (templateDataContainer.StyleModelList.IndexOf(_areaStyleModel) <= -1)
+                    templateDataContainer.StyleModelList
                         .Add(_areaStyleModel);
 
                 graphicModel.AreaStyleIndex
-                    = _templateDataContainer.StyleModelList.
+                    = templateDataContainer.StyleModelList.
                         IndexOf(_areaStyleModel);
             }
 
@@ -359,7 +359,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             if (feature == null ||
                 feature.Geometry == null)
             {
-                _diagnostics.
+                diagnostics.
                     CommonDiagnostics(nameof(FeatureServiceWorker),
                         "ReadPoint: no feature or empty geometry!",
                         DiagnosticsLevel.Informative);
@@ -368,7 +368,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             // The node is stored before the graphic model is generated, so it stays in the node
             // list even when generation returns null.
-            var index = AddNodeForPoint(
+            var index = ReadCoordinate(
                 (feature.Geometry as Point)
                 .Coordinates);
 
@@ -389,7 +389,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 Add(pointModel);
 
             // Count - 1 is the index of the point graphic appended just above.
-            SetMetaData(feature,
+            CreateGisRecord(feature,
                 new List<int>()
                 {
                     ProjectDataContainer
@@ -414,7 +414,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         /// </summary>
         private void ReadPoint(Point point)
         {
-            AddNodeForPoint(point.Coordinates);
+            ReadCoordinate(point.Coordinates);
         }
     }
 }

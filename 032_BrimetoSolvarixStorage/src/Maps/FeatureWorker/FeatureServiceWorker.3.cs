@@ -75,14 +75,14 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             var coordinateModel = CreateCoordinateModel(coordinateArray);
             if (coordinateModel == null)
             {
-                lp.CommonDiagnostics("FeatureServiceWorker", "ReadCoordinate: coordinateModel is empty!", DiagnosticsLevel.Debug);
+                diagnostics.CommonDiagnostics("FeatureServiceWorker", "ReadCoordinate: coordinateModel is empty!", DiagnosticsLevel.Debug);
                 return -1;
             }
 
             var point = new PointD(coordinateModel.X, coordinateModel.Y);
             // The lookup uses the converted grid X/Y, so the 0.001 tolerance is in grid units when
             // ly is set and in the input's own units otherwise.
-            var nearbyNodes = mu.GetNodeIndexesAroundCoordinate(point, true, 0.001);
+            var nearbyNodes = spatialIndex.GetNodeIndexesAroundCoordinate(point, true, 0.001);
             if (nearbyNodes != null && nearbyNodes.Count > 0)
             {
                 return nearbyNodes[0].Index;
@@ -96,7 +96,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             ProjectDataContainer.NodeList.Add(node);
             // Registering the point in mu right after the append lets later duplicates in the same
             // feature or in following features reuse this node.
-            mu.Add(point, ProjectDataContainer.NodeList.Count - 1);
+            spatialIndex.Add(point, ProjectDataContainer.NodeList.Count - 1);
             return ProjectDataContainer.NodeList.Count - 1;
         }
 
@@ -119,14 +119,14 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     {
                         case 2:
                         {
-                            if (ly != null)
+                            if (coordinateSystem != null)
                             {
                                 // The input is longitude first, so element 1 becomes the latitude
                                 // argument and element 0 the longitude, both converted from
                                 // degrees to radians.
                                 var earthCoordinate = new earthcoord(SolvarixUnits.DegreesToRadians(coordinateArray[1]), SolvarixUnits.DegreesToRadians(coordinateArray[0]), 0);
                                 var gridCoordinate = default(coord);
-                                ly.ConvertFromLLAToENL(ref gridCoordinate, CalibrationType.GridOnly, earthCoordinate, false);
+                                coordinateSystem.ConvertFromLLAToENL(ref gridCoordinate, CalibrationType.GridOnly, earthCoordinate, false);
                                 coordinateModel.X = gridCoordinate.x;
                                 coordinateModel.Y = gridCoordinate.y;
                             }
@@ -140,11 +140,11 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                         }
                         case 3:
                         {
-                            if (ly != null)
+                            if (coordinateSystem != null)
                             {
                                 var earthCoordinate = new earthcoord(SolvarixUnits.DegreesToRadians(coordinateArray[1]), SolvarixUnits.DegreesToRadians(coordinateArray[0]), coordinateArray[2]);
                                 var gridCoordinate = default(coord);
-                                ly.ConvertFromLLAToENL(ref gridCoordinate, CalibrationType.GridOnly, earthCoordinate, false);
+                                coordinateSystem.ConvertFromLLAToENL(ref gridCoordinate, CalibrationType.GridOnly, earthCoordinate, false);
                                 coordinateModel.X = gridCoordinate.x;
                                 coordinateModel.Y = gridCoordinate.y;
                                 // A height of exactly 0.0 is treated as absent, leaving Z at its
@@ -169,7 +169,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 }
 
                 default:
-                    lp.CommonDiagnostics("FeatureServiceWorker", string.Format("CreateCoordinateModel: coordinateArray has a wrong size ({0})!", coordinateArray.Length), DiagnosticsLevel.Debug);
+                    diagnostics.CommonDiagnostics("FeatureServiceWorker", string.Format("CreateCoordinateModel: coordinateArray has a wrong size ({0})!", coordinateArray.Length), DiagnosticsLevel.Debug);
                     break;
             }
 
@@ -191,11 +191,11 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 SolvarixETag = GetETag(feature.Id)
             };
             var gisRecord = record;
-            if (feature.Metadata.TryGetValue(mh, out object tableName))
+            if (feature.Metadata.TryGetValue(templateIdKey, out object tableName))
             {
                 if (!string.IsNullOrEmpty((string)tableName))
                 {
-                    var gisDefinition = ls.GisDefinitionModelList.FirstOrDefault(d => d.Name == (string)tableName);
+                    var gisDefinition = templateDataContainer.GisDefinitionModelList.FirstOrDefault(d => d.ExternalId == (string)tableName);
                     if (gisDefinition != null)
                     {
                         gisRecord.TableName = gisDefinition.Name;
@@ -207,9 +207,9 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             // empty or not among the GIS definitions.
             if (string.IsNullOrEmpty(gisRecord.TableName))
             {
-                if (feature.Metadata.TryGetValue(mb, out object layerName))
+                if (feature.Metadata.TryGetValue(layerIdKey, out object layerName))
                 {
-                    var layer = ls.LayerModelList.FirstOrDefault(d => d.Name == (string)layerName);
+                    var layer = templateDataContainer.LayerModelList.FirstOrDefault(d => d.ExternalId == (string)layerName);
                     if (layer != null)
                     {
                         var gisName = GetGisNameFromLayer(layer);
@@ -225,7 +225,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 gisRecord.GisRecordValueList = CreateGisRecordValues(feature);
                 return true;
             }
-            lp.CommonDiagnostics("FeatureServiceWorker", string.Format("Not possible to detect a layer name or table name from id: {0}", feature.Id), DiagnosticsLevel.Debug);
+            diagnostics.CommonDiagnostics("FeatureServiceWorker", string.Format("Not possible to detect a layer name or table name from id: {0}", feature.Id), DiagnosticsLevel.Debug);
             return false;
         }
 
@@ -235,7 +235,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         /// </summary>
         private string GetGisNameFromLayer(LayerModel layer)
         {
-            foreach (var featureModel in ls.FeatureGroupModelList.SelectMany(group => group.FeatureModelList.Where(f => f.LayerName == layer.Name)))
+            foreach (var featureModel in templateDataContainer.FeatureGroupModelList.SelectMany(group => group.FeatureModelList.Where(f => f.LayerName == layer.Name)))
             {
                 return featureModel.GisName;
             }
@@ -248,7 +248,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             if (featureId != null)
             {
                 // Features with no stored ETag get an empty string rather than null.
-                return lw.TryGetValue(featureId.Value, out var eTag) ? eTag : string.Empty;
+                return guidLookup.TryGetValue(featureId.Value, out var eTag) ? eTag : string.Empty;
             }
 
             return string.Empty;

@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     break;
                 case Rect2GraphicModel _:
                 case Rect3GraphicModel _:
-                    lp.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
+                    diagnostics.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
                     break;
                 case Arc3GraphicModel arc:
                     geometryAndType = GetArc3Geometry(arc);
@@ -40,13 +40,13 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 case Circle2GraphicModel _:
                 case Circle3GraphicModel _:
                 case FlowLineGraphicModel _:
-                    lp.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
+                    diagnostics.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
                     break;
                 case LineGraphicModel line:
-                    geometryAndType = aq(line);
+                    geometryAndType = GetLineGeometry(line);
                     break;
                 case PermStrGraphicModel _:
-                    lp.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
+                    diagnostics.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
                     break;
                 case PolyLineGraphicModel polyLine:
                     geometryAndType = GetPolyLineGeometry(polyLine);
@@ -58,10 +58,10 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     geometryAndType = GetTextGeometry(text);
                     break;
                 case DimLenGraphicModel _:
-                    lp.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
+                    diagnostics.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
                     break;
                 default:
-                    lp.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
+                    diagnostics.CommonDiagnostics($"GetFeatureMetadata: graphic type \"{graphic}\" not handled", DiagnosticsLevel.Warning);
                     break;
             }
 
@@ -79,15 +79,15 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             // few ticks. The "o" round-trip format keeps them ISO 8601 with the UTC designator.
             var properties = new Dictionary<string, object>
             {
-                { ma, geometryType },
-                { mf, DateTime.UtcNow.ToString("o") },
-                { mb, layer.ExternalId },
-                { mc, lr.LocationId },
-                { md, $"{mv.UserName} ({mv.Email})" },
-                { mg, lz },
-                { me, ms },
-                { ml, DateTime.UtcNow.ToString("o") },
-                { mm, DateTime.UtcNow.ToString("o") },
+                { geometryTypeKey, geometryType },
+                { utcKey, DateTime.UtcNow.ToString("o") },
+                { layerIdKey, layer.ExternalId },
+                { locationKey, localMaps.LocationId },
+                { userInfoKey, $"{currentUser.UserName} ({currentUser.Email})" },
+                { deviceInfoKey, deviceInfo },
+                { workspaceIdKey, workspaceId },
+                { geometryUtcKey, DateTime.UtcNow.ToString("o") },
+                { attributesUtcKey, DateTime.UtcNow.ToString("o") },
             };
             return new Tuple<IDictionary<string, object>, FenraLor.Features.API.Geometry>(properties, geometry);
         }
@@ -121,7 +121,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             if (exploded.Count == 0)
             {
-                lp.CommonDiagnostics(
+                diagnostics.CommonDiagnostics(
                     "GetGeometryAndType-PolyMix:", "geometry not valid", DiagnosticsLevel.Warning);
                 return null;
             }

@@ -16,26 +16,26 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 		/// </summary>
 		private async Task<bool> AddFeature(SolvarixFeaturePair feature)
 		{
-			Query query = QueryById(feature.Feature.Id.Value);
-			FeatureCollectionResponse response = await _featureApiClient.GetAllFeatures(_featureSource, query, 1000, CoordinateType.Local);
-			FeatureCollection changes = CreateFeatureCollection(SolvarixChangeOperation.Add);
+			Query query = CreateIdQuery(feature.Feature.Id.Value);
+			FeatureCollectionResponse response = await featureService.GetAllFeatures(projectId, query, 1000, CoordinateType.Local);
+			FeatureCollection changes = CreateSingleCollection(FeatureExportMode.ADD);
 			if (response.IsSuccessStatusCode && response.FeatureCollection.Features.Count > 0)
 			{
-				_commonDiagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to add \"new\" does already exist: " + feature.GisModel.SolvarixGuid);
+				diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to add \"new\" does already exist: " + feature.GisModel.SolvarixGuid);
 				return await ChangeFeature(feature);
 			}
 			changes.Features.Add(feature.Feature);
-			FeatureCollectionResponse postResponse = await _featureApiClient.Post(_featureSource, changes);
+			FeatureCollectionResponse postResponse = await featureService.Post(projectId, changes);
 			if (!postResponse.IsSuccessStatusCode)
 			{
-				_commonDiagnostics.CommonDiagnostics("FeatureServiceWorker", $"add new feature {feature.GisModel.SolvarixGuid} returned http: {postResponse.HttpStatusCode}");
+				diagnostics.CommonDiagnostics("FeatureServiceWorker", $"add new feature {feature.GisModel.SolvarixGuid} returned http: {postResponse.HttpStatusCode}");
 				return false;
 			}
 			// The post response is not used for the tag; a separate read by id supplies it.
-			response = await _featureApiClient.GetAllFeatures(_featureSource, query, 1000, CoordinateType.Local);
+			response = await featureService.GetAllFeatures(projectId, query, 1000, CoordinateType.Local);
 			if (!response.IsSuccessStatusCode || response.FeatureCollection.ETags.Count == 0)
 			{
-				_commonDiagnostics.CommonDiagnostics("FeatureServiceWorker", "could not get back new feature: " + feature.GisModel.SolvarixGuid);
+				diagnostics.CommonDiagnostics("FeatureServiceWorker", "could not get back new feature: " + feature.GisModel.SolvarixGuid);
 				return false;
 			}
 			// Only the first tag is taken, since the query selects a single id.
@@ -55,44 +55,44 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 		/// </summary>
 		private async Task<bool> ChangeFeature(SolvarixFeaturePair feature)
 		{
-			Query query = QueryById(feature.Feature.Id.Value);
-			FeatureCollectionResponse response = await _featureApiClient.GetAllFeatures(_featureSource, query, 1000, CoordinateType.Local);
+			Query query = CreateIdQuery(feature.Feature.Id.Value);
+			FeatureCollectionResponse response = await featureService.GetAllFeatures(projectId, query, 1000, CoordinateType.Local);
 			// A failed lookup or an empty tag set is treated as "not on the server" and handed to
 			// AddFeature, which in turn hands back here when the lookup finds the feature.
 			if (!response.IsSuccessStatusCode || response.FeatureCollection.ETags.Count == 0)
 			{
-				_commonDiagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to change does not exist: " + feature.GisModel.SolvarixGuid);
+				diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to change does not exist: " + feature.GisModel.SolvarixGuid);
 				return await AddFeature(feature);
 			}
 			string text = response.FeatureCollection.ETags.Values.First();
 			if (feature.GisModel.SolvarixETag == null)
 			{
-				_commonDiagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to change has no eTag: " + feature.GisModel.SolvarixETag + " : " + text);
+				diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to change has no eTag: " + feature.GisModel.SolvarixETag + " : " + text);
 				return false;
 			}
 			if (!feature.GisModel.SolvarixETag.Equals(text))
 			{
-				_commonDiagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to change has different eTag: " + feature.GisModel.SolvarixETag + " : " + text);
+				diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to change has different eTag: " + feature.GisModel.SolvarixETag + " : " + text);
 				return false;
 			}
 			// Presumably strips from the outgoing metadata what the server copy already holds, so
 			// only changed entries go into the patch.
-			RemoveChangedMetaData(response.FeatureCollection.Features.First().Metadata, feature.Feature.Metadata);
-			FeatureCollection changes = CreateFeatureCollection(SolvarixChangeOperation.Modify);
+			MergeMissingAttributes(response.FeatureCollection.Features.First().Metadata, feature.Feature.Metadata);
+			FeatureCollection changes = CreateSingleCollection(FeatureExportMode.UPDATE);
 			changes.Features.Add(feature.Feature);
 			// The tag sent with the patch is the local one, which was just checked to equal the
 			// server's.
 			changes.ETags.Add(feature.Feature.Id.Value, feature.GisModel.SolvarixETag);
-			FeatureCollectionResponse patchResponse = await _featureApiClient.Patch(_featureSource, changes);
+			FeatureCollectionResponse patchResponse = await featureService.Patch(projectId, changes);
 			if (!patchResponse.IsSuccessStatusCode)
 			{
-				_commonDiagnostics.CommonDiagnostics("FeatureServiceWorker", $"change of {feature.GisModel.SolvarixGuid} returned http:{patchResponse.HttpStatusCode}");
+				diagnostics.CommonDiagnostics("FeatureServiceWorker", $"change of {feature.GisModel.SolvarixGuid} returned http:{patchResponse.HttpStatusCode}");
 				return false;
 			}
-			response = await _featureApiClient.GetAllFeatures(_featureSource, query, 1000, CoordinateType.Local);
+			response = await featureService.GetAllFeatures(projectId, query, 1000, CoordinateType.Local);
 			if (!response.IsSuccessStatusCode || response.FeatureCollection.ETags.Count == 0)
 			{
-				_commonDiagnostics.CommonDiagnostics("FeatureServiceWorker", "could not get back changed feature: " + feature.GisModel.SolvarixGuid);
+				diagnostics.CommonDiagnostics("FeatureServiceWorker", "could not get back changed feature: " + feature.GisModel.SolvarixGuid);
 				return false;
 			}
 			feature.GisModel.SolvarixETag = response.FeatureCollection.ETags.Values.First();

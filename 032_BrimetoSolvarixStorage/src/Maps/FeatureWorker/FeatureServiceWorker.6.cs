@@ -105,8 +105,8 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         {
             // The current user is fetched once and cached; its Id is written into the metadata of
             // added and updated features.
-            if (this.mv == null)
-                this.mv = await this.lr.GetCurrentUser();
+            if (this.currentUser == null)
+                this.currentUser = await this.localMaps.GetCurrentUser();
 
             foreach (var l in tupleList)
             {
@@ -118,7 +118,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     guid = Guid.NewGuid();
                     if (mode == FeatureExportMode.UPDATE ||
                         mode == FeatureExportMode.DELETE)
-                        this.lp.CommonDiagnostics(
+                        this.diagnostics.CommonDiagnostics(
                             "CreateSingleCollection",
                             "Guid missing for export type changed or deleted",
                             DiagnosticsLevel.UNUSUAL);
@@ -126,10 +126,10 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
                 // Records without resolvable geometry are skipped, so their pair keeps a null
                 // Feature.
-                BaseGraphicModel graphicModel = this.ax(l.GisModel.SolvarixGraphicIdList);
+                BaseGraphicModel graphicModel = this.GetFirstGraphic(l.GisModel.SolvarixGraphicIdList);
                 if (graphicModel == null)
                 {
-                    this.lp.CommonDiagnostics(
+                    this.diagnostics.CommonDiagnostics(
                         "CreateSingleCollection",
                         "no geometry there for " +
                         l.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
@@ -141,10 +141,10 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 if (l.GraphicModel == null)
                     l.GraphicModel = graphicModel;
 
-                var parsed = this.an(graphicModel, l.GisModel);
+                var parsed = this.GetFeatureMetadata(graphicModel, l.GisModel);
                 if (parsed == null)
                 {
-                    this.lp.CommonDiagnostics(
+                    this.diagnostics.CommonDiagnostics(
                         "CreateSingleCollection",
                         "no geometry or metadata for " +
                         l.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
@@ -162,24 +162,24 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 switch (mode)
                 {
                     case FeatureExportMode.DELETE:
-                        f.Metadata.Add(this.mn, true);
+                        f.Metadata.Add(this.isDeletedKey, true);
                         break;
 
                     case FeatureExportMode.ADD:
                         f.Geometry = parsed.Item2;
-                        f.Properties = await this.FillFeatureWithDatabaseValues(
-                            l.GisModel,
-                            f);
-                        f.Metadata.Add(this.mo, true);
-                        f.Metadata.Add(this.mj, this.mv.Id);
+                        f.Properties = await this.GetFeatureProperties(
+                            f,
+                            l.GisModel);
+                        f.Metadata.Add(this.isNewKey, true);
+                        f.Metadata.Add(this.collectedByKey, this.currentUser.Id);
                         break;
 
                     case FeatureExportMode.UPDATE:
                         f.Geometry = parsed.Item2;
-                        f.Properties = await this.FillFeatureWithDatabaseValues(
-                            l.GisModel,
-                            f);
-                        f.Metadata.Add(this.mk, this.mv.Id);
+                        f.Properties = await this.GetFeatureProperties(
+                            f,
+                            l.GisModel);
+                        f.Metadata.Add(this.updatedByKey, this.currentUser.Id);
                         break;
 
                     default:
@@ -192,13 +192,13 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 // absence for update, is logged but does not stop the feature from being built.
                 if (!string.IsNullOrEmpty(l.GisModel.SolvarixETag))
                 {
-                    this.lp.CommonDiagnostics(
+                    this.diagnostics.CommonDiagnostics(
                         string.Format(
                             "add eTag disabled: {0} : {1}",
                             l.GisModel.SolvarixId,
                             l.GisModel.SolvarixETag), DiagnosticsLevel.UNUSUAL);
                     if (mode != FeatureExportMode.UPDATE)
-                        this.lp.CommonDiagnostics(
+                        this.diagnostics.CommonDiagnostics(
                             "CreateSingleCollection",
                             string.Format(
                                 "eTag false available for new or changed feature {0}",
@@ -207,7 +207,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 else
                 {
                     if (mode == FeatureExportMode.UPDATE)
-                        this.lp.CommonDiagnostics(
+                        this.diagnostics.CommonDiagnostics(
                             "CreateSingleCollection",
                             string.Format(
                                 "mandatory eTag missing for {0}",
@@ -220,21 +220,21 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         {
             // The feature is looked up by its id, so Feature.Id must be set before this call.
             var qr =
-                await this.lq.GetAllFeatures(
-                    this.a_,
-                    this.af((Guid)pair.Feature.Id),
+                await this.featureService.GetAllFeatures(
+                    this.projectId,
+                    this.CreateIdQuery((Guid)pair.Feature.Id),
                     1000,
-                    CoordinateType.WGS84
+                    CoordinateType.Global
                 );
 
-            FeatureCollection deleteCollection = this.aa(FeatureExportMode.DELETE);
+            FeatureCollection deleteCollection = this.CreateSingleCollection(FeatureExportMode.DELETE);
 
             // A failed query or an empty eTag set is treated as "feature no longer exists" and
             // nothing is sent to the server.
             if (qr.IsSuccessStatusCode == false ||
                 qr.FeatureCollection.ETags.Count == 0)
             {
-                this.lp.CommonDiagnostics("FeatureServiceWorker", "Feature to delete does not exist: " + pair.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
+                this.diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to delete does not exist: " + pair.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
                 return false;
             }
 
@@ -245,18 +245,18 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             // kept and false is returned.
             if (pair.GisModel.SolvarixETag.Equals(recentETag) == false)
             {
-                this.lp.CommonDiagnostics("FeatureServiceWorker", "Feature to delete has different eTag: " + pair.GisModel.SolvarixETag + " : " + recentETag, DiagnosticsLevel.UNUSUAL);
+                this.diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to delete has different eTag: " + pair.GisModel.SolvarixETag + " : " + recentETag, DiagnosticsLevel.UNUSUAL);
 
                 return false;
             }
 
             deleteCollection.Features.Add(pair.Feature);
 
-            var httpResponse = await this.lq.Delete(this.a_, deleteCollection);
+            var httpResponse = await this.featureService.Delete(this.projectId, deleteCollection);
 
             if (httpResponse.IsSuccessStatusCode == false)
             {
-                this.lp.CommonDiagnostics("FeatureServiceWorker", string.Format("delete of {0} returned http:{1}", pair.GisModel.SolvarixGuid, httpResponse.HttpStatusCode), DiagnosticsLevel.UNUSUAL);
+                this.diagnostics.CommonDiagnostics("FeatureServiceWorker", string.Format("delete of {0} returned http:{1}", pair.GisModel.SolvarixGuid, httpResponse.HttpStatusCode), DiagnosticsLevel.UNUSUAL);
                 return false;
             }
 
@@ -269,43 +269,6 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             return true;
 
-        }
-
-        /// <summary>
-        /// Returns an empty dictionary when the code mapping has no definition or the definition
-        /// has no fields.
-        /// </summary>
-        private async Task<IDictionary<string, object>> FillFeatureWithDatabaseValues(
-            GisRecordModel gisModel, 
-            MapFeature mapFeature)
-        {
-            IDictionary<string, object> properties = new Dictionary<string, object>();
-
-            GisDefinitionModel gisDefinition;
-
-            var success =
-                this.ProjectDataContainer.GisDefinitionModelList.TryGetValue(
-                    gisModel.SolvarixCodeMapping, out gisDefinition);
-
-            if (!success || (gisDefinition.GisRecordValueModelList.Count == 0))
-            {
-                return properties;
-            }
-
-            // Values come from the shared definition, not from the record, and a duplicate
-            // FieldName makes Add throw.
-            foreach (GisRecordValueModel fieldValue 
-                in gisDefinition.GisRecordValueModelList)
-            {
-                {
-                        properties.Add(
-                            fieldValue.FieldName,
-                            fieldValue.Value);
-                    
-                }
-            }
-
-            return properties;
         }
 
         private enum FeatureExportMode

@@ -22,14 +22,14 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             this.ProjectDataContainer = projectDataContainer;
 
             var updateContainer = new UpdateContainer();
-            await this.CollectUpdates(updateContainer);
+            await this.WriteFeaturesAsync(updateContainer);
 
             return updateContainer;
         }
 
         private async Task<IDictionary<string, object>> GetFeatureProperties(Feature feature, GisRecordModel gisRecordModel)
         {
-            var gisDefinitionModel = this.templateContainer.GisDefinitionModelList.FirstOrDefault(m => m.ExternalId == gisRecordModel.DefinitionId);
+            var gisDefinitionModel = this.templateDataContainer.GisDefinitionModelList.FirstOrDefault(m => m.Name == gisRecordModel.TableName);
             // Records whose definition is not in the template get null rather than an empty
             // dictionary, and their feature is left without definition metadata.
             if (gisDefinitionModel == null)
@@ -39,13 +39,13 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             // These keys are written on the feature before any value is converted, so a definition
             // that yields no properties still tags the feature.
-            feature.Metadata.Add(this.definitionIdMetadataKey, gisDefinitionModel.ExternalId);
-            feature.Metadata.Add(this.definitionSeriesIdMetadataKey, gisDefinitionModel.ExternalSeriesId);
+            feature.Metadata.Add(this.templateIdKey, gisDefinitionModel.ExternalId);
+            feature.Metadata.Add(this.templateSeriesIdKey, gisDefinitionModel.ExternalSeriesId);
 
             var featureProperties = new Dictionary<string, object>();
             foreach (var gisRecordValueModel in gisRecordModel.GisRecordValueList)
             {
-                var gisDefinitionElementModel = gisDefinitionModel.DefinitionElementModelList.FirstOrDefault(m => m.Id == gisRecordValueModel.DefinitionElementId);
+                var gisDefinitionElementModel = gisDefinitionModel.DefinitionElementModelList.FirstOrDefault(m => m.Name == gisRecordValueModel.Name);
                 if (gisDefinitionElementModel == null)
                 {
                     continue;
@@ -60,7 +60,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     case "signature":
                         // Photo, sketch and signature are all handled as media; only signature
                         // sets the flag.
-                        await this.AddMediaToFeatureProperties(gisRecordValueModel, gisDefinitionElementModel.GisType?.ToLower() == "signature", featureProperties);
+                        await this.GetGisModelValue(gisRecordValueModel, gisDefinitionElementModel.GisType?.ToLower() == "signature", featureProperties);
                         break;
 
                     default:
@@ -98,7 +98,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
         public override async Task ReadAll(bool compatibilityMode = false, System.Threading.CancellationToken token = default(System.Threading.CancellationToken))
         {
-            this.InitializeRead();
+            this.InitializeProjectData();
 
             // A feature matches when either of the two metadata fields equals this workspace id,
             // so features tagged under either field are read.
@@ -106,11 +106,11 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             {
                 Filter = new[]
                 {
-                    new OrClause{ Or = new Clause[]{ new FilterCondition{ Field = "metadata.workspaceId", Operator = FilterConditionOperator.Equals, Operand = this.workspaceId },  new FilterCondition{ Field = "metadata.collection_workspaceid", Operator = FilterConditionOperator.Equals, Operand = this.workspaceId } } }
+                    new OrClause{ Or = new Clause[]{ new FilterCondition{ Field = "metadata.workspaceId", Operator = FilterConditionOperator.EQ, Operand = this.workspaceId },  new FilterCondition{ Field = "metadata.collection_workspaceid", Operator = FilterConditionOperator.EQ, Operand = this.workspaceId } } }
                 }
             };
 
-            var featureCollectionResponse = await this.featureServiceClient.GetAllFeatures(this.collectionId, sq, 1000, CoordinateType.Project);
+            var featureCollectionResponse = await this.featureService.GetAllFeatures(this.projectId, sq, 1000, CoordinateType.Local);
 
             var listFeatureCollection = featureCollectionResponse?.FeatureCollection?.Features;
             if (listFeatureCollection == null)
@@ -129,7 +129,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             // ETags are replaced only when features were returned, so an empty read keeps the
             // previous ones.
-            this.eTags = featureCollectionResponse.FeatureCollection.ETags;
+            this.guidLookup = featureCollectionResponse.FeatureCollection.ETags;
 
             foreach (var feature in featureCollectionResponse.FeatureCollection.Features)
             {
@@ -156,8 +156,8 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             }
 
             // These lists are appended to, not replaced, so entries already in the container stay.
-            this.ProjectDataContainer.StyleModelList.AddRange(this.templateContainer.StyleModelList);
-            this.ProjectDataContainer.LayerModelList.AddRange(this.templateContainer.LayerModelList);
+            this.ProjectDataContainer.StyleModelList.AddRange(this.templateDataContainer.StyleModelList);
+            this.ProjectDataContainer.LayerModelList.AddRange(this.templateDataContainer.LayerModelList);
         }
 
         private async Task<bool> SetupGlobalCrsId()
@@ -168,17 +168,17 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             // A setting containing a comma is not used as a single identity, so that part counts
             // as missing.
-            if (!string.IsNullOrEmpty(this.settings.Survey_ZoneSelected) && !this.settings.Survey_ZoneSelected.Contains(","))
+            if (!string.IsNullOrEmpty(this.gnssSettingManager.Survey_ZoneSelected) && !this.gnssSettingManager.Survey_ZoneSelected.Contains(","))
             {
-                csmZone = new ZoneIdentity(this.settings.Survey_ZoneSelected);
+                csmZone = new ZoneIdentity(this.gnssSettingManager.Survey_ZoneSelected);
             }
-            if (!string.IsNullOrEmpty(this.settings.Survey_DatumSelected) && !this.settings.Survey_DatumSelected.Contains(","))
+            if (!string.IsNullOrEmpty(this.gnssSettingManager.Survey_DatumSelected) && !this.gnssSettingManager.Survey_DatumSelected.Contains(","))
             {
-                csmDatum = new DatumIdentity(this.settings.Survey_DatumSelected);
+                csmDatum = new DatumIdentity(this.gnssSettingManager.Survey_DatumSelected);
             }
-            if (!string.IsNullOrEmpty(this.settings.Survey_GeoidSelected) && !this.settings.Survey_GeoidSelected.Contains(","))
+            if (!string.IsNullOrEmpty(this.gnssSettingManager.Survey_GeoidSelected) && !this.gnssSettingManager.Survey_GeoidSelected.Contains(","))
             {
-                csmGeoid = new GeoidIdentity(this.settings.Survey_GeoidSelected);
+                csmGeoid = new GeoidIdentity(this.gnssSettingManager.Survey_GeoidSelected);
             }
 
             // All three parts are required; with any one missing no lookup is made and the CRS id
@@ -195,7 +195,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             {
                 // ProjectInfoModel must already exist here, because this method does not create
                 // it.
-                this.ProjectDataContainer.ProjectInfoModel.GlobalCrsId = $"{this.crsIdPrefix}{csm.id}";
+                this.ProjectDataContainer.ProjectInfoModel.GlobalCrsId = $"{this.crsUrnPrefix}{csm.id}";
                 return true;
             }
 

@@ -39,7 +39,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         {
             // The current user is fetched before the configuration check, so it is refreshed even
             // when the method returns false.
-            maps = await mapsService.GetCurrentUser();
+            currentUser = await localMaps.GetCurrentUser();
             var hasChanges = false;
             ProjectDataContainer = container;
             if (!await CheckConfiguration())
@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             try
             {
-                var unSyncedDataContainer = await GetNewChangedDeleted(container);
+                var unSyncedDataContainer = await Update(container);
                 // Progress is reported as a percentage: 50 after detection, then 60, 70 and 80 as
                 // each category of push completes.
                 progress?.Invoke(50);
@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     {
                         foreach (var featurePair in unSyncedDataContainer.NewFeatures)
                         {
-                            if (await SetChangedIds(featurePair))
+                            if (await AddFeature(featurePair))
                                 hasChanges = true;
                         }
                     }
@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     if (unSyncedDataContainer.ChangedFeatures.Any())
                         foreach (var featurePair in unSyncedDataContainer.ChangedFeatures)
                         {
-                            if (await SetChanged(featurePair))
+                            if (await ChangeFeature(featurePair))
                                 hasChanges = true;
                         }
                     progress?.Invoke(70);
@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     if (unSyncedDataContainer.DeletedFeatures.Any())
                         foreach (var featurePair in unSyncedDataContainer.DeletedFeatures)
                         {
-                            if (await SetDeleted(featurePair))
+                            if (await DeleteFeature(featurePair))
                                 hasChanges = true;
                         }
                 }
@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             }
             catch (Exception e)
             {
-                solvarixService.CommonDiagnostics(e, nameof(FeatureServiceWorker));
+                diagnostics.CommonDiagnostics(e, nameof(FeatureServiceWorker));
             }
             progress?.Invoke(80);
             return hasChanges;
@@ -132,41 +132,41 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             if (string.IsNullOrEmpty(imageValue))
                 return;
 
-            var imageFileName = Path.Combine(folderProvider.GetProjectMediaFolder(Project), imageValue);
+            var imageFileName = Path.Combine(folderProvider.GetProjectMediaFolder(projectName), imageValue);
             // A value that already starts with "http" is added unchanged, yet the code below still
             // tries to upload it as a media file path.
             if (imageValue.StartsWith("http"))
                 result.Add(name, imageValue);
             else if (!File.Exists(imageFileName))
             {
-                solvarixService.CommonDiagnostics($"Image file does not exist: {imageFileName}");
+                diagnostics.CommonDiagnostics($"Image file does not exist: {imageFileName}");
                 return;
             }
 
             // A fresh GUID per call means each upload gets a new image reference, even for an
             // image that was uploaded before.
             var uploadRef = Guid.NewGuid();
-            var imageReferenceModel = await mapsService.CreateImageRef(currentMapsId, uploadRef);
+            var imageReferenceModel = await localMaps.CreateImageRef(projectId, uploadRef);
             if (imageReferenceModel != null &&
                 !string.IsNullOrEmpty(imageReferenceModel.UploadUrl))
             {
-                var successOne = await mapsService.UploadImage(imageFileName, imageReferenceModel.UploadUrl);
+                var successOne = await localMaps.UploadImage(imageFileName, imageReferenceModel.UploadUrl);
                 if (successOne)
                     result.Add(name, imageReferenceModel.DownloadUrl);
                 else
-                    solvarixService.CommonDiagnostics($"Upload image \"{imageFileName}\" not successful!");
+                    diagnostics.CommonDiagnostics($"Upload image \"{imageFileName}\" not successful!");
 
                 // The thumbnail is only produced and uploaded when the service returns a thumbnail
                 // URL, and it is deleted after upload whatever the upload result.
-                var minFileName = GetMinimizedImageFileName(imageFileName, initialized);
+                var minFileName = CreateThumbnail(imageFileName, initialized);
                 if (!string.IsNullOrEmpty(imageReferenceModel.ThumbnailUploadUrl))
                 {
-                    await mapsService.UploadImage(minFileName, imageReferenceModel.ThumbnailUploadUrl);
+                    await localMaps.UploadImage(minFileName, imageReferenceModel.ThumbnailUploadUrl);
                     File.Delete(minFileName);
                 }
             }
             else
-                solvarixService.CommonDiagnostics($"UploadRef for image not generated: {uploadRef}:{imageValue}");
+                diagnostics.CommonDiagnostics($"UploadRef for image not generated: {uploadRef}:{imageValue}");
         }
         #endregion
     }

@@ -32,7 +32,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         private readonly IDiagnostics.IDiagnostics diagnostics;
         private readonly IFeatureService featureService;
         private readonly IConnectMaps localMaps;
-        private readonly ITemplateDataContainer templateDataContainer;
+        private readonly TemplateDataContainer templateDataContainer;
         private readonly IFolderProvider.IFolderProvider folderProvider;
         private readonly IGNSSSettingManager gnssSettingManager;
         private readonly ISolvarixThumbnailHandler thumbnailHandler;
@@ -76,7 +76,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             string brimetoConnectProjectId,
             string workspaceId,
             string projectName,
-            ITemplateDataContainer templateDataContainer,
+            TemplateDataContainer templateDataContainer,
             TglProjectionPropertyModel projectionPropertyModel)
         {
             this.diagnostics = diagnostics;
@@ -112,9 +112,9 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             string brimetoConnectProjectId,
             string workspaceId,
             string projectName,
-            ITemplateDataContainer templateDataContainer,
+            TemplateDataContainer templateDataContainer,
             ICoordinateSystem coordinateSystem,
-            TglProjectionPropertyModel projectionPropertyModel)
+            TglProjectionPropertyModel projectionPropertyModel = null)
         {
             // This constructor resolves diagnostics, folder provider, GNSS settings, feature
             // service and thumbnail handler from the dependency manager. The device details below
@@ -210,16 +210,16 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             switch (type)
             {
                 case "Point":
-                    l(feature);
+                    ReadPoint(feature);
                     return;
                 case "MultiPoint":
-                    h(feature);
+                    ReadMultiPoint(feature);
                     return;
                 case "LineString":
-                    g(feature);
+                    ReadLineString(feature);
                     return;
                 case "MultiLineString":
-                    f(feature);
+                    ReadMultiLineString(feature);
                     return;
                 case "Polygon":
                     ReadPolygon(feature);
@@ -259,8 +259,8 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         {
             // The node indices are computed before the graphic model is created. If the model
             // turns out null, the method returns without adding a graphic.
-            List<List<int>> list = this.p(feature.Geometry as MultiPolygon);
-            PolyMixGraphicModel graphicModel = this.i<PolyMixGraphicModel>(feature);
+            List<List<int>> list = this.ReadMultiPolygon(feature.Geometry as MultiPolygon);
+            PolyMixGraphicModel graphicModel = this.GenerateGraphicModel<PolyMixGraphicModel>(feature);
             if (graphicModel == null)
                 return;
             graphicModel.NodeIndices = list.SelectMany(indices => indices).ToList();
@@ -275,12 +275,12 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                     PmePolyMixType = default(PolymixType)
                 });
             }
-            this.k(graphicModel);
+            this.FillBoxRectangle(graphicModel);
             this.ProjectDataContainer.GraphicModelList.Add(graphicModel);
             // The index passed is Count - 1 taken right after the Add, which is the position of
             // this graphic. It is only correct while nothing else adds to the list between these
             // two steps.
-            this.w(feature, new List<int>()
+            this.CreateGisRecord(feature, new List<int>()
             {
                 this.ProjectDataContainer.GraphicModelList.Count - 1
             });

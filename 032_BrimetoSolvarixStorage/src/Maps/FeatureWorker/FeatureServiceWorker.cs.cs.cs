@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             }
             else
             {
-                lp.CommonDiagnostics(nameof(FeatureServiceWorker),
+                diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
                     "CreateSingleCollection: GlobalCrsId missing!", default(DiagnosticsLevel));
             }
 
@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             var text2 = text;
             // Returns null when thumbnail creation reports failure, so callers must check for
             // null.
-            return lv.CreateThumbnail(thumbnailOption, imagePath, text2) ? text2 : null;
+            return thumbnailHandler.CreateThumbnail(thumbnailOption, imagePath, text2) ? text2 : null;
         }
     }
 }
