@@ -143,7 +143,12 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 StyleIndex = -1,
                 AreaStyleIndex = -1,
                 Guid = feature.Id ?? Guid.NewGuid(),
-                BoxRectangle = new RectangleBoxModel(),
+                // An empty box that FillBoxRectangle widens to the nodes.
+                BoxRectangle = new RectangleBoxModel
+                {
+                    MinimumCoordinateModel = new CoordinateModel { X = RectangleBoxModel.HugeVal, Y = RectangleBoxModel.HugeVal, Z = RectangleBoxModel.HugeVal },
+                    MaximumCoordinateModel = new CoordinateModel { X = -RectangleBoxModel.HugeVal, Y = -RectangleBoxModel.HugeVal, Z = -RectangleBoxModel.HugeVal }
+                },
                 GraphicsStatusModes = GraphicsStatusModes.NotDisplayed
             };
             if (FillLayerIndexAndGenerateStyle(cadModel, feature))
