@@ -251,7 +251,7 @@ namespace Brimeto.Solvarix.Storage.STDM
                         Compulsory = true,
                         SystemType = typeof(string),
                         GisType = "relationship",
-                        RelationType = RelationshipType.ChildTo,
+                        RelationType = RelationshipType._0__1,
                         RelationDisplayColumns = new List<string> { "last_name", "first_name" },
                         RelationIndexName = "SolvaRix_Guid",
                         SourceIndex = gisDefinitionElementModelRel.DefinitionElementModelList.Count,
@@ -311,7 +311,7 @@ namespace Brimeto.Solvarix.Storage.STDM
                         Compulsory = true,
                         SystemType = typeof(string),
                         GisType = "relationship",
-                        RelationType = RelationshipType.ChildTo,
+                        RelationType = RelationshipType._0__1,
                         RelationIndexName = "SolvaRix_Guid",
                         SourceIndex = gisDefinitionElementModelRel.DefinitionElementModelList.Count,
                         PageNumber = pageNo
@@ -335,7 +335,7 @@ namespace Brimeto.Solvarix.Storage.STDM
                         LabelName = "Custom Attributes",
                         SystemType = typeof(string),
                         GisType = "relationship",
-                        RelationType = RelationshipType.ChildTo,
+                        RelationType = RelationshipType._0__1,
                         RelationIndexName = "SolvaRix_Guid",
                         SourceIndex = gisDefinitionElementModelRel.DefinitionElementModelList.Count,
                         PageNumber = pageNo
@@ -403,7 +403,7 @@ namespace Brimeto.Solvarix.Storage.STDM
             // parent_id points to the same entity, which gives the hierarchy. DefaultTo "0" is the
             // value used when no parent is chosen.
             gisRelation.RelationsTo.Add(_adminSpaUnitSetEntityName);
-            gisRelation.RelationType = RelationshipType.ChildTo;
+            gisRelation.RelationType = RelationshipType._0__1;
             gisRelation.RelationIndexName = _id;
             gisRelation.RelationDisplayColumns.Add(_id);
             gisRelation.DefaultTo = "0";
@@ -457,7 +457,7 @@ namespace Brimeto.Solvarix.Storage.STDM
                 Compulsory = compulsory,
                 SystemType = typeof(string),
                 GisType = "relationship",
-                RelationType = RelationshipType.ParentTo,
+                RelationType = RelationshipType._0__n,
                 IsQuery = true,
                 RelationIndexName = "SolvaRix_Guid",
                 SourceIndex = gisModelEntity.DefinitionElementModelList.Count,
@@ -639,7 +639,7 @@ namespace Brimeto.Solvarix.Storage.STDM
             if (parentEntity == null) return null;
             newGisRelation.Name = parentEntity.ShortName;
             newGisRelation.RelationsTo.Add(parentEntity.Name);
-            newGisRelation.RelationType = RelationshipType.ChildTo;
+            newGisRelation.RelationType = RelationshipType._0__1;
             newGisRelation.RelationIndexName = "SolvaRix_Guid";
             // DisplayColumns is split on commas without trimming, so "a, b" gives the second
             // column as " b".
@@ -658,7 +658,7 @@ namespace Brimeto.Solvarix.Storage.STDM
             newGisRelation.SystemType = typeof(string);
             newGisRelation.GisType = "relationship";
             newGisRelation.RelationsTo.Add(_adminSpaUnitSetEntityName);
-            newGisRelation.RelationType = RelationshipType.ChildTo;
+            newGisRelation.RelationType = RelationshipType._0__1;
             newGisRelation.RelationIndexName = _id;
             newGisRelation.RelationDisplayColumns.Add(_diplayCol);
             return newGisRelation;
