@@ -200,5 +200,33 @@ namespace Solvarix.Tests.Maps
                 Assert.Contains(MapsServices.Diagnostics.Messages, m => m.Contains("wrong or empty layer model"));
             }
         }
+
+        [Fact]
+        public async Task TemplateOfAWorkspaceIsReadFromItsLayersAndTheirTemplates()
+        {
+            using (var server = new LocalHttpServer(request =>
+                request.Path == "/projects/p1/layers" && request.Query("query.workspaceId") == "ws1"
+                    ? LocalHttpServer.Response.Json("{\"total\":1,\"items\":[{\"id\":\"l1\",\"layerName\":\"Trees\",\"style\":{\"name\":\"green\",\"lineColor\":255},\"template\":{\"id\":\"t1\",\"geometryType\":\"Point\"}}]}")
+                : request.Path == "/projects/p1/templates/t1"
+                    ? LocalHttpServer.Response.Json("{\"id\":\"t1\",\"seriesId\":\"66666666-6666-6666-6666-666666666666\",\"template\":{\"name\":\"Tree\",\"geometryType\":\"Point\",\"fields\":[{\"type\":\"Text\",\"name\":\"Species\",\"displayName\":\"Species\"}]}}")
+                    : LocalHttpServer.Response.Json("{}", 404)))
+            {
+                MapsServices.Register(server.BaseUri);
+                var worker = new TemplateMapsWorker(DependencyManager.Get<IConnectMaps>(), "p1", "ws1");
+
+                var result = await worker.ReadAll(new Brimeto.Solvarix.Storage.Core.Result.DeserializeDataResult());
+
+                Assert.True(result.LayerDefinition);
+                var template = worker.TemplateDataContainer;
+                var layer = Assert.IsType<LayerMapsExtensionModel>(template.LayerModelList.Single());
+                Assert.Equal(("l1", "Trees", "t1"), (layer.ExternalId, layer.Name, layer.TemplateId));
+                Assert.Contains(template.StyleModelList, st => st.Name == "P_Trees");
+                var definition = template.GisDefinitionModelList.Single();
+                Assert.Equal(("Tree", "t1"), (definition.Name, definition.ExternalId));
+                Assert.Contains(definition.DefinitionElementModelList, e => e.Name == "Species");
+                var feature = template.FeatureGroupModelList.SelectMany(g => g.FeatureModelList).Single();
+                Assert.Equal(("Tree", "Tree", "Trees"), (feature.Name, feature.GisName, feature.LayerName));
+            }
+        }
     }
 }
