@@ -1352,17 +1352,13 @@ namespace Brimeto.Solvarix.Application.Droid {
 			// aapt resource value: 0x7f0807a6
 			public const int mainlayout = 2131232678;
 
-			// aapt resource value: 0x7f0807a7
-			public const int map_zoom_minus_button = 2131232679;
+			public const int map_zoom_minus_button = imageButton_zoom_out;
 
-			// aapt resource value: 0x7f0807a8
-			public const int map_zoom_plus_button = 2131232680;
+			public const int map_zoom_plus_button = imageButton_zoom_in;
 
-			// aapt resource value: 0x7f0807a9
-			public const int map_zoom_position_active_button = 2131232681;
+			public const int map_zoom_position_active_button = imageButton_zoom_position_active;
 
-			// aapt resource value: 0x7f0807aa
-			public const int map_zoom_position_button = 2131232682;
+			public const int map_zoom_position_button = imageButton_zoom_position;
 
 			// aapt resource value: 0x7f0807ab
 			public const int MapLine = 2131232683;

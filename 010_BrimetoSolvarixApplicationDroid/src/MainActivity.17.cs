@@ -1,0 +1,324 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.OS;
+using Android.Views;
+using AndroidX.DrawerLayout.Widget;
+using AndroidX.RecyclerView.Widget;
+using Brimeto.Solvarix.Application.Droid.Dialogs;
+using Brimeto.Solvarix.Application.Droid.Helper;
+using Brimeto.Solvarix.Application.GUI.Droid;
+using Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage;
+using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.Provider;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.IDiagnostics.Types;
+using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.MapView.Core;
+
+namespace Brimeto.Solvarix.Application.Droid
+{
+    /// <summary>
+    /// The map screen: created by <see cref="Launch"/> once a project is loaded. OnCreate builds the
+    /// layout, the drawer and the helper; OnStart hooks the engine's events that OnStop removes.
+    /// </summary>
+    [Activity(Label = "@string/ApplicationName", Theme = "@style/ThemeMaterial", HardwareAccelerated = true, LaunchMode = LaunchMode.SingleTask,
+        WindowSoftInputMode = SoftInput.AdjustPan | SoftInput.StateHidden,
+        ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize | ConfigChanges.KeyboardHidden)]
+    public partial class MainActivity : SolvarixActivity,
+        IObserver<GNSSPositionData>, IObserver<GNSSSatelliteData>,
+        MapViewFragment.MainActivityCallback, DisplayFragment.MainActivityCallback,
+        TolerancesFragment.MainActivityCallback, ApplicationFragment.MainActivityCallback, GNSSFragment.MainActivityCallback
+    {
+        private const string SOLVARIX_PROJECT_ID = "SOLVARIX_PROJECT_ID";
+        private const string MAPVIEW = "MAPVIEW";
+
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
+        private readonly IToastManager _toastManager;
+        private readonly INavigationManager _navigationManager;
+        private readonly IRepositoryManager _repositoryManager;
+        private readonly ICompassUnit _compassUnit;
+
+        private MainActivityHelper _mainActivityHelper;
+        private ActionBarExpandListener _actionBarExpandListener;
+        private CancellationTokenSource _launchCancellationTokenSource;
+        private SolvarixProjectModel _solvarixProjectModel;
+        private Timer _renderTimer;
+
+        private DrawerLayout _drawerLayout;
+        private RecyclerView _recyclerViewNavDrawer;
+        private SolvarixActionBarDrawerToggle _drawerToggle;
+        private IMenu _menu;
+        private IMenuItem _menuItemPNR;
+        private IMenuItem _menuItemiFeature;
+        private View _inverseResultView;
+        private SkyplotDialog _gnssSkyplotDialog;
+        private string _title;
+        private string _code = string.Empty;
+
+        [InjectView(Resource.Id.imageButton_zoom_position)]
+        private SolvarixImageButton _zoomPositionSolvarixImageButton;
+        [InjectView(Resource.Id.imageButton_zoom_position_active)]
+        private SolvarixImageButton _zoomPositionActiveSolvarixImageButton;
+        [InjectView(Resource.Id.imageButton_zoom_position_no_gnss)]
+        private SolvarixImageButton _zoomPositionNoGnssSolvarixImageButton;
+
+        private IDisposable _unsubscriber;
+        private IDisposable _unsubscriberSatCount;
+
+        private FragID _fragmentId = FragID.MapViewFragment;
+        private IMBmodal _lastModalDialog;
+        private ContextMenuItem _tabbedContextMenuItem = new ContextMenuItem();
+        private bool _mapContextMenuFirstTime = true;
+        private Coordinate _lastCalculateCenterPosition = new Coordinate();
+        private int _lastSavedMapStakeZoom;
+        private MainButtonCollectSubMode _lastMainButtonSubMode;
+        private TopButtonMode _lastStakeoutTopMode;
+        private bool _isStakeoutProgressBarActive;
+        private bool _IsStakeoutResultFieldVisible;
+        private bool _IsInverseResultFieldVisible;
+        private bool _iFeatureVisible;
+        private bool _collectionMode123;
+        private bool _isRunning;
+        private readonly List<int> _currentMain = new List<int>();
+
+        private M_buttonbarfunc[] _mainHomeSet;
+        private M_buttonbarfunc[] _mainHome123Set;
+        private M_buttonbarfunc[] _mainCollectSet;
+
+        public MainActivity()
+        {
+            diagTag = "MainActivity";
+            _diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
+            _toastManager = DependencyManager.Get<IToastManager>();
+            _navigationManager = DependencyManager.Get<INavigationManager>();
+            _repositoryManager = DependencyManager.Get<IRepositoryManager>();
+            _compassUnit = DependencyManager.Get<ICompassUnit>();
+        }
+
+        /// <summary>
+        /// Opens the map for the loaded project; the project travels by its id, as to the detail
+        /// screen.
+        /// </summary>
+        public static void Launch(Activity activity, SolvarixProjectViewModel solvarixProjectViewModel)
+        {
+            var intent = new Intent(activity, typeof(MainActivity));
+            var bundle = new Bundle();
+            if (solvarixProjectViewModel?.Id != null)
+            {
+                bundle.PutString(SOLVARIX_PROJECT_ID, solvarixProjectViewModel.Id.ToString());
+            }
+            intent.PutExtras(bundle);
+            activity.StartActivity(intent);
+        }
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            _diagnostics.CommonDiagnostics(diagTag, "Create", DiagnosticsLevel.Information);
+
+            _intaface = DependencyManager.Get<ISolvarix>();
+            SolvarixApplication.CurrentActivity = this;
+
+            SetContentView(Resource.Layout.activity_main);
+            Cheeseknife.Inject(this);
+
+            _mainActivityHelper = new MainActivityHelper(_intaface, this);
+            _mainActivityHelper.LoadButtonLayouts();
+            _mainActivityHelper.populateMainLists();
+
+            _actionBarExpandListener = new ActionBarExpandListener();
+
+            SetNavigationDrawer(bundle);
+            SetStatusBarMainPadding();
+
+            // The project model is fetched in the background; leaving the screen cancels it.
+            _launchCancellationTokenSource = new CancellationTokenSource();
+            var projectId = Intent?.GetStringExtra(SOLVARIX_PROJECT_ID);
+            if (Guid.TryParse(projectId, out var guid))
+            {
+                LoadSolvarixProjectModel(guid, _launchCancellationTokenSource.Token);
+            }
+        }
+
+        private async void LoadSolvarixProjectModel(Guid guid, CancellationToken token)
+        {
+            try
+            {
+                var model = await _repositoryManager.GetSolvarixProjectModelAsync(guid);
+                if (!token.IsCancellationRequested)
+                {
+                    _solvarixProjectModel = model;
+                }
+            }
+            catch (Exception ex)
+            {
+                _diagnostics.CommonDiagnostics(ex, "Loading the project model failed.", DiagnosticsLevel.Handled);
+            }
+        }
+
+        /// <summary>
+        /// Hooks every handler that OnStop removes, in the same order.
+        /// </summary>
+        protected override void OnStart()
+        {
+            base.OnStart();
+
+            _intaface.ChoiceDialogEvent += ShowChoiceDialog;
+            _intaface.ChoiceDialogWithHandlerEvent += ShowChoiceDialogWithHandler;
+
+            _intaface.SendData += PNRCodeEventHandler;
+            _intaface.StakeoutAccept_Event += StakeOutAccept_Event;
+            _intaface.StartIMUCalibrationsOverTMMEvent += StartTMMForCalibrations;
+
+            _intaface.UpdateStakeoutDistanceUI += UpdateStakeoutDistanceUI;
+            _intaface.queryGISProcess += _intaface_queryGISProcess;
+
+            _intaface.MainModalEnsureEvent += MainModalEnsureHandler;
+            _intaface.GNSSProgressEvent += GNSSProgressUpdate_Event;
+
+            _intaface.ShowMapOptionMenuEvent += ShowMapOptionContextMenu;
+            _intaface.SendCoords += ContextMenuNodeHandler;
+
+            _intaface.ShowSkyplot += SkyplotHandler;
+            _intaface.ShowNotSupportedMessageEvent += ShowNotSupportedMessage;
+
+            _intaface.PointNumberUpdateEvent += PointNumberUpdateEventHandler;
+            _intaface.MainButtonUpdateEvent += MainButtonUpdate_Event;
+
+            _intaface.GISforIncompleteFeatureEvent += _intaface_GISforIncompleteFeatureEvent;
+            _intaface.NotificationEvent += NotificationEventHandler;
+
+            _intaface.GNSSrunningEvent += GNSSrunningEventHandler;
+            _intaface.GNSSButtonOffEvent += GNSSButtonOffEventHandler;
+            _intaface.ShowDialogEvent += ShowDialogHandler;
+            _intaface.ShowStakeProgressUI += ShowStakeoutProgressbar;
+            _intaface.UpdateStakeProgressUI += UpdateStakeoutProgressbar;
+
+            _intaface.GNSSStartEvent += GNSSStartEventHandler;
+            _intaface.GNSSSignalEvent += GNSSSignalEventHandler;
+
+            _intaface.GNSSNumberOfSatellitesEvent += GNSSNumberOfSatellitesEventHandler;
+            _intaface.GNSSNotCorrectNTRIPModeEvent += GNSSNotCorrectNTRIPModeEventHandler;
+            _intaface.SpinnerDialogEvent += ShowSpinnerDialog;
+
+            _actionBarExpandListener.HomeAsUpOnBack += HomeAsUpOnBackHandler;
+            _intaface.LatchButtonEvent += LatchButtonEventHandler;
+            _intaface.ActionBarEvent += ActionBarEventHandler;
+
+            _intaface.RoverAntHtChangedEvent += GNSSAntHtChangedEvent;
+            _intaface.AddGISdialogEvent += _intaface_AddGISdialogEvent;
+            _intaface.AddGISexistingEvent += _intaface_AddGISexistingEvent;
+
+            _intaface.ESChange_Event += _intaface_ESChange_Event;
+            _intaface.iFeatureExtendProcess += _intaface_iFeatureExtendProcess;
+
+            _intaface.MainModalStateEvent += MainModalStateEventHandler;
+            _intaface.MainModalEnableEvent += MainModalEnableHandler;
+            _intaface.StakeoutLineAccept_Event += StakeoutLineAccept_Event;
+
+            _intaface.StakeoutCenter += SetCurrentStakeOutCenter;
+
+            _intaface.TopMessageEvent += ShowTopMessageEvent;
+            _intaface.GeneralSignalEvent += GeneralSignalEventHandler;
+
+            _intaface.MessageBoxSlaveEvent += ShowMessageBoxSlaveHandler;
+            _intaface.ProgressDialogEvent += ShowProgressDialogHandler;
+
+            _intaface.MessageBoxEvent += ShowMessageBoxHandler;
+            _intaface.ChoiceAlertEvent += ShowChoiceAlert;
+
+            _intaface.GeneralSignalPlusEvent += GeneralSignalPlusEventHandler;
+            _intaface.GFXselectedEvent += _intaface_GFXselectedEvent;
+
+            _diagnostics.CommonDiagnostics(diagTag, "Start", DiagnosticsLevel.Information);
+        }
+
+        /// <summary>
+        /// The action bar menu: the point-number and iFeature items open action views whose
+        /// collapse goes through the expand listener.
+        /// </summary>
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            MenuInflater.Inflate(Resource.Menu.mainItems, menu);
+            _menu = menu;
+
+            _menuItemPNR = menu.FindItem(Resource.Id.action_text_input);
+            _menuItemiFeature = menu.FindItem(Resource.Id.action_ifeaturepnr);
+            _menuItemPNR?.SetOnActionExpandListener(_actionBarExpandListener);
+            _menuItemiFeature?.SetOnActionExpandListener(_actionBarExpandListener);
+
+            return base.OnCreateOptionsMenu(menu);
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            outState.PutInt("lastFragment", (int)_fragmentId);
+            outState.PutString("code", _code);
+            outState.PutBoolean("freenodeMode", _intaface.SetFreeNodes);
+            outState.PutBoolean("snapMode", _intaface.SnapMapPoints);
+            outState.PutBoolean("collect123", _collectionMode123);
+            outState.PutBoolean("IFeatureVisible", _iFeatureVisible);
+            base.OnSaveInstanceState(outState);
+        }
+
+        /// <summary>
+        /// The engine asks for the map option menu at a pressed map position; a null argument
+        /// (a modal box is open) closes the menu instead.
+        /// </summary>
+        private void ShowMapOptionContextMenu(object sender, GISlocateGFXEventArgs e)
+        {
+            if (e == null)
+            {
+                _intaface.ContextMenuActive = false;
+                _tabbedContextMenuItem = new ContextMenuItem();
+                return;
+            }
+
+            _tabbedContextMenuItem.EventArgs = e;
+            _mapContextMenuFirstTime = false;
+            var mapView = MapContainer?.View;
+            if (mapView != null)
+            {
+                OpenContextMenu(mapView);
+            }
+        }
+
+        /// <summary>
+        /// Collapse listener of the point-number and iFeature action views. While suppressed, a
+        /// collapse asked for by the user (the home/up arrow) is refused and reported as
+        /// HomeAsUpOnBack, so the screen goes back instead; the helper lifts the suppression
+        /// while it collapses the views itself.
+        /// </summary>
+        internal class ActionBarExpandListener : Java.Lang.Object, IMenuItemOnActionExpandListener
+        {
+            internal bool _issuppressed = true;
+
+            public event EventHandler<MultiPurposeEventArgs> HomeAsUpOnBack;
+
+            public bool OnMenuItemActionCollapse(IMenuItem item)
+            {
+                if (_issuppressed)
+                {
+                    HomeAsUpOnBack?.Invoke(this, new MultiPurposeEventArgs(true, item.ItemId));
+                    return false;
+                }
+                return true;
+            }
+
+            public bool OnMenuItemActionExpand(IMenuItem item)
+            {
+                return true;
+            }
+        }
+    }
+}
