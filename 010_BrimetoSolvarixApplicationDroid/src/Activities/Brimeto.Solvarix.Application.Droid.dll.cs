@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -49,6 +50,19 @@ namespace Brimeto.Solvarix.Application.Droid.Activities {
 
 		public SplashActivity() {
 			diagnostics = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
+		}
+
+		protected override void OnCreate(Bundle savedInstanceState) {
+			base.OnCreate(savedInstanceState);
+			// Xamarin.Essentials needs the activity before the view model asks for permissions.
+			Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+			requestLogout = Intent.GetBooleanExtra(RequestLogoutKey, false);
+			endpointType = (BrimetoEndpointType)Intent.GetIntExtra(EndpointTypeKey, (int)BrimetoEndpointType.Production);
+			SetContentView(Resource.Layout.activity_splash);
+			Cheeseknife.Inject(this);
+			UpdateVersionText();
+			UpdateBetaText();
+			UpdateProgress();
 		}
 
 		private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e) {
@@ -179,6 +193,56 @@ namespace Brimeto.Solvarix.Application.Droid.Activities {
 			}
 			intent.PutExtras(extras);
 			activity.StartActivity(intent);
+		}
+
+		private Xamarin.Forms.Page page;
+
+		/// <summary>
+		/// Creates the Forms page named in the extras from the Views part: with a parameter, through
+		/// its one-argument constructor (the text parsed back into that argument's type), else through
+		/// its default constructor.
+		/// </summary>
+		protected override void OnCreate(Bundle savedInstanceState) {
+			base.OnCreate(savedInstanceState);
+			Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+			SetContentView(Resource.Layout.activity_xamarin_forms_container);
+			ActionBar?.SetDisplayHomeAsUpEnabled(true);
+
+			var pageName = Intent.Extras?.GetString(PageNameKey);
+			var parameter = Intent.Extras?.GetString(ParameterKey);
+			var pageType = typeof(Brimeto.Solvarix.Application.Views.PointManager.PointManagerPage).Assembly.GetTypes()
+				.FirstOrDefault(t => t.Name == pageName && typeof(Xamarin.Forms.Page).IsAssignableFrom(t));
+			if (pageType == null) {
+				throw new InvalidOperationException("No page named " + pageName);
+			}
+			if (parameter == null) {
+				page = (Xamarin.Forms.Page)Activator.CreateInstance(pageType);
+			} else {
+				var ctor = pageType.GetConstructors().First(c => c.GetParameters().Length == 1);
+				var argumentType = ctor.GetParameters()[0].ParameterType;
+				object argument;
+				if (argumentType == typeof(string)) {
+					argument = parameter;
+				} else if (argumentType.IsPrimitive) {
+					argument = Convert.ChangeType(parameter, argumentType, System.Globalization.CultureInfo.InvariantCulture);
+				} else {
+					argument = JsonConvert.DeserializeObject(parameter, argumentType);
+				}
+				page = (Xamarin.Forms.Page)ctor.Invoke(new[] { argument });
+			}
+			if (!string.IsNullOrEmpty(page.Title)) {
+				Title = page.Title;
+			}
+		}
+
+		protected override void OnStart() {
+			base.OnStart();
+			page?.SendAppearing();
+		}
+
+		protected override void OnStop() {
+			page?.SendDisappearing();
+			base.OnStop();
 		}
 
 		public override bool OnOptionsItemSelected(IMenuItem item) {
