@@ -2249,6 +2249,51 @@ namespace Brimeto.Solvarix.Application.Droid {
 
 		public partial class String {
 
+			// aapt resource value: 0x7f0e0868
+			public const int BrimetoAuthorityServiceUri = 2131626088;
+
+			// aapt resource value: 0x7f0e0869
+			public const int BrimetoConnectClientId = 2131626089;
+
+			// aapt resource value: 0x7f0e086a
+			public const int BrimetoConnectClientName = 2131626090;
+
+			// aapt resource value: 0x7f0e086b
+			public const int BrimetoConnectClientSecret = 2131626091;
+
+			// aapt resource value: 0x7f0e086c
+			public const int BrimetoConnectMapsServiceUri = 2131626092;
+
+			// aapt resource value: 0x7f0e086d
+			public const int BrimetoConnectRedirectUri = 2131626093;
+
+			// aapt resource value: 0x7f0e086e
+			public const int BrimetoConnectServiceUri = 2131626094;
+
+			// aapt resource value: 0x7f0e086f
+			public const int GeoIpSystemServiceUri = 2131626095;
+
+			// aapt resource value: 0x7f0e0870
+			public const int MapTileSystemServiceUri = 2131626096;
+
+			// aapt resource value: 0x7f0e0871
+			public const int SolvarixProcessorAuthorityUri = 2131626097;
+
+			// aapt resource value: 0x7f0e0872
+			public const int SolvarixProcessorClientId = 2131626098;
+
+			// aapt resource value: 0x7f0e0873
+			public const int SolvarixProcessorClientName = 2131626099;
+
+			// aapt resource value: 0x7f0e0874
+			public const int SolvarixProcessorClientSecret = 2131626100;
+
+			// aapt resource value: 0x7f0e0875
+			public const int SolvarixProcessorServiceUri = 2131626101;
+
+			// aapt resource value: 0x7f0e0876
+			public const int UserCoordinateSystemServiceUri = 2131626102;
+
 			// aapt resource value: 0x7f0e0669
 			public const int _ok = 2131625577;
 
