@@ -2249,6 +2249,12 @@ namespace Brimeto.Solvarix.Application.Droid {
 
 		public partial class String {
 
+			// aapt resource value: 0x7f0e0877
+			public const int ProjectSaveFailedMessage = 2131626103;
+
+			// aapt resource value: 0x7f0e0878
+			public const int ProjectSaveFailedTitle = 2131626104;
+
 			// aapt resource value: 0x7f0e0868
 			public const int BrimetoAuthorityServiceUri = 2131626088;
 
