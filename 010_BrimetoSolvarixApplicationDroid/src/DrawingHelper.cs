@@ -22,7 +22,7 @@ namespace Brimeto.Solvarix.Application.Droid
 {
     public class DrawingHelper
     {
-        readonly IDiagnostics _diagnostics;
+        readonly IDiagnostics.IDiagnostics _diagnostics;
         readonly ISolvarix _solvarix;
         static DrawingHelper _instance;
 
@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // Each constructor call overwrites the static instance, so the most recently created
             // helper is the one Instance returns.
             _instance = this;
-            _diagnostics = DependencyManager.Get<IDiagnostics>();
+            _diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
             _solvarix = DependencyManager.Get<ISolvarix>();
         }
 

@@ -168,6 +168,10 @@ namespace Brimeto.Solvarix.Application.Droid
             }
         }
 
+        public override void ReferenceStrings()
+        {
+        }
+
         /// <summary>
         /// Hooks every handler that OnStop removes, in the same order.
         /// </summary>

@@ -2249,6 +2249,15 @@ namespace Brimeto.Solvarix.Application.Droid {
 
 		public partial class String {
 
+			// aapt resource value: 0x7f0e0879
+			public const int EulaAccept = 2131626105;
+
+			// aapt resource value: 0x7f0e087a
+			public const int EulaDecline = 2131626106;
+
+			// aapt resource value: 0x7f0e087b
+			public const int EulaText = 2131626107;
+
 			// aapt resource value: 0x7f0e0877
 			public const int ProjectSaveFailedMessage = 2131626103;
 

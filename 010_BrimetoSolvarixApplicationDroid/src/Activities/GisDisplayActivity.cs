@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         public const string REDRAW_GISLABELS = "REDRAW_GISLABELS";
         public const string CHANGED_GIS_ID = "CHANGED_GIS_ID";
 
-        private readonly IDiagnostics _diagnostics;
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
         private readonly INavigationManager _navigationManager;
 
         [InjectView(Resource.Id.ibSave)]
@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
 
         public GisDisplayActivity()
         {
-            _diagnostics = DependencyManager.Get<IDiagnostics>();
+            _diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
             _navigationManager = DependencyManager.Get<INavigationManager>();
             _intaface = DependencyManager.Get<ISolvarix>();
         }

@@ -46,7 +46,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         private readonly ITranslationManager translationManager;
         private readonly INavigationManager navigationManager;
         private readonly INotificationManager notificationManager;
-        private readonly IDiagnostics diagnostics;
+        private readonly IDiagnostics.IDiagnostics diagnostics;
         public static readonly string SOLVARIX_PROJECT_ID = "SOLVARIX_PROJECT_ID";
 
         public const int OpenProjectRequested = 154;
@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             translationManager = DependencyManager.Get<ITranslationManager>();
             navigationManager = DependencyManager.Get<INavigationManager>();
             notificationManager = DependencyManager.Get<INotificationManager>();
-            diagnostics = DependencyManager.Get<IDiagnostics>();
+            diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
         }
 
         //handle expected update failures
@@ -504,7 +504,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                 // is read with that index.
                 if (adapterPosition == -1)
                 {
-                    DependencyManager.Get<IDiagnostics>().CommonDiagnostics("ProjectDetailRecyclerViewAdapter - list position not set", DiagnosticsLevel.Error);
+                    DependencyManager.Get<IDiagnostics.IDiagnostics>().CommonDiagnostics("ProjectDetailRecyclerViewAdapter - list position not set", DiagnosticsLevel.Error);
                     return;
                 }
 

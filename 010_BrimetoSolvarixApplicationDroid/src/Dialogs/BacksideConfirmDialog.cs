@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
     /// </summary>
     public class BacksideConfirmDialog : InSphereDialogFragment
     {
-        private readonly IDiagnostics diagnostics;
+        private readonly IDiagnostics.IDiagnostics diagnostics;
         private readonly ICoordinateSystemManager coordinateSystemManager;
         private View rootView;
         private readonly ISolvarix solvarix;
@@ -51,7 +51,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         /// </summary>
         public BacksideConfirmDialog()
         {
-            diagnostics = DependencyManager.Get<IDiagnostics>();
+            diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
             coordinateSystemManager = DependencyManager.Get<ICoordinateSystemManager>();
             callback = null;
             solvarix = Model.Instance.ApplicationManager.iSolvarix;
@@ -63,7 +63,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         /// </summary>
         public BacksideConfirmDialog(bool isStandPoint, bool isKnownStation, OperationMode mode, int nodeIndex, Action<DialogResult, object> returnCallback)
         {
-            diagnostics = DependencyManager.Get<IDiagnostics>();
+            diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
             stationIndex = nodeIndex;
             standPoint = isStandPoint;
             operationMode = mode;

@@ -22,7 +22,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
     public partial class GNSSPickerDialog : SolvarixPickerDialog
     {
         private readonly ISolvarix _iSolvarix;
-        private readonly IDiagnostics _iDiagnostics;
+        private readonly IDiagnostics.IDiagnostics _iDiagnostics;
         private readonly IGNSSDriverModel _iGnssDriverModel;
         private readonly IToastManager _iToast;
 
@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         public GNSSPickerDialog()
         {
             _iSolvarix = DependencyManager.Get<ISolvarix>();
-            _iDiagnostics = DependencyManager.Get<IDiagnostics>();
+            _iDiagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
             _iGnssDriverModel = DependencyManager.Get<IGNSSDriverModel>();
             _iToast = DependencyManager.Get<IToastManager>();
         }

@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             set { manualDismiss = value; }
         }
 
-        private readonly IDiagnostics diagnostics;
+        private readonly IDiagnostics.IDiagnostics diagnostics;
         private View contentView;
         private readonly Skyplot skyplot;
 
@@ -51,7 +51,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             : base()
         {
             // get a reference to the diagnostics service
-            diagnostics = (IDiagnostics)DependencyManager.Get<IDiagnostics>();
+            diagnostics = (IDiagnostics.IDiagnostics)DependencyManager.Get<IDiagnostics.IDiagnostics>();
 
             // create our view variable
             contentView = null;

@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
 		private readonly Action<bool> _updateDialogsVisibility;
         private readonly ITranslationManager _translationManager;
-		private readonly IDiagnostics _diagnostics;
+		private readonly IDiagnostics.IDiagnostics _diagnostics;
 		private readonly IToastManager _toastManager;
 		#endregion
 
@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			_updateDialogsVisibility = null;
 			_solvarix = Core.Model.Model.Instance.ApplicationManager.iSolvarix;
 			_toastManager = DependencyManager.Get<IToastManager>();
-			_diagnostics = DependencyManager.Get<IDiagnostics>();
+			_diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
 
             _translationManager = DependencyManager.Get<ITranslationManager>();
         }
@@ -70,7 +70,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			_updateDialogsVisibility = action;
 			_solvarix = Core.Model.Model.Instance.ApplicationManager.iSolvarix;
 			_toastManager = DependencyManager.Get<IToastManager>();
-			_diagnostics = DependencyManager.Get<IDiagnostics>();
+			_diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
 
             _translationManager = DependencyManager.Get<ITranslationManager>();
         }

@@ -69,5 +69,23 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             // discarded.
             return destTail;
         }
+
+        /// <summary>
+        /// Copies one file of the asset manager to the destination path, creating its folder and
+        /// replacing a file already there.
+        /// </summary>
+        public void CopyAssetFile(string assetPath, string destinationPath)
+        {
+            AssetManager am = global::Android.App.Application.Context.Assets;
+            var directory = System.IO.Path.GetDirectoryName(destinationPath);
+            if (!string.IsNullOrEmpty(directory))
+                Directory.CreateDirectory(directory);
+
+            using (Stream input = am.Open(assetPath))
+            using (FileStream output = File.Create(destinationPath))
+            {
+                input.CopyTo(output);
+            }
+        }
     }
 }

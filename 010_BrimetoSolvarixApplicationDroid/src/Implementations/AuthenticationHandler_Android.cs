@@ -127,6 +127,15 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             return authenticationResult?.RefreshToken;
         }
 
+        public async Task<string> GetIdToken()
+        {
+            if (authenticationResult?.IdToken == null)
+            {
+                await RefreshToken();
+            }
+            return authenticationResult?.IdToken;
+        }
+
         private InteractiveAuthenticationRequest GetInteractiveAuthenticationRequest()
 		{
 			return new InteractiveAuthenticationRequest

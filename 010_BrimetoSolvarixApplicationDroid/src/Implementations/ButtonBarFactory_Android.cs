@@ -1,7 +1,7 @@
 using System;
 using Android.Content.Res;
 using AndroidX.Fragment.App;
-using Loc = Resource.String;
+using Loc = Brimeto.Solvarix.Application.Droid.Resource.String;
 using Brimeto.Solvarix.Core.Base;
 using Brimeto.Solvarix.Core.Base.ButtonBar;
 using Brimeto.Solvarix.Core.Model.Interfaces;

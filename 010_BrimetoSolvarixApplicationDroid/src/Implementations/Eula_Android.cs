@@ -100,5 +100,24 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             }
         }
 
+        /// <summary>
+        /// Shows the agreement with accept and decline. Accepting stores the current version, so
+        /// the screen is not asked for again until the next version, and then runs onCompleted;
+        /// declining leaves it unaccepted.
+        /// </summary>
+        public void ShowEulaScreen(Action onCompleted)
+        {
+            var context = global::Android.App.Application.Context;
+            _navigationManager.ShowChoiceAlert(context.GetString(Resource.String.Eula), context.GetString(Resource.String.EulaText),
+                new System.Collections.Generic.List<string> { context.GetString(Resource.String.EulaAccept), context.GetString(Resource.String.EulaDecline) },
+                button =>
+                {
+                    if (button != 0)
+                        return;
+                    EulaVersion = currentAppBuildNr;
+                    onCompleted?.Invoke();
+                });
+        }
+
     }
 }

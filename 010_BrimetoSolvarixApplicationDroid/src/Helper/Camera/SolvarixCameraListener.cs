@@ -27,7 +27,7 @@ namespace Brimeto.Solvarix.Application.Droid.Helper.Camera
         /// <summary>
         ///     Reference to the diagnostics instance.
         /// </summary>
-        private readonly IDiagnostics _diagnostics;
+        private readonly IDiagnostics.IDiagnostics _diagnostics;
 
         #endregion
 
@@ -64,7 +64,7 @@ namespace Brimeto.Solvarix.Application.Droid.Helper.Camera
         /// <summary>
         ///     C'tor.
         /// </summary>
-        public SolvarixCameraListener() : this(DependencyManager.Get<IDiagnostics>())
+        public SolvarixCameraListener() : this(DependencyManager.Get<IDiagnostics.IDiagnostics>())
         {
         }
 
@@ -74,7 +74,7 @@ namespace Brimeto.Solvarix.Application.Droid.Helper.Camera
         /// <param name="diagnostics">
         ///     Reference to the diagnostics instance.
         /// </param>
-        public SolvarixCameraListener(IDiagnostics diagnostics)
+        public SolvarixCameraListener(IDiagnostics.IDiagnostics diagnostics)
         {
             _diagnostics = diagnostics;
         }
