@@ -77,7 +77,7 @@ namespace Brimeto.Solvarix.Application.Droid
         private IDisposable _unsubscriber;
         private IDisposable _unsubscriberSatCount;
 
-        private FragID _fragmentId = FragID.MapViewFragment;
+        private FragID _fragmentId;
         private IMBmodal _lastModalDialog;
         private ContextMenuItem _tabbedContextMenuItem = new ContextMenuItem();
         private bool _mapContextMenuFirstTime = true;
@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             try
             {
-                var model = await _repositoryManager.GetSolvarixProjectModelAsync(guid);
+                var model = await _repositoryManager.GetSolvarixProjectModel(guid);
                 if (!token.IsCancellationRequested)
                 {
                     _solvarixProjectModel = model;
