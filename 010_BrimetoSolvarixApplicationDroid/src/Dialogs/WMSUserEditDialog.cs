@@ -13,7 +13,6 @@ using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Info.Constant;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
 using Brimeto.Solvarix.Tools;
-using static Android.R;
 
 namespace Brimeto.Solvarix.Application.Droid.Dialogs
 {

@@ -14,7 +14,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 {
     public partial class InclinoMeterViewFragment : SolvarixPropertyFragment, IInclinometerListener
     {
-        readonly IFolderProvider folderProvider;
+        readonly IFolderProvider.IFolderProvider folderProvider;
         private readonly string calibrationFileName = "calibration";
         private void  RefreshView()
         {
@@ -48,7 +48,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         public InclinoMeterViewFragment()
         {
-            folderProvider = DependencyManager.Get<IFolderProvider>();
+            folderProvider = DependencyManager.Get<IFolderProvider.IFolderProvider>();
             gnssDriverModel = DependencyManager.Get<IGNSSDriverModel>();
             toastManager = DependencyManager.Get<IToastManager>();
             solvarix = DependencyManager.Get<ISolvarix>();
