@@ -2249,6 +2249,240 @@ namespace Brimeto.Solvarix.Application.Droid {
 
 		public partial class String {
 
+			// aapt resource value: 0x7f0e087c
+			public const int Action = 2131626108;
+
+			// aapt resource value: 0x7f0e087d
+			public const int add = 2131626109;
+
+			// aapt resource value: 0x7f0e087e
+			public const int Alert = 2131626110;
+
+			// aapt resource value: 0x7f0e087f
+			public const int Angle = 2131626111;
+
+			// aapt resource value: 0x7f0e0880
+			public const int AngleRight = 2131626112;
+
+			// aapt resource value: 0x7f0e0881
+			public const int Axis = 2131626113;
+
+			// aapt resource value: 0x7f0e0882
+			public const int Azimuth_Description = 2131626114;
+
+			public const int Bearing = bearing;
+
+			// aapt resource value: 0x7f0e0883
+			public const int Beep = 2131626115;
+
+			// aapt resource value: 0x7f0e0884
+			public const int Center = 2131626116;
+
+			// aapt resource value: 0x7f0e0885
+			public const int Circle = 2131626117;
+
+			// aapt resource value: 0x7f0e0886
+			public const int Confirm = 2131626118;
+
+			// aapt resource value: 0x7f0e0887
+			public const int Confirm_delete = 2131626119;
+
+			// aapt resource value: 0x7f0e0888
+			public const int dark_background = 2131626120;
+
+			// aapt resource value: 0x7f0e0889
+			public const int Depth = 2131626121;
+
+			// aapt resource value: 0x7f0e088a
+			public const int Difference = 2131626122;
+
+			// aapt resource value: 0x7f0e088b
+			public const int Distance_type = 2131626123;
+
+			// aapt resource value: 0x7f0e088c
+			public const int DistanceRight = 2131626124;
+
+			public const int done = Done;
+
+			// aapt resource value: 0x7f0e088d
+			public const int East_Distance = 2131626125;
+
+			// aapt resource value: 0x7f0e088e
+			public const int Edit = 2131626126;
+
+			// aapt resource value: 0x7f0e088f
+			public const int Edit_active_job = 2131626127;
+
+			// aapt resource value: 0x7f0e0890
+			public const int Error = 2131626128;
+
+			// aapt resource value: 0x7f0e0891
+			public const int Export = 2131626129;
+
+			// aapt resource value: 0x7f0e0892
+			public const int Feet = 2131626130;
+
+			// aapt resource value: 0x7f0e0893
+			public const int finish = 2131626131;
+
+			// aapt resource value: 0x7f0e0894
+			public const int Floor_beam_job = 2131626132;
+
+			// aapt resource value: 0x7f0e0895
+			public const int Floor_beam_points = 2131626133;
+
+			// aapt resource value: 0x7f0e0896
+			public const int Full_join = 2131626134;
+
+			// aapt resource value: 0x7f0e0897
+			public const int geid = 2131626135;
+
+			// aapt resource value: 0x7f0e0898
+			public const int Height = 2131626136;
+
+			// aapt resource value: 0x7f0e0899
+			public const int Left = 2131626137;
+
+			// aapt resource value: 0x7f0e089a
+			public const int Length = 2131626138;
+
+			// aapt resource value: 0x7f0e089b
+			public const int light_background = 2131626139;
+
+			// aapt resource value: 0x7f0e089c
+			public const int Line = 2131626140;
+
+			// aapt resource value: 0x7f0e089d
+			public const int Line_end = 2131626141;
+
+			// aapt resource value: 0x7f0e089e
+			public const int Line_start = 2131626142;
+
+			// aapt resource value: 0x7f0e089f
+			public const int Measure = 2131626143;
+
+			// aapt resource value: 0x7f0e08a0
+			public const int Meter = 2131626144;
+
+			// aapt resource value: 0x7f0e08a1
+			public const int Module = 2131626145;
+
+			// aapt resource value: 0x7f0e08a2
+			public const int nail = 2131626146;
+
+			// aapt resource value: 0x7f0e08a3
+			public const int next = 2131626147;
+
+			// aapt resource value: 0x7f0e08a4
+			public const int no_background = 2131626148;
+
+			public const int North = _north;
+
+			// aapt resource value: 0x7f0e08a5
+			public const int North_Distance = 2131626149;
+
+			// aapt resource value: 0x7f0e08a6
+			public const int Offset = 2131626150;
+
+			// aapt resource value: 0x7f0e08a7
+			public const int Opacity_value = 2131626151;
+
+			// aapt resource value: 0x7f0e08a8
+			public const int Overhang = 2131626152;
+
+			// aapt resource value: 0x7f0e08a9
+			public const int pam_select_target = 2131626153;
+
+			// aapt resource value: 0x7f0e08aa
+			public const int pen = 2131626154;
+
+			// aapt resource value: 0x7f0e08ab
+			public const int Point = 2131626155;
+
+			public const int previous = Previous;
+
+			// aapt resource value: 0x7f0e08ac
+			public const int Radio_choice_title = 2131626156;
+
+			// aapt resource value: 0x7f0e08ad
+			public const int Radius = 2131626157;
+
+			// aapt resource value: 0x7f0e08ae
+			public const int Right = 2131626158;
+
+			// aapt resource value: 0x7f0e08af
+			public const int Road_Fixture = 2131626159;
+
+			// aapt resource value: 0x7f0e08b0
+			public const int road_manhole = 2131626160;
+
+			// aapt resource value: 0x7f0e08b1
+			public const int satellite = 2131626161;
+
+			// aapt resource value: 0x7f0e08b2
+			public const int sea_level = 2131626162;
+
+			// aapt resource value: 0x7f0e08b3
+			public const int Settings = 2131626163;
+
+			public const int signin = SignIn;
+
+			public const int signout = SignOut;
+
+			// aapt resource value: 0x7f0e08b4
+			public const int Spacing = 2131626164;
+
+			// aapt resource value: 0x7f0e08b5
+			public const int Station = 2131626165;
+
+			// aapt resource value: 0x7f0e08b6
+			public const int Storage = 2131626166;
+
+			// aapt resource value: 0x7f0e08b7
+			public const int Store = 2131626167;
+
+			// aapt resource value: 0x7f0e08b8
+			public const int Success = 2131626168;
+
+			// aapt resource value: 0x7f0e08b9
+			public const int surge = 2131626169;
+
+			// aapt resource value: 0x7f0e08ba
+			public const int swell = 2131626170;
+
+			// aapt resource value: 0x7f0e08bb
+			public const int sxa = 2131626171;
+
+			// aapt resource value: 0x7f0e08bc
+			public const int Tape_down = 2131626172;
+
+			// aapt resource value: 0x7f0e08bd
+			public const int Tape_up = 2131626173;
+
+			// aapt resource value: 0x7f0e08be
+			public const int TestUI = 2131626174;
+
+			// aapt resource value: 0x7f0e08bf
+			public const int Thickness = 2131626175;
+
+			// aapt resource value: 0x7f0e08c0
+			public const int tide = 2131626176;
+
+			// aapt resource value: 0x7f0e08c1
+			public const int Tolerances = 2131626177;
+
+			// aapt resource value: 0x7f0e08c2
+			public const int traffic = 2131626178;
+
+			// aapt resource value: 0x7f0e08c3
+			public const int Vibration = 2131626179;
+
+			// aapt resource value: 0x7f0e08c4
+			public const int Width = 2131626180;
+
+			// aapt resource value: 0x7f0e08c5
+			public const int Zero = 2131626181;
+
 			// aapt resource value: 0x7f0e0879
 			public const int EulaAccept = 2131626105;
 

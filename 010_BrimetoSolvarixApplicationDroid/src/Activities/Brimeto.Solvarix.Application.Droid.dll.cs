@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities {
 			versionText.SetTextColor(global::Android.Graphics.Color.Red);
 			// Appends to whatever text is shown, so it relies on the version text having been set
 			// first; repeated notifications append the message again.
-			versionText.Text = versionText.Text + Environment.NewLine + Resources.GetString(2131624058);
+			versionText.Text = versionText.Text + System.Environment.NewLine + Resources.GetString(2131624058);
 		}
 
 		private void UpdateProgress() {
