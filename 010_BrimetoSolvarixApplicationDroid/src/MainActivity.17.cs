@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
         private FragID _fragmentId;
         private IMBmodal _lastModalDialog;
-        private ContextMenuItem _tabbedContextMenuItem = new ContextMenuItem();
+        private ContextMenuItem _tabbedContextMenuItem = new ContextMenuItem(-1, string.Empty, null);
         private bool _mapContextMenuFirstTime = true;
         private Coordinate _lastCalculateCenterPosition = new Coordinate();
         private int _lastSavedMapStakeZoom;
@@ -286,7 +286,7 @@ namespace Brimeto.Solvarix.Application.Droid
             if (e == null)
             {
                 _intaface.ContextMenuActive = false;
-                _tabbedContextMenuItem = new ContextMenuItem();
+                _tabbedContextMenuItem = new ContextMenuItem(-1, string.Empty, null);
                 return;
             }
 
