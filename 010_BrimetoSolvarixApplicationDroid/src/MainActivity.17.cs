@@ -42,13 +42,27 @@ namespace Brimeto.Solvarix.Application.Droid
         TolerancesFragment.MainActivityCallback, ApplicationFragment.MainActivityCallback, GNSSFragment.MainActivityCallback
     {
         private const string SOLVARIX_PROJECT_ID = "SOLVARIX_PROJECT_ID";
+        // Tags of the fragments shown in the main frame (GetTagFromId).
         private const string MAPVIEW = "MAPVIEW";
+        private const string POINTMANAGER = "POINTMANAGER";
+        private const string GISMANAGER = "GISMANAGER";
+        private const string LAYERMANAGER = "LAYERMANAGER";
+        private const string IFEATURE = "IFEATURE";
+        private const string DISPLAY = "DISPLAY";
+        private const string ABOUT = "ABOUT";
+        private const string APPLICATION = "APPLICATION";
+        private const string TOLERANCES = "TOLERANCES";
+        private const string SYSTEM = "SYSTEM";
+        private const string GENERAL = "GENERAL";
+        private const string GNSS = "GNSS";
+        private const string INCLINOMETER = "INCLINOMETER";
 
         private readonly IDiagnostics.IDiagnostics _diagnostics;
         private readonly IToastManager _toastManager;
         private readonly INavigationManager _navigationManager;
         private readonly IRepositoryManager _repositoryManager;
         private readonly ICompassUnit _compassUnit;
+        private readonly IGNSSDriverModel _gnssDriverModel;
 
         private MainActivityHelper _mainActivityHelper;
         private ActionBarExpandListener _actionBarExpandListener;
@@ -105,6 +119,7 @@ namespace Brimeto.Solvarix.Application.Droid
             _navigationManager = DependencyManager.Get<INavigationManager>();
             _repositoryManager = DependencyManager.Get<IRepositoryManager>();
             _compassUnit = DependencyManager.Get<ICompassUnit>();
+            _gnssDriverModel = DependencyManager.Get<IGNSSDriverModel>();
         }
 
         /// <summary>
