@@ -1,5 +1,4 @@
 using Google.Apis.Services;
-using Google.Apis.Util;
 
 using Newtonsoft.Json;
 
@@ -10,7 +9,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 
-using Brimeto.Solvarix.ControlBase;
 using Brimeto.Solvarix.Core.Model.YoutubeVideo;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;

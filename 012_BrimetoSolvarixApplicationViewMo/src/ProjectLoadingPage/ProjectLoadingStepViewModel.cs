@@ -46,7 +46,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
         }
 
         public ProjectLoadingStepViewModel(LoadProjectStepType loadProjectStepType,
-            LoadProjectStepStatus loadProjectStepStatus = LoadProjectStepStatus.Active, int? progress = null)
+            LoadProjectStepStatus loadProjectStepStatus = LoadProjectStepStatus.InProgress, int? progress = null)
         {
             // The translation manager is fetched before the properties are set, so it is in place
             // when change notifications fire.

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Utils.Extensions;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.Core.Utils.Mvvm;
 using Brimeto.Solvarix.DependencyInjection;
@@ -83,7 +82,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
 
         public ObservableCollection<SolvarixProjectViewModel> SolvarixProjectViewModels => _solvarixProjectViewModels;
 
-        public ICommand AddProjectCommand => new Command(() => me.ShowPage(PageType.ProjectAdd));
+        public ICommand AddProjectCommand => new Command(() => me.ShowPage(PageType.ProjectCreate));
 
         public SolvarixProjectSelectionViewModel()
         {
@@ -337,6 +336,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
             await _repositoryManager.Sync();
         }
 
+        private readonly INavigationManager me;
         private readonly IRepositoryManager _repositoryManager;
         private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics _diagnostics;
         private readonly IBrimetoLicensingV2 _licensing;
