@@ -98,7 +98,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		StartIMUCalibration,
 		BarcodeValueChange,
 		CancelReplaceGFX,
-		StartMoveNodes
+		StartMoveNodes,
+		// The send-diagnostics dialog answers under this id (010), which stood under no name here.
+		M_KeyInDiag
 	}
 
 	public enum IFeatureEndCallback

@@ -14,6 +14,7 @@ using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.TypesAndEnums;
 using Xamarin.Forms;
+using Command = Brimeto.Solvarix.Core.Utils.Mvvm.Command;
 using Xamarin.Forms.Internals;
 
 namespace Brimeto.Solvarix.Application.ViewModels.GisManager {
@@ -261,7 +262,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager {
 
             // Adding is only offered for tables that are not spatial, as the CanExecute below
             // enforces.
-            _navigationManager.ShowGisDisplayPage(GisEntryStatus.Add, -1, GisDefinitionViewModel.Name);
+            _navigationManager.ShowGisDisplayPage(GisEntryStatus.AddGis, -1, GisDefinitionViewModel.Name);
         }, () => !GisDefinitionViewModel.IsSpatialType);
 
         /// <summary>
@@ -277,7 +278,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager {
                 this,
                 nameof(GisRecordEditResult), HandleGisRecordEditResult);
 
-            _navigationManager.ShowGisDisplayPage(GisEntryStatus.Edit, -1, GisDefinitionViewModel.Name,
+            _navigationManager.ShowGisDisplayPage(GisEntryStatus.EditGis, -1, GisDefinitionViewModel.Name,
                 SelectedGisRecordViewModel.SolvarixGuid);
         }, () => SelectedGisRecordViewModel != null);
 

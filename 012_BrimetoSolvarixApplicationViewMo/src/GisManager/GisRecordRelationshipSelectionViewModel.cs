@@ -350,7 +350,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager
             // screen; it is removed again in RefreshGisManagerView.
             MessagingCenter.Subscribe<GisRecordEditViewModel, GisRecordEditResult>(this, "GisRecordEditResult_" + SourceGisId, RefreshGisManagerView);
 
-            _navigationManager.ShowGisDisplayPage(GisEntryStatus.Add,
+            _navigationManager.ShowGisDisplayPage(GisEntryStatus.AddGis,
                 -1, GisDefinitionViewModel.Name, null, SourceGisId);
         }
 
@@ -384,7 +384,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager
 
             MessagingCenter.Subscribe<GisRecordEditViewModel, GisRecordEditResult>(this, "GisRecordEditResult_" + SourceGisId, RefreshGisManagerView);
 
-            _navigationManager.ShowGisDisplayPage(GisEntryStatus.Edit,
+            _navigationManager.ShowGisDisplayPage(GisEntryStatus.EditGis,
                 -1, GisDefinitionViewModel.Name, solvarixGuid, SourceGisId);
         }
 

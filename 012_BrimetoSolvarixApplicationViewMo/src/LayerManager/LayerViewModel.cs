@@ -8,6 +8,7 @@ using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Storage.Core.Model.Layer;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
 using Xamarin.Forms;
+using Command = Brimeto.Solvarix.Core.Utils.Mvvm.Command;
 
 namespace Brimeto.Solvarix.Application.ViewModels.LayerManager
 {

@@ -38,6 +38,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 	public partial class ProjectLoadingViewModel : NotificationBase
 	{
 		private readonly IRepositoryManager _repositoryManager;
+		private readonly INavigationManager _navigationManager;
 		private readonly ISolvarix _solvarixModel;
 		private readonly IDiagnostics _diagnostics;
 		private readonly INotificationManager _notificationManager;
@@ -86,12 +87,12 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			// create default steps
 			_loadProjectStepViewModels = new ObservableCollection<ProjectLoadingStepViewModel>
 			{
-				new ProjectLoadingStepViewModel(LoadProjectStepType.FileCheck, LoadProjectStepStatus.Waiting, null),
-				new ProjectLoadingStepViewModel(LoadProjectStepType.LoadPdn, LoadProjectStepStatus.Waiting, null),
-				new ProjectLoadingStepViewModel(LoadProjectStepType.LoadTemplate, LoadProjectStepStatus.Waiting, null),
-				new ProjectLoadingStepViewModel(LoadProjectStepType.LoadCrs, LoadProjectStepStatus.Waiting, null),
-				new ProjectLoadingStepViewModel(LoadProjectStepType.LoadTgl, LoadProjectStepStatus.Waiting, null),
-				new ProjectLoadingStepViewModel(LoadProjectStepType.Finishing, LoadProjectStepStatus.Waiting, null)
+				new ProjectLoadingStepViewModel(LoadProjectStepType.Verify, LoadProjectStepStatus.Waiting, null),
+				new ProjectLoadingStepViewModel(LoadProjectStepType.Loading, LoadProjectStepStatus.Waiting, null),
+				new ProjectLoadingStepViewModel(LoadProjectStepType.Template, LoadProjectStepStatus.Waiting, null),
+				new ProjectLoadingStepViewModel(LoadProjectStepType.Crs, LoadProjectStepStatus.Waiting, null),
+				new ProjectLoadingStepViewModel(LoadProjectStepType.Tgl, LoadProjectStepStatus.Waiting, null),
+				new ProjectLoadingStepViewModel(LoadProjectStepType.StartingMap, LoadProjectStepStatus.Waiting, null)
 			};
 		}
 
@@ -139,7 +140,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 		{
 			// Anything other than a confirmed choice on the load-failed alert only runs the finish
 			// callback and sends nothing.
-			if (messageID != ChoiceAlertID.ProjectLoadFailed || result != 1)
+			if (messageID != ChoiceAlertID.M_KeyInDiag || result != 1)
 			{
 				if (onFinish != null)
 				{
@@ -169,26 +170,26 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 
 		private RepairTestResult TestIfProjectNeedsToBeRepaired(out String backupFilename)
 		{
-			UpdateLoadingStep(LoadProjectStepType.FileCheck, LoadProjectStepStatus.InProgress, null);
+			UpdateLoadingStep(LoadProjectStepType.Verify, LoadProjectStepStatus.InProgress, null);
 
 			backupFilename = "";
 			// The backup filename comes back by ref and is later passed to LoadSurvey as its
 			// repair mode or backup argument.
 			var result = _solvarixModel.SolvarixAdministration.TestIfRepairNeeded(SolvarixProjectViewModel.Name, ref backupFilename, false);
 
-			UpdateLoadingStep(LoadProjectStepType.FileCheck, LoadProjectStepStatus.Finished, null);
+			UpdateLoadingStep(LoadProjectStepType.Verify, LoadProjectStepStatus.Finished, null);
 
 			return result;
 		}
 
 		private async Task<DeserializeDataResult> LoadPdtProject(string repairMode)
 		{
-			UpdateLoadingStep(LoadProjectStepType.LoadPdn, LoadProjectStepStatus.InProgress, null);
+			UpdateLoadingStep(LoadProjectStepType.Loading, LoadProjectStepStatus.InProgress, null);
 
 			try
 			{
 				var deserializeDataResult = await _solvarixModel.Store.LoadSurvey((SolvarixProjectModel)SolvarixProjectViewModel, repairMode, false, _solvarixCancellationTokenSource.Token);
-				UpdateLoadingStep(LoadProjectStepType.LoadPdn, LoadProjectStepStatus.Finished, null);
+				UpdateLoadingStep(LoadProjectStepType.Loading, LoadProjectStepStatus.Finished, null);
 				return deserializeDataResult;
 			}
 			catch (Exception exception)
@@ -235,7 +236,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 		{
 			// LoadPdn is marked finished here as well because the repair path reaches this method
 			// without going through LoadPdtProject.
-			UpdateLoadingStep(LoadProjectStepType.LoadPdn, LoadProjectStepStatus.Finished, null);
+			UpdateLoadingStep(LoadProjectStepType.Loading, LoadProjectStepStatus.Finished, null);
 
 			// An unreadable project file goes straight to the result handling, with exit and
 			// cancel as its callbacks.
@@ -270,7 +271,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 				return;
 			}
 
-			UpdateLoadingStep(LoadProjectStepType.LoadTemplate, LoadProjectStepStatus.Finished, null);
+			UpdateLoadingStep(LoadProjectStepType.Template, LoadProjectStepStatus.Finished, null);
 
 			// Each later step is marked finished only after the step before it passed, so the
 			// progress list shows where loading stopped.
@@ -280,14 +281,14 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 				return;
 			}
 
-			UpdateLoadingStep(LoadProjectStepType.LoadCrs, LoadProjectStepStatus.Finished, null);
+			UpdateLoadingStep(LoadProjectStepType.Crs, LoadProjectStepStatus.Finished, null);
 			if (deserializeDataResult.Tgl == false)
 			{
 				HandleTglLoadFailure();
 				return;
 			}
 
-			UpdateLoadingStep(LoadProjectStepType.LoadTgl, LoadProjectStepStatus.Finished, null);
+			UpdateLoadingStep(LoadProjectStepType.Tgl, LoadProjectStepStatus.Finished, null);
 			HandleLoadResult(deserializeDataResult, TryToExitLoadingScreen, CancelLoading);
 		}
 
@@ -308,11 +309,11 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 
 			// Combine writes the project with the new template before LoadProject runs again,
 			// which would otherwise find the template still missing.
-			var saveResult = this._solvarixModel.Store.Combine(pdnFileName, true, true, SaveSurveyCaller.TemplateAutoCreate);
+			var saveResult = this._solvarixModel.Store.Combine(pdnFileName, true, true, SaveSurveyCaller.AutoCreate);
 
 			_diagnostics.SaveProjectDiagnosticsFinish(saveResult, "ProjectLoadingViewModel.HandleTemplateAutoCreate(...)");
 
-			UpdateLoadingStep(LoadProjectStepType.LoadTemplate, LoadProjectStepStatus.Finished, null);
+			UpdateLoadingStep(LoadProjectStepType.Template, LoadProjectStepStatus.Finished, null);
 
 			await LoadProject();
 		}
@@ -391,7 +392,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 
 			// The project is rebuilt from its parts; if this fails, loading is cancelled even when
 			// WriteAll above succeeded.
-			if (this._solvarixModel.Store.Combine(this.SolvarixProjectViewModel.PdtFilePath, true, true, SaveSurveyCaller.TemplateChange) == false)
+			if (this._solvarixModel.Store.Combine(this.SolvarixProjectViewModel.PdtFilePath, true, true, SaveSurveyCaller.Template) == false)
 			{
 			    _notificationManager.SendSolvarixNotification(_translationManager.GetTranslationFromId("CannotLoadTemplate"), ToastType.Error);
 				_diagnostics.LaunchpadDiagnostics($"Cannot Load or create Template {templateName}");
@@ -399,7 +400,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 				return;
 			}
 
-			UpdateLoadingStep(LoadProjectStepType.LoadTemplate, LoadProjectStepStatus.Finished, null);
+			UpdateLoadingStep(LoadProjectStepType.Template, LoadProjectStepStatus.Finished, null);
 			await LoadProject();
 		}
 
@@ -453,7 +454,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 				});
 				if (result)
 				{
-					UpdateLoadingStep(LoadProjectStepType.LoadTemplate, LoadProjectStepStatus.Finished, null);
+					UpdateLoadingStep(LoadProjectStepType.Template, LoadProjectStepStatus.Finished, null);
 					await LoadProject();
 				}
 				else
@@ -471,7 +472,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 
 		private async Task HandleTemplateLoadFailure()
 		{
-			UpdateLoadingStep(LoadProjectStepType.LoadTemplate, LoadProjectStepStatus.InProgress, null);
+			UpdateLoadingStep(LoadProjectStepType.Template, LoadProjectStepStatus.InProgress, null);
 
 			var templateName = string.Empty;
 			if (string.IsNullOrEmpty(_solvarixModel.LastTemplateName) == false)
@@ -496,7 +497,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 						// LoadProject runs the entire load again, so the step update after it
 						// happens only after that reload has finished.
 						await LoadProject();
-						UpdateLoadingStep(LoadProjectStepType.LoadTemplate, LoadProjectStepStatus.Finished, null);
+						UpdateLoadingStep(LoadProjectStepType.Template, LoadProjectStepStatus.Finished, null);
 						return;
 					}
 				}
@@ -509,14 +510,14 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 
 		private async Task HandleCrsLoadFailure()
 		{
-			UpdateLoadingStep(LoadProjectStepType.LoadCrs, LoadProjectStepStatus.InProgress, null);
+			UpdateLoadingStep(LoadProjectStepType.Crs, LoadProjectStepStatus.InProgress, null);
 
 			var jxlFileName = TGLUtils.GetJXLFileName(_gnssSettingManager.Survey_ZoneSelected);
 			_diagnostics.LaunchpadDiagnostics($"Project Loading Failed ({SolvarixProjectViewModel.Name}), missing file: {jxlFileName}");
 
 			// Coordinate system downloads need a subscription license and the cloud in Connect
 			// mode.
-			var isCloudLicense = _brimetoLicensing.LicenseFlavor == LicensingFlavor.Subscription &&
+			var isCloudLicense = _brimetoLicensing.LicenseFlavor == LicensingFlavor.subscription &&
 			                     _repositoryManager.ServiceModel.CloudMode == CloudMode.Connect;
 
 			var uploadOptions = await _repositoryManager.GetUploadOptionModelList();
@@ -560,7 +561,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 		private async Task DownloadCoordinateSystem(UploadOptionModel uploadOptionModel)
 		{
 			// A null option means the selection dialog was closed without a choice.
-			if (uploadOptionModel == null || _repositoryManager.ServiceModel.CloudMode == CloudMode.None)
+			if (uploadOptionModel == null || _repositoryManager.ServiceModel.CloudMode == CloudMode.UnSet)
 			{
 				_notificationManager.SendSolvarixNotification(_translationManager.GetTranslationFromId("SolvarixCRSUserDefinitionIsMissing"), ToastType.Error);
 				CancelLoading();
@@ -582,7 +583,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			// The download result is not checked; success is judged only by whether the zone's JXL
 			// file exists afterwards.
 			var jxlFileExists = File.Exists(TGLUtils.GetJXLFileName(tglProjectionProperty.ZoneSelected));
-			UpdateLoadingStep(LoadProjectStepType.LoadCrs, LoadProjectStepStatus.Finished, null);
+			UpdateLoadingStep(LoadProjectStepType.Crs, LoadProjectStepStatus.Finished, null);
 
 			if (jxlFileExists == false)
 			{
@@ -601,7 +602,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 
 		private void HandleTglLoadFailure()
 		{
-			UpdateLoadingStep(LoadProjectStepType.LoadTgl, LoadProjectStepStatus.InProgress, null);
+			UpdateLoadingStep(LoadProjectStepType.Tgl, LoadProjectStepStatus.InProgress, null);
 
 			try
 			{
@@ -633,7 +634,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 				return;
 			}
 
-			UpdateLoadingStep(LoadProjectStepType.LoadTgl, LoadProjectStepStatus.Finished, null);
+			UpdateLoadingStep(LoadProjectStepType.Tgl, LoadProjectStepStatus.Finished, null);
 			// The reload runs in the background without being awaited.
 			Task.Run(() => LoadProject());
 		}
@@ -653,7 +654,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 				return;
 			}
 
-			if (testRepairResult == RepairTestResult.RepairNeeded)
+			if (testRepairResult == RepairTestResult.Repair)
 			{
 				await RepairProject(backupFilename);
 				return;
@@ -713,7 +714,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 
 		public void CancelLaunch()
 		{
-			UpdateLoadingStep(LoadProjectStepType.Cancel, LoadProjectStepStatus.InProgress, null);
+			UpdateLoadingStep(LoadProjectStepType.CancelLoading, LoadProjectStepStatus.InProgress, null);
 
 			// A second cancel, or a cancel after loading has ended and the source was set to null,
 			// does nothing more.
@@ -734,10 +735,10 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 
 		private void TryToExitLoadingScreen()
 		{
-			UpdateLoadingStep(LoadProjectStepType.Finishing, LoadProjectStepStatus.InProgress, null);
+			UpdateLoadingStep(LoadProjectStepType.StartingMap, LoadProjectStepStatus.InProgress, null);
 
 			CheckPointNumberFormat();
-			Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.Survey;
+			Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.SurveyMode;
 			_solvarixModel.CheckForRasterBackgrounds();
 
 			// The source is disposed and set to null so that a later cancel has no effect.
@@ -776,7 +777,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 		/// </summary>
 		private void CancelLoading()
 		{
-			UpdateLoadingStep(LoadProjectStepType.Cancel, LoadProjectStepStatus.InProgress, null);
+			UpdateLoadingStep(LoadProjectStepType.CancelLoading, LoadProjectStepStatus.InProgress, null);
 
 			if (_solvarixCancellationTokenSource != null)
 			{
@@ -793,7 +794,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			// Cloud templates are listed only when online with a subscription license and the
 			// cloud in Connect mode.
 			var includeCloudTemplates = Connectivity.NetworkAccess == NetworkAccess.Internet &&
-			                            _brimetoLicensing.LicenseFlavor == LicensingFlavor.Subscription &&
+			                            _brimetoLicensing.LicenseFlavor == LicensingFlavor.subscription &&
 			                            _repositoryManager.ServiceModel.CloudMode == CloudMode.Connect;
 			var templates = new TemplateTools().ListTemplateFiles(true, false, includeCloudTemplates);
 
@@ -833,15 +834,15 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			// automatically and cloud templates are downloaded.
 			switch (template.TemplateType)
 			{
-				case TemplateTypes.Local:
+				case TemplateTypes.existing:
 					await HandleTemplateChange(template.Name, pdnFileName);
 					break;
 
-				case TemplateTypes.Default:
+				case TemplateTypes.autoCreate:
 					await HandleTemplateAutoCreate(pdnFileName);
 					break;
 
-				case TemplateTypes.Cloud:
+				case TemplateTypes.download:
 					await HandleMissingTemplate(templateName, template, identifier);
 					break;
 
@@ -863,7 +864,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			// at 50% gives (0.5/4 + 1/4) * 100 = 37.5, shown as 37. The file index is zero-based,
 			// so the last file at 100% reaches 100.
 			var progress = (percentage / 100d / fileCount + (double)fileIndex / fileCount) * 100d;
-			UpdateLoadingStep(LoadProjectStepType.LoadTemplate, LoadProjectStepStatus.InProgress, (int)progress);
+			UpdateLoadingStep(LoadProjectStepType.Template, LoadProjectStepStatus.InProgress, (int)progress);
 		}
 
 		private void OnServerTemplateDownloadProgress(DialogType dialogType, string message, int fileIndex, int fileCount, double percentage)
@@ -874,7 +875,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			}
 
 			var progress = (percentage / 100d / fileCount + (double)fileIndex / fileCount) * 100d;
-			UpdateLoadingStep(LoadProjectStepType.LoadTemplate, LoadProjectStepStatus.InProgress, (int)progress);
+			UpdateLoadingStep(LoadProjectStepType.Template, LoadProjectStepStatus.InProgress, (int)progress);
 		}
 
 		private void OnCoordinateSystemDownloadProgress(DialogType dialogType, string message, int fileIndex, int fileCount, double percentage)
@@ -885,7 +886,58 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			}
 
 			var progress = (percentage / 100d / fileCount + (double)fileIndex / fileCount) * 100d;
-			UpdateLoadingStep(LoadProjectStepType.LoadCrs, LoadProjectStepStatus.InProgress, (int)progress);
+			UpdateLoadingStep(LoadProjectStepType.Crs, LoadProjectStepStatus.InProgress, (int)progress);
+		}
+
+		/// <summary>
+		/// Shows the step's new state. A step not in the list (repair, cancel) is added in its
+		/// place by step type. The list is bound to the page, so it is changed on the main thread.
+		/// </summary>
+		private void UpdateLoadingStep(LoadProjectStepType loadProjectStepType, LoadProjectStepStatus loadProjectStepStatus, int? progress)
+		{
+			MainThread.BeginInvokeOnMainThread(() =>
+			{
+				var step = _loadProjectStepViewModels.FirstOrDefault(s => s.LoadProjectStepType == loadProjectStepType);
+				if (step == null)
+				{
+					AddLoadStepSorted(_loadProjectStepViewModels, new ProjectLoadingStepViewModel(loadProjectStepType, loadProjectStepStatus, progress));
+					return;
+				}
+
+				step.LoadProjectStepStatus = loadProjectStepStatus;
+				step.Progress = progress;
+			});
+		}
+
+		/// <summary>
+		/// A project that loaded goes on with onSuccess (a load with warnings tells the user
+		/// first). A failed load tells why, offers to send the backup to support, and then goes on
+		/// with onFailure.
+		/// </summary>
+		private void HandleLoadResult(DeserializeDataResult deserializeDataResult, Action onSuccess, Action onFailure)
+		{
+			if (deserializeDataResult != null && deserializeDataResult.LoadResult)
+			{
+				if (deserializeDataResult.LoadedWithWarning)
+				{
+					_notificationManager.SendSolvarixNotification($"{_translationManager.GetTranslationFromId("ProjectLoadedWithWarning")} ({SolvarixProjectViewModel.Name})", ToastType.Warning);
+				}
+
+				onSuccess?.Invoke();
+				return;
+			}
+
+			_notificationManager.SendSolvarixNotification(GetLoadingFailedMessage(deserializeDataResult), ToastType.Error);
+
+			if (deserializeDataResult == null || string.IsNullOrEmpty(deserializeDataResult.BackupPath))
+			{
+				onFailure?.Invoke();
+				return;
+			}
+
+			_navigationManager.ShowSendDiagnostics(
+				(result, messageID, obj) => SendDiagnosticsToSolvarixCallback(result, messageID, obj, deserializeDataResult, onFailure),
+				DiagnosticsType.SendLoadBackup);
 		}
 
 		protected virtual void OnLoadingFinished(bool successful)

@@ -160,6 +160,15 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
             private set => SetProperty(ref _processingProgress, value);
         }
 
+        /// <summary>
+        /// Set while the loading page opens this project.
+        /// </summary>
+        public bool IsLoadingProject
+        {
+            get => _isLoadingProject;
+            set => SetProperty(ref _isLoadingProject, value);
+        }
+
         private bool Idle => CurrentProgressType == CurrentProgressType.None;
 
         public ICommand SelectSolvarixProjectCommand => new Command(() => _navigationManager.ShowPage(PageType.ProjectMap, this),
@@ -329,5 +338,6 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
         private string _editedTags;
         private CurrentProgressType _currentProgressType;
         private int _processingProgress;
+        private bool _isLoadingProject;
     }
 }

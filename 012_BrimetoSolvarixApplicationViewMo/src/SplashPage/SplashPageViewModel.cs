@@ -27,6 +27,7 @@ using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.TypesAndEnums;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Command = Brimeto.Solvarix.Core.Utils.Mvvm.Command;
 
 namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
 {

@@ -9,6 +9,7 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Mvvm;
 using Brimeto.Solvarix.DependencyInjection;
 using Xamarin.Forms;
+using Command = Brimeto.Solvarix.Core.Utils.Mvvm.Command;
 
 namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
 {
@@ -291,7 +292,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
     private void ApplyStoredValues()
     {
       // Undefined means no radio type was stored.
-      if (this.storedRadioType != radiotype.Undefined)
+      if (this.storedRadioType != radiotype.none)
       {
         RadioViewModel item = this.AvailableRadioViewModelList.Find(this.IsStoredRadioType);
         if (item != null)

@@ -19,7 +19,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
                 {
                     case Native.radiotype.Internal:
                         return "Internal";
-                    case Native.radiotype.TDL450:
+                    case Native.radiotype.tdl_450:
                         return "TDL 450";
                 }
 

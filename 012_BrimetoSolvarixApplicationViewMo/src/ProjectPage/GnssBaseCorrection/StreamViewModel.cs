@@ -14,11 +14,11 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
                 {
                     // CMRPlus needs the "+" sign and CMRx is upper-cased; other streams show their
                     // enum member name as is.
-                    case Native.streamtype.CMR:
+                    case Native.streamtype.cmr:
                         return "CMR";
-                    case Native.streamtype.CMRPlus:
+                    case Native.streamtype.cmrplus:
                         return "CMR+";
-                    case Native.streamtype.CMRx:
+                    case Native.streamtype.cmrx:
                         return "CMRX";
                 }
 
