@@ -215,7 +215,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
             }
 
             // Marks a time-limited build even when it has not yet expired.
-            if (Model.Model.Instance.ApplicationManager.timeBomb)
+            if (Model.Instance.ApplicationManager.timeBomb)
             {
                 BetaVersion = true;
             }
@@ -244,7 +244,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
             }
 
             // Must be set before the library preload and the root directory setup that follow.
-            Model.Model.Instance.ApplicationManager.iSolvarix = this._iSolvarix;
+            Model.Instance.ApplicationManager.iSolvarix = this._iSolvarix;
             ProgressText = _translationManager.GetTranslationFromId("checkingPermissionsSplash");
             PreLoadTGLibs();
             ProgressText = _translationManager.GetTranslationFromId("setupRootDirectorySplash");
@@ -336,7 +336,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
         /// </summary>
         private bool CheckTimeBomb()
         {
-            return (Model.Model.Instance.ApplicationManager.timeBomb && TimeBomb.Expired());
+            return (Model.Instance.ApplicationManager.timeBomb && TimeBomb.Expired());
         }
 
         #endregion
@@ -391,6 +391,49 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
             }
 
             _buttonBarFactory.UpgradeButtonBarConfiguration(eulaVersion);
+        }
+
+        /// <summary>
+        /// The folders of the data root are created where missing; the media scanner is kept out
+        /// of the sound and configuration folders and shown the Solvarix folder.
+        /// </summary>
+        private void InitializeRootDirectory()
+        {
+            foreach (var dir in new[] { _folderProvider.MySolvarixDir, _folderProvider.ApplicationData, _folderProvider.Settings, _folderProvider.ConfigFilesDir, _folderProvider.FixedDir, _folderProvider.GeodataDir })
+            {
+                if (string.IsNullOrEmpty(dir) == false && Directory.Exists(dir) == false)
+                {
+                    Directory.CreateDirectory(dir);
+                }
+            }
+
+            CreateNoMediaFiles();
+            CreateMediaGalleryEntry();
+        }
+
+        /// <summary>
+        /// Brings the bundled data (maps, coordinate-system databases, camera calibrations, geoid)
+        /// up to the asset versions of this build. The versions already copied are kept in the
+        /// app data info file, so each copy runs only when its version rose.
+        /// </summary>
+        private void UpdateFixedFiles()
+        {
+            var appDataInfoFilePath = Path.Combine(_folderProvider.ConfigFilesDir, "AppDataInfo.bin");
+            var filesCurrent = ReadAppDataInfo(appDataInfoFilePath);
+
+            FromOldSolvarix(filesCurrent);
+            CopyInitialFiles(filesCurrent);
+            CopyCameraCalibrationFiles(filesCurrent);
+            ExportSystemBaseMapsGgfToAppData();
+            CreateCRSufferingBoxXML(filesCurrent);
+            CreateMediaFiles();
+
+            var versionDict = new Dictionary<string, int>
+            {
+                {"GeneralVersion", Brimeto.Solvarix.Core.Model.Constants.AssetVersion},
+                {"MapsVersion", Brimeto.Solvarix.Core.Model.Constants.AssetMapsVersion}
+            };
+            WriteAppDataInfo(versionDict, appDataInfoFilePath);
         }
 
         private void CreateMediaGalleryEntry()
@@ -697,7 +740,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
             var persisted = _licensingPreferencesShared.GetUserTid();
             // The flag is reset on every sign-in. It is set again only when both the current and
             // the persisted ids are non-empty and differ.
-            Model.Model.Instance.LicensingManager.tidUserChanged = false;
+            Model.Instance.LicensingManager.tidUserChanged = false;
 
             // An empty id on either side counts as no user change.
             if (string.IsNullOrEmpty(current))
@@ -709,7 +752,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
             if (string.Equals(current, persisted))
                 return true;
 
-            Model.Model.Instance.LicensingManager.tidUserChanged = true;
+            Model.Instance.LicensingManager.tidUserChanged = true;
             return true;
         }
 
@@ -736,7 +779,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
 
             // SplashInit runs while the EULA screen is open, and authentication waits for the
             // OnEulaCompleted callback.
-            Model.Model.Instance.ApplicationManager.EulaKeyChanged = true;
+            Model.Instance.ApplicationManager.EulaKeyChanged = true;
             _eula.ShowEulaScreen(OnEulaCompleted);
             SplashInit();
         }
@@ -843,10 +886,10 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
             // threshold, and it is stored in the configuration as well as the model.
             if (currrentManufacture.ToLower().Equals("samsung"))
             {
-                Model.Model.Instance.ApplicationManager.useScrollThreshold = true;
-                config.UpdateEntry("UseScrollThreshold", Model.Model.Instance.ApplicationManager.useScrollThreshold);
-                Model.Model.Instance.ApplicationManager.mapScrollThreshold = 30;
-                config.UpdateEntry("ScrollThreshold", Model.Model.Instance.ApplicationManager.mapScrollThreshold);
+                Model.Instance.ApplicationManager.useScrollThreshold = true;
+                config.UpdateEntry("UseScrollThreshold", Model.Instance.ApplicationManager.useScrollThreshold);
+                Model.Instance.ApplicationManager.mapScrollThreshold = 30;
+                config.UpdateEntry("ScrollThreshold", Model.Instance.ApplicationManager.mapScrollThreshold);
             }
         }
 
@@ -861,6 +904,21 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
 
         #endregion
         #region Diagnostics
+
+        /// <summary>
+        /// The app's native libraries are built for the ARM and x86 ABIs, 32 and 64 bit. A device
+        /// whose architecture could not be read is not turned away.
+        /// </summary>
+        private bool IsDeviceArchitectureSupported()
+        {
+            var architecture = _diagnostics.DeviceArchitecture;
+            if (string.IsNullOrEmpty(architecture))
+            {
+                return true;
+            }
+
+            return new[] { "arm64-v8a", "armeabi-v7a", "x86", "x86_64" }.Contains(architecture);
+        }
 
         private void CheckABIs()
         {
