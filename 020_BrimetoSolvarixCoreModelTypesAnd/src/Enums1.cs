@@ -99,8 +99,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		BarcodeValueChange,
 		CancelReplaceGFX,
 		StartMoveNodes,
-		// The send-diagnostics dialog answers under this id (010), which stood under no name here.
-		M_KeyInDiag
+		// The send-diagnostics dialog answers under this id (010), which stood under no name here (a dialog id, not stored; set apart from the numbered members).
+		M_KeyInDiag = 100
 	}
 
 	public enum IFeatureEndCallback

@@ -311,7 +311,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager {
 
             // The action is recorded before popping. Popping fires PageDisappearingCommand, which
             // reports Zoom with the selected record's guid.
-            _gisRecordManagerAction = GisRecordManagerAction.Zoom;
+            _gisRecordManagerAction = GisRecordManagerAction.ZoomTo;
 
             _navigationManager.PopPage();
         }, () => SelectedGisRecordViewModel != null && SelectedGisRecordViewModel.HasGraphicIds);

@@ -439,7 +439,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 				{
 					// With more than one option the user picks one, and the dialog calls back into
 					// OnTemplateSelected; this call ends here.
-					_navigationManager.ShowSelectionDialog(DialogType.TemplateCloudSelectionPage, solvarixUploadOptions,
+					_navigationManager.ShowSelectionDialog(DialogType.TemplateSelection, solvarixUploadOptions,
 						x => OnTemplateSelected(templateName, template, x?.Identifier), "", "");
 					return;
 				}
@@ -547,7 +547,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 				return;
 			}
 
-			_navigationManager.ShowSelectionDialog(DialogType.CrsCloudSelectionPage, uploadOptions, OnCoordinateSystemSelected, "", Path.GetFileName(jxlFileName));
+			_navigationManager.ShowSelectionDialog(DialogType.UserCrsSelection, uploadOptions, OnCoordinateSystemSelected, "", Path.GetFileName(jxlFileName));
 		}
 
 		/// <summary>
@@ -805,7 +805,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 				return;
 			}
 
-			_navigationManager.ShowSelectionDialog(DialogType.AlertSolvarixTemplateFileMissing, templates,
+			_navigationManager.ShowSelectionDialog(DialogType.TemplateSelection, templates,
 				template => OnTemplateSelected(templateFilename, template, null), "", templateFilename);
 			_diagnostics.LaunchpadDiagnostics($"No valid template available ({SolvarixProjectViewModel.Name}), missing file: {templateFilename}");
 		}

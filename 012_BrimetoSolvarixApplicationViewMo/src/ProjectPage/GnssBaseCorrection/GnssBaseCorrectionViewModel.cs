@@ -241,9 +241,9 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
         int channelMax = 4;
 
         int attempts = 1;
-        // channelMin and channelMax are passed by ref, so the unit may replace the default range
-        // of 1 to 4. The loops below use whatever range comes back.
-        List<string> allFrequencies = await Task.Run(() => this.solvarix.GNSSUnit.GetAllRadioFrequencies(ref channelMin, ref channelMax));
+        // channelMin and channelMax are set by the unit (out); the defaults stand for the range
+        // of 1 to 4 until it answers. The loops below use whatever range comes back.
+        List<string> allFrequencies = await Task.Run(() => this.solvarix.GNSSUnit.GetAllRadioFrequencies(out channelMin, out channelMax));
         // While the unit reports it is still fetching frequencies, the call is retried one second
         // apart. That allows at most three calls in total, and the last result is used even if
         // fetching has not finished.
@@ -251,7 +251,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
         {
           attempts++;
           await Task.Delay(1000);
-          allFrequencies = await Task.Run(() => this.solvarix.GNSSUnit.GetAllRadioFrequencies(ref channelMin, ref channelMax));
+          allFrequencies = await Task.Run(() => this.solvarix.GNSSUnit.GetAllRadioFrequencies(out channelMin, out channelMax));
         }
 
         if (allFrequencies.Count > 0)
