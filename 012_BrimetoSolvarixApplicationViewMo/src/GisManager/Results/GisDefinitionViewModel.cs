@@ -29,6 +29,17 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager.Results
         /// A definition of geometry type "non spatial" holds records without graphics, as the
         /// engine reads it; any other type has a geometry.
         /// </summary>
+        /// <summary>
+        /// Number of the definition's records, as the definition list shows it; set by the list.
+        /// </summary>
+        public int RecordCount
+        {
+            get => _recordCount;
+            set => SetProperty(ref _recordCount, value);
+        }
+
+        private int _recordCount;
+
         public bool IsSpatialType => !string.Equals(This.GeometryType, "non spatial", StringComparison.InvariantCultureIgnoreCase);
 
         /// <summary>
