@@ -1,0 +1,169 @@
+using System.Collections;
+using Brimeto.Solvarix.TypesAndEnums;
+using Xamarin.Forms;
+
+namespace Brimeto.Solvarix.Application.Views.UiElements
+{
+    /// <summary>
+    /// A table with a header row and one row per item. The header cells come from
+    /// HeaderItemsSource (drawn with HeaderItemTemplate); a row's cells are the collection its
+    /// item holds under the property named by ValueNameSource (drawn with ItemTemplate). Tapping a
+    /// header sorts by that column, a second tap reverses the order (SortColumnIndex, SortType).
+    /// </summary>
+    public class DynamicGridView : StackLayout
+    {
+        public static readonly BindableProperty HeaderItemsSourceProperty =
+            BindableProperty.Create(nameof(HeaderItemsSource), typeof(IEnumerable), typeof(DynamicGridView), null,
+                propertyChanged: (b, o, n) => ((DynamicGridView)b).BuildHeader());
+
+        public static readonly BindableProperty HeaderItemTemplateProperty =
+            BindableProperty.Create(nameof(HeaderItemTemplate), typeof(DataTemplate), typeof(DynamicGridView), null,
+                propertyChanged: (b, o, n) => ((DynamicGridView)b).BuildHeader());
+
+        public static readonly BindableProperty ItemsSourceProperty =
+            BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(DynamicGridView), null,
+                propertyChanged: (b, o, n) => ((DynamicGridView)b)._rows.ItemsSource = (IEnumerable)n);
+
+        public static readonly BindableProperty ItemTemplateProperty =
+            BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(DynamicGridView), null,
+                propertyChanged: (b, o, n) => ((DynamicGridView)b).BuildRowTemplate());
+
+        public static readonly BindableProperty ValueNameSourceProperty =
+            BindableProperty.Create(nameof(ValueNameSource), typeof(string), typeof(DynamicGridView), null,
+                propertyChanged: (b, o, n) => ((DynamicGridView)b).BuildRowTemplate());
+
+        public static readonly BindableProperty SelectedItemProperty =
+            BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(DynamicGridView), null, BindingMode.TwoWay,
+                propertyChanged: (b, o, n) => ((DynamicGridView)b)._rows.SelectedItem = n);
+
+        public static readonly BindableProperty SelectionModeProperty =
+            BindableProperty.Create(nameof(SelectionMode), typeof(SelectionMode), typeof(DynamicGridView), SelectionMode.Single,
+                propertyChanged: (b, o, n) => ((DynamicGridView)b)._rows.SelectionMode = (SelectionMode)n);
+
+        public static readonly BindableProperty SortTypeProperty =
+            BindableProperty.Create(nameof(SortType), typeof(SortType), typeof(DynamicGridView), SortType.None, BindingMode.TwoWay);
+
+        public static readonly BindableProperty SortColumnIndexProperty =
+            BindableProperty.Create(nameof(SortColumnIndex), typeof(int), typeof(DynamicGridView), -1, BindingMode.TwoWay);
+
+        private readonly StackLayout _header = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 0 };
+        private readonly CollectionView _rows = new CollectionView { SelectionMode = SelectionMode.Single };
+
+        public DynamicGridView()
+        {
+            Spacing = 0;
+            Children.Add(_header);
+            Children.Add(_rows);
+            _rows.SelectionChanged += (s, e) => SelectedItem = _rows.SelectedItem;
+        }
+
+        public IEnumerable HeaderItemsSource
+        {
+            get => (IEnumerable)GetValue(HeaderItemsSourceProperty);
+            set => SetValue(HeaderItemsSourceProperty, value);
+        }
+
+        public DataTemplate HeaderItemTemplate
+        {
+            get => (DataTemplate)GetValue(HeaderItemTemplateProperty);
+            set => SetValue(HeaderItemTemplateProperty, value);
+        }
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
+
+        public DataTemplate ItemTemplate
+        {
+            get => (DataTemplate)GetValue(ItemTemplateProperty);
+            set => SetValue(ItemTemplateProperty, value);
+        }
+
+        public string ValueNameSource
+        {
+            get => (string)GetValue(ValueNameSourceProperty);
+            set => SetValue(ValueNameSourceProperty, value);
+        }
+
+        public object SelectedItem
+        {
+            get => GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
+        }
+
+        public SelectionMode SelectionMode
+        {
+            get => (SelectionMode)GetValue(SelectionModeProperty);
+            set => SetValue(SelectionModeProperty, value);
+        }
+
+        public SortType SortType
+        {
+            get => (SortType)GetValue(SortTypeProperty);
+            set => SetValue(SortTypeProperty, value);
+        }
+
+        public int SortColumnIndex
+        {
+            get => (int)GetValue(SortColumnIndexProperty);
+            set => SetValue(SortColumnIndexProperty, value);
+        }
+
+        /// <summary>
+        /// The first tap on a column sorts ascending, each further tap on it flips the order.
+        /// </summary>
+        public void SortBy(int columnIndex)
+        {
+            if (SortColumnIndex == columnIndex && SortType == SortType.Ascending)
+            {
+                SortType = SortType.Descending;
+            }
+            else
+            {
+                SortColumnIndex = columnIndex;
+                SortType = SortType.Ascending;
+            }
+        }
+
+        private void BuildHeader()
+        {
+            _header.Children.Clear();
+            if (HeaderItemsSource == null || HeaderItemTemplate == null)
+            {
+                return;
+            }
+
+            int index = 0;
+            foreach (var headerItem in HeaderItemsSource)
+            {
+                var view = (View)HeaderItemTemplate.CreateContent();
+                view.BindingContext = headerItem;
+                var columnIndex = index++;
+                var tap = new TapGestureRecognizer();
+                tap.Tapped += (s, e) => SortBy(columnIndex);
+                view.GestureRecognizers.Add(tap);
+                _header.Children.Add(view);
+            }
+        }
+
+        private void BuildRowTemplate()
+        {
+            var cellTemplate = ItemTemplate;
+            var valueName = ValueNameSource;
+            if (cellTemplate == null || string.IsNullOrEmpty(valueName))
+            {
+                return;
+            }
+
+            _rows.ItemTemplate = new DataTemplate(() =>
+            {
+                var row = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 0 };
+                BindableLayout.SetItemTemplate(row, cellTemplate);
+                row.SetBinding(BindableLayout.ItemsSourceProperty, valueName);
+                return row;
+            });
+        }
+    }
+}
