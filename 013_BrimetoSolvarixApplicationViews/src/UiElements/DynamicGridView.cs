@@ -1,4 +1,7 @@
 using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
 using Brimeto.Solvarix.TypesAndEnums;
 using Xamarin.Forms;
 
@@ -9,6 +12,7 @@ namespace Brimeto.Solvarix.Application.Views.UiElements
     /// HeaderItemsSource (drawn with HeaderItemTemplate); a row's cells are the collection its
     /// item holds under the property named by ValueNameSource (drawn with ItemTemplate). Tapping a
     /// header sorts by that column, a second tap reverses the order (SortColumnIndex, SortType).
+    /// With AtLeastOneItem a tap can't clear the last selected item.
     /// </summary>
     public class DynamicGridView : StackLayout
     {
@@ -40,6 +44,13 @@ namespace Brimeto.Solvarix.Application.Views.UiElements
             BindableProperty.Create(nameof(SelectionMode), typeof(SelectionMode), typeof(DynamicGridView), SelectionMode.Single,
                 propertyChanged: (b, o, n) => ((DynamicGridView)b)._rows.SelectionMode = (SelectionMode)n);
 
+        public static readonly BindableProperty SelectedItemsProperty =
+            BindableProperty.Create(nameof(SelectedItems), typeof(IList<object>), typeof(DynamicGridView), null, BindingMode.TwoWay,
+                propertyChanged: (b, o, n) => ((DynamicGridView)b).OnSelectedItemsChanged((IList<object>)n));
+
+        public static readonly BindableProperty AtLeastOneItemProperty =
+            BindableProperty.Create(nameof(AtLeastOneItem), typeof(bool), typeof(DynamicGridView), false);
+
         public static readonly BindableProperty SortTypeProperty =
             BindableProperty.Create(nameof(SortType), typeof(SortType), typeof(DynamicGridView), SortType.None, BindingMode.TwoWay);
 
@@ -54,7 +65,64 @@ namespace Brimeto.Solvarix.Application.Views.UiElements
             Spacing = 0;
             Children.Add(_header);
             Children.Add(_rows);
-            _rows.SelectionChanged += (s, e) => SelectedItem = _rows.SelectedItem;
+            _rows.SelectionChanged += OnRowsSelectionChanged;
+        }
+
+        public IList<object> SelectedItems
+        {
+            get => (IList<object>)GetValue(SelectedItemsProperty);
+            set => SetValue(SelectedItemsProperty, value);
+        }
+
+        public bool AtLeastOneItem
+        {
+            get => (bool)GetValue(AtLeastOneItemProperty);
+            set => SetValue(AtLeastOneItemProperty, value);
+        }
+
+        private bool _updatingSelection;
+
+        private void OnRowsSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (_updatingSelection)
+            {
+                return;
+            }
+
+            // A selection emptied by a tap is put back when at least one item must stay selected.
+            if (AtLeastOneItem && e.CurrentSelection.Count == 0 && e.PreviousSelection.Count > 0)
+            {
+                _updatingSelection = true;
+                if (_rows.SelectionMode == SelectionMode.Multiple)
+                {
+                    _rows.SelectedItems = new List<object>(e.PreviousSelection);
+                }
+                else
+                {
+                    _rows.SelectedItem = e.PreviousSelection[0];
+                }
+                _updatingSelection = false;
+                return;
+            }
+
+            _updatingSelection = true;
+            SelectedItem = _rows.SelectedItem;
+            if (_rows.SelectionMode == SelectionMode.Multiple)
+            {
+                SelectedItems = new ObservableCollection<object>(e.CurrentSelection);
+            }
+            _updatingSelection = false;
+        }
+
+        private void OnSelectedItemsChanged(IList<object> selectedItems)
+        {
+            if (_updatingSelection || _rows.SelectionMode != SelectionMode.Multiple)
+            {
+                return;
+            }
+            _updatingSelection = true;
+            _rows.SelectedItems = selectedItems == null ? new List<object>() : selectedItems.ToList();
+            _updatingSelection = false;
         }
 
         public IEnumerable HeaderItemsSource
