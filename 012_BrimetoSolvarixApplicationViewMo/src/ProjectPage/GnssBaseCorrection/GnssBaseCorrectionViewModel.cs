@@ -313,9 +313,9 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
         }
       }
 
-      // The features stream type is treated as meaning no stored stream, so it is never
+      // None means no stream type was stored, so nothing is
       // preselected.
-      if (this.storedStreamType != streamtype.features)
+      if (this.storedStreamType != streamtype.none)
       {
         StreamViewModel item = this.AvailableStreamViewModelList.Find(this.IsStoredStreamType);
         if (item != null)
