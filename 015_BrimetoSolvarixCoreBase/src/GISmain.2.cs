@@ -14,23 +14,11 @@ using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.Mathematics;
-using Brimeto.Solvarix.ModelTransistion.Interfaces;
 using Brimeto.Solvarix.Storage.Core.Interfaces;
-using Brimeto.Solvarix.Storage.Core.Interfaces.GeoFence;
-using Brimeto.Solvarix.Storage.Core.Interfaces.Mux;
-using Brimeto.Solvarix.Storage.Core.Interfaces.Snapshot;
 using Brimeto.Solvarix.Storage.Core.Model;
-using Brimeto.Solvarix.Storage.Core.Model.AreaTags;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
-using Brimeto.Solvarix.Storage.Core.Model.Graph;
-using Brimeto.Solvarix.Storage.Core.Model.Lane;
-using Brimeto.Solvarix.Storage.Core.Model.MUX;
-using Brimeto.Solvarix.Storage.Core.Model.SchemaDefinition;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Projection;
-using Brimeto.Solvarix.Storage.Projection.Pdt11.Taxonomy;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Tools.Contracts;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Vce.Geometry;
 using static Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory;
@@ -81,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Base
                         break;
                     }
 
-                    GisRecordValueModel gisRecordValue = gisRecordModelTemp.GisRecordValueList.FirstOrDefault(gr => gr.KeyName == relationIndexName);
+                    GisRecordValueModel gisRecordValue = gisRecordModelTemp.GisRecordValueList.FirstOrDefault(gr => gr.Name == relationIndexName);
                     if (gisRecordValue is GisRecordValueLongModel gisRecordValueLongModel)
                     {
                         if (gisRecordValueLongModel.Value.ToString().Equals(value))

@@ -6,8 +6,6 @@ using System.IO.Compression;
 using System.Linq;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Core.Tools.Helpers;
-using Brimeto.Solvarix.Core.Tools.Models;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
@@ -17,6 +15,8 @@ using Brimeto.Solvarix.TypesAndEnums;
 
 namespace Brimeto.Solvarix.Core.Base
 {
+    using IDiagnostics = Brimeto.Solvarix.IDiagnostics.IDiagnostics;
+
     public partial class GISmain : IGISmain
     {
 
@@ -25,6 +25,10 @@ namespace Brimeto.Solvarix.Core.Base
         private readonly ITranslationManager _translationManager;
         private readonly IDiagnostics _diagnostics;
         private const string ClassName = "GISmain";
+        // The other pieces read the same services under these names.
+        private ISolvarix ajm => _solvarix;
+        private ITranslationManager ajn => _translationManager;
+        private IDiagnostics ajo => _diagnostics;
 
         private string _relationFromGlobalID = "";
         private string _relationToGlobalID = "";

@@ -6,13 +6,11 @@ using Brimeto.Solvarix.Core.Base.Storage ;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces ;
 using Brimeto.Solvarix.Core.Model.Nodes;
-using Brimeto.Solvarix.Core.Model.Spatial;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Mathematics;
-using Brimeto.Solvarix.Storage.Core.Model.Cloud;
 using Brimeto.Solvarix.Storage.Core.Model.Verify ;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Tools;
@@ -26,6 +24,10 @@ namespace Brimeto.Solvarix.Core.Base
 	{
 		public partial class store: IStore
         {
+            // The add-node pieces read the session and the diagnostics under these names.
+            private ISolvarix asf => iface;
+            private Brimeto.Solvarix.IDiagnostics.IDiagnostics ars => diagnostics;
+
 
             /// <summary>
             /// Shared add path for all computed nodes. Returns the new node index, or -1 when no

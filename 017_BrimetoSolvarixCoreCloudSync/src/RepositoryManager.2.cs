@@ -11,7 +11,6 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
 using Brimeto.Solvarix.Core.Cloud.Sync.Repositories;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Core.Utils.Enums;
-using Brimeto.Solvarix.Core.Utils.Helpers;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync
 {
@@ -23,19 +22,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         #region Public methods
 
         /// <summary>
-        /// Download a project from backend and from the Brimeto Connect VDC
-        /// </summary>
-        /// <param name="solvarixProjectModel">Solvarix project detail</param>
-        /// <param name="progressCallback">Progress Callbak to show progress in the UI</param>
-        /// <returns></returns>
-        public async Task<bool> DownloadSolvarixProject(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
-        {
-            // Every public member delegates to the single BrimetoConnectRepository.Instance, so
-            // all callers share one repository state. This manager holds no state of its own.
-            return await BrimetoConnectRepository.Instance.DownloadSolvarixProject(solvarixProjectModel,progressCallback);
-        }
-
-        /// <summary>
         /// Creates a new Prject using the Backend and the Brimeto COnnect service 
         /// </summary>
         /// <param name="solvarixProjectModel"></param>
@@ -45,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         {
             // The optional uploadOptionModel defaults to null and is passed on unchanged. Any
             // handling of a missing value is left to the shared repository.
-            return await BrimetoConnectRepository.Instance.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
+            return await cloudRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
         }
 
         /// <summary>
@@ -59,18 +45,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             // This must run only after the project is created or loaded, because the shared
             // repository resolves the target folder from the current project. Calling it earlier
             // would place the files in the wrong path.
-            return await BrimetoConnectRepository.Instance.DownloadTemplateFiles(uploadOptionModel, progressCallback);
-        }
-
-        /// <summary>
-        /// Updates the coordinate system files from the cloud
-        /// </summary>
-        /// <returns></returns>
-        public async Task<bool> DownloadUserCoordinateSystemFiles(UploadOptionModel uploadOptionViewModel,Action<DialogType, string,int, int, double> progressCallback)
-        {
-                // This uses the same five-argument progress callback shape as
-                // DownloadTemplateFiles, so one UI handler can serve both downloads.
-                return await BrimetoConnectRepository.Instance.DownloadUserCoordinateSystemFiles(uploadOptionViewModel, progressCallback);
+            return await cloudRepository.DownloadTemplateFiles(uploadOptionModel, progressCallback);
         }
 
         /// <summary>
@@ -85,16 +60,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             // Unlike the methods above, this one returns the repository task directly rather than
             // awaiting it. Any exception therefore surfaces when the caller awaits the task, not
             // inside this method.
-            return BrimetoConnectRepository.Instance.DownloadFile(solvarixProjectModel, fileId, outputFile, progressCallback);
-        }
-
-        /// <summary>
-        /// Gets the list of user defined file types to be used during CSV exports
-        /// </summary>
-        /// <returns></returns>
-        public Task<List<ExportFileType>> GetUserCsvFileTypes(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
-        {
-            return BrimetoConnectRepository.Instance.GetUserCsvFileTypes(solvarixProjectModel,progressCallback);
+            return cloudRepository.DownloadFile(solvarixProjectModel, fileId, outputFile, progressCallback);
         }
 
         /// <summary>
@@ -103,7 +69,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <returns></returns>
         public Task CleanUpCache()
         {
-            return BrimetoConnectRepository.Instance.CleanUpCache();
+            cloudRepository?.CleanUpCache();
+            OnCleanUpCacheFinished(true);
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -116,19 +84,19 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         {
             // The guid is the project id created together with the TC project. A guid from any
             // other source is not expected here.
-            return BrimetoConnectRepository.Instance.GetSolvarixProjectModel(guid);
+            return GetSolvarixProjectModelAsync(guid);
         }
 
         /// <summary>
         /// Returns the cached Solvarix project list. 
-        /// IMPORTANT: some files might be missing on the server. Calling "BrimetoConnectRepository.Instance.SyncCacheInfos" will sync the cache properly.
+        /// IMPORTANT: some files might be missing on the server. Calling "cloudRepository.SyncNow" will sync the cache properly.
         /// </summary>
         /// <returns></returns>
         public Task<List<SolvarixProjectModel>> GetSolvarixProjectCache()
         {
             // The list returned here is only the local cache, not a fresh server query. Entries
-            // may point to files that no longer exist on the server until SyncCacheInfos has run.
-            return BrimetoConnectRepository.Instance.GetSolvarixProjectCache();
+            // may point to files that no longer exist on the server until SyncNow has run.
+            return GetAllSolvarixProjectCache();
         }
 
         #endregion
@@ -143,24 +111,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <returns></returns>
         private Task EnsureCloudProjectCache()
         {
-            // Despite the summary above, this method always forwards to SyncCacheInfos on the
-            // shared repository; it performs no local cleanup of its own. It sits in the private
+            // Despite the summary above, this method always forwards to SyncNow on the
+            // cloud repository; it performs no local cleanup of its own. It sits in the private
             // region, so only other parts of this partial class can call it.
-            return BrimetoConnectRepository.Instance.SyncCacheInfos();
-        }
-
-        /// <summary>
-        /// Graphic elements will be added to the TC project. TC is used as a simple color code viewer.
-        /// </summary>
-        /// <param name="brimetoConnectServerLocationOptionModel">The server location</param>
-        /// <param name="brimetoConnectLicenseOptionModel">The license</param>
-        /// <returns></returns>
-        public async Task<bool> CreateBrimetoConnectProject(BrimetoConnectServerLocationOptionModel brimetoConnectServerLocationOptionModel, BrimetoConnectLicenseOptionModel brimetoConnectLicenseOptionModel)
-        {
-            // This method is public even though it sits in the private region, so it is part of
-            // the manager's callable surface. The result comes straight from the shared
-            // repository, with no extra checks here.
-            return await BrimetoConnectRepository.Instance.CreateBrimetoConnectProject(brimetoConnectServerLocationOptionModel, brimetoConnectLicenseOptionModel);
+            return cloudRepository.SyncNow(System.Threading.CancellationToken.None);
         }
 
 

@@ -6,10 +6,7 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
-using Brimeto.Solvarix.Core.Utils.Types;
 using Brimeto.Solvarix.DependencyInjection;
-using Brimeto.Solvarix.Tools.Providers;
-using Brimeto.BrideRo.Basic.Interface;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync
 {
@@ -20,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             if (cloudLoginModel is null)
                 return null;
 
-            var repository = GetRepository(cloudLoginModel.ServiceModel.CloudMode);
+            var repository = CreateRepository(cloudLoginModel.ServiceModel.CloudMode);
 
             if (repository is null)
             {
@@ -54,10 +51,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                     failed = true;
             }
 
-            if (localRepository != null
+            if (solvarixRepository != null
                 && solvarixProjectModel.SolvarixProjectLocalModel != null)
             {
-                updateResult.UploadStatusLocal = await localRepository.SaveSolvarixProjectModel(solvarixProjectModel, progress, false);
+                updateResult.UploadStatusLocal = await solvarixRepository.SaveSolvarixProjectModel(solvarixProjectModel, progress, false);
                 if (updateResult.UploadStatusLocal != UploadStatus.UploadSuccessful)
                     failed = true;
             }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Brimeto.Solvarix.Core.Base.Data;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.GFX;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
@@ -21,6 +19,7 @@ using RectangleBoxModel = Brimeto.Solvarix.Storage.Core.Model.RectangleBoxModel;
 using LayerModel = Brimeto.Solvarix.Storage.Core.Model.Layer.LayerModel;
 using SolvarixModel = Brimeto.Solvarix.Core.Model.Model;
 
+using Constants = Brimeto.Solvarix.Mathematics.Constants;
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {
     /// <summary>
@@ -58,6 +57,10 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         /// The wrapper type
         /// </summary>
         public WrapperType WT;
+        /// <summary>
+        /// The layer of the graphic (behind layer).
+        /// </summary>
+        protected LayerModel _layer;
 
         //----------------------------------------------------------------------------------------------------
         //----- Constructors and stuff -----------------------------------------------------------------------
@@ -92,7 +95,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             // The stored bound goes through the model, is normalised by setboundbox, and is
             // written back, so every wrapped graphic starts with a reset bound.
             var bndmod = _graphicBase.bound.Parse();
-            bndmod.setboundbox();
+            bndmod = SolvarixCogo.setboundbox();
             _graphicBase.bound = bndmod.Parse();
 
 
@@ -119,6 +122,17 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         /// </summary>
         public virtual void getBounds()
         {
+        }
+
+        /// <summary>
+        /// Sets the box of a new graphic to the reset bound, as the constructor does for a wrapped
+        /// graphic.
+        /// </summary>
+        public virtual void setBoundBox(ref rboxrec boundrect)
+        {
+            var bndmod = boundrect.Parse();
+            bndmod = SolvarixCogo.setboundbox();
+            boundrect = bndmod.Parse();
         }
 
         /// <summary>
@@ -235,7 +249,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 // Nodes for which coordAtIndex returns true are skipped. The first accepted node
                 // inside the box is enough to return true.
                 if (_store.coordAtIndex(ref acoord, nd)) { continue; }
-                if (acoord.Parse().iscoordinrect(r.Parse())) { return true; }
+                if (SolvarixCogo.iscoordinrect(acoord.Parse(), r.Parse())) { return true; }
             }
 
 
@@ -257,7 +271,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 // Same node filter as insidebox. A single accepted node inside the polygon counts
                 // as the element being inside.
                 if (_store.coordAtIndex(ref acoord, nd)) { continue; }
-                if (acoord.Parse().iscoordinpoly(polycoord.Parse(), polybounds.Parse())) { return true; }
+                if (SolvarixCogo.iscoordinpoly(acoord.Parse(), polycoord.Parse(), polybounds.Parse())) { return true; }
             }
 
 
@@ -274,7 +288,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             var bndmod = _graphicBase.bound.Parse();
             // The box is reset before the nodes are accumulated, so the old extent never survives
             // into the new one.
-            bndmod.setboundbox();
+            bndmod = SolvarixCogo.setboundbox();
             while (true)
             {
                 if (nidx >= _nodes.Count)
@@ -287,7 +301,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                     // A node is used only when coordAtIndex returns false. A true return means the
                     // node is skipped, as in insidebox and insidepoly.
                     if (!_store.coordAtIndex(ref xcoord, id))
-                        bndmod = bndmod.updateboundbox(xcoord.Parse());
+                        bndmod = SolvarixCogo.updateboundbox(bndmod, xcoord.Parse());
                 }
                 catch (Exception e)
                 {
@@ -324,7 +338,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             // If no node is accepted, idx ends at -1 and the bound is left untouched.
             if (idx >= 0)
             {
-                var bndmod = _graphicBase.bound.Parse().updateboundbox(xcoord.Parse());
+                var bndmod = SolvarixCogo.updateboundbox(_graphicBase.bound.Parse(), xcoord.Parse());
                 _graphicBase.bound = bndmod.Parse();
             }
         }
@@ -339,11 +353,11 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             var boundbox = _graphicBase.bound.Parse();
             // As in calcboundfromnodes, the box is reset first. The result then covers only the
             // given coords, whatever the stored nodes are.
-            boundbox.setboundbox();
+            boundbox = SolvarixCogo.setboundbox();
           
             foreach (var xcoord in coords)
             {
-                boundbox = boundbox.updateboundbox(xcoord.Parse());
+                boundbox = SolvarixCogo.updateboundbox(boundbox, xcoord.Parse());
             }
 
             _graphicBase.bound = boundbox.Parse();
@@ -468,7 +482,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             foreach (var set in sets)
             {
                 var node = new CoordinateModel();
-                d = set.getmindist(c.Parse(), ref node, false, _coordinateSystemManager.projectionreductionType,
+                d = SolvarixCogo.getmindist(set, c.Parse(), ref node, false, _coordinateSystemManager.projectionreductionType,
                     _coordinateSystemManager.coordinateSystem.FalseEasting, _coordinateSystemManager.coordinateSystem.ZoneOriginScale);
                 if (d >= result) continue;
                 result = d;
@@ -532,7 +546,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         /// <returns></returns>
         public virtual string IDString()
         {
-            return _graphicBase.id.getgfxname() ;
+            return SolvarixString.getgfxname(_graphicBase.id) ;
         }
 
         /// <summary>
@@ -601,7 +615,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                             ans.Centroid.x = (fn1.c.x + fn2.c.x) / 2;
                             ans.Centroid.y = (fn1.c.y + fn2.c.y) / 2;
                             ans.Centroid.z = (fn1.c.z + fn2.c.z) / 2;
-                            ans.Length = fn1.c.Parse().Distancexyz(fn2.c.Parse());
+                            ans.Length = SolvarixCogo.Distancexyz(fn1.c.Parse(), fn2.c.Parse());
                             return ans;
                         }
                     default:
@@ -615,7 +629,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                             // are pooled into one list for the centroid.
                             foreach (var li in Exploded().Parse())
                             {
-                                complen += li.CalculateLength();
+                                complen += Trigonometry.CalculateLength(li);
                                 foreach (var n in li)
                                     ncl.Add(n);
                             }
@@ -640,7 +654,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                             // instead.
                             if ((!comploc.IsValid()) || (!comploc.IsNonZero()))
                             {
-                                comploc = ncl.AveCoord().Parse();
+                                comploc = Trigonometry.AveCoord(ncl).Parse();
                             }
 
                             // If even the average is invalid, the unmarked result is returned and
@@ -699,7 +713,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 n = _store.GetAnyFreenode(nd);
                 if(n != null)
                 {
-                    if (!n.status.IsDeleted())
+                    if (!PointsstatusHelper.IsDeleted(n.status))
                     {
                         faderef.Add(n);
                     }

@@ -375,13 +375,13 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             catch (Exception _e)
             {
                 // Any error while rebuilding geometry is logged and the previous bound is kept.
-                _diag.CommonDiagnostics(_e, "", _level: DiagnosticsLevel.NORMAL);
+                _diag.CommonDiagnostics(_e, "", DiagnosticsLevel.NORMAL);
             }
         }
 
         public override double getmindist(coord c, IStore st, ref coord contactcoord, bool includehidden)
         {
-            if(_isValidAndVisible == false && !includehidden)
+            if(_thispolygonobject.validAndVisible == false && !includehidden)
                 return Mathematics.Constants.HUGEVAL;
 
             int _mutlilayer = layermodifier(_thispolygonobject.LayerIndex);

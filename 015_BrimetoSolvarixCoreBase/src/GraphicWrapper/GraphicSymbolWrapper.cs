@@ -5,7 +5,6 @@ using System.Linq;
 using Brimeto.Solvarix.Core.Base.Storage;
 using Brimeto.Solvarix.Core.Base.Storage.Symbol;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Base;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.Interfaces;
@@ -13,11 +12,11 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Mvvm;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
-using Brimeto.Solvarix.Storage.Core.Model.Base;
 using Brimeto.Solvarix.Storage.Core.Model.Symbol;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Tools.Language;
 
+using Constants = Brimeto.Solvarix.Mathematics.Constants;
 namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {
     public class GraphicSymbolWrapper : BaseGraphicsWrapper

@@ -11,6 +11,7 @@ using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.TypesAndEnums;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Tools.Language;
 using Brimeto.Solvarix.StringExtension;
 using static Brimeto.Solvarix.StringExtension.SolvarixStringExtension;
@@ -94,7 +95,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         return null;
       // With allnodes false, only nodes whose state is NS_none get a row; staked or verified nodes
       // are skipped.
-      if (!allnodes && (n.NodeState != nodestate.NS_none)) // Include as an option.
+      if (!allnodes && (n.NodeState != nodestate.none)) // Include as an option.
         return null;
       retarr[0] = GetItem(n, c1);
       retarr[1] = GetItem(n, c2);
@@ -209,11 +210,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         case PointManColumn.Info:
           switch (fnode.NodeState)
           {
-            case nodestate.NS_staked:
+            case nodestate.staked:
               return LanguageManager.GetTrText("_gl_Staked");
-            case nodestate.NS_staked_and_verified:
+            case nodestate.stakedandverified:
               return LanguageManager.GetTrTextPair("_gl_Staked", "_gl_Verified");
-            case nodestate.NS_verified:
+            case nodestate.verified:
               return LanguageManager.GetTrText("_gl_Verified");
             default:
               // "None" is returned untranslated, unlike the other state labels.
@@ -294,7 +295,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                   string retvalue;
                   // Resection and hidden-point heights go through the current distance unit
                   // setting, while the other heights are raw values with three decimals.
-                  DisplayDistance(rn.resheader.theoht, out retvalue, Model.Model.Instance.UnitManager.distanceunit);
+                  retvalue = SolvarixString.DisplayDistance(rn.resheader.theoht, Model.Model.Instance.UnitManager.distanceunit);
                   return retvalue;
                 }
               case (int)PointType.Pt_bearingnode:
@@ -310,7 +311,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 else
                 {
                   string retvalue;
-                  DisplayDistance(hpnode.Extend, out retvalue, Model.Model.Instance.UnitManager.distanceunit);
+                  retvalue = SolvarixString.DisplayDistance(hpnode.Extend, Model.Model.Instance.UnitManager.distanceunit);
                   return retvalue;
                 }
               default:
@@ -360,7 +361,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             EditdataValues ret = work.Store.Pointsystem.editdata();		//Confirms valid number.
             // Only a value that editdata reports as pedit_NumberOK_Exists goes on to the
             // availability check; any other result is handed back to the caller.
-            if (ret == EditdataValues.pedit_NumberOK_Exists)
+            if (ret == EditdataValues.OK)
             {
               if (!work.Store.Pointsystem.is_alphanumeric)
               {
@@ -393,7 +394,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 work.RedrawNode(nodeIdx);
               }
               work.Store.Pointsystem.Currentnumber = save_currentnumber;
-              return EditdataValues.pedit_NumberOK_Exists;
+              return EditdataValues.OK;
             }
             this.work.Store.Pointsystem.Currentnumber = save_currentnumber;
             return ret;
@@ -402,7 +403,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       }
       // This value is also returned when the node is missing, has no point record or the number is
       // unchanged.
-      return EditdataValues.pedit_NumberOK_Exists;	//Fail
+      return EditdataValues.OK;	//Fail
     }
 
     /// <summary>

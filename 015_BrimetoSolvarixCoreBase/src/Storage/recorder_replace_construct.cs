@@ -2,7 +2,6 @@ using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 
 
-using p = Brimeto.Solvarix.Core.Model.Constants.Preferences;
 using Brimeto.Vce.Geometry;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Base.Workflows;
@@ -18,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// same.
         /// </summary>
         public recorder_replace_construct(object theData, int indexVal)
-            : base(recorderitemtype.replace_construct, theData, indexVal)
+            : base(recorderitemtype.construct_replace, theData, indexVal)
         {
             description = "Replace construct:" + indexval.ToString();
         }

@@ -59,6 +59,50 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             indexval = indexVal;
             thedata = theData;
         }
+        /// <summary>
+        /// Node references of a saved graphic as node indices of the store: references without a
+        /// node (negative index) and indices the store does not hold (any more) are left out, so
+        /// the list may be shorter than the saved one.
+        /// </summary>
+        protected List<int> GetNodeRefs(List<compact_gfxnoderef> noderefs, store st)
+        {
+            List<int> ret = new List<int>(noderefs == null ? 0 : noderefs.Count);
+            if (noderefs == null || st == null)
+            {
+                return ret;
+            }
+            foreach (compact_gfxnoderef noderef in noderefs)
+            {
+                if (noderef != null && noderef.nindex >= 0 && noderef.nindex < st.NODE_FreenodeCount)
+                {
+                    ret.Add(noderef.nindex);
+                }
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// The layer a replayed graphic goes on: the layer of the saved name, else the saved index
+        /// while the store has a layer there, else a layer made under the saved name; 0 when no
+        /// name was saved.
+        /// </summary>
+        protected int GetBestLayIndex(string layername, int layerindex, store st)
+        {
+            if (!string.IsNullOrEmpty(layername))
+            {
+                int index = st.LayerExists(layername);
+                if (index >= 0)
+                {
+                    return index;
+                }
+            }
+            if (st.LayerModelList != null && layerindex >= 0 && layerindex < st.LayerModelList.Count)
+            {
+                return layerindex;
+            }
+            return string.IsNullOrEmpty(layername) ? 0 : st.GetLayerIndex(layername);
+        }
+
         public recorderitemtype MyType
         {
             get

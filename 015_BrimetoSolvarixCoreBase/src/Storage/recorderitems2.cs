@@ -254,6 +254,25 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 			return;
 		}
 
+        /// <summary>
+        /// The point data record of the node (its pnr_index) when the point system holds it, else
+        /// -1; recordindex is set to the same value.
+        /// </summary>
+        private int CheckRecord(int nodeindex, store st, ref int recordindex)
+        {
+            recordindex = -1;
+            Core.Model.Nodes.freenode fn = st.GetAnyFreenode(nodeindex);
+            if (fn != null && fn.pnr_index >= 0 && st.Pointsystem != null)
+            {
+                pointdatarec pdr = new pointdatarec();
+                if (st.Pointsystem.GetRecord(ref pdr, fn.pnr_index))
+                {
+                    recordindex = fn.pnr_index;
+                }
+            }
+            return recordindex;
+        }
+
         private int FindNodeIndex(store pj)
         {
             int num = -1;
@@ -286,7 +305,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 			if ((st.Pointsystem != null) && (st.Pointsystem.Currentformat != PtnoFormat.Unassigned)) {
 				// Point numbers are applied only when they were recorded in the point format now
 				// in use; any other case falls through to the inactive/invalid report below.
-				if (ptnoFormatconv.FromByte(pointFormat) == st.Pointsystem.Currentformat) {
+				if (ptnoFormatconv.ToByte(st.Pointsystem.Currentformat) == pointFormat) {
 					// the point being updated is in the same format as current point format
 					int index = this.FindNodeIndex(st);
 					// find the point index to update

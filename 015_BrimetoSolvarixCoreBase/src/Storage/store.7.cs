@@ -8,30 +8,15 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Base.Workflows;
 using Brimeto.Solvarix.Core.Base.GraphicWrapper;
 using Brimeto.Solvarix.Core.Tools;
-using Brimeto.Solvarix.Core.Model.Enums;
-using Brimeto.Solvarix.Core.Model.Interfaces.Penreck;
-using Brimeto.Solvarix.Core.Model.Arrow;
-using Brimeto.Solvarix.Core.Model.GraphicalObject.MeasurementData;
-using Brimeto.Solvarix.Storage.Core.Enums;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Core.Model.enums;
 using Brimeto.Solvarix.Mathematics;
-using Brimeto.Solvarix.Mathematics.Cordinate;
 using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.SpatialIndex;
 using Brimeto.Solvarix.SpatialIndex.Common;
-using Brimeto.Solvarix.Storage.Core.Results;
-using Brimeto.Solvarix.Interfaces.Exchange.Penge;
 using Brimeto.Vce.Geometry;
-using Brimeto.Solvarix.Core.Interfaces.CrossSectionManager;
-using Brimeto.Solvarix.Core.Model.GraphicalObject;
 using Brimeto.Solvarix.CoordinateSystem;
-using Brimeto.Solvarix.CoordinateSystem.CoordinateServices;
-using Brimeto.Solvarix.CoordinateSystem.EGMServices;
-using Brimeto.Solvarix.Core.Model.Callbacks;
-using Brimeto.Solvarix.Core.Model.Mediatr;
 
 namespace Brimeto.Solvarix.Core.Base.Storage
 {
@@ -48,7 +33,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return String.Empty;
             }
 
-            return (Pointsystem.getpointnumberstring(free.pnr_index, arw));
+            return (Pointsystem.getpointnumberstring(free.pnr_index, wipcontext));
         }
 
         public string GetFormattedPointIDfromFreenode(freenode free)
@@ -142,7 +127,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 else
                 {
-                    ret = Pointsystem.getpointnumberstring(node.pnr_index, arw);
+                    ret = Pointsystem.getpointnumberstring(node.pnr_index, wipcontext);
                     // The formatted strip is looked up only when the plain number is non-empty, so
                     // an unnumbered node still falls through to the reference lookup.
                     if (ret != string.Empty && formatted)
@@ -187,7 +172,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                             else
                             {
-                                return Pointsystem.getpointnumberstring(fn.pnr_index, arw);
+                                return Pointsystem.getpointnumberstring(fn.pnr_index, wipcontext);
                             }
 
 
@@ -215,7 +200,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                             else
                             {
-                                ret = Pointsystem.getpointnumberstring(node2.pnr_index, arw);
+                                ret = Pointsystem.getpointnumberstring(node2.pnr_index, wipcontext);
                             }
 
                             // This returns before atRef runs, so a verify suffix is never returned
@@ -262,7 +247,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
                             else
                             {
-                                ret = Pointsystem.getpointnumberstring(refnode.pnr_index, arw);
+                                ret = Pointsystem.getpointnumberstring(refnode.pnr_index, wipcontext);
                             }
 
                             // The "_cal" suffix is appended only to a non-empty number, so an
@@ -301,7 +286,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // Only the first check with a matching field record index is used. Duplicate checks
             // after it are ignored.
-            verifycheckrec check = nodev.checks.FirstOrDefault(it => it.FieldRecordIndex == index);
+            verifycheckrec check = nodev.checks.FirstOrDefault(it => it.nodeindex == index);
             if (check == null)
             {
                 return ret;
@@ -347,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         {
                             if (check != null && nodev.nodeindex > -1)
                             {
-                                if (check.FieldRecordIndex == common_index)
+                                if (check.nodeindex == common_index)
                                 {
                                     return nodev.nodeindex;
                                 }
@@ -432,7 +417,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             int rt;
             int rs;
-            if (asf == null)
+            if (iface == null)
             {
                 return -1;
             }
@@ -488,15 +473,15 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // On failure -1 is returned, which also keeps the node out of the spatial index
                 // below.
                 rs = -1;
-                ars.CommonDiagnostics(x, "Add node failed[1].", DiagnosticsLevel.System);
+                diagnostics.CommonDiagnostics(x, "Add node failed[1].", DiagnosticsLevel.System);
             }
 
 
-            if ((asg) && (rs > -1))
+            if ((pointsdirty) && (rs > -1))
             {
                 // The spatial index entry uses the node index with 2D x/y only, and it is added
-                // only when asg is set.
-                ash.Add(new PointD(a.x, a.y), rs);
+                // only when pointsdirty is set.
+                spatialNodeIndex.Add(new PointD(a.x, a.y), rs);
 
             }
             return (rs);

@@ -123,6 +123,30 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Opens the output as a new file, replacing one of the same name. On any failure both
+        /// streams are left null and false is returned.
+        /// </summary>
+        private bool opentowritebinaryfile()
+        {
+            bool success = false;
+            try
+            {
+                outputFileStream = new FileStream(outputFileName, FileMode.Create, FileAccess.Write, FileShare.Write);
+                outputBinaryStream = new BinaryWriter(outputFileStream);
+            }
+            catch
+            {
+                outputFileStream = null;
+                outputBinaryStream = null;
+                success = false;
+                return success;
+            }
+
+            success = true;
+            return success;
+        }
+
+        /// <summary>
         /// Opens the output in append mode, so new records go after whatever the file already
         /// holds. On any failure both streams are left null and false is returned. Later Write
         /// calls would then fail on the null writer.
@@ -459,11 +483,78 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             nStep = 15;
         }
 
+        /// <summary>
+        /// write a compact coord in the order surveyreader.ReadCompactCoord reads it back
+        /// </summary>
+        public void WriteCompactCoord(compact_coord c)
+        {
+            Write(c.x);
+            Write(c.y);
+            Write(c.z);
+            Write(c.type);
+        }
+
         public void WriteCompactEarthCoord(compact_earthcoord e)
         {
             Write(e.lat);
             Write(e.lon);
             Write(e.alt);
+        }
+
+        /// <summary>
+        /// write a full coord: x, y and z as doubles, then the type
+        /// </summary>
+        private void writecoordrec(coord c)
+        {
+            Write(c.x);
+            Write(c.y);
+            Write(c.z);
+            Write(c.type);
+        }
+
+        /// <summary>
+        /// write a ground check record in the order surveyreader.ReadGPScheckrec reads it back
+        /// </summary>
+        private void writegpscheckobject(gpscheckrec g)
+        {
+            WriteEarthCoord(g.actcoord);
+            Write(g.actualcheck);
+            Write(g.avebas);
+            Write(g.aveob);
+            WriteEarthCoord(g.chkcoord);
+            Write(g.hasactpos);
+            Write(g.haschkpos);
+            Write(g.maxcheck);
+            Write(g.startsession);
+        }
+
+        /// <summary>
+        /// write a calibration observation in the order surveyreader.ReadCalibobsrec reads it back
+        /// </summary>
+        private void writecalibrationobserrec(calibobsrec o)
+        {
+            Write(o.name ?? string.Empty);
+            WriteEarthCoord(o.wgs84ell);
+            writecoordrec(o.wgs84geo);
+            Write((int)o.ctype);
+            WriteEarthCoord(o.localell);
+            writecoordrec(o.localgeo);
+            writecoordrec(o.planecoord);
+            writecoordrec(o.planecoordcal);
+            Write(o.planecoordindex);
+            Write(o.antht);
+            for (int i = 0; i < 5; i++)
+            {
+                Write(o.wgs84qual[i]);
+            }
+            writecoordrec(o.adjustcoord);
+            writecoordrec(o.adjustcoordcal);
+            writecoordrec(o.residual);
+            Write(o.measuredcoordindex);
+            Write(o.wt);
+            Write(o.E);
+            Write(o.RtxEpoch);
+            Write(o.idtype);
         }
 
         public void WriteEarthCoord(earthcoord e)
@@ -482,6 +573,27 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             Write(b.mincoord.y);
             Write(b.maxcoord.x);
             Write(b.maxcoord.y);
+        }
+
+        /// <summary>
+        /// write a text specification in the order surveyreader.Readtextspecification reads it
+        /// back (the properties in alphabetical order, the two colours as ARGB ints)
+        /// </summary>
+        public void Writetextspecification(TextSpecification t)
+        {
+            Write((int)t.Alignment);
+            Write(t.Angle);
+            Writekolor(t.BackgroundColor);
+            Write(t.Bold);
+            Write(t.DataVersion);
+            Write(t.FontName ?? string.Empty);
+            Writekolor(t.ForegroundColor);
+            Write(t.Height);
+            Write(t.Italic);
+            Write((int)t.LineAlignment);
+            Write((int)t.Mode);
+            Write(t.Text ?? string.Empty);
+            Write(t.Underline);
         }
 
         private void Writekolor(Kolor kolor)
@@ -1332,7 +1444,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 projectDataContainer.RtcmOnlineTransformation = ParseRtcmOnlineTransformationModel(store);
                 projectDataContainer.HeXmlFileName = store.FileName_HeXML;
                 projectDataContainer.ResidualDistributionType =
-                    DistributionOfResiduals.distributionOfResiduals;
+                    Brimeto.Solvarix.Core.Model.Model.Instance.StoreManager.distributionOfResiduals;
                 projectDataContainer.DimensionModelList.AddRange(
                     DimensionListToDimentionModelList(store.WRAP.DIM_GetList));
 

@@ -7,7 +7,6 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.ModelTransistion;
-using Brimeto.Solvarix.Core.Model.Lines;
 using Brimeto.Solvarix.Interfaces;
 using System.Timers;
 using Brimeto.Solvarix.DependencyInjection;
@@ -79,7 +78,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                                 rt1 = outremote;
                             }
                         }
-                        descriptions.Add(new twostr(lay + " <" + rt1 + ">", node.mytype.getnodename()));
+                        descriptions.Add(new twostr(lay + " <" + rt1 + ">", Brimeto.Solvarix.Tools.SolvarixString.getnodename(node.mytype)));
                     }
                     else
                         descriptions.Add(new twostr("Unknown", "Unknown"));
@@ -92,7 +91,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 // "Unknown".
                 BaseGraphicModel gfx = (k < 0) || (k >= ct) ? null : intface.Store.GraphicModelList[k];
                 if (gfx is object)
-                    descriptions.Add(new twostr(gfx.Id.getgfxname(), intface.Store.GetLayer(gfx.LayerIndex).Name));
+                    descriptions.Add(new twostr(Brimeto.Solvarix.Tools.SolvarixString.getgfxname(gfx.Id), intface.Store.GetLayer(gfx.LayerIndex).Name));
                 else
                     descriptions.Add(new twostr("Unknown", "Unknown"));
             }
@@ -103,21 +102,21 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (outFunction == GFXselfunc.PointGenation)
             {
                 if (graphicsList.Count < 2)
-                    buttonList = Intface.prepare_MB_List(M_buttonbarfunc.None, M_buttonbarfunc.None, M_buttonbarfunc.Clear_Other_Selections);
+                    buttonList = Intface.prepare_MB_List(M_buttonbarfunc.none, M_buttonbarfunc.none, M_buttonbarfunc.Clear_Other_Selections);
                 else
                     buttonList = Intface.prepare_MB_List(M_buttonbarfunc.Next_Selection, M_buttonbarfunc.Previous_Selection, M_buttonbarfunc.Clear_Other_Selections);
             }
             else
             {
                 if (graphicsList.Count < 2)
-                    buttonList = Intface.prepare_MB_List(M_buttonbarfunc.None, M_buttonbarfunc.None, M_buttonbarfunc.Clear_Other_Selections, M_buttonbarfunc.Clear_All_Selections);
+                    buttonList = Intface.prepare_MB_List(M_buttonbarfunc.none, M_buttonbarfunc.none, M_buttonbarfunc.Clear_Other_Selections, M_buttonbarfunc.Clear_All_Selections);
                 else
                     buttonList = Intface.prepare_MB_List(M_buttonbarfunc.Next_Selection, M_buttonbarfunc.Previous_Selection, M_buttonbarfunc.Clear_Other_Selections, M_buttonbarfunc.Clear_All_Selections);
             }
             // Set here and reset on cancel and forced close, so every exit path must clear it
             // again.
             Intface.MapOptionRestrict = true;
-            Intface.SendMainModalEvent("", buttonList, M_buttonbarfunc.None, false, EntryMode);
+            Intface.SendMainModalEvent("", buttonList, M_buttonbarfunc.none, false, EntryMode);
             Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.DrawSelectionPoints, true);
             UpdateSelectionDisplay();
             // The first tick fires after 500 ms with highlightOn true, so the candidate shows

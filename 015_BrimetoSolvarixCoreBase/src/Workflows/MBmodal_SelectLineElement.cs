@@ -18,6 +18,8 @@ using Kolor = System.Drawing.Color;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {
+    using TypesAndEnums = Brimeto.Solvarix.Core.Model.TypesAndEnums;
+
     public class MBmodal_SelectLineElement : MBmodal_Parent
     {
         private readonly IDiagnostics.IDiagnostics diagnostics;
@@ -57,7 +59,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             ConfigureID();
             GraphicIndex = gfxID;
             translationManager = DependencyManager.Get<ITranslationManager>();
-            _instructOBJ = new LineSplitType(type);
+            _instructOBJ = LineSplitType.Clone(type);
             notificationManager = DependencyManager.Get<INotificationManager>();
             // Latched only when the carried graphic index is valid.
             Intface.Send_LatchButton_Event(TypesAndEnums.M_buttonbarfunc.M_selectelement_linesplit, GraphicIndex > -1);
@@ -278,7 +280,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
                 // The modal is closed before the split signal goes out.
                 Intface_ModalCompleted();
-                Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.id_SPLITLINE, new LineSplitType(_instructOBJ));
+                Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.id_SPLITLINE, LineSplitType.Clone(_instructOBJ));
                 return;
             }
 
@@ -338,23 +340,23 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (_instructOBJ is not null && _instructOBJ.StartNodeIndex > -1)
             {
                 TypesAndEnums.coord obj = Intface.Store.coordAtIndex(_instructOBJ.StartNodeIndex);
-                Store.addtofocus(obj, TypesAndEnums.Kolor.Red, "1");
+                Store.addtofocus(obj, Kolor.Red, "1");
             }
             else
             {
                 // An invalid coord still fills slot "1", so both labelled slots always exist, even
                 // with no selection.
-                Store.addtofocus(TypesAndEnums.coord.Invalid, TypesAndEnums.Kolor.Red, "1");
+                Store.addtofocus(TypesAndEnums.coord.Invalid, Kolor.Red, "1");
             }
 
             if (_instructOBJ is not null && _instructOBJ.EndNodeIndex > -1)
             {
                 var obj = Intface.Store.coordAtIndex(_instructOBJ.EndNodeIndex);
-                Store.addtofocus(obj, TypesAndEnums.Kolor.Red, "2");
+                Store.addtofocus(obj, Kolor.Red, "2");
             }
             else
             {
-                Store.addtofocus(TypesAndEnums.coord.Invalid, TypesAndEnums.Kolor.Red, "2");
+                Store.addtofocus(TypesAndEnums.coord.Invalid, Kolor.Red, "2");
             }
 
             // Clears the current graphic highlight so only the two end nodes are shown in focus.
@@ -422,7 +424,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     node2 = nodeCoords[intformed + 1]; // Get the second coordinate in the line string segment
                     // A zero-length segment has no direction to split along, so it is rejected and
                     // the split stays invalid.
-                    if (node1.coincidentxy(node2))
+                    if (SolvarixMath.coincidentxy(node1, node2))
                     {
                         break;
                     }

@@ -1,11 +1,9 @@
 using Android.Content;
 using Android.Opengl;
 using Android.OS;
-using Android.PrintServices;
 using Android.Util;
 using OpenTK;
 using OpenTK.Graphics;
-using OpenTK.Graphics.ES11;
 using OpenTK.Platform.Android;
 using System;
 using System.Security.Cryptography;
@@ -13,25 +11,13 @@ using Xamarin.Essentials;
 using AndroidGraphics = Android.Graphics;
 using Context = Android.Content.Context;
 using System.Collections.Generic;
-using Brimeto.Solvarix.MapView.Droid.Geometry.Octree;
-using Brimeto.Solvarix.MapView.Droid.Core.Geometry;
 using System.Linq;
-using Brimeto.Solvarix.MapView.Core.Graphic;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid.Interface;
 using Android.Graphics;
-using Brimeto.Solvarix.Core.Model.Graphic;
-using static Brimeto.Solvarix.MapView.Droid.Core.Gl2Program;
 using Android.Widget;
 using System.Drawing;
-using Brimeto.Solvarix.MapView.Droid.Core.Map.Events;
-using Brimeto.Solvarix.MapView.Core.Geometry.Geodesy.EPSG;
-using Brimeto.Solvarix.MapView.Droid.Core.Piplines;
-using Brimeto.Solvarix.MapView.Core.Map;
-using Brimeto.Solvarix.MapView.Core.Map.Graphic;
-using Brimeto.Solvarix.Core.Clipping.Model;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.MapView.Core.Entity.Model;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {
@@ -45,7 +31,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Invalid coordinates and empty text are ignored without drawing anything.
             if (pointCoordinate.IsValid() == false || text.Equals(string.Empty)) return;
 
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
 
             // A coordinate that fails to project leaves all layers unchanged.
             if (point.IsValid() == false) return;
@@ -105,7 +91,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 vboBufferText.ListIndex = listIndex;
                                 vboBufferText.ObjectLength = text.Length;
 
-                                AddBufferToLayer(layerToUse, vboBufferText);
+                                AddObjectToSolvarixVboList(layerToUse, vboBufferText);
                             }
                             else
                             {
@@ -128,15 +114,15 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         var vboGraphicText = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "2DText", true);
 
-                        int drawingFontSize = GetDrawingFontSize(textSize);
+                        int drawingFontSize = GetFontSize(textSize);
 
                         if (layer == SolvarixRenderType.FocusGraphic)
                         {
                             // On the focus layer a requested size of exactly 1 is replaced by the
-                            // small font size, overriding GetDrawingFontSize.
+                            // small font size, overriding GetFontSize.
                             if (textSize.Equals(1))
                             {
-                                drawingFontSize = aae.FontSizeSmall;
+                                drawingFontSize = _mapViewHelper.FontSizeSmall;
                             }
                         }
 
@@ -198,7 +184,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             if (coordinate.IsValid() == false) return;
 
-            var point = ProjectCoordinateToPlane(coordinate);
+            var point = ConvertToPlaneCoordinate(coordinate);
 
             // Projection can fail even for a valid coordinate, so the result is checked
             // separately.
@@ -221,7 +207,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 VBOPointWithGraphicObject vboSinglePoint = null;
                 vboSinglePoint = CreatePointWithGraphicObjectWithSolvarixID(currentIndex, layer.ToString(), point, pointOffsetList);
-                AddToBufferPointList(layer, vboSinglePoint); //buffer
+                AddObjectToSolvarixVboList(layer, vboSinglePoint); //buffer
                 DrawGraphicPoint(layer, point, ConvertColorToFloatArray(pointColor), pointSize, usePointStyle);
             }
             else
@@ -247,7 +233,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // At least one offset is needed, though lines only appear from two upwards.
             if (pointCoordinate.IsValid() == false || pointOffsetList.Count < 1) return;
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
             if (point.IsValid() == false) return;
 
             var bufferIndex = 0;
@@ -304,7 +290,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         public void DrawGraphicPointPolyLine(SolvarixRenderType layer, Coordinate pointCoordinate, List<System.Drawing.Point> pointOffsetList, float lineSize, Android.Graphics.Color pointColor, int currentIndex = -1, bool lineLoop = false)
         {
             if (pointCoordinate.IsValid() == false || pointOffsetList.Count < 1) return;
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
             if (point.IsValid() == false) return;
 
             List<System.Drawing.Point> pointOffsetScaledList = new List<System.Drawing.Point>();
@@ -334,7 +320,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // coordinates. This lets the line be recomputed for a new scale.
             var vboGraphicPointLine = CreatePointWithGraphicObjectWithSolvarixID(currentIndex, layer.ToString(), point, pointOffsetScaledList);
 
-            AddToBufferPointList(layer, vboGraphicPointLine);
+            AddObjectToSolvarixVboList(layer, vboGraphicPointLine);
         }
 
         //Adds a polygon border
@@ -343,7 +329,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             if (pointCoordinate.IsValid() == false && pointOffsetList.Count <= 1) return;
 
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
 
             if (point.IsValid() == false) return;
 
@@ -384,7 +370,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Exactly two offsets are required, because they are the opposite corners of the
             // ellipse's bounding box.
             if (pointCoordinate.IsValid() == false || pointOffsetList.Count != 2) return;
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
             if (point.IsValid() == false) return;
 
             // Each radius is half the span between the two offsets, using integer division.
@@ -398,7 +384,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // it is rebuilt.
             var vboGraphicEllipse = CreatePointWithGraphicObjectWithSolvarixID(currentIndex, layer.ToString(), point, circleXRadius, circleYRadius);
 
-            AddToBufferPointList(layer, vboGraphicEllipse);
+            AddObjectToSolvarixVboList(layer, vboGraphicEllipse);
         }
 
         /// <summary>
@@ -414,7 +400,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         public void DrawGraphicPointEllipseDeprecated(SolvarixRenderType layer, ref VBOGraphicObject vboGraphicPoint, Coordinate pointCoordinate, List<System.Drawing.Point> pointOffsetList, float lineSize, Android.Graphics.Color pointColor, bool filled) // Objects
         {
             if (pointCoordinate.IsValid() == false || pointOffsetList.Count != 2) return;
-            var point = ProjectCoordinateToPlane(pointCoordinate);
+            var point = ConvertToPlaneCoordinate(pointCoordinate);
             if (point.IsValid() == false) return;
 
             var pointOffset = pointOffsetList[1];

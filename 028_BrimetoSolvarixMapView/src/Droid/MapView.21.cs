@@ -1,20 +1,12 @@
 using System.Collections.Generic;
+using Brimeto.Solvarix.MapView.Rendering;
 using Android.Graphics;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Core.Base;
-using Brimeto.Solvarix.MapView.Core.Diagnostics;
-using Brimeto.Solvarix.MapView.Core.Interface;
-using Brimeto.Solvarix.MapView.Core.Rendering;
-using Brimeto.Solvarix.MapView.Core.Rendering.VBO;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Droid.Number;
-using Brimeto.Solvarix.MapView.Droid.Utils;
-using Brimeto.Solvarix.MapView.Droid.Visualizer;
-using Brimeto.Solvarix.MapView.Rendering;
 using Color = Android.Graphics.Color;
 using Point = System.Drawing.Point;
 
@@ -70,27 +62,27 @@ public partial class MapView : AndroidGameView, Interface.IMapView
                     }
                     case "Stamp_Camera.png":
                     {
-                        bitmapType = BitmapType.StampCamera;
+                        bitmapType = BitmapType.Stamp_Camera;
                         break;
                     }
                     case "Stamp_Exclamation.png":
                     {
-                        bitmapType = BitmapType.StampExclamation;
+                        bitmapType = BitmapType.Stamp_Exclamation;
                         break;
                     }
                     case "Stamp_GreenTick.png":
                     {
-                        bitmapType = BitmapType.StampGreenTick;
+                        bitmapType = BitmapType.Stamp_GreenTick;
                         break;
                     }
                     case "Stamp_Question.png":
                     {
-                        bitmapType = BitmapType.StampQuestion;
+                        bitmapType = BitmapType.Stamp_Question;
                         break;
                     }
                     case "Stamp_RedCross.png":
                     {
-                        bitmapType = BitmapType.StampRedCross;
+                        bitmapType = BitmapType.Stamp_RedCross;
                         break;
                     }
                     default:
@@ -192,7 +184,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
         // rendering.
         if (useTransparentColor)
         {
-            aby = GetColor(transparentColor);
+            aby = ConvertDroidColor(transparentColor);
         }
         abx = opacity;
         RenderImage(img, bbPts);
@@ -204,10 +196,10 @@ public partial class MapView : AndroidGameView, Interface.IMapView
     /// </summary>
     private int GetFontSize(float fontsizeinmycsetting)
     {
-        var fontSize = aae.FontSizeBig;
+        var fontSize = _mapViewHelper.FontSizeBig;
         if (fontsizeinmycsetting > 1)
         {
-            fontSize = MapViewHelper.DpToPx((int)fontsizeinmycsetting, aad);
+            fontSize = MapViewHelper.DpToPx((int)fontsizeinmycsetting, _context);
         }
         return fontSize;
     }
@@ -224,16 +216,16 @@ public partial class MapView : AndroidGameView, Interface.IMapView
         if (text != string.Empty)
         {
             var typeFace = Typeface.Create(Typeface.SansSerif, TypefaceStyle.Bold);
-            _ = aae.TextPaint.SetTypeface(typeFace);
-            aae.TextPaint.TextSize = fontSizeInput;
-            aae.TextPaint.TextScaleX = 1;
-            aae.TextPaint.GetTextBounds(text, 0, text.Length, rect);
+            _ = _mapViewHelper.TextPaint.SetTypeface(typeFace);
+            _mapViewHelper.TextPaint.TextSize = fontSizeInput;
+            _mapViewHelper.TextPaint.TextScaleX = 1;
+            _mapViewHelper.TextPaint.GetTextBounds(text, 0, text.Length, rect);
             actualTextheight = rect.Height();
             // Glyph bounds are tight, so 10 dp of padding is added to both the height and the
             // width.
-            actualTextheight = actualTextheight +  MapViewHelper.DpToPx(10, aad);
+            actualTextheight = actualTextheight +  MapViewHelper.DpToPx(10, _context);
             maxTextWidth = rect.Width();
-            maxTextWidth = maxTextWidth +  MapViewHelper.DpToPx(10, aad);
+            maxTextWidth = maxTextWidth +  MapViewHelper.DpToPx(10, _context);
             if (nowrap)
             {
                 // Grows the box in 3 dp steps until its height exceeds the font size by at least a
@@ -242,7 +234,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
                 while (actualTextheight - fontSizeInput < 0 ||
                     System.Math.Abs(actualTextheight - fontSizeInput) < fontSizeInput / 5)
                 {
-                    actualTextheight = actualTextheight + MapViewHelper.DpToPx(3, aad);
+                    actualTextheight = actualTextheight + MapViewHelper.DpToPx(3, _context);
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using Brimeto.Solvarix.MapView.Rendering;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -6,14 +7,10 @@ using Android.Content;
 using Android.Util;
 using OpenTK;
 using OpenTK.Graphics;
-using OpenTK.Graphics.ES11;
 using OpenTK.Platform.Android;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Geometry;
-using Brimeto.Solvarix.MapView.Rendering;
-using Brimeto.Solvarix.MapView.Utils;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {
@@ -115,7 +112,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void RenderGraphicElement(SolvarixRenderType rt, string solvarixID, bool newInsert = true)
         {
-            Dictionary<string, VBOGraphicObject> TranspObjects = GetSpecificVBOGraphicObject(rt, false);
+            Dictionary<string, VBOGraphicObject> TranspObjects = GetSolvarixGraphicElementList(rt, false);
             if (TranspObjects == null) return;
             lock (TranspObjects)
             {
@@ -194,7 +191,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private void DrawCircle(Coordinate newPosition, float radius)
         {
             DrawEllipse(SolvarixRenderType.TemporaryNodeMarker, newPosition, radius, radius, 4f,
-                            ColorHelper.GetColor(aad, Resource.Color.BrimetoRed), false, 0, -1);
+                            ColorHelper.GetColor(_context, Resource.Color.BrimetoRed), false, 0, -1);
         }
 
         /// <summary>

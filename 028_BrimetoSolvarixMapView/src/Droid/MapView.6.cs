@@ -1,18 +1,15 @@
 using Android.Content;
+using Brimeto.Solvarix.MapView.Rendering;
 using Android.Util;
 using Android.Graphics;
 using Android.Opengl;
 using Android.Locations;
 using Java.Nio;
-using Javax.Microedition.Khronos.Opengles;
 using System;
 using System.Threading.Tasks;
 using Android.Views;
 using System.Xml.Serialization;
-using Brimeto.Solvarix.MapView.Rendering;
-using Brimeto.Solvarix.MapView.Droid.Handler;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.MapView.Droid.Rendering;
 using OpenTK.Graphics.ES30;
 using OpenTK;
 using OpenTK.Platform.Android;
@@ -22,26 +19,16 @@ using Vector4 = OpenTK.Vector4;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
 using Android.Provider;
 using System.Collections.Generic;
-using Brimeto.Solvarix.MapView.Droid.Gesture;
-using Brimeto.Solvarix.MapView.Rendering.Helpers;
-using Brimeto.Solvarix.MapView.Droid.Core.Interface;
-using Brimeto.Solvarix.MapView.Droid.Core.Serialization;
-using Brimeto.Solvarix.MapView.Rendering.Models;
 using Brimeto.Solvarix.MapView.Droid.Core.Tools;
-using Brimeto.Solvarix.Core.Model.Layer;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.MapView.Drawing;
 using Android.OS;
 using static Android.Graphics.Paint;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Droid.CameraEvent;
 using Brimeto.Solvarix.Core.Cloud.Sync;
-using Brimeto.Solvarix.Core.File;
 using Color = Android.Graphics.Color;
 using Point = Android.Graphics.Point;
 using Android.Runtime;
 using Brimeto.Solvarix.DependencyInjection;
-using Brimeto.Solvarix.IFolderProvider.Interface;
 using Brimeto.Solvarix.Tools;
 using Environment = System.Environment;
 using Task = System.Threading.Tasks.Task;
@@ -61,7 +48,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             uint textureid;
             bool NichtGebind = false;
-            var mode = afs;
+            var mode = _nodeTextures;
 
             if (mode == null)
                 return;
@@ -141,13 +128,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                             }
 
                             GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer05);
-                            checkGlError();
+                            CheckMapGLError();
                             // The size is given in bytes, four per float. BufferSubData only
                             // overwrites data, so the buffer must already be at least this large.
                             GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(floats.Length * 4), floats);
-                            checkGlError();
+                            CheckMapGLError();
                             GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                            checkGlError();
+                            CheckMapGLError();
                             // This records that the vertex buffer was already uploaded in this
                             // call, so the final-texture branch skips a second identical upload.
                             extraPass = true;
@@ -155,7 +142,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
                     catch (Exception ex)
                     {
-                        RemoveOpenGLBufferObjects(ex, -1);
+                        RaiseOnMapViewError(ex, -1);
                         ys.MapDiagnostics(ex, "DrawBufferNodes");
                     }
                 }
@@ -170,88 +157,88 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (!extraPass)
                     {
                         GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer05);
-                        checkGlError();
+                        CheckMapGLError();
                         GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(floats.Length * 4), floats);
-                        checkGlError();
+                        CheckMapGLError();
                         GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                        checkGlError();
+                        CheckMapGLError();
                     }
 
                     GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer06);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(floats2.Length * 4), floats2);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ElementArrayBuffer, (int)buffer07);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.BufferSubData(BufferTarget.ElementArrayBuffer, IntPtr.Zero, (IntPtr)(uints.Length * 4), uints);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                    checkGlError();
+                    CheckMapGLError();
                 }
             }
 
             // The index count passed to DrawElements is the length of the whole index array, so
             // every uploaded index is drawn as triangles.
             int num3 = uints.Length;
-            textureid = afs[drawBmpType];
+            textureid = _nodeTextures[drawBmpType];
             // These uniforms are reset to the plain texture state with no rotation before drawing.
             // Otherwise values left over from an earlier object, such as a rotation flag or raster
             // tint, would carry over.
             GL.Uniform1(ih[3], 0);
-            checkGlError();
+            CheckMapGLError();
             GL.Uniform1(ih[6], 0);
-            checkGlError();
+            CheckMapGLError();
             GL.Uniform1(ih[5], 0f);
-            checkGlError();
+            CheckMapGLError();
             GL.Uniform1(ih[9], 1f);
-            checkGlError();
+            CheckMapGLError();
             GL.BindTexture(TextureTarget.Texture2D, textureid);
-            checkGlError();
+            CheckMapGLError();
             GL.BindVertexArray(buffer04);
-            checkGlError();
+            CheckMapGLError();
             // Attribute pointers are set only when aaw is set, and the flag records whether the
             // array buffer binding has to be cleared afterwards.
             if (aaw)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer05);
-                checkGlError();
+                CheckMapGLError();
                 GL.VertexAttribPointer(0, 3, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                checkGlError();
+                CheckMapGLError();
                 GL.EnableVertexAttribArray(0);
-                checkGlError();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer06);
-                checkGlError();
+                CheckMapGLError();
                 GL.VertexAttribPointer(2, 2, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                checkGlError();
+                CheckMapGLError();
                 GL.EnableVertexAttribArray(2);
-                checkGlError();
+                CheckMapGLError();
                 NichtGebind = true;
             }
 
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, (int)buffer07);
-            checkGlError();
+            CheckMapGLError();
             GL.DrawElements(BeginMode.Triangles, num3, DrawElementsType.UnsignedInt, IntPtr.Zero);
-            checkGlError();
+            CheckMapGLError();
 
             if (buffer04 > 0)
             {
                 GL.BindVertexArray(0);
-                checkGlError();
+                CheckMapGLError();
             }
 
             if (NichtGebind)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                checkGlError();
+                CheckMapGLError();
             }
 
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            checkGlError();
+            CheckMapGLError();
 
             GL.BindTexture(TextureTarget.Texture2D, 0);
-            checkGlError();
+            CheckMapGLError();
         }
 
         /// <summary>
@@ -300,7 +287,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (Exception ex)
             {
-                RemoveOpenGLBufferObjects(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 ys.MapDiagnostics(ex, "RenderAction, DrawTextures");
             }
 
@@ -328,32 +315,32 @@ namespace Brimeto.Solvarix.MapView.Droid
                         var matM = OpenTK.Matrix4.Mult(mat1, mat);
                         newvbo.rotationMatrix = OpenTK.Matrix4.Mult(matM, mat2);
                         GL.UniformMatrix4(ih[4], false, ref newvbo.rotationMatrix);
-                        checkGlError();
+                        CheckMapGLError();
                     }
                 }
 
                 // A value of 1 tells the shader to apply the rotation matrix that was just
                 // uploaded. With no heading the value stays 0 and no matrix is sent.
                 GL.Uniform1(ih[3], rotate);
-                checkGlError();
+                CheckMapGLError();
                 GL.Uniform1(ih[6], 0);
-                checkGlError();
+                CheckMapGLError();
                 GL.Uniform1(ih[5], 0f);
-                checkGlError();
+                CheckMapGLError();
                 GL.Uniform1(ih[9], 1f);
-                checkGlError();
+                CheckMapGLError();
                 GL.BindTexture(TextureTarget.Texture2D, newvbo.TextureId);
-                checkGlError();
+                CheckMapGLError();
                 // A raster background switches the shader into mode 2 and applies the aby colour
                 // and the abx value in place of the defaults set above.
                 if (type == SolvarixRenderType.RasterBackground)
                 {
                     GL.Uniform1(ih[5], 2f);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.Uniform4(ih[2], aby);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.Uniform1(ih[9], abx);
-                    checkGlError();
+                    CheckMapGLError();
                 }
 
                 bool vao = true;
@@ -365,7 +352,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (newvbo.vaoID > 0)
                 {
                     GL.BindVertexArray(newvbo.vaoID);
-                    checkGlError();
+                    CheckMapGLError();
                     if (newvbo.addedVertexAttributs == false)
                     {
                         newvbo.addedVertexAttributs = true;
@@ -380,47 +367,47 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (bindfalse)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, newvbo.VertexId);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.VertexAttribPointer(0, 3, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.EnableVertexAttribArray(0);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, newvbo.TextureCoordId);
-                    checkGlError();
+                    CheckMapGLError();
                     // Texture coordinates here are read as unsigned shorts that are not
                     // normalized, whereas the node path reads them as floats.
                     GL.VertexAttribPointer(2, 2, VertexAttribPointerType.UnsignedShort, false, 0, IntPtr.Zero);
-                    checkGlError();
+                    CheckMapGLError();
                     GL.EnableVertexAttribArray(2);
-                    checkGlError();
+                    CheckMapGLError();
                 }
 
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, newvbo.IndicsId);
-                checkGlError();
+                CheckMapGLError();
                 GL.DrawElements(newvbo.openGLType, newvbo.IndicsLength, DrawElementsType.UnsignedInt, IntPtr.Zero);
-                checkGlError();
+                CheckMapGLError();
 
                 if (newvbo.vaoID > 0)
                 {
                     GL.BindVertexArray(0); //unbind VAO after loop
-                    checkGlError();
+                    CheckMapGLError();
                 }
 
                 if (vao)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    checkGlError();
+                    CheckMapGLError();
                 }
 
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                checkGlError();
+                CheckMapGLError();
 
                 GL.BindTexture(TextureTarget.Texture2D, 0);
-                checkGlError();
+                CheckMapGLError();
             }
             catch (Exception ex)
             {
-                RemoveOpenGLBufferObjects(ex, -1);
+                RaiseOnMapViewError(ex, -1);
                 ys.MapDiagnostics(ex, "RenderAction, DrawTextureVBO");
             }
         }

@@ -11,9 +11,7 @@ using Android.Util;
 using OpenTK.Graphics.ES30;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.MapView.Core;
-using Brimeto.Solvarix.MapView.Core.Graphics;
 using Brimeto.Solvarix.MapView.Droid.Interface;
-using Brimeto.Solvarix.MapView.Droid.Model;
 
 namespace Brimeto.Solvarix.MapView.Droid
 {
@@ -217,7 +215,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 point = vboObject.offsetPointList[1];
                                 halfWidth = Math.Abs(point.X - vboObject.offsetPointList[0].X) / 2f;
                                 halfHeight = Math.Abs(point.Y - vboObject.offsetPointList[0].Y) / 2f;
-                               vertices = gq(centroid, hb(halfWidth), hb(halfHeight));
+                               vertices = gq(centroid, ConvertPixelToPlanarOffset(halfWidth), ConvertPixelToPlanarOffset(halfHeight));
                             }
                             else if(vboObject.graphicElement.Equals("2DPolyLine") ||
                                 vboObject.graphicElement.Equals("2DLine") || vboObject.graphicElement.Equals("StakeoutArrow"))
@@ -238,13 +236,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                                     // perpendicular at angle + 90 degrees.
                                     angle = Math.Atan2(deltaNorthing, deltaEasting);
                                     point = vboObject.offsetPointList[0];
-                                    lengthX = hb(point.X) * Math.Cos(angle);
+                                    lengthX = ConvertPixelToPlanarOffset(point.X) * Math.Cos(angle);
                                     point = vboObject.offsetPointList[0];
-                                    lengthY = hb(point.X) * Math.Sin(angle);
+                                    lengthY = ConvertPixelToPlanarOffset(point.X) * Math.Sin(angle);
                                     point = vboObject.offsetPointList[0];
-                                    headX = hb(point.Y) * Math.Cos(angle + Math.PI / 2);
+                                    headX = ConvertPixelToPlanarOffset(point.Y) * Math.Cos(angle + Math.PI / 2);
                                     point = vboObject.offsetPointList[0];
-                                    headY = hb(point.Y) * Math.Sin(angle + Math.PI / 2);
+                                    headY = ConvertPixelToPlanarOffset(point.Y) * Math.Sin(angle + Math.PI / 2);
                                     // Shifting back by half the length centres the arrow on the
                                     // midpoint between cursor and centroid instead of starting it
                                     // there.
@@ -265,8 +263,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                                     for (int i = 0; i < vboObject.offsetPointList.Count - 1; i++)
                                     {
                                         PlaneCoordinate start, end;
-                                        start = new PlaneCoordinate(centroid.easting + hb(vboObject.offsetPointList[i].X), centroid.northing - hb(vboObject.offsetPointList[i].Y), centroid.level);
-                                        end = new PlaneCoordinate(centroid.easting + hb(vboObject.offsetPointList[i + 1].X), centroid.northing - hb(vboObject.offsetPointList[i + 1].Y), centroid.level);
+                                        start = new PlaneCoordinate(centroid.easting + ConvertPixelToPlanarOffset(vboObject.offsetPointList[i].X), centroid.northing - ConvertPixelToPlanarOffset(vboObject.offsetPointList[i].Y), centroid.level);
+                                        end = new PlaneCoordinate(centroid.easting + ConvertPixelToPlanarOffset(vboObject.offsetPointList[i + 1].X), centroid.northing - ConvertPixelToPlanarOffset(vboObject.offsetPointList[i + 1].Y), centroid.level);
                                         // A start equal to the previous end is skipped, so a chain
                                         // of joined segments yields N+1 coordinates rather than
                                         // 2N; a broken chain keeps both points.
@@ -326,7 +324,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         }
                         catch (Exception ex)
                         {
-                            hd(ex, -1);
+                            RaiseOnMapViewError(ex, -1);
                             ys.MapDiagnostics(ex, "Update vertices");
                         }
 
@@ -339,13 +337,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
 
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vboObject.VertexId);
-                am();
+                CheckMapGLError();
                 // The upload length is 4 bytes per float and overwrites from the start of the
                 // existing buffer; the buffer must already be at least this large.
                 GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(vertices.Length * 4), vertices);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                am();
+                CheckMapGLError();
                 vertices = null;
             }
         }
@@ -476,7 +474,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 lineWidth *= 2f;
             }
             GL.LineWidth(lineWidth);
-            am();
+            CheckMapGLError();
 
             if (jd && ack && renderType == SolvarixRenderType.PointWithGraphic)
             {
@@ -490,8 +488,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // Each consecutive pair of ellipse points becomes one line segment, so
                             // an ellipse of n points writes 2(n-1) points; vertices must be sized
                             // for this or the write throws and the catch skips the upload.
-                            float[] ellipse = gr(pointObject.CentroidX, pointObject.CentroidY, pointObject.CentroidZ, hb(pointObject.Width),
-                                hb(pointObject.Weight));
+                            float[] ellipse = gr(pointObject.CentroidX, pointObject.CentroidY, pointObject.CentroidZ, ConvertPixelToPlanarOffset(pointObject.Width),
+                                ConvertPixelToPlanarOffset(pointObject.Weight));
                             // The bound Length - 3 stops before the last point, since each step
                             // reads the following point too.
                             for (int i = 0; i < ellipse.Length - 3; i += 3)
@@ -511,8 +509,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                             {
                                 // Offset y is subtracted because screen offsets grow downward
                                 // while northing grows upward.
-                                vertices[offset] = (float)(pointObject.CentroidX + hb(point.X));
-                                vertices[offset + 1] = (float)(pointObject.CentroidY - hb(point.Y));
+                                vertices[offset] = (float)(pointObject.CentroidX + ConvertPixelToPlanarOffset(point.X));
+                                vertices[offset + 1] = (float)(pointObject.CentroidY - ConvertPixelToPlanarOffset(point.Y));
                                 vertices[offset + 2] = (float)pointObject.CentroidZ;
                                 offset += 3;
                             }
@@ -520,16 +518,16 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
 
                     GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBufferId);
-                    am();
+                    CheckMapGLError();
                     GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(vertices.Length * 4), vertices);
-                    am();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
                     verticesUploaded = true;
                 }
                 catch (Exception ex)
                 {
-                    hd(ex, -1);
+                    RaiseOnMapViewError(ex, -1);
                     ys.MapDiagnostics(ex, "DrawBufferGraphics");
                 }
             }
@@ -541,74 +539,74 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (!verticesUploaded)
                 {
                     GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBufferId);
-                    am();
+                    CheckMapGLError();
                     GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(vertices.Length * 4), vertices);
-                    am();
+                    CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                    am();
+                    CheckMapGLError();
                 }
 
                 GL.BindBuffer(BufferTarget.ArrayBuffer, colorBufferId);
-                am();
+                CheckMapGLError();
                 GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(colors.Length * 4), colors);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, indexBufferId);
-                am();
+                CheckMapGLError();
                 GL.BufferSubData(BufferTarget.ElementArrayBuffer, IntPtr.Zero, (IntPtr)(indices.Length * 4), indices);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-                am();
+                CheckMapGLError();
             }
 
             int indexCount = indices.Length;
             bool attributesBound = false;
             GL.BindVertexArray(vertexArrayId);
-            am();
+            CheckMapGLError();
             // Attribute pointers are set only when aaw is true; otherwise the vertex array object
             // is relied on to keep the layout of position at slot 0 and RGBA colour at slot 1.
             if (aaw)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBufferId);
-                am();
+                CheckMapGLError();
                 GL.VertexAttribPointer(0, 3, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                am();
+                CheckMapGLError();
                 GL.EnableVertexAttribArray(0);
-                am();
+                CheckMapGLError();
                 GL.BindBuffer(BufferTarget.ArrayBuffer, colorBufferId);
-                am();
+                CheckMapGLError();
                 GL.VertexAttribPointer(1, 4, VertexAttribPointerType.Float, false, 0, IntPtr.Zero);
-                am();
+                CheckMapGLError();
                 GL.EnableVertexAttribArray(1);
-                am();
+                CheckMapGLError();
                 attributesBound = true;
             }
 
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, indexBufferId);
-            am();
+            CheckMapGLError();
             // Indices are drawn as separate line pairs, so an odd count leaves the last index
             // unused.
             GL.DrawElements(BeginMode.Lines, indexCount, DrawElementsType.UnsignedInt, IntPtr.Zero);
-            am();
+            CheckMapGLError();
             if (vertexArrayId > 0)
             {
                 GL.BindVertexArray(0);
-                am();
+                CheckMapGLError();
             }
 
             if (attributesBound)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
-                am();
+                CheckMapGLError();
             }
 
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
-            am();
+            CheckMapGLError();
             GL.BindTexture(TextureTarget.Texture2D, 0);
-            am();
+            CheckMapGLError();
             GL.LineWidth(1f);
-            am();
+            CheckMapGLError();
         }
     }
 }
