@@ -527,6 +527,60 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
         }
 
         /// <summary>
+        /// Creates the project's local template in MySolvarixDir from the project's own data, for
+        /// a project whose template is missing: the symbols, groups, layers and styles of its .pdn
+        /// become the .sdn and .lsg, its GIS schema (_SCHEMA.xml, when present) the .xsd, an empty
+        /// feature list the .cod, and a version-11 .tem points to them. The files are named after
+        /// the project, so the next Combine packs them with it.
+        /// </summary>
+        public async Task AutoCreateTemplate(string projectName)
+        {
+            var rootPath = _folderProvider.MySolvarixDir;
+
+            var projectFileWorker = new PdnFileWorker(_diagnostics, _folderProvider, Path.Combine(rootPath, projectName + ProjectDataExtension.Pdn));
+            await projectFileWorker.ReadAll(false, default);
+            var projectDataContainer = projectFileWorker.ProjectDataContainer;
+
+            var symbolFileName = Path.Combine(rootPath, projectName + TemplateDataExtension.Sdn);
+            var symbolFileWorker = new PdnFileWorker(_diagnostics, _folderProvider, symbolFileName);
+            symbolFileWorker.ProjectDataContainer.SymbolModelList.AddRange(projectDataContainer.SymbolModelList);
+            symbolFileWorker.WriteAllSymbols();
+
+            var lsgFileName = Path.Combine(rootPath, projectName + TemplateDataExtension.Lsg);
+            var lsgFileWorker = new TemplateLsgFileWorker(_diagnostics);
+            lsgFileWorker.GroupModelList.AddRange(projectDataContainer.GroupModelList);
+            lsgFileWorker.LayerModelList.AddRange(projectDataContainer.LayerModelList);
+            lsgFileWorker.StyleModelList.AddRange(projectDataContainer.StyleModelList);
+            lsgFileWorker.CreateDefaultPointAndLineStyles();
+            lsgFileWorker.WriteAll(lsgFileName);
+
+            var gisDefinitionModelList = new List<GisDefinitionModel>();
+            var schemaFileName = Path.Combine(rootPath, projectName + ProjectDataExtension.SchemaXml);
+            if (File.Exists(schemaFileName))
+            {
+                gisDefinitionModelList = new TemplateGisFileWorker(_diagnostics, schemaFileName).ReadAllGisModelList();
+            }
+            var gisFileName = Path.Combine(rootPath, projectName + TemplateDataExtension.Xsd);
+            new TemplateGisFileWorker(_diagnostics, gisFileName).WriteAll(gisDefinitionModelList);
+
+            var featureFileName = Path.Combine(rootPath, projectName + TemplateDataExtension.Cod);
+            new TemplateFeatureFileWorker(_diagnostics, TemplateDataContainer).WriteFeatureGroupModelList(featureFileName, new List<FeatureGroupModel>());
+
+            var templateLookupFileWorker = new TemplateLookupFileWorker(_diagnostics, _folderProvider);
+            templateLookupFileWorker.UpgradeLocalTemplateLookupModel(projectName, TemplateName, new TemplateFileLookupModel
+            {
+                TemplateVersion = TemplateVersion.Solvarix11,
+                Name = Path.Combine(rootPath, projectName + TemplateDataExtension.Tem),
+                Gis = gisFileName,
+                Feature = featureFileName,
+                Symbol = symbolFileName,
+                Lsg = lsgFileName
+            });
+
+            _diagnostics.CommonDiagnostics(Tag, "Template created from project " + projectName, DiagnosticsLevel.Normal);
+        }
+
+        /// <summary>
         /// Upgrades a local template from version 1 to version 2.
         /// </summary>
         public void UpgradeLocalTemplate(string projectName, TemplateFileLookupModel templateFileLookupModel)
