@@ -123,6 +123,26 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public async Task AutoCreateTemplate_RebuildsAMissingTemplateFromTheProject()
+        {
+            TestTemplate.WriteGlobal(diagnostics, folders, "site");
+            await CreateProject("job3", "lost template", "east", "1");
+            // Neither the project's local template nor the global one is left.
+            foreach (var file in Directory.GetFiles(folders.MySolvarixDir, "job3.*").Where(f => !f.EndsWith(".pdn") && !f.EndsWith(".pdt")))
+                File.Delete(file);
+            File.Delete(Path.Combine(folders.ConfigFilesDir, "template.site.txt"));
+
+            await new TemplateFileWorker(diagnostics, folders, "job3", "job3").AutoCreateTemplate("job3");
+
+            var reader = new TemplateFileWorker(diagnostics, folders, "job3", "site");
+            var result = await reader.ReadAll(new DeserializeDataResult());
+            Assert.Equal(FileReadStatusType.Successful, result.TemplateDefinition);
+            Assert.Equal(FileReadStatusType.Successful, result.Lsg);
+            // The layers come from the project's own data.
+            Assert.Contains(reader.TemplateDataContainer.LayerModelList, l => l.Name == "Vegetation");
+        }
+
+        [Fact]
         public void Many2One_One2Many_GivesBackTheFiles()
         {
             string source = Path.Combine(folders.Root, "source");
