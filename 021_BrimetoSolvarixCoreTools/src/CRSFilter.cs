@@ -126,6 +126,66 @@ namespace Brimeto.Solvarix.Core.Tools
         }
 
         /// <summary>
+        /// Builds the coordinate system bounding boxes document (the CRSBoundingBoxes.xml that
+        /// LoadBoundingBoxes reads) from the coordinate system database in the given folder. One
+        /// CRS entry is made per zone group (system), named and numbered as the group, spanning the
+        /// extents of its zones: a zone's extent is its "box" attribute, "minLon minLat maxLon
+        /// maxLat" in decimal degrees, as the database gives plate outlines. Groups with no zone
+        /// extent get no entry; a missing or unreadable database gives an empty document.
+        /// </summary>
+        /// <param name="folderFixed">Folder name.</param>
+        public XDocument CreateCRSBoundingBoxXML(string folderFixed)
+        {
+            var xmlRoot = new XElement("CRSBoundingBoxes");
+            try
+            {
+                var databasePath = Path.Combine(folderFixed, _CoordSysFileName);
+                if (File.Exists(databasePath))
+                {
+                    foreach (var zoneGroup in XDocument.Load(databasePath).Root.Elements("ZoneGroup"))
+                    {
+                        var bbox = new BoundingBox
+                        {
+                            CRS = (string)zoneGroup.Attribute("name"),
+                            SystemID = (string)zoneGroup.Attribute("id")
+                        };
+                        var hasExtent = false;
+                        foreach (var zone in zoneGroup.Elements("Zone"))
+                        {
+                            var box = ((string)zone.Attribute("box") ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                            if (box.Length != 4)
+                            {
+                                continue;
+                            }
+                            bbox.MinLongitude = double.Parse(box[0], NumberFormatInfo.InvariantInfo);
+                            bbox.MinLatitude = double.Parse(box[1], NumberFormatInfo.InvariantInfo);
+                            bbox.MaxLongitude = double.Parse(box[2], NumberFormatInfo.InvariantInfo);
+                            bbox.MaxLatitude = double.Parse(box[3], NumberFormatInfo.InvariantInfo);
+                            hasExtent = true;
+                        }
+                        if (!hasExtent)
+                        {
+                            continue;
+                        }
+                        xmlRoot.Add(new XElement("CRS",
+                            new XElement("Name", bbox.CRS),
+                            new XElement("SystemId", bbox.SystemID),
+                            new XElement("MinimumLatitude", bbox.MinLatitude.ToString(NumberFormatInfo.InvariantInfo)),
+                            new XElement("MaximumLatitude", bbox.MaxLatitude.ToString(NumberFormatInfo.InvariantInfo)),
+                            new XElement("MinimumLongitude", bbox.MinLongitude.ToString(NumberFormatInfo.InvariantInfo)),
+                            new XElement("MaximumLongitude", bbox.MaxLongitude.ToString(NumberFormatInfo.InvariantInfo))));
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                _ = ex.Message;
+                _ = ex.StackTrace;
+            }
+            return new XDocument(xmlRoot);
+        }
+
+        /// <summary>
         /// Coordinate system bounding boxes.
         /// </summary>
         public List<GeographicBoundingBox> CrsBoundingBoxes => _CrsBoundingBoxes;

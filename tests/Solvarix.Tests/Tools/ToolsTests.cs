@@ -244,6 +244,31 @@ namespace Solvarix.Tests.Tools
             Assert.Equal(4.45, manager.longitude_default, 6);
         }
 
+        // The splash page builds the bounding boxes file from the coordinate system database:
+        // one entry per system, spanning its zones' extents.
+        [Fact]
+        public void BoundingBoxFileIsBuiltFromTheDatabaseAndFoundByPosition()
+        {
+            File.WriteAllText(Path.Combine(_folder, "CoordSystemDatabase.xml"),
+                "<CoordSystemDatabase databaseVersion=\"1\">" +
+                "<ZoneGroup id=\"3\" name=\"Germany\">" +
+                "<Zone id=\"301\" name=\"Gauss-Krueger Zone 3\" box=\"7.5 47.3 10.5 55.1\" />" +
+                "<Zone id=\"302\" name=\"Gauss-Krueger Zone 4\" box=\"10.5 47.3 13.5 54.7\" />" +
+                "</ZoneGroup>" +
+                "<ZoneGroup id=\"4\" name=\"France\"><Zone id=\"401\" name=\"Lambert-93\" box=\"-5.2 41.3 9.6 51.1\" /></ZoneGroup>" +
+                "<ZoneGroup id=\"5\" name=\"Spain\"><Zone id=\"501\" name=\"ED50 UTM 30 North\" /></ZoneGroup>" +
+                "</CoordSystemDatabase>");
+
+            new CRSFilter().CreateCRSBoundingBoxXML(_folder).Save(Path.Combine(_folder, "CRSBoundingBoxes.xml"));
+            var filter = new CRSFilter();
+            filter.LoadBoundingBoxes(_folder);
+
+            Assert.Equal(2, filter.CrsBoundingBoxes.Count);
+            Assert.Equal(new List<string> { "Germany" }, filter.FilterCRSForName(48.1, 11.6));
+            Assert.Equal(new List<string> { "3", "4" }, filter.FilterCRSForId(49.0, 8.0));
+            Assert.Empty(filter.FilterCRSForName(40.4, -3.7));
+        }
+
         [Fact]
         public void MissingBoundingBoxFileLeavesNoEntries()
         {
