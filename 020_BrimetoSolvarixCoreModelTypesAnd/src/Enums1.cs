@@ -695,7 +695,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		none = 0,
 		solvarix,
 		v1,
-		v2
+		v2,
+		// Read by 010, 012, 017 and 018 under these names, which stood under no name here.
+		BrimetoLicensing,
+		LT_CLOUD,
+		LT_COMMERCIAL,
+		OAuth,
+		Flavour,
+		LicenseServer,
+		OnDevice
 	}
 
 	/// <summary>
