@@ -116,7 +116,7 @@ using Brimeto.Solvarix.Storage.Core.Model.ProjectData;
 using Brimeto.Solvarix.Application.Droid.Activities;
 using Brimeto.Solvarix.Application.ViewModels.GIS;
 using Brimeto.Solvarix.Application.Droid.Implementations;
-using TerraFlex.Elements;
+using Brimeto.OBVANEX.Elements;
 using Brimeto.Identity;
 using Brimeto.Identity.OAuth;
 using Brimeto.Connect.Client.Common;

@@ -20,7 +20,7 @@ using Brimeto.Solvarix.Application.Droid.Utils;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Managers;
-using Brimeto.Solvarix.Core.Model.Model;
+using Brimeto.Solvarix.Core.Model.Models;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.CSD.Interfaces;
 using Brimeto.Solvarix.Exif;
@@ -39,7 +39,6 @@ using File = System.IO.File;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Handler = Android.OS.Handler;
 using Brimeto.Solvarix.Application.Droid.ViewModels;
-using Brimeto.Solvarix.Core.Model.Model.Irrigation;
 using Class = Java.Lang.Class;
 using Brimeto.Solvarix.Core.Diagnostic;
 

@@ -19,6 +19,7 @@ using Brimeto.Solvarix.Storage.PDT;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
+using NodeType = Brimeto.Solvarix.Storage.Core.Types.PointType;
 
 using Brimeto.Solvarix.Application.Droid.Helper;
 using Brimeto.Solvarix.Application.Droid.Fragments;
@@ -99,7 +100,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             // unknown values, uses the free-node fragment.
             switch (viewModel.NodeType)
             {
-                case (int)NodeType.GNSS_Node:
+                case (int)NodeType.GNSS:
                 case (int)NodeType.GNSS_Boundary:
                     fDisplayCoordKeypad = new NodeValuesDisplayFragmentGnssNode(viewModel.NodeId);
                     break;

@@ -32,7 +32,6 @@ using Brimeto.Solvarix.Application.Droid.Implementations;
 
 using Android.OS.Strictmode;
 using Android.Content.Res;
-using LocalResources = Brimeto.Solvarix.Application.Droid.Resources;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Storage.UnifiedStorage.Interfaces;
 using System.Runtime.InteropServices.ComTypes;

@@ -27,7 +27,6 @@ using Xamarin.Essentials;
 using Android.App;
 using AndroidX.Core.App;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using static Brimeto.Solvarix.Utils.MetricsDictionary;
 using Brimeto.Solvarix.Inclinometer.Droid;
 using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
 using Brimeto.GeodeticX.Projections;

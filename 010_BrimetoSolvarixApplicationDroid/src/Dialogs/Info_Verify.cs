@@ -46,11 +46,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         /// </summary>
         VerifyAcceptMode mode_selected = VerifyAcceptMode.OverwritePointNorthEastHeight;
 
-        readonly Model.StakeoutAcceptEventArgs args_;
+        readonly Core.Model.StakeoutAcceptEventArgs args_;
         stakeoutoptype optype_;
         bool isGPS_;
         bool defaultToNew;
-        Model.Nodes.gpsnode isNode;
+        Core.Model.Nodes.gpsnode isNode;
         totstnnode tsnode_;
         Brimeto.Solvarix.Core.Model.TypesAndEnums.coord tsnodecoord_;
 
@@ -152,7 +152,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         /// Copies the node so later changes to the event args do not affect what is logged on Save.
         /// Dialog must already exist here, because the title is set directly.
         /// </summary>
-        public void SetData(Model.StakeoutAcceptEventArgs e)
+        public void SetData(Core.Model.StakeoutAcceptEventArgs e)
         {
             optype_ = e.OpType;
             isGPS_ = e.IsGps;

@@ -8,7 +8,7 @@ using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Element = Brimeto.OBVANEX.Elements.Element;
 using StringElement = Brimeto.OBVANEX.Elements.StringElement;
-using RelationshipElement = TerraFlex.Elements.RelationshipElement;
+using RelationshipElement = Brimeto.OBVANEX.Elements.RelationshipElement;
 using MessagingCenter = Xamarin.Forms.MessagingCenter;
 using MainThread = Xamarin.Essentials.MainThread;
 

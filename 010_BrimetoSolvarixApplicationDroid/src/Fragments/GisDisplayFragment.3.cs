@@ -15,7 +15,7 @@ using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 
 using MessagingCenter = Xamarin.Forms.MessagingCenter;
-using RelationshipElement = TerraFlex.Elements.RelationshipElement;
+using RelationshipElement = Brimeto.OBVANEX.Elements.RelationshipElement;
 
 namespace Brimeto.Solvarix.Application.Droid.Fragments
 {

@@ -25,7 +25,6 @@ using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.OBVANEX.Dialog.Droid;
 using Brimeto.OBVANEX.Elements;
-using TerraFlex.Elements;
 using Dialog = Android.App.Dialog;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Storage.Core.StoreObjects.StoreData;

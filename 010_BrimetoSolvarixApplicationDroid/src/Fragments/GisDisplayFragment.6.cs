@@ -20,8 +20,8 @@ using Brimeto.Solvarix.StringExtension;
 using Brimeto.OBVANEX.Elements;
 using Element = Brimeto.OBVANEX.Elements.Element;
 using GisEntryStatus = Brimeto.Solvarix.Core.Model.TypesAndEnums.GisEntryStatus;
-using RelationshipElement = TerraFlex.Elements.RelationshipElement;
-using DictionaryElement = TerraFlex.Elements.DictionaryElement;
+using RelationshipElement = Brimeto.OBVANEX.Elements.RelationshipElement;
+using DictionaryElement = Brimeto.OBVANEX.Elements.DictionaryElement;
 
 namespace Brimeto.Solvarix.Application.Droid.Fragments
 {

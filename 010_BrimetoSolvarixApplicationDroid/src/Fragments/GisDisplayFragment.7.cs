@@ -28,7 +28,7 @@ using Brimeto.Solvarix.Storage.Core.Model.Gis.DomainNames;
 using Brimeto.Solvarix.Storage.Core.Model.Gis.Interfaces;
 using Brimeto.Solvarix.Storage.Core.Model.Gis.ProjectGis;
 using Brimeto.OBVANEX.Elements;
-using DictionaryElement = TerraFlex.Elements.DictionaryElement;
+using DictionaryElement = Brimeto.OBVANEX.Elements.DictionaryElement;
 using Element = Brimeto.OBVANEX.Elements.Element;
 using File = System.IO.File;
 using Object = System.Object;

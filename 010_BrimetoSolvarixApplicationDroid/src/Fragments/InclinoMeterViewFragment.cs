@@ -12,7 +12,7 @@ using System.IO;
 
 namespace Brimeto.Solvarix.Application.Droid.Fragments
 {
-    public partial class InclinoMeterViewFragment : SolvarixPropertyFragment, IInclinometerListener
+    public partial class InclinoMeterViewFragment : SolvarixPropertyFragment, Brimeto.Solvarix.Inclinometer.Droid.IInclinometerListener
     {
         readonly IFolderProvider.IFolderProvider folderProvider;
         private readonly string calibrationFileName = "calibration";
@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         readonly IGNSSDriverModel gnssDriverModel;
         readonly IToastManager toastManager;
         readonly ISolvarix solvarix;
-        Inclinometer inclinometer;
+        Brimeto.Solvarix.Inclinometer.Droid.Inclinometer inclinometer;
         Com.Garviro.Trotter.CamTargetView camTargetView;
         double antennaHeight = 1.2f;
         string calibrationFilePath;
@@ -76,7 +76,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             ((Android.App.Activity)base.Activity).Title = "Capture Position";
 
             // Created after the view exists, since this fragment receives the sensor callbacks.
-            inclinometer = new Inclinometer(base.Activity, this);
+            inclinometer = new Brimeto.Solvarix.Inclinometer.Droid.Inclinometer(base.Activity, this);
             SetAntennaHeight();
             InitializeView();
         }
