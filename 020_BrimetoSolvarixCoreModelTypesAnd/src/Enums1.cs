@@ -104,6 +104,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Integratedgpscalibration = 41,
 		STAKEOUT_INCOMPLETE = 42,
 		STAKEOUT_VERIFY_NODE = 43,
+		// The send-diagnostics dialog answers under this id (010), which stood under no name here (a dialog id, not stored; set apart from the numbered members).
+		M_KeyInDiag = 100
     }
 
 	public enum IFeatureEndCallback
