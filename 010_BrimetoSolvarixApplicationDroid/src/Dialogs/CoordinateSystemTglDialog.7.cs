@@ -7,7 +7,6 @@ using Android.Views;
 using Brimeto.Solvarix.Application.Droid.Views;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
-using ZXing.Net.Mobile.Android;
 using Brimeto.CsdManagementWrapper;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Application.ViewModels.Base;

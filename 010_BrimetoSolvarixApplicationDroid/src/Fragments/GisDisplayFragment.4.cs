@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
-using Java.ZXing;
 using System;
 using System.Collections.Generic;
 using System.Linq;
