@@ -181,6 +181,29 @@ namespace Brimeto.Solvarix.Application.Droid
         }
 
         /// <summary>
+        /// Receives tap (down) map events from MapView. In free-node mode the tapped position is
+        /// saved as a new free node; otherwise it goes to the snap search, which sends the found
+        /// nodes to the engine (or, in Info mode, opens the option menu for the position).
+        /// </summary>
+        /// <param name="sender">The sender is the MapView</param>
+        /// <param name="e">World coordinates of the tap and the search radius.</param>
+        private void MapViewOnDown(object sender, Brimeto.Solvarix.MapView.Droid.MapViewMotionEventArgs e)
+        {
+            if (_iMapView == null || e.WorldCoord == null)
+                return;
+
+            if (_intaface.SetFreeNodes)
+            {
+                OnSaveFreeNode(new SolvarixSaveEventArgs(_iMapView, e.WorldCoord));
+                return;
+            }
+
+            var infoMode = Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.Info;
+            OnSnapPoints(new MapSnapPointEventArgs(_iMapView, e.WorldCoord, e.SearchRadius, _iMapView.PixelsPerMeter,
+                infoMode, (int)GIS_FindGraphicsMode.mode_Read_ExistingGIS));
+        }
+
+        /// <summary>
         /// Receives show press map events from MapView
         /// </summary>
         /// <param name="sender">unused</param>

@@ -1,0 +1,408 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+using Xamarin.Essentials;
+using Brimeto.Solvarix.Application.Droid.Dialogs;
+using Brimeto.Solvarix.Application.GUI.Droid;
+using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.IDiagnostics.Types;
+using Brimeto.Solvarix.Mathematics.Types;
+using Brimeto.Solvarix.Storage.Core.Interfaces;
+using Brimeto.Solvarix.Storage.Core.Types;
+
+namespace Brimeto.Solvarix.Application.Droid
+{
+    /// <summary>
+    /// What a GIS graphics query (GISlocateGFXEventArgs.gisquerymode) is for. Info mode sends 1
+    /// (read); the edit modes follow, the If_ ones limited to one kind of graphic.
+    /// </summary>
+    public enum GIS_FindGraphicsMode
+    {
+        mode_Read_ExistingGIS = 1,
+        mode_Edit_ExistingGIS = 2,
+        mode_Edit_If_Node = 3,
+        mode_Edit_If_Linear = 4,
+        mode_Edit_If_Area = 5,
+        mode_Edit_AnyDrawn = 6,
+    }
+
+    /// <summary>
+    /// The handlers OnStart hooks on the engine's dialog, button-bar and signal events, and the
+    /// main button bar's lists. Engine events may come from any thread; every handler that touches
+    /// a view runs on the main thread.
+    /// </summary>
+    public partial class MainActivity
+    {
+        #region Main button bar
+        /// <summary>The buttons of the bar as drawn, in order; GnssButton is the one for GNSS.</summary>
+        public List<SolvarixButton> MainButtons = new List<SolvarixButton>();
+
+        /// <summary>The frame around each drawn button, by the same index as MainButtons.</summary>
+        public List<RelativeLayout> MainButtonContainers = new List<RelativeLayout>();
+
+        /// <summary>First button of the current list shown on the bar.</summary>
+        public int MainScrollPos;
+
+        public List<MainButtonContent> MainHome = new List<MainButtonContent>();
+        public List<MainButtonContent> MainHome123 = new List<MainButtonContent>();
+        public List<MainButtonContent> MainConstrStart = new List<MainButtonContent>();
+        public List<MainButtonContent> MainCollect = new List<MainButtonContent>();
+
+        /// <summary>The buttons a workflow (MBmodal_*) asks for through MainModalStateEvent.</summary>
+        public List<MainButtonContent> MainModal = new List<MainButtonContent>();
+
+        /// <summary>The collect sub-mode the last collect button selected.</summary>
+        public MainButtonCollectSubMode CollectSubMode { get; set; }
+
+        public SolvarixButton GnssButton
+        {
+            get { return MainButtons?.FirstOrDefault(b => b != null && b.ButtonFunction == M_buttonbarfunc.GNSS); }
+        }
+
+        /// <summary>Height of the system status bar in pixels, 0 where the platform has none.</summary>
+        public int StatusBarHeight()
+        {
+            int result = 0;
+            int resourceId = Resources.GetIdentifier("status_bar_height", "dimen", "android");
+            if (resourceId > 0)
+            {
+                result = Resources.GetDimensionPixelSize(resourceId);
+            }
+            return result;
+        }
+        #endregion
+
+        #region Dialog events
+        /// <summary>
+        /// A plain message from the engine (messx_SimpleWarning): title, text and an OK button.
+        /// </summary>
+        private void ShowMessageBoxHandler(object sender, MessageBoxEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                try
+                {
+                    var alert = new AlertDialog.Builder(this)
+                        .SetTitle(e.Title)
+                        .SetMessage(e.Message)
+                        .SetPositiveButton(Resources.GetString(Resource.String.str_ok), (EventHandler<DialogClickEventArgs>)((s, ev) =>
+                        {
+                            e.ReturnCallback?.Invoke(DialogResult.OK, e.data);
+                        }));
+                    alert.Show();
+                }
+                catch (Exception ex)
+                {
+                    _diagnostics.CommonDiagnostics(ex, "");
+                }
+            });
+        }
+
+        /// <summary>
+        /// An alert with the engine's button texts; the chosen index goes to the helper's
+        /// ChoiceAlert_Handler with the function id and data of the request.
+        /// </summary>
+        private void ShowChoiceAlert(object sender, MessageBoxEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                new ChoiceAlert(this, e.Title, e.Message, e.Items, _mainActivityHelper.ChoiceAlert_Handler, e.functionID, e.data);
+            });
+        }
+
+        /// <summary>
+        /// The choice dialog; the chosen index goes to the helper's ChoiceDialog_Handler.
+        /// </summary>
+        private void ShowChoiceDialog(object sender, MessageBoxEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                var transaction = SupportFragmentManager.BeginTransaction();
+                new ChoiceDialog(e.Title, e.Message, e.Items, _mainActivityHelper.ChoiceDialog_Handler, e.functionID, e.data).Show(transaction, "ChoiceDialog");
+            });
+        }
+
+        /// <summary>
+        /// The choice dialog whose answer goes to the handler the request carries instead of the
+        /// helper's.
+        /// </summary>
+        private void ShowChoiceDialogWithHandler(object sender, MessageBoxEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                var transaction = SupportFragmentManager.BeginTransaction();
+                new ChoiceDialog(e.Title, e.Message, e.Items, e.Handler, e.functionID, e.data).Show(transaction, "ChoiceDialog");
+            });
+        }
+
+        /// <summary>
+        /// A list to pick one entry from; button and entry go to the helper's SpinnerDialog_Handler.
+        /// </summary>
+        private void ShowSpinnerDialog(object sender, MessageBoxEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                var transaction = SupportFragmentManager.BeginTransaction();
+                new SpinnerDialog(e.Title, e.Message, e.Items, _mainActivityHelper.SpinnerDialog_Handler, e.functionID, e.data).Show(transaction, "SpinnerDialog");
+            });
+        }
+
+        /// <summary>
+        /// The engine's input dialogs: Id tells which one (MessageBoxDialogType, the lat/lon keypad
+        /// and the measurement mode); the values travel in the generic slots as the engine's
+        /// Keypad*/SendShow* methods fill them, and the answer goes to ReturnCallback. Any other id
+        /// (the feature text request) opens the text keypad that hands the same args back.
+        /// </summary>
+        private void ShowDialogHandler(object sender, MessageBoxEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                try
+                {
+                    var transaction = SupportFragmentManager.BeginTransaction();
+                    if (e.Id == (int)MessageBoxIndex.LatLonvalue)
+                    {
+                        new keypad_latlon(e.Title, e.Message, (Keypadtype)e.intVal1, e.ReturnCallback).Show(transaction, "keypad_latlon");
+                        return;
+                    }
+                    if (e.Id == (int)MessageBoxIndex.MeasurementMode)
+                    {
+                        new GNSSMeasurementMode(e.Title, e.ReturnCallback).Show(transaction, "GNSSMeasurementMode");
+                        return;
+                    }
+
+                    switch ((MessageBoxDialogType)e.Id)
+                    {
+                        case MessageBoxDialogType.ShowCalibrationResultsDialog:
+                            new GNSSCalibrationResultsDialog(e.data as List<mainlistitem>, e.intVal1, e.bool1, e.B0, e.ReturnCallback).Show(transaction, "GNSSCalibrationResultsDialog");
+                            break;
+                        case MessageBoxDialogType.GNSSCalibrationSettingsDialog:
+                            var settings = e.data as Brimeto.Solvarix.Core.Base.Workflows.GNSSCalibrationSettings;
+                            new GNSSCalibrationSettingsDialog(settings.Scale, settings.IsFixed, settings.CalcLevel, e.ReturnCallback).Show(transaction, "GNSSCalibrationSettingsDialog");
+                            break;
+                        case MessageBoxDialogType.Distance:
+                            new keypad_distance(e.Title, e.Message, (DistUnitType)e.intVal1, e.bool1, e.bool2, e.bool3, e.ReturnCallback, false).Show(transaction, "keypad_distance");
+                            break;
+                        case MessageBoxDialogType.Distance2:
+                            new keypad_distance(e.Title, e.Message, (DistUnitType)e.intVal1, e.bool1, e.bool2, e.bool3, e.ReturnCallback, true).Show(transaction, "keypad_distance");
+                            break;
+                        case MessageBoxDialogType.Distance3:
+                            new keypad_distance(e.Title, e.Message, (DistUnitType)e.intVal1, e.bool1, e.bool2, e.bool3, e.B0, e.ReturnCallbackPlus, true).Show(transaction, "keypad_distance");
+                            break;
+                        case MessageBoxDialogType.Angle:
+                            new keypad_angle(e.Title, e.Message, (angleunittype)e.intVal1, e.bool1, false, false, e.ReturnCallback, false).Show(transaction, "keypad_angle");
+                            break;
+                        case MessageBoxDialogType.Text:
+                            new keypad_text(e.Title, e.Message, e.ReturnCallback).Show(transaction, "keypad_text");
+                            break;
+                        case MessageBoxDialogType.TextWithHint:
+                            new keypad_text(e.Title, e.Hint, e.Message, e.ReturnCallback).Show(transaction, "keypad_text");
+                            break;
+                        default:
+                            new keypad_text(e).Show(transaction, "keypad_text");
+                            break;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    _diagnostics.CommonDiagnostics(ex, "");
+                }
+            });
+        }
+
+        /// <summary>
+        /// The engine's progress box: a request that does not close opens the box; the box itself
+        /// listens to the same event for its updates and for the close.
+        /// </summary>
+        private void ShowMessageBoxSlaveHandler(object sender, MessBoxSlaveEventArgs e)
+        {
+            if (e.Close)
+                return;
+
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                if (SupportFragmentManager.FindFragmentByTag("MessageBoxSlaveDialog") != null)
+                    return;
+
+                var transaction = SupportFragmentManager.BeginTransaction();
+                new MessageBoxSlaveDialog(e.SubTitle, e.Title, e.percentage).Show(transaction, "MessageBoxSlaveDialog");
+            });
+        }
+
+        /// <summary>
+        /// The connected device cannot do what was asked.
+        /// </summary>
+        private void ShowNotSupportedMessage(object sender, EventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                _toastManager.ShowToastShort(Resources.GetString(Resource.String.DeviceNotSupported), ToastType.Warning);
+            });
+        }
+        #endregion
+
+        #region Button bar events
+        /// <summary>
+        /// A workflow sets its own buttons: the bar shows the list it sends, the button it names
+        /// is latched, and the mode is kept so the workflow's end can restore it.
+        /// </summary>
+        private void MainModalStateEventHandler(object sender, MainModalEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                MainModal.Clear();
+                for (int i = 0; i < e.buts.Count; i++)
+                {
+                    var content = new MainButtonContent(e.buts[i], e.buts[i] == e.latchme);
+                    if (i < e.butText.Count && !string.IsNullOrEmpty(e.butText[i]))
+                        content.Text = e.butText[i];
+                    MainModal.Add(content);
+                }
+
+                Model.Instance.ApplicationManager.mainButtonMode = e.settomode;
+                SetMainModalMode();
+            });
+        }
+
+        /// <summary>
+        /// Enables or disables the named buttons; with clearfirst every other button takes the
+        /// opposite state first.
+        /// </summary>
+        private void MainModalEnableHandler(object sender, MainModalEnableArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                foreach (var button in MainButtons)
+                {
+                    if (button == null)
+                        continue;
+
+                    if (e.buts.Contains(button.ButtonFunction))
+                        button.Enabled = e.enable;
+                    else if (e.clearfirst)
+                        button.Enabled = !e.enable;
+                }
+            });
+        }
+
+        /// <summary>
+        /// The first function in the list must be on the modal bar: it takes the place of the
+        /// first of the others (the functions it can stand in for) that is there.
+        /// </summary>
+        private void MainModalEnsureHandler(object sender, MainModalEnableArgs e)
+        {
+            if (e.buts.Count < 2)
+                return;
+
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                var newFunction = e.buts[0];
+                if (MainModal.Any(c => c.Function == newFunction))
+                    return;
+
+                for (int i = 0; i < MainModal.Count; i++)
+                {
+                    if (e.buts.Skip(1).Contains(MainModal[i].Function))
+                    {
+                        MainModal[i] = new MainButtonContent(newFunction, false);
+                        SetMainButtonImages();
+                        return;
+                    }
+                }
+            });
+        }
+
+        /// <summary>
+        /// Latches or releases the button of the given function on the bar.
+        /// </summary>
+        private void LatchButtonEventHandler(object sender, LatchButtonEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                foreach (var button in MainButtons)
+                {
+                    if (button != null && button.ButtonFunction == e.ID)
+                        button.Latched = e.Latch;
+                }
+            });
+        }
+
+        /// <summary>
+        /// The engine changed what the bar's buttons show; they are drawn again.
+        /// </summary>
+        private void MainButtonUpdate_Event(object sender, EventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(SetMainButtonImages);
+        }
+        #endregion
+
+        #region GNSS and signal events
+        /// <summary>
+        /// GNSS was started by the engine: the zoom-to-position button shows GNSS as on.
+        /// </summary>
+        private void GNSSStartEventHandler(object sender, EventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(CallToSetGNSSOn);
+        }
+
+        /// <summary>
+        /// A GNSS progress text (a_string) shows on the GNSS button while it is valid (a_bool).
+        /// </summary>
+        private void GNSSProgressUpdate_Event(object sender, MultiPurposeEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                var button = GnssButton;
+                if (button == null || !e.a_bool)
+                    return;
+
+                button.SetText(e.a_string ?? string.Empty, TextView.BufferType.Normal);
+            });
+        }
+
+        /// <summary>
+        /// The engine's plain signals to the screen.
+        /// </summary>
+        private void GeneralSignalEventHandler(object sender, GeneralSignalEventArgs e)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                switch (e.Signal)
+                {
+                    case GeneralSignal.switchtoHome:
+                        SetMainButtons(MainButtonMode.home);
+                        break;
+                    case GeneralSignal.updatebattery:
+                        _mainActivityHelper.UpdateBatteryDisplay();
+                        break;
+                    case GeneralSignal.GPSsuddenOff:
+                        CallToSetGNSSOff();
+                        break;
+                    case GeneralSignal.GPShasPosition:
+                        CallToSetGNSSOn();
+                        break;
+                    default:
+                        _diagnostics.CommonDiagnostics(diagTag, "GeneralSignal: " + e.Signal.ToString(), DiagnosticsLevel.Information);
+                        break;
+                }
+            });
+        }
+
+        /// <summary>
+        /// The engine's signals that carry data; the screen has nothing to do for them but note
+        /// them.
+        /// </summary>
+        private void GeneralSignalPlusEventHandler(object sender, GeneralSignalPlusEventArgs e)
+        {
+            _diagnostics.CommonDiagnostics(diagTag, "GeneralSignalPlus: " + e.Signal.ToString(), DiagnosticsLevel.Information);
+        }
+        #endregion
+    }
+}
