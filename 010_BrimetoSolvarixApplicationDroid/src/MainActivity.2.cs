@@ -51,6 +51,7 @@ namespace Brimeto.Solvarix.Application.Droid
 			// The list holds positions 0 to Count-1 of the given definitions, so three buttons
 			// give 0, 1 and 2. A null list leaves it empty.
 			_currentMain.Clear();
+			_currentMainList = defined;
 			if (defined == null)
 				return;
 

@@ -58,6 +58,82 @@ namespace Brimeto.Solvarix.Application.Droid
         /// <summary>The buttons a workflow (MBmodal_*) asks for through MainModalStateEvent.</summary>
         public List<MainButtonContent> MainModal = new List<MainButtonContent>();
 
+        /// <summary>The list CreateMainList last took; _currentMain indexes it.</summary>
+        private List<MainButtonContent> _currentMainList;
+
+        /// <summary>
+        /// Shows the buttons of the given mode on the bar and keeps the mode as the current one.
+        /// </summary>
+        public void SetMainButtons(MainButtonMode mode)
+        {
+            Model.Instance.ApplicationManager.mainButtonMode = mode;
+
+            switch (mode)
+            {
+                case MainButtonMode.none:
+                    SetMainNoMode();
+                    break;
+                case MainButtonMode.home123:
+                    SetMainHome123Mode();
+                    break;
+                case MainButtonMode.constr_start:
+                case MainButtonMode.constr_start123:
+                    SetMainConstrStartMode();
+                    break;
+                case MainButtonMode.featurecollect:
+                case MainButtonMode.nodecollect:
+                    SetMainCollectMode();
+                    break;
+                case MainButtonMode.modal_none:
+                case MainButtonMode.modal_home:
+                case MainButtonMode.modal_collect:
+                case MainButtonMode.modal_stakeGPSPoint:
+                case MainButtonMode.modal_stakeGPSLine:
+                case MainButtonMode.modal_navigateLine:
+                case MainButtonMode.modal_selectlines:
+                case MainButtonMode.modal_baseConfiguration:
+                    SetMainModalMode();
+                    break;
+                default:
+                    CreateMainList(MainHome);
+                    MainScrollPos = 0;
+                    SetMainButtonImages();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Draws the current list on the bar from MainScrollPos, at most maxMainButtons buttons;
+        /// each button carries its function, latch and caption, and a tap goes to MainButton_Click.
+        /// </summary>
+        public void SetMainButtonImages()
+        {
+            var bar = FindViewById<LinearLayout>(Resource.Id.buttonbar);
+            if (bar == null)
+                return;
+
+            bar.RemoveAllViews();
+            ClearMainButtons();
+            if (_currentMainList == null)
+                return;
+
+            int maxButtons = Model.Instance.ApplicationManager.maxMainButtons;
+            for (int i = MainScrollPos; i < _currentMain.Count && MainButtons.Count < maxButtons; i++)
+            {
+                var content = _currentMainList[_currentMain[i]];
+                var button = new SolvarixButton(this);
+                button.ButtonFunction = content.Function;
+                button.Latched = content.Latched;
+                var caption = string.IsNullOrEmpty(content.Text) ? _mainActivityHelper.GetTextFromMButtonType(content.Function) : content.Text;
+                button.SetText(caption, TextView.BufferType.Normal);
+                button.Click += MainButton_Click;
+
+                var container = SetMainButtonContainer(button);
+                AddMainButtons(button, container);
+                bar.AddView(container);
+            }
+        }
+
         /// <summary>The collect sub-mode the last collect button selected.</summary>
         public MainButtonCollectSubMode CollectSubMode { get; set; }
 

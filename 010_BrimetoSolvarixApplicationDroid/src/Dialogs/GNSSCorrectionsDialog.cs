@@ -86,6 +86,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			Dialog.SetTitle(((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.corrdialogtitle));
 			return InitializeView();
 		}
+		public override void ReferenceStrings()
+		{
+		}
+
 		private View InitializeView()
 		{
 			try

@@ -205,6 +205,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             solvarix = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix;
         }
 
+        public override void ReferenceStrings ()
+        {
+        }
+
         public override void OnStart ()
         {
             base.OnStart ();

@@ -45,6 +45,10 @@ public class SendDiagnosticsDialog : InSphereDialogFragment
         _diagnosticsType = diagnosticsType;
     }
 
+    public override void ReferenceStrings()
+    {
+    }
+
     public override Dialog OnCreateDialog(Bundle savedInstanceState)
     {
         var dialog = base.OnCreateDialog(savedInstanceState);
