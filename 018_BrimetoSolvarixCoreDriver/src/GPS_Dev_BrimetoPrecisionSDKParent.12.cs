@@ -252,7 +252,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     // Initialisation completes as soon as the position is acceptable at Hrt level,
                     // or silently after 300 s (5 × 60) from rtxQuickStartTime.
-                    if (ReportPosAcceptability(false) == PosAcceptability.Hrt)
+                    if (ReportPosAcceptability(false) == PosAcceptability.goodPos)
                     {
                         rtxQuickstartRunning = false;
                         PresentBanner(LanguageManager.GetTrText("_RTX_init"), LanguageManager.GetTrText("_RTX_completed"), -1);

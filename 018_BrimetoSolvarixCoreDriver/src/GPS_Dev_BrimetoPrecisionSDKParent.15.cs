@@ -44,7 +44,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
 
     private bool IsR10()
     {
-        if (GPS_model() == GPS_Rover_Type.Brimeto_R10)
+        if (GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GPS_Model_DataTypes_AllTypes_Brimeto_R10_Internal)
         {
             return true;
         }

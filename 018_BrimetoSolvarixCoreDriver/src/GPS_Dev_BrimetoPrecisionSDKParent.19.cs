@@ -132,7 +132,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             switch (this.brimetoParams.Connection)
             {
-            case TrmConnectionType.Demo:
+            case TrmConnectionType.Simulator:
                 return GetDemoModeConnectionSettings(Sensor);
             case TrmConnectionType.USB:
                 return GetUsbConnectionSettings(Sensor, this.brimetoParams.Port);
@@ -160,7 +160,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 return dj(Sensor);
             // None means no receiver has been chosen, so the user is shown that message rather
             // than the generic "not supported" one below.
-            case TrmConnectionType.None:
+            case TrmConnectionType.NONE:
                 ShowMessageBox(Language.LanguageManager.GetTrText("brimetoConnection"), Language.LanguageManager.GetTrText("noReceiverDefined"), this.brimetoParams.Connection);
                 return null;
             }

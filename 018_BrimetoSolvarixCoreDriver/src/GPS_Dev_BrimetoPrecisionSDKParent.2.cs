@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // EM100 receivers use the base implementation unless the test configuration forces
             // them through this SDK path. num is 0 when that setting is off.
-            if (num == 0 && base.GPS_model() == TRIM_MODELS.EM100)
+            if (num == 0 && base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GNSS_SSI_Empower_Marine)
             {
                 return base.StartGPS();
             }
@@ -58,7 +58,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // When getInfo is false on an EM100, the receiver-specific initialisation text
             // replaces the generic wait message shown in the banners.
-            if (!getInfo && base.GPS_model() == TRIM_MODELS.EM100)
+            if (!getInfo && base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GNSS_SSI_Empower_Marine)
             {
                 text = LanguageManager.GetTrText("EM100_InitMess");
             }
@@ -95,7 +95,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // RSeries.
             foreach (IDriver drivers in _gnssDriverModel.Drivers)
             {
-                if (base.GPS_model() == TRIM_MODELS.TERRA)
+                if (base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GPS_TERRA650)
                 {
                     if (!drivers.Information.LicenseName.Contains("BrimetoBlueBottle") && !drivers.Information.LicenseName.Contains("Catalyst"))
                     {
@@ -108,7 +108,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
                 }
 
-                if (base.GPS_model() == TRIM_MODELS.SPS86X || base.GPS_model() == TRIM_MODELS.SPS964 || base.GPS_model() == TRIM_MODELS.TERRA_500 || base.GPS_model() == TRIM_MODELS.TERRA_700)
+                if (base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GNSS_SSI_SPS986 || base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.SPS964 || base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.TERRA_500 || base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.TERRA_700)
                 {
                     if (!drivers.Information.LicenseName.Contains("GarviRoGNSS"))
                     {
@@ -121,7 +121,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
                 }
 
-                if (base.GPS_model() == TRIM_MODELS.SPS856)
+                if (base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.SPS856)
                 {
                     if (!drivers.Information.LicenseName.Contains("GarviRoGNSS"))
                     {
@@ -173,7 +173,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // R12 and TERRA receivers get a timer that fires CatalystOnDemandTimerTick every 10 s,
             // starting 10 s from now.
-            if (base.GPS_model() == TRIM_MODELS.R12 || base.GPS_model() == TRIM_MODELS.TERRA)
+            if (base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GNSS_SSI_Minimal || base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GPS_TERRA650)
             {
                 TimerCallback callback = CatalystOnDemandTimerTick;
                 catalystOnDemandTimer = new Timer(callback, null, 10000, 10000);

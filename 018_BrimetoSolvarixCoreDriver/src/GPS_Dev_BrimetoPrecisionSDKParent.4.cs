@@ -139,14 +139,14 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsCorrectionMode.NTRIP:
                     {
                         base.PresentBanner(LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-                        this.v(false);
+                        this.Sequence_RoverNtripSetup(false);
                         this.SetReferenceSourceSystem(CorrectionParams.NTRIP.UID1, CorrectionParams.NTRIP.UID2);
                         break;
                     }
                 case GpsCorrectionMode.RADIO_INT:
                     {
                         base.PresentBanner(LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-                        this.u();
+                        this.Sequence_RoverRadioSetup(false);
                         break;
                     }
                 case GpsCorrectionMode.GSM:
@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         break;
                     }
                 case GpsCorrectionMode.RADIO:
-                    Task.Run(new Action(this.dm));
+                    Task.Run(() => this.Sequence_RoverRadioSetup(false));
                     break;
                 case GpsCorrectionMode.RTX:
                     {
@@ -169,7 +169,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsCorrectionMode.CELL_NTRIP:
                     {
                         base.PresentBanner(LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-                        this.ad();
+                        this.Sequence_RoverNtripSetup(false);
                         break;
                     }
                 case GpsCorrectionMode.RACAL:
@@ -295,7 +295,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         // then restored, so the check treats the position as fresh.
                         wasRecent = this.pointisrecent;
                         this.pointisrecent = true;
-                        if (ReportPosAcceptability(false) != PosAcceptability.Brimeto_Plus)
+                        if (ReportPosAcceptability(false) != PosAcceptability.goodPos)
                         {
                             SecureTopMessageStripEvent(LanguageManager.GetTrText("_RTX_wait"), true, 5000, true);
                         }

@@ -65,7 +65,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             // stay false when they reach the prompt.
                             switch (_stakeout.OperationType)
                             {
-                                case stakeoutoptype.Line:
+                                case stakeoutoptype.toline:
                                     chainoffset coff = _stakeout.CalculateLineChainOffset(gnode.grec.newc);
                                     // Only the size of the offset matters, so a point left or
                                     // right of the line, or above or below it, is graded the same.
@@ -74,7 +74,7 @@ namespace Brimeto.Solvarix.Core.Driver
                                     Hok = horgap <= _stakeoutModel.stakeout_Hlimit;
                                     Vok = vertgap <= _stakeoutModel.stakeout_Vlimit;
                                     break;
-                                case stakeoutoptype.Point:
+                                case stakeoutoptype.stakepoint:
                                     // Distancexy gives the plan distance only; the height
                                     // difference is checked separately against the vertical limit.
                                     horgap = SolvarixCogo.Distancexy(Parser.Parse(_stakeout.C1), Parser.Parse(gnode.grec.newc));
@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.Core.Driver
                                     Hok = horgap <= _stakeoutModel.stakeout_Hlimit;
                                     Vok = vertgap <= _stakeoutModel.stakeout_Vlimit;
                                     break;
-                                case stakeoutoptype.Verify:
+                                case stakeoutoptype.verifypoint:
                                     horgap = SolvarixCogo.Distancexy(Parser.Parse(_stakeout.C1), Parser.Parse(gnode.grec.newc));
                                     Hok = horgap <= _stakeoutModel.verify_Hlimit;
                                     vertgap = Math.Abs(_stakeout.C1.z - gnode.grec.newc.z);
@@ -102,7 +102,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                             switch (_stakeout.OperationType)
                             {
-                                case stakeoutoptype.Verify:
+                                case stakeoutoptype.verifypoint:
                                     // A vertical limit below 0.001 means the vertical check is
                                     // off. Vok is forced true and the reported gap is 0, so the
                                     // prompt shows no vertical miss.
@@ -196,7 +196,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         bool Vok = false;
                         switch (_stakeout.OperationType)
                         {
-                            case stakeoutoptype.Line:
+                            case stakeoutoptype.toline:
                                 chainoffset coff = _stakeout.CalculateLineChainOffset(oldnode.grec.newc);
                                 horgap = Math.Abs(coff.offset);
                                 vertgap = Math.Abs(coff.vertoffset);
@@ -213,7 +213,7 @@ namespace Brimeto.Solvarix.Core.Driver
                                 // and absolute height difference. Only the limits differ by type.
                                 horgap = SolvarixCogo.Distancexy(Parser.Parse(_stakeout.C1), Parser.Parse(oldnode.grec.newc));
                                 vertgap = Math.Abs(_stakeout.C1.z - oldnode.grec.newc.z);
-                                if (_stakeout.OperationType == stakeoutoptype.Verify)
+                                if (_stakeout.OperationType == stakeoutoptype.verifypoint)
                                 {
                                     Hok = horgap <= _stakeoutModel.verify_Hlimit;
                                     Vok = vertgap <= _stakeoutModel.verify_Vlimit;
@@ -234,7 +234,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                         switch (_stakeout.OperationType)
                         {
-                            case stakeoutoptype.Verify:
+                            case stakeoutoptype.verifypoint:
                                 if (_stakeoutModel.verify_Vlimit < 0.001 || IgnoreVert)
                                 { Vok = true; vertgap = 0; }
                                 break;
@@ -345,9 +345,9 @@ namespace Brimeto.Solvarix.Core.Driver
 
         /// <summary>
         /// Three-level grade of an RMS value. In CTC tilt mode there are only two levels, compared
-        /// against the tilt tolerance, so the result is never Red there. Outside tilt mode, with
-        /// green 0.02 and amber 0.05: 0.015 gives InTolerance, 0.03 gives ggreen and 0.06 gives
-        /// Red. Boundaries are inclusive.
+        /// against the tilt tolerance, so the result is never rmsOverSpec there. Outside tilt mode, with
+        /// green 0.02 and amber 0.05: 0.015 gives goodPos, 0.03 gives ggreen and 0.06 gives
+        /// rmsOverSpec. Boundaries are inclusive.
         /// </summary>
         private PosAcceptability TestPositionRMSbounds(double rmsvalue)
         {
@@ -356,27 +356,27 @@ namespace Brimeto.Solvarix.Core.Driver
                 case CollectionMode.CTCtilt:
                     if (rmsvalue <= _gnssDriverModel.gpscoll_tiltTolerance)
                     {
-                        return PosAcceptability.InTolerance;
+                        return PosAcceptability.goodPos;
                     }
                     else
                         return PosAcceptability.ggreen;
                 default:
                     if (rmsvalue <= _gnssDriverModel.gpsmaxrms_green)
                     {
-                        return PosAcceptability.InTolerance;
+                        return PosAcceptability.goodPos;
                     }
                     if (rmsvalue <= _gnssDriverModel.gpsmaxrms_amber)
                     {
                         return PosAcceptability.ggreen;
                     }
-                    return PosAcceptability.Red;
+                    return PosAcceptability.rmsOverSpec;
             }
         }
 
         /// <summary>
-        /// Two-level grade that never returns InTolerance. In tilt mode the tilt tolerance decides;
+        /// Two-level grade that never returns goodPos. In tilt mode the tilt tolerance decides;
         /// otherwise the amber limit does. For example, with amber 0.05, 0.05 gives ggreen and
-        /// 0.051 gives Red.
+        /// 0.051 gives rmsOverSpec.
         /// </summary>
         private PosAcceptability TestPositionRMSboundsB(double rmsvalue)
         {
@@ -387,13 +387,13 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         return PosAcceptability.ggreen;
                     }
-                    return PosAcceptability.Red;
+                    return PosAcceptability.rmsOverSpec;
                 default:
                     if (rmsvalue <= _gnssDriverModel.gpsmaxrms_amber)
                     {
                         return PosAcceptability.ggreen;
                     }
-                    return PosAcceptability.Red;
+                    return PosAcceptability.rmsOverSpec;
             }
 
         }
@@ -411,7 +411,7 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
-        /// When byv is false, passing grades are turned into their _opportunity variants and Red is
+        /// When byv is false, passing grades are turned into their _opportunity variants and rmsOverSpec is
         /// kept. Any other incoming grade becomes Unknown. When byv is true, the grade is returned
         /// unchanged.
         /// </summary>
@@ -425,15 +425,15 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 switch (thisone)
                 {
-                    case PosAcceptability.InTolerance:
+                    case PosAcceptability.goodPos:
                         return PosAcceptability.InTolerance_opportunity;
                     case PosAcceptability.ggreen:
                         return PosAcceptability.ggreen_opportunity;
-                    case PosAcceptability.Red:
-                        return PosAcceptability.Red;
+                    case PosAcceptability.rmsOverSpec:
+                        return PosAcceptability.rmsOverSpec;
                 }
 
-                return PosAcceptability.Unknown;
+                return PosAcceptability.POS_UNKNOWN;
             }
         }
 
@@ -449,17 +449,17 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsQuality.RTK:
                 case GpsQuality.RTKFixed:
                 case GpsQuality.FloatTerrastar:
-                    return gpsrelativequality.rtk;
+                    return gpsrelativequality.FIXED;
                 case GpsQuality.DGPS:
-                    return gpsrelativequality.dgps;
+                    return gpsrelativequality.DGPS;
                 case GpsQuality.Fix:
                 case GpsQuality.GPSPlus:
                 case GpsQuality.FixedRTCM:
                 case GpsQuality.FloatRTCM:
-                    return gpsrelativequality.nodgps;
+                    return gpsrelativequality.GPS;
                 case GpsQuality.NoSignal:
                 case GpsQuality.RTKFloat:
-                    return gpsrelativequality.novalue;
+                    return gpsrelativequality.INVALID;
                 default:
                     return gpsrelativequality.unknown;
             }

@@ -55,7 +55,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             double rms_2d, double? tilt, bool AllowOverride)
         {
             if (pointisrecent == false)
-                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.NOLL;
+                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.tooOld;
 
             // Raw mode only overrides the quality checks when the caller allows it
             bool rawoverride = AllowOverride && RawModeEnabled;
@@ -93,9 +93,9 @@ namespace Brimeto.Solvarix.Core.Driver
                         if (relativenessquality == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_2D)
                         {
                             if (rawoverride == false)
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.CAUTION;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.unacceptable;
                             else
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
 
                         if (relativenessquality == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_3D)
@@ -103,79 +103,79 @@ namespace Brimeto.Solvarix.Core.Driver
                             if (rawoverride == false)
                                 return ReportAcceptFromRms(AssumedPositionAcceptanceRelaxed(rms_2d), tiltacceptable);
                             else
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
                         if (rawoverride == false)
                             return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
                         else
-                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
                     case (int)Brimeto.Solvarix.Core.Model.TypesAndEnums.fixmode.FIXMODE_2D:
 
                         if (!ConnectedCorr)
-                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.INVALID_FOR_ACCURACY; // not used because user selected no corrections or has fixmode assuming diferrential
+                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.notCorrected; // not used because user selected no corrections or has fixmode assuming diferrential
 
                         switch (relativenessquality)
                         {
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_2D:
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_3D:
                                 if (rawoverride == false)
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.CAUTION;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.unacceptable;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
                             default:    // Assume only RTK or surepoint will qualify
                                 if (rawoverride == false)
                                     return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
 
                     case (int)Brimeto.Solvarix.Core.Model.TypesAndEnums.fixmode.FIXMODE_3D:
                         if (!ConnectedCorr)
-                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.INVALID_FOR_ACCURACY;
+                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.notCorrected;
 
                         switch (relativenessquality)
                         {
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_2D:
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_3D:
                                 if (rawoverride == false)
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.CAUTION;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.unacceptable;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
-                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.SPP:
+                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.GPS:
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.DGPS:
                                 if (rawoverride == false)
                                     return ReportAcceptFromRms(AssumedPositionAcceptanceRelaxed(rms_2d), tiltacceptable);
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
                             default:
                                 if (rawoverride == false)
                                     return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
 
 
                     case (int)Brimeto.Solvarix.Core.Model.TypesAndEnums.fixmode.FIXMODE_RTKonly:
                         if (!ConnectedCorr)
-                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.INVALID_FOR_ACCURACY;
+                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.notCorrected;
 
-                        if (relativenessquality == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.RTK)
+                        if (relativenessquality == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.FIXED)
                         {
                             if (rawoverride == false)
                                 return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
                             else
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
                         else
                         {
                             if (rawoverride == false)
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.CAUTION;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.unacceptable;
                             else
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
 
                     // User wants to use DGPS
@@ -183,7 +183,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         if (RawModeEnabled == false)
                             return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
                         else
-                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                            return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                 }
             }
 
@@ -198,16 +198,16 @@ namespace Brimeto.Solvarix.Core.Driver
                         {
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_2D:
                                 if (rawoverride == false)
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.CAUTION;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.unacceptable;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_3D:
                                 if (rawoverride == false)
                                     return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.WEAK_3D;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                             default:
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
 
                     case (int)Brimeto.Solvarix.Core.Model.TypesAndEnums.fixmode.FIXMODE_2D:
@@ -216,36 +216,36 @@ namespace Brimeto.Solvarix.Core.Driver
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_2D:
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_3D:
                                 if (rawoverride == false)
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.CAUTION;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.unacceptable;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
-                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.SPP:
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
+                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.GPS:
                                 if (rawoverride == false)
                                     return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.WEAK_3D;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                             default:
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
 
                     case (int)Brimeto.Solvarix.Core.Model.TypesAndEnums.fixmode.FIXMODE_3D:
                         switch (relativenessquality)
                         {
-                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.SPP:
+                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.GPS:
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.DGPS:
                                 if (rawoverride == false)
                                     return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.WEAK_3D;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
-                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.RTK:
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.FIXED:
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
                             default:
                                 if (rawoverride == false)
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.CAUTION;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.unacceptable;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
 
 
@@ -256,16 +256,16 @@ namespace Brimeto.Solvarix.Core.Driver
                                 if (rawoverride == false)
                                     return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.WEAK_3D;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
-                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.RTK:
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                            case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.FIXED:
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
                             default:
                                 if (rawoverride == false)
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.CAUTION;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.unacceptable;
                                 else
-                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                    return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
 
                     // User wants to use DGPS
@@ -273,11 +273,11 @@ namespace Brimeto.Solvarix.Core.Driver
                         if (relativenessquality == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_2D)
                         {
                             if (rawoverride == false)
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.CAUTION;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.unacceptable;
                             else
-                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                                return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
-                        return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.OK;
+                        return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                 }
             }
         }

@@ -121,7 +121,7 @@ namespace Brimeto.Solvarix.Core.Driver {
             }
 
             if (mode != ContinuousMode.byTilt) {
-                if (ReportPosAcceptability() == PosAcceptability.Good) {
+                if (ReportPosAcceptability() == PosAcceptability.goodPos) {
                     AcceptPosition(false);
                     lastContinuousStored.copyfrom(oldnode.grec.newc);
                 }
@@ -244,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Driver {
         protected void intervaltimer_Tick(object state) {
             double distInterval;
             double minInterval;
-            if (ReportPosAcceptability(false) != PosAcceptability.Good) {
+            if (ReportPosAcceptability(false) != PosAcceptability.goodPos) {
                 return;
             }
             switch (continuousMode) {

@@ -342,21 +342,21 @@ namespace Brimeto.Solvarix.Core.Driver
 			_diagnostics.GNSSDiagnostics("*****PLACE 2 Local mode variable=" + mode.ToString());
 			
 			// MODE_S_SWITCH takes its mode from the copied config. Each stored correction mode
-			// maps to its menu mode, and an unknown value falls back to GLOBALorNTRIP. The mapped
+			// maps to its menu mode, and an unknown value falls back to GPRS (NTRIP). The mapped
 			// mode only reaches the diagnostics line; DoShowRTKConfig receives the config alone.
 			if (mode == GPS_CorrectionMode.MODE_S_SWITCH)
 			{
 				savemode = config.mode;
 				switch (savemode)
 				{
-				case GpsCorrectionMode.MobileRTK: mode = GPS_CorrectionMode.INETRTK; break;
-				case GpsCorrectionMode.Radio: mode = GPS_CorrectionMode.radio; break;
+				case GpsCorrectionMode.MobileRTK: mode = GPS_CorrectionMode.GSM; break;
+				case GpsCorrectionMode.Radio: mode = GPS_CorrectionMode.RADIO; break;
 				case GpsCorrectionMode.CorrectionsService: mode = GPS_CorrectionMode.RTX; break;
 				case GpsCorrectionMode.SBAS: mode = GPS_CorrectionMode.SBAS; break;
-				case GpsCorrectionMode.NTRIP: mode = GPS_CorrectionMode.GLOBALorNTRIP; break;
-				case GpsCorrectionMode.DirectIp: mode = GPS_CorrectionMode.DIRECTIP; break;
-				case GpsCorrectionMode.BrimetoHub: mode = GPS_CorrectionMode.BRIMETOHUB; break;
-				default: mode = GPS_CorrectionMode.GLOBALorNTRIP; break;
+				case GpsCorrectionMode.NTRIP: mode = GPS_CorrectionMode.GPRS; break;
+				case GpsCorrectionMode.DirectIp: mode = GPS_CorrectionMode.DirectIp; break;
+				case GpsCorrectionMode.BrimetoHub: mode = GPS_CorrectionMode.BrimetoHub; break;
+				default: mode = GPS_CorrectionMode.GPRS; break;
 				}
 			}
 			
@@ -391,25 +391,25 @@ namespace Brimeto.Solvarix.Core.Driver
 			else
 			{
 				// Modes with no case here, MODE_S_SWITCH included, leave the fresh config at
-				// GpsCorrectionMode.Unknown. The switch below then maps Unknown to GLOBALorNTRIP.
+				// GpsCorrectionMode.Unknown. The switch below then maps Unknown to GPRS (NTRIP).
 				switch (mode)
 				{
-				case GPS_CorrectionMode.GLOBALorNTRIP:
+				case GPS_CorrectionMode.GPRS:
 					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to NTRIP in ShowRTKConfig(" +
 						mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.NTRIP;
 					break;
-				case GPS_CorrectionMode.DIRECTIP:
+				case GPS_CorrectionMode.DirectIp:
 					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to DirectIp in ShowRTKConfig(" +
 						mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.DirectIp;
 					break;
-				case GPS_CorrectionMode.INETRTK:
+				case GPS_CorrectionMode.GSM:
 					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to GSM in ShowRTKConfig("
 						+ mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.MobileRTK;
 					break;
-				case GPS_CorrectionMode.radio:
+				case GPS_CorrectionMode.RADIO:
 					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to RADIO in ShowRTKConfig("
 						+ mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.Radio;
@@ -424,7 +424,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.CorrectionsService;
 					break;
-				case GPS_CorrectionMode.BRIMETOHUB:
+				case GPS_CorrectionMode.BrimetoHub:
 					_diagnostics.GNSSDiagnostics("*****PLACE 1 Setting to BrimetoHub in ShowRTKConfig(" +
 						mode.ToString() + "," + configname + "," + savename + ")");
 					config.mode = GpsCorrectionMode.BrimetoHub;
@@ -440,14 +440,14 @@ namespace Brimeto.Solvarix.Core.Driver
 				savemode = config.mode;
 				switch (savemode)
 				{
-				case GpsCorrectionMode.MobileRTK: mode = GPS_CorrectionMode.INETRTK; break;
-				case GpsCorrectionMode.Radio: mode = GPS_CorrectionMode.radio; break;
+				case GpsCorrectionMode.MobileRTK: mode = GPS_CorrectionMode.GSM; break;
+				case GpsCorrectionMode.Radio: mode = GPS_CorrectionMode.RADIO; break;
 				case GpsCorrectionMode.CorrectionsService: mode = GPS_CorrectionMode.RTX; break;
 				case GpsCorrectionMode.SBAS: mode = GPS_CorrectionMode.SBAS; break;
-				case GpsCorrectionMode.DirectIp: mode = GPS_CorrectionMode.DIRECTIP; break;
-				case GpsCorrectionMode.NTRIP: mode = GPS_CorrectionMode.GLOBALorNTRIP; break;
-				case GpsCorrectionMode.BrimetoHub: mode = GPS_CorrectionMode.BRIMETOHUB; break;
-				default: mode = GPS_CorrectionMode.GLOBALorNTRIP; break;
+				case GpsCorrectionMode.DirectIp: mode = GPS_CorrectionMode.DirectIp; break;
+				case GpsCorrectionMode.NTRIP: mode = GPS_CorrectionMode.GPRS; break;
+				case GpsCorrectionMode.BrimetoHub: mode = GPS_CorrectionMode.BrimetoHub; break;
+				default: mode = GPS_CorrectionMode.GPRS; break;
 				}
 			}
 			

@@ -213,7 +213,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // Only a Fixed result feeds the averaging path. Any other result skips
             // UpdatePositionTilt, so averaging does not advance on that epoch.
-            if (posAcceptability == PosAcceptability.Fixed)
+            if (posAcceptability == PosAcceptability.goodPos)
             {
                 UpdatePositionTilt(useTilt, alongCrossPitchRoll, c, posAcceptability, e);
                 return;

@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Core.Driver
             switch (which)
             {
                 /*Case when user selects WiFi*/
-                case TrmConnectionType.WIFI:
+                case TrmConnectionType.WiFi:
                 {
                     // Each call creates a fresh provider; the handler is assigned before
                     // SelectDevice so a device picked at once is not missed.
@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
                 }
                 /*Case when user selects Bluetooth*/
-                case TrmConnectionType.BLUETOOTH:
+                case TrmConnectionType.BT:
                 {
                     // Assigning CommunicatorReady with "=" replaces any earlier handler on this
                     // provider rather than adding to it.
@@ -44,7 +44,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
                 }
                 /*Case when user selects EMPowerTCP*/
-                case TrmConnectionType.EMPOWERTCP:
+                case TrmConnectionType.IPExternalEMPower:
                 {
                     var communicatorProvider = CommunicatorContainer.CreateCommunicatorProvider(ConnectionType.EmpowerTCP);
                     communicatorProvider.CommunicatorReady = CommunicatorProvider_CommunicatorEMPowerTCPReady;
@@ -52,7 +52,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
                 }
                 /*Case when user selects TCP*/
-                case TrmConnectionType.TCP:
+                case TrmConnectionType.TcpIp:
                 {
                     var communicatorProviderTCP = CommunicatorContainer.CreateCommunicatorProvider(ConnectionType.TCP);
                     communicatorProviderTCP.CommunicatorReady = CommunicatorProvider_CommunicatorTCPReady;
@@ -60,7 +60,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
                 }
                 /*Case when user selects Serial Onboard R10*/
-                case TrmConnectionType.SERIAL_ONBOARD_R10:
+                case TrmConnectionType.SerialOnBordExternal:
                 {
                     // The variable name is reused from the TCP case, but this provider is the
                     // onboard serial one.
@@ -84,9 +84,9 @@ namespace Brimeto.Solvarix.Core.Driver
             var result = (WiFiCommunicatorProvider.WiFiCommunicator)args.Communicator;
             // WiFi details travel only as the scan result's string form, not as separate address
             // and port fields.
-            BrimetoPrecisionSDKparams wifiParams = new BrimetoPrecisionSDKparams(TrmConnectionType.WIFI, result.ScanResult.ToString());
+            BrimetoPrecisionSDKparams wifiParams = new BrimetoPrecisionSDKparams(TrmConnectionType.WiFi, result.ScanResult.ToString());
             
-           CommunicationRequested(this, TrmConnectionType.WIFI, wifiParams);
+           CommunicationRequested(this, TrmConnectionType.WiFi, wifiParams);
         }
         
         /*Method that handles communication for Bluetooth*/
@@ -98,9 +98,9 @@ namespace Brimeto.Solvarix.Core.Driver
             // Bluetooth fills only the device name and address; the numeric fields are zero and
             // the strings empty.
             var result = (BluetoothCommunicatorProvider.BluetoothCommunicator)args.Communicator;
-            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.BLUETOOTH, 0, 0, 0, "", "", "", 0, 
+            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.BT, 0, 0, 0, "", "", "", 0, 
                                    result.BluetoothDevice.Name, result.BluetoothDevice.Address);
-            CommunicationRequested(this, TrmConnectionType.BLUETOOTH, brimetoPrecisionSdkParams);
+            CommunicationRequested(this, TrmConnectionType.BT, brimetoPrecisionSdkParams);
         }
         
         /*Method that handles communication for EMPowerTCP*/
@@ -113,9 +113,9 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // EMPowerTCP and plain TCP build identical parameter sets, IP address and port,
             // differing only in the connection type.
-            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.EMPOWERTCP, 0, 0, 0, "", "",  result.IpAddress, result.Port,
+            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.IPExternalEMPower, 0, 0, 0, "", "",  result.IpAddress, result.Port,
                                   "", "");
-            CommunicationRequested(this, TrmConnectionType.EMPOWERTCP, brimetoPrecisionSdkParams);
+            CommunicationRequested(this, TrmConnectionType.IPExternalEMPower, brimetoPrecisionSdkParams);
         }
         /// <summary>
         /// Handles the communicator for plain TCP, passing on its IP address and port.
@@ -126,9 +126,9 @@ namespace Brimeto.Solvarix.Core.Driver
             { return; }
 
             var result = (TCPCommunicatorProvider.TCPCommunicator)args.Communicator;
-            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.TCP, 0, 0, 0, "", "", result.IpAddress, result.Port,
+            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.TcpIp, 0, 0, 0, "", "", result.IpAddress, result.Port,
                                         "", "");
-            CommunicationRequested(this, TrmConnectionType.TCP, brimetoPrecisionSdkParams);
+            CommunicationRequested(this, TrmConnectionType.TcpIp, brimetoPrecisionSdkParams);
         }
         /// <summary>
         /// Handles the communicator for onboard serial, which passes on default parameters with no
@@ -144,7 +144,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // The cast is made but its result is not used, so only default parameters are passed
             // on.
             var result = (OnboardSerialCommunicatorProvider.OnboardSerialCommunicator)args.Communicator;
-            CommunicationRequested(this, TrmConnectionType.SERIAL_ONBOARD_R10, brimetoPrecisionSdkParams);
+            CommunicationRequested(this, TrmConnectionType.SerialOnBordExternal, brimetoPrecisionSdkParams);
         }
 
 

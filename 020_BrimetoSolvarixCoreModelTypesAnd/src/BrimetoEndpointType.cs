@@ -7,6 +7,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// </summary>
         Production,
         Staging,
-        QA
+        QA,
+        // Read by the receiver driver's licensing (018) under this name, which stands under no name here.
+        Development
     }
 }

@@ -630,6 +630,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		RTX,
 		BrimetoHub,
 		DirectIp,
+		// Read by the receiver driver (018) under this name (take the mode from the stored config), which stands under no name here.
+		MODE_S_SWITCH = 10,
 		USEORIGINAL = 99
 	}
 
@@ -693,7 +695,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		none = 0,
 		solvarix,
 		v1,
-		v2
+		v2,
+		// Read by the receiver driver's licensing (018) under these names, which stand under no name here.
+		LicenseServer,
+		OnDevice
 	}
 
 	/// <summary>

@@ -22,5 +22,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         POS_UNKNOWN = 0,
         Radial_POS_REQUEST_accepted = 16,
         height_request = 17,
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        WEAK_3D = 18,
+        ggreen = 19,
+        InTolerance_opportunity = 20,
+        ggreen_opportunity = 21,
     }
 }

@@ -37,5 +37,17 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Bluetooth_internal = 27,
         NONE = 28,
         Radio_external = 29,
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        COACT_DEVICE = 30,
+        GARVIRO = 31,
+        MONITORING = 32,
+        BTLEMessageBase = 33,
+        BTLEMessageRover = 34,
+        BTPositionClassic = 35,
+        BTPositionBLE = 36,
+        BTSmartUSB = 37,
+        IPDiffCorrections = 38,
+        IPPosition = 39,
+        WiFiCorrections = 40,
     }
 }

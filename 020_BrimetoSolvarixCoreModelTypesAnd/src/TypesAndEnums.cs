@@ -282,6 +282,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         DGPS,
         FLOAT,
         FIXED,
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        unknown,
+        Bad_2D,
+        Bad_3D,
     }
 
     public enum graphicreplystatus
@@ -894,6 +898,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         submit = 9,
         verify = 10,
         verifysubmit = 11,
+        // Read by the receiver driver (018) under this name, which stands under no name here.
+        Stakeout = 12,
     }
 
     /// <summary>

@@ -9,6 +9,8 @@ namespace Brimeto.Solvarix.TypesAndEnums
         HeartBeat,
         RSeries,
         Catalyst,
-        Solvarix
+        Solvarix,
+        // Read by the receiver driver's licensing (018) under this name, which stands under no name here.
+        Product
     }
 }

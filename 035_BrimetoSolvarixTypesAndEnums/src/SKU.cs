@@ -58,7 +58,13 @@ namespace Brimeto.Solvarix.TypesAndEnums
         /// <summary>
         /// new subscription model which includes EWLS
         /// </summary>
-        EWLS_PMA
+        EWLS_PMA,
+
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        Base,
+        Product,
+        SubscriptionBased,
+        SmartPhoneConsumerNTRIP
 
     }
 }

@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
         {
             get
             {
-                return LicenseInfos.FirstOrDefault(l => l.Type == LicenseTypes.SolvarixAndroid);
+                return LicenseInfos.FirstOrDefault(l => l.Type == LicenseTypes.Solvarix);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
                             licenseInfo.SubscriptionType = licenseInfo.SkuEnum(license.Source);
                             LicensingFlavor flavor = licenseInfo.FlavorEnum(license.Source);
 
-                            if (flavor != LicensingFlavor.Unknown)
+                            if (flavor != LicensingFlavor.none)
                             {
                                 LicenseFlavor = flavor;
                             }
@@ -522,7 +522,7 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
                 messages.Add($"{solvarixLicenseInfo.LicenseName} {_translationManager.GetTranslationFromId("IsExpired")}");
                 return;
             }
-            else if (solvarixLicenseInfo == null || LicenseFlavor == LicensingFlavor.Unknown)
+            else if (solvarixLicenseInfo == null || LicenseFlavor == LicensingFlavor.none)
             {
                 var noSubscription = _translationManager.GetTranslationFromId("NoSolvarixAndroidSubscription");
 
@@ -690,14 +690,14 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
                         licenseInfo.SubscriptionType = licenseInfo.SkuEnum(license.Source);
                         LicensingFlavor flavor = licenseInfo.FlavorEnum(license.Source);
 
-                        if (flavor != LicensingFlavor.Unknown)
+                        if (flavor != LicensingFlavor.none)
                         {
                             LicenseFlavor = flavor;
                         }
                     }
                     else if (license.Source.StartsWith(SolvarixAndroidSourcePrefix))
                     {
-                        licenseInfo.Type = LicenseTypes.SolvarixAndroid;
+                        licenseInfo.Type = LicenseTypes.Solvarix;
                         licenseInfo.SubscriptionType = licenseInfo.SkuEnum(license.Source);
                         LicensingFlavor flavor = licenseInfo.FlavorEnum(license.Source);
 
@@ -708,9 +708,9 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
                             LicenseFlavor = flavor;
                         }
 
-                        // SKU None forces the Android flavor, even after a different flavor was
+                        // SKU Unknown forces the Android flavor, even after a different flavor was
                         // set above.
-                        if (licenseInfo.SubscriptionType == SKU.None)
+                        if (licenseInfo.SubscriptionType == SKU.Unknown)
                         {
                             LicenseFlavor = LicensingFlavor.Android;
                         }

@@ -105,5 +105,10 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         GPS_TERRA650 = 96,
         GNSS_SSI_Spectra_SP30 = 97,
         NetR9LongRange = 98,
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        SPS964 = 99,
+        SPS856 = 100,
+        TERRA_500 = 101,
+        TERRA_700 = 102,
     }
 }
