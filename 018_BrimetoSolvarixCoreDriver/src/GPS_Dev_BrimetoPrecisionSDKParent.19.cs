@@ -8,6 +8,7 @@ using Brimeto.Solvarix.Core.Driver.Droid;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Tools;
+using Language = Brimeto.Solvarix.Tools.Language;
 using Brimeto.Ssi;
 using Brimeto.Ssi.Connection;
 using Brimeto.Ssi.Interfaces.Gnss.Satellites;

@@ -7,6 +7,7 @@ using Brimeto.EMPOWER.Common.Droid;
 using Brimeto.EMPOWER.Manager.Droid;
 using Brimeto.Licensing.Utilities;
 using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Core.Utils;
@@ -41,6 +42,23 @@ namespace Brimeto.Solvarix.Core.Driver
 {
 	public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
 	{
+		/// <summary>
+		/// Which observation the rms values of the last epoch came from; DOP when none of the
+		/// accuracy observations was present.
+		/// </summary>
+		private enum accuracyEstimate
+		{
+			DOP,
+			Rms,
+			Prec,
+			GroundPrec,
+		}
+
+		private accuracyEstimate _accuracy = accuracyEstimate.DOP;
+
+		// Name of the last reference system reported, so a change is logged once.
+		private string _lastRefStr = "";
+
 	    /// <summary>
 	    /// Handles one receiver epoch. Each observation type is applied only if present, so fields
 	    /// of node.grec that get no observation this epoch keep their previous values. Later blocks
@@ -102,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							node.grec.quality = GpsQuality.Hybrid_Float;
 							break;
 						case SolutionType.Fixed:
-							node.grec.quality = GpsQuality.Float;
+							node.grec.quality = GpsQuality.Fixed;
 							break;
 						case SolutionType.RtxConverged:
 							node.grec.quality = GpsQuality.Rtx_Converged;

@@ -297,26 +297,26 @@ namespace Brimeto.Solvarix.Core.Driver
                     // Null entries in DisplayClients are skipped rather than ending the loop.
                     if (dc == null) continue;
 
-                    if ((dc.Usage & GpsBubbleUsage.SatelliteView) == 0)
+                    if ((dc.Usage & GNSS_Display_usage.SatCount) == 0)
                     {
                         dc.ShowSats(SatellitesInUse, sattype.INUSE_SV);
                         dc.ShowSats(SatellitesInUse, sattype.ALMOST_USED_FOR_POS);
                         dc.ShowSats(SatellitesInUse, sattype.EMPTY);
                     }
 
-                    if ((dc.Usage & GpsBubbleUsage.ComparisonPos) == 0)
+                    if ((dc.Usage & GNSS_Display_usage.PosDetail) == 0)
                     {
                         dc.ShowPosDetail(node.grec, "");
                     }
 
-                    if (dc.MyID == GNSS_Display_ID.GpsBigPositionPage)
+                    if (dc.MyID == GNSS_Display_ID.posdetails)
                         dc.ShowPosition(pos, this.pointisrecent);
-                    if ((dc.Usage & GpsBubbleUsage.Dop) == GpsBubbleUsage.Dop)
+                    if ((dc.Usage & GNSS_Display_usage.DOP) == GNSS_Display_usage.DOP)
                     {
                         dc.ShowDOP(0, gpsdoptype.hdop);
                         dc.ShowDOP(0, gpsdoptype.vdop);
                     }
-                    if ((dc.Usage & GpsBubbleUsage.Rms) == GpsBubbleUsage.Rms)
+                    if ((dc.Usage & GNSS_Display_usage.CombinedRMS) == GNSS_Display_usage.CombinedRMS)
                     {
                         dc.ShowCombinedRMS(0.0, 0.0, 0.0);
                     }

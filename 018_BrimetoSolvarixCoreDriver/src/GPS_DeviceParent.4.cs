@@ -77,7 +77,7 @@ namespace Brimeto.Solvarix.Core.Driver
             else
             {
                 if (_gnssDriverModel.gpscoll_SurePoint && tilt.HasValue)
-                    tiltacceptable = TiltAcceptable(tilt.Value);
+                    tiltacceptable = TestTilt(tilt.Value);
             }
 
             // This is the rest of the original algorithm
@@ -101,12 +101,12 @@ namespace Brimeto.Solvarix.Core.Driver
                         if (relativenessquality == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.Bad_3D)
                         {
                             if (rawoverride == false)
-                                return ReportAcceptFromRms(AssumedPositionAcceptanceRelaxed(rms_2d), tiltacceptable);
+                                return ModifyOpportunity(TestPositionRMSboundsB(rms_2d), tiltacceptable);
                             else
                                 return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
                         if (rawoverride == false)
-                            return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
+                            return ModifyOpportunity(TestPositionRMSbounds(rms_2d), tiltacceptable);
                         else
                             return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
@@ -126,7 +126,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                             default:    // Assume only RTK or surepoint will qualify
                                 if (rawoverride == false)
-                                    return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
+                                    return ModifyOpportunity(TestPositionRMSbounds(rms_2d), tiltacceptable);
                                 else
                                     return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
@@ -147,13 +147,13 @@ namespace Brimeto.Solvarix.Core.Driver
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.GPS:
                             case Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.DGPS:
                                 if (rawoverride == false)
-                                    return ReportAcceptFromRms(AssumedPositionAcceptanceRelaxed(rms_2d), tiltacceptable);
+                                    return ModifyOpportunity(TestPositionRMSboundsB(rms_2d), tiltacceptable);
                                 else
                                     return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
 
                             default:
                                 if (rawoverride == false)
-                                    return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
+                                    return ModifyOpportunity(TestPositionRMSbounds(rms_2d), tiltacceptable);
                                 else
                                     return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
@@ -166,7 +166,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         if (relativenessquality == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsrelativequality.FIXED)
                         {
                             if (rawoverride == false)
-                                return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
+                                return ModifyOpportunity(TestPositionRMSbounds(rms_2d), tiltacceptable);
                             else
                                 return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                         }
@@ -181,7 +181,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     // User wants to use DGPS
                     default:
                         if (RawModeEnabled == false)
-                            return ReportAcceptFromRms(AssumedPositionAcceptance(rms_2d), tiltacceptable);
+                            return ModifyOpportunity(TestPositionRMSbounds(rms_2d), tiltacceptable);
                         else
                             return Brimeto.Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos;
                 }

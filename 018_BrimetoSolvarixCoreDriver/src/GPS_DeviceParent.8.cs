@@ -180,7 +180,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     if (display != null)
                     {
                         // Displays flagged DUS_DONT_SHOW get no position detail.
-                        if (((display.Usage) & (displayusage.DUS_DONT_SHOW)) == 0)
+                        if (((display.Usage) & (GNSS_Display_usage.DUS_DONT_SHOW)) == 0)
                         {
                             display.ShowPosDetail(node.grec, status);
                         }
@@ -257,7 +257,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     if ((((display.MyID == GNSS_Display_ID.GNSS_ANTENNA_TILT_GRAPHIC)) && (useTilt)) == false)
                     {
-                        if (((display.Usage) & (displayusage.DUS_DONT_SHOW)) == 0)
+                        if (((display.Usage) & (GNSS_Display_usage.DUS_DONT_SHOW)) == 0)
                         {
                             display.ShowPosition(c, pointisrecent);
                         }
@@ -273,7 +273,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 if (display != null)
                 {
                     // A display that wants neither position nor tilt is skipped entirely.
-                    if (((display.Usage) & (displayusage.DUS_DO_POSITION | displayusage.DUS_DO_TILT)) == 0) continue;
+                    if (((display.Usage) & (GNSS_Display_usage.Position | GNSS_Display_usage.DUS_DO_TILT)) == 0) continue;
 
                     int[] alongCrossPitchRoll_C = new int[2];
                     // alongCrossPitchRoll must hold at least four values: index 0 along, index 1
@@ -438,7 +438,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     if (display != null)
                     {
                         // Only displays that ask for DOP values get them.
-                        if (((display.Usage) & (displayusage.DUS_DO_DOP)) == (displayusage.DUS_DO_DOP))
+                        if (((display.Usage) & (GNSS_Display_usage.DOP)) == (GNSS_Display_usage.DOP))
                         {
                             display.ShowDOP(dopval, doptype);
                         }
@@ -460,7 +460,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         // Only displays that ask for RMS values get them. Unlike DOP, exceptions
                         // here are not caught.
-                        if (((display.Usage) & (displayusage.DUS_DO_RMS)) == (displayusage.DUS_DO_RMS))
+                        if (((display.Usage) & (GNSS_Display_usage.CombinedRMS)) == (GNSS_Display_usage.CombinedRMS))
                         {
                             display.ShowRMS(RMS1D, RMS2D, RMS3D);
                         }

@@ -41,7 +41,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 foreach (var d in DisplayClients)
                 {
-                    if (d?.Usage.HasFlag(ServerUsage.DoScreenReading) ?? false)
+                    if (d?.Usage.HasFlag(GNSS_Display_usage.CombinedRMS) ?? false)
                         d.ShowCombinedRMS(RMS1D, RMS2D, RMS3D);
                 }
             }
@@ -134,7 +134,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     foreach (var disply in this.DisplayClients)
                     {
                         if  (disply != null &&
-                             disply.Usage.HasFlag(Brimeto.Solvarix.Core.Model.TypesAndEnums.ServerUsage.DoSatCount))
+                             disply.Usage.HasFlag(GNSS_Display_usage.SatCount))
                             disply.ShowSatCount(satCount, this.pointisrecent); 
                     }
 
@@ -169,7 +169,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 foreach (var disply in this.DisplayClients)
                 {
                     if (disply != null &&
-                        disply.Usage.HasFlag(Brimeto.Solvarix.Core.Model.TypesAndEnums.ServerUsage.DoSatCount))
+                        disply.Usage.HasFlag(GNSS_Display_usage.SatCount))
                         disply.ShowSatCount(count, this.pointisrecent);
                 }
 
@@ -189,7 +189,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 foreach (var d in DisplayClients)
                 {
-                    if (d?.Usage.HasFlag(ServerUsage.DoRTKstats) ?? false)
+                    if (d?.Usage.HasFlag(GNSS_Display_usage.RTKsundry) ?? false)
                         d.ShowRTKstats(ggasent, ntripin, ntripout);
                 }
             }
@@ -208,7 +208,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 foreach (var d in DisplayClients)
                 {
-                    if (d?.Usage.HasFlag(ServerUsage.DoStaticRoving) ?? false)
+                    if (d?.Usage.HasFlag(GNSS_Display_usage.StatRov) ?? false)
                         d.ShowStaticRoving(isroving);
                 }
             }
@@ -226,7 +226,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 foreach (var d in DisplayClients)
                 {
-                    if (d?.Usage.HasFlag(ServerUsage.DoBatteryCondition) ?? false)
+                    if (d?.Usage.HasFlag(GNSS_Display_usage.Battery) ?? false)
                         d.ShowBatteryCondition(percentage);
                 }
             }

@@ -14,7 +14,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
 		public override Types.GNSS_Display_ID MyID
 		{
-			get { return Types.GNSS_Display_ID.GDID_GPS_GrndLine; }
+			get { return Types.GNSS_Display_ID.skyplot; }
 		}
 
 		public override Types.GNSS_Display_usage Usage

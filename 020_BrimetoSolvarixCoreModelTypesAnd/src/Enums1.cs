@@ -453,6 +453,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		titlebarmode_2dRMS,
 		titlebarmode_RTKage,
 		titlebarmode_Sensor,
+		// Line counts of the status bar, read by the receiver driver (018) under these names,
+		// which stand under no name here; kept consecutive for its range check.
+		GDC_1Line,
+		GDC_2Line,
+		GDC_3Line,
+		GDC_4Line,
 	}
 
 	public enum GNSS_Display_ID
@@ -467,7 +473,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		P7statusbar,
 		rtkplot,
 		statrov,
-		battery
+		battery,
+		// Read by the receiver driver (018) under this name, which stands under no name here.
+		GNSS_ANTENNA_TILT_GRAPHIC
 	}
 
 	/// <summary>
@@ -491,7 +499,16 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		SatGAL = 0x800,
 		SatSBAS = 0x1000,
 		StatRov = 0x2000,
-		Battery = 0x4000
+		Battery = 0x4000,
+		// Read by the receiver driver (018) under these names, which stand under no name here;
+		// each display's set is what that display draws.
+		DUS_DO_TILT = 0x8000,
+		DUS_DONT_SHOW = 0x10000,
+		STATUS_ONLY = Fixtype | CorrConnect,
+		GDU_GPSB = SatCount,
+		GDU_Map = Position | DUS_DO_TILT | Fixtype | CombinedRMS,
+		GDU_StatusBox = DOP | CombinedRMS | Fixtype,
+		GDU_Sky = SatGPS | SatGLON | SatGAL | SatSBAS,
 	}
 
 	public enum ConnectStatus

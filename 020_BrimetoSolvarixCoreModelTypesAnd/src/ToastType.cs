@@ -15,5 +15,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Success = 6,
         Failure = 7,
         Neutral = 8,
+        // Asked for by the receiver driver (018) under these names, which stand under no name here.
+        DEBUG = 9,
+        LengthShort = 10,
+        LengthLong = 11,
     }
 }

@@ -288,6 +288,19 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Bad_3D,
     }
 
+    /// <summary>
+    /// The fix mode step the user sets in the GNSS quality dialog (stored as gpscursor_fixmode,
+    /// 0 to 4): which solutions the receiver driver accepts. Step 3 has no name; the driver
+    /// treats it, like any other value, as DGPS.
+    /// </summary>
+    public enum fixmode
+    {
+        FIXMODE_Scroll = 0,
+        FIXMODE_2D = 1,
+        FIXMODE_3D = 2,
+        FIXMODE_RTKonly = 4,
+    }
+
     public enum graphicreplystatus
     {
         noreply,
