@@ -138,7 +138,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             string name = GetSubscriptionName(item);
                             // Types that ToTrmSubscriptionType maps to None are skipped, so only
                             // the five known services reach the device information.
-                            if (trmGNSSSubscriptionType != TrmGNSSSubscriptionType.None)
+                            if (trmGNSSSubscriptionType != TrmGNSSSubscriptionType.Unknown)
                             {
                                 ISubscription subscription = ssiSubscriptions.GetSubscription(item);
                                 // Entries whose start is not before their end are left out, so
@@ -189,7 +189,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 return TrmGNSSSubscriptionType.ViewPointRTX;
             }
-            return TrmGNSSSubscriptionType.None;
+            return TrmGNSSSubscriptionType.Unknown;
         }
 
         private string GetSubscriptionName(SubscriptionType subscriptionType)

@@ -49,7 +49,7 @@ namespace Brimeto.Solvarix.Core.Driver
 					datumRTCMParameters.ComputationIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMDatumCalcType.GeodeticWithGrid;
 					break;
 				default:
-					datumRTCMParameters.ComputationIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMDatumCalcType.Invalid;
+					datumRTCMParameters.ComputationIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMDatumCalcType.RTCMDatumUnknown;
 					break;
 				}
 				// Height indicators are mapped by their SDK name into the app's enum. Unlisted
@@ -57,16 +57,16 @@ namespace Brimeto.Solvarix.Core.Driver
 				switch (e.DatumRTCMParameters.HeightIndicator)
 				{
 				case RtcmHeightIndicationType.NoHeightChangeText:
-					datumRTCMParameters.HeightIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMHeightIndType.ChangeNone;
+					datumRTCMParameters.HeightIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMHeightIndType.RTCMGeometricHeights;
 					break;
 				case RtcmHeightIndicationType.OffsetForConvertingEllipsoidHeightsText:
 					datumRTCMParameters.HeightIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMHeightIndType.HeightsHorizontal;
 					break;
 				case RtcmHeightIndicationType.ScallingFactorIndicated:
-					datumRTCMParameters.HeightIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMHeightIndType.HeightsLocal;
+					datumRTCMParameters.HeightIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMHeightIndType.RTCMLocalPhysicalHeights;
 					break;
 				default:
-					datumRTCMParameters.HeightIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMHeightIndType.Invalid;
+					datumRTCMParameters.HeightIndicator = Brimeto.Solvarix.Core.Model.TypesAndEnums.RTCMHeightIndType.RTCMGeoidUnknown;
 					break;
 				}
 				datumRTCMParameters.SourceKey = e.DatumRTCMParameters.SourceKey;

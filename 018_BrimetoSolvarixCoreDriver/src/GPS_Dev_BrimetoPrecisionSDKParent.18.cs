@@ -261,7 +261,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
 
                 diagnostics.GNSSDiagnostics("  OnPowerSourceChanged: " + cmp.ToString() + " " + Battery1Percent + "%");
-                _intaface.SendGeneralSignal(this, GeneralSignal.GPS_EV_BatteryLevelChanged);
+                _intaface.SendGeneralSignal(this, GeneralSignal.updatebattery);
             }
             catch (Exception ex)
             {

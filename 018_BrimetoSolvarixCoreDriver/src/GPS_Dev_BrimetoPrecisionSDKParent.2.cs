@@ -462,7 +462,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             // In base mode, a normal (non-info) connection brings the view to the
                             // front and returns early, so the skyplot is skipped. The finally
                             // block still runs.
-                            _intaface.SendGeneralSignal(this, GeneralSignal.ToFront);
+                            _intaface.SendGeneralSignal(this, GeneralSignal.forcemainfront);
                             return;
                         }
                     }

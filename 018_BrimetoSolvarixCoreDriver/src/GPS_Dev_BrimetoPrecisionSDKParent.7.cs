@@ -184,7 +184,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							if (!_imuErrorSignalled)
 							{
 								_imuErrorSignalled = true;
-								this._intaface.SendGeneralSignal(this, GeneralSignal.ImuError);
+								this._intaface.SendGeneralSignal(this, GeneralSignal.IMUError);
 							}
 							break;
 						case RTKErrorStatus.IMU_Bias_Error:
@@ -193,7 +193,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							if (!_imuErrorSignalled)
 							{
 								_imuErrorSignalled = true;
-								this._intaface.SendGeneralSignal(this, GeneralSignal.ImuBiasError);
+								this._intaface.SendGeneralSignal(this, GeneralSignal.IMUExcessiveBias);
 							}
 							break;
 					}

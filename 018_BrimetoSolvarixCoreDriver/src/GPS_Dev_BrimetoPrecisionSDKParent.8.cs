@@ -586,7 +586,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 foreach (var anItem in deviceInfo.Subscriptions)
                 {
-                    if (anItem.GNSSSubscription == TrmGNSSSubscriptionType.X_Fill)
+                    if (anItem.GNSSSubscription == TrmGNSSSubscriptionType.xFill)
                     {
                         var currTime = DateTime.UtcNow;
                         if (currTime >= anItem.DateStart)

@@ -233,7 +233,7 @@ namespace Brimeto.Solvarix.Core.Driver
             navigationManager = DependencyManager.Get<INavigationManager>();
             notificationManager = DependencyManager.Get<INotificationManager>();
             // These fields start as "unknown", and nothing in this constructor replaces them.
-            deviceInfo.DeviceClass = Brimeto.Solvarix.Core.Model.TypesAndEnums.DeviceClass.GNSS;
+            deviceInfo.DeviceClass = Brimeto.Solvarix.Core.Model.TypesAndEnums.DeviceClass.gnss;
             deviceInfo.Manufacturer = "Northwind";
             deviceInfo.DeviceName = "unknown";
             deviceInfo.Firmware = "unknown";

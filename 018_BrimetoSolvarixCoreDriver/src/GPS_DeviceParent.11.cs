@@ -319,7 +319,7 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
         // load Radio Type
         if (!config.FindEntry(configname + "Radio_Type", ref i))
         {
-            n.RADIO.radioType = radiotype.Undefined;
+            n.RADIO.radioType = radiotype.none;
         }
         else
         {

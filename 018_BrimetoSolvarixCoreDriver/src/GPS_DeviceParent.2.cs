@@ -244,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             StopAveraging("intface_ESCodeEnding_Event");
             StopContinuous();
-            _intaface.Send_LatchButton_Event(M_buttonbarfunc.Measure, false);
+            _intaface.Send_LatchButton_Event(M_buttonbarfunc.GPS, false);
         }
 
         protected void startsamepointtimer()

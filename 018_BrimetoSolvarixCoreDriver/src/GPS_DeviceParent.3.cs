@@ -50,8 +50,8 @@ namespace Brimeto.Solvarix.Core.Driver
             else
                 switch (_applicationModel.mainButtonMode)
                 {
-                    case MainButtonMode.stakeout:
-                    case MainButtonMode.verify:
+                    case MainButtonMode.stakeoutGPS:
+                    case MainButtonMode.VERIFY:
                         // With no active stakeout target in these modes, the method returns
                         // without logging anything.
                         if (_stakeout != null)
@@ -186,8 +186,8 @@ namespace Brimeto.Solvarix.Core.Driver
             else
                 switch (_applicationModel.mainButtonMode)
             {
-                case MainButtonMode.stakeout:
-                case MainButtonMode.verify:
+                case MainButtonMode.stakeoutGPS:
+                case MainButtonMode.VERIFY:
                     if (_stakeout != null)
                     {
                         double horgap = 0;
@@ -294,9 +294,9 @@ namespace Brimeto.Solvarix.Core.Driver
             if (_applicationModel.mainButtonMode == MainButtonMode.moveAPoint)
             {
                 if (_intaface.EditFunctionWorker.MoveNodeActive)
-                    _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.PointMoved, _intaface.Store.RecalculateGNSSPosition(oldnode), true);
+                    _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.MOVEPOINT_DONE, _intaface.Store.RecalculateGNSSPosition(oldnode), true);
                 else if (_intaface.EditFunctionWorker.SplitLineActive)
-                    _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.PointMoved2, _intaface.Store.RecalculateGNSSPosition(oldnode));
+                    _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.SPLIT_LINE_DONE, _intaface.Store.RecalculateGNSSPosition(oldnode));
             }
         }
 
@@ -312,7 +312,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             else
             {
-                if (_intaface.GNSSUnit.Running && _intaface.GNSSUnit.GPS_manufacturer() != gpsmanufacturer.other)
+                if (_intaface.GNSSUnit.Running && _intaface.GNSSUnit.GPS_manufacturer() != gpsmanufacturer.none)
                 {
                     switch (gnode.grec.quality)
                     {

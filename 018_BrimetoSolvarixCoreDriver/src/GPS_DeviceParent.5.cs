@@ -302,7 +302,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                                     // stop ends the pending tilted measurement request after it is
                                     // handled.
                                     _gnssDriverModel.MeasureModeSettings.gpscoll_count = -1;
-                                    _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.GPS_RawToggle_ReqStop, new ButtonLatch(M_buttonbarfunc.GPS_RawToggle_ReqStop, false));
+                                    _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.ButtonLatch, new ButtonLatch(M_buttonbarfunc.GPS, false));
                                 }
                                 SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                             } else {
@@ -320,7 +320,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                                 Mode = CollectionMode.C_TILT;
                                 InRequestTiltedMeasurementDecision = false;
                                 _gnssDriverModel.MeasureModeSettings.gpscoll_count = -1;
-                                _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.GPS_RawToggle_ReqStop, new ButtonLatch(M_buttonbarfunc.GPS_RawToggle_ReqStop, false));
+                                _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.ButtonLatch, new ButtonLatch(M_buttonbarfunc.GPS, false));
                             }
                             tiltMeasureState = TiltMeasureState.WaitingToMove;
                             SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);

@@ -242,7 +242,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
 		public virtual gpsmanufacturer GPS_manufacturer()
 		{
-			return gpsmanufacturer.MAN_SOLVARIX;
+			return gpsmanufacturer.none;
 		}
 		public virtual GpsModel GPS_model()
 		{

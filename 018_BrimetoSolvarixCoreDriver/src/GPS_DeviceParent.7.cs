@@ -179,7 +179,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // The location is published after the event handlers run, so handlers see the previous
             // Geographic value on rq rather than this fix.
             coord ll = new coord(node.grec.newobs.lat, node.grec.newobs.lon, node.grec.newobs.alt);
-            _locationManager.Geographic = new SolvarixLocation(ll, LocationType.GNSS, SolvarixLocation.QualityFromGNSS(node, _gnssDriverModel));
+            _locationManager.Geographic = new SolvarixLocation(ll, LocationType.geographic, SolvarixLocation.QualityFromGNSS(node, _gnssDriverModel));
         }
 
         // 2.8.5.2 : 3d sat vis : only called from driver types that support 3d sat vis

@@ -67,7 +67,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     //convert from lat/lon to NEZ in a plane projected system
                     this.topocentric.Coordinates = this.ToTopocentric(this.geographic.Coordinates);
-                    this.topocentric.Type = LocationType.LOCATION_PLANE_TOPOCENTRIC;
+                    this.topocentric.Type = LocationType.topocentric;
                 }
             }
         }

@@ -227,5 +227,9 @@ namespace Brimeto.Solvarix.Core.Model
         updateScaleBar = 210,
         // Read by the store (015 Storage) under this name, which stood under no name here.
         general_signal_blockxecute = 211,
+        // Sent by the receiver and instrument drivers (018) under these names, which stand under no name here.
+        DisableIdleTimer = 212,
+        ResectionTrackingStarted = 213,
+        ResectionTrackingEnded = 214,
     }
 }

@@ -104,6 +104,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Integratedgpscalibration = 41,
 		STAKEOUT_INCOMPLETE = 42,
 		STAKEOUT_VERIFY_NODE = 43,
+		// Read by the receiver driver (018) under these names, which stand under no name here.
+		Generic_Notification = 44,
+		TiltCalibrationDue = 45,
     }
 
 	public enum IFeatureEndCallback
@@ -705,6 +708,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		CONT4HZ = 5,
 		CONT8HZ = 6,
 		OFF = 7,
+		// Read by the receiver driver (018) under this name, which stands under no name here.
+		ContinuousSurvey = 8,
     }
 
 	public enum LicensingType
@@ -727,6 +732,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		gnss = 1,
 		totalstation = 2,
 		etc = 3,
+		// Read by the receiver driver (018) under this name, which stands under no name here.
+		Provider = 4,
 	}
 
 	public enum LocationType

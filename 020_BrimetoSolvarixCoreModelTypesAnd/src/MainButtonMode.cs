@@ -55,5 +55,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         STAKE_OUT_LINE = 38,
         VERIFY = 40,
         collect = 41,
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        addlevel = 42,
+        foresight = 43,
+        moveAPoint = 44,
     }
 }

@@ -17,5 +17,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Integrated = 8,
         Internal = 9,
         NONE = 10,
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        ExternalAntenna1 = 11,
+        ExternalAntenna2 = 12,
+        ExternalAntenna3 = 13,
+        ExternalAntenna4 = 14,
     }
 }

@@ -269,6 +269,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         KolidaExtNetrixMc03 = 22,
         Totalstation = 23,
         Winmate = 24,
+        // Read by the receiver driver (018) under this name, which stands under no name here.
+        nGS = 25,
     }
 
     /// <summary>
@@ -672,6 +674,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         tdl_450,
         // Read by the engine (015) under these names, which stood under no name here.
         Internal = 3,
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        pacificcrestUSA = 4,
+        T900_solvarix = 5,
+        T900_linkup = 6,
     }
 
     public enum rangefindermode

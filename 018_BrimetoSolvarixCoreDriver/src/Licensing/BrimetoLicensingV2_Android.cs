@@ -858,12 +858,12 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
         {
             _gnssDriverModel.Drivers.Clear();
             _gnssDriverModel.gps7_model = GpsModel.SPS000;
-            _gnssDriverModel.gps7_manu = gpsmanufacturer.BRIMETO_ET;
+            _gnssDriverModel.gps7_manu = gpsmanufacturer.brimeto;
             var gPSconnection = new BrimetoPrecisionSDKparams(_gnssDriverModel.TrmPSDK_GNSS);
 
             if (_solvarix == null) return;
 
-            _solvarix.SetGNSSdevice(_gnssDriverModel.gps7_manu, _gnssDriverModel.gps7_model, TrotterGnssAntenna.Exponential, "", null, gPSconnection);
+            _solvarix.SetGNSSdevice(_gnssDriverModel.gps7_manu, _gnssDriverModel.gps7_model, TrotterGnssAntenna.Internal, "", null, gPSconnection);
         }
 
         /// <summary>
@@ -877,14 +877,14 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
             //Known license issue
             Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.BrimetoPrecisionSDK_Licensed = false;
 
-            _gnssDriverModel.gps7_manu = gpsmanufacturer.BRIMETO_ET;
+            _gnssDriverModel.gps7_manu = gpsmanufacturer.brimeto;
             _gnssDriverModel.gps7_model = GpsModel.SPS000;
 
             var gPSconnection = new BrimetoPrecisionSDKparams(_gnssDriverModel.TrmPSDK_GNSS);
 
             if (_solvarix != null)
             {
-                _solvarix.SetGNSSdevice(_gnssDriverModel.gps7_manu, _gnssDriverModel.gps7_model, TrotterGnssAntenna.Exponential, "", null, gPSconnection);
+                _solvarix.SetGNSSdevice(_gnssDriverModel.gps7_manu, _gnssDriverModel.gps7_model, TrotterGnssAntenna.Internal, "", null, gPSconnection);
 
                 _solvarix.SendNotification(e.Message, ToastType.Warning);
             }

@@ -198,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Model.Interfaces
         //68 told to the audit Code did not define a PointNumber
         //69 told  code not valid in Codelist.pdc (not loaded in the instrument ? )
         void SendPNRCodeCheck(Object sender, Object data);
-        void SendNotification(string text, ToastType type);
+        void SendNotification(string text, ToastType type = ToastType.Success);
         void SendLoadingEvent(LoadingError error, int readPDNVersion);
 
         void Send_ShowMapOptionMenu(GISlocateGFXEventArgs gislocateGfxEvent);
@@ -345,7 +345,7 @@ namespace Brimeto.Solvarix.Core.Model.Interfaces
                 String comportname,
                 comparams portparams,
                 BrimetoPrecisionSDKparams brimetoparams,
-                Int32 whoasked
+                Int32 whoasked = 0
             );
         void logGPSpointSEN(gpsnode node, bool averaged, bool useSEN, bool addOFF, bool useREF, double REFlevel, double SENval);
         /// <summary>
