@@ -42,12 +42,12 @@ namespace Brimeto.Solvarix.Core.Driver
                     LinkParameterType[] array = rtkSurvey.ListSupportedLinkParameterTypes().ToArray();
                     // Handlers are added on every call and are never removed in this method, so
                     // repeated setups attach bc, be and bp more than once.
-                    rtkSurvey.SurveyStateChanged += bc;
+                    rtkSurvey.SurveyStateChanged += OnSurveyStateChanged;
                     // The byte counter is reset before DataReceived is hooked, so be counts only
                     // bytes from this session.
                     receivedBytes = 0;
-                    rtkSurvey.DataReceived += be;
-                    brimetoHubSettings.ConnectionStatusChanged += bp;
+                    rtkSurvey.DataReceived += OnCorrectionDataReceived;
+                    brimetoHubSettings.ConnectionStatusChanged += OnNtripConnectionStatusChanged;
                     if (array.Contains(LinkParameterType.ControllerInternet))
                     {
                         ILinkParameter iLinkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.ControllerInternet);
@@ -68,9 +68,9 @@ namespace Brimeto.Solvarix.Core.Driver
                         SurveySettings surveySettings = new SurveySettings(iLinkParameter, brimetoHubSettings, list);
                         UpdateBanner(CorrectionParams.CommonName, LanguageManager.GetTrText("_NTRIP_ConnTo"), "", "", "");
                         diagnostics.GNSSDiagnostics("****Sequence_RoverNtripSetup start");
-                        // The start is asynchronous and completes in af. rtkStartTime marks the
+                        // The start is asynchronous and completes in StartSurveyCallBack. rtkStartTime marks the
                         // start so the stop log can report elapsed seconds.
-                        rtkSurvey.BeginStartSurvey(surveySettings, af);
+                        rtkSurvey.BeginStartSurvey(surveySettings, StartSurveyCallBack);
                         diagnostics.PerformanceDiagnostics("0;NTRIP start");
                         rtkStartTime = DateTime.Now;
                         performanceLogInit = true;
@@ -281,10 +281,10 @@ namespace Brimeto.Solvarix.Core.Driver
                 if (Sensor != null && Sensor.ConnectionState != Brimeto.Ssi.Connection.ConnectionState.Connected) return;
                 if (showIMUExpiredMessage)
                 {
-                    // The flag is cleared before an() is checked, so the expired-calibration
-                    // prompt is offered at most once per request even when an() declines.
+                    // The flag is cleared before IsCalibrationExpired() is checked, so the expired-calibration
+                    // prompt is offered at most once per request even when IsCalibrationExpired() declines.
                     showIMUExpiredMessage = false;
-                    if (an())
+                    if (IsCalibrationExpired())
                     {
                         string message = LanguageManager.GetTrText("_modalName15");
                         List<string> list = new List<string>();
@@ -312,12 +312,12 @@ namespace Brimeto.Solvarix.Core.Driver
                     try
                     {
                         // Calibration age is read at most once every 33 s. The timestamp is set
-                        // before g() runs, so a failing read is also retried only after 33 s.
+                        // before GetCalibrationHoursLeft() runs, so a failing read is also retried only after 33 s.
                         if (localtime > lastTiltCalibrationAgeRequest.AddSeconds(33.0))
                         {
                             diagnostics.GNSSDiagnostics("RequestStatus_Tick: GetCalibrationAge");
                             lastTiltCalibrationAgeRequest = DateTime.Now;
-                            TiltCalibrationHoursLeft = g();
+                            TiltCalibrationHoursLeft = GetCalibrationHoursLeft();
                             diagnostics.GNSSDiagnostics("RequestStatus_Tick: GetCalibrationAge remaining hours: " + TiltCalibrationHoursLeft);
                             if (allowTiltCalibration)
                             {

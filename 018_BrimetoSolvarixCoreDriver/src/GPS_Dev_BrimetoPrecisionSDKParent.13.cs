@@ -396,16 +396,16 @@ namespace Brimeto.Solvarix.Core.Driver
                             deviceInfo3.Service = deviceInfo3.Service + " Service required: " + text2;
                         }
                     }
-                    // Subscriptions are cleared before ap() runs, so stale entries from an earlier
+                    // Subscriptions are cleared before LoadSubscriptions() runs, so stale entries from an earlier
                     // device do not remain.
                     deviceInfo.Subscriptions.Clear();
-                    ap();
+                    LoadSubscriptions();
                     // Reset first so receivers without an IMU report an empty string, while IMU
                     // receivers report "unknown" when no value is available.
                     deviceInfo.CalibrationPoleBiasExpired = string.Empty;
                     if (supportsIMU)
                     {
-                        string text3 = ao();
+                        string text3 = GetCalibrationStatus();
                         deviceInfo.CalibrationPoleBiasExpired = ((!string.IsNullOrEmpty(text3)) ? text3 : "unknown");
                     }
                 }

@@ -332,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Driver
         private void ShowCorrectionsConnecting()
         {
             PresentBanner(Language.LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-            z(false);
+            Sequence_RoverNtripSetup(false);
         }
 
         /// <summary>

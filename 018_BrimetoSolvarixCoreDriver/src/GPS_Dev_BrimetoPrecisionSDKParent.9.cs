@@ -390,5 +390,43 @@ namespace Brimeto.Solvarix.Core.Driver
                 return 0;
             }
         }
+
+        /// <summary>
+        /// Completes a survey start begun with BeginStartSurvey. As with the synchronous starts,
+        /// connectedcorr is set only when the start did not throw, and the waiter is released and
+        /// the final banner shown for 3 seconds either way.
+        /// </summary>
+        private void StartSurveyCallBack(IAsyncResult result)
+        {
+            try
+            {
+                rtkSurvey.EndStartSurvey(result);
+                diagnostics.GNSSDiagnostics("****Sequence_RoverNtripSetup start done");
+                connectedcorr = true;
+                UpdateBanner("", "", LanguageManager.GetTrText("_NTRIP_ConnOK"), "", "#AS_GOOD");
+            }
+            catch (Exception e)
+            {
+                diagnostics.GNSSDiagnostics(e, "RTK Survey start failed");
+                connectedcorr = false;
+                UpdateBanner("", "", LanguageManager.GetTrText("_NTRIP_failed"), e.Message, "#AS_BAD");
+            }
+            finally
+            {
+                IsBusy = false;
+                waitEvent.Set();
+                Thread.Sleep(3000);
+                KillBanner();
+            }
+        }
+
+        /// <summary>
+        /// Completes the direct IP survey start; the outcome is handled as for NTRIP.
+        /// </summary>
+        private void StartDirectIpSurveyCallBack(IAsyncResult result)
+        {
+            diagnostics.GNSSDiagnostics("****Sequence_RoverIpDirectSetup start completing");
+            StartSurveyCallBack(result);
+        }
     }
 }

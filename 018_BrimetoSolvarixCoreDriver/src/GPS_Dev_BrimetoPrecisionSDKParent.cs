@@ -344,7 +344,7 @@ namespace Brimeto.Solvarix.Core.Driver
             if (rtkSurvey != null)
             {
                 rtkSurvey.SurveyStateChanged -= OnSurveyStateChanged;
-                rtkSurvey.DataReceived -= OnDataReceived;
+                rtkSurvey.DataReceived -= OnCorrectionDataReceived;
             }
             if (electronicBubble != null)
                 electronicBubble.TiltValuesChanged -= onStreamingTiltValuesChanged;

@@ -266,18 +266,18 @@ namespace Brimeto.Solvarix.Core.Driver {
                     }
                     break;
                 case ContinuousMode.byTilt:
-                    // Tilted cycle: wait until f(Tilt) turns false, then until it is true again;
+                    // Tilted cycle: wait until TestTilt(Tilt) turns false, then until it is true again;
                     // two consecutive true ticks are needed before measuring, the first only
                     // warning the user to prepare.
                     switch (tiltMeasureState) {
                         case TiltMeasureState.WaitingToMove:
-                            if (!f(Tilt)) {
+                            if (!TestTilt(Tilt)) {
                                 tiltMeasureState = TiltMeasureState.WaitingToLevel;
                                 SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
                             }
                             break;
                         case TiltMeasureState.WaitingToLevel:
-                            if (f(Tilt)) {
+                            if (TestTilt(Tilt)) {
                                 tiltMeasureCount++;
                                 if (tiltMeasureCount == 1) {
                                     SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_prepare_to_measure"), true, 3000, false);
@@ -291,7 +291,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                             // Counting restarts so the next cycle again needs two true ticks
                             // before measuring.
                             tiltMeasureCount = 0;
-                            if (f(Tilt)) {
+                            if (TestTilt(Tilt)) {
                                 tiltMeasureState = TiltMeasureState.WaitingToMove;
                                 AcceptPosition(false);
                                 lastContinuousStored.copyfrom(oldnode.grec.newc);

@@ -12,6 +12,17 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         public LocationType Type;
         public LocationQuality Quality;
 
+        public SolvarixLocation()
+        {
+        }
+
+        public SolvarixLocation(coord coordinates, LocationType type, LocationQuality quality)
+        {
+            Coordinates = coordinates;
+            Type = type;
+            Quality = quality;
+        }
+
         /// <summary>
         /// An unallocated driver gives Invalid whatever the node reports. Fixed and range-based
         /// fixes rank as RTK_FIXED; float, differential and dead-reckoning kinds fall into FloatDR.
