@@ -142,7 +142,7 @@ namespace Brimeto.Solvarix.Core.Driver
                                 cdsIntMdm.DialInitCommand = CorrectionParams.GSM.Init1;
                         }
                     }
-                    else if (CorrectionParams.GSM.COMpar.Mode == paramsMode.Bluetooth)
+                    else if (CorrectionParams.GSM.COMpar.Mode == comparams.paramsMode.DeviceBluetooth)
                     {
                         if (!supportedLinkParameterTypes.Contains(LinkParameterType.BluetoothModem))
                         {

@@ -440,6 +440,6 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
 
     private void OnDatumRtcmParameters(object sender, DatumRtcmParametersEventArgs e)
     {
-        MainThread.BeginInvokeOnMainThread(delegate { bl(sender, e); });
+        MainThread.BeginInvokeOnMainThread(delegate { OnDatumRtcmParametersReceived(sender, e); });
     }
 }

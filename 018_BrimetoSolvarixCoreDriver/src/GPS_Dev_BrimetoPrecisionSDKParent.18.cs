@@ -359,7 +359,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                _intaface.RedrawMap(RedrawMapMode.Full);
+                _intaface.RedrawMap(Brimeto.Solvarix.Core.Model.TypesAndEnums.RedrawMapMode.Full);
                 KillBanner();
                 connectedcorr = false;
                 instop = false;

@@ -59,6 +59,9 @@ namespace Brimeto.Solvarix.Core.Driver
 		// Name of the last reference system reported, so a change is logged once.
 		private string _lastRefStr = "";
 
+		// Set once the receiver has reported an IMU error, so the signal goes out once.
+		private bool _imuErrorSignalled;
+
 	    /// <summary>
 	    /// Handles one receiver epoch. Each observation type is applied only if present, so fields
 	    /// of node.grec that get no observation this epoch keep their previous values. Later blocks

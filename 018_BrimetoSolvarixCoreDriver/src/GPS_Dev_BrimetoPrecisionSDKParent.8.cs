@@ -143,6 +143,10 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
 
+        // Whether the receiver's streams are connected, and whether a connection is still being made.
+        private bool connected;
+        private bool connecting;
+
         private void OnStreamingStateChanged(object sender, StreamingStateChangedEventArgs e)
         {
             // Connection flags and survey details change on the main thread only, so streaming

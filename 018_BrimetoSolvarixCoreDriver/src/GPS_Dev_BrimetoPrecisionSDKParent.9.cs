@@ -304,7 +304,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     directIPSettings = correctionDataSource as ICorrectionDataSourceDirectIPSettings;
                     if (directIPSettings != null)
                     {
-                        directIPSettings.ConnectionStatusChanged += OnDirectIpConnectionStatusChanged;
+                        directIPSettings.ConnectionStatusChanged += OnNtripConnectionStatusChanged;
 
 
                         // Direct IP keeps CMR+ and CMRX apart, and any other format text falls

@@ -230,6 +230,14 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
+        /// The rover antenna height was changed: the new height is passed on to the receiver.
+        /// </summary>
+        private void _intaface_RoverAntHtChangedEvent(object sender, GNSSAntennaChangeEventArgs e)
+        {
+            SetAntenntaHeightToReceiver();
+        }
+
+        /// <summary>
         /// Escape does not stop continuous survey, base or static collection. In other modes it
         /// ends averaging and continuous collection and releases the latched Measure button.
         /// </summary>

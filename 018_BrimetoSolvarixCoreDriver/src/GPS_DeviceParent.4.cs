@@ -312,7 +312,7 @@ namespace Brimeto.Solvarix.Core.Driver
             for (count = 0; count < 8; ++count)
             {
                 corrprefix = RTconfigprefix + count.ToString();
-                if (config.FindEntry(corrprefix + "_name", ref line))
+                if (Brimeto.Solvarix.Tools.config.FindEntry(corrprefix + "_name", ref line))
                 {
                     CorrXlist.Add(count, line);
                 }

@@ -47,5 +47,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         kill = 38,
         // Read by the store (015 Storage) under this name, which stood under no name here.
         FromFilteringUpdate = 39,
+        // Asked for by the receiver driver (018) under this name, which stands under no name here.
+        VectorsOnly = 40,
     }
 }
