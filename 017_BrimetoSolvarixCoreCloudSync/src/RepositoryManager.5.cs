@@ -13,7 +13,6 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Repositories;
 using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using Brimeto.Solvarix.Storage.Interfaces;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync
 {
@@ -26,7 +25,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// Tears down the online session first, then local state. The cache is wiped and its schema
         /// recreated so the next sign-in starts from an empty but usable database.
         /// </summary>
-        public async Task Logout()
+        private async Task ExecuteLocalTabletsOpsForFinish()
         {
             // Cloud logout runs only when a cloud repository exists; the local reset and cache
             // clearing below run either way.
@@ -34,11 +33,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             {
                 await cloudRepository.Logout();
             }
-            Reset();
+            DestroyCloudRepository();
             ClearSession();
             Initialized = false;
             cloudRepository = null;
-            SettingsService.SelectedServiceModel = null;
+            cloudServiceProvider.SelectedServiceModel = null;
             // Failures while clearing or recreating the cache are logged and swallowed, so logout
             // always finishes and LogoutRequested is always reset.
             try
@@ -51,13 +50,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             }
             catch (SqliteException sqliteEx)
             {
-                log.CommonDiagnostics(sqliteEx, "Failed on EnsureCreatedAsync");
+                diagnostics.CommonDiagnostics(sqliteEx, "Failed on EnsureCreatedAsync");
             }
             catch (Exception ex)
             {
-                log.CommonDiagnostics(ex, "Failed on ContinueLogout");
+                diagnostics.CommonDiagnostics(ex, "Failed on ContinueLogout");
             }
-            log.LaunchpadDiagnostics("[RepositoryManager]", "Logging out finished");
+            diagnostics.LaunchpadDiagnostics("[RepositoryManager]", "Logging out finished");
             LogoutRequested = false;
         }
 
@@ -75,7 +74,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             {
                 try
                 {
-                    await cachedRepository.CreateSolvarixProjectModel(pmProject, progressCallback);
+                    await solvarixRepository.CreateSolvarixProjectModel(pmProject, progressCallback, false);
                 }
                 catch
                 {
@@ -90,11 +89,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 {
                     // This dereferences cloudRepository without a null check, but an exception
                     // here is caught and reported as FailedUnknown.
-                    status = await cloudRepository.CreateSolvarixProjectModel(pmProject, progressCallback, overwriteExisting, uploadOption: uploadOption);
+                    status = await cloudRepository.CreateSolvarixProjectModel(pmProject, progressCallback, overwriteExisting, uploadOptionModel: uploadOption);
                 }
                 catch (Exception ex)
                 {
-                    log.CommonDiagnostics(ex, $"Failed to upload project {pmProject.Name}");
+                    diagnostics.CommonDiagnostics(ex, $"Failed to upload project {pmProject.Name}");
                     return CreationStatus.FailedUnknown;
                 }
                 // A non-successful upload status is returned as is, and the local copy is not
@@ -108,7 +107,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 // local model data. Exceptions from this save are not caught here.
                 if (pmProject?.SolvarixProjectLocalModel != null)
                 {
-                    await cachedRepository.SaveSolvarixProjectModel(pmProject, progressCallback, false);
+                    await solvarixRepository.SaveSolvarixProjectModel(pmProject, progressCallback, false);
                 }
                 return CreationStatus.Successful;
             }
@@ -120,17 +119,17 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         /// <param name="deleteOption"></param>
         /// <param name="solvarixProject"></param>
         /// <returns></returns>
-        public async Task DeleteProject(DeleteProjectType deleteOption, SolvarixProjectModel solvarixProject)
+        public async Task DeleteSolvarixProjectModel(SolvarixProjectModel solvarixProject, DeleteProjectType deleteOption)
         {
             // AllProjects removes both copies, cached first; a repository that is null is skipped
             // without error.
-            if ((deleteOption == DeleteProjectType.AllProjects || deleteOption == DeleteProjectType.CachedProject)
-                && cachedRepository != null)
+            if ((deleteOption == DeleteProjectType.DeleteLocalAndCloud || deleteOption == DeleteProjectType.DeleteLocal)
+                && solvarixRepository != null)
             {
-                await cachedRepository.DeleteSolvarixProjectModel(solvarixProject);
+                await solvarixRepository.DeleteSolvarixProjectModel(solvarixProject);
             }
 
-            if ((deleteOption == DeleteProjectType.CloudProject || deleteOption == DeleteProjectType.AllProjects)
+            if ((deleteOption == DeleteProjectType.DeleteCloud || deleteOption == DeleteProjectType.DeleteLocalAndCloud)
                 && cloudRepository != null)
             {
                 await cloudRepository.DeleteSolvarixProjectModel(solvarixProject);

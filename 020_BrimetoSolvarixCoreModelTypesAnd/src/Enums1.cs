@@ -107,6 +107,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		// Read by the receiver driver (018) under these names, which stand under no name here.
 		Generic_Notification = 44,
 		TiltCalibrationDue = 45,
+		// The send-diagnostics dialog answers under this id (010), which stood under no name here (a dialog id, not stored; set apart from the numbered members).
+		M_KeyInDiag = 100
     }
 
 	public enum IFeatureEndCallback

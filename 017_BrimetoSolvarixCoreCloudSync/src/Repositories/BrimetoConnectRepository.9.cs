@@ -13,7 +13,6 @@ using Brimeto.Connect.Maps;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.Language;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Core.Utils.Enums;
@@ -56,7 +55,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch(Exception ex)
                 {
-                    _diagnosticsService.LaunchpadDiagnostics(ex, "Error occured in DownloadPdtFile");
+                    diagnostics.LaunchpadDiagnostics(ex, "Error occured in DownloadPdtFile");
                     return null;
                 }           
 
@@ -79,10 +78,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
               
                 //copy pdt file
-                string _copiedPath = Path.Combine(this._nativeHelperService.MySolvarixDir, pdtLocalFile.Name);
+                string _copiedPath = Path.Combine(this.folderProvider.MySolvarixDir, pdtLocalFile.Name);
                 // The file name comes from cloud storage, so the joined path is checked to stay
                 // inside MySolvarixDir before anything is deleted or written there.
-                if (!IsInsideDirectory(this._nativeHelperService.MySolvarixDir, _copiedPath))
+                if (!IsInsideDirectory(this.folderProvider.MySolvarixDir, _copiedPath))
                     return null;
 
                 if (File.Exists(_copiedPath))
@@ -104,11 +103,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     }
                     catch(Exception ex)
                     {
-                        _diagnosticsService.LaunchpadDiagnostics(ex, "");
+                        diagnostics.LaunchpadDiagnostics(ex, "");
                     }
                 }
 
-                this._diagnosticsService.CommonEvent("DownloadPdtFileFromConnect");
+                this.diagnostics.CommonEvent("DownloadPdtFileFromConnect");
                 solvarixProjectModel.PdtFilePath = _copiedPath;
                 return solvarixProjectModel;
             }
@@ -131,14 +130,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             List<string> _downloadedPaths = new List<string>();
 
             //create a directory
-            var _extractDir = Path.Combine(this._nativeHelperService.TempPath, Guid.NewGuid().ToString());
+            var _extractDir = Path.Combine(this.folderProvider.TempPath, Guid.NewGuid().ToString());
             try
             {
                 Directory.CreateDirectory(_extractDir);
             }
             catch(Exception ex)
             {
-                _diagnosticsService.LaunchpadDiagnostics(ex, "");
+                diagnostics.LaunchpadDiagnostics(ex, "");
             }
 
             // CreateDirectory errors are only logged, so the existence check is what actually
@@ -189,7 +188,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch(Exception ex)
                 {
-                    _diagnosticsService.LaunchpadDiagnostics(ex, "");
+                    diagnostics.LaunchpadDiagnostics(ex, "");
                 }
 
                 //decompress template to it
@@ -198,11 +197,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // extension picks the decompressor.
                 if (_downloadedTemplatePath.EndsWith(".tzp"))
                 {
-                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.ZipContainer.DecompressToDirectory(this._diagnosticsService, _downloadedTemplatePath, _templateDir, overwriteNewer: true);
+                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.ZipContainer.DecompressToDirectory(this.diagnostics, _downloadedTemplatePath, _templateDir, overwriteNewer: true);
                 }
                 else
                 {
-                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.GZipContainer.DecompressToDirectory(this._diagnosticsService, _downloadedTemplatePath, _templateDir, overwrite: true);
+                    _decompressedPaths = Brimeto.Solvarix.Storage.Core.Helper.GZipContainer.DecompressToDirectory(this.diagnostics, _downloadedTemplatePath, _templateDir, overwrite: true);
                 }
 
                 // A template archive is only accepted if it holds an entry named like the archive
@@ -219,17 +218,17 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 {
                     //copy file to config files dir
                     var _sourcePath = Path.Combine(_templateDir, _decompressedPath);
-                    var _targetPath = Path.Combine(this._nativeHelperService.ConfigFilesDir, _decompressedPath);
+                    var _targetPath = Path.Combine(this.folderProvider.ConfigFilesDir, _decompressedPath);
                     // Entry names come from the archive, so both source and target are checked to
                     // stay inside their folders. An entry that resolves outside either one is
                     // skipped rather than copied.
-                    if (!IsInsideDirectory(_templateDir, _sourcePath) || !IsInsideDirectory(this._nativeHelperService.ConfigFilesDir, _targetPath))
+                    if (!IsInsideDirectory(_templateDir, _sourcePath) || !IsInsideDirectory(this.folderProvider.ConfigFilesDir, _targetPath))
                         continue;
                     File.Copy(_sourcePath, _targetPath, overwrite: true);
                 }
             }
 
-            this._diagnosticsService.CommonEvent("DownloadTemplateFiles");
+            this.diagnostics.CommonEvent("DownloadTemplateFiles");
 
             //delete extraction folder
             Directory.Delete(_extractDir, true);
@@ -245,12 +244,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             //download coordinate system files from the connect
             var _filePaths = new List<string>() { ".jxl", ".ggf" , ".sgf" , ".pjg", ".dat", ".dgf" };
-            await this.HandleComponentDirectory(uploadOptionModel.Identifier, "SolvarixUserCoordSystems", this._nativeHelperService.GeodataDir, _filePaths, (taskName, jobCount, jobTotal, progress) =>
+            await this.HandleComponentDirectory(uploadOptionModel.Identifier, "SolvarixUserCoordSystems", this.folderProvider.GeodataDir, _filePaths, (taskName, jobCount, jobTotal, progress) =>
             {
                 progressCallback(DialogType.FILE_SAVE, string.Format(this._localization.GetTranslationFromId("downloadingUserCoordinateSystemFiles"), taskName), jobCount, jobTotal, 0);
             });
 
-            this._diagnosticsService.CommonEvent("DownloadUserCoordinateSystemFiles");
+            this.diagnostics.CommonEvent("DownloadUserCoordinateSystemFiles");
 
             return true;
         }

@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 bool result = false;
                 // The result stays false unless FindEntry writes a value for the key, so
                 // synchronisation is off by default.
-                Tools.config.FindEntry(Tools.ConfigurationKeyEnum.BRIMETO_CONNECT_SYNCHRONISATION_ENABLED.ToString(), ref result);
+                Brimeto.Solvarix.Tools.config.FindEntry(Brimeto.Solvarix.Tools.ConfigurationKeyEnum.BRIMETO_CONNECT_SYNCHRONISATION_ENABLED.ToString(), ref result);
                 return result;
             }
         }
@@ -72,7 +72,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             // A full repository sync is triggered only when no LAST_SYNC entry exists yet, so
             // later calls return true without syncing.
-            if (!Model.BrimetoConnect.TypesAndEnums.Extensions.HasEntry(this.CreateClient(), Tools.ConfigurationKeyEnum.LAST_SYNC)) await RepositoryManager.SyncNow(Repository.BrimetoConnect);
+            if (!Model.BrimetoConnect.TypesAndEnums.Extensions.HasEntry(this.CreateClient(), Brimeto.Solvarix.Tools.ConfigurationKeyEnum.LAST_SYNC)) await RepositoryManager.SyncNow(Repository.BrimetoConnect);
             return true;
         }
 
@@ -152,96 +152,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return false;
         }
 
-        /// <summary>
-        /// Downloads the PDT file of the project into a temporary folder and unpacks it
-        /// </summary>
-        public async Task<Core.Cloud.Model.SolvarixProjectModel> DownloadPdtFile(Core.Cloud.Model.SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
-        {
-            Core.Cloud.Model.SolvarixProjectModel result = null;
-            try
-            {
-                BrimetoConnectClient client = await GetTCClient();
-                if (client is null) return result;
-                // The same folder is used for every project, so only one downloaded project is
-                // kept on disk at a time.
-                string tempDirectory = Path.Combine(Os.OperatingSystemOperators.LocalApplicationFolder, nameof(Core.Cloud.Sync), Repository.BrimetoConnect.ToString());
-                // Every download starts from an empty folder, so files left over from an earlier
-                // project cannot be picked up by the search below.
-                if (Directory.Exists(tempDirectory)) Directory.Delete(tempDirectory, true);
-                Directory.CreateDirectory(tempDirectory);
-                string tempPdtFile = Path.Combine(tempDirectory, $"{solvarixProjectModel.NotNullOrEmpty()}{Core.Cloud.Sync.Constants.PdtZipExtension}");
-                string fileId = solvarixProjectModel.FileId;
-                await DownloadFile(solvarixProjectModel, fileId, tempPdtFile, progressCallback);
-                string targetFolder = tempDirectory;
-                // A random segment keeps each extracted PDT path unique, so a new download never
-                // reuses the name of an earlier one.
-                string unzippedPdtFilePath = Path.Combine(targetFolder, $"{solvarixProjectModel.NotNullOrEmpty()}_{Path.GetRandomFileName()}{Core.Cloud.Sync.Constants.PdtFileExtension}");
-                ZipFile.ExtractToDirectory(tempPdtFile, tempDirectory);
-                DirectoryInfo directory = new DirectoryInfo(tempDirectory);
-                // If the archive holds several PDT files, the one with the newest write time is
-                // used. When there is none, PdtAbsoluteFilePath keeps its previous value.
-                FileInfo fileInfo = directory.GetFiles($"*{Core.Cloud.Sync.Constants.PdtFileExtension}").OrderByDescending(x => x.LastWriteTime).FirstOrDefault();
-                if (fileInfo != null)
-                {
-                    this.MoveFile(fileInfo.FullName, unzippedPdtFilePath);
-                    System.IO.File.Delete(tempPdtFile);
-                    solvarixProjectModel.PdtAbsoluteFilePath = unzippedPdtFilePath;
-                }
-                // The planar map file is expected next to the archive, with the same base name as
-                // the downloaded zip.
-                string penpmFile = Path.ChangeExtension(tempPdtFile, Core.Cloud.Sync.Constants.PlanarMapFileExtension);
-                if (System.IO.File.Exists(penpmFile))
-                {
-                    string unzippedSolvarixFilePath = Path.Combine(targetFolder, $"{solvarixProjectModel.NotNullOrEmpty()}_{Path.GetRandomFileName()}{Core.Cloud.Sync.Constants.PlanarMapFileExtension}");
-                    this.MoveFile(penpmFile, unzippedSolvarixFilePath);
-                    solvarixProjectModel.PenpmAbsoluteFilePath = unzippedSolvarixFilePath;
-                    System.IO.File.Delete(penpmFile);
-                }
-                result = solvarixProjectModel;
-            }
-            catch(Exception ex)
-            {
-                OnException(MD(4), ex);
-            }
-            return result;
-        }
-
-        /// <summary>
-        /// Downloads a file via GetDownloadUriAsync from BrimetoConnectClient to given path
-        /// </summary>
-        public async Task DownloadFile(Core.Cloud.Model.SolvarixProjectModel solvarixProjectModel, string fileId, string outputFile, Action<double> progressCallback)
-        {
-            try
-            {
-                string tempDirectory = Path.Combine(Os.OperatingSystemOperators.LocalApplicationFolder, nameof(Core.Cloud.Sync), Repository.BrimetoConnect.ToString());
-                if (Directory.Exists(tempDirectory)) Directory.Delete(tempDirectory, true);
-                Directory.CreateDirectory(tempDirectory);
-                BrimetoConnectClient client = await GetTCClient();
-                if (client is null) return;
-                Data.Permission permission = Data.Permission.Read;
-                Projects.ProjectCloudRepository project = await client.Projects.SelectProject(SolvarixIdsProvider.ProjectId, permission);
-                FileVersionCloudRepository fileVersion = project.FileVersions;
-                FileVersion[] fileVersionList = await fileVersion.GetVersionList(fileId);
-                // The last entry of the version list is taken as the latest version of the file.
-                FileBlob fileBlob = await fileVersion.GetVersion(fileId, fileVersionList.LastOrDefault().Version);
-                Uri downLoadUri = await fileVersion.GetDownloadUriAsync(fileId, fileBlob.Id);
-                HttpClient httpClient = new HttpClient();
-                // ResponseHeadersRead lets the body be streamed straight to disk instead of being
-                // buffered in memory first.
-                HttpResponseMessage response = await httpClient.GetAsync(downLoadUri.AbsoluteUri, HttpCompletionOption.ResponseHeadersRead);
-                using (Stream contentStram = await response.Content.ReadAsStreamAsync(),
-                stream = new FileStream(outputFile, FileMode.Create, FileAccess.Write))
-                {
-                    await contentStram.CopyToAsync(stream);
-                }
-                // Progress is reported once, after the whole file has been written.
-                progressCallback?.Invoke(Revealed.FiveSixths);
-            }
-            catch(Exception ex)
-            {
-                OnException(MD(2), ex);
-            }
-        }
         bool MoveFile(string sourceFile, string targetFile)
         {
             bool result = false;

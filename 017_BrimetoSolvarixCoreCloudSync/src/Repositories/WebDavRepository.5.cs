@@ -7,21 +7,16 @@ using System.Threading.Tasks;
 using Independentsoft.Webdav;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
-using Brimeto.Connect.Client.Common.Helper;
 using Brimeto.Solvarix.Core.Cloud.Model;
-using Brimeto.Solvarix.Core.Cloud.Sync.Common;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
-using Brimeto.Solvarix.Core.Cloud.Sync.Helper;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
+using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.Storage;
-using Brimeto.Solvarix.Storage.Core.Enums;
 using Brimeto.Solvarix.Storage.Core.Helper;
-using WebDAVClient;
-using WebDAVClient.Model;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
@@ -34,14 +29,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (solvarixProject?.SolvarixProjectCloudModel is SolvarixProjectWebDavCloudModel solvarixProjectCloudWebDavModel)
             {
                 await this.CreateWebDavProjectAsync(solvarixProjectCloudWebDavModel.Url, solvarixProject.PdtFilePath, progress => { }, () => { });
-                this.platform.CommonEvent($"ProjectActivity download Project using {CloudMode.WebDav}", null);
+                this.platform.CommonEvent($"ProjectActivity download Project using {CloudMode.WebDAV}", null);
                 return solvarixProject;
             }
 
             return null;
         }
 
-        public async Task<bool> DownloadCloudTemplatesAsync()
+        public async Task<bool> DownloadTemplateFiles(UploadOptionModel optionModel, Action<DialogType, string, int, int, double> progressCallback)
         {
             /* 1)
              * Get every .tzp or .ptz file from webDav server webdav
@@ -146,7 +141,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return full.StartsWith(root, StringComparison.Ordinal);
         }
 
-        public async Task<bool> DownloadCloudGeoDataAsync()
+        public async Task<bool> DownloadUserCoordinateSystemFiles(UploadOptionModel optionModel, Action<DialogType, string, int, int, double> progressCallback)
         {
             var geoExtensions = new List<string> { ".jxl" };
 
