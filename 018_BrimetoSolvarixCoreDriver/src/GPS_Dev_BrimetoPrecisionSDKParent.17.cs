@@ -239,20 +239,20 @@ namespace Brimeto.Solvarix.Core.Driver
 
         private Boolean streamTiltValues(Boolean startOrStop)
         {
-            if (bubblesToUse == null) { return false; }
+            if (electronicBubble == null) { return false; }
 
             try
             {
                 if (startOrStop)
                 {
                     diagnostics.GNSSDiagnostics("Start streaming tilt");
-                    bubblesToUse.StartStreamingTiltValues();
+                    electronicBubble.StartStreamingTiltValues();
                     diagnostics.GNSSDiagnostics("Start streaming tilt OK");
                 }
                 else
                 {
                     diagnostics.GNSSDiagnostics("Stop streaming tilt");
-                    bubblesToUse.StopStreamingTiltValues();
+                    electronicBubble.StopStreamingTiltValues();
                     diagnostics.GNSSDiagnostics("Stop streaming tilt OK");
                 }
             }

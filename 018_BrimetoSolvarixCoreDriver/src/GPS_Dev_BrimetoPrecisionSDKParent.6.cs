@@ -133,8 +133,8 @@ namespace Brimeto.Solvarix.Core.Driver
                     // The internal UHF radio and the US Pacific Crest radio use the same baud rate
                     // and parity. They differ only in the first argument and the fourth one (0 or
                     // 1).
-                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.internal_radio: gpserror = RadioModel_InternalByBaudrate(true, baudratemodes.br_460800, paritymodes.parity_none, 0, _gnssDriverModel.BaseRadioParams.channel); break;
-                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.pacificcrestUSA: gpserror = RadioModel_InternalByBaudrate(false, baudratemodes.br_460800, paritymodes.parity_none, 1, _gnssDriverModel.BaseRadioParams.channel); break;
+                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.internal_radio: gpserror = SequenceBaseStartupRadio(true, baudratemodes.br_460800, paritymodes.parity_none, 0, _gnssDriverModel.BaseRadioParams.channel); break;
+                    case Brimeto.Solvarix.Core.Model.TypesAndEnums.radiotype.pacificcrestUSA: gpserror = SequenceBaseStartupRadio(false, baudratemodes.br_460800, paritymodes.parity_none, 1, _gnssDriverModel.BaseRadioParams.channel); break;
                 }
                 
             }

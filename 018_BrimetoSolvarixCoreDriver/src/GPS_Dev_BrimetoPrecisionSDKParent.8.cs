@@ -461,12 +461,10 @@ namespace Brimeto.Solvarix.Core.Driver
             CheckTrackingCapabilities();
             diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS CheckTrackingCapabilities done");
 
-            // SetAntennaType runs before SetSatelliteMask; the log messages after each call name
-            // the other step.
-            SetAntennaType(true, true, false);
+            SetSatelliteMask(true, true, false);
             diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS SetSatelliteMask done");
 
-            SetSatelliteMask();
+            SetAntennaType();
             diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS SetAntennaType done");
 
             // This is the receiver's own report of RTX support. It is used as-is for both the

@@ -76,6 +76,8 @@ namespace Brimeto.Solvarix.Core.Driver
         private ILinkParameterBluetoothModemSettings bluetoothModemSettings;
         private ISsiRtxQuickStartBeta rtxQuickStart;
         private ISsiCalibration calibration;
+        // Frequencies of the channels found by the last radio channel scan.
+        private List<string> radiochlList = new List<string>();
         private ISsiTiltedMeasurementBeta tiltedMeasurement;
         private ISsiSensorProperties sensorProperties;
         private ISsiDataLogSurvey dataLogSurvey;
