@@ -46,7 +46,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // A zero-filled four-element array is passed along with the base position so the
             // displayed position is refreshed before the survey starts.
             float[] array = new float[4];
-            UpdatePosition(BaseWGS84, "", useIMU: false, array, "");
+            UpdatePosition(BaseWGS84, "", useTilt: false, array, "");
             UpdateFixType(GpsQuality.SurveyModeInit, 3);
             if (diagnostics.GNSSdiagstarted)
             {

@@ -462,7 +462,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         // here are not caught.
                         if (((display.Usage) & (GNSS_Display_usage.CombinedRMS)) == (GNSS_Display_usage.CombinedRMS))
                         {
-                            display.ShowRMS(RMS1D, RMS2D, RMS3D);
+                            display.ShowCombinedRMS(RMS1D, RMS2D, RMS3D);
                         }
                     }
                 }
