@@ -332,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // stop uses the old mode's teardown.
             this.StopCorrections();
             this._gnssDriverModel.gps_lastconfig = configindex;
-            global::a.a.f(_gnssDriverModel, _intaface, RTconfigprefix);
+            Droid.GNSSGpsConfig.saveSolvarix7gpsDGPSlast(_gnssDriverModel, _intaface, RTconfigprefix);
             CorrectionParams = LoadRealTimeConfig(_gnssDriverModel.gps_lastconfig);
             // CorrParamsChanged is only raised when the newly loaded set differs from the last
             // copy. The copy is then refreshed so the next comparison starts from it.
@@ -352,7 +352,7 @@ namespace Brimeto.Solvarix.Core.Driver
         protected override void DoShowRTKConfig(GPS_CorrCombined_params parameters, string configname, string savename)
         {
             int configNumberFromName = this.GetConfigNumberFromName(configname);
-            pc subscriptionFilter = new pc();
+            TrmGNSSSubscriptionType subscriptionType = TrmGNSSSubscriptionType.Unknown;
             switch (parameters.mode)
             {
                 case GpsCorrectionMode.NTRIP:
@@ -365,10 +365,10 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsCorrectionMode.RTX:
                 case GpsCorrectionMode.RACAL:
                     {
-                        subscriptionFilter.vc = ((parameters.mode == GpsCorrectionMode.RTX) ? TrmGNSSSubscriptionType.LandXPandXRTXLicense : TrmGNSSSubscriptionType.Racal);
+                        subscriptionType = ((parameters.mode == GpsCorrectionMode.RTX) ? TrmGNSSSubscriptionType.LandXPandXRTXLicense : TrmGNSSSubscriptionType.Racal);
                         // FirstOrDefault returns null when there is no matching subscription, and
                         // DateEnd is then read from it unchecked.
-                        var subscription = this.deviceInfo.Subscriptions.FirstOrDefault(subscriptionFilter.a);
+                        var subscription = this.deviceInfo.Subscriptions.FirstOrDefault(s => s.GNSSSubscription == subscriptionType);
                         this.CorrectionServicePicked(parameters, configNumberFromName, configname, savename, new DateTime?(subscription.DateEnd));
                         return;
                     }

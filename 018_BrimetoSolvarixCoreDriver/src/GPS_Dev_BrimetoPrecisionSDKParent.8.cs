@@ -249,7 +249,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         // Logging is restored automatically only when nothing stopped it on
                         // purpose, no log file was active before the disconnect, and the licence
                         // is not the free tier.
-                        if ((dataLoggingedStoppedDevice == false) && (string.IsNullOrEmpty(AppPreferences.LastDataLogFileNameActiveBeforeDisconnect) == true) && (licensing.CatalystLicenseInfo != null) && (licensing.CatalystLicenseInfo.SubscriptionType != (Solvarix.TypesAndEnums.SKU)Storage.Core.Hardware.Sku.Free))
+                        if ((dataLoggingedStoppedDevice == false) && (string.IsNullOrEmpty(AppPreferences.LastDataLogFileNameActiveBeforeDisconnect) == true) && (licensing.CatalystLicenseInfo != null) && (licensing.CatalystLicenseInfo.SubscriptionType != Solvarix.TypesAndEnums.SKU.CAT_AUTO_FREE))
                         {
                             Task.Run(() =>
                             {

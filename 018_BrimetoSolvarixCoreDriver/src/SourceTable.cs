@@ -403,6 +403,47 @@ namespace Brimeto.Solvarix.Core.Driver
             public Uri WebAddress;
             public Uri WebStream;
             public Uri WebRegistration;
+
+            /// <summary>
+            /// Reads a NET line of the source table: NET;identifier;operator;authentication;fee;
+            /// web address;stream web address;registration address. Addresses that are missing or
+            /// not absolute stay null.
+            /// </summary>
+            public static NTRIPNetwork ParseFromString(string line)
+            {
+                var strData = line.Trim().Split(';');
+
+                var network = new NTRIPNetwork();
+                network.Identifier = strData.Length > 1 ? strData[1] : string.Empty;
+                network.Operator = strData.Length > 2 ? strData[2] : string.Empty;
+
+                // types: 'N' - none; 'B' - basic; 'D' - digest
+                string authentication = strData.Length > 3 ? strData[3] : string.Empty;
+                if (authentication == "B")
+                {
+                    network.Authentication = AuthenticationType.Basic;
+                }
+                else if (authentication == "D")
+                {
+                    network.Authentication = AuthenticationType.Digest;
+                }
+                else
+                {
+                    network.Authentication = AuthenticationType.None;
+                }
+
+                network.Fee = strData.Length > 4 && strData[4] == "Y";
+
+                Uri address;
+                if (strData.Length > 5 && Uri.TryCreate(strData[5], UriKind.Absolute, out address))
+                    network.WebAddress = address;
+                if (strData.Length > 6 && Uri.TryCreate(strData[6], UriKind.Absolute, out address))
+                    network.WebStream = address;
+                if (strData.Length > 7 && Uri.TryCreate(strData[7], UriKind.Absolute, out address))
+                    network.WebRegistration = address;
+
+                return network;
+            }
         }
 
         /// <summary>
