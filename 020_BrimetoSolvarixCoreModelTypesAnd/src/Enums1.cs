@@ -720,7 +720,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		solvarix,
 		v1,
 		v2,
-		// Read by the receiver driver's licensing (018) under these names, which stand under no name here.
+		// Read by 010, 012, 017 and 018 under these names, which stood under no name here.
+		BrimetoLicensing,
+		LT_CLOUD,
+		LT_COMMERCIAL,
+		OAuth,
+		Flavour,
 		LicenseServer,
 		OnDevice
 	}
