@@ -8,6 +8,7 @@ using Brimeto.Solvarix.Core.Driver.Droid;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Tools;
+using Language = Brimeto.Solvarix.Tools.Language;
 using Brimeto.Ssi;
 using Brimeto.Ssi.Connection;
 using Brimeto.Ssi.Interfaces.Gnss.Satellites;
@@ -132,7 +133,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             switch (this.brimetoParams.Connection)
             {
-            case TrmConnectionType.Demo:
+            case TrmConnectionType.Simulator:
                 return GetDemoModeConnectionSettings(Sensor);
             case TrmConnectionType.USB:
                 return GetUsbConnectionSettings(Sensor, this.brimetoParams.Port);
@@ -160,7 +161,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 return dj(Sensor);
             // None means no receiver has been chosen, so the user is shown that message rather
             // than the generic "not supported" one below.
-            case TrmConnectionType.None:
+            case TrmConnectionType.NONE:
                 ShowMessageBox(Language.LanguageManager.GetTrText("brimetoConnection"), Language.LanguageManager.GetTrText("noReceiverDefined"), this.brimetoParams.Connection);
                 return null;
             }
@@ -331,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Driver
         private void ShowCorrectionsConnecting()
         {
             PresentBanner(Language.LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-            z(false);
+            Sequence_RoverNtripSetup(false);
         }
 
         /// <summary>

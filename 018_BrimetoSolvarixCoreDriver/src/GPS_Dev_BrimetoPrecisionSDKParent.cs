@@ -76,6 +76,8 @@ namespace Brimeto.Solvarix.Core.Driver
         private ILinkParameterBluetoothModemSettings bluetoothModemSettings;
         private ISsiRtxQuickStartBeta rtxQuickStart;
         private ISsiCalibration calibration;
+        // Frequencies of the channels found by the last radio channel scan.
+        private List<string> radiochlList = new List<string>();
         private ISsiTiltedMeasurementBeta tiltedMeasurement;
         private ISsiSensorProperties sensorProperties;
         private ISsiDataLogSurvey dataLogSurvey;
@@ -233,7 +235,7 @@ namespace Brimeto.Solvarix.Core.Driver
             navigationManager = DependencyManager.Get<INavigationManager>();
             notificationManager = DependencyManager.Get<INotificationManager>();
             // These fields start as "unknown", and nothing in this constructor replaces them.
-            deviceInfo.DeviceClass = Brimeto.Solvarix.Core.Model.TypesAndEnums.DeviceClass.GNSS;
+            deviceInfo.DeviceClass = Brimeto.Solvarix.Core.Model.TypesAndEnums.DeviceClass.gnss;
             deviceInfo.Manufacturer = "Northwind";
             deviceInfo.DeviceName = "unknown";
             deviceInfo.Firmware = "unknown";
@@ -344,7 +346,7 @@ namespace Brimeto.Solvarix.Core.Driver
             if (rtkSurvey != null)
             {
                 rtkSurvey.SurveyStateChanged -= OnSurveyStateChanged;
-                rtkSurvey.DataReceived -= OnDataReceived;
+                rtkSurvey.DataReceived -= OnCorrectionDataReceived;
             }
             if (electronicBubble != null)
                 electronicBubble.TiltValuesChanged -= onStreamingTiltValuesChanged;

@@ -121,7 +121,7 @@ namespace Brimeto.Solvarix.Core.Driver {
             }
 
             if (mode != ContinuousMode.byTilt) {
-                if (ReportPosAcceptability() == PosAcceptability.Good) {
+                if (ReportPosAcceptability() == PosAcceptability.goodPos) {
                     AcceptPosition(false);
                     lastContinuousStored.copyfrom(oldnode.grec.newc);
                 }
@@ -244,7 +244,7 @@ namespace Brimeto.Solvarix.Core.Driver {
         protected void intervaltimer_Tick(object state) {
             double distInterval;
             double minInterval;
-            if (ReportPosAcceptability(false) != PosAcceptability.Good) {
+            if (ReportPosAcceptability(false) != PosAcceptability.goodPos) {
                 return;
             }
             switch (continuousMode) {
@@ -266,18 +266,18 @@ namespace Brimeto.Solvarix.Core.Driver {
                     }
                     break;
                 case ContinuousMode.byTilt:
-                    // Tilted cycle: wait until f(Tilt) turns false, then until it is true again;
+                    // Tilted cycle: wait until TestTilt(Tilt) turns false, then until it is true again;
                     // two consecutive true ticks are needed before measuring, the first only
                     // warning the user to prepare.
                     switch (tiltMeasureState) {
                         case TiltMeasureState.WaitingToMove:
-                            if (!f(Tilt)) {
+                            if (!TestTilt(Tilt)) {
                                 tiltMeasureState = TiltMeasureState.WaitingToLevel;
                                 SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_level"), true, 3000, false);
                             }
                             break;
                         case TiltMeasureState.WaitingToLevel:
-                            if (f(Tilt)) {
+                            if (TestTilt(Tilt)) {
                                 tiltMeasureCount++;
                                 if (tiltMeasureCount == 1) {
                                     SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_prepare_to_measure"), true, 3000, false);
@@ -291,7 +291,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                             // Counting restarts so the next cycle again needs two true ticks
                             // before measuring.
                             tiltMeasureCount = 0;
-                            if (f(Tilt)) {
+                            if (TestTilt(Tilt)) {
                                 tiltMeasureState = TiltMeasureState.WaitingToMove;
                                 AcceptPosition(false);
                                 lastContinuousStored.copyfrom(oldnode.grec.newc);
@@ -302,7 +302,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                                     // stop ends the pending tilted measurement request after it is
                                     // handled.
                                     _gnssDriverModel.MeasureModeSettings.gpscoll_count = -1;
-                                    _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.GPS_RawToggle_ReqStop, new ButtonLatch(M_buttonbarfunc.GPS_RawToggle_ReqStop, false));
+                                    _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.ButtonLatch, new ButtonLatch(M_buttonbarfunc.GPS, false));
                                 }
                                 SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);
                             } else {
@@ -320,7 +320,7 @@ namespace Brimeto.Solvarix.Core.Driver {
                                 Mode = CollectionMode.C_TILT;
                                 InRequestTiltedMeasurementDecision = false;
                                 _gnssDriverModel.MeasureModeSettings.gpscoll_count = -1;
-                                _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.GPS_RawToggle_ReqStop, new ButtonLatch(M_buttonbarfunc.GPS_RawToggle_ReqStop, false));
+                                _intaface.SendGeneralSignalPlus(this, GeneralSignalPlus.ButtonLatch, new ButtonLatch(M_buttonbarfunc.GPS, false));
                             }
                             tiltMeasureState = TiltMeasureState.WaitingToMove;
                             SecureTopMessageStripEvent(_translationManager.GetTranslationFromId("_tilt_waiting_to_move"), true, 3000, false);

@@ -104,6 +104,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Integratedgpscalibration = 41,
 		STAKEOUT_INCOMPLETE = 42,
 		STAKEOUT_VERIFY_NODE = 43,
+		// Read by the receiver driver (018) under these names, which stand under no name here.
+		Generic_Notification = 44,
+		TiltCalibrationDue = 45,
 		// The send-diagnostics dialog answers under this id (010), which stood under no name here (a dialog id, not stored; set apart from the numbered members).
 		M_KeyInDiag = 100
     }
@@ -455,6 +458,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		titlebarmode_2dRMS,
 		titlebarmode_RTKage,
 		titlebarmode_Sensor,
+		// Line counts of the status bar, read by the receiver driver (018) under these names,
+		// which stand under no name here; kept consecutive for its range check.
+		GDC_1Line,
+		GDC_2Line,
+		GDC_3Line,
+		GDC_4Line,
 	}
 
 	public enum GNSS_Display_ID
@@ -469,7 +478,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		P7statusbar,
 		rtkplot,
 		statrov,
-		battery
+		battery,
+		// Read by the receiver driver (018) under this name, which stands under no name here.
+		GNSS_ANTENNA_TILT_GRAPHIC
 	}
 
 	/// <summary>
@@ -493,7 +504,16 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		SatGAL = 0x800,
 		SatSBAS = 0x1000,
 		StatRov = 0x2000,
-		Battery = 0x4000
+		Battery = 0x4000,
+		// Read by the receiver driver (018) under these names, which stand under no name here;
+		// each display's set is what that display draws.
+		DUS_DO_TILT = 0x8000,
+		DUS_DONT_SHOW = 0x10000,
+		STATUS_ONLY = Fixtype | CorrConnect,
+		GDU_GPSB = SatCount,
+		GDU_Map = Position | DUS_DO_TILT | Fixtype | CombinedRMS,
+		GDU_StatusBox = DOP | CombinedRMS | Fixtype,
+		GDU_Sky = SatGPS | SatGLON | SatGAL | SatSBAS,
 	}
 
 	public enum ConnectStatus
@@ -632,6 +652,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		RTX,
 		BrimetoHub,
 		DirectIp,
+		// Read by the receiver driver (018) under this name (take the mode from the stored config), which stands under no name here.
+		MODE_S_SWITCH = 10,
 		USEORIGINAL = 99
 	}
 
@@ -688,6 +710,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		CONT4HZ = 5,
 		CONT8HZ = 6,
 		OFF = 7,
+		// Read by the receiver driver (018) under this name, which stands under no name here.
+		ContinuousSurvey = 8,
     }
 
 	public enum LicensingType
@@ -715,6 +739,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		gnss = 1,
 		totalstation = 2,
 		etc = 3,
+		// Read by the receiver driver (018) under this name, which stands under no name here.
+		Provider = 4,
 	}
 
 	public enum LocationType

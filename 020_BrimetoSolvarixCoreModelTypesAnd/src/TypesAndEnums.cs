@@ -269,6 +269,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         KolidaExtNetrixMc03 = 22,
         Totalstation = 23,
         Winmate = 24,
+        // Read by the receiver driver (018) under this name, which stands under no name here.
+        nGS = 25,
     }
 
     /// <summary>
@@ -282,6 +284,23 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         DGPS,
         FLOAT,
         FIXED,
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        unknown,
+        Bad_2D,
+        Bad_3D,
+    }
+
+    /// <summary>
+    /// The fix mode step the user sets in the GNSS quality dialog (stored as gpscursor_fixmode,
+    /// 0 to 4): which solutions the receiver driver accepts. Step 3 has no name; the driver
+    /// treats it, like any other value, as DGPS.
+    /// </summary>
+    public enum fixmode
+    {
+        FIXMODE_Scroll = 0,
+        FIXMODE_2D = 1,
+        FIXMODE_3D = 2,
+        FIXMODE_RTKonly = 4,
     }
 
     public enum graphicreplystatus
@@ -655,6 +674,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         tdl_450,
         // Read by the engine (015) under these names, which stood under no name here.
         Internal = 3,
+        // Read by the receiver driver (018) under these names, which stand under no name here.
+        pacificcrestUSA = 4,
+        T900_solvarix = 5,
+        T900_linkup = 6,
     }
 
     public enum rangefindermode
@@ -894,6 +917,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         submit = 9,
         verify = 10,
         verifysubmit = 11,
+        // Read by the receiver driver (018) under this name, which stands under no name here.
+        Stakeout = 12,
     }
 
     /// <summary>
