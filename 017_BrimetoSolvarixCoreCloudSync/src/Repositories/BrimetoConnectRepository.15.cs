@@ -6,7 +6,6 @@ using Microsoft.EntityFrameworkCore;
 using Brimeto.Connect.Client;
 using Brimeto.Connect.Data;
 using Brimeto.Connect.Data.Models;
-using Brimeto.Connect.Data.Queries;
 using Brimeto.Connect.Data.Sync;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;

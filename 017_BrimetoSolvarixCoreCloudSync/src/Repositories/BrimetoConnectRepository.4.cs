@@ -2,7 +2,6 @@ using Brimeto.Connect.Client;
 using Brimeto.Connect.Client.Common;
 using Brimeto.Connect.Client.Models;
 using Brimeto.Connect.Data;
-using Brimeto.Connect.Data.Interfaces;
 using Brimeto.Connect.Data.Models;
 using Brimeto.Connect.Data.Sync;
 using Microsoft.EntityFrameworkCore;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Connect.Data.Sync;
-using Brimeto.Connect.Data.Sync.Utils;
 using Brimeto.Connect.Maps;
 using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.Core.Cloud.Model;

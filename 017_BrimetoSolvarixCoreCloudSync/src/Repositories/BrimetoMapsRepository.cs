@@ -14,7 +14,6 @@ using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Identity.OAuth.Model;
-using Brimeto.Connect.Data.Sync.Model;
 
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
 
