@@ -178,6 +178,32 @@ namespace Brimeto.Connect.Data.Models
         }
     }
 
+    /// <summary>The project a storage holds, with the storage and its pending uploads.</summary>
+    public class Project : Client.Models.Project
+    {
+        [JsonIgnore]
+        public IStorage Storage { get; internal set; }
+
+        [JsonIgnore]
+        internal SyncClient SyncClient { get; set; }
+
+        public Attachment CreateRelation(Todo todo, LocalFile file)
+        {
+            return Storage.Attachments.Link(todo, file);
+        }
+
+        /// <summary>Pushes the storage's pending files and todos to the server.</summary>
+        public async Task UploadPendingAsync()
+        {
+            if (SyncClient == null)
+            {
+                throw new SynchronizationException("The project's storage is not connected to the server.");
+            }
+            await Storage.Files.PushAsync(SyncClient).ConfigureAwait(false);
+            await Storage.Todos.PushAsync(SyncClient).ConfigureAwait(false);
+        }
+    }
+
     /// <summary>What one pull changed.</summary>
     public class SyncProgressEventArgs<T> : EventArgs
     {

@@ -33,7 +33,7 @@ namespace Brimeto.Connect.Data
     {
         class Data
         {
-            public Client.Models.Project Project { get; set; }
+            public Models.Project Project { get; set; }
             public long NextId { get; set; } = 1;
             public List<Todo> Todos { get; set; } = new List<Todo>();
             public List<LocalFile> Files { get; set; } = new List<LocalFile>();
@@ -70,7 +70,27 @@ namespace Brimeto.Connect.Data
             }
         }
 
-        internal Client.Models.Project ProjectData { get => data.Project; set => data.Project = value; }
+        internal Models.Project ProjectData
+        {
+            get
+            {
+                if (data.Project != null)
+                {
+                    data.Project.Storage = this;
+                }
+                return data.Project;
+            }
+        }
+
+        internal void SetProject(Client.Models.Project project, SyncClient client)
+        {
+            data.Project = new Models.Project
+            {
+                Identifier = project.Identifier, Name = project.Name, Description = project.Description, Location = project.Location,
+                RootFolderIdentifier = project.RootFolderIdentifier, IsDeleted = project.IsDeleted, License = project.License,
+                Storage = this, SyncClient = client
+            };
+        }
         internal List<Todo> TodoList => data.Todos;
         internal List<LocalFile> FileList => data.Files;
         internal List<Attachment> AttachmentList => data.Attachments;
@@ -115,7 +135,7 @@ namespace Brimeto.Connect.Data
 
         internal ProjectRepository(Storage storage) { this.storage = storage; }
 
-        public Client.Models.Project Get() => storage.ProjectData;
+        public Models.Project Get() => storage.ProjectData;
     }
 
     public abstract class EntityRepository<T> : IEnumerable<T> where T : Entity
@@ -361,7 +381,7 @@ namespace Brimeto.Connect.Data.Sync
         public Task<IStorage> CreateStorageAsync(string path)
         {
             var storage = new Storage(path);
-            storage.ProjectData = ProjectClient.Project;
+            storage.SetProject(ProjectClient.Project, this);
             storage.Save();
             return Task.FromResult<IStorage>(storage);
         }

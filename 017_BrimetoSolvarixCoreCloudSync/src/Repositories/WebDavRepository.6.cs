@@ -20,7 +20,6 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Storage;
 using Brimeto.Solvarix.Tools;
-using static Brimeto.Connect.Data.GetFolderInfoRequest;
 using static Brimeto.Solvarix.Core.Cloud.Sync.Processor.ProcessorPasswordCredentialsProvider;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
