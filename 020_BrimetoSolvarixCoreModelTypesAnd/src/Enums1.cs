@@ -693,7 +693,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		none = 0,
 		solvarix,
 		v1,
-		v2
+		v2,
+		Flavour
 	}
 
 	/// <summary>

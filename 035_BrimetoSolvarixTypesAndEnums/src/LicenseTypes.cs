@@ -9,6 +9,7 @@ namespace Brimeto.Solvarix.TypesAndEnums
         HeartBeat,
         RSeries,
         Catalyst,
-        Solvarix
+        Solvarix,
+        Online
     }
 }

@@ -15,6 +15,10 @@ namespace Brimeto.Solvarix.TypesAndEnums
         /// <summary>
         /// Modernism style, subscription (may or may not recur), or one-time, or renewing but locked to device, etc.   FULL does not have limits, this could be a day to day subscription based on UTCExpired date.  hard date.
         /// </summary>
-        subscription
+        subscription,
+
+        KoMitSat,
+
+        Team
     }
 }

@@ -34,6 +34,10 @@ namespace Brimeto.Solvarix.TypesAndEnums
         /// <summary>
         /// The enum is distinct from NotValid, so callers can tell it apart from bad credentials.
         /// </summary>
-        MultipleUse
+        MultipleUse,
+
+        Active,
+
+        TrialActive
     }
 }

@@ -11,13 +11,6 @@ using Newtonsoft.Json;
 
 namespace Brimeto.Connect.Data.Models
 {
-    public enum TodoStatus
-    {
-        NEW,
-        IN_PROGRESS,
-        RESOLVED,
-        CLOSED
-    }
 
     public abstract class Entity
     {

@@ -5,6 +5,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Model.Export
     /// </summary>
     public enum DeviceType
     {
-        DESKTOP, MOBILE
+        DESKTOP, MOBILE, Rugged
     }
 }

@@ -95,10 +95,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
     
       Diagnostics.CommonDiagnostics("Request Info");
       ProjectInfoWorker projectInfoService = new ProjectInfoWorker(Diagnostics, maps, mapsModel.ProjectId, mapsModel.WorkspaceId);
-      ProjectInfoModel projectInfoModel = await projectInfoService.ReadProjectInfoModel();
+      ProjectInfoModel projectInfoModel = await projectInfoService.GetProjectInfoAsync();
 
       // Read before the features, since FeatureServiceWorker takes this projection property.
-      TglProjectionPropertyModel projectionPropertyWorker = await projectInfoService.ReadProjectionPropertyModel();
+      TglProjectionPropertyModel projectionPropertyWorker = await projectInfoService.GetProjectionInfoAsync();
 
       ActionProgressUpdated?.Invoke(60);
 

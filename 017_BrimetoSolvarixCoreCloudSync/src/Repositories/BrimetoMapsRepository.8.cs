@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                                                projectModel.WorkspaceId,
                                                Path.GetFileNameWithoutExtension(filePath),
                                                pdtFileWorker.TemplateDataContainer,
-                                               coordinateSystem).WriteAll(pdtFileWorker.ProjectDataContainer,
+                                               coordinateSystem).CollectSyncContainer(pdtFileWorker.ProjectDataContainer,
                                                                           progressAction);
               progressAction?.Invoke(90);
           if (isSuccessful)

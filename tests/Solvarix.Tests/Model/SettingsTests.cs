@@ -21,6 +21,7 @@ namespace Solvarix.Tests.Model
         public bool IgnoreDeprecatedMySolvarix { get; set; }
         public string DeprecatedMySolvarixPath => throw new NotSupportedException();
         public string MySolvarixDir => throw new NotSupportedException();
+        public string TempPath => throw new NotSupportedException();
         public string GeodataDir => throw new NotSupportedException();
         public string CameraCalibrationDir => throw new NotSupportedException();
         public string BrimetoConnectDir => throw new NotSupportedException();

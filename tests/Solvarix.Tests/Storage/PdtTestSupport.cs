@@ -101,6 +101,7 @@ namespace Solvarix.Tests.Storage
         public bool IgnoreDeprecatedMySolvarix { get; set; }
         public string DeprecatedMySolvarixPath => Path.Combine(Root, "deprecated");
         public string MySolvarixDir => Dir("My Solvarix");
+        public string TempPath => Dir("~temp");
         public string GeodataDir => Dir("Geodata");
         public string CameraCalibrationDir => Dir("CamCal");
         public string BrimetoConnectDir => Dir("My Solvarix", "Brimeto Connect Projects");

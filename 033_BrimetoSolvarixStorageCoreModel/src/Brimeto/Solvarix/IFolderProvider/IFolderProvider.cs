@@ -12,6 +12,7 @@ namespace Brimeto.Solvarix.IFolderProvider
         string DeprecatedMySolvarixPath { get; }
 
         string MySolvarixDir { get; }
+        string TempPath { get; }
         string GeodataDir { get; }
         string CameraCalibrationDir { get; }
         string BrimetoConnectDir { get; }
