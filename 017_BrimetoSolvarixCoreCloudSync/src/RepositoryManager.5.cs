@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 await cloudRepository.Logout();
             }
             DestroyCloudRepository();
-            ClearSession();
+            DestroyLocalRepository();
             Initialized = false;
             cloudRepository = null;
             cloudServiceProvider.SelectedServiceModel = null;
