@@ -28,8 +28,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // null.
             if (solvarixProject?.SolvarixProjectCloudModel is SolvarixProjectWebDavCloudModel solvarixProjectCloudWebDavModel)
             {
-                await this.CreateWebDavProjectAsync(solvarixProjectCloudWebDavModel.Url, solvarixProject.PdtFilePath, progress => { }, () => { });
-                this.platform.CommonEvent($"ProjectActivity download Project using {CloudMode.WebDAV}", null);
+                await this.DownloadToFileAsync(solvarixProjectCloudWebDavModel.Url, solvarixProject.PdtFilePath, progress => { });
+                this.diagnostics.CommonEvent($"ProjectActivity download Project using {CloudMode.WebDAV}", null);
                 return solvarixProject;
             }
 
@@ -46,14 +46,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             // We IO.Path.GetTempPath() is not allowed for new Android api.
             // So use some App internal temp dir
-            var tempPath = Path.Combine(this.projectEnvironment.TempPath, Guid.NewGuid().ToString());
+            var tempPath = Path.Combine(this.folderProvider.TempPath, Guid.NewGuid().ToString());
             try
             {
                 Directory.CreateDirectory(tempPath);
             }
             catch (Exception e)
             {
-                this.platform.LaunchpadDiagnostics(e, "");
+                this.diagnostics.LaunchpadDiagnostics(e, "");
             }
 
             // Creation errors are only logged, so the folder's existence decides whether to go on.
@@ -80,21 +80,21 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception e)
                 {
-                    this.platform.LaunchpadDiagnostics(e, "");
+                    this.diagnostics.LaunchpadDiagnostics(e, "");
                 }
 
                 // ".tzp" archives are unpacked as zip and every other extension in the filter as
                 // gzip.
                 var files = file.EndsWith(".tzp")
-                    ? ZipContainer.DecompressToDirectory(this.platform, file, subTempPath, true)
-                    : GZipContainer.DecompressToDirectory(this.platform, file, subTempPath, true);
+                    ? ZipContainer.DecompressToDirectory(this.diagnostics, file, subTempPath, true)
+                    : GZipContainer.DecompressToDirectory(this.diagnostics, file, subTempPath, true);
 
                 // A template counts as damaged when unpacking yields nothing or lacks an entry
                 // named like the archive itself (case ignored); it is reported and none of its
                 // files are copied.
                 if (files == null || !files.Any() || !files.Contains(templateName, StringComparer.InvariantCultureIgnoreCase))
                 {
-                    this.toaster.SendSolvarixNotification(string.Format(this.localizer.GetTranslationFromId("corruptedTemplateDetected"), templateName), ToastType.Warning);
+                    this.notificationManager.SendSolvarixNotification(string.Format(this.translationManager.GetTranslationFromId("corruptedTemplateDetected"), templateName), ToastType.Warning);
                     continue;
                 }
 
@@ -105,13 +105,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 {
                     // An entry is copied only when it stays inside both the unpack folder and the
                     // config folder, so a packed name cannot write elsewhere on disk.
-                    if (!IsPathWithinDirectory(subTempPath, f) || !IsPathWithinDirectory(this.projectEnvironment.ConfigFilesDir, f))
+                    if (!IsPathWithinDirectory(subTempPath, f) || !IsPathWithinDirectory(this.folderProvider.ConfigFilesDir, f))
                     {
                         continue;
                     }
 
                     string source = Path.Combine(subTempPath, f);
-                    string target = Path.Combine(this.projectEnvironment.ConfigFilesDir, f);
+                    string target = Path.Combine(this.folderProvider.ConfigFilesDir, f);
                     File.Copy(source, target, true);
                 }
             }
@@ -141,12 +141,36 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return full.StartsWith(root, StringComparison.Ordinal);
         }
 
+        /// <summary>
+        /// Downloads every file of the remote folder whose extension is in the list into the local
+        /// folder and returns the local paths.
+        /// </summary>
+        private async Task<List<string>> GetFilteredFileListAsync(string remoteFolder, string localFolder, List<string> extensions)
+        {
+            var localFiles = new List<string>();
+            var currentResource = CurrentResource;
+            if (currentResource == null)
+            {
+                return localFiles;
+            }
+
+            foreach (var remoteFile in currentResource.List(folderPath + remoteFolder)
+                         .Where(file => extensions.Contains(Path.GetExtension(file), StringComparer.InvariantCultureIgnoreCase)))
+            {
+                var localPath = Path.Combine(localFolder, Path.GetFileName(remoteFile.TrimEnd('/')));
+                await DownloadToFileAsync(remoteFile, localPath, null);
+                localFiles.Add(localPath);
+            }
+
+            return localFiles;
+        }
+
         public async Task<bool> DownloadUserCoordinateSystemFiles(UploadOptionModel optionModel, Action<DialogType, string, int, int, double> progressCallback)
         {
             var geoExtensions = new List<string> { ".jxl" };
 
             // Files are listed straight into the geodata folder; the result is always true.
-            await this.GetFilteredFileListAsync(WebdavWorkveoGeoLocation, this.projectEnvironment.GeodataDir, geoExtensions);
+            await this.GetFilteredFileListAsync(WebdavWorkveoGeoLocation, this.folderProvider.GeodataDir, geoExtensions);
 
             return true;
         }
