@@ -1,5 +1,6 @@
 // Stand-in for the Brimeto.Connect.Data sync layer (outside Connect SDK): a project's local storage
-// (a JSON file with the todos, files, attachments and persons, the file contents beside it) and
+// (a folder holding a ".storage" JSON file with the todos, files, attachments and persons, and the
+// file contents) and
 // its synchronization with the project on the Connect server.
 using System;
 using System.Collections;
@@ -41,12 +42,17 @@ namespace Brimeto.Connect.Data
             public List<Person> Persons { get; set; } = new List<Person>();
         }
 
+        const string DataFileName = ".storage";
+
+        readonly string folder;
         readonly string path;
         Data data;
 
-        public Storage(string path)
+        /// <summary>Opens (or prepares) the storage kept in a folder.</summary>
+        public Storage(string folder)
         {
-            this.path = path;
+            this.folder = folder;
+            path = System.IO.Path.Combine(folder, DataFileName);
             data = File.Exists(path) ? JsonConvert.DeserializeObject<Data>(File.ReadAllText(path)) ?? new Data() : new Data();
             foreach (var entity in data.Todos.Cast<Entity>().Concat(data.Files).Concat(data.Attachments).Concat(data.Persons))
             {
@@ -58,15 +64,15 @@ namespace Brimeto.Connect.Data
             Attachments = new AttachmentRepository(this);
         }
 
-        public static bool Exists(string path) => File.Exists(path);
+        public static bool Exists(string folder) => File.Exists(System.IO.Path.Combine(folder, DataFileName));
 
         internal string ContentFolder
         {
             get
             {
-                var folder = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path)), System.IO.Path.GetFileName(path) + ".content");
-                Directory.CreateDirectory(folder);
-                return folder;
+                var content = System.IO.Path.Combine(folder, "content");
+                Directory.CreateDirectory(content);
+                return content;
             }
         }
 
@@ -119,8 +125,7 @@ namespace Brimeto.Connect.Data
 
         public void Save()
         {
-            var directory = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path));
-            Directory.CreateDirectory(directory);
+            Directory.CreateDirectory(folder);
             File.WriteAllText(path, JsonConvert.SerializeObject(data, Formatting.Indented));
         }
 

@@ -18,7 +18,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 $"Change received {d.Count}/{d.TotalCount}: added: {d.Added.Count}, " +
                 $"updated: {d.Updated.Count}, deleted: {d.Deleted.Count}");
 
-            using var storage = OpenStorage(projectId);
+            using var storage = TryGetBrimetoConnectDatabase(projectId);
 
             var project = storage?.Project.Get();
             // A missing or deleted project stops the whole batch, deletions included, and nothing

@@ -125,7 +125,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     return false;
                 }
 
-                var storage = this.OpenStorage(path);
+                var storage = this.TryGetDatabaseAt(path);
 
                 if (ct.IsCancellationRequested)
                 {

@@ -22,7 +22,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 $"updated: {syncFileProgressArgs.Updated.Count}, " +
                 $"deleted: {syncFileProgressArgs.Deleted.Count}");
 
-            using var storage = OpenStorage(projectId);
+            using var storage = TryGetBrimetoConnectDatabase(projectId);
             var project = storage?.Project.Get();
             if (project != null && !project.IsDeleted)
             {

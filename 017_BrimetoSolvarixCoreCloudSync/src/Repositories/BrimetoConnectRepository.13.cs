@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                     // Each unmatched folder's storage is disposed when the block ends. GetStorage
                     // may return null, so that case is skipped.
-                    using (var _storage = GetStorage(projectDirInfo.Name))
+                    using (var _storage = TryGetBrimetoConnectDatabase(projectDirInfo.Name))
                     {
                         if (_storage != null)
                         {
@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // is used only to reach the project.
             var user = _client?.CurrentUser?.UserId;
 
-            var storage = GetStorage(executeFolderName);
+            var storage = TryGetBrimetoConnectDatabase(executeFolderName);
 
             try
             {

@@ -101,7 +101,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 						continue;
 					}
 
-					IStorage storage = await this.GetStorage(brimetoConnectClient, cloudPjt);
+					IStorage storage = await this.CreateStorageAsync(cloudPjt, brimetoConnectClient);
 					if (cancellationToken.IsCancellationRequested)
 					{
 						return false;

@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				return UploadStatus.UploadFailedNoData;
 			}
 
-			var storage = GetStorage(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
+			var storage = TryGetBrimetoConnectDatabase(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
 			var todo    = storage?.Todos[solvarixProjectCloudModel.BrimetoConnectTodoIdentifier];
 			var file    = storage?.Files[solvarixProjectCloudModel.BrimetoConnectFileIdentifier];
 			var project = storage?.Project.Get();

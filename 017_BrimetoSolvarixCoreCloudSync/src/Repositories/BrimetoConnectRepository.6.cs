@@ -27,7 +27,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 return CreationStatus.FailedUnknown;
 
             // get storage
-            var storage = OpenStorage(uploadOptionModel.Identifier);
+            var storage = TryGetBrimetoConnectDatabase(uploadOptionModel.Identifier);
             var project = storage?.Project.Get();
             if (_brimetoConnectClient is null)
                 return CreationStatus.FailedInvalidParameter;

@@ -38,7 +38,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             await this.CreateSmallFiles(this._abstractClient, solvarixProjectModel.SolvarixProjectCloudModel.Identifier);
 
             //get storage
-            IStorage _targetStorage = this.GetStorage(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
+            IStorage _targetStorage = this.TryGetBrimetoConnectDatabase(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
             try
             {
                 //get project
