@@ -104,6 +104,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Integratedgpscalibration = 41,
 		STAKEOUT_INCOMPLETE = 42,
 		STAKEOUT_VERIFY_NODE = 43,
+		// The send-diagnostics dialog answers under this id (010), which stood under no name here (a dialog id, not stored; set apart from the numbered members).
+		M_KeyInDiag = 100
     }
 
 	public enum IFeatureEndCallback
@@ -694,7 +696,14 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		solvarix,
 		v1,
 		v2,
-		Flavour
+		// Read by 010, 012, 017 and 018 under these names, which stood under no name here.
+		BrimetoLicensing,
+		LT_CLOUD,
+		LT_COMMERCIAL,
+		OAuth,
+		Flavour,
+		LicenseServer,
+		OnDevice
 	}
 
 	/// <summary>

@@ -9,6 +9,7 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Mvvm;
 using Brimeto.Solvarix.DependencyInjection;
 using Xamarin.Forms;
+using Command = Brimeto.Solvarix.Core.Utils.Mvvm.Command;
 
 namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
 {
@@ -240,9 +241,9 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
         int channelMax = 4;
 
         int attempts = 1;
-        // channelMin and channelMax are passed by ref, so the unit may replace the default range
-        // of 1 to 4. The loops below use whatever range comes back.
-        List<string> allFrequencies = await Task.Run(() => this.solvarix.GNSSUnit.GetAllRadioFrequencies(ref channelMin, ref channelMax));
+        // channelMin and channelMax are set by the unit (out); the defaults stand for the range
+        // of 1 to 4 until it answers. The loops below use whatever range comes back.
+        List<string> allFrequencies = await Task.Run(() => this.solvarix.GNSSUnit.GetAllRadioFrequencies(out channelMin, out channelMax));
         // While the unit reports it is still fetching frequencies, the call is retried one second
         // apart. That allows at most three calls in total, and the last result is used even if
         // fetching has not finished.
@@ -250,7 +251,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
         {
           attempts++;
           await Task.Delay(1000);
-          allFrequencies = await Task.Run(() => this.solvarix.GNSSUnit.GetAllRadioFrequencies(ref channelMin, ref channelMax));
+          allFrequencies = await Task.Run(() => this.solvarix.GNSSUnit.GetAllRadioFrequencies(out channelMin, out channelMax));
         }
 
         if (allFrequencies.Count > 0)
@@ -291,7 +292,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
     private void ApplyStoredValues()
     {
       // Undefined means no radio type was stored.
-      if (this.storedRadioType != radiotype.Undefined)
+      if (this.storedRadioType != radiotype.none)
       {
         RadioViewModel item = this.AvailableRadioViewModelList.Find(this.IsStoredRadioType);
         if (item != null)
@@ -312,9 +313,9 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
         }
       }
 
-      // The features stream type is treated as meaning no stored stream, so it is never
+      // None means no stream type was stored, so nothing is
       // preselected.
-      if (this.storedStreamType != streamtype.features)
+      if (this.storedStreamType != streamtype.none)
       {
         StreamViewModel item = this.AvailableStreamViewModelList.Find(this.IsStoredStreamType);
         if (item != null)
