@@ -35,6 +35,9 @@ namespace Brimeto.Connect.Data.Models
         public string Text { get; set; }
 
         public string Status { get; set; }
+
+        /// <summary>Last change on the server.</summary>
+        public DateTime Modified { get; set; }
     }
 
     public class Person : Entity

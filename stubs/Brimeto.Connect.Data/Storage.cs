@@ -207,6 +207,7 @@ namespace Brimeto.Connect.Data
                     todo.Label = entry.Label;
                     todo.Text = entry.Text;
                     todo.Status = entry.Status;
+                    todo.Modified = entry.ModifiedOn;
                     todo.IsDeleted = entry.IsDeleted;
                     foreach (var fileIdentifier in entry.FileIdentifiers)
                     {

@@ -117,6 +117,8 @@ namespace Brimeto.Connect.Client.Models
 
         public bool IsDeleted { get; set; }
 
+        public DateTime ModifiedOn { get; set; }
+
         public List<string> FileIdentifiers { get; set; } = new List<string>();
     }
 }

@@ -27,7 +27,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             foreach (var todo in d.Added)
             {
-                var file = GetTodoFile(storage, todo);
+                var file = TryGetFileFromTodo(storage, todo);
                 if (file is null) continue;
 
                 try
@@ -53,7 +53,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             foreach (var todo in d.Updated)
             {
-                var file = GetTodoFile(storage, todo);
+                var file = TryGetFileFromTodo(storage, todo);
                 if (file is null) continue;
 
                 try
@@ -94,13 +94,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     await context.SaveChangesAsync("[OnTodoChanged] remove object", "all");
                     // Listeners are told after the save, so they only see the removal once it is
                     // persisted.
-                    RaiseProjectRemoved(project1);
+                    OnSolvarixProjectRemoved(project1);
                 }
                 else
                 {
                     context.Remove(project1.SolvarixProjectCloudModel);
                     await context.SaveChangesAsync("[OnTodoChanged] update object", "SolvarixProjectCloudModel");
-                    RaiseProjectUpdated(project1);
+                    OnSolvarixProjectUpdated(project1);
                 }
             }
         }
@@ -139,7 +139,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// </summary>
         async Task<bool> CleanUpLocalProjectsAsync(CancellationToken cancellationToken, Connect.Client.BrimetoConnectClient client)
         {
-            var enumerable = new DirectoryInfo(GetProjectsFolder()).GetDirectories();
+            var enumerable = new DirectoryInfo(folderProvider.BrimetoConnectDir).GetDirectories();
             var list = new List<DirectoryInfo>(enumerable);
 
             try
@@ -168,7 +168,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {
-                Log.Instance.Error(ex);
+                diagnostics.LaunchpadDiagnostics(ex);
                 return false;
             }
 
@@ -181,7 +181,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception ex)
                 {
-                    Log.Instance.Error(ex);
+                    diagnostics.LaunchpadDiagnostics(ex);
                 }
             }
 
