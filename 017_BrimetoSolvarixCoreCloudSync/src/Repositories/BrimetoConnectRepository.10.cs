@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             try
             {
-                var regions = await this.connectClient.GetRegionsAsync();
+                var regions = await this.Client.GetRegionsAsync();
 
                 // The region label becomes the display name, the region code the Region, and the
                 // region's Name the ConnectBaseUrl; a null region result passes through as null.
@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     return false;
                 }
 
-                var myBrimetoConnectLogin = this.connectClient?.CurrentUser?.UserId;
+                var myBrimetoConnectLogin = this.Client?.CurrentUser?.UserId;
 
                 // Projects are skipped unless the signed-in user's id appears among the storage's
                 // persons; without a signed-in user nothing is recorded.

@@ -118,7 +118,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             // The user comes from the _client field, not from the client parameter. The parameter
             // is used only to reach the project.
-            var user = _client?.CurrentUser?.UserId;
+            var user = Client?.CurrentUser?.UserId;
 
             var storage = TryGetBrimetoConnectDatabase(executeFolderName);
 

@@ -54,7 +54,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
 			// Checked after the cache lookups, so missing local links report no data rather than
 			// no connection.
-			if (_brimetoConnectClient == null)
+			if (Client == null)
 			{
 				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no Brimeto Connect Client is available.");
 				return UploadStatus.UploadFailedNoConnection;
@@ -63,7 +63,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			SyncClient? syncClient = null;
 			try
 			{
-				var projectClient = await _brimetoConnectClient.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project() { Identifier = project.Identifier, Location = project.Location });
+				var projectClient = await Client.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project() { Identifier = project.Identifier, Location = project.Location });
 				syncClient = SyncClient.Create(projectClient);
 			}
 			catch (Exception e)

@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 return false;
             }
 
-            var client = _connectClient;
+            var client = Client;
             // Cancellation is rechecked here so a request cancelled after the network test still
             // returns false before any backend call.
             if (client == null || cancellationToken.IsCancellationRequested)

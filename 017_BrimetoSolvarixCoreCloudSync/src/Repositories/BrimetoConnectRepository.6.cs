@@ -29,13 +29,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // get storage
             var storage = TryGetBrimetoConnectDatabase(uploadOptionModel.Identifier);
             var project = storage?.Project.Get();
-            if (_brimetoConnectClient is null)
+            if (Client is null)
                 return CreationStatus.FailedInvalidParameter;
 
             var cancellationTokenSource = new System.Threading.CancellationTokenSource();
             // Download the remote state before changing it, so the lookups below see what already
             // exists on the service.
-            if (!await SafeDownloadAsync(_brimetoConnectClient, cancellationTokenSource.Token))
+            if (!await SafeDownloadAsync(Client, cancellationTokenSource.Token))
                 return CreationStatus.FailedUnknown;
 
             // create or find solvarix root folder
@@ -118,7 +118,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (todo is not null && !todo.IsDeleted)
                 return CreationStatus.FailedSolvarixProjectAlreadyExists;
             todo = new Todo { Title = solvarixProjectModel.Name, Text = "auto generated from field", Status = TodoStatus.RESOLVED.ToString() };
-            var currentSubAccountId = _brimetoConnectClient?.CurrentUser?.UserId;
+            var currentSubAccountId = Client?.CurrentUser?.UserId;
             if (storage?.Persons is null || string.IsNullOrEmpty(currentSubAccountId))
                 return CreationStatus.FailedInvalidParameter;
             var person = storage.Persons.FirstOrDefault(o => o.Identifier == currentSubAccountId);
@@ -133,7 +133,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 var clientProject = new Brimeto.Connect.Client.Models.Project();
                 clientProject.Identifier = project.Identifier;
                 clientProject.Location = project.Location;
-                var connectStorage = await _brimetoConnectClient.GetProjectClientAsync(clientProject);
+                var connectStorage = await Client.GetProjectClientAsync(clientProject);
                 var remoteStorage = SyncClient.Create(connectStorage);
                 await storage.Files.PushAsync(remoteStorage);
                 await unvFile.PushAsync(remoteStorage);

@@ -41,14 +41,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // finally save the license with the project
                 Brimeto.Connect.Client.Models.Project updatedProject = project;
-                var ll = await m_client.GetLicensesAsync();
+                var ll = await Client.GetLicensesAsync();
                 // The licence must match the option on both Uses and Expiry; if none matches,
                 // License stays null and the project is created without one. updatedProject is the
                 // same object as project, so the licence reaches CreateProjectAsync.
                 updatedProject.License = ll.FirstOrDefault(x => ((x.Uses == licenseOption.BrimetoLicense.Uses) && (x.Expiry == licenseOption.BrimetoLicense.Expiry)));
-                project = await m_client.CreateProjectAsync(project);
+                project = await Client.CreateProjectAsync(project);
 
-                IProjectClient tcClient = await m_client.GetProjectClientAsync(project);
+                IProjectClient tcClient = await Client.GetProjectClientAsync(project);
                 // The "Solvarix" folder goes under the root folder of the project returned by the
                 // server, since only that instance carries RootFolderIdentifier.
                 await tcClient.Files.CreateFolderAsync(project.RootFolderIdentifier, "Solvarix", CancellationToken.None);
@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 CancellationTokenSource cts = new CancellationTokenSource();
                 // Success depends on the final initialization, not only on project creation; a
                 // project can exist remotely even when this returns false.
-                flag = await this.InitializeAsync(m_client, cts.Token);
+                flag = await this.InitializeAsync(Client, cts.Token);
             }
             catch (Exception ex)
             {
@@ -85,7 +85,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 return;
 
             // get project and all sub elements
-            if (m_client == null)
+            if (Client == null)
                 return;
 
             var project = storage.Project.Get();
@@ -100,7 +100,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // A minimal project with only Identifier and Location is enough to get a project
                 // client for the sync.
-                var prj = await m_client.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project { Identifier = project.Identifier, Location = project.Location });
+                var prj = await Client.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project { Identifier = project.Identifier, Location = project.Location });
                 syncClient = SyncClient.Create(prj);
             }
             catch (Exception ex)
@@ -141,7 +141,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             IStorage storage = null;
             // Each project gets its own storage folder named after its identifier under the
             // Brimeto Connect directory.
-            string path = Path.Combine(m_folderProvider.BrimetoConnectDir, project.Identifier);
+            string path = Path.Combine(folderProvider.BrimetoConnectDir, project.Identifier);
 
             diagnostics.LaunchpadDiagnostics("Creating new storage at '{0}'", path);
 

@@ -35,14 +35,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var project = storage?.Project.Get();
             // An empty list means nothing was downloaded: no client service, no project, or a
             // deleted project all end here without an error.
-            if (_brimetoConnectClientService == null || project == null || project.IsDeleted)
+            if (Client == null || project == null || project.IsDeleted)
             {
                 return new List<string>();
             }
 
             // Awaited before searching the root folder, so the lookup below runs only after this
             // step completes.
-            await ShowDirectory(_brimetoConnectClientService, projectFolder);
+            await ShowDirectory(Client, projectFolder);
 
             // Only direct children of the root are matched, by exact name; a folder nested deeper
             // is not found.
@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     // A new project client is built for every file; one failure skips only that
                     // file and the loop goes on.
                     var projectClient = await BrimetoConnectClientExtensions
-                        .GetProjectClientAsync(_brimetoConnectClientService, new Project
+                        .GetProjectClientAsync(Client, new Project
                         { Identifier = project.Identifier, Location = project.Location }, default);
                     task = SyncClient.Create(projectClient);
                 }
@@ -129,14 +129,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         public async Task DownloadFile(SolvarixProjectModel solvarixProjectModel, string fileName, string downloadFolder, Action<double> progress)
         {
             var solvarixProjectCloudModel = solvarixProjectModel?.SolvarixProjectCloudModel as BrimetoConnectSolvarixProjectCloudModel;
-            if (solvarixProjectCloudModel == null || _brimetoConnectClientService == null)
+            if (solvarixProjectCloudModel == null || Client == null)
             {
                 return;
             }
 
             // Uses the cloud model's Identifier here, while the storage below connects with
             // BrimetoConnectProjectIdentifier.
-            await ShowDirectory(_brimetoConnectClientService, solvarixProjectModel.SolvarixProjectCloudModel.Identifier);
+            await ShowDirectory(Client, solvarixProjectModel.SolvarixProjectCloudModel.Identifier);
 
             using var storage = Connect(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
             var project = storage?.Project.Get();
@@ -154,7 +154,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 try
                 {
                     var projectClient = await BrimetoConnectClientExtensions
-                        .GetProjectClientAsync(_brimetoConnectClientService, new Project
+                        .GetProjectClientAsync(Client, new Project
                         { Identifier = project.Identifier, Location = project.Location }, default);
                     task = SyncClient.Create(projectClient);
                 }
@@ -206,7 +206,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // it.
             var file = storage.Files.FirstOrDefault(t => t.Path == filePath);
 
-            if (file is not { IsDeleted: false, IsFolder: false } || _brimetoConnectClientService == null)
+            if (file is not { IsDeleted: false, IsFolder: false } || Client == null)
             {
                 return null;
             }
@@ -215,7 +215,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             try
             {
                 var projectClient = await BrimetoConnectClientExtensions
-                    .GetProjectClientAsync(_brimetoConnectClientService, new Project
+                    .GetProjectClientAsync(Client, new Project
                     { Identifier = project.Identifier, Location = project.Location }, default);
                 task = SyncClient.Create(projectClient);
             }

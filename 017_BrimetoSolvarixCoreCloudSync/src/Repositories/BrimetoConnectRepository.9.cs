@@ -32,10 +32,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             // Without a signed-in client nothing can be fetched, so null is returned just like for
             // a project that is not ours.
-            if (this._abstractClient == null)
+            if (this.Client == null)
                 return null;
 
-            await this.CreateSmallFiles(this._abstractClient, solvarixProjectModel.SolvarixProjectCloudModel.Identifier);
+            await this.CreateSmallFiles(this.Client, solvarixProjectModel.SolvarixProjectCloudModel.Identifier);
 
             //get storage
             IStorage _targetStorage = this.TryGetBrimetoConnectDatabase(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
@@ -51,7 +51,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 {
                     // The sync client is built from the stored project's identifier and location.
                     // Failure to create it is logged and treated the same as a missing project.
-                    syncClient = Brimeto.Connect.Data.Sync.SyncClient.Create(await this._abstractClient.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project { Identifier = project.Identifier, Location = project.Location }));
+                    syncClient = Brimeto.Connect.Data.Sync.SyncClient.Create(await this.Client.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project { Identifier = project.Identifier, Location = project.Location }));
                 }
                 catch(Exception ex)
                 {

@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // The client is created on first access and then reused for the life of the
                 // repository.
-                if (client is null) client = CreateClient();
+                if (client is null) client = GetClient();
                 return client;
             }
         }
