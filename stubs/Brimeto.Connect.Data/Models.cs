@@ -38,6 +38,8 @@ namespace Brimeto.Connect.Data.Models
 
         /// <summary>Last change on the server.</summary>
         public DateTime Modified { get; set; }
+
+        public List<Person> AssignedTo { get; set; } = new List<Person>();
     }
 
     public class Person : Entity
@@ -50,6 +52,8 @@ namespace Brimeto.Connect.Data.Models
     public class EntityReference
     {
         public string Identifier { get; set; }
+
+        public string Name { get; set; }
     }
 
     /// <summary>A relation between a todo (source) and a file (target).</summary>
@@ -80,6 +84,9 @@ namespace Brimeto.Connect.Data.Models
         public LocalFile Parent => Storage?.FileList.FirstOrDefault(f => f.Id == ParentId && ParentId != 0);
 
         [JsonIgnore]
+        public LocalFile ParentFolder => Parent;
+
+        [JsonIgnore]
         public string Path => Parent == null ? "/" + Name : Parent.Path.TrimEnd('/') + "/" + Name;
 
         [JsonIgnore]
@@ -102,6 +109,38 @@ namespace Brimeto.Connect.Data.Models
             file.IsModified = true;
             Storage.Save();
             return file;
+        }
+
+        /// <summary>Adds (or replaces) a file of this folder with the content of a local file.</summary>
+        public Task<LocalFile> AddFileAsync(string localPath)
+        {
+            var name = System.IO.Path.GetFileName(localPath);
+            var file = Children.FirstOrDefault(f => f.Name == name && !f.IsFolder);
+            if (file != null)
+            {
+                file.IsDeleted = false;
+                return file.UpdateFileAsync(localPath).ContinueWith(t => { t.GetAwaiter().GetResult(); return file; });
+            }
+            using (var content = File.OpenRead(localPath))
+            {
+                return Task.FromResult(AddFile(name, content));
+            }
+        }
+
+        /// <summary>Replaces the content with that of a local file.</summary>
+        public Task UpdateFileAsync(string localPath)
+        {
+            File.Copy(localPath, GetContentPath(), true);
+            IsModified = true;
+            Storage.Save();
+            return Task.CompletedTask;
+        }
+
+        public bool Undelete()
+        {
+            IsDeleted = false;
+            Storage.Save();
+            return true;
         }
 
         /// <summary>The path of the content on disk.</summary>

@@ -213,7 +213,11 @@ namespace Brimeto.Connect.Data
                     {
                         if (!storage.AttachmentList.Any(a => a.Source.Identifier == todo.Identifier && a.Target.Identifier == fileIdentifier))
                         {
-                            storage.Add(storage.AttachmentList, new Attachment { Source = new EntityReference { Identifier = todo.Identifier }, Target = new EntityReference { Identifier = fileIdentifier } });
+                            storage.Add(storage.AttachmentList, new Attachment
+                            {
+                                Source = new EntityReference { Identifier = todo.Identifier, Name = todo.Title },
+                                Target = new EntityReference { Identifier = fileIdentifier, Name = storage.FileList.FirstOrDefault(f => f.Identifier == fileIdentifier)?.Name }
+                            });
                         }
                     }
                 }
@@ -341,8 +345,8 @@ namespace Brimeto.Connect.Data
             {
                 SourceId = todo.Id,
                 TargetId = file.Id,
-                Source = new EntityReference { Identifier = todo.Identifier ?? todo.Id.ToString() },
-                Target = new EntityReference { Identifier = file.Identifier ?? file.Id.ToString() }
+                Source = new EntityReference { Identifier = todo.Identifier ?? todo.Id.ToString(), Name = todo.Title },
+                Target = new EntityReference { Identifier = file.Identifier ?? file.Id.ToString(), Name = file.Name }
             });
         }
 

@@ -77,7 +77,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                         // The folder name must equal a project id returned by the server; folders
                         // for projects the user no longer sees are removed.
-                        if (!queryResult.Any(project => project.Id == directory.Name))
+                        if (!queryResult.Any(project => project.Identifier == directory.Name))
                         {
                             Directory.Delete(directory.FullName, recursive: true);
                             continue;
