@@ -84,7 +84,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     Url = url,
                     LastModifiedOnCloud = DateTimeOffset.Now
                 };
-                await SaveCloudInformation(project, webDavCloudModel);
+                await AddOrUpdateProjectAsync(project, webDavCloudModel);
             });
         }
     }
