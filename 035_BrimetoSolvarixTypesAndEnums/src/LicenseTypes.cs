@@ -10,7 +10,8 @@ namespace Brimeto.Solvarix.TypesAndEnums
         RSeries,
         Catalyst,
         Solvarix,
-        // Read by the receiver driver's licensing (018) under this name, which stands under no name here.
-        Product
+        // Read by the receiver driver's licensing (018) and the cloud sync (017) under these names, which stand under no name here.
+        Product,
+        Online
     }
 }

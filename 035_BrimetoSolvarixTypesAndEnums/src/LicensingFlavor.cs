@@ -17,8 +17,10 @@ namespace Brimeto.Solvarix.TypesAndEnums
         /// </summary>
         subscription,
 
-        // Read by the receiver driver's licensing (018) under these names, which stand under no name here.
+        // Read by the receiver driver's licensing (018) and the cloud sync (017) under these names, which stand under no name here.
         Android,
-        Universal
+        Universal,
+        KoMitSat,
+        Team
     }
 }

@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             try
             {
-                var regions = await this.connectClient.GetRegionsAsync();
+                var regions = await this.Client.GetRegionsAsync();
 
                 // The region label becomes the display name, the region code the Region, and the
                 // region's Name the ConnectBaseUrl; a null region result passes through as null.
@@ -77,7 +77,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                         // The folder name must equal a project id returned by the server; folders
                         // for projects the user no longer sees are removed.
-                        if (!queryResult.Any(project => project.Id == directory.Name))
+                        if (!queryResult.Any(project => project.Identifier == directory.Name))
                         {
                             Directory.Delete(directory.FullName, recursive: true);
                             continue;
@@ -125,7 +125,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     return false;
                 }
 
-                var storage = this.OpenStorage(path);
+                var storage = this.TryGetDatabaseAt(path);
 
                 if (ct.IsCancellationRequested)
                 {
@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     return false;
                 }
 
-                var myBrimetoConnectLogin = this.connectClient?.CurrentUser?.UserId;
+                var myBrimetoConnectLogin = this.Client?.CurrentUser?.UserId;
 
                 // Projects are skipped unless the signed-in user's id appears among the storage's
                 // persons; without a signed-in user nothing is recorded.

@@ -6,7 +6,6 @@ using Microsoft.EntityFrameworkCore;
 using Brimeto.Connect.Client;
 using Brimeto.Connect.Data;
 using Brimeto.Connect.Data.Models;
-using Brimeto.Connect.Data.Queries;
 using Brimeto.Connect.Data.Sync;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
@@ -41,7 +40,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				return UploadStatus.UploadFailedNoData;
 			}
 
-			var storage = GetStorage(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
+			var storage = TryGetBrimetoConnectDatabase(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
 			var todo    = storage?.Todos[solvarixProjectCloudModel.BrimetoConnectTodoIdentifier];
 			var file    = storage?.Files[solvarixProjectCloudModel.BrimetoConnectFileIdentifier];
 			var project = storage?.Project.Get();
@@ -55,7 +54,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
 			// Checked after the cache lookups, so missing local links report no data rather than
 			// no connection.
-			if (_brimetoConnectClient == null)
+			if (Client == null)
 			{
 				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no Brimeto Connect Client is available.");
 				return UploadStatus.UploadFailedNoConnection;
@@ -64,7 +63,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			SyncClient? syncClient = null;
 			try
 			{
-				var projectClient = await _brimetoConnectClient.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project() { Identifier = project.Identifier, Location = project.Location });
+				var projectClient = await Client.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project() { Identifier = project.Identifier, Location = project.Location });
 				syncClient = SyncClient.Create(projectClient);
 			}
 			catch (Exception e)
