@@ -43,11 +43,11 @@ namespace Brimeto.Solvarix.Core.Base
                 // decides it. Both may set nodechosen, fn and pardat, which the steps below use.
                 if (suppressPN)
                 {
-                    nodeindex = ai(c, ref nodechosen, false, ref fn, ref pardat);
+                    nodeindex = NodeAdd(c, ref nodechosen, false, ref fn, ref pardat);
                 }
                 else
                 {
-                    nodeindex = ah(c, ref nodechosen, ref fn, ref pardat);
+                    nodeindex = NodeAdd(c, ref nodechosen, ref fn, ref pardat);
                 }
 
                 if (nodeindex >= 0)
@@ -72,7 +72,7 @@ namespace Brimeto.Solvarix.Core.Base
                             // On failure the free-node entry already made is removed again, so no
                             // common entry is left without its node data, and -1 tells the caller
                             // nothing was added.
-                            WRAP.NODE_RemoveFreenodeData(fn, nodeindex, ad(fn));
+                            WRAP.NODE_RemoveFreenodeData(fn, nodeindex, GetPointRecordFromFreenode(fn));
                             nodeindex = -1;
                             asf.Messx_Simple(
                             $"Add node failed[2]. Insufficient memory?",
@@ -246,8 +246,7 @@ namespace Brimeto.Solvarix.Core.Base
                 bool suppressPN,
                 verify_parcel parcel)
             {
-                verifytotstnnode node = new verifytotstnnode(tsnode.inst_nodeindex,
-                    tsnode.staffht, tsnode.h, tsnode.v, tsnode.d, tsnode.lr, tsnode.fb, tsnode.obex_ind);
+                verifytotstnnode node = new verifytotstnnode(tsnode);
                 c.type = 17;
                 return aj(node, c, false, suppressPN, parcel);
             }
@@ -368,7 +367,7 @@ namespace Brimeto.Solvarix.Core.Base
                     List<VerifyCheckRecordModel> records = verifyObject.VerifyCheckRecordModels;
 
                     using (IEnumerator<VerifyCheckRecordModel> en = records.Where(
-                        rec => rec.VerifyCheckRecordModelID ==
+                        rec => rec.NodeIndex ==
                             WRAP.VERI_SetCurrentVerifyCheckRecordModelID).GetEnumerator())
                     {
                         if (en.MoveNext())
@@ -448,7 +447,7 @@ namespace Brimeto.Solvarix.Core.Base
                         WRAP.VERI_AddNodeReturnCountNew(this, setoutnode, nodeindex, acceptmode, flagtype, ref newvered);
                     }
 
-                    cm(setoutnode, true);
+                    RecalculateNode(setoutnode, true);
                 }
                 return nodeindex;
             }
@@ -461,7 +460,7 @@ namespace Brimeto.Solvarix.Core.Base
                 VerifyAcceptMode acceptmode)
             {
                 int nodeindex = 0;
-                coord xcoord = null;
+                coord xcoord = default;
                 verify_parcel parcel = null;
                 verifyaddrec newvered = default;
 
@@ -536,7 +535,7 @@ namespace Brimeto.Solvarix.Core.Base
                 nodechox = false;
                 fn = null;
                 pardat = null;
-                nodeindex = ai(c, ref nodechox, allowpn, ref fn, ref pardat);
+                nodeindex = NodeAdd(c, ref nodechox, allowpn, ref fn, ref pardat);
 
                 // Retrofit only applies when a valid index was returned and an existing node was
                 // chosen.

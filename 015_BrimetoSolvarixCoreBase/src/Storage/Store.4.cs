@@ -191,6 +191,36 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
         }
         /// <summary>
+        /// A plain point takes the first default point style without a symbol in the layer colour;
+        /// when there is none, such a style named "P_layer" is made for it.
+        /// </summary>
+        private void f(int layerIndex, PointGraphicModel pointGraphicModel, Dictionary<string, int> styleMap, ProjectDataContainer container)
+        {
+            LayerModel layerModel = container.LayerModelList[layerIndex];
+            for (int index = 0; index < container.StyleModelList.Count; ++index)
+            {
+                StylePointModel found = container.StyleModelList[index] as StylePointModel;
+                if (found == null)
+                    continue;
+                if (!string.IsNullOrEmpty(found.SymbolName))
+                    continue;
+                if (!string.Equals(found.PointStyle, "default", StringComparison.InvariantCultureIgnoreCase))
+                    continue;
+                if (found.PointColor == layerModel.LayerColor)
+                {
+                    pointGraphicModel.StyleIndex = index;
+                    return;
+                }
+            }
+            StylePointModel stylePointModel = new StylePointModel { ExternalId = "", Name = "P_" + layerModel.Name, PointColor = layerModel.LayerColor, PointStyle = "default", SymbolColor = layerModel.LayerColor, SymbolName = "" };
+            container.StyleModelList.Add(stylePointModel);
+            pointGraphicModel.StyleIndex = container.StyleModelList.Count - 1;
+            string key = GetStyleKey(stylePointModel);
+            if (styleMap.ContainsKey(key))
+                return;
+            styleMap.Add(key, pointGraphicModel.StyleIndex);
+        }
+        /// <summary>
         /// Reuses any point style that fits the symbol's name and the layer colour. Otherwise it
         /// looks for, or creates, a numbered style named after the symbol and the layer.
         /// </summary>

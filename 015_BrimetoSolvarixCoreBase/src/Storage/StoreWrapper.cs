@@ -1684,6 +1684,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         public bool VERI_StoreValid => memVerify != null;
 
+        /// <summary>
+        /// Node index of the check record the verification in hand belongs to; -1 while none is
+        /// chosen, so no record matches.
+        /// </summary>
+        public int VERI_SetCurrentVerifyCheckRecordModelID { get; set; } = -1;
+
         public verifyobject VERI_GetData(int index)
         {
             if (!VERI_StoreValid)

@@ -71,6 +71,51 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Closed shapes, the features that can intrude on another.
+        /// </summary>
+        private bool IsIntrudesGraphic(GraphicType id)
+        {
+            switch (id)
+            {
+                case GraphicType.GraphCircle:
+                case GraphicType.GraphCircle2:
+                case GraphicType.GraphCircle3:
+                case GraphicType.GraphRect2:
+                case GraphicType.GraphRect3:
+                case GraphicType.GraphPolyMix:
+                case GraphicType.GFX_POLYOBJECT:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// Features that mark a location: points and symbols.
+        /// </summary>
+        private bool IsLocationGraphic(GraphicType id)
+        {
+            return id == GraphicType.GraphPoint || id == GraphicType.GraphSymbol;
+        }
+
+        /// <summary>
+        /// Features that draw a property line: lines, polylines and arcs.
+        /// </summary>
+        private bool IsPropertyGraphic(GraphicType id)
+        {
+            switch (id)
+            {
+                case GraphicType.GraphLine:
+                case GraphicType.GraphPolyPolyline:
+                case GraphicType.GraphFlowLine:
+                case GraphicType.GraphArc:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
         /// Keeps the features whose id passes the test chosen by escode and that lie within
         /// imprecision. Their list positions go into result, nearest first. An escode other than
         /// the three handled ones clears result and returns 0.

@@ -324,6 +324,32 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             return (true);
         }
 
+        // The resection lookups below are the store's own.
+        private store ResectionsHelper => this;
+
+        /// <summary>
+        /// Position in the resection list of the last resection stored for nodeindex, or -1 when
+        /// there is none.
+        /// </summary>
+        private int NodeIndexOfLastResection(int nodeindex)
+        {
+            List<basenode> list = WRAP.NODE_GetList(PointType.RESECTION_SET);
+            if (list == null)
+            {
+                return -1;
+            }
+
+            for (int i = list.Count - 1; i >= 0; i--)
+            {
+                if (list[i] != null && list[i].common_index == nodeindex)
+                {
+                    return i;
+                }
+            }
+
+            return -1;
+        }
+
         public resnode FindResectionAtNodeIndex(int nodeindex)
         {
             // The returned position is bounds-checked against the resection set before lookup.

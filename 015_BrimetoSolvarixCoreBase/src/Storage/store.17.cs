@@ -299,6 +299,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Removes the node at index together with the nodes built from it (with recursive, also
+        /// the nodes built from those).
+        /// </summary>
+        private void FNODE_RemoveEndpoint(int index, bool recursive)
+        {
+            List<int> collection = new List<int> { index };
+            this.FNODE_RemoveEndpointlist(new List<int> { index }, ref collection, recursive);
+            this.REA_DeleteNodes_Entry(collection);
+        }
+
+        /// <summary>
         /// Removes the controlpointsAndPoints from store.
         /// </summary>
         /// <param name="index">The index.</param>

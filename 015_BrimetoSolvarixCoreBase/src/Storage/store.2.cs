@@ -105,6 +105,23 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       /// <summary>
       /// number of graphical entities available from storages
       /// </summary>
+      /// <summary>
+      /// Files before V4000 kept filled polylines open: each one whose nodes do not end where they
+      /// start is closed with its first node.
+      /// </summary>
+      private void CloseSegmentCrosses(ProjectDataContainer container)
+      {
+         foreach (BaseGraphicModel graphicModel in container.GraphicModelList)
+         {
+            if (graphicModel is PolyLineGraphicModel polyLine && polyLine.FillMe
+                && polyLine.NodeIndices != null && polyLine.NodeIndices.Count > 2
+                && polyLine.NodeIndices[0] != polyLine.NodeIndices[polyLine.NodeIndices.Count - 1])
+            {
+               polyLine.NodeIndices.Add(polyLine.NodeIndices[0]);
+            }
+         }
+      }
+
       public int GFX_ListCount { get { return WRAP.GFX_ListCount; } }
       /// <summary>
       /// number of free nodes

@@ -152,6 +152,37 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
+        /// Reports every loaded measured node that refers to a node outside the loaded free-node
+        /// list.
+        /// </summary>
+        private void CheckAllMeas()
+        {
+            List<basenode> freeNodes = WRAP.NODE_ListForReadPDN((int)PointType.Free);
+            int count = freeNodes == null ? 0 : freeNodes.Count;
+            for (var i = 1; i < 23; i++)
+            {
+                if (i == (int)PointType.Free)
+                {
+                    continue;
+                }
+
+                List<basenode> cache = WRAP.NODE_ListForReadPDN(i);
+                if (cache == null)
+                {
+                    continue;
+                }
+
+                foreach (basenode node in cache)
+                {
+                    if (node != null && node.RequiredNodes.Any(index => index >= count))
+                    {
+                        diagnostics.CommonDiagnostics("CheckAllMeas", $"node {node.common_index} ({(PointType)i}) refers to a node that is not loaded", DiagnosticsLevel.Warning);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Builds a working construction point from its stored record, with both construction
         /// references restored.
         /// </summary>

@@ -31,6 +31,15 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         /* local methods of store used to parse PDN file */
 
+        /// <summary>
+        /// Constructions read back from the project are worked out again from their stored node
+        /// indices; the parallel and oblique ones carry that as their method flag.
+        /// </summary>
+        private bool l(BaseConstructionModel baseConstructionModel)
+        {
+            return baseConstructionModel is ParallelConstructionModel || baseConstructionModel is ObliqueConstructionModel;
+        }
+
         private ConstructRec ParseConstructRec(BaseConstructionModel baseConstructionModel)
         {
             // This value is passed only to the parallel and oblique constructions.
