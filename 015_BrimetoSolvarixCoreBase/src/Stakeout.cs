@@ -1081,6 +1081,17 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         /// <param name="fromCoord">The coordinate from which the chain and offset shall be calculated.</param>
         /// <returns>The 'chainoffset'.</returns>
+        /// <summary>
+        /// Chain and offset of position from the line set with SetRotate, measured from the line
+        /// node; ptmp gets the position turned into the line's frame. tmp and noHzLimitTmp keep the
+        /// line level they came with.
+        /// </summary>
+        private chainoffset CalculateChainOffset(coord position, ref coord tmp, ref coord ptmp, ref coord noHzLimitTmp)
+        {
+            SolvarixCogo.RotateToHor(position.x, position.y, _sRRotateParam, out ptmp.x, out ptmp.y);
+            return CalculateLineChainOffset(position);
+        }
+
         public chainoffset CalculateLineChainOffset(coord fromCoord)
         {
             var chainoffset = new chainoffset(true);

@@ -39,6 +39,61 @@ namespace Brimeto.Solvarix.Core.Base
         public List<PolySeg> AddedPolySegs { get { return addedPolySegs; } }
 
         /// <summary>
+        /// Appends the graphic's outline, node to node, to polySeg; with keepAdded the graphic's
+        /// own outline is also kept in AddedPolySegs. Invalid or missing graphics add nothing.
+        /// </summary>
+        private void AddGraphic(int graphicIndex, PolySeg polySeg, bool keepAdded)
+        {
+            Brimeto.Solvarix.Core.Model.Storage.graphics graphic = IFace.Store.GFX_GetData(graphicIndex);
+            if (graphic == null || !graphic.valid)
+            {
+                return;
+            }
+
+            PolySeg own = new PolySeg();
+            Point3D last = default;
+            bool first = true;
+            foreach (int nodeIndex in graphic.nodes)
+            {
+                coord c = IFace.Store.coordAtIndex(nodeIndex);
+                Point3D point = new Point3D(c.x, c.y, c.z);
+                if (!first)
+                {
+                    own.Add(new Line(last, point));
+                    polySeg.Add(new Line(last, point));
+                }
+                last = point;
+                first = false;
+            }
+
+            if (keepAdded)
+            {
+                addedPolySegs.Add(own);
+            }
+        }
+
+        /// <summary>
+        /// As AddGraphic, for the ADE build; nothing is added once the region build was aborted.
+        /// </summary>
+        private void AddADEGraphic(int graphicIndex, PolySeg polySeg, bool keepAdded)
+        {
+            if (Regions.abort)
+            {
+                return;
+            }
+            AddGraphic(graphicIndex, polySeg, keepAdded);
+        }
+
+        /// <summary>
+        /// True when the two boxes overlap in plan.
+        /// </summary>
+        private bool OverLapsAddedPolygonSegments(Limits3D added, Limits3D box)
+        {
+            return added.Min.X <= box.Max.X && box.Min.X <= added.Max.X
+                && added.Min.Y <= box.Max.Y && box.Min.Y <= added.Max.Y;
+        }
+
+        /// <summary>
         /// Build polygons out of an array of "polygon lists"
         /// </summary>
         /// <param name="graphicsList"></param>

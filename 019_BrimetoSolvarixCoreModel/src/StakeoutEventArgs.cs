@@ -73,6 +73,20 @@ namespace Brimeto.Solvarix.Core.Model
         /// The offsets are copied only when the chain offset is valid; otherwise they stay at zero.
         /// The direction flags are set in either case.
         /// </summary>
+        /// <summary>
+        /// Distance and bearing to the target with the height difference; the flag gives the
+        /// height direction.
+        /// </summary>
+        public StakeoutEventArgs(StakeOutEventMode emode, double dist, int azi, bool goUp, double zz, bool isgnss)
+        {
+            isGNSS = isgnss;
+            eventMode = emode;
+            distance = dist;
+            azimut = azi;
+            go_Up = goUp;
+            offsetZ = zz;
+        }
+
         public StakeoutEventArgs(StakeOutEventMode emode, chainoffset choff, bool isgnss)
         {
             isGNSS = isgnss;

@@ -117,6 +117,37 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 			return DTM.Triangle;
 		}
 
+		/// <summary>
+		/// Level of the first loaded DTM triangle that holds the point in plan, interpolated on
+		/// the triangle's plane; NaN when no triangle holds it.
+		/// </summary>
+		public double GetLevelAtPoint(coord point)
+		{
+			foreach (dtm0 DTM in DTMlist)
+			{
+				for (int i = 0; i < DTM.tTris; i++)
+				{
+					dTriangle t = DTM.Triangle[i];
+					coord a = DTM.Vertex[t.vv0];
+					coord b = DTM.Vertex[t.vv1];
+					coord c = DTM.Vertex[t.vv2];
+					double det = (b.y - c.y) * (a.x - c.x) + (c.x - b.x) * (a.y - c.y);
+					if (det == 0.0)
+					{
+						continue;
+					}
+					double wa = ((b.y - c.y) * (point.x - c.x) + (c.x - b.x) * (point.y - c.y)) / det;
+					double wb = ((c.y - a.y) * (point.x - c.x) + (a.x - c.x) * (point.y - c.y)) / det;
+					double wc = 1.0 - wa - wb;
+					if (wa >= 0.0 && wb >= 0.0 && wc >= 0.0)
+					{
+						return wa * a.z + wb * b.z + wc * c.z;
+					}
+				}
+			}
+			return double.NaN;
+		}
+
 		private List<dtm0> DTMlist = new List<dtm0>();
 	}
 }
