@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Escode;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -6,6 +8,26 @@ namespace Brimeto.Solvarix.Core.Base
 {
     public partial class EscodeWorker
     {
+        /// <summary>
+        /// Copies of the elements of polymix that run from the element starting at node fromindex
+        /// to the element ending at node toindex, going round past the end when needed; empty
+        /// when fromindex starts no element.
+        /// </summary>
+        private List<polymixelement> extractsection(graphicspolymix polymix, int fromindex, int toindex)
+        {
+            var section = new List<polymixelement>();
+            int count = polymix.pmelist.Count;
+            int start = polymix.pmelist.FindIndex(element => element.nodelist.Count > 0 && element.nodelist[0] == fromindex);
+            if (start < 0) return section;
+            for (int n = 0; n < count; n++)
+            {
+                var element = polymix.pmelist[(start + n) % count];
+                section.Add(new polymixelement(element));
+                if (element.nodelist.Count > 0 && element.nodelist[element.nodelist.Count - 1] == toindex) break;
+            }
+            return section;
+        }
+
         /// <summary>
         /// The code at EscodeIndex, or null when no code is current.
         /// </summary>

@@ -159,7 +159,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 	public enum FeatureEditMode
 	{
 		DeleteAndInsert = 0,
-		Replace
+		Replace,
+		EditExistingOnly
 	}
 
 	public enum FOCUS
