@@ -115,7 +115,7 @@ namespace Brimeto.Solvarix.Core.Base
             bool result = false;
             foreach (ReplacementCard carditem in Replacements)
             {
-                GisRecordModel gisRecordData = GetGisRecordModelFromGraphicId(carditem.originalindex);
+                GisRecordModel gisRecordData = GetCorrespondingGisRecord(carditem.originalindex);
                 if (gisRecordData != null)
                 {
                     gisRecordData.SolvarixGraphicIdList.Clear();
@@ -151,10 +151,10 @@ namespace Brimeto.Solvarix.Core.Base
             string displayValue = null;
             if (!string.IsNullOrEmpty(gisRecordValueStringModel.Value))
             {
-                // Multi-select values are stored pipe-separated. Each part is encoded separately
-                // and then rejoined, so "a|b" becomes encoded "a", "|", encoded "b". An empty
-                // value returns null here, while a null value returns "" above.
-                List<string> stringList = gisRecordValueStringModel.Value.Split('|').Select(g => GetSolvarixEncodedText(g)).ToList();
+                // Multi-select values are stored pipe-separated. Each key is shown as its
+                // selection text (or the raw key, as above) and then rejoined. An empty value
+                // returns null here, while a null value returns "" above.
+                List<string> stringList = gisRecordValueStringModel.Value.Split('|').Select(g => gisDefinitionStringExtListElementModel.Selection.TryGetValue(g, out string selectionText) ? selectionText : g).ToList();
                 displayValue = string.Join('|', stringList);
             }
 
@@ -325,7 +325,7 @@ namespace Brimeto.Solvarix.Core.Base
                         return returnvalue;
                     }
 
-                    returnvalue = GetNewGisRecordDefaultValue(gisRecordModel, index);
+                    returnvalue = z(gisRecordModel, index)?.ToString() ?? string.Empty;
                 }
                 else if (defaultValue.ToUpper().Equals("DEFAULT TRUE"))
                 {
@@ -357,7 +357,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         private string GetNewGisRecordValue(GisDefinitionModel gisDefinitionModel, GisDefinitionElementModel gisDefinitionElementModel, int index)
         {
-            bool hasValue = IsGisFeatureAutoIncrement(gisDefinitionElementModel);
+            bool hasValue = gisDefinitionElementModel.AutoIncrement;
             if (!hasValue)
             {
                 return "";

@@ -36,7 +36,7 @@ namespace Brimeto.Solvarix.Core.Base
 
         private bool IsGisDataLatitudeOrLongitude(GisDefinitionElementModel gisDefinitionModel)
         {
-            var clmTransferCode = GetTransferCode(gisDefinitionModel);
+            var clmTransferCode = gisDefinitionModel.AdvancedType;
 
             if (string.IsNullOrEmpty(clmTransferCode))
                 return false;
@@ -45,7 +45,7 @@ namespace Brimeto.Solvarix.Core.Base
 
         private bool IsGisDataLatitudeOrLongitudeDms(GisDefinitionElementModel gisDefinitionModel)
         {
-            var clmTransferCode = GetTransferCode(gisDefinitionModel);
+            var clmTransferCode = gisDefinitionModel.AdvancedType;
 
             if (string.IsNullOrEmpty(clmTransferCode))
                 return false;
@@ -191,7 +191,7 @@ namespace Brimeto.Solvarix.Core.Base
                 correspondingRecord = CloneGisRecordModel(correspondingRecord);
 
             if (refreshAutoFields)
-                FillAutoFieldValues(correspondingRecord);
+                UpdateSolvarixGeneratedValues(correspondingRecord);
 
             AddGisInformationData(graphicId, correspondingRecord);
 
@@ -200,14 +200,14 @@ namespace Brimeto.Solvarix.Core.Base
 
         public GisRecordModel ReadGisRecordModelForGraphic(string gisId, bool refreshAutoFields, bool cloneRecord)
         {
-            // This overload matches on DynText1 and adds no graphic information.
-            GisRecordModel correspondingRecord = ajm.Store.GisDataModelList.FirstOrDefault(x => x.DynText1 == gisId);
+            // This overload matches on the record's guid and adds no graphic information.
+            GisRecordModel correspondingRecord = ajm.Store.GisDataModelList.FirstOrDefault(x => x.SolvarixGuid == gisId);
 
             if (cloneRecord)
                 correspondingRecord = CloneGisRecordModel(correspondingRecord);
 
             if (refreshAutoFields)
-                FillAutoFieldValues(correspondingRecord);
+                UpdateSolvarixGeneratedValues(correspondingRecord);
 
             return correspondingRecord;
         }
@@ -245,7 +245,7 @@ namespace Brimeto.Solvarix.Core.Base
         public GisRecordModel GetLastGisRecordModelFromTableName(string tableName)
         {
             // FindLast returns the matching record nearest the end of the store list.
-            GisRecordModel gisRecord = ajm.Store.GisDataModelList.FindLast(x => x.TransferCode == tableName);
+            GisRecordModel gisRecord = ajm.Store.GisDataModelList.FindLast(x => x.TableName == tableName);
             
             return gisRecord;
         }

@@ -104,13 +104,13 @@ namespace Brimeto.Solvarix.Core.Base
 			{
 				ajm.Store.GisDataModelList.Add(gisRecordModel);
 				// The recorder row is built from the record as it stands here, before
-				// ProcessGisRecordModel and AddGisInformationData run.
+				// the generated values are filled and AddGisInformationData runs.
 				ajm.Store.Recorder_Add(recorderitemtype.gis_add, ajm.Store.CreateRecorderGISrow(gisDefinitionModel, gisRecordModel, new List<int>
 				{
 					graphicId
 				}), graphicId);
 			}
-			ProcessGisRecordModel(gisRecordModel);
+			UpdateSolvarixGeneratedValues(gisRecordModel);
 			AddGisInformationData(graphicId, gisRecordModel);
 			// With cloneRecord set, the caller gets the result of CloneGisRecordModel rather than
 			// the instance added to GisDataModelList.

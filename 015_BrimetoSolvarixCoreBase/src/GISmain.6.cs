@@ -129,7 +129,7 @@ namespace Brimeto.Solvarix.Core.Base
 
             // Numbering is per definition, and Append(0) makes an empty table start at 1. For
             // example, existing IDs 3 and 7 give 8. Gaps are never reused.
-            return ajm.Store.GisDataModelList.Where(a => a.GisDefinition == gisDefinitionModel).Select(a => a.SolvarixID).Append(0).Max() + 1;
+            return ajm.Store.GisDataModelList.Where(a => a.TableName == gisDefinitionModel.Name).Select(a => a.SolvarixId).Append(0).Max() + 1;
         }
 
         /// <summary>
@@ -184,9 +184,9 @@ namespace Brimeto.Solvarix.Core.Base
                     if (capsuleType == CapsuleType.None) { continue; }
 
                     // Records belong to the definition by table name, and values belong to this
-                    // element by reference.
+                    // element by name.
                     var rows = ajm.Store.GisDataModelList.Where(x => x.TableName == gidefinition.Name).ToList();
-                    foreach (var valuemodel in rows.SelectMany(x => x.ValueModelList).Where(x=>x.GisDefinitionElement == gibase).ToList())
+                    foreach (var valuemodel in rows.SelectMany(x => x.GisRecordValueList).Where(x=>x.Name == gibase.Name).ToList())
                     {
                         if (valuemodel is GisRecordValueStringModel recordValueStringModel)
                         {

@@ -262,17 +262,17 @@ namespace Brimeto.Solvarix.Core.Base
             // every later one keep only the short label.
             foreach (var and in andMany)
             {
-                var relatedGisDataModel = GetGisDataBy(relationToTableNames, relationIndexName, and);
+                var relatedGisDataModel = GetLastGisRecordModelFromTableNameAndIndexValue(relationToTableNames, relationIndexName, and);
                 if (relatedGisDataModel == null)
                     return idAsArray;
                 List<string> re = new List<string>();
                 var gisDefinitionModel = GetGisDefinition(relatedGisDataModel.TableName);
                 foreach (var relationDisplayColumn in relationDisplayColumns)
                 {
-                    var to = relatedGisDataModel.GisRecordValueList.FirstOrDefault(ab => ab.DefinitionName == relationDisplayColumn);
+                    var to = relatedGisDataModel.GisRecordValueList.FirstOrDefault(ab => ab.Name == relationDisplayColumn);
                     if (to != null)
                     {
-                        string re2 = DataAsString(to);
+                        string re2 = GetGisRecordValueStringValue(to);
                         if (re2 != null) re.Add(re2);
 
                         var gisDefinitionElementModel = gisDefinitionModel?.DefinitionElementModelList.FirstOrDefault(ac => ac.Name == relationDisplayColumn);
@@ -297,12 +297,12 @@ namespace Brimeto.Solvarix.Core.Base
                         if (gisDefinitionElementModel is GisDefinitionRelationshipElementModel relations)
                         {
                             var to2 = re[re.Count - 1];
-                            var relatedRecord = GetGisDataBy(relations.RelationsTo, relations.RelationIndexName, to2);
+                            var relatedRecord = GetLastGisRecordModelFromTableNameAndIndexValue(relations.RelationsTo, relations.RelationIndexName, to2);
                             List<string> relatedTexts = new List<string>();
                             foreach (var relationDisplayColumn2 in relations.RelationDisplayColumns)
                             {
-                                var to2item = relatedRecord.GisRecordValueList.FirstOrDefault(ab => ab.DefinitionName == relationDisplayColumn2);
-                                string re3 = DataAsString(to2item);
+                                var to2item = relatedRecord.GisRecordValueList.FirstOrDefault(ab => ab.Name == relationDisplayColumn2);
+                                string re3 = GetGisRecordValueStringValue(to2item);
                                 if (re3 != null) relatedTexts.Add(re3);
                             }
 

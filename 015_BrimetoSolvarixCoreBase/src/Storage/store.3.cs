@@ -1,7 +1,7 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Brimeto.Solvarix.IDiagnostics;
+using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Storage.Core;

@@ -22,6 +22,18 @@ namespace Brimeto.Solvarix.Storage.Core.Model.Gis
             }
         }
 
+        /// <summary>
+        /// The value read as a global id; Guid.Empty when it holds none.
+        /// </summary>
+        public System.Guid GetValueAsGuid()
+        {
+            if (this is GisRecordValueStringModel stringModel && System.Guid.TryParse(stringModel.Value, out System.Guid guid))
+            {
+                return guid;
+            }
+            return System.Guid.Empty;
+        }
+
         public string Name
         {
             get
