@@ -92,11 +92,12 @@ namespace Brimeto.Solvarix.Core.Base
         }
 
         /// <summary>
-        /// Puts value, entered as text, into the record as the field at index of the definition:
+        /// Puts the entered value, read as text, into the record as the field at index of the definition:
         /// typed by the field's kind and replacing a value of the same name.
         /// </summary>
-        private void UpdateGisRecordModel(GisRecordModel gisRecordModel, GisDefinitionModel gisDefinitionModel, int index, string value, string gisType)
+        private void UpdateGisRecordModel(GisRecordModel gisRecordModel, GisDefinitionModel gisDefinitionModel, int index, object enteredValue, string gisType)
         {
+            string value = enteredValue?.ToString();
             GisDefinitionElementModel element = gisDefinitionModel.DefinitionElementModelList[index];
             GisRecordValueModel valueModel;
             switch (element)
