@@ -392,7 +392,7 @@ namespace Brimeto.Solvarix.Core.Base
 
             var escodeDefinition =
                 new EscodeDefinition("X------X", text, text2, text3, ""
-                    , type, type2, false);
+                    , type, type2, false, "", false);
             List<int> list8 = new List<int>();
             switch (signal)
             {
@@ -570,7 +570,7 @@ namespace Brimeto.Solvarix.Core.Base
             var text3 = styleAreaModel != null ? styleAreaModel.Name : string.Empty;
             EscodeDefinition escodeDefinition =
                 new EscodeDefinition("empty", text, text2, text3, "",
-                    type, type2, false);
+                    type, type2, false, "", false);
             escode escode = new escode(_MySolvarix, DependencyManager.Get<IGraphicsFactory>(), escodeDefinition, 9999);
             List<int> rewind = new List<int>();
             // The temporary graphic is just the two picked nodes, start then end.

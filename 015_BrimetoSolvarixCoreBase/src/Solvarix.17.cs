@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.Core.Base
     {
         public void KeypadLatLon(string title, string entrytext, Keypadtype keyPadtype, Action<DialogResult, object> returnCallback)
         {
-            var lEvent = new MessageBoxEventArgs(MessageBoxIndex.LatLonvalue, title, entrytext);
+            var lEvent = new MessageBoxEventArgs((int)Brimeto.Solvarix.Storage.Core.Interfaces.MessageBoxDialogType.LatLonvalue, title, entrytext);
             lEvent.ReturnCallback = returnCallback;
             // The keypad type travels as its integer value in intVal1. The receiver has to cast it
             // back to Keypadtype.
@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Base
         public void MeasurementMode(string title, Action<DialogResult, object> returnCallback)
         {
             // This dialog has no entry text, so an empty string is passed rather than null.
-            var lEvent = new MessageBoxEventArgs(MessageBoxIndex.MeasurementMode, title, string.Empty);
+            var lEvent = new MessageBoxEventArgs((int)Brimeto.Solvarix.Storage.Core.Interfaces.MessageBoxDialogType.MeasurementMode, title, string.Empty);
             lEvent.ReturnCallback = returnCallback;
             // As with KeypadLatLon, returnCallback only runs if a handler on ak raises the dialog.
             ak?.Invoke(this, lEvent);

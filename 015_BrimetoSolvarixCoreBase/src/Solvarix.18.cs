@@ -445,6 +445,20 @@ namespace Brimeto.Solvarix.Core.Base
       TurnOffGNSS(null, callback);
     }
 
+    /// <summary>
+    /// Stops a running receiver and lets go of its message handler, the reverse of TurnOnGNSS;
+    /// the callback runs afterwards whether or not a receiver was running.
+    /// </summary>
+    public void TurnOffGNSS(object sender, Action callback)
+    {
+      if (u != null && u.Running)
+      {
+        u.StopGPS(true);
+        u.MessageBoxEvent -= af;
+      }
+      callback?.Invoke();
+    }
+
     public ShareConfig ShareConfig
     {
       get { return q; }

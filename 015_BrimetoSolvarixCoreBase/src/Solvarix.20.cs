@@ -147,6 +147,14 @@ namespace Brimeto.Solvarix.Core.Base
                 // The two choices are handled by ShowOutcome, which receives the index of the
                 // chosen button.
                 alp.ShowChoiceAlert(strmessageTitle, strmessage, strlist, ShowOutcome, theme);
+
+                // Choice 1 (_messx22) takes the position in spite of the limits, with the sensor
+                // settings as a logged GNSS point uses them; choice 2 leaves it.
+                void ShowOutcome(int choice)
+                {
+                    if (choice == 1)
+                        GNSS_Respond_AcceptClick(GPSnode, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SENval);
+                }
             }
         }
 
@@ -184,7 +192,7 @@ namespace Brimeto.Solvarix.Core.Base
 
             if (string.Equals(thisGisDef.ExtendedType, "gnss_photo"))
             {
-                alp.ShowCameraPage();
+                alp.ShowCameraPage(true);
                 return true;
             }
             else if (string.Equals(thisGisDef.ExtendedType, "sticky_note"))

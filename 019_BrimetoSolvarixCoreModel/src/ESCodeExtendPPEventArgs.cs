@@ -11,5 +11,12 @@ namespace Brimeto.Solvarix.Core.Model
         public coord c;
         public double SnapMapRadius;
         public double RadforScreenPoints;
+
+        public ESCodeExtendPPEventArgs(coord c, double snapMapRadius, double radforScreenPoints)
+        {
+            this.c = c;
+            SnapMapRadius = snapMapRadius;
+            RadforScreenPoints = radforScreenPoints;
+        }
     }
 }

@@ -10,6 +10,11 @@ namespace Brimeto.Solvarix.Core.Model
     {
         private string _mosaicFile;
 
+        public RasterCollectionModel(string mosaicFile)
+        {
+            _mosaicFile = mosaicFile;
+        }
+
         public string MosaicFile
         {
             get => _mosaicFile;

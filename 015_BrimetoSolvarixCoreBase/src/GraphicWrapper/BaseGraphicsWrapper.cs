@@ -695,6 +695,28 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         }
 
         /// <summary>
+        /// The plain case of Exploded: one list with the coordinates of the graphic's nodes in
+        /// order. Without regardlessOfStatus a deleted graphic gives no list and deleted nodes are
+        /// left out; with it both count.
+        /// </summary>
+        protected List<List<coord>> getgraphicsnodes(bool regardlessOfStatus)
+        {
+            var result = new List<List<coord>>();
+            if (_nodes == null) return result;
+            if (!regardlessOfStatus && _graphicBase != null && GraphicsstatusHelper.IsDeleted(_graphicBase.status)) return result;
+
+            var coords = new List<coord>();
+            foreach (var nd in _nodes)
+            {
+                coord c = new coord(0, 0, 0);
+                if (regardlessOfStatus ? _store.coordAtIndexIncludingDeleted(ref c, nd) : _store.coordAtIndex(ref c, nd))
+                    coords.Add(c);
+            }
+            result.Add(coords);
+            return result;
+        }
+
+        /// <summary>
         /// Return the nodes class, such as childlines as AnyNodes
         /// </summary>
         /// <returns></returns>

@@ -130,6 +130,28 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             return d;
         }
 
+        /// <summary>
+        /// The circle through centre node 0 with the edge point node 1 as one outline; empty when
+        /// either node can't be read (deleted nodes are read only with includeDeleted).
+        /// </summary>
+        private List<List<coord>> explodedmethod(bool includeDeleted)
+        {
+            if (_nodes == null || _nodes.Count < 2) return new List<List<coord>>();
+
+            coord c1 = new coord(0, 0, 0);
+            coord c2 = new coord(0, 0, 0);
+            if (!(includeDeleted ? _store.coordAtIndexIncludingDeleted(ref c1, _nodes[0]) : _store.coordAtIndex(ref c1, _nodes[0]))) return new List<List<coord>>();
+            if (!(includeDeleted ? _store.coordAtIndexIncludingDeleted(ref c2, _nodes[1]) : _store.coordAtIndex(ref c2, _nodes[1]))) return new List<List<coord>>();
+
+            double r = SolvarixMath.sqrt(SolvarixCogo.SquareOfDistancexy(c1.Parse(), c2.Parse()));
+            List<CoordinateModel> l = new List<CoordinateModel>();
+            Trigonometry.PolyCircle(c1.Parse(), r, ref l, Brimeto.Solvarix.Core.Model.Model.Instance.StoreManager.arcelementsize);
+
+            List<List<coord>> gg = new List<List<coord>>();
+            gg.Add(l.Parse());
+            return gg;
+        }
+
         public override List<List<coord>> Exploded()
         {
             // Deleted circles explode to an empty list. Use ExplodedRegardlessOfStatus to ignore

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Model.Symbol;
 
 namespace Brimeto.Solvarix.Core.Base.Storage.Symbol
@@ -23,6 +25,31 @@ namespace Brimeto.Solvarix.Core.Base.Storage.Symbol
             NamedLayer = model.NamedLayer;
             SRec = model.SRec;
             SymbolElements = model.SymbolElements;
+        }
+
+        /// <summary>
+        /// The outlines of the symbol placed by tsym: one polyline for each line or polyline
+        /// element that gives one; points and texts have no outline.
+        /// </summary>
+        public List<List<CoordinateModel>> Explode(TransformRecord tsym)
+        {
+            var result = new List<List<CoordinateModel>>();
+            if (SymbolElements == null) return result;
+            foreach (var elementModel in SymbolElements)
+            {
+                SymbolElement element = elementModel switch
+                {
+                    SymbolLineElementModel line => new SymbolLineElement(line),
+                    SymbolPolyLineElementModel polyLine => new SymbolPolyLineElement(polyLine),
+                    _ => null
+                };
+                if (element == null) continue;
+                foreach (var poly in element.Explode(tsym))
+                {
+                    if (poly.Count > 0) result.Add(poly);
+                }
+            }
+            return result;
         }
     }
 }

@@ -621,5 +621,10 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             update_Focus();
         }
+
+        private void clear_selection()
+        {
+            Store.killfocus();
+        }
     }
 }

@@ -219,6 +219,43 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             Intface.KeypadLatLon(body, "", md, OnXCoordTakenPopup);
         }
 
+        void onNorthing()
+        {
+            messageDone = false;
+            secondmessagedone = false;
+            thirdmessagedone = false;
+            // A grid entry starts from a zeroed coordinate and leaves the geodetic branch.
+            _cooTemp = new coord(0, 0, 0);
+            geodeticinput = false;
+            md = Keypadtype.Distance;
+
+            if (Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.active)
+            {
+                OnXCoordTakenPopup(DialogResult.OK, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue1);
+                return;
+            }
+
+            Intface.KeypadDistance(_iTranslation.GetTranslationFromId("_Easting"), "", _iCoordinateSystemManager.crsHorizontalUnit, true, true, true, OnXCoordTakenPopup);
+        }
+
+        /// <summary>
+        /// Asks again for the height of the coordinate being entered; with no easting and
+        /// northing (or latitude and longitude) taken yet the height step cancels.
+        /// </summary>
+        void onElevation()
+        {
+            thirdmessagedone = false;
+            md = Keypadtype.Distance;
+
+            if (Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.active)
+            {
+                OnHeightTakenPopup(DialogResult.OK, Brimeto.Solvarix.Core.Model.Model.Instance.UnitTestManager.doubleValue3);
+                return;
+            }
+
+            Intface.KeypadDistance(_iTranslation.GetTranslationFromId(geodeticinput ? "_gl_Height" : "_Elevation"), "", _iCoordinateSystemManager.crsVerticallUnit, true, true, true, OnHeightTakenPopup);
+        }
+
         private void OnLampOff()
         {
             // do nothing now
@@ -246,9 +283,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             if (current == Keypadtype.Distance)
             {
-                // The grid path reuses the X/Y/Z of _cooTemp; geodeticinput is not reset here, so
-                // a grid entry made after a lat/lon entry in the same modal still goes down the
-                // geodetic branch.
+                // The grid path reuses the X/Y/Z of _cooTemp.
                 _cooTemp.x = entered;
                 messageDone = true;
                 footer = _iTranslation.GetTranslationFromId("_Northing");

@@ -345,6 +345,28 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         }
 
         /// <summary>
+        /// Keypad return for the length: a taken value latches the length in and redraws the
+        /// extended point; anything else clears the length and releases its latch.
+        /// </summary>
+        private void keypadset_distanceFinished(DialogResult keypadResult, object theValue)
+        {
+            if (keypadResult == DialogResult.OK && theValue is double)
+            {
+                selecteddistance = (double)theValue;
+                cutNodeLine = true;
+                Intface.Send_LatchButton_Event(M_buttonbarfunc.EXTEND_cutNodeLine_latch_on_off, true);
+                ExtendFocus();
+                return;
+            }
+
+            selecteddistance = 0.0;
+            cutNodeLine = false;
+            xy = coord.Invalid;
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.EXTEND_cutNodeLine_latch_on_off, false);
+            ExtendFocus();
+        }
+
+        /// <summary>
         /// Create a new node at end of first node.
         /// </summary>
         private void createnode()

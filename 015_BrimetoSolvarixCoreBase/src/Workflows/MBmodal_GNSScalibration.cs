@@ -1775,6 +1775,51 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         }
 
         /// <summary>
+        /// Refreshes the result list and result buttons; with showDialog the results dialog
+        /// opens, with the HTML report written to the export folder when one can be made.
+        /// </summary>
+        private void ShowCalibrationResults(bool showDialog)
+        {
+            FillResultList();
+            UpdateResultButtons();
+
+            if (!showDialog)
+                return;
+
+            string report = string.Empty;
+            XElement html = ReportInHtmlFormat();
+
+            if (html != null)
+            {
+                report = System.IO.Path.Combine(_folderProvider.ExportPath, "GNSSCalibrationReport.html");
+                html.Save(report);
+            }
+
+            Intface.SendShowCalibrationResultsDialog(_resultItems, _calibrationSession, false, report, ReturnCallbackResults);
+        }
+
+        /// <summary>
+        /// The backsight retry: the timer is stopped and the backsight search started again.
+        /// </summary>
+        private void timer_callback_backsight_timeout(object state)
+        {
+            MBmodal_Parent.TimerEnable(ref _backsightTimer, false, 0L);
+
+            if (!_calibrationActive)
+                return;
+
+            Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(StartBacksightSearch);
+        }
+
+        /// <summary>
+        /// A reference point picked on the map counts in plan and height.
+        /// </summary>
+        private void UpdateReferencePoint(int index, coord c)
+        {
+            UpdateReferenceBacksightPoint(index, c, DimValue.Dim3);
+        }
+
+        /// <summary>
         /// Starts a fresh observation, with no selection, for the chosen reference point. The
         /// dimension maps to the type 1, 2 or 3, and anything else gives 0, which is unused.
         /// </summary>

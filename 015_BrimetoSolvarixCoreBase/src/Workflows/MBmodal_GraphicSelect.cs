@@ -219,6 +219,45 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             flashTimer.Enabled = true;
         }
 
+        /// <summary>
+        /// Moves forwards through the list and wraps from the last entry to 0, the opposite
+        /// direction to NextSelection.
+        /// </summary>
+        private void PreviousSelection()
+        {
+            flashTimer.Enabled = false;
+            flashTimer.Interval = 300;
+            highlightOn = true;
+            previousIndex = currentIndex;
+            if (currentIndex < graphicIndices.Count - 1)
+                currentIndex++;
+            else
+                currentIndex = 0;
+            UpdateSelectionDisplay();
+            flashTimer.Enabled = true;
+        }
+
+        /// <summary>
+        /// Finds the first point graphic standing on one of the given node indices and gives its
+        /// layer name and its graphic index; false when no point graphic uses them.
+        /// </summary>
+        private bool GetPointLayerandIds(List<int> indices, out string layer, out string ids)
+        {
+            layer = string.Empty;
+            ids = string.Empty;
+            var gfxList = Intface.Store.GraphicModelList;
+            for (int i = 0; i < gfxList.Count; i++)
+            {
+                if (gfxList[i] is PointGraphicModel point && point.NodeIndices != null && point.NodeIndices.Any(indices.Contains))
+                {
+                    layer = Intface.Store.GetLayer(point.LayerIndex).Name;
+                    ids = i.ToString();
+                    return true;
+                }
+            }
+            return false;
+        }
+
         private void ClearAllSelections()
         {
             flashTimer.Enabled = false;

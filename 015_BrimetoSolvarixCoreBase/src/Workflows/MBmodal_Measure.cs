@@ -245,6 +245,20 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
         }
 
+        /// <summary>
+        /// Joins the map events that ClearHandlers lets go of and shows the bar, as ReCreateButtons
+        /// does.
+        /// </summary>
+        private void SetUp()
+            {
+            SetMyFunction(toolboxtypes.idmeasure, toolboxcategory.measuretool);
+            Intface.SendCoords += new System.EventHandler<SendCoordsEventArgs>(this.send_coord_handler);
+            Intface.MouseDownEvent += new System.EventHandler<MouseCoordEventArgs>(this.OnMouseDown);
+            _buttonBarFuncs = Intface.prepare_MB_List(M_buttonbarfunc.noselectiondrapeonline, M_buttonbarfunc.focuslock, M_buttonbarfunc.back);
+            Intface.SendMainModalEvent("", _buttonBarFuncs, M_buttonbarfunc.drapeontopo, false, EntryMode);
+            Intface.SendFocusGraphic(true);
+            }
+
         private void OnMouseDown(object mo, MouseCoordEventArgs mp)
             {
             // A mouse down redraws the markers only when at least one point is set.

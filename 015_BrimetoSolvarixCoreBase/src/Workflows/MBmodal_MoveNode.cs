@@ -279,5 +279,14 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             make_focus();
         }
+
+        /// <summary>
+        /// Drops the focus marks of the picked node; the picked node itself is kept, as the move
+        /// event is sent with it after the step has closed.
+        /// </summary>
+        void move_point()
+        {
+            Store.killfocus();
+        }
     }
 }

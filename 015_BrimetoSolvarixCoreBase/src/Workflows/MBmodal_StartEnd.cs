@@ -500,5 +500,45 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             this.ShowFocus();
         }
+
+        /// <summary>
+        /// The line and polyline graphics that run through both picked nodes; empty until both
+        /// are picked.
+        /// </summary>
+        private List<int> FetchValidSplittables()
+        {
+            var result = new List<int>();
+
+            if (!this.startPicked || !this.endPicked)
+            {
+                return result;
+            }
+
+            var gfxList = this.Intface.Store.GraphicModelList;
+
+            for (int i = 0; i < gfxList.Count; i++)
+            {
+                var gfx = gfxList[i];
+
+                if ((gfx is Brimeto.Solvarix.Storage.Core.Model.Graphic.LineGraphicModel || gfx is Brimeto.Solvarix.Storage.Core.Model.Graphic.PolyLineGraphicModel)
+                    && gfx.NodeIndices != null && gfx.NodeIndices.Contains(this.startNode) && gfx.NodeIndices.Contains(this.endNode))
+                {
+                    result.Add(i);
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Forgets both picks and the graphics chosen for the step, and clears their markers.
+        /// </summary>
+        private void ResetSelection()
+        {
+            this.startPicked = false;
+            this.endPicked = false;
+            this.selectedGraphics.Clear();
+            this.Store.killfocus();
+        }
     }
 }

@@ -27,11 +27,14 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         }
 
         /// <summary>
-        /// Set-only, so the chosen mode can't be read back here. CameraFlashModeString is stored
-        /// apart from it and is not updated when the mode changes.
+        /// CameraFlashModeString is stored apart from it and is not updated when the mode changes.
         /// </summary>
         public CameraFlashMode CameraFlashMode
         {
+            get
+            {
+                return cameraFlashMode;
+            }
             set
             {
                 cameraFlashMode = value;

@@ -123,6 +123,17 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         public gpscalculationrec gcal = new gpscalculationrec();
         public List<calibobsrec> obs = new List<calibobsrec>();
         /// <summary>
+        /// Takes the parameters and a copy of each observation of source, so the two records
+        /// share no observation.
+        /// </summary>
+        public void CopyFrom(gpscalibrec source)
+        {
+            gcal.CopyFrom(source.gcal);
+            obs = new List<calibobsrec>();
+            foreach (calibobsrec cobs in source.obs)
+                obs.Add(new calibobsrec(cobs));
+        }
+        /// <summary>
         /// Returns the positions in obs, not the point indices, of the observations whose
         /// planecoordindex equals targetindex. The list is empty when none match.
         /// </summary>

@@ -14,5 +14,7 @@ namespace Brimeto.Solvarix.Storage.Core.Interfaces
         Angle = 5,
         Text = 6,
         TextWithHint = 7,
+        LatLonvalue = 8,
+        MeasurementMode = 9,
     }
 }
