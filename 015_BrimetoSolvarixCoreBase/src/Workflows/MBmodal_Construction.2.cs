@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Model;
 
 namespace Brimeto.Solvarix.Core.Base.Workflows
 {
@@ -25,6 +26,48 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     return 1;
                 default:
                     return 0;
+            }
+        }
+
+        /// <summary>
+        /// The bar buttons of each construction step, as the sibling modals take theirs: the type
+        /// bar picks a construction, its bar picks points, offsets and angles, OK keeps the drawn
+        /// construction and goes back to the type bar.
+        /// </summary>
+        protected override void BroadcastHandler(object sender, MainButtonEventArgs fe)
+        {
+            switch (fe.func)
+            {
+                case M_buttonbarfunc.m_Coordinates_Parallel: ParallelConstructClick(); break;
+                case M_buttonbarfunc.m_Coordinates_Perp: NormalConstructClick(); break;
+                case M_buttonbarfunc.m_Coordinates_Ang: createoblique(); break;
+                case M_buttonbarfunc.m_Coordinates_Bearings: CreateBearingButtons(); _constype = contype.bearing; StartConstruction(); break;
+                case M_buttonbarfunc.m_Coordinates_Circle1_Polar: CreateCircleSelectButtons(); break;
+                case M_buttonbarfunc.GL_Circ_for_dis: CreateCircleOnePointButtons(); circleOnePointConstructClick(); break;
+                case M_buttonbarfunc.GL_Circ_for_Act_con: CreateCircleTwoPointButtons(); circleTwoPointConstructClick(); break;
+                case M_buttonbarfunc.GL_circ_for3points: CreateCircleThreePointButtons(); circleThreePointConstructClick(); break;
+                case M_buttonbarfunc.GL_Beg_of_act_con: RequestPoint(1); break;
+                case M_buttonbarfunc.GL_End_of_act_con: RequestPoint(2); break;
+                case M_buttonbarfunc.GL_Latch_3rd_point: RequestPoint(3); break;
+                case M_buttonbarfunc.GL_Offset_future:
+                case M_buttonbarfunc.GL_Cont_act_construct: SetThirdPointMode(!thirdpointmode); break;
+                case M_buttonbarfunc.GL_Offset_parallel: ParallelOffSetCommand(); break;
+                case M_buttonbarfunc.GL_Latch_offset: _normalOffsetCommand(); break;
+                case M_buttonbarfunc.GL_OffsetProject:
+                case M_buttonbarfunc.GL_Latch_With_project: _obliqueOffsetCommand(); break;
+                case M_buttonbarfunc.GL_OffsetGaon: RadialGaonOffset(); break;
+                case M_buttonbarfunc.GL_Latch_Angle: _bearingButtonCommand(); break;
+                case M_buttonbarfunc.GL_Circadr_of_active: _circForDisCommand(); break;
+                case M_buttonbarfunc.GL_Latch_parallel_ok: SetKeepParallel(!keepparallel); break;
+                case M_buttonbarfunc.GL_Latch_OK:
+                    // The drawn construction stays in the store's list; only the modal lets go of it.
+                    current_Construction = null;
+                    ShowFocusGraphic(false);
+                    ResetPoints();
+                    DisplayButtons();
+                    Intface.RedrawMap(RedrawMapMode.RedrawModel);
+                    break;
+                case M_buttonbarfunc.mbf_Cancel2: HandleBack(); break;
             }
         }
 
