@@ -123,6 +123,25 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
 
 
+        /// <summary>
+        /// The bar buttons, as the sibling modals take theirs: node 1, node 2, length, done and
+        /// cancel.
+        /// </summary>
+        protected override void BroadcastHandler(object sender, MainButtonEventArgs fe)
+        {
+            switch (fe.func)
+            {
+                case M_buttonbarfunc.EXTEND_cutNodeLineActive: ButtonActivateCutNodeLine(); break;
+                case M_buttonbarfunc.EXTEND_cutNodeActive: ButtonActivateCutNode(); break;
+                case M_buttonbarfunc.EXTEND_cutNodeLine_latch_on_off: DoubleClickset_distance(); break;
+                case M_buttonbarfunc.done: createnode(); break;
+                case M_buttonbarfunc.Cancel:
+                    Close(true);
+                    Intface.SendFocusGraphic(false);
+                    break;
+            }
+        }
+
         // redraws focus
         public override void RedrawFocusGraphics()
         {
