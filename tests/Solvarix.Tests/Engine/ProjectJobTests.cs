@@ -51,11 +51,12 @@ namespace Solvarix.Tests.Engine
             Register(typeof(IToastManager));
             Register(typeof(ISounds));
             Register(typeof(IGnssDeviceFactory));
+            Register(typeof(ICompassUnit));
             DependencyManager.Add<ISolvarix, SolvarixEngine>(InjectionType.SINGLETON);
 
             _folders = (TempFolders)DependencyManager.Get<IFolderProvider>();
             _s = DependencyManager.Get<ISolvarix>();
-            Model.Instance.ApplicationManager.iSolvarix = _s;
+            Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix = _s;
         }
 
         public void Dispose()
@@ -150,11 +151,19 @@ namespace Solvarix.Tests.Engine
             foreach (var i in iface.GetInterfaces().Append(iface))
                 foreach (var m in i.GetMethods())
                 {
-                    var method = type.DefineMethod(i.Name + "." + m.Name, MethodAttributes.Private | MethodAttributes.Virtual | MethodAttributes.Final | MethodAttributes.HideBySig | MethodAttributes.NewSlot,
-                        m.ReturnType, m.GetParameters().Select(p => p.ParameterType).ToArray());
+                    var method = type.DefineMethod(i.Name + "." + m.Name, MethodAttributes.Private | MethodAttributes.Virtual | MethodAttributes.Final | MethodAttributes.HideBySig | MethodAttributes.NewSlot);
+                    Type[] generic = m.IsGenericMethodDefinition
+                        ? method.DefineGenericParameters(m.GetGenericArguments().Select(a => a.Name).ToArray())
+                        : Type.EmptyTypes;
+                    Type Map(Type t) => t.IsGenericMethodParameter ? generic[t.GenericParameterPosition]
+                        : t.IsGenericType ? t.GetGenericTypeDefinition().MakeGenericType(t.GetGenericArguments().Select(Map).ToArray())
+                        : t;
+                    Type returnType = Map(m.ReturnType);
+                    method.SetReturnType(returnType);
+                    method.SetParameters(m.GetParameters().Select(p => Map(p.ParameterType)).ToArray());
                     var il = method.GetILGenerator();
-                    if (m.ReturnType != typeof(void))
-                        il.Emit(OpCodes.Ldloc, il.DeclareLocal(m.ReturnType));
+                    if (returnType != typeof(void))
+                        il.Emit(OpCodes.Ldloc, il.DeclareLocal(returnType));
                     il.Emit(OpCodes.Ret);
                     type.DefineMethodOverride(method, m);
                 }
