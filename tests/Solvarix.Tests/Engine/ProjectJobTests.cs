@@ -124,6 +124,27 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task FeatureUndoRedo_G6_TakesBackAndRestoresThePlacedPoint()
+        {
+            await CreateAndOpen();
+            Assert.True(_s.EscodeWorker.ESCODE_Add("TREE") >= 0);
+            // As the main screen (BACK) and the feature-coding panel do.
+            _s.EscodeWorker.CodingSuspend = false;
+            _s.EscodeWorker.ESCODE_CodingGUIshowing(true);
+            // Two map taps while the code is open.
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(0, 0, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(10, 0, 0));
+            Assert.True(_s.EscodeWorker.CodingActive);
+            var code = _s.EscodeWorker.ESCODE_GetCurrentCode();
+            Assert.Equal(2, code.PointsPlaced);
+
+            Assert.True(_s.EscodeWorker.ESCODE_UndoRequested());
+            Assert.Equal(1, code.PointsPlaced);
+            _s.EscodeWorker.ESCODE_RedoRequested();
+            Assert.Equal(2, code.PointsPlaced);
+        }
+
+        [Fact]
         public async Task NodeNotInProject_GivesNoCoordinate()
         {
             await CreateAndOpen();
