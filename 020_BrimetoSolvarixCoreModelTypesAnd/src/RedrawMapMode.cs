@@ -47,5 +47,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         kill = 38,
         // Read by the store (015 Storage) under this name, which stood under no name here.
         FromFilteringUpdate = 39,
+        // Read by the map view (028) under these names, which stood under no name here.
+        FullWithPointBitmaps = 40,
+        PrepareStakeout = 41,
+        FinishStakeout = 42,
+        NewStakevectors = 43,
     }
 }

@@ -27,7 +27,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             switch (renderType)
             {
-                case SolvarixRenderType.SolvarixNode:
+                case SolvarixRenderType.SolvarixNodes:
                     BitmapType bitmapType = (BitmapType)tmpVBONodeObject.Nodetype;
                     float[] SpriteCoordinatesBuffer;
                     float[] SpriteTexCoordinatesBuffer;
@@ -350,10 +350,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                         RedrawConstructionGraphic();
                     }
                     break;
-                case RedrawMapMode.NodeMarker:
+                case RedrawMapMode.nodeMarker:
                     RedrawNodeMarker();
                     break;
-                case RedrawMapMode.StakefixedPoints:
+                case RedrawMapMode.stakeGraphics:
                     RedrawStakeFixedGraphics();
                     break;
             }

@@ -225,11 +225,11 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 		public float ElevProjection
 		{
-			get { return this.ix.Z; }
+			get { return this._cameraTarget.Z; }
 			set
 			{
 				this.ReCalulateProjection = true;
-				this.ix.Z = value;
+				this._cameraTarget.Z = value;
 			}
 		}
 

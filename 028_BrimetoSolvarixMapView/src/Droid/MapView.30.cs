@@ -23,7 +23,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     bool result = true;
 
                     // Fails without drawing when there is no canvas or no text.
-                    if (this.c == null || string.IsNullOrEmpty(text))
+                    if (this.canvas == null || string.IsNullOrEmpty(text))
                     {
                         return false;
                     }
@@ -46,11 +46,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // The y value is the text baseline: at half height the glyphs sit in the upper
                     // half, and graphic text moves the baseline down to three quarters of the
                     // height, e.g. 48 for a 64-pixel bitmap.
-                    int y = this.b.Height / 2;
+                    int y = this.bitmap.Height / 2;
 
                     if (drawGraphicText)
                     {
-                        y = this.b.Height * 3 / 4;
+                        y = this.bitmap.Height * 3 / 4;
                     }
 
                     if (textStyle != DrawingTextStyles.None)
@@ -58,35 +58,35 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // ShadingRed uses the red color and the other effects use the dark text
                         // color.
                         Color effectColor = textStyle == DrawingTextStyles.ShadingRed
-                            ? ColorHelper.GetColor(this.e, Resource.Color.BrimetoRed)
-                            : ColorHelper.GetColor(this.e, Resource.Color.SolvarixTextColorDark);
+                            ? ColorHelper.GetColor(this.context, Resource.Color.BrimetoRed)
+                            : ColorHelper.GetColor(this.context, Resource.Color.SolvarixTextColorDark);
 
                         paint.SetARGB(effectColor.A, effectColor.R, effectColor.G, effectColor.B);
 
-                        if (textStyle == DrawingTextStyles.Shading || textStyle == DrawingTextStyles.ShadingRed)
+                        if (textStyle == DrawingTextStyles.ShadingBlack || textStyle == DrawingTextStyles.ShadingRed)
                         {
                             // shadow offset down and to the right
-                            this.c.DrawText(text, (float)(x + 2.5), y, paint);
+                            this.canvas.DrawText(text, (float)(x + 2.5), y, paint);
                             // The effect passes are drawn first so the main text drawn last sits
                             // on top of them.
-                            this.c.DrawText(text, x + 2, y + 2, paint);
+                            this.canvas.DrawText(text, x + 2, y + 2, paint);
                         }
                         else if (textStyle == DrawingTextStyles.Borders)
                         {
                             // outline in every direction
-                            this.c.DrawText(text, x - 1, y, paint);
+                            this.canvas.DrawText(text, x - 1, y, paint);
                             // Offsetting by one pixel in each of the four directions leaves a
                             // one-pixel outline around the glyphs.
-                            this.c.DrawText(text, x + 1, y, paint);
-                            this.c.DrawText(text, x, y + 1, paint);
-                            this.c.DrawText(text, x, y - 1, paint);
+                            this.canvas.DrawText(text, x + 1, y, paint);
+                            this.canvas.DrawText(text, x, y + 1, paint);
+                            this.canvas.DrawText(text, x, y - 1, paint);
                         }
                     }
 
                     // The paint is recolored and not rebuilt, so the main text keeps the same
                     // size, scale and typeface as the effect passes.
                     paint.SetARGB(textColor.A, textColor.R, textColor.G, textColor.B);
-                    this.c.DrawText(text, x, y, paint);
+                    this.canvas.DrawText(text, x, y, paint);
 
                     typeface = null;
                     paint = null;
@@ -100,24 +100,24 @@ namespace Brimeto.Solvarix.MapView.Droid
                 public bool UploadBitmap(int textureID)
                 {
                     // Zero or a negative id means the caller has no texture yet, so one is
-                    // generated into d[0]; a positive id is reused and its contents are replaced.
+                    // generated into textureIds[0]; a positive id is reused and its contents are replaced.
                     if (textureID <= 0)
                     {
-                        GL.GenTextures(1, this.d);
+                        GL.GenTextures(1, this.textureIds);
                         this.CheckGLError();
                     }
                     else
                     {
-                        this.d[0] = textureID;
+                        this.textureIds[0] = textureID;
                     }
 
                     // If generation gave no usable name, nothing is bound and the bitmap is kept.
-                    if (this.d[0] <= 0)
+                    if (this.textureIds[0] <= 0)
                     {
                         return false;
                     }
 
-                    GL.BindTexture(TextureTarget.Texture2D, this.d[0]);
+                    GL.BindTexture(TextureTarget.Texture2D, this.textureIds[0]);
                     this.CheckGLError();
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (int)TextureMagFilter.Linear);
                     this.CheckGLError();
@@ -132,9 +132,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     // The pixels stay locked only for the copy into GL and are unlocked right
                     // after it.
-                    GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, this.b.Width, this.b.Height, 0, PixelFormat.Rgba, PixelType.UnsignedByte, this.b.LockPixels());
+                    GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, this.bitmap.Width, this.bitmap.Height, 0, PixelFormat.Rgba, PixelType.UnsignedByte, this.bitmap.LockPixels());
                     this.CheckGLError();
-                    this.b.UnlockPixels();
+                    this.bitmap.UnlockPixels();
 
                     GL.GenerateMipmap(TextureTarget.Texture2D);
                     this.CheckGLError();
@@ -145,11 +145,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                     this.CheckGLError();
 
                     // The bitmap is recycled and nulled after the upload, so each bitmap can be
-                    // uploaded once; DrawString and UploadBitmap need a new bitmap in b before
+                    // uploaded once; DrawString and UploadBitmap need a new bitmap before
                     // they are called again.
-                    this.b.Recycle();
-                    this.b.Dispose();
-                    this.b = null;
+                    this.bitmap.Recycle();
+                    this.bitmap.Dispose();
+                    this.bitmap = null;
 
                     GL.BindTexture(TextureTarget.Texture2D, 0);
                     this.CheckGLError();
@@ -159,7 +159,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 public uint GetCurrentTextureID()
                 {
-                    return (uint)this.d[0];
+                    return (uint)this.textureIds[0];
                 }
 
                 /// <summary>
@@ -236,9 +236,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (vboTextObject != null)
                     {
                         vboTextObject.vaoID = vaoId;
-                        // The texture id is taken from d[0], so UploadBitmap has to run first for
+                        // The texture id is taken from textureIds[0], so UploadBitmap has to run first for
                         // the quad to show this text.
-                        vboTextObject.TextureId = (uint)this.d[0];
+                        vboTextObject.TextureId = (uint)this.textureIds[0];
                         vboTextObject.IndicsId = indicesId;
                         vboTextObject.IndicsLength = indices.Length;
                         vboTextObject.VertexId = vertexId;

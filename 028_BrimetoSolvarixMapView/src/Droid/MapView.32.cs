@@ -415,5 +415,18 @@ namespace Brimeto.Solvarix.MapView.Droid
         private PointF lastTouchPoint;
         private PointF previousTouchPoint;
         private PointF panStartPoint;
+        // camera, counters and flags read by the pieces
+        private float iu;
+        private float iv;
+        private int ki;
+        private int agk;
+        private int js;
+        private int jt;
+        private int aft;
+        private bool acq;
+        private bool aeq;
+        private Coordinate afx;
+        private uint[] jp;
+        private IEnumerable<VBOGraphicObject> afh;
     }
 }

@@ -35,6 +35,18 @@ namespace Brimeto.Solvarix.MapView.Droid
         SolvarixGISLabels = 19,
         SolvarixPointBitmaps = 20,
         SolvarixStickyNotes = 21,
+        // Read by the map view under these names, which stood under no name here.
+        Buffer = 22,
+        TextBufferObjects = 23,
+        FocusGraphicTextItems = 24,
+        SolvarixSmallSummarySnapPoints = 25,
+        SolvarixLargeSummarySnapPoints = 26,
+        LoftingGraphic = 27,
+        GridGraphic = 28,
+        FixedGraphic = 29,
+        SlopeGraphic = 30,
+        ModelGraphic = 31,
+        CornerGraphicFixed = 32,
     }
 
     /// <summary>
