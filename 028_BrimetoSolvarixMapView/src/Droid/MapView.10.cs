@@ -311,18 +311,18 @@ namespace Brimeto.Solvarix.MapView.Droid
                 clearStoreAndStakedPointsTexVBO(false);
                 clearStakeFixedTexVBO(isRender);
                 clearLargeSnapPointsTexVBO(isRender);
-                cx(SolvarixRenderType.PointWithGraphic, false);
-                cx(SolvarixRenderType.SolvarixPointBitmaps, false);
+                SolvarixModeFlip(SolvarixRenderType.PointWithGraphic, false);
+                SolvarixModeFlip(SolvarixRenderType.SolvarixPointBitmaps, false);
                 clearSolvarixPointTexVBO(false);
                 clearPointNumStakedPointsTexVBO(false);
-                cx(SolvarixRenderType.ConstructionGraphic, false);
-                cx(SolvarixRenderType.FocusGraphic, false);
-                cx(SolvarixRenderType.FocusGraphicText, false);
-                cx(SolvarixRenderType.TemporaryNodeMarker, false);
-                cx(SolvarixRenderType.TemporaryGraphic, false);
+                SolvarixModeFlip(SolvarixRenderType.ConstructionGraphic, false);
+                SolvarixModeFlip(SolvarixRenderType.FocusGraphic, false);
+                SolvarixModeFlip(SolvarixRenderType.FocusGraphicText, false);
+                SolvarixModeFlip(SolvarixRenderType.TemporaryNodeMarker, false);
+                SolvarixModeFlip(SolvarixRenderType.TemporaryGraphic, false);
                 clearStreamOfVBO(isRender);
-                cx(SolvarixRenderType.StoredStakedPoints, false);
-                cx(SolvarixRenderType.StakeFixedGraphics, false);
+                SolvarixModeFlip(SolvarixRenderType.StoredStakedPoints, false);
+                SolvarixModeFlip(SolvarixRenderType.StakeFixedGraphics, false);
             }
             catch (Exception ex)
             {
@@ -349,11 +349,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             // releasing the objects and emptying the map.
             lock (aek)
             {
-                // Only the entries that pass the filter are handed to cy. Clear then drops every
+                // Only the entries that pass the filter are handed on for release. Clear then drops every
                 // entry, including the ones that were not passed.
-                foreach (VBOGraphicObject graphicObject in aek.Values.Where(wv.ahf.h))
+                foreach (VBOGraphicObject graphicObject in aek.Values.Where(x => x.vboGraphicElements.Count > 0))
                 {
-                    cy(graphicObject, true, aas);
+                    ReleaseVBOGraphicElementObject(graphicObject, true, aas);
                 }
                 aek.Clear();
             }

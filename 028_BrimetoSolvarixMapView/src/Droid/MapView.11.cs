@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 return;
             }
-            var renderGLContextCallback = new Action(hf);
+            var renderGLContextCallback = new Action(clearStreamObject);
             lock (hq)
             {
                 if (hs != null)
@@ -28,7 +28,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     hs.MakeCurrent(null);
                 }
                 else
-                    cl();
+                    clearStreamObject();
 
                 if (!this.RenderingStopped)
                     Render = true;
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 return;
             }
-            var renderGLContextCallback = new Action(hg);
+            var renderGLContextCallback = new Action(ConstructionModeFlipGraphicReady);
             lock (hq)
             {
                 if (hs != null)
@@ -97,7 +97,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 return;
             }
-            var renderGLContextCallback = new Action(hh);
+            var renderGLContextCallback = new Action(AlwaysRenderTemporaryGraphicReady);
             lock (hq)
             {
                 if (hs != null)
@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                var bufferObjectCollection = ai(renderType);
+                var bufferObjectCollection = GetVBOList(renderType);
                 lock (bufferObjectCollection)
                 {
                     bufferObjectCollection.Clear();
@@ -309,7 +309,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // 2D text elements are always released with depth, whatever the caller passed.
                     if (vboObject.graphicElement == "2DText" && !hasDepth)
                         hasDepth = true;
-                    cz(vboObject, releaseElementFlag, hasDepth);
+                    ReleaseBuffersVisibility(vboObject, releaseElementFlag, hasDepth);
                 }
                 // This only clears the local parameter; the caller's reference and the collection
                 // entry are unchanged.

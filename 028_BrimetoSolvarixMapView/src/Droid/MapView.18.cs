@@ -63,7 +63,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // the same dictionary has to wait until every visible element has been sent.
             lock (currentDictionary)
             {
-                foreach (var kvp in currentDictionary.Values.Where(x => x.IsVisible))
+                foreach (var kvp in currentDictionary.Values.Where(x => x.Show))
                 {
                     foreach (var item in kvp.vboGraphicElements)
                     {

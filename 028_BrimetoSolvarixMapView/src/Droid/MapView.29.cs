@@ -104,7 +104,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void InvokeCl()
         {
-            this.cl();
+            this.clearStreamObject();
         }
 
         private void InvokeCn()

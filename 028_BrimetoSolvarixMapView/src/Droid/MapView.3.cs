@@ -288,7 +288,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			set{this.ki = value;}
 		}
 
-		public int TileZoomLevel { get { return this.dc(); } }
+		public int TileZoomLevel { get { return this.Zoom; } }
 		public int MaxZoomlevel { get { return this._maxZoomLevel;}}
 
 		//just look a little bit to the past - don't use the last steps

@@ -243,7 +243,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // a change that keeps the count keeps the old afd.
                         if (aek.Count != afw)
                         {
-                            afd = aek.Values.SelectMany(v => v.vboGraphicElements);
+                            afd = aek.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
                             afw = aek.Count;
                         }
                         // With abp set, tiles go through bd and the other tile path is skipped; fb
@@ -287,7 +287,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         // Point bitmaps, focus text and GNSS cursor sequences are rebuilt every
                         // frame, unlike tiles and legend text.
-                        afj = aeo.Values.SelectMany(v => v.vboGraphicElements);
+                        afj = aeo.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
                         be(renderType, afj, -1);
                         break;
                     }
@@ -367,7 +367,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         if (aff == null)
                         {
                             aff =
-                                afa.Values.SelectMany(v => v.vboGraphicElements);
+                                afa.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
                         }
 
                         be(renderType, aff, -1);
@@ -377,13 +377,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         afg =
                             GetSolvarixGraphicElementList(renderType, false).Values.SelectMany(
-                                v => v.vboGraphicElements);
+                                v => v.VboGraphicObject.vboGraphicElements);
                         be(renderType, afg, -1);
                         break;
                     }
                     case SolvarixRenderType.GNSSCursor:
                     {
-                        afi = _gnssCursors.Values.SelectMany(v => v.vboGraphicElements);
+                        afi = _gnssCursors.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
                         be(renderType, afi, -1);
                         break;
                     }
@@ -408,14 +408,14 @@ namespace Brimeto.Solvarix.MapView.Droid
         bool IsGraphicModified(SolvarixRenderType type, ref int currentVersion)
         {
             var bModified = false;
-            // ba is called a second time when storing, so the stored value is whatever ba returns
+            // GetBuffersIndex is called a second time when storing, so the stored value is whatever ba returns
             // then.
-            if (currentVersion != ba(type, false))
+            if (currentVersion != GetBuffersIndex(type, false))
             {
                 bModified = true;
                 if (currentVersion == 0)
                     aaw = true;
-                currentVersion = ba(type, false);
+                currentVersion = GetBuffersIndex(type, false);
             }
 
             return bModified;

@@ -377,36 +377,36 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (renderType)
             {
                 case SolvarixRenderType.SolvarixGraphic:
-                    // A result of 0 from @as means there is nothing to draw for this type.
-                    if (@as(renderType, false) == 0)
+                    // A result of 0 from GetBuffersIndex means there is nothing to draw for this type.
+                    if (GetBuffersIndex(renderType, false) == 0)
                     {
                         return;
                     }
 
-                    if (acf != @as(renderType, false))
+                    if (acf != GetBuffersIndex(renderType, false))
                     {
                         // aaw becomes true only when the previous value was 0, so vertex
                         // attributes are bound once on the first nonzero result, and buffers are
                         // re-uploaded whenever the value changes.
                         aaw = acf == 0;
                         updateBuffers = true;
-                        acf = @as(renderType, false);
+                        acf = GetBuffersIndex(renderType, false);
                     }
 
                     break;
                 case SolvarixRenderType.PointWithGraphic:
                     // PointWithGraphic also runs the bn path before its own buffer drawing.
                     bn(renderType);
-                    if (@as(renderType, false) == 0)
+                    if (GetBuffersIndex(renderType, false) == 0)
                     {
                         return;
                     }
 
-                    if (acl != @as(renderType, false))
+                    if (acl != GetBuffersIndex(renderType, false))
                     {
                         aaw = acl == 0;
                         updateBuffers = true;
-                        acl = @as(renderType, false);
+                        acl = GetBuffersIndex(renderType, false);
                     }
 
                     break;

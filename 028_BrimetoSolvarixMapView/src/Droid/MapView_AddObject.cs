@@ -224,7 +224,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (System.Exception ex)
             {
-                this.HandleException(ex, -1);
+                this.RaiseOnMapViewError(ex, -1);
                 this.ys.MapDiagnostics(ex, "AddObjectToSolvarixVBOList failed. Rendertype: " + layer.ToString());
             }
 

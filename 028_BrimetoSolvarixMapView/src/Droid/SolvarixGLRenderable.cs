@@ -209,6 +209,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         public List<VBOObject> vboGraphicElements { get; private set; }
         public string SolvarixID;
         public string Name;
+        /// <summary>Only shown graphics are drawn.</summary>
+        public bool Show = true;
         public VBOGraphicObject()
         {
             vboGraphicElements = new List<VBOObject>();

@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using OpenTK.Graphics.ES30;
+using OpenTK.Platform.Android;
+using Brimeto.Solvarix.MapView.Droid.Interface;
+
+namespace Brimeto.Solvarix.MapView.Droid
+{
+    public partial class MapView : AndroidGameView, IMapView
+    {
+        /// <summary>
+        /// The buffer objects of a layer by their SolvarixID: nodes in aei, the texts in aej.
+        /// Other layers keep no buffer objects.
+        /// </summary>
+        private Dictionary<string, VBOBufferObject> GetVBOList(SolvarixRenderType layer)
+        {
+            switch (layer)
+            {
+                case SolvarixRenderType.SolvarixNodes:
+                    return aei;
+                case SolvarixRenderType.SolvarixNodeText:
+                case SolvarixRenderType.SolvarixText:
+                case SolvarixRenderType.TemporaryGraphicText:
+                case SolvarixRenderType.FocusGraphicTextItems:
+                    return aej;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// Deletes the GL names of one element. The texture goes only with depth (texts always
+        /// are), the vertex data kept on the element only with releaseElementFlag.
+        /// </summary>
+        private void ReleaseBuffersVisibility(VBOObject vboObject, bool releaseElementFlag, bool hasDepth)
+        {
+            if (vboObject == null)
+                return;
+
+            if (vboObject.vaoID != 0)
+            {
+                GL.DeleteVertexArrays(1, ref vboObject.vaoID);
+                vboObject.vaoID = 0;
+            }
+            if (vboObject.VertexId != 0)
+            {
+                GL.DeleteBuffers(1, ref vboObject.VertexId);
+                vboObject.VertexId = 0;
+            }
+            if (vboObject.IndicsId != 0)
+            {
+                GL.DeleteBuffers(1, ref vboObject.IndicsId);
+                vboObject.IndicsId = 0;
+            }
+            if (vboObject.TextureCoordId != 0)
+            {
+                GL.DeleteBuffers(1, ref vboObject.TextureCoordId);
+                vboObject.TextureCoordId = 0;
+            }
+            if (hasDepth && vboObject.TextureId != 0)
+            {
+                GL.DeleteTexture(vboObject.TextureId);
+                vboObject.TextureId = 0;
+            }
+            CheckMapGLError();
+
+            if (releaseElementFlag)
+            {
+                vboObject.verticesArray = null;
+                vboObject.texturesArray = null;
+                vboObject.indicesArray = null;
+            }
+        }
+    }
+}
