@@ -55,6 +55,16 @@ namespace Brimeto.Solvarix.MapView.Core
                 && !double.IsNaN(this.level);
         }
 
+        /// <summary>
+        /// Equal when no axis differs by more than the tolerance.
+        /// </summary>
+        public bool IsEqual(PlaneCoordinate c1, double tolerance)
+        {
+            return Math.Abs(this.easting - c1.easting) <= tolerance
+                && Math.Abs(this.northing - c1.northing) <= tolerance
+                && Math.Abs(this.level - c1.level) <= tolerance;
+        }
+
         public void Copyfrom(PlaneCoordinate c1)
         {
             this.easting = c1.easting;

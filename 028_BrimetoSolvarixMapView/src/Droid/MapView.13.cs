@@ -32,7 +32,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private void CreateCompassGraphic()
         {
-            if (afc.ContainsKey("mapCompass"))
+            if (m_dcLegendObjects.ContainsKey("mapCompass"))
             {
                 return;
             }
@@ -85,7 +85,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The object is registered under "mapCompass", the key the guard above checks, even
             // though its Name is "LegendCompass".
-            this.fm(SolvarixRenderType.LegendCompass, vBOGraphicObject, "mapCompass");
+            this.AddLegendElement(SolvarixRenderType.LegendCompass, vBOGraphicObject, "mapCompass");
         }
 
         // Generate all solvarix graphics when there are relevant.

@@ -217,7 +217,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         private readonly Dictionary<string, VBOBufferObject> aej = new Dictionary<string, VBOBufferObject>();
         private readonly Dictionary<string, VBOGraphicObject> aeo = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> afa = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> afc = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> aet = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> aeu = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> aev = new Dictionary<string, VBOGraphicObject>();

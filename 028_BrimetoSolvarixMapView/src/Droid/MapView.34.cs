@@ -301,7 +301,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 case SolvarixRenderType.LegendText:
                 case SolvarixRenderType.LegendMapScale:
                 case SolvarixRenderType.LegendCompass:
-                    return afc;
+                    return m_dcLegendObjects;
                 case SolvarixRenderType.SolvarixGISLabels:
                     return _gisLabelGraphics;
                 default:

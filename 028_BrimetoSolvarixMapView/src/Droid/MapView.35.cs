@@ -70,5 +70,40 @@ namespace Brimeto.Solvarix.MapView.Droid
                 vboObject.indicesArray = null;
             }
         }
+
+        /// <summary>
+        /// Adds a legend graphic (copyright, scale bar, compass) under its key, replacing one of
+        /// the same key.
+        /// </summary>
+        private void AddLegendElement(SolvarixRenderType type, VBOGraphicObject legendObject, string key)
+        {
+            if (legendObject == null)
+                return;
+            var legendObjects = GetSolvarixGraphicElementList(type, false);
+            lock (legendObjects)
+            {
+                legendObjects[key] = legendObject;
+            }
+            Render = true;
+        }
+
+        /// <summary>
+        /// Releases the scale bar rectangles and line before the scale bar is built again.
+        /// </summary>
+        private void StartLegend()
+        {
+            var legendObjects = GetSolvarixGraphicElementList(SolvarixRenderType.LegendMapScale, false);
+            lock (legendObjects)
+            {
+                foreach (string key in new[] { "LegendRects", "LegendLineStrip" })
+                {
+                    if (legendObjects.TryGetValue(key, out VBOGraphicObject legendObject))
+                    {
+                        ReleaseVBOGraphicElementObject(legendObject, true, false);
+                        legendObjects.Remove(key);
+                    }
+                }
+            }
+        }
     }
 }

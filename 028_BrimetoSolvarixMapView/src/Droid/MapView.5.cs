@@ -243,7 +243,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // a change that keeps the count keeps the old afd.
                         if (aek.Count != afw)
                         {
-                            afd = aek.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
+                            afd = aek.Values.SelectMany(v => v.vboGraphicElements);
                             afw = aek.Count;
                         }
                         // With abp set, tiles go through bd and the other tile path is skipped; fb
@@ -287,7 +287,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         // Point bitmaps, focus text and GNSS cursor sequences are rebuilt every
                         // frame, unlike tiles and legend text.
-                        afj = aeo.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
+                        afj = aeo.Values.SelectMany(v => v.vboGraphicElements);
                         be(renderType, afj, -1);
                         break;
                     }
@@ -367,7 +367,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         if (aff == null)
                         {
                             aff =
-                                afa.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
+                                afa.Values.SelectMany(v => v.vboGraphicElements);
                         }
 
                         be(renderType, aff, -1);
@@ -377,7 +377,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         afg =
                             GetSolvarixGraphicElementList(renderType, false).Values.SelectMany(
-                                v => v.VboGraphicObject.vboGraphicElements);
+                                v => v.vboGraphicElements);
                         be(renderType, afg, -1);
                         break;
                     }

@@ -64,7 +64,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             GL.Disable(EnableCap.Blend);
                             this.CheckMapGLError();
                         }
-                        Color4 color = this.ha(vboGraphicElement.color);
+                        Color4 color = this.ConvertDroidColor(vboGraphicElement.color);
                         if (vboGraphicElement.drawOpaque)
                         {
                             // Only elements drawn with blending take their own opacity; the others

@@ -83,7 +83,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private void UpdateCopyrightThreadSafe(SolvarixRenderType type)
         {
-            Dictionary<string, VBOGraphicObject> dictLegendObj = GetLegendObjects(type, retrieveLegend: false);
+            Dictionary<string, VBOGraphicObject> dictLegendObj = GetSolvarixGraphicElementList(type, false);
             if (dictLegendObj.ContainsKey("copyrightText"))
             {
                 VBOGraphicObject vboCopyright = dictLegendObj["copyrightText"];
