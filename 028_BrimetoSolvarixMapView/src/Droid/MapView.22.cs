@@ -322,7 +322,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (mode)
             {
                 case RedrawMapMode.RedrawAll:
-                    RedrawFromScratch();
+                    clearStreamOfNonVBO();
                     break;
 
                 case RedrawMapMode.FinishStakeout:

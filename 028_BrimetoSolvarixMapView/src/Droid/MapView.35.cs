@@ -105,5 +105,43 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
             }
         }
+
+        // A layer is asked for again by GenerateSolvarixGraphics once it is empty, so these
+        // redraws release the layer and leave the rest to the next frame.
+
+        private void RedrawFocusGraphic()
+        {
+            SolvarixModeFlip(SolvarixRenderType.FocusGraphic);
+            SolvarixModeFlip(SolvarixRenderType.FocusGraphicText);
+        }
+
+        private void RedrawConstructionGraphic()
+        {
+            SolvarixModeFlip(SolvarixRenderType.ConstructionGraphic);
+        }
+
+        private void RedrawStoredStakedPoints()
+        {
+            SolvarixModeFlip(SolvarixRenderType.StoredStakedPoints);
+        }
+
+        private void RedrawNodeMarker()
+        {
+            SolvarixModeFlip(SolvarixRenderType.TemporaryNodeMarker);
+        }
+
+        private void RedrawStakeFixedGraphics()
+        {
+            SolvarixModeFlip(SolvarixRenderType.StakeFixedGraphics);
+        }
+
+        private void RedrawAllGraphicOverlay()
+        {
+            RedrawFocusGraphic();
+            RedrawConstructionGraphic();
+            RedrawStoredStakedPoints();
+            RedrawNodeMarker();
+            RedrawStakeFixedGraphics();
+        }
     }
 }
