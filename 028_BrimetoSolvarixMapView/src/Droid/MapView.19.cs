@@ -92,7 +92,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (mapPointList.Count <= 1)
                 return;
 
-            FillVBOPolyline(ref vboGraphicSymbol, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, lineLoop, 0, false);
+            DrawPolyLineOpenTK(ref vboGraphicSymbol, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, lineLoop, 0, false);
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (mapPointList.Count <= 1)
                 return;
 
-            DrawLayerPolyline(layer, ConvertToPlaneCoordinates(mapPointList), lineSize, ConvertDroidColor(currentColor), lineLoop, 0, false);
+            DrawLinesOpenTK(layer, ConvertToPlaneCoordinates(mapPointList), lineSize, ConvertDroidColor(currentColor), lineLoop, 0, false);
         }
 
         /// <summary>
@@ -151,12 +151,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             // object tagged with the given ID.
             if (layer == SolvarixRenderType.SolvarixGraphic)
             {
-                DrawLayerSingleLine(layer, startPoint, endPoint, lineSize, ConvertDroidColor(currentColor));
+                DrawLineOpenTK(layer, startPoint, endPoint, lineSize, ConvertDroidColor(currentColor));
                 return;
             }
 
             VBOGraphicObject lineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Singleline", true);
-            FillVBOSingleLine(ref lineGraphic, startPoint, endPoint, lineSize, currentColor);
+            DrawLineOpenTK_Old(ref lineGraphic, startPoint, endPoint, lineSize, currentColor);
             AddObjectToLayer(layer, lineGraphic);
         }
 
@@ -190,7 +190,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Focus graphics are reset before the short line is added in its place.
                 ResetFocusGraphics(true);
                 VBOGraphicObject shortLineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Singleline", true);
-                FillVBOSingleLine(ref shortLineGraphic, startPoint, endPoint, lineSize, currentColor);
+                DrawLineOpenTK_Old(ref shortLineGraphic, startPoint, endPoint, lineSize, currentColor);
                 AddObjectToLayer(SolvarixRenderType.FocusGraphic, shortLineGraphic);
                 return;
             }
@@ -247,7 +247,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 int transparency = drawWithTransparency ? 30 : 0;
                 arrowPoints.Add(startPoint);
                 arrowPoints.Add(endPoint);
-                FillVBOPolyline(ref lineGraphic, arrowPoints, lineSize, currentColor, false, transparency, false);
+                DrawPolyLineOpenTK(ref lineGraphic, arrowPoints, lineSize, currentColor, false, transparency, false);
                 AddObjectToLayer(SolvarixRenderType.FocusGraphic, lineGraphic);
 
                 string arrowName = "Arrow";
@@ -271,7 +271,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (GetLayerGraphics(SolvarixRenderType.StakeFixedGraphics, false).Count != 0)
                         return;
 
-                    FillVBOPolyline(ref arrowGraphic, arrowPoints, lineSize, currentColor, true, transparency, true);
+                    DrawPolyLineOpenTK(ref arrowGraphic, arrowPoints, lineSize, currentColor, true, transparency, true);
                     if (arrowGraphic.vboGraphicElements.Count <= 0)
                         return;
 
@@ -288,7 +288,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     return;
                 }
 
-                FillVBOPolyline(ref arrowGraphic, arrowPoints, lineSize, currentColor, true, transparency, true);
+                DrawPolyLineOpenTK(ref arrowGraphic, arrowPoints, lineSize, currentColor, true, transparency, true);
                 AddObjectToLayer(SolvarixRenderType.FocusGraphic, arrowGraphic);
                 return;
             }
@@ -303,7 +303,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             arrowPoints.Add(rightPoint);
             arrowPoints.Add(midPoint);
             arrowPoints.Add(endPoint);
-            FillVBOPolyline(ref lineArrowGraphic, arrowPoints, lineSize, currentColor, true, 0, false);
+            DrawPolyLineOpenTK(ref lineArrowGraphic, arrowPoints, lineSize, currentColor, true, 0, false);
             AddObjectToLayer(SolvarixRenderType.FocusGraphic, lineArrowGraphic);
         }
 
@@ -314,7 +314,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (layer == SolvarixRenderType.SolvarixGraphic)
             {
-                DrawLayerPolyline(layer, ConvertToPlaneCoordinates(mapPointList), lineSize, ConvertDroidColor(currentColor), lineLoop, 0, false);
+                DrawLinesOpenTK(layer, ConvertToPlaneCoordinates(mapPointList), lineSize, ConvertDroidColor(currentColor), lineLoop, 0, false);
                 return;
             }
 
@@ -332,7 +332,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (createNew)
                 polylineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Polyline", true);
 
-            FillVBOPolyline(ref polylineGraphic, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, lineLoop, 0, false);
+            DrawPolyLineOpenTK(ref polylineGraphic, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, lineLoop, 0, false);
             AddObjectToLayer(layer, polylineGraphic);
         }
 
@@ -347,7 +347,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (layer == SolvarixRenderType.SolvarixGraphic)
             {
-                DrawLayerPolyline(layer, ConvertToPlaneCoordinates(mapPointList), lineSize, ConvertDroidColor(currentColor), false, transparencyPercent, true);
+                DrawLinesOpenTK(layer, ConvertToPlaneCoordinates(mapPointList), lineSize, ConvertDroidColor(currentColor), false, transparencyPercent, true);
                 return;
             }
 
@@ -362,7 +362,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (createNew)
                 areaGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "PolylineArea", true);
 
-            FillVBOPolyline(ref areaGraphic, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, false, transparencyPercent, true);
+            DrawPolyLineOpenTK(ref areaGraphic, ConvertToPlaneCoordinates(mapPointList), lineSize, currentColor, false, transparencyPercent, true);
             AddObjectToLayer(layer, areaGraphic);
         }
     }

@@ -303,11 +303,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GetVertex(renderType, out float[] _verticesArray,
                     out float[] _colorsArray, out uint[] _indicesArray);
 
-                // GetVertexCount(renderType, false) is read as the number of lines already in the
+                // GetBuffersIndex(renderType, false) is read as the number of lines already in the
                 // batch: each line takes 6 floats of position, 8 of color and 2 indices, so line n
                 // starts at vertex slot 2n. Example: with 3 lines stored, positions start at 18,
                 // colors at 24 and indices at 6, and the new indices are 6 and 7.
-                int startVertex = (int)GetVertexCount(renderType, false);
+                int startVertex = (int)GetBuffersIndex(renderType, false);
                 uint startIndice= (uint)(2 * startVertex);
 
                 int vertexIndice = startVertex * 6;
@@ -336,7 +336,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Called with true only after all three arrays are written, so the batch count
                 // advances only for a fully stored line; if a write throws, the count stays put
                 // and the next line reuses the same slots.
-                GetVertexCount(renderType, true);
+                GetBuffersIndex(renderType, true);
                 return;
             }
             catch (Exception e)

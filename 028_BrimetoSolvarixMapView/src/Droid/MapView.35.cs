@@ -143,5 +143,31 @@ namespace Brimeto.Solvarix.MapView.Droid
             RedrawNodeMarker();
             RedrawStakeFixedGraphics();
         }
+
+        /// <summary>
+        /// The shared line batch of a layer: positions, colours and indices. Only the graphic
+        /// layers drawn in batches (SolvarixGraphic, PointWithGraphic) have one.
+        /// </summary>
+        private void GetVertex(SolvarixRenderType renderType, out float[] vertices, out float[] colors, out uint[] indices)
+        {
+            switch (renderType)
+            {
+                case SolvarixRenderType.SolvarixGraphic:
+                    vertices = ach;
+                    colors = aci;
+                    indices = acj;
+                    break;
+                case SolvarixRenderType.PointWithGraphic:
+                    vertices = acn;
+                    colors = aco;
+                    indices = acp;
+                    break;
+                default:
+                    vertices = null;
+                    colors = null;
+                    indices = null;
+                    break;
+            }
+        }
     }
 }

@@ -456,7 +456,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             float[] vertices, colors;
             uint[] indices;
-            av(renderType, out vertices, out colors, out indices);
+            GetVertex(renderType, out vertices, out colors, out indices);
             if (vertices == null || colors == null || indices == null)
             {
                 return;
