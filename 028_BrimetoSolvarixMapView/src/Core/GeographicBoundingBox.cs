@@ -115,6 +115,15 @@ namespace Brimeto.Solvarix.MapView.Core
 		}
 
 		/// <summary>
+		/// True when the point lies inside the extent or on its edge.
+		/// </summary>
+		public bool Contains(double latitude, double longitude)
+		{
+			return latitude >= MinLatitude && latitude <= MaxLatitude
+				&& longitude >= MinLongitude && longitude <= MaxLongitude;
+		}
+
+		/// <summary>
 		/// Compares only the extent, Valid and CRS. SystemID and the corner fields are ignored.
 		/// </summary>
 		public override bool Equals(object obj)

@@ -44,7 +44,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
     {
         if (pointCoordinate.IsValid() && BitmapSource != string.Empty)
         {
-            var center = PlaneCoordToMapCoord(pointCoordinate);
+            var center = ConvertToPlaneCoordinate(pointCoordinate);
             if (center.IsValid())
             {
                 var bitmapType = BitmapType.Undefined;
@@ -107,7 +107,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
         {
             return;
         }
-        var center = PlaneCoordToMapCoord(pointCoordinate);
+        var center = ConvertToPlaneCoordinate(pointCoordinate);
         if (!center.IsValid())
         {
             return;

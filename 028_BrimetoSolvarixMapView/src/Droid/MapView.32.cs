@@ -212,7 +212,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private readonly Dictionary<string, VBOGraphicObject> aek = new Dictionary<string, VBOGraphicObject>();
         private readonly List<VBOGraphicObject> ael = new List<VBOGraphicObject>();
         private readonly List<VBOGraphicObject> aem = new List<VBOGraphicObject>();
-        private readonly List<VBOGraphicObject> aeh = new List<VBOGraphicObject>();
+        private readonly List<VBOBufferObject> aeh = new List<VBOBufferObject>();
         private readonly Dictionary<string, VBOBufferObject> aei = new Dictionary<string, VBOBufferObject>();
         private readonly Dictionary<string, VBOBufferObject> aej = new Dictionary<string, VBOBufferObject>();
         private readonly Dictionary<string, VBOGraphicObject> aeo = new Dictionary<string, VBOGraphicObject>();
@@ -267,7 +267,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private float aao;
         private double aap;
         private float jh;
-        private int jg;
+        private double jg;
         private float jl;
         private double abz;
         private bool acb;

@@ -118,12 +118,12 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// The (fractional) zoom level of a camera height: the scale table halves the height at each
+        /// The nearest zoom level of a camera height: the scale table halves the height at each
         /// level.
         /// </summary>
-        private double LatitudeToZoomLevel(double elevation)
+        private int LatitudeToZoomLevel(double elevation)
         {
-            return _minZoomLevel + Math.Log(_zoomLevelScales[_minZoomLevel] / elevation, 2.0);
+            return (int)Math.Round(_minZoomLevel + Math.Log(_zoomLevelScales[_minZoomLevel] / elevation, 2.0));
         }
 
         /// <summary>The highest zoom level of the scale table at which the box fits on the screen.</summary>

@@ -260,7 +260,7 @@ namespace Brimeto.Solvarix.MapView.Droid
     /// </summary>
     public void OnScaleEnd()
     {
-      int targetZoom = (int)Math.Round(LatitudeToZoomLevel(ElevProjection));
+      int targetZoom = LatitudeToZoomLevel(ElevProjection);
       // Only start a zoom if the target zoom changed, to filter out natural fluctuations of the fingers while touching the screen
       if (targetZoom == LastUsedZoomBeforeScale)
         return;
