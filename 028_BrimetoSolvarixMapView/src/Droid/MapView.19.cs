@@ -268,7 +268,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // already there, this call adds the line but no new head.
                 if (StakeoutActivated)
                 {
-                    if (GetLayerGraphics(SolvarixRenderType.StakeFixedGraphics, false).Count != 0)
+                    if (GetSolvarixGraphicElementList(SolvarixRenderType.StakeFixedGraphics, false).Count != 0)
                         return;
 
                     DrawPolyLineOpenTK(ref arrowGraphic, arrowPoints, lineSize, currentColor, true, transparency, true);

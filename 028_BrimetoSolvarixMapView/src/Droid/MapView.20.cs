@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // Temporary text is grouped per graphic key plus index, so index 3
                             // appends "3" to the key. Repeated calls with the same pair reuse one
                             // buffer instead of creating a new one each time.
-                            var key = GetGraphicKeyById(graphicElement) + currentIndex.ToString();
+                            var key = GetGflag(graphicElement) + currentIndex.ToString();
                             if (aej.ContainsKey(key) == false)
                             {
                                 vboBufferText = CreateNewVBOBufferObjectWithSolvarixID(currentIndex, "2DText", true);

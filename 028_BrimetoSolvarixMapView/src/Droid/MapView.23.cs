@@ -318,7 +318,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // No texture can be assigned without the bitmap ID dictionary, so no graphic is
             // created at all.
-            if (_bitmapIDs == null)
+            if (_nodeTextures == null)
             {
                 return;
             }
@@ -456,12 +456,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // The bitmaps are created on first use if none exist yet. After that, a bitmap
                 // type that is still not in the dictionary makes the indexer throw, and the
                 // exception is logged here.
-                if (_bitmapIDs.Count == 0)
+                if (_nodeTextures.Count == 0)
                 {
-                    this.CreateBitmaps(Bitmap.Config.Argb8888);
+                    this.InitGraphicBitmaps(Bitmap.Config.Argb8888);
                 }
 
-                sO.TextureId = _bitmapIDs[bitmaptype];
+                sO.TextureId = _nodeTextures[bitmaptype];
             }
             catch (Exception ex)
             {

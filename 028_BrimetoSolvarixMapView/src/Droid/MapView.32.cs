@@ -132,7 +132,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         private uint[] lineBuffers;
         private uint[] pointClusterBuffers;
         private uint[] pointLocationBuffers;
-        private Dictionary<string, uint> _bitmapIDs;
         private List<int[]> YoyoTextures;
         private Dictionary<string, int> shaderPrograms;
 

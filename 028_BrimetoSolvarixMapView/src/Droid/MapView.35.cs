@@ -169,5 +169,21 @@ namespace Brimeto.Solvarix.MapView.Droid
                     break;
             }
         }
+
+        /// <summary>
+        /// The graphic of a layer made for the given graphic index (SolvarixID "G" + index), or
+        /// null when the layer holds none.
+        /// </summary>
+        private VBOGraphicObject FindVBOGraphicObject(SolvarixRenderType layer, int currentIndex)
+        {
+            var graphics = GetSolvarixGraphicElementList(layer, false);
+            if (currentIndex < 0)
+                return null;
+            lock (graphics)
+            {
+                graphics.TryGetValue(GetGflag(true) + currentIndex, out VBOGraphicObject graphic);
+                return graphic;
+            }
+        }
     }
 }
