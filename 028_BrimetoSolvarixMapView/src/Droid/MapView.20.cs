@@ -348,7 +348,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The vertices are plane coordinates already converted from pixels at the current
             // scale.
-            BufferOutsideOffsetPolygon(ref vboGraphicPoint, polygonCoordsList, lineSize, pointColor, false, 0, true);
+            DrawPolyLineOpenTK(ref vboGraphicPoint, polygonCoordsList, lineSize, pointColor, false, 0, true);
             
             if (vboGraphicPoint.vboGraphicElements.Count > 0)
             {

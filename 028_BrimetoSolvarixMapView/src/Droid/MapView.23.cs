@@ -471,7 +471,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // case it keeps its default texture ID.
             sO.centroidOriginal = PlaneCoordinate.Invalid;
             sO.centroidOriginal.Copyfrom(centroid);
-            AugmentGraphicObject(ref graphicObjectToAugment, sO);
+            AddVboToItsLayer(ref graphicObjectToAugment, sO);
         }
 
 

@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // values through Copyfrom.
             myobj.centroidOriginal = PlaneCoordinate.Invalid;
             ((VBOObject)myobj).centroidOriginal.Copyfrom(position);
-            SetGraphicObject(ref graphicObject, myobj);
+            AddVboToItsLayer(ref graphicObject, myobj);
             texturedRawRectVertices = null;
             indices = null;
             texturedRawCoords = null;
@@ -269,7 +269,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 indicesArray = indicesArray
             };
             #endregion
-            SetGraphicObject(ref grpObject, lineObject);
+            AddVboToItsLayer(ref grpObject, lineObject);
         }
 
 
@@ -521,7 +521,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 indicesArray = indicesArray,
                 opacity = opacity
             };
-            SetGraphicObject(ref graphicObject, polyObject);
+            AddVboToItsLayer(ref graphicObject, polyObject);
         }
 
         #endregion

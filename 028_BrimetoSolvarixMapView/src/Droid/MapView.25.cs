@@ -85,7 +85,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The final flag passed as true, together with the closing vertex, makes the line
             // array end where it started.
-            CreateLineArray(ref vboObject, vertexArray, lineWidth, color, true, rotation, filled, true);
+            CreatePolyLineOpenTK(ref vboObject, vertexArray, lineWidth, color, true, rotation, filled, true);
         }
         /// <summary>
         /// Generates an ellipse centered at the specified coordinate with the given radii in the X and Y directions.
@@ -613,7 +613,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 rectangle.graphicElement = "RectangleNotFilled";
             }
 
-            AddGraphicObject(ref vboObject, rectangle);
+            AddVboToItsLayer(ref vboObject, rectangle);
         }
         private Color GetOpenTKColor(AndroidColor color)
         {
