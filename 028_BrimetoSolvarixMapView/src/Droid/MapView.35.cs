@@ -185,5 +185,73 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return graphic;
             }
         }
+
+        private void InitializeTileBuffers()
+        {
+            _tileCount = 0;
+            _tileIndexCount = 0;
+            _tileAlpha = 1f;
+            _tileVertices = new float[1200];
+            _tileUvs = new float[1200];
+            _tileIndices = new uint[600];
+            _tilesChanged = false;
+        }
+
+        private void InitializeLineBuffers()
+        {
+            _lineVertexCount = 0;
+            _lineIndexCount = 0;
+            _lineVertices = new float[1200];
+            _lineColors = new float[1200];
+            _lineIndices = new uint[600];
+            _linesChanged = false;
+        }
+
+        /// <summary>Clears the colour and depth buffers to the map background.</summary>
+        private void ClearScreen()
+        {
+            var clearColor = ColorHelper.GetColor(_context, Resource.Color.BrimetoGrayLight);
+            GL.ClearColor(clearColor.R / 255f, clearColor.G / 255f, clearColor.B / 255f, clearColor.A / 255f);
+            CheckMapGLError();
+            GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
+            CheckMapGLError();
+        }
+
+        private void ReleasePointBuffers()
+        {
+            ReleaseBufferNames(ref pointLocationBuffers);
+            ReleaseBufferNames(ref pointClusterBuffers);
+        }
+
+        private void ReleaseLineBuffers()
+        {
+            ReleaseBufferNames(ref lineBuffers);
+            if (lineVertexArrays != null && lineVertexArrays.Length > 0)
+            {
+                GL.BindVertexArray(0);
+                CheckMapGLError();
+                GL.DeleteVertexArrays(lineVertexArrays.Length, lineVertexArrays);
+                CheckMapGLError();
+                lineVertexArrays = null;
+            }
+        }
+
+        private void ReleaseBoundsBuffers()
+        {
+            ReleaseBufferNames(ref boundsBuffers);
+        }
+
+        private void ReleaseBufferNames(ref uint[] buffers)
+        {
+            if (buffers == null || buffers.Length == 0)
+                return;
+            GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
+            CheckMapGLError();
+            GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
+            CheckMapGLError();
+            GL.DeleteBuffers(buffers.Length, buffers);
+            CheckMapGLError();
+            buffers = null;
+        }
     }
 }
