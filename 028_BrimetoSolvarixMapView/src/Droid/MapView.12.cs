@@ -185,7 +185,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Going one level below the fit leaves a margin around the box.
             zoomLevel--;
 
-            en(pointBoundingBox);
+            SetCenterLatitudeLongitude(pointBoundingBox);
 
             // The target and start levels are set before the mode is switched, since the
             // snap-points smooth zoom reads both.
@@ -226,7 +226,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return false;
             }
 
-            this.en(pointBoundingBox);
+            this.SetCenterLatitudeLongitude(pointBoundingBox);
 
             int deltaZoom = Math.Abs(zoomLevel - currentZoom);
             // While the target is below that limit, the number of levels jumped is added up in

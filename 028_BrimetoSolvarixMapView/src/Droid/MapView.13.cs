@@ -64,7 +64,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             planeCoordinate2.easting = startX + size / 4;
             planeCoordinate2.northing = startY + size / 4;
             planeCoordinateList.Add(planeCoordinate2);
-            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.BrimetoRed), true, 0, true);
+            this.DrawPolyLineOpenTK(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.BrimetoRed), true, 0, true);
             planeCoordinateList.Clear();
 
             // Triangle pointing south.
@@ -81,7 +81,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // size/2 below it.
             planeCoordinate2.northing = startY + size / 2;
             planeCoordinateList.Add(planeCoordinate2);
-            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.NodeColor), true, 0, true);
+            this.DrawPolyLineOpenTK(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.NodeColor), true, 0, true);
 
             // The object is registered under "mapCompass", the key the guard above checks, even
             // though its Name is "LegendCompass".

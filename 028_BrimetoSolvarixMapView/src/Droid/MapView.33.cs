@@ -91,9 +91,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>A length in screen pixels as a length on the map plane.</summary>
-        private double ConvertPixelToPlanarOffset(double pixels)
+        private float ConvertPixelToPlanarOffset(double pixels)
         {
-            return pixels * PlaneUnitsPerPixel;
+            return (float)(pixels * PlaneUnitsPerPixel);
         }
 
         /// <summary>

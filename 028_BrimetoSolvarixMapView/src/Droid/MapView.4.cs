@@ -467,7 +467,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         MakeCurrent();
         if (jw == true)
         {
-          dg(SolvarixRenderType.LegendText);
+          SolvarixModeFlip(SolvarixRenderType.LegendText);
           ReloadMapBackgrounds(jw, false);
           jw = false;
         }

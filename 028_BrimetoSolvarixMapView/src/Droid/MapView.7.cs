@@ -488,7 +488,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // Each consecutive pair of ellipse points becomes one line segment, so
                             // an ellipse of n points writes 2(n-1) points; vertices must be sized
                             // for this or the write throws and the catch skips the upload.
-                            float[] ellipse = gr(pointObject.CentroidX, pointObject.CentroidY, pointObject.CentroidZ, ConvertPixelToPlanarOffset(pointObject.Width),
+                            float[] ellipse = CalculateEllipseVertices(pointObject.CentroidX, pointObject.CentroidY, pointObject.CentroidZ, ConvertPixelToPlanarOffset(pointObject.Width),
                                 ConvertPixelToPlanarOffset(pointObject.Weight));
                             // The bound Length - 3 stops before the last point, since each step
                             // reads the following point too.

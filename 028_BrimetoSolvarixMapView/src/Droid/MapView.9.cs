@@ -330,9 +330,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            cs(SolvarixRenderType.LegendText, true, aas);
-            cs(SolvarixRenderType.LegendMapScale, aas, true);
-            cs(SolvarixRenderType.LegendCompass, true, true);
+            ModeFlipRenderType(SolvarixRenderType.LegendText, true, aas);
+            ModeFlipRenderType(SolvarixRenderType.LegendMapScale, aas, true);
+            ModeFlipRenderType(SolvarixRenderType.LegendCompass, true, true);
             aff = null;
             Render = true;
         }
