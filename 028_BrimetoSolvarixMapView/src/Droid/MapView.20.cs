@@ -378,7 +378,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             var circleXRadius = (Math.Abs(pointOffsetList[1].X - pointOffsetList[0].X) / 2);
             var circleYRadius = (Math.Abs(pointOffsetList[1].Y - pointOffsetList[0].Y) / 2);
             // The pixel radii are converted to plane distances for drawing only.
-            CreateGraphicEllipse(layer, point, ConvertPixelToPlanarOffset(circleXRadius), ConvertPixelToPlanarOffset(circleYRadius), pointColor, lineSize, false, 0);
+            DrawEllipseOpenTK(layer, point, ConvertPixelToPlanarOffset(circleXRadius), ConvertPixelToPlanarOffset(circleYRadius), pointColor, lineSize, false, 0);
 
             // The stored object keeps the pixel radii, so the ellipse keeps its screen size when
             // it is rebuilt.
@@ -407,7 +407,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Integer division truncates odd spans, so a 7-pixel span gives a radius of 3.
             var circleXRadius = (Math.Abs(pointOffset.X - pointOffsetList[0].X) / 2);//x is difference from point 1 to point 2 divided by 2
             var circleYRadius = (Math.Abs(pointOffset.Y - pointOffsetList[0].Y) / 2); //y is the difference from point 1 to point 2 divided by 2
-            CreateGraphicEllipse(layer, ref vboGraphicPoint, point, ConvertPixelToPlanarOffset(circleXRadius), ConvertPixelToPlanarOffset(circleYRadius), pointColor, lineSize, filled, 0);
+            DrawEllipseOpenTK(layer, ref vboGraphicPoint, point, ConvertPixelToPlanarOffset(circleXRadius), ConvertPixelToPlanarOffset(circleYRadius), pointColor, lineSize, filled, 0);
             if (vboGraphicPoint.vboGraphicElements.Count > 0)
             {
                 var vboBuffer = vboGraphicPoint.vboGraphicElements[0];
