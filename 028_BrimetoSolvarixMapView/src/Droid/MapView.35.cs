@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using OpenTK.Graphics.ES30;
 using OpenTK.Platform.Android;
@@ -252,6 +253,35 @@ namespace Brimeto.Solvarix.MapView.Droid
             GL.DeleteBuffers(buffers.Length, buffers);
             CheckMapGLError();
             buffers = null;
+        }
+
+        /// <summary>
+        /// The change of camera height a pinch scale factor asks for: spreading the fingers
+        /// (factor above 1) brings the camera down by that factor.
+        /// </summary>
+        private float GetScaleStep(float scale)
+        {
+            if (scale == 0f)
+                return 0f;
+            return ElevProjection / scale - ElevProjection;
+        }
+
+        /// <summary>
+        /// One frame of a smooth zoom: the scale moves a part (maxStep) of the way to the target,
+        /// at least a small part (minStep) of the current scale; outOfRange tells that the target
+        /// is reached or passed.
+        /// </summary>
+        private double ClampScale(float target, float current, out bool outOfRange, float minStep, float maxStep)
+        {
+            double difference = target - current;
+            double step = difference * maxStep;
+            double minimum = Math.Abs(current) * minStep;
+            if (Math.Abs(step) < minimum)
+                step = Math.Sign(difference) * minimum;
+
+            double next = current + step;
+            outOfRange = Math.Abs(difference) <= minimum || (difference > 0 ? next >= target : next <= target);
+            return next;
         }
     }
 }
