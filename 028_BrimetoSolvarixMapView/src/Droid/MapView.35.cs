@@ -283,5 +283,23 @@ namespace Brimeto.Solvarix.MapView.Droid
             outOfRange = Math.Abs(difference) <= minimum || (difference > 0 ? next >= target : next <= target);
             return next;
         }
+
+        /// <summary>
+        /// The shared batch a textured bitmap type is written into. Map tiles are batched in the
+        /// tile arrays; the other types have no batch here.
+        /// </summary>
+        private void GetTexturedRenderArrays(Rendering.BitmapType bitmapType, out float[] vertices, out float[] texCoords, out uint[] indices)
+        {
+            if (bitmapType == Rendering.BitmapType.MapTile)
+            {
+                vertices = _tileVertices;
+                texCoords = _tileUvs;
+                indices = _tileIndices;
+                return;
+            }
+            vertices = null;
+            texCoords = null;
+            indices = null;
+        }
     }
 }

@@ -250,16 +250,16 @@ namespace Brimeto.Solvarix.MapView.Droid
                 this.StartLoadTilesThreading(true, false);
                 return;
             }
-            num = this.el(bitmap, false);
+            num = this.LoadTileOsmTexture(bitmap, false);
             // Which of the two ways the tile texture is registered depends on a flag that the
             // background store sets once it has written a tile to the cache.
             if (this.abp)
             {
-                this.bz(descriptor, num, corners[0], corners[1], corners[2], corners[3]);
+                this.AddBatchedTile(descriptor, num, corners[0], corners[1], corners[2], corners[3]);
             }
             else
             {
-                this.by(descriptor, num, corners[0], corners[1], corners[2], corners[3]);
+                this.AddDescriptorTile(descriptor, num, corners[0], corners[1], corners[2], corners[3]);
             }
             this.Render = true;
         }
@@ -270,8 +270,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 return;
             }
-            uint id = this.el(bitmap, true);
-            this.bw(id, corners[0], corners[1], corners[2], corners[3]);
+            uint id = this.LoadTileOsmTexture(bitmap, true);
+            this.AddTile(id, corners[0], corners[1], corners[2], corners[3]);
             this.Render = true;
         }
 
@@ -300,8 +300,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 return;
             }
-            uint id = this.em(bitmap);
-            this.bx(id, corners[0], corners[1], corners[2], corners[3]);
+            uint id = this.LoadTileDxTexture(bitmap);
+            this.AddStickyNote(id, corners[0], corners[1], corners[2], corners[3]);
             this.Render = true;
         }
 

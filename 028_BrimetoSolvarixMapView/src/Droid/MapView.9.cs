@@ -211,7 +211,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// Writes one quad into the shared batch arrays that at() hands back for MapTile, instead
+        /// Writes one quad into the shared batch arrays that GetTexturedRenderArrays hands back for MapTile, instead
         /// of creating separate buffers for this tile. abq is taken as the 1-based slot of this
         /// tile in the batch. Slot 3, for example, writes vertex floats 24..35, texture floats
         /// 16..23 and indices 12..17.
@@ -226,7 +226,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             int indexOffset = 6 * abq - 6;
 
             BitmapType bitmapType = BitmapType.MapTile;
-            at(bitmapType, out float[] vertexAttributes, out float[] textureAttributes, out uint[] drawIndex);
+            GetTexturedRenderArrays(bitmapType, out float[] vertexAttributes, out float[] textureAttributes, out uint[] drawIndex);
             // If any shared array is missing, the method returns before aek is touched, so the
             // tile is never recorded under its descriptor.
             if (vertexAttributes == null || textureAttributes == null || drawIndex == null)
