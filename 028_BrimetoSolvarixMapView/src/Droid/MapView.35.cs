@@ -286,20 +286,35 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         /// <summary>
         /// The shared batch a textured bitmap type is written into. Map tiles are batched in the
-        /// tile arrays; the other types have no batch here.
+        /// screen tile slots (abu, abv, abw); the other types have no batch here.
         /// </summary>
         private void GetTexturedRenderArrays(Rendering.BitmapType bitmapType, out float[] vertices, out float[] texCoords, out uint[] indices)
         {
             if (bitmapType == Rendering.BitmapType.MapTile)
             {
-                vertices = _tileVertices;
-                texCoords = _tileUvs;
-                indices = _tileIndices;
+                vertices = abu;
+                texCoords = abv;
+                indices = abw;
                 return;
             }
             vertices = null;
             texCoords = null;
             indices = null;
+        }
+
+        /// <summary>
+        /// True when a raster layer's texture set no longer has the size its count asks for (the
+        /// count capped at maxCount).
+        /// </summary>
+        private bool RasterCountChanged(List<int> rastercountList, int maxCount)
+        {
+            for (int i = 0; i < rastercountList.Count && i < agm.Count; i++)
+            {
+                int wanted = rastercountList[i] > maxCount ? maxCount : rastercountList[i];
+                if (agm[i].Length != wanted)
+                    return true;
+            }
+            return false;
         }
     }
 }

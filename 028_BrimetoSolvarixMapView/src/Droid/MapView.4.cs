@@ -487,9 +487,9 @@ namespace Brimeto.Solvarix.MapView.Droid
       if (jw == true)
         jw = false;
       if (agl == null)
-        d(out agl);
+        InitializeScreenTextedGraphicArray(out agl);
       if (ago == null)
-        this.e(out ago);
+        InitializeScreenTexturedGraphicArray(out ago);
       if (_nodeTextures != null && _nodeTextures.Count == 0)
         InitGraphicBitmaps(Bitmap.Config.Argb8888);
       n();
