@@ -549,7 +549,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // Tile loading runs on the thread pool, so this method returns right away without
             // waiting for tiles to load.
-            Task.Run(hi);
+            Task.Run(ProcessScreenView);
         }
 
         #endregion

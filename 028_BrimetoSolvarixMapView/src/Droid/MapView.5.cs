@@ -264,11 +264,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // TileZoomLevel and then reset to -1.
                         if (age != -1)
                         {
-                            be(renderType, afd, age);
+                            RenderAction(renderType, afd, age);
                             age = -1;
                         }
 
-                        be(renderType, afd, TileZoomLevel);
+                        RenderAction(renderType, afd, TileZoomLevel);
                         break;
                     }
                     case SolvarixRenderType.RasterBackground:
@@ -280,7 +280,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             allItems.AddRange(vboGraphicElement.vboGraphicElements);
                         }
 
-                        be(renderType, allItems, -1);
+                        RenderAction(renderType, allItems, -1);
                         break;
                     }
                     case SolvarixRenderType.SolvarixPointBitmaps:
@@ -288,7 +288,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // Point bitmaps, focus text and GNSS cursor sequences are rebuilt every
                         // frame, unlike tiles and legend text.
                         afj = aeo.Values.SelectMany(v => v.vboGraphicElements);
-                        be(renderType, afj, -1);
+                        RenderAction(renderType, afj, -1);
                         break;
                     }
                     case SolvarixRenderType.SolvarixStickyNotes:
@@ -298,7 +298,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         {
                             allItems.AddRange(vboGraphicElement.vboGraphicElements);
                         }
-                        be(renderType, allItems, -1);
+                        RenderAction(renderType, allItems, -1);
                         break;
                     }
                     case SolvarixRenderType.SolvarixText:
@@ -370,7 +370,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 afa.Values.SelectMany(v => v.vboGraphicElements);
                         }
 
-                        be(renderType, aff, -1);
+                        RenderAction(renderType, aff, -1);
                         break;
                     }
                     case SolvarixRenderType.FocusGraphicText:
@@ -378,13 +378,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                         afg =
                             GetSolvarixGraphicElementList(renderType, false).Values.SelectMany(
                                 v => v.vboGraphicElements);
-                        be(renderType, afg, -1);
+                        RenderAction(renderType, afg, -1);
                         break;
                     }
                     case SolvarixRenderType.GNSSCursor:
                     {
                         afi = _gnssCursors.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
-                        be(renderType, afi, -1);
+                        RenderAction(renderType, afi, -1);
                         break;
                     }
                 }

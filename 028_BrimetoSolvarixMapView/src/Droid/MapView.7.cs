@@ -368,7 +368,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// Only SolvarixGraphic and PointWithGraphic draw through bm; every other type goes to bn
+        /// Only SolvarixGraphic and PointWithGraphic draw through bm; every other type goes to RenderGraphicObjects
         /// and returns.
         /// </summary>
         private void bl(SolvarixRenderType renderType)
@@ -395,8 +395,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     break;
                 case SolvarixRenderType.PointWithGraphic:
-                    // PointWithGraphic also runs the bn path before its own buffer drawing.
-                    bn(renderType);
+                    // PointWithGraphic also runs the RenderGraphicObjects path before its own buffer drawing.
+                    RenderGraphicObjects(renderType);
                     if (GetBuffersIndex(renderType, false) == 0)
                     {
                         return;
@@ -425,7 +425,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 case SolvarixRenderType.StoredStakedPoints:
                 case SolvarixRenderType.StakeFixedGraphics:
                 default:
-                    bn(renderType);
+                    RenderGraphicObjects(renderType);
                     return;
             }
 
