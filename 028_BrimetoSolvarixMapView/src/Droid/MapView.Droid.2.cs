@@ -151,7 +151,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         iImageResourceId = (int) vboCopyright.vboGraphicElements[0].TextureId;
                     }
 
-                    UpdateText(ref vboCopyright, iImageResourceId, CurrentLayer.Copyright, _mapViewHelper.CopyrightTextPosX, y, Width, _mapViewHelper.CopyrightTextPosHeight, color, _mapViewHelper.FontSizeSmall, textStyle, false, true, _mapViewHelper.CopyrightTextScale);
+                    StoreText(ref vboCopyright, iImageResourceId, CurrentLayer.Copyright, _mapViewHelper.CopyrightTextPosX, y, Width, _mapViewHelper.CopyrightTextPosHeight, color, _mapViewHelper.FontSizeSmall, textStyle, false, true, _mapViewHelper.CopyrightTextScale);
                 }
             }
             else
@@ -395,7 +395,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     var height = MapViewHelper.DpToPx(22, _context);
 
                     vboLegendText = m_dcLegendObjects["mapScaleText"];
-                    UpdateText(ref vboLegendText, iImageResourceId, mapScaleText, x, y, width, height, color, _mapViewHelper.FontSizeSmall, textStyle, false, true, 1);
+                    StoreText(ref vboLegendText, iImageResourceId, mapScaleText, x, y, width, height, color, _mapViewHelper.FontSizeSmall, textStyle, false, true, 1);
 
                     // Rewrites the quad positions directly, four x,y,z corners in 12 floats (48
                     // bytes). This lets the existing text follow the new bar end without
