@@ -316,5 +316,21 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             return false;
         }
+
+        /// <summary>
+        /// The longest round distance in metres (a scale bar step, 5, 2.5 or 1, times a power of
+        /// ten) whose bar fits in the given number of pixels.
+        /// </summary>
+        private double SelectLimit(int maxPixels)
+        {
+            double maxMeters = maxPixels / PixelsPerMeter;
+            double magnitude = Math.Pow(10d, Math.Floor(Math.Log10(maxMeters)));
+            foreach (double step in _scaleBarSteps)
+            {
+                if (step * magnitude <= maxMeters)
+                    return step * magnitude;
+            }
+            return magnitude;
+        }
     }
 }
