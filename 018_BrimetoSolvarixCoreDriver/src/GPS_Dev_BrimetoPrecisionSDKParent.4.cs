@@ -139,14 +139,14 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsCorrectionMode.NTRIP:
                     {
                         base.PresentBanner(LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-                        this.v(false);
+                        this.Sequence_RoverNtripSetup(false);
                         this.SetReferenceSourceSystem(CorrectionParams.NTRIP.UID1, CorrectionParams.NTRIP.UID2);
                         break;
                     }
                 case GpsCorrectionMode.RADIO_INT:
                     {
                         base.PresentBanner(LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-                        this.u();
+                        this.Sequence_RoverRadioSetup(false);
                         break;
                     }
                 case GpsCorrectionMode.GSM:
@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         break;
                     }
                 case GpsCorrectionMode.RADIO:
-                    Task.Run(new Action(this.dm));
+                    Task.Run(() => this.Sequence_RoverRadioSetup(false));
                     break;
                 case GpsCorrectionMode.RTX:
                     {
@@ -169,7 +169,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsCorrectionMode.CELL_NTRIP:
                     {
                         base.PresentBanner(LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-                        this.ad();
+                        this.Sequence_RoverNtripSetup(false);
                         break;
                     }
                 case GpsCorrectionMode.RACAL:
@@ -295,7 +295,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         // then restored, so the check treats the position as fresh.
                         wasRecent = this.pointisrecent;
                         this.pointisrecent = true;
-                        if (ReportPosAcceptability(false) != PosAcceptability.Brimeto_Plus)
+                        if (ReportPosAcceptability(false) != PosAcceptability.goodPos)
                         {
                             SecureTopMessageStripEvent(LanguageManager.GetTrText("_RTX_wait"), true, 5000, true);
                         }
@@ -332,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // stop uses the old mode's teardown.
             this.StopCorrections();
             this._gnssDriverModel.gps_lastconfig = configindex;
-            global::a.a.f(_gnssDriverModel, _intaface, RTconfigprefix);
+            Droid.GNSSGpsConfig.saveSolvarix7gpsDGPSlast(_gnssDriverModel, _intaface, RTconfigprefix);
             CorrectionParams = LoadRealTimeConfig(_gnssDriverModel.gps_lastconfig);
             // CorrParamsChanged is only raised when the newly loaded set differs from the last
             // copy. The copy is then refreshed so the next comparison starts from it.
@@ -352,7 +352,7 @@ namespace Brimeto.Solvarix.Core.Driver
         protected override void DoShowRTKConfig(GPS_CorrCombined_params parameters, string configname, string savename)
         {
             int configNumberFromName = this.GetConfigNumberFromName(configname);
-            pc subscriptionFilter = new pc();
+            TrmGNSSSubscriptionType subscriptionType = TrmGNSSSubscriptionType.Unknown;
             switch (parameters.mode)
             {
                 case GpsCorrectionMode.NTRIP:
@@ -365,10 +365,10 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsCorrectionMode.RTX:
                 case GpsCorrectionMode.RACAL:
                     {
-                        subscriptionFilter.vc = ((parameters.mode == GpsCorrectionMode.RTX) ? TrmGNSSSubscriptionType.LandXPandXRTXLicense : TrmGNSSSubscriptionType.Racal);
+                        subscriptionType = ((parameters.mode == GpsCorrectionMode.RTX) ? TrmGNSSSubscriptionType.LandXPandXRTXLicense : TrmGNSSSubscriptionType.Racal);
                         // FirstOrDefault returns null when there is no matching subscription, and
                         // DateEnd is then read from it unchecked.
-                        var subscription = this.deviceInfo.Subscriptions.FirstOrDefault(subscriptionFilter.a);
+                        var subscription = this.deviceInfo.Subscriptions.FirstOrDefault(s => s.GNSSSubscription == subscriptionType);
                         this.CorrectionServicePicked(parameters, configNumberFromName, configname, savename, new DateTime?(subscription.DateEnd));
                         return;
                     }

@@ -143,6 +143,10 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
 
+        // Whether the receiver's streams are connected, and whether a connection is still being made.
+        private bool connected;
+        private bool connecting;
+
         private void OnStreamingStateChanged(object sender, StreamingStateChangedEventArgs e)
         {
             // Connection flags and survey details change on the main thread only, so streaming
@@ -245,7 +249,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         // Logging is restored automatically only when nothing stopped it on
                         // purpose, no log file was active before the disconnect, and the licence
                         // is not the free tier.
-                        if ((dataLoggingedStoppedDevice == false) && (string.IsNullOrEmpty(AppPreferences.LastDataLogFileNameActiveBeforeDisconnect) == true) && (licensing.CatalystLicenseInfo != null) && (licensing.CatalystLicenseInfo.SubscriptionType != (Solvarix.TypesAndEnums.SKU)Storage.Core.Hardware.Sku.Free))
+                        if ((dataLoggingedStoppedDevice == false) && (string.IsNullOrEmpty(AppPreferences.LastDataLogFileNameActiveBeforeDisconnect) == true) && (licensing.CatalystLicenseInfo != null) && (licensing.CatalystLicenseInfo.SubscriptionType != Solvarix.TypesAndEnums.SKU.CAT_AUTO_FREE))
                         {
                             Task.Run(() =>
                             {
@@ -457,12 +461,10 @@ namespace Brimeto.Solvarix.Core.Driver
             CheckTrackingCapabilities();
             diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS CheckTrackingCapabilities done");
 
-            // SetAntennaType runs before SetSatelliteMask; the log messages after each call name
-            // the other step.
-            SetAntennaType(true, true, false);
+            SetSatelliteMask(true, true, false);
             diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS SetSatelliteMask done");
 
-            SetSatelliteMask();
+            SetAntennaType();
             diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS SetAntennaType done");
 
             // This is the receiver's own report of RTX support. It is used as-is for both the
@@ -586,7 +588,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 foreach (var anItem in deviceInfo.Subscriptions)
                 {
-                    if (anItem.GNSSSubscription == TrmGNSSSubscriptionType.X_Fill)
+                    if (anItem.GNSSSubscription == TrmGNSSSubscriptionType.xFill)
                     {
                         var currTime = DateTime.UtcNow;
                         if (currTime >= anItem.DateStart)

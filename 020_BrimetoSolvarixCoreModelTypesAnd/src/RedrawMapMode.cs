@@ -47,10 +47,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         kill = 38,
         // Read by the store (015 Storage) under this name, which stood under no name here.
         FromFilteringUpdate = 39,
+        // Asked for by the receiver driver (018) under this name, which stands under no name here.
+        VectorsOnly = 40,
         // Read by the map view (028) under these names, which stood under no name here.
-        FullWithPointBitmaps = 40,
-        PrepareStakeout = 41,
-        FinishStakeout = 42,
-        NewStakevectors = 43,
+        FullWithPointBitmaps = 41,
+        PrepareStakeout = 42,
+        FinishStakeout = 43,
+        NewStakevectors = 44,
     }
 }

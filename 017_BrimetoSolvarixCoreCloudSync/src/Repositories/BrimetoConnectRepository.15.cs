@@ -4,37 +4,20 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Brimeto.Connect.Client;
-using Brimeto.Connect.Client.Constants.OutputCoordinateSystem;
 using Brimeto.Connect.Data;
 using Brimeto.Connect.Data.Models;
 using Brimeto.Connect.Data.Queries;
 using Brimeto.Connect.Data.Sync;
-using Brimeto.Identity.OAuth.Extensions;
-using Brimeto.Solvarix.Core.Cloud.Extensions;
-using Brimeto.Solvarix.Core.Cloud.Factory;
-using Brimeto.Solvarix.Core.Cloud.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
-using Brimeto.Solvarix.Core.Cloud.Sync.Helper;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.TypesAndEnums.Utils;
 using Brimeto.Solvarix.Core.Utils;
-using Brimeto.Solvarix.Core.Utils.Abstractions;
 using Brimeto.Solvarix.DependencyInjection;
-using Brimeto.Solvarix.IDiagnostics.Interfaces;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Solvarix.Interfaces.Cloud;
-using Brimeto.Solvarix.Interfaces.DataAccess;
 using Brimeto.Solvarix.TypesAndEnums;
-using Brimeto.Solvarix.TypesAndEnums.Cloud;
-using Brimeto.Solvarix.TypesAndEnums.Cloud.Enums;
-using Brimeto.Solvarix.TypesAndEnums.Project;
-using Brimeto.Bridero.NetStandard.Basic.Utils;
-using Feature = Brimeto.Solvarix.Core.Model.TypesAndEnums.Feature;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
@@ -44,7 +27,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 		{
 			if (data == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no data is available.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no data is available.");
 				return UploadStatus.UploadFailedNoData;
 			}
 
@@ -54,7 +37,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			var solvarixProjectCloudModel = solvarixProjectModel?.SolvarixProjectCloudModel as BrimetoConnectSolvarixProjectCloudModel;
 			if (solvarixProjectCloudModel == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local data found.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local data found.");
 				return UploadStatus.UploadFailedNoData;
 			}
 
@@ -66,7 +49,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			// storage yields nulls here and the same no-data result.
 			if (project == null || project.IsDeleted || file == null || todo == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local Brimeto Connect data found.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local Brimeto Connect data found.");
 				return UploadStatus.UploadFailedNoData;
 			}
 
@@ -74,7 +57,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			// no connection.
 			if (_brimetoConnectClient == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no Brimeto Connect Client is available.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no Brimeto Connect Client is available.");
 				return UploadStatus.UploadFailedNoConnection;
 			}
 
@@ -86,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			}
 			catch (Exception e)
 			{
-				_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error creating SyncClient in SaveSolvarixProjectModel");
+				diagnostics.LaunchpadDiagnostics(e, "Error creating SyncClient in SaveSolvarixProjectModel");
 				return UploadStatus.UploadFailedNoConnection;
 			}
 
@@ -100,7 +83,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				}
 				catch (Exception e)
 				{
-					_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error updating file in SaveSolvarixProjectModel; Retrying...");
+					diagnostics.LaunchpadDiagnostics(e, "Error updating file in SaveSolvarixProjectModel; Retrying...");
 					success = false;
 				}
 
@@ -109,11 +92,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 					try
 					{
 						await file.UpdateFileAsync(solvarixProjectModel.PdtFilePath);
-						_solvarixDiagnostics.LaunchpadDiagnostics("Updating file UpdateFileAsync: pdt successful");
+						diagnostics.LaunchpadDiagnostics("Updating file UpdateFileAsync: pdt successful");
 					}
 					catch (Exception e)
 					{
-						_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error updating file again in SaveSolvarixProjectModel; Aborting...");
+						diagnostics.LaunchpadDiagnostics(e, "Error updating file again in SaveSolvarixProjectModel; Aborting...");
 						return UploadStatus.UploadFailedFile;
 					}
 				}
@@ -126,7 +109,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				}
 				catch (Exception e)
 				{
-					_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error updating file in SaveSolvarixProjectModel;");
+					diagnostics.LaunchpadDiagnostics(e, "Error updating file in SaveSolvarixProjectModel;");
 					return UploadStatus.UploadFailedFile;
 				}
 			}
@@ -139,7 +122,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			}
 			catch (Exception e)
 			{
-				_solvarixDiagnostics.LaunchpadDiagnostics(e, "Error updating todo in SaveSolvarixProjectModel");
+				diagnostics.LaunchpadDiagnostics(e, "Error updating todo in SaveSolvarixProjectModel");
 				return UploadStatus.UploadFailedTodo;
 			}
 
@@ -149,7 +132,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 			solvarixProjectModel = await dbContext.SolvarixProjectModels.Include(p => p.SolvarixProjectCloudModel).FirstOrDefaultAsync(p => string.Equals(p.PdtFilePath, data.PdtFilePath));
 			if (solvarixProjectModel?.SolvarixProjectCloudModel == null)
 			{
-				_solvarixDiagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local data found.");
+				diagnostics.CommonDiagnostics("Failed to SaveSolvarixProjectModel, because no local data found.");
 				return UploadStatus.UploadFailedNoData;
 			}
 			// Local wall-clock time with offset, taken after the pushes, so the stamp is never
@@ -169,12 +152,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 					   }
 					   catch (Exception e)
 					   {
-						   _solvarixDiagnostics.LaunchpadDiagnostics(e);
+						   diagnostics.LaunchpadDiagnostics(e);
 					   }
 				   });
 			}
 
-			_solvarixDiagnostics.CommonEvent("UploadProjectToConnect");
+			diagnostics.CommonEvent("UploadProjectToConnect");
 
 			RefreshProjectModel(data);
 			return UploadStatus.UploadSuccessful;

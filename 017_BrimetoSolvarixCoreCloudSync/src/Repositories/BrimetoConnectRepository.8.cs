@@ -7,7 +7,6 @@ using Brimeto.Connect.Client.Common;
 using Brimeto.Connect.Client.Models;
 using Brimeto.Connect.Data;
 using Brimeto.Connect.Data.Sync;
-using Brimeto.Solvarix.Core.Cloud.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
@@ -85,7 +84,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception ex)
                 {
-                    _launchpadDiagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadAllFilesFromDirectory");
+                    diagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadAllFilesFromDirectory");
                     continue;
                 }
 
@@ -161,7 +160,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 catch (Exception ex)
                 {
-                    _launchpadDiagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadFile");
+                    diagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadFile");
                     return;
                 }
 
@@ -222,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             catch (Exception ex)
             {
-                _launchpadDiagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadFile");
+                diagnostics.LaunchpadDiagnostics(ex, $"Error occured in DownloadFile");
                 return null;
             }
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Brimeto.Solvarix.Core.Cloud.Sync.Data.Contexts;
-using Brimeto.Solvarix.Core.Cloud.Sync.Extensions;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Cloud.Model;
@@ -28,7 +26,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             };
         }
 
-        public virtual async Task<List<UploadOptionModel>> GetUploadOptions()
+        public virtual async Task<List<UploadOptionModel>> GetUploadOptionModelList()
         {
             await Task.Delay(0);
             // A single option with default values, so callers always have one upload choice.

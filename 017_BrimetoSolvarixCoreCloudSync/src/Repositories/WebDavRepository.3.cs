@@ -11,7 +11,6 @@ using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.LogHandling;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
 using Brimeto.Solvarix.Core.Utils;
@@ -32,25 +31,25 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var loginResult = await LoginAsync(cancellationToken);
             // Listing and folder creation run only after a successful login; any other login
             // status leaves the folder untouched.
-            if (loginResult.LoginStatus == TypesAndEnums.LoginStatus.Success)
+            if (loginResult.LoginStatus == LoginStatus.LoginSuccessful)
             {
                 try
                 {
                     var cloudService = new CloudServiceProvider().SelectedServiceModel;
                     // The cloud folder is matched by name suffix among the listed entries, and
                     // null entries are skipped; FirstOrDefault yields null when nothing matches.
-                    solvarixCloudFolder = _webDavSession.List(cloudService.Url)
+                    folderPath = resource.List(cloudService.Url)
                         .FirstOrDefault(x => x?.EndsWith(SolvarixCloudFolder) == true);
-                    if (string.IsNullOrEmpty(solvarixCloudFolder))
+                    if (string.IsNullOrEmpty(folderPath))
                     {
-                        _webDavSession.CreateFolder(cloudService.Url + SolvarixCloudFolder);
+                        resource.CreateFolder(cloudService.Url + SolvarixCloudFolder);
                     }
                 }
                 catch (Exception e)
                 {
                     // Errors from listing or creating the folder are logged and not rethrown, so
                     // InitAsync still completes.
-                    _diagnostics.LaunchpadDiagnostics(e.Message + ", " + e.StackTrace);
+                    diagnostics.LaunchpadDiagnostics(e.Message + ", " + e.StackTrace);
                 }
 
             }
@@ -61,9 +60,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// </summary>
         /// <param name="project">The Solvarix project model. </param>
         /// <param name="progressCallback">The callback action for showing progress updates for file stream.</param>
-        /// <param name="cancellationToken">Optional cancellation token</param>
+        /// <param name="createReport">Not used for WebDAV</param>
         /// <returns>Solvarix project's Cloud operation status.</returns>
-        public async Task<CreationStatus> CreateAsync(SolvarixProjectModel project, Action<double> progressCallback, CancellationToken? cancellationToken = null)
+        public async Task<CreationStatus> CreateSolvarixProjectModel(SolvarixProjectModel project, Action<double> progressCallback, bool createReport, UploadOptionModel uploadOptionModel = null)
         {
             // A null project or an empty file path returns a status without attempting any upload.
             if (project == null || string.IsNullOrEmpty(project.PdtFilePath))
@@ -72,9 +71,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
 
             var filePath = project.PdtFilePath;
-            // The file name is appended directly to solvarixCloudFolder, so that value must already
+            // The file name is appended directly to folderPath, so that value must already
             // end with a path separator.
-            var url = solvarixCloudFolder + Path.GetFileName(filePath);
+            var url = folderPath + Path.GetFileName(filePath);
             // The cloud record is built inside the callback handed to UploadAsync, so its id and
             // timestamp are created when that callback runs.
             return await UploadAsync(url, filePath, progressCallback, async () =>

@@ -9,26 +9,18 @@ using System.Threading.Tasks;
 using Brimeto.Connect.Client;
 using Brimeto.Connect.Data;
 using Brimeto.Connect.Data.Sync;
-using Brimeto.Solvarix.Core.Cloud.Data;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
-using Brimeto.Solvarix.Core.Cloud.Sync.Data.Local;
-using Brimeto.Solvarix.Core.Cloud.Sync.DTOs;
-using Brimeto.Solvarix.Core.Cloud.Sync.Diagnostics;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
-using Brimeto.Solvarix.Core.Cloud.Sync.Logging;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Cloud.Sync.Processor;
-using Brimeto.Solvarix.Core.Cloud.Sync.Settings;
-using Brimeto.Solvarix.Core.Cloud.Sync.Utilities;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Storage;
 using Brimeto.Solvarix.Tools;
 using static Brimeto.Connect.Data.GetFolderInfoRequest;
-using static Brimeto.Solvarix.Core.Cloud.Sync.Enums.ProcessIds;
 using static Brimeto.Solvarix.Core.Cloud.Sync.Processor.ProcessorPasswordCredentialsProvider;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
@@ -120,25 +112,25 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // credential and the provider's selected service URL.
             CloudLoginModel cloudLoginModel = new CloudLoginModel()
             {
-                NetworkCredential = this.userSolvaRixCloudViewModel.WebDavNetworkCredential,
+                NetworkCredential = this.authenticationHandler.WebDavNetworkCredential,
                 ServiceModel = cloudServiceProvider.SelectedServiceModel
             };
 
             WebdavSession webdavSession = new WebdavSession(cloudLoginModel.NetworkCredential);
             // The resource is kept in the field, so later WebDAV calls reuse this session and
             // address.
-            webDavResource = new Resource(webdavSession)
+            resource = new Resource(webdavSession)
             {
                 AllowAutoRedirect = true,
                 Address = cloudLoginModel.ServiceModel.Url
             };
 
             // Cancellation is checked after the resource is built, so a cancelled call still
-            // replaces webDavResource.
+            // replaces resource.
             if (cancellationToken.IsCancellationRequested)
                 return new LoginResult() { LoginStatus = LoginStatus.LoginFailed };
 
-            var loginResult = await LogInAsync(cloudLoginModel, webDavResource, cancellationToken);
+            var loginResult = await LogInAsync(cloudLoginModel, resource, cancellationToken);
 
             return loginResult;
         }
@@ -152,7 +144,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 return new LoginResult() { LoginStatus = LoginStatus.LoginFailed };
             }
-            var loginResult = await LogInAsyncWebDavPasswordFlow(loginModel, session, cancellationToken);
+            var loginResult = await LoginAsync(loginModel, cancellationToken);
 
             // Waits this long even after a successful login; the value is passed as milliseconds
             // to Task.Delay.

@@ -9,12 +9,12 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 {
     public partial class FeatureServiceWorker : ProjectDataWorkerBase
     {
-        private FeatureCollection CreateSingleCollection(im collectionType)
+        private FeatureCollection CreateSingleCollection(FeatureExportMode collectionType)
         {
             var featureCollection = new FeatureCollection();
-            // Only the default collection type and im.b get ETags and a CRS; any other type
+            // Only the default collection type and UPDATE get ETags and a CRS; any other type
             // returns a bare, empty collection.
-            if (collectionType != default(im) && collectionType != im.b)
+            if (collectionType != default(FeatureExportMode) && collectionType != FeatureExportMode.UPDATE)
             {
                 return featureCollection;
             }
@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             }
             else
             {
-                lp.CommonDiagnostics(nameof(FeatureServiceWorker),
+                diagnostics.CommonDiagnostics(nameof(FeatureServiceWorker),
                     "CreateSingleCollection: GlobalCrsId missing!", default(DiagnosticsLevel));
             }
 
@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             var text2 = text;
             // Returns null when thumbnail creation reports failure, so callers must check for
             // null.
-            return lv.CreateThumbnail(thumbnailOption, imagePath, text2) ? text2 : null;
+            return thumbnailHandler.CreateThumbnail(thumbnailOption, imagePath, text2) ? text2 : null;
         }
     }
 }
