@@ -66,7 +66,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (Exception ex)
             {
-                errorHandler(ex);
+                RaiseOnMapViewError(ex);
                 mApplication.MapDiagnostics(ex, "MapView queueProcessorEntryPoint");
             }
             finally
