@@ -49,5 +49,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         FromFilteringUpdate = 39,
         // Asked for by the receiver driver (018) under this name, which stands under no name here.
         VectorsOnly = 40,
+        // Read by the map view (028) under these names, which stood under no name here.
+        FullWithPointBitmaps = 41,
+        PrepareStakeout = 42,
+        FinishStakeout = 43,
+        NewStakevectors = 44,
     }
 }

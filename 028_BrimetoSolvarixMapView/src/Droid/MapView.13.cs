@@ -32,7 +32,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private void CreateCompassGraphic()
         {
-            if (afc.ContainsKey("mapCompass"))
+            if (m_dcLegendObjects.ContainsKey("mapCompass"))
             {
                 return;
             }
@@ -64,7 +64,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             planeCoordinate2.easting = startX + size / 4;
             planeCoordinate2.northing = startY + size / 4;
             planeCoordinateList.Add(planeCoordinate2);
-            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.BrimetoRed), true, 0, true);
+            this.DrawPolyLineOpenTK(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.BrimetoRed), true, 0, true);
             planeCoordinateList.Clear();
 
             // Triangle pointing south.
@@ -81,11 +81,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             // size/2 below it.
             planeCoordinate2.northing = startY + size / 2;
             planeCoordinateList.Add(planeCoordinate2);
-            this.gl(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.NodeColor), true, 0, true);
+            this.DrawPolyLineOpenTK(ref vBOGraphicObject, planeCoordinateList, 4f, ColorHelper.GetColor(this._context, Resource.Color.NodeColor), true, 0, true);
 
             // The object is registered under "mapCompass", the key the guard above checks, even
             // though its Name is "LegendCompass".
-            this.fm(SolvarixRenderType.LegendCompass, vBOGraphicObject, "mapCompass");
+            this.AddLegendElement(SolvarixRenderType.LegendCompass, vBOGraphicObject, "mapCompass");
         }
 
         // Generate all solvarix graphics when there are relevant.
@@ -549,7 +549,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // Tile loading runs on the thread pool, so this method returns right away without
             // waiting for tiles to load.
-            Task.Run(hi);
+            Task.Run(ProcessScreenView);
         }
 
         #endregion

@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // Temporary text is grouped per graphic key plus index, so index 3
                             // appends "3" to the key. Repeated calls with the same pair reuse one
                             // buffer instead of creating a new one each time.
-                            var key = GetGraphicKeyById(graphicElement) + currentIndex.ToString();
+                            var key = GetGflag(graphicElement) + currentIndex.ToString();
                             if (aej.ContainsKey(key) == false)
                             {
                                 vboBufferText = CreateNewVBOBufferObjectWithSolvarixID(currentIndex, "2DText", true);
@@ -348,7 +348,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The vertices are plane coordinates already converted from pixels at the current
             // scale.
-            BufferOutsideOffsetPolygon(ref vboGraphicPoint, polygonCoordsList, lineSize, pointColor, false, 0, true);
+            DrawPolyLineOpenTK(ref vboGraphicPoint, polygonCoordsList, lineSize, pointColor, false, 0, true);
             
             if (vboGraphicPoint.vboGraphicElements.Count > 0)
             {
@@ -378,7 +378,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             var circleXRadius = (Math.Abs(pointOffsetList[1].X - pointOffsetList[0].X) / 2);
             var circleYRadius = (Math.Abs(pointOffsetList[1].Y - pointOffsetList[0].Y) / 2);
             // The pixel radii are converted to plane distances for drawing only.
-            CreateGraphicEllipse(layer, point, ConvertPixelToPlanarOffset(circleXRadius), ConvertPixelToPlanarOffset(circleYRadius), pointColor, lineSize, false, 0);
+            DrawEllipseOpenTK(layer, point, ConvertPixelToPlanarOffset(circleXRadius), ConvertPixelToPlanarOffset(circleYRadius), pointColor, lineSize, false, 0);
 
             // The stored object keeps the pixel radii, so the ellipse keeps its screen size when
             // it is rebuilt.
@@ -407,7 +407,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Integer division truncates odd spans, so a 7-pixel span gives a radius of 3.
             var circleXRadius = (Math.Abs(pointOffset.X - pointOffsetList[0].X) / 2);//x is difference from point 1 to point 2 divided by 2
             var circleYRadius = (Math.Abs(pointOffset.Y - pointOffsetList[0].Y) / 2); //y is the difference from point 1 to point 2 divided by 2
-            CreateGraphicEllipse(layer, ref vboGraphicPoint, point, ConvertPixelToPlanarOffset(circleXRadius), ConvertPixelToPlanarOffset(circleYRadius), pointColor, lineSize, filled, 0);
+            DrawEllipseOpenTK(layer, ref vboGraphicPoint, point, ConvertPixelToPlanarOffset(circleXRadius), ConvertPixelToPlanarOffset(circleYRadius), pointColor, lineSize, filled, 0);
             if (vboGraphicPoint.vboGraphicElements.Count > 0)
             {
                 var vboBuffer = vboGraphicPoint.vboGraphicElements[0];

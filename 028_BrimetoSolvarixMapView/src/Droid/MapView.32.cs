@@ -132,7 +132,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         private uint[] lineBuffers;
         private uint[] pointClusterBuffers;
         private uint[] pointLocationBuffers;
-        private Dictionary<string, uint> _bitmapIDs;
         private List<int[]> YoyoTextures;
         private Dictionary<string, int> shaderPrograms;
 
@@ -212,12 +211,11 @@ namespace Brimeto.Solvarix.MapView.Droid
         private readonly Dictionary<string, VBOGraphicObject> aek = new Dictionary<string, VBOGraphicObject>();
         private readonly List<VBOGraphicObject> ael = new List<VBOGraphicObject>();
         private readonly List<VBOGraphicObject> aem = new List<VBOGraphicObject>();
-        private readonly List<VBOGraphicObject> aeh = new List<VBOGraphicObject>();
+        private readonly List<VBOBufferObject> aeh = new List<VBOBufferObject>();
         private readonly Dictionary<string, VBOBufferObject> aei = new Dictionary<string, VBOBufferObject>();
         private readonly Dictionary<string, VBOBufferObject> aej = new Dictionary<string, VBOBufferObject>();
         private readonly Dictionary<string, VBOGraphicObject> aeo = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> afa = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> afc = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> aet = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> aeu = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> aev = new Dictionary<string, VBOGraphicObject>();
@@ -268,7 +266,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private float aao;
         private double aap;
         private float jh;
-        private int jg;
+        private double jg;
         private float jl;
         private double abz;
         private bool acb;
@@ -415,5 +413,18 @@ namespace Brimeto.Solvarix.MapView.Droid
         private PointF lastTouchPoint;
         private PointF previousTouchPoint;
         private PointF panStartPoint;
+        // camera, counters and flags read by the pieces
+        private float iu;
+        private float iv;
+        private int ki;
+        private int agk;
+        private int js;
+        private int jt;
+        private int aft;
+        private bool acq;
+        private bool aeq;
+        private Coordinate afx;
+        private uint[] jp;
+        private IEnumerable<VBOGraphicObject> afh;
     }
 }

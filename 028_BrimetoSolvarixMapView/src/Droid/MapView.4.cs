@@ -260,7 +260,7 @@ namespace Brimeto.Solvarix.MapView.Droid
     /// </summary>
     public void OnScaleEnd()
     {
-      int targetZoom = aa(ElevProjection);
+      int targetZoom = LatitudeToZoomLevel(ElevProjection);
       // Only start a zoom if the target zoom changed, to filter out natural fluctuations of the fingers while touching the screen
       if (targetZoom == LastUsedZoomBeforeScale)
         return;
@@ -467,7 +467,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         MakeCurrent();
         if (jw == true)
         {
-          dg(SolvarixRenderType.LegendText);
+          SolvarixModeFlip(SolvarixRenderType.LegendText);
           ReloadMapBackgrounds(jw, false);
           jw = false;
         }
@@ -487,9 +487,9 @@ namespace Brimeto.Solvarix.MapView.Droid
       if (jw == true)
         jw = false;
       if (agl == null)
-        d(out agl);
+        InitializeScreenTextedGraphicArray(out agl);
       if (ago == null)
-        this.e(out ago);
+        InitializeScreenTexturedGraphicArray(out ago);
       if (_nodeTextures != null && _nodeTextures.Count == 0)
         InitGraphicBitmaps(Bitmap.Config.Argb8888);
       n();

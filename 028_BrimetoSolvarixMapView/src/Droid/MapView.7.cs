@@ -368,7 +368,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// Only SolvarixGraphic and PointWithGraphic draw through bm; every other type goes to bn
+        /// Only SolvarixGraphic and PointWithGraphic draw through bm; every other type goes to RenderGraphicObjects
         /// and returns.
         /// </summary>
         private void bl(SolvarixRenderType renderType)
@@ -377,36 +377,36 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (renderType)
             {
                 case SolvarixRenderType.SolvarixGraphic:
-                    // A result of 0 from @as means there is nothing to draw for this type.
-                    if (@as(renderType, false) == 0)
+                    // A result of 0 from GetBuffersIndex means there is nothing to draw for this type.
+                    if (GetBuffersIndex(renderType, false) == 0)
                     {
                         return;
                     }
 
-                    if (acf != @as(renderType, false))
+                    if (acf != GetBuffersIndex(renderType, false))
                     {
                         // aaw becomes true only when the previous value was 0, so vertex
                         // attributes are bound once on the first nonzero result, and buffers are
                         // re-uploaded whenever the value changes.
                         aaw = acf == 0;
                         updateBuffers = true;
-                        acf = @as(renderType, false);
+                        acf = GetBuffersIndex(renderType, false);
                     }
 
                     break;
                 case SolvarixRenderType.PointWithGraphic:
-                    // PointWithGraphic also runs the bn path before its own buffer drawing.
-                    bn(renderType);
-                    if (@as(renderType, false) == 0)
+                    // PointWithGraphic also runs the RenderGraphicObjects path before its own buffer drawing.
+                    RenderGraphicObjects(renderType);
+                    if (GetBuffersIndex(renderType, false) == 0)
                     {
                         return;
                     }
 
-                    if (acl != @as(renderType, false))
+                    if (acl != GetBuffersIndex(renderType, false))
                     {
                         aaw = acl == 0;
                         updateBuffers = true;
-                        acl = @as(renderType, false);
+                        acl = GetBuffersIndex(renderType, false);
                     }
 
                     break;
@@ -425,7 +425,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 case SolvarixRenderType.StoredStakedPoints:
                 case SolvarixRenderType.StakeFixedGraphics:
                 default:
-                    bn(renderType);
+                    RenderGraphicObjects(renderType);
                     return;
             }
 
@@ -456,7 +456,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             float[] vertices, colors;
             uint[] indices;
-            av(renderType, out vertices, out colors, out indices);
+            GetVertex(renderType, out vertices, out colors, out indices);
             if (vertices == null || colors == null || indices == null)
             {
                 return;
@@ -488,7 +488,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // Each consecutive pair of ellipse points becomes one line segment, so
                             // an ellipse of n points writes 2(n-1) points; vertices must be sized
                             // for this or the write throws and the catch skips the upload.
-                            float[] ellipse = gr(pointObject.CentroidX, pointObject.CentroidY, pointObject.CentroidZ, ConvertPixelToPlanarOffset(pointObject.Width),
+                            float[] ellipse = CalculateEllipseVertices(pointObject.CentroidX, pointObject.CentroidY, pointObject.CentroidZ, ConvertPixelToPlanarOffset(pointObject.Width),
                                 ConvertPixelToPlanarOffset(pointObject.Weight));
                             // The bound Length - 3 stops before the last point, since each step
                             // reads the following point too.
