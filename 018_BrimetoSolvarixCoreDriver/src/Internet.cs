@@ -27,6 +27,19 @@ namespace Brimeto.Solvarix.Core.Driver
 			return System.Convert.ToBase64String(decbyt, 0, decbyt.Length);
 		}
 
+        private HttpWebRequest CreateGetRequest(string url, string userId, string password)
+        {
+            // Caster login goes as basic authorisation; the proxy, where one is set, is the
+            // provider's.
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = "GET";
+            request.Headers.Add("Authorization", "Basic " + Base64Encode(userId + ":" + password));
+            IWebProxy proxy = _proxyInfoProvider != null ? _proxyInfoProvider.GetProxySettings() : null;
+            if (proxy != null)
+                request.Proxy = proxy;
+            return request;
+        }
+
         private string PerformGetRequest(string url, string userId, string password)
         {
             using (HttpWebResponse response = CreateGetRequest(url, userId, password).GetResponse() as HttpWebResponse)

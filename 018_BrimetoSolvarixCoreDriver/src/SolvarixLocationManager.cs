@@ -94,7 +94,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 this.polar.Coordinates.z = SolvarixCogo.Distancexyz(Parser.Parse(this.referencePlane.Coordinates), Parser.Parse(this.topocentric.Coordinates));
                 // A quarter turn is added to the angle from FindVertAngleBetween, so a level point
                 // reads PI/2 and the value acts like a zenith angle.
-                this.polar.Coordinates.y = Math.PI / 2 + SolvarixCogo.FindVertAngleBetween(Parser.Parse(this.referencePlane.Coordinates), Parser.Parse(this.topocentric.Coordinates));
+                this.polar.Coordinates.y = Math.PI / 2 + SolvarixCogo.FindVertAngleBetween(Parser.Parse(this.referencePlane.Coordinates), Parser.Parse(this.referencePlane.Coordinates), Parser.Parse(this.referencePlane.Coordinates), Parser.Parse(this.topocentric.Coordinates));
                 // Subtracting the averaged backsight offset moves the measured azimuth into the
                 // plane frame.
                 this.polar.Coordinates.x = this.polar.Coordinates.x - this.backsideOffset;

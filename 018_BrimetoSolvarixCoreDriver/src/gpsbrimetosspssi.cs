@@ -987,6 +987,12 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             this.Dispose(false);
         }
+        // The receiver's firmware as read from the device in RequestDeviceInfo.
+        private string CurrentFirmwareVersion()
+        {
+            return deviceInfo.Firmware;
+        }
+
         /// <summary>
         /// Parse version file
         /// </summary>
