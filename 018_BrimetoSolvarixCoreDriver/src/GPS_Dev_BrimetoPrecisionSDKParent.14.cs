@@ -145,7 +145,8 @@ namespace Brimeto.Solvarix.Core.Driver
                                 // zero-length or inverted periods never appear.
                                 if (subscription.Start < subscription.End)
                                 {
-                                    Subscription item2 = new Subscription(name, subscription.Start, subscription.End, trmGNSSSubscriptionType);
+                                    Subscription item2 = new Subscription(name, subscription.Start, subscription.End);
+                                    item2.GNSSSubscription = trmGNSSSubscriptionType;
                                     deviceInfo.Subscriptions.Add(item2);
                                 }
                             }

@@ -232,9 +232,9 @@ namespace Brimeto.Solvarix.Core.Driver
                 // without changing the flag for later callers.
                 bool master = pointisrecent;
                 pointisrecent = true;
-                // Status10 gets the "wait" text and any other status gets "completed". Both
+                // goodPos (10) gets the "wait" text and any other status gets "completed". Both
                 // messages stay for 5000 ms.
-                if (ReportPosAcceptability() == Solvarix.Core.Model.TypesAndEnums.PosAcceptability.Status10)
+                if (ReportPosAcceptability() == Solvarix.Core.Model.TypesAndEnums.PosAcceptability.goodPos)
                 {
                     SecureTopMessageStripEvent(LanguageManager.GetTrText("_RTX_wait"), true, 5000, true);
                 }

@@ -242,7 +242,7 @@ namespace Brimeto.Solvarix.Core.Driver
             };
             // Uses the application context rather than an activity, so the communicator does not
             // keep a single screen alive.
-            this._communicator = new BluetoothCommunicatorProvider.BluetoothCommunicator(address, Android.App.Application.Context);
+            this._communicator = new Brimeto.Ssi.DriverManagement.Android.BluetoothCommunicatorProvider.BluetoothCommunicator(address, Android.App.Application.Context);
             parameter.Communicator = this._communicator;
             return new ConnectionSettings(ConnectionType.ExternalCommunicator, this.connectionParameters);
         }
