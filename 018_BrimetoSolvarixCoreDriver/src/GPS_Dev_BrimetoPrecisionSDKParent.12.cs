@@ -303,7 +303,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     try
                     {
                         MotionSensorState state = electronicBubble.ElectronicBubbleState;
-                        TiltFlag = cj(state);
+                        TiltFlag = getTiltFlag(state);
                     }
                     catch (Exception ex3)
                     {

@@ -169,7 +169,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 // from only one source at a time. If a step fails, the catch re-attaches it so
                 // positions keep flowing.
                 positioning.NewPositioningObservations -= OnNewPositioningObservation;
-                tiltedMeasurement.StreamingStateChanged += OnTiltedMeasurementStreamingStateChanged;               
+                tiltedMeasurement.StreamingStateChanged += OnStreamingStateChanged;               
                 tiltedMeasurement.NewPositioningObservations += OnNewPositioningObservation;
                 tiltedMeasurement.StartPositioning();
             }
@@ -202,7 +202,7 @@ namespace Brimeto.Solvarix.Core.Driver
             bool stopped = true;
             try
             {
-                tiltedMeasurement.StreamingStateChanged -= OnTiltedMeasurementStreamingStateChanged;
+                tiltedMeasurement.StreamingStateChanged -= OnStreamingStateChanged;
                 tiltedMeasurement.NewPositioningObservations -= OnNewPositioningObservation;
                 // Puts the normal stream back. If an earlier line throws, this line or
                 // StopPositioning may be skipped, and the method reports false.

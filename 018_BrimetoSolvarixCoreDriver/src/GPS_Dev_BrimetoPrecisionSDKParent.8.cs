@@ -182,7 +182,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         // tracking capability check; power and log accessories leave it set.
                         this.connecting = false;
 
-                        CheckTrackingCapabilities(Receiver.MaxSatsForAlert);
+                        CheckTrackingCapabilities();
 
                     }
                     else if (e.Accessory.Type == Brimeto.Ssi.DataProvider.Accessory.Type.Log)
