@@ -29,9 +29,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <param name="isRenderNow"></param>
         private void clearSmallSnapPointsTexVBO(bool isRenderNow = false)
         {
-            cr(SolvarixRenderType.SolvarixSmallSummarySnapPoints);
+            DeleteSolvarixBufferObjects(SolvarixRenderType.SolvarixSmallSummarySnapPoints);
 
-            // Only the arrays and counters are guarded by aas. cr above, the optional redraw and
+            // Only the arrays and counters are guarded by aas. The buffer release above, the optional redraw and
             // the Render flag always run.
             if (!aas)
             {
@@ -51,7 +51,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (isRenderNow)
             {
-                u();
+                RenderLoop(false);
             }
             Render = true;
         }
@@ -63,13 +63,13 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <param name="isRefreshNow"></param>
         private void clearLineTexVBO(bool isRenderNow = false, bool isRefreshNow = false)
         {
-            // The counter is reset and cm runs before the aas check, so these happen even when the
+            // The counter is reset and AlwaysRender runs before the aas check, so these happen even when the
             // arrays below are kept.
             abq = 0;
-            cm();
+            AlwaysRender();
             if (isRefreshNow)
             {
-                co();
+                ConstructionModeFlip();
             }
 
             if (!aas)
@@ -91,10 +91,10 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
 
             // Unlike the other clear methods, this one never sets Render, so a redraw only happens
-            // through v or some later request.
+            // through the render call or some later request.
             if (isRenderNow)
             {
-                v();
+                RenderLoop(false);
             }
         }
 
@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (isRenderNow)
             {
-                x();
+                RenderLoop(false);
             }
             Render = true;
         }
@@ -149,7 +149,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Both the stake fixed clear and the large snap point clear redraw through w.
             if (isRenderNow)
             {
-                w();
+                RenderLoop(false);
             }
             Render = true;
         }
@@ -160,7 +160,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <param name="isRenderNow"></param>
         private void clearLargeSnapPointsTexVBO(bool isRenderNow = false)
         {
-            cr(SolvarixRenderType.SolvarixLargeSummarySnapPoints);
+            DeleteSolvarixBufferObjects(SolvarixRenderType.SolvarixLargeSummarySnapPoints);
 
             if (!aas)
             {
@@ -176,7 +176,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (isRenderNow)
             {
-                w();
+                RenderLoop(false);
             }
             Render = true;
         }
@@ -206,7 +206,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (isRenderNow)
             {
-                x();
+                RenderLoop(false);
             }
             Render = true;
         }
@@ -239,7 +239,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (isRenderNow)
             {
-                x();
+                RenderLoop(false);
             }
             Render = true;
         }
@@ -280,7 +280,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (isRender)
             {
-                x();
+                RenderLoop(false);
             }
             Render = true;
         }

@@ -232,7 +232,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // Temporary node markers are released before the temporary graphic, and the counter
             // for the temporary graphic is reset in SolvarixModeFlip.
-            cj(false);
+            clearStreamOfVBO(false);
             SolvarixModeFlip(SolvarixRenderType.TemporaryNodeMarker, false);
             SolvarixModeFlip(SolvarixRenderType.TemporaryGraphic, false);
         }

@@ -457,9 +457,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
         private void ResetRendering()
         {
-            df();
-            dl();
-            dn();
+            DisposeProgram();
+            ReleaseTextures();
+            ReleaseLocationObjectBuffers();
             ij = true;
             CheckMapGLError();
         }

@@ -164,36 +164,36 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 if (FillNodeGPU)
                 {
-                    eq();
+                    DrawSubmitVertices(Rendering.BitmapType.NODE_BITMAP_ID);
                 }
 				
                 if (FillGraphicGPU)
                 {
-                    et();
+                    RenderVertices(SolvarixRenderType.SolvarixGraphic);
                 }
 				
                 if (FillTextGraphicGPU)
                 {
-                    er();
+                    DrawSubmitExtendedVertices(SolvarixRenderType.SolvarixText);
                 }
 				
                 if (FillPointGraphicGPU)
                 {
-                    eu();
+                    RenderVertices(SolvarixRenderType.PointWithGraphic);
                 }
 				
                 if (FillOverlayGraphicGPU)
                 {
-                    ew();
+                    RenderVertices(SolvarixRenderType.TemporaryGraphic);
                 }
 				
                 if (FillTextGISLabelGPU)
                 {
-                    es();
+                    DrawSubmitExtendedVertices(SolvarixRenderType.SolvarixGISLabels);
                 }
 				
                 if (FillPointWithBitmapGPU) {
-                    ev();
+                    RenderVertices(SolvarixRenderType.SolvarixPointBitmaps, true);
                 }
             }
 			
@@ -326,7 +326,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // none of them are drawn yet or jx forces a rebuild.
             if (agt.Count > 0 && (GetSolvarixGraphicElementList(SolvarixRenderType.TemporaryNodeMarker, false).Count == 0 || jx))
             {
-                fs();
+                CheckGraphicsState();
             }
 			
             if (DrawFocusGraphicElements)
@@ -443,7 +443,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // map was moved. co() is run before reporting that.
             if (abz != resolution || acb)
             {
-                co();
+                ConstructionModeFlip();
                 
                 return true;
             }
@@ -523,8 +523,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         public void ReloadMapBackgrounds(bool withDelete, bool withRaster)
         {
 
-            // dq() is called before the background loader starts.
-            this.dq();
+            // ProcessBackPercent() is called before the background loader starts.
+            this.ProcessBackPercent();
 
 			
             StartLoadTilesThreading(withDelete, withRaster);
@@ -540,7 +540,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (withDelete){
 
-                cd(false,deleteRaster);
+                clearLineTexVBO(false,deleteRaster);
             }
 				
             // Rendering is re-enabled before the loader starts, because GenerateSolvarixGraphics

@@ -129,7 +129,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			if (numberOfIterations > numberOfVertices)
 			{
 				abt = true;
-				cd(false, false);
+				clearLineTexVBO(false, false);
 				StartLoadTilesThreading(false, false);
 				return;
 			}
@@ -169,7 +169,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 						break;
 					}
 
-					if (!db(descriptor.ToString()) && TileZoomLevel <= MaxTileZoom)
+					if (!IsGraphicObjectLoaded(descriptor.ToString()) && TileZoomLevel <= MaxTileZoom)
 					{
 						LoadTileInThread(descriptor);
 					}

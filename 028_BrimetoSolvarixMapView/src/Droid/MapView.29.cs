@@ -109,17 +109,17 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void InvokeCn()
         {
-            this.cn();
+            this.ConstructionModeFlipGraphicReady();
         }
 
         private void InvokeCq()
         {
-            this.cq();
+            this.AlwaysRenderTemporaryGraphicReady();
         }
 
         private void InvokeDr()
         {
-            this.dr();
+            this.CreateProgramObject();
         }
 
         private bool HasCoordinates(Brimeto.Solvarix.MapView.Core.Coordinate point)

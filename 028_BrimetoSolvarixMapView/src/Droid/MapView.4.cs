@@ -129,7 +129,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       {
         // Half of the converted snap diameter gives the radius. The getter also raises lq each
         // time it is read.
-        double snapRadiusMapPixelRadius = bu(eo(ags)) / 2;
+        double snapRadiusMapPixelRadius = GetPixelDistance(ConvertDpToPixel(ags)) / 2;
         lq?.Invoke(this, new SolvarixSaveMapParameterEventArgs(UpdateMapParameter.snapRadius, snapRadiusMapPixelRadius));
         return snapRadiusMapPixelRadius;
       }
@@ -400,24 +400,24 @@ namespace Brimeto.Solvarix.MapView.Droid
     {
       base.OnLoad(e);
 
-      // When agu or agv is set, only dz runs, and only if agx asks for it. The event raise and
+      // When agu or agv is set, only the saved settings are restored, and only if agx asks for it. The event raise and
       // size setup are skipped.
       if (agu == true || agv == true)
       {
         if (agx == true)
         {
-          dz();
+          RestoreGeneralMapConfigValues();
           agx = false;
         }
 
         return;
       }
 
-      dz();
+      RestoreGeneralMapConfigValues();
 
       lp?.Invoke(this, new EventArgs());
 
-      // ed and ee run only when both Width and Height are zero, for example after
+      // The programs are built only when both Width and Height are zero, for example after
       // ResetMapViewSize.
       if (Width != 0
           || Height != 0)
@@ -425,8 +425,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         return;
       }
 
-      ed();
-      ee();
+      CreateProgram();
+      CreateProgramObject();
     }
 
     private void RefreshAfterResize()
@@ -435,7 +435,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       // SetButtonHeightOffSet.
       if (aha > 0)
       {
-        ca();
+        DrawLegends();
         ij = false;
         agb = true;
         RedrawMap(RedrawMapMode.Complete);
@@ -473,7 +473,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
         if (jv == true)
         {
-          co();
+          ConstructionModeFlip();
         }
         aaw = true;
         Render = true;
@@ -492,7 +492,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         InitializeScreenTexturedGraphicArray(out ago);
       if (_nodeTextures != null && _nodeTextures.Count == 0)
         InitGraphicBitmaps(Bitmap.Config.Argb8888);
-      n();
+      InitializeFrameBuffer();
 
       // Jumps to the bounding-box zoom only when it is valid and differs by more than one level. A
       // result of 0 or less is ignored.
@@ -504,8 +504,8 @@ namespace Brimeto.Solvarix.MapView.Droid
           Zoom = boundingBoxZoom;
       }
 
-      eb();
-      ec(Center, false);
+      InitializeProjectionMatrix();
+      InitCenter(Center, false);
       LonProjection = (float)_centerMercator.easting;
       LatProjection = (float)_centerMercator.northing;
 
@@ -535,7 +535,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
       aaw = true;
       StartLoadTilesThreading(true, false);
-      al();
+      StartRenderingContinuously();
     }
 
     public void ResetMapViewSize()

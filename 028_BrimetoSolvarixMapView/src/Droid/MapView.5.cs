@@ -49,10 +49,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private void RenderLoop(bool force)
         {
-            // A stopped view skips all drawing unless forced; dp runs in place of the frame.
+            // A stopped view skips all drawing unless forced; the screen is cleared in place of the frame.
             if (RenderingStopped && !force)
             {
-                dp();
+                ClearScreen();
                 return;
             }
 
@@ -158,7 +158,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // drawn; in that case the frame is dropped without swapping.
                 if (RenderingStopped)
                 {
-                    dp();
+                    ClearScreen();
                     return;
                 }
 
@@ -246,7 +246,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             afd = aek.Values.SelectMany(v => v.vboGraphicElements);
                             afw = aek.Count;
                         }
-                        // With abp set, tiles go through bd and the other tile path is skipped; fb
+                        // With abp set, tiles go through DrawBufferNodes and the other tile path is skipped; fb
                         // runs first once for each ExchangeTileGPU request.
                         if (abp)
                         {
@@ -256,7 +256,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 ExchangeTileGPU = false;
                             }
 
-                            bd(afd);
+                            DrawBufferNodes(afd);
                             break;
                         }
 
@@ -351,7 +351,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         switch (renderType)
                         {
                             case SolvarixRenderType.SolvarixNodes:
-                                bc(Rendering.BitmapType.NODE_BITMAP_ID, aba, renderTransformation);
+                                DrawBufferObjectsWithoutNodes(Rendering.BitmapType.NODE_BITMAP_ID, aba, renderTransformation);
                                 break;
                             case SolvarixRenderType.SolvarixNodeText:
                                 bb(renderType, aba, renderTransformation, true);

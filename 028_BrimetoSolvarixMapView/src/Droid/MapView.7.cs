@@ -110,11 +110,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                                     offsetX = -scaledSize / 3;
                                     offsetY = scaledSize / 3;
                                 }
-                               bh(renderType, ref offsetX, ref offsetY);
+                               CalcAdustments(renderType, ref offsetX, ref offsetY);
                             }
                             else
                             {
-                                bi(renderType, size, ref offsetX, ref offsetY);
+                                CalcZoomAdjustments(renderType, size, ref offsetX, ref offsetY);
                             }
 
                             // The text quad is anchored at its lower-left corner, placed by
@@ -215,7 +215,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 point = vboObject.offsetPointList[1];
                                 halfWidth = Math.Abs(point.X - vboObject.offsetPointList[0].X) / 2f;
                                 halfHeight = Math.Abs(point.Y - vboObject.offsetPointList[0].Y) / 2f;
-                               vertices = gq(centroid, ConvertPixelToPlanarOffset(halfWidth), ConvertPixelToPlanarOffset(halfHeight));
+                               vertices = CalculateEllipseVertices(centroid, ConvertPixelToPlanarOffset(halfWidth), ConvertPixelToPlanarOffset(halfHeight));
                             }
                             else if(vboObject.graphicElement.Equals("2DPolyLine") ||
                                 vboObject.graphicElement.Equals("2DLine") || vboObject.graphicElement.Equals("StakeoutArrow"))

@@ -233,7 +233,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // A tile whose descriptor key is already known is skipped, so the same tile is never
             // uploaded twice.
-            bool flag = this.db(descriptor.ToString());
+            bool flag = this.IsGraphicObjectLoaded(descriptor.ToString());
             // Only a bitmap with both sides zero is rejected; a bitmap with just one side zero
             // still goes on to upload.
             if (flag || this.RenderingStopped || bitmap == null || this.agl == null || (bitmap.Height == 0 && bitmap.Width == 0))
@@ -245,7 +245,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // loading is restarted and rendering stops instead of overflowing the table.
             if (this.abq > this.agl.Length - 2)
             {
-                this.dp();
+                this.ClearScreen();
                 this.RenderingStopped = true;
                 this.StartLoadTilesThreading(true, false);
                 return;

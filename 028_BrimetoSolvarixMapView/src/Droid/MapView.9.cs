@@ -338,15 +338,15 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// ck always runs first with the reload flag, before any selected part is redrawn. Render
+        /// clearStreamOfNonVBO always runs first with the reload flag, before any selected part is redrawn. Render
         /// is set even when every flag is false, so a frame is still requested.
         /// </summary>
         private void RequestRedraw(bool redrawContent, bool redrawLegends, bool redrawOverlays, bool reload = false, bool redrawExtras = false)
         {
-            ck(reload);
+            clearStreamOfNonVBO(reload);
             if (redrawContent)
             {
-                cd(reload, true);
+                clearLineTexVBO(reload, true);
             }
 
             if (redrawLegends)
@@ -356,12 +356,12 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (redrawOverlays)
             {
-                cu();
+                GNSSCursorModeFlip();
             }
 
             if (redrawExtras)
             {
-                cp();
+                AlwaysRenderTemporary();
             }
 
             Render = true;
