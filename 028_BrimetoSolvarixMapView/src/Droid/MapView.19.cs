@@ -62,8 +62,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
 
             int wpix, hpix;
-            GetTextImageSize(textLabel, ref textSize, usePointStyle, out wpix, out hpix);
-            UpdateRasterImage(ref vboGraphicSymbol, -1, textLabel, (float)centroid.easting, (float)centroid.northing, wpix, hpix, inputcolor, textSize, textStyles, usePointStyle, false, 1d);
+            SetupTextPaint(textLabel, ref textSize, usePointStyle, out wpix, out hpix);
+            StoreText(ref vboGraphicSymbol, -1, textLabel, (float)centroid.easting, (float)centroid.northing, wpix, hpix, inputcolor, textSize, textStyles, usePointStyle, false, 1d);
 
             // Only a newly added 2DText element is adjusted. It keeps its world anchor and never
             // rotates, and it keeps a fixed screen size unless point style is used.
@@ -188,7 +188,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (length < 0.0003 || ConvertPixelToPlanarOffset(arrowLengthPx) > 0f && length < ConvertPixelToPlanarOffset(arrowLengthPx))
             {
                 // Focus graphics are reset before the short line is added in its place.
-                ResetFocusGraphics(true);
+                RedrawFocusGraphic();
                 VBOGraphicObject shortLineGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "Singleline", true);
                 DrawLineOpenTK_Old(ref shortLineGraphic, startPoint, endPoint, lineSize, currentColor);
                 AddObjectToLayer(SolvarixRenderType.FocusGraphic, shortLineGraphic);

@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                         // When loading fails nothing is recentred or registered, and a newly
                         // created buffer is dropped.
-                        if (LoadTextToBuffer(point, layerToUse, text, textColor, textSize, 0.00085f, graphicElement))
+                        if (DrawBorderRectangleVBO(point, layerToUse, text, textColor, textSize, 0.00085f, false, graphicElement))
                         {
                             //Move the collection of text coordinates back to the center of the screen
                             OffsetToCenterObjectList(layerToUse, true);
@@ -173,7 +173,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (projectedPoints == null) return;
 
 
-            AddStickyNote(img, projectedPoints);
+            AddStickyNote(LoadTileOsmTexture(img.Bmp, true), projectedPoints[0], projectedPoints[1], projectedPoints[2], projectedPoints[3]);
         }
 
         /// <summary>
@@ -256,7 +256,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 scaledPointOffsetList.Add(pointOffset2);
                 // Screen Y grows downward while northing grows upward, so pixel Y is subtracted
                 // and pixel X is added.
-                LineToBufferWithBorder(ref vboGraphicPoint,
+                DrawLineOpenTK_Old(ref vboGraphicPoint,
                     point.easting + ConvertPixelToPlanarOffset(pointOffset1.X),
                     point.northing - ConvertPixelToPlanarOffset(pointOffset1.Y),
                     point.level,
@@ -305,7 +305,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 pointOffsetScaledList.Add(pointOffset1);
                 pointOffsetScaledList.Add(pointOffset2);
 
-                LineToBufferWithBorder(layer,
+                DrawLineOpenTK(layer,
                     point.easting + ConvertPixelToPlanarOffset(pointOffset1.X),
                     point.northing - ConvertPixelToPlanarOffset(pointOffset1.Y),
                     point.level,
@@ -313,7 +313,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     point.northing - ConvertPixelToPlanarOffset(pointOffset2.Y),
                     point.level,
                     lineSize,
-                    ConvertColorToFloatArray(pointColor));
+                    ConvertDroidColor(pointColor));
             }
 
             // The object keeps the projected anchor and the raw pixel offsets, not plane

@@ -94,7 +94,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
 
                 if (bitmapType != BitmapType.Undefined)
                 {
-                    SetupGraphicIconData(ref vboGraphicPoint, center, bitmapType, aga);
+                    DrawPointWithTextureOpenTK(ref vboGraphicPoint, center, bitmapType, aga);
                 }
             }
         }
@@ -118,12 +118,12 @@ public partial class MapView : AndroidGameView, Interface.IMapView
         // layer.
         if (layer == SolvarixRenderType.SolvarixGraphic)
         {
-            DrawEllipse(layer, center, ConvertDpToPixel(width), ConvertDpToPixel(height), ellipseColor, lineSize, filled, transparencyPercent);
+            DrawEllipseOpenTK(layer, center, ConvertDpToPixel(width), ConvertDpToPixel(height), ellipseColor, lineSize, filled, transparencyPercent);
         }
         else
         {
             var objectGraphic = CreateNewVBOGraphicObjectWithSolvarixID(currentIndex, "EllipseMeterParameter", true);
-            DrawEllipse(layer, ref objectGraphic, center, ConvertDpToPixel(width), ConvertDpToPixel(height), ellipseColor, lineSize,
+            DrawEllipseOpenTK(layer, ref objectGraphic, center, ConvertDpToPixel(width), ConvertDpToPixel(height), ellipseColor, lineSize,
                 filled, transparencyPercent);
             // On these layers the first element keeps its center and its width and height as
             // offsets. If no element was created, the method returns before anything is added to
@@ -187,7 +187,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
             aby = ConvertDroidColor(transparentColor);
         }
         abx = opacity;
-        RenderImage(img, bbPts);
+        AddImageTexture(img.Bmp, bbPts);
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     float[] SpriteCoordinatesBuffer;
                     float[] SpriteTexCoordinatesBuffer;
                     uint[] SpriteTextureIndex;
-                    GetSpriteBuffer(bitmapType, out SpriteCoordinatesBuffer, out SpriteTexCoordinatesBuffer, out SpriteTextureIndex);
+                    GettingMappedBufferInformation(bitmapType, out SpriteCoordinatesBuffer, out SpriteTexCoordinatesBuffer, out SpriteTextureIndex);
                     if (SpriteCoordinatesBuffer != null && SpriteTexCoordinatesBuffer != null && SpriteTextureIndex != null)
                     {
                         // Each sprite slot spans 12 vertex coordinates, 8 texture coordinates and
@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // Node texts occupy ObjectLength consecutive slots starting at
                         // NodeTextListIndex, so text 2 of a node with NodeTextListIndex 10 sits in
                         // slot 12.
-                        GetSpriteBuffer(SolvarixRenderType.SolvarixNodeText, out TextSpriteCoordinatesBuffer, out TextSpriteTexCoordinatesBuffer, out TextSpriteNormalCoordinatesBuffer, out TextSpriteSizeBuffer, out TextSpriteTextureIndex);
+                        GetTextBuffer(SolvarixRenderType.SolvarixNodeText, out TextSpriteCoordinatesBuffer, out TextSpriteTexCoordinatesBuffer, out TextSpriteNormalCoordinatesBuffer, out TextSpriteSizeBuffer, out TextSpriteTextureIndex);
                         for (int i = 0; i < tmpVBONodeObject.ObjectLength; i++)
                         {
                             int sprCoordIndex = (tmpVBONodeObject.NodeTextListIndex + i) * 12;

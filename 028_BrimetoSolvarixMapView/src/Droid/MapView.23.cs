@@ -58,7 +58,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             VBOGraphicObject _logicObject = cursor.VboGraphicObject;
             // The cursor is rebuilt in place every time, using the symbol for the current fix
             // quality and the shared cursor point size.
-            CreateDefaultCursor(ref _logicObject, cursor.PlaneCoord, ConvertGNSSMode(cursor.GNSSMode), _geoSphereRenderPointSizePixels);
+            CreatePointBitmapTexture(ref _logicObject, cursor.PlaneCoord, ConvertGNSSMode(cursor.GNSSMode), _geoSphereRenderPointSizePixels);
         }
 
         /// <summary>
@@ -99,8 +99,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // One vertical and one horizontal line of width 4 cross at coord, and each reaches
                 // scalePixels screen pixels out from the centre after conversion to map units.
-                AddGraphic(graphicType, coord.easting, (coord.northing - ConvertPixelToPlanarOffset(scalePixels)), coord.level, coord.easting, (coord.northing + ConvertPixelToPlanarOffset(scalePixels)), coord.level, 4.0f, col);
-                AddGraphic(graphicType, (coord.easting - ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, (coord.easting + ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, 4.0f, col);
+                DrawLineOpenTK(graphicType, coord.easting, (coord.northing - ConvertPixelToPlanarOffset(scalePixels)), coord.level, coord.easting, (coord.northing + ConvertPixelToPlanarOffset(scalePixels)), coord.level, 4.0f, col);
+                DrawLineOpenTK(graphicType, (coord.easting - ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, (coord.easting + ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, 4.0f, col);
             }
         }
 
@@ -115,8 +115,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             int index = 0;
             if (renderAsCross)
             {
-                CreateGraphicObject(ref _graphicObjectToAugment, coord.easting, (coord.northing - ConvertPixelToPlanarOffset(scalePixels)), coord.level, coord.easting, (coord.northing + ConvertPixelToPlanarOffset(scalePixels)), coord.level, 4.0f, col);
-                CreateGraphicObject(ref _graphicObjectToAugment, (coord.easting - ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, (coord.easting + ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, 4.0f, col);
+                DrawLineOpenTK_Old(ref _graphicObjectToAugment, coord.easting, (coord.northing - ConvertPixelToPlanarOffset(scalePixels)), coord.level, coord.easting, (coord.northing + ConvertPixelToPlanarOffset(scalePixels)), coord.level, 4.0f, col);
+                DrawLineOpenTK_Old(ref _graphicObjectToAugment, (coord.easting - ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, (coord.easting + ConvertPixelToPlanarOffset(scalePixels)), coord.northing, coord.level, 4.0f, col);
                 // The first element belongs to the vertical line and the second to the horizontal
                 // one, which is the order in which they were created above, and their offsets
                 // follow those axes.
@@ -198,7 +198,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             GetTexturedRenderArrays(bitmaptype, out vertices, out texCoords, out indices);
 
-            int verticesCount = this.GetVertexCount(bitmaptype, false);
+            int verticesCount = this.GetNodeCount(bitmaptype, false);
             // Neither the vertex count nor the arrays are written to when a count of -1 or any
             // null array comes back, and -1 tells the caller that nothing was added.
             if (verticesCount == -1 || vertices == null || texCoords == null || indices == null)
@@ -279,7 +279,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The count was read before the quad was added, and this call passes true after it, so
             // the returned value is the slot this quad took.
-            this.GetVertexCount(bitmaptype, true);
+            this.GetNodeCount(bitmaptype, true);
             return verticesCount;
         }
 
@@ -350,7 +350,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             uint[] indices = new uint[] { 0, 1, 2, 1, 2, 3 };
 
-            this.GetVertexCount(bitmaptype, true);
+            this.GetNodeCount(bitmaptype, true);
 
             //Create Vertex Array objects
             VBOObject sO = new VBOObject

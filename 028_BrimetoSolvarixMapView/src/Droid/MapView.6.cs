@@ -60,10 +60,10 @@ namespace Brimeto.Solvarix.MapView.Droid
             float[] floats;
             float[] floats2;
             uint[] uints;
-            GetArrays(drawBmpType, out floats, out floats2, out uints);
+            GettingMappedBufferInformation(drawBmpType, out floats, out floats2, out uints);
 
             uint buffer04, buffer05, buffer06, buffer07;
-            GetBuffers(drawBmpType, out buffer04, out buffer05, out buffer06, out buffer07);
+            GetIndicesPartioningIDMapped(drawBmpType, out buffer04, out buffer05, out buffer06, out buffer07);
 
             if (floats == null || floats2 == null || uints == null)
                 return;

@@ -596,7 +596,7 @@ public partial class MapView : AndroidGameView, IMapView
         // -1 resets the screenshot frame counter, and the forced redraw that follows makes the
         // next frame produce the capture.
         _screenShotFrame = -1;
-        RequestRedraw(true);
+        RequestRedraw(true, false, false);
     }
 
     public bool StakeoutActivated

@@ -110,6 +110,7 @@ namespace Android.Graphics
 				Array.Copy (src, offset + r * stride, pixels, (y + r) * Width + x, width);
 		}
 		public void EraseColor (Color c) { if (pixels != null) Array.Fill (pixels, c.ToArgb ()); }
+		public void EraseColor (int c) => EraseColor (new Color (c));
 		public void Recycle () { UnlockPixels (); IsRecycled = true; pixels = null; }
 		System.Runtime.InteropServices.GCHandle pinned;
 		public IntPtr LockPixels ()

@@ -6,7 +6,7 @@ namespace Android.Graphics
 {
 	public struct Color : IEquatable<Color>
 	{
-		readonly int color;
+		int color;
 
 		public Color (int argb) { color = argb; }
 		public Color (byte r, byte g, byte b) : this (r, g, b, (byte) 255) { }
@@ -14,7 +14,7 @@ namespace Android.Graphics
 		public Color (int r, int g, int b) : this (r, g, b, 255) { }
 		public Color (int r, int g, int b, int a) { color = ((a & 255) << 24) | ((r & 255) << 16) | ((g & 255) << 8) | (b & 255); }
 
-		public byte A { get => (byte) (color >> 24); }
+		public byte A { get => (byte) (color >> 24); set => color = (color & 0x00FFFFFF) | (value << 24); }
 		public byte R { get => (byte) (color >> 16); }
 		public byte G { get => (byte) (color >> 8); }
 		public byte B { get => (byte) color; }
