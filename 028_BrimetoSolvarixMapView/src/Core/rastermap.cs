@@ -10,7 +10,7 @@ namespace Brimeto.Solvarix.MapView.Core
 	/// <summary>
 	/// Class defining a raster map for drawing
 	/// </summary>
-	public class rastermap
+	public class rastermap : IDisposable
 	{
 		public string name = string.Empty;
 		public double xres = 5.0;
@@ -41,6 +41,15 @@ namespace Brimeto.Solvarix.MapView.Core
 
 
 
+        // The decoded image of the last draw, released by Dispose once its texture is made.
+        private AndroidImage raster;
+
+        public void Dispose()
+        {
+            raster?.Dispose();
+            raster = null;
+        }
+
         public rastermap()
         {
             GeoBB = new GeographicBoundingBox();
@@ -62,7 +71,7 @@ namespace Brimeto.Solvarix.MapView.Core
 
 		public bool Draw(IMapView iMapView, BinaryReader binread, double mappixelsize, bool multires, double usethisres, bool useTransparentColor, Android.Graphics.Color transparentColor, float opacity)
 		{
-            AndroidImage raster = null;
+            raster = null;
 
 			bool najdeno;
 			if (multires)

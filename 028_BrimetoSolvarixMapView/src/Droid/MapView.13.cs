@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             vBOGraphicObject.Name = "LegendCompass";
 
             // Middle of the compass.
-            this.gt(SolvarixRenderType.LegendCompass, ref vBOGraphicObject, this._mapViewHelper.CompassRightPos - this._mapViewHelper.CompassOffset, this._mapViewHelper.CompassMiddlePos, ColorHelper.GetColor(this._context, Resource.Color.CompassMiddleColor), this._mapViewHelper.CompassSize, true, false);
+            this.DrawCircle(SolvarixRenderType.LegendCompass, ref vBOGraphicObject, this._mapViewHelper.CompassRightPos - this._mapViewHelper.CompassOffset, this._mapViewHelper.CompassMiddlePos, ColorHelper.GetColor(this._context, Resource.Color.CompassMiddleColor), this._mapViewHelper.CompassSize, true, false);
 
             List<PlaneCoordinate> planeCoordinateList = new List<PlaneCoordinate>();
             PlaneCoordinate planeCoordinate = PlaneCoordinate.Zero;

@@ -231,7 +231,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 				return;
 			}
 
-			lk = new Thread(hj)
+			lk = new Thread(ProcessTileQueue)
 			{
 				Priority = System.Threading.ThreadPriority.Highest,
 				IsBackground = true

@@ -460,7 +460,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 {
                     // The Z level is refreshed only when a scale update was requested, not when
                     // the height alone changes.
-                    UpdateZLevel();
+                    UpdateMapScale();
                 }
                 _startUpdateMapScale = false;
                 // Either a pending scale update or a height change since the last call marks the

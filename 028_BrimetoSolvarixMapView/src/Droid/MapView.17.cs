@@ -231,7 +231,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 {
                     // StakeOut skips the DX texture refresh; every other mode rebuilds them after
                     // the zoom change.
-                    UpdateDxTextures();
+                    StartLoadTilesThreading(false, false);
                 }
 
                 //reset smooth zoom mode

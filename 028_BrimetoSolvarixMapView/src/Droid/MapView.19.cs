@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (!planePoint.IsValid())
                 return;
 
-            DrawSinglePoint(layer, ref vboGraphicSymbol, planePoint, currentColor, pointSize, usePointStyle);
+            DrawGraphicPoint(layer, ref vboGraphicSymbol, planePoint, currentColor, pointSize, usePointStyle);
         }
 
         public void DrawSymbolText(SolvarixRenderType layer, ref VBOGraphicObject vboGraphicSymbol, Coordinate mapPoint, string text, Color currentColor, float defaultTextSize, bool graphicElement, int currentIndex = -1)

@@ -72,17 +72,17 @@ namespace Brimeto.Solvarix.MapView.Droid
                             }
                         }
 
-                        // The rollover index is read before LoadTextToBuffer runs. A new buffer
+                        // The slot index is read before the text is written. A new buffer
                         // therefore records the list it was created against, not the state after
                         // this text was added.
-                        var listIndex = GetBufferListRolloverIndex(layerToUse, false);
+                        var listIndex = GetTextList(layerToUse, false);
 
                         // When loading fails nothing is recentred or registered, and a newly
                         // created buffer is dropped.
-                        if (DrawBorderRectangleVBO(point, layerToUse, text, textColor, textSize, 0.00085f, false, graphicElement))
+                        if (DrawBorderRectangleVBO(point, layerToUse, text, ConvertDroidColor(textColor), textSize, 0.00085f, false, graphicElement))
                         {
-                            //Move the collection of text coordinates back to the center of the screen
-                            OffsetToCenterObjectList(layerToUse, true);
+                            //A new version of the text layer makes the next frame upload it
+                            GetBuffersIndex(layerToUse, true);
                             // Only the TemporaryGraphic branch sets a buffer. The other two layers
                             // end here once their text has been loaded and recentred.
                             if (vboBufferText == null) break;

@@ -250,7 +250,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             StakeoutActivated = true;
             PlaneCoordinate actualPointPosition;
 
-            actualPointPosition = ConvertLLHtoECEF(newPosition);
+            actualPointPosition = ConvertToPlaneCoordinate(newPosition);
 
             lock (_ScreenCenter)
             {

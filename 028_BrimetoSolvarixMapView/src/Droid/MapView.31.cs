@@ -29,11 +29,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                     Descriptor descriptor = null;
                     // The queue is shared with producers, so every read of it takes the lock, but
                     // the download itself runs outside the lock.
-                    lock (queue)
+                    lock (lj)
                     {
-                        if (queue.Count > 0)
+                        if (lj.Count > 0)
                         {
-                            descriptor = queue.Dequeue();
+                            descriptor = lj.Dequeue();
                         }
                     }
 
@@ -55,11 +55,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                         descriptor = null;
                     }
 
-                    lock (queue)
+                    lock (lj)
                     {
                         // Re-checked under the lock after each item, so descriptors enqueued
                         // during a download are still processed before the loop exits.
-                        needsThrottle = queue.Count < minimumQueueLength;
+                        needsThrottle = lj.Count < minimumQueueLength;
                     }
                 }
                 while (!needsThrottle);

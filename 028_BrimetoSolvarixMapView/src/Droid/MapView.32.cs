@@ -167,7 +167,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private float[] aed;
         private float[] aec;
         private float[] aee;
-        private int[] aef;
+        private uint[] aef;
 
         // element counts and version counters of the buffers above
         private int aaz;
@@ -248,8 +248,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int agn;
         private bool abt;
         private bool ahb;
-        private Queue<Descriptor> lj;
-        private readonly Queue<Descriptor> queue = new Queue<Descriptor>();
+        private readonly Queue<Descriptor> lj = new Queue<Descriptor>();
         private Queue<Descriptor> processingQueue;
         private readonly Queue<Action> ht = new Queue<Action>();
         private Thread lk;

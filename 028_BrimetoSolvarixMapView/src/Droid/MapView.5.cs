@@ -246,13 +246,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                             afd = aek.Values.SelectMany(v => v.vboGraphicElements);
                             afw = aek.Count;
                         }
-                        // With abp set, tiles go through DrawBufferNodes and the other tile path is skipped; fb
-                        // runs first once for each ExchangeTileGPU request.
+                        // With abp set, tiles go through DrawBufferNodes and the other tile path is skipped; the tile batch
+                        // is uploaded first once for each ExchangeTileGPU request.
                         if (abp)
                         {
                             if (ExchangeTileGPU)
                             {
-                                fb();
+                                UpdateTileBatch(BitmapType.MapTile);
                                 ExchangeTileGPU = false;
                             }
 
@@ -321,7 +321,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             modified = IsGraphicModified(renderType, ref adh);
                         }
 
-                        bb(renderType, aba, modified, false);
+                        DrawTextLayer(renderType, aba, modified, false);
                         break;
                     }
                     case SolvarixRenderType.SolvarixNodes:
@@ -354,7 +354,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 DrawBufferObjectsWithoutNodes(Rendering.BitmapType.NODE_BITMAP_ID, aba, renderTransformation);
                                 break;
                             case SolvarixRenderType.SolvarixNodeText:
-                                bb(renderType, aba, renderTransformation, true);
+                                DrawTextLayer(renderType, aba, renderTransformation, true);
                                 break;
                         }
 
@@ -453,6 +453,21 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (increment)
                         act++;
                     currentVersionIndex = act;
+                    break;
+                case SolvarixRenderType.SolvarixText:
+                    if (increment)
+                        adj++;
+                    currentVersionIndex = adj;
+                    break;
+                case SolvarixRenderType.SolvarixGISLabels:
+                    if (increment)
+                        ads++;
+                    currentVersionIndex = ads;
+                    break;
+                case SolvarixRenderType.TemporaryGraphicText:
+                    if (increment)
+                        aea++;
+                    currentVersionIndex = aea;
                     break;
                 default:
                     break;

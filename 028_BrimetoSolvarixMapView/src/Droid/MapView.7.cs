@@ -463,7 +463,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
 
             uint vertexArrayId, vertexBufferId, colorBufferId, indexBufferId;
-            aw(renderType, out vertexArrayId, out vertexBufferId, out colorBufferId, out indexBufferId);
+            GetLineBuffers(renderType, out vertexArrayId, out vertexBufferId, out colorBufferId, out indexBufferId);
 
             bool verticesUploaded = false;
             // The doubled width applies to every line in this call and is reset to 1 after drawing

@@ -282,11 +282,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            // The first tile in a batch calls fa for MapTile directly. Every later tile only sets
+            // The first tile in a batch uploads the MapTile batch directly. Every later tile only sets
             // ExchangeTileGPU, so the GPU copy is refreshed afterwards.
             if (abq == 1)
             {
-                fa(BitmapType.MapTile);
+                UpdateTileBatch(BitmapType.MapTile);
             }
             else
             {

@@ -236,7 +236,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             for (int iNbRectsBorder = 1; iNbRectsBorder <= iNbRects; iNbRectsBorder++)
             {
-                BuildRectLegend(vboMapScaleRects, InitBuffers(iIndex, iIndexVAO), iNbRectsBorder, endX + _mapViewHelper.ScaleBarOffset.X, endY, iRectSizePx2, _mapViewHelper.LineHeight / 2);
+                DrawAlternatingRowRectangle(vboMapScaleRects, InitBuffers(iIndex, iIndexVAO), iNbRectsBorder, endX + _mapViewHelper.ScaleBarOffset.X, endY, iRectSizePx2, _mapViewHelper.LineHeight / 2);
                 endX += iRectSizePx2;
                 // Each rect takes two buffer ids and one VAO. With at most 4 rects plus the line,
                 // buffer indices reach 9 and VAO indices reach 4, which stays inside the 12
@@ -249,7 +249,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             vboMapScaleLineStrip = new VBOGraphicObject();
             vboMapScaleLineStrip.Name = "LegendLineStrip";
-            BuildLine(ref vboMapScaleLineStrip, InitBuffers(iIndex, iIndexVAO), _mapViewHelper.ScaleBarOffset.X, endY, iStepTextPos, _mapViewHelper.LineHeight / 2f, ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorDark), 1f, transparentAlpha: false);
+            DrawRectangleVBO(ref vboMapScaleLineStrip, InitBuffers(iIndex, iIndexVAO), _mapViewHelper.ScaleBarOffset.X, endY, iStepTextPos, _mapViewHelper.LineHeight / 2f, ColorHelper.GetColor(_context, Resource.Color.SolvarixTextColorDark), 1f, filled: false);
             AddLegendElement(SolvarixRenderType.LegendMapScale, vboMapScaleLineStrip, "LegendLineStrip");
         }
 

@@ -126,6 +126,16 @@ public class TileManager
 		return null;
 	}
 
+	/// <summary>
+	/// A tile from the map pack or the cache; a tile missing from both is downloaded into the
+	/// cache first. Null when none can be had.
+	/// </summary>
+	public async Task<PureImage> LoadBitmap(MapProvider provider, Descriptor desc)
+	{
+		await CacheTile(provider, desc);
+		return await LoadLocalBitmap(provider, desc, true);
+	}
+
 	private async Task<bool> CacheTile(MapProvider provider, Descriptor desc)
 	{
 		if (provider == null || desc == null)
