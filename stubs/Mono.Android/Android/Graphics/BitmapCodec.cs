@@ -225,4 +225,55 @@ namespace Android.Graphics
 			return coef [0];
 		}
 	}
+
+	// Decodes non-interlaced 8-bit truecolour PNGs (colour types 2 and 6) with the five row filters.
+	static class PngDecoder
+	{
+		public static Bitmap Read (byte [] d, int off, int len)
+		{
+			int w = 0, h = 0, type = 0, depth = 0, interlace = 0;
+			var idat = new MemoryStream ();
+			for (int i = off + 8; i + 8 <= off + len;) {
+				int n = (d [i] << 24) | (d [i + 1] << 16) | (d [i + 2] << 8) | d [i + 3];
+				var t = System.Text.Encoding.ASCII.GetString (d, i + 4, 4);
+				if (t == "IHDR") {
+					w = (d [i + 8] << 24) | (d [i + 9] << 16) | (d [i + 10] << 8) | d [i + 11];
+					h = (d [i + 12] << 24) | (d [i + 13] << 16) | (d [i + 14] << 8) | d [i + 15];
+					depth = d [i + 16]; type = d [i + 17]; interlace = d [i + 20];
+				} else if (t == "IDAT")
+					idat.Write (d, i + 8, n);
+				else if (t == "IEND")
+					break;
+				i += 12 + n;
+			}
+			if (w <= 0 || h <= 0 || depth != 8 || interlace != 0 || (type != 2 && type != 6))
+				return null;
+			int bpp = type == 6 ? 4 : 3, stride = w * bpp;
+			var raw = new MemoryStream ();
+			idat.Position = 0;
+			using (var z = new ZLibStream (idat, CompressionMode.Decompress))
+				z.CopyTo (raw);
+			var src = raw.ToArray ();
+			if (src.Length < h * (stride + 1))
+				return null;
+			var prev = new byte [stride];
+			var cur = new byte [stride];
+			var argb = new int [w * h];
+			for (int y = 0; y < h; y++) {
+				int f = src [y * (stride + 1)];
+				Array.Copy (src, y * (stride + 1) + 1, cur, 0, stride);
+				for (int x = 0; x < stride; x++) {
+					int a = x >= bpp ? cur [x - bpp] : 0, b = prev [x], c = x >= bpp ? prev [x - bpp] : 0;
+					int p = a + b - c, pa = Math.Abs (p - a), pb = Math.Abs (p - b), pc = Math.Abs (p - c);
+					cur [x] = (byte) (cur [x] + (f == 1 ? a : f == 2 ? b : f == 3 ? (a + b) / 2 : f == 4 ? (pa <= pb && pa <= pc ? a : pb <= pc ? b : c) : 0));
+				}
+				for (int x = 0; x < w; x++) {
+					int k = x * bpp;
+					argb [y * w + x] = ((bpp == 4 ? cur [k + 3] : 255) << 24) | (cur [k] << 16) | (cur [k + 1] << 8) | cur [k + 2];
+				}
+				(prev, cur) = (cur, prev);
+			}
+			return Bitmap.CreateBitmap (argb, w, h, Bitmap.Config.Argb8888);
+		}
+	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Android platform API (Android.Graphics.BitmapFactory): reads the size of PNG and JPEG
-// images from their headers; this machine has no image codec, so pixel decoding yields null as Android
-// does for data it cannot decode.
+// images from their headers and decodes 8-bit RGB/RGBA PNGs (as Bitmap.Compress writes them and tile
+// servers send them); other data yields null as Android does for data it cannot decode.
 using System;
 using System.IO;
 using Android.Runtime;
@@ -56,8 +56,10 @@ namespace Android.Graphics
 				opts.OutWidth = w < 0 ? -1 : w / s;
 				opts.OutHeight = h < 0 ? -1 : h / s;
 				opts.OutMimeType = mime;
+				if (opts.InJustDecodeBounds)
+					return null;
 			}
-			return null;
+			return mime == "image/png" ? PngDecoder.Read (data, offset, length) : null;
 		}
 
 		static (int, int, string) ReadSize (byte [] d, int off, int len)

@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using System.Xml.Linq;
+using Android.App;
+using Bitmap = Android.Graphics.Bitmap;
+using Android.Views;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.IFolderProvider;
+using Brimeto.Solvarix.MapView.Core;
+using Brimeto.Solvarix.MapView.Droid;
+using Brimeto.Solvarix.MapView.Droid.Core.Map;
+using Brimeto.Solvarix.MapView.Droid.Interface;
+using Brimeto.Solvarix.Tools;
+using Solvarix.Tests.Storage;
+using Xunit;
+using MapView = Brimeto.Solvarix.MapView.Droid.MapView;
+
+namespace Solvarix.Tests.Maps
+{
+    /// <summary>
+    /// 028's map view: taps turned into survey coordinates through zoom and pan, the tap handed on
+    /// for picking, and background maps (WMS requests, provider settings, map packs).
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class MapViewTests : IDisposable
+    {
+        private readonly TempFolders _folders;
+
+        public MapViewTests()
+        {
+            DependencyManager.ResetService();
+            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
+            DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
+            DependencyManager.Add<INotificationManager, MapsNotifications>(InjectionType.SINGLETON);
+            _folders = (TempFolders)DependencyManager.Get<IFolderProvider>();
+        }
+
+        public void Dispose()
+        {
+            _folders.Dispose();
+            DependencyManager.ResetService();
+        }
+
+        private static MapView NewMap(Coordinate center)
+        {
+            var context = (Application)Application.Context ?? new Application();
+            return new MapView(context, center, null) { Width = 1080, Height = 1920 };
+        }
+
+        private static MapViewMotionEventArgs Tap(MapView map, float x, float y)
+        {
+            MapViewMotionEventArgs tapped = null;
+            map.MapViewOnDown += (s, e) => tapped = e;
+            map.OnSingleTapConfirmed(MotionEvent.Obtain(0, 0, MotionEventActions.Up, x, y, 0));
+            return tapped;
+        }
+
+        [Fact]
+        public void TapGivesSurveyCoordinatesThatFollowZoomAndPan()
+        {
+            var map = NewMap(new Coordinate(47.0, 8.0, 0));
+
+            var atCenter = Tap(map, 540, 960).WorldCoord;
+            Assert.Equal(47.0, atCenter.Latitude, 4);
+            Assert.Equal(8.0, atCenter.Longitude, 4);
+
+            double eastBefore = Tap(map, 740, 960).WorldCoord.Longitude - 8.0;
+            Assert.True(eastBefore > 0);
+
+            map.ZoomIn(false);
+            double eastAfter = Tap(map, 740, 960).WorldCoord.Longitude - 8.0;
+            Assert.Equal(eastBefore / 2, eastAfter, 4);
+
+            // Panning by 256 world pixels moves the centre one tile east at the tile zoom.
+            var gestures = new MyOnGestureListener(map);
+            var down = MotionEvent.Obtain(0, 0, MotionEventActions.Down, 540, 960, 0);
+            gestures.OnScroll(down, MotionEvent.Obtain(0, 1, MotionEventActions.Move, 284, 960, 0), 256, 0);
+            double expected = Descriptor.TileXToLongitude(map.TileZoomLevel, Descriptor.LongitudeToTileX(map.TileZoomLevel, 8.0) + 1);
+            var panned = Tap(map, 540, 960).WorldCoord;
+            Assert.Equal(expected, panned.Longitude, 4);
+        }
+
+        [Fact]
+        public void TapNearANodeHandsOnASearchCircleHoldingIt()
+        {
+            var map = NewMap(new Coordinate(47.0, 8.0, 0));
+            map.SnapMode = 20;
+            var node = Tap(map, 600, 960).WorldCoord;
+
+            var near = Tap(map, 603, 962);
+            var far = Tap(map, 900, 960);
+
+            Assert.True(near.SearchRadius > 0);
+            Assert.True(Meters(near.WorldCoord, node) <= near.SearchRadius);
+            Assert.True(Meters(far.WorldCoord, node) > far.SearchRadius);
+            Assert.Equal(new System.Drawing.Point(603, 962), near.PixelCood);
+        }
+
+        private static double Meters(Coordinate a, Coordinate b)
+        {
+            double dLat = (a.Latitude - b.Latitude) * Math.PI / 180, dLon = (a.Longitude - b.Longitude) * Math.PI / 180;
+            double h = Math.Pow(Math.Sin(dLat / 2), 2) + Math.Cos(a.Latitude * Math.PI / 180) * Math.Cos(b.Latitude * Math.PI / 180) * Math.Pow(Math.Sin(dLon / 2), 2);
+            return 2 * 6378137 * Math.Asin(Math.Sqrt(h));
+        }
+
+        [Fact]
+        public void WmsTileRequestCarriesTheTileBox()
+        {
+            var provider = new MapProvider("wms", "WMS", "http://127.0.0.1:8080/wms", string.Empty, string.Empty, string.Empty) { Type = providerType.GetMap };
+            provider.SetWMSDetails("image/png", "EPSG:3857", "roads", string.Empty, "1.1.1");
+
+            var url = provider.GetUrl(new Descriptor(1, 1, 2));
+
+            Assert.StartsWith("http://127.0.0.1:8080/wms?", url);
+            Assert.Contains("REQUEST=GetMap", url);
+            Assert.Contains("&LAYERS=roads", url);
+            Assert.Contains("&SRS=EPSG:3857", url);
+            Assert.Contains("&WIDTH=256&HEIGHT=256", url);
+            Assert.Contains("&BBOX=-90", url);
+        }
+
+        [Fact]
+        public void UserProviderSettingsAreReadWithTheirPasswordDecrypted()
+        {
+            var xml = new XElement("PMMapProviderFile",
+                new XElement("MapProvider", new XAttribute("ID", "1"), new XAttribute("Name", "Orthophoto"),
+                    new XElement("Type", "GetMap"),
+                    new XElement("URL", "http://127.0.0.1:8080/ortho"),
+                    new XElement("Username", "surveyor"),
+                    new XElement("Password", StringCipher.Encrypt("s3cret", "surveyor"))),
+                new XElement("MapProvider", new XAttribute("Name", "Broken")));
+            xml.Save(Path.Combine(_folders.SolvarixWMS, "PMMapProvider_user.xml"));
+
+            var providers = new TileServiceManager().UserMapProviders;
+
+            var ortho = Assert.Single(providers, p => p.Name == "Orthophoto");
+            Assert.Equal("s3cret", ortho.Password);
+            Assert.Equal(providerType.GetMap, ortho.Type);
+            Assert.True(ortho.IsUserMapProvider);
+            Assert.Equal("surveyor", ((System.Net.NetworkCredential)ortho.Credentials).UserName);
+            // A provider without credentials downloads with none.
+            Assert.Null(Assert.Single(providers, p => p.Name == "Broken").Credentials);
+        }
+
+        [Fact]
+        public void MapPackTilesAreReadFromThePackAndMissingOnesAreNot()
+        {
+            TileManager.TileImageProxy = AndroidImageProxy.Instance;
+            var packPath = Path.Combine(_folders.SolvarixWMS, "city.pack");
+            WritePack(packPath, "City", "http://127.0.0.1:8080/{0}/{1}/{2}.png", "CityMap", new[] { (15, 17000, 11000) });
+
+            var pack = new Pack(packPath);
+            var box = pack.Contains(new Descriptor(17000, 11000, 15));
+
+            Assert.NotNull(box);
+            Assert.Null(pack.Contains(new Descriptor(17001, 11000, 15)));
+            Assert.Null(pack.Contains(new Descriptor(17000, 11000, 14)));
+            var image = (AndroidImage)pack.LoadFromBoundingBox(box, new Descriptor(17000, 11000, 15));
+            Assert.Equal(4, image.Bmp.Width);
+
+            // The tile manager serves the pack's tile for a provider whose tile is not cached.
+            var provider = new MapProvider("CityMap", "City", "http://127.0.0.1:8080/{0}/{1}/{2}.png", string.Empty, string.Empty, string.Empty) { MapPackPath = packPath };
+            Assert.NotNull(new TileManager().LoadLocalBitmap(provider, new Descriptor(17000, 11000, 15), true).Result);
+            Assert.Null(new TileManager().LoadLocalBitmap(provider, new Descriptor(17001, 11000, 15), true).Result);
+        }
+
+        private static void WritePack(string path, string title, string url, string provider, (int Zoom, int X, int Y)[] tiles)
+        {
+            using var file = File.Create(path);
+            foreach (var (text, length) in new[] { (title, 128), (url, 256), (provider, 32) })
+            {
+                var field = new byte[length];
+                Encoding.ASCII.GetBytes(text).CopyTo(field, 0);
+                for (int i = text.Length; i < length; i++) field[i] = (byte)' ';
+                file.Write(field, 0, length);
+            }
+            using var zip = new ZipArchive(file, ZipArchiveMode.Create);
+            foreach (var tile in tiles)
+            {
+                using var entry = zip.CreateEntry(tile.Zoom + "/" + tile.X + "/" + tile.Y + ".png").Open();
+                Bitmap.CreateBitmap(4, 4, Bitmap.Config.Argb8888).Compress(Bitmap.CompressFormat.Png, 100, entry);
+            }
+        }
+    }
+}
