@@ -295,7 +295,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool m_bComputeCenter;
         private string hn;
         private int aha;
-        private int agh;
+        private int agh = 16; // zoom level; 16 is the level RestoreGeneralMapConfigValues falls back to
         private int ags;
         private SnapRenderMode agr;
 

@@ -5,6 +5,7 @@ using System.Text;
 using System.Xml.Linq;
 using Android.App;
 using Bitmap = Android.Graphics.Bitmap;
+using Color = Android.Graphics.Color;
 using Android.Views;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
@@ -14,6 +15,7 @@ using Brimeto.Solvarix.MapView.Droid;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
 using Brimeto.Solvarix.MapView.Droid.Interface;
 using Brimeto.Solvarix.Tools;
+using RedrawMapMode = Brimeto.Solvarix.Core.Model.TypesAndEnums.RedrawMapMode;
 using Solvarix.Tests.Storage;
 using Xunit;
 using MapView = Brimeto.Solvarix.MapView.Droid.MapView;
@@ -46,8 +48,12 @@ namespace Solvarix.Tests.Maps
 
         private static MapView NewMap(Coordinate center)
         {
+            // The view gets its GL surface as the activity's layout gives it one.
             var context = (Application)Application.Context ?? new Application();
-            return new MapView(context, center, null) { Width = 1080, Height = 1920 };
+            var map = new MapView(context, center, null);
+            map.SurfaceCreated(map.Holder);
+            map.SurfaceChanged(map.Holder, global::Android.Graphics.Format.Unknown, 1080, 1920);
+            return map;
         }
 
         private static MapViewMotionEventArgs Tap(MapView map, float x, float y)
@@ -56,6 +62,29 @@ namespace Solvarix.Tests.Maps
             map.MapViewOnDown += (s, e) => tapped = e;
             map.OnSingleTapConfirmed(MotionEvent.Obtain(0, 0, MotionEventActions.Up, x, y, 0));
             return tapped;
+        }
+
+        [Fact]
+        public void ProjectPointsAreDrawnWhenTheMapAsksForThem()
+        {
+            var map = NewMap(new Coordinate(47.0, 8.0, 0));
+            var point = new Coordinate(47.0005, 8.0005, 0);
+            var drawn = new VBOGraphicObject();
+            map.OnSolvarixRender += (s, e) => e.SolvarixMap.DrawSymbolSinglePoint(SolvarixRenderType.TemporaryGraphic, ref drawn, point, Color.Red, 4, false);
+
+            map.RedrawMap(RedrawMapMode.RedrawAll);
+            map.GenerateSolvarixGraphics();
+
+            // The point becomes a cross of two line elements crossing at its map position.
+            Assert.Equal(2, drawn.vboGraphicElements.Count);
+            var plane = map.CalculateMercator(point.Latitude, point.Longitude);
+            var vertical = drawn.vboGraphicElements[0].verticesArray;
+            var horizontal = drawn.vboGraphicElements[1].verticesArray;
+            Assert.Equal(plane.easting, vertical[0], 0.001);
+            Assert.Equal(plane.easting, vertical[3], 0.001);
+            Assert.Equal(plane.northing, (vertical[1] + vertical[4]) / 2, 0.001);
+            Assert.Equal(plane.northing, horizontal[1], 0.001);
+            Assert.True(vertical[4] > vertical[1]);
         }
 
         [Fact]
