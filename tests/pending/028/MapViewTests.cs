@@ -196,6 +196,25 @@ namespace Solvarix.Tests.Maps
             Assert.Null(new TileManager().LoadLocalBitmap(provider, new Descriptor(17001, 11000, 15), true).Result);
         }
 
+        [Fact]
+        public async System.Threading.Tasks.Task CachedProviderTilesComeFromTheMapCache()
+        {
+            TileManager.TileImageProxy = AndroidImageProxy.Instance;
+            var tiles = Path.Combine(_folders.Root, "tiles", "15", "17000");
+            Directory.CreateDirectory(tiles);
+            using (var png = File.Create(Path.Combine(tiles, "11000.png")))
+                Bitmap.CreateBitmap(8, 8, Bitmap.Config.Argb8888).Compress(Bitmap.CompressFormat.Png, 100, png);
+            var cacheRoot = Path.Combine(_folders.Root, "cache");
+            Directory.CreateDirectory(Path.Combine(cacheRoot, "Field"));
+            Assert.True(await new Brimeto.Solvarix.MapCache.MapCacheRepositorySQLite().CreateTileCache(Path.Combine(_folders.Root, "tiles"), Path.Combine(cacheRoot, "Field")));
+
+            var provider = new MapProvider { Name = "Field", IsCache = true, TileCacheFolder = cacheRoot };
+
+            var image = (AndroidImage)await new TileManager().LoadLocalBitmap(provider, new Descriptor(17000, 11000, 15), false);
+            Assert.Equal(8, image.Bmp.Width);
+            Assert.Null(await new TileManager().LoadLocalBitmap(provider, new Descriptor(17000, 11001, 15), false));
+        }
+
         private static void WritePack(string path, string title, string url, string provider, (int Zoom, int X, int Y)[] tiles)
         {
             using var file = File.Create(path);
