@@ -235,6 +235,22 @@ namespace Brimeto.Solvarix.Core.Base
             }
         }
 
+        public void RequestMessageBox(string title, string message)
+        {
+            Messx_Simple(message, title);
+        }
+
+        /// <summary>
+        /// A message box whose answer handler gets data back.
+        /// </summary>
+        public void RequestMessageBox(string title, string message, object data)
+        {
+            if (af != null)
+            {
+                af(this, new MessageBoxEventArgs(title, message, data));
+            }
+        }
+
         public void messx_SimpleWarning(string message, string title)
         {
             if (af != null)

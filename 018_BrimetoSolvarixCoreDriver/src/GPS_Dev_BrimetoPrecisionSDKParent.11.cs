@@ -390,7 +390,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 diagnostics.GNSSDiagnostics("****Sequence_RoverSBASSetup start");
 
-                StartSBASSurvey(true, true, true);
+                SetSatelliteMask(true, true, true);
 
                 diagnostics.GNSSDiagnostics("****Sequence_RoverSBASSetup start done");
 

@@ -52,10 +52,10 @@ namespace Brimeto.Solvarix.Core.Driver
                     {
                         ILinkParameter iLinkParameter = rtkSurvey.CreateLinkParameter(LinkParameterType.ControllerInternet);
                         List<IRtkFeature> list = new List<IRtkFeature>();
-                        // The Mapping feature is added only when t() asks for it and the receiver
+                        // The Mapping feature is added only when UseMappingFeature() asks for it and the receiver
                         // lists it for this source type. Otherwise the survey starts with an empty
                         // feature list.
-                        bool useMapping = t();
+                        bool useMapping = UseMappingFeature();
                         IEnumerable<RtkFeatureType> enumerable = rtkSurvey.ListSupportedRtkFeatureTypes(brimetoHubSettings.Type);
                         if (useMapping)
                         {
@@ -321,7 +321,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             diagnostics.GNSSDiagnostics("RequestStatus_Tick: GetCalibrationAge remaining hours: " + TiltCalibrationHoursLeft);
                             if (allowTiltCalibration)
                             {
-                                cf();
+                                CheckTiltSensor();
                             }
                         }
                     }

@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         diagnostics.GNSSDiagnostics("RequestDeviceInfo receiverType ?");
                         if (text != null)
                         {
-                            cu(text);
+                            readDeviceDetails(text);
                         }
                     }
                     deviceInfo.Serial = GetValue<ISensorSerialNumberProperty, string>(SensorPropertyType.SerialNumber);

@@ -150,15 +150,15 @@ namespace Brimeto.Solvarix.Core.Driver
             case TrmConnectionType.BTLEMessageRover:
                 return GetBluetoothCommunicatorConnectionSettings(Sensor, this.brimetoParams.BTAdress);
             case TrmConnectionType.WiFi:
-                return da(Sensor, this.brimetoParams.WiFiParameter);
+                return GetWiFiConnectionSettings(Sensor, this.brimetoParams.WiFiParameter);
             case TrmConnectionType.BTPositionClassic:
-                return dc(Sensor);
+                return GetAndroidServiceConnectionSettings(Sensor);
             case TrmConnectionType.WiFiCorrections:
                 return GetWiFiCorrectionsConnectionSettings(Sensor, this.brimetoParams.Host, this.brimetoParams.PortIP);
             case TrmConnectionType.BTPositionBLE:
-                return di(Sensor);
+                return GetAndroidServiceConnectionSettings(Sensor);
             case TrmConnectionType.BTSmartUSB:
-                return dj(Sensor);
+                return GetAndroidServiceConnectionSettings(Sensor);
             // None means no receiver has been chosen, so the user is shown that message rather
             // than the generic "not supported" one below.
             case TrmConnectionType.NONE:

@@ -175,7 +175,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // starting 10 s from now.
             if (base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GNSS_SSI_Minimal || base.GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GPS_TERRA650)
             {
-                TimerCallback callback = CatalystOnDemandTimerTick;
+                TimerCallback callback = LicenseTimerCallback;
                 catalystOnDemandTimer = new Timer(callback, null, 10000, 10000);
             }
 

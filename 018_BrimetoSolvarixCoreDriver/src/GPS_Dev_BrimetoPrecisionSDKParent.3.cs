@@ -170,11 +170,11 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
             diagnostics.GNSSDiagnostics("SkyPlotActive set: " + skyplotactive);
             // Turning the sky plot on refreshes the satellite list before output starts, so the
             // first plot shows the current satellites.
-            if (!skyplotactive) setSkyPlotOutput(false);
+            if (!skyplotactive) SetSatelliteStreaming(false);
             else
             {
                 UpdateSats(satsmem, sattype.OnlyActiveUsed, IgnoreSVSwithSNR0, (float)pdop);
-                setSkyPlotOutput(true);
+                SetSatelliteStreaming(true);
             }
             diagnostics.GNSSDiagnostics("SkyPlotActive set done");
         }
@@ -193,7 +193,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
             if (!Running) return;
             // Receiver parameters are pushed only while running; otherwise the new mask just waits
             // in the field.
-            _setGPSParams(true, true, false);
+            SetSatelliteMaskOnMainThread(true, true, false);
             elevmaskchanged = true;
         }
     }
@@ -249,7 +249,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
             bubbleactive = value;
             if (bubbleactive)
             {
-                BubbleStart(1);
+                streamTiltValues(true);
             }
         }
     }
@@ -281,7 +281,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                 // set eBubbleDoCalibration
                 int startstop = (int)arg1;
 
-                bubblecalib(sct, startstop);
+                RunTiltCalibration(sct, startstop);
                 break; // fall to the end
 
             case GPS_DeviceParent.SensorConfigType.eBubbleAbortCalibration: // set eBubbleAbortCalibration
@@ -432,6 +432,6 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         }
 
         // The correction hub is re-enabled on the UI thread, queued after this call returns.
-        MainThread.BeginInvokeOnMainThread(new Action(enableCorrHubToSend));
+        MainThread.BeginInvokeOnMainThread(() => Sequence_RoverBrimetoHubSetup());
     }
 }

@@ -161,7 +161,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsCorrectionMode.RTX:
                     {
                         base.PresentBanner(LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-                        this.ab(new Action(this.dn));
+                        Task.Run(new Action(this.Sequence_RoverRTXSetup));
                         // RTX returns early, so forcedDisconnect is not reset and no correction
                         // change event is sent here, unlike the other modes.
                         return;
@@ -174,7 +174,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     }
                 case GpsCorrectionMode.RACAL:
                     base.PresentBanner(LanguageManager.GetTrText("_NTRIP_ConnTo"), CorrectionParams.CommonName, -1);
-                    this.ae();
+                    this.Sequence_RoverRTXSetup();
                     break;
             }
 

@@ -222,7 +222,7 @@ namespace Brimeto.Solvarix.Core.Driver
             PresentBanner(LanguageManager.GetTrText("_S9_SetParam"), LanguageManager.GetTrText("_S9_Init"), -1);
 
             waitEvent.Reset();
-            SetSourceTableCaster(true);
+            Sequence_RoverNtripSetup(true);
 
             // Waits up to 60 one-second slices for the table; on timeout whatever SrcTbl holds is
             // returned, possibly empty or null.
@@ -301,7 +301,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             if (!Running)
                 return;
-            LocalSetAntenntaHeightToReceiver();
+            SetAntennaType();
         }
 
         // VERIFY SURVEY TYPE

@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // Return codes: 1 means missing or invalid input, 2 means a bad antenna height or an
             // unset radio stream, and 3 means the given grid coordinates do not match the ones
             // derived from the WGS84 position.
-            if (BaseCoordinatesDiffer(Parser.Parse(wgs84), baseCoordinateModel))
+            if (ComparePositions(Parser.Parse(wgs84), baseCoordinateModel))
                 return 3;
 
             // A height below 0.001 counts as unset, so the derived height is used instead. This

@@ -438,13 +438,13 @@ namespace Brimeto.Solvarix.Core.Driver
         protected virtual bool Sequence_StopGNSS()
         {
             bool checkBaseMode = false;
-            StopRTkJob(checkBaseMode);
+            EndRtkSurvey();
 
-            SetRTkJobState(0, workingmode.Rover);
+            SetStreamingPositioning(0, workingmode.Rover);
 
             if (supportsBubble == true)
             {
-                ConfigureTiltSensorDefaultOrOn(0);
+                streamTiltValues(false);
             }
          
             return true;
@@ -541,13 +541,13 @@ namespace Brimeto.Solvarix.Core.Driver
 
             diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning start");
 
-            SetRTkJobState(1, workingmode.Rover);
+            SetStreamingPositioning(1, workingmode.Rover);
             diagnostics.GNSSDiagnostics(" Sequence_ConfigGNSS StartStreamingPositioning done");
 
             if (supportsBubble == true)
             {
                 diagnostics.GNSSDiagnostics("Setup Tilt Sensor");
-                ConfigureTiltSensorDefaultOrOn(1);
+                streamTiltValues(true);
                 lastTiltCalibrationAgeRequest = DateTime.Now;
             }
 

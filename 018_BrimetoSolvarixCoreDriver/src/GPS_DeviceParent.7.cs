@@ -413,7 +413,7 @@ namespace Brimeto.Solvarix.Core.Driver
             catch (Exception e)
             {
                 // We've seen this as a new Java object cannot be created because the referenced code has been deleted
-                Brimeto.Solvarix.IDiagnostics.Diag.XamarinDiagnostics(0, e, "");
+                _diagnostics.CommonDiagnostics(e, "");
             }
         }
 

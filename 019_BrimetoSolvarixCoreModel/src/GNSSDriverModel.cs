@@ -201,6 +201,16 @@ namespace Brimeto.Solvarix.Core.Model
         /// <summary>
         /// Minus one means no configuration has been recorded yet.
         /// </summary>
+        /// <summary>
+        /// The RTK configuration prefix of the receiver driver now in use.
+        /// </summary>
+        public string CurrentRTConfigPrefix { get; private set; }
+
+        public void SetCurrentRTConfigPrefix(string prefix)
+        {
+            CurrentRTConfigPrefix = prefix;
+        }
+
         int _gps_lastconfig = -1;
         public int gps_lastconfig
         {

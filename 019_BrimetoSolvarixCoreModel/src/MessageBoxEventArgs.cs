@@ -33,6 +33,14 @@ namespace Brimeto.Solvarix.Core.Model
 
         public Action<int, ChoiceAlertID, object> Handler;
 
+        /// <summary>
+        /// Message box ids sent by the receiver drivers.
+        /// </summary>
+        public static class Type
+        {
+            public const int Ext1005 = 1005;
+        }
+
         public MessageBoxEventArgs(string title, string message, List<String> buttontexts, ChoiceAlertID functionID, object data)
         {
             Title = title;

@@ -13,6 +13,7 @@ namespace Brimeto.EMPOWER.Common.Droid
         public event EventHandler<global::Android.Locations.ProviderDisabledEventArgs> ProviderDisabled;
         public event EventHandler<global::Android.Locations.ProviderEnabledEventArgs> ProviderEnabled;
         public event EventHandler<global::Android.Locations.StatusChangedEventArgs> StatusChanged;
+        public event EventHandler<global::Brimeto.Solvarix.Core.Driver.Droid.GNSSStatusEventArgs> GNSSStatusChanged;
 
         /// <summary>Stops the location updates; the stand-in service never sends any.</summary>
         public void StopLocationUpdates()

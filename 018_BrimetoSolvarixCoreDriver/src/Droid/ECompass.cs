@@ -298,6 +298,18 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
         }
 
 
+        /// <summary>
+        /// A new rotation vector from the compass service: turned to the display's orientation,
+        /// smoothed, corrected by the declination and passed to the engine as the azimuth.
+        /// </summary>
+        private void CompassServiceCompassChanged(object sender, CompassChangedEventArgs e)
+        {
+            Running = true;
+            float[] matrix = AdjustRotationMatrix(e.RotationVector.ToArray());
+            e.Azimuth = FilteredAzimuth(AngleFromMagnetic(matrix)) + Declination;
+            DependencyManager.Get<ISolvarix>()?.SendAzimuth(e);
+        }
+
         private void serviceConnected(object sender, ServiceConnectedEventArgs e)
         {
             if (CompassService != null)

@@ -59,6 +59,8 @@ namespace Brimeto.Solvarix.Core.Model.Interfaces
         /// gps_lastconfig above 100 stores an RTK config number plus 100, so 103 means RTK config
         /// 3; lower codes are the fixed modes listed.
         /// </summary>
+        void SetCurrentRTConfigPrefix(string prefix);
+
         int gps_lastconfig { get; set; } // 0 -> plain   1 -> SendonOK  11 -> RTK   43 -> Eurosop2  68 -> postTEC   69 -> post proc     >100 RTK  config#(gps_lastconfig - 100)
 
 

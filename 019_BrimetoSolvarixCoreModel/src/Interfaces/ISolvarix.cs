@@ -286,6 +286,8 @@ namespace Brimeto.Solvarix.Core.Model.Interfaces
         bool LeaveDialog { get; set; }
 
         void Messx_Simple(String message, String title);
+        void RequestMessageBox(string title, string message);
+        void RequestMessageBox(string title, string message, object data);
         void messx_SimpleWarning(String message, String title);
         void KeypadDistance(String title, String entrytext, DistUnitType distanceunit, bool allownegative, bool allowsecondinstrument, bool allowunitconvertion, Action<DialogResult, object> returnCallback);
         /// <summary>

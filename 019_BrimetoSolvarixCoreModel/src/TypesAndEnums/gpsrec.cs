@@ -178,6 +178,11 @@ public class gpsrec
     // 57. integer32
     public int obsextra_index = -1;
 
+    // Antenna configuration and RMS of the reading, copied by the receiver driver between its
+    // current and previous record; not stored, so they have no slot number.
+    public int antconfig;
+    public double rms;
+
     /// <summary>
     /// Returns a new record carrying this record's values. track, tilt and tiltSensor get their own
     /// objects, so later changes to them in the clone leave this record alone. Fields 03 to 08 are

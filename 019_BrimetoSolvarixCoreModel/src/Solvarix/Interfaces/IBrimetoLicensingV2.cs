@@ -21,5 +21,7 @@ namespace Brimeto.Solvarix.Interfaces
         LicenseInfo SolvarixLicenseInfo { get; }
 
         Task<LicensingResult> GetLicenseAsync();
+
+        Task ReloadCatalystLicense();
     }
 }
