@@ -1,11 +1,10 @@
-using Brimeto.Solvarix.Core.Driver;
 using Brimeto.Solvarix.Core.Driver.Droid;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core.Types;
 
-namespace Brimeto.Solvarix.Application.Droid.Implementations
+namespace Brimeto.Solvarix.Core.Driver
 {
     /// <summary>
     /// Creates the GNSS unit of the driver part for the receiver chosen in the settings. The local
@@ -17,15 +16,15 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
     {
         public IGNSSUnit GetGnssUnit(ISolvarix solvarix, gpsmanufacturer gnssManufacturer, GpsModel gnssModel, BrimetoPrecisionSDKparams brimetoPrecisionSdKparams)
         {
-            if (gnssManufacturer == gpsmanufacturer.None)
+            if (gnssManufacturer == gpsmanufacturer.none)
             {
                 return null;
             }
 
-            StakeoutModel stakeout = Model.Instance.StakeoutModel;
-            ApplicationManager application = Model.Instance.ApplicationManager;
+            StakeoutModel stakeout = Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel;
+            ApplicationManager application = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager;
 
-            if (gnssManufacturer == gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL || gnssModel == GpsModel.Subeo || gnssModel == GpsModel.Emulator)
+            if (gnssManufacturer == gpsmanufacturer.android || gnssModel == GpsModel.Subeo || gnssModel == GpsModel.Emulator)
             {
                 return new GPS_Dev_MobileDevice(solvarix, stakeout, application);
             }
