@@ -189,7 +189,7 @@ namespace Solvarix.Tests.Engine
             _s.SendCoordinates(ref coords, ref indices, message);
         }
 
-        private static void Register(Type iface)
+        internal static void Register(Type iface)
         {
             typeof(DependencyManager).GetMethod(nameof(DependencyManager.Add))
                 .MakeGenericMethod(iface, DefaultType(iface))

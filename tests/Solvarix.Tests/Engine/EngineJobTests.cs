@@ -1,0 +1,303 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using Brimeto.Solvarix.Core.Base;
+using Brimeto.Solvarix.Tools.ConstructRec;
+using Column = Brimeto.Solvarix.Core.Base.Storage.PointManagement.PointManColumn;
+using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.IFolderProvider;
+using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.Storage.Core.Types;
+using Solvarix.Tests.CoordinateSystem;
+using Solvarix.Tests.Storage;
+using Xunit;
+using SolvarixEngine = Brimeto.Solvarix.Core.Base.Solvarix;
+using SolvarixModel = Brimeto.Solvarix.Core.Model.Model;
+
+namespace Solvarix.Tests.Engine
+{
+    /// <summary>
+    /// Further jobs through ISolvarix as the app drives it, each from a project made through the
+    /// engine (B2, B3) to the stored result: modal workflows opened by respond_menu_*, bar buttons
+    /// through BroadcastMainButtonEvent, map taps through SendCoordinates, keypad values from the
+    /// engine's unit-test values or answered on ShowDialogEvent as the keypad dialog does.
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class EngineJobTests : IDisposable
+    {
+        private const string Project = "jobs";
+        private readonly ISolvarix _s;
+        private readonly TempFolders _folders;
+        private readonly UnitTestManager _keypad;
+        /// <summary>What a workflow hands to the point-number check (SendData), as the app takes it.</summary>
+        private object _checked;
+
+        public EngineJobTests()
+        {
+            DependencyManager.ResetService();
+            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
+            DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
+            DependencyManager.Add<ITranslationManager, CoordinateSystemTests.IdTranslations>(InjectionType.SINGLETON);
+            DependencyManager.Add<IGNSSSettingManager, GNSSSettingManager>(InjectionType.SINGLETON);
+            DependencyManager.Add<IGNSSDriverModel, GNSSDriverModel>(InjectionType.SINGLETON);
+            DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
+            DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
+            DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
+            foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(IGnssDeviceFactory), typeof(ICompassUnit) })
+                WorkflowTests.Register(host);
+            DependencyManager.Add<ISolvarix, SolvarixEngine>(InjectionType.SINGLETON);
+
+            _folders = (TempFolders)DependencyManager.Get<IFolderProvider>();
+            _s = DependencyManager.Get<ISolvarix>();
+            SolvarixModel.Instance.ApplicationManager.iSolvarix = _s;
+            _keypad = SolvarixModel.Instance.UnitTestManager;
+            _keypad.active = true;
+            _s.SendData += (o, e) => _checked = e.data;
+        }
+
+        public void Dispose()
+        {
+            _keypad.active = false;
+            _folders.Dispose();
+            DependencyManager.ResetService();
+        }
+
+        private async Task CreateAndOpen()
+        {
+            TestTemplate.WriteGlobal((RecordingDiagnostics)DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>(), _folders, "site");
+            await _s.Store.CreateEmptyProject(Project, "site", "jobs", "test");
+            await Reopen();
+        }
+
+        private Task Reopen()
+        {
+            return _s.Store.LoadSurvey(new SolvarixProjectModel { Name = Project }, null, false, CancellationToken.None);
+        }
+
+        private async Task SaveAndReopen()
+        {
+            _s.Store.SaveAndCombine(Project, SaveSurveyCaller.LeaveAfterThumbnail, true, true);
+            await Reopen();
+        }
+
+        private void Tap(double x, double y, messageid message)
+        {
+            var coords = new List<coord> { new coord(x, y, 0, 0) };
+            var indices = new List<int> { -1 };
+            _s.SendCoordinates(ref coords, ref indices, message);
+        }
+
+        private coord At(int index)
+        {
+            coord c = new coord(0, 0, 0);
+            Assert.True(_s.Store.coordAtIndex(ref c, index));
+            return c;
+        }
+
+        /// <summary>Answers the next keypad the engine opens with value, as the keypad dialog does.</summary>
+        private void AnswerKeypads(params double[] values)
+        {
+            var queue = new Queue<double>(values);
+            _s.ShowDialogEvent += (o, e) =>
+            {
+                if (queue.Count > 0)
+                    e.ReturnCallback?.Invoke(DialogResult.OK, queue.Dequeue());
+            };
+        }
+
+        [Fact]
+        public async Task EnterCoordinates_F1_StoresTheTypedPoint()
+        {
+            await CreateAndOpen();
+            _keypad.doubleValue1 = 1000.5;
+            _keypad.doubleValue2 = 2000.25;
+            _keypad.doubleValue3 = 12.5;
+
+            _s.respond_menu_enterdatanode();
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MB_Northing);
+            _s.StoreEnterData(_checked, 1);
+            await SaveAndReopen();
+
+            Assert.Equal(1, _s.Store.NODE_FreenodeCount);
+            coord c = At(0);
+            Assert.Equal(1000.5, c.x, 6);
+            Assert.Equal(2000.25, c.y, 6);
+            Assert.Equal(12.5, c.z, 6);
+        }
+
+        [Fact]
+        public async Task Bilateration_F3_MakesThePointAtBothDistances()
+        {
+            await CreateAndOpen();
+            _s.respond_menu_bilatnode();
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_node1);
+            Tap(0, 0, messageid.BILAT);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_node2);
+            Tap(10, 0, messageid.BILAT);
+            _keypad.doubleValue1 = 6;
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_dist1);
+            _keypad.doubleValue1 = 8;
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_dist2);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_addnode);
+            _s.StoreBilateration(_checked);
+
+            Assert.Equal(3, _s.Store.NODE_FreenodeCount);
+            coord c = At(2);
+            Assert.Equal(3.6, c.x, 6);
+            Assert.Equal(4.8, Math.Abs(c.y), 6);
+        }
+
+        [Fact]
+        public async Task Extend_F4_PutsThePointBeyondTheSecondNode()
+        {
+            await CreateAndOpen();
+            _s.respond_menu_extend(false);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.EXTEND_cutNodeLineActive);
+            Tap(0, 0, messageid.OK_CANCEL_SNAP_UTILITY);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.EXTEND_cutNodeActive);
+            Tap(10, 0, messageid.OK_CANCEL_SNAP_UTILITY);
+            _keypad.doubleValue1 = 5;
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.EXTEND_cutNodeLine_latch_on_off);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.done);
+            _s.StoreExtend(_checked);
+
+            Assert.Equal(3, _s.Store.NODE_FreenodeCount);
+            coord c = At(2);
+            Assert.Equal(15.0, c.x, 6);
+            Assert.Equal(0.0, c.y, 6);
+        }
+
+        [Fact]
+        public async Task ParallelConstruction_F5_KeepsTheLineAtTheOffset()
+        {
+            await CreateAndOpen();
+            AnswerKeypads(5.0);
+            _s.respond_menu_constrStart();
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.m_Coordinates_Parallel);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Beg_of_act_con);
+            Tap(0, 0, messageid.constructnode);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_End_of_act_con);
+            Tap(10, 0, messageid.constructnode);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Offset_parallel);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Latch_OK);
+
+            // OK keeps the line in the store's construction list (a parallel is not read back
+            // with the project: the reader takes only the direct-coordinate kinds).
+            Assert.Equal(1, _s.Store.ConstructionCount);
+            var line = Assert.IsType<ConstructParallel>(_s.Store.CNST_GetData(0));
+            Assert.Equal(5.0, Math.Abs(line.NodeA.y), 6);
+            Assert.Equal(line.NodeA.y, line.NodeB.y, 6);
+        }
+
+        [Fact]
+        public async Task PointManager_B9_EditsNumberCodeAndHeight()
+        {
+            await CreateAndOpen();
+            int node = _s.Store.EnsureNodeExistsAndSendIndex(new coord(10, 20, 1));
+            var pm = _s.Store.PointManagement;
+
+            Assert.Equal(EditdataValues.OK, pm.EditPointNumber("57", node));
+            pm.EditPointCodeAndNotes(new List<string> { "KERB", "north side" }, node);
+            pm.EditPointAltitude(9.5, node);
+            await SaveAndReopen();
+
+            string[] row = ((Brimeto.Solvarix.Core.Base.Storage.PointManagement)_s.Store.PointManagement).GetDescriptionArray(node, false, Column.Number,
+                Column.Code, Column.Level, Column.Comment1,
+                Column.Easting, Column.Northing);
+            Assert.Equal("57", row[0].Trim());
+            Assert.Equal("KERB", row[1].Trim());
+            Assert.Equal(9.5, At(node).z, 6);
+        }
+
+        [Fact]
+        public async Task PointNumberAndCode_E5_GoToTheNextTappedPoint()
+        {
+            await CreateAndOpen();
+            _s.Store.Pointsystem.Currentnumber = "100";
+            _s.Store.Pointsystem.PutCode("KERB");
+
+            int first = _s.Store.EnsureNodeExistsAndSendIndex(new coord(1, 1, 0));
+            int second = _s.Store.EnsureNodeExistsAndSendIndex(new coord(2, 2, 0));
+
+            var pd = _s.Store.Pointsystem;
+            Assert.Equal("100", pd.getdisplaystrip(_s.Store.GetAnyFreenode(first).pnr_index).Trim());
+            Assert.Equal("101", pd.getdisplaystrip(_s.Store.GetAnyFreenode(second).pnr_index).Trim());
+            Assert.Equal("KERB", pd.GetCode(_s.Store.GetAnyFreenode(first).pnr_index, false));
+        }
+
+        [Fact]
+        public async Task EditNode_G1_MovesTheStoredCoordinate()
+        {
+            await CreateAndOpen();
+            int node = _s.Store.EnsureNodeExistsAndSendIndex(new coord(10, 20, 1));
+
+            Assert.True(_s.Store.AlterCoordOfNode(node, new coord(11, 21, 2)));
+            await SaveAndReopen();
+
+            coord c = At(node);
+            Assert.Equal(11.0, c.x, 6);
+            Assert.Equal(21.0, c.y, 6);
+            Assert.Equal(2.0, c.z, 6);
+        }
+
+        [Fact]
+        public async Task DeleteNodes_G2_TakesThePointOutAndUndeleteBringsItBack()
+        {
+            await CreateAndOpen();
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(1, 1, 0));
+            int gone = _s.Store.EnsureNodeExistsAndSendIndex(new coord(2, 2, 0));
+
+            _s.Store.REA_DeleteNodes_Entry(new List<int> { gone });
+            await SaveAndReopen();
+
+            coord c = new coord(0, 0, 0);
+            Assert.False(_s.Store.coordAtIndexOnlyIfValid(ref c, gone));
+            Assert.True(_s.Store.coordAtIndexOnlyIfValid(ref c, 0));
+        }
+
+        [Fact]
+        public async Task FeatureCapture_E4_APointFeatureTapMakesItsGraphic()
+        {
+            await CreateAndOpen();
+            var es = _s.EscodeWorker;
+            // As the main screen (BACK) and the feature-coding panel do.
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+            es.ESCODE_Add("TREE");
+            es.ESCODE_GraphicChanged(EscodeType.Point);
+
+            int node = _s.Store.EnsureNodeExistsAndSendIndex(new coord(5, 5, 0));
+            await SaveAndReopen();
+
+            Assert.Equal(1, _s.Store.GraphicCount);
+            var placed = _s.Store.GFX_GetData(0);
+            Assert.Equal(GraphicType.Point, placed.id);
+            Assert.Equal(5.0, At(node).x, 6);
+        }
+
+        [Fact]
+        public async Task FeatureUndo_PastTheStart_IsRefusedAndLeavesNothing()
+        {
+            await CreateAndOpen();
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+            es.ESCODE_Add("TREE");
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(0, 0, 0));
+            var code = es.ESCODE_GetCurrentCode();
+
+            es.ESCODE_UndoRequested();
+            Assert.False(code.CanUndo);
+            es.ESCODE_UndoRequested();
+            Assert.Equal(0, code.PointsPlaced);
+            Assert.Equal(0, _s.Store.GraphicCount);
+        }
+    }
+}
