@@ -129,7 +129,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			if (numberOfIterations > numberOfVertices)
 			{
 				abt = true;
-				cd(false, false);
+				clearLineTexVBO(false, false);
 				StartLoadTilesThreading(false, false);
 				return;
 			}
@@ -169,7 +169,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 						break;
 					}
 
-					if (!db(descriptor.ToString()) && TileZoomLevel <= MaxTileZoom)
+					if (!IsGraphicObjectLoaded(descriptor.ToString()) && TileZoomLevel <= MaxTileZoom)
 					{
 						LoadTileInThread(descriptor);
 					}
@@ -231,7 +231,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 				return;
 			}
 
-			lk = new Thread(hj)
+			lk = new Thread(ProcessTileQueue)
 			{
 				Priority = System.Threading.ThreadPriority.Highest,
 				IsBackground = true
