@@ -14,6 +14,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Model
 
         public string Name { get; set; }
 
+        public string Title { get; set; }
+
         public string PdtFilePath { get; set; }
 
         public SolvarixProjectLocalModel SolvarixProjectLocalModel { get; set; }

@@ -6,5 +6,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Model
     public class SolvarixProjectWebDavCloudModel : SolvarixProjectCloudModel
     {
         public string Url { get; set; }
+
+        public string FileName { get; set; }
     }
 }

@@ -11,6 +11,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Model
 
         public string FileName { get; set; }
 
+        public UploadType Type { get; set; }
+
         public override string ToString()
         {
             return Name;

@@ -34,9 +34,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.BrideRo
                 // Loading starts only while the shared list is null; the caller gets null on this
                 // call, and the list only once the load has stored it. If a load fails or is
                 // skipped, the list stays null, so the next read starts another load.
-                if (Model.Model.Instance.ApplicationManager.BrimetoMapData == null)
+                if (Core.Model.Model.Instance.ApplicationManager.BrimetoMapData == null)
                     _ = LoadMapDataAsync();
-                return Model.Model.Instance.ApplicationManager.BrimetoMapData;
+                return Core.Model.Model.Instance.ApplicationManager.BrimetoMapData;
             }
         }
 
@@ -139,7 +139,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.BrideRo
                                     // The shared list is replaced only after every item has been
                                     // copied, so a failure partway leaves the previous value in
                                     // place.
-                                    Model.Model.Instance.ApplicationManager.BrimetoMapData = list_mapURLItemData;
+                                    Core.Model.Model.Instance.ApplicationManager.BrimetoMapData = list_mapURLItemData;
                                 }
                             }
                         }

@@ -64,5 +64,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Processor
             var token = await _token.Value;
             return token.IdToken;
         }
+
+        /// <summary>
+        /// Waits of the cloud logins, in milliseconds.
+        /// </summary>
+        public static class TimeoutMillisConstants
+        {
+            public const int LogginWebDavCloudWaitingInSec = 1000;
+        }
     }
 }

@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Processor
 			// Logs in only when there is no token yet; an expired token is not refreshed here.
 			if (AccessToken is null)
 			{
-				await LoginBrideRoBasic();
+				await RequestAccessTokenAsync();
 			}
 
 			try
@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Processor
         {
             if (AccessToken is null)
             {
-                await LoginBrideRoBasic();
+                await RequestAccessTokenAsync();
             }
 
             try
@@ -192,7 +192,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Processor
 		{
 			if (AccessToken is null)
 			{
-				await LoginBrideRoBasic();
+				await RequestAccessTokenAsync();
 			}
 
 			// A token already on the task is kept; only an empty one is replaced by a refreshed id

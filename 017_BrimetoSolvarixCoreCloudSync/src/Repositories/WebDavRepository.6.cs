@@ -88,6 +88,24 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
         }
         /// <summary>
+        /// The upload option each cached project takes by default, by project Id.
+        /// </summary>
+        private readonly Dictionary<Guid, UploadOptionModel> defaultUploadOptions = new Dictionary<Guid, UploadOptionModel>();
+
+        private void AddDefaultUploadOption(SolvarixProjectModel projectModel)
+        {
+            if (!defaultUploadOptions.ContainsKey(projectModel.Id))
+            {
+                AddOrUpdateDefaultUploadOption(projectModel);
+            }
+        }
+
+        private void AddOrUpdateDefaultUploadOption(SolvarixProjectModel projectModel)
+        {
+            defaultUploadOptions[projectModel.Id] = GetUploadOptions().Result.First();
+        }
+
+        /// <summary>
         /// Returns a list holding one default option; the zero delay only keeps the method
         /// awaitable.
         /// </summary>
@@ -101,14 +119,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             return uploadOptionModel;
         }
-        public async Task<LoginResult> LogInAsync(CloudLoginModel loginModel, CancellationToken cancellationToken)
+        public async Task<LoginResult> LoginAsync(CancellationToken cancellationToken)
         {
             await Task.Delay(0);
             //Calling the LogIn() with configured Url to WebDav Client (or) later in LogIn itself need consider for validation before login
             CloudServiceProvider cloudServiceProvider = new CloudServiceProvider();
 
-            // The caller's loginModel is not used; the login always takes the stored user
-            // credential and the provider's selected service URL.
+            // The login always takes the stored user credential and the provider's selected
+            // service URL.
             CloudLoginModel cloudLoginModel = new CloudLoginModel()
             {
                 NetworkCredential = this.authenticationHandler.WebDavNetworkCredential,

@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             int timeout = 10;
             while (CurrentResource == null || string.IsNullOrEmpty(folderPath))
             {
-                await LoginAsync(cancellationToken);
+                await InitAsync(cancellationToken);
                 //use timeout for safety purpose
                 timeout--;
                 if (timeout <= 0) break;
@@ -208,59 +208,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var r = await LoginAsync(cloudLoginModel, CancellationToken.None);
             await CloudWriteLogMethod("Finished WebDavRepository.VerifyLogin()");
             return r;
-        }
-
-        public async Task<LoginResult> LoginAsync(CancellationToken cancellationToken)
-        {
-            await CloudWriteLogMethod("Started WebDavRepository.LoginAsync()");
-
-            var loginResult = new LoginResult();
-            var selectProjectTask = await authenticationHandler.GetSelectedProject("WebDav/Resource");
-            // A failure from the selected-project call is reported through ErrorMessage with
-            // Success false, and no resource is created.
-            if (selectProjectTask.DirectCallError != null)
-            {
-                loginResult.Success = false;
-                loginResult.ErrorMessage = selectProjectTask.DirectCallError?.Error.Message;
-            }
-            else
-            {
-                var selectProject = selectProjectTask as SelectProjectModel;
-
-                if (cancellationToken.IsCancellationRequested)
-                {
-                    await CloudWriteLogMethod("WebDavRepository.LoginAsync() is cancelled");
-                    loginResult.Success = false;
-                    // A cancelled login reports LoginStatus.LoginCanceled and leaves any existing
-                    // resource and folderPath untouched.
-                    loginResult.LoginStatus = LoginStatus.LoginCanceled;
-                }
-                else
-                {
-                    try
-                    {
-                        (string destFolderPath, string destFolderName) =
-                            GetDestinationFolderHierarchyInfo(selectProject);
-                        diagnostics.CommonDiagnostics(
-                            $"SolvarixLogInfo - [Info=>WebDavRepository.LoginAsync(), projectId={selectProject?.Id}]");
-
-                        // resource and folderPath are set together. CurrentResource and
-                        // EnsureLoggedInAsync treat either one being missing as not logged in.
-                        resource = new MockResource(destFolderPath);
-                        folderPath = destFolderPath;
-                    }
-                    catch (Exception e)
-                    {
-                        notificationManager.SendSolvarixNotification(e.InnerException?.Message ?? e.Message, ToastType.SolvarixRed);
-                        diagnostics.CommonDiagnostics(
-                            $"SolvarixLogInfo - [Error=>LoginAsync, {e.Message},  projectId = {selectProject?.Id}]");
-                    }
-                }
-            }
-
-            await CloudWriteLogMethod("Finished WebDavRepository.LoginAsync()");
-
-            return loginResult;
         }
 
         public async Task Logout()
