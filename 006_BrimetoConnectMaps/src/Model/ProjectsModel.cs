@@ -68,5 +68,22 @@ namespace Brimeto.Connect.Maps.Model
         /// </summary>
         [SerializeAsAttribute(Name = "id")]
         public string Id { get; set; }
+
+        /// <summary>
+        /// The map details of the project; a project placed on the map has a geometry.
+        /// </summary>
+        [SerializeAsAttribute(Name = "details")]
+        public ProjectItemDetails Details { get; set; }
+    }
+    /// <summary>
+    /// The map details of a project.
+    /// </summary>
+    public class ProjectItemDetails
+    {
+        /// <summary>
+        /// The project's location on the map.
+        /// </summary>
+        [SerializeAsAttribute(Name = "geometry")]
+        public string Geometry { get; set; }
     }
 }

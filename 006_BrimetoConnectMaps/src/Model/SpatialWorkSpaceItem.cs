@@ -128,6 +128,12 @@ namespace Brimeto.Connect.Maps.Model
         /// </summary>
         [SerializeAsAttribute(Name = "eTag")]
         public string ETag { get; set; }
+
+        /// <summary>
+        /// True for the project's default spatialWorkspace.
+        /// </summary>
+        [SerializeAsAttribute(Name = "default")]
+        public bool Default { get; set; }
     }
     /// <summary>
     /// An object representing maps coordinate system component id fileds for x,y and Z

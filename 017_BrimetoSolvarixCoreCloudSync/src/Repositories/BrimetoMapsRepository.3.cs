@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Brimeto.Connect.Maps;
 using Brimeto.Connect.Maps.Model;
 using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Model.Interfaces;
@@ -43,7 +44,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       if (mapsModel == null)
       {
         Diagnostics.CommonDiagnostics("no cloud model");
-        _toast.ShowToast("no cloud model", Core.Model.TypesAndEnums.ToastType.Failure);
+        NavigationManager.ShowToast("no cloud model", Core.Model.TypesAndEnums.ToastType.Failure);
         return null;
       }
 
@@ -56,12 +57,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       if(loginResult.LoginStatus != LoginStatus.LoginSuccessful)
       {
         Diagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login to Maps failed: {loginResult.LoginStatus}");
-        _toast.ShowToast("login to Maps failed", Core.Model.TypesAndEnums.ToastType.Failure);
+        NavigationManager.ShowToast("login to Maps failed", Core.Model.TypesAndEnums.ToastType.Failure);
         return null;
       }
 
       var regionModel = (BrimetoMapsSolvarixProjectCloudModel)solvarixProjectModel.SolvarixProjectCloudModel;
-      var loginRegionResult = await _repo.LoginRegion(regionModel.LocationId, tokenSource.Token);
+      var loginRegionResult = await ConnectMaps.LoginRegion(regionModel.LocationId, tokenSource.Token);
 
       IConnectMaps maps = loginRegionResult;
       var projects = await maps.GetProjects();
@@ -79,7 +80,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       {
         Diagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login to Feature Service failed.");
         Diagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]", $"DownloadPdtFile(): Login message: {loginFeatureServiceResult.LoginFailedMessage}");
-        _toast.ShowToast("login to feature service failed", Core.Model.TypesAndEnums.ToastType.Failure);
+        NavigationManager.ShowToast("login to feature service failed", Core.Model.TypesAndEnums.ToastType.Failure);
         return null;
       }
 
@@ -128,7 +129,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
       Diagnostics.CommonDiagnostics("write pdt file");
       ActionProgressUpdated?.Invoke(70);
 
-      PdtFileWorker pdtWorker = new(Diagnostics, _fileSystemProvider, solvarixProjectModel.Name, _fileSystemProvider.MySolvarixDir);
+      PdtFileWorker pdtWorker = new(Diagnostics, ProjectFileDescriptor, solvarixProjectModel.Name, ProjectFileDescriptor.MySolvarixDir);
       pdtWorker.ProjectDataContainer = projectDataContainer;
       pdtWorker.TemplateDataContainer = templateData;
       ActionProgressUpdated?.Invoke(80);
@@ -140,7 +141,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
       // The path is rebuilt from the same folder and name given to PdtFileWorker, with a ".pdt"
       // extension, e.g. name "Site1" gives "Site1.pdt" in MySolvarixDir.
-      solvarixProjectModel.PdtFilePath = Path.Combine(_fileSystemProvider.MySolvarixDir, $"{solvarixProjectModel.Name}.pdt");
+      solvarixProjectModel.PdtFilePath = Path.Combine(ProjectFileDescriptor.MySolvarixDir, $"{solvarixProjectModel.Name}.pdt");
 
       return solvarixProjectModel;
     }

@@ -41,7 +41,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return null;
         }
 
-        public virtual async Task<List<BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectServerLocations()
+        public virtual async Task<List<BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectRegions()
         {
             await Task.Delay(0);
             return null;
@@ -97,7 +97,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return new List<Tuple<IConnectMaps, ProjectItem, SpatialWorkSpaceItem>>();
         }
 
-        public virtual async Task<List<ExportFileType>> GetBrimetoConnectFileTypes()
+        public virtual async Task<List<ExportFileType>> GetUserCsvFileTypes(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback)
         {
             await Task.Delay(0);
             // An empty list, unlike the licence and server lookups, which return null.

@@ -37,7 +37,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // The null-conditional covers a null region list, which then falls into the "not
                 // available" branch below; names are compared exactly, case included, and the
                 // first match wins.
-                usedRegion = regionsAvailable?.FirstOrDefault(r => r.Name == region);
+                usedRegion = regionsAvailable?.FirstOrDefault(r => r.LocationId == region);
 
                 if (usedRegion == null)
                 {
@@ -54,7 +54,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
 
                 // Login to the features service of the region.
-                if (!await _connectMapsFeatures.Login(usedRegion.FeaturesApiUri))
+                if (!await FeaturesService.Login(usedRegion.FeaturesApiUri))
                     return new LoginResult
                     {
                         LoginStatus = LoginStatus.LoginFailed,
@@ -83,7 +83,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// <summary>
         /// Logout the connectMaps feature service.
         /// </summary>
-        public async Task LogoutFeatureServiceAsync()
+        public async Task Logout()
         {
             // Sign-out goes through the maps client, not the features client that
             // LoginFeatureServiceAsync signed in with.

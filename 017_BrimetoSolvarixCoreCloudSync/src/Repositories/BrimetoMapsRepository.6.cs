@@ -36,7 +36,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             foreach (var region in regions)
             {
-                connectMapsTaskList.Add(GetConnectMaps(region));
+                connectMapsTaskList.Add(ConnectMaps.LoginRegion(region.LocationId, cancellationToken));
             }
 
             await Task.WhenAll(connectMapsTaskList);
@@ -54,7 +54,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             foreach (var connectMaps in connectMapsList)
             {
-                connectAndItemTaskList.Add(GetAllItems(connectMaps));
+                connectAndItemTaskList.Add(GetBrimetoMapsProjects(connectMaps));
             }
 
             await Task.WhenAll(connectAndItemTaskList);
@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             foreach (var connectAndItem in connectAndItemTupleList)
             {
-                connectAndSpatialWorkSpaceTaskList.Add(GetSpatialWorkSpace(connectAndItem));
+                connectAndSpatialWorkSpaceTaskList.Add(GetBrimetoMapsSpatialWorkspaces(connectAndItem));
             }
 
             await Task.WhenAll(connectAndSpatialWorkSpaceTaskList);
@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             foreach (var connectAndSpatialWorkSpace in connectAndSpatialWorkSpaceTupleList)
             {
-                solvarixProjectModelTaskList.Add(GetSolvarixProjectModel(connectAndSpatialWorkSpace.Item1, connectAndSpatialWorkSpace.Item2, connectAndSpatialWorkSpace.Item3));
+                solvarixProjectModelTaskList.Add(CreateProjectModelAsync(connectAndSpatialWorkSpace.Item1, connectAndSpatialWorkSpace.Item2, connectAndSpatialWorkSpace.Item3));
             }
 
             await Task.WhenAll(solvarixProjectModelTaskList);

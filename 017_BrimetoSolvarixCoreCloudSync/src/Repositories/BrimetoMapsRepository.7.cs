@@ -38,7 +38,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (workspace.CoordinateSystem == null || string.IsNullOrEmpty(workspace.CoordinateSystem.ZoneComponentId))
                 return (SolvarixProjectModel)null;
 
-            string projectDir = this._folderProvider.MySolvarixDir;
+            string projectDir = this.ProjectFileDescriptor.MySolvarixDir;
             string pdtFilePath = Path.Combine(projectDir, workspace.Name + ".pdt");
             // The workspace name comes from the cloud, so a name such as "..\x" could resolve
             // outside the local folder; such workspaces are skipped rather than written elsewhere.
@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             // Signing in happens before any listing; every later call uses the returned
             // connection.
-            IConnectMaps connectMaps = await this._loginService.LoginRegion(appToken, cancellationToken);
+            IConnectMaps connectMaps = await this.ConnectMaps.LoginRegion(appToken, cancellationToken);
             ProjectsModel projects = await connectMaps.GetProjects();
             if (projects?.Items == null)
                 return new List<SolvarixProjectModel>();

@@ -26,7 +26,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
   public partial class BrimetoMapsRepository: IRepository
 {
-     public async Task<UploadStatus> SaveSolvarixProjectModel(SolvarixProjectModel solvarixProjectModel, Action<double> progressAction = null)
+     public async Task<UploadStatus> SaveSolvarixProjectModel(SolvarixProjectModel solvarixProjectModel, Action<double> progressAction, bool createReport)
         {
           // Only projects whose cloud model is a Maps model can be uploaded. A null project, or
           // one with no cloud model, also ends here as having no data.
@@ -44,7 +44,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
           var cancellationTokenSource = new CancellationTokenSource();
           var cancellationToken = cancellationTokenSource.Token;
               // helper method to connect to Maps
-              var connectMaps = await loginService.LoginRegion(projectModel.LocationId, cancellationToken);
+              var connectMaps = await ConnectMaps.LoginRegion(projectModel.LocationId, cancellationToken);
               // find project on Connect Maps
               var projects = await  connectMaps.GetProjects();
               // The project must already exist in the region returned for LocationId. If no
@@ -57,9 +57,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
           
               // This is a second sign-in, to the feature service for the project's own location. A
               // failure here also counts as no connection.
-              var loginSuccessful = await Login(projectItem.Location);
+              var loginSuccessful = await LoginFeatureServiceAsync(projectItem.Location);
 
-              if (loginSuccessful.LoginStatus != LoginResultStatus.Successful)
+              if (loginSuccessful.LoginStatus != LoginStatus.LoginSuccessful)
             {
               Diagnostics.LaunchpadDiagnostics("[BrimetoMapsRepository]",
                                                "SaveSolvarixProjectModel(): Login Feature Service failed.");
@@ -68,9 +68,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
            
           progressAction?.Invoke(30);
               PdtFileWorker pdtFileWorker = new PdtFileWorker(Diagnostics,
-                                                              localStorage,
+                                                              ProjectFileDescriptor,
                                                               Path.GetFileNameWithoutExtension(filePath),
-                                                              localStorage.MySolvarixDir);
+                                                              ProjectFileDescriptor.MySolvarixDir);
               var loadingError = await pdtFileWorker.ReadAll(cancellationToken);
                progressAction?.Invoke(30);
               
@@ -109,7 +109,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
           // then records the same moment for this upload.
           projectModel.LastModifiedOnCloud = pdtFileWorker.ProjectDataContainer.ProjectInfoModel.LastModified;
           solvarixProjectModel.SolvarixProjectLocalModel.LastModifiedOnDevice = pdtFileWorker.ProjectDataContainer.ProjectInfoModel.LastModified;
-          SolvarixNotificationManager.SendSolvarixNotification("Cloud update successfully completed!", ToastType.Success);
+          NotificationManager.SendSolvarixNotification("Cloud update successfully completed!", ToastType.Success);
            await using (var cacheContext = await ProjectCacheContext.GetProjectCacheAsync())
             {
               // The tracked cloud model takes its values from projectModel, so the cached row
@@ -122,12 +122,25 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
           else
           {
               // On failure the timestamps, the file and the cache are left unchanged.
-              SolvarixNotificationManager.SendSolvarixNotification("Cloud update not completed!", ToastType.Error);
+              NotificationManager.SendSolvarixNotification("Cloud update not completed!", ToastType.Error);
           }
           
           Diagnostics.CommonEvent("UploadProjectToConnectMaps");
           progressAction?.Invoke(100);
           return UploadStatus.UploadSuccessful;
+        }
+
+        /// <summary>
+        /// Stores the project's cloud and device records as they stand now and tells listeners.
+        /// </summary>
+        private void SaveModel(SolvarixProjectModel solvarixProjectModel)
+        {
+          using (var cacheContext = new ProjectCacheContext())
+          {
+            cacheContext.Update(solvarixProjectModel);
+            cacheContext.SaveChanges();
+          }
+          SetDataForUpdateObj(solvarixProjectModel);
         }
   }
 }

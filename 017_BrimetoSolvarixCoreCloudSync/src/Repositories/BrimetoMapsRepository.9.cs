@@ -27,15 +27,15 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 return false;
             }
             List<SolvarixProjectModel> remoteProjects;
-            // The signed-in flag picks which service supplies the remote list; both paths must
-            // yield projects matched by PdtFilePath.
-            if (IsPaaSSignedIn)
+            // A client signed in to one region lists that region's projects, else every region
+            // is listed; both paths must yield projects matched by PdtFilePath.
+            if (!string.IsNullOrEmpty(ConnectMaps.LocationId))
             {
-                remoteProjects = await QueryItemsFromBrideRoAsync(cancellationToken);
+                remoteProjects = await GetCloudProjectsAsync(ConnectMaps.LocationId, cancellationToken);
             }
             else
             {
-                remoteProjects = await QueryItemsAsync(cancellationToken);
+                remoteProjects = await RetrieveAllRemoteMapsProjects(cancellationToken);
             }
             if (remoteProjects == null || cancellationToken.IsCancellationRequested)
             {
@@ -162,6 +162,24 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				}
 			}
 			return true;
+        }
+
+        /// <summary>
+        /// Listeners get the project's Id once its cache row is added, updated or removed.
+        /// </summary>
+        private void SetDataForAddObj(SolvarixProjectModel solvarixProjectModel)
+        {
+            SolvarixProjectAddedGuid?.Invoke(this, solvarixProjectModel.Id);
+        }
+
+        private void SetDataForUpdateObj(SolvarixProjectModel solvarixProjectModel)
+        {
+            SolvarixProjectUpdatedGuid?.Invoke(this, solvarixProjectModel.Id);
+        }
+
+        private void SetDataForRemoveObj(SolvarixProjectModel solvarixProjectModel)
+        {
+            SolvarixProjectRemovedGuid?.Invoke(this, solvarixProjectModel.Id);
         }
         #endregion
 

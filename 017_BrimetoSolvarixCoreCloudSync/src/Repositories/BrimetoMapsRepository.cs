@@ -66,78 +66,30 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
         public async Task<LoginResult> VerifyLogin(CloudLoginModel cloudLoginModel)
         {
-            // The login model is ignored; verification goes through the shared login path with
-            // fixed arguments.
-            return await LoginAsyncBase(null, null, true, null, CancellationToken.None, false); ;
+            // The login model is ignored; verification goes through the shared login path.
+            return await LoginAsync(CancellationToken.None);
         }
 
         public async Task<LoginResult> LoginAsync(CancellationToken cancellationToken)
         {
-            var currentLoginStatus = AuthenticationHandler.LoginStatus();
+            // The maps client signs its requests with the user's token, so the login stands when
+            // the authentication handler holds a signed-in user; only LoggedIn maps to Success.
+            var currentLoginStatus = await AuthenticationHandler.GetAuthenticated() ? AuthenticationStatus.LoggedIn : AuthenticationStatus.LoggedOut;
 
-            // An environment without access is treated like a sign-out: the stored authentication
-            // is dropped and the status re-read, so the next check can start a fresh interactive
-            // login.
-            if (currentLoginStatus == AuthenticationStatus.NoEnvironmentAccess)
-            {
-                AuthenticationHandler.RemoveAuthentication();
-                currentLoginStatus = AuthenticationHandler.LoginStatus();
-            }
-
-            // A login is attempted only from the logged-out state; any other status is reported as
-            // it stands, and only LoggedIn maps to Success.
-            if (currentLoginStatus == AuthenticationStatus.LoggedOut)
-                currentLoginStatus = await AuthenticationHandler.LoginAsync(CancellationToken.None);
-
-            // The message is the description of the final status, so a failure reports why it
-            // failed.
-            return new LoginResult() { ResultStatus = currentLoginStatus == AuthenticationStatus.LoggedIn ? LoginResultStatus.Success : LoginResultStatus.Fail,
-                Message = currentLoginStatus.GetDescription() };
+            // The message is the final status, so a failure reports why it failed.
+            return new LoginResult() { LoginStatus = currentLoginStatus == AuthenticationStatus.LoggedIn ? Enums.LoginStatus.LoginSuccessful : Enums.LoginStatus.LoginFailed,
+                LoginFailedMessage = currentLoginStatus.ToString() };
         }
 
         public async Task<bool> SyncNow(CancellationToken cancellationToken)
         {
             await Task.CompletedTask;
-            // The first argument false is passed unchanged to InternalSyncNow together with the
-            // caller's token.
-            return await InternalSyncNow(false, cancellationToken);
+            return await SyncNowObjects(cancellationToken);
         }
 
         #endregion Public Section
         #region - private section -
 
-
-        /// <summary>
-        /// Pairs each project of the given map with that map. Returns null when the map is null,
-        /// has no cloud spec id, has no service for that id, or any step throws.
-        /// </summary>
-        private async Task<List<Tuple<IConnectMaps, ProjectItem>>> GetAllProjectsFromMaps(IConnectMaps map)
-        {
-            await Task.CompletedTask;
-
-            try
-            {
-                if (map != null)
-                {
-                    var spec_id = await map.CloudSpecAccessorId();
-
-                    if (!string.IsNullOrWhiteSpace(spec_id))
-                    {
-                        var service = map.GetService(spec_id);
-
-                        if (service != null) return (from doc in map.Projects
-                                                     select new Tuple<IConnectMaps, ProjectItem>(map, doc)).ToList();
-                    }
-                }
-            }
-            catch
-            {
-
-            }
-
-            return null;
-
-        }
 
         #endregion private section
 	}
