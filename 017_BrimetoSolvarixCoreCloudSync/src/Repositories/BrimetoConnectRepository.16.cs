@@ -43,7 +43,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 processorTask.User = user;
 
                 var solvarixProcessorClient = new Processor.SolvarixProcessorClient();
-                var status = await solvarixProcessorClient.RunSolvarixProcessor(processorTask, null, null);
+                var status = await solvarixProcessorClient.WaitOn(processorTask, null, null);
                 // Only a successful status is logged; any other status passes silently.
                 if (status == Processor.ProcessorTaskStatus.Successful)
                 {
