@@ -140,6 +140,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 existing.PdtFilePath = solvarixProjectModel.PdtFilePath;
                 existing.SolvarixProjectLocalModel = solvarixProjectModel.SolvarixProjectLocalModel ?? CreateLocalModel(solvarixProjectModel.PdtFilePath);
                 existing.SolvarixProjectLocalModel.SolvarixProjectModelId = existing.Id;
+                // The record carries its key already, so it is marked new to be inserted.
+                context.Entry(existing.SolvarixProjectLocalModel).State = EntityState.Added;
                 await context.SaveChangesAsync("[LocalRepository.CreateSolvarixProjectModel] update Object", nameof(SolvarixProjectLocalModel));
                 SolvarixProjectUpdatedGuid?.Invoke(this, existing.Id);
                 return CreationStatus.Successful;
@@ -187,6 +189,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 localModel.SolvarixProjectModelId = cached.Id;
                 cached.SolvarixProjectLocalModel = localModel;
+                context.Entry(localModel).State = EntityState.Added;
             }
             else
             {

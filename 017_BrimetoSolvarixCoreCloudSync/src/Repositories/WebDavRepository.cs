@@ -151,7 +151,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // Bounds the loop to at most 10 login attempts, so an endpoint that never yields a
             // resource cannot keep it running forever.
             int timeout = 10;
-            while (CurrentResource == null || string.IsNullOrEmpty(folderPath))
+            // The fields are read, not CurrentResource, whose getter would start this login again.
+            while (resource == null || string.IsNullOrEmpty(folderPath))
             {
                 await InitAsync(cancellationToken);
                 //use timeout for safety purpose
