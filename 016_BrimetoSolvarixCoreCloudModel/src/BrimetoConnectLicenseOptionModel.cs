@@ -8,5 +8,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Model
         public string Id { get; set; }
 
         public string Name { get; set; }
+
+        /// <summary>
+        /// The licence as the connect service listed it; a new project is created with the licence
+        /// of the same uses and expiry.
+        /// </summary>
+        public Brimeto.Connect.Client.Models.License BrimetoLicense { get; set; }
     }
 }

@@ -80,6 +80,9 @@ namespace Brimeto.Connect.Data.Models
         /// <summary>Content not yet pushed.</summary>
         public bool IsModified { get; set; }
 
+        /// <summary>Last change of the content.</summary>
+        public DateTimeOffset Modified { get; set; }
+
         [JsonIgnore]
         public LocalFile Parent => Storage?.FileList.FirstOrDefault(f => f.Id == ParentId && ParentId != 0);
 

@@ -123,6 +123,18 @@ namespace Brimeto.Connect.Data
 
         internal void AddPerson(Person person) => Add(data.Persons, person);
 
+        /// <summary>Reads the project's members into the storage's persons.</summary>
+        internal async Task PullPersonsAsync(SyncClient client, CancellationToken cancellationToken)
+        {
+            foreach (var user in await client.ProjectClient.Users.ListAsync(cancellationToken).ConfigureAwait(false))
+            {
+                if (!data.Persons.Any(p => p.Identifier == user.UserId))
+                {
+                    AddPerson(new Person { Identifier = user.UserId, AccountId = user.UserId, Name = user.Email });
+                }
+            }
+        }
+
         public void Save()
         {
             Directory.CreateDirectory(folder);
@@ -187,6 +199,7 @@ namespace Brimeto.Connect.Data
         {
             try
             {
+                await storage.PullPersonsAsync(client, cancellationToken).ConfigureAwait(false);
                 var remote = (await client.ProjectClient.Todos.ListAsync(cancellationToken).ConfigureAwait(false)).ToList();
                 var added = new List<Todo>();
                 var updated = new List<Todo>();
@@ -305,6 +318,7 @@ namespace Brimeto.Connect.Data
                             (entry.IsDeleted ? deleted : updated).Add(file);
                         }
                         file.Name = entry.Name;
+                        file.Modified = entry.ModifiedOn;
                         file.ParentId = parent.Id;
                         file.IsDeleted = entry.IsDeleted;
                     }
@@ -388,12 +402,13 @@ namespace Brimeto.Connect.Data.Sync
         }
 
         /// <summary>Creates the project's local storage at a path.</summary>
-        public Task<IStorage> CreateStorageAsync(string path)
+        public async Task<IStorage> CreateStorageAsync(string path)
         {
             var storage = new Storage(path);
             storage.SetProject(ProjectClient.Project, this);
+            await storage.PullPersonsAsync(this, CancellationToken.None).ConfigureAwait(false);
             storage.Save();
-            return Task.FromResult<IStorage>(storage);
+            return storage;
         }
     }
 }

@@ -19,6 +19,8 @@ namespace Brimeto.Connect.Client
         IFilesClient Files { get; }
 
         ITodosClient Todos { get; }
+
+        IUsersClient Users { get; }
     }
 
     public interface IFilesClient
@@ -41,7 +43,15 @@ namespace Brimeto.Connect.Client
         Task<TodoEntry> SaveAsync(TodoEntry todo, CancellationToken cancellationToken = default(CancellationToken));
     }
 
-    internal class ProjectClient : IProjectClient, IFilesClient, ITodosClient
+    /// <summary>
+    /// The users that are members of the project.
+    /// </summary>
+    public interface IUsersClient
+    {
+        Task<IQueryResult<User>> ListAsync(CancellationToken cancellationToken = default(CancellationToken));
+    }
+
+    internal class ProjectClient : IProjectClient, IFilesClient, ITodosClient, IUsersClient
     {
         readonly BrimetoConnectClient client;
 
@@ -56,6 +66,8 @@ namespace Brimeto.Connect.Client
         public IFilesClient Files => this;
 
         public ITodosClient Todos => this;
+
+        public IUsersClient Users => this;
 
         string Root => "projects/" + Uri.EscapeDataString(Project.Identifier ?? string.Empty) + "/";
 
@@ -103,6 +115,11 @@ namespace Brimeto.Connect.Client
         async Task<IQueryResult<TodoEntry>> ITodosClient.ListAsync(CancellationToken cancellationToken)
         {
             return new QueryResult<TodoEntry>(await client.SendAsync<List<TodoEntry>>(HttpMethod.Get, Root + "todos", null, cancellationToken));
+        }
+
+        async Task<IQueryResult<User>> IUsersClient.ListAsync(CancellationToken cancellationToken)
+        {
+            return new QueryResult<User>(await client.SendAsync<List<User>>(HttpMethod.Get, Root + "users", null, cancellationToken));
         }
 
         public Task<TodoEntry> SaveAsync(TodoEntry todo, CancellationToken cancellationToken)

@@ -35,15 +35,15 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     //
                     // new Todo: add new Map component
                     //
-                    await UpdateMapComponentAsync(
+                    await CreateCloudModel(
                         project.Identifier,
                         project.Name,
                         todo.Identifier,
                         todo.Title,
-                        todo.Modified,
                         file.Identifier,
                         file.Name,
-                        file.Parent?.Identifier);
+                        file.Parent?.Identifier,
+                        todo.Modified);
                 }
                 catch (Exception ex)
                 {
@@ -61,15 +61,15 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     //
                     // Todo updated: update Map component associate with it
                     //
-                    await UpdateMapComponentAsync(
+                    await CreateCloudModel(
                         project.Identifier,
                         project.Name,
                         todo.Identifier,
                         todo.Title,
-                        todo.Modified,
                         file.Identifier,
                         file.Name,
-                        file.Parent?.Identifier);
+                        file.Parent?.Identifier,
+                        todo.Modified);
                 }
                 catch (Exception ex)
                 {

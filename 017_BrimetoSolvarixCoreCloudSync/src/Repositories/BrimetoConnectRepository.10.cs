@@ -23,29 +23,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
     public sealed partial class BrimetoConnectRepository : IRepository
     {
         /// <summary>
-        /// Method get Brimeto Connect Project Locations
-        /// </summary>
-        /// <returns>List of BrimetoConnectServerLocationOptionModel</returns>
-        public async Task<List<Cloud.BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectProjectLocations()
-        {
-            try
-            {
-                var regions = await this.Client.GetRegionsAsync();
-
-                // The region label becomes the display name, the region code the Region, and the
-                // region's Name the ConnectBaseUrl; a null region result passes through as null.
-                return regions?.Select(x => new Cloud.BrimetoConnectServerLocationOptionModel { BrimetoConnectServerLocation = 
-                    new Cloud.BrimetoConnectServerLocation { Name = x.Label, Region = x.Code, ConnectBaseUrl = x.Name } }).ToList();
-            }
-            catch (Exception ex)
-            {
-                this.diagnostics.LaunchpadDiagnostics(ex, "Error get Brimeto Connect licenses");
-            }
-
-            return null;
-        }
-
-        /// <summary>
         /// Method to test if user has synchornized Data
         /// </summary>
         /// <param name="client">Brimeto Connect client</param>
@@ -192,13 +169,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                     if (todo == null)
                     {
-                        this.diagnostics.CommonDiagnostics(nameof(this.GetSynchronizedSolvarixProjectModelList), $"no todo behind id:{relation.Source.Identifier}", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Information);
+                        this.diagnostics.CommonDiagnostics(nameof(this.PopulateFromStorage), $"no todo behind id:{relation.Source.Identifier}", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Information);
                         continue;
                     }
 
                     if (file == null)
                     {
-                        this.diagnostics.CommonDiagnostics(nameof(this.GetSynchronizedSolvarixProjectModelList), $"no file behind id:{relation.Target.Identifier}", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Information);
+                        this.diagnostics.CommonDiagnostics(nameof(this.PopulateFromStorage), $"no file behind id:{relation.Target.Identifier}", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Information);
                         continue;
                     }
 
@@ -209,7 +186,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                     try
                     {
-                        await this.InsertOrUpdateAsync(project.Identifier, project.Name, todo.Identifier, todo.Title, todo.Modified, file.Identifier, file.Name, file.ParentFolder?.Identifier);
+                        await this.CreateCloudModel(project.Identifier, project.Name, todo.Identifier, todo.Title, file.Identifier, file.Name, file.ParentFolder?.Identifier, todo.Modified);
                     }
                     catch (Exception ex)
                     {

@@ -22,7 +22,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
     public sealed partial class BrimetoConnectRepository : IRepository
     {
-        public async Task<List<BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectServerLocationOptionList()
+        public async Task<List<BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectRegions()
         {
             try
             {
@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
 
                 return regions.Select(s => new BrimetoConnectServerLocationOptionModel
-                { Identifier = s.Location, EnvironmentName = s.Location }).ToList();
+                { ServerLocation = s.Location }).ToList();
             }
             catch (Exception ex)
             {
@@ -50,7 +50,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             
         }
 
-        public async Task<List<UploadOptionModel>> GetConnectProjects()
+        public async Task<List<UploadOptionModel>> GetUploadOptionModelList()
         {
             var connectProjects = new List<UploadOptionModel>();
 
@@ -96,7 +96,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 diagnostics.LaunchpadDiagnostics("Error GetUserCsvFileTypes: Cloud model not initialized");
                 return userCSVExportFileTypes;
             }
-            using (var storage = this.GetSyncStorage(project.SolvarixProjectCloudModel.Identifier))
+            using (var storage = this.TryGetBrimetoConnectDatabase(project.SolvarixProjectCloudModel.Identifier))
             {
                 // The user CSV folder must sit directly under the storage root; nested folders are
                 // not searched.
@@ -113,7 +113,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 {
                     // For "Survey.csv" the description would be "Survey", provided the constant
                     // matches ".csv".
-                    userCSVExportFileTypes.Add(new ExportFileType() { ProcessType = Brimeto.Solvarix.Core.Cloud.Model.Processor.ProcessType.UserCSV, Description = Path.GetFileNameWithoutExtension(file.Name) });
+                    userCSVExportFileTypes.Add(new ExportFileType() { ProcessType = Brimeto.Solvarix.Core.Cloud.Model.Processor.ProcessType.ToUserCsv, Description = Path.GetFileNameWithoutExtension(file.Name) });
                 }
                 // Delay(0) keeps the method awaitable while all the preceding work runs
                 // synchronously.

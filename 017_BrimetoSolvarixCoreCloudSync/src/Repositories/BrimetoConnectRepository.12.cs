@@ -29,16 +29,16 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // changed objects
                 foreach (var addedFile in syncFileProgressArgs.Added)
                 {
-                    var item = FindTodo(storage, addedFile);
+                    var item = TryGetTodoFromFile(storage, addedFile);
                     if (item != null)
                     {
                         // Each task update is caught on its own so one failing file is logged and
                         // the rest of the batch still runs.
                         try
                         {
-                            await UpdateTodoFileAsync(project.Identifier, project.Name,
-                               item.Identifier, item.Title, item.Modified, addedFile.Identifier, addedFile.Name,
-                               addedFile.Parent?.Identifier);
+                            await CreateCloudModel(project.Identifier, project.Name,
+                               item.Identifier, item.Title, addedFile.Identifier, addedFile.Name,
+                               addedFile.Parent?.Identifier, item.Modified);
                         }
                         catch (Exception ex) { diagnostics.CommonDiagnostics(ex); }
                     }
@@ -46,14 +46,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                 foreach (var changedFile in syncFileProgressArgs.Updated)
                 {
-                    var item = FindTodo(storage, changedFile);
+                    var item = TryGetTodoFromFile(storage, changedFile);
                     if (item != null)
                     {
                         try
                         {
-                            await UpdateTodoFileAsync(project.Identifier, project.Name,
-                                item.Identifier, item.Title, item.Modified, changedFile.Identifier, changedFile.Name,
-                                changedFile.Parent?.Identifier);
+                            await CreateCloudModel(project.Identifier, project.Name,
+                               item.Identifier, item.Title, changedFile.Identifier, changedFile.Name,
+                               changedFile.Parent?.Identifier, item.Modified);
                         }
                         catch (Exception ex) { diagnostics.CommonDiagnostics(ex); }
                     }
@@ -83,13 +83,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                             await context.SaveChangesAsync("[OnFilesChanged] remove object");
                             // Raised only after the save succeeds, so listeners never see a
                             // removal that failed to persist.
-                            OnProjectRemoved(connectionProject);
+                            OnSolvarixProjectRemoved(connectionProject);
                         }
                         else
                         {
                             context.Remove(connectionProject.SolvarixProjectCloudModel);
                             await context.SaveChangesAsync("[OnFilesChanged] update object", nameof(SolvarixProjectCloudModel));
-                            OnProjectUpdated(connectionProject);
+                            OnSolvarixProjectUpdated(connectionProject);
                         }
                     }
                 }

@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// </summary>
         public async Task<bool> GetAllSolvarixProjectsFromBrimetoConnect(BrimetoConnectClient client, CancellationToken cancellationToken)
         {
-            var brimetoConnectDirInfo = new DirectoryInfo(SolvarixToCloudSyncProvider.BrimetoConnectDir);
+            var brimetoConnectDirInfo = new DirectoryInfo(folderProvider.BrimetoConnectDir);
             if (!brimetoConnectDirInfo.Exists || cancellationToken.IsCancellationRequested)
                 return false;
 
@@ -90,7 +90,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                                 var projectModel = new SolvarixProjectModel
                                 {
-                                    PdtFilePath = Path.Combine(SolvarixToCloudSyncProvider.MySolvarixDir, localFile.Name),
+                                    PdtFilePath = Path.Combine(folderProvider.MySolvarixDir, localFile.Name),
                                     SolvarixProjectCloudModel = new BrimetoConnectSolvarixProjectCloudModel()
                                 };
 

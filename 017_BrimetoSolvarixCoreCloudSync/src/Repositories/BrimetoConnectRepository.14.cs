@@ -57,14 +57,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				{
 					context.Remove<SolvarixProjectModel>(hasExisted);
 					await context.SaveChangesAsync("[RemoveCloudModel] remove object", "all");
-					this.OnProjectModelRemoved(hasExisted);
+					this.OnSolvarixProjectRemoved(hasExisted);
 					
 					return;
 				}
 
 				context.Remove<SolvarixProjectCloudModel>(hasExisted.SolvarixProjectCloudModel);
 				await context.SaveChangesAsync("[RemoveCloudModel] update object", "SolvarixProjectCloudModel");
-				this.OnCloudModelRemoved(hasExisted);
+				this.OnSolvarixProjectUpdated(hasExisted);
 			}
 			finally
 			{
@@ -137,7 +137,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 						return false;
 					}
 
-					await this.UpdateDatabase(pjtPath, cancellationToken);
+					await this.PopulateFromStorage(pjtPath, cancellationToken);
 				}
 			}
 			catch (Exception exp)

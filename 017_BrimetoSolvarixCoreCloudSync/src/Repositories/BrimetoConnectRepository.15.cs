@@ -17,6 +17,7 @@ using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.TypesAndEnums;
+using MessagingCenter = Xamarin.Forms.MessagingCenter;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
@@ -158,7 +159,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
 			diagnostics.CommonEvent("UploadProjectToConnect");
 
-			RefreshProjectModel(data);
+			OnSolvarixProjectUpdated(solvarixProjectModel);
 			return UploadStatus.UploadSuccessful;
 		}
 	}

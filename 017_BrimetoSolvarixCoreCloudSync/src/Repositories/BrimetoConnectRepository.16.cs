@@ -17,11 +17,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // Any endpoint type other than QA or Stage, including unknown values, falls back
                 // to the production stage name.
                 var env = "PROD";
-                var envType = _environmentSettings.BrimetoServicesDeploymentEnvironmentType;
+                var envType = serviceUrlProvider.BrimetoServicesDeploymentEnvironmentType;
                 switch (envType)
                 {
                     case BrimetoEndpointType.QA: env = "QA"; break;
-                    case BrimetoEndpointType.Stage: env = "STAGE"; break;
+                    case BrimetoEndpointType.Staging: env = "STAGE"; break;
                 }
 
                 //START PTP GENERATION
@@ -32,18 +32,18 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     FilesList = (new[] { pmaName }).ToList()!,
                     FolderIdentifier = folderIdentifier,
                     Description = @"no",
-                    ProcessType = Cloud.Model.Processor.ProcessType.Reports,
+                    ProcessType = Cloud.Model.Processor.ProcessType.ToReports,
                     ProjectIdentifier = projectId,
                     HorizontalUnits = string.Empty,
                     VerticalUnits = string.Empty,
                     OnlyNewChangedDeleted = false,
                     Source = Processor.PtSourceType.PMA
                 };
-                var user = await _userService.GetUserEMail();
+                var user = await authenticationHandler.GetUserEMail();
                 processorTask.User = user;
 
                 var solvarixProcessorClient = new Processor.SolvarixProcessorClient();
-                var status = await solvarixProcessorClient.RunSolvarixProcessor(processorTask, null, null);
+                var status = await solvarixProcessorClient.WaitOn(processorTask, null, null);
                 // Only a successful status is logged; any other status passes silently.
                 if (status == Processor.ProcessorTaskStatus.Successful)
                 {

@@ -174,14 +174,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // the caller.
             var cts = new CancellationTokenSource();
 
-            return GetLoginAsyncInternal(client, cts.Token);
+            return InitializeUserWithTimeout(client, cts.Token);
         }
 
         public async Task<LoginResult> LoginAsync(CancellationToken cancellationToken)
         {
-            var client = GetClient();
+            var client = Client;
 
-            return await GetLoginAsyncInternal(client, cancellationToken);
+            return await InitializeUserWithTimeout(client, cancellationToken);
         }
 
         public async Task Logout()

@@ -32,7 +32,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
 
             // Relative names are resolved against the local project directory before matching.
-            var localFileName = Path.Combine(this._sdk.MySolvarixDir, nameOfLocalCacheFile);
+            var localFileName = Path.Combine(this.folderProvider.MySolvarixDir, nameOfLocalCacheFile);
 
             await using var context = await ProjectCacheContext.GetProjectCacheAsync();
             // The project is matched by its full local path, so the same cache file name under a
@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 await context.SaveChangesAsync("[CreateCloudModel] add object", "all");
                 // The cache file is written only after the save completes, so it reflects a
                 // committed row.
-                this.CreateCacheFile(cloudModel);
+                this.OnSolvarixProjectAdded(cloudModel);
             }
             else
             {
@@ -70,7 +70,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // and the change time are overwritten together rather than merged field by field.
                 findPenWithProjectIdentifier.SolvarixProjectCloudModel = brimetoConnectCloudModel;
                 await context.SaveChangesAsync("[CreateCloudModel] update object", nameof(findPenWithProjectIdentifier.SolvarixProjectCloudModel));
-                this.UpdateCacheFile(findPenWithProjectIdentifier);
+                this.OnSolvarixProjectUpdated(findPenWithProjectIdentifier);
             }
         }
     }

@@ -60,7 +60,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     ? (solvarixProjectFolder.Undelete(), solvarixProjectFolder).Item2 
                     : solvarixProjectFolder;
 
-            var unvFilePath = Path.Combine(_repositoryOptions.MySolvarixDir, "$Template.unv");
+            var unvFilePath = Path.Combine(folderProvider.MySolvarixDir, "$Template.unv");
             if (project is null || solvarixProjectFolder is null || project.IsDeleted)
                 return CreationStatus.FailedInvalidParameter;
 
@@ -86,7 +86,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
 
             // create or replace pdt file
-            var pdtFile = solvarixProjectFolder.Children.FirstOrDefault(o => o.Name == solvarixProjectModel.SolvarixProjectLocalModel.PdtFileName);
+            var pdtFile = solvarixProjectFolder.Children.FirstOrDefault(o => o.Name == Path.GetFileName(solvarixProjectModel.PdtFilePath));
             // A live data file of this name means the project was published already, so stop
             // before uploading or creating anything.
             if (pdtFile is not null && !pdtFile.IsDeleted)
@@ -102,7 +102,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     diagnostics.LaunchpadDiagnostics(e, "AddFileAsync: pdt");
                     // Same single retry as the template: clear a partial file, then upload again
                     // without catching a second failure.
-                    pdtFile = solvarixProjectFolder.Children.FirstOrDefault(o => o.Name == solvarixProjectModel.SolvarixProjectLocalModel.PdtFileName && !o.IsDeleted);
+                    pdtFile = solvarixProjectFolder.Children.FirstOrDefault(o => o.Name == Path.GetFileName(solvarixProjectModel.PdtFilePath) && !o.IsDeleted);
                     pdtFile?.Delete();
                     pdtFile = await solvarixProjectFolder.AddFileAsync(solvarixProjectModel.PdtFilePath);
                     diagnostics.LaunchpadDiagnostics("Retry AddFileAsync: pdt successful");  
@@ -148,7 +148,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             todo = storage.Todos[todoLocalId];
             diagnostics.CommonEvent("CreateProjectOnConnect");
-            await AddToCacheAsync(project.Identifier, project.Name, todo.Identifier, todo.Title, todo.Modified, pdtFile.Identifier, pdtFile.Name, pdtFile.ParentFolder?.Identifier);
+            await CreateCloudModel(project.Identifier, project.Name, todo.Identifier, todo.Title, pdtFile.Identifier, pdtFile.Name, pdtFile.ParentFolder?.Identifier, todo.Modified);
 
             if (useExistingProjectOnConnect)
             {

@@ -20,7 +20,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
     public sealed partial class BrimetoConnectRepository : IRepository
     {
-        public async Task<bool> CreateProject(BrimetoConnectLicenseOptionModel licenseOption, BrimetoConnectServerLocationOptionModel serverLocationOption)
+        public async Task<bool> CreateBrimetoConnectProject(BrimetoConnectServerLocationOptionModel serverLocationOption, BrimetoConnectLicenseOptionModel licenseOption)
         {
             // Any exception in the creation steps is logged and turned into false, so callers only
             // see success or failure.
@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 CancellationTokenSource cts = new CancellationTokenSource();
                 // Success depends on the final initialization, not only on project creation; a
                 // project can exist remotely even when this returns false.
-                flag = await this.InitializeAsync(Client, cts.Token);
+                flag = await this.RetrieveNewRemoteProjects(Client, cts.Token);
             }
             catch (Exception ex)
             {
@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 return;
 
             //get the storage
-            var storage = GetBrimetoConnectStorage(tcProjectCloudModel.BrimetoConnectProjectIdentifier);
+            var storage = TryGetBrimetoConnectDatabase(tcProjectCloudModel.BrimetoConnectProjectIdentifier);
             if (storage == null)
                 return;
 
@@ -133,7 +133,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             await storage.Files.PushAsync(syncClient);
 
             //save syncronization
-            await SaveStorageConnectionsAsync(project, todoFile, exchangeFileCloudModel);
+            await RemoveCloudModel(project, todoFile, exchangeFileCloudModel);
         }
 
         public async Task<IStorage> CreateStorageAsync(Brimeto.Connect.Client.Models.Project project, BrimetoConnectClient client)

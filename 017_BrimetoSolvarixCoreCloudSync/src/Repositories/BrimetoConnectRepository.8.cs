@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             // Disposed when the method returns, after all downloads and copies; the file items
             // read from it are used only within this scope.
-            using var storage = Connect(projectFolder);
+            using var storage = TryGetBrimetoConnectDatabase(projectFolder);
 
             var project = storage?.Project.Get();
             // An empty list means nothing was downloaded: no client service, no project, or a
@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             // Awaited before searching the root folder, so the lookup below runs only after this
             // step completes.
-            await ShowDirectory(Client, projectFolder);
+            await Sync(Client, projectFolder);
 
             // Only direct children of the root are matched, by exact name; a folder nested deeper
             // is not found.
@@ -95,7 +95,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                 // Wraps the caller's callback to add the file name, its index and the total, e.g.
                 // the second of 3 entries reports ("b.txt", 2, 3, x).
-                if (await Download(item, task, progress: (x) =>
+                if (await TryPullAsync(item, task, progress: (x) =>
                         {
                             progress?.Invoke(item.Name, currentIndex, allDirectories.Count, x);
                         }))
@@ -108,7 +108,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                     // Only files that both downloaded and copied are returned; failures are left
                     // out silently.
-                    if (Copy(localPath, path))
+                    if (CopyPdt(localPath, path))
                     {
                         filesList.Add(path);
                     }
@@ -136,9 +136,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             // Uses the cloud model's Identifier here, while the storage below connects with
             // BrimetoConnectProjectIdentifier.
-            await ShowDirectory(Client, solvarixProjectModel.SolvarixProjectCloudModel.Identifier);
+            await Sync(Client, solvarixProjectModel.SolvarixProjectCloudModel.Identifier);
 
-            using var storage = Connect(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
+            using var storage = TryGetBrimetoConnectDatabase(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
             var project = storage?.Project.Get();
             if (project is { IsDeleted: false })
             {
@@ -169,13 +169,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     return;
                 }
 
-                if (!file.IsDeleted && !file.IsFolder && await Download(file, task, progress))
+                if (!file.IsDeleted && !file.IsFolder && await TryPullAsync(file, task, progress))
                 {
                     string localPath = file.GetContentPath(null, null);
 
                     // A failed copy after a successful download is raised to the caller, unlike
                     // the other methods, which return null or skip.
-                    if (!Copy(localPath, downloadFolder))
+                    if (!CopyPdt(localPath, downloadFolder))
                     {
                         throw new FileNotFoundException();
                     }
@@ -193,7 +193,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// <returns>local path of the file, or null</returns>
         public async System.Threading.Tasks.Task<string> UploadFile(string filePath, string networkPath, Action<string, int, int, double> progress, string directoryPath)
         {
-            using var storage = Connect(networkPath);
+            using var storage = TryGetBrimetoConnectDatabase(networkPath);
 
             var project = storage?.Project.Get();
             // Null also covers a failed connection, since storage may be null.
@@ -230,7 +230,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 return null;
             }
 
-            if (!await Download(file, task,
+            if (!await TryPullAsync(file, task,
                     (x) => progress?.Invoke(filePath.Split("\\").Last(), 1, 1, x)))
             {
                 return null;
@@ -239,7 +239,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             string localPath = file.GetContentPath(null, null);
             var path = Path.Combine(directoryPath, file.Name);
 
-            if (Copy(localPath, path))
+            if (CopyPdt(localPath, path))
             {
                 return path;
             }

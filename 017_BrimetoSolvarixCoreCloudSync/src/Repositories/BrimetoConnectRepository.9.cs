@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (this.Client == null)
                 return null;
 
-            await this.CreateSmallFiles(this.Client, solvarixProjectModel.SolvarixProjectCloudModel.Identifier);
+            await this.Sync(this.Client, solvarixProjectModel.SolvarixProjectCloudModel.Identifier);
 
             //get storage
             IStorage _targetStorage = this.TryGetBrimetoConnectDatabase(solvarixProjectCloudModel.BrimetoConnectProjectIdentifier);
@@ -73,7 +73,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     File.Delete(_path);
 
                 //download file
-                if (!await this.DownloadFile(pdtLocalFile, syncClient, progressCallback))
+                if (!await this.TryPullAsync(pdtLocalFile, syncClient, progressCallback))
                     return null;
 
               
@@ -152,7 +152,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 {
                     // The reported progress value is always 0. Only the job count and total move
                     // the dialog.
-                    progressCallback(DialogType.FILE_SAVE, string.Format(this._localization.GetTranslationFromId("downloadingTemplate"), taskName), jobCount, jobTotal, 0);
+                    progressCallback(DialogType.DownloadingTemplatesPending, string.Format(this.translationManager.GetTranslationFromId("downloadingTemplate"), taskName), jobCount, jobTotal, 0);
                 });
 
                 _downloadedPaths.AddRange(_includedPaths);
@@ -165,7 +165,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     //try else to get template
                     var _path = await this.DownloadComponent(uploadOptionModel.Identifier, uploadOptionModel.FileName + _fileExtension, _extractDir, (taskName, jobCount, jobTotal, progress) =>
                     {
-                        progressCallback(DialogType.FILE_SAVE, string.Format(this._localization.GetTranslationFromId("downloadingTemplate"), taskName), jobCount, jobTotal, 0);
+                        progressCallback(DialogType.DownloadingTemplatesPending, string.Format(this.translationManager.GetTranslationFromId("downloadingTemplate"), taskName), jobCount, jobTotal, 0);
                     });
 
                     if (!string.IsNullOrEmpty(_path))
@@ -209,7 +209,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // case. Otherwise the user is warned and nothing from that archive is copied.
                 if (_decompressedPaths == null || !_decompressedPaths.Any() || !_decompressedPaths.Contains(_dirName, StringComparer.InvariantCultureIgnoreCase))
                 {
-                    this._notificationProvider.SendSolvarixNotification(string.Format(this._localization.GetTranslationFromId("corruptedTemplateDetected"), _dirName), ToastType.DANGER);
+                    this.notificationManager.SendSolvarixNotification(string.Format(this.translationManager.GetTranslationFromId("corruptedTemplateDetected"), _dirName), ToastType.Error);
                     continue;
                 }
 
@@ -246,7 +246,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var _filePaths = new List<string>() { ".jxl", ".ggf" , ".sgf" , ".pjg", ".dat", ".dgf" };
             await this.HandleComponentDirectory(uploadOptionModel.Identifier, "SolvarixUserCoordSystems", this.folderProvider.GeodataDir, _filePaths, (taskName, jobCount, jobTotal, progress) =>
             {
-                progressCallback(DialogType.FILE_SAVE, string.Format(this._localization.GetTranslationFromId("downloadingUserCoordinateSystemFiles"), taskName), jobCount, jobTotal, 0);
+                progressCallback(DialogType.DownloadingUserCoordinatesPending, string.Format(this.translationManager.GetTranslationFromId("downloadingUserCoordinateSystemFiles"), taskName), jobCount, jobTotal, 0);
             });
 
             this.diagnostics.CommonEvent("DownloadUserCoordinateSystemFiles");

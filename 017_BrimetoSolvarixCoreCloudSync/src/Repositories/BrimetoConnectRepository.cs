@@ -70,81 +70,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         }
         async Task<bool> RunSynchronisation(BrimetoConnectClient connectClient, CancellationToken cancellationToken)
         {
-            // A full repository sync is triggered only when no LAST_SYNC entry exists yet, so
-            // later calls return true without syncing.
-            if (!Model.BrimetoConnect.TypesAndEnums.Extensions.HasEntry(this.CreateClient(), Brimeto.Solvarix.Tools.ConfigurationKeyEnum.LAST_SYNC)) await RepositoryManager.SyncNow(Repository.BrimetoConnect);
-            return true;
-        }
-
-        public async Task<List<Core.Cloud.Model.UploadOptionModel>> GetUploadOptionModelList()
-        {
-            // Any failure is reported through OnException and the caller gets whatever was
-            // collected up to that point, possibly an empty list.
-            List<Core.Cloud.Model.UploadOptionModel> ugpLoads = new List<Core.Cloud.Model.UploadOptionModel>();
-            try
-            {
-                BrimetoConnectClient client = await GetTCClient();
-                if (client is null) return ugpLoads;
-                foreach (Repositories.FileRepository fileRepository in Model.Repositories.FileRepositoryCollection.SelectItems(x => x.ToFileRepository(), x => x.RepositoryType == RepositoryType.SolvarixProject || x.RepositoryType == RepositoryType.SolvarixTemplate || x.RepositoryType == RepositoryType.SolvarixRestorePoint || x.RepositoryType == RepositoryType.WlmSession))
-                {
-                    // Only files that exist locally (positive LocalFileId) are candidates for
-                    // upload.
-                    foreach (Model.Repositories.File fileItem in fileRepository.FileCollection.Collection.Where(x => x.LocalFileId > 0))
-                    {
-                        // A file is skipped only when both dates exist and the last sync is at or
-                        // after the last change, so a file with either date missing is always
-                        // offered for upload.
-                        if (fileItem.LastSync.HasValue && fileItem.LastModifiedDate.HasValue && fileItem.LastSync.Value >= fileItem.LastModifiedDate.Value) continue;
-                        ugpLoads.Add(new Core.Cloud.Model.UploadOptionModel()
-                        {
-                            LocalFileId = fileItem.LocalFileId,
-                            Name = fileItem.Name,
-                            Description = $"{fileRepository.RepositoryType.ToString()} - {fileItem.Description}",
-                            Size = fileItem.Size,
-                            LastModifiedDate = fileItem.LastModifiedDate,
-                            cloudExtensionMethods = this
-                        });
-                    }
-                }
-
-                if (RepositoryManager.See(RepositoryManager.GetKey(30), out WlmRepository wlmRepository))
-                {
-                    foreach (Model.Repositories.Project projectItem in wlmRepository.Collection.Collection)
-                    {
-                        foreach (Model.Repositories.FarmItem farmItem in projectItem.FarmItemCollection.Collection)
-                        {
-                            // Guards against a farm item whose session collection was never
-                            // filled, which would otherwise throw inside the foreach.
-                            if (farmItem.FarmItemSessionCollection.Collection is null) continue;
-                            foreach (Model.Repositories.FarmItemSession farmItemSessionItem in farmItem.FarmItemSessionCollection.Collection)
-                            {
-                                // Sessions with a local id of zero or less are excluded, in the
-                                // same way as files with a non-positive LocalFileId above.
-                                if (farmItemSessionItem.LocalSessionId <= 0) continue;
-                                // A session without a LastModified value is never skipped by this
-                                // check, so it is always offered as long as it has a positive
-                                // local id.
-                                if (farmItemSessionItem.LastModified.HasValue && Dates.DateOperators.IsMoreRecent(farmItemSessionItem.LastModified.Value, farmItemSessionItem.LastSync)) continue;
-                                ugpLoads.Add(new Core.Cloud.Model.UploadOptionModel()
-                                {
-                                    LocalFileId = farmItemSessionItem.LocalSessionId,
-                                    Name = farmItemSessionItem.FileName,
-                                    Description = $"{RepositoryType.WlmSession} - {farmItemSessionItem.Description}",
-                                    Size = farmItemSessionItem.FileSize,
-                                    LastModifiedDate = farmItemSessionItem.LastModified,
-                                    cloudExtensionMethods = this
-                                }
-                                );
-                            }
-                        }
-                    }
-                }
-            }
-            catch(Exception ex)
-            {
-                OnException(MD(1), ex);
-            }
-            return ugpLoads;
+            // Local folders of projects the user no longer sees go first, then new remote projects
+            // get their storage, then every known project is pulled and entered in the cache.
+            if (!await CleanUpLocalProjectsAsync(cancellationToken, connectClient)) return false;
+            if (!await RetrieveNewRemoteProjects(connectClient, cancellationToken)) return false;
+            return await GetAllSolvarixProjectsFromBrimetoConnect(connectClient, cancellationToken);
         }
 
         async Task<bool> SynchroniseFiles(BrimetoConnectClient connectClient, CancellationToken cancellationToken)
@@ -170,87 +100,34 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return result;
         }
 
-        public async Task<List<Core.Cloud.Model.BrimetoConnectServerLocationOptionModel>> GetBrimetoConnectRegions()
-        {
-            List<Core.Cloud.Model.BrimetoConnectServerLocationOptionModel> collection = new List<Core.Cloud.Model.BrimetoConnectServerLocationOptionModel>();
-            try
-            {
-                Brimeto.Identity.OAuth.RegionServerList regionServerList = await Brimeto.Identity.OAuth.RegionServerList.GetCurrentInformation();
-                foreach (Model.BrimetoConnect.LocationEnum locationEnumItem in Enum.GetValues(typeof(Model.BrimetoConnect.LocationEnum)).Cast<Model.BrimetoConnect.LocationEnum>())
-                {
-                    // Each server location string is parsed case-insensitively into LocationEnum.
-                    // An unrecognised name throws, which ends the loop in the catch block and
-                    // returns the regions gathered so far.
-                    Model.BrimetoConnect.RegionObject regionObjectItem = regionServerList.Locations.FirstOrDefault(x => (Model.BrimetoConnect.LocationEnum)Enum.Parse(typeof(Model.BrimetoConnect.LocationEnum), x.Location, true) == locationEnumItem);
-                    if (regionObjectItem is null) continue;
-                    // Only regions whose label matches one of the keywords are listed.
-                    if (!regionObjectItem.LabelContainsAnyKeyword()) continue;
-                    collection.Add(new Core.Cloud.Model.BrimetoConnectServerLocationOptionModel()
-                    {
-                        RegionObject = regionObjectItem,
-                        BrimetoConnectManager = this
-                    });                    
-                }
-                regionServerList.Dispose();
-                // Regions are ordered by their display text before being returned.
-                collection = collection.OrderByAsSet(x => x.ToString()).ToList();
-            }
-            catch(Exception ex)
-            {
-                Brimeto.Connect.Client.Exceptions.ApiRequestException apiException;
-                apiException = ex as Brimeto.Connect.Client.Exceptions.ApiRequestException;
-                // 999 marks a failure that carried no HTTP status, such as a parse or network
-                // error.
-                int httpCode = !(apiException is null) ? (int)apiException.StatusCode : 999;
-                OnException(MD(29), ex, ((int)errorCodeList.BrimetoGetRegions).ToString(), httpCode.ToString());
-            }
-            return collection;
-        }
         public async Task<List<Core.Cloud.Model.BrimetoConnectLicenseOptionModel>> GetBrimetoConnectLicenses()
         {
             List<Core.Cloud.Model.BrimetoConnectLicenseOptionModel> collection = new List<Core.Cloud.Model.BrimetoConnectLicenseOptionModel>();
             try
             {
-                await SyncProject();
                 // Accessing Client creates it if needed; the null check covers CreateClient
                 // returning no client.
                 if (Client is null) return collection;
-                Data.Permission permission = Data.Permission.Read;
-                Projects.ProjectCloudRepository project = await Client.Projects.SelectProject(SolvarixIdsProvider.ProjectId, permission);
-                Licensing.LicensingHolder licensing = await project.Licensing.GetLicenses();
-                // Null feature entries are skipped instead of being mapped.
-                foreach (Licensing.LicenseFeatureDetailsDto licenseFeatureDetailsDtoItem in licensing.Features)
+                // Null licence entries are skipped instead of being mapped.
+                foreach (Brimeto.Connect.Client.Models.License licenseItem in await Client.GetLicensesAsync())
                 {
-                    if (licenseFeatureDetailsDtoItem is null) continue;
+                    if (licenseItem is null) continue;
                     Core.Cloud.Model.BrimetoConnectLicenseOptionModel brimetoConnectLicenseOptionModel = new Core.Cloud.Model.BrimetoConnectLicenseOptionModel()
                     {
-                        FeatureId = licenseFeatureDetailsDtoItem.Id,
-                        Name = licenseFeatureDetailsDtoItem.Name,
-                        Version = licenseFeatureDetailsDtoItem.Version,
-                        Validation = licenseFeatureDetailsDtoItem.Validation,
-                        Activation = licenseFeatureDetailsDtoItem.Activation,
-                        HasFullLicense = licenseFeatureDetailsDtoItem.IsFullLicense(),
-                        Start = licenseFeatureDetailsDtoItem.Start,
-                        End = licenseFeatureDetailsDtoItem.End,
-                        IsLimitedTerm = licenseFeatureDetailsDtoItem.IsTerm,
-                        UsageLimit = licenseFeatureDetailsDtoItem.UsageLimit,
-                        IsUsageLimited = licenseFeatureDetailsDtoItem.IsUsageBased,
-                        BrimetoConnectManager = this
+                        Id = licenseItem.Identifier,
+                        Name = licenseItem.Identifier,
+                        BrimetoLicense = licenseItem
                     };
                     collection.Add(brimetoConnectLicenseOptionModel);
                 }
-                licensing.Dispose();
             }
             catch(Exception ex)
             {
-                Data.BadResponseException badResponse;
                 Brimeto.Connect.Client.Exceptions.ApiRequestException apiException;
                 apiException = ex as Brimeto.Connect.Client.Exceptions.ApiRequestException;
-                badResponse = (ex as Data.BadResponseException) ?? (apiException?.InnerException as Data.BadResponseException);
-                // The status code comes from the BadResponseException first, then from the
-                // ApiRequestException, and finally falls back to 999.
-                int httpCode = badResponse.direct() ?? (int?)apiException?.StatusCode ?? 999;
-                OnException(MD(13), ex, ((int)errorCodeList.BrimetoGetLicenses).ToString(), httpCode.ToString());                
+                // 999 marks a failure that carried no HTTP status, such as a network error.
+                int httpCode = (int?)apiException?.StatusCode ?? 999;
+                diagnostics.LaunchpadDiagnostics(ex, $"Error get Brimeto Connect licenses ({httpCode})");
             }
             return collection;
         }
