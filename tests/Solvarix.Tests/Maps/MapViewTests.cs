@@ -99,7 +99,9 @@ namespace Solvarix.Tests.Maps
             double eastBefore = Tap(map, 740, 960).WorldCoord.Longitude - 8.0;
             Assert.True(eastBefore > 0);
 
-            map.ZoomIn(false);
+            // The background map the user picked gives the zoom range.
+            new TileServiceManager().SelectedMapProvider = new MapProvider("Field", "Field", "http://127.0.0.1:9/{ZOOM}/{X}/{Y}.png", string.Empty, string.Empty, string.Empty);
+            map.ZoomIn(true);
             double eastAfter = Tap(map, 740, 960).WorldCoord.Longitude - 8.0;
             Assert.Equal(eastBefore / 2, eastAfter, 4);
 
