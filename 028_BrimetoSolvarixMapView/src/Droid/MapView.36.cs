@@ -33,6 +33,16 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         #region GL names
 
+        /// <summary>
+        /// First sizing of the view: the vertex, colour and text arrays the layers are written
+        /// into and the GL buffer names they are uploaded through.
+        /// </summary>
+        private void InitializeBuffers()
+        {
+            InitializeGraphicArrays();
+            InitializeFrameBuffer();
+        }
+
         /// <summary>Vertex array objects of the textured streams: point bitmaps, sprites, tiles.</summary>
         private void InitializeFrameBuffer2()
         {

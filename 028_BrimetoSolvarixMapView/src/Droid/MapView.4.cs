@@ -492,7 +492,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         InitializeScreenTexturedGraphicArray(out ago);
       if (_nodeTextures != null && _nodeTextures.Count == 0)
         InitGraphicBitmaps(Bitmap.Config.Argb8888);
-      InitializeGraphicArrays();
+      InitializeBuffers();
 
       // Jumps to the bounding-box zoom only when it is valid and differs by more than one level. A
       // result of 0 or less is ignored.
