@@ -206,13 +206,14 @@ public class TileManager
 
 			try
 			{
-				// A failed download returns false; it may leave a partial file at path, which
-				// File.Exists above would then treat as cached.
+				// A failed download returns false and removes what it wrote, so the tile is not
+				// taken as cached.
 				await webClient.DownloadFileTaskAsync(url, path);
 			}
 			catch (Exception e)
 			{
 				diagnostics.MapDiagnostics(e, "Manager.CacheTile: " + url);
+				File.Delete(path);
 				return false;
 			}
 		}
