@@ -250,12 +250,14 @@ namespace Brimeto.Connect.Data
             {
                 var entry = new TodoEntry { Identifier = todo.Identifier, Title = todo.Title, Label = todo.Label, Text = todo.Text, Status = todo.Status, IsDeleted = todo.IsDeleted };
                 entry.FileIdentifiers = storage.AttachmentList.Where(a => a.SourceId == todo.Id || (todo.Identifier != null && a.Source.Identifier == todo.Identifier))
-                    .Select(a => a.Target.Identifier ?? storage.FileList.FirstOrDefault(f => f.Id == a.TargetId)?.Identifier).Where(i => i != null).ToList();
+                    .Select(a => storage.FileList.FirstOrDefault(f => f.Id == a.TargetId && a.TargetId != 0)?.Identifier ?? a.Target.Identifier).Where(i => i != null).ToList();
                 var saved = await client.ProjectClient.Todos.SaveAsync(entry).ConfigureAwait(false);
                 todo.Identifier = saved?.Identifier ?? todo.Identifier;
+                todo.Modified = saved?.ModifiedOn ?? todo.Modified;
                 foreach (var attachment in storage.AttachmentList.Where(a => a.SourceId == todo.Id))
                 {
                     attachment.Source.Identifier = todo.Identifier;
+                    attachment.Target.Identifier = storage.FileList.FirstOrDefault(f => f.Id == attachment.TargetId)?.Identifier ?? attachment.Target.Identifier;
                 }
             }
             storage.Save();
@@ -327,6 +329,11 @@ namespace Brimeto.Connect.Data
                 {
                     file.IsDeleted = true;
                     deleted.Add(file);
+                }
+                // relations read before their files were known get the file names now
+                foreach (var attachment in storage.AttachmentList.Where(a => a.Target.Name == null))
+                {
+                    attachment.Target.Name = List.FirstOrDefault(f => f.Identifier == attachment.Target.Identifier)?.Name;
                 }
                 storage.Save();
                 progress?.Report(new SyncProgressEventArgs<LocalFile>(remote.Count, remote.Count, added, updated, deleted));

@@ -32,6 +32,7 @@ namespace Solvarix.Tests.Cloud
         {
             public int Status = 200;
             public string Body;
+            public byte[] BodyBytes;
             public string ContentType = "application/json";
             public Dictionary<string, string> Headers = new Dictionary<string, string>();
 
@@ -106,9 +107,9 @@ namespace Solvarix.Tests.Cloud
                 context.Response.Headers[header.Key] = header.Value;
             }
 
-            if (response.Body != null)
+            if (response.Body != null || response.BodyBytes != null)
             {
-                var bytes = Encoding.UTF8.GetBytes(response.Body);
+                var bytes = response.BodyBytes ?? Encoding.UTF8.GetBytes(response.Body);
                 context.Response.ContentType = response.ContentType;
                 context.Response.ContentLength64 = bytes.Length;
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
