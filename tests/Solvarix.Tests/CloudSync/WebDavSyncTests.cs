@@ -1,0 +1,195 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
+using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
+using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
+using Brimeto.Solvarix.Core.Cloud.Sync.Models;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Utils.Enums;
+using Xunit;
+
+namespace Solvarix.Tests.CloudSync
+{
+    /// <summary>
+    /// The WebDAV cloud jobs through the repository manager as the app calls it: choose the
+    /// service and log in (A3, as the user administration dialog does), synchronize the project
+    /// list (C1), upload (C2), download (C3), delete, log out (A4); against a WebDAV server on
+    /// 127.0.0.1 named in the share-service list.
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class WebDavSyncTests : IDisposable
+    {
+        private readonly LocalWebDavServer server = new LocalWebDavServer("surveyor", "secret");
+        private readonly CloudSyncHost host;
+
+        public WebDavSyncTests()
+        {
+            host = new CloudSyncHost(webDavUri: server.BaseUri);
+        }
+
+        public void Dispose()
+        {
+            host.Dispose();
+            server.Dispose();
+        }
+
+        private CloudLoginModel LoginModel(string password, Uri uri = null)
+        {
+            var service = host.Manager.ShareServices.First(s => s.CloudMode == CloudMode.WebDAV);
+            if (uri != null) service.Url = uri.ToString();
+            return new CloudLoginModel { ServiceModel = service, NetworkCredential = new NetworkCredential("surveyor", password) };
+        }
+
+        /// <summary>
+        /// The dialog's switch: verify, log the old session out, store service and credential
+        /// when the manager reports the logout, then synchronize.
+        /// </summary>
+        private async Task<LoginResult> ChooseWebDavAndLogIn()
+        {
+            var manager = host.Manager;
+            var loginModel = LoginModel("secret");
+            var result = await manager.VerifyLogin(loginModel);
+            if (result?.LoginStatus != LoginStatus.LoginSuccessful) return result;
+
+            void OnLoggingOut(object sender, EventArgs e)
+            {
+                manager.LoggingOut -= OnLoggingOut;
+                new CloudServiceProvider().SelectedServiceModel = loginModel.ServiceModel;
+                host.Authentication.SetCredentials(loginModel.ServiceModel.CloudMode, loginModel.NetworkCredential);
+            }
+            manager.LoggingOut += OnLoggingOut;
+            await manager.Logout();
+            await manager.Sync();
+            return result;
+        }
+
+        private string WriteLocalProject(string name, byte[] content)
+        {
+            var path = Path.Combine(host.Folders.MySolvarixDir, name + ".pdt");
+            File.WriteAllBytes(path, content);
+            return path;
+        }
+
+        private string RemotePath(string file) => server.BaseUri.AbsolutePath + "My Solvarix/" + file;
+
+        [Fact]
+        public async Task ChoosingWebDavLogsInAndOpensTheSolvarixFolder()
+        {
+            var result = await ChooseWebDavAndLogIn();
+
+            Assert.Equal(LoginStatus.LoginSuccessful, result.LoginStatus);
+            Assert.Equal(CloudMode.WebDAV, host.Manager.ServiceModel.CloudMode);
+            Assert.True(host.Manager.CloudAvailable);
+            Assert.Equal("surveyor", host.Authentication.WebDavNetworkCredential.UserName);
+            Assert.Contains(server.BaseUri.AbsolutePath + "My Solvarix/", server.Folders.Keys);
+        }
+
+        [Fact]
+        public async Task ProjectIsUploadedListedDownloadedByteIdenticalAndDeleted()
+        {
+            await ChooseWebDavAndLogIn();
+            var manager = host.Manager;
+            var content = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray();
+            var path = WriteLocalProject("site", content);
+
+            // C2: the local project goes up into the Solvarix folder.
+            var created = await manager.CreateSolvarixProjectModel(new SolvarixProjectModel { Name = "site", PdtFilePath = path }, null, false);
+            Assert.Equal(CreationStatus.Successful, created);
+            Assert.Equal(content, server.Files[RemotePath("site.pdt")]);
+
+            // C1: a project put on the server by another device is listed by the next sync.
+            server.Files[RemotePath("office.pdt")] = new byte[] { 1, 2, 3 };
+            await manager.Sync();
+            var cache = await manager.GetSolvarixProjectCache();
+            var office = cache.Single(p => p.Name == "office");
+            Assert.Equal(RemotePath("office.pdt"), ((SolvarixProjectWebDavCloudModel)office.SolvarixProjectCloudModel).Url);
+            Assert.Null(office.SolvarixProjectLocalModel);
+            var site = cache.Single(p => p.Name == "site");
+            Assert.NotNull(site.SolvarixProjectCloudModel);
+            Assert.NotNull(site.SolvarixProjectLocalModel);
+
+            // C3: the listed project comes down byte for byte and becomes a local project.
+            File.Delete(path);
+            Assert.True(await manager.DownloadSolvarixProject(site, null));
+            Assert.Equal(content, File.ReadAllBytes(path));
+            Assert.True(await manager.DownloadSolvarixProject(office, null));
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(host.Folders.MySolvarixDir, "office.pdt")));
+            Assert.NotNull((await manager.GetSolvarixProjectModel(office.Id)).SolvarixProjectLocalModel);
+
+            // Deleting in the cloud removes the file there; the local copy stays.
+            await manager.DeleteSolvarixProjectModel(site, DeleteProjectType.DeleteCloud);
+            Assert.False(server.Files.ContainsKey(RemotePath("site.pdt")));
+            Assert.True(File.Exists(path));
+        }
+
+        [Fact]
+        public async Task LogoutDropsTheCloudServiceAndTheProjectCache()
+        {
+            await ChooseWebDavAndLogIn();
+            server.Files[RemotePath("office.pdt")] = new byte[] { 1 };
+            await host.Manager.Sync();
+            Assert.NotEmpty(await host.Manager.GetSolvarixProjectCache());
+            var loggedOut = false;
+            host.Manager.LoggingOut += (s, e) => loggedOut = true;
+
+            await host.Manager.Logout();
+
+            Assert.True(loggedOut);
+            Assert.False(host.Manager.CloudAvailable);
+            Assert.False(host.Manager.Initialized);
+            Assert.Empty(await host.Manager.GetSolvarixProjectCache());
+        }
+
+        /// <summary>
+        /// The login answers the user sees: a refused password, a server that is not there, a
+        /// server that does not let the user write.
+        /// </summary>
+        [Fact]
+        public async Task LoginReportsRefusalMissingServerAndMissingPermission()
+        {
+            var refused = await host.Manager.VerifyLogin(LoginModel("wrong"));
+            Assert.Equal(LoginStatus.LoginFailedWrongCredentials, refused.LoginStatus);
+
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var downUri = new Uri($"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/dav/");
+            probe.Stop();
+            var down = await host.Manager.VerifyLogin(LoginModel("secret", downUri));
+            Assert.Equal(LoginStatus.LoginFailedNoConnection, down.LoginStatus);
+
+            server.Allow = "OPTIONS, GET, PROPFIND";
+            var readOnly = await host.Manager.VerifyLogin(LoginModel("secret", server.BaseUri));
+            Assert.Equal(LoginStatus.LoginFailedPermission, readOnly.LoginStatus);
+        }
+
+        /// <summary>
+        /// A file on the server and a project on the device under the same name are one project;
+        /// a file removed from the server takes away only the cloud record of a project the
+        /// device still holds.
+        /// </summary>
+        [Fact]
+        public async Task SyncJoinsSameNamedProjectsAndKeepsLocalCopiesOfRemovedOnes()
+        {
+            var path = WriteLocalProject("site", new byte[] { 9 });
+            await ChooseWebDavAndLogIn();
+            server.Files[RemotePath("site.pdt")] = new byte[] { 9 };
+
+            await host.Manager.Sync();
+            var site = Assert.Single(await host.Manager.GetSolvarixProjectCache());
+            Assert.NotNull(site.SolvarixProjectLocalModel);
+            Assert.IsType<SolvarixProjectWebDavCloudModel>(site.SolvarixProjectCloudModel);
+
+            server.Files.TryRemove(RemotePath("site.pdt"), out _);
+            await host.Manager.Sync();
+            site = Assert.Single(await host.Manager.GetSolvarixProjectCache());
+            Assert.NotNull(site.SolvarixProjectLocalModel);
+            Assert.Null(site.SolvarixProjectCloudModel);
+            Assert.True(File.Exists(path));
+        }
+    }
+}
