@@ -30,7 +30,7 @@ namespace Solvarix.Tests.Cloud
     [Collection("DependencyManager")]
     public class ConnectRepositoryTests : IDisposable
     {
-        static readonly byte[] PdtBytes = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7 % 251)).ToArray();
+        internal static readonly byte[] PdtBytes = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7 % 251)).ToArray();
 
         readonly ConnectTestService service = new ConnectTestService();
         readonly TempFolders folders;
@@ -42,14 +42,9 @@ namespace Solvarix.Tests.Cloud
             folders = ConnectServices.Register(service.Server.BaseUri);
             new ProjectCacheContext().Database.EnsureCreated();
 
-            // A Connect project with one survey (a todo linked to Solvarix/job1/job1.pdt), a
-            // template archive, a user coordinate system and a user CSV format.
-            project = service.AddProject("Roads");
+            // A Connect project with one survey, a template archive, a user coordinate system and a user CSV format.
+            project = service.AddSurveyProject(PdtBytes);
             var root = project.Project.RootFolderIdentifier;
-            var solvarix = service.AddFile(project, root, "Solvarix", null);
-            var job = service.AddFile(project, solvarix.Entry.Identifier, "job1", null);
-            var pdt = service.AddFile(project, job.Entry.Identifier, "job1.pdt", PdtBytes);
-            project.Todos.Add(new TodoEntry { Identifier = "t1", Title = "job1", Status = "RESOLVED", ModifiedOn = new DateTime(2026, 3, 1, 0, 0, 0, DateTimeKind.Utc), FileIdentifiers = { pdt.Entry.Identifier } });
             var templates = service.AddFile(project, root, "SolvarixTemplates", null);
             service.AddFile(project, templates.Entry.Identifier, "site.tzp", Zip(("site", "lookup"), ("site.fxl", "<features/>")));
             service.AddFile(project, templates.Entry.Identifier, "notes.txt", Encoding.UTF8.GetBytes("not a template"));

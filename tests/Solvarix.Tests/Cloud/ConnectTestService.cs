@@ -55,8 +55,11 @@ namespace Solvarix.Tests.Cloud
         public User Me { get; } = new User { Id = "acc-1", UserId = "user-1", Email = "surveyor@example.org" };
         public LocalHttpServer Server { get; }
 
-        public ConnectTestService()
+        readonly string token;
+
+        public ConnectTestService(string token = Token)
         {
+            this.token = token;
             Server = new LocalHttpServer(Answer);
         }
 
@@ -66,6 +69,19 @@ namespace Solvarix.Tests.Cloud
         {
             var project = new StoredProject { Project = new Project { Identifier = NewId("p"), Name = name, Location = "europe", RootFolderIdentifier = NewId("root") } };
             Projects.Add(project);
+            return project;
+        }
+
+        /// <summary>
+        /// A Connect project "Roads" with one survey: todo t1 linked to Solvarix/job1/job1.pdt.
+        /// </summary>
+        public StoredProject AddSurveyProject(byte[] pdtContent)
+        {
+            var project = AddProject("Roads");
+            var solvarix = AddFile(project, project.Project.RootFolderIdentifier, "Solvarix", null);
+            var job = AddFile(project, solvarix.Entry.Identifier, "job1", null);
+            var pdt = AddFile(project, job.Entry.Identifier, "job1.pdt", pdtContent);
+            project.Todos.Add(new TodoEntry { Identifier = "t1", Title = "job1", Status = "RESOLVED", ModifiedOn = new DateTime(2026, 3, 1, 0, 0, 0, DateTimeKind.Utc), FileIdentifiers = { pdt.Entry.Identifier } });
             return project;
         }
 
@@ -82,7 +98,7 @@ namespace Solvarix.Tests.Cloud
 
         LocalHttpServer.Response Answer(LocalHttpServer.Request request)
         {
-            if (request.Headers["Authorization"] != "Bearer " + Token)
+            if (request.Headers["Authorization"] != "Bearer " + token)
             {
                 return LocalHttpServer.Response.Json("{\"error\":\"invalid_token\"}", 401);
             }

@@ -31,11 +31,12 @@ namespace Solvarix.Tests.CloudSync
     /// </summary>
     internal sealed class CloudSyncHost : IDisposable
     {
-        public CloudSyncHost(Uri webDavUri = null, Uri mapsUri = null, Uri processorUri = null)
+        public CloudSyncHost(Uri webDavUri = null, Uri mapsUri = null, Uri processorUri = null, Uri connectUri = null)
         {
             DependencyManager.ResetService();
             SyncServiceUrls.MapsUri = mapsUri?.ToString();
             SyncServiceUrls.ProcessorUri = processorUri?.ToString();
+            SyncServiceUrls.ConnectUri = connectUri?.ToString();
             DependencyManager.Add<IDiagnostics, MapsDiagnostics>(InjectionType.SingleInstance);
             DependencyManager.Add<IRepositoryManager, Brimeto.Solvarix.Core.Cloud.Sync.RepositoryManager>(InjectionType.SingleInstance);
             DependencyManager.Add<IServiceUrlProvider, SyncServiceUrls>(InjectionType.SingleInstance);
@@ -48,6 +49,7 @@ namespace Solvarix.Tests.CloudSync
             Register(typeof(INavigationManager));
             Register(typeof(IBrimetoLicensingV2));
             Register(typeof(ISolvarix));
+            Register(typeof(ISolvarixFileManager));
 
             Folders = (TempFolders)DependencyManager.Get<IFolderProvider>();
             SolvarixModel.Instance.ApplicationManager.iSolvarix = DependencyManager.Get<ISolvarix>();
@@ -55,6 +57,7 @@ namespace Solvarix.Tests.CloudSync
             {
                 "Office WebDAV," + webDavUri + ",webdav",
                 "Maps,,maps",
+                connectUri == null ? string.Empty : "Connect,,connect",
             });
         }
 
@@ -91,10 +94,16 @@ namespace Solvarix.Tests.CloudSync
     /// The user's sign-in as the Android handler keeps it: the WebDAV credential stored per cloud
     /// mode, the Brimeto ID sign-in as a state the test sets.
     /// </summary>
-    internal sealed class SyncAuthentication : IAuthenticationHandler
+    internal sealed class SyncAuthentication : IAuthenticationHandler, ICredentialsProvider
     {
         public bool SignedIn { get; set; } = true;
-        public ICredentialsProvider CredentialsProvider => null;
+        public ICredentialsProvider CredentialsProvider => this;
+        public Task AuthorizeAsync(System.Net.Http.HttpRequestMessage request)
+        {
+            request.Headers.Authorization = SignedIn ? new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", MapsServices.Token) : null;
+            return Task.CompletedTask;
+        }
+        public Task InvalidateAndAuthorizeAsync(System.Net.Http.HttpRequestMessage request, System.Net.Http.HttpResponseMessage response) => AuthorizeAsync(request);
         public Task<string> GetAccessToken() => Task.FromResult(SignedIn ? MapsServices.Token : null);
         public Task<string> GetIdTokenRefreshed() => Task.FromResult(SignedIn ? "id-token" : null);
         public Task<bool> GetAuthenticated() => Task.FromResult(SignedIn);
@@ -115,12 +124,13 @@ namespace Solvarix.Tests.CloudSync
     {
         public static string MapsUri;
         public static string ProcessorUri;
+        public static string ConnectUri;
 
         public BrimetoEndpointType BrimetoServicesDeploymentEnvironmentType { get; set; }
         public EnvironmentType SolvarixServicesDeploymentEnvironmentType { get; set; }
         public ClientCredentials BrimetoConnectClientCredential => null;
         public ClientCredentials SolvarixProcessorClientCredential => new ClientCredentials("processor-id", "processor-secret", null, "Solvarix");
-        public string BrimetoConnectServiceUri => null;
+        public string BrimetoConnectServiceUri => ConnectUri;
         public string BrimetoAuthorityServiceUri => null;
         public string BrimetoConnectMapsServiceUri => MapsUri;
         public string UserCoordinateSystemServiceUri => null;
