@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
@@ -22,26 +21,12 @@ namespace Brimeto.Connect.Client
     }
 
     /// <summary>
-    /// Parameters a client signs in with for one project.
-    /// </summary>
-    public class ClientParameters
-    {
-        public ClientParameters(string projectId)
-        {
-            ProjectId = projectId;
-        }
-
-        public string ProjectId { get; set; }
-    }
-
-    /// <summary>
     /// Client of the Connect core service, over the Connect HTTP client.
     /// </summary>
     public class BrimetoConnectClient : IClient
     {
         readonly BrimetoConnectHttpClient http;
         readonly Uri baseUri;
-        string accessToken;
 
         public BrimetoConnectClient(BrimetoConnectClientConfig config, ICredentialsProvider credentialsProvider)
         {
@@ -54,11 +39,7 @@ namespace Brimeto.Connect.Client
 
         public User CurrentUser { get; private set; }
 
-        public string ProjectId { get; private set; }
-
         internal BrimetoConnectHttpClient Http => http;
-
-        internal string AccessToken => accessToken;
 
         internal Uri Resolve(string relative)
         {
@@ -68,7 +49,7 @@ namespace Brimeto.Connect.Client
 
         internal async Task<T> SendAsync<T>(HttpMethod method, string relative, object body, CancellationToken cancellationToken)
         {
-            var request = http.CreateRequest(method, Resolve(relative), accessToken);
+            var request = http.CreateRequest(method, Resolve(relative), null);
             if (body != null)
             {
                 request.WithContent(new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"));
@@ -82,26 +63,6 @@ namespace Brimeto.Connect.Client
                 }
                 return string.IsNullOrEmpty(text) ? default(T) : JsonConvert.DeserializeObject<T>(text);
             }
-        }
-
-        /// <summary>
-        /// Signs in with a user name and password; the token answered authorizes the later calls.
-        /// </summary>
-        public async Task Login(string login, string password)
-        {
-            var token = await SendAsync<TokenResponse>(HttpMethod.Post, "token", new { username = login, password }, CancellationToken.None);
-            accessToken = token?.AccessToken;
-            CurrentUser = null;
-            await InitializeBrimetoConnectUserAsync(CancellationToken.None);
-        }
-
-        /// <summary>
-        /// Signs the (already authorized) client in for a project.
-        /// </summary>
-        public async Task Login(ClientParameters parameters, CancellationToken cancellationToken)
-        {
-            ProjectId = parameters?.ProjectId;
-            await InitializeBrimetoConnectUserAsync(cancellationToken);
         }
 
         public bool IsTokenValid()
@@ -162,26 +123,6 @@ namespace Brimeto.Connect.Client
             }
             return Task.FromResult<IProjectClient>(new ProjectClient(this, project));
         }
-
-        /// <summary>
-        /// Opens a file of the signed-in project by its server path.
-        /// </summary>
-        public Stream OpenFile(string serverPath, string name)
-        {
-            var relative = "projects/" + Uri.EscapeDataString(ProjectId ?? string.Empty) + "/content?path=" + Uri.EscapeDataString(Path.Combine(serverPath ?? string.Empty, name ?? string.Empty).Replace('\\', '/'));
-            var response = http.CreateBinaryRequest(HttpMethod.Get, Resolve(relative), accessToken).SendAsync().GetAwaiter().GetResult();
-            if (!response.IsSuccessStatusCode)
-            {
-                throw new ApiRequestException(response.StatusCode, name);
-            }
-            return response.Content.ReadAsStreamAsync().GetAwaiter().GetResult();
-        }
-
-        class TokenResponse
-        {
-            [JsonProperty("access_token")]
-            public string AccessToken { get; set; }
-        }
     }
 
     public static class BrimetoConnectClientExtensions
@@ -189,35 +130,6 @@ namespace Brimeto.Connect.Client
         public static Task<IProjectClient> GetProjectClientAsync(BrimetoConnectClient client, Project project, CancellationToken cancellationToken)
         {
             return client.GetProjectClientAsync(project, cancellationToken);
-        }
-    }
-
-    /// <summary>
-    /// The application's Connect session: the client last signed in, its server and project.
-    /// </summary>
-    public static class BrimetoConnectApplication
-    {
-        public static BrimetoConnectClient Client { get; set; }
-
-        public static string ServerLocation { get; set; }
-
-        public static string ProjectId => Client?.ProjectId;
-
-        /// <summary>
-        /// The interactive web sign-in; there is no web view here, so the session stays as it is.
-        /// </summary>
-        public static Task LoginWebView()
-        {
-            return Task.CompletedTask;
-        }
-
-        public static Stream OpenFile(string serverPath, string name)
-        {
-            if (Client == null)
-            {
-                throw new InvalidOperationException("No Connect client is signed in.");
-            }
-            return Client.OpenFile(serverPath, name);
         }
     }
 }

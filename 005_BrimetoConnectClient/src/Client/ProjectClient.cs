@@ -84,7 +84,7 @@ namespace Brimeto.Connect.Client
         public async Task<FileEntry> UploadAsync(string parentIdentifier, string name, Stream content, CancellationToken cancellationToken)
         {
             var relative = Root + "files?parent=" + Uri.EscapeDataString(parentIdentifier ?? string.Empty) + "&name=" + Uri.EscapeDataString(name);
-            var request = client.Http.CreateBinaryRequest(HttpMethod.Post, client.Resolve(relative), client.AccessToken).WithContent(new StreamContent(content));
+            var request = client.Http.CreateBinaryRequest(HttpMethod.Post, client.Resolve(relative), null).WithContent(new StreamContent(content));
             using (var response = await request.SendAsync(cancellationToken).ConfigureAwait(false))
             {
                 var text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
@@ -98,7 +98,7 @@ namespace Brimeto.Connect.Client
 
         public async Task<Stream> DownloadAsync(string identifier, CancellationToken cancellationToken)
         {
-            var request = client.Http.CreateBinaryRequest(HttpMethod.Get, client.Resolve(Root + "files/" + Uri.EscapeDataString(identifier) + "/content"), client.AccessToken);
+            var request = client.Http.CreateBinaryRequest(HttpMethod.Get, client.Resolve(Root + "files/" + Uri.EscapeDataString(identifier) + "/content"), null);
             var response = await request.SendAsync(cancellationToken).ConfigureAwait(false);
             if (!response.IsSuccessStatusCode)
             {

@@ -23,32 +23,6 @@ namespace Brimeto.Connect.Client.Models
         public License License { get; set; }
     }
 
-    public class ProjectToCreate
-    {
-        public string AccountId { get; set; }
-
-        public string AccountUserId { get; set; }
-
-        public string Name { get; set; }
-
-        public string OwnerName { get; set; }
-
-        public string Description { get; set; }
-
-        public GeoLocation GeoLocation { get; set; }
-    }
-
-    public class GeoLocation
-    {
-        public string Projection { get; set; }
-
-        public string Location { get; set; }
-
-        public string PrimaryRegion { get; set; }
-
-        public string SecondaryStorageLocation { get; set; }
-    }
-
     public class License
     {
         public string Identifier { get; set; }
