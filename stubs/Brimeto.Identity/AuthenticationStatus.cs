@@ -5,7 +5,6 @@ namespace Brimeto.Identity.OAuth.Model
     public enum AuthenticationStatus
     {
         LoggedOut,
-        LoggedIn,
-        NoEnvironmentAccess
+        LoggedIn
     }
 }
