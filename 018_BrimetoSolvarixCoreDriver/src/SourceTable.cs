@@ -475,17 +475,17 @@ namespace Brimeto.Solvarix.Core.Driver
         /// <summary>
         /// The datastreams
         /// </summary>
-        public List<NTRIPDataStream> DataStreams;
+        public List<NTRIPDataStream> DataStreams = new List<NTRIPDataStream>();
 
         /// <summary>
         /// The casters
         /// </summary>
-        public List<NTRIPCaster> Casters;
+        public List<NTRIPCaster> Casters = new List<NTRIPCaster>();
 
         /// <summary>
         /// The networks
         /// </summary>
-        public List<NTRIPNetwork> Networks;
+        public List<NTRIPNetwork> Networks = new List<NTRIPNetwork>();
 
         public string DnsIP;
         public string DnsPort;

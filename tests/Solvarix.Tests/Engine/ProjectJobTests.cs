@@ -154,7 +154,7 @@ namespace Solvarix.Tests.Engine
             Assert.False(_s.Store.coordAtIndex(ref none, 5));
         }
 
-        private static void Register(Type iface)
+        internal static void Register(Type iface)
         {
             typeof(DependencyManager).GetMethod(nameof(DependencyManager.Add))
                 .MakeGenericMethod(iface, DefaultType(iface))
