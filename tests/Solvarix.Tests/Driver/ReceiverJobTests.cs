@@ -168,6 +168,38 @@ namespace Solvarix.Tests.Driver
         }
 
         [Fact]
+        public async Task Averaging_E2_StoppedBeforeAnyEpoch_StoresNoPoint()
+        {
+            await OpenProject();
+            ChooseRover();
+            _s.TurnOnGNSS(false);
+
+            _s.StartEpochCollection(CollectionMode.Fourhz);
+            Assert.True(_s.GNSSUnit.Averaging);
+            _s.GNSSUnit.StopAveragingUseData();
+
+            Assert.False(_s.GNSSUnit.Averaging);
+            Assert.Equal(-1, DependencyManager.Get<IGNSSDriverModel>().MeasureModeSettings.gpscoll_count);
+            Assert.Equal(0, _s.Store.NODE_FreenodeCount);
+        }
+
+        [Fact]
+        public void ContinuousLogging_E3_StartsAndStopsOnTheUnit()
+        {
+            ChooseRover();
+            _s.TurnOnGNSS(false);
+
+            DependencyManager.Get<IGNSSDriverModel>().MeasureModeSettings.gpscoll_cont_interval = 5;
+
+            _s.StartGNSSContinuous(ContinuousMode.byTime);
+            Assert.Equal(ContinuousMode.byTime, _s.GNSSUnit.Continuous);
+            _s.StopGNSSContinuous();
+
+            Assert.Equal(ContinuousMode.none, _s.GNSSUnit.Continuous);
+            Assert.Equal(-1, DependencyManager.Get<IGNSSDriverModel>().MeasureModeSettings.gpscoll_count);
+        }
+
+        [Fact]
         public void NtripSourceTable_L3_IsFetchedFromTheCasterAndParsed()
         {
             const string table = "STR;MOUNT1;Zurich;RTCM 3.2;1004(1),1012(1);2;GPS+GLO;NET1;CHE;47.38;8.54;1;0;sNTRIP;none;B;N;9600;\n"
