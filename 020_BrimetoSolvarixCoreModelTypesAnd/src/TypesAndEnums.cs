@@ -563,9 +563,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         NS_FREE,
         NS_FIXED,
         NS_FIXEDFREE,
-        // Read by the engine (015) under these names, which stood under no name here.
-        calc = 7,
-        PASS,
+        // Read by the engine (015) under these names, which stood under no name here. calc is the
+        // state the stake-out report lists: a node whose checks are the stake-out's fixed ones.
+        calc = NS_FIXED,
+        PASS = 7,
         FAIL,
     }
 

@@ -9,6 +9,7 @@ using Column = Brimeto.Solvarix.Core.Base.Storage.PointManagement.PointManColumn
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
@@ -50,7 +51,7 @@ namespace Solvarix.Tests.Engine
             DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
             DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
             DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
-            foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(IGnssDeviceFactory), typeof(ICompassUnit) })
+            foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(IGnssDeviceFactory), typeof(ICompassUnit), typeof(IVersionInfo) })
                 WorkflowTests.Register(host);
             DependencyManager.Add<ISolvarix, SolvarixEngine>(InjectionType.SINGLETON);
 
@@ -298,6 +299,74 @@ namespace Solvarix.Tests.Engine
             es.ESCODE_UndoRequested();
             Assert.Equal(0, code.PointsPlaced);
             Assert.Equal(0, _s.Store.GraphicCount);
+        }
+
+        /// <summary>
+        /// A design point and a stake-out of it started as the stakeout bar starts one (J1).
+        /// </summary>
+        private async Task<int> StakeOutDesignPoint(bool verify)
+        {
+            await CreateAndOpen();
+            int target = _s.Store.EnsureNodeExistsAndSendIndex(new coord(100, 200, 10));
+            SolvarixModel.Instance.ApplicationManager.mainButtonMode = verify ? MainButtonMode.VERIFY : MainButtonMode.STAKE_OUT;
+            _s.Stakeout.SetMode(true);
+            _s.Stakeout.VerifyMode = verify;
+            _s.Stakeout.StartWithIndex(target, true);
+            Assert.Equal(target, _s.Stakeout.StakeOutTarget);
+            return target;
+        }
+
+        private static gpsnode Fix(double x, double y, double z)
+        {
+            var fix = new gpsnode();
+            fix.grec.newc = new coord(x, y, z);
+            return fix;
+        }
+
+        private List<verifycheckrec> Checks(int target)
+        {
+            var checks = new List<verifycheckrec>();
+            bool flag = false;
+            _s.Store.VERI_GetVerifyCollection(target, ref checks, ref flag);
+            return checks;
+        }
+
+        [Fact]
+        public async Task StakeoutPoint_J1_RecordsTheMeasuredStakeoutCheck()
+        {
+            int target = await StakeOutDesignPoint(false);
+
+            _s.logGPSpoint(Fix(100.02, 199.99, 10.01), false);
+
+            var check = Assert.Single(Checks(target));
+            Assert.Equal(100.02, At(check.nodeindex).x, 6);
+            Assert.Equal(VerifyType.STAKEOUT, check.flagtype);
+        }
+
+        [Fact]
+        public async Task StakeoutReport_D4_ListsTheStakedPoint()
+        {
+            int target = await StakeOutDesignPoint(false);
+            _s.logGPSpoint(Fix(100.02, 199.99, 10.01), false);
+
+            _s.GenerateStakeoutReport();
+
+            string report = Path.Combine(_folders.MySolvarixDir, Project + ".stakeout.html");
+            Assert.True(File.Exists(report));
+            Assert.Contains(_s.Store.Pointsystem.getdisplaystrip(_s.Store.GetAnyFreenode(target).pnr_index).Trim(), File.ReadAllText(report));
+        }
+
+        [Fact]
+        public async Task VerifyPoint_J2_StoresAPassiveCheckAgainstTheTarget()
+        {
+            int target = await StakeOutDesignPoint(true);
+
+            // As the verify dialog accepts the measured position.
+            _s.RemotelogStakeoutGPSpoint(Fix(99.98, 200.01, 9.99), stakeoutoptype.verify, VerifyAcceptMode.accept);
+
+            var check = Assert.Single(Checks(target));
+            Assert.Equal(VerifyType.passive, check.flagtype);
+            Assert.Contains(target, _s.Stakeout.StakedPointList);
         }
     }
 }

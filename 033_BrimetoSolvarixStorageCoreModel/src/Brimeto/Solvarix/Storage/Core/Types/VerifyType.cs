@@ -9,8 +9,10 @@ namespace Brimeto.Solvarix.Storage.Core.Types
     {
         passive = 0,
         semicontrolled = 1,
-        STAKEOUT = 2,
         FIXED_STD = 3,
+        // The check a point stake-out records (logGPSpoint writes it as FIXED_STD, the stake-out
+        // report and the set-out counts read it as STAKEOUT).
+        STAKEOUT = FIXED_STD,
         Line = 4,
         Missing = 5,
         DifferenceOfCoord = 6,
