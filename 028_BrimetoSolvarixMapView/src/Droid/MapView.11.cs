@@ -309,7 +309,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // 2D text elements are always released with depth, whatever the caller passed.
                     if (vboObject.graphicElement == "2DText" && !hasDepth)
                         hasDepth = true;
-                    ReleaseBuffersVisibility(vboObject, releaseElementFlag, hasDepth);
+                    DeleteGraphicObject(vboObject, releaseElementFlag, hasDepth);
                 }
                 // This only clears the local parameter; the caller's reference and the collection
                 // entry are unchanged.

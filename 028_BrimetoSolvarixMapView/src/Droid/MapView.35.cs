@@ -29,50 +29,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// Deletes the GL names of one element. The texture goes only with depth (texts always
-        /// are), the vertex data kept on the element only with releaseElementFlag.
-        /// </summary>
-        private void ReleaseBuffersVisibility(VBOObject vboObject, bool releaseElementFlag, bool hasDepth)
-        {
-            if (vboObject == null)
-                return;
-
-            if (vboObject.vaoID != 0)
-            {
-                GL.DeleteVertexArrays(1, ref vboObject.vaoID);
-                vboObject.vaoID = 0;
-            }
-            if (vboObject.VertexId != 0)
-            {
-                GL.DeleteBuffers(1, ref vboObject.VertexId);
-                vboObject.VertexId = 0;
-            }
-            if (vboObject.IndicsId != 0)
-            {
-                GL.DeleteBuffers(1, ref vboObject.IndicsId);
-                vboObject.IndicsId = 0;
-            }
-            if (vboObject.TextureCoordId != 0)
-            {
-                GL.DeleteBuffers(1, ref vboObject.TextureCoordId);
-                vboObject.TextureCoordId = 0;
-            }
-            if (hasDepth && vboObject.TextureId != 0)
-            {
-                GL.DeleteTexture(vboObject.TextureId);
-                vboObject.TextureId = 0;
-            }
-            CheckMapGLError();
-
-            if (releaseElementFlag)
-            {
-                vboObject.verticesArray = null;
-                vboObject.texturesArray = null;
-                vboObject.indicesArray = null;
-            }
-        }
-
-        /// <summary>
         /// Adds a legend graphic (copyright, scale bar, compass) under its key, replacing one of
         /// the same key.
         /// </summary>

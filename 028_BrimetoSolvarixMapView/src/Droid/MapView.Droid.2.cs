@@ -99,7 +99,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         foreach (VBOObject obj in vboCopyright.vboGraphicElements)
                         {
-                            ReleaseBuffersVisibility(obj, true, false);
+                            DeleteGraphicObject(obj, true, false);
                         }
 
                         dictLegendObj.Remove("copyrightText");
