@@ -314,6 +314,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // repeated uploads of one project get distinct names.
             var fileName = string.Concat(oldSolvarixProjectModel.Name, "_", oldSolvarixProjectModel.Title, "_", DateTimeOffset.Now.ToString("yyyy_MM_dd_hh_mm_ss_ff_tt"), ".pdt11");
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 9");
+            // The project file goes up to its cloud address (UploadProjectAsync) before the cloud
+            // record is replaced.
+            await UploadProjectAsync(oldSolvarixProjectModel, progressChanged);
 
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 10");
             var operationState = CloudOperationState.Completed;

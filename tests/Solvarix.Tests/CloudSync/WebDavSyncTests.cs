@@ -121,6 +121,11 @@ namespace Solvarix.Tests.CloudSync
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(host.Folders.MySolvarixDir, "office.pdt")));
             Assert.NotNull((await manager.GetSolvarixProjectModel(office.Id)).SolvarixProjectLocalModel);
 
+            // A project changed on the device and saved to the cloud replaces the server's copy.
+            File.WriteAllBytes(path, new byte[] { 4, 5 });
+            await manager.UpdateSolvarixProjectModel(site, null, false, false);
+            Assert.Equal(new byte[] { 4, 5 }, server.Files[RemotePath("site.pdt")]);
+
             // Deleting in the cloud removes the file there; the local copy stays.
             await manager.DeleteSolvarixProjectModel(site, DeleteProjectType.DeleteCloud);
             Assert.False(server.Files.ContainsKey(RemotePath("site.pdt")));
