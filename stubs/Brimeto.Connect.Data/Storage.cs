@@ -371,7 +371,15 @@ namespace Brimeto.Connect.Data
             });
         }
 
-        public IEnumerator<Attachment> GetEnumerator() => storage.AttachmentList.Where(a => !a.IsDeleted).ToList().GetEnumerator();
+        /// <summary>The relations whose todo and file both still exist.</summary>
+        public IEnumerator<Attachment> GetEnumerator() => storage.AttachmentList.Where(a => !a.IsDeleted && !EndDeleted(a)).ToList().GetEnumerator();
+
+        bool EndDeleted(Attachment attachment)
+        {
+            var todo = storage.TodoList.FirstOrDefault(t => (attachment.SourceId != 0 && t.Id == attachment.SourceId) || (t.Identifier != null && t.Identifier == attachment.Source.Identifier));
+            var file = storage.FileList.FirstOrDefault(f => (attachment.TargetId != 0 && f.Id == attachment.TargetId) || (f.Identifier != null && f.Identifier == attachment.Target.Identifier));
+            return todo?.IsDeleted == true || file?.IsDeleted == true;
+        }
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

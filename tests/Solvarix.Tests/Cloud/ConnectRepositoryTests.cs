@@ -180,6 +180,8 @@ namespace Solvarix.Tests.Cloud
             Assert.False(project.Files.Single(f => f.Entry.Name == "Solvarix").Entry.IsDeleted);
             Assert.Empty(await CachedProjects());
             Assert.Equal(new[] { cached.Id }, removed);
+            Assert.True(await repository.SyncNow(CancellationToken.None));
+            Assert.Empty(await CachedProjects());
         }
 
         [Fact]
