@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     if (ct.IsCancellationRequested)
                         return false;
 
-                    // All remaining projects are loaded at the same time, so InsertOrUpdateAsync
+                    // All remaining projects are loaded at the same time, so CreateCloudModel
                     // can run concurrently for different projects.
                     var hasDatabase = await Task.WhenAll(models.Select(item => this.PopulateFromStorage(item, ct)).ToArray());
 

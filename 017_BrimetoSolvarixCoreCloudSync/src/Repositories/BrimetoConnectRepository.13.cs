@@ -76,7 +76,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     if (cancellationToken.IsCancellationRequested)
                         return false;
 
-                    // Each unmatched folder's storage is disposed when the block ends. GetStorage
+                    // Each unmatched folder's storage is disposed when the block ends. The lookup
                     // may return null, so that case is skipped.
                     using (var _storage = TryGetBrimetoConnectDatabase(projectDirInfo.Name))
                     {

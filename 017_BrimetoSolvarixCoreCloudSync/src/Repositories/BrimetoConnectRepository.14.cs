@@ -130,7 +130,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 						continue;
 					}
 
-					// Checked before UpdateDatabase so a cancelled pull does not register a
+					// Checked before PopulateFromStorage so a cancelled pull does not register a
 					// project locally.
 					if (cancellationToken.IsCancellationRequested)
 					{
