@@ -177,11 +177,13 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
-        /// Whether the hub survey asks for the mapping feature: mapping-grade receivers only.
+        /// Whether the hub survey asks for the mapping feature: for receivers run through the
+        /// BlueBottle/Catalyst driver (the start sets "to" for them), whose corrections the Catalyst
+        /// licence governs.
         /// </summary>
         private bool UseMappingFeature()
         {
-            return GPS_model() == Brimeto.Solvarix.Storage.Core.Types.GpsModel.GNSS_SSI_Minimal;
+            return to;
         }
 
         /// <summary>

@@ -99,6 +99,24 @@ namespace Solvarix.Tests.Driver
         }
 
         [Fact]
+        public void LicenceStep_A1_OfflineWithoutACachedUser_ReportsTheHeartBeatExpired()
+        {
+            var network = global::Android.Net.ConnectivityManager.Network;
+            global::Android.Net.ConnectivityManager.Network = null;
+            try
+            {
+                LicensingResult result = DependencyManager.Get<IBrimetoLicensingV2>().GetLicenseAsync().Result;
+
+                Assert.True(result.IsError);
+                Assert.Equal("HeartBeatExpired", Assert.Single(result.MessageList));
+            }
+            finally
+            {
+                global::Android.Net.ConnectivityManager.Network = network;
+            }
+        }
+
+        [Fact]
         public void ChosenReceiver_L1_ComesFromTheFactory()
         {
             Assert.True(ChooseRover());
