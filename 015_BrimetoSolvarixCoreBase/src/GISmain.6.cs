@@ -34,7 +34,9 @@ namespace Brimeto.Solvarix.Core.Base
             if (gidx == null) { return; }
 
 
-            var oldData = ajm.Store.GisDataModelList.FindIndex(x => x == gisRecordModel);
+            // The display edits a clone of the stored record (ReadGisRecordModelForGraphic with
+            // cloneRecord), which is the stored one by its guid.
+            var oldData = ajm.Store.GisDataModelList.FindIndex(x => x == gisRecordModel || x.SolvarixGuid == gisRecordModel.SolvarixGuid);
             if (oldData < 0)
             {
                 // add new item to table

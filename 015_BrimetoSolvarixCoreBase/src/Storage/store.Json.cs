@@ -110,7 +110,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					if (cancellationToken.IsCancellationRequested) {
 						return null;
 					}
-					result.GisRecord = LoadGis(files);
+					// The GIS records are the unpacked _DATA.xml.
+					result.GisRecord = LoadGis(files.Where(f => f.EndsWith(Brimeto.Solvarix.Storage.Pdt11.Types.ProjectDataExtension.DataXml)).ToList());
 					if (Constants.REAdiag2) {
 						diagnostics.tpdiagwriteClocked("Deserialize Start " + pdnfilename);
 					}

@@ -15,6 +15,7 @@ using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Solvarix.Tests.CoordinateSystem;
 using Solvarix.Tests.Storage;
@@ -337,6 +338,7 @@ namespace Solvarix.Tests.Engine
             int target = await StakeOutDesignPoint(false);
 
             _s.logGPSpoint(Fix(100.02, 199.99, 10.01), false);
+            await SaveAndReopen();
 
             var check = Assert.Single(Checks(target));
             Assert.Equal(100.02, At(check.nodeindex).x, 6);
@@ -367,6 +369,70 @@ namespace Solvarix.Tests.Engine
             var check = Assert.Single(Checks(target));
             Assert.Equal(VerifyType.passive, check.flagtype);
             Assert.Contains(target, _s.Stakeout.StakedPointList);
+        }
+
+        /// <summary>A tree placed with its point feature code (E4): graphic 0.</summary>
+        private async Task PlaceTree(double x, double y)
+        {
+            await CreateAndOpen();
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+            es.ESCODE_Add("TREE");
+            es.ESCODE_GraphicChanged(EscodeType.Point);
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(x, y, 0));
+        }
+
+        private static void SetSpecies(GisRecordModel record, string species)
+        {
+            foreach (var value in record.GisRecordValueList)
+                if (value is GisRecordValueStringModel text)
+                    text.Value = species;
+        }
+
+        [Fact]
+        public async Task AttachGis_H1_KeepsTheRecordWithTheGraphic()
+        {
+            await PlaceTree(5, 5);
+
+            Assert.NotNull(_s.GisMain.CreateGisRecordModelForGraphic(0, "Tree", true, false));
+            await SaveAndReopen();
+
+            var record = _s.GisMain.ReadGisRecordModelForGraphic(0, false, false);
+            Assert.NotNull(record);
+            Assert.Equal("Tree", record.TableName);
+            Assert.Contains(0, record.SolvarixGraphicIdList);
+        }
+
+        [Fact]
+        public async Task EditGis_H2_StoresTheEnteredValue()
+        {
+            await PlaceTree(5, 5);
+            _s.GisMain.CreateGisRecordModelForGraphic(0, "Tree", true, false);
+
+            var record = _s.GisMain.ReadGisRecordModelForGraphic(0, false, true);
+            SetSpecies(record, "Oak");
+            _s.GisMain.UpdateGisRecordModelForGraphic("Tree", 0, record);
+            await SaveAndReopen();
+
+            var back = _s.GisMain.ReadGisRecordModelForGraphic(0, false, false);
+            Assert.Contains(back.GisRecordValueList, v => v is GisRecordValueStringModel t && t.Value == "Oak");
+        }
+
+        [Fact]
+        public async Task QueryGis_H5_TapNearTheFeatureFindsItsValues()
+        {
+            await PlaceTree(5, 5);
+            var record = _s.GisMain.CreateGisRecordModelForGraphic(0, "Tree", true, false);
+            SetSpecies(record, "Ash");
+            _s.GisMain.UpdateGisRecordModelForGraphic("Tree", 0, record);
+
+            // As the map's query tap: the graphics near the tapped point, then the first one's values.
+            var found = new List<int>();
+            _s.Store.GetNearestGraphics(new coord(5.1, 4.9, 0), ref found, 1.0, false, false);
+
+            Assert.Equal(0, Assert.Single(found));
+            Assert.Contains(_s.GisMain.GIS_GISforGraphicfromGisRecord(found[0]), d => "Ash".Equals(d.dataval?.ToString()));
         }
     }
 }
