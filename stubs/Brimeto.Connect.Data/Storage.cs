@@ -123,6 +123,18 @@ namespace Brimeto.Connect.Data
 
         internal void AddPerson(Person person) => Add(data.Persons, person);
 
+        /// <summary>Reads the project's members into the storage's persons.</summary>
+        internal async Task PullPersonsAsync(SyncClient client, CancellationToken cancellationToken)
+        {
+            foreach (var user in await client.ProjectClient.Users.ListAsync(cancellationToken).ConfigureAwait(false))
+            {
+                if (!data.Persons.Any(p => p.Identifier == user.UserId))
+                {
+                    AddPerson(new Person { Identifier = user.UserId, AccountId = user.UserId, Name = user.Email });
+                }
+            }
+        }
+
         public void Save()
         {
             Directory.CreateDirectory(folder);
@@ -187,6 +199,7 @@ namespace Brimeto.Connect.Data
         {
             try
             {
+                await storage.PullPersonsAsync(client, cancellationToken).ConfigureAwait(false);
                 var remote = (await client.ProjectClient.Todos.ListAsync(cancellationToken).ConfigureAwait(false)).ToList();
                 var added = new List<Todo>();
                 var updated = new List<Todo>();
@@ -237,12 +250,14 @@ namespace Brimeto.Connect.Data
             {
                 var entry = new TodoEntry { Identifier = todo.Identifier, Title = todo.Title, Label = todo.Label, Text = todo.Text, Status = todo.Status, IsDeleted = todo.IsDeleted };
                 entry.FileIdentifiers = storage.AttachmentList.Where(a => a.SourceId == todo.Id || (todo.Identifier != null && a.Source.Identifier == todo.Identifier))
-                    .Select(a => a.Target.Identifier ?? storage.FileList.FirstOrDefault(f => f.Id == a.TargetId)?.Identifier).Where(i => i != null).ToList();
+                    .Select(a => storage.FileList.FirstOrDefault(f => f.Id == a.TargetId && a.TargetId != 0)?.Identifier ?? a.Target.Identifier).Where(i => i != null).ToList();
                 var saved = await client.ProjectClient.Todos.SaveAsync(entry).ConfigureAwait(false);
                 todo.Identifier = saved?.Identifier ?? todo.Identifier;
+                todo.Modified = saved?.ModifiedOn ?? todo.Modified;
                 foreach (var attachment in storage.AttachmentList.Where(a => a.SourceId == todo.Id))
                 {
                     attachment.Source.Identifier = todo.Identifier;
+                    attachment.Target.Identifier = storage.FileList.FirstOrDefault(f => f.Id == attachment.TargetId)?.Identifier ?? attachment.Target.Identifier;
                 }
             }
             storage.Save();
@@ -305,6 +320,7 @@ namespace Brimeto.Connect.Data
                             (entry.IsDeleted ? deleted : updated).Add(file);
                         }
                         file.Name = entry.Name;
+                        file.Modified = entry.ModifiedOn;
                         file.ParentId = parent.Id;
                         file.IsDeleted = entry.IsDeleted;
                     }
@@ -313,6 +329,11 @@ namespace Brimeto.Connect.Data
                 {
                     file.IsDeleted = true;
                     deleted.Add(file);
+                }
+                // relations read before their files were known get the file names now
+                foreach (var attachment in storage.AttachmentList.Where(a => a.Target.Name == null))
+                {
+                    attachment.Target.Name = List.FirstOrDefault(f => f.Identifier == attachment.Target.Identifier)?.Name;
                 }
                 storage.Save();
                 progress?.Report(new SyncProgressEventArgs<LocalFile>(remote.Count, remote.Count, added, updated, deleted));
@@ -388,12 +409,13 @@ namespace Brimeto.Connect.Data.Sync
         }
 
         /// <summary>Creates the project's local storage at a path.</summary>
-        public Task<IStorage> CreateStorageAsync(string path)
+        public async Task<IStorage> CreateStorageAsync(string path)
         {
             var storage = new Storage(path);
             storage.SetProject(ProjectClient.Project, this);
+            await storage.PullPersonsAsync(this, CancellationToken.None).ConfigureAwait(false);
             storage.Save();
-            return Task.FromResult<IStorage>(storage);
+            return storage;
         }
     }
 }

@@ -19,6 +19,8 @@ namespace Brimeto.Connect.Client
         IFilesClient Files { get; }
 
         ITodosClient Todos { get; }
+
+        IUsersClient Users { get; }
     }
 
     public interface IFilesClient
@@ -41,7 +43,15 @@ namespace Brimeto.Connect.Client
         Task<TodoEntry> SaveAsync(TodoEntry todo, CancellationToken cancellationToken = default(CancellationToken));
     }
 
-    internal class ProjectClient : IProjectClient, IFilesClient, ITodosClient
+    /// <summary>
+    /// The users that are members of the project.
+    /// </summary>
+    public interface IUsersClient
+    {
+        Task<IQueryResult<User>> ListAsync(CancellationToken cancellationToken = default(CancellationToken));
+    }
+
+    internal class ProjectClient : IProjectClient, IFilesClient, ITodosClient, IUsersClient
     {
         readonly BrimetoConnectClient client;
 
@@ -56,6 +66,8 @@ namespace Brimeto.Connect.Client
         public IFilesClient Files => this;
 
         public ITodosClient Todos => this;
+
+        public IUsersClient Users => this;
 
         string Root => "projects/" + Uri.EscapeDataString(Project.Identifier ?? string.Empty) + "/";
 
@@ -72,7 +84,7 @@ namespace Brimeto.Connect.Client
         public async Task<FileEntry> UploadAsync(string parentIdentifier, string name, Stream content, CancellationToken cancellationToken)
         {
             var relative = Root + "files?parent=" + Uri.EscapeDataString(parentIdentifier ?? string.Empty) + "&name=" + Uri.EscapeDataString(name);
-            var request = client.Http.CreateBinaryRequest(HttpMethod.Post, client.Resolve(relative), client.AccessToken).WithContent(new StreamContent(content));
+            var request = client.Http.CreateBinaryRequest(HttpMethod.Post, client.Resolve(relative), null).WithContent(new StreamContent(content));
             using (var response = await request.SendAsync(cancellationToken).ConfigureAwait(false))
             {
                 var text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
@@ -86,7 +98,7 @@ namespace Brimeto.Connect.Client
 
         public async Task<Stream> DownloadAsync(string identifier, CancellationToken cancellationToken)
         {
-            var request = client.Http.CreateBinaryRequest(HttpMethod.Get, client.Resolve(Root + "files/" + Uri.EscapeDataString(identifier) + "/content"), client.AccessToken);
+            var request = client.Http.CreateBinaryRequest(HttpMethod.Get, client.Resolve(Root + "files/" + Uri.EscapeDataString(identifier) + "/content"), null);
             var response = await request.SendAsync(cancellationToken).ConfigureAwait(false);
             if (!response.IsSuccessStatusCode)
             {
@@ -103,6 +115,11 @@ namespace Brimeto.Connect.Client
         async Task<IQueryResult<TodoEntry>> ITodosClient.ListAsync(CancellationToken cancellationToken)
         {
             return new QueryResult<TodoEntry>(await client.SendAsync<List<TodoEntry>>(HttpMethod.Get, Root + "todos", null, cancellationToken));
+        }
+
+        async Task<IQueryResult<User>> IUsersClient.ListAsync(CancellationToken cancellationToken)
+        {
+            return new QueryResult<User>(await client.SendAsync<List<User>>(HttpMethod.Get, Root + "users", null, cancellationToken));
         }
 
         public Task<TodoEntry> SaveAsync(TodoEntry todo, CancellationToken cancellationToken)

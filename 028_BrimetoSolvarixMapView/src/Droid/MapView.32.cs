@@ -167,7 +167,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private float[] aed;
         private float[] aec;
         private float[] aee;
-        private int[] aef;
+        private uint[] aef;
 
         // element counts and version counters of the buffers above
         private int aaz;
@@ -248,8 +248,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int agn;
         private bool abt;
         private bool ahb;
-        private Queue<Descriptor> lj;
-        private readonly Queue<Descriptor> queue = new Queue<Descriptor>();
+        private readonly Queue<Descriptor> lj = new Queue<Descriptor>();
         private Queue<Descriptor> processingQueue;
         private readonly Queue<Action> ht = new Queue<Action>();
         private Thread lk;
@@ -296,7 +295,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool m_bComputeCenter;
         private string hn;
         private int aha;
-        private int agh;
+        private int agh = 16; // zoom level; 16 is the level RestoreGeneralMapConfigValues falls back to
         private int ags;
         private SnapRenderMode agr;
 
