@@ -15,6 +15,7 @@ using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Solvarix.Tests.CoordinateSystem;
@@ -433,6 +434,36 @@ namespace Solvarix.Tests.Engine
 
             Assert.Equal(0, Assert.Single(found));
             Assert.Contains(_s.GisMain.GIS_GISforGraphicfromGisRecord(found[0]), d => "Ash".Equals(d.dataval?.ToString()));
+        }
+
+        [Fact]
+        public async Task SaveAndCombine_B4_PacksTheProjectAndLeavesNoLooseFiles()
+        {
+            await CreateAndOpen();
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(3, 4, 5));
+
+            var saved = _s.Store.SaveAndCombine(Project, SaveSurveyCaller.LeaveAfterThumbnail, true, true);
+
+            Assert.True(saved.SaveResult);
+            Assert.True(saved.Pack);
+            Assert.False(File.Exists(Path.Combine(_folders.MySolvarixDir, Project + ".pdn")));
+            Assert.False(File.Exists(Path.Combine(_folders.MySolvarixDir, Project + "_DATA.xml")));
+            await Reopen();
+            Assert.Equal(4.0, At(0).y, 6);
+        }
+
+        [Fact]
+        public async Task FeatureLibrary_H6_AddedCodeIsOfferedAfterReopen()
+        {
+            await CreateAndOpen();
+
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "HEDGE", LayerName = "Vegetation", StyleName = "Hedge" });
+            Assert.Equal(ProcessFeatureSaveResult.OK, _s.Store.SaveFeatureGroupModelList(null));
+            await SaveAndReopen();
+
+            Assert.Contains(_s.Store.FeatureGroupModelList, g => g.FeatureModelList.Exists(m => m.Name == "HEDGE"));
+            Assert.True(_s.EscodeWorker.ESCODE_Add("HEDGE") >= 0);
+            Assert.Equal("HEDGE", _s.EscodeWorker.ESCODE_GetCurrentCode().Name);
         }
     }
 }
