@@ -141,27 +141,32 @@ namespace Solvarix.Tests.Cloud
         [Fact]
         public async Task Publish_C2_UploadsANewSurveyWithItsTemplateAndRefusesItTwice()
         {
-            var repository = (BrimetoConnectRepository)await SignedInAndSynced();
+            var repository = await SignedInAndSynced();
+            // A project made by the project file worker from a template.
+            var diagnostics = new RecordingDiagnostics();
+            TestTemplate.WriteGlobal(diagnostics, folders, "site");
+            await new Brimeto.Solvarix.Storage.Pdt11.PdtFileWorker(diagnostics, folders, "job2", folders.MySolvarixDir).CreateNew("site", "new job", "north", "osm",
+                "UTM", "32N", "ETRS89", "EGM08", 120.0, Brimeto.Solvarix.Storage.Core.Types.AreaHeightReductionType.FixedHeight, true, new byte[] { 1 },
+                Brimeto.Solvarix.Storage.Core.Types.ProjectionReductionType.ScaleFactor, "100");
             var pdtPath = Path.Combine(folders.MySolvarixDir, "job2.pdt");
-            File.WriteAllBytes(pdtPath, PdtBytes);
-            File.WriteAllText(Path.Combine(folders.MySolvarixDir, "$Template.unv"), "unv header");
-            var survey = new SolvarixProjectModel { Name = "job2", PdtFilePath = pdtPath, SolvarixProjectLocalModel = new SolvarixProjectLocalModel() };
+            var pdtBytes = File.ReadAllBytes(pdtPath);
+            var survey = new SolvarixProjectModel { Name = "job2", PdtFilePath = pdtPath, SolvarixProjectLocalModel = new SolvarixProjectLocalModel { Comment = "north field" } };
             var option = new UploadOptionModel { Identifier = project.Project.Identifier };
 
-            Assert.Equal(CreationStatus.Successful, await repository.CreateProjectOnConnectAsync(survey, option));
+            Assert.Equal(CreationStatus.Successful, await repository.CreateSolvarixProjectModel(survey, null, false, option));
 
             var folder = project.Files.Single(f => f.Entry.Name == "job2");
             Assert.Equal(project.Files.Single(f => f.Entry.Name == "Solvarix").Entry.Identifier, folder.Entry.ParentIdentifier);
             var pdt = project.Files.Single(f => f.Entry.Name == "job2.pdt");
             Assert.Equal(folder.Entry.Identifier, pdt.Entry.ParentIdentifier);
-            Assert.Equal(PdtBytes, pdt.Content);
-            Assert.Equal("unv header", Encoding.UTF8.GetString(project.Files.Single(f => f.Entry.Name == "$Template.unv").Content));
+            Assert.Equal(pdtBytes, pdt.Content);
+            Assert.Contains("H8,\"north field\"", Encoding.UTF8.GetString(project.Files.Single(f => f.Entry.Name == "$Template.unv").Content));
             var todo = project.Todos.Single(t => t.Title == "job2");
             Assert.Equal(new[] { pdt.Entry.Identifier }, todo.FileIdentifiers);
             var cached = (await CachedProjects()).Single(p => p.Name == "job2");
             Assert.Equal(todo.Identifier, ((BrimetoConnectSolvarixProjectCloudModel)cached.SolvarixProjectCloudModel).BrimetoConnectTodoIdentifier);
 
-            Assert.Equal(CreationStatus.FailedSolvarixProjectAlreadyExists, await repository.CreateProjectOnConnectAsync(survey, option));
+            Assert.Equal(CreationStatus.FailedSolvarixProjectAlreadyExists, await repository.CreateSolvarixProjectModel(survey, null, false, option));
         }
 
         [Fact]

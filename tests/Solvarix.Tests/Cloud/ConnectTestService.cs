@@ -207,19 +207,29 @@ namespace Solvarix.Tests.Cloud
             DependencyManager.Add<IServiceUrlProvider, ConnectUrls>(InjectionType.SingleInstance);
             DependencyManager.Add<IAuthenticationHandler, ConnectAuthentication>(InjectionType.SingleInstance);
             DependencyManager.Add<ISolvarixFileManager, ConnectFileManager>(InjectionType.SingleInstance);
+            // the engine the file manager reads a project's coordinate system with
+            DependencyManager.Add<Brimeto.Solvarix.Core.Model.Interfaces.IGNSSSettingManager, Brimeto.Solvarix.Core.Model.TypesAndEnums.GNSSSettingManager>(InjectionType.SingleInstance);
+            DependencyManager.Add<Brimeto.Solvarix.Core.Model.Interfaces.IGNSSDriverModel, Brimeto.Solvarix.Core.Model.GNSSDriverModel>(InjectionType.SingleInstance);
+            DependencyManager.Add<Brimeto.Solvarix.Core.Model.Interfaces.ICoordinateSystemManager, Brimeto.Solvarix.Core.Model.TypesAndEnums.CoordinateSystemManager>(InjectionType.SingleInstance);
+            DependencyManager.Add<Brimeto.Solvarix.Core.Model.Interfaces.IUnitManager, Brimeto.Solvarix.Core.Model.TypesAndEnums.UnitManager>(InjectionType.SingleInstance);
+            DependencyManager.Add<Brimeto.Solvarix.Core.Model.Interfaces.IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SingleInstance);
+            foreach (var iface in new[] { typeof(INavigationManager), typeof(Brimeto.Solvarix.Interfaces.IToastManager), typeof(Brimeto.Solvarix.Interfaces.ISounds), typeof(Brimeto.Solvarix.Core.Model.Interfaces.IGnssDeviceFactory), typeof(Brimeto.Solvarix.Core.Model.Interfaces.ICompassUnit) })
+                Solvarix.Tests.Engine.ProjectJobTests.Register(iface);
+            DependencyManager.Add<Brimeto.Solvarix.Core.Model.Interfaces.ISolvarix, Brimeto.Solvarix.Core.Base.Solvarix>(InjectionType.SingleInstance);
             return (TempFolders)DependencyManager.Get<IFolderProvider>();
         }
     }
 
     /// <summary>
-    /// Reads a project's coordinate-system data as the app's file manager does, through the engine's
-    /// store and survey reader.
+    /// Reads a project's coordinate-system data as the app's file manager does, through a fresh
+    /// engine's store and the survey reader (the app's file manager names PdnVersion.Pdt130, which
+    /// 034 does not hold; the current version is read here).
     /// </summary>
     internal sealed class ConnectFileManager : ISolvarixFileManager
     {
         public void DeserializeDataForUNV(string path, ref UNVPDTData unvData)
         {
-            var storeObject = new Brimeto.Solvarix.Core.Base.Storage.store(DependencyManager.Get<Brimeto.Solvarix.Core.Model.Interfaces.ISolvarix>());
+            var storeObject = new Brimeto.Solvarix.Core.Base.Storage.store(new Brimeto.Solvarix.Core.Base.Solvarix());
             new Brimeto.Solvarix.Core.Base.Storage.surveyreader(path).ReadSurveyForUNVData(storeObject, ref unvData, Brimeto.Solvarix.Storage.Pdt11.PdnWorker.PdnVersion.CurrentVersion);
         }
     }
