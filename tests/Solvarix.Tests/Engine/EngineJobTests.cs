@@ -53,7 +53,8 @@ namespace Solvarix.Tests.Engine
             DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
             DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
             DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
-            foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(IGnssDeviceFactory), typeof(ICompassUnit), typeof(IVersionInfo) })
+            DependencyManager.Add<IGnssDeviceFactory, Receivers>(InjectionType.SINGLETON);
+            foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(ICompassUnit), typeof(IVersionInfo) })
                 WorkflowTests.Register(host);
             DependencyManager.Add<ISolvarix, SolvarixEngine>(InjectionType.SINGLETON);
 
@@ -70,6 +71,16 @@ namespace Solvarix.Tests.Engine
             _keypad.active = false;
             _folders.Dispose();
             DependencyManager.ResetService();
+        }
+
+        /// <summary>
+        /// The receiver factory: a connected receiver that reports nothing by itself (the tests
+        /// hand its positions to the engine as the driver would).
+        /// </summary>
+        public class Receivers : IGnssDeviceFactory
+        {
+            public IGNSSUnit GetGnssUnit(ISolvarix solvarix, gpsmanufacturer gnssManufacturer, GpsModel gnssModel, BrimetoPrecisionSDKparams brimetoPrecisionSdKparams)
+                => (IGNSSUnit)Activator.CreateInstance(WorkflowTests.DefaultType(typeof(IGNSSUnit)));
         }
 
         private async Task CreateAndOpen()
@@ -464,6 +475,30 @@ namespace Solvarix.Tests.Engine
             Assert.Contains(_s.Store.FeatureGroupModelList, g => g.FeatureModelList.Exists(m => m.Name == "HEDGE"));
             Assert.True(_s.EscodeWorker.ESCODE_Add("HEDGE") >= 0);
             Assert.Equal("HEDGE", _s.EscodeWorker.ESCODE_GetCurrentCode().Name);
+        }
+
+        [Fact]
+        public async Task StakeoutLine_J3_StoresTheMeasuredPointOffTheLine()
+        {
+            await CreateAndOpen();
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(0, 0, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(100, 0, 0));
+            AnswerKeypads(5.0);
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            _s.respond_menu_stakeout(M_buttonbarfunc.navigateline, new List<int> { 800, 600 }, false);
+            SolvarixModel.Instance.ApplicationManager.mainButtonMode = MainButtonMode.STAKE_OUT_LINE;
+
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.AddStakeoutLinePointOne);
+            Tap(0, 0, messageid.NodeWasFound);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.AddStakeoutLinePointTwo);
+            Tap(100, 0, messageid.NodeWasFound);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.StakeoutLineParallelOffset);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BasicStakeoutLineAccept);
+            _s.logGPSpoint(Fix(40, 5.01, 1), false);
+            await SaveAndReopen();
+
+            Assert.Equal(3, _s.Store.NODE_FreenodeCount);
+            Assert.Equal(5.01, At(2).y, 6);
         }
     }
 }

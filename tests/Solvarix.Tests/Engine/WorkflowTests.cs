@@ -200,7 +200,7 @@ namespace Solvarix.Tests.Engine
         /// A class implementing iface whose members do nothing and answer their type's default
         /// (built at run time: the dependency manager takes types, not instances).
         /// </summary>
-        private static Type DefaultType(Type iface)
+        internal static Type DefaultType(Type iface)
         {
             var module = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("Host" + iface.Name), AssemblyBuilderAccess.Run).DefineDynamicModule("Host" + iface.Name);
             var type = module.DefineType("Host" + iface.Name, TypeAttributes.Public | TypeAttributes.Class, typeof(object), new[] { iface });
