@@ -48,9 +48,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         public override async void OnStart()
         {
             base.OnStart();
-            // Refresh runs off the UI thread; its results arrive through PropertyChanged and are
+            // RefreshPage runs off the UI thread; its results arrive through PropertyChanged and are
             // applied in _viewModel_PropertyChanged.
-            await Task.Run(_viewModel.Refresh);
+            await Task.Run(_viewModel.RefreshPage);
         }
 
         public void SetCurrentRadioCorrectionSettings(radiotype radioType, int channel, streamtype streamType, bool isBase)

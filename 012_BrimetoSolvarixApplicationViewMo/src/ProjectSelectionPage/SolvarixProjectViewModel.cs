@@ -319,8 +319,21 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
             }
         }
 
+        /// <summary>
+        /// The page showing this project is gone: a transfer still running finishes, but reports
+        /// no more progress to it.
+        /// </summary>
+        public void Destroy()
+        {
+            _destroyed = true;
+        }
+
         private void OnProgress(double progress)
         {
+            if (_destroyed)
+            {
+                return;
+            }
             ProcessingProgress = (int)Math.Round(progress * 100.0);
         }
 
@@ -339,5 +352,6 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
         private CurrentProgressType _currentProgressType;
         private int _processingProgress;
         private bool _isLoadingProject;
+        private bool _destroyed;
     }
 }
