@@ -29,7 +29,6 @@ using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using Brimeto.Solvarix.Inclinometer.Droid;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.Mathematics;
 

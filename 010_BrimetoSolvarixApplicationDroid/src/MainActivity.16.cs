@@ -22,6 +22,13 @@ namespace Brimeto.Solvarix.Application.Droid
         #region MainActivityHelper Class Functions
         public partial class MainActivityHelper
         {
+            // The value is the notification id (see Notify).
+            public enum notifyType
+            {
+                gnssBattery = 1,
+                rtk = 2
+            }
+
             [Obsolete("Notify is deprecated, please use \"INotificationManager.SendNotification(...)\" via \"DependencyManager.Get<INotificationManager>()\" instead.")]
             public void Notify(notifyType type, string notificationTitle, string notificationMessage, string tickerMessage, string received = "", bool alert = false)
             {

@@ -16,7 +16,6 @@ namespace Brimeto.Solvarix.Application.Droid
 	using Brimeto.Solvarix.Core.Model.Provider;
 	using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 	using Brimeto.Solvarix.Storage.Core.Types;
-	using GUI.Droid.ViewPagerFragment;
 
 	public partial class MainActivity :
 			SolvarixActivity,

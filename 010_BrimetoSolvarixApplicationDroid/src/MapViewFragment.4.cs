@@ -12,35 +12,25 @@ using AndroidX.DrawerLayout.Widget;
 using AndroidX.ExifInterface.Media;
 using AndroidX.Fragment.App;
 using Java.Util;
-using Brimeto.Identity.OAuth.Android;
 using Brimeto.Solvarix.Application.Droid.Dialogs;
-using Brimeto.Solvarix.Application.Droid.Helpers;
-using Brimeto.Solvarix.Application.Droid.Handlers;
-using Brimeto.Solvarix.Application.Droid.Utils;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Managers;
 using Brimeto.Solvarix.Core.Model.Models;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.CSD.Interfaces;
 using Brimeto.Solvarix.Exif;
 using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid;
 using Brimeto.Solvarix.MapView.Droid.Interface;
 using Brimeto.Solvarix.Mathematics;
 using IDiagnostics = Brimeto.Solvarix.IDiagnostics.IDiagnostics;
-using Brimeto.Solvarix.Config;
 using System.Linq;
 using static Android.Graphics.Color;
 using Environment = Android.OS.Environment;
 using Path = System.IO.Path;
-using ExifData = Brimeto.Solvarix.CSD.Param.ExifData;
 using File = System.IO.File;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Handler = Android.OS.Handler;
-using Brimeto.Solvarix.Application.Droid.ViewModels;
 using Class = Java.Lang.Class;
-using Brimeto.Solvarix.Core.Diagnostic;
 
 namespace Brimeto.Solvarix.Application.Droid
 {

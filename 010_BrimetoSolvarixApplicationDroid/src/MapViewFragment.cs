@@ -16,11 +16,9 @@ using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
-using Brimeto.Solvarix.Inclinometer.Droid;
 using Brimeto.Solvarix.Core.Driver;
 using Brimeto.Solvarix.Application.GUI.Droid.Helper;
 using Brimeto.Solvarix.Application.Droid.Dialogs;
-using Brimeto.Solvarix.Application.Helper;
 using Brimeto.Solvarix.Diagnostics;
 using Brimeto.Solvarix.Storage.Core;
 using Brimeto.Solvarix.Storage.Core.Interface;
@@ -33,22 +31,12 @@ using AndroidX.Core.Content;
 using System.Timers;
 using Android.Text.Method;
 using Android.Util;
-using Brimeto.Solvarix.Core.Model.TypesAndEnums.ExceptionEventArgs;
 using Brimeto.Solvarix.Application.Droid.Implementations;
 using Brimeto.Solvarix.Mathematics;
 using Android;
 using Brimeto.Solvarix.Application.Droid.Views;
 using System.Threading;
 using Brimeto.Solvarix.Core.Cloud.Sync;
-using Brimeto.Solvarix.Application.GUI.Droid.Drawers;
-using Brimeto.Connect.Tools.Droid;
-using Brimeto.Solvarix.Cloud.Services;
-using Brimeto.Solvarix.Common.Sync.Model.Interface;
-using Brimeto.Solvarix.Common.Sync.Model;
-using Brimeto.Solvarix.Common.Sync.Model.Managers;
-using Brimeto.Solvarix.Core.Cloud.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Cloud.Model.TypesAndEnums.EventArgs;
-using Brimeto.Solvarix.ModelTransistion.Services;
 
 
 namespace Brimeto.Solvarix.Application.Droid

@@ -68,6 +68,25 @@ namespace Brimeto.Solvarix.Application.Droid
             return true;
         }
 
+        public override async Task<bool> CheckNotificationPermission()
+        {
+            // Notifications need a runtime permission only from API 33 (Android 13); older systems
+            // report true without asking.
+            if ((int)Android.OS.Build.VERSION.SdkInt >= 33)
+            {
+                var status = await Permissions.CheckStatusAsync<Notification>();
+
+                if (status != PermissionStatus.Granted)
+                {
+                    var request = MainThread.InvokeOnMainThreadAsync(Permissions.RequestAsync<Notification>);
+
+                    return (await request) == PermissionStatus.Granted;
+                }
+            }
+
+            return true;
+        }
+
         /// <summary>
         /// Every entry is a runtime permission and all of them must be granted for the status to be
         /// Granted.

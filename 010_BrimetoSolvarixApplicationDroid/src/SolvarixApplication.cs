@@ -22,7 +22,6 @@ using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Exif;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Solvarix.Tools.Implementations;
 using IGNSSDriverModel = Brimeto.Solvarix.Core.Model.Interfaces.IGNSSDriverModel;
 using INativeDependencyLoader = Brimeto.Solvarix.Tools.Interfaces.INativeDependencyLoader;
 using ISolvarix = Brimeto.Solvarix.Core.Model.Interfaces.ISolvarix;

@@ -11,6 +11,10 @@ namespace Brimeto.Solvarix.TypesAndEnums
         /// reduction.
         /// </summary>
         Medium = 80,
-        Low = 50
+        Low = 50,
+        /// <summary>
+        /// The captured bytes are kept as they are, not re-encoded.
+        /// </summary>
+        Original = -1
     }
 }

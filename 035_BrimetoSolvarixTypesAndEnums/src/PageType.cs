@@ -26,6 +26,22 @@ namespace Brimeto.Solvarix.TypesAndEnums
         LinkOutHelpPage,
         LinkOutiFeatureVideo,
         LinkOutYoutube,
-        WhereToBy
+        WhereToBy,
+        openWebPage,
+        getStarted,
+        AcceptLegalAgreementLinkOut,
+        buySolvarixLinkOut,
+        projectImportPage,
+        wssImportPage,
+        gnssReceiverConfigPage,
+        CreateSubscription,
+        SolvarixSubscription,
+        OomAdmSetting,
+        OomFileManager,
+        DataCollection,
+        TemplatePage,
+        SelectCoordinateSystem,
+        FeatureUpgrade,
+        ProjectDashboardPage
     }
 }

@@ -15,7 +15,6 @@ using Brimeto.Solvarix.DependencyInjection;
 using Google.Android.Material.Tabs;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using AndroidX.AppCompat.Content.Res;
 
 namespace Brimeto.Solvarix.Application.Droid.Activities
 {

@@ -10,11 +10,8 @@ using Android.Widget;
 
 using Xamarin.Essentials;
 
-using Shapes.Shapes_TS3_LatLienTrans;
 
-using Brimeto.Solvarix.Main;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Storage.PDT;
 
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -24,13 +21,7 @@ using NodeType = Brimeto.Solvarix.Storage.Core.Types.PointType;
 using Brimeto.Solvarix.Application.Droid.Helper;
 using Brimeto.Solvarix.Application.Droid.Fragments;
 using Brimeto.Solvarix.Application.Droid.Dialogs;
-using Brimeto.Solvarix.Application.Droid.Layouts;
-using Brimeto.Solvarix.Application.Droid.Receivers;
-using Brimeto.Solvarix.Application.Droid.Utilities;
-using Brimeto.Solvarix.Application.Droid.Helper.Manager;
-using Brimeto.Solvarix.Application.Droid.Helper.Messages;
 using Brimeto.Solvarix.Application.Droid.Helper.Adapter;
-using Brimeto.Solvarix.Core.Model.Types.osdataitems;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Application.ViewModels.NodeEdit;
 using Brimeto.Solvarix.Core.Model.Interfaces;

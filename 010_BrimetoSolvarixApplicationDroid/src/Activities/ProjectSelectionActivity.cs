@@ -94,7 +94,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
 
         #region Public methods
 
-        public static Intent Launch(Activity activity, PageType pageType = PageType.SolvarixProjectSelection)
+        public static Intent Launch(Activity activity, PageType pageType = PageType.LaunchPadProjectSelection)
         {
             // If the caller is already this activity, the page is swapped in place and no new
             // activity is started.
@@ -183,7 +183,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             // returned and the menu is not displayed.
             if (_searchViewMenuItem != null && _buySolvarixMenuItem != null)
             {
-                _searchViewMenuItem.SetVisible(_loadedPage == PageType.SolvarixProjectSelection);
+                _searchViewMenuItem.SetVisible(_loadedPage == PageType.LaunchPadProjectSelection);
 
                 var searchView = (AndroidX.AppCompat.Widget.SearchView)_searchViewMenuItem.ActionView;
 
@@ -262,7 +262,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             switch (requestCode)
             {
                 case 154:
-                    LoadPage(PageType.SolvarixProjectSelection);
+                    LoadPage(PageType.LaunchPadProjectSelection);
                     // Page 154 results are forwarded to the project list fragment after it is
                     // loaded; if that page was already loaded, LoadPage returns early and the
                     // existing fragment receives it.
@@ -351,7 +351,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         {
             // Back on any other page returns to the project list; on the list it closes the drawer
             // first, then needs a second press to leave.
-            if (_loadedPage == PageType.SolvarixProjectSelection)
+            if (_loadedPage == PageType.LaunchPadProjectSelection)
             {
                 if (_drawerLayout.IsDrawerOpen((int)GravityFlags.Start))
                 {
@@ -364,7 +364,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             }
             else
             {
-                LoadPage(PageType.SolvarixProjectSelection);
+                LoadPage(PageType.LaunchPadProjectSelection);
             }
         }
 
@@ -387,18 +387,18 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
 
             switch (page)
             {
-                case PageType.SolvarixProjectSelection:
+                case PageType.LaunchPadProjectSelection:
                     var solvarixProjectSelectionFragment = new SolvarixProjectSelectionFragment();
                     solvarixProjectSelectionFragment.SolvarixSubscriptionChanged += SolvarixProjectSelectionFragment_SolvarixSubscriptionChanged;
                     fragment = solvarixProjectSelectionFragment;
                     break;
 
-                case PageType.General:
+                case PageType.LaunchPadSettings:
                     fragment = new GeneralFragment();
                     titleResourceId = Resource.String.Title_ActivityGeneral;
                     break;
 
-                case PageType.System:
+                case PageType.LaunchPadSystem:
                     fragment = new SystemFragment();
                     // Subscribed each time the system page loads; OnSystemPageResult unsubscribes
                     // after the first result.
@@ -407,7 +407,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     titleResourceId = Resource.String.Title_ActivitySystem;
                     break;
 
-                case PageType.About:
+                case PageType.LaunchPadAbout:
                     fragment = new AboutFragment();
                     titleResourceId = Resource.String.menu_about;
                     break;
@@ -432,7 +432,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             _loadedPage = page;
             if (_searchViewMenuItem != null)
             {
-                _searchViewMenuItem.SetVisible(_loadedPage == PageType.SolvarixProjectSelection);
+                _searchViewMenuItem.SetVisible(_loadedPage == PageType.LaunchPadProjectSelection);
             }
 
             if (titleResourceId == null)

@@ -8,14 +8,12 @@ using Android.Content;
 using Android.Graphics;
 using Xamarin.Essentials;
 using Android.Content.PM;
-using Android.Animation;
 
 using Orientation = Android.Content.Res.Orientation;
 
 using AndroidX.AppCompat.App;
 
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Main;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
@@ -23,22 +21,15 @@ using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Application.Views;
 using Brimeto.Solvarix.Application.Droid.Helper;
-using Brimeto.Solvarix.Application.Droid.Layouts;
 using Brimeto.Solvarix.Application.Droid.Dialogs;
-using Brimeto.Solvarix.Application.Droid.Utilities;
-using Brimeto.Solvarix.Application.Droid.Receivers;
 using Brimeto.Solvarix.Application.Droid.Fragments;
 using Brimeto.Solvarix.Application.Droid.Implementations;
 
-using Android.OS.Strictmode;
 using Android.Content.Res;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Storage.UnifiedStorage.Interfaces;
 using System.Runtime.InteropServices.ComTypes;
 using static Brimeto.Solvarix.Core.Model.Model;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Types;
-using Brimeto.Solvarix.Core.Model.OSDDesigner.Interfaces;
 using Brimeto.Solvarix.Core.Driver;
 using Brimeto.Solvarix.Core.Driver.Droid;
 using Brimeto.Solvarix.Core.Utils.Interfaces;

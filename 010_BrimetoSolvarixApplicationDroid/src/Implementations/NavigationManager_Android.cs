@@ -74,13 +74,13 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
         public void ShowCameraPage(bool measurePoint, int graphicId = -1)
         {
             CameraActivity.LaunchWithResult(SolvarixApplication.CurrentActivity, measurePoint, graphicId);
-            CurrentPageType = PageType.cameraPage;
+            CurrentPageType = PageType.Camera;
         }
 
         public void ShowSketchPage(string fileName = null)
         {
             Draw_SkActivity.LaunchWithResult(SolvarixApplication.CurrentActivity, fileName);
-            CurrentPageType = PageType.sketchPage;
+            CurrentPageType = PageType.Sketch;
         }
 
         public void ShowEntryPage(bool startProjectActivity)
@@ -92,7 +92,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 
 		public void ShowProjectSelectionPage()
 		{
-			MainThread.BeginInvokeOnMainThread(() => ProjectSelectionActivity.Launch(SolvarixApplication.CurrentActivity, PageType.projectPage));
+			MainThread.BeginInvokeOnMainThread(() => ProjectSelectionActivity.Launch(SolvarixApplication.CurrentActivity, PageType.LaunchPadProjectSelection));
 		}
 
 		public void ShowPointManagerPage()
@@ -165,21 +165,21 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             switch (pageType)
             {
                 #region Open Another Activity
-                case PageType.projectDetailPage:
+                case PageType.ProjectDetails:
                     // Returns instead of breaking, so CurrentPageType stays on the page the detail
                     // screen was opened from.
                     ProjectDetailActivity.Launch(activity, model);
                     return;
-                case PageType.projectLoadingOpenPage:
+                case PageType.ProjectMap:
 
                     // Dereferences model.Id, so callers must pass a SolvarixProjectViewModel with an
                     // Id for this page type.
                     ProjectLoadingActivity.Launch(activity, model.Id.Value);
                     break;
-                case PageType.projectExportPage:
+                case PageType.ProjectExport:
                     ProjectExportActivity.Launch(activity, model);
                     break;
-                case PageType.helpPage:
+                case PageType.LinkOutHelpPage:
                     ShowWelcomeToSolvarixScreen();
                     break;
                 case PageType.openWebPage:
@@ -196,14 +196,14 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case PageType.buySolvarixLinkOut:
                     OpenWebPage(activity, BuySolvarixLinkOut);
                     break;
-                case PageType.projectCreatePage:
+                case PageType.ProjectCreate:
                 case PageType.projectImportPage:
                 case PageType.wssImportPage:
                 case PageType.gnssReceiverConfigPage:
                     ProjectSelectionActivity.Launch(activity, pageType);
                     break;
-                case PageType.cameraPage:
-                case PageType.sketchPage:
+                case PageType.Camera:
+                case PageType.Sketch:
                     return;
                 default:
                     return;

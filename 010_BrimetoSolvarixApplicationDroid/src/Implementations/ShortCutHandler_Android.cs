@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Tools.Implementations;
 using Brimeto.Solvarix.Application.Droid.Activities;
+using Brimeto.Solvarix.Tools.Implementations;
 using ShortCut = Brimeto.Solvarix.Core.Model.Models.ShortCut;
 
 namespace Brimeto.Solvarix.Application.Droid.Implementations;

@@ -9,7 +9,6 @@ using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Core.Base.Interfaces;
-using Brimeto.Solvarix.Core.Driver.External;
 
 namespace Brimeto.Solvarix.Application.Droid.Implementations
 {

@@ -7,6 +7,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     {
         MeasurePoint,
         OpenIFeature,
-        TakePicture
+        TakePicture,
+        KeyReactGnss,
+        KeyCameraTakePicture
     }
 }
