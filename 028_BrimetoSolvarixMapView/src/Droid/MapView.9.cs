@@ -282,11 +282,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            // The first tile in a batch calls fa for MapTile directly. Every later tile only sets
+            // The first tile in a batch uploads the MapTile batch directly. Every later tile only sets
             // ExchangeTileGPU, so the GPU copy is refreshed afterwards.
             if (abq == 1)
             {
-                fa(BitmapType.MapTile);
+                UpdateTileBatch(BitmapType.MapTile);
             }
             else
             {
@@ -338,15 +338,15 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// ck always runs first with the reload flag, before any selected part is redrawn. Render
+        /// clearStreamOfNonVBO always runs first with the reload flag, before any selected part is redrawn. Render
         /// is set even when every flag is false, so a frame is still requested.
         /// </summary>
         private void RequestRedraw(bool redrawContent, bool redrawLegends, bool redrawOverlays, bool reload = false, bool redrawExtras = false)
         {
-            ck(reload);
+            clearStreamOfNonVBO(reload);
             if (redrawContent)
             {
-                cd(reload, true);
+                clearLineTexVBO(reload, true);
             }
 
             if (redrawLegends)
@@ -356,12 +356,12 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (redrawOverlays)
             {
-                cu();
+                GNSSCursorModeFlip();
             }
 
             if (redrawExtras)
             {
-                cp();
+                AlwaysRenderTemporary();
             }
 
             Render = true;
