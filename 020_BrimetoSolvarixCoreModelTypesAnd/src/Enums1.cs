@@ -108,7 +108,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Generic_Notification = 44,
 		TiltCalibrationDue = 45,
 		// The send-diagnostics dialog answers under this id (010), which stood under no name here (a dialog id, not stored; set apart from the numbered members).
-		M_KeyInDiag = 100
+		M_KeyInDiag = 100,
+		// The choice dialog's default caller id for a plain message with one OK button (010), which stood under no name here.
+		OkOnly = 101
     }
 
 	public enum IFeatureEndCallback

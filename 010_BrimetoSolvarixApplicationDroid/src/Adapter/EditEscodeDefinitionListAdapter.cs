@@ -7,12 +7,10 @@ using Brimeto.Solvarix.Core.Driver;
 using Brimeto.Solvarix.Core.Model.Escode;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Model.Utilities;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.StringExtension;
-using Brimeto.Solvarix.StringExtension.TypesAndEnums;
 
 namespace Brimeto.Solvarix.Application.Droid.Adapter
 {

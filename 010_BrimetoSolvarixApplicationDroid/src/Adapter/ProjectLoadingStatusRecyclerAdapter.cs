@@ -2,7 +2,7 @@ using Android.Content;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using System;
-using Brimeto.Solvarix.Application.Droid.Helpers;
+using Brimeto.Solvarix.Application.Droid.Helper;
 using Brimeto.Solvarix.Application.Droid.ViewHolder;
 using Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage;
 using Brimeto.Solvarix.DependencyInjection;

@@ -9,29 +9,21 @@ using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using Brimeto.CsdManagementWrapper;
 using Brimeto.Solvarix.CoordinateSystem;
-using Brimeto.Solvarix.Application.ViewModels.Base;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Android.Graphics;
 using Android.Util;
-using Brimeto.Solvarix.Exceptions;
 using Android.Widget;
 using Android.Graphics.Drawables;
 using Android.Locations;
-using Org.Json;
 using Brimeto.Solvarix.Tools;
-using Brimeto.Solvarix.Utils;
 using Xamarin.Essentials;
 using Android.App;
 using AndroidX.Core.App;
 using Brimeto.Solvarix.IDiagnostics.Types;
-using Brimeto.Solvarix.Inclinometer.Droid;
 using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
-using Brimeto.GeodeticX.Projections;
 using Android.Gms.Common.Apis;
-using Google.Android.Material.Button;
-using Android.Gms.Vision.Face;
 
 namespace Brimeto.Solvarix.Application.Droid.Dialogs
 {

@@ -157,13 +157,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
         private ListView _listView;
 
-        private CoordinateSystemGroupAdapter _simpleExpandableListAdapter;
+        private GroupSetupAdapter _simpleExpandableListAdapter;
 
-        private List<ListViewGroupItem> _listViewGroupItems;
+        private List<GroupSetupItem> _listViewGroupItems;
 
         private ViewFlipper _viewFlipper;
 
-        private CoordinateSystemGroupAdapter _groupAdapter;
+        private GroupSetupAdapter _groupAdapter;
 
         private bool _isManual;
 

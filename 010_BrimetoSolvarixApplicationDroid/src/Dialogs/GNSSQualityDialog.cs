@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using Brimeto.Solvarix.Application.Droid.Fragments;
 using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
-using Brimeto.Solvarix.Application.ViewModels.Interfaces;
 using Brimeto.Solvarix.Core.Base;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;

@@ -2,6 +2,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Brimeto.Solvarix.Application.Droid.Adapter;
+using Brimeto.Solvarix.Application.Droid.Helper;
 
 namespace Brimeto.Solvarix.Application.Droid.Dialogs
 {

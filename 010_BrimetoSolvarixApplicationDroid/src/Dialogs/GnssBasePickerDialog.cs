@@ -12,8 +12,6 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Interfaces;
-using Brimeto.Solvarix.Core.Tools.Helper;
-using Brimeto.Solvarix.Core.Tools.Helper.Position;
 
 namespace Brimeto.Solvarix.Application.Droid.Dialogs
 {

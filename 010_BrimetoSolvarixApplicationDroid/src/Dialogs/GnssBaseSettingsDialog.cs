@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Brimeto.Solvarix.Application.Droid.Adapter;
+using Brimeto.Solvarix.Application.Droid.Helper;
 
 namespace Brimeto.Solvarix.Application.Droid.Dialogs
 {

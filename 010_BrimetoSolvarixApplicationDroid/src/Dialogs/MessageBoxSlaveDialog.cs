@@ -11,7 +11,6 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
     using Brimeto.Solvarix.Core.Model.Interfaces;
     using Brimeto.Solvarix.DependencyInjection;
     using Brimeto.Solvarix.ModelTransistion;
-    using Brimeto.Solvarix.Structures.Application;
 
     public class MessageBoxSlaveDialog : InSphereDialogFragment
     {

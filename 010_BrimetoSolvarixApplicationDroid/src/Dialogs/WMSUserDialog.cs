@@ -6,7 +6,6 @@ using AndroidX.RecyclerView.Widget;
 using Brimeto.Solvarix.Application.Droid.Adapter;
 using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
 using Brimeto.Solvarix.Core.Model;
-using Brimeto.Solvarix.Core.Model.Interfaces.Sketch.WMS;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
@@ -18,10 +17,8 @@ using Brimeto.Solvarix.DependencyInjection;
 using Xamarin.Essentials;
 
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Application.GUI.Droid.Dialog;
 using Application = Android.App.Application;
 using Brimeto.Solvarix.Application.Droid.Views;
-using Brimeto.Solvarix.Application.GUI.Droid.Dialogs;
 
 namespace Brimeto.Solvarix.Application.Droid.Dialogs
 {

@@ -10,7 +10,6 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
-using Brimeto.Solvarix.IDiagnostics.Info.Constant;
 using Brimeto.Solvarix.MapView.Droid.Core.Map;
 using Brimeto.Solvarix.Tools;
 

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
-using Brimeto.Solvarix.IDiagnostics.Models.Message;
 using Brimeto.Solvarix.IDiagnostics.Types;
 
 namespace Brimeto.Solvarix.Application.Droid.Dialogs

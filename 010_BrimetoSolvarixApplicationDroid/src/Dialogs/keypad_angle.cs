@@ -25,12 +25,8 @@ using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.StringExtension;
-using CsdManagementExtension;
 
 
-using CsdManagementDotNet;
-using TGeodeticXLibrary;
-using ICsdManagerDotNet;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using static Brimeto.Solvarix.Application.Droid.Dialogs.ChoiceDialog;
 using Android.Hardware;

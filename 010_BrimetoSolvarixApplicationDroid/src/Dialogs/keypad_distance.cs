@@ -10,7 +10,6 @@ using System.Linq;
 using System.Text;
 using Brimeto.Solvarix.Core.Tools;
 using Brimeto.Solvarix.Interfaces;
-using Android.InputMethodServices;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using System.Globalization;
 using Brimeto.Solvarix.IDiagnostics;

@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Brimeto.Solvarix.Application.Droid.Helper;
-using Brimeto.Solvarix.Application.Droid.Resources;
 using Brimeto.Solvarix.Application.ViewModels.EntryPage;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;

@@ -5,7 +5,6 @@ using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using Brimeto.Solvarix.Application.Droid.Adapter;
 using Brimeto.Solvarix.Application.Droid.Helper;
-using Brimeto.Solvarix.Application.Droid.Resources;
 using Brimeto.Solvarix.Application.ViewModels.EntryPage;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;

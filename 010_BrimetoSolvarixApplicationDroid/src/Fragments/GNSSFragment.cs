@@ -4,6 +4,7 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using Brimeto.Solvarix.Application.Droid.Dialogs;
+using Brimeto.Solvarix.Application.Droid.Helper;
 using Brimeto.Solvarix.Application.GUI.Droid;
 using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
 using Brimeto.Solvarix.Core.Model.Interfaces;

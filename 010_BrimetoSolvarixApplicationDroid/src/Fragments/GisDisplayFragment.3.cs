@@ -176,20 +176,6 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             f_ = null;
         }
 
-        private void OnGisRecordRelationshipSelectionResult(GisRecordRelationshipSelectionViewModel viewModel, GisRecordRelationshipSelectionResult result)
-        {
-            MessagingCenter.Unsubscribe<GisRecordRelationshipSelectionViewModel, GisRecordRelationshipSelectionResult>(this, "GisRecordRelationshipSelectionResult");
-            if (result == null || string.IsNullOrEmpty(f_))
-            {
-                return;
-            }
-            ((Element)(this.cfs.FirstOrDefault(element => element.ColumnName == f_) as RelationshipElement)).Value = string.Join("|", result.SolvarixSelectedIndexList);
-            if (result.DeletedGisRecord)
-            {
-                GisRecordDeleted = true;
-            }
-            f_ = null;
-        }
         #endregion
 
         #region events

@@ -9,32 +9,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Brimeto.Solvarix.Application.Droid.Activities;
-using Brimeto.Solvarix.Application.Droid.CustomEditors;
 using Brimeto.Solvarix.Application.Droid.Dialogs;
-using Brimeto.Solvarix.Core.Base.Extensions;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
-using Brimeto.Solvarix.Core.Storage.AttachmentProperties;
-using Brimeto.Solvarix.Core.Tools.PhotoAttributes;
 using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
-using Brimeto.Solvarix.DependencyInjection.Droid.Extension;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.OBVANEX.Dialog.Droid;
 using Brimeto.OBVANEX.Elements;
 using Dialog = Android.App.Dialog;
 using Brimeto.Solvarix.Core.Model.Interfaces;
-using Brimeto.Solvarix.Core.Storage.Core.StoreObjects.StoreData;
-using Brimeto.Solvarix.MapView.Droid.MapFragments;
-using Brimeto.Solvarix.Core.Driver.Escode;
-using Brimeto.Solvarix.TypesAndEnums.GISAttributes;
-using Brimeto.Solvarix.MapView.Droid.MapViewObjects;
-using Brimeto.Solvarix.TypesAndEnums.NMEA;
 using Brimeto.Solvarix.Diagnostics;
-using Brimeto.Solvarix.DataObjects.Messaging;
-using Brimeto.Solvarix.Core.Model.DataObjects.NMEA;
 
 namespace Brimeto.Solvarix.Application.Droid.Fragments
 {

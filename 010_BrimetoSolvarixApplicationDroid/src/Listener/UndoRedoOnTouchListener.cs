@@ -7,7 +7,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Brimeto.Solvarix.Application.Droid;
-using Brimeto.Solvarix.Application.Droid.Modules.EditorModules;
 
 
 namespace Brimeto.Solvarix.Application.Droid.Listener
