@@ -49,10 +49,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private void RenderLoop(bool force)
         {
-            // A stopped view skips all drawing unless forced; dp runs in place of the frame.
+            // A stopped view skips all drawing unless forced; the screen is cleared in place of the frame.
             if (RenderingStopped && !force)
             {
-                dp();
+                ClearScreen();
                 return;
             }
 
@@ -158,7 +158,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // drawn; in that case the frame is dropped without swapping.
                 if (RenderingStopped)
                 {
-                    dp();
+                    ClearScreen();
                     return;
                 }
 
@@ -246,17 +246,17 @@ namespace Brimeto.Solvarix.MapView.Droid
                             afd = aek.Values.SelectMany(v => v.vboGraphicElements);
                             afw = aek.Count;
                         }
-                        // With abp set, tiles go through bd and the other tile path is skipped; fb
-                        // runs first once for each ExchangeTileGPU request.
+                        // With abp set, tiles go through DrawBufferNodes and the other tile path is skipped; the tile batch
+                        // is uploaded first once for each ExchangeTileGPU request.
                         if (abp)
                         {
                             if (ExchangeTileGPU)
                             {
-                                fb();
+                                UpdateTileBatch(BitmapType.MapTile);
                                 ExchangeTileGPU = false;
                             }
 
-                            bd(afd);
+                            DrawBufferNodes(afd);
                             break;
                         }
 
@@ -321,7 +321,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             modified = IsGraphicModified(renderType, ref adh);
                         }
 
-                        bb(renderType, aba, modified, false);
+                        DrawTextLayer(renderType, aba, modified, false);
                         break;
                     }
                     case SolvarixRenderType.SolvarixNodes:
@@ -351,10 +351,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                         switch (renderType)
                         {
                             case SolvarixRenderType.SolvarixNodes:
-                                bc(Rendering.BitmapType.NODE_BITMAP_ID, aba, renderTransformation);
+                                DrawBufferObjectsWithoutNodes(Rendering.BitmapType.NODE_BITMAP_ID, aba, renderTransformation);
                                 break;
                             case SolvarixRenderType.SolvarixNodeText:
-                                bb(renderType, aba, renderTransformation, true);
+                                DrawTextLayer(renderType, aba, renderTransformation, true);
                                 break;
                         }
 
@@ -453,6 +453,21 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (increment)
                         act++;
                     currentVersionIndex = act;
+                    break;
+                case SolvarixRenderType.SolvarixText:
+                    if (increment)
+                        adj++;
+                    currentVersionIndex = adj;
+                    break;
+                case SolvarixRenderType.SolvarixGISLabels:
+                    if (increment)
+                        ads++;
+                    currentVersionIndex = ads;
+                    break;
+                case SolvarixRenderType.TemporaryGraphicText:
+                    if (increment)
+                        aea++;
+                    currentVersionIndex = aea;
                     break;
                 default:
                     break;
