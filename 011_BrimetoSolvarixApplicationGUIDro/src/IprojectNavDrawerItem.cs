@@ -41,7 +41,19 @@ namespace Brimeto.Solvarix.Application.GUI.Droid
         /** Sign Out */
         SignOut = 10,
         /** Entry Screen */
-        EntryScreen = 11
+        EntryScreen = 11,
+        // The project-selection menu's entries (010), which stood under no name here.
+        LoginOptions = 12,
+        Options = 13,
+        CloudProject = 14,
+        DataCollection = 15,
+        FileKml = 16,
+        Upgrade = 17,
+        EntryPage = 18,
+        CompleteCoordSetup = 19,
+        Documentation = 20,
+        Logout = 21,
+        Exit = 22
     }
 
     public enum NavMenuItemType

@@ -151,5 +151,7 @@ namespace Brimeto.Solvarix.Core.Model
         projectionparms_unlocked = 137,
         selectAndClosureAssistForFeature = 138,
         setSnap = 139,
+        // Sent by the map search menu item when it collapses (010), which stood under no name here.
+        SearchViewCollapsed = 140,
     }
 }

@@ -59,5 +59,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         addlevel = 42,
         foresight = 43,
         moveAPoint = 44,
+        // Compared by the map search menu item (010) under these names, which stood under no name here.
+        EditGeometricObject = 45,
+        CustomPoint = 46,
     }
 }

@@ -7,6 +7,8 @@ namespace Brimeto.Solvarix.TypesAndEnums
     {
         Waiting,
         InProgress,
-        Finished
+        Finished,
+        // Shown by the loading list's row (010) under this name, which stood under no name here.
+        Error
     }
 }

@@ -99,9 +99,9 @@ namespace Brimeto.Solvarix.Application.Droid.ViewHolder
         {
             MainThread.InvokeOnMainThreadAsync(() =>
             {
-                // Exactly one of the three indicators is visible for Completed, InProgress or
+                // Exactly one of the three indicators is visible for Finished, InProgress or
                 // Error; any other status hides all three.
-                CheckImageView.Visibility = status == LoadProjectStepStatus.Completed ?
+                CheckImageView.Visibility = status == LoadProjectStepStatus.Finished ?
                     ViewStates.Visible : ViewStates.Gone;
                 StepProgressBar.Visibility = status == LoadProjectStepStatus.InProgress ?
                 ViewStates.Visible : ViewStates.Gone;

@@ -23,6 +23,29 @@ namespace Brimeto.Solvarix.Application.Droid.ViewHolder
         /// DataContext
         /// </summary>
         private SolvarixProjectViewModel dataContext;
+
+        /// <summary>
+        /// The project this row shows. Binding a new one moves the change subscription to it and
+        /// pushes its current values at once, because PropertyChanged reports only later changes.
+        /// </summary>
+        public SolvarixProjectViewModel SolvarixProjectViewModel
+        {
+            get => dataContext;
+            set
+            {
+                if (dataContext != null)
+                    dataContext.PropertyChanged -= OnPropertyChanged;
+
+                dataContext = value;
+                if (dataContext == null)
+                    return;
+
+                dataContext.PropertyChanged += OnPropertyChanged;
+                InintializeViewHoledr();
+                foreach (var name in new[] { nameof(dataContext.Name), nameof(dataContext.CurrentProgressType), nameof(dataContext.ProcessingProgress), nameof(dataContext.SyncStatus), nameof(dataContext.ThumbnailData), nameof(dataContext.LastModified) })
+                    OnPropertyChanged(dataContext, new PropertyChangedEventArgs(name));
+            }
+        }
         #endregion
         #region UI_OBJECTS
         /// <summary>
@@ -231,7 +254,7 @@ namespace Brimeto.Solvarix.Application.Droid.ViewHolder
         {
             // While the project is uploading, the spinner is shown and the background image is
             // hidden.
-            if (syncStatus == SyncStatus.Uploading)
+            if (syncStatus == SyncStatus.Fetching)
             {
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
@@ -265,19 +288,19 @@ namespace Brimeto.Solvarix.Application.Droid.ViewHolder
         }
 
         /// <summary>
-        /// Returns a drawable id for the sync state. NoChanges maps to local, NeedUpload maps to
-        /// pending, and Uploaded and Synced both map to cloud. Any other status gives null.
+        /// Returns a drawable id for the sync state. ClientOnly maps to local, ClientNewer maps to
+        /// pending, and ServerOnly and Synchronized both map to cloud. Any other status gives null.
         /// </summary>
         private int? GetSyncStateImage(SyncStatus syncStatus) 
         {
             switch (syncStatus)
             {
-                case SyncStatus.NoChanges:
+                case SyncStatus.ClientOnly:
                     return Resource.Drawable.ic_local;
-                case SyncStatus.NeedUpload:
+                case SyncStatus.ClientNewer:
                     return Resource.Drawable.ic_pending;
-                case SyncStatus.Uploaded:
-                case SyncStatus.Synced:
+                case SyncStatus.ServerOnly:
+                case SyncStatus.Synchronized:
                     return Resource.Drawable.ic_cloud;
                 default:
                     return null;

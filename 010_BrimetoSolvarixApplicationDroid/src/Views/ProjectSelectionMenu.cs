@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
 
             switch (e)
             {
-                case Id.LoginOptions:
+                case GUI.Droid.Id.LoginOptions:
                     {
                         // ** Settings (Work Settings, Debug Settings and Account Info) **
                         if (!_solvarix.IsInDraroVanNrw() || _solvarix.IsInDraroVanNrwAdminMode())
@@ -134,13 +134,13 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                         break;
                     }
 
-                case Id.Options:
+                case GUI.Droid.Id.Options:
                     {
                         navigateToPage = PageType.OomAdmSetting;
                         break;
                     }
 
-                case Id.CloudProject:
+                case GUI.Droid.Id.CloudProject:
                     {
                         // ** Cloud Project Selection **
                         if (!_solvarix.IsInDraroVanNrw() || _solvarix.IsInDraroVanNrwAdminMode())
@@ -159,7 +159,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                         break;
                     }
 
-                case Id.DataCollection:
+                case GUI.Droid.Id.DataCollection:
                     {
                         // ** ACTIVE DATA COLLECTION (single point stakeout) **
                         if (!_solvarix.IsInDraroVanNrw() || _solvarix.IsInDraroVanNrwAdminMode())
@@ -173,44 +173,44 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                         break;
                     }
 
-                case Id.FileKml:
+                case GUI.Droid.Id.FileKml:
                     {
                         navigateToPage = PageType.OomFileManager;
                         break;
                     }
 
-                case Id.Upgrade:
+                case GUI.Droid.Id.Upgrade:
                     {
                         // ** Feature Upgrade **
                         navigateToPage = PageType.FeatureUpgrade;
                         break;
                     }
 
-                case Id.EntryPage:
+                case GUI.Droid.Id.EntryPage:
                     {
                         _navManager.ShowEntryPage(false);
                         break;
                     }
 
-                case Id.CompleteCoordSetup:
+                case GUI.Droid.Id.CompleteCoordSetup:
                     {
                         navigateToPage = PageType.SelectCoordinateSystem;
                         break;
                     }
 
-                case Id.Documentation:
+                case GUI.Droid.Id.Documentation:
                     {
                         // ** Request logout **
                         MessagingCenter.Send(this, "ProjectSelectionMenuResult", new ProjectSelectionMenuResult() { RequiresLogout = true });
                         break;
                     }
 
-                case Id.Logout:
+                case GUI.Droid.Id.Logout:
                     {
                         break;
                     }
 
-                case Id.Exit:
+                case GUI.Droid.Id.Exit:
                     {
                         // ** EXIT **
                         break;
@@ -346,14 +346,14 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             if (_brimetoLicenseService.LicenseFlavor == LicensingFlavor.Team
                 && model.ServiceModel.CloudMode != CloudMode.Unknown)
             {
-                items.Add(ProjectNavDrawerItem.Create(Id.LoginOptions
+                items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.LoginOptions
                     , model.ServiceModel.Name
                     , model.NetworkCredential.UserName
                     ));
             }
             else
             {
-                items.Add(ProjectNavDrawerItem.Create(Id.LoginOptions
+                items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.LoginOptions
                     , Resources.GetString(Resource.String.projectOffline)
                     , string.Empty
                     ));
@@ -361,7 +361,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             
             items.Add(ProjectNavDrawerSection.Create(Resources.GetString(Resource.String.projectManagementSection)));
 
-            items.Add(ProjectNavDrawerItem.Create(Id.Options
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.Options
                 , Resources.GetString(Resource.String.menuSettings)
                 , Resource.Mipmap.tune_black_36
                 ));
@@ -373,7 +373,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             {
                 items.Add(ProjectNavDrawerSection.Create(Resources.GetString(Resource.String.cloudSection)));
 
-                items.Add(ProjectNavDrawerItem.Create(Id.CloudProject
+                items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.CloudProject
                     , Resources.GetString(Resource.String.MenuProjects)
                     , Resource.Mipmap.cloud_download_black_36
                     ));
@@ -381,34 +381,34 @@ namespace Brimeto.Solvarix.Application.Droid.Views
 
             items.Add(ProjectNavDrawerSection.Create(Resources.GetString(Resource.String.administrationSection)));
 
-            items.Add(ProjectNavDrawerItem.Create(Id.DataCollection
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.DataCollection
                 , Resources.GetString(Resource.String.dataCollection)
                 , Resource.Mipmap.file_download_black_36
                 ));
-            items.Add(ProjectNavDrawerItem.Create(Id.FileKml
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.FileKml
                 , Resources.GetString(Resource.String.menuKmlMangement)
                 , Resource.Mipmap.file_download_black_36
                 ));
 
             items.Add(ProjectNavMenuDivider.Create());
 
-            items.Add(ProjectNavDrawerItem.Create(Id.Upgrade
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.Upgrade
                 , Resources.GetString(Resource.String.menuFeatureUpgrade)
                 , Resource.Mipmap.shop_black_36
                 ));
             // EntryPage reuses the upgrade icon.
-            items.Add(ProjectNavDrawerItem.Create(Id.EntryPage
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.EntryPage
                 , Resources.GetString(Resource.String.menuEntryPage)
                 , Resource.Mipmap.shop_black_36
                 ));
-            items.Add(ProjectNavDrawerItem.Create(Id.CompleteCoordSetup
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.CompleteCoordSetup
                 , Resources.GetString(Resource.String.menuCompleteCooordinateSetup)
                 , Resource.Mipmap.swap_horiz_black_36
                 ));
 
             items.Add(ProjectNavMenuDivider.Create());
 
-            items.Add(ProjectNavDrawerItem.Create(Id.Documentation
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.Documentation
                 , Resources.GetString(Resource.String.menuDocumentation)
                 , Resource.Mipmap.help_icon_36
                 ));

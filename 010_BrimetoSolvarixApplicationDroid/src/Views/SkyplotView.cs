@@ -249,7 +249,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             // Only the mask circle is stroked at 1 dp, set after the grid so the grid keeps the
             // default hairline width.
             var strokeWidth = ScalingAndroid.DpToPx(1);
-            paint.StrokeWidth = (int)Math.Round(strokeWidth);
+            paint.StrokeWidth = (int)Math.Round((double)strokeWidth);
             // Elevation maps linearly from the horizon at halfWidth to the zenith at 0: with
             // halfWidth 180 and a 10 degree mask, the radius is 180 - 20 = 160.
             var maskRadius = halfWidth - Math.Round(halfWidth / 90.0 * _elevationMask);

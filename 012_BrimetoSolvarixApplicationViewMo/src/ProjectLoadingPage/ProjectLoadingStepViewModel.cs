@@ -37,6 +37,11 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
         }
 
         /// <summary>
+        /// The step's shown name: the translation of its step type (the type's name where no translation exists).
+        /// </summary>
+        public string Title => _translationManager.GetTranslationFromId(LoadProjectStepType.ToString());
+
+        /// <summary>
         /// Null means the step reports no progress value.
         /// </summary>
         public int? Progress
