@@ -30,11 +30,11 @@ namespace Solvarix.Tests.ViewModels
     [Collection("DependencyManager")]
     public class StartAndProjectListTests : IDisposable
     {
-        private EngineHost _host;
+        internal EngineHost _host;
 
         public void Dispose() => _host?.Dispose();
 
-        private void StartEngine()
+        internal void StartEngine()
         {
             _host = new EngineHost(() =>
             {
@@ -166,53 +166,6 @@ namespace Solvarix.Tests.ViewModels
             Assert.Equal(ToastType.Error, message[1]);
             Assert.Contains(vm.LoadProjectStepViewModels, s => s.LoadProjectStepType == LoadProjectStepType.CancelLoading);
             Assert.Equal(1, HostCalls.Count("ShowSendDiagnostics"));
-        }
-
-        private static SplashPageViewModel StartSplash(out Func<bool> ended)
-        {
-            var vm = new SplashPageViewModel();
-            var progress = new List<string>();
-            bool started = false;
-            vm.PropertyChanged += (s, e) =>
-            {
-                if (e.PropertyName == nameof(SplashPageViewModel.ProgressText))
-                    lock (progress) { progress.Add(vm.ProgressText); started = true; }
-            };
-            // As SplashActivity.OnResume.
-            vm.Resume();
-            ended = () => started && vm.ProgressText == null && vm.ShowLoginButton || vm.UnsupportedDevice;
-            return vm;
-        }
-
-        [Fact]
-        public void Splash_A1_PreparesTheAppAndStopsAtTheRefusedLicence()
-        {
-            StartEngine();
-            HostCalls.Set("CheckForPermissions", true);
-            HostCalls.Set("DetectOpenGLES30", true);
-            HostCalls.Set("get_Manufacturer", "test");
-            HostCalls.Set("get_EulaScreenRequired", false);
-            HostCalls.Set("GetAuthenticated", true);
-            HostCalls.Set("get_LicensingType", LicensingType.BrimetoLicensing);
-            // The licence server refuses.
-            HostCalls.Set("GetLicenseAsync", new LicensingResult { IsError = true, MessageList = new List<string> { "no licence" } });
-            _host.Folders.IgnoreDeprecatedMySolvarix = true;
-
-            var vm = StartSplash(out var ended);
-
-            Assert.True(SpinUntil(ended));
-            Assert.True(vm.ShowLoginButton);
-            Assert.False(vm.Expired);
-            Assert.False(vm.UnsupportedDevice);
-            Assert.True(Directory.Exists(_host.Folders.GeodataDir));
-            Assert.True(File.Exists(Path.Combine(_host.Folders.ConfigFilesDir, "AppDataInfo.bin")));
-            Assert.True(File.Exists(Path.Combine(_host.Folders.FixedDir, "CRSBoundingBoxes.xml")));
-            // The refusal is shown without a way on; no project list opens.
-            var dialog = HostCalls.Last("ShowLicenseInfoDialog");
-            Assert.Equal(new[] { "no licence" }, (List<string>)dialog[0]);
-            Assert.Null(dialog[1]);
-            Assert.Equal(0, HostCalls.Count("ShowProjectSelectionPage"));
-            Assert.Equal(0, HostCalls.Count("ShowEntryPage"));
         }
 
         [Fact]
