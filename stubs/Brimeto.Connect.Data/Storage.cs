@@ -250,12 +250,14 @@ namespace Brimeto.Connect.Data
             {
                 var entry = new TodoEntry { Identifier = todo.Identifier, Title = todo.Title, Label = todo.Label, Text = todo.Text, Status = todo.Status, IsDeleted = todo.IsDeleted };
                 entry.FileIdentifiers = storage.AttachmentList.Where(a => a.SourceId == todo.Id || (todo.Identifier != null && a.Source.Identifier == todo.Identifier))
-                    .Select(a => a.Target.Identifier ?? storage.FileList.FirstOrDefault(f => f.Id == a.TargetId)?.Identifier).Where(i => i != null).ToList();
+                    .Select(a => storage.FileList.FirstOrDefault(f => f.Id == a.TargetId && a.TargetId != 0)?.Identifier ?? a.Target.Identifier).Where(i => i != null).ToList();
                 var saved = await client.ProjectClient.Todos.SaveAsync(entry).ConfigureAwait(false);
                 todo.Identifier = saved?.Identifier ?? todo.Identifier;
+                todo.Modified = saved?.ModifiedOn ?? todo.Modified;
                 foreach (var attachment in storage.AttachmentList.Where(a => a.SourceId == todo.Id))
                 {
                     attachment.Source.Identifier = todo.Identifier;
+                    attachment.Target.Identifier = storage.FileList.FirstOrDefault(f => f.Id == attachment.TargetId)?.Identifier ?? attachment.Target.Identifier;
                 }
             }
             storage.Save();
@@ -328,6 +330,11 @@ namespace Brimeto.Connect.Data
                     file.IsDeleted = true;
                     deleted.Add(file);
                 }
+                // relations read before their files were known get the file names now
+                foreach (var attachment in storage.AttachmentList.Where(a => a.Target.Name == null))
+                {
+                    attachment.Target.Name = List.FirstOrDefault(f => f.Identifier == attachment.Target.Identifier)?.Name;
+                }
                 storage.Save();
                 progress?.Report(new SyncProgressEventArgs<LocalFile>(remote.Count, remote.Count, added, updated, deleted));
             }
@@ -364,7 +371,15 @@ namespace Brimeto.Connect.Data
             });
         }
 
-        public IEnumerator<Attachment> GetEnumerator() => storage.AttachmentList.Where(a => !a.IsDeleted).ToList().GetEnumerator();
+        /// <summary>The relations whose todo and file both still exist.</summary>
+        public IEnumerator<Attachment> GetEnumerator() => storage.AttachmentList.Where(a => !a.IsDeleted && !EndDeleted(a)).ToList().GetEnumerator();
+
+        bool EndDeleted(Attachment attachment)
+        {
+            var todo = storage.TodoList.FirstOrDefault(t => (attachment.SourceId != 0 && t.Id == attachment.SourceId) || (t.Identifier != null && t.Identifier == attachment.Source.Identifier));
+            var file = storage.FileList.FirstOrDefault(f => (attachment.TargetId != 0 && f.Id == attachment.TargetId) || (f.Identifier != null && f.Identifier == attachment.Target.Identifier));
+            return todo?.IsDeleted == true || file?.IsDeleted == true;
+        }
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
