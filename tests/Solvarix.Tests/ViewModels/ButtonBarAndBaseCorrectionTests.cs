@@ -1,13 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Application.ViewModels.ButtonBarConfigurationPage;
 using Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection;
 using Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection.Result;
 using Brimeto.Solvarix.Core.Base.ButtonBar;
 using Brimeto.Solvarix.Core.Base.Interfaces;
+using Brimeto.Solvarix.Core.Driver;
+using Brimeto.Solvarix.Core.Driver.Licensing;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -21,7 +23,7 @@ namespace Solvarix.Tests.ViewModels
 {
     /// <summary>
     /// The button bar configuration page (N2) and the base corrections dialog (L4) through their
-    /// view models, with the engine joined as the app joins it.
+    /// view models, with the engine (and for L4 the receiver drivers) joined as the app joins them.
     /// </summary>
     [Collection("DependencyManager")]
     public class ButtonBarAndBaseCorrectionTests : IDisposable
@@ -41,38 +43,6 @@ namespace Solvarix.Tests.ViewModels
             }
 
             public override string GetStringId(M_buttonbarfunc buttonBarFunction) => buttonBarFunction.ToString();
-        }
-
-        /// <summary>
-        /// Makes the receiver the user picked: one answering the radios, streams and channel
-        /// frequencies a base receiver reports (the driver part 018 stands in the app).
-        /// </summary>
-        public sealed class BaseReceiverFactory : IGnssDeviceFactory
-        {
-            public IGNSSUnit GetGnssUnit(ISolvarix solvarix, gpsmanufacturer gnssManufacturer, GpsModel gnssModel, BrimetoPrecisionSDKparams brimetoPrecisionSdKparams)
-            {
-                return DispatchProxy.Create<IGNSSUnit, BaseReceiver>();
-            }
-        }
-
-        public class BaseReceiver : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                switch (targetMethod.Name)
-                {
-                    case "get_RadioTypeList":
-                        return new List<radiotype> { radiotype.Internal, radiotype.tdl_450 };
-                    case "get_StreamTypeList":
-                        return new List<streamtype> { streamtype.rtcm3, streamtype.cmrplus };
-                    case "GetAllRadioFrequencies":
-                        args[0] = 1;
-                        args[1] = 3;
-                        return new List<string> { "", "430.000", "440.500", "450.125" };
-                }
-                var t = targetMethod.ReturnType;
-                return t.IsValueType && t != typeof(void) ? Activator.CreateInstance(t) : null;
-            }
         }
 
         [Fact]
@@ -107,32 +77,50 @@ namespace Solvarix.Tests.ViewModels
             Assert.True(new ButtonBarConfigurationViewModel().ButtonBarViewModelList[3].Visibility);
         }
 
+        /// <summary>
+        /// The engine with the receiver drivers of 018 as SolvarixApplication registers them, an
+        /// R-series receiver chosen over Bluetooth (the SDK stand-in answers for it).
+        /// </summary>
+        private void StartWithReceiver()
+        {
+            _ = global::Android.App.Application.Context ?? new global::Android.App.Application();
+            _host = new EngineHost(() =>
+            {
+                DependencyManager.Add<IGnssDeviceFactory, GnssDeviceFactory>();
+                DependencyManager.Add<IBrimetoLicensingV2, BrimetoLicensingV2_Android>(InjectionType.SINGLETON);
+                foreach (var host in new[] { typeof(IAuthenticationHandler), typeof(IGeomagneticField), typeof(IVersionInfo), typeof(IServiceUrlProvider), typeof(ILicensingPreferencesShared), typeof(IProxyInfoProvider) })
+                    HostCalls.Register(host);
+            }, ownDeviceFactory: true);
+            Assert.True(_host.S.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null,
+                new BrimetoPrecisionSDKparams { Connection = TrmConnectionType.BT, BTAdress = "00:11:22:33:44:55" }, 0));
+        }
+
         [Fact]
         public async Task BaseCorrections_L4_ListsTheReceiversRadiosAndReturnsTheChoice()
         {
-            _host = new EngineHost(() => DependencyManager.Add<IGnssDeviceFactory, BaseReceiverFactory>(InjectionType.SINGLETON), ownDeviceFactory: true);
-            Assert.True(_host.S.SetGNSSdevice(gpsmanufacturer.demo, default(GpsModel), default(TrotterGnssAntenna), "", new comparams(), new BrimetoPrecisionSDKparams(), 0));
+            StartWithReceiver();
             GnssBaseCorrectionResult result = null;
             var vm = new GnssBaseCorrectionViewModel();
             MessagingCenter.Subscribe<GnssBaseCorrectionViewModel, GnssBaseCorrectionResult>(this, "GnssBaseCorrectionResult", (s, r) => result = r);
             try
             {
                 // As the dialog: the stored base settings first, then the refresh.
-                vm.SetStoredValues(radiotype.tdl_450, 2, streamtype.cmrplus);
+                vm.SetStoredValues(radiotype.T900_linkup, 3, streamtype.SiteVision);
                 await vm.RefreshPage();
 
-                Assert.Equal(new[] { "Internal", "TDL 450" }, vm.AvailableRadioViewModelList.Select(r => r.Name));
-                Assert.Equal(new[] { 1, 2, 3 }, vm.AvailableChannelViewModelList.Select(c => c.ChannelNumber));
-                Assert.Equal("440.500", vm.AvailableChannelViewModelList[1].Frequency);
-                Assert.Equal(radiotype.tdl_450, vm.SelectedRadioViewModel.RadioType);
-                Assert.Equal(2, vm.SelectedChannelViewModel.ChannelNumber);
-                Assert.Equal(streamtype.cmrplus, vm.SelectedStreamViewModel.StreamType);
+                Assert.Equal(new[] { radiotype.T900_solvarix, radiotype.T900_linkup }, vm.AvailableRadioViewModelList.Select(r => r.RadioType));
+                // The receiver names no frequencies: its channels are listed without them.
+                Assert.Equal(new[] { 1, 2, 3, 4 }, vm.AvailableChannelViewModelList.Select(c => c.ChannelNumber));
+                Assert.Equal(3, vm.AvailableStreamViewModelList.Count);
+                Assert.Equal(radiotype.T900_linkup, vm.SelectedRadioViewModel.RadioType);
+                Assert.Equal(3, vm.SelectedChannelViewModel.ChannelNumber);
+                Assert.Equal(streamtype.SiteVision, vm.SelectedStreamViewModel.StreamType);
 
-                vm.SelectedChannelViewModel = vm.AvailableChannelViewModelList[2];
+                vm.SelectedChannelViewModel = vm.AvailableChannelViewModelList[0];
                 vm.OkCommand.Execute(null);
-                Assert.Equal(radiotype.tdl_450, result.RadioType);
-                Assert.Equal(3, result.ChannelNumber);
-                Assert.Equal(streamtype.cmrplus, result.StreamType);
+                Assert.Equal(radiotype.T900_linkup, result.RadioType);
+                Assert.Equal(1, result.ChannelNumber);
+                Assert.Equal(streamtype.SiteVision, result.StreamType);
 
                 vm.CancelCommand.Execute(null);
                 Assert.Null(result);
@@ -154,15 +142,14 @@ namespace Solvarix.Tests.ViewModels
             Assert.Null(vm.SelectedChannelViewModel);
 
             _host.Dispose();
-            _host = new EngineHost(() => DependencyManager.Add<IGnssDeviceFactory, BaseReceiverFactory>(InjectionType.SINGLETON), ownDeviceFactory: true);
-            _host.S.SetGNSSdevice(gpsmanufacturer.demo, default(GpsModel), default(TrotterGnssAntenna), "", new comparams(), new BrimetoPrecisionSDKparams(), 0);
+            StartWithReceiver();
             vm = new GnssBaseCorrectionViewModel();
             // A stored radio the receiver lacks is not chosen.
-            vm.SetStoredValues(radiotype.T900_linkup, -1, streamtype.none);
+            vm.SetStoredValues(radiotype.tdl_450, -1, streamtype.none);
             await vm.RefreshPage();
-            Assert.Equal(radiotype.Internal, vm.SelectedRadioViewModel.RadioType);
+            Assert.Equal(radiotype.T900_solvarix, vm.SelectedRadioViewModel.RadioType);
             Assert.Equal(1, vm.SelectedChannelViewModel.ChannelNumber);
-            Assert.Equal(streamtype.rtcm3, vm.SelectedStreamViewModel.StreamType);
+            Assert.Equal(vm.AvailableStreamViewModelList[0], vm.SelectedStreamViewModel);
         }
     }
 }

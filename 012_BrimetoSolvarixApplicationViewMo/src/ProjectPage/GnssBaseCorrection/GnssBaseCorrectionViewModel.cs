@@ -254,7 +254,9 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectPage.GnssBaseCorrection
           allFrequencies = await Task.Run(() => this.solvarix.GNSSUnit.GetAllRadioFrequencies(out channelMin, out channelMax));
         }
 
-        if (allFrequencies.Count > 0)
+        // The receiver may answer no list at all (the driver's default), which counts as no
+        // frequencies.
+        if (allFrequencies != null && allFrequencies.Count > 0)
         {
           // The frequency list is indexed by channel number, not by position from channelMin. It
           // must therefore hold an entry at every index up to channelMax.
