@@ -34,13 +34,23 @@ namespace Solvarix.Tests.ViewModels
 
         public void Dispose() => _host?.Dispose();
 
+        /// <summary>
+        /// The licence client of 018 as SolvarixApplication registers it, instead of a recording one.
+        /// </summary>
+        internal bool RealLicensing { get; set; }
+
         internal void StartEngine()
         {
+            if (RealLicensing)
+                _ = global::Android.App.Application.Context ?? new global::Android.App.Application();
             _host = new EngineHost(() =>
             {
                 DependencyManager.Add<IRepositoryManager, RepositoryManager>(InjectionType.SINGLETON);
                 HostCalls.Register(typeof(IAuthenticationHandler));
-                HostCalls.Register(typeof(IBrimetoLicensingV2));
+                if (RealLicensing)
+                    DependencyManager.Add<IBrimetoLicensingV2, Brimeto.Solvarix.Core.Driver.Licensing.BrimetoLicensingV2_Android>(InjectionType.SINGLETON);
+                else
+                    HostCalls.Register(typeof(IBrimetoLicensingV2));
                 HostCalls.Register(typeof(IServiceUrlProvider));
                 HostCalls.Register(typeof(IVersionInfo));
                 HostCalls.Register(typeof(IAssetHelper));

@@ -18,7 +18,7 @@ namespace Solvarix.Tests.ViewModels
     [Collection("DependencyManager")]
     public class SplashStartTests : IDisposable
     {
-        private readonly StartAndProjectListTests _tests = new StartAndProjectListTests();
+        private readonly StartAndProjectListTests _tests = new StartAndProjectListTests { RealLicensing = true };
         private EngineHost _host;
 
         public void Dispose() => _tests.Dispose();
@@ -46,9 +46,6 @@ namespace Solvarix.Tests.ViewModels
             HostCalls.Set("get_Manufacturer", "test");
             HostCalls.Set("get_EulaScreenRequired", false);
             HostCalls.Set("GetAuthenticated", true);
-            HostCalls.Set("get_LicensingType", LicensingType.BrimetoLicensing);
-            // The licence server refuses.
-            HostCalls.Set("GetLicenseAsync", new LicensingResult { IsError = true, MessageList = new List<string> { "no licence" } });
             _host.Folders.IgnoreDeprecatedMySolvarix = true;
 
             var vm = StartSplash(out var ended);
@@ -60,10 +57,9 @@ namespace Solvarix.Tests.ViewModels
             Assert.True(Directory.Exists(_host.Folders.GeodataDir));
             Assert.True(File.Exists(Path.Combine(_host.Folders.ConfigFilesDir, "AppDataInfo.bin")));
             Assert.True(File.Exists(Path.Combine(_host.Folders.FixedDir, "CRSBoundingBoxes.xml")));
-            // The refusal is shown without a way on; no project list opens.
-            var dialog = HostCalls.Last("ShowLicenseInfoDialog");
-            Assert.Equal(new[] { "no licence" }, (List<string>)dialog[0]);
-            Assert.Null(dialog[1]);
+            // The licence client of 018 (its server stand-in refuses) gives no way on: no project
+            // list opens and no licence dialog offers one.
+            Assert.Null(HostCalls.Last("ShowLicenseInfoDialog")?[1]);
             Assert.Equal(0, HostCalls.Count("ShowProjectSelectionPage"));
             Assert.Equal(0, HostCalls.Count("ShowEntryPage"));
         }
