@@ -1,14 +1,14 @@
 namespace Brimeto.Solvarix.CoordinateSystem
 {
     /// <summary>
-    /// Process-wide static fields. The coordinate-system database keeps the file name the tools
-    /// and the database read (CoordSystemDatabase.xml); the others are null until assigned, and
-    /// any assignment is seen by every caller.
+    /// Process-wide static fields: the file names of the coordinate-system database and the
+    /// time-dependent transformation database (as the tools and the receiver driver name them) and of
+    /// the shared-services data store (as the first start names it). Any assignment is seen by every caller.
     /// </summary>
     public static class TGLConfigData
     {
         public static string crsDatabaseName = "CoordSystemDatabase.xml";
-        public static string TDTDDatabaseName;
-        public static string SharedServicesName;
+        public static string TDTDDatabaseName = "TimeDependentTransformationDatabase.xml";
+        public static string SharedServicesName = "sharedservices";
     }
 }

@@ -9,11 +9,7 @@ using Xunit;
 namespace Solvarix.Tests.ViewModels
 {
     /// <summary>
-    /// A1, the start sequence of SplashPageViewModel.Init up to the licence result. Pending: the
-    /// start stops in UpdateFixedFiles because the coordinate-system database file names
-    /// (014 TGLConfigData.crsDatabaseName, TDTDDatabaseName, SharedServicesName) are read there
-    /// but set nowhere (Path.Combine throws on null). Move into tests/Solvarix.Tests/ViewModels
-    /// once they are.
+    /// A1, the start sequence of SplashPageViewModel.Init up to the licence result.
     /// </summary>
     [Collection("DependencyManager")]
     public class SplashStartTests : IDisposable
