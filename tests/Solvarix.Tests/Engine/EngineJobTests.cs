@@ -297,6 +297,32 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task FeatureCapture_E4_LineAndAreaFeaturesEndInTheirGraphics()
+        {
+            await CreateAndOpen();
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine });
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "PLOT", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Area, EscodeType = EscodeType.PolyLine });
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+
+            es.ESCODE_Add("FENCE");
+            foreach (var (x, y) in new[] { (0.0, 0.0), (10.0, 0.0), (10.0, 5.0) })
+                _s.Store.EnsureNodeExistsAndSendIndex(new coord(x, y, 0));
+            es.ESCODE_EndClose(false);
+            es.ESCODE_Add("PLOT");
+            foreach (var (x, y) in new[] { (0.0, 20.0), (10.0, 20.0), (10.0, 30.0), (0.0, 30.0) })
+                _s.Store.EnsureNodeExistsAndSendIndex(new coord(x, y, 0));
+            es.ESCODE_EndClose(false);
+            await SaveAndReopen();
+
+            Assert.Equal(2, _s.Store.GraphicCount);
+            var plot = new VceGeometrie(_s);
+            Assert.True(plot.BuildPolygons(new List<int> { 1 }));
+            Assert.Equal(100.0, plot.GetArea(), 6);
+        }
+
+        [Fact]
         public async Task FeatureUndo_PastTheStart_IsRefusedAndLeavesNothing()
         {
             await CreateAndOpen();

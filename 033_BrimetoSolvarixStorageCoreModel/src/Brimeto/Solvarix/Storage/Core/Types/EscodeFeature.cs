@@ -1,24 +1,24 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// The feature class of a feature code (point, line, area ...). The values run from 0 in
-    /// declaration order with no two names for one value: the feature dialog casts a list position from
-    /// Enum.GetValues straight to this enum.
+    /// The feature class of a feature code: point, line and area are 0, 1 and 2, as the feature
+    /// dialog takes a picked list position for the class; further classes follow.
     /// </summary>
     public enum EscodeFeature
     {
+        // The feature code reads point, line and area also as None, Boundary and Group.
         None = 0,
-        Point = 1,
-        Line = 2,
-        Area = 3,
+        Point = None,
+        Line = 1,
+        Area = 2,
         ARC = 4,
         GRAPHIC = 5,
         Intrudes = 6,
         End = 7,
         NotAccurate = 8,
         Breakline = 9,
-        Boundary = 10,
-        Group = 11,
+        Boundary = Line,
+        Group = Area,
         Parcel = 12,
     }
 }
