@@ -876,7 +876,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             switch (graphic.id)
             {
-                case GraphicType.Point:
+                case GraphicType.GraphPoint:
                     DrawPoint(graphic, useWhite);
                     break;
                 case GraphicType.Ellipse2Point:
@@ -891,13 +891,13 @@ namespace Brimeto.Solvarix.Application.Droid
                 case GraphicType.Arc3Point:
                     DrawArc(graphic, useWhite);
                     break;
-                case GraphicType.PolyLine:
+                case GraphicType.GraphPolyPolyline:
                     DrawPolyLine(graphic, useWhite);
                     break;
-                case GraphicType.Line:
+                case GraphicType.GraphLine:
                     DrawLine(graphic, useWhite);
                     break;
-                case GraphicType.PolyObject:
+                case GraphicType.GFX_POLYOBJECT:
                     DrawPolyObject(graphic, useWhite);
                     break;
                 case GraphicType.BearingLineInfinite:
@@ -906,7 +906,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 case GraphicType.Text2Point:
                     DrawText(graphic, useWhite);
                     break;
-                case GraphicType.PolyMix:
+                case GraphicType.GraphPolyMix:
                     DrawPolyMix(graphic, useWhite);
                     break;
                 case GraphicType.Rect2Point:
@@ -1595,7 +1595,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         var pvlWorker = _graphicsFactory.GetGraphicWrapper(gfx);
                         switch (gfx.id)
                         {
-                            case GraphicType.PolyLine:
+                            case GraphicType.GraphPolyPolyline:
                                 if (ConvertPointsToMapPoints(gfx.nodes, ref pointList))
                                 {
                                     mapView.DrawPolyline(SolvarixRenderType.TemporaryGraphic, pointList,
@@ -1614,7 +1614,7 @@ namespace Brimeto.Solvarix.Application.Droid
                                     }
                                 }
                                 break;
-                            case GraphicType.PolyObject:
+                            case GraphicType.GFX_POLYOBJECT:
                                 if (pvlWorker != null)
                                 {
                                     foreach (var coords in pvlWorker.Exploded())
@@ -1637,7 +1637,7 @@ namespace Brimeto.Solvarix.Application.Droid
                                     }
                                 }
                                 break;
-                            case GraphicType.PolyMix:
+                            case GraphicType.GraphPolyMix:
                                 if (pvlWorker != null)
                                 {
                                     List<List<coord>> list = pvlWorker.Exploded();

@@ -97,7 +97,7 @@ namespace Brimeto.Solvarix.Core.Base
                         continue;
                     }
 
-                    if (graphics.id == GraphicType.POLYMIX)
+                    if (graphics.id == GraphicType.GraphPolyMix)
                     {
                         var pmelist = (graphicspolymix)graphics;
                         foreach (polymixelement item in pmelist.pmelist)
@@ -206,13 +206,13 @@ namespace Brimeto.Solvarix.Core.Base
 
                 switch (id)
                 {
-                    case GraphicType.POLYLINE:
+                    case GraphicType.GraphPolyPolyline:
                         flag = ((graphicspolyline) graphics).IsClosedArea(_MyStore);
                         break;
-                    case GraphicType.POLYOBJECT:
+                    case GraphicType.GFX_POLYOBJECT:
                         flag = ((graphicspolyobject) graphics).IsClosedArea(_MyStore);
                         break;
-                    case GraphicType.POLYMIX:
+                    case GraphicType.GraphPolyMix:
                         flag = ((graphicspolymix) graphics).IsClosedArea;
                         break;
                 }
@@ -236,11 +236,11 @@ namespace Brimeto.Solvarix.Core.Base
             graphicspolymix graphicspolymix = null;
             var flag = false;
             // A polyobject is handled as a split rather than a replace-section.
-            if (graphics.id == GraphicType.POLYOBJECT)
+            if (graphics.id == GraphicType.GFX_POLYOBJECT)
             {
                 type2 = EscodeType.SPLITLINE;
             }
-            else if (graphics.id == GraphicType.POLYMIX)
+            else if (graphics.id == GraphicType.GraphPolyMix)
             {
                 graphicspolymix = (graphicspolymix)graphics;
                 // Elements are optimised before the arc check, so the check and the walk below see

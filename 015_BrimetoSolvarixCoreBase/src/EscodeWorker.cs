@@ -447,7 +447,7 @@ namespace Brimeto.Solvarix.Core.Base
             switch (fred.id)
             {
                 case GraphicType.area:
-                case GraphicType.polymix:
+                case GraphicType.GraphPolyMix:
                     if (fred.nodes.Count > 1 && fred.nodes[0] == fred.nodes[fred.nodes.Count - 1]) return;
                     break;
                 default: return;
@@ -455,7 +455,7 @@ namespace Brimeto.Solvarix.Core.Base
 
             switch (fred.id)
             {
-                case GraphicType.polymix:
+                case GraphicType.GraphPolyMix:
                     ESCODE_GraphicChanged(EscodeType.Line);
                     break;
                 case GraphicType.area:
@@ -493,7 +493,7 @@ namespace Brimeto.Solvarix.Core.Base
                 case GraphicType.area:
                     ESCODE_GraphicChanged(EscodeType.Area);
                     break;
-                case GraphicType.polymix:
+                case GraphicType.GraphPolyMix:
 
                     switch (escode.CurrentGraphic)
                     {
@@ -894,7 +894,7 @@ namespace Brimeto.Solvarix.Core.Base
                         replacedindex = ReplaceSectionData.GFXindex;
                         break;
                     }
-                    case GraphicType.polymix:
+                    case GraphicType.GraphPolyMix:
                     {
                         var updatedPolymix = (graphicspolymix) newgraphic;
                         updatedPolymix.SplitElements();
@@ -911,9 +911,9 @@ namespace Brimeto.Solvarix.Core.Base
                         newreversedel.Reverse();
 
                         graphicspolymix oldpolyMix = null;
-                        if (oldgraphic.id == GraphicType.polyline)
+                        if (oldgraphic.id == GraphicType.GraphPolyPolyline)
                         {
-                            var graphicWrapper = graphicsFactory.GetGraphicWrapper(GraphicType.polymix);
+                            var graphicWrapper = graphicsFactory.GetGraphicWrapper(GraphicType.GraphPolyMix);
 
                             oldpolyMix = ((graphicspolyline) oldgraphic).ToPolyMix(graphicWrapper);
                         }
@@ -980,7 +980,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                             switch (grx.id)
                             {
-                                case GraphicType.line:
+                                case GraphicType.GraphLine:
 
                                     var linehandler = graphicsFactory.GetGraphicWrapper(GraphicType.area);
                                     // Only two-node lines lying exactly on the section's start and
@@ -1007,7 +1007,7 @@ namespace Brimeto.Solvarix.Core.Base
                                     break;
 
 
-                                case GraphicType.polymix:
+                                case GraphicType.GraphPolyMix:
                                     createrevisedsection(grx, i, sectionel, sectionreversedel, rcl, newel,
                                         newreversedel);
                                     break;
@@ -1613,7 +1613,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                 switch (gtype)
                 {
-                    case GraphicType.circle:
+                    case GraphicType.GraphCircle:
                         var gc = (graphicscircle) g;
                         if (gc == null) break;
                         // returndata is expected to be a boxed double here. Any other type throws
@@ -1633,7 +1633,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                         break;
 
-                    case GraphicType.rect2:
+                    case GraphicType.GraphRect2:
                         var gr = (graphicsrect2) g;
                         if (gr == null) break;
                         gr.rheight = (double) returndata;
@@ -1653,7 +1653,7 @@ namespace Brimeto.Solvarix.Core.Base
                         escode.cleanend();
                         break;
 
-                    case GraphicType.text:
+                    case GraphicType.GraphText:
                         var answerAsString = (string) returndata;
                         if (answerAsString == "") break;
 

@@ -1134,7 +1134,7 @@ namespace Brimeto.Solvarix.Core.Base
                 Brimeto.Solvarix.Core.Model.Storage.graphics gfx = this.solvarix.Store.GFX_GetData(gfx_id);
                 switch (gfx?.id)
                 {
-                    case GraphicType.Point:
+                    case GraphicType.GraphPoint:
                         return true;
 
                     case GraphicType.Arrow:

@@ -127,13 +127,13 @@ namespace Brimeto.Solvarix.Core.Model {
                 // instead of being stored.
                 if (CircleRadValid)
                 {
-                  graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, layindex, lstyleindex, astyleindex);
+                  graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle), p.NodeIndex, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event(Name);
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
                 }
                 else
                 {
-                  graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, 1.0, layindex, lstyleindex, astyleindex);
+                  graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle), p.NodeIndex, 1.0, layindex, lstyleindex, astyleindex);
                   intface.SendGeneralSignalPlus(this, GeneralSignalPlus.Escode_CreateAskCircle1, gc);
                 }
                 break;
@@ -143,7 +143,7 @@ namespace Brimeto.Solvarix.Core.Model {
               {
                 #region POINTE_circle_Radiusp2p
                 escodepoint p2 = ThePointsList[count++];
-                graphicscircle2 gc = new graphicscircle2(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE2), p.NodeIndex, p2.NodeIndex, layindex, lstyleindex, astyleindex);
+                graphicscircle2 gc = new graphicscircle2(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle2), p.NodeIndex, p2.NodeIndex, layindex, lstyleindex, astyleindex);
                 intface.Send_ESCodeEnding_Event(Name);
                 PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
                 break;
@@ -154,7 +154,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 #region POINTE_circle_Radius3p
                 escodepoint p2 = ThePointsList[count++];
                 escodepoint p3 = ThePointsList[count++];
-                graphicscircle3 gc = new graphicscircle3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE3), p.NodeIndex, p2.NodeIndex, p3.NodeIndex, layindex, lstyleindex, astyleindex);
+                graphicscircle3 gc = new graphicscircle3(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle3), p.NodeIndex, p2.NodeIndex, p3.NodeIndex, layindex, lstyleindex, astyleindex);
                 intface.Send_ESCodeEnding_Event(Name);
                 PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
                 break;
@@ -176,7 +176,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 }
                 else
                 {
-                  graphicsarc3 gc = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_ARC3), p.NodeIndex, p2.NodeIndex, p3.NodeIndex, layindex, lstyleindex, astyleindex);
+                  graphicsarc3 gc = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GraphArc), p.NodeIndex, p2.NodeIndex, p3.NodeIndex, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event(Name);
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
 
@@ -204,7 +204,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 }
                 else
                 {
-                  graphicsarc3 gc = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_ARC3), p0.NodeIndex, p.NodeIndex, p2.NodeIndex, layindex, lstyleindex, astyleindex);
+                  graphicsarc3 gc = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GraphArc), p0.NodeIndex, p.NodeIndex, p2.NodeIndex, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event();
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
                 }
@@ -253,7 +253,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 }
                 else
                 {
-                  graphicspolyline pline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYLINE), nl, layindex, lstyleindex, astyleindex);
+                  graphicspolyline pline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline), nl, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event();
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(pline, this, closeEscodeAutomatic);
                 }
@@ -456,7 +456,7 @@ namespace Brimeto.Solvarix.Core.Model {
             // Extending a polymix: the old elements are put in order so the new ones attach at the
             // chosen end. When the start was chosen, both the element order and each node list are
             // turned around.
-            if (trygr != null && trygr.id == GraphicType.GFX_POLYMIX)
+            if (trygr != null && trygr.id == GraphicType.GraphPolyMix)
             {
               done = true;
               intface.Send_ESCodeEnding_Event();
@@ -573,7 +573,7 @@ namespace Brimeto.Solvarix.Core.Model {
           }
           if (!done)
           {
-            graphicspolymix pline = new graphicspolymix(graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYMIX), pmlist, layindex, lstyleindex, astyleindex);
+            graphicspolymix pline = new graphicspolymix(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyMix), pmlist, layindex, lstyleindex, astyleindex);
             intface.Send_ESCodeEnding_Event();
             PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(pline, this, closeEscodeAutomatic);
           }
@@ -587,13 +587,13 @@ namespace Brimeto.Solvarix.Core.Model {
             if (CircleRadValid)
             {
               double radipx = CircleRadius;
-              graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, radipx, layindex, lstyleindex, astyleindex);
+              graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle), p.NodeIndex, radipx, layindex, lstyleindex, astyleindex);
               intface.Send_ESCodeEnding_Event();
               PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
             }
             else
             {
-              graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE), p.NodeIndex, 1.0, layindex, lstyleindex, astyleindex);
+              graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle), p.NodeIndex, 1.0, layindex, lstyleindex, astyleindex);
               if (GISname != null && GISname != "")
               {
                 if (GISname != "")

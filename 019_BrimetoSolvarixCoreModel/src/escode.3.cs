@@ -67,7 +67,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 // still be built.
                                 if (RectHeightValid == true)
                                 {
-                                    graphicsrect2 R = new graphicsrect2(graphicFactory.GetGraphicWrapper(GraphicType.GFX_RECT2),
+                                    graphicsrect2 R = new graphicsrect2(graphicFactory.GetGraphicWrapper(GraphicType.GraphRect2),
                                         P1.NodeIndex, P2.NodeIndex, RectangleHeight, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
@@ -76,7 +76,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 else
                                 {
                                     double hei = 0.001; // the height can't be zero, so just set to a small amount
-                                    graphicsrect2 R = new graphicsrect2(graphicFactory.GetGraphicWrapper(GraphicType.GFX_RECT2),
+                                    graphicsrect2 R = new graphicsrect2(graphicFactory.GetGraphicWrapper(GraphicType.GraphRect2),
                                         P1.NodeIndex, P2.NodeIndex, hei, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
@@ -87,7 +87,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 {
                                     Pc = ThePointsList[i++];
                                     Pn = ThePointsList[i++];
-                                    graphicsrect3 R = new graphicsrect3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_RECT3),
+                                    graphicsrect3 R = new graphicsrect3(graphicFactory.GetGraphicWrapper(GraphicType.GraphRect3),
                                         P1.NodeIndex, Pc.NodeIndex, Pn.NodeIndex, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
@@ -97,7 +97,7 @@ namespace Brimeto.Solvarix.Core.Model
                             case EscodeType.CIRCLE:
                                 if (CircleRadValid == true)
                                 {
-                                    graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE),
+                                    graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
                                         P1.NodeIndex, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
@@ -109,7 +109,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     // as a placeholder, and a signal asks the user for the real
                                     // value. The ending event is not sent, because the graphic is
                                     // not finished yet.
-                                    graphicscircle D = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE),
+                                    graphicscircle D = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
                                         P1.NodeIndex, 1, layerindex, sp, df);
                                     intface.SendGeneralSignalPlus(this, GeneralSignalPlus.Escode_CreateAskCircle1, D);
                                     CleanUp();
@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.Core.Model
 
                             case EscodeType.CIRCLE2:
                                 Pn = ThePointsList[i++]; // second node
-                                graphicscircle2 C2 = new graphicscircle2(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE2),
+                                graphicscircle2 C2 = new graphicscircle2(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle2),
                                     P1.NodeIndex, Pn.NodeIndex, layerindex, sp, df);
                                 intface.Send_ESCodeEnding_Event();
                                 CleanUp();
@@ -129,7 +129,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 {
                                     Pn = ThePointsList[i++];    // second node
                                     Pn2 = ThePointsList[i++];   // third node
-                                    graphicscircle3 C3 = new graphicscircle3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE3), P1.NodeIndex,
+                                    graphicscircle3 C3 = new graphicscircle3(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle3), P1.NodeIndex,
                                         Pn.NodeIndex, Pn2.NodeIndex, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
@@ -159,7 +159,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 }
                                 else
                                 {
-                                    graphicsarc3 A3 = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_ARC3), P1.NodeIndex, Pn.NodeIndex,
+                                    graphicsarc3 A3 = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GraphArc), P1.NodeIndex, Pn.NodeIndex,
                                         Pn2.NodeIndex, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
@@ -191,7 +191,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 }
                                 else
                                 {
-                                    graphicsarc3 A = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GFX_ARC3), Pn.NodeIndex, Pc.NodeIndex,
+                                    graphicsarc3 A = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GraphArc), Pn.NodeIndex, Pc.NodeIndex,
                                         Pn2.NodeIndex, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
@@ -249,7 +249,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     else
                                     {
                                         graphicspolyline PL = new graphicspolyline(
-                                                                    graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYLINE),
+                                                                    graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline),
                                                                     mixnodes, layerindex, sp, df);
                                         intface.Send_ESCodeEnding_Event();
                                         CleanUp();
@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 else
                                 {
                                     graphicspolyline gpl = new graphicspolyline(
-                                        graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYLINE),
+                                        graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline),
                                         mixn, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
@@ -395,7 +395,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 else
                                 {
                                     graphicspolyline gpl = new graphicspolyline(
-                                        graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYLINE),
+                                        graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline),
                                         mixn, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
@@ -411,7 +411,7 @@ namespace Brimeto.Solvarix.Core.Model
                     {
                         if (usepolymix == true)
                         {
-                            graphicspolymix gpm = new graphicspolymix(graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYMIX),
+                            graphicspolymix gpm = new graphicspolymix(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyMix),
                                 polymix_elements, layerindex, sp, df);
                             intface.Send_ESCodeEnding_Event();
                             CleanUp();
@@ -431,7 +431,7 @@ namespace Brimeto.Solvarix.Core.Model
                         {
                             if (CircleRadValid == true)
                             {
-                                graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE),
+                                graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
                                     P.NodeIndex, CircleRadius, layerindex, sp, df);
                                 intface.Send_ESCodeEnding_Event();
                                 CleanUp();
@@ -445,7 +445,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 newcrad = this.GetCircleRadFromUser();
                                 if (newcrad > 0.0)
                                 {
-                                    graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE),
+                                    graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
                                         P.NodeIndex, newcrad, layerindex, sp, df);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();

@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.Core.Model
         }
         private graphicspolyline CreateSaveTempGraphicFixed(List<int> idxlist, int layerIndex, int lineStyleIndex, int areaStyleIndex)
         {            
-            return new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.Polyline), idxlist, layerIndex, lineStyleIndex, areaStyleIndex);
+            return new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline), idxlist, layerIndex, lineStyleIndex, areaStyleIndex);
         }
         public void SetFixedGraphicToSavedTempGraphic(List<int> idxlist, int layerIndex, int lineStyleIndex, int areaStyleIndex,int escodeIndex)
         {

@@ -238,11 +238,11 @@ namespace Brimeto.Solvarix.Core.Model
                                 // The layer is looked up again from the worker's current escode,
                                 // which overrides the definition layer found above.
                                 num = store.GetLayerIndex(intface.EscodeWorker.Escodes[intface.EscodeWorker.EscodeIndex].LayerName);
-                                graphicspolyline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.gt_polyline), list, num, lineStyleModelFromString, areaStyleModelFromString);
+                                graphicspolyline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline), list, num, lineStyleModelFromString, areaStyleModelFromString);
                                 intface.LastSavedTemporaryElements.Add(graphicspolyline);
                                 intface.LastSavedTemporaryEscodeIndics.Add(intface.EscodeWorker.EscodeIndex);
                             }
-                            else if (intface.LastSavedTemporaryElements[polygonIndex].id == GraphicType.gt_polyline)
+                            else if (intface.LastSavedTemporaryElements[polygonIndex].id == GraphicType.GraphPolyPolyline)
                             {
                                 graphicspolyline = (graphicspolyline)intface.LastSavedTemporaryElements[polygonIndex];
                                 graphicspolyline.addnode(ThePointsList[num2].NodeIndex);

@@ -40,20 +40,20 @@ namespace Brimeto.Solvarix.Core.Model
             switch (CurrentGraphic)
             {
                 case EscodeType.Point:
-                    g = new graphicspoint(graphicFactory.GetGraphicWrapper(GraphicType.Point), n1, layerindex, sp, df);
+                    g = new graphicspoint(graphicFactory.GetGraphicWrapper(GraphicType.GraphPoint), n1, layerindex, sp, df);
                     break;
                 case EscodeType.SymbolType:
-                    g = new graphicssymbol(graphicFactory.GetGraphicWrapper(GraphicType.Symbol), n1, layerindex, sp, df, SymbolName, SymbolHeight, definition.SymbolWidth, definition.SymbolRotation);
+                    g = new graphicssymbol(graphicFactory.GetGraphicWrapper(GraphicType.GraphSymbol), n1, layerindex, sp, df, SymbolName, SymbolHeight, definition.SymbolWidth, definition.SymbolRotation);
                     break;
                 case EscodeType.OrientedSymbolType:
                     if (ThePointsList.Count < 2)
                     {
                         return;
                     }
-                    g = new graphicssymbol(graphicFactory.GetGraphicWrapper(GraphicType.Symbol), n1, ThePointsList[1].NodeIndex, layerindex, sp, df, SymbolName);
+                    g = new graphicssymbol(graphicFactory.GetGraphicWrapper(GraphicType.GraphSymbol), n1, ThePointsList[1].NodeIndex, layerindex, sp, df, SymbolName);
                     break;
                 case EscodeType.Circle:
-                    g = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GFX_CIRCLE), n1, CircleRadius, layerindex, sp, df);
+                    g = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle), n1, CircleRadius, layerindex, sp, df);
                     break;
             }
             if (g != null)
@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.Core.Model
             m.name = textToUse;
             m.ht = definition.TextHeight;
             m.rot = definition.TextRotation;
-            graphicstext g = new graphicstext(graphicFactory.GetGraphicWrapper(GraphicType.TEXT), ThePointsList[0].NodeIndex, layerindex, sp, df, m);
+            graphicstext g = new graphicstext(graphicFactory.GetGraphicWrapper(GraphicType.GraphText), ThePointsList[0].NodeIndex, layerindex, sp, df, m);
             intface.Send_ESCodeEnding_Event(Name);
             PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(g, this, false);
         }

@@ -252,21 +252,21 @@ namespace Brimeto.Solvarix.ModelTransistion
             // InvalidCastException. Unlisted ids return null.
             return graphics.id switch
             {
-                GraphicType.rect2 => Parse((graphicsrect2)graphics),
-                GraphicType.rect3 => Parse((graphicsrect3)graphics),
-                GraphicType.polymix => Parse((graphicspolymix)graphics),
-                GraphicType.arc3point => Parse((graphicsarc3)graphics),
-                GraphicType.circle => Parse((graphicscircle)graphics),
-                GraphicType.circle2 => Parse((graphicscircle2)graphics),
-                GraphicType.circle3 => Parse((graphicscircle3)graphics),
-                GraphicType.permanentstation => Parse((graphicspermstn)graphics),
-                GraphicType.point => Parse((graphicspoint)graphics),
+                GraphicType.GraphRect2 => Parse((graphicsrect2)graphics),
+                GraphicType.GraphRect3 => Parse((graphicsrect3)graphics),
+                GraphicType.GraphPolyMix => Parse((graphicspolymix)graphics),
+                GraphicType.Arc3Point => Parse((graphicsarc3)graphics),
+                GraphicType.GraphCircle => Parse((graphicscircle)graphics),
+                GraphicType.GraphCircle2 => Parse((graphicscircle2)graphics),
+                GraphicType.GraphCircle3 => Parse((graphicscircle3)graphics),
+                GraphicType.GraphPermStn => Parse((graphicspermstn)graphics),
+                GraphicType.GraphPoint => Parse((graphicspoint)graphics),
                 GraphicType.dim => Parse((graphicspolyline)graphics),
-                GraphicType.flowline => Parse((graphicspolyobject)graphics),
-                GraphicType.line => (Parse((graphicsline)graphics)),
-                GraphicType.symbol => Parse((graphicssymbol)graphics),
-                GraphicType.text => Parse((graphicstext)graphics),
-                GraphicType.dimlen => Parse((dimlen)graphics),
+                GraphicType.GraphFlowLine => Parse((graphicspolyobject)graphics),
+                GraphicType.GraphLine => (Parse((graphicsline)graphics)),
+                GraphicType.GraphSymbol => Parse((graphicssymbol)graphics),
+                GraphicType.GraphText => Parse((graphicstext)graphics),
+                GraphicType.GraphDimLine => Parse((dimlen)graphics),
                 _ => null
             };
         }

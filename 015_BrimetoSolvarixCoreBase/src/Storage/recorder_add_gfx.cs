@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 		    {
 		    case GraphicType.invalid:
 			break;
-		    case GraphicType.point:
+		    case GraphicType.GraphPoint:
 			{
 			    rec_gfxpoint gp = (rec_gfxpoint)thedata;
 			    List<int> n = GetNodeRefs(gfx.nodes, st);
@@ -100,7 +100,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			}
 			break;
 
-		    case GraphicType.polyline:
+		    case GraphicType.GraphPolyPolyline:
 			{
 			    rec_gfxpolyline gp = (rec_gfxpolyline)thedata;
 			    List<int> n = GetNodeRefs(gfx.nodes, st);
@@ -128,7 +128,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			}
 			break;
 
-		    case GraphicType.polyobject:
+		    case GraphicType.GFX_POLYOBJECT:
 			{
 			    rec_gfxpolyobj gp = (rec_gfxpolyobj)thedata;
 			    List<int> n = GetNodeRefs(gfx.nodes, st);
@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			}
 			break;
 
-		    case GraphicType.circle1:
+		    case GraphicType.GraphCircle:
 			{
 			    rec_gfxcirc1 gp = (rec_gfxcirc1)thedata;
 			    List<int> n = GetNodeRefs(gfx.nodes, st);
@@ -168,7 +168,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			    }
 			}
 			break;
-		    case GraphicType.circle2:
+		    case GraphicType.GraphCircle2:
 			{
 			    List<int> n = GetNodeRefs(gfx.nodes, st);
 			    if (n.Count > 1 )
@@ -179,7 +179,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			    }
 			}
 			break;
-		    case GraphicType.circle3:
+		    case GraphicType.GraphCircle3:
 			{
 			    List<int> n = GetNodeRefs(gfx.nodes, st);
 			    if (n.Count > 2 )
@@ -219,7 +219,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			    }
 			}
 			break;
-		    case GraphicType.symbol:
+		    case GraphicType.GraphSymbol:
 			{
 			    rec_gfxsym gp = (rec_gfxsym)thedata;
 			    List<int> n = GetNodeRefs(gfx.nodes, st);
@@ -248,7 +248,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			    }
 			}
 			break;
-		    case GraphicType.permstn:
+		    case GraphicType.GraphPermStn:
 			{
 			    // A station is rebuilt from the text record, so it keeps the saved text spec.
 			    rec_gfxtext gp = (rec_gfxtext)thedata;
@@ -261,7 +261,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			    }
 			}
 			break;
-		    case GraphicType.text:
+		    case GraphicType.GraphText:
 			{
 			    rec_gfxtext gp = (rec_gfxtext)thedata;
 			    List<int> n = GetNodeRefs(gfx.nodes, st);
@@ -273,7 +273,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			    }
 			}
 			break;
-		    case GraphicType.polymix:
+		    case GraphicType.GraphPolyMix:
 			{
 			    rec_gfxpolymix gp = (rec_gfxpolymix)thedata;
 			    List<int> n = GetNodeRefs(gfx.nodes, st);

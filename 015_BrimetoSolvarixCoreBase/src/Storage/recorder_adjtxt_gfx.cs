@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // count and an identical first coordinate. This keeps a different graphic now stored
             // at that index from being deleted.
             if (orgr != null &&
-                orgr.id == GraphicType.gfxtext &&
+                orgr.id == GraphicType.GraphText &&
                 orgr.nodes.Count == gfxadj.origTxt.nodes.Count)
             {
                 //check that the node is the same!
@@ -100,7 +100,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             List<int> nlist = GetNodeRefs(gfxadj.newTxt.nodes, st);
             if (nlist.Count > 0)
             {
-                graphicstext gr = new graphicstext(DependencyInjection.DependencyManager.Get<IGraphicsFactory>().GetGraphicWrapper(GraphicType.gfxtext), nlist[0], layindex, plindex, pnindex, gfxadj.newTxt.textspec);
+                graphicstext gr = new graphicstext(DependencyInjection.DependencyManager.Get<IGraphicsFactory>().GetGraphicWrapper(GraphicType.GraphText), nlist[0], layindex, plindex, pnindex, gfxadj.newTxt.textspec);
                 // Added silently and without GIS so that replay does not trigger further side
                 // effects.
                 st.AddGraphicWithoutGIS_Silent(gr);

@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     // was found.
                     switch (data.MyType)
                     {
-                        case GraphicType.graphic_polymix:
+                        case GraphicType.GraphPolyMix:
                             {
                                 rec_gfxpolymix extra2 = (rec_gfxpolymix)thedata;
                                 List<int> refs3 = GetNodeRefs(data.nodes, st);
@@ -198,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             }
 
 
-                        case GraphicType.graphic_rect2:
+                        case GraphicType.GraphRect2:
                             {
                                 rec_gfxrect2 extra4 = (rec_gfxrect2)thedata;
                                 List<int> refs5 = GetNodeRefs(data.nodes, st);
@@ -213,7 +213,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             }
                             break;
-                        case GraphicType.graphic_rect3:
+                        case GraphicType.GraphRect3:
                             {
                                 List<int> refs5 = GetNodeRefs(data.nodes, st);
                                 if (refs5.Count > 2)
@@ -224,7 +224,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
                             }
                             break;
-                        case GraphicType.graphic_polyline:
+                        case GraphicType.GraphPolyPolyline:
                             {
                                 rec_gfxpolyline extra5 = (rec_gfxpolyline)thedata;
                                 List<int> refs6 = GetNodeRefs(data.nodes, st);
@@ -253,7 +253,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
                             }
                             break;
-                        case GraphicType.graphic_point:
+                        case GraphicType.GraphPoint:
                             {
                                 rec_gfxpoint extra7 = (rec_gfxpoint)thedata;
                                 List<int> refs8 = GetNodeRefs(data.nodes, st);
@@ -282,7 +282,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
                             }
                             break;
-                        case GraphicType.graphic_polyobj:
+                        case GraphicType.GFX_POLYOBJECT:
                             {
                                 rec_gfxpolyobj extra8 = (rec_gfxpolyobj)thedata;
                                 List<int> refs9 = GetNodeRefs(data.nodes, st);
@@ -308,7 +308,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
                             }
                             break;
-                        case GraphicType.graphic_circ1:
+                        case GraphicType.GraphCircle:
                             {
                                 rec_gfxcirc1 extra10 = (rec_gfxcirc1)thedata;
                                 List<int> refs11 = GetNodeRefs(data.nodes, st);
@@ -320,7 +320,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
                             }
                             break;
-                        case GraphicType.graphic_circ2:
+                        case GraphicType.GraphCircle2:
                             {
                                 List<int> refs11 = GetNodeRefs(data.nodes, st);
                                 if (refs11.Count > 1)
@@ -331,7 +331,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
                             }
                             break;
-                        case GraphicType.graphic_circ3:
+                        case GraphicType.GraphCircle3:
                             {
                                 List<int> refs11 = GetNodeRefs(data.nodes, st);
                                 if (refs11.Count > 2)
@@ -342,7 +342,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
                             }
                             break;
-                        case GraphicType.graphic_arc3:
+                        case GraphicType.GraphArc:
                             {
                                 rec_gfxarc3 extra11 = (rec_gfxarc3)thedata;
                                 List<int> refs12 = GetNodeRefs(data.nodes, st);
@@ -371,7 +371,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
                             }
                             break;
-                        case GraphicType.graphic_symx:
+                        case GraphicType.GraphSymbol:
                             {
                                 rec_gfxsym extra12 = (rec_gfxsym)thedata;
                                 List<int> refs13 = GetNodeRefs(data.nodes, st);
@@ -402,7 +402,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
                             }
                             break;
-                        case GraphicType.graphic_text:
+                        case GraphicType.GraphText:
                             {
                                 rec_gfxtext extra13 = (rec_gfxtext)thedata;
                                 List<int> refs14 = GetNodeRefs(data.nodes, st);

@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 IGraphicWrapper graph = DependencyInjection.DependencyManager.Get<IGraphicsFactory>().GetGraphicWrapper(gfxdat.MyType); ;
                 switch (gfxdat.MyType)
                 {
-                    case GraphicType.gfxpoint:
+                    case GraphicType.GraphPoint:
                         {
                             rec_gfxpoint gdat = (rec_gfxpoint)thedata;
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         break;
 
 
-                    case GraphicType.gfxpolyline:
+                    case GraphicType.GraphPolyPolyline:
                         {
                             rec_gfxpolyline gdat = (rec_gfxpolyline)thedata;
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
@@ -138,7 +138,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         break;
 
 
-                    case GraphicType.gfxpolyobj:
+                    case GraphicType.GFX_POLYOBJECT:
                         {
                             rec_gfxpolyobj gdat = (rec_gfxpolyobj)thedata;
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
@@ -162,7 +162,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         }
                         break;
 					
-                    case GraphicType.gfxcircle1:
+                    case GraphicType.GraphCircle:
                         {
                             rec_gfxcirc1 gdat = (rec_gfxcirc1)thedata;
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
@@ -177,7 +177,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         break;
 
 
-                    case GraphicType.gfxcircle2:
+                    case GraphicType.GraphCircle2:
                         {
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
                             if (nlist.Count > 1)
@@ -191,7 +191,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         break;
 
 
-                    case GraphicType.gfxcircle3:
+                    case GraphicType.GraphCircle3:
                         {
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
                             if (nlist.Count > 2)
@@ -205,7 +205,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         }
                         break;
 
-                    case GraphicType.gfxarc3:
+                    case GraphicType.GraphArc:
                         {
                             rec_gfxarc3 gdat = (rec_gfxarc3)thedata;
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
@@ -233,7 +233,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         }
                         break;
 
-                    case GraphicType.gfxsym:
+                    case GraphicType.GraphSymbol:
                         {
                             rec_gfxsym gdat = (rec_gfxsym)thedata;
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
@@ -265,7 +265,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         }
                         break;
 
-                    case GraphicType.gfxtext:
+                    case GraphicType.GraphText:
                         {
                             rec_gfxtext gdat = (rec_gfxtext)thedata;
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
@@ -279,7 +279,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         }
                         break;
 
-                    case GraphicType.gfxpermtext:
+                    case GraphicType.GraphPermStn:
                         {
                             rec_gfxtext gdat = (rec_gfxtext)thedata;
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
@@ -295,7 +295,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         break;
 
 
-                    case GraphicType.gfxpolymix:
+                    case GraphicType.GraphPolyMix:
                         {
                             rec_gfxpolymix gdat = (rec_gfxpolymix)thedata;
                             GetNodeRefs(gfxdat.nodes,st);
@@ -339,7 +339,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         }
                         break;
 
-                    case GraphicType.gfxrect2:
+                    case GraphicType.GraphRect2:
                         {
                             rec_gfxrect2 gdat = (rec_gfxrect2)thedata;
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);
@@ -353,7 +353,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         }
                         break;
 
-                    case GraphicType.gfxrect3:
+                    case GraphicType.GraphRect3:
                         {
                             //no compact rec for rect3 – just use nodes
                             List<int> nlist = GetNodeRefs(gfxdat.nodes, st);

@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             Brimeto.Solvarix.Core.Model.Interfaces.IGraphicWrapper newGraphic = DependencyManager.Get<IGraphicsFactory>().GetGraphicWrapper(rec.MyType);
             switch (rec.MyType)
             {
-                case GraphicType.PERMSTN:
+                case GraphicType.GraphPermStn:
                     // Station marks are stored as text records, so the cast is to rec_gfxtext and
                     // the saved text spec is carried over.
                     rec_gfxtext rgf = (rec_gfxtext)thedata;
@@ -106,7 +106,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.POINT:
+                case GraphicType.GraphPoint:
                     rec_gfxpoint rgxp = (rec_gfxpoint)thedata;
                     List<int> pindices2 = GetNodeRefs(rec.nodes, st);
                     if (pindices2.Count > 0)
@@ -134,7 +134,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.POLYOBJ:
+                case GraphicType.GFX_POLYOBJECT:
                     rec_gfxpolyobj rgxpo = (rec_gfxpolyobj)thedata;
                     List<int> pindices3 = GetNodeRefs(rec.nodes, st);
                     // A poly object needs at least two nodes to form a segment.
@@ -159,7 +159,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.CIRCLE:
+                case GraphicType.GraphCircle:
                     rec_gfxcirc1 gc = (rec_gfxcirc1)thedata;
                     List<int> indices = GetNodeRefs(rec.nodes, st);
                     if (indices.Count > 0)
@@ -170,7 +170,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.CIRCLE2:
+                case GraphicType.GraphCircle2:
                     List<int> indices2 = GetNodeRefs(rec.nodes, st);
                     if (indices2.Count > 1)
                     {
@@ -180,7 +180,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.CIRCLE3:
+                case GraphicType.GraphCircle3:
                     List<int> indices3 = GetNodeRefs(rec.nodes, st);
                     if (indices3.Count > 2)
                     {
@@ -190,7 +190,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.ARC3:
+                case GraphicType.GraphArc:
                     rec_gfxarc3 gf = (rec_gfxarc3)thedata;
                     List<int> indices4 = GetNodeRefs(rec.nodes, st);
                     // An arc can be saved either as two end nodes plus a bulge or as three nodes
@@ -212,7 +212,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.SYMBOL:
+                case GraphicType.GraphSymbol:
                     rec_gfxsym rgfs = (rec_gfxsym)thedata;
                     List<int> indices5 = GetNodeRefs(rec.nodes, st);
                     if (indices5.Count > 0)
@@ -242,7 +242,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.TEXT:
+                case GraphicType.GraphText:
                     rec_gfxtext rgft = (rec_gfxtext)thedata;
                     List<int> indices6 = GetNodeRefs(rec.nodes, st);
                     if (indices6.Count > 0)
@@ -253,7 +253,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.POLYMIX:
+                case GraphicType.GraphPolyMix:
                     rec_gfxpolymix rgpm = (rec_gfxpolymix)thedata;
                     // These node refs are not used; each element resolves its own node list below.
                     List<int> indices11 = GetNodeRefs(rec.nodes, st);
@@ -300,7 +300,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.RECT2:
+                case GraphicType.GraphRect2:
                     rec_gfxrect2 rer = (rec_gfxrect2)thedata;
                     List<int> indices7 = GetNodeRefs(rec.nodes, st);
                     // A two-point rectangle needs its saved height to fix the other side.
@@ -312,7 +312,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                     break;
 
-                case GraphicType.RECT3:
+                case GraphicType.GraphRect3:
                     List<int> indices8 = GetNodeRefs(rec.nodes, st);
                     if (indices8.Count > 2)
                     {
@@ -324,7 +324,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 // Polygons and polylines share the same record and are both rebuilt as polylines;
                 // the saved fill flag is what separates them.
-                case GraphicType.POLYGON:
+                case GraphicType.Polygon:
                     rec_gfxpolyline rgpg = (rec_gfxpolyline)thedata;
                     List<int> indices9 = GetNodeRefs(rec.nodes, st);
                     if (indices9.Count > 1)

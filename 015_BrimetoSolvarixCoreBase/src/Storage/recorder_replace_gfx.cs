@@ -152,9 +152,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                         switch (st.WRAP.MemGFX.id)
                         {
-                            case GraphicType.none:
+                            case GraphicType.None:
                                 break;
-                            case GraphicType.point_graphic:
+                            case GraphicType.GraphPoint:
                                 var rg = (rec_gfxpoint)r;
                                 List<int> p = GetNodeRefs(r.nodes, st);
                                 if (p.Count > 0)
@@ -181,7 +181,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                     return true;
                                 }
                                 break;
-                            case GraphicType.polyline:
+                            case GraphicType.GraphPolyPolyline:
                                 var rgg = (rec_gfxpolyline)r;
                                 List<int> pp = GetNodeRefs(r.nodes, st);
                                 // A polyline needs at least two resolved nodes. With fewer,
@@ -198,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                                 }
                                 break;
-                            case GraphicType.rect3:
+                            case GraphicType.GraphRect3:
                                 List<int> rec3nodes = GetNodeRefs(r.nodes, st);
                                 // A three-point rectangle is built from the first three resolved
                                 // nodes. Any further nodes are ignored.
@@ -211,7 +211,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                     return true;
                                 }
                                 break;
-                            case GraphicType.circle3:
+                            case GraphicType.GraphCircle3:
                                 List<int> circ3nodes = GetNodeRefs(r.nodes, st);
                                 // A three-point circle also needs three resolved nodes. Nodes
                                 // after the third are ignored.
@@ -226,7 +226,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                                 }
                                 break;
-                            case GraphicType.polyline3:
+                            case GraphicType.POLYLINE3:
                                 var pl3 = (rec_gfxpolyline)r;
                                 List<int> pl3nodes = GetNodeRefs(r.nodes, st);
                                 if (pl3nodes.Count > 1)
@@ -239,7 +239,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                                 }
                                 break;
-                            case GraphicType.polyobj:
+                            case GraphicType.GFX_POLYOBJECT:
                                 var rpol = (rec_gfxpolyobj)r;
                                 List<int> pnodes = GetNodeRefs(r.nodes, st);
                                 if (pnodes.Count > 1)
@@ -267,7 +267,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                                 }
                                 break;
-                            case GraphicType.circle:
+                            case GraphicType.GraphCircle:
                                 {
 
                                     var rgcirc = (rec_gfxcirc1)r;
@@ -283,7 +283,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                     }
                                 }
                                 break;
-                            case GraphicType.circle2:
+                            case GraphicType.GraphCircle2:
                                 {
                                     var cnodes = GetNodeRefs(r.nodes, st);
 
@@ -300,7 +300,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                     }
                                 }
                                 break;
-                            case GraphicType.arc3:
+                            case GraphicType.GraphArc:
                                 {
 
                                     var rgarc = (rec_gfxarc3)r;
@@ -332,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                     }
                                 }
                                 break;
-                            case GraphicType.symbol:
+                            case GraphicType.GraphSymbol:
                                 var rgs = (rec_gfxsym)r;
                                 List<int> pnodess = GetNodeRefs(r.nodes, st);
 
@@ -376,8 +376,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                                 }
                                 break;
-                            case GraphicType.permstn:
-                            case GraphicType.text:
+                            case GraphicType.GraphPermStn:
+                            case GraphicType.GraphText:
                                 // Stations and text share one recorded form, so both read their
                                 // text settings from the same text spec. The inner switch picks
                                 // which graphic to build.
@@ -385,7 +385,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 List<int> nodesGfxText;
                                 switch (st.WRAP.MemGFX.id)
                                 {
-                                    case GraphicType.permstn:
+                                    case GraphicType.GraphPermStn:
                                         nodesGfxText = GetNodeRefs(r.nodes, st);
                                         if (nodesGfxText.Count > 0)
                                         {
@@ -395,7 +395,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                             return true;
                                         }
                                         break;
-                                    case GraphicType.text:
+                                    case GraphicType.GraphText:
                                         nodesGfxText = GetNodeRefs(r.nodes, st);
                                         if (nodesGfxText.Count > 0)
                                         {
@@ -408,7 +408,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 }
 
                                 break;
-                            case GraphicType.rect2:
+                            case GraphicType.GraphRect2:
                                 // A two-point rectangle uses two nodes for one side and the
                                 // recorded height for the other dimension.
                                 var rec2 = (rec_gfxrect2)r;
@@ -423,7 +423,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                                 }
                                 break;
-                            case GraphicType.polymix:
+                            case GraphicType.GraphPolyMix:
                                 var pmx = (rec_gfxpolymix)r;
                                 List<int> pmNodes = GetNodeRefs(r.nodes, st);
                                 // Each mixed-line element is rebuilt from its own node list. The

@@ -310,7 +310,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                     switch (id)
                     {
-                        case GraphicType.point:
+                        case GraphicType.GraphPoint:
                             {
                                 graphicspoint sgp = (graphicspoint)theData;
 
@@ -335,43 +335,43 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 thedata = rex;
                             }
                             break;
-                        case GraphicType.polyline:
+                        case GraphicType.GraphPolyPolyline:
                             {
                                 rec_gfxpolyline rex = new rec_gfxpolyline((graphicspolyline)theData, st.GetLayerName(gfx.LayerIndex));
                                 thedata = rex;
                             }
                             break;
-                        case GraphicType.polyobject:
+                        case GraphicType.GFX_POLYOBJECT:
                             {
                                 rec_gfxpolyobj rgp = new rec_gfxpolyobj((graphicspolyobject)theData, st.GetLayerName(gfx.LayerIndex));
                                 thedata = rgp;
                             }
                             break;
-                        case GraphicType.circle:
+                        case GraphicType.GraphCircle:
                             {
                                 rec_gfxcirc1 rgc = new rec_gfxcirc1((graphicscircle)theData, st.GetLayerName(gfx.LayerIndex));
                                 thedata = rgc;
                             }
                             break;
-                        case GraphicType.circle2:
+                        case GraphicType.GraphCircle2:
                             {
                                 rec_gfx rgg = new rec_gfx((graphicscircle2)theData, st.GetLayerName(gfx.LayerIndex));
                                 thedata = rgg;
                             }
                             break;
-                        case GraphicType.circle3:
+                        case GraphicType.GraphCircle3:
                             {
                                 rec_gfx rgg = new rec_gfx((graphicscircle3)theData, st.GetLayerName(gfx.LayerIndex));
                                 thedata = rgg;
                             }
                             break;
-                        case GraphicType.arc3:
+                        case GraphicType.GraphArc:
                             {
                                 rec_gfxarc3 rga = new rec_gfxarc3((graphicsarc3)theData, st.GetLayerName(gfx.LayerIndex));
                                 thedata = rga;
                             }
                             break;
-                        case GraphicType.permstn:
+                        case GraphicType.GraphPermStn:
                             {
                                 rec_gfxtext rgpm = new rec_gfxtext((graphicspermstn)theData, st.GetLayerName(gfx.LayerIndex));
                                 thedata = rgpm;
@@ -386,25 +386,25 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             {
                                 switch (id)
                                 {
-                                    case GraphicType.text:
+                                    case GraphicType.GraphText:
                                         {
                                             rec_gfxtext rgt = new rec_gfxtext((graphicstext)theData, st.GetLayerName(gfx.LayerIndex));
                                             thedata = rgt;
                                         }
                                         break;
-                                    case GraphicType.polymix:
+                                    case GraphicType.GraphPolyMix:
                                         {
                                             rec_gfxpolymix rgm = new rec_gfxpolymix((graphicspolymix)theData, st.GetLayerName(gfx.LayerIndex), st);
                                             thedata = rgm;
                                         }
                                         break;
-                                    case GraphicType.rect2:
+                                    case GraphicType.GraphRect2:
                                         {
                                             rec_gfxrect2 rgr = new rec_gfxrect2((graphicsrect2)theData, st.GetLayerName(gfx.LayerIndex));
                                             thedata = rgr;
                                         }
                                         break;
-                                    case GraphicType.rect3:
+                                    case GraphicType.GraphRect3:
                                         {
                                             rec_gfx rgg = new rec_gfx((graphicsrect3)theData, st.GetLayerName(gfx.LayerIndex));
                                             thedata = rgg;
@@ -447,7 +447,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 switch (id)
                 {
-                    case GraphicType.point:
+                    case GraphicType.GraphPoint:
                         {
                             thedata = new rec_gfxpoint(id, sr);
                         }
@@ -457,37 +457,37 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             thedata = new rec_gfxpolyline(id, sr);
                         }
                         break;
-                    case GraphicType.polyline:
+                    case GraphicType.GraphPolyPolyline:
                         {
                             thedata = new rec_gfxpolyline(id, sr);
                         }
                         break;
-                    case GraphicType.polyobject:
+                    case GraphicType.GFX_POLYOBJECT:
                         {
                             thedata = new rec_gfxpolyobj(id, sr);
                         }
                         break;
-                    case GraphicType.circle:
+                    case GraphicType.GraphCircle:
                         {
                             thedata = new rec_gfxcirc1(id, sr);
                         }
                         break;
-                    case GraphicType.circle2:
+                    case GraphicType.GraphCircle2:
                         {
                             thedata = new rec_gfx(id, sr);
                         }
                         break;
-                    case GraphicType.circle3:
+                    case GraphicType.GraphCircle3:
                         {
                             thedata = new rec_gfx(id, sr);
                         }
                         break;
-                    case GraphicType.arc3:
+                    case GraphicType.GraphArc:
                         {
                             thedata = new rec_gfxarc3(id, sr);
                         }
                         break;
-                    case GraphicType.permstn:
+                    case GraphicType.GraphPermStn:
                         {
                             thedata = new rec_gfxtext(id, sr);
                         }
@@ -506,22 +506,22 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             {
                                 switch (id)
                                 {
-                                    case GraphicType.text:
+                                    case GraphicType.GraphText:
                                         {
                                             thedata = new rec_gfxtext(id, sr);
                                         }
                                         break;
-                                    case GraphicType.polymix:
+                                    case GraphicType.GraphPolyMix:
                                         {
                                             thedata = new rec_gfxpolymix(id, sr);
                                         }
                                         break;
-                                    case GraphicType.rect2:
+                                    case GraphicType.GraphRect2:
                                         {
                                             thedata = new rec_gfxrect2(id, sr);
                                         }
                                         break;
-                                    case GraphicType.rect3:
+                                    case GraphicType.GraphRect3:
                                         {
                                             thedata = new rec_gfx(id, sr);
                                         }

@@ -259,7 +259,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     {
                         switch (graphics.id)
                         {
-                            case GraphicType.Polyline:
+                            case GraphicType.GraphPolyPolyline:
                                 graphicspolyobject gpo = (graphicspolyobject)graphics;
                                 // This assumes nodes is not empty; an empty polyline throws here.
                                 int firstnodeid = gpo.nodes[0];
@@ -309,12 +309,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             switch (gt)
             {
-                case GraphicType.Point:
-                case GraphicType.Line:
-                case GraphicType.Circle:
+                case GraphicType.GraphPoint:
+                case GraphicType.GraphLine:
+                case GraphicType.GraphCircle:
                 case GraphicType.Arc:
-                case GraphicType.Text:
-                case GraphicType.Symbol:
+                case GraphicType.GraphText:
+                case GraphicType.GraphSymbol:
                 case GraphicType.Image:
                     return true;
 
@@ -332,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             switch (gt)
             {
-                case GraphicType.Polyline:
+                case GraphicType.GraphPolyPolyline:
                 case GraphicType.Polygon:
                 case GraphicType.Pointtext:
                 case GraphicType.Vertfeatureline:
@@ -349,7 +349,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 case GraphicType.Profileexaggeration:
                 case GraphicType.PolyMixedlist:
                 case GraphicType.Background:
-                case GraphicType.Area:
+                case GraphicType.area:
                 case GraphicType.LegendClassification:
                     return true;
 
@@ -375,7 +375,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 case GraphicType.Dimension:
                 case GraphicType.Pointtext:
                 case GraphicType.Hatch:
-                case GraphicType.Area:
+                case GraphicType.area:
                     return true;
 
                 default:

@@ -335,7 +335,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     case GraphicType.graphicsfield_MTYPE_VSURVEYCONTROL:
                     case GraphicType.graphicsfield_MTYPE_TITLEBLOCK:
                         continue;
-                    case GraphicType.Line:
+                    case GraphicType.GraphLine:
                     case GraphicType.graphicsfield_MTYPE_MULTI_LINE:
                     case GraphicType.graphicsfield_MTYPE_N_MULTI_LINE:
                         // restrict lines on 3 + nodes, where last node is equal to first

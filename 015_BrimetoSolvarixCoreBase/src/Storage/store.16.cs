@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         // Mixed-polygon shapes keep a second node list per element, beside the
                         // shape's own node list. Both must be rewritten, or an element would still
                         // draw from the old point.
-                        if (gfx.id == GraphicType.polymix)
+                        if (gfx.id == GraphicType.GraphPolyMix)
                         {
                             var gpoly = (graphicspolymix)gfx;
                             foreach (var pmele in gpoly.pmelist)

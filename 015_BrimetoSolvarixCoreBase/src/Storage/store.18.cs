@@ -289,7 +289,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             break;
                         }
 
-                    case GraphicType.POLYMIX:
+                    case GraphicType.GraphPolyMix:
                         {
                             var polyMix = (graphicspolymix) graphic;
 

@@ -41,18 +41,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
          GraphicType ac = gc.id;
          switch (ac)
          {
-            case GraphicType.Point:
+            case GraphicType.GraphPoint:
             case GraphicType.ReferencePoint:
             case GraphicType.PointSymbols:
             case GraphicType.PointOffset:
             case GraphicType.PointSlopePosition:
-            case GraphicType.Symbol:
+            case GraphicType.GraphSymbol:
             case GraphicType.LatticePoint:
             case GraphicType.GnssCalibration:
             case GraphicType.BlockPoint:
                list_point = true;
                break;
-            case GraphicType.Area:
+            case GraphicType.area:
             case GraphicType.Perimeter:
             case GraphicType.ContourArea:
             case GraphicType.GridArea:
@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             case GraphicType.BlockAreaPerimeter:
                list_area = true;
                break;
-            case GraphicType.Line:
+            case GraphicType.GraphLine:
             case GraphicType.Arc:
             case GraphicType.BBNLine:
             case GraphicType.Slope:

@@ -284,7 +284,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             graphics selected = Store.GraphicList[graphicIndex];
             this._currentSelect = selected;
-            var polymix = new graphicspolymix(DependencyManager.Get<IGraphicsFactory>().GetGraphicWrapper(GraphicType.polymix));
+            var polymix = new graphicspolymix(DependencyManager.Get<IGraphicsFactory>().GetGraphicWrapper(GraphicType.GraphPolyMix));
             // Guards against the selected index having changed while this method was running. An
             // outdated selection is not overwritten by the merged polyline.
             if (this._currentGraphicIndex != graphicIndex)

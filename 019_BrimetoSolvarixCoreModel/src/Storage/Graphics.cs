@@ -465,13 +465,13 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicsrect2()
             : base()
         {
-            id = GraphicType.GTRECT2;
+            id = GraphicType.GraphRect2;
         }
 
         public graphicsrect2(IGraphicWrapper graphicWrapper)
             : base(graphicWrapper)
         {
-            id = GraphicType.GTRECT2;
+            id = GraphicType.GraphRect2;
         }
 
         /// <summary>
@@ -480,7 +480,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicsrect2(IGraphicWrapper graphicWrapper, int i1, int i2, double height, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            id = GraphicType.GTRECT2;
+            id = GraphicType.GraphRect2;
             rheight = height;
             nodes.Add(i1);
             nodes.Add(i2);
@@ -511,19 +511,19 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicsrect3()
             : base()
         {
-            id = GraphicType.GTRECT3;
+            id = GraphicType.GraphRect3;
         }
 
         public graphicsrect3(IGraphicWrapper graphicWrapper)
             : base(graphicWrapper)
         {
-            id = GraphicType.GTRECT3;
+            id = GraphicType.GraphRect3;
         }
 
         public graphicsrect3(IGraphicWrapper graphicWrapper, int i1, int i2, int i3, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            id = GraphicType.GTRECT3;
+            id = GraphicType.GraphRect3;
             nodes.Add(i1);
             nodes.Add(i2);
             nodes.Add(i3);

@@ -13,18 +13,18 @@ namespace Brimeto.Solvarix.Core.Model.Storage
       public double bulge;
         public graphicsarc3()
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.arc3;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphArc;
         }
 
         public graphicsarc3(IGraphicWrapper graphicWrapper) : base(graphicWrapper)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.arc3;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphArc;
         }
 
         public graphicsarc3(IGraphicWrapper graphicWrapper, int i1, int i2, int i3, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.arc3;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphArc;
             nodes.Add(i1);
             nodes.Add(i2);
             nodes.Add(i3);
@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicsarc3(IGraphicWrapper graphicWrapper, int i1, int i2,  double bulge, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.arc3;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphArc;
 
             definedbybulge = true;
             nodes.Add(i1);

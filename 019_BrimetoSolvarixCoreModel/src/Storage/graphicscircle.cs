@@ -13,12 +13,12 @@ namespace Brimeto.Solvarix.Core.Model.Storage
       public double radius = 0;
         public graphicscircle()
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle;
         }
 
         public graphicscircle(IGraphicWrapper graphicWrapper) : base(graphicWrapper)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle;
         }
 
         /// <summary>
@@ -26,14 +26,14 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         /// </summary>
         public graphicscircle(IGraphicWrapper graphicWrapper, int i1) : base(graphicWrapper)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle;
 
             nodes.Add(i1);
         }
         public graphicscircle(IGraphicWrapper graphicWrapper, int i1, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle;
 
             nodes.Add(i1);
         }
@@ -41,7 +41,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicscircle(IGraphicWrapper graphicWrapper, int i1, double radius, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle;
 
             this.radius = radius;
             nodes.Add(i1);

@@ -10,19 +10,19 @@ namespace Brimeto.Solvarix.Core.Model.Storage
   {
         public graphicscircle2()
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle2;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle2;
         }
 
         public graphicscircle2(IGraphicWrapper graphicWrapper)
             : base(graphicWrapper)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle2;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle2;
         }
 
         public graphicscircle2(IGraphicWrapper graphicWrapper, int i1, int i2)
             : base(graphicWrapper)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle2;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle2;
 
             nodes.Add(i1);
             nodes.Add(i2);
@@ -32,7 +32,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicscircle2(IGraphicWrapper graphicWrapper, int i1, int i2, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle2;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle2;
 
             nodes.Add(i1);
             nodes.Add(i2);

@@ -9,12 +9,12 @@ namespace Brimeto.Solvarix.Core.Model.Storage
   {
         public graphicscircle3()
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle3;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle3;
         }
 
         public graphicscircle3(IGraphicWrapper graphicWrapper) : base(graphicWrapper)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle3;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle3;
         }
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicscircle3(IGraphicWrapper graphicWrapper, int i1, int i2, int i3)
             : base(graphicWrapper)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle3;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle3;
 
             nodes.Add(i1);
             nodes.Add(i2);
@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicscircle3(IGraphicWrapper graphicWrapper, int i1, int i2, int i3, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.circle3;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphCircle3;
 
             nodes.Add(i1);
             nodes.Add(i2);

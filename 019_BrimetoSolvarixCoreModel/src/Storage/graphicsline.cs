@@ -4,15 +4,15 @@ using Brimeto.Solvarix.Storage.Core.Types;
 namespace Brimeto.Solvarix.Core.Model.Storage {
 	public class graphicsline : graphicspolyline {
 		public graphicsline() {
-			id = GraphicType.LINE;
+			id = GraphicType.GraphLine;
 		}
 
 		public graphicsline(IGraphicWrapper graphicWrapper) : base(graphicWrapper) {
-			id = GraphicType.LINE;
+			id = GraphicType.GraphLine;
 		}
 
 		public graphicsline(IGraphicWrapper graphicWrapper, int i1, int i2) : base(graphicWrapper) {
-			id = GraphicType.LINE;
+			id = GraphicType.GraphLine;
 			nodes.Add(i1);
 			nodes.Add(i2);
 			GraphicWrapper.calcBoundsFromNodes();

@@ -16,21 +16,21 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             // Takes the store manager's current point index when the point is created, so the
             // shared model instance must already exist.
             pointindex = Model.Instance.StoreManager.pointindex;
-            id = GraphicType.POINT;
+            id = GraphicType.GraphPoint;
         }
 
         public graphicspoint(IGraphicWrapper graphicWrapper)
             : base(graphicWrapper)
         {
             pointindex = Model.Instance.StoreManager.pointindex;
-            id = GraphicType.POINT;
+            id = GraphicType.GraphPoint;
         }
 
         public graphicspoint(IGraphicWrapper graphicWrapper, int i1, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
             pointindex = Model.Instance.StoreManager.pointindex;
-            id = GraphicType.POINT;
+            id = GraphicType.GraphPoint;
             nodes.Add(i1);
             // The bound is recomputed from all nodes rather than widened, as a point holds just
             // this one node.

@@ -14,24 +14,24 @@ namespace Brimeto.Solvarix.Core.Model.Storage
       public bool fillme = false;
         public graphicspolyline()
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.polyline;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphPolyPolyline;
         }
 
         public graphicspolyline(IGraphicWrapper graphicWrapper) : base(graphicWrapper)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.polyline;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphPolyPolyline;
         }
 
         public graphicspolyline(IGraphicWrapper graphicWrapper, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.polyline;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphPolyPolyline;
         }
 
         public graphicspolyline(IGraphicWrapper graphicWrapper, List<int> nodeindices, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.polyline;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphPolyPolyline;
 
             foreach (int i in nodeindices)
                 nodes.Add(i);

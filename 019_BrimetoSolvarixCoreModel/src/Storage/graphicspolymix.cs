@@ -12,7 +12,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
     {
 
         public graphicspolymix() 
-            : this(DependencyManager.Get<IGraphicsFactory>().GetGraphicWrapper(StorageTypes.GraphicType.polymix))
+            : this(DependencyManager.Get<IGraphicsFactory>().GetGraphicWrapper(StorageTypes.GraphicType.GraphPolyMix))
         {
         }
 
@@ -20,11 +20,11 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         #region construction
         public graphicspolymix(IGraphicWrapper graphicWrapper):base(graphicWrapper)
         { 
-            id = StorageTypes.GraphicType.polymix;
+            id = StorageTypes.GraphicType.GraphPolyMix;
         }
         public graphicspolymix(IGraphicWrapper graphicWrapper , List<polymixelement> glist , int layerIndex , int lineStyleIndex , int areaStyleIndex):base(graphicWrapper , layerIndex , lineStyleIndex , areaStyleIndex)
         {
-            id = StorageTypes.GraphicType.polymix;
+            id = StorageTypes.GraphicType.GraphPolyMix;
             foreach (polymixelement p in glist)
                 pmelist.Add(p);
             UpdateNodes();

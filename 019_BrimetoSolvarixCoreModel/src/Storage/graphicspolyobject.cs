@@ -14,22 +14,22 @@ namespace Brimeto.Solvarix.Core.Model.Storage {
 		public polyelementrec pelrec = new polyelementrec();
 
 		public graphicspolyobject() {
-			id = GraphicType.POLYOBJ;
+			id = GraphicType.GFX_POLYOBJECT;
 		}
 
 		public graphicspolyobject(IGraphicWrapper graphicWrapper) : base(graphicWrapper) {
-			id = GraphicType.POLYOBJ;
+			id = GraphicType.GFX_POLYOBJECT;
 		}
 
 		public graphicspolyobject(IGraphicWrapper graphicWrapper, int layerIndex, int lineStyleIndex, int areaStyleIndex) : 
 		base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex) {
-			id = GraphicType.POLYOBJ;
+			id = GraphicType.GFX_POLYOBJECT;
 		}
 
 		public graphicspolyobject(IGraphicWrapper graphicWrapper, List<int> nodeindices, int layerIndex, int lineStyleIndex, int areaStyleIndex, PolyelementStyle pe_style) : 
 		base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex) {
 
-			id = GraphicType.POLYOBJ;
+			id = GraphicType.GFX_POLYOBJECT;
 			// Each node gets its own style record, all starting from pe_style, keeping blends
 			// index-aligned with nodes.
 			foreach (int index in nodeindices) {
@@ -44,7 +44,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage {
 
 		public graphicspolyobject(IGraphicWrapper graphicWrapper, List<int> nodeindices, List<polyelementrec> theblends, int layerIndex, int lineStyleIndex, int areaStyleIndex, polyelementrec origpelrec, polyrec origspec) : 
 		base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex) {
-			this.id = GraphicType.POLYOBJ;
+			this.id = GraphicType.GFX_POLYOBJECT;
 			this.pelrec = new polyelementrec(origpelrec);
 			this.spec = new polyrec(origspec);
 			

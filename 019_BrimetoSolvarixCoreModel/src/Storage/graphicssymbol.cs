@@ -56,16 +56,16 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         /// <summary>
         /// symbol sub type
         /// </summary>
-        public graphicssymbol() : base() => id = GraphicType.Symbol;
+        public graphicssymbol() : base() => id = GraphicType.GraphSymbol;
 
         public graphicssymbol(IGraphicWrapper graphicWrapper) : base(graphicWrapper)
         {
-            id = GraphicType.Symbol;
+            id = GraphicType.GraphSymbol;
         }
 
         public graphicssymbol(IGraphicWrapper graphicWrapper, int layerIndex, int lineStyleIndex, int areaStyleIndex) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            id = GraphicType.Symbol;
+            id = GraphicType.GraphSymbol;
             graphicWrapper.GraphicElement = this;
         }
 
@@ -75,7 +75,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         /// </summary>
         public graphicssymbol(IGraphicWrapper graphicWrapper, int layerIndex, int lineStyleIndex, int areaStyleIndex, macrorec m) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            id = GraphicType.Symbol;
+            id = GraphicType.GraphSymbol;
 
             SpecFromDXF(m);
 
@@ -89,7 +89,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicssymbol(IGraphicWrapper graphicWrapper, int nodeindex, int layerIndex, int pointStyleIndex, int areaStyleIndex, macrorec m) :
             base(graphicWrapper, layerIndex, pointStyleIndex, areaStyleIndex)
         {
-            id = GraphicType.Symbol;
+            id = GraphicType.GraphSymbol;
 
             SpecFromDXF(m);
 
@@ -103,7 +103,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
         public graphicssymbol(IGraphicWrapper graphicWrapper, int nodeindex, int layerIndex, int pointStyleIndex, int areaStyleIndex, macrorec m, bool hide) :
             base(graphicWrapper, layerIndex, pointStyleIndex, areaStyleIndex)
         {
-            id = GraphicType.Symbol;
+            id = GraphicType.GraphSymbol;
 
             // Hiding is applied before the spec and node are set; the rest matches the single-node
             // constructor.
@@ -130,7 +130,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
                 rot = rot
             };
             
-            id = GraphicType.Symbol;
+            id = GraphicType.GraphSymbol;
 
             SpecFromDXF(srec);
 
@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             srec.wd = srec.ht = 1.0;
             srec.rot = 0.0;
             
-            id = GraphicType.Symbol;
+            id = GraphicType.GraphSymbol;
 
             SpecFromDXF(srec);
 

@@ -16,22 +16,22 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 
 		public graphicstext()
 		{
-			id = GraphicType.TEXT;
+			id = GraphicType.GraphText;
 		}
 
 		public graphicstext(IGraphicWrapper graphicWrapper) : base(graphicWrapper)
 		{
-			id = GraphicType.TEXT;
+			id = GraphicType.GraphText;
 		}
 
 		public graphicstext(IGraphicWrapper graphicWrapper, int layerIndex, int lineStyleIndex, int areaStyleIndex) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
 		{
-			id = GraphicType.TEXT;
+			id = GraphicType.GraphText;
 		}
 
 		public graphicstext(IGraphicWrapper graphicWrapper, int i, int layerIndex, int lineStyleIndex, int areaStyleIndex, macrorec m) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
 		{
-			id = GraphicType.TEXT;
+			id = GraphicType.GraphText;
 			SpecFromDXF(m);
 			nodes.Add(i);
 			GraphicWrapper.updateBoundfromLastnode();
@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 		/// </summary>
 		public graphicstext(IGraphicWrapper graphicWrapper, int i, int layerIndex, int lineStyleIndex, int areaStyleIndex, TextSpecification tspec) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
 		{
-			id = GraphicType.TEXT;
+			id = GraphicType.GraphText;
 			textspec = ObjectClone.Clone(tspec);
 			nodes.Add(i);
 			GraphicWrapper.updateBoundfromLastnode();
@@ -50,7 +50,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 
 		public graphicstext(IGraphicWrapper graphicWrapper, int i1, int i2, int layerIndex, int lineStyleIndex, int areaStyleIndex, macrorec m) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
 		{
-			id = GraphicType.TEXT;
+			id = GraphicType.GraphText;
 			// Two-node text is sized by height and width, so each of the two picked nodes below
 			// widens the bound as it is added.
 			SpecFromDXF(m, TextMode.TEXTBYHEIGHTANDWIDTH);
@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 
 		public graphicstext(IGraphicWrapper graphicWrapper, int i1, int i2, int i3, int layerIndex, int lineStyleIndex, int areaStyleIndex, macrorec m) : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
 		{
-			id = GraphicType.TEXT;
+			id = GraphicType.GraphText;
 			// Three-node text is placed by height and position; the bound is widened after each
 			// node so it always covers every node added so far.
 			SpecFromDXF(m, TextMode.TEXTBYHEIGHTPOSITION);

@@ -18,9 +18,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         {
             switch (b)
             {
-                case 0: return GraphicType.Point;
+                case 0: return GraphicType.GraphPoint;
                 case 1: return GraphicType.ScaledPoint;
-                case 2: return GraphicType.Polyline;
+                case 2: return GraphicType.GraphPolyPolyline;
                 case 3: return GraphicType.Areafillpolylin;
                 case 4: return GraphicType.Areafillswitch;
                 case 5: return GraphicType.Settext;
@@ -44,7 +44,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                 case 23: return GraphicType.SetBackColour;
                 case 24: return GraphicType.SetBackColourlinestyle;
                 case 25: return GraphicType.SetFonttype;
-                case 30: return GraphicType.Circle;
+                case 30: return GraphicType.GraphCircle;
                 case 31: return GraphicType.Sector;
                 case 32: return GraphicType.Tunnelleft;
                 case 33: return GraphicType.Tunnelright;
@@ -61,7 +61,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                 case 44: return GraphicType.Rcd;
                 // Unknown codes become Point instead of throwing, so a bad byte is read silently
                 // as a plain point. Because Point is also code 0, the reverse trip gives 0 for it.
-                default: return GraphicType.Point;
+                default: return GraphicType.GraphPoint;
             }
         }
         /// <summary>
@@ -73,9 +73,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         {
             switch (gtype)
             {
-                case GraphicType.Point: return 0;
+                case GraphicType.GraphPoint: return 0;
                 case GraphicType.ScaledPoint: return 1;
-                case GraphicType.Polyline: return 2;
+                case GraphicType.GraphPolyPolyline: return 2;
                 case GraphicType.Areafillpolylin: return 3;
                 case GraphicType.Areafillswitch: return 4;
                 case GraphicType.Settext: return 5;
@@ -99,7 +99,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                 case GraphicType.SetBackColour: return 23;
                 case GraphicType.SetBackColourlinestyle: return 24;
                 case GraphicType.SetFonttype: return 25;
-                case GraphicType.Circle: return 30;
+                case GraphicType.GraphCircle: return 30;
                 case GraphicType.Sector: return 31;
                 case GraphicType.Tunnelleft: return 32;
                 case GraphicType.Tunnelright: return 33;

@@ -20,49 +20,49 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
                 BaseGraphicModel graphicModel = null;
                 switch ((GraphicType)readStream.ReadInt32())
                 {
-                    case GraphicType.Arc3:
+                    case GraphicType.GraphArc:
                         graphicModel = this.ReadArc3GraphicModel(readStream);
                         break;
-                    case GraphicType.Circle:
+                    case GraphicType.GraphCircle:
                         graphicModel = this.ReadCircleGraphicModel(readStream);
                         break;
-                    case GraphicType.Circle2:
+                    case GraphicType.GraphCircle2:
                         graphicModel = this.ReadCircle2GraphicModel(readStream);
                         break;
-                    case GraphicType.Circle3:
+                    case GraphicType.GraphCircle3:
                         graphicModel = this.ReadCircle3GraphicModel(readStream);
                         break;
-                    case GraphicType.PermStr:
+                    case GraphicType.GraphPermStn:
                         graphicModel = this.ReadPermStrGraphicModel(readStream);
                         break;
-                    case GraphicType.Point:
+                    case GraphicType.GraphPoint:
                         graphicModel = this.ReadPointGraphicModel(readStream);
                         break;
-                    case GraphicType.FlowLine:
+                    case GraphicType.GraphFlowLine:
                         graphicModel = this.ReadFlowLineGraphicModel(readStream);
                         break;
-                    case GraphicType.Line:
+                    case GraphicType.GraphLine:
                         graphicModel = this.ReadLineGraphicModel(readStream);
                         break;
-                    case GraphicType.PolyLine:
+                    case GraphicType.GraphPolyPolyline:
                         graphicModel = this.ReadPolyLineGraphicModel(readStream);
                         break;
-                    case GraphicType.Symbol:
+                    case GraphicType.GraphSymbol:
                         graphicModel = this.ReadSymbolGraphicModel(readStream);
                         break;
-                    case GraphicType.Text:
+                    case GraphicType.GraphText:
                         graphicModel = this.ReadTextGraphicModel(readStream);
                         break;
-                    case GraphicType.DimLen:
+                    case GraphicType.GraphDimLine:
                         graphicModel = this.ReadDimLenGraphicModel(readStream);
                         break;
-                    case GraphicType.Rect2:
+                    case GraphicType.GraphRect2:
                         graphicModel = this.ReadRect2GraphicModel(readStream);
                         break;
-                    case GraphicType.Rect3:
+                    case GraphicType.GraphRect3:
                         graphicModel = this.ReadRect3GraphicModel(readStream);
                         break;
-                    case GraphicType.PolyMix:
+                    case GraphicType.GraphPolyMix:
                         graphicModel = this.ReadPolyMixGraphicModel(readStream);
                         break;
                 }

@@ -35,54 +35,54 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
                 writeStream.Write((int)graphicModel.Id);
                 switch (graphicModel.Id)
                 {
-                    case GraphicType.Arc3:
+                    case GraphicType.GraphArc:
                         // Arc3 has no writer body shown here. Its reader expects the base header,
                         // a boolean, then a double.
                         this.WriteArc3GraphicModel(writeStream, graphicModel as Arc3GraphicModel);
                         break;
-                    case GraphicType.Circle:
+                    case GraphicType.GraphCircle:
                         this.WriteCircleGraphicModel(writeStream, graphicModel as CircleGraphicModel);
                         break;
-                    case GraphicType.Circle2:
+                    case GraphicType.GraphCircle2:
                         this.WriteCircle2GraphicModel(writeStream, graphicModel as Circle2GraphicModel);
                         break;
-                    case GraphicType.Circle3:
+                    case GraphicType.GraphCircle3:
                         this.WriteCircle3GraphicModel(writeStream, graphicModel as Circle3GraphicModel);
                         break;
-                    case GraphicType.PermStr:
+                    case GraphicType.GraphPermStn:
                         this.WritePermStrGraphicModel(writeStream, graphicModel as PermStrGraphicModel);
                         break;
-                    case GraphicType.Point:
+                    case GraphicType.GraphPoint:
                         this.WritePointGraphicModel(writeStream, graphicModel as PointGraphicModel);
                         break;
-                    case GraphicType.FlowLine:
+                    case GraphicType.GraphFlowLine:
                         this.WriteFlowLineGraphicModel(writeStream, graphicModel as FlowLineGraphicModel);
                         break;
-                    case GraphicType.Line:
+                    case GraphicType.GraphLine:
                         this.WriteLineGraphicModel(writeStream, graphicModel as LineGraphicModel);
                         break;
-                    case GraphicType.PolyLine:
+                    case GraphicType.GraphPolyPolyline:
                         this.WritePolyLineGraphicModel(writeStream, graphicModel as PolyLineGraphicModel);
                         break;
-                    case GraphicType.Symbol:
+                    case GraphicType.GraphSymbol:
                         this.WriteSymbolGraphicModel(writeStream, graphicModel as SymbolGraphicModel);
                         break;
-                    case GraphicType.Text:
+                    case GraphicType.GraphText:
                         // Text, DimLen and Symbol are matched with readers in this class. The
                         // writers they call must produce the same field order those readers
                         // expect.
                         this.WriteTextGraphicModel(writeStream, graphicModel as TextGraphicModel);
                         break;
-                    case GraphicType.DimLen:
+                    case GraphicType.GraphDimLine:
                         this.WriteDimLenGraphicModel(writeStream, graphicModel as DimLenGraphicModel);
                         break;
-                    case GraphicType.Rect2:
+                    case GraphicType.GraphRect2:
                         this.WriteRect2GraphicModel(writeStream, graphicModel as Rect2GraphicModel);
                         break;
-                    case GraphicType.Rect3:
+                    case GraphicType.GraphRect3:
                         this.WriteRect3GraphicModel(writeStream, graphicModel as Rect3GraphicModel);
                         break;
-                    case GraphicType.PolyMix:
+                    case GraphicType.GraphPolyMix:
                         this.WritePolyMixGraphicModel(writeStream, graphicModel as PolyMixGraphicModel);
                         break;
                     // Types without a case still have their id written but get no record body.

@@ -281,7 +281,7 @@ namespace Solvarix.Tests.Engine
 
             Assert.Equal(1, _s.Store.GraphicCount);
             var placed = _s.Store.GFX_GetData(0);
-            Assert.Equal(GraphicType.Point, placed.id);
+            Assert.Equal(GraphicType.GraphPoint, placed.id);
             Assert.Equal(5.0, At(node).x, 6);
         }
 
