@@ -222,7 +222,7 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 // Every id is read as a FREE node; a null node or a negative status marks an entry
                 // to skip.
-                var node = (freenode)store.NODE_GetData(item, PointType.FREE);
+                var node = (freenode)store.NODE_GetData(item, PointType.FreeNode);
                 if (node == null || node.status < 0)
                 {
                     continue;

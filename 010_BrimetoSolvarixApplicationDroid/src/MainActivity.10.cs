@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.Application.Droid
 			}
 			else
 			{
-				if (df_zzz == Brimeto.Solvarix.Storage.Core.Types.PointType.Point)
+				if (df_zzz == Brimeto.Solvarix.Storage.Core.Types.PointType.point)
 				{
 					diadopostcapture = false;
 				}

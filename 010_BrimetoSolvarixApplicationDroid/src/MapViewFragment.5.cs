@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 return;
             for (int num = 0; num < count; ++num)
             {
-                freenode freenode = (freenode)_store.NODE_GetData(num, PointType.free);
+                freenode freenode = (freenode)_store.NODE_GetData(num, PointType.FreeNode);
                 // The box starts with inverted limits only when node 0 is valid. If node 0 is null
                 // or invalid, the box keeps its default values, and later points are compared
                 // against those.

@@ -268,7 +268,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 return;
             }
 
-            if (node.mytype == (int)PointType.Free)
+            if (node.mytype == (int)PointType.FreeNode)
             {
                 mapView.DrawFreeNode(coordinate, formattedID, nodeTextColor, lastStakeoutIndex);
                 _freePoints++;
@@ -289,7 +289,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     mapView.DrawBearingPoint(coordinate, formattedID, nodeTextColor, lastStakeoutIndex);
                     _bearingPoints++;
                     break;
-                case (int)PointType.Chain_And_Offset:
+                case (int)PointType.Chain:
                     mapView.DrawChainAndOffsetPoint(coordinate, formattedID, nodeTextColor, lastStakeoutIndex);
                     _chainAndOffsetPoints++;
                     break;
@@ -1705,9 +1705,9 @@ namespace Brimeto.Solvarix.Application.Droid
                     switch (freeNode.pointType)
                     {
                         //only render specific points
-                        case PointType.Free:
+                        case PointType.FreeNode:
                         case PointType.Bilateration:
-                        case PointType.Chain_And_Offset:
+                        case PointType.Chain:
                         case PointType.Extend_Hz:
                         case PointType.GNSS_Measured_Point:
                         case PointType.Construction_Point:

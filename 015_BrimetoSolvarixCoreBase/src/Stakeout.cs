@@ -1200,7 +1200,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if ((nodeindex >= 0) && (nodeindex < _iface.Store.NodeCount))
             {
-                var node = (freenode)_iface.Store.NODE_GetData(nodeindex, PointType.NODE);
+                var node = (freenode)_iface.Store.NODE_GetData(nodeindex, PointType.FreeNode);
 
                 if (node == null)
                     return;

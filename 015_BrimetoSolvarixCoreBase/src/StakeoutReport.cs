@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Base
             // status. The second loop then reads them again through GetAnyFreenode.
             for (int y = 0; y < _store.NODE_FreenodeCount; y++)
             {
-                freenode = (freenode)_store.NODE_GetData(y, Brimeto.Solvarix.Storage.Core.Types.PointType.FREENODE);
+                freenode = (freenode)_store.NODE_GetData(y, Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode);
                 if (freenode != null && freenode.status >= 0 && freenode.NodeState == nodestate.calc)
                 { list.Add(y); }
             }

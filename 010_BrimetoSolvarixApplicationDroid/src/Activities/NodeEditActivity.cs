@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         /// <summary>
         /// Defaults mean a free node with no id; the type picks which value fragment is shown.
         /// </summary>
-        public static void Launch(Activity activity, int nodeId = -1, int pointType = (int)NodeType.Free)
+        public static void Launch(Activity activity, int nodeId = -1, int pointType = (int)NodeType.FreeNode)
         {
             Intent callNodeEdit = new Intent(activity, typeof(NodeEditActivity));
             callNodeEdit.PutExtra(NODE_ID, nodeId);
@@ -87,7 +87,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             {
                 // Extras missing from the intent fall back to id -1 and a free node.
                 viewModel.NodeId = Intent.GetIntExtra(NODE_ID, -1);
-                viewModel.NodeType = Intent.GetIntExtra(NODE_TYPE, (int)NodeType.Free);
+                viewModel.NodeType = Intent.GetIntExtra(NODE_TYPE, (int)NodeType.FreeNode);
             }
 
             if (Resources != null)

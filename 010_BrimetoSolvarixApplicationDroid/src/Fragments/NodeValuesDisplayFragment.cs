@@ -127,7 +127,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     }
                     // Height can only be edited on free nodes. For any other point type it is
                     // locked, whatever the dependency result.
-                    if (PointType != PointType.Freenode)
+                    if (PointType != PointType.FreeNode)
                     {
                         if ((InputFieldTypes)element.Tag == InputFieldTypes.Altitude)
                         {

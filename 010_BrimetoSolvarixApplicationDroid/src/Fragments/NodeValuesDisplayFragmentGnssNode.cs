@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     // zero.
                     antht = 0d;
                     var ptype = PointType;
-                    if ( ptype == Storage.Core.Types.PointType.gnssnode )
+                    if ( ptype == Storage.Core.Types.PointType.GNSS )
                     {
                         // The cast matches the point type checked above; a null result leaves
                         // antht at zero.
@@ -67,7 +67,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         if ( freenode != null )
                             antht = freenode.grec.antht;
                     }
-                    else if ( ptype == Storage.Core.Types.PointType.verifygnssnode )
+                    else if ( ptype == Storage.Core.Types.PointType.VerifyGPS )
                     {
                         var freenode = ( verifygpsnode ) _store.MoreDataAtPointNumberOK( freeNode );
                         if ( freenode != null )

@@ -57,7 +57,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.NodeEdit
                 {
                     return string.Empty;
                 }
-                var node = _solvarix.Store.NODE_GetData(NodeId, PointType.Pt_freenode) as freenode;
+                var node = _solvarix.Store.NODE_GetData(NodeId, PointType.FreeNode) as freenode;
                 return node == null ? string.Empty : _solvarix.Store.GetPointCodeFromFreenode(node);
             }
         }

@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.PointManager
         {
             if (SelectedPoint != null)
             {
-                _navigationManager.ShowEditNodePage(SelectedPoint.NodeIndex, (int)PointType.Pt_freenode);
+                _navigationManager.ShowEditNodePage(SelectedPoint.NodeIndex, (int)PointType.FreeNode);
             }
         });
 

@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       // outcomes.
       if (nodeindex < 0 || nodeindex >= work.Store.NodeCount)		//Ensure it exists.
         return retarr;
-      n = (freenode)work.Store.NODE_GetData(nodeindex, PointType.Pt_freenode);
+      n = (freenode)work.Store.NODE_GetData(nodeindex, PointType.FreeNode);
       if (n == null)
         return null;
       if (n.status < 0)
@@ -159,12 +159,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         return null;
       // This cast result is dereferenced without a null check, unlike GetDescriptionArray, so the
       // index bounds above are the only guard here.
-      freenode node = (freenode)work.Store.NODE_GetData(nodeindex, PointType.Pt_freenode);
+      freenode node = (freenode)work.Store.NODE_GetData(nodeindex, PointType.FreeNode);
       // Only GPS and verify-GPS nodes can qualify; every other point type gives null.
       switch (node.pointType)
       {
-        case PointType.Pt_gpsnode:
-        case PointType.Pt_verifygpsnode:
+        case PointType.GNSS:
+        case PointType.VerifyGPS:
           break;
         default:
           return null;
@@ -231,7 +231,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         case PointManColumn.Comment3:
           return work.Store.GetPointNoteFromFreenode(3, fnode);
         case PointManColumn.MethodType:
-          if (fnode.pointType == PointType.Pt_resnode)
+          if (fnode.pointType == PointType.Resection)
           {
             resnode r = (resnode) work.Store.MoreDataAtPointNumberOK(fnode);
             if (r == null)
@@ -255,13 +255,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
           {
             // Antenna height is shown to three decimals, e.g. 1.8 gives "1.800"; verify-GPS nodes
             // always show a blank.
-            case (int)PointType.Pt_gpsnode:
+            case (int)PointType.GNSS:
               gpsnode gn = (gpsnode) work.Store.MoreDataAtPointNumberOK(fnode);
               if (gn == null)
                 return " ";
               else
                 return  gn.grec.antht.ToString("F3");
-            case (int)PointType.Pt_verifygpsnode:
+            case (int)PointType.VerifyGPS:
               verifygpsnode vgn = (verifygpsnode) work.Store.MoreDataAtPointNumberOK(fnode);
               return " ";
             default:
@@ -274,19 +274,19 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             int temp = fnode.mytype;
             switch (temp)
             {
-              case (int)PointType.Pt_totstnnode:
+              case (int)PointType.TotalStation:
                 totstnnode tsn = (totstnnode) work.Store.MoreDataAtPointNumberOK(fnode);
                 if (tsn == null)
                   return " ";
                 else
                   return tsn.staffht.ToString("F3");
-              case (int)PointType.Pt_verifytotstnnode:
+              case (int)PointType.VerifyTotalStaion:
                 verifytotstnnode vtn = (verifytotstnnode) work.Store.MoreDataAtPointNumberOK(fnode);
                 if (vtn == null)
                   return " ";
                 else
                   return vtn.staffht.ToString("F3");
-              case (int)PointType.Pt_resnode:
+              case (int)PointType.Resection:
                 resnode rn = (resnode) work.Store.MoreDataAtPointNumberOK(fnode);
                 if (rn == null)
                   return " ";
@@ -298,13 +298,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                   retvalue = SolvarixString.DisplayDistance(rn.resheader.theoht, Model.Model.Instance.UnitManager.distanceunit);
                   return retvalue;
                 }
-              case (int)PointType.Pt_bearingnode:
+              case (int)PointType.Bearing:
                 bearingnode bnode = (bearingnode) work.Store.MoreDataAtPointNumberOK(fnode);
                 if (bnode == null)
                   return " ";
                 else
                   return bnode.instrHt.ToString("F3");
-              case (int)PointType.Pt_hiddenpointnode:
+              case (int)PointType.HiddenPoint:
                 hiddenpointnode hpnode = (hiddenpointnode) work.Store.MoreDataAtPointNumberOK(fnode);
                 if (hpnode == null)
                   return " ";
@@ -320,7 +320,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
           }
         case PointManColumn.GPSFixStatus:
-          if (fnode.mytype == (int)PointType.Pt_gpsnode || fnode.mytype == (int)PointType.Pt_verifygpsnode)
+          if (fnode.mytype == (int)PointType.GNSS || fnode.mytype == (int)PointType.VerifyGPS)
           {
             // Both GPS point types are cast to gpsnode here to read the fix quality.
             gpsnode gn = (gpsnode) work.Store.MoreDataAtPointNumberOK(fnode);
@@ -490,7 +490,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         int temp = n.mytype;
         switch (temp)
         {
-          case (int)PointType.Pt_verifygpsnode:
+          case (int)PointType.VerifyGPS:
             // A node whose extra data cannot be found is left unchanged.
             if (work.Store.MoreDataAtPointNumberOK(n) == null)
               break;
@@ -505,7 +505,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             break;
           // Point types other than the two GPS kinds are ignored.
-          case (int)PointType.Pt_gpsnode:
+          case (int)PointType.GNSS:
             if (work.Store.MoreDataAtPointNumberOK(n) == null)
               break;
             try

@@ -135,7 +135,7 @@ public partial class store : IStore
     private void LinkResectionNodes()
     {
         List<basenode> list = new();
-        list.AddRange(WRAP.NODE_GetList(PointType.FREENODE));
+        list.AddRange(WRAP.NODE_GetList(PointType.FreeNode));
         foreach (freenode freenode in list)
         {
             if (freenode.status < 0)
@@ -143,7 +143,7 @@ public partial class store : IStore
                 continue;
             }
 
-            if (freenode.pointType != PointType.RESECTION)
+            if (freenode.pointType != PointType.Resection)
             {
                 continue;
             }
@@ -163,7 +163,7 @@ public partial class store : IStore
                 num = Addfreenode(freenode.c);
             }
 
-            ((freenode)WRAP.NODE_GetData(num, PointType.FREENODE)).resection_index = freenode.common_index;
+            ((freenode)WRAP.NODE_GetData(num, PointType.FreeNode)).resection_index = freenode.common_index;
         }
     }
 
@@ -176,7 +176,7 @@ public partial class store : IStore
             return undeleteNoderecord;
         }
 
-        freenode freenode = (freenode)WRAP.NODE_GetData(nodeIndex, PointType.FREENODE);
+        freenode freenode = (freenode)WRAP.NODE_GetData(nodeIndex, PointType.FreeNode);
         // Coordinate is captured before the status change and handed to NODE_ReplaceData alongside
         // the node.
         coord coord = new(freenode.c);
@@ -217,7 +217,7 @@ public partial class store : IStore
             freenode,
             nodeIndex,
             GetPointRecordFromFreenode(freenode),
-            PointType.FREENODE,
+            PointType.FreeNode,
             coord,
             this);
 
@@ -232,7 +232,7 @@ public partial class store : IStore
             return false;
         }
 
-        freenode freenode = (freenode)WRAP.NODE_GetData(record.NodeIndex, PointType.FREENODE);
+        freenode freenode = (freenode)WRAP.NODE_GetData(record.NodeIndex, PointType.FreeNode);
         coord coordTmp = new(freenode.c);
         // Status is restored even when the record carries no point record index, as for a node
         // that had none when deleted.
@@ -254,7 +254,7 @@ public partial class store : IStore
             freenode,
             record.NodeIndex,
             GetPointRecordFromFreenode(freenode),
-            PointType.FREENODE,
+            PointType.FreeNode,
             coordTmp,
             this);
 

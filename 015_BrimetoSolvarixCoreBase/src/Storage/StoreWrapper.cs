@@ -262,7 +262,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             return NODE_ListCount((int)WhichList);
         }
 
-        public int NODE_FreenodeCount => NODE_ListCount((int)(PointType.PTfree));
+        public int NODE_FreenodeCount => NODE_ListCount((int)(PointType.FreeNode));
 
 
         public bool NODE_ListValid(int WhichList)
@@ -392,7 +392,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             int index = default(int);
             //add data to a particular list.
             //returns the index added.
-            List<basenode> freenodeList = NODE_GetList(PointType.PTfree);
+            List<basenode> freenodeList = NODE_GetList(PointType.FreeNode);
             if (freenodeList == null)
             {
                 return -1;
@@ -418,7 +418,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return -1;
             }
 
-            if (whichList != (int)PointType.PTfree)
+            if (whichList != (int)PointType.FreeNode)
             {
                 List<basenode> NODElist = NODE_GetList(whichList);
                 if (NODElist != null)
@@ -503,9 +503,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // The free list is only touched for non-free lists. For the free list itself, thedata
             // is already the free node that was replaced above.
-            if (whichList != (int)(PointType.PTfree)) //No freenode activity to precede non free activity
+            if (whichList != (int)(PointType.FreeNode)) //No freenode activity to precede non free activity
             {
-                List<basenode> freenodeList = NODE_GetList(PointType.PTfree);
+                List<basenode> freenodeList = NODE_GetList(PointType.FreeNode);
                 if ((freenodeList != null) &&
                       (freedata != null) &&
                       (findex >= 0) &&
@@ -556,7 +556,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         public bool NODE_RemoveFreenodeData(basenode thedata, int index, pointdatarec pd)
         {
 
-            List<basenode> freenodeList = NODE_GetList(PointType.PTfree);
+            List<basenode> freenodeList = NODE_GetList(PointType.FreeNode);
             if (freenodeList == null)
             {
                 return false;

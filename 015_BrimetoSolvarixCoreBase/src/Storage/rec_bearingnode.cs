@@ -55,7 +55,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         // Type of point - used to discriminate on record replay
         public override PointType MyType
         {
-            get { return PointType.BEARING; }
+            get { return PointType.Bearing; }
         }
 
         /// <summary>

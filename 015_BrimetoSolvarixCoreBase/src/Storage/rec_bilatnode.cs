@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         // Type of point - used to discriminate on record replay
         public override PointType MyType
         {
-            get { return PointType.BILAT; }
+            get { return PointType.Bilateration; }
         }
 
 

@@ -52,7 +52,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       this.slope = sr.ReadBoolean();
     }
 
-    public override PointType MyType => PointType.extend;
+    public override PointType MyType => PointType.Extend;
 
     public override void WriteAllData(surveywriter sw)
     {

@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       this.gpscrec = new compact_gpsrec_Serialiser(sr);
     }
 
-    public override PointType MyType => PointType.GPS;
+    public override PointType MyType => PointType.GNSS;
 
     public override void WriteAllData(surveywriter sw)
     {

@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       this.hdnrec = new compact_hiddenrec(sr);
     }
 
-    public override PointType MyType => PointType.hidden;
+    public override PointType MyType => PointType.HiddenPoint;
 
     public override void WriteAllData(surveywriter sw)
     {

@@ -37,7 +37,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         // Type of point - used to discriminate on record replay
         public virtual PointType MyType
         {
-            get { return PointType.FREENODE; }
+            get { return PointType.FreeNode; }
         }
 
         /// <summary>
@@ -180,7 +180,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             st.Pointsystem.AddToRange(sugnum,st.Pointsystem.is_alphanumeric);
 
             // associate freenode to pointdatarec
-            var nods = st.WRAP.NODE_GetList(PointType.FREENODE);
+            var nods = st.WRAP.NODE_GetList(PointType.FreeNode);
 
             // The new node index is used as a position in the free node list. The record is linked
             // only when that position exists.

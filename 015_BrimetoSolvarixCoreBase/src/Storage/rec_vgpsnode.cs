@@ -36,7 +36,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       this.verparcel = new verify_parcel(sr);
     }
 
-    public override PointType MyType => PointType.vgps;
+    public override PointType MyType => PointType.VerifyGPS;
 
     public override void WriteAllData(surveywriter sw)
     {

@@ -40,47 +40,47 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     // null.
                     switch (node.CurrentPointType)
                     {
-                        case PointType.node:
+                        case PointType.FreeNode:
                             thedata = new rec_node(fn.common_index, fn.c, fn.flags, pd);
                             break;
 
                         case
-                        PointType.bearing:
+                        PointType.Bearing:
                             bearingnode bnode = (bearingnode)theData;
                             rec_bearingnode rec_bearing;
                             rec_bearing = new rec_bearingnode(fn.common_index, fn.c, fn.flags, pd, bnode, st);
                             thedata = rec_bearing;
                             break;
 
-                        case PointType.bilat:
+                        case PointType.Bilateration:
                             bilatnode bilnode = (bilatnode)theData;
                             rec_bilatnode rec_bilat;
                             rec_bilat = new rec_bilatnode(fn.common_index, fn.c, fn.flags, pd, bilnode, st);
                             thedata = rec_bilat;
                             break;
 
-                        case PointType.chain:
+                        case PointType.Chain:
                             chainnode cnode = (chainnode)theData;
                             rec_chainnode rec_chain;
                             rec_chain = new rec_chainnode(fn.common_index, fn.c, fn.flags, pd, cnode, st);
                             thedata = rec_chain;
                             break;
 
-                        case PointType.normal:
+                        case PointType.Normal:
                             normalnode nnode = (normalnode)theData;
                             rec_normalnode rec_normal;
                             rec_normal = new rec_normalnode(fn.common_index, fn.c, fn.flags, pd, nnode, st);
                             thedata = rec_normal;
                             break;
 
-                        case PointType.construct:
+                        case PointType.Construct:
                             constructnode ccnode = (constructnode)theData;
                             rec_constructnode rec_construct;
                             rec_construct = new rec_constructnode(fn.common_index, fn.c, fn.flags, pd, ccnode, st);
                             thedata = rec_construct;
                             break;
 
-                        case PointType.extend:
+                        case PointType.Extend:
                             extendnode exnode = (extendnode)theData;
                             rec_extendnode rec_extend;
                             rec_extend = new rec_extendnode(fn.common_index, fn.c, fn.flags, pd, exnode, st);
@@ -89,20 +89,20 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                         // GPS records take the node's grec instead of the node and store, and
                         // verify-GPS records also take verparcel.
-                        case PointType.gps:
+                        case PointType.GNSS:
                             gpsnode gpnode = (gpsnode)theData;
                             rec_gpsnode rec_gps1;
                             rec_gps1 = new rec_gpsnode(fn.common_index, fn.c, fn.flags, pd, gpnode.grec);
                             thedata = rec_gps1;
                             break;
 
-                        case PointType.verifygps:
+                        case PointType.VerifyGPS:
                             verifygpsnode vnode = (verifygpsnode)theData;
                             rec_gps = new rec_vgpsnode(fn.common_index, fn.c, fn.flags, pd, vnode.grec, verparcel);
                             thedata = rec_gps;
                             break;
 
-                        case PointType.hiddenpoint:
+                        case PointType.HiddenPoint:
                             hiddenpointnode hpn = (hiddenpointnode)theData;
                             rec_hiddennode rec_hpn;
                             rec_hpn = new rec_hiddennode(fn.common_index, fn.c, fn.flags, pd, hpn, st);
@@ -142,42 +142,42 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // logged and also leaves thedata null, so this entry replays as false.
                 switch (pointconv.FromByte(b))
                 {
-                    case PointType.node:
+                    case PointType.FreeNode:
                         thedata = new rec_node(sr);
                         break;
 
-                    case PointType.bearing:
+                    case PointType.Bearing:
                         thedata = new rec_bearingnode(sr);
                         break;
 
-                    case PointType.bilat:
+                    case PointType.Bilateration:
                         thedata = new rec_bilatnode(sr);
                         break;
 
-                    case PointType.chain:
+                    case PointType.Chain:
                         thedata = new rec_chainnode(sr);
                         break;
 
-                    case PointType.normal:
+                    case PointType.Normal:
                         thedata = new rec_normalnode(sr);
                         break;
 
-                    case PointType.construct:
+                    case PointType.Construct:
                         thedata = new rec_constructnode(sr);
                         break;
 
-                    case PointType.extend:
+                    case PointType.Extend:
                         thedata = new rec_extendnode(sr);
                         break;
 
-                    case PointType.gps:
+                    case PointType.GNSS:
                         thedata = new rec_gpsnode(sr);
                         break;
 
-                    case PointType.verifygps:
+                    case PointType.VerifyGPS:
                         thedata = new rec_vgpsnode(sr);
                         break;
-                    case PointType.hiddenpoint:
+                    case PointType.HiddenPoint:
                         thedata = new rec_hiddennode(sr);
                         break;
                     default:

@@ -63,32 +63,32 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 {
                     switch (thenode.CurrentPointType)
                     {
-                        case PointType.kfree:
+                        case PointType.FreeNode:
                             thedata = new rec_node (freestruc.common_index, freestruc.c, freestruc.flags, pd);
 
                             break;
-                        case PointType.kbearing:
+                        case PointType.Bearing:
                             bearingnode border = (bearingnode) theData;
                             rec_bearingnode rb = new rec_bearingnode (freestruc.common_index, freestruc.c, freestruc.flags,
                                                                       pd, border, st);
                             thedata = rb;
 
                             break;
-                        case PointType.kbilat:
+                        case PointType.Bilateration:
                             bilatnode bpd = (bilatnode) theData;
                             rec_bilatnode rbl = new rec_bilatnode (freestruc.common_index, freestruc.c, freestruc.flags, pd, bpd, st);
                             thedata = rbl;
 
                             break;
 
-                        case PointType.kchain:
+                        case PointType.Chain:
                             chainnode ccpd = (chainnode) theData;
                             rec_chainnode cc = new rec_chainnode (freestruc.common_index, freestruc.c, freestruc.flags, pd, ccpd, st);
                             thedata = cc;
 
                             break;
 
-                        case PointType.knormal:
+                        case PointType.Normal:
                             normalnode ipd = (normalnode) theData;
                             rec_normalnode rn = new rec_normalnode (freestruc.common_index, freestruc.c, freestruc.flags, pd, ipd, st);
                             thedata = rn;
@@ -102,21 +102,21 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.kextend:
+                        case PointType.Extend:
                             extendnode epd = (extendnode) theData;
                             rec_extendnode ext = new rec_extendnode (freestruc.common_index, freestruc.c, freestruc.flags, pd, epd, st);
                             thedata = ext;
 
                             break;
 
-                        case PointType.kgps:
+                        case PointType.GNSS:
                             gpsnode gp = (gpsnode) theData;
                             rec_gpsnode grec = new rec_gpsnode (freestruc.common_index, freestruc.c, freestruc.flags, pd, gp.grec);
                             thedata = grec;
 
                             break;
 
-                        case PointType.kvgps:
+                        case PointType.VerifyGPS:
                             verifygpsnode vgpsd = (verifygpsnode) theData;
                             // The verify record is built with no verify parcel.
                             rec_vgpsnode vgrec = new rec_vgpsnode (freestruc.common_index, freestruc.c, freestruc.flags, pd, vgpsd.grec, (verify_parcel) null);
@@ -124,7 +124,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.khidden:
+                        case PointType.HiddenPoint:
                             hiddenpointnode hpd = (hiddenpointnode) theData;
                             rec_hiddennode hpn = new rec_hiddennode (freestruc.common_index, freestruc.c, freestruc.flags, pd, hpd, st);
                             thedata = hpn;
@@ -163,25 +163,25 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 switch (pointconv.FromByte (z))
                 {
-                    case PointType.kfree:
+                    case PointType.FreeNode:
                         thedata = new rec_node (sr);
 
                         break;
-                    case PointType.kbearing:
+                    case PointType.Bearing:
                         thedata = new rec_bearingnode (sr);
 
                         break;
-                    case PointType.kbilat:
+                    case PointType.Bilateration:
                         thedata = new rec_bilatnode (sr);
 
                         break;
 
-                    case PointType.kchain:
+                    case PointType.Chain:
                         thedata = new rec_chainnode (sr);
 
                         break;
 
-                    case PointType.knormal:
+                    case PointType.Normal:
                         thedata = new rec_normalnode (sr);
 
                         break;
@@ -191,22 +191,22 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                         break;
 
-                    case PointType.kextend:
+                    case PointType.Extend:
                         thedata = new rec_extendnode (sr);
 
                         break;
 
-                    case PointType.kgps:
+                    case PointType.GNSS:
                         thedata = new rec_gpsnode (sr);
 
                         break;
 
-                    case PointType.kvgps:
+                    case PointType.VerifyGPS:
                         thedata = new rec_vgpsnode (sr);
 
                         break;
 
-                    case PointType.khidden:
+                    case PointType.HiddenPoint:
                         thedata = new rec_hiddennode (sr);
 
                         break;
@@ -309,7 +309,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             // The old point is fetched as a free node so its point-record links
                             // (pnr_index, pnr_id, extra_index) can be carried over to the new
                             // node.
-                            freenode olfreenode = (freenode) st.WRAP.NODE_GetData (indexOfOldNode, PointType.kfree);
+                            freenode olfreenode = (freenode) st.WRAP.NODE_GetData (indexOfOldNode, PointType.FreeNode);
 
                             if (olfreenode != null)
                             {
@@ -352,7 +352,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                                 switch (pointconv.FromByte (z))
                                 {
-                                    case PointType.kfree:
+                                    case PointType.FreeNode:
                                         rec_node node = (rec_node) thedata;
                                         newfreenode = new freenode (node.c.AsCoord, indexOfOldNode, st);
                                         newfreenode.pnr_index = olfreenode.pnr_index;
@@ -360,13 +360,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                         newfreenode.extra_index = olfreenode.extra_index;
                                         newfreenode.flags = node.flags;
                                         st.WRAP.NODE_ReplaceData (newfreenode, indexOfOldNode, newfreenode,
-                                                                  indexOfOldNode, newdata, PointType.kfree,
+                                                                  indexOfOldNode, newdata, PointType.FreeNode,
                                                                   NodeInfoToBeReplaced.c.AsCoord, st);
 
                                         // WARNING.... IF THIS WAS A VERIFY OR GPS NODE, WE ARE SIMPLY REPLACING IT WITH A FREE NODE
                                         return true;
 
-                                    case PointType.kgps:
+                                    case PointType.GNSS:
                                         rec_gpsnode rgrec = (rec_gpsnode) thedata;
                                         newfreenode = new freenode (rgrec.c.AsCoord, indexOfOldNode, st);
                                         newfreenode.pnr_index = olfreenode.pnr_index;
@@ -380,12 +380,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                         // node's extra_index, and its common_index is set to the
                                         // old node's index so the two stay linked.
                                         st.WRAP.NODE_ReplaceData (grecout, olfreenode.extra_index, newfreenode,
-                                                                  indexOfOldNode, newdata, PointType.kgps,
+                                                                  indexOfOldNode, newdata, PointType.GNSS,
                                                                   NodeInfoToBeReplaced.c.AsCoord, st);
 
                                         break;
 
-                                    case PointType.kvgps:
+                                    case PointType.VerifyGPS:
                                         rec_vgpsnode rvgrec = (rec_vgpsnode) thedata;
                                         newfreenode = new freenode (rvgrec.c.AsCoord, indexOfOldNode, st);
                                         newfreenode.pnr_index = olfreenode.pnr_index;
@@ -399,7 +399,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                         // A verify node is rebuilt by wrapping a fresh gpsnode,
                                         // which takes its common_index from the old node.
                                         st.WRAP.NODE_ReplaceData (gpsrec, olfreenode.extra_index, newfreenode,
-                                                                  indexOfOldNode, newdata, PointType.kvgps,
+                                                                  indexOfOldNode, newdata, PointType.VerifyGPS,
                                                                   NodeInfoToBeReplaced.c.AsCoord, st);
 
                                         break;

@@ -276,7 +276,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             for (; i < this.WRAP.NODE_FreenodeCount; i++)
             {
-                freenode node = (freenode)WRAP.NODE_GetData(i, PointType.FREE);
+                freenode node = (freenode)WRAP.NODE_GetData(i, PointType.FreeNode);
 
                 var c2 = node.c;
 
@@ -314,7 +314,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             for (; j < this.NodeCount; j++)
             {
-                freenode node =(freenode) this.WRAP.NODE_GetData(j, PointType.FREE);
+                freenode node =(freenode) this.WRAP.NODE_GetData(j, PointType.FreeNode);
                     
 
                 if (node.status < 0)
@@ -362,7 +362,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             List<int> idList = new List<int>();       
 
-            if (InternalGetNearestCoordsWithIndices(search, PointType.RESECTION, ref coordList, ref idList, searchDist) <= 0)
+            if (InternalGetNearestCoordsWithIndices(search, PointType.Resection, ref coordList, ref idList, searchDist) <= 0)
             {
                 
                 return 0;
@@ -376,7 +376,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 var node = GetAnyFreenode(idList[lidx]);
 
                 // Ids that no longer resolve to a resection are skipped rather than failing.
-                if (node == null || node.pointType != PointType.RESECTION)
+                if (node == null || node.pointType != PointType.Resection)
                     continue;
 
                 bool conditionsMet = true;

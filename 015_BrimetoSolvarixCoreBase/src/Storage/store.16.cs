@@ -158,7 +158,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     if (isGNSSPoint)
                     {
                         var lastpoint = (freenode)NODE_GetData(NODE_FreenodeCount - 1, PointType.point);
-                        var nlist = WRAP.NODE_GetList(PointType.gnss);
+                        var nlist = WRAP.NODE_GetList(PointType.GNSS);
 
                         if (nlist != null && lastpoint != null)
                         {
@@ -182,7 +182,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 replacement,
                                 orignodeindex,
                                 GetPointRecordFromFreenode(lastpoint),
-                                PointType.gnss, orignode.c, this);
+                                PointType.GNSS, orignode.c, this);
                             if (list != null)
                             {
                                 list[orignodeindex] = replacement;
@@ -334,10 +334,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 var type = (PointType)node.c.type;
                 switch (type)
                 {
-                case PointType.beraing:
+                case PointType.Bearing:
                     node.c = NodeCalculations.recalculate(this, (bilatnode)cnode);
                     break;
-                case PointType.chain:
+                case PointType.Chain:
                     node.c = NodeCalculations.recalculate(this, (bearingnode)cnode);
                     break;
                 case PointType.bearingandDistance:
@@ -346,14 +346,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 case PointType.interception:
                     node.c = NodeCalculations.recalculate(this, (normalnode)cnode);
                     break;
-                case PointType.construct:
+                case PointType.Construct:
                     var construct = (constructnode)cnode;
                     node.c = construct.recalculate(this);
                     break;
-                case PointType.extend:
+                case PointType.Extend:
                     node.c = NodeCalculations.recalculate(this, (extendnode)cnode);
                     break;
-                case PointType.gnss:
+                case PointType.GNSS:
                     node.c = NodeCalculations.recalculate(this, iface.CoordinateSystem, (gpsnode)cnode);
                     break;
                 case PointType.residual:
@@ -364,7 +364,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     var station = (totstnnode)cnode;
                     node.c = NodeCalculations.recalculate(this, station);
                     break;
-                case PointType.hiddenNode:
+                case PointType.HiddenPoint:
                     node.c = NodeCalculations.recalculate(this, (hiddenpointnode)cnode);
                     break;
                 case PointType.totalStationCheckPoint:
@@ -443,7 +443,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return coord.Invalid;
             }
 
-            if (node.CurrentPointType != PointType.gnss)
+            if (node.CurrentPointType != PointType.GNSS)
             {
                 return ((freenode)node).c;
             }
@@ -490,7 +490,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
 
                 flag = true;
-                if (node.c.type == (int)PointType.gnss)
+                if (node.c.type == (int)PointType.GNSS)
                 {
                     gnss = (gpsnode)cnode;
                     node.c = NodeCalculations.recalculate(this, iface.CoordinateSystem, gnss);

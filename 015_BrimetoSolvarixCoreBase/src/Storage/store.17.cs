@@ -36,7 +36,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return;
             }
 
-            freenode fnode = (freenode)WRAP.NODE_GetData(index, PointType.Freenode);
+            freenode fnode = (freenode)WRAP.NODE_GetData(index, PointType.FreeNode);
             if (fnode.status < 0)
             {
                 return;
@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     fnode,
                     index,
                     GetPointRecordFromFreenode(fnode),
-                    PointType.Freenode,
+                    PointType.FreeNode,
                     co,
                     this);
                 // The modified flag is set only when a position was actually rewritten.
@@ -86,7 +86,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return;
             }
 
-            freenode fnode = (freenode)WRAP.NODE_GetData(index, PointType.Freenode);
+            freenode fnode = (freenode)WRAP.NODE_GetData(index, PointType.FreeNode);
             co = new coord(fnode.c);
             // Sets the node type to 1 and writes the node back at the same index, keeping the old
             // coordinate as the previous position.
@@ -97,7 +97,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 fnode,
                 index,
                 GetPointRecordFromFreenode(fnode),
-                PointType.Freenode,
+                PointType.FreeNode,
                 co,
                 this);
         }
@@ -113,9 +113,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             freenode fnStart = null;
             freenode fnEnd = null;
-            freenode fnNode = (freenode)this.NODE_GetData(index, PointType.Freenode);
-            fnStart = (freenode)this.NODE_GetData(nodeStart, PointType.Freenode);
-            fnEnd = (freenode)this.NODE_GetData(nodeEnd, PointType.Freenode);
+            freenode fnNode = (freenode)this.NODE_GetData(index, PointType.FreeNode);
+            fnStart = (freenode)this.NODE_GetData(nodeStart, PointType.FreeNode);
+            fnEnd = (freenode)this.NODE_GetData(nodeEnd, PointType.FreeNode);
             if (fnNode == null || fnStart == null || fnEnd == null)
             {
                 return null;
@@ -150,9 +150,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             freenode fnStart;
             freenode fnEnd;
 
-            freenode fnode = (freenode)this.NODE_GetData(index, PointType.Freenode);
-            fnStart = (freenode)NODE_GetData(nodeStart, PointType.Freenode);
-            fnEnd = (freenode)NODE_GetData(nodeEnd, PointType.Freenode);
+            freenode fnode = (freenode)this.NODE_GetData(index, PointType.FreeNode);
+            fnStart = (freenode)NODE_GetData(nodeStart, PointType.FreeNode);
+            fnEnd = (freenode)NODE_GetData(nodeEnd, PointType.FreeNode);
 
             if (fnode == null || fnStart == null || fnEnd == null)
             {
@@ -188,7 +188,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         continue;
                     }
 
-                    freenode fn = (freenode)WRAP.NODE_GetData(i, PointType.Freenode);
+                    freenode fn = (freenode)WRAP.NODE_GetData(i, PointType.FreeNode);
                     if (fn.status < 0)
                     {
                         continue;

@@ -307,10 +307,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             RetVal = new List<int>(0);
                             break;
 
-                        case PointType.BILATERATION:
+                        case PointType.Bilateration:
                             // extra_index points into the list for the node's own point type, and
                             // a missing record gives back an empty list.
-                            var node9 = (bilatnode)NODE_GetData(point1.extra_index, PointType.BILATERATION);
+                            var node9 = (bilatnode)NODE_GetData(point1.extra_index, PointType.Bilateration);
                             if (node9 != null)
                             {
                                 AddDistinct(node9.RequiredNodes, RetVal);
@@ -318,8 +318,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.CHAIN_OFFSET:
-                            var node8 = (chainnode)NODE_GetData(point1.extra_index, PointType.CHAIN_OFFSET);
+                        case PointType.Chain:
+                            var node8 = (chainnode)NODE_GetData(point1.extra_index, PointType.Chain);
                             if (node8 != null)
                             {
                                 AddDistinct(node8.RequiredNodes, RetVal);
@@ -327,8 +327,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.EXTEND:
-                            var node7 = (extendnode)NODE_GetData(point1.extra_index, PointType.EXTEND);
+                        case PointType.Extend:
+                            var node7 = (extendnode)NODE_GetData(point1.extra_index, PointType.Extend);
                             if (node7 != null)
                             {
                                 AddDistinct(node7.RequiredNodes, RetVal);
@@ -336,8 +336,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.NORMAL:
-                            var node6 = (normalnode)NODE_GetData(point1.extra_index, PointType.NORMAL);
+                        case PointType.Normal:
+                            var node6 = (normalnode)NODE_GetData(point1.extra_index, PointType.Normal);
                             if (node6 != null)
                             {
                                 AddDistinct(node6.RequiredNodes, RetVal);
@@ -345,10 +345,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.TSTATION:
+                        case PointType.TotalStation:
                         case PointType.TSTATION_FIXEDHEIGHT:
                             // Both total station types read from the same TSTATION record.
-                            var node5 = (totstnnode)NODE_GetData(point1.extra_index, PointType.TSTATION);
+                            var node5 = (totstnnode)NODE_GetData(point1.extra_index, PointType.TotalStation);
                             if (node5 != null)
                             {
                                 AddDistinct(node5.RequiredNodes, RetVal);
@@ -356,8 +356,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.BEARING:
-                            var node4 = (bearingnode)NODE_GetData(point1.extra_index, PointType.BEARING);
+                        case PointType.Bearing:
+                            var node4 = (bearingnode)NODE_GetData(point1.extra_index, PointType.Bearing);
                             if (node4 != null)
                             {
                                 AddDistinct(node4.RequiredNodes, RetVal);
@@ -365,8 +365,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.HIDDEN:
-                            var node3 = (hiddenpointnode)NODE_GetData(point1.extra_index, PointType.HIDDEN);
+                        case PointType.HiddenPoint:
+                            var node3 = (hiddenpointnode)NODE_GetData(point1.extra_index, PointType.HiddenPoint);
                             if (node3 != null)
                             {
                                 AddDistinct(node3.RequiredNodes, RetVal);
@@ -374,8 +374,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.CONSTRUCT:
-                            var node2 = (Brimeto.Solvarix.Tools.constructnode)NODE_GetData(point1.extra_index, PointType.CONSTRUCT);
+                        case PointType.Construct:
+                            var node2 = (Brimeto.Solvarix.Tools.constructnode)NODE_GetData(point1.extra_index, PointType.Construct);
                             if (node2 != null)
                             {
                                 AddDistinct(node2.RequiredNodes, RetVal);
@@ -383,8 +383,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             break;
 
-                        case PointType.RESECTION:
-                            var node = (resnode)NODE_GetData(point1.extra_index, PointType.RESECTION);
+                        case PointType.Resection:
+                            var node = (resnode)NODE_GetData(point1.extra_index, PointType.Resection);
                             if (node != null)
                             {
                                 AddDistinct(node.RequiredNodes, RetVal);

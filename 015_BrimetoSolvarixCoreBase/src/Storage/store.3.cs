@@ -81,7 +81,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                         cache.AddRange(constList);
                         break;
-                    case PointType.Free:
+                    case PointType.FreeNode:
                         var freeList = nodes.Where(baseNode => baseNode is FreeNodeModel)
                             .Cast<FreeNodeModel>().Select(node => Parser.Parse(node)).ToList();
 
@@ -158,11 +158,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         private void CheckAllMeas()
         {
-            List<basenode> freeNodes = WRAP.NODE_ListForReadPDN((int)PointType.Free);
+            List<basenode> freeNodes = WRAP.NODE_ListForReadPDN((int)PointType.FreeNode);
             int count = freeNodes == null ? 0 : freeNodes.Count;
             for (var i = 1; i < 23; i++)
             {
-                if (i == (int)PointType.Free)
+                if (i == (int)PointType.FreeNode)
                 {
                     continue;
                 }

@@ -221,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if (index < 0 || index >= WRAP.NODE_FreenodeCount)
                 return false;
 
-            freenode? nodedata = (freenode?)WRAP.NODE_GetData(index, PointType.freenode);
+            freenode? nodedata = (freenode?)WRAP.NODE_GetData(index, PointType.FreeNode);
             if (nodedata == null)
             {
                 return false;
@@ -265,14 +265,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private void RecorderAddRemoveContour(int contourIndex)
         {
             if (!WRAP.NODE_StoreValid) return; //node needs to be loaded.
-            if (!WRAP.NODE_ListValid(PointType.freenode)) return; //freenode list needs to be loaded.
+            if (!WRAP.NODE_ListValid(PointType.FreeNode)) return; //freenode list needs to be loaded.
             coord d = new coord(0, 0, 0, 1);
             coord bogus = new coord(0, 0, 0, 998);
             freenode d2 = new freenode(d, contourIndex, this);
             d2.Is2D = true;
             d2.status = Brimeto.Solvarix.Storage.Core.Helper.PointsstatusHelper.ToDeleted(d2.status);
             freenode vanillaData = d2;
-            WRAP.NODE_ReplaceData(d2, contourIndex, vanillaData, contourIndex, GetPointRecordFromFreenode(vanillaData), PointType.freenode, bogus, this);
+            WRAP.NODE_ReplaceData(d2, contourIndex, vanillaData, contourIndex, GetPointRecordFromFreenode(vanillaData), PointType.FreeNode, bogus, this);
         }
 
         /// <summary>
@@ -286,14 +286,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             double z)
         {
             if (!WRAP.NODE_StoreValid) return; //node needs to be loaded.
-            if (!WRAP.NODE_ListValid(PointType.freenode)) return; //freenode list needs to be loaded.
+            if (!WRAP.NODE_ListValid(PointType.FreeNode)) return; //freenode list needs to be loaded.
             coord d = new coord(x, y, z, 1);
             coord bogus = new coord(0, 0, 0, 998);
             freenode d2 = new freenode(d, contourIndex, this);
             d2.Is2D = Model.Model.Instance.ApplicationManager.Mode2D;
             d2.status = 0;
             freenode vanillaData = d2;
-            WRAP.NODE_ReplaceData(d2, contourIndex, vanillaData, contourIndex, GetPointRecordFromFreenode(vanillaData), PointType.freenode, bogus, this);
+            WRAP.NODE_ReplaceData(d2, contourIndex, vanillaData, contourIndex, GetPointRecordFromFreenode(vanillaData), PointType.FreeNode, bogus, this);
         }
         #endregion
 
@@ -349,11 +349,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 if (WRAP.NODE_StoreValid)
                 {
-                    if (WRAP.NODE_ListValid(PointType.freenode))
+                    if (WRAP.NODE_ListValid(PointType.FreeNode))
                     {
                         for (int i = 0; i < WRAP.NODE_FreenodeCount; ++i)
                         {
-                            freenode? fn = (freenode?)this.WRAP.NODE_GetData(i, PointType.freenode);
+                            freenode? fn = (freenode?)this.WRAP.NODE_GetData(i, PointType.FreeNode);
                             if (fn == null)
                             {
                                 this.RecorderAddRemoveContour(i);
@@ -474,7 +474,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if (index < 0 || index >= this.WRAP.NODE_FreenodeCount)
                 return -1;
 
-            freenode? fnode = (freenode?)this.WRAP.NODE_GetData(index, PointType.freenode);
+            freenode? fnode = (freenode?)this.WRAP.NODE_GetData(index, PointType.FreeNode);
             return fnode.extra_index;
         }
     }

@@ -216,7 +216,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             return ret;
                         }
-                    case (byte)PointType.ptGPS:
+                    case (byte)PointType.GNSS:
                         {
                             // Only a GPS node with no point record (pnr_index of -1) is resolved
                             // through its calibration. A GPS node that has a record but an empty
@@ -389,7 +389,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return (null);
             }
 
-            return ((freenode)WRAP.NODE_GetData(nodeindex, PointType.ptFREENODE));
+            return ((freenode)WRAP.NODE_GetData(nodeindex, PointType.FreeNode));
         }
 
         //node storage
@@ -452,7 +452,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // extra_index is set only for types strictly above ptFREENODE, up to ptCPSLAB, and
             // below the number of node lists. It holds the position the node will take in that
             // type's list.
-            if ((int)a.type > (int)PointType.ptFREENODE && ((int)a.type <= (int)PointType.ptCPSLAB) && (int)a.type < WRAP.NODE_AllListsCount)
+            if ((int)a.type > (int)PointType.FreeNode && ((int)a.type <= (int)PointType.ptCPSLAB) && (int)a.type < WRAP.NODE_AllListsCount)
             {
                 newnode.extra_index = WRAP.NODE_ListCount(a.type);
             }
@@ -461,7 +461,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // Only plain free nodes are stored here. For other types the node is built and
                 // indexed but not added to the store by this call.
-                if (a.type == (byte)PointType.ptFREENODE)
+                if (a.type == (byte)PointType.FreeNode)
                 {
                     WRAP.NODE_AddData(newnode, newnode, pointrecord, a.type, null, this);
                 }

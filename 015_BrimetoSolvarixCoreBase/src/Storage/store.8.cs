@@ -226,7 +226,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             if (index < 0 || index >= NODE_FreenodeCount || WRAP.NODE_GetData(index, PointType.FreeNode) is not freenode node || node.status < 0)
             {
-                return PointType.Undefined;
+                return PointType.undefined;
             }
             return (PointType)node.c.type;
         }

@@ -180,7 +180,7 @@ public partial class store : IStore
         pndr = GetPointRecordFromFreenode(fn);
         // Writes the GPS record at extra_index and the owning free node at index in one replace,
         // passing the old owner coordinate so the change can be tracked.
-        WRAP.NODE_ReplaceData(gpsnode, index2, fn, index, pndr, PointType.GPSNode, owneroldcoord, this);
+        WRAP.NODE_ReplaceData(gpsnode, index2, fn, index, pndr, PointType.GNSS, owneroldcoord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }
@@ -221,7 +221,7 @@ public partial class store : IStore
         coord
             c2 = iface.CoordinateSystem.CalcCoord(ref grecSpeedraft, verifygpsnode.grec.wgs84, true, true);
         fn.c = new coord(c2.x, c2.y, c2.z, c2.type);
-        WRAP.NODE_ReplaceData(verifygpsnode, index2, fn, index, GetPointRecordFromFreenode(fn), PointType.VerifyGPSNode, owneroldcoord, this);
+        WRAP.NODE_ReplaceData(verifygpsnode, index2, fn, index, GetPointRecordFromFreenode(fn), PointType.VerifyGPS, owneroldcoord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }

@@ -1080,68 +1080,68 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     {
                         case PointType.baserec:
                             break;
-                        case PointType.bearing:
+                        case PointType.Bearing:
                             var bearingModelList =
                                 tnode.Cast<bearingnode>().Select(Parser.Parse).ToList();
                             list.AddRange(bearingModelList);
                             break;
-                        case PointType.bilat:
+                        case PointType.Bilateration:
                             var bilaterationModelList =
                                 tnode.Cast<bilatnode>().Select(Parser.Parse).ToList();
                             list.AddRange(bilaterationModelList);
                             break;
-                        case PointType.chain:
+                        case PointType.Chain:
                             var chainAndOffsetModelList =
                                 tnode.Cast<chainnode>().Select(Parser.Parse).ToList();
                             list.AddRange(chainAndOffsetModelList);
                             break;
-                        case PointType.normal:
+                        case PointType.Normal:
                             var normalModelList =
                                 tnode.Cast<normalnode>().Select(Parser.Parse).ToList();
                             list.AddRange(normalModelList);
                             break;
-                        case PointType.construct:
+                        case PointType.Construct:
                             var constructNodeModelList =
                                 tnode.Cast<constructnode>().Select(ParseConstructNodeModel).ToList();
                             list.AddRange(constructNodeModelList);
                             break;
-                        case PointType.extend:
+                        case PointType.Extend:
                             var extendNodeModelList =
                                 tnode.Cast<extendnode>().Select(Parser.Parse).ToList();
                             list.AddRange(extendNodeModelList);
                             break;
-                        case PointType.hidden:
+                        case PointType.HiddenPoint:
                             var hiddenNodeModelList =
                                 tnode.Cast<hiddenpointnode>().Select(Parser.Parse).ToList();
                             list.AddRange(hiddenNodeModelList);
                             break;
-                        case PointType.free:
+                        case PointType.FreeNode:
                             var freeNodeModelList =
                                 tnode.Cast<freenode>().Select(Parser.Parse).ToList();
                             list.AddRange(freeNodeModelList);
                             break;
-                        case PointType.gpsrec:
+                        case PointType.GNSS:
                             var gnssNodeModelList = tnode.Cast<gpsnode>()
                                 .Select(gnssNode => Parser.Parse(gnssNode, null))
                                 .ToList();
                             list.AddRange(gnssNodeModelList);
                             break;
-                        case PointType.resection:
+                        case PointType.Resection:
                             var resectionNodeModelList =
                                 tnode.Cast<resnode>().Select(Parser.Parse).ToList();
                             list.AddRange(resectionNodeModelList);
                             break;
-                        case PointType.totstn:
+                        case PointType.TotalStation:
                             var totalStationModelList = tnode.Cast<totstnnode>()
                                 .Select(totalStationNode => Parser.Parse(totalStationNode, null)).ToList();
                             list.AddRange(totalStationModelList);
                             break;
-                        case PointType.xgps:
+                        case PointType.VerifyGPS:
                             var verifyGnssNodeModelList =
                                 tnode.Cast<verifygpsnode>().Select(Parser.Parse).ToList();
                             list.AddRange(verifyGnssNodeModelList);
                             break;
-                        case PointType.xtot:
+                        case PointType.VerifyTotalStaion:
                             var verifyTotalStationNodeModelList =
                                 tnode.Cast<verifytotstnnode>().Select(Parser.Parse).ToList();
                             list.AddRange(verifyTotalStationNodeModelList);

@@ -27,7 +27,7 @@ namespace Brimeto.Solvarix.Tools
 
         public override PointType CurrentPointType
         {
-            get { return PointType.construct; }
+            get { return PointType.Construct; }
         }
 
         public override List<int> RequiredNodes

@@ -76,7 +76,7 @@ namespace Brimeto.Solvarix.Core.Model.Nodes {
         }
 
         /// <summary>Type of node</summary>
-        public override PointType CurrentPointType => PointType.gpspoint;
+        public override PointType CurrentPointType => PointType.GNSS;
     }
 
 

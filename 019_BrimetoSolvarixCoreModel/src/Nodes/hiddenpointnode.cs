@@ -54,7 +54,7 @@ namespace Brimeto.Solvarix.Core.Model.Nodes {
         }
 
         /// <summary>Type of node</summary>
-        public override PointType CurrentPointType => PointType.hiddenpoint;
+        public override PointType CurrentPointType => PointType.HiddenPoint;
 
         ///<summary>Does this node directly reference the indexed node?</summary>
         public override bool childof(int index) {

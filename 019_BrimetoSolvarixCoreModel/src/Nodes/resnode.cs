@@ -14,7 +14,7 @@ namespace Brimeto.Solvarix.Core.Model.Nodes
 
         public List<resobstype> resobs = new List<resobstype>();
 
-        public override PointType CurrentPointType => PointType.resn;
+        public override PointType CurrentPointType => PointType.Resection;
 
         /// <summary>
         /// Returns the target of the first observation with no distance, no angle, no frozen flags

@@ -50,7 +50,7 @@ namespace Brimeto.Solvarix.Core.Model.Nodes
             fb = clone.fb;
         }
 
-        public override PointType CurrentPointType => PointType.totstn;
+        public override PointType CurrentPointType => PointType.TotalStation;
 
         /// <summary>
         /// A negative index never matches, so a node with no setup is never a child of anything.
@@ -102,6 +102,6 @@ namespace Brimeto.Solvarix.Core.Model.Nodes
             fb = tsnode.fb;
         }
 
-        public override PointType CurrentPointType => PointType.verifytotstn;
+        public override PointType CurrentPointType => PointType.VerifyTotalStaion;
     }
 }

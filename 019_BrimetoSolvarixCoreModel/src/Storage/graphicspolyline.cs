@@ -85,8 +85,8 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             {
                // Ends are read as free nodes; if the lookup or cast throws, the catch makes the
                // shape count as open instead of failing.
-               var o1 = (freenode)(st.NODE_GetData(nodes[0], Brimeto.Solvarix.Storage.Core.Types.PointType.freenode));
-               var o2 = (freenode)(st.NODE_GetData(nodes[nodes.Count - 1], Brimeto.Solvarix.Storage.Core.Types.PointType.freenode));
+               var o1 = (freenode)(st.NODE_GetData(nodes[0], Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode));
+               var o2 = (freenode)(st.NODE_GetData(nodes[nodes.Count - 1], Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode));
                var c1 = o1.c;
 
                 // Distinct node indices that sit at identical coordinates still close the area.

@@ -135,8 +135,8 @@ namespace Brimeto.Solvarix.Core.Model.Storage {
 			// Either end may not be a free node, in which case the cast throws and the outline is
 			// treated as open.
 			try {
-				freenode ptr = (freenode) st.NODE_GetData(nodes[0], PointType.FREE);
-				freenode freenode = (freenode) st.NODE_GetData(this.nodes[nodes.Count - 1], PointType.FREE);
+				freenode ptr = (freenode) st.NODE_GetData(nodes[0], PointType.FreeNode);
+				freenode freenode = (freenode) st.NODE_GetData(this.nodes[nodes.Count - 1], PointType.FreeNode);
 				coord c = ptr.c;
 				return c.IdenticalCoord(freenode.c);
 			} catch {
