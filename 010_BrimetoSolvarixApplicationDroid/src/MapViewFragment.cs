@@ -144,9 +144,9 @@ namespace Brimeto.Solvarix.Application.Droid
             // unit, including any added later, falls to the metric branch.
             switch (Model.Instance.UnitManager.distanceunit)
             {
-                case DistUnitType.Feet:
+                case DistUnitType.FEET:
                 case DistUnitType.MilesStatuteNoFraction:
-                case DistUnitType.USSurveyFoot:
+                case DistUnitType.USFEET:
                 case DistUnitType.Miles:
                 case DistUnitType.ConversionToFoot:
                     _iMapView?.SetImperialUnits(true);

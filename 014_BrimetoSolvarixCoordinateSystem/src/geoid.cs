@@ -23,7 +23,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
         private double _IncrementLat = 0.5;
         private double _IncrementLon = 0.5;
         private geoidstoragetype _Storage = geoidstoragetype.constantlatitude;   //byrow by default
-        private DistUnitType _Units = DistUnitType.meters;   //meters by default
+        private DistUnitType _Units = DistUnitType.METRES;   //meters by default
         private geoidcalctype _calcType;
         private double _HtOutside;
         private int _NumCol;

@@ -213,8 +213,8 @@ namespace Brimeto.Solvarix.CoordinateSystem
         void setunits(string type)
         {
             // Any value other than an exact "FEET" selects metres.
-            geoid.Units = (type == "FEET" ? DistUnitType.vusft
-                                          : DistUnitType.vum);
+            geoid.Units = (type == "FEET" ? DistUnitType.USFEET
+                                          : DistUnitType.METRES);
         }
         void setheightoutside(string heightOutside)
         {

@@ -112,7 +112,7 @@ namespace Brimeto.Solvarix.Core.Base
             }
             else
             {
-                if (Model.Instance.UnitManager.distanceunit == DistUnitType.inch)
+                if (Model.Instance.UnitManager.distanceunit == DistUnitType.Inches)
                 {
                     // Invariant formatting keeps a decimal point regardless of device culture.
                     area = GISData.MeasuredArea / (41580.6770935959999640d);

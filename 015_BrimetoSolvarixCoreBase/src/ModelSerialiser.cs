@@ -734,7 +734,7 @@ namespace Brimeto.Solvarix.Core.Base
             else
                 Model.Model.Instance.StakeoutModel.stakeout_threshold_index = 10;
             DistUnitType unit = Model.Model.Instance.UnitManager.distanceunit;
-            bool feetUnit = (unit == DistUnitType.Feet) || (unit == DistUnitType.USFeet);
+            bool feetUnit = (unit == DistUnitType.FEET) || (unit == DistUnitType.USFEET);
 
             // Indices 5 to 9 and unknown indices give 3 ft on the feet path. On the metric path, 5
             // to 9 fall to the default of 1 m.

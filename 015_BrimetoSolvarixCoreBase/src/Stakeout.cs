@@ -507,7 +507,7 @@ namespace Brimeto.Solvarix.Core.Base
             int i;
             var unit = Model.Model.Instance.UnitManager.distanceunit;
 
-            if (unit == DistUnitType.METER || unit == DistUnitType.INTL_METER)
+            if (unit == DistUnitType.METRES || unit == DistUnitType.INTL_METER)
             {
                 // The meter table is searched from index 9 down, so the result is 9 - i: with 0.5
                 // m at index 9, a distance of 0.3 m returns circle 0, and 1.5 m fails 0.5 and 1
@@ -975,7 +975,7 @@ namespace Brimeto.Solvarix.Core.Base
                 switch (unit)
                 {
                     case DistUnitType.INTL_METER:
-                    case DistUnitType.METER:
+                    case DistUnitType.METRES:
                         return _meterThresholds;
 
                     default:

@@ -334,8 +334,8 @@ namespace Brimeto.Solvarix.Core.Driver
 
             // The threshold depends on the distance unit: over 1600 in feet units and over 500
             // otherwise counts as a changed position; the limit is strictly greater than.
-            if (_unitsModel.distanceunit == DistUnitType.INTLFT
-                    || _unitsModel.distanceunit == DistUnitType.USFT)
+            if (_unitsModel.distanceunit == DistUnitType.FEET
+                    || _unitsModel.distanceunit == DistUnitType.USFEET)
             {
                 res = distance > 1600;
             }

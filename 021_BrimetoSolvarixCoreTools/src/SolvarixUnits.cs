@@ -235,12 +235,12 @@ namespace Brimeto.Solvarix.Core.Tools
         {
             switch (type)
             {
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     {
                         return insurveyunits * USFEET_TO_METRES;
                     }
 
-                case DistUnitType.InternationalFeet:
+                case DistUnitType.FEET:
                     {
                         return insurveyunits * FEET_TO_METRES;
                     }
@@ -267,7 +267,7 @@ namespace Brimeto.Solvarix.Core.Tools
         {
             switch (type)
             {
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     {
                         return inmetres * METRES_TO_USFEET;
                     }
@@ -277,7 +277,7 @@ namespace Brimeto.Solvarix.Core.Tools
                         return inmetres * METRES_TO_USFEET * 12.0;
                     }
 
-                case DistUnitType.InternationalFeet:
+                case DistUnitType.FEET:
                     {
                         return inmetres * METRES_TO_FEET;
                     }
@@ -302,14 +302,14 @@ namespace Brimeto.Solvarix.Core.Tools
         {
             switch (horType)
             {
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     {
                         c.x = c.x * METRES_TO_USFEET;
                         c.y = c.y * METRES_TO_USFEET;
                         break;
                     }
 
-                case DistUnitType.InternationalFeet:
+                case DistUnitType.FEET:
                     {
                         c.x = c.x * METRES_TO_FEET;
                         c.y = c.y * METRES_TO_FEET;
@@ -330,13 +330,13 @@ namespace Brimeto.Solvarix.Core.Tools
 
             switch (vertType)
             {
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     {
                         c.z = c.z * METRES_TO_USFEET;
                         break;
                     }
 
-                case DistUnitType.InternationalFeet:
+                case DistUnitType.FEET:
                     {
                         c.z = c.z * METRES_TO_FEET;
                         break;
@@ -351,7 +351,7 @@ namespace Brimeto.Solvarix.Core.Tools
         {
             switch (type)
             {
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     {
                         c.x = c.x * METRES_TO_USFEET;
                         c.y = c.y * METRES_TO_USFEET;
@@ -359,7 +359,7 @@ namespace Brimeto.Solvarix.Core.Tools
                         break;
                     }
 
-                case DistUnitType.InternationalFeet:
+                case DistUnitType.FEET:
                     {
                         c.x = c.x * METRES_TO_FEET;
                         c.y = c.y * METRES_TO_FEET;
@@ -390,7 +390,7 @@ namespace Brimeto.Solvarix.Core.Tools
         {
             switch (type)
             {
-                case DistUnitType.UsSurveyFeet:
+                case DistUnitType.USFEET:
                     {
                         c.x = c.x / METRES_TO_USFEET;
                         c.y = c.y / METRES_TO_USFEET;
@@ -398,7 +398,7 @@ namespace Brimeto.Solvarix.Core.Tools
                         break;
                     }
 
-                case DistUnitType.InternationalFeet:
+                case DistUnitType.FEET:
                     {
                         c.x = c.x / METRES_TO_FEET;
                         c.y = c.y / METRES_TO_FEET;

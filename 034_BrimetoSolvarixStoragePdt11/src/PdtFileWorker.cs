@@ -577,8 +577,8 @@ namespace Brimeto.Solvarix.Storage.Pdt11
             {
                 ProjectionPropertyModel result = new TglProjectionPropertyModel
                 {
-                    BaseDistanceUnitType = DistUnitType.Meter,
-                    TglDistanceUnitType = DistUnitType.Meter,
+                    BaseDistanceUnitType = DistUnitType.METRES,
+                    TglDistanceUnitType = DistUnitType.METRES,
                     SystemSelected = system,
                     ZoneSelected = zone,
                     DatumSelected = datum,

@@ -173,7 +173,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 // US survey feet use their own easting and northing headings. Elevation keeps a
                 // single heading whatever the unit.
-                if (coordinateSystemManager.crsHorizontalUnit == DistUnitType.usSurveyFt)
+                if (coordinateSystemManager.crsHorizontalUnit == DistUnitType.USFEET)
                 {
                     rootView.FindViewById<TextView>(Resource.Id.textView_easting).Text = GetString(Resource.String.IdentifyPoint_East_Heading_US) + ":";
                     rootView.FindViewById<TextView>(Resource.Id.textView_northing).Text = GetString(Resource.String.IdentifyPoint_North_Heading_US) + ":";

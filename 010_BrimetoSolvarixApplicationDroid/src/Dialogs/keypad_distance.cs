@@ -163,13 +163,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			// caller asked for.
 			if (!_allowunitconvertion)
 			{
-				_disttype = DistUnitType.Metres;
+				_disttype = DistUnitType.METRES;
 			}
 			// The "negative" modes form their own unit cycle, so the choice to allow a sign is
 			// kept across every unit change.
 			switch (_disttype)
 			{
-				case DistUnitType.Feet:
+				case DistUnitType.FEET:
 					if (_allownegative)
 					{
 						keypadmode = Keypadtype.FootnegativeActive;
@@ -179,7 +179,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 						keypadmode = Keypadtype.FootActive;
 					}
 					break;
-				case DistUnitType.USFeet:
+				case DistUnitType.USFEET:
 					if (_allownegative)
 					{
 						keypadmode = Keypadtype.USfootnegativeActive;

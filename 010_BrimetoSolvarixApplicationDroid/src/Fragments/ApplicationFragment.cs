@@ -178,8 +178,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 {
                   // Feet and US feet share one label set. The metre values are worked out per unit
                   // when saving.
-                  case DistUnitType.Feet:
-                  case DistUnitType.USfeet:
+                  case DistUnitType.FEET:
+                  case DistUnitType.USFEET:
                     thresholds.Add("0.5 ft.");
                     thresholds.Add("1 ft.");
                     thresholds.Add("1.5 ft.");
@@ -297,13 +297,13 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 DistUnitType unit = coordinateSystemManager.crsHorizontalUnit;
                 switch (unit)
                 {
-                    case DistUnitType.Metres:
+                    case DistUnitType.METRES:
                         position = 0;
                         break;
-                    case DistUnitType.Feet:
+                    case DistUnitType.FEET:
                         position = 1;
                         break;
-                    case DistUnitType.USfeet:
+                    case DistUnitType.USFEET:
                         position = 2;
                         break;
                     case DistUnitType.Inches:
@@ -319,13 +319,13 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 unit = coordinateSystemManager.crsVerticallUnit;
                 switch (unit)
                 {
-                    case DistUnitType.Metres:
+                    case DistUnitType.METRES:
                         position = 0;
                         break;
-                    case DistUnitType.Feet:
+                    case DistUnitType.FEET:
                         position = 1;
                         break;
-                    case DistUnitType.USfeet:
+                    case DistUnitType.USFEET:
                         position = 2;
                         break;
                 }
@@ -371,8 +371,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         DistUnitType distanceUnit = Brimeto.Solvarix.Core.Model.Model.Instance.UnitManager.distanceunit;
                         switch (distanceUnit)
                         {
-                          case DistUnitType.Feet:
-                          case DistUnitType.USfeet:
+                          case DistUnitType.FEET:
+                          case DistUnitType.USFEET:
                             // Indices 0–4 are the long distances and 10–14 the short ones. The
                             // numbers repeat the labels built in SetupThresholds, converted to
                             // metres because stakeout_threshold is kept in metres. For example,
@@ -524,19 +524,19 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             switch (selectedHorizontal)
                             {
                                 case 0:
-                                    coordinateSystemManager.crsHorizontalUnit = DistUnitType.Metres;
+                                    coordinateSystemManager.crsHorizontalUnit = DistUnitType.METRES;
                                     break;
                                 case 1:
-                                    coordinateSystemManager.crsHorizontalUnit = DistUnitType.Feet;
+                                    coordinateSystemManager.crsHorizontalUnit = DistUnitType.FEET;
                                     break;
                                 case 2:
-                                    coordinateSystemManager.crsHorizontalUnit = DistUnitType.USfeet;
+                                    coordinateSystemManager.crsHorizontalUnit = DistUnitType.USFEET;
                                     break;
                                 case 3:
                                     coordinateSystemManager.crsHorizontalUnit = DistUnitType.Inches;
                                     break;
                                 default:
-                                    coordinateSystemManager.crsHorizontalUnit = DistUnitType.Metres;
+                                    coordinateSystemManager.crsHorizontalUnit = DistUnitType.METRES;
                                     break;
                             }
                             solvarix.Store.ChangeHorizontalUnits();
@@ -550,16 +550,16 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             switch (selectedVertical)
                             {
                                 case 0:
-                                    coordinateSystemManager.crsVerticallUnit = DistUnitType.Metres;
+                                    coordinateSystemManager.crsVerticallUnit = DistUnitType.METRES;
                                     break;
                                 case 1:
-                                    coordinateSystemManager.crsVerticallUnit = DistUnitType.Feet;
+                                    coordinateSystemManager.crsVerticallUnit = DistUnitType.FEET;
                                     break;
                                 case 2:
-                                    coordinateSystemManager.crsVerticallUnit = DistUnitType.USfeet;
+                                    coordinateSystemManager.crsVerticallUnit = DistUnitType.USFEET;
                                     break;
                                 default:
-                                    coordinateSystemManager.crsVerticallUnit = DistUnitType.Metres;
+                                    coordinateSystemManager.crsVerticallUnit = DistUnitType.METRES;
                                     break;
                             }
                             solvarix.Store.ChangeVerticalUnits();

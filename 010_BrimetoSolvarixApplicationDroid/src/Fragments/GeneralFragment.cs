@@ -253,7 +253,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				DistUnitType distanceUnit = unitManager.distanceunit;
 				switch (distanceUnit)
 				{
-					case DistUnitType.METER:
+					case DistUnitType.METRES:
 						selection = 0;
 						break;
 

@@ -18,7 +18,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
 
     public localgrid()
     {
-      this.ID = ProjectionType.LOCAL_GRID;
+      this.ID = ProjectionType.LocalGrid;
       this.EsriName = "Local_Grid";
       this.MeridianLongitudeUsed = true;
       this.OriginLatitudeUsed = true;

@@ -196,7 +196,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         byte packtype = 0;
         byte ptnoformatflag = Model.TypesAndEnums.ptnoFormatconv.ToByte(Brimeto.Solvarix.Storage.Core.Types.PtnoFormat.iid);
-        byte distanceunit = Model.TypesAndEnums.distunittypeconv.ToByte(Brimeto.Solvarix.Storage.Core.Types.DistUnitType.inches); // cannot change the value on the fly for compatability with previous versions
+        byte distanceunit = Model.TypesAndEnums.distunittypeconv.ToByte(Brimeto.Solvarix.Storage.Core.Types.DistUnitType.Inches); // cannot change the value on the fly for compatability with previous versions
         byte angleunit = Model.TypesAndEnums.angleunittypeconv.ToByte(Brimeto.Solvarix.Mathematics.Types.angleunittype.DMS); // cannot change the value on the fly for compatability with previous versions
         bool coordinatesystem_UseSolvarixProjection;
         string coordinatesystem_projectionsystem = "UK Ordnance Survey";

@@ -46,7 +46,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private StreamReader Sr;
         private byte[] m_zonebytes;
         private char[] m_datedelimiter = new char[8];
-        private DistUnitType m_storedUnit = DistUnitType.Metre;
+        private DistUnitType m_storedUnit = DistUnitType.METRES;
         private const string NameOfClass = "surveyreader";
         readonly IDiagnostics diagnostics;
         readonly IFolderProvider folderProvider;
@@ -376,17 +376,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 {
                     switch ((DistUnitType) ReadByte())
                     {
-                        case DistUnitType.USSurveyFoot:
-                            m_storedUnit = DistUnitType.USSurveyFoot;
+                        case DistUnitType.USFEET:
+                            m_storedUnit = DistUnitType.USFEET;
                             break;
                         case DistUnitType.USMileFeet:
                             m_storedUnit = DistUnitType.USMileFeet;
                             break;
                         
 
-                        case DistUnitType.Metre:
+                        case DistUnitType.METRES:
                         default:
-                            m_storedUnit = DistUnitType.Metre;
+                            m_storedUnit = DistUnitType.METRES;
                             break;
 
 

@@ -2039,7 +2039,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             _newObservation.measuredcoordindex = measuredIndex;
 
-            if (!Intface.CoordinateSystem.ConvertFromLLAToENL(ref _newObservation.planecoord, CalibrationType.none, _newObservation.wgs84ell, true))
+            if (!Intface.CoordinateSystem.ConvertFromLLAToENL(ref _newObservation.planecoord, CalibrationType.None, _newObservation.wgs84ell, true))
                 return;
 
             datum7pt.GetXYZFromLatLonAlt(
@@ -2050,7 +2050,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 _newObservation.wgs84ell.lon,
                 _newObservation.wgs84ell.alt);
 
-            if (!Intface.CoordinateSystem.ConvertFromENLToLocalGeocentric(_newObservation.adjustcoord, CalibrationType.none, ref _newObservation.localgeo))
+            if (!Intface.CoordinateSystem.ConvertFromENLToLocalGeocentric(_newObservation.adjustcoord, CalibrationType.None, ref _newObservation.localgeo))
                 return;
 
             // Replacing a selected observation removes it and appends the new one. Its position in
@@ -2086,7 +2086,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             foreach (var calibobsrec in _calibration.obs)
             {
-                if (!Intface.CoordinateSystem.ConvertFromLLAToENL(ref calibobsrec.planecoord, CalibrationType.none, calibobsrec.wgs84ell, true))
+                if (!Intface.CoordinateSystem.ConvertFromLLAToENL(ref calibobsrec.planecoord, CalibrationType.None, calibobsrec.wgs84ell, true))
                     return;
 
                 datum7pt.GetXYZFromLatLonAlt(
@@ -2097,7 +2097,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     calibobsrec.wgs84ell.lon,
                     calibobsrec.wgs84ell.alt);
 
-                if (!Intface.CoordinateSystem.ConvertFromENLToLocalGeocentric(calibobsrec.adjustcoord, CalibrationType.none, ref calibobsrec.localgeo))
+                if (!Intface.CoordinateSystem.ConvertFromENLToLocalGeocentric(calibobsrec.adjustcoord, CalibrationType.None, ref calibobsrec.localgeo))
                     return;
             }
 

@@ -63,9 +63,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// Horizontal and vertical units are kept apart so heights can use a different unit from
         /// positions; both start in meters.
         /// </summary>
-        private DistUnitType horizontalUnit = DistUnitType.Meter_unit;
+        private DistUnitType horizontalUnit = DistUnitType.METRES;
 
-        private DistUnitType verticalUnit = DistUnitType.Meter_unit;
+        private DistUnitType verticalUnit = DistUnitType.METRES;
 
         public IDistributionOfResiduals DistributionOfResidualsTS
         {

@@ -12,7 +12,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     /// </summary>
     public class UnitManager : IUnitManager
     {
-        private DistUnitType distanceUnit = DistUnitType.Meter_unit;
+        private DistUnitType distanceUnit = DistUnitType.METRES;
 
         private angleunittype angleUnit = angleunittype.DMS;
 

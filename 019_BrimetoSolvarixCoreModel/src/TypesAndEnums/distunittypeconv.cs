@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
             {
                 case 2:
                     {
-                        return DistUnitType.Metres;
+                        return DistUnitType.METRES;
                     }
                 case 10:
                     {
@@ -32,15 +32,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                     }
                 case 11:
                     {
-                        return DistUnitType.USFoot;
+                        return DistUnitType.USFEET;
                     }
                 case 12:
                     {
-                        return DistUnitType.IntFoot;
+                        return DistUnitType.FEET;
                     }
                 default:
                     {
-                        return DistUnitType.Feet;
+                        return DistUnitType.FEET;
                     }
             }
         }

@@ -108,7 +108,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 			cosrot = 1;
 			invertx = false;
 			inverty = false;
-			unittype = DistUnitType.Meter;
+			unittype = DistUnitType.METRES;
 			XI1024_worldpointx = 0;
 			XI1024_worldpointy = 0;
 			XI1024_screenpointx = 0;

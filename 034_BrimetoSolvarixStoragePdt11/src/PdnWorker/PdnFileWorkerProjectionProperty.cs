@@ -19,14 +19,14 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
         // explicit unit byte.
         if (readStream.ReadBoolean())
         {
-          tglProjectionPropertyModel.BaseDistanceUnitType = DistUnitType.Meter;
-          tglProjectionPropertyModel.TglDistanceUnitType = DistUnitType.Meter;
+          tglProjectionPropertyModel.BaseDistanceUnitType = DistUnitType.METRES;
+          tglProjectionPropertyModel.TglDistanceUnitType = DistUnitType.METRES;
           if (readStream.PdnVersion >= PdnVersion.Pdn400p2)
           {
             DistUnitType distUnitType = (DistUnitType) readStream.ReadByte();
             // Only the two foot variants override the meter default; any other stored byte leaves
             // the unit as meter.
-            if (distUnitType == DistUnitType.FootGB || distUnitType == DistUnitType.Foot)
+            if (distUnitType == DistUnitType.FootGB || distUnitType == DistUnitType.FEET)
               tglProjectionPropertyModel.TglDistanceUnitType = distUnitType;
           }
         }

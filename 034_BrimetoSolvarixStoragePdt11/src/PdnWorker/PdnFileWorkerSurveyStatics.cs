@@ -214,7 +214,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
         return result;
       // An unknown unit name is logged and read as meters, so loading never fails on it.
       this.diagnostics.CommonDiagnostics("Cannot parse from " + text + " to enum of DistUnitType");
-      return DistUnitType.Meters;
+      return DistUnitType.METRES;
     }
 
         private TocConfig GetTocConfig(string text)

@@ -68,7 +68,7 @@ namespace Solvarix.Tests.Maps
         }
 
         private GeoJsonWorker Worker() =>
-            new GeoJsonWorker(diagnostics, folders, "farm", "eu", DistUnitType.Meter, DistUnitType.Meter);
+            new GeoJsonWorker(diagnostics, folders, "farm", "eu", DistUnitType.METRES, DistUnitType.METRES);
 
         [Fact]
         public async Task ProjectIsWrittenAsGeoJsonWithItsMedia()

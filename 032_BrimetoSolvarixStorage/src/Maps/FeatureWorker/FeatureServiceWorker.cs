@@ -151,11 +151,11 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             // exactly as given.
             TglProjectionPropertyModel tglProjectionPropertyModel = this.projectionPropertyModel == null ? new TglProjectionPropertyModel()
             {
-                TglDistanceUnitType = DistUnitType.Meter,
+                TglDistanceUnitType = DistUnitType.METRES,
                 SystemSelected = "2959,Germany/UTM",
                 ZoneSelected = "1366,UTM Zone 32",
                 DatumSelected = "2322,1,1,ETRF89",
-                BaseDistanceUnitType = DistUnitType.Meter,
+                BaseDistanceUnitType = DistUnitType.METRES,
                 GeoidSelected = "972,EGM96 (Global)"
             } : this.projectionPropertyModel;
             // Every step below reads from the resolved model, so when no projection model was

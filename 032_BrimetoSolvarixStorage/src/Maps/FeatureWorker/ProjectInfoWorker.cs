@@ -27,9 +27,9 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
         private readonly string workspaceId;
 
         private Dictionary<string, DistUnitType> distUnitMap = new Dictionary<string, DistUnitType> {
-            {"Metre", DistUnitType.eMeter},
-            {"USSurveyFoot", DistUnitType.eSurveyFootUS},
-            {"InternationalFoot", DistUnitType.eFootInternat},
+            {"Metre", DistUnitType.METRES},
+            {"USSurveyFoot", DistUnitType.USFEET},
+            {"InternationalFoot", DistUnitType.FEET},
         };
         private const string nk = "ProjectInfoWorker";
 
@@ -191,9 +191,9 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
 
             // defaults model
             var model = new TglProjectionPropertyModel {
-                ProjectionReductionType = ProjectionReductionType.RT_None,
-                TglDistanceUnitType = DistUnitType.eMeter,
-                BaseDistanceUnitType = DistUnitType.eMeter,
+                ProjectionReductionType = ProjectionReductionType.None,
+                TglDistanceUnitType = DistUnitType.METRES,
+                BaseDistanceUnitType = DistUnitType.METRES,
                 SystemSelected = "2959,Germany/UTM",
                 ZoneSelected = "1366,UTM Zone 32",
                 DatumSelected = "2322,1,1,ETRF89",
@@ -203,7 +203,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
             // Both distance units stay metre whatever the workspace horizontal and vertical units
             // say.
             if (project?.CoordinateSystem != null) {
-                model.BaseDistanceUnitType = DistUnitType.eMeter;
+                model.BaseDistanceUnitType = DistUnitType.METRES;
 
                 // Each resolve step passes the current default, so a component id that is missing
                 // or unmatched keeps the defaults model value rather than clearing it.
@@ -216,7 +216,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
 
                 distUnitMap.TryGetValue(project.CoordinateSystem.HorizontalUnit, out var unit);
 
-                model.TglDistanceUnitType = DistUnitType.eMeter;
+                model.TglDistanceUnitType = DistUnitType.METRES;
 
                 distUnitMap.TryGetValue(project.CoordinateSystem.VerticalUnit, out var alt);
 

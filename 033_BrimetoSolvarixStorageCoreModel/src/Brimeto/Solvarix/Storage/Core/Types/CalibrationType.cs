@@ -2,13 +2,11 @@ namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
     /// The kind of a calibration or transformation, stored as its number. Members are the names the
-    /// code reads; where it reads one under several spellings, the other spellings stand for the same
-    /// value.
+    /// code reads.
     /// </summary>
     public enum CalibrationType
     {
         None = 0,
-        none = None,
         UserDefined = 1,
         TimeDependentUserDefined = 2,
         Dynamic = 3,

@@ -2,41 +2,18 @@ namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
     /// Distance units. METRES, FEET (international foot) and USFEET (US survey foot) are 0, 1 and 2.
-    /// Members are the names the code reads; where it reads one under several spellings, the other
-    /// spellings stand for the same value.
+    /// Members are the names the code reads.
     /// </summary>
     public enum DistUnitType
     {
         METRES = 0,
-        Metres = METRES,
+        // The survey statics of a project file hold the unit by name (ini|HorizontalUnits=Feet) and
+        // are read with Enum.TryParse, so the names those files spell stay.
         Meters = METRES,
-        meters = METRES,
-        METER = METRES,
-        Meter = METRES,
-        Metre = METRES,
-        Meter_unit = METRES,
-        eMeter = METRES,
-        vum = METRES,
         FEET = 1,
         Feet = FEET,
-        Foot = FEET,
-        InternationalFeet = FEET,
-        IntFoot = FEET,
-        INTLFT = FEET,
-        eFootInternat = FEET,
         USFEET = 2,
-        USFeet = USFEET,
-        USfeet = USFEET,
-        USFT = USFEET,
-        USFoot = USFEET,
-        UsSurveyFeet = USFEET,
-        USSurveyFoot = USFEET,
-        usSurveyFt = USFEET,
-        eSurveyFootUS = USFEET,
-        vusft = USFEET,
         Inches = 3,
-        inches = Inches,
-        inch = Inches,
         NotSet = 4,
         Undefined = 5,
         CENTIMETERS = 6,

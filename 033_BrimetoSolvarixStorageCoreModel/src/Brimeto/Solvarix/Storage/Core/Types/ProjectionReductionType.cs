@@ -2,13 +2,11 @@ namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
     /// The reduction applied to distances for the projection; None (0) applies none. Members are the
-    /// names the code reads; where it reads one under several spellings, the other spellings stand for
-    /// the same value.
+    /// names the code reads.
     /// </summary>
     public enum ProjectionReductionType
     {
         None = 0,
-        RT_None = None,
         CorrectionFactor = 1,
         ScaleFactor = 2,
         BOX = 3,

@@ -1,15 +1,13 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// The map projection of a coordinate system. Members are the names the code reads; where it reads
-    /// one under several spellings, the other spellings stand for the same value.
+    /// The map projection of a coordinate system. Members are the names the code reads.
     /// </summary>
     public enum ProjectionType
     {
         none = 0,
         Northing_Easting = 1,
         LocalGrid = 2,
-        LOCAL_GRID = LocalGrid,
         Lambert_Conformal_Conic_1SP = 3,
         Lambert_Conformal_Conic_2SP = 4,
         Lambert_Conformal_Conic_2SP_Standard = 5,
