@@ -12,7 +12,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         protected bool GoodForNtrip(GpsQuality quality)
         {
-            if (quality == GpsQuality.RTKfix || quality == GpsQuality.RTKfloat || quality == GpsQuality.DGPS)
+            if (quality == GpsQuality.RTKFIX || quality == GpsQuality.RTKFLOAT || quality == GpsQuality.DGPS)
                 return true;
             return false;
         }

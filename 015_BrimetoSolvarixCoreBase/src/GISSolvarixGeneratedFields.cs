@@ -734,7 +734,7 @@ namespace Brimeto.Solvarix.Core.Base
                                         // listed in this pass, so it sets no flag, although the
                                         // second pass counts it as NTRIP.
                                         case GpsCorrectionMode.None:
-                                        case GpsCorrectionMode.Ntrip:
+                                        case GpsCorrectionMode.NTRIP:
                                             if (!GoodForNtrip(quality))
                                                 break;
                                             isNtrip = true;
@@ -784,7 +784,7 @@ namespace Brimeto.Solvarix.Core.Base
                                     {
                                         case GpsCorrectionMode.None:
                                         case GpsCorrectionMode.Automatic:
-                                        case GpsCorrectionMode.Ntrip:
+                                        case GpsCorrectionMode.NTRIP:
                                             if (GoodForNtrip(quality))
                                             {
                                                 countNTRIP++;
@@ -1157,7 +1157,7 @@ namespace Brimeto.Solvarix.Core.Base
 
         protected bool GoodForRTX(GpsQuality quality)
         {
-            if (quality == GpsQuality.RTKfloat || quality == GpsQuality.RTKfix || quality == GpsQuality.SingleOlwbSolution)
+            if (quality == GpsQuality.RTKFLOAT || quality == GpsQuality.RTKFIX || quality == GpsQuality.SingleOlwbSolution)
                 return true;
             return false;
         }

@@ -86,7 +86,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
             }
 
-            if (CorrectionParams.mode == GpsCorrectionMode.RADIO)
+            if (CorrectionParams.mode == GpsCorrectionMode.Radio)
             {
                 if (!supportsRADIO && !supportsRADIOExternal)
                 {
@@ -155,7 +155,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         this.Sequence_RoverGSMSetup();
                         break;
                     }
-                case GpsCorrectionMode.RADIO:
+                case GpsCorrectionMode.Radio:
                     Task.Run(() => this.Sequence_RoverRadioSetup(false));
                     break;
                 case GpsCorrectionMode.RTX:
@@ -356,7 +356,7 @@ namespace Brimeto.Solvarix.Core.Driver
             switch (parameters.mode)
             {
                 case GpsCorrectionMode.NTRIP:
-                case GpsCorrectionMode.RADIO:
+                case GpsCorrectionMode.Radio:
                 case GpsCorrectionMode.CELL_NTRIP:
                 case GpsCorrectionMode.RADIO_INT:
                     this.CorrectionServicePicked(parameters, configNumberFromName, configname, savename, null);

@@ -227,10 +227,10 @@ namespace Brimeto.Solvarix.Core.Driver
             switch (solutionType)
             {
                 case SolutionType.StandAlone:
-                    quality = GpsQuality.Stand_Alone;
+                    quality = GpsQuality.GPS;
                     break;
                 case SolutionType.Dgps:
-                    quality = GpsQuality.Dgps;
+                    quality = GpsQuality.DGPS;
                     break;
                 case SolutionType.Float:
                     quality = GpsQuality.Float;
@@ -245,10 +245,10 @@ namespace Brimeto.Solvarix.Core.Driver
                     quality = GpsQuality.PrecisePositioningService;
                     break;
                 case SolutionType.RtxConverged:
-                    quality = GpsQuality.Rtx_Converged;
+                    quality = GpsQuality.RTXconverged;
                     break;
                 case SolutionType.RtxFixed:
-                    quality = GpsQuality.Rtx_Fixed;
+                    quality = GpsQuality.RTXfixed;
                     break;
                 case SolutionType.RtxConvergedAndFixed:
                     quality = GpsQuality.Rtx_ConvergedAndFixed;
@@ -257,7 +257,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     quality = GpsQuality.Hybrid_Float;
                     break;
                 default:
-                    quality = GpsQuality.Invalid;
+                    quality = GpsQuality.INVALID;
                     break;
             }
             return Tuple.Create(solutionType.ToString(), ((int)quality).ToString());
@@ -276,7 +276,7 @@ namespace Brimeto.Solvarix.Core.Driver
             try
             {
                 int quality;
-                node.grec.quality = int.TryParse(solutionQuality, out quality) ? (GpsQuality)quality : GpsQuality.Invalid;
+                node.grec.quality = int.TryParse(solutionQuality, out quality) ? (GpsQuality)quality : GpsQuality.INVALID;
                 node.grec.svsused = numSVs;
                 rtkage = differentialAge;
 
@@ -304,7 +304,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 node.grec.baseid = referenceID;
                 node.grec.CorrectionMode = CorrectionParams.mode;
 
-                if (!node.grec.wgs84.isEmpty() && node.grec.quality != GpsQuality.Invalid && node.grec.svsused > 0)
+                if (!node.grec.wgs84.isEmpty() && node.grec.quality != GpsQuality.INVALID && node.grec.svsused > 0)
                 {
                     UpdatePosition(node.grec.wgs84, solutionText, false, new float[] { 0f, 0f, 0f, 0f });
                     UpdateFixType(node.grec.quality, node.grec.fixtype);

@@ -98,10 +98,10 @@ namespace Brimeto.Solvarix.Core.Driver
 					switch (observation.SolutionType)
 					{
 						case SolutionType.StandAlone:
-							node.grec.quality = GpsQuality.Stand_Alone;
+							node.grec.quality = GpsQuality.GPS;
 							break;
 						case SolutionType.Dgps:
-							node.grec.quality = GpsQuality.Dgps;
+							node.grec.quality = GpsQuality.DGPS;
 							break;
 						case SolutionType.Ppp:
 							node.grec.quality = GpsQuality.PrecisePositioningService;
@@ -110,7 +110,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							node.grec.quality = GpsQuality.SingleFreq_Fixed;
 							break;
 						case SolutionType.RtxFixed:
-							node.grec.quality = GpsQuality.Rtx_Fixed;
+							node.grec.quality = GpsQuality.RTXfixed;
 							break;
 						case SolutionType.Float:
 							node.grec.quality = GpsQuality.Float;
@@ -126,13 +126,13 @@ namespace Brimeto.Solvarix.Core.Driver
 							node.grec.quality = GpsQuality.Fixed;
 							break;
 						case SolutionType.RtxConverged:
-							node.grec.quality = GpsQuality.Rtx_Converged;
+							node.grec.quality = GpsQuality.RTXconverged;
 							break;
 						case SolutionType.RtxConvergedAndFixed:
 							node.grec.quality = GpsQuality.Rtx_ConvergedAndFixed;
 							break;
 						default:
-							node.grec.quality = GpsQuality.Invalid;
+							node.grec.quality = GpsQuality.INVALID;
 							break;
 					}
 				}
@@ -182,7 +182,7 @@ namespace Brimeto.Solvarix.Core.Driver
 						// is sent as a general signal only once, because _imuErrorSignalled is
 						// never cleared here.
 						case RTKErrorStatus.IMU_Error:
-							node.grec.quality = GpsQuality.Stand_Alone;
+							node.grec.quality = GpsQuality.GPS;
 							diagnostics.GNSSDiagnostics("IMU error. RTK error: " + observation3.RTKErrorStatus.ToString());
 							if (!_imuErrorSignalled)
 							{
@@ -191,7 +191,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							}
 							break;
 						case RTKErrorStatus.IMU_Bias_Error:
-							node.grec.quality = GpsQuality.Stand_Alone;
+							node.grec.quality = GpsQuality.GPS;
 							diagnostics.GNSSDiagnostics("IMU excessive bias error. RTK error: " + observation3.RTKErrorStatus.ToString());
 							if (!_imuErrorSignalled)
 							{
@@ -225,14 +225,14 @@ namespace Brimeto.Solvarix.Core.Driver
 							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unknown. IMU state: " + observation4.AlignmentStatus.ToString());
 							// Unknown, Unaligned and Aligning all drop quality to Stand_Alone.
 							// Unlike the Aligned toast, these notifications repeat on every epoch.
-							node.grec.quality = GpsQuality.Stand_Alone;
+							node.grec.quality = GpsQuality.GPS;
 							this._intaface.SendNotification(LanguageManager.GetTrText("_messBx190"), ToastType.LengthLong);
 							break;
 						case IMUAlignmentStatus.Unaligned:
 						case IMUAlignmentStatus.Aligning:
 							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unaligned. IMU state: " + observation4.AlignmentStatus.ToString());
 							this._intaface.SendNotification(LanguageManager.GetTrText("_messBx184"), ToastType.LengthLong);
-							node.grec.quality = GpsQuality.Stand_Alone;
+							node.grec.quality = GpsQuality.GPS;
 							break;
 						default:
 							diagnostics.GNSSDiagnostics("IMUAlignmentStatus not defined");
@@ -712,7 +712,7 @@ namespace Brimeto.Solvarix.Core.Driver
 				bool flag55 = !node.grec.wgs84.isEmpty();
 				if (flag55)
 				{
-					bool flag56 = node.grec.quality != GpsQuality.Invalid && node.grec.svsused > 0;
+					bool flag56 = node.grec.quality != GpsQuality.INVALID && node.grec.svsused > 0;
 					if (flag56)
 					{
 						older1x = (isAtuctioningEnabled()) ? imuAlignmentStatus.ToString() : String.Empty;

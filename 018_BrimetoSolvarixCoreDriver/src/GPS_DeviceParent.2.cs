@@ -101,8 +101,8 @@ namespace Brimeto.Solvarix.Core.Driver
         /// Each correction-settings pair is a current copy and an _Old copy, both starting as
         /// "unset" with mode none.
         /// </summary>
-        private GPS_CorrCombined_params CorrParams = new GPS_CorrCombined_params("unset", Storage.Core.Types.GpsCorrectionMode.none);
-        protected GPS_CorrCombined_params CorrParams_Old = new GPS_CorrCombined_params("unset", Storage.Core.Types.GpsCorrectionMode.none);
+        private GPS_CorrCombined_params CorrParams = new GPS_CorrCombined_params("unset", Storage.Core.Types.GpsCorrectionMode.None);
+        protected GPS_CorrCombined_params CorrParams_Old = new GPS_CorrCombined_params("unset", Storage.Core.Types.GpsCorrectionMode.None);
 
         public GPRS_BEARER_params BEARER_params = new GPRS_BEARER_params();
         protected GPRS_BEARER_params BEARER_params_Old = new GPRS_BEARER_params();

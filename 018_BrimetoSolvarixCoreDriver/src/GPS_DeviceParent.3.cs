@@ -316,7 +316,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     switch (gnode.grec.quality)
                     {
-                        case GpsQuality.Unknown:
+                        case GpsQuality.UNKNOWN:
                         case GpsQuality.NoSignal:
                             _intaface.SendNotification(_translationManager.GetTranslationFromId("BadPointMeasurement"), ToastType.Error);
                             break;
@@ -447,7 +447,7 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 case GpsQuality.FixedTerrastar:
                 case GpsQuality.RTK:
-                case GpsQuality.RTKFixed:
+                case GpsQuality.RTKFIX:
                 case GpsQuality.FloatTerrastar:
                     return gpsrelativequality.FIXED;
                 case GpsQuality.DGPS:
@@ -458,7 +458,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 case GpsQuality.FloatRTCM:
                     return gpsrelativequality.GPS;
                 case GpsQuality.NoSignal:
-                case GpsQuality.RTKFloat:
+                case GpsQuality.RTKFLOAT:
                     return gpsrelativequality.INVALID;
                 default:
                     return gpsrelativequality.unknown;

@@ -102,8 +102,8 @@ namespace Brimeto.Solvarix.Core.Driver
             bool showttf = false;
             bool nrtkconnected;
             bool checkPosition = ConnectedCorr;
-            bool nocorrection = quality == GpsQuality.INVALID || quality == GpsQuality.GPS_FIX || quality == GpsQuality.ESTIMATED || quality == GpsQuality.SIMULATION;
-            bool rtkfix = quality == GpsQuality.RTK_FIX || quality == GpsQuality.FLOAT_RTK || quality == GpsQuality.FLOAT_RTK_FIX || quality == GpsQuality.RTX_FIX;
+            bool nocorrection = quality == GpsQuality.INVALID || quality == GpsQuality.GPS || quality == GpsQuality.ESTIMATED || quality == GpsQuality.SIMULATION;
+            bool rtkfix = quality == GpsQuality.RTKFIX || quality == GpsQuality.FLOAT_RTK || quality == GpsQuality.FLOAT_RTK_FIX || quality == GpsQuality.RTX_FIX;
             switch (mode)
             {
                 case GpsCorrectionMode.RTCM_RTK:
@@ -117,7 +117,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
                 case GpsCorrectionMode.SBAS:
                     nrtkconnected = !nocorrection;
-                    showttf = quality == GpsQuality.DGPS_FIX || quality == GpsQuality.SBAS_FIX;
+                    showttf = quality == GpsQuality.DGPS || quality == GpsQuality.SBAS_FIX;
                     break;
                 case GpsCorrectionMode.NRTK:
                     nrtkconnected = quality == GpsQuality.SBAS_FIX;

@@ -52,7 +52,7 @@ namespace Brimeto.Solvarix.Core.Driver
 		/// Starts as autonomous so the cursor mode has a defined quality before the first fix
 		/// report arrives.
 		/// </summary>
-		Storage.Core.Types.GpsQuality fixq = Storage.Core.Types.GpsQuality.GpsAutonomous;
+		Storage.Core.Types.GpsQuality fixq = Storage.Core.Types.GpsQuality.GPS;
 
 		/// <summary>
 		/// 999 stands in for no precision known until the first combined RMS report sets it.

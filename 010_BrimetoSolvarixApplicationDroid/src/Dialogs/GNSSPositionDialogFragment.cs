@@ -191,20 +191,20 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 var tempRTKqoFD = string.Empty;
                 switch (value.RTKQuality)
                 {
-                    case GpsQuality.RtkFixed:
+                    case GpsQuality.RTKFIX:
                         tempRTKqoFD = CurrentContext.Resources.GetString(Resource.String.label_RTKFIXED);
                         break;
-                    case GpsQuality.RtkFloat:
+                    case GpsQuality.RTKFLOAT:
                         tempRTKqoFD = CurrentContext.Resources.GetString(Resource.String.label_RTKFLOAT);
                         break;
-                    case GpsQuality.DGPSFix:
+                    case GpsQuality.DGPS:
                         tempRTKqoFD = CurrentContext.Resources.GetString(Resource.String.label_DGPS);
                         break;
-                    case GpsQuality.GPSFix:
+                    case GpsQuality.GPS:
                         tempRTKqoFD = CurrentContext.Resources.GetString(Resource.String.label_GPS);
                         break;
                     // Manual and simulated positions share one label.
-                    case GpsQuality.Manual or GpsQuality.Simulator:
+                    case GpsQuality.MANUAL or GpsQuality.SIMULATION:
                         tempRTKqoFD = CurrentContext.Resources.GetString(Resource.String.label_SIM);
                         break;
                     case GpsQuality.TrackingRtkFloat:

@@ -160,7 +160,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         readonly Internet internet = new Internet();                   // used to get "datastreams" from Casters
         int selectedCasterIndex = -1;                                   // index of currently selected caster in Casters List
         readonly GPRS_BEARER_params bearerParams = new GPRS_BEARER_params();
-        readonly GpsCorrCombinedParamsParcel correctionParams = new GpsCorrCombinedParamsParcel(new GPS_CorrCombined_params("unset", GpsCorrectionMode.NONE));
+        readonly GpsCorrCombinedParamsParcel correctionParams = new GpsCorrCombinedParamsParcel(new GPS_CorrCombined_params("unset", GpsCorrectionMode.None));
         readonly List<CasterRecord> casters = new List<CasterRecord>();
         readonly List<string> casterNames = new List<string>();
         bool sendNmea = true;

@@ -178,7 +178,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       GpsQuality quality = gn.grec.quality;
       // Only RTK fixed, RTX fixed and RTX converged qualities are listed; float or autonomous
       // fixes give null.
-      if (quality != GpsQuality.RTKfixed && quality != GpsQuality.RTXfixed && quality != GpsQuality.RTXconverged)
+      if (quality != GpsQuality.RTKFIX && quality != GpsQuality.RTXfixed && quality != GpsQuality.RTXconverged)
         return null;
 
       var g = this.GetStringDescription(nodeindex, allnodes, c1, c2, c3, c4, c5, c6);

@@ -188,7 +188,7 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             // Tracks whether the fix came from a mock provider. The flag is cleared when a fix is
             // rejected or the driver stops.
             _intaface.AndroidMockLocationConnected = location.IsFromMockProvider;
-            node.grec.quality = GpsQuality.DGPSFix;
+            node.grec.quality = GpsQuality.DGPS;
 
             node.grec.geoidsep = 0;
 

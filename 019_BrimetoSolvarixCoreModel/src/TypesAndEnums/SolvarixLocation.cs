@@ -36,17 +36,17 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 
             switch (node.grec.quality)
             {
-                case GpsQuality.RTK_FIXED:
+                case GpsQuality.RTKFIX:
                 case GpsQuality.RANGE_BASED:
                 case GpsQuality.RANGE_BASED_HI_ACC:
                     return LocationQuality.gnss_differential_fixed;
-                case GpsQuality.RTK_FLOAT:
-                case GpsQuality.DIFFERENTIAL:
+                case GpsQuality.RTKFLOAT:
+                case GpsQuality.DGPS:
                 case GpsQuality.DR_QUALITY:
                 case GpsQuality.FLOAT_RTK_INTERNAL:
                 case GpsQuality.DR_RTK:
                     return LocationQuality.gnss_differential;
-                case GpsQuality.Autonomous:
+                case GpsQuality.GPS:
                     return LocationQuality.gnss_autonomous;
                 // Any quality not listed, including ones added to GpsQuality later, is treated as
                 // Invalid.

@@ -15,9 +15,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         {
             switch (quality)
             {
-                case GpsQuality.Autonomous:
+                case GpsQuality.GPS:
                     return "Autonom";
-                case GpsQuality.Differential:
+                case GpsQuality.DGPS:
                     return "Diff.3D";
                 case GpsQuality.Float:
                     return "Float";
@@ -28,7 +28,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                     return "RTX";
                 case GpsQuality.HPN:
                     return "HPN";
-                case GpsQuality.SBAS:
+                case GpsQuality.WAAS:
                     return "SBAS";
                 case GpsQuality.XFill:
                     return "XFill";
@@ -47,13 +47,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
             switch (gpsqualtype)
             {
                 case GpsQuality.NotSet: return 0;
-                case GpsQuality.Autonomous: return 1;
-                case GpsQuality.Differential: return 2;
+                case GpsQuality.GPS: return 1;
+                case GpsQuality.DGPS: return 2;
                 case GpsQuality.Float: return 3;
                 case GpsQuality.Fixed: return 4;
-                case GpsQuality.Manual: return 5;
+                case GpsQuality.MANUAL: return 5;
                 case GpsQuality.HPN: return 6;
-                case GpsQuality.SBAS: return 7;
+                case GpsQuality.WAAS: return 7;
                 case GpsQuality.Converged: return 8;
                 case GpsQuality.Converging: return 9;
                 case GpsQuality.IOnly: return 10;
@@ -75,13 +75,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
             switch (gpsqualbyte)
             {
                 case 0: return GpsQuality.NotSet;
-                case 1: return GpsQuality.Autonomous;
-                case 2: return GpsQuality.Differential;
+                case 1: return GpsQuality.GPS;
+                case 2: return GpsQuality.DGPS;
                 case 3: return GpsQuality.Float;
                 case 4: return GpsQuality.Fixed;
-                case 5: return GpsQuality.Manual;
+                case 5: return GpsQuality.MANUAL;
                 case 6: return GpsQuality.HPN;
-                case 7: return GpsQuality.SBAS;
+                case 7: return GpsQuality.WAAS;
                 case 8: return GpsQuality.Converged;
                 case 9: return GpsQuality.Converging;
                 case 10: return GpsQuality.IOnly;

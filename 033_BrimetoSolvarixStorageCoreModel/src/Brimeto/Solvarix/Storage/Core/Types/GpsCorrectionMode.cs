@@ -1,14 +1,11 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// The source of the corrections of a GNSS receiver. Members are the names the code reads; where it
-    /// reads one under several spellings, the other spellings stand for the same value.
+    /// The source of the corrections of a GNSS receiver. Members are the names the code reads.
     /// </summary>
     public enum GpsCorrectionMode
     {
         None = 0,
-        none = None,
-        NONE = None,
         GPSCORRMODE_CORS_UNKNOWN = 1,
         RTK_fixed = 2,
         INT = 3,
@@ -22,7 +19,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         PostProcessed = 11,
         Solvarix = 12,
         NTRIP = 13,
-        Ntrip = NTRIP,
         RtxOnInternetOrUse = 14,
         SbasWaas = 15,
         Automatic = 16,
@@ -37,7 +33,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         MSM_FROM_RECEIVER = 25,
         SPARTN_VIA_IP_TSIP = 26,
         Radio = 27,
-        RADIO = Radio,
         RADIO_INT = 28,
         GSM = 29,
         CELL_NTRIP = 30,
