@@ -65,7 +65,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     EscodeType gr = (EscodeType)data;
                     // none means the picker was dismissed without a choice, so the current graphic
                     // and icons stay unchanged.
-                    if (gr != EscodeType.none)
+                    if (gr != EscodeType.None)
                     {
                         _intaface.EscodeWorker.ESCODE_GraphicChanged(gr);
                         // Changing the graphic also changes the on/off setting shown by the strip,

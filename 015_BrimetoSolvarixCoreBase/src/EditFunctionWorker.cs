@@ -117,7 +117,7 @@ namespace Brimeto.Solvarix.Core.Base
                                     break;
                                 case PolymixType.POINT:
                                     break;
-                                case PolymixType.ARC:
+                                case PolymixType.Arc:
                                     break;
                             }
                         }
@@ -250,7 +250,7 @@ namespace Brimeto.Solvarix.Core.Base
                 {
                     // Any arc in the polymix switches to the per-element walk instead of the flat
                     // node list.
-                    if (!flag && item.pmtype == PolymixType.ARC)
+                    if (!flag && item.pmtype == PolymixType.Arc)
                     {
                         flag = true;
                     }
@@ -264,7 +264,7 @@ namespace Brimeto.Solvarix.Core.Base
                 var list = new List<List<int>>();
                 foreach (polymixelement item2 in graphicspolymix.pmelist)
                 {
-                    if (item2.pmtype != PolymixType.ARC)
+                    if (item2.pmtype != PolymixType.Arc)
                     {
                         var list4 = new List<int>(item2.nodelist.Count);
                         foreach (var item3 in item2.nodelist)

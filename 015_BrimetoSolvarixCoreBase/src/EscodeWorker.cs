@@ -238,7 +238,7 @@ namespace Brimeto.Solvarix.Core.Base
                         templateinfo.Save();
                     }
 
-                    return ProcessFeatureSaveResult.OK;
+                    return ProcessFeatureSaveResult.Successful;
                 }
 
                 SolvarixString.WriteTextListToFile(Solvarix.Templateinfo.FullCodeFilename, ref newfeats, true);
@@ -246,7 +246,7 @@ namespace Brimeto.Solvarix.Core.Base
                 // take effect straight away.
                 Store.ClearESDEFS();
                 Store.LoadNamedESDEFS(Solvarix.Templateinfo.CodeFilename + ".txt", FolderProvider.MySolvarixDir);
-                return ProcessFeatureSaveResult.OK;
+                return ProcessFeatureSaveResult.Successful;
             }
             catch
             {

@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Base
 				SolvarixId = num,
 				SolvarixGraphicIdList = new List<int>(),
 				SolvarixGuid = Guid.NewGuid().ToString(),
-				SolvarixDeleted = GisStatusModes.Active,
+				SolvarixDeleted = GisStatusModes.GIS_NEW,
 				GisRecordValueList = new List<GisRecordValueModel>()
 			};
 			// A graphicId below zero means no graphic, and the id list stays empty. The recorder
@@ -458,7 +458,7 @@ namespace Brimeto.Solvarix.Core.Base
 				TableName = tableName,
 				SolvarixId = num,
 				SolvarixGuid = Guid.NewGuid().ToString(),
-				SolvarixDeleted = GisStatusModes.Active,
+				SolvarixDeleted = GisStatusModes.GIS_NEW,
 				GisRecordValueList = new List<GisRecordValueModel>(gisDefinitionModel.DefinitionElementModelList.Count)
 			};
 			foreach (GISstrobject current in gisObjectList)

@@ -171,7 +171,7 @@ namespace Brimeto.Solvarix.Core.Base
                             capsuleType = CapsuleType.PostProcessing;
                             break;
                         case "xfile":
-                            capsuleType = CapsuleType.Xfile;
+                            capsuleType = CapsuleType.XFile;
                             break;
                         case "signature":
                             capsuleType = CapsuleType.Signature;

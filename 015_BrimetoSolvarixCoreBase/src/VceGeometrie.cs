@@ -660,7 +660,7 @@ namespace Brimeto.Solvarix.Core.Base
                             Line line = (Line)node;
                             start = st.EnsureNodeExists(new coord(line.Point.X, line.Point.Y, line.Point.Z));// Needs improving...
                             end = st.EnsureNodeExists(new coord(line.EndPoint.X, line.EndPoint.Y, line.EndPoint.Z));// Needs improving...
-                            currentPolyturn = new polymixelement(PolymixType.Line, new List<int>() { start, end });
+                            currentPolyturn = new polymixelement(PolymixType.line, new List<int>() { start, end });
                             returnValue.Add(currentPolyturn);
                         }
                         break;

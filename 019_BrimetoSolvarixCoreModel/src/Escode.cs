@@ -395,7 +395,7 @@ namespace Brimeto.Solvarix.Core.Model
                 {
                     case EscodeType.MultiPolygon:
                     case EscodeType.MultiLine:
-                    case EscodeType.Polyline:
+                    case EscodeType.PolyLine:
                     case EscodeType.Freehand:
                         break;
 
@@ -450,7 +450,7 @@ namespace Brimeto.Solvarix.Core.Model
                 {
                     case EscodeType.MultiPolygon:
                     case EscodeType.MultiLine:
-                    case EscodeType.Polyline:
+                    case EscodeType.PolyLine:
                     case EscodeType.Freehand:
                         break;
 

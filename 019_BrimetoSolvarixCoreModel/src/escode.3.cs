@@ -94,7 +94,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     return R;
                                 }
 
-                            case EscodeType.CIRCLE:
+                            case EscodeType.Circle:
                                 if (CircleRadValid == true)
                                 {
                                     graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
@@ -117,7 +117,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 }
 
 
-                            case EscodeType.CIRCLE2:
+                            case EscodeType.Circle2:
                                 Pn = ThePointsList[i++]; // second node
                                 graphicscircle2 C2 = new graphicscircle2(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle2),
                                     P1.NodeIndex, Pn.NodeIndex, layerindex, sp, df);
@@ -125,7 +125,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 CleanUp();
                                 return C2;
 
-                            case EscodeType.CIRCLE3:
+                            case EscodeType.Circle3:
                                 {
                                     Pn = ThePointsList[i++];    // second node
                                     Pn2 = ThePointsList[i++];   // third node
@@ -203,12 +203,12 @@ namespace Brimeto.Solvarix.Core.Model
                             // reaches the end of the list, the last point closes it. A PAST_ARC3
                             // point that follows the run is left out, because that arc reuses the
                             // point before it as its own start.
-                            case EscodeType.LINE:
+                            case EscodeType.Line:
                                 {
                                     int nextindex = i;
                                     for (; nextindex < ThePointsList.Count; nextindex++)
                                     {
-                                        if (ThePointsList[nextindex].Graphic != EscodeType.LINE)
+                                        if (ThePointsList[nextindex].Graphic != EscodeType.Line)
                                             break;
                                     }
                                     if (nextindex >= ThePointsList.Count)
@@ -352,7 +352,7 @@ namespace Brimeto.Solvarix.Core.Model
                         polcount = (ThePointsList.Count - 1);
                         gt2 = ThePointsList[polcount].Graphic;
 
-                        if (gt2 == EscodeType.LINE)
+                        if (gt2 == EscodeType.Line)
                         {
                             EscodeType gt1 = ThePointsList[(polcount - 1)].Graphic;
                             if ((gt1 == EscodeType.ARC3) || (gt1 == EscodeType.PAST_ARC3))
@@ -427,7 +427,7 @@ namespace Brimeto.Solvarix.Core.Model
                     if (ThePointsList.Count == 1)
                     {
                         escodepoint P = ThePointsList[i];
-                        if (P.Graphic == EscodeType.CIRCLE)
+                        if (P.Graphic == EscodeType.Circle)
                         {
                             if (CircleRadValid == true)
                             {

@@ -134,7 +134,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 			// so a row position in lv2 maps directly to shortnamelist.
 			foreach (var l in fg.List) {
 				switch (l.DefaultGraphic) {
-				case EscodeType.area:
+				case EscodeType.Area:
 					icon = Resource.Drawable.solvarix_feature_area;
 					break;
 				case EscodeType.bearing:
@@ -149,10 +149,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 				case EscodeType.csline:
 					icon = Resource.Drawable.solvarix_feature_csline;
 					break;
-				case EscodeType.curve:
+				case EscodeType.Curve:
 					icon = Resource.Drawable.solvarix_feature_curve;
 					break;
-				case EscodeType.ellipse:
+				case EscodeType.Ellipse:
 					icon = Resource.Drawable.solvarix_feature_ellipse;
 					break;
 				case EscodeType.cellipse:
@@ -161,7 +161,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 				case EscodeType.grid_line:
 					icon = Resource.Drawable.solvarix_feature_line;
 					break;
-				case EscodeType.line:
+				case EscodeType.Line:
 					icon = Resource.Drawable.solvarix_feature_line;
 					break;
 				case EscodeType.note:

@@ -265,7 +265,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             m_Diag.CommonEvent("Fragment IFeatureEdit: close and update Template");
             // The screen closes only on Ok. On Updated or UpdatedNeedRestart it stays open with a
             // notification, and Modified remains true.
-            if (SaveChanges() == ProcessFeatureSaveResult.Ok)
+            if (SaveChanges() == ProcessFeatureSaveResult.Successful)
                 Activity.OnBackPressed();
         }
 
@@ -276,7 +276,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             ProcessFeatureSaveResult result = m_solvarix.Store.SaveFeatureGroupModelList(null);
             switch (result)
             {
-                case ProcessFeatureSaveResult.Ok:
+                case ProcessFeatureSaveResult.Successful:
                     // Modified is cleared only on Ok.
                     Modified = false;
                     break;
@@ -320,7 +320,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         // itself on Ok.
                         switch (m_solvarix.Store.SaveFeatureGroupModelList())
                         {
-                            case ProcessFeatureSaveResult.Ok:
+                            case ProcessFeatureSaveResult.Successful:
                                 Modified = false;
                                 Activity.OnBackPressed();
                                 break;
@@ -373,7 +373,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 switch (result)
                 {
 
-                    case ProcessFeatureSaveResult.Ok:
+                    case ProcessFeatureSaveResult.Successful:
                         Modified = false;
                         Activity.OnBackPressed();
                         break;

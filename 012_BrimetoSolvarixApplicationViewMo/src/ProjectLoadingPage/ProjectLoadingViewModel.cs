@@ -207,7 +207,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 		{
 			// The specific reasons are checked only when the project file was unpacked and read;
 			// otherwise the generic message is used.
-			if (deserializeDataResult != null && deserializeDataResult.Unpack && deserializeDataResult.PdnProjectFile == FileReadStatusType.Ok)
+			if (deserializeDataResult != null && deserializeDataResult.Unpack && deserializeDataResult.PdnProjectFile == FileReadStatusType.Success)
 			{
 				if (deserializeDataResult.SupportedProjection == false)
 				{
@@ -241,7 +241,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			// An unreadable project file goes straight to the result handling, with exit and
 			// cancel as its callbacks.
 			if (deserializeDataResult == null ||
-			    deserializeDataResult.Unpack == false || deserializeDataResult.PdnProjectFile != FileReadStatusType.Ok)
+			    deserializeDataResult.Unpack == false || deserializeDataResult.PdnProjectFile != FileReadStatusType.Success)
 			{
 				HandleLoadResult(deserializeDataResult, TryToExitLoadingScreen, CancelLoading);
 				return;
@@ -259,9 +259,9 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			{
 				// Missing template parts give the user a retry through the result handling; other
 				// template failures go straight to recovery.
-				if (deserializeDataResult.GisDefinition == FileReadStatusType.Missing ||
-				    deserializeDataResult.Lsg == FileReadStatusType.Missing ||
-				    deserializeDataResult.Feature == FileReadStatusType.Missing)
+				if (deserializeDataResult.GisDefinition == FileReadStatusType.NotFound ||
+				    deserializeDataResult.Lsg == FileReadStatusType.NotFound ||
+				    deserializeDataResult.Feature == FileReadStatusType.NotFound)
 				{
 					HandleLoadResult(deserializeDataResult, RetryTemplateLoading, CancelLoading);
 					return;

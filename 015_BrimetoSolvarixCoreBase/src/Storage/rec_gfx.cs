@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
     public short areaStyleIndex;
     public compact_coord boundmin = new compact_coord();
     public compact_coord boundmax = new compact_coord();
-    public byte status = GraphicsstatusHelper.ToByte(Brimeto.Solvarix.Storage.Core.Types.GraphicsStatusModes.Undefined);
+    public byte status = GraphicsstatusHelper.ToByte(Brimeto.Solvarix.Storage.Core.Types.GraphicsStatusModes.GraphicUnspec);
     public List<compact_gfxnoderef> nodes = new List<compact_gfxnoderef>(1);
 
     public rec_gfx()

@@ -176,9 +176,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                                 {
                                                     el_list.Add(new polymixelement(PolymixType.polymix_polygon, _nodes));
                                                 }
-                                                else if (_type == PolymixType.polymix_polyline)
+                                                else if (_type == PolymixType.POLYMIX_POLYLINE)
                                                 {
-                                                    el_list.Add(new polymixelement(PolymixType.polymix_polyline, _nodes));
+                                                    el_list.Add(new polymixelement(PolymixType.POLYMIX_POLYLINE, _nodes));
                                                 }
                                                 else
                                                 {

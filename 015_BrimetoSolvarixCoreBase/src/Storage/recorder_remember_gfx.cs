@@ -314,8 +314,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                             PolymixType pmt = Core.Model.TypesAndEnums.polymixtypeconv.FromByte(cp.pmtype);
                                             switch (pmt)
                                             {
-                                                case PolymixType.Line:
-                                                    pmlist.Add(new Core.Model.TypesAndEnums.polymixelement(PolymixType.Line, noderefs));
+                                                case PolymixType.line:
+                                                    pmlist.Add(new Core.Model.TypesAndEnums.polymixelement(PolymixType.line, noderefs));
                                                     break;
                                                 case PolymixType.Arc:
                                                     pmlist.Add(new Core.Model.TypesAndEnums.polymixelement(PolymixType.Arc, noderefs));

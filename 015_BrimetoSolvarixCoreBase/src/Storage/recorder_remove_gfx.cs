@@ -283,7 +283,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                         // Any element type other than the two poly kinds is
                                         // rebuilt as a line.
                                         default:
-                                            pml.Add(new polymixelement(PolymixType.LINE, elementIndices));
+                                            pml.Add(new polymixelement(PolymixType.line, elementIndices));
                                             break;
                                     }
                                 }

@@ -353,7 +353,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
          {
             diagnostics.tpdiagwriteClocked("ReadSurvey End " + path);
          }
-         return LoadingError.Ok;
+         return LoadingError.NoError;
       }
       #endregion
    }

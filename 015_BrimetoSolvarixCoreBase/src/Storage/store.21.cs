@@ -111,7 +111,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // A failed read reports NoProject and returns before ProjectDataContainer is
                 // assigned, so the previously loaded data stays in place.
                 diagnostics.CommonDiagnostics(ex, ex.Message);
-                deserialize.PdnProjectFile = FileReadStatusType.NoProject;
+                deserialize.PdnProjectFile = FileReadStatusType.NotFound;
                 return deserialize;
             }
 
@@ -122,11 +122,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if (pdnFile.ReadWriteFileStatus == ReadWriteFileStatusType.FileIsBeingUsed)
             {
                 // set to noproject temp so change the project title
-                deserialize.PdnProjectFile = FileReadStatusType.NoProject;
+                deserialize.PdnProjectFile = FileReadStatusType.NotFound;
                 return deserialize;
             }
 
-            deserialize.PdnProjectFile = FileReadStatusType.ProjectOpened;
+            deserialize.PdnProjectFile = FileReadStatusType.Success;
 
             // the .pdn which generate by new vce system
             if ((int)pdnFile.PdnVersion <= 4002)

@@ -161,7 +161,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 
 					pdnWorker = null;
 				} else {
-					result.PdnProjectFile = FileReadStatusType.DoesNotExist;
+					result.PdnProjectFile = FileReadStatusType.NotFound;
 				}
 
 				if (cancellationToken.IsCancellationRequested) {

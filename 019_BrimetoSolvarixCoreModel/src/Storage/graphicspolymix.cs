@@ -117,7 +117,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
                         switch (element.pmtype)
                         {
                             case StorageTypes.PolymixType.line:
-                            case StorageTypes.PolymixType.arc:
+                            case StorageTypes.PolymixType.Arc:
                                 // Lines and arcs must start where the previous element ended.
                                 if (pmelist[index - 1].endnode != pmelist[index].startnode) return false;
                                 break;

@@ -312,7 +312,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 	{
 		public bool success = false;
 
-		private LoadingError m_ErrorCode = LoadingError.errNone;
+		private LoadingError m_ErrorCode = LoadingError.NoError;
 
 		/// <summary>
 		/// In case that there is no TemplateFile associated to PDT file

@@ -92,13 +92,13 @@ namespace Brimeto.Solvarix.Storage.GeoJson
                 // the first such graphic.
                 switch (gis.SolvarixDeleted)
                 {
-                    case GisStatusModes.GisUnspec:
+                    case GisStatusModes.GIS_UNKNOWN:
                         featurePairs.Add(new SolvarixFeaturePair(gis));
                         break;
-                    case GisStatusModes.GisCreated:
+                    case GisStatusModes.GIS_NEW:
                         featurePairs.Add(new SolvarixFeaturePair(gis));
                         break;
-                    case GisStatusModes.GisChanged:
+                    case GisStatusModes.GIS_CHANGED:
                         featurePairs.Add(new SolvarixFeaturePair(gis));
                         break;
                     default:

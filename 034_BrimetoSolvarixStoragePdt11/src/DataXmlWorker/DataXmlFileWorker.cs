@@ -463,7 +463,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker
                 // ignored
             }
 
-            return GisStatusModes.Unknown;
+            return GisStatusModes.GIS_UNKNOWN;
         }
 
         //! Crestes a GisStatusModes element

@@ -52,7 +52,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker
             if (!File.Exists(infoXmlPath))
             {
                 projectInfoModel = null;
-                return FileReadStatusType.NoFile;
+                return FileReadStatusType.NotFound;
             }
 
             try

@@ -96,11 +96,11 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             }
             else if (File.Exists(_templateFileLookupModel.Name))
             {
-                result.TemplateDefinition = FileReadStatusType.Successful;
+                result.TemplateDefinition = FileReadStatusType.Success;
             }
             else
             {
-                result.TemplateDefinition = FileReadStatusType.Failed;
+                result.TemplateDefinition = FileReadStatusType.Error;
             }
 
             // Without a lookup nothing else can be located, so the remaining statuses keep
@@ -170,7 +170,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             }
             else
             {
-                result.Lsg = FileReadStatusType.Successful;
+                result.Lsg = FileReadStatusType.Success;
             }
 
             if (thisTemplateLsgFileWorker.StylePointDrawModelList != null)
@@ -224,7 +224,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Symbol) || !File.Exists(_templateFileLookupModel.Symbol))
             {
-                return FileReadStatusType.Failed;
+                return FileReadStatusType.Error;
             }
 
             try
@@ -242,7 +242,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                 // the same container duplicates entries.
                 TemplateDataContainer.SymbolModelList.AddRange(symbols);
 
-                return FileReadStatusType.Successful;
+                return FileReadStatusType.Success;
             }
             catch (Exception e)
             {
@@ -258,7 +258,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Gis) || !File.Exists(_templateFileLookupModel.Gis))
             {
-                return FileReadStatusType.Failed;
+                return FileReadStatusType.Error;
             }
 
             try
@@ -271,7 +271,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                 }
 
                 TemplateDataContainer.GisDefinitionModelList.AddRange(list);
-                return FileReadStatusType.Successful;
+                return FileReadStatusType.Success;
             }
             catch (Exception e)
             {
@@ -317,7 +317,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Xtt) || !File.Exists(_templateFileLookupModel.Xtt))
             {
-                return FileReadStatusType.Failed;
+                return FileReadStatusType.Error;
             }
 
             // The tree reader works on the existing GIS definition list and does not add a list of
@@ -327,7 +327,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             {
                 var thisTemplateXttFileWorker = new TemplateXttFileWorker(_diagnostics);
                 thisTemplateXttFileWorker.ReadAll(_templateFileLookupModel.Xtt, ref gisModelList);
-                return FileReadStatusType.Successful;
+                return FileReadStatusType.Success;
             }
             catch (Exception e)
             {
@@ -342,7 +342,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.GisDisplay) || !File.Exists(_templateFileLookupModel.GisDisplay))
             {
-                return FileReadStatusType.Failed;
+                return FileReadStatusType.Error;
             }
             try
             {
@@ -353,7 +353,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                     return FileReadStatusType.Partly;
                 }
                 TemplateDataContainer.GisDisplayModelList.AddRange(list);
-                return FileReadStatusType.Successful;
+                return FileReadStatusType.Success;
             }
             catch (Exception e)
             {
@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Rules) || !File.Exists(_templateFileLookupModel.Rules))
             {
-                return FileReadStatusType.Failed;
+                return FileReadStatusType.Error;
             }
             try
             {
@@ -382,7 +382,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                     return FileReadStatusType.Partly;
                 }
                 TemplateDataContainer.RulesModel = rules;
-                return FileReadStatusType.Successful;
+                return FileReadStatusType.Success;
             }
             catch (Exception e)
             {
@@ -398,7 +398,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.GisSearch) || !File.Exists(_templateFileLookupModel.GisSearch))
             {
-                return FileReadStatusType.Failed;
+                return FileReadStatusType.Error;
             }
             try
             {
@@ -409,7 +409,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                     return FileReadStatusType.Partly;
                 }
                 TemplateDataContainer.GisSearchDefinitionModelList.AddRange(list);
-                return FileReadStatusType.Successful;
+                return FileReadStatusType.Success;
             }
             catch (Exception e)
             {
@@ -425,7 +425,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Feature) || !File.Exists(_templateFileLookupModel.Feature))
             {
-                return FileReadStatusType.Failed;
+                return FileReadStatusType.Error;
             }
             try
             {
@@ -436,7 +436,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                     return FileReadStatusType.Partly;
                 }
                 TemplateDataContainer.FeatureGroupModelList.AddRange(groups);
-                return FileReadStatusType.Successful;
+                return FileReadStatusType.Success;
             }
             catch (Exception e)
             {

@@ -458,7 +458,7 @@ namespace Solvarix.Tests.Engine
             await CreateAndOpen();
 
             _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "HEDGE", LayerName = "Vegetation", StyleName = "Hedge" });
-            Assert.Equal(ProcessFeatureSaveResult.OK, _s.Store.SaveFeatureGroupModelList(null));
+            Assert.Equal(ProcessFeatureSaveResult.Successful, _s.Store.SaveFeatureGroupModelList(null));
             await SaveAndReopen();
 
             Assert.Contains(_s.Store.FeatureGroupModelList, g => g.FeatureModelList.Exists(m => m.Name == "HEDGE"));

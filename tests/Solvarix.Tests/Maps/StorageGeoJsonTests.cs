@@ -56,7 +56,7 @@ namespace Solvarix.Tests.Maps
                 TableName = "Tree",
                 SolvarixGuid = "55555555-5555-5555-5555-555555555555",
                 SolvarixGraphicIdList = new List<int> { 0 },
-                SolvarixDeleted = GisStatusModes.GisCreated,
+                SolvarixDeleted = GisStatusModes.GIS_NEW,
                 GisRecordValueList = new List<GisRecordValueModel>
                 {
                     new GisRecordValueStringModel { Name = "Species", Value = "oak" },

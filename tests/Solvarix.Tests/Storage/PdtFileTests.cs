@@ -136,8 +136,8 @@ namespace Solvarix.Tests.Storage
 
             var reader = new TemplateFileWorker(diagnostics, folders, "job3", "site");
             var result = await reader.ReadAll(new DeserializeDataResult());
-            Assert.Equal(FileReadStatusType.Successful, result.TemplateDefinition);
-            Assert.Equal(FileReadStatusType.Successful, result.Lsg);
+            Assert.Equal(FileReadStatusType.Success, result.TemplateDefinition);
+            Assert.Equal(FileReadStatusType.Success, result.Lsg);
             // The layers come from the project's own data.
             Assert.Contains(reader.TemplateDataContainer.LayerModelList, l => l.Name == "Vegetation");
         }
@@ -247,7 +247,7 @@ namespace Solvarix.Tests.Storage
 
             Assert.Equal(TemplateVersion.Solvarix11, templateWorker.TemplateVersion);
             Assert.Equal(
-                (FileReadStatusType.Successful, FileReadStatusType.Successful, FileReadStatusType.Successful, FileReadStatusType.Successful),
+                (FileReadStatusType.Success, FileReadStatusType.Success, FileReadStatusType.Success, FileReadStatusType.Success),
                 (result.GisDefinition, result.Feature, result.Symbols, result.Lsg));
             var container = templateWorker.TemplateDataContainer;
             var gis = Assert.Single(container.GisDefinitionModelList);
@@ -293,7 +293,7 @@ namespace Solvarix.Tests.Storage
         public void InfoXmlFileWorker_ReportsMissingAndDamagedInfoFiles()
         {
             string infoPath = Path.Combine(folders.MySolvarixDir, "x_INFO.xml");
-            Assert.Equal(FileReadStatusType.NoFile, new InfoXmlFileWorker(diagnostics, infoPath).ReadProjectInfoModel(out var none));
+            Assert.Equal(FileReadStatusType.NotFound, new InfoXmlFileWorker(diagnostics, infoPath).ReadProjectInfoModel(out var none));
             Assert.Null(none);
 
             File.WriteAllText(infoPath, "<SolvarixInfoFile><Description>cut off");

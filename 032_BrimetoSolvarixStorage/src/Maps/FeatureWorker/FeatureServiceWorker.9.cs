@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             stylePolyLine.NodeIndices = lineIndices.SelectMany(f => f).ToList();
             stylePolyLine.PolyMixElementList = lineIndices
-                .Select(list => new PolyMixElementModel { NodeIndexList = list, PmePolyMixType = PolymixType.Line })
+                .Select(list => new PolyMixElementModel { NodeIndexList = list, PmePolyMixType = PolymixType.line })
                 .ToList();
 
             FillBoxRectangle(stylePolyLine);

@@ -84,7 +84,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			  // The default symbol and point style are added before any remote read, so the
 			  // container holds them even when reading the layers fails.
 			  TemplateDataContainer.SymbolModelList.Add(CreateSymbol());
-			deserializeDataResult.Symbols = FileReadStatusType.Absent;
+			deserializeDataResult.Symbols = FileReadStatusType.NotFound;
 			  TemplateDataContainer.StylePointDrawModelList.Add(CreatePointDraw());
 
 			// The layers are read first because the templates are read over the layer list that
@@ -96,11 +96,11 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			if (deserializeDataResult.LayerDefinition && TemplateDataContainer.LayerModelList !=null)
 			{
 				deserializeDataResult.GisDefinition = await new TemplateMapsWorkerGIS(_diagnostics, _connectMaps,TemplateDataContainer).ReadTemplateOverLayers(BrimetoConnectProjectId)
-					? FileReadStatusType.Absent
-					: FileReadStatusType.Available;
-				deserializeDataResult.Lsg = FileReadStatusType.Absent;
-				deserializeDataResult.GisDefinition = FileReadStatusType.Absent;
-				deserializeDataResult.Feature = FileReadStatusType.Absent;
+					? FileReadStatusType.NotFound
+					: FileReadStatusType.Success;
+				deserializeDataResult.Lsg = FileReadStatusType.NotFound;
+				deserializeDataResult.GisDefinition = FileReadStatusType.NotFound;
+				deserializeDataResult.Feature = FileReadStatusType.NotFound;
 			}
 			return deserializeDataResult;
 		}

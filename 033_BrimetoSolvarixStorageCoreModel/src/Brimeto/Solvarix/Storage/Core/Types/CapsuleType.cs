@@ -1,8 +1,7 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// The kind of a media file attached to a project. Members are the names the code reads; where it
-    /// reads one under several spellings, the other spellings stand for the same value.
+    /// The kind of a media file attached to a project. Members are the names the code reads.
     /// </summary>
     public enum CapsuleType
     {
@@ -12,7 +11,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         Fingerprint = 3,
         PostProcessing = 4,
         XFile = 5,
-        Xfile = XFile,
         Signature = 6,
         GNSSPhoto = 7,
         StickyNote = 8,

@@ -1,13 +1,11 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// The kind of drawing a feature code makes. Members are the names the code reads; where it reads
-    /// one under several spellings, the other spellings stand for the same value.
+    /// The kind of drawing a feature code makes. Members are the names the code reads.
     /// </summary>
     public enum EscodeType
     {
         None = 0,
-        none = None,
         exportgfxascsv = 1,
         exportgfxasdwgdxf = 2,
         exportgfxasdxf = 3,
@@ -20,15 +18,12 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         Rail = 10,
         Lnstr = 11,
         Area = 12,
-        area = Area,
         Corridor = 13,
         Text = 14,
         Arc = 15,
         Circle = 16,
-        CIRCLE = Circle,
         Clipped = 17,
         Ellipse = 18,
-        ellipse = Ellipse,
         COGO = 19,
         Linework = 20,
         Block = 21,
@@ -37,14 +32,11 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         BlockText = 24,
         Dimension = 25,
         Line = 26,
-        LINE = Line,
-        line = Line,
         BezierPolyCurve = 27,
         ComplexLine = 28,
         TinLine = 29,
         TruncatedPolyCurve = 30,
         PolyLine = 31,
-        Polyline = PolyLine,
         ReferenceArc = 32,
         ReferenceLine = 33,
         NoGraphic = 34,
@@ -53,7 +45,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         cline = 37,
         csline = 38,
         Curve = 39,
-        curve = Curve,
         cellipse = 40,
         grid_line = 41,
         note = 42,
@@ -85,9 +76,7 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         Rectangle2 = 68,
         Rectangle3 = 69,
         Circle2 = 70,
-        CIRCLE2 = Circle2,
         Circle3 = 71,
-        CIRCLE3 = Circle3,
         Symbol1 = 72,
         Spline1 = 73,
         Spline2 = 74,

@@ -3,20 +3,14 @@ namespace Brimeto.Solvarix.Storage.Core.Types
     /// <summary>
     /// The storage state of a GIS record, stored as its number in the GisStatus field: 0 old, 1 new, 2
     /// changed, 4 deleted and 5 to 7 deleted from old, new and changed (see GISstatusHelper). Members
-    /// are the names the code reads; where it reads one under several spellings, the other spellings
-    /// stand for the same value.
+    /// are the names the code reads.
     /// </summary>
     public enum GisStatusModes
     {
         GIS_UNKNOWN = -1,
-        Unknown = GIS_UNKNOWN,
-        GisUnspec = GIS_UNKNOWN,
         GIS_OLD = 0,
         GIS_NEW = 1,
-        GisCreated = GIS_NEW,
-        Active = GIS_NEW,
         GIS_CHANGED = 2,
-        GisChanged = GIS_CHANGED,
         Keep = 3,
         GIS_DELETED = 4,
         GIS_DELETED_FROM_OLD = 5,

@@ -2,13 +2,11 @@ namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
     /// The state of a graphic (created, changed, deleted, hidden ...); GraphicsstatusHelper marks its
-    /// deleted form. Members are the names the code reads; where it reads one under several spellings,
-    /// the other spellings stand for the same value.
+    /// deleted form. Members are the names the code reads.
     /// </summary>
     public enum GraphicsStatusModes
     {
         GraphicUnspec = 0,
-        Undefined = GraphicUnspec,
         GSMforcedeleted = 1,
         GSMstaledeleted = 2,
         GSMdeleted = 3,

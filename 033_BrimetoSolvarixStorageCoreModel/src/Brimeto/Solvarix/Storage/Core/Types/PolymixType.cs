@@ -1,27 +1,21 @@
 namespace Brimeto.Solvarix.Storage.Core.Types
 {
     /// <summary>
-    /// The kind of an element of a polymix graphic. Members are the names the code reads; where it
-    /// reads one under several spellings, the other spellings stand for the same value.
+    /// The kind of an element of a polymix graphic. Members are the names the code reads.
     /// </summary>
     public enum PolymixType
     {
         ELEMENT = 0,
         POINT = 1,
         Arc = 2,
-        ARC = Arc,
-        arc = Arc,
         Hotspot = 3,
         SimpleArc = 4,
         Cradle = 5,
         line = 6,
-        Line = line,
-        LINE = line,
         joint = 7,
         spline = 8,
         polymix_polygon = 9,
         POLYMIX_POLYLINE = 10,
-        polymix_polyline = POLYMIX_POLYLINE,
         polymix_point = 11,
         Vertex = 12,
         POLY0 = 13,
