@@ -591,37 +591,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// Last value. A new entry needs a value above 2040 that is not already in use.
         /// </summary>
         BaseConfigurationStart = 2040,
-        // Names the engine and its workflows use that stood under no name above. Buttons that are
-        // other names of the buttons above take their values; modal buttons take free values of the
-        // modal band (600-849, broadcast to the open modal), collect-bar methods free values of the
+        // Names the engine and its workflows use that stood under no name above. Modal buttons take
+        // free values of the modal band (600-849, broadcast to the open modal), collect-bar methods free values of the
         // method band (100-149), the stakeout starters free values of the stakeout band (869-899);
         // the rest (bar entries, markers, modal buttons beyond the band) count on from 3000.
-        AddStakeoutLinePointOne = STAKEOUT_LINE_NODE1,
-        AddStakeoutLinePointTwo = STAKEOUT_LINE_NODE2,
-        BasicStakeoutLineAccept = STAKEOUT_LINE_OK,
-        GL_Beg_of_act_con = CN_NODE1,
-        GL_End_of_act_con = CN_NODE2,
-        GL_Latch_3rd_point = CN_NODE3,
-        GL_Latch_OK = CN_OK,
-        MBbilat_addnode = BI_CREATE,
-        MBbilat_dist1 = BI_DIST1,
-        MBbilat_dist2 = BI_DIST2,
-        MBbilat_finish = BI_EXIT,
-        MBbilat_node1 = BI_NODE1,
-        MBbilat_node2 = BI_NODE2,
-        NodeParallelOffset = STAKEOUT_LINE_NODEOFFSET,
-        NodeStakeout = STAKEOUT_LINE_PARALLEL_THROUGHNODE,
-        ObliqueAngle = STAKEOUT_LINE_ANGLED_ANGLE,
-        ObliqueAngularOffset = STAKEOUT_LINE_ANGLED_OFFSET,
-        StakeoutLineExit = STAKEOUT_LINE_EXIT,
-        StakeoutLineParallelOffset = STAKEOUT_LINE_PARALLEL_OFFSET,
-        chainoffset_accept = CH_CREATE,
-        chainoffset_cancel = CH_EXIT,
-        chainoffset_chain = CH_CHAIN,
-        chainoffset_end = CH_NODE2,
-        chainoffset_offset = CH_OFFSET,
-        chainoffset_start = CH_NODE1,
-        navigateline_exit = NAVIGATE_LINE_EXIT,
         ADDNODE_latch = 668,
         BackSpace = 669,
         BaseStart = 677,
@@ -689,13 +662,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         m_Combine_Break_Add = 117,
         m_Combine_Break_Move = 118,
         m_Combine_Break_Replace = 119,
-        // The construction modal's type bar (ButtonBarFactory names them CN_*): the construction
-        // buttons of the modal band, so a press reaches the open modal.
-        m_Coordinates_Ang = CN_ANGLED,
-        m_Coordinates_Bearings = CN_BEARING,
-        m_Coordinates_Circle1_Polar = CN_CIRCLE,
-        m_Coordinates_Parallel = CN_PARALLEL,
-        m_Coordinates_Perp = CN_PARPERP,
         m_Coordinates_TS = 135,
         m_Edit_Snap = 136,
         m_Locate_ModeFree = 137,
@@ -706,8 +672,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         stakepoint = 876,
         locatepoint = 877,
         navigateline = 878,
-        // The measure modal's first point and the route-select toggle: modal-band buttons.
-        noselectiondrapeonline = ID_MEAS_REF,
         AssetEvent = 3001,
         Base = 3002,
         Descriptions = 3003,
@@ -747,7 +711,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         m_Coordinates_Perp_Offset = 3037,
         m_Coordinates_Perp_Thro = 3038,
         m_Edit_Ok = 3039,
-        m_Edit_Toggle = SR_TOGGLE,
         m_Edit_ToggleGray = 3041,
         m_Ext_Hidden_Pt2 = 3042,
         m_Ext_Hidden_Pt3 = 3043,
@@ -798,7 +761,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         mbf_BssOk = 3088,
         mbf_BssRTCM = 3089,
         mbf_BssSnap = 3090,
-        mbf_Cancel2 = CN_EXIT,
         mbf_Cancel3 = 3092,
         mbf_Cancel4 = 3093,
         mbf_Cancel5 = 3094,

@@ -518,7 +518,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         windowcorner = 117,
         windowedge = 118,
         windowmid = 119,
-        None = none,
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
         private readonly M_buttonbarfunc[] _collectButtonBarFunctions = { M_buttonbarfunc.mbf_SurveyConnect, M_buttonbarfunc.m_Edit_Snap, M_buttonbarfunc.m_Locate_ModeFree, M_buttonbarfunc.m_Offset, M_buttonbarfunc.m_Locate_ModeH, M_buttonbarfunc.M_BILAT, M_buttonbarfunc.m_Combine, M_buttonbarfunc.m_Coordinates_TS, M_buttonbarfunc.m_Combine_Break_Replace, M_buttonbarfunc.m_Combine_Break_Move, M_buttonbarfunc.m_Combine_Break_Add, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _stakeOutLinesButtonBarFunctions = { M_buttonbarfunc.mbf_StakeOutLinesOffsetNode, M_buttonbarfunc.mbf_SurveyConnect, M_buttonbarfunc.mbf_StakeOutConnectPointOnVerticalMonitor, M_buttonbarfunc.mbf_FreeHandLine2, M_buttonbarfunc.mbf_NavigateTo, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _stakeOutLinesTotalStationButtonBarFunctions = { M_buttonbarfunc.mbf_StakeOutLinesOffsetNode, M_buttonbarfunc.mbf_TotalStation, M_buttonbarfunc.mbf_StakeOutConnectPointOnVerticalMonitor, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
-        private readonly M_buttonbarfunc[] _coordinatesButtonBarFunctions = { M_buttonbarfunc.m_Coordinates_Parallel, M_buttonbarfunc.m_Coordinates_Perp, M_buttonbarfunc.m_Coordinates_Ang, M_buttonbarfunc.m_Coordinates_Bearings, M_buttonbarfunc.m_Coordinates_Circle1_Polar, M_buttonbarfunc.mbf_Cancel2, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
+        private readonly M_buttonbarfunc[] _coordinatesButtonBarFunctions = { M_buttonbarfunc.CN_PARALLEL, M_buttonbarfunc.CN_PARPERP, M_buttonbarfunc.CN_ANGLED, M_buttonbarfunc.CN_BEARING, M_buttonbarfunc.CN_CIRCLE, M_buttonbarfunc.CN_EXIT, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _gridAreasButtonBarFunctions = { M_buttonbarfunc.mbf_OpenGridAreasSoil, M_buttonbarfunc.mbf_OpenGridAreasPlants, M_buttonbarfunc.mbf_OpenGridAreasOk, M_buttonbarfunc.mbf_OpenGridAreasCancel, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
 
         public ButtonBarFactory(ISolvarix solvarix, IVersionInfo versionInfo)
@@ -290,7 +290,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "E_MOVENODE";
                 case M_buttonbarfunc.m_Combine_Break_Add:
                     return "E_SPLATNODE";
-                case M_buttonbarfunc.m_Edit_Toggle:
+                case M_buttonbarfunc.SR_TOGGLE:
                     return "M_TOGGLE";
                 case M_buttonbarfunc.m_Edit_ToggleGray:
                     return "M_TOGGLEGREY";
@@ -490,7 +490,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "DE_LOCAL_DMS";
                 case M_buttonbarfunc.mbf_WGS84ToLocalDecimal:
                     return "DE_LOCAL_DECIMAL";
-                case M_buttonbarfunc.m_Coordinates_Parallel:
+                case M_buttonbarfunc.CN_PARALLEL:
                     return "CN_PARALLEL";
                 case M_buttonbarfunc.m_Coordinates_Parallel_Offset:
                 case M_buttonbarfunc.mbf_StakeOutLinesParallelOffset:
@@ -499,7 +499,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                 case M_buttonbarfunc.m_Coordinates_Parallel_Thro:
                 case M_buttonbarfunc.mbf_StakeOutLinesParallelThro:
                     return "CN_PARALLELTHRO";
-                case M_buttonbarfunc.m_Coordinates_Perp:
+                case M_buttonbarfunc.CN_PARPERP:
                     return "CN_PARALLELPERP";
                 case M_buttonbarfunc.m_Coordinates_Perp_Offset:
                     return "CN_PARALLELPERPOFF";
@@ -507,7 +507,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "CN_PARALLELPERPTHRO";
                 case M_buttonbarfunc.m_Coordinates_Perp_Mid:
                     return "CN_PARALLELPERPMID";
-                case M_buttonbarfunc.m_Coordinates_Ang:
+                case M_buttonbarfunc.CN_ANGLED:
                     return "CN_ANGLED";
                 case M_buttonbarfunc.m_Coordinates_Ang_Offset:
                 case M_buttonbarfunc.mbf_StakeOutLinesAngledOffset:
@@ -519,7 +519,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "CN_ANGLEDTHROUGH";
                 case M_buttonbarfunc.m_Coordinates_Ang_Mid:
                     return "CN_ANGLEDMIDDLE";
-                case M_buttonbarfunc.m_Coordinates_Bearings:
+                case M_buttonbarfunc.CN_BEARING:
                     return "CN_BEARING";
                 case M_buttonbarfunc.mbf_CoordsBearingsAngle:
                     return "CN_BEARINGANGLE";
@@ -529,7 +529,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "SA_LABELLINE";
                 case M_buttonbarfunc.m_Coordinates_Area_Split:
                     return "SA_SPLITAREA";
-                case M_buttonbarfunc.m_Coordinates_Circle1_Polar:
+                case M_buttonbarfunc.CN_CIRCLE:
                     return "CN_CIRCLE1";
                 case M_buttonbarfunc.m_Code_Circle1_Polar:
                     return "CN_CIRCLE1";
@@ -558,7 +558,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "M_OK";
                 case M_buttonbarfunc.mbf_Ok5:
                     return "M_OK";
-                case M_buttonbarfunc.mbf_Cancel2:
+                case M_buttonbarfunc.CN_EXIT:
                 case M_buttonbarfunc.mbf_Cancel3:
                 case M_buttonbarfunc.mbf_Cancel4:
                 case M_buttonbarfunc.mbf_Cancel5:

@@ -74,7 +74,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 			SetMyFunction(toolboxtypes.Earth_Bilat, toolboxcategory.Picksearch);
 			Intface.SendCoords += new EventHandler<SendCoordsEventArgs>(this.send_coord_handler);
 			Intface.MouseDownEvent += new EventHandler<MouseCoordEventArgs>(toggle_handler);
-			mMBbilat_buttonList = Intface.prepare_MB_List(M_buttonbarfunc.MBbilat_node1, M_buttonbarfunc.MBbilat_node2, M_buttonbarfunc.MBbilat_dist1, M_buttonbarfunc.MBbilat_dist2, M_buttonbarfunc.MBbilat_addnode, M_buttonbarfunc.MBbilat_finish);
+			mMBbilat_buttonList = Intface.prepare_MB_List(M_buttonbarfunc.BI_NODE1, M_buttonbarfunc.BI_NODE2, M_buttonbarfunc.BI_DIST1, M_buttonbarfunc.BI_DIST2, M_buttonbarfunc.BI_CREATE, M_buttonbarfunc.BI_EXIT);
 			Intface.SendMainModalEvent("", mMBbilat_buttonList, M_buttonbarfunc.MENU_DD, false, EntryMode);
 			// use_gps is set false just above and nothing here changes it, so the GNSS start is
 			// skipped on this path.
@@ -98,7 +98,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
         public override bool HandleBack() {
 			if (!firstcoord_ok && !secondcoord_ok && !firstdist_ok && !seconddist_ok)
 			{
-				Intface.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_finish);
+				Intface.BroadcastMainButtonEvent(M_buttonbarfunc.BI_EXIT);
 				return true;
 			}
 
@@ -124,12 +124,12 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 			navigationManager.ShowChoiceAlert(Name, message, choices, index => {
 				if (offerAccept) {
 					if (index == 1)
-						Intface.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_addnode);
+						Intface.BroadcastMainButtonEvent(M_buttonbarfunc.BI_CREATE);
 					else if (index == 2)
-						Intface.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_finish);
+						Intface.BroadcastMainButtonEvent(M_buttonbarfunc.BI_EXIT);
 				}
 				else if (index == 1)
-					Intface.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_finish);
+					Intface.BroadcastMainButtonEvent(M_buttonbarfunc.BI_EXIT);
 			}, null);
 			return true;
 		}
@@ -137,13 +137,13 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
         protected override void BroadcastHandler(object sender, MainButtonEventArgs fe) {
 			M_buttonbarfunc func = fe.func;
 			switch (func) {
-				case M_buttonbarfunc.MBbilat_node1:
+				case M_buttonbarfunc.BI_NODE1:
 					this.ClickNode1();
 					break;
-				case M_buttonbarfunc.MBbilat_node2:
+				case M_buttonbarfunc.BI_NODE2:
 					this.ClickNode2();
 					break;
-				case M_buttonbarfunc.MBbilat_dist1:
+				case M_buttonbarfunc.BI_DIST1:
 					// Manual opens a keypad; any other mode starts a background wait for an
 					// instrument reading.
 					if (SolvarixModel.Instance.ApplicationManager.bilaterationmode == rangefindermode.MANUAL)
@@ -151,13 +151,13 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 					else
 						this.StartDistanceMeasurement1();
 					break;
-				case M_buttonbarfunc.MBbilat_dist2:
+				case M_buttonbarfunc.BI_DIST2:
 					if (SolvarixModel.Instance.ApplicationManager.bilaterationmode == rangefindermode.MANUAL)
 						this.ClickDist2();
 					else
 						this.StartDistanceMeasurement2();
 					break;
-				case M_buttonbarfunc.MBbilat_addnode:
+				case M_buttonbarfunc.BI_CREATE:
 					this.AddClick();
 					// close_after_add is only set from the Back dialog, so Add from the button bar
 					// keeps the modal open for another point.
@@ -166,7 +166,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 						Intface.SendFocusGraphic(false);
 					}
 					break;
-				case M_buttonbarfunc.MBbilat_finish:
+				case M_buttonbarfunc.BI_EXIT:
 					Close(true);
 					Intface.SendFocusGraphic(false);
 					break;
@@ -197,18 +197,18 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 
 		public override void ReCreateButtons() {
 			if (this.mMBbilat_buttonList == null || this.mMBbilat_buttonList.Count == 0)
-				this.mMBbilat_buttonList = Intface.prepare_MB_List(M_buttonbarfunc.MBbilat_node1,
-					M_buttonbarfunc.MBbilat_node2,
-					M_buttonbarfunc.MBbilat_dist1,
-					M_buttonbarfunc.MBbilat_dist2,
-					M_buttonbarfunc.MBbilat_addnode,
-					M_buttonbarfunc.MBbilat_finish);
+				this.mMBbilat_buttonList = Intface.prepare_MB_List(M_buttonbarfunc.BI_NODE1,
+					M_buttonbarfunc.BI_NODE2,
+					M_buttonbarfunc.BI_DIST1,
+					M_buttonbarfunc.BI_DIST2,
+					M_buttonbarfunc.BI_CREATE,
+					M_buttonbarfunc.BI_EXIT);
 			Intface.SendMainModalEvent("", this.mMBbilat_buttonList, M_buttonbarfunc.MENU_DD, false, EntryMode);
 			Intface.SendFocusGraphic(true);
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_node1, this.firstcoord_ok);
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_node2, this.secondcoord_ok);
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_dist1, this.firstdist_ok);
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_dist2, this.seconddist_ok);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_NODE1, this.firstcoord_ok);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_NODE2, this.secondcoord_ok);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_DIST1, this.firstdist_ok);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_DIST2, this.seconddist_ok);
 		}
 
 		/// <summary>
@@ -217,7 +217,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 		/// </summary>
 		private void ClickNode1() {
 			resetActiveFlags();
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_node1, true);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_NODE1, true);
 			getting_first = true;
 			getting_second = false;
 			Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.REQUEST_SNAP_NODE, new RequestSnapEventArgs(messageid.BILAT, snapPointMode.AddBilateration));
@@ -226,7 +226,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 
 		private void ClickNode2() {
 			resetActiveFlags();
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_node2, true);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_NODE2, true);
 			getting_first = false;
 			getting_second = true;
 			Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.REQUEST_SNAP_NODE, new RequestSnapEventArgs(messageid.BILAT, snapPointMode.AddBilateration));
@@ -240,7 +240,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 					SolvarixModel.Instance.UnitTestManager.doubleValue1);
 				return;
 			}
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_dist1, true);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_DIST1, true);
 			Intface.KeypadDistance(translationManager.GetTranslationFromId("_KeypadN1dist"), "", SolvarixModel.Instance.UnitManager.distanceunit, true, true, true, Handle_Dist1_Alert);
 		}
 
@@ -253,7 +253,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 				Intface.RedrawMap(RedrawMapMode.NodesLinesAnnos);
 				UpdateSolution();
 			}
-			else Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_dist1, false);
+			else Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_DIST1, false);
 		}
 
 		private void ClickDist2() {
@@ -264,7 +264,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 					SolvarixModel.Instance.UnitTestManager.doubleValue1);
 				return;
 			}
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_dist2, true);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_DIST2, true);
 			Intface.KeypadDistance(translationManager.GetTranslationFromId("_KeypadN2dist"), "", SolvarixModel.Instance.UnitManager.distanceunit, true, true, true, Handle_Dist2_Alert);
 		}
 
@@ -275,7 +275,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 				Intface.RedrawMap(RedrawMapMode.NodesLinesAnnos);
 				UpdateSolution();
 			}
-			else Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_dist2, false);
+			else Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_DIST2, false);
 		}
 
 		private void StartDistanceMeasurement1() {
@@ -339,8 +339,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 			calculated = false;
 			firstdist_ok = false;
 			seconddist_ok = false;
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_dist1, false);
-			Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_dist2, false);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_DIST1, false);
+			Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_DIST2, false);
 			double value1 = first_distance;
 			double value2 = second_distance;
 			first_distance = 0d;
@@ -408,9 +408,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 			else {
 				Intface.SendTopMessageStripEvent(this.translationManager.GetTranslationFromId("_tbds_Mess14") + "\n" + this.translationManager.GetTranslationFromId("_tbds_Mess15"), true, 1000, false);
 				if (getting_first && !firstcoord_ok)
-					this.Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_node1, false);
+					this.Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_NODE1, false);
 				else if (getting_second && !secondcoord_ok)
-					this.Intface.Send_LatchButton_Event(M_buttonbarfunc.MBbilat_node2, false);
+					this.Intface.Send_LatchButton_Event(M_buttonbarfunc.BI_NODE2, false);
 			}
 			// Pick flags are always cleared, even when the reply was empty or rejected.
 			this.getting_first = false;

@@ -80,12 +80,12 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             Intface.MouseDownEvent += Work_on_mouse_down;
 
             _buttons = Intface.prepare_MB_List(
-                M_buttonbarfunc.chainoffset_start,
-                M_buttonbarfunc.chainoffset_end,
-                M_buttonbarfunc.chainoffset_chain,
-                M_buttonbarfunc.chainoffset_offset,
-                M_buttonbarfunc.chainoffset_accept,
-                M_buttonbarfunc.chainoffset_cancel);
+                M_buttonbarfunc.CH_NODE1,
+                M_buttonbarfunc.CH_NODE2,
+                M_buttonbarfunc.CH_CHAIN,
+                M_buttonbarfunc.CH_OFFSET,
+                M_buttonbarfunc.CH_CREATE,
+                M_buttonbarfunc.CH_EXIT);
 
             Intface.SendMainModalEvent("", _buttons, M_buttonbarfunc.none, false, EntryMode);
             Intface.SendFocusGraphic(true);
@@ -133,23 +133,23 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     {
                         if (i == 1)
                         {
-                            Intface.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_accept);
+                            Intface.BroadcastMainButtonEvent(M_buttonbarfunc.CH_CREATE);
                         }
                         else if (i == 2)
                         {
-                            Intface.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_cancel);
+                            Intface.BroadcastMainButtonEvent(M_buttonbarfunc.CH_EXIT);
                         }
                     }
                     else if (i == 1)
                     {
-                        Intface.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_cancel);
+                        Intface.BroadcastMainButtonEvent(M_buttonbarfunc.CH_EXIT);
                     }
                 }, null);
                 return true;
             }
             else
             {
-                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_cancel);
+                Intface.BroadcastMainButtonEvent(M_buttonbarfunc.CH_EXIT);
                 return true;
             }
         }
@@ -158,19 +158,19 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             switch (fe.func)
             {
-                case M_buttonbarfunc.chainoffset_start:
+                case M_buttonbarfunc.CH_NODE1:
                     select_start_node();
                     break;
-                case M_buttonbarfunc.chainoffset_end:
+                case M_buttonbarfunc.CH_NODE2:
                     select_end_node();
                     break;
-                case M_buttonbarfunc.chainoffset_chain:
+                case M_buttonbarfunc.CH_CHAIN:
                     enter_chain();
                     break;
-                case M_buttonbarfunc.chainoffset_offset:
+                case M_buttonbarfunc.CH_OFFSET:
                     enter_offset();
                     break;
-                case M_buttonbarfunc.chainoffset_accept:
+                case M_buttonbarfunc.CH_CREATE:
                     // create_node may return early when there is no solution. The modal closes
                     // only if Back earlier set _acceptAllowed, so pressing Accept on the button
                     // bar alone leaves the modal open.
@@ -181,7 +181,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                         Intface.SendFocusGraphic(false);
                     }
                     break;
-                case M_buttonbarfunc.chainoffset_cancel:
+                case M_buttonbarfunc.CH_EXIT:
                     Close(true);
                     Intface.SendFocusGraphic(false);
                     break;
@@ -236,14 +236,14 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // The button list is rebuilt only if it is missing. The latch states are then replayed
             // so the bar matches the current inputs.
             if (_buttons == null || _buttons.Count < 1)
-                _buttons = Intface.prepare_MB_List(M_buttonbarfunc.chainoffset_start, M_buttonbarfunc.chainoffset_end, M_buttonbarfunc.chainoffset_chain, M_buttonbarfunc.chainoffset_offset, M_buttonbarfunc.chainoffset_accept, M_buttonbarfunc.chainoffset_cancel);
+                _buttons = Intface.prepare_MB_List(M_buttonbarfunc.CH_NODE1, M_buttonbarfunc.CH_NODE2, M_buttonbarfunc.CH_CHAIN, M_buttonbarfunc.CH_OFFSET, M_buttonbarfunc.CH_CREATE, M_buttonbarfunc.CH_EXIT);
 
             Intface.SendMainModalEvent("", _buttons, M_buttonbarfunc.none, false, EntryMode);
             Intface.SendFocusGraphic(true);
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_start, _startNodeSelected);
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_end, _endNodeSelected);
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_chain, _chainSet);
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_offset, _offsetSet);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_NODE1, _startNodeSelected);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_NODE2, _endNodeSelected);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_CHAIN, _chainSet);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_OFFSET, _offsetSet);
         }
 
         private void StopTimer(object stateInfo)
@@ -319,11 +319,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 Intface.SendTopMessageStripEvent(_translationManager.GetTranslationFromId("_tbds_Mess14") + "\n" + _translationManager.GetTranslationFromId("_tbds_Mess15"), true, 1000, false);
                 if (_selectingStartNode && !_startNodeSelected)
                 {
-                    Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_start, false);
+                    Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_NODE1, false);
                 }
                 else if (_selectingEndNode && !_endNodeSelected)
                 {
-                    Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_end, false);
+                    Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_NODE2, false);
                 }
             }
             // Every reply ends the selection, whether or not a node was taken.
@@ -337,7 +337,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // does not leave two searches open.
             end_node_search();
 
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_start, true);//latch this one
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_NODE1, true);//latch this one
 
             _selectingStartNode = true;
             _selectingEndNode = false;
@@ -351,7 +351,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             end_node_search();
 
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_end, true);//latch this one
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_NODE2, true);//latch this one
 
             _selectingStartNode = false;
             _selectingEndNode = true;
@@ -371,7 +371,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 return;
             }
 
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_chain, true);//latch this one
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_CHAIN, true);//latch this one
             Intface.KeypadDistance(_translationManager.GetTranslationFromId("_KeypadChainLength"), "", Core.Model.Model.Instance.UnitManager.distanceunit, true, true, true, Distance_selected);
         }
 
@@ -400,7 +400,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             Intface.RedrawMap(RedrawMapMode.focus);
             refreshFocusGraphics();
 
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_chain, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_CHAIN, false);
         }
 
         private void enter_offset()
@@ -411,7 +411,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 return;
             }
 
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_offset, true);//latch this one
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_OFFSET, true);//latch this one
             Intface.KeypadDistance(_translationManager.GetTranslationFromId("_gl_OffsetChain"), "", Core.Model.Model.Instance.UnitManager.distanceunit, true, true, true, GetOffset_selected);
         }
 
@@ -440,7 +440,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             Intface.RedrawMap(RedrawMapMode.focus);
             refreshFocusGraphics();
 
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_offset, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_OFFSET, false);
         }
 
         private void end_node_search()
@@ -474,8 +474,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             //Set everything back to its initial state
             _chainSet = false;
             _offsetSet = false;
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_chain, false);
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.chainoffset_offset, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_CHAIN, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CH_OFFSET, false);
 
             double tempChain = _chain;
             double tempOffset = _offset;

@@ -38,17 +38,17 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             switch (fe.func)
             {
-                case M_buttonbarfunc.m_Coordinates_Parallel: ParallelConstructClick(); break;
-                case M_buttonbarfunc.m_Coordinates_Perp: NormalConstructClick(); break;
-                case M_buttonbarfunc.m_Coordinates_Ang: createoblique(); break;
-                case M_buttonbarfunc.m_Coordinates_Bearings: CreateBearingButtons(); _constype = contype.bearing; StartConstruction(); break;
-                case M_buttonbarfunc.m_Coordinates_Circle1_Polar: CreateCircleSelectButtons(); break;
+                case M_buttonbarfunc.CN_PARALLEL: ParallelConstructClick(); break;
+                case M_buttonbarfunc.CN_PARPERP: NormalConstructClick(); break;
+                case M_buttonbarfunc.CN_ANGLED: createoblique(); break;
+                case M_buttonbarfunc.CN_BEARING: CreateBearingButtons(); _constype = contype.bearing; StartConstruction(); break;
+                case M_buttonbarfunc.CN_CIRCLE: CreateCircleSelectButtons(); break;
                 case M_buttonbarfunc.GL_Circ_for_dis: CreateCircleOnePointButtons(); circleOnePointConstructClick(); break;
                 case M_buttonbarfunc.GL_Circ_for_Act_con: CreateCircleTwoPointButtons(); circleTwoPointConstructClick(); break;
                 case M_buttonbarfunc.GL_circ_for3points: CreateCircleThreePointButtons(); circleThreePointConstructClick(); break;
-                case M_buttonbarfunc.GL_Beg_of_act_con: RequestPoint(1); break;
-                case M_buttonbarfunc.GL_End_of_act_con: RequestPoint(2); break;
-                case M_buttonbarfunc.GL_Latch_3rd_point: RequestPoint(3); break;
+                case M_buttonbarfunc.CN_NODE1: RequestPoint(1); break;
+                case M_buttonbarfunc.CN_NODE2: RequestPoint(2); break;
+                case M_buttonbarfunc.CN_NODE3: RequestPoint(3); break;
                 case M_buttonbarfunc.GL_Offset_future:
                 case M_buttonbarfunc.GL_Cont_act_construct: SetThirdPointMode(!thirdpointmode); break;
                 case M_buttonbarfunc.GL_Offset_parallel: ParallelOffSetCommand(); break;
@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 case M_buttonbarfunc.GL_Latch_Angle: _bearingButtonCommand(); break;
                 case M_buttonbarfunc.GL_Circadr_of_active: _circForDisCommand(); break;
                 case M_buttonbarfunc.GL_Latch_parallel_ok: SetKeepParallel(!keepparallel); break;
-                case M_buttonbarfunc.GL_Latch_OK:
+                case M_buttonbarfunc.CN_OK:
                     // The drawn construction stays in the store's list; only the modal lets go of it.
                     current_Construction = null;
                     ShowFocusGraphic(false);
@@ -67,7 +67,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     DisplayButtons();
                     Intface.RedrawMap(RedrawMapMode.RedrawModel);
                     break;
-                case M_buttonbarfunc.mbf_Cancel2: HandleBack(); break;
+                case M_buttonbarfunc.CN_EXIT: HandleBack(); break;
             }
         }
 
@@ -79,9 +79,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             _constype = contype.none;
 
             List<M_buttonbarfunc> buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.m_Coordinates_Parallel, M_buttonbarfunc.m_Coordinates_Perp,
-                M_buttonbarfunc.m_Coordinates_Ang, M_buttonbarfunc.m_Coordinates_Bearings,
-                M_buttonbarfunc.m_Coordinates_Circle1_Polar, M_buttonbarfunc.mbf_Cancel2);
+                M_buttonbarfunc.CN_PARALLEL, M_buttonbarfunc.CN_PARPERP,
+                M_buttonbarfunc.CN_ANGLED, M_buttonbarfunc.CN_BEARING,
+                M_buttonbarfunc.CN_CIRCLE, M_buttonbarfunc.CN_EXIT);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode);
         }
@@ -92,9 +92,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             _constype = contype.circle3pt;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.GL_Beg_of_act_con, M_buttonbarfunc.GL_End_of_act_con,
-                M_buttonbarfunc.GL_Latch_3rd_point, M_buttonbarfunc.Empty,
-                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
+                M_buttonbarfunc.CN_NODE3, M_buttonbarfunc.Empty,
+                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructCircle2);
         }

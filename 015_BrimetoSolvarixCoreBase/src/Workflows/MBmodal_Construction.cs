@@ -263,14 +263,14 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // These range checks depend on the order of the contype enum, from parallel through
             // bearing.
             if (_constype >= contype.parallel && _constype <= contype.bearing)
-                Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Beg_of_act_con, refcoordbool);
+                Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE1, refcoordbool);
 
             // A one-point circle has no end point, so its end button is left alone.
             if (_constype >= contype.parallel && _constype <= contype.bearing && _constype != contype.circle1pt)
-                Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_End_of_act_con, secondcoordbool);
+                Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE2, secondcoordbool);
 
             if (_constype == contype.circle3pt)
-                Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Latch_3rd_point, thirdcoordbool);
+                Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE3, thirdcoordbool);
         }
 
         private void OnMouseDownEvent(object o, MouseCoordEventArgs e)
@@ -358,16 +358,16 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     Intface.RedrawMap(RedrawMapMode.Redraw);
 
                     if (_constype >= contype.parallel && _constype <= contype.bearing)
-                        Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Beg_of_act_con, refcoordbool);
+                        Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE1, refcoordbool);
 
                     if (_constype >= contype.parallel && _constype <= contype.bearing && _constype != contype.circle1pt)
-                        Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_End_of_act_con, secondcoordbool);
+                        Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE2, secondcoordbool);
 
                     if (_constype == contype.circle3pt)
-                        Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Latch_3rd_point, thirdcoordbool);
+                        Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE3, thirdcoordbool);
 
                     if (_constype == contype.circle3pt)
-                        Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Latch_3rd_point, thirdcoordbool);
+                        Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE3, thirdcoordbool);
 
                     UpdateFlipState();
                 }
@@ -386,11 +386,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 // Nothing was snapped. Only the button of the pending point is unlatched, and only
                 // if that point had no earlier value, so a point already stored stays latched.
                 if (pointrefbool && !refcoordbool)
-                    Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Beg_of_act_con, false);
+                    Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE1, false);
                 else if (pointsecbool && !secondcoordbool)
-                    Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_End_of_act_con, false);
+                    Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE2, false);
                 else if (pointthirdbool && !thirdcoordbool)
-                    Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Latch_3rd_point, false);
+                    Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE3, false);
 
                 pointrefbool = false;
                 pointsecbool = false;
@@ -431,9 +431,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             List<M_buttonbarfunc> buttonsMenuList;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.GL_Beg_of_act_con, M_buttonbarfunc.GL_End_of_act_con,
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
                 M_buttonbarfunc.GL_Offset_parallel, M_buttonbarfunc.GL_Offset_future,
-                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
+                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructNormParral);
         }
@@ -451,9 +451,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             List<M_buttonbarfunc> buttonsMenuList;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.GL_Beg_of_act_con, M_buttonbarfunc.GL_End_of_act_con,
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
                 M_buttonbarfunc.GL_Latch_offset, M_buttonbarfunc.GL_Cont_act_construct,
-                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
+                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructNormal);
         }
@@ -471,9 +471,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             List<M_buttonbarfunc> buttonsMenuList;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.GL_Beg_of_act_con, M_buttonbarfunc.GL_End_of_act_con,
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
                 M_buttonbarfunc.GL_OffsetProject, M_buttonbarfunc.GL_OffsetGaon,
-                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
+                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructOblique);
         }
@@ -483,9 +483,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             List<M_buttonbarfunc> buttonsMenuList;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.GL_Beg_of_act_con, M_buttonbarfunc.GL_End_of_act_con,
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
                 M_buttonbarfunc.GL_Latch_With_project, M_buttonbarfunc.GL_OffsetGaon,
-                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
+                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructOblique);
         }
@@ -495,9 +495,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             List<M_buttonbarfunc> buttonsMenuList;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.GL_Beg_of_act_con, M_buttonbarfunc.GL_Latch_Angle,
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.GL_Latch_Angle,
                 M_buttonbarfunc.Empty, M_buttonbarfunc.Empty,
-                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
+                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructBearing);
         }
@@ -514,7 +514,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             buttonsMenuList = Intface.prepare_MB_List(
                 M_buttonbarfunc.GL_Circ_for_dis, M_buttonbarfunc.GL_Circ_for_Act_con,
                 M_buttonbarfunc.GL_circ_for3points, M_buttonbarfunc.Empty,
-                M_buttonbarfunc.Empty, M_buttonbarfunc.GL_Latch_OK);
+                M_buttonbarfunc.Empty, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructCircleSelect);
         }
@@ -525,9 +525,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             _constype = contype.circle1pt;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.GL_Beg_of_act_con, M_buttonbarfunc.GL_Circadr_of_active,
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.GL_Circadr_of_active,
                 M_buttonbarfunc.Empty, M_buttonbarfunc.Empty,
-                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
+                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructCircle1);
         }
@@ -538,29 +538,29 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             _constype = contype.circle2pt;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.GL_Beg_of_act_con, M_buttonbarfunc.GL_End_of_act_con,
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
                 M_buttonbarfunc.GL_Circadr_of_active, M_buttonbarfunc.Empty,
-                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.GL_Latch_OK);
+                M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructCircle2);
         }
 
         private void ParallelLatchButtons()
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Beg_of_act_con, refcoordbool);
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_End_of_act_con, secondcoordbool);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE1, refcoordbool);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE2, secondcoordbool);
         }
 
         private void NormalLatchButtons()
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Beg_of_act_con, refcoordbool);
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_End_of_act_con, secondcoordbool);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE1, refcoordbool);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE2, secondcoordbool);
         }
 
         private void ObliqueLatchButtons()
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Beg_of_act_con, refcoordbool);
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_End_of_act_con, secondcoordbool);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE1, refcoordbool);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE2, secondcoordbool);
         }
 
         private void circleOnePointConstructClick()
@@ -690,15 +690,15 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
                 case 1:
                     pointrefbool = true;
-                    Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Beg_of_act_con, true);
+                    Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE1, true);
                     break;
                 case 2:
                     pointsecbool = true;
-                    Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_End_of_act_con, true);
+                    Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE2, true);
                     break;
                 case 3:
                     pointthirdbool = true;
-                    Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Latch_3rd_point, true);
+                    Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_NODE3, true);
                     break;
                 default:
                     return;

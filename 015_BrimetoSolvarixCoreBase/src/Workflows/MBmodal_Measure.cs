@@ -53,7 +53,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             SetUp();
             // Latches the first-point button, as StartFirstPoint does, so the bar shows that the
             // first point is being taken.
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.noselectiondrapeonline, true);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.ID_MEAS_REF, true);
             _pickingFirstPoint = true;
             _pickingSecondPoint = false;
             _pickingNode = false;
@@ -131,7 +131,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     Intface.SendGeneralSignal(this, GeneralSignal.MBmodalEventDone);
                     break;
 
-                case M_buttonbarfunc.noselectiondrapeonline:
+                case M_buttonbarfunc.ID_MEAS_REF:
                     StartFirstPoint();
                     break;
 
@@ -206,14 +206,14 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (_buttonBarFuncs == null || _buttonBarFuncs.Count == 0)
                 {
                 // The button list is built once and reused on each recreate.
-                _buttonBarFuncs = Intface.prepare_MB_List(M_buttonbarfunc.noselectiondrapeonline, M_buttonbarfunc.focuslock, M_buttonbarfunc.back);
+                _buttonBarFuncs = Intface.prepare_MB_List(M_buttonbarfunc.ID_MEAS_REF, M_buttonbarfunc.focuslock, M_buttonbarfunc.back);
                 }
 
             Intface.SendMainModalEvent("", _buttonBarFuncs, M_buttonbarfunc.drapeontopo, false, EntryMode);
             Intface.SendFocusGraphic(true);
             // Latch states mirror which points are already set, so a rebuilt bar matches the tool
             // state.
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.noselectiondrapeonline, _firstPointSet);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.ID_MEAS_REF, _firstPointSet);
             Intface.Send_LatchButton_Event(M_buttonbarfunc.focuslock, _secondPointSet);
             RedrawFocusGraphics();
             }
@@ -221,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         private void StartFirstPoint()
             {
             EndSearch();
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.noselectiondrapeonline, true);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.ID_MEAS_REF, true);
             _pickingFirstPoint = true;
             _pickingSecondPoint = false;
             _pickingNode = false;
@@ -254,7 +254,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             SetMyFunction(toolboxtypes.idmeasure, toolboxcategory.measuretool);
             Intface.SendCoords += new System.EventHandler<SendCoordsEventArgs>(this.send_coord_handler);
             Intface.MouseDownEvent += new System.EventHandler<MouseCoordEventArgs>(this.OnMouseDown);
-            _buttonBarFuncs = Intface.prepare_MB_List(M_buttonbarfunc.noselectiondrapeonline, M_buttonbarfunc.focuslock, M_buttonbarfunc.back);
+            _buttonBarFuncs = Intface.prepare_MB_List(M_buttonbarfunc.ID_MEAS_REF, M_buttonbarfunc.focuslock, M_buttonbarfunc.back);
             Intface.SendMainModalEvent("", _buttonBarFuncs, M_buttonbarfunc.drapeontopo, false, EntryMode);
             Intface.SendFocusGraphic(true);
             }
@@ -340,7 +340,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 Intface.SendTopMessageStripEvent(this._translationManager.GetTranslationFromId ("_tbds_Mess14") + "\n" + this._translationManager.GetTranslationFromId ("_tbds_Mess15"), true, 1000, false);
                 if (_pickingFirstPoint && this._firstPointSet == false)
                     {
-                    Intface.Send_LatchButton_Event(M_buttonbarfunc.noselectiondrapeonline, false);
+                    Intface.Send_LatchButton_Event(M_buttonbarfunc.ID_MEAS_REF, false);
                     }
                 else
                 if (_pickingSecondPoint && this._secondPointSet == false)

@@ -174,7 +174,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // Both layouts always hold exactly six entries, because all six are passed by index
             // below.
             M_buttonbarfunc[] functions = _calibrateModeUp
-                ? new[] { M_buttonbarfunc.navigateline_exit, M_buttonbarfunc.gnss_calibration_clear, M_buttonbarfunc.gnss_calibration_save, M_buttonbarfunc.zero, M_buttonbarfunc.zero, M_buttonbarfunc.zero }
+                ? new[] { M_buttonbarfunc.NAVIGATE_LINE_EXIT, M_buttonbarfunc.gnss_calibration_clear, M_buttonbarfunc.gnss_calibration_save, M_buttonbarfunc.zero, M_buttonbarfunc.zero, M_buttonbarfunc.zero }
                 : new[] { M_buttonbarfunc.navigateline_corridorline_selected, M_buttonbarfunc.navigate_line_tolerance, M_buttonbarfunc.navigation_line_corridor, M_buttonbarfunc.zero, M_buttonbarfunc.zero, M_buttonbarfunc.zero };
             MainButtonCollectSubMode subMode = _calibrateModeUp ? MainButtonCollectSubMode.navigateline_navigate : MainButtonCollectSubMode.navigateline;
 

@@ -61,7 +61,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             switch (e.func)
             {
-                case M_buttonbarfunc.m_Edit_Toggle:
+                case M_buttonbarfunc.SR_TOGGLE:
                     // Only a closed area has a second way round.
                     if (isClosed)
                     {
@@ -104,12 +104,12 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             Intface.SendMainModalEvent("", buttonList, M_buttonbarfunc.NULL, false, EntryMode);
             Intface.SendFocusGraphic(true);
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.m_Edit_Toggle, replaceSection.reversewind);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.SR_TOGGLE, replaceSection.reversewind);
         }
 
         private List<M_buttonbarfunc> BuildButtonList()
         {
-            return Intface.prepare_MB_List(isClosed ? M_buttonbarfunc.m_Edit_Toggle : M_buttonbarfunc.NULL,
+            return Intface.prepare_MB_List(isClosed ? M_buttonbarfunc.SR_TOGGLE : M_buttonbarfunc.NULL,
                 M_buttonbarfunc.done, M_buttonbarfunc.Cancel);
         }
 

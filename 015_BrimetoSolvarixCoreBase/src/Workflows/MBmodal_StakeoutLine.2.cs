@@ -18,7 +18,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             set
             {
                 this.p2 = this.ReferencePointsCoincide() ? coord.Invalid : value;
-                this.Intface.Send_LatchButton_Event(M_buttonbarfunc.AddStakeoutLinePointTwo, this.P2.IsValid());
+                this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_NODE2, this.P2.IsValid());
                 this.pendingSnapFunction = null;
                 this.UpdateButtons();
                 this.RecalculateStakeoutLine();

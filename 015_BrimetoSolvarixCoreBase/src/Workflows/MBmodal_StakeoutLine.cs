@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 // it checks the previous pair rather than the incoming point. A coincident pair
                 // clears P1 instead of storing the new value.
                 this.p1 = this.ReferencePointsCoincide() ? coord.Invalid : value;
-                this.Intface.Send_LatchButton_Event(M_buttonbarfunc.AddStakeoutLinePointOne, this.P1.IsValid());
+                this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_NODE1, this.P1.IsValid());
                 this.pendingSnapFunction = null;
                 this.UpdateButtons();
                 this.RecalculateStakeoutLine();
@@ -87,7 +87,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 // clears the node and its latch. Only the offset reset and the recalculation are
                 // skipped.
                 this.angularPoint = value;
-                this.Intface.Send_LatchButton_Event(M_buttonbarfunc.NodeStakeout, this.AngularPoint.IsValid());
+                this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_THROUGHNODE, this.AngularPoint.IsValid());
                 if (!AngularPoint.IsValid()) return;
                 this.wantedOffset = 0d;
                 this.pendingSnapFunction = null;
@@ -280,16 +280,16 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
                 buttons = new[]
                 {
-                    M_buttonbarfunc.AddStakeoutLinePointOne, M_buttonbarfunc.AddStakeoutLinePointTwo, M_buttonbarfunc.StakeoutLineParallelOffset,
-                    M_buttonbarfunc.NodeStakeout, M_buttonbarfunc.NodeParallelOffset, M_buttonbarfunc.BasicStakeoutLineAccept
+                    M_buttonbarfunc.STAKEOUT_LINE_NODE1, M_buttonbarfunc.STAKEOUT_LINE_NODE2, M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_OFFSET,
+                    M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_THROUGHNODE, M_buttonbarfunc.STAKEOUT_LINE_NODEOFFSET, M_buttonbarfunc.STAKEOUT_LINE_OK
                 };
             }
             else if (this.WantedStakeoutLineMode == StakeoutLineType.ObliqueAngle)
             {
                 buttons = new[]
                 {
-                    M_buttonbarfunc.AddStakeoutLinePointOne, M_buttonbarfunc.AddStakeoutLinePointTwo, M_buttonbarfunc.ObliqueAngle,
-                    M_buttonbarfunc.ObliqueAngularOffset, M_buttonbarfunc.NodeParallelOffset, M_buttonbarfunc.BasicStakeoutLineAccept
+                    M_buttonbarfunc.STAKEOUT_LINE_NODE1, M_buttonbarfunc.STAKEOUT_LINE_NODE2, M_buttonbarfunc.STAKEOUT_LINE_ANGLED_ANGLE,
+                    M_buttonbarfunc.STAKEOUT_LINE_ANGLED_OFFSET, M_buttonbarfunc.STAKEOUT_LINE_NODEOFFSET, M_buttonbarfunc.STAKEOUT_LINE_OK
                 };
             }
 
@@ -374,27 +374,27 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             }
             switch (buttonbarfunc)
             {
-                case M_buttonbarfunc.BasicStakeoutLineAccept:
+                case M_buttonbarfunc.STAKEOUT_LINE_OK:
                     this.Measure();
                     break;
-                case M_buttonbarfunc.AddStakeoutLinePointOne:
-                case M_buttonbarfunc.AddStakeoutLinePointTwo:
-                case M_buttonbarfunc.NodeStakeout:
+                case M_buttonbarfunc.STAKEOUT_LINE_NODE1:
+                case M_buttonbarfunc.STAKEOUT_LINE_NODE2:
+                case M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_THROUGHNODE:
                     this.CallForMapSnap(buttonbarfunc);
                     break;
-                case M_buttonbarfunc.StakeoutLineParallelOffset:
+                case M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_OFFSET:
                     this.OpenParallelOffsetKeypad(false);
                     break;
-                case M_buttonbarfunc.NodeParallelOffset:
+                case M_buttonbarfunc.STAKEOUT_LINE_NODEOFFSET:
                     this.OpenDistanceOffsetOfStakeoutNodeKeypad();
                     break;
-                case M_buttonbarfunc.ObliqueAngularOffset:
+                case M_buttonbarfunc.STAKEOUT_LINE_ANGLED_OFFSET:
                     this.OpenParallelOffsetKeypad(true);
                     break;
-                case M_buttonbarfunc.ObliqueAngle:
+                case M_buttonbarfunc.STAKEOUT_LINE_ANGLED_ANGLE:
                     this.OpenOBObliqueAngleKeypad();
                     break;
-                case M_buttonbarfunc.StakeoutLineExit:
+                case M_buttonbarfunc.STAKEOUT_LINE_EXIT:
                     this.ExistStakeoutMode();
                     break;
                 case M_buttonbarfunc.BackSpace:
@@ -412,32 +412,32 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         private void UpdateButtons()
         {
             // set valid and invalid
-            this.Intface.Send_LatchButton_Event(M_buttonbarfunc.AddStakeoutLinePointOne, this.P1.IsValid());
+            this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_NODE1, this.P1.IsValid());
 
-            this.Intface.Send_LatchButton_Event(M_buttonbarfunc.AddStakeoutLinePointTwo, this.P2.IsValid());
+            this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_NODE2, this.P2.IsValid());
 
             if (this.WantedStakeoutLineMode == StakeoutLineType.parallel)
             {
                 this.Intface.Send_LatchButton_Event(
-                    M_buttonbarfunc.StakeoutLineParallelOffset,
+                    M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_OFFSET,
                     Math.Abs(this.WantedOffset) > 0);
                 this.Intface.Send_LatchButton_Event(
-                    M_buttonbarfunc.NodeStakeout,
+                    M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_THROUGHNODE,
                     this.AngularPoint.IsValid());
             }
 
             if (this.WantedStakeoutLineMode == StakeoutLineType.ObliqueAngle)
             {
                 this.Intface.Send_LatchButton_Event(
-                   M_buttonbarfunc.ObliqueAngle,
+                   M_buttonbarfunc.STAKEOUT_LINE_ANGLED_ANGLE,
                    Math.Abs(this.WantedAngularAngle) > 0);
 
                 this.Intface.Send_LatchButton_Event(
-                    M_buttonbarfunc.ObliqueAngularOffset,
+                    M_buttonbarfunc.STAKEOUT_LINE_ANGLED_OFFSET,
                     Math.Abs(this.WantedOffset) > 0);
             }
 
-            this.Intface.Send_LatchButton_Event(M_buttonbarfunc.NodeParallelOffset,
+            this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_NODEOFFSET,
                 Math.Abs(this.WantedProlongation) > 0);
         }
 
@@ -757,17 +757,17 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // affect the reference points.
             var copyOfDestinationNode = new coord(destinationNode.x, destinationNode.y, destinationNode.z, destinationNode.type);
 
-            if (this.pendingSnapFunction == M_buttonbarfunc.AddStakeoutLinePointOne)
+            if (this.pendingSnapFunction == M_buttonbarfunc.STAKEOUT_LINE_NODE1)
             {
                 this.P1 = copyOfDestinationNode;
             }
 
-            if (this.pendingSnapFunction == M_buttonbarfunc.AddStakeoutLinePointTwo)
+            if (this.pendingSnapFunction == M_buttonbarfunc.STAKEOUT_LINE_NODE2)
             {
                 this.P2 = copyOfDestinationNode;
             }
 
-            if (this.pendingSnapFunction == M_buttonbarfunc.NodeStakeout)
+            if (this.pendingSnapFunction == M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_THROUGHNODE)
             {
                 this.AngularPoint = copyOfDestinationNode;
             }
@@ -802,9 +802,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             this.REceivedMapClick();
 
             var messageId = "_ra_ref1";
-            if (buttonbarfunc == M_buttonbarfunc.AddStakeoutLinePointTwo)
+            if (buttonbarfunc == M_buttonbarfunc.STAKEOUT_LINE_NODE2)
                 messageId = "_ra_ref2";
-            else if (buttonbarfunc == M_buttonbarfunc.NodeStakeout)
+            else if (buttonbarfunc == M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_THROUGHNODE)
                 messageId = "_ra_thro";
             this.Intface.SendNotification(this.translationManager.GetTranslationFromId(messageId), ToastType.Warning);
 
@@ -824,22 +824,22 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             switch (this.pendingSnapFunction)
             {
-                case M_buttonbarfunc.AddStakeoutLinePointOne:
+                case M_buttonbarfunc.STAKEOUT_LINE_NODE1:
                     if ((!this.P1.IsValid()))
                     {
-                        this.Intface.Send_LatchButton_Event(M_buttonbarfunc.AddStakeoutLinePointOne, false);
+                        this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_NODE1, false);
                     }
                     break;
-                case M_buttonbarfunc.AddStakeoutLinePointTwo:
+                case M_buttonbarfunc.STAKEOUT_LINE_NODE2:
                     if ((!this.P2.IsValid()))
                     {
-                        this.Intface.Send_LatchButton_Event(M_buttonbarfunc.AddStakeoutLinePointTwo, false);
+                        this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_NODE2, false);
                     }
                     break;
-                case M_buttonbarfunc.NodeStakeout:
+                case M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_THROUGHNODE:
                     if ((!this.AngularPoint.IsValid()))
                     {
-                        this.Intface.Send_LatchButton_Event(M_buttonbarfunc.NodeStakeout, false);
+                        this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_THROUGHNODE, false);
                     }
                     break;
             }
@@ -898,7 +898,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // The alert lists No and then Yes; only index 2 exits, which assumes the choice index
             // here starts at 1.
             if (index != 2) return;
-            this.Intface.BroadcastMainButtonEvent(M_buttonbarfunc.StakeoutLineExit);
+            this.Intface.BroadcastMainButtonEvent(M_buttonbarfunc.STAKEOUT_LINE_EXIT);
         }
     }
 }

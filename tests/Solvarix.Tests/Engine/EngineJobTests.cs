@@ -140,15 +140,15 @@ namespace Solvarix.Tests.Engine
         {
             await CreateAndOpen();
             _s.respond_menu_bilatnode();
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_node1);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_NODE1);
             Tap(0, 0, messageid.BILAT);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_node2);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_NODE2);
             Tap(10, 0, messageid.BILAT);
             _keypad.doubleValue1 = 6;
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_dist1);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_DIST1);
             _keypad.doubleValue1 = 8;
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_dist2);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_addnode);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_DIST2);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_CREATE);
             _s.StoreBilateration(_checked);
 
             Assert.Equal(3, _s.Store.NODE_FreenodeCount);
@@ -183,13 +183,13 @@ namespace Solvarix.Tests.Engine
             await CreateAndOpen();
             AnswerKeypads(5.0);
             _s.respond_menu_constrStart();
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.m_Coordinates_Parallel);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Beg_of_act_con);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_PARALLEL);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE1);
             Tap(0, 0, messageid.constructnode);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_End_of_act_con);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE2);
             Tap(10, 0, messageid.constructnode);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Offset_parallel);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Latch_OK);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_OK);
 
             // OK keeps the line in the store's construction list (a parallel is not read back
             // with the project: the reader takes only the direct-coordinate kinds).

@@ -86,15 +86,15 @@ namespace Solvarix.Tests.Engine
             _s.SendData += (o, e) => pnr = e.data;
 
             _s.respond_menu_chainnode();
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_start);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CH_NODE1);
             Tap(0, 0, messageid.request_node);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_end);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CH_NODE2);
             Tap(100, 0, messageid.request_node);
             _keypad.doubleValue1 = 30;
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_chain);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CH_CHAIN);
             _keypad.doubleValue1 = 10;
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_offset);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_accept);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CH_OFFSET);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CH_CREATE);
 
             // The point-number check hands the solution back to the engine, which stores it.
             var data = Assert.IsType<ChainAndOffsetType>(pnr);
@@ -117,12 +117,12 @@ namespace Solvarix.Tests.Engine
             _s.TopMessageEvent += (o, e) => message = e.a_string;
 
             _s.respond_menu_chainnode();
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_start);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CH_NODE1);
             Tap(0, 0, messageid.request_node);
             _keypad.doubleValue1 = 30;
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_chain);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_offset);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.chainoffset_accept);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CH_CHAIN);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CH_OFFSET);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CH_CREATE);
 
             Assert.Null(pnr);
             Assert.StartsWith("_ChainOffsetMess1", message);
@@ -139,7 +139,7 @@ namespace Solvarix.Tests.Engine
             };
 
             _s.respond_menu_Id();
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.noselectiondrapeonline);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.ID_MEAS_REF);
             Tap(0, 0, messageid.picker_frame);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.focuslock);
             Tap(3, 4, messageid.picker_frame);
