@@ -488,12 +488,12 @@ namespace Solvarix.Tests.Engine
             _s.respond_menu_stakeout(M_buttonbarfunc.navigateline, new List<int> { 800, 600 }, false);
             SolvarixModel.Instance.ApplicationManager.mainButtonMode = MainButtonMode.STAKE_OUT_LINE;
 
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.AddStakeoutLinePointOne);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.STAKEOUT_LINE_NODE1);
             Tap(0, 0, messageid.NodeWasFound);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.AddStakeoutLinePointTwo);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.STAKEOUT_LINE_NODE2);
             Tap(100, 0, messageid.NodeWasFound);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.StakeoutLineParallelOffset);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BasicStakeoutLineAccept);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_OFFSET);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.STAKEOUT_LINE_OK);
             _s.logGPSpoint(Fix(40, 5.01, 1), false);
             await SaveAndReopen();
 
