@@ -53,8 +53,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         newGPS = 39,
         none = 40,
         VroamTS = 41,
-        // The plain node: the store's free-node list (stakeout reads a target from it under this
-        // name) and the kind a free node reports (the recorder keeps it under this name).
         kshape = 43,
         PROCESSED = 44,
         Observation = 45,
