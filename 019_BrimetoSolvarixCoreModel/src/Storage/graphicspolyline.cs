@@ -14,24 +14,24 @@ namespace Brimeto.Solvarix.Core.Model.Storage
       public bool fillme = false;
         public graphicspolyline()
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.polyline;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphPolyPolyline;
         }
 
         public graphicspolyline(IGraphicWrapper graphicWrapper) : base(graphicWrapper)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.polyline;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphPolyPolyline;
         }
 
         public graphicspolyline(IGraphicWrapper graphicWrapper, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.polyline;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphPolyPolyline;
         }
 
         public graphicspolyline(IGraphicWrapper graphicWrapper, List<int> nodeindices, int layerIndex, int lineStyleIndex, int areaStyleIndex)
             : base(graphicWrapper, layerIndex, lineStyleIndex, areaStyleIndex)
         {
-            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.polyline;
+            base.id = Brimeto.Solvarix.Storage.Core.Types.GraphicType.GraphPolyPolyline;
 
             foreach (int i in nodeindices)
                 nodes.Add(i);
@@ -85,8 +85,8 @@ namespace Brimeto.Solvarix.Core.Model.Storage
             {
                // Ends are read as free nodes; if the lookup or cast throws, the catch makes the
                // shape count as open instead of failing.
-               var o1 = (freenode)(st.NODE_GetData(nodes[0], Brimeto.Solvarix.Storage.Core.Types.PointType.freenode));
-               var o2 = (freenode)(st.NODE_GetData(nodes[nodes.Count - 1], Brimeto.Solvarix.Storage.Core.Types.PointType.freenode));
+               var o1 = (freenode)(st.NODE_GetData(nodes[0], Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode));
+               var o2 = (freenode)(st.NODE_GetData(nodes[nodes.Count - 1], Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode));
                var c1 = o1.c;
 
                 // Distinct node indices that sit at identical coordinates still close the area.
