@@ -22,12 +22,12 @@ namespace Brimeto.Solvarix.Core.Model
             {
                 switch (CurrentGraphic)
                 {
-                    case EscodeType.OBS_LINE:
-                    case EscodeType.PIPELINE:
+                    case EscodeType.PolyLine:
+                    case EscodeType.Curve:
                         commitpolygraphics(false, closeEscodeAutomatic);
                         return true;
-                    case EscodeType.GAR_STAR:
-                    case EscodeType.SECTOR:
+                    case EscodeType.ARC3:
+                    case EscodeType.PAST_ARC3:
                         // An open star or sector is only committed when the remaining node count
                         // equals GetRemainingNodesforGFx(CurrentGraphic). Any other count shows a message and returns
                         // false, so nothing is drawn.
@@ -50,8 +50,8 @@ namespace Brimeto.Solvarix.Core.Model
             {
                 switch (CurrentGraphic)
                 {
-                    case EscodeType.OBS_LINE:
-                    case EscodeType.PIPELINE:
+                    case EscodeType.PolyLine:
+                    case EscodeType.Curve:
                         // Closing a line or pipeline needs at least two placed points. The closure
                         // re-adds the first point's node so the figure ends where it began.
                         if (PointsPlaced >= 2)
@@ -69,8 +69,8 @@ namespace Brimeto.Solvarix.Core.Model
                             intface.Messx_Simple(GetTrlText("_messx15"), GetTrlText("_Notavail"));
                             return false;
                         }
-                    case EscodeType.GAR_STAR:
-                    case EscodeType.SECTOR:
+                    case EscodeType.ARC3:
+                    case EscodeType.PAST_ARC3:
                         // With one node remaining, the figure is closed on the first point, using
                         // the current graphic type.
                         if (RemainingNodes == 1)

@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Core.Model {
           {
             switch (ThePointsList[0].Graphic)
             {
-              case EscodeType.POINTE_polyline:
+              case EscodeType.PolyLine:
               case EscodeType.POINTE_morphpoly:
               case EscodeType.POINTE_arc_3p:
               case EscodeType.POINTE_circle_any_RadiusBySettings:
@@ -211,7 +211,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 break;
                 #endregion
               }
-            case EscodeType.POINTE_polyline:
+            case EscodeType.PolyLine:
               {
                 #region POINTE_polyline
                 //find last polyline pointe, if any
@@ -220,7 +220,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 // Finds the end of the polyline run: the first point of another type, clamped to
                 // the last placed point. A following craft side point is excluded here because the
                 // craft side case consumes it.
-                for (; last < PointsPlaced; last++) if (ThePointsList[last].Graphic != EscodeType.POINTE_polyline) break;
+                for (; last < PointsPlaced; last++) if (ThePointsList[last].Graphic != EscodeType.PolyLine) break;
                 if (last >= PointsPlaced) last = PointsPlaced - 1;
                 if (ThePointsList[last].Graphic == EscodeType.POINTE_craft_side)
                   last--;
@@ -403,7 +403,7 @@ namespace Brimeto.Solvarix.Core.Model {
         {
           int indx = PointsPlaced - 1;
           EscodeType graph = ThePointsList[indx].Graphic;
-          if (graph == EscodeType.POINTE_polyline)
+          if (graph == EscodeType.PolyLine)
           {
             EscodeType graph2 = ThePointsList[indx - 1].Graphic;
             if (graph2 == EscodeType.POINTE_craft_side || graph2 == EscodeType.POINTE_arc_3p)

@@ -67,16 +67,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         CircularArcSpecial = 59,
         UnknownEnclosedArea = 60,
         UnKnown = 61,
-        // The open polyline and its arc stretches under the names the code builds and ends a
-        // feature with: the polymix builder reads a polyline point as LINE, the feature commit as
-        // POINTE_polyline; ending a feature commits an open polyline or curve (OBS_LINE,
-        // PIPELINE) or a finished arc stretch (GAR_STAR, SECTOR).
-        LINE = PolyLine,
-        POINTE_polyline = PolyLine,
-        OBS_LINE = PolyLine,
-        PIPELINE = Curve,
-        GAR_STAR = ARC3,
-        SECTOR = PAST_ARC3,
         MultiPolygon = 62,
         MultiLine = 63,
         Freehand = 64,
