@@ -558,6 +558,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		LatitudeDMS = 24,
 		Longitude = 25,
 		LongitudeDMS = 26,
+		// The lat/lon keypad's azimuth entry (010), which stood under no name here.
+		Azimuth = 27,
     }
 
 	public enum ButtonEvent

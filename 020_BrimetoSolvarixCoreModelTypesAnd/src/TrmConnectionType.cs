@@ -49,5 +49,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         IPDiffCorrections = 38,
         IPPosition = 39,
         WiFiCorrections = 40,
+        // Offered by the receiver dialog (010) under these names, which stood under no name here.
+        BrimetoSerial = 41,
+        Infrared = 42,
     }
 }

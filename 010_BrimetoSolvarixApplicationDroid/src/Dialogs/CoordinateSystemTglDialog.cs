@@ -317,7 +317,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             // Caches whether the GNSS driver reports the Brimeto manufacturer at the time the
             // dialog is constructed. A receiver change after that is not reflected.
-            _gpsIsBrimeto = _gnssDriverModel.gps7_manu == gpsmanufacturer.Brimeto;
+            _gpsIsBrimeto = _gnssDriverModel.gps7_manu == gpsmanufacturer.brimeto;
 
             _survey_system = _ignssSettingManager.Survey_SystemSelected;
             _survey_zone = _ignssSettingManager.Survey_ZoneSelected;

@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         public GNSSQualityDialog()
         {
             angle = Model.Instance.UnitManager.angleunit;
-            if (angle == angleunittype.radian) angle = angleunittype.degree;
+            if (angle == angleunittype.RADIANS) angle = angleunittype.DECIMALDEGREE;
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             gnssQualityDialogView = wizardPage;
             angle = Model.Instance.UnitManager.angleunit;
-            if (angle == angleunittype.radian) angle = angleunittype.degree;
+            if (angle == angleunittype.RADIANS) angle = angleunittype.DECIMALDEGREE;
             GetView();
             ReferenceStrings();
             gnssQualityDialogView.Invalidate();
@@ -398,17 +398,17 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     {
                         threshold = Convert.ToDouble(elevMaskView.Text, NumberFormatInfo.InvariantInfo);
 
-                        if (Model.Instance.UnitManager.angleunit == angleunittype.radian)
+                        if (Model.Instance.UnitManager.angleunit == angleunittype.RADIANS)
                         {
                             unitCarrier = true;
-                            Model.Instance.UnitManager.angleunit = angleunittype.degree;
+                            Model.Instance.UnitManager.angleunit = angleunittype.DECIMALDEGREE;
                         }
 
                         threshold = SolvarixUnits.ConvertToDegree(threshold);
 
                         if (unitCarrier == true)
                         {
-                            Model.Instance.UnitManager.angleunit = angleunittype.radian;
+                            Model.Instance.UnitManager.angleunit = angleunittype.RADIANS;
                         }
 
                         // An out-of-range mask aborts at once with a toast. The RMS fields are

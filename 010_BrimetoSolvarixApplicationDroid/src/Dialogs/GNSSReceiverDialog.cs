@@ -490,12 +490,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131624463) + " - " + solvarixScanResult.Ssid);
                         break;
                     }
-                case TrmConnectionType.Bt:
+                case TrmConnectionType.BT:
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131623964));
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131623964) + " - " + sdkParams.BTName);
                     break;
                 case TrmConnectionType.BrimetoSerial:
-                case TrmConnectionType.Rs232:
+                case TrmConnectionType.Serial:
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131624398));
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131624398) + " - " + sdkParams.Host + ":" + sdkParams.PortIP);
                     break;
@@ -503,7 +503,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131623943));
                     ClearConnection();
                     break;
-                case TrmConnectionType.UsbCDC:
+                case TrmConnectionType.Usb:
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131624358));
                     ClearConnection();
                     break;
@@ -551,11 +551,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             // Any manufacturer outside the three this dialog can list falls back to the local
             // device. This keeps the manufacturer spinner index valid.
-            if (Gpsmanufacturer != gpsmanufacturer.GPSM_RECEIVER_UBLOX && Gpsmanufacturer != gpsmanufacturer.GPSM_RECEIVER_BRIMETO && Gpsmanufacturer != gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL)
+            if (Gpsmanufacturer != gpsmanufacturer.ublox && Gpsmanufacturer != gpsmanufacturer.brimeto && Gpsmanufacturer != gpsmanufacturer.android)
             {
-                Gpsmanufacturer = gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL;
+                Gpsmanufacturer = gpsmanufacturer.android;
                 LocalModel = GpsModel.Subeo;
-                previousDevice.Manufacturer = gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL;
+                previousDevice.Manufacturer = gpsmanufacturer.android;
                 previousDevice.GnssModel = GpsModel.Subeo;
             }
             // These models keep their connection in the stored SDK parameters, so every field is
@@ -590,7 +590,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             else if (LocalModel == GpsModel.LiteTSCapableBase || LocalModel == GpsModel.Brimeto_R9 || LocalModel == GpsModel.TSCapableBase || LocalModel == GpsModel.BrimetoR9Base)
             {
-                sdkParams.Connection = TrmConnectionType.UsbCDC;
+                sdkParams.Connection = TrmConnectionType.Usb;
                 virtualPoleState = ViewStates.Visible;
                 virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.None;
                 virtualPoleCheckBox.Checked = UseVirtualPole && ExternalGNSSAntenna == TrotterGnssAntenna.None;
@@ -616,24 +616,24 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // empty.
             if (gnssDriverModel.BaseMode)
             {
-                manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.GPSM_RECEIVER_BRIMETO));
-                manufacturers.Add(gpsmanufacturer.GPSM_RECEIVER_BRIMETO);
+                manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.brimeto));
+                manufacturers.Add(gpsmanufacturer.brimeto);
             }
             else
             {
                 switch (licensing.LicenseFlavor)
                 {
                     case LicensingFlavor.Standard:
-                        manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL));
-                        manufacturers.Add(gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL);
+                        manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.android));
+                        manufacturers.Add(gpsmanufacturer.android);
                         break;
                     case LicensingFlavor.Advanced:
-                        manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL));
-                        manufacturers.Add(gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL);
-                        manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.GPSM_RECEIVER_BRIMETO));
-                        manufacturers.Add(gpsmanufacturer.GPSM_RECEIVER_BRIMETO);
-                        manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.GPSM_RECEIVER_UBLOX));
-                        manufacturers.Add(gpsmanufacturer.GPSM_RECEIVER_UBLOX);
+                        manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.android));
+                        manufacturers.Add(gpsmanufacturer.android);
+                        manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.brimeto));
+                        manufacturers.Add(gpsmanufacturer.brimeto);
+                        manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.ublox));
+                        manufacturers.Add(gpsmanufacturer.ublox);
                         break;
                 }
             }
@@ -683,7 +683,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             ViewStates modelState = ViewStates.Gone;
             switch (manufacturer)
             {
-                case gpsmanufacturer.GPSM_RECEIVER_BRIMETO:
+                case gpsmanufacturer.brimeto:
                     {
                         modelsSelectable = true;
                         modelNames.Clear();
@@ -745,7 +745,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         modelState = ViewStates.Visible;
                         break;
                     }
-                case gpsmanufacturer.GPSM_RECEIVER_UBLOX:
+                case gpsmanufacturer.ublox:
                     {
                         modelsSelectable = true;
                         modelNames.Clear();
@@ -766,7 +766,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     }
                 // The local device has a single fixed model. The model row and all model-specific
                 // options are hidden, and LocalModel is forced so the later lookup finds it.
-                case gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL:
+                case gpsmanufacturer.android:
                     {
                         modelsSelectable = false;
                         modelNames.Clear();
@@ -826,7 +826,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             else if (LocalModel == GpsModel.LiteTSCapableBase || LocalModel == GpsModel.Brimeto_R9 || LocalModel == GpsModel.TSCapableBase || LocalModel == GpsModel.BrimetoR9Base)
             {
-                sdkParams.Connection = TrmConnectionType.UsbCDC;
+                sdkParams.Connection = TrmConnectionType.Usb;
             }
             n();
         }
@@ -867,15 +867,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131624463) + " - " + solvarixScanResult.Ssid);
                         break;
                     }
-                case TrmConnectionType.Bt:
+                case TrmConnectionType.BT:
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131623964) + " - " + sdkParams.BTName);
                     break;
                 case TrmConnectionType.BrimetoSerial:
-                case TrmConnectionType.Rs232:
+                case TrmConnectionType.Serial:
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131624398) + " - " + sdkParams.Host + ":" + sdkParams.PortIP);
                     break;
                 case TrmConnectionType.Infrared:
-                case TrmConnectionType.UsbCDC:
+                case TrmConnectionType.Usb:
                     ClearConnection();
                     break;
             }
@@ -947,11 +947,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             else if (LocalModel == GpsModel.LiteTSCapableBase || LocalModel == GpsModel.Brimeto_R9 || LocalModel == GpsModel.TSCapableBase || LocalModel == GpsModel.BrimetoR9Base)
             {
-                sdkParams.Connection = TrmConnectionType.UsbCDC;
+                sdkParams.Connection = TrmConnectionType.Usb;
             }
             else if (LocalModel == GpsModel.Catalyst_EM100Receiver)
             {
-                sdkParams.Connection = TrmConnectionType.Rs232;
+                sdkParams.Connection = TrmConnectionType.Serial;
             }
         }
 
@@ -1049,7 +1049,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         {
                             hostActivity = base.Activity;
                         }
-                        communicationHelper.QueryCommunication(TrmConnectionType.Bt);
+                        communicationHelper.QueryCommunication(TrmConnectionType.BT);
                     }
                     break;
                 case 1:
@@ -1093,20 +1093,20 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131624463));
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131624463) + " - " + solvarixScanResult.Ssid);
                     return true;
-                case TrmConnectionType.Bt:
-                    sdkParams.Connection = TrmConnectionType.Bt;
+                case TrmConnectionType.BT:
+                    sdkParams.Connection = TrmConnectionType.BT;
                     sdkParams.BTName = parameters.BTName;
                     sdkParams.BTAdress = parameters.BTAdress;
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131623964));
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131623964) + " - " + sdkParams.BTName);
                     return true;
                 case TrmConnectionType.BrimetoSerial:
-                case TrmConnectionType.Rs232:
+                case TrmConnectionType.Serial:
                     // The serial branch keeps whichever of the two serial types was chosen.
                     sdkParams.Connection = TrmConnectionType.BrimetoSerial;
-                    if (connectionType == TrmConnectionType.Rs232)
+                    if (connectionType == TrmConnectionType.Serial)
                     {
-                        sdkParams.Connection = TrmConnectionType.Rs232;
+                        sdkParams.Connection = TrmConnectionType.Serial;
                     }
                     sdkParams.Host = parameters.Host;
                     sdkParams.PortIP = parameters.PortIP;
@@ -1118,8 +1118,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131623943));
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131623943));
                     return true;
-                case TrmConnectionType.UsbCDC:
-                    sdkParams.Connection = TrmConnectionType.UsbCDC;
+                case TrmConnectionType.Usb:
+                    sdkParams.Connection = TrmConnectionType.Usb;
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131624358));
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131624358));
                     return true;
@@ -1141,19 +1141,19 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 // A cleared connection is Undefined. Before saving, these fallbacks put back the
                 // fixed type for models whose connection is not user-chosen.
-                if (LocalModel == GpsModel.EM100Receiver && sdkParams.Connection == TrmConnectionType.Undefined)
+                if (LocalModel == GpsModel.EM100Receiver && sdkParams.Connection == TrmConnectionType.Unknown)
                 {
                     sdkParams.Connection = TrmConnectionType.Infrared;
                 }
-                if ((LocalModel == GpsModel.LiteTSCapableBase && sdkParams.Connection == TrmConnectionType.Undefined) || (LocalModel == GpsModel.Brimeto_R9 && sdkParams.Connection == TrmConnectionType.Undefined) || (LocalModel == GpsModel.TSCapableBase && sdkParams.Connection == TrmConnectionType.Undefined) || (LocalModel == GpsModel.BrimetoR9Base && sdkParams.Connection == TrmConnectionType.Undefined))
+                if ((LocalModel == GpsModel.LiteTSCapableBase && sdkParams.Connection == TrmConnectionType.Unknown) || (LocalModel == GpsModel.Brimeto_R9 && sdkParams.Connection == TrmConnectionType.Unknown) || (LocalModel == GpsModel.TSCapableBase && sdkParams.Connection == TrmConnectionType.Unknown) || (LocalModel == GpsModel.BrimetoR9Base && sdkParams.Connection == TrmConnectionType.Unknown))
                 {
-                    sdkParams.Connection = TrmConnectionType.UsbCDC;
+                    sdkParams.Connection = TrmConnectionType.Usb;
                 }
-                if (LocalModel == GpsModel.Catalyst_EM100Receiver && sdkParams.Connection == TrmConnectionType.Undefined)
+                if (LocalModel == GpsModel.Catalyst_EM100Receiver && sdkParams.Connection == TrmConnectionType.Unknown)
                 {
-                    sdkParams.Connection = TrmConnectionType.Rs232;
+                    sdkParams.Connection = TrmConnectionType.Serial;
                 }
-                if (Gpsmanufacturer == gpsmanufacturer.GPSM_RECEIVER_SUBEO_LOCAL)
+                if (Gpsmanufacturer == gpsmanufacturer.android)
                 {
                     solvarix.SendGeneralSignal(this, GeneralSignal.MGS_IMU_DEVICE_SELECTED);
                 }
@@ -1163,7 +1163,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     return;
                 }
                 closedByButton = true;
-                if (Gpsmanufacturer == gpsmanufacturer.GPSM_RECEIVER_BRIMETO && (LocalModel == GpsModel.EM100Receiver || LocalModel == GpsModel.CatalystLiteTSCapableWithClear5Comms))
+                if (Gpsmanufacturer == gpsmanufacturer.brimeto && (LocalModel == GpsModel.EM100Receiver || LocalModel == GpsModel.CatalystLiteTSCapableWithClear5Comms))
                 {
                     // Awaited before Dismiss so the follow-up dialog can be opened while the
                     // activity is still in front.
@@ -1181,7 +1181,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 // Every device except the Brimeto EM100 gets the receiver info dialog. The EM100
                 // instead gets the licence refresh and the permission check.
-                if (Gpsmanufacturer != gpsmanufacturer.GPSM_RECEIVER_BRIMETO || LocalModel != GpsModel.EM100Receiver)
+                if (Gpsmanufacturer != gpsmanufacturer.brimeto || LocalModel != GpsModel.EM100Receiver)
                 {
                     DeviceInfo deviceInfo = GetDeviceInfo();
                     // StopGnssAfterInfo is the callback, so a unit that was started only for
@@ -1286,7 +1286,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 solvarix.SetGNSSdevice(Gpsmanufacturer, LocalModel, gnssDriverModel.gps7_extAntenna, string.Empty, null, sdkParams, 4);
                 // For these receivers, if no correction source has been set up yet, RTK setup
                 // opens with the Brimeto correction hub preselected.
-                if (Gpsmanufacturer == gpsmanufacturer.GPSM_RECEIVER_BRIMETO && (LocalModel == GpsModel.EM100Receiver || LocalModel == GpsModel.CatalystLiteTSCapableWithClear5Comms) && solvarix.GNSSUnit != null && solvarix.GNSSUnit.CorrectionParams != null && (solvarix.GNSSUnit.CorrectionParams.CommonName.Equals("unset") || solvarix.GNSSUnit.CorrectionParams.mode == 0))
+                if (Gpsmanufacturer == gpsmanufacturer.brimeto && (LocalModel == GpsModel.EM100Receiver || LocalModel == GpsModel.CatalystLiteTSCapableWithClear5Comms) && solvarix.GNSSUnit != null && solvarix.GNSSUnit.CorrectionParams != null && (solvarix.GNSSUnit.CorrectionParams.CommonName.Equals("unset") || solvarix.GNSSUnit.CorrectionParams.mode == 0))
                 {
                     GPS_CorrCombined_params correctioninfo = new GPS_CorrCombined_params("Brimeto Correction Hub", GpsCorrectionMode.GPSCORRMODE_CORS_UNKNOWN);
                     solvarix.GNSSUnit.ShowRTKConfig(GPS_CorrectionMode.GPSCORRMODE_CORS_UNKNOWN, correctioninfo, "Brimeto Correction Hub", "Brimeto Correction Hub");

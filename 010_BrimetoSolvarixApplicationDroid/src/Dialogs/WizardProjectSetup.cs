@@ -416,7 +416,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 case WizardPage.GpsReceiver:
                     return gnssReceiverDialog.StoreValues();
                 case WizardPage.GpsCorrection:
-                    if (gnssReceiverDialog.Gpsmanufacturer == gpsmanufacturer.None)
+                    if (gnssReceiverDialog.Gpsmanufacturer == gpsmanufacturer.none)
                         break;
                     return gnssCorrectionsDialog.StoreValues();
                 case WizardPage.GpsQuality:
@@ -445,7 +445,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             // With no receiver, the correction page (3) was skipped going forward, so Previous
             // from quality (4) returns to the receiver page (2).
-            if (gnssReceiverDialog.Gpsmanufacturer == gpsmanufacturer.None && wizardPageController.DisplayedChild == 4)
+            if (gnssReceiverDialog.Gpsmanufacturer == gpsmanufacturer.none && wizardPageController.DisplayedChild == 4)
             {
                 wizardPageController.DisplayedChild = 2;
                 return;
@@ -463,7 +463,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             // With no receiver, the correction page is skipped: receiver (2) goes straight to
             // quality (4).
-            if (gnssReceiverDialog.Gpsmanufacturer == gpsmanufacturer.None && wizardPageController.DisplayedChild == 2)
+            if (gnssReceiverDialog.Gpsmanufacturer == gpsmanufacturer.none && wizardPageController.DisplayedChild == 2)
             {
                 wizardPageController.DisplayedChild = 4;
                 return;

@@ -127,21 +127,21 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // whatever unit the caller passed.
             if (!globalallowunitconvertion)
             {
-                angletype = angleunittype.degrees;
+                angletype = angleunittype.DECIMALDEGREE;
             }
-            // When allownegative is true, the plain keypad types are chosen; otherwise the "10"
-            // variants are used. OnUnitClick cycles within the same family, so this choice holds
+            // When allownegative is true, the signed keypad types are chosen; otherwise the unsigned
+            // ones. OnUnitClick cycles within the same family, so this choice holds
             // for the whole life of the dialog.
             switch (angletype)
             {
-                case angleunittype.gddmmss:
-                    keypadtype = (allownegative) ? Keypadtype.gddmmss : Keypadtype.gddmmss10;
+                case angleunittype.DMS:
+                    keypadtype = (allownegative) ? Keypadtype.angle_signeddms : Keypadtype.angle_unsigneddms;
                     break;
-                case angleunittype.gradians:
-                    keypadtype = (allownegative) ? Keypadtype.gradians : Keypadtype.gradians10;
+                case angleunittype.GONS:
+                    keypadtype = (allownegative) ? Keypadtype.angle_signedgons : Keypadtype.angle_unsignedgons;
                     break;
                 default:
-                    keypadtype = (allownegative) ? Keypadtype.degreesdecimal : Keypadtype.degreesdecimal10;
+                    keypadtype = (allownegative) ? Keypadtype.angle_signeddecimal : Keypadtype.angle_unsigneddecimal;
                     break;
             }
 
@@ -367,14 +367,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                         switch (keypadtype)
                         {
-                            case Keypadtype.degreesdecimal:
-                            case Keypadtype.degreesdecimal10:
-                            case Keypadtype.gradians:
-                            case Keypadtype.gradians10:
+                            case Keypadtype.angle_signeddecimal:
+                            case Keypadtype.angle_unsigneddecimal:
+                            case Keypadtype.angle_signedgons:
+                            case Keypadtype.angle_unsignedgons:
                                 hasNoDMSs = true;
                                 break;
-                            case Keypadtype.gddmmss:
-                            case Keypadtype.gddmmss10:
+                            case Keypadtype.angle_signeddms:
+                            case Keypadtype.angle_unsigneddms:
                                 if (!entrytext.Text.EndsWith(degreeChar.ToString()) && !entrytext.Text.EndsWith(minuteChar.ToString()) && !entrytext.Text.EndsWith(secondChar.ToString()))
                                 {
                                     hasNoDMSs = false;
@@ -495,8 +495,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                             switch (keypadtype)
                             {
-                                case Keypadtype.degreesdecimal:
-                                case Keypadtype.degreesdecimal10:
+                                case Keypadtype.angle_signeddecimal:
+                                case Keypadtype.angle_unsigneddecimal:
                                     try
                                     {
                                         // An unparsable entry yields 0 here and is still reported
@@ -508,8 +508,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                         outputindegrees = 0;
                                     }
                                     break;
-                                case Keypadtype.gddmmss:
-                                case Keypadtype.gddmmss10:
+                                case Keypadtype.angle_signeddms:
+                                case Keypadtype.angle_unsigneddms:
                                     outputstring = StripDmsSymbols(outputstring);
                                     Char[] charSeparators1 = new Char[] { ' ' };
                                     // RemoveEmptyEntries drops the empty part left by a trailing
@@ -541,8 +541,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                         outputindegrees = 0;
                                     }
                                     break;
-                                case Keypadtype.gradians:
-                                case Keypadtype.gradians10:
+                                case Keypadtype.angle_signedgons:
+                                case Keypadtype.angle_unsignedgons:
                                     try
                                     {
                                         // In gon mode the entry is in gons and is converted, so
@@ -601,8 +601,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                     switch (keypadtype)
                     {
-                        case Keypadtype.degreesdecimal:
-                        case Keypadtype.degreesdecimal10:
+                        case Keypadtype.angle_signeddecimal:
+                        case Keypadtype.angle_unsigneddecimal:
                             try
                             {
                                 angleindegrees = Double.Parse(tempstring, System.Globalization.NumberFormatInfo.InvariantInfo);
@@ -612,8 +612,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                 angleindegrees = 0;
                             }
                             break;
-                        case Keypadtype.gddmmss:
-                        case Keypadtype.gddmmss10:
+                        case Keypadtype.angle_signeddms:
+                        case Keypadtype.angle_unsigneddms:
                             string newtempstring1 = StripDmsSymbols(tempstring);
                             string[] stringSeparators1 = new string[] { " " };
                             string[] arrDMSResult1 = newtempstring1.Split(stringSeparators1, StringSplitOptions.RemoveEmptyEntries);
@@ -641,8 +641,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                 angleindegrees = 0;
                             }
                             break;
-                        case Keypadtype.gradians:
-                        case Keypadtype.gradians10:
+                        case Keypadtype.angle_signedgons:
+                        case Keypadtype.angle_unsignedgons:
                             Double gons;
                             try
                             {
@@ -661,26 +661,26 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             // The cycle order is decimal degrees, then DMS, then gons, then back to decimal
             // degrees, within the same negative or non-negative family.
-            Keypadtype nextkeypadtype = Keypadtype.degreesdecimal;
+            Keypadtype nextkeypadtype = Keypadtype.angle_signeddecimal;
             switch (keypadtype)
             {
-                case Keypadtype.degreesdecimal:
-                    nextkeypadtype = Keypadtype.gddmmss;
+                case Keypadtype.angle_signeddecimal:
+                    nextkeypadtype = Keypadtype.angle_signeddms;
                     break;
-                case Keypadtype.gddmmss:
-                    nextkeypadtype = Keypadtype.gradians;
+                case Keypadtype.angle_signeddms:
+                    nextkeypadtype = Keypadtype.angle_signedgons;
                     break;
-                case Keypadtype.gradians:
-                    nextkeypadtype = Keypadtype.degreesdecimal;
+                case Keypadtype.angle_signedgons:
+                    nextkeypadtype = Keypadtype.angle_signeddecimal;
                     break;
-                case Keypadtype.degreesdecimal10:
-                    nextkeypadtype = Keypadtype.gddmmss10;
+                case Keypadtype.angle_unsigneddecimal:
+                    nextkeypadtype = Keypadtype.angle_unsigneddms;
                     break;
-                case Keypadtype.gddmmss10:
-                    nextkeypadtype = Keypadtype.gradians10;
+                case Keypadtype.angle_unsigneddms:
+                    nextkeypadtype = Keypadtype.angle_unsignedgons;
                     break;
-                case Keypadtype.gradians10:
-                    nextkeypadtype = Keypadtype.degreesdecimal10;
+                case Keypadtype.angle_unsignedgons:
+                    nextkeypadtype = Keypadtype.angle_unsigneddecimal;
                     break;
             }
             // The field is cleared before keypadtype changes, so the text is never checked against
@@ -699,8 +699,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 switch (keypadtype)
                 {
-                    case Keypadtype.degreesdecimal:
-                    case Keypadtype.degreesdecimal10:
+                    case Keypadtype.angle_signeddecimal:
+                    case Keypadtype.angle_unsigneddecimal:
                         // F6 rounds to six decimals, and the trailing zeros and dot are trimmed.
                         // For example, 12.5 prints as "12.500000" and shows as "12.5", while 12
                         // shows as "12".
@@ -709,16 +709,16 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         while (strtext.EndsWith(".")) strtext = strtext.Substring(0, strtext.Length - 1);
                         while (strtext.EndsWith("-")) strtext = strtext.Substring(0, strtext.Length - 1);
                         break;
-                    case Keypadtype.gradians:
-                    case Keypadtype.gradians10:
+                    case Keypadtype.angle_signedgons:
+                    case Keypadtype.angle_unsignedgons:
                         double gons = SolvarixUnits.DegreesToGons(startingdegrees);
                         strtext = gons.ToString("F6", System.Globalization.NumberFormatInfo.InvariantInfo);
                         while (strtext.EndsWith("0")) strtext = strtext.Substring(0, strtext.Length - 1);
                         while (strtext.EndsWith(".")) strtext = strtext.Substring(0, strtext.Length - 1);
                         while (strtext.EndsWith("-")) strtext = strtext.Substring(0, strtext.Length - 1);
                         break;
-                    case Keypadtype.gddmmss:
-                    case Keypadtype.gddmmss10:
+                    case Keypadtype.angle_signeddms:
+                    case Keypadtype.angle_unsigneddms:
                         int deg = 0, min = 0;
                         double sec = 0;
                         bool negative = false;
@@ -889,10 +889,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             //Make sure its a valid entry and if not return false...
             switch (keypadtype)
             {
-                case Keypadtype.degreesdecimal:
-                case Keypadtype.degreesdecimal10:
-                case Keypadtype.gradians:
-                case Keypadtype.gradians10:
+                case Keypadtype.angle_signeddecimal:
+                case Keypadtype.angle_unsigneddecimal:
+                case Keypadtype.angle_signedgons:
+                case Keypadtype.angle_unsignedgons:
                     try
                     {
                         // Only parsability is checked here, so "-" alone fails while "1." passes.
@@ -904,8 +904,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         return false;
                     }
                     break;
-                case Keypadtype.gddmmss:
-                case Keypadtype.gddmmss10:
+                case Keypadtype.angle_signeddms:
+                case Keypadtype.angle_unsigneddms:
                     result = StripDmsSymbols(result);
                     charSeparators = new Char[] { ' ' };
                     arrDMSResult = result.Split(charSeparators);

@@ -171,31 +171,31 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				case DistUnitType.Feet:
 					if (_allownegative)
 					{
-						keypadmode = Keypadtype.FootnegativeActive;
+						keypadmode = Keypadtype.distance_signedfeet;
 					}
 					else
 					{
-						keypadmode = Keypadtype.FootActive;
+						keypadmode = Keypadtype.distance_unsignedfeet;
 					}
 					break;
 				case DistUnitType.USFeet:
 					if (_allownegative)
 					{
-						keypadmode = Keypadtype.USfootnegativeActive;
+						keypadmode = Keypadtype.distance_signedusfeet;
 					}
 					else
 					{
-						keypadmode = Keypadtype.USfootActive;
+						keypadmode = Keypadtype.distance_unsignedusfeet;
 					}
 					break;
 				default:
 					if (_allownegative)
 					{
-						keypadmode = Keypadtype.MetresNegativeActive;
+						keypadmode = Keypadtype.distance_signedmetres;
 					}
 					else
 					{
-						keypadmode = Keypadtype.MetresActive;
+						keypadmode = Keypadtype.distance_unsignedmetres;
 					}
 					break;
 			}
@@ -448,8 +448,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					outputinmetres = 0.0;
 					switch (keypadmode)
 					{
-						case Keypadtype.MetresActive:
-						case Keypadtype.MetresNegativeActive:
+						case Keypadtype.distance_unsignedmetres:
+						case Keypadtype.distance_signedmetres:
 							try
 							{
 								result = double.Parse(outputstring, NumberFormatInfo.InvariantInfo);
@@ -460,8 +460,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 							}
 							outputinmetres = result;
 							break;
-						case Keypadtype.FootActive:
-						case Keypadtype.FootnegativeActive:
+						case Keypadtype.distance_unsignedfeet:
+						case Keypadtype.distance_signedfeet:
 							try
 							{
 								result = double.Parse(outputstring, NumberFormatInfo.InvariantInfo);
@@ -474,8 +474,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 							// 0.3048, 10 ft gives 3.048.
 							outputinmetres = result * (double)SolvarixUnits.FEET_TO_METRES;
 							break;
-						case Keypadtype.USfootActive:
-						case Keypadtype.USfootnegativeActive:
+						case Keypadtype.distance_unsignedusfeet:
+						case Keypadtype.distance_signedusfeet:
 							try
 							{
 								result = double.Parse(outputstring, NumberFormatInfo.InvariantInfo);
@@ -532,8 +532,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				{
 					switch (keypadmode)
 					{
-						case Keypadtype.MetresActive:
-						case Keypadtype.MetresNegativeActive:
+						case Keypadtype.distance_unsignedmetres:
+						case Keypadtype.distance_signedmetres:
 							try
 							{
 								metres = double.Parse(text, NumberFormatInfo.InvariantInfo);
@@ -544,8 +544,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 								metres = 0.0;
 								break;
 							}
-						case Keypadtype.FootActive:
-						case Keypadtype.FootnegativeActive:
+						case Keypadtype.distance_unsignedfeet:
+						case Keypadtype.distance_signedfeet:
 							try
 							{
 								metres = double.Parse(text, NumberFormatInfo.InvariantInfo);
@@ -556,8 +556,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 							}
 							metres *= (double)SolvarixUnits.FEET_TO_METRES;
 							break;
-						case Keypadtype.USfootActive:
-						case Keypadtype.USfootnegativeActive:
+						case Keypadtype.distance_unsignedusfeet:
+						case Keypadtype.distance_signedusfeet:
 							try
 							{
 								metres = double.Parse(text, NumberFormatInfo.InvariantInfo);
@@ -573,26 +573,26 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			}
 			// The cycle is metres, feet, US feet, then back to metres, and it never leaves the
 			// signed or unsigned group.
-			Keypadtype nextmode = Keypadtype.MetresNegativeActive;
+			Keypadtype nextmode = Keypadtype.distance_signedmetres;
 			switch (keypadmode)
 			{
-				case Keypadtype.MetresNegativeActive:
-					nextmode = Keypadtype.FootnegativeActive;
+				case Keypadtype.distance_signedmetres:
+					nextmode = Keypadtype.distance_signedfeet;
 					break;
-				case Keypadtype.FootnegativeActive:
-					nextmode = Keypadtype.USfootnegativeActive;
+				case Keypadtype.distance_signedfeet:
+					nextmode = Keypadtype.distance_signedusfeet;
 					break;
-				case Keypadtype.USfootnegativeActive:
-					nextmode = Keypadtype.MetresNegativeActive;
+				case Keypadtype.distance_signedusfeet:
+					nextmode = Keypadtype.distance_signedmetres;
 					break;
-				case Keypadtype.MetresActive:
-					nextmode = Keypadtype.FootActive;
+				case Keypadtype.distance_unsignedmetres:
+					nextmode = Keypadtype.distance_unsignedfeet;
 					break;
-				case Keypadtype.FootActive:
-					nextmode = Keypadtype.USfootActive;
+				case Keypadtype.distance_unsignedfeet:
+					nextmode = Keypadtype.distance_unsignedusfeet;
 					break;
-				case Keypadtype.USfootActive:
-					nextmode = Keypadtype.MetresActive;
+				case Keypadtype.distance_unsignedusfeet:
+					nextmode = Keypadtype.distance_unsignedmetres;
 					break;
 			}
 			((TextView)ctlentry).Text = "";
@@ -610,27 +610,27 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				double value = 0.0;
 				switch (keypadmode)
 				{
-					case Keypadtype.MetresActive:
-					case Keypadtype.MetresNegativeActive:
+					case Keypadtype.distance_unsignedmetres:
+					case Keypadtype.distance_signedmetres:
 						value = startingmetres;
 						break;
-					case Keypadtype.FootActive:
-					case Keypadtype.FootnegativeActive:
+					case Keypadtype.distance_unsignedfeet:
+					case Keypadtype.distance_signedfeet:
 						value = startingmetres * (double)SolvarixUnits.METRES_TO_FEET;
 						break;
-					case Keypadtype.USfootActive:
-					case Keypadtype.USfootnegativeActive:
+					case Keypadtype.distance_unsignedusfeet:
+					case Keypadtype.distance_signedusfeet:
 						value = startingmetres * (double)SolvarixUnits.METRES_TO_USFEET;
 						break;
 				}
 				switch (keypadmode)
 				{
-					case Keypadtype.MetresActive:
-					case Keypadtype.FootActive:
-					case Keypadtype.USfootActive:
-					case Keypadtype.MetresNegativeActive:
-					case Keypadtype.FootnegativeActive:
-					case Keypadtype.USfootnegativeActive:
+					case Keypadtype.distance_unsignedmetres:
+					case Keypadtype.distance_unsignedfeet:
+					case Keypadtype.distance_unsignedusfeet:
+					case Keypadtype.distance_signedmetres:
+					case Keypadtype.distance_signedfeet:
+					case Keypadtype.distance_signedusfeet:
 					{
 						// Three decimals, then trailing zeros and the point are cut, e.g. 2.500
 						// becomes "2.5" and 3.000 becomes "3".
@@ -796,12 +796,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			Keypadtype keypadmode = this.keypadmode;
 			switch (keypadmode)
 			{
-				case Keypadtype.MetresActive:
-				case Keypadtype.FootActive:
-				case Keypadtype.USfootActive:
-				case Keypadtype.MetresNegativeActive:
-				case Keypadtype.FootnegativeActive:
-				case Keypadtype.USfootnegativeActive:
+				case Keypadtype.distance_unsignedmetres:
+				case Keypadtype.distance_unsignedfeet:
+				case Keypadtype.distance_unsignedusfeet:
+				case Keypadtype.distance_signedmetres:
+				case Keypadtype.distance_signedfeet:
+				case Keypadtype.distance_signedusfeet:
 					try
 					{
 						double.Parse(str, NumberFormatInfo.InvariantInfo);

@@ -89,14 +89,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             this.Dialog.SetTitle(title);
             switch (keypadType)
             {
-                case TypesAndEnums.Keypadtype.KeypadLatitude:
-                case TypesAndEnums.Keypadtype.KeypadAzimuth:
+                case TypesAndEnums.Keypadtype.Latitude:
+                case TypesAndEnums.Keypadtype.Azimuth:
                     // Latitude and azimuth share the N/S flag, and longitude and distance share
                     // the E/W flag. Other keypad types keep lastminus false.
                     this.lastminus = Model.Instance.UnitManager.lastlatminus;
                     break;
-                case TypesAndEnums.Keypadtype.KeypadLongitude:
-                case TypesAndEnums.Keypadtype.KeypadDistance:
+                case TypesAndEnums.Keypadtype.Longitude:
+                case TypesAndEnums.Keypadtype.Distance:
                     this.lastminus = Model.Instance.UnitManager.lastlonminus;
                     break;
             }
@@ -220,14 +220,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     // the key and stores the flag for the next dialog.
                     switch (keypad_latlon.keypadType)
                     {
-                        case TypesAndEnums.Keypadtype.KeypadLatitude:
-                        case TypesAndEnums.Keypadtype.KeypadAzimuth:
+                        case TypesAndEnums.Keypadtype.Latitude:
+                        case TypesAndEnums.Keypadtype.Azimuth:
                             this.lastminus = !this.lastminus;
                             this.updatelatlonindicator();
                             Model.Instance.UnitManager.lastlatminus = this.lastminus;
                             return;
-                        case TypesAndEnums.Keypadtype.KeypadLongitude:
-                        case TypesAndEnums.Keypadtype.KeypadDistance:
+                        case TypesAndEnums.Keypadtype.Longitude:
+                        case TypesAndEnums.Keypadtype.Distance:
                             this.lastminus = !this.lastminus;
                             this.updatelatlonindicator();
                             Model.Instance.UnitManager.lastlonminus = this.lastminus;
@@ -241,8 +241,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     // instead.
                     switch (keypad_latlon.keypadType)
                     {
-                        case TypesAndEnums.Keypadtype.KeypadLatitude:
-                        case TypesAndEnums.Keypadtype.KeypadLongitude:
+                        case TypesAndEnums.Keypadtype.Latitude:
+                        case TypesAndEnums.Keypadtype.Longitude:
                             break;
                         default:
                             bool flag = text.StartsWith("-");
@@ -313,10 +313,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     {
                         switch (keypad_latlon.keypadType)
                         {
-                            case TypesAndEnums.Keypadtype.KeypadLatitude:
-                            case TypesAndEnums.Keypadtype.KeypadAzimuth:
-                            case TypesAndEnums.Keypadtype.KeypadLongitude:
-                            case TypesAndEnums.Keypadtype.KeypadDistance:
+                            case TypesAndEnums.Keypadtype.Latitude:
+                            case TypesAndEnums.Keypadtype.Azimuth:
+                            case TypesAndEnums.Keypadtype.Longitude:
+                            case TypesAndEnums.Keypadtype.Distance:
                                 this.returnCallback(TypesAndEnums.DialogResult.Cancel, (object)0.0);
                                 break;
                             default:
@@ -334,8 +334,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     this.outputindegrees = (double)0;
                     switch (keypad_latlon.keypadType)
                     {
-                        case TypesAndEnums.Keypadtype.KeypadLatitude:
-                        case TypesAndEnums.Keypadtype.KeypadLongitude:
+                        case TypesAndEnums.Keypadtype.Latitude:
+                        case TypesAndEnums.Keypadtype.Longitude:
                             this.outputstring = this.ConcatenateCurlyQuote(this.outputstring);
                             char[] chArray;
                             string[] strArray;
@@ -375,8 +375,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                     this.outputindegrees = -this.outputindegrees;
                             }
                             break;
-                        case TypesAndEnums.Keypadtype.KeypadAzimuth:
-                        case TypesAndEnums.Keypadtype.KeypadDistance:
+                        case TypesAndEnums.Keypadtype.Azimuth:
+                        case TypesAndEnums.Keypadtype.Distance:
                             double result1;
                             try
                             {
@@ -401,10 +401,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     {
                         switch (keypad_latlon.keypadType)
                         {
-                            case TypesAndEnums.Keypadtype.KeypadLatitude:
-                            case TypesAndEnums.Keypadtype.KeypadAzimuth:
-                            case TypesAndEnums.Keypadtype.KeypadLongitude:
-                            case TypesAndEnums.Keypadtype.KeypadDistance:
+                            case TypesAndEnums.Keypadtype.Latitude:
+                            case TypesAndEnums.Keypadtype.Azimuth:
+                            case TypesAndEnums.Keypadtype.Longitude:
+                            case TypesAndEnums.Keypadtype.Distance:
                                 this.returnCallback(TypesAndEnums.DialogResult.Ok, (object)this.outputindegrees);
                                 break;
                             default:
@@ -417,8 +417,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 case 17:
                     switch (keypad_latlon.keypadType)
                     {
-                        case TypesAndEnums.Keypadtype.KeypadLatitude:
-                        case TypesAndEnums.Keypadtype.KeypadLongitude:
+                        case TypesAndEnums.Keypadtype.Latitude:
+                        case TypesAndEnums.Keypadtype.Longitude:
                             // Each press appends the next missing unit in order: degrees, then
                             // minutes, then seconds. Nothing is added right after a symbol or once
                             // all three are present. An empty entry becomes "0°".
@@ -450,8 +450,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             ((View)button).Enabled = true;
             switch (keypad_latlon.keypadType)
             {
-                case TypesAndEnums.Keypadtype.KeypadLatitude:
-                case TypesAndEnums.Keypadtype.KeypadLongitude:
+                case TypesAndEnums.Keypadtype.Latitude:
+                case TypesAndEnums.Keypadtype.Longitude:
                     ((View)imageButton).Visibility = ViewStates.Visible;
                     break;
                 default:
@@ -478,12 +478,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             Button button = (Button)this.rootView.FindViewById(2131231490);
             switch (keypadType)
             {
-                case TypesAndEnums.Keypadtype.KeypadLatitude:
-                case TypesAndEnums.Keypadtype.KeypadAzimuth:
+                case TypesAndEnums.Keypadtype.Latitude:
+                case TypesAndEnums.Keypadtype.Azimuth:
                     ((TextView)button).Text = this.lastminus ? "S" : "N";
                     break;
-                case TypesAndEnums.Keypadtype.KeypadLongitude:
-                case TypesAndEnums.Keypadtype.KeypadDistance:
+                case TypesAndEnums.Keypadtype.Longitude:
+                case TypesAndEnums.Keypadtype.Distance:
                     ((TextView)button).Text = this.lastminus ? "W" : "E";
                     break;
             }
@@ -540,8 +540,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             switch (keypadType)
             {
-                case TypesAndEnums.Keypadtype.KeypadAzimuth:
-                case TypesAndEnums.Keypadtype.KeypadDistance:
+                case TypesAndEnums.Keypadtype.Azimuth:
+                case TypesAndEnums.Keypadtype.Distance:
                     try
                     {
                         double.Parse(val, NumberFormatInfo.InvariantInfo);

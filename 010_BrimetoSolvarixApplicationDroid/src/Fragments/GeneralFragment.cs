@@ -281,7 +281,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				// degrees, degree-minute, degree-minute-second.
 				switch (angleUnit)
 				{
-					case angleunittype.degree:
+					case angleunittype.DECIMALDEGREE:
 						selection = 0;
 						break;
 
@@ -289,7 +289,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 						selection = 1;
 						break;
 
-					case angleunittype.degreeMinuteSecond:
+					case angleunittype.DMS:
 						selection = 2;
 						break;
 

@@ -13,5 +13,7 @@ namespace Brimeto.Solvarix.Mathematics.Types
         RADIANS = 7,
         // Read by the engine (015) under these names, which stood under no name here.
         deg = 8,
+        // The general settings' degree-minute choice (010), which stood under no name here.
+        degreeMinute = 9,
     }
 }
