@@ -153,5 +153,22 @@ namespace Brimeto.Solvarix.Core.Model
         setSnap = 139,
         // Sent by the map search menu item when it collapses (010), which stood under no name here.
         SearchViewCollapsed = 140,
+        // Signals the app's dialogs (010) send and answer under these names, which stood under no name here.
+        DEFAULT_ALIGN_ANGLE_SETTINGS = 141,
+        DEFAULT_ARROW_COLOR_SETTINGS = 142,
+        DEFAULT_ARROW_ENABLE_AND_DRAW_SETTINGS = 143,
+        DEFAULT_ARROW_LENGTH_AND_DRAW_SETTINGS = 144,
+        DEFAULT_ARROW_SELECT_SETTINGS = 145,
+        DEFAULT_ARROW_STABILEN_SETTINGS = 146,
+        DEFAULT_SAVE_SETTINGS = 147,
+        PRIMARY_KEY_LOCK_SETTING = 148,
+        RadioBoxAreaStyleSelection = 149,
+        RadioBoxGeometrySelection = 150,
+        RadioBoxGisSelection = 151,
+        RadioBoxGraphicSelection = 152,
+        RadioBoxGroupSelection = 153,
+        RadioBoxLayerSelection = 154,
+        RadioBoxStyleSelection = 155,
+        SECONDARY_NAME_LOCK_SETTING = 156,
     }
 }

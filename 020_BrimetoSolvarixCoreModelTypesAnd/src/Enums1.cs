@@ -110,7 +110,14 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		// The send-diagnostics dialog answers under this id (010), which stood under no name here (a dialog id, not stored; set apart from the numbered members).
 		M_KeyInDiag = 100,
 		// The choice dialog's default caller id for a plain message with one OK button (010), which stood under no name here.
-		OkOnly = 101
+		OkOnly = 101,
+		// Further dialog ids of the app's dialogs (010), which stood under no name here.
+		UploadFailed = 102,
+		ExitCurrentProject = 103,
+		CloudSaveSuccessful = 104,
+		DeleteConfiguration = 105,
+		NameNotAvailable_PromptForNew = 106,
+		ESPIARC = 107
     }
 
 	public enum IFeatureEndCallback
@@ -620,6 +627,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		No,
 		// Read by the engine (015) under these names, which stood under no name here.
 		Accepted = 8,
+		// The backsight-confirm dialog's answers (010), which stood under no name here.
+		Changed = 9,
+		Saved = 10,
     }
 
 	public enum Dbasefieldtypes

@@ -155,7 +155,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 // defaults to Horizontal, any other to Vertical, and dimValue is kept in step with
                 // that default.
                 dimSpinner.SetSelection(knownStation ? 1 : 0);
-                dimValue = (knownStation ? DimValue.Horizontal : DimValue.Vertical);
+                dimValue = (knownStation ? DimValue.DV_2D : DimValue.DV_1D);
             }
             return rootView;
         }
@@ -203,16 +203,16 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         switch (dimSpinner.SelectedItemPosition)
                         {
                             case 0:
-                                dimValue = DimValue.Vertical;
+                                dimValue = DimValue.DV_1D;
                                 break;
                             case 1:
-                                dimValue = DimValue.Horizontal;
+                                dimValue = DimValue.DV_2D;
                                 break;
                             case 2:
-                                dimValue = DimValue.Both;
+                                dimValue = DimValue.DV_3D;
                                 break;
                             default:
-                                dimValue = DimValue.None;
+                                dimValue = DimValue.DV_DISABLED;
                                 break;
                         }
 
@@ -227,8 +227,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     if (callback != null)
                     {
                         // Save never carries a distance choice; the caller always receives
-                        // DimValue.None with Saved.
-                        callback(DialogResult.Saved, DimValue.None);
+                        // DimValue.DV_DISABLED with Saved.
+                        callback(DialogResult.Saved, DimValue.DV_DISABLED);
                     }
                     callback = null;
                     Dismiss();

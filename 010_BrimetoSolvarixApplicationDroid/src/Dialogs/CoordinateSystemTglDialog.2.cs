@@ -266,7 +266,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             /// <param name="message">message</param>
             private void ShowcustomToast(string message)
             {
-                bh.SendSolvarixNotification(message, ToastType.DefaultToast);
+                bh.SendSolvarixNotification(message, ToastType.Default);
             }
 
 

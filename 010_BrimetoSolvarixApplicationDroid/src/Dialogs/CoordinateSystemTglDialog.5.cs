@@ -230,7 +230,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				// render coordinates are recalculated, or they would use the old system.
 				ApplicationManager.CoordinateSystem.Restart(true, true);
 				ApplicationManager.Store.ChangeCoordinateSytem();
-				ApplicationManager.SendGeneralSignalPlus(this, GeneralSignalPlus.SouthAzimuthChanged, ApplicationManager.CoordinateSystem.SouthAzimuth);
+				ApplicationManager.SendGeneralSignalPlus(this, GeneralSignalPlus.Updated_South_Az, ApplicationManager.CoordinateSystem.SouthAzimuth);
 
 				if (_hasToRedraw)
 				{

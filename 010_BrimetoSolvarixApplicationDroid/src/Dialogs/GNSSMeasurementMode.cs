@@ -95,7 +95,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			// Back counts as a cancel and reports -1 before closing.
 			if (callback != null)
 			{
-				callback(DialogResult.Cancelled, -1);
+				callback(DialogResult.Cancel, -1);
 			}
 			Dismiss();
 		}
@@ -139,7 +139,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			default:
 				if (callback != null)
 				{
-					callback(DialogResult.Cancelled, -1);
+					callback(DialogResult.Cancel, -1);
 				}
 				Dismiss();
 				break;

@@ -167,19 +167,19 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 							switch (k)
 							{
 								case 0:
-									dimension = DimValue.lonlatheight;
+									dimension = DimValue.DV_3D;
 									observations[currentIndex].theob.idtype = 3;
 									break;
 								case 1:
-									dimension = DimValue.latlon;
+									dimension = DimValue.DV_2D;
 									observations[currentIndex].theob.idtype = 2;
 									break;
 								case 2:
-									dimension = DimValue.height;
+									dimension = DimValue.DV_1D;
 									observations[currentIndex].theob.idtype = 1;
 									break;
 								default:
-									dimension = DimValue.unknown;
+									dimension = DimValue.DV_DISABLED;
 									observations[currentIndex].theob.idtype = 0;
 									break;
 							}
@@ -196,7 +196,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					if (callback != null)
 					{
 						diagnostics.CommonDiagnostics("GNSSObservationDialog Cancel", DiagnosticsLevel.Informational);
-						callback.Invoke(DialogResult.OK, new GNSSObservationReturnObject(DimValue.unknown, observations));
+						callback.Invoke(DialogResult.OK, new GNSSObservationReturnObject(DimValue.DV_DISABLED, observations));
 					}
 					callback = null;
 					Dismiss();

@@ -289,9 +289,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
         private void UnitDialog_Distance(DialogResult dlgres, object val)
         {
-            // Any result other than mrOk, including a cancel, leaves the height unchanged and
+            // Any result other than OK, including a cancel, leaves the height unchanged and
             // raises no event.
-            if (dlgres != DialogResult.mrOk)
+            if (dlgres != DialogResult.OK)
             {
                 return;
             }

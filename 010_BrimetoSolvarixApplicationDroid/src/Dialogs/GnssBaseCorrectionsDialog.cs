@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                            // Channel and message fields are shown only for radios other than the
                            // internal one.
                            if (_viewModel?.SelectedRadioViewModel is not null)
-                               ToggleRadioPropertiesVisibility(_viewModel.SelectedRadioViewModel.RadioType != radiotype.InternalRadio);
+                               ToggleRadioPropertiesVisibility(_viewModel.SelectedRadioViewModel.RadioType != radiotype.internal_radio);
                        }
                        break;
                    case "AvailableChannelViewModelList":
@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // adapter must stay in step.
             _viewModel.SelectedRadioViewModel = _viewModel.AvailableRadioViewModelList[e.Position];
             if(_viewModel?.SelectedRadioViewModel is not null)
-                ToggleRadioPropertiesVisibility(_viewModel.SelectedRadioViewModel.RadioType != radiotype.InternalRadio);
+                ToggleRadioPropertiesVisibility(_viewModel.SelectedRadioViewModel.RadioType != radiotype.internal_radio);
         }
 
         [InjectOnItemSelected(Resource.Id.SpinnerChannels)]

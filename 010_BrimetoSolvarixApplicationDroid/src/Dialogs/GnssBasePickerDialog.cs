@@ -159,7 +159,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             // Cancel or any non-OK result leaves the stored height and the receiver untouched, and
             // no change event fires.
-            if (res != DialogResult.DialogResult_OK)
+            if (res != DialogResult.OK)
                 return;
 
             try
@@ -176,7 +176,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             catch (Exception ex)
             {
-                m_toastManager.ShowToastShort(GetString(Brimeto.Solvarix.Application.Droid.Resource.String.TextNotAvailable), ToastType.ToastType_Error);
+                m_toastManager.ShowToastShort(GetString(Brimeto.Solvarix.Application.Droid.Resource.String.TextNotAvailable), ToastType.Error);
                 m_diagnostics.CommonDiagnostics(ex, "", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.DiagnosticsLevel_Error);
             }
         }

@@ -572,7 +572,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
         }
 
         private void OnNewGroupEntered (DialogResult result, object data) {
-            if (result != DialogResult.POSITIVE)
+            if (result != DialogResult.OK)
                 return;
             if (!(data is string groupName))
                 return;
@@ -585,7 +585,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             if (string.Equals (groupName, Resources.GetString (2131624096),
                                StringComparison.InvariantCultureIgnoreCase)) {
                 toastManager.ShowToastShort (Resources.GetString (2131625338),
-                                    ToastType.ToastNOTice);
+                                    ToastType.Info);
                 return;
             }
             var existingGroup =
@@ -597,7 +597,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                 existingName = existingGroup.Name;
             if (!string.IsNullOrEmpty (existingName)) {
                 toastManager.ShowToastShort (Resources.GetString (2131625338),
-                                    ToastType.ToastNOTice);
+                                    ToastType.Info);
                 return;
             }
             EscodeDefinition.GroupName = groupName;
@@ -986,7 +986,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
         private void ShowAlert (string title, string message) {
             var buttons = new List<string> (1);
             buttons.Add (Resources.GetString (2131624758));
-            var alert = new ChoiceAlert (Activity, title, message, buttons, OnChoiceAlertResult, ChoiceAlertID.ChoiceAlertID_Do_Nothing, null);
+            var alert = new ChoiceAlert (Activity, title, message, buttons, OnChoiceAlertResult, ChoiceAlertID.None, null);
         }
 
         private bool IsCurrentGis (string gisName) => string.Equals (gisName, EscodeDefinition.GISname);

@@ -77,12 +77,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 		{
 			// Toasts are skipped until a context has been recorded.
 			if(CurrentContext != null)
-				toastManager.ShowToastShort(Resources.GetString(Resource.String.NOT_IMPLEMENTED), ToastType.Short);
+				toastManager.ShowToastShort(Resources.GetString(Resource.String.NOT_IMPLEMENTED), ToastType.LengthShort);
 		}
 		public void InSphereFragmentToast(string text)
 		{
 			if (CurrentContext != null)
-				toastManager.ShowToastShort(text, ToastType.Short);
+				toastManager.ShowToastShort(text, ToastType.LengthShort);
 		}
 		public virtual void OurOnBackPressed()
 		{

@@ -66,7 +66,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             contentView = null;
             // Read again in OnCreateView, so a model instance swapped after construction is still
             // picked up.
-            solvarixModel = Model.Model.Instance.ApplicationManager.iSolvarix;
+            solvarixModel = Core.Model.Model.Instance.ApplicationManager.iSolvarix;
             defaultToNew = true;
         }
 
@@ -74,7 +74,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             diagnosticsManager = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
 
-            this.solvarixModel = Model.Model.Instance.ApplicationManager.iSolvarix;
+            this.solvarixModel = Core.Model.Model.Instance.ApplicationManager.iSolvarix;
             this.contentView = null;
             args_ = e;
             this.defaultToNew = defaultToNew;
@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             contentView = inflater.Inflate(Resource.Layout.layout_accept_no_tol, container, false);
             if (contentView != null) CurrentContext = contentView.Context;
 
-            solvarixModel = Model.Model.Instance.ApplicationManager.iSolvarix;
+            solvarixModel = Core.Model.Model.Instance.ApplicationManager.iSolvarix;
 
             // A failed inflate returns null before any FindViewById call. Everything below assumes
             // contentView is set.
@@ -192,20 +192,20 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // repeated for the vertical limit.
             if (optype_ == stakeoutoptype.StakeoutStationVerify)
             {
-                SolvarixString.DisplayDistance(Model.Model.Instance.StakeoutModel.verify_Hlimit, ref limitString,
-                    Model.Model.Instance.UnitManager.distanceunit);
+                SolvarixString.DisplayDistance(Core.Model.Model.Instance.StakeoutModel.verify_Hlimit, ref limitString,
+                    Core.Model.Model.Instance.UnitManager.distanceunit);
                 horizontalLimit.Text = limitString + " " + e.unitsuffix;
             }
             else
             {
-                SolvarixString.DisplayDistance(Model.Model.Instance.StakeoutModel.stakeout_Hlimit,  ref limitString,
-                    Model.Model.Instance.UnitManager.distanceunit);
+                SolvarixString.DisplayDistance(Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit,  ref limitString,
+                    Core.Model.Model.Instance.UnitManager.distanceunit);
                 horizontalLimit.Text = limitString + " " + e.unitsuffix;
             }
 
             string errorString = null;
             SolvarixString.DisplayDistance(e.h_err,  ref errorString,
-                Model.Model.Instance.UnitManager.distanceunit);
+                Core.Model.Model.Instance.UnitManager.distanceunit);
             horizontalError.Text = errorString + " " + e.unitsuffix;
 
             horizonatalImage.SetImageDrawable(e.h_ok ? GetDrawableById("#AS_GOOD") : GetDrawableById("#AS_BAD"));
@@ -214,21 +214,21 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 if (optype_ == stakeoutoptype.StakeoutStationVerify)
                 {
-                    SolvarixString.DisplayDistance(Model.Model.Instance.StakeoutModel.verify_Vlimit, ref limitString,
-                        Model.Model.Instance.UnitManager.distanceunit);
+                    SolvarixString.DisplayDistance(Core.Model.Model.Instance.StakeoutModel.verify_Vlimit, ref limitString,
+                        Core.Model.Model.Instance.UnitManager.distanceunit);
                     verticalLimit.Text = limitString + " " + e.unitsuffix;
                 }
                 else
                 {
-                    SolvarixString.DisplayDistance(Model.Model.Instance.StakeoutModel.stakeout_Vlimit, ref limitString,
-                        Model.Model.Instance.UnitManager.distanceunit);
+                    SolvarixString.DisplayDistance(Core.Model.Model.Instance.StakeoutModel.stakeout_Vlimit, ref limitString,
+                        Core.Model.Model.Instance.UnitManager.distanceunit);
                     verticalLimit.Text = limitString + " " + e.unitsuffix;
                 }
 
                 // errorString and limitString are reused through ref. DisplayDistance is trusted
                 // to overwrite them, not append.
                 SolvarixString.DisplayDistance(e.v_err, ref errorString,
-                    Model.Model.Instance.UnitManager.distanceunit);
+                    Core.Model.Model.Instance.UnitManager.distanceunit);
                 verticalError.Text = errorString + " " + e.unitsuffix;
 
                 verticalImage.SetImageDrawable(e.v_ok ? GetDrawableById("#AS_GOOD") : GetDrawableById("#AS_BAD"));

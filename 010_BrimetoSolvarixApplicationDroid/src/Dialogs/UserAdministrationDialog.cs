@@ -282,7 +282,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     }
                     else
                     {
-                        toastManager.ShowToastShort(Resources.GetString(Resource.String.verify_failed_20224), ToastType.Fail);
+                        toastManager.ShowToastShort(Resources.GetString(Resource.String.verify_failed_20224), ToastType.Failure);
                     }
                 }
                 catch (Exception e)

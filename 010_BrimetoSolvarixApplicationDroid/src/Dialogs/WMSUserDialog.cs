@@ -306,7 +306,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             catch (Exception e)
             {
-                _toastManager.ShowToastShort(GetStr(Resource.String.msgErrorWFS), ToastType.INFO);
+                _toastManager.ShowToastShort(GetStr(Resource.String.msgErrorWFS), ToastType.Info);
 				_diagnostics.CommonDiagnostics(e, string.Empty, DiagnosticsLevel.Debug);
 				return false;
             }

@@ -405,10 +405,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                             case TypesAndEnums.Keypadtype.Azimuth:
                             case TypesAndEnums.Keypadtype.Longitude:
                             case TypesAndEnums.Keypadtype.Distance:
-                                this.returnCallback(TypesAndEnums.DialogResult.Ok, (object)this.outputindegrees);
+                                this.returnCallback(TypesAndEnums.DialogResult.OK, (object)this.outputindegrees);
                                 break;
                             default:
-                                this.returnCallback(TypesAndEnums.DialogResult.Ok, (object)this.outputstring);
+                                this.returnCallback(TypesAndEnums.DialogResult.OK, (object)this.outputstring);
                                 break;
                         }
                     }

@@ -138,7 +138,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             catch (Exception ex)
             {
                 cfi.CommonDiagnostics(ex, "GIS Display dialog, OnRelationshipClick");
-                cfl.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.Red);
+                cfl.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.SolvarixRed);
             }
 
             // Reached after the catch as well, so an error does not leave taps blocked.
@@ -278,7 +278,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 catch (Exception err)
                 {
                     cfi.CommonDiagnostics(err, "GIS Display dialog, OnSignatureClick");
-                    cfl.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.Red);
+                    cfl.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.SolvarixRed);
                 }
             }
         }
@@ -312,7 +312,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 catch (Exception err)
                 {
                     cfi.CommonDiagnostics(err, "GIS Display dialog, OnSketchClick");
-                    cfl.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.Red);
+                    cfl.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.SolvarixRed);
                 }
             }
         }

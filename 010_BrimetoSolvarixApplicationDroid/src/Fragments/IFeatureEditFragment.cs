@@ -282,7 +282,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     break;
                 case ProcessFeatureSaveResult.Updated:
                 case ProcessFeatureSaveResult.UpdatedNeedRestart:
-                    m_notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.Templates_updated), ToastType.General);
+                    m_notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.Templates_updated), ToastType.Default);
                     break;
             }
             return result;
@@ -304,7 +304,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             items.Add(Resources.GetString(Brimeto.Solvarix.Application.Droid.Resource.String.Discard_and_close_this_Template));
 
             FragmentTransaction ft = ParentFragmentManager.BeginTransaction();
-            new ChoiceDialog(Resources.GetString(Brimeto.Solvarix.Application.Droid.Resource.String.Templates_have_changed), string.Empty, items, ChoiceAlert, ChoiceAlertID.IFeature, null).Show(ft, "ChoiceDialog");
+            new ChoiceDialog(Resources.GetString(Brimeto.Solvarix.Application.Droid.Resource.String.Templates_have_changed), string.Empty, items, ChoiceAlert, ChoiceAlertID.IFeatureEdit, null).Show(ft, "ChoiceDialog");
         }
 
         private void ChoiceAlert(int RetVal, ChoiceAlertID AlertID, object Data)
@@ -329,7 +329,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                                 // Modified is still true here, so the save dialog is shown again
                                 // instead of the screen closing.
                                 ShowSaveChangesDialog();
-                                m_notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.Templates_updated), ToastType.General);
+                                m_notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.Templates_updated), ToastType.Default);
                                 break;
                         }
 
@@ -381,12 +381,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     // screen.
                     case ProcessFeatureSaveResult.Saved:
                         ShowSaveChangesDialog();
-                        m_notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.Template_save_notification), ToastType.General);
+                        m_notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.Template_save_notification), ToastType.Default);
                         break;
                     case ProcessFeatureSaveResult.Updated:
                     case ProcessFeatureSaveResult.UpdatedNeedRestart:
                         ShowSaveChangesDialog();
-                        m_notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.Templates_updated), ToastType.General);
+                        m_notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.Templates_updated), ToastType.Default);
                         break;
                 }
             }

@@ -115,7 +115,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         public void CheckCameraCalibration()
         {
             if (!File.Exists(calibrationFilePath))
-                toastManager.ShowToastShort(base.Resources.GetString(Resource.String.cam_cali_file_not_exit), ToastType.ERROR);
+                toastManager.ShowToastShort(base.Resources.GetString(Resource.String.cam_cali_file_not_exit), ToastType.Error);
          }
 
         public void SetAntennaHeight()

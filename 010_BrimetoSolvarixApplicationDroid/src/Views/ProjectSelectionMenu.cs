@@ -308,7 +308,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             }
             else
             {
-                _notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.MenuProjectsDownloadFailed), ToastType.Alert);
+                _notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.MenuProjectsDownloadFailed), ToastType.Warning);
             }
         }
 
