@@ -363,7 +363,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     return;
                 }
 
-                _toastManager.ShowToastShort(GetString(Resource.String.wms_capabilities_load_succeeded), ToastType.SUCCESS);
+                _toastManager.ShowToastShort(GetString(Resource.String.wms_capabilities_load_succeeded), ToastType.Success);
                 // The fill methods post themselves to the main thread, so capabilities must be
                 // assigned before this call.
                 FillWMSControls();

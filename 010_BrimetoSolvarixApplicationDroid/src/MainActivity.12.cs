@@ -165,7 +165,7 @@ namespace Brimeto.Solvarix.Application.Droid
             }
             // Runs only after an inline GIS entry, and only when a feature-end callback is set, so
             // the project can be saved and exited for the graphic that ended the feature.
-            if ((_intaface.EscodeWorker != null) && (_intaface.EscodeWorker.FeatureEndCallback != IFeatureEndCallback.None))
+            if ((_intaface.EscodeWorker != null) && (_intaface.EscodeWorker.FeatureEndCallback != IFeatureEndCallback.none))
             {
                 CanSaveAndExitProject(_intaface.EscodeWorker.FeatureEndGraphicID);
             }

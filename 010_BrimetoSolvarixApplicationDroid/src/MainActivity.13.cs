@@ -151,7 +151,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 {
                     _lastModalDialog = _intaface.MBmodal;
                     _lastMainButtonSubMode = CollectSubMode;
-                    SetMainButtons(MainButtonMode.NONE);
+                    SetMainButtons(MainButtonMode.none);
                 }
                 if (_mainActivityHelper != null)
                     _mainActivityHelper.CollapseAllActionViews();
@@ -357,7 +357,7 @@ namespace Brimeto.Solvarix.Application.Droid
             catch (Exception ex)
             {
                 _diagnostics.CommonDiagnostics(ex, "CalibrateIMUOverTMMClick: app <com.brimeto.tmm> not installed");
-                _intaface.SendNotification(this.Resources.GetString(Resource.String.TMMnotInstalled), ToastType.ERROR);
+                _intaface.SendNotification(this.Resources.GetString(Resource.String.TMMnotInstalled), ToastType.Error);
             }
         }
 

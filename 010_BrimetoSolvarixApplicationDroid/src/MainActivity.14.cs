@@ -44,7 +44,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         return ButtonEvent.UpperButtonReleased;
 
                     // BACK depends on the current mode, so the result can change between calls.
-                    case M_buttonbarfunc.BACK:
+                    case M_buttonbarfunc.back:
                         // the button toggles in vekos and olvwin
                         if (_intaface.IsInVeKosNrw())
                             return ButtonEvent.LowerButtonReleased;
@@ -141,7 +141,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 {
                     default:
                         return;
-                    case M_buttonbarfunc.BACK:
+                    case M_buttonbarfunc.back:
                         // Coding is resumed here and suspended by GOTO_REPLAY and GOTO_GLOBUS, so
                         // leaving either view through BACK restores it.
                         _intaface.EscodeWorker.CodingSuspend = false;
@@ -163,7 +163,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         _activity.NotImplementedToast();
                         break;
 
-                    case M_buttonbarfunc.STAKEOUT: //reactMainHome
+                    case M_buttonbarfunc.stakeout: //reactMainHome
                         _activity.StartStakeout(-1, false);
                         break;
 

@@ -41,8 +41,8 @@ namespace Brimeto.Solvarix.Application.Droid
                 MainNavMenuSection.Create(Resources.GetString(Resource.String.settings)),
                 MainNavMenuItem.Create(FragID.FragMapView, Resources.GetString(Resource.String.settings), Resource.Drawable.ic_highlight_alt_black_24dp),
                 MainNavMenuItem.Create(FragID.TerraFlex, Resources.GetString(Resource.String.TerraFlex), Resource.Drawable.ic_new_releases_black_24dp),
-                MainNavMenuItem.Create(FragID.Tolerances, Resources.GetString(Resource.String.global_tolerances), Resource.Drawable.ic_aspect_ratio_black_24dp),
-                MainNavMenuItem.Create(FragID.GNSS, Resources.GetString(Resource.String.GNSS), Resource.Drawable.ic_gps_fixed_black_24dp),
+                MainNavMenuItem.Create(FragID.tolerances, Resources.GetString(Resource.String.global_tolerances), Resource.Drawable.ic_aspect_ratio_black_24dp),
+                MainNavMenuItem.Create(FragID.gnss, Resources.GetString(Resource.String.GNSS), Resource.Drawable.ic_gps_fixed_black_24dp),
 
                 MainNavMenuSection.Create(Resources.GetString(Resource.String.gpsreceiver)),
                 MainNavMenuItem.Create(FragID.Receiver, Resources.GetString(Resource.String.connect), Resource.Drawable.icon_gpsconnect),
@@ -52,7 +52,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 MainNavMenuItem.Create(FragID.CorrDisconnect , Resources.GetString(Resource.String.corrDisconnect), Resource.Drawable.icon_gpsconnect),
 
                 MainNavMenuDivider.Create(),
-                MainNavMenuItem.Create(FragID.Help, Resources.GetString(Resource.String.help), Resource.Drawable.ic_help_outline_black_24dp),
+                MainNavMenuItem.Create(FragID.help, Resources.GetString(Resource.String.help), Resource.Drawable.ic_help_outline_black_24dp),
                 MainNavMenuItem.Create(FragID.Support, Resources.GetString(Resource.String.support), Resource.Drawable.ic_help_outline_black_24dp),
                 MainNavMenuItem.Create(FragID.Licensing, Resources.GetString(Resource.String.licensing), Resource.Drawable.ic_copyright_black_24dp),
             }, StatusBarHeight());

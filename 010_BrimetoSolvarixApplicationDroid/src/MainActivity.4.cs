@@ -135,7 +135,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // The stakeout display is reset only when a stakeout target is selected. Without a
             // position the focus is filled with an invalid coordinate and the result fields are
             // hidden, so stale distances are not shown.
-            if (Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.STAKEOUT && _intaface.Stakeout.StakeOutTarget != -1)
+            if (Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.STAKE_OUT && _intaface.Stakeout.StakeOutTarget != -1)
             {
                 _intaface.RedrawMap(Brimeto.Solvarix.Core.Model.TypesAndEnums.RedrawMapMode.Pinch);
                 _intaface.FillFocusStakeOut(coord.Invalid);
@@ -343,13 +343,13 @@ namespace Brimeto.Solvarix.Application.Droid
                     if (_intaface.MBmodal is MBmodal_BaseConfiguration)
                     {
                         var gnssBaseDialog = new GnssBasePickerDialog();
-                        gnssBaseDialog.AntennaHeightChanged += (_, __) => SetMainButtons(MainButtonMode.COLLECT);
+                        gnssBaseDialog.AntennaHeightChanged += (_, __) => SetMainButtons(MainButtonMode.collect);
                         pickerDialog = gnssBaseDialog;
                     }
                     else
                     {
                         var gnssDialog = new GNSSPickerDialog();
-                        gnssDialog.AntennaHeightChanged += (_, __) => SetMainButtons(MainButtonMode.COLLECT);
+                        gnssDialog.AntennaHeightChanged += (_, __) => SetMainButtons(MainButtonMode.collect);
                         pickerDialog = gnssDialog;
                     }
 
@@ -377,12 +377,12 @@ namespace Brimeto.Solvarix.Application.Droid
                     // The wizard maintain and edit buttons only switch this flag and then rebuild
                     // the collect bar so the other variant appears.
                     _collectionMode123 = true;
-                    SetMainButtons(MainButtonMode.COLLECT);
+                    SetMainButtons(MainButtonMode.collect);
                     break;
 
                 case M_buttonbarfunc.B_FEATURE_WIZARD_EDIT:
                     _collectionMode123 = false;
-                    SetMainButtons(MainButtonMode.COLLECT);
+                    SetMainButtons(MainButtonMode.collect);
                     break;
                 default:
                     NotImplementedToast();

@@ -249,7 +249,7 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             switch (fragmentId)
             {
-                case FragID.MapView: return MAPVIEW;
+                case FragID.mapview: return MAPVIEW;
                 case FragID.PointManager: return POINTMANAGER;
                 case FragID.GisManager: return GISMANAGER;
                 case FragID.LayerManager: return LAYERMANAGER;
@@ -257,11 +257,11 @@ namespace Brimeto.Solvarix.Application.Droid
                 case FragID.DisplayDlg: return DISPLAY;
                 case FragID.AboutDlg: return ABOUT;
                 case FragID.ApplicationDlg: return APPLICATION;
-                case FragID.Tolerances: return TOLERANCES;
+                case FragID.tolerances: return TOLERANCES;
                 case FragID.SystemDlg: return SYSTEM;
                 case FragID.GeneralDlg: return GENERAL;
                 case FragID.GNSSDlg: return GNSS;
-                case FragID.Inclinometer: return INCLINOMETER;
+                case FragID.inclinometer: return INCLINOMETER;
                 // Unmapped IDs give null, so callers must handle a missing tag.
                 default: return null;
             }
@@ -302,10 +302,10 @@ namespace Brimeto.Solvarix.Application.Droid
 
         private bool NavigationDrawerItemAllowed(FragID id)
         {
-            if (id == FragID.MapView) return true;
+            if (id == FragID.mapview) return true;
             // This relies on the FragID order: IDs after GNSSDlg up to Inclinometer are always
             // allowed.
-            if (id > FragID.GNSSDlg && id <= FragID.Inclinometer) return true;
+            if (id > FragID.GNSSDlg && id <= FragID.inclinometer) return true;
 
             var mBmodal = _intaface.MBmodal;
             if (mBmodal == null) return true;

@@ -424,7 +424,7 @@ namespace Brimeto.Solvarix.Application.Droid
             if (fe.a_string != null)
                 topMessage = fe.a_string;
 
-            var formateMessageType = ToastType.Debug;
+            var formateMessageType = ToastType.DEBUG;
             // The toast type falls back to Debug when o is not a ToastType.
             if (fe.o is ToastType)
                 formateMessageType = (ToastType)fe.o;

@@ -253,7 +253,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             // The satellite button is refreshed only while satellite positioning is on.
             if (_intaface.GNSS_ON) //Update Sats count
-                ChangeSatButton(_intaface.SatCount, false, ovalsattype.Normal);
+                ChangeSatButton(_intaface.SatCount, false, ovalsattype.normal);
         }
 
         public void RestartStakeOutFunctionality()
@@ -312,7 +312,7 @@ namespace Brimeto.Solvarix.Application.Droid
             _intaface.Stakeout.StakeOutEvent -= new EventHandler<StakeoutEventArgs>(StakeObjectStakeOutEvent);
             _intaface.Stakeout.StopAndCleanup(0);
             _intaface.Stakeout.IsStakeOutStarted = false;
-            StakeoutProgressBarVisibility(TopButtonMode.NONE);
+            StakeoutProgressBarVisibility(TopButtonMode.none);
             SetStakeoutResultFieldVisibility(false);
 
             MainButtonMode mainmode = MainButtonMode.ButtonMode_MainMenu;

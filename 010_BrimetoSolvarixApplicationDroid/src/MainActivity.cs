@@ -183,7 +183,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             // The latched buttons are shown again only in collect mode on the map view, so other
             // screens restore the flags without changing the button bar.
-            if (Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.Collect)
+            if (Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.collect)
             {
                 if (_fragmentId == FragID.MapViewFragment)
                 {
@@ -220,7 +220,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 case FragID.StakeoutInprogress:
                     sTitleValue = this.Resources.GetString(Resource.String.stakeout);
                     break;
-                case FragID.Display:
+                case FragID.display:
                     sTitleValue = this.Resources.GetString(Resource.String.sortmap);
                     break;
                 case FragID.CodeList:
@@ -229,7 +229,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 case FragID.Tolerance:
                     sTitleValue = this.Resources.GetString(Resource.String.tolerance);
                     break;
-                case FragID.Application:
+                case FragID.application:
                     sTitleValue = this.Resources.GetString(Resource.String.application_specific);
                     break;
                 case FragID.CorrectionServices:

@@ -10,7 +10,37 @@ namespace Brimeto.Solvarix.Application.GUI.Droid
         /// switches on this enum should handle none.
         /// </summary>
         none, mapview, dtm, symbols, custom, ifeature, display, about, application, tolerances,
-        system, faultTest, general, gnss, help, walkthrough, inclinometer, PointManager, GisManager,LayerManager
+        system, faultTest, general, gnss, help, walkthrough, inclinometer, PointManager, GisManager,LayerManager,
+        // Read by the app (010) under these names, which stood under no name here.
+        MAP = 21,
+        FragMapView = 22,
+        TerraFlex = 23,
+        Receiver = 24,
+        ReceiverDisconnect = 25,
+        ReceiverConnectSettings = 26,
+        GPSSource = 27,
+        CorrDisconnect = 28,
+        Support = 29,
+        Licensing = 30,
+        iFeatureFragment = 31,
+        DisplayDlg = 32,
+        AboutDlg = 33,
+        ApplicationDlg = 34,
+        SystemDlg = 35,
+        GeneralDlg = 36,
+        GNSSDlg = 37,
+        SOLVARIX = 38,
+        Fragment_ToStart = 39,
+        MapViewFragment = 40,
+        StakeoutInprogress = 41,
+        CodeList = 42,
+        Tolerance = 43,
+        CorrectionServices = 44,
+        NtripSettingEditing = 45,
+        BluetoothIO = 46,
+        MeasureTypes = 47,
+        Available8mAz = 48,
+        InclinometerSettings = 49,
     }
 
     /// <summary>

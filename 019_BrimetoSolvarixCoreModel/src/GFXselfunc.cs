@@ -26,5 +26,14 @@ namespace Brimeto.Solvarix.Core.Model
         ReplaceSection = 16,
         select = 17,
         selectheads = 18,
+        // Read by the app (010) under these names, which stood under no name here.
+        SELECTFORSNAP = 38,
+        GIS_SHOW = 39,
+        GIS_EDIT = 40,
+        EDITGIS = 41,
+        DELETE = 42,
+        EDIT = 43,
+        VIEW = 44,
+        ADDGIS = 45,
     }
 }

@@ -231,5 +231,14 @@ namespace Brimeto.Solvarix.Core.Model
         DisableIdleTimer = 212,
         ResectionTrackingStarted = 213,
         ResectionTrackingEnded = 214,
+        // Read by the app (010) under these names, which stood under no name here.
+        ReCodeCaptured = 430,
+        RestoreMain = 431,
+        RefreshMain = 432,
+        RefreshGraphic = 433,
+        ActiveEscodeChange = 434,
+        oRefreshPointEditorChoiceList = 435,
+        oRefreshDisplaysRequestOptions = 436,
+        postIDtoNodeindex = 437,
     }
 }

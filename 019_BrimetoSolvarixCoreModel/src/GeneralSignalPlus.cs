@@ -151,5 +151,12 @@ namespace Brimeto.Solvarix.Core.Model
         projectionparms_unlocked = 137,
         selectAndClosureAssistForFeature = 138,
         setSnap = 139,
+        // Read by the app (010) under these names, which stood under no name here.
+        GIS_controller = 280,
+        Invalid = 281,
+        SolvarixGetMoveCoordinate = 282,
+        SaveFreeNode = 283,
+        splitlineinfo = 284,
+        movenodenodeinfo = 285,
     }
 }

@@ -10,6 +10,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		NotIncrease,
 		OK,
 		Next,
+		// Read by the app (010) under these names, which stood under no name here.
+		editPoint5 = 8,
+		editPoint6 = 9,
+		svdPNaddlcode = 10,
+		svdAddlcode = 11,
+		svnumblank = 12,
 	}
 
 	public enum CalibrationValues
@@ -20,7 +26,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Load,
 		Edit,
 		Disable,
-		Cancel
+		Cancel,
+		// Read by the app (010) under these names, which stood under no name here.
+		EnterCoordinates = 8,
+		ReuseCalReference = 9,
+		CalibrateAgain = 10,
+		UseCalFile = 11,
+		UseFlatEarthRef = 12,
 	}
 
 	public enum DriverErrorCodes
@@ -110,14 +122,44 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		// The send-diagnostics dialog answers under this id (010), which stood under no name here (a dialog id, not stored; set apart from the numbered members).
 		M_KeyInDiag = 100,
 		// The choice dialog's default caller id for a plain message with one OK button (010), which stood under no name here.
-		OkOnly = 101
+		OkOnly = 101,
+		// Read by the app (010) under these names, which stood under no name here.
+		UploadFailed = 150,
+		ExitCurrentProject = 151,
+		CloudSaveSuccessful = 152,
+		DeleteConfiguration = 153,
+		NameNotAvailable_PromptForNew = 154,
+		ChoiceAlertID_Do_Nothing = 155,
+		ESPIARC = 156,
+		IFeature = 157,
+		Default = 158,
+		UNSPECIFIED = 159,
+		ICodingStop = 160,
+		DketFinder = 161,
+		iFeatureClose = 162,
+		ExitCreateLayer = 163,
+		iFeatureChangeCode = 164,
+		iFeatureExitCode = 165,
+		iFeatureResetMode = 166,
+		LeaveSnapMode = 167,
+		CloseStakeOutFunctionality = 168,
+		CoordSYS_SaveInitSol = 169,
+		ReplaceGFX = 170,
+		ChooseCalibration = 171,
+		StakeOutSurvey = 172,
+		MoveGFXNode = 173,
+		LoadCalibrationFileToUse = 174,
+		iFeatureIncompleteChoice = 175,
     }
 
 	public enum IFeatureEndCallback
 	{
 		none = 0,
 		leaveProject,
-		startReplace
+		startReplace,
+		// Read by the app (010) under these names, which stood under no name here.
+		finish = 4,
+		replace = 5,
 	}
 
 	public enum Calctypebitsettingoptions
@@ -435,7 +477,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		AddGis = 0,
 		AddGisToGraphic,
 		AddGisToUnfinishedGraphic,
-		EditGis
+		EditGis,
+		// Read by the app (010) under these names, which stood under no name here.
+		Insert = 5,
+		Create = 6,
+		Unfinished = 7,
+		Edit = 8,
 	}
 
 	/// <summary>
@@ -565,7 +612,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		None = 0,
 		Click,
 		LongClick,
-		Click_LongClick
+		Click_LongClick,
+		// Read by the app (010) under these names, which stood under no name here.
+		UpperButtonReleased = 5,
+		LowerButtonReleased = 6,
+		ClickEvent = 7,
+		LongClickEvent = 8,
+		BothClickEvent = 9,
 	}
 
 	public enum ButtonLayout
@@ -603,7 +656,11 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		GREEN = 1,
 		RED = 2,
 		AMBER = 3,
-		BLUE = 4
+		BLUE = 4,
+		// Read by the app (010) under these names, which stood under no name here.
+		Error = 10,
+		Active = 11,
+		Acceptable = 12,
 	}
 
 	public enum DialogResult
@@ -700,6 +757,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		unset = 0,
 		ts,
 		gps,
+		// Read by the app (010) under these names, which stood under no name here.
+		Inclined = 4,
+		GNSS = 5,
 	}
 
 	public enum ContinuousMode

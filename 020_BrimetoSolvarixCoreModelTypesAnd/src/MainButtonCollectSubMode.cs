@@ -41,5 +41,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         StakeoutLineSetup = 32,
         navigateline = 33,
         navigateline_navigate = 34,
+        // Read by the app (010) under these names, which stood under no name here.
+        TOTALMEAS = 70,
+        TRACKER = 71,
+        INCLINO = 72,
+        RTS = 73,
+        STAKEOUT_POINT = 74,
+        STAKEOUT_PLAN = 75,
     }
 }

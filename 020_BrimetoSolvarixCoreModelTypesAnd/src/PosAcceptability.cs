@@ -27,5 +27,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         ggreen = 19,
         InTolerance_opportunity = 20,
         ggreen_opportunity = 21,
+        // Read by the app (010) under these names, which stood under no name here.
+        Best = 40,
+        Acceptable = 41,
+        Poor = 42,
+        SensorNotRunning = 43,
     }
 }

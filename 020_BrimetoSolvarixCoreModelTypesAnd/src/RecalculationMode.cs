@@ -10,5 +10,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         transformation = 2,
         // Read by the engine (015) under these names, which stood under no name here.
         IncludeLengthCalc = 3,
+        // Read by the app (010) under these names, which stood under no name here.
+        TestSiteCalibration = 8,
     }
 }

@@ -54,5 +54,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         PrepareStakeout = 42,
         FinishStakeout = 43,
         NewStakevectors = 44,
+        // Read by the app (010) under these names, which stood under no name here.
+        RedrawMap = 90,
+        Pinch = 91,
+        centerStakedPoint = 92,
+        Focusobjects = 93,
     }
 }

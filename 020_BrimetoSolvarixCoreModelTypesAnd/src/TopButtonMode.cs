@@ -16,6 +16,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         stakeGPS = 5,
         stakeTS = 6,
 
-        nodeSelect = 7
+        nodeSelect = 7,
+        // Read by the app (010) under these names, which stood under no name here.
+        STAKEOUTPLAN = 16,
+        oHidden = 17,
+        MapStakeout_Reset = 18,
+        MapStakeout_Setup = 19,
+        StakeoutGPSSnapProButtonMode = 20,
+        StakeoutTotalStationButtonMode = 21,
     }
 }

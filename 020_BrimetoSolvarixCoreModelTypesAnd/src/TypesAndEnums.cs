@@ -271,6 +271,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         Winmate = 24,
         // Read by the receiver driver (018) under this name, which stands under no name here.
         nGS = 25,
+        // Read by the app (010) under these names, which stood under no name here.
+        CHC = 52,
     }
 
     /// <summary>
@@ -625,6 +627,11 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         normal,
         blue,
         red,
+        // Read by the app (010) under these names, which stood under no name here.
+        notsignif = 4,
+        ORIENTTRIANG = 5,
+        ARCCIRCLE = 6,
+        oGPS = 7,
     }
 
     /// <summary>
@@ -1172,6 +1179,23 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         seltool = 91,
         squaresqform = 92,
         tb_unknown = 93,
+        // Read by the app (010) under these names, which stood under no name here.
+        STAKEOUT = 188,
+        Stakeout = 189,
+        ToolBoxMapDisplay = 190,
+        Alignments = 191,
+        DrawToolbar = 192,
+        Filter = 193,
+        EditFeatures = 194,
+        EditPath = 195,
+        EditPoints = 196,
+        List = 197,
+        Snap = 198,
+        PntInfo = 199,
+        Move = 200,
+        SplitLine = 201,
+        Tree = 202,
+        Irrigation = 203,
     }
 
     /// <summary>

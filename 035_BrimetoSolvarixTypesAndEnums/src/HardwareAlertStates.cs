@@ -22,6 +22,9 @@ namespace Brimeto.Solvarix.TypesAndEnums
         /// <summary>
         /// Major issues
         /// </summary>
-        Red
+        Red,
+        // Read by the app (010) under these names, which stood under no name here.
+        Undefined = 5,
+        Yellow = 6,
     }
 }

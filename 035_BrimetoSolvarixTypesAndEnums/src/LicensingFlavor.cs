@@ -21,6 +21,8 @@ namespace Brimeto.Solvarix.TypesAndEnums
         Android,
         Universal,
         KoMitSat,
-        Team
+        Team,
+        // Read by the app (010) under these names, which stood under no name here.
+        NotSubscribed = 8,
     }
 }

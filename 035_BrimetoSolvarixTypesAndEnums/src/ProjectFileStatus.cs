@@ -9,5 +9,8 @@ namespace Brimeto.Solvarix.TypesAndEnums
         Running,
         Finished,
         Error,
+        // Read by the app (010) under these names, which stood under no name here.
+        Repaired = 5,
+        Repairing = 6,
     }
 }

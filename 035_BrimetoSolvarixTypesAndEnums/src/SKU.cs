@@ -64,7 +64,8 @@ namespace Brimeto.Solvarix.TypesAndEnums
         Base,
         Product,
         SubscriptionBased,
-        SmartPhoneConsumerNTRIP
-
+        SmartPhoneConsumerNTRIP,
+        // Read by the app (010) under these names, which stood under no name here.
+        DATAAQUISITIONLIC = 16,
     }
 }

@@ -13,6 +13,9 @@ namespace Brimeto.Solvarix.TypesAndEnums
         /// </summary>
         NotInstalled,
 
-        NeedsUpdating
+        NeedsUpdating,
+        // Read by the app (010) under these names, which stood under no name here.
+        Unknown = 4,
+        UpgradeNeeded = 5,
     }
 }

@@ -12,6 +12,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Enums
         LoginFailedWrongPassword,
         LoginFailedNoConnection,
         LoginFailedPermission,
-        LoginCanceled
+        LoginCanceled,
+        // Read by the app (010) under these names, which stood under no name here.
+        EmailConfirmationNeeded = 9,
+        EmailChangeConfirmationNeeded = 10,
+        TermsOfUseNeedToAccept = 11,
+        PrivacyPolicyNeedToAccept = 12,
+        AccessDenied = 13,
     }
 }

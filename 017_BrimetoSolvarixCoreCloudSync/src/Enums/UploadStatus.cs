@@ -11,6 +11,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Enums
         UploadFailedFile,
         UploadFailedNoConnection,
         UploadFailedNoData,
-        NotPresentInCloud
+        NotPresentInCloud,
+        // Read by the app (010) under these names, which stood under no name here.
+        None = 8,
+        Success = 9,
     }
 }

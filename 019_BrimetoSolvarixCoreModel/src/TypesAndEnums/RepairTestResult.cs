@@ -8,6 +8,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         DoNotRepair,
         RepairNotAvailable,
         RepairUIcancel,
-        Repair
+        Repair,
+        // Read by the app (010) under these names, which stood under no name here.
+        RepairNeeded = 5,
     }
 }

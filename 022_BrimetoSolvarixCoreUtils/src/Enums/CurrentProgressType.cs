@@ -13,6 +13,13 @@ namespace Brimeto.Solvarix.Core.Utils.Enums
         Deleting = 4,
         Saving = 5,
         Repairing = 6,
-        CreatingBrimetoConnectProject = 7
+        CreatingBrimetoConnectProject = 7,
+        // Read by the app (010) under these names, which stood under no name here.
+        CloudDownload = 16,
+        CloudUpload = 17,
+        CloudSnapshot = 18,
+        ApplyChanges = 19,
+        SyncDeletedProject = 20,
+        MovePenAnnotationPoint = 21,
     }
 }

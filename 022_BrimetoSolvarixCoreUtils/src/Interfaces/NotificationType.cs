@@ -57,6 +57,9 @@ namespace Brimeto.Solvarix.Core.Utils.Interfaces
         None,
         OpenFileExternal,
         OpenSolvarix,
-
+        // Read by the app (010) under these names, which stood under no name here.
+        SendDiagnosticsRepairFailure = 4,
+        OpenPNM = 5,
+        OpenApp = 6,
     }
 }

@@ -47,6 +47,18 @@ namespace Brimeto.Solvarix.MapView.Droid
         SlopeGraphic = 30,
         ModelGraphic = 31,
         CornerGraphicFixed = 32,
+        // Read by the app (010) under these names, which stood under no name here.
+        CURRENT_FOCUS = 66,
+        ALWAYS_OPAQUE = 67,
+        IV2 = 68,
+        TemporaryGraphicPointOwn = 69,
+        DynamicGraphic = 70,
+        DynamicGraphicPointOwn = 71,
+        StaticGraphic = 72,
+        Highlight = 73,
+        GisLabelOwn = 74,
+        GisLabelDynamic = 75,
+        StakeoutPoint = 76,
     }
 
     /// <summary>
@@ -70,6 +82,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         None = -1,
         ShowOnlyLastPoint = 1,
         ShowOnlyAllPoints = 2,
+        // Read by the app (010) under these names, which stood under no name here.
+        Circle = 6,
+        Default = 7,
+        PreSelection = 8,
     }
 
     public enum UpdateMapParameter
@@ -78,5 +94,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         zoomScale = 1,
         zoomChanged = 2,
         snapRadius = 3,
+        // Read by the app (010) under these names, which stood under no name here.
+        ActualScale = 8,
+        ZoomLevelChanged = 9,
+        PegOffset = 10,
     }
 }

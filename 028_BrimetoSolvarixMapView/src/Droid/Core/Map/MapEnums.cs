@@ -18,5 +18,7 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
         None = 3,
         cache = 4,
         cache_weblayer = 5,
+        // Read by the app (010) under these names, which stood under no name here.
+        web = 12,
     }
 }

@@ -179,5 +179,7 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         ptstopOverSpecifiedPointWithoutDirect = 104,
         ptstopOverSpecifiedPointWithTargetWithoutDirect = 105,
         stopAndNoSetup = 106,
+        // Read by the app (010) under these names, which stood under no name here.
+        GNSS_Boundary = 278,
     }
 }
