@@ -151,6 +151,13 @@ namespace Brimeto.Solvarix.Core.Model
         projectionparms_unlocked = 137,
         selectAndClosureAssistForFeature = 138,
         setSnap = 139,
+        // Read by the app (010) under these names, which stood under no name here.
+        GIS_controller = 280,
+        Invalid = 281,
+        SolvarixGetMoveCoordinate = 282,
+        SaveFreeNode = 283,
+        splitlineinfo = 284,
+        movenodenodeinfo = 285,
         // Sent by the map search menu item when it collapses (010), which stood under no name here.
         SearchViewCollapsed = 140,
         // Signals the app's dialogs (010) send and answer under these names, which stood under no name here.
