@@ -4916,6 +4916,13 @@ namespace Brimeto.Solvarix.Application.Droid {
 
 			// aapt resource value: 0x7f08027a
 			public const int ZoomingHeader = 2131231354;
+
+			// The Bluetooth device-select dialog's views.
+			public const int BluetoothDeviceSelect_Scan = 2131232875;
+
+			public const int BluetoothDeviceSelect_Cancel = 2131232876;
+
+			public const int DeviceListView = 2131232877;
 		}
 	}
 }

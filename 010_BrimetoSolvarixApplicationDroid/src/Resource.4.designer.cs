@@ -113,6 +113,8 @@ namespace Brimeto.Solvarix.Application.Droid {
 		{
 				// aapt resource value: 0x7f0b0000
 				public const int abc_action_bar_title_item=2131427328;
+				// The Bluetooth device-select dialog.
+				public const int BluetoothSelect=2131427730;
 				
 				// aapt resource value: 0x7f0b0001
 				public const int abc_action_bar_up_container=2131427329;

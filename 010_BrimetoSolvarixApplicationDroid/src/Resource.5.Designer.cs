@@ -6,6 +6,7 @@ namespace Brimeto.Solvarix.Application.Droid {
 
 		public partial class String {
 			
+			public const int bt_device_select = 2131626182;
 			public const int aa_Bilateration = 2131625144;
 			public const int aa_CanA = 2131625145;
 			public const int aa_free = 2131625153;

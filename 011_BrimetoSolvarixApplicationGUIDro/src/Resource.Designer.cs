@@ -91,6 +91,24 @@ namespace Brimeto.Solvarix.Application.GUI.Droid {
 			// aapt resource value: 0x7f08050b
 			public const int new_color_panel = 2131232011;
 			
+			public const int CRS_OK = 2131230771;
+			
+			public const int GNSSCollectionMode = 2131230911;
+			
+			public const int GNSSQuality = 2131230951;
+			
+			public const int GNSSReceiver = 2131230961;
+			
+			public const int GNSScrs = 2131231003;
+			
+			public const int GNSSrtk = 2131231004;
+			
+			public const int BluetoothDeviceSelect_Scan = 2131232875;
+			
+			public const int BluetoothDeviceSelect_Cancel = 2131232876;
+			
+			public const int DeviceListView = 2131232877;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -119,6 +137,10 @@ namespace Brimeto.Solvarix.Application.GUI.Droid {
 			// aapt resource value: 0x7f0b00bd
 			public const int MainNavDrawerSection = 2131427517;
 			
+			public const int SimpleListItem = 2131427619;
+			
+			public const int BluetoothSelect = 2131427730;
+			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -134,6 +156,8 @@ namespace Brimeto.Solvarix.Application.GUI.Droid {
 			
 			// aapt resource value: 0x7f0e0060
 			public const int ColorPicker = 2131624032;
+			
+			public const int bt_device_select = 2131626182;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
