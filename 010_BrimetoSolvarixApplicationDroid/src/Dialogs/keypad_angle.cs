@@ -20,6 +20,7 @@ using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.Mathematics.Types;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Core.Tools;
+using SolvarixUnits = Brimeto.Solvarix.Core.Tools.SolvarixUnits;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.CoordinateSystem;
 using Brimeto.Solvarix.Interfaces;
