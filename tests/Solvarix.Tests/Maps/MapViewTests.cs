@@ -99,7 +99,9 @@ namespace Solvarix.Tests.Maps
             double eastBefore = Tap(map, 740, 960).WorldCoord.Longitude - 8.0;
             Assert.True(eastBefore > 0);
 
-            map.ZoomIn(false);
+            // The background map the user picked gives the zoom range.
+            new TileServiceManager().SelectedMapProvider = new MapProvider("Field", "Field", "http://127.0.0.1:9/{ZOOM}/{X}/{Y}.png", string.Empty, string.Empty, string.Empty);
+            map.ZoomIn(true);
             double eastAfter = Tap(map, 740, 960).WorldCoord.Longitude - 8.0;
             Assert.Equal(eastBefore / 2, eastAfter, 4);
 
@@ -194,6 +196,32 @@ namespace Solvarix.Tests.Maps
             var provider = new MapProvider("CityMap", "City", "http://127.0.0.1:8080/{0}/{1}/{2}.png", string.Empty, string.Empty, string.Empty) { MapPackPath = packPath };
             Assert.NotNull(new TileManager().LoadLocalBitmap(provider, new Descriptor(17000, 11000, 15), true).Result);
             Assert.Null(new TileManager().LoadLocalBitmap(provider, new Descriptor(17001, 11000, 15), true).Result);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task OnlineTilesAreFetchedFromTheProviderUrlIntoTheTileCache()
+        {
+            TileManager.TileImageProxy = AndroidImageProxy.Instance;
+            var png = new MemoryStream();
+            Bitmap.CreateBitmap(8, 8, Bitmap.Config.Argb8888).Compress(Bitmap.CompressFormat.Png, 100, png);
+            using var server = new Solvarix.Tests.Cloud.LocalHttpServer(r => r.Path.EndsWith("/11000.png")
+                ? new Solvarix.Tests.Cloud.LocalHttpServer.Response { BodyBytes = png.ToArray(), ContentType = "image/png" }
+                : new Solvarix.Tests.Cloud.LocalHttpServer.Response { Status = 404, Body = "none", ContentType = "text/plain" });
+            var provider = new MapProvider("Street", "Street", server.BaseUri.ToString().TrimEnd('/') + "/{ZOOM}/{X}/{Y}.png", string.Empty, string.Empty, string.Empty);
+            var tile = new Descriptor(17000, 11000, 15);
+
+            var image = (AndroidImage)await new TileManager().LoadBitmap(provider, tile);
+
+            Assert.Equal(8, image.Bmp.Width);
+            Assert.Equal("/15/17000/11000.png", Assert.Single(server.Requests).Path);
+            Assert.True(File.Exists(provider.GetLocalFilename(tile)));
+            // A cached tile is read from the cache without asking the server again.
+            Assert.NotNull(await new TileManager().LoadBitmap(provider, tile));
+            Assert.Single(server.Requests);
+            // A tile the server does not have gives no image and leaves nothing in the cache.
+            var missing = new Descriptor(17000, 11001, 15);
+            Assert.Null(await new TileManager().LoadBitmap(provider, missing));
+            Assert.False(File.Exists(provider.GetLocalFilename(missing)));
         }
 
         [Fact]
