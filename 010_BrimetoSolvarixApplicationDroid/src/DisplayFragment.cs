@@ -353,7 +353,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 // store its name as the WMS source.
                 if (capabilities == null)
                 {
-                    _toastManager.ShowToastShort(GetString(Resource.String.wms_capabilities_load_failed), ToastType.FAILED);
+                    _toastManager.ShowToastShort(GetString(Resource.String.wms_capabilities_load_failed), ToastType.Failure);
                     _selectedMapProvider = null;
                     Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() =>
                     {

@@ -17,6 +17,7 @@ using Brimeto.Solvarix.ModelTransistion;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Kolor = System.Drawing.Color;
+using SolvarixUnits = Brimeto.Solvarix.Mathematics.SolvarixUnits;
 
 namespace Brimeto.Solvarix.Application.Droid
 {

@@ -11,11 +11,12 @@ using Brimeto.Solvarix.MapView.Core;
 using Brimeto.Solvarix.MapView.Droid;
 using Brimeto.Solvarix.MapView.Droid.Interface;
 using Brimeto.Solvarix.Tools;
-using TypesAndEnums = Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using coord = Brimeto.Solvarix.Core.Model.TypesAndEnums.coord;
 
 namespace Brimeto.Solvarix.Application.Droid
 {
+    // Inside the namespace, so it wins over the namespace Brimeto.Solvarix.TypesAndEnums.
+    using TypesAndEnums = Brimeto.Solvarix.Core.Model.TypesAndEnums;
     /// <summary>
     /// Draws the current graphic focus of ISolvarix onto an IMapView. One shared instance is kept in
     /// a static field; the focus type chooses how the focus elements are turned into markers,

@@ -19,6 +19,7 @@ using Brimeto.Solvarix.Application.Droid.Dialogs;
 using Brimeto.Solvarix.Application.GUI.Droid.Controls;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.IDiagnostics.Types;
+using ColorHelper = Brimeto.Solvarix.Application.GUI.Droid.Controls.ColorHelper;
 
 
 namespace Brimeto.Solvarix.Application.Droid
@@ -155,12 +156,12 @@ namespace Brimeto.Solvarix.Application.Droid
             if (Model.Instance.ApplicationManager.pointnumberactive)
             {
                 PNRActiveState(false);
-                _toastManager.ShowToastShort(GetString(Resource.String.string_PointsetNotInUse), ToastType.Information);
+                _toastManager.ShowToastShort(GetString(Resource.String.string_PointsetNotInUse), ToastType.Info);
             }
             else
             {
                 PNRActiveState(true);
-                _toastManager.ShowToastShort(GetString(Resource.String.string_PointsetInUse), ToastType.Information);
+                _toastManager.ShowToastShort(GetString(Resource.String.string_PointsetInUse), ToastType.Info);
             }
         }
 

@@ -401,7 +401,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
         public void NotImplementedToast()
         {
-            _toastManager.ShowToastShort(GetString(Resource.String.string_notimplmented), ToastType.Information);
+            _toastManager.ShowToastShort(GetString(Resource.String.string_notimplmented), ToastType.Info);
         }
 
         public void ChooseGISforAdd(int gfxindex)

@@ -178,7 +178,7 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 var intent = new Intent(global::Android.Provider.Settings.ActionLocationSourceSettings);
                 StartActivity(intent);
-                _toastManager.ShowToastLong(GetString(Resource.String.locationservice_request_message), ToastType.Warn);
+                _toastManager.ShowToastLong(GetString(Resource.String.locationservice_request_message), ToastType.Warning);
 
                 return false;
             }
@@ -189,7 +189,7 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 var intent = new Intent(global::Android.Provider.Settings.ActionLocationSourceSettings);
                 StartActivity(intent);
-                _toastManager.ShowToastLong(GetString(Resource.String.locationservice_request_gotosettings), ToastType.Warn);
+                _toastManager.ShowToastLong(GetString(Resource.String.locationservice_request_gotosettings), ToastType.Warning);
 
                 return false;
             }

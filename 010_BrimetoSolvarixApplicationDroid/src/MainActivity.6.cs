@@ -12,6 +12,7 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
+using Constants = Brimeto.Solvarix.Core.Model.Constants;
 
 namespace Brimeto.Solvarix.Application.Droid
 {
@@ -398,11 +399,11 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 if (extendfromStart)
                 {
-                    _toastManager.ShowToastShort("Found! Using end node", ToastType.Plain);
+                    _toastManager.ShowToastShort("Found! Using end node", ToastType.Default);
                 }
                 else
                 {
-                    _toastManager.ShowToastShort("Found! Using start node", ToastType.Plain);
+                    _toastManager.ShowToastShort("Found! Using start node", ToastType.Default);
                 }
                 // The extend starts only after a valid node index has been confirmed.
                 _intaface.EscodeWorker.ESCODE_StartExtend(intitialgraphicindex, endnode, extendfromStart);

@@ -48,6 +48,8 @@ using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
 using Activity = Android.App.Activity;
 using Object = Java.Lang.Object;
 using Brimeto.Solvarix.Application.Droid.Implementations;
+using Constants = Brimeto.Solvarix.Core.Model.Constants;
+using SolvarixUnits = Brimeto.Solvarix.Mathematics.SolvarixUnits;
 
 
 namespace Brimeto.Solvarix.Application.Droid

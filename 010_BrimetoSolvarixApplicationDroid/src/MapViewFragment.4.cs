@@ -125,7 +125,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 if (!File.Exists(mFile))
                 {
                     _intaface.SendNotification(GetString(Resource.String.no_mosaic_loaded),
-                        ToastType.Information);
+                        ToastType.Info);
                     continue;
                 }
 

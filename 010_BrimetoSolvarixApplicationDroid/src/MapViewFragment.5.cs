@@ -23,6 +23,7 @@ using Brimeto.Solvarix.StringExtension;
 using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Core.Utils;
 using IDiagnostics = Brimeto.Solvarix.IDiagnostics.IDiagnostics;
+using Constants = Brimeto.Solvarix.Mathematics.Constants;
 
 namespace Brimeto.Solvarix.Application.Droid
 {

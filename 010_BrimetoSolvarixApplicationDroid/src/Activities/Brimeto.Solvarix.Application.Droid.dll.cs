@@ -174,7 +174,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities {
 		private static readonly string PageNameKey = "PageName";
 		private static readonly string ParameterKey = "Parameter";
 
-		public static void Launch(Activity activity, string pageName, object parameter) {
+		public static void Launch(Activity activity, string pageName, object parameter = null) {
 			var intent = new Intent(activity, typeof(XamarinFormsContainerActivity));
 			var extras = new Bundle();
 			extras.PutString(PageNameKey, pageName);

@@ -48,6 +48,25 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
 
 
         /// <summary>
+        /// Opens the camera for a result (CameraActivityRequestCode) that the opening screen reads back.
+        /// </summary>
+        public static void LaunchWithResult(Android.App.Activity activity, bool measurePoint, int currentNodeId = -1)
+        {
+            var intent = new Intent(activity, typeof(CameraActivity));
+            intent.PutExtra(MeasurePoint, measurePoint);
+            intent.PutExtra(CurrentNodeId, currentNodeId);
+            activity.StartActivityForResult(intent, CameraActivityRequestCode);
+        }
+
+        /// <summary>
+        /// Binds the views the activity marks with InjectView from its layout.
+        /// </summary>
+        void ReferenceControls()
+        {
+            Helper.Cheeseknife.Inject(this);
+        }
+
+        /// <summary>
         /// The fragment reads the measure-point flag and node id from the intent. A missing node id
         /// arrives as -1 and a missing flag as false.
         /// </summary>

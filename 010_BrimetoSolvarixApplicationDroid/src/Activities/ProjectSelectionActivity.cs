@@ -636,7 +636,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         {
             string message = GetFailedLoginMessage(e);
 
-            _notificationManager.SendSolvarixNotification(message, ToastType.Short);
+            _notificationManager.SendSolvarixNotification(message, ToastType.LengthShort);
         }
 
         private void ShowBuySolvarixMarketingMessage()

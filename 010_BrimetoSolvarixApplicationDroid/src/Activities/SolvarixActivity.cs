@@ -214,6 +214,23 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             windowDecorView.AddView(view);
         }
 
+        /// <summary>
+        /// The system's status bar height in pixels, 0 where the system names none.
+        /// </summary>
+        protected int StatusBarHeight()
+        {
+            int resourceId = Resources.GetIdentifier("status_bar_height", "dimen", "android");
+            return resourceId > 0 ? Resources.GetDimensionPixelSize(resourceId) : 0;
+        }
+
+        /// <summary>
+        /// Logs the crash; the exception is not marked handled, so the app still terminates.
+        /// </summary>
+        private void UnhandledExceptionRaiser(object sender, RaiseThrowableEventArgs e)
+        {
+            diag.CommonDiagnostics(e.Exception, "CrashDump:");
+        }
+
         protected int SetStatusBarPadding(View view, int multiplier = 1)
         {
             // The top padding is the status bar height times the multiplier, and the same value is

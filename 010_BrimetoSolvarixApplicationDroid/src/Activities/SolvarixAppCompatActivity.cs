@@ -251,6 +251,15 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         }
 
         /// <summary>
+        /// The system's status bar height in pixels, 0 where the system names none.
+        /// </summary>
+        protected int StatusBarHeight()
+        {
+            int resourceId = Resources.GetIdentifier("status_bar_height", "dimen", "android");
+            return resourceId > 0 ? Resources.GetDimensionPixelSize(resourceId) : 0;
+        }
+
+        /// <summary>
         /// Returns the applied top padding; a multiplier of 2 pads by twice the status bar height.
         /// </summary>
         protected int SetStatusBarPadding(View view, int multiplier = 1)

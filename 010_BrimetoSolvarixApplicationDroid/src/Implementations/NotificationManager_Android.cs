@@ -127,7 +127,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case NotificationAction.None:
                     return null;
                 case NotificationAction.OpenPNM:
-                    intent = OpenExternalFileActivity.CreateIntent(parameter);
+                    intent = OpenExternalFileActivity.NewIntent(parameter);
                     // Request code 0 with no update flag means every OpenPNM notification shares
                     // one PendingIntent, so a later call may reuse the first file parameter.
                     return PendingIntent.GetActivity(AndroidApplication.Context, 0, intent, PendingIntentFlags.Immutable);

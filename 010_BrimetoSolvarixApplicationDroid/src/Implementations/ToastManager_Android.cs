@@ -80,7 +80,7 @@ public class ToastManager_Android : IToastManager
 		int resource;
 		switch (toastType)
 		{
-		case ToastType.Normal:
+		case ToastType.Default:
 			resource = Resource.Layout.toast_normal;
 			toast.SetGravity(gravity, 0, 0);
 			break;

@@ -45,7 +45,17 @@ namespace Brimeto.Solvarix.Core.Utils.Interfaces
         /// Its value depends on all the members above it.
         /// </summary>
         SaveProject,
-        Warning
+        Warning,
+        // Read by the app (010) under these names, which stood under no name here.
+        Local = 10,
+        Calibration = 11,
+        BrimetoDevice = 12,
+        Progress = 13,
+        BrimetoEvent = 14,
+        BrimetoEventNotification = 15,
+        Critical = 16,
+        Success = 17,
+        Navigation = 18,
     }
 
     /// <summary>

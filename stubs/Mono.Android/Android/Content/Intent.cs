@@ -20,6 +20,7 @@ namespace Android.Content
 		TaskOnHome = 16384,
 		ReorderToFront = 131072,
 		ExcludeFromRecents = 8388608,
+		ClearWhenTaskReset = 524288,
 		GrantReadUriPermission = 1,
 		GrantWriteUriPermission = 2,
 	}

@@ -15,9 +15,9 @@ namespace Android.Graphics
 		public Color (int r, int g, int b, int a) { color = ((a & 255) << 24) | ((r & 255) << 16) | ((g & 255) << 8) | (b & 255); }
 
 		public byte A { get => (byte) (color >> 24); set => color = (color & 0x00FFFFFF) | (value << 24); }
-		public byte R { get => (byte) (color >> 16); }
-		public byte G { get => (byte) (color >> 8); }
-		public byte B { get => (byte) color; }
+		public byte R { get => (byte) (color >> 16); set => color = (int) ((uint) color & 0xFF00FFFF) | (value << 16); }
+		public byte G { get => (byte) (color >> 8); set => color = (int) ((uint) color & 0xFFFF00FF) | (value << 8); }
+		public byte B { get => (byte) color; set => color = (int) ((uint) color & 0xFFFFFF00) | value; }
 
 		public int ToArgb () => color;
 

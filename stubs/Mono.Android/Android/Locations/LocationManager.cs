@@ -273,6 +273,22 @@ namespace Android.Gms.Location
 	{
 		public LocationSettingsResponse () { }
 		protected LocationSettingsResponse (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
+		// A response is given only when the GPS provider is on.
+		public LocationSettingsStates LocationSettingsStates { get; } = new LocationSettingsStates { IsGpsUsable = true, IsGpsPresent = true, IsLocationUsable = true, IsLocationPresent = true };
+	}
+
+	[Register ("com/google/android/gms/location/LocationSettingsStates", DoNotGenerateAcw = true)]
+	public partial class LocationSettingsStates : global::Java.Lang.Object
+	{
+		public bool IsGpsUsable { get; internal set; }
+		public bool IsGpsPresent { get; internal set; }
+		public bool IsLocationUsable { get; internal set; }
+		public bool IsLocationPresent { get; internal set; }
+	}
+
+	public static class LocationSettingsStatusCodes
+	{
+		public const int SettingsChangeUnavailable = 8502;
 	}
 
 	// Location settings are satisfied when the GPS provider is on; otherwise the answer is a resolvable error.

@@ -73,3 +73,17 @@ namespace Android.Media
 		}
 	}
 }
+
+namespace Android.Media
+{
+	// Sound output is a device: a player plays nothing here.
+	[global::Android.Runtime.Register ("android/media/MediaPlayer", DoNotGenerateAcw = true)]
+	public partial class MediaPlayer : global::Java.Lang.Object
+	{
+		public static MediaPlayer Create (global::Android.Content.Context context, int resid) => new MediaPlayer ();
+		public bool IsPlaying { get; private set; }
+		public virtual void Start () { }
+		public virtual void Stop () { }
+		public virtual void Release () { }
+	}
+}

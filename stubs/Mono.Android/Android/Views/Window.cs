@@ -162,6 +162,7 @@ namespace Android.Views
 		IMenuItem SetActionView (View view);
 		bool ExpandActionView ();
 		bool CollapseActionView ();
+		bool IsActionViewExpanded { get; }
 	}
 
 	[Flags]
@@ -250,8 +251,9 @@ namespace Android.Views
 		public IMenuItem SetShowAsActionFlags (ShowAsAction actionEnum) { ShowAsAction = actionEnum; return this; }
 		public IMenuItem SetOnActionExpandListener (IMenuItemOnActionExpandListener listener) { expandListener = listener; return this; }
 		public IMenuItem SetActionView (View view) { ActionView = view; return this; }
-		public bool ExpandActionView () => expandListener?.OnMenuItemActionExpand (this) ?? true;
-		public bool CollapseActionView () => expandListener?.OnMenuItemActionCollapse (this) ?? true;
+		public bool IsActionViewExpanded { get; private set; }
+		public bool ExpandActionView () { if (!(expandListener?.OnMenuItemActionExpand (this) ?? true)) return false; IsActionViewExpanded = true; return true; }
+		public bool CollapseActionView () { if (!(expandListener?.OnMenuItemActionCollapse (this) ?? true)) return false; IsActionViewExpanded = false; return true; }
 		public override string ToString () => title;
 	}
 

@@ -57,6 +57,16 @@ namespace AndroidX.Lifecycle
 		}
 	}
 
+	// The whole app's lifecycle; the host moves it with the activities.
+	[Register ("androidx/lifecycle/ProcessLifecycleOwner", DoNotGenerateAcw = true)]
+	public sealed partial class ProcessLifecycleOwner : global::Java.Lang.Object, ILifecycleOwner
+	{
+		static readonly ProcessLifecycleOwner instance = new ProcessLifecycleOwner ();
+		ProcessLifecycleOwner () { Lifecycle = new LifecycleRegistry (this); }
+		public static ILifecycleOwner Get () => instance;
+		public Lifecycle Lifecycle { get; }
+	}
+
 	[Register ("androidx/lifecycle/LifecycleRegistry", DoNotGenerateAcw = true)]
 	public partial class LifecycleRegistry : Lifecycle
 	{

@@ -23,6 +23,7 @@ namespace AndroidX.DrawerLayout.Widget
 		View DrawerView (int side) => GetChildAt (Math.Min (ChildCount - 1, 1 + side));
 
 		public bool IsDrawerOpen (int drawerGravity) => open.Contains (Side (drawerGravity));
+		public void SetDrawerShadow (int resId, int gravity) { }
 		public bool IsDrawerOpen (View drawer) => open.Count > 0;
 		public void OpenDrawer (int gravity)
 		{

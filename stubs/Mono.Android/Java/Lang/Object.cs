@@ -19,6 +19,8 @@ namespace Java.Lang
 			SetHandle (PeerTable.NewHandle (this), JniHandleOwnership.TransferLocalRef);
 		}
 
+		public Class Class => Class.FromType (GetType ());
+
 		public Object (IntPtr handle, JniHandleOwnership transfer)
 		{
 			if (handle != IntPtr.Zero)

@@ -25,6 +25,8 @@ namespace Java.Util
 		public static Locale Us { get; } = new Locale ("en", "US");
 		public static Locale Uk { get; } = new Locale ("en", "GB");
 		public static Locale Root { get; } = new Locale ("");
+		public static Locale Chinese { get; } = new Locale ("zh");
+		public static Locale Taiwan { get; } = new Locale ("zh", "TW");
 		public static Locale ForLanguageTag (string tag) { var p = (tag ?? "").Split ('-', '_'); return new Locale (p [0], p.Length > 1 ? p [1] : ""); }
 		static Locale FromCulture (CultureInfo c) => c == null || string.IsNullOrEmpty (c.Name) ? new Locale ("en", "US") : ForLanguageTag (c.Name);
 

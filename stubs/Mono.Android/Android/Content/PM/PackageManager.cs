@@ -52,6 +52,7 @@ namespace Android.Content.PM
 		public string Name { get; set; }
 		public string PackageName { get; set; }
 		public global::Android.OS.Bundle MetaData { get; set; }
+		public int LabelRes { get; set; }
 	}
 
 	[Register ("android/content/pm/ApplicationInfo", DoNotGenerateAcw = true)]

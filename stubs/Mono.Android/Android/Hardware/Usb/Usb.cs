@@ -29,6 +29,7 @@ namespace Android.Hardware.Usb
 		public string Model { get; }
 		public string Serial { get; set; }
 		public string Version { get; set; }
+		public string Description { get; set; }
 	}
 
 	[Register ("android/hardware/usb/UsbManager", DoNotGenerateAcw = true)]
