@@ -605,6 +605,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		LatitudeDMS = 24,
 		Longitude = 25,
 		LongitudeDMS = 26,
+		// The lat/lon keypad's azimuth entry (010), which stood under no name here.
+		Azimuth = 27,
     }
 
 	public enum ButtonEvent
@@ -675,6 +677,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		No,
 		// Read by the engine (015) under these names, which stood under no name here.
 		Accepted = 8,
+		// The backsight-confirm dialog's answers (010), which stood under no name here.
+		Changed = 9,
+		Saved = 10,
     }
 
 	public enum Dbasefieldtypes

@@ -1326,5 +1326,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         B_FEATURE_WIZARD_MAINTAIN = 4337,
         B_FEATURE_WIZARD_EDIT = 4338,
         StakeoutExit = 4339,
+        // Buttons of the app's dialogs, fragments and views (010) that stood under no name above; they
+        // only tag buttons and are compared among themselves, so they count on from 3500.
+        CANCEL = 3512,
+        cancel = 3563,
     }
 }
