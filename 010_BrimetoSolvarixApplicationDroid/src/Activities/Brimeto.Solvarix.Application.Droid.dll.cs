@@ -272,6 +272,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 		QueryRequiredFiles,
 		DownloadRequiredFile,
 		Unknown,
+		Yes,
 	}
 	public enum iFeatureACEmode {
 		None,

@@ -31,8 +31,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             /// </summary>
             private View OnCreateViewShared(bool isEmbedded)
             {
-                InitializeViews();
-                ca = isEmbedded;
+                FindViews();
+                _isEmbedded = isEmbedded;
                 cb = true;
                 OkState = OkState.Unknown;
                 df = false;
@@ -40,90 +40,90 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 try
                 {
                     // The session CRS is in use once the store holds at least one node.
-                    SetSessionCrs(cjt.Store.NodeCount > 0);
+                    SetSessionCrs(_solvarix.Store.NodeCount > 0);
 
                     // When setup fails, the failure is logged, setup is retried once, and the
                     // result of the retry is logged. Loading carries on either way.
                     if (!Brimeto.Solvarix.CoordinateSystem.TGLConfig.SetupEnvironment())
                     {
-                        cjp.CommonDiagnostics(bd, "TGLConfig.SetupEnvironment() failed");
+                        _diagnostics.CommonDiagnostics(DebugTag, "TGLConfig.SetupEnvironment() failed");
                         var setupResult = TGLConfig.SetupEnvironment();
-                        cjp.CommonDiagnostics(bd, "TGLConfig.SetupEnvironment() " + setupResult);
+                        _diagnostics.CommonDiagnostics(DebugTag, "TGLConfig.SetupEnvironment() " + setupResult);
                     }
 
-                    ec.Checked = Model.Instance.ApplicationManager.crsOnStartup; 
-                    bq.Checked = false;   
+                    _bboxSwitch.Checked = Model.Instance.ApplicationManager.crsOnStartup; 
+                    _bboxControl.Checked = false;   
 
                     // change the system progress bar color based on theme
                     try
                     {
-                        br.ProgressDrawable.SetColorFilter(ColorHelper.GetColor(hostActivity, Resource.Color.solvarix___60_neutral___n_6), PorterDuff.Mode.SrcIn);
+                        _progressBarCRS.ProgressDrawable.SetColorFilter(ColorHelper.GetColor(HostActivity, Resource.Color.solvarix___60_neutral___n_6), PorterDuff.Mode.SrcIn);
                     }
                     catch (Exception ex)
                     {
-                        cjp.CommonDiagnostics(ex, "CoordinateSystemTGLDialog Failed, Try to change progress bar.");
+                        _diagnostics.CommonDiagnostics(ex, "CoordinateSystemTGLDialog Failed, Try to change progress bar.");
                     }
 
-                    cn = new List<GroupSetupItem>();
-                    cm = new GroupSetupAdapter(hostActivity, cn, Resource.Layout.coordinatesystem_groupsetuprow);
-                    cl.Adapter = cm;
+                    _listViewGroupItems = new List<GroupSetupItem>();
+                    _groupAdapter = new GroupSetupAdapter(HostActivity, _listViewGroupItems, Resource.Layout.coordinatesystem_groupsetuprow);
+                    _listView.Adapter = _groupAdapter;
 
-                    cd = new List<SystemIdentity>();
-                    ce = new List<SystemIdentity>();
-                    cf = new List<ZoneIdentity>();
+                    _systems = new List<SystemIdentity>();
+                    _filteredGeoidSystems = new List<SystemIdentity>();
+                    _zones = new List<ZoneIdentity>();
 
-                    cg = new  List<DatumIdentity>();//list of system type datums
-                    ch = new List<GeoidIdentity>();//list of system type geoids
+                    _datums = new  List<DatumIdentity>();//list of system type datums
+                    _geoids = new List<GeoidIdentity>();//list of system type geoids
 
                     LoadCoordinateSystemData();
 
-                    if (CsdManagement.csmGetListOfZoneGroups(cj) == csmErrorCode.CSM_S_SUCCESS)
+                    if (CsdManagement.csmGetListOfZoneGroups(_systemList) == csmErrorCode.CSM_S_SUCCESS)
                     {
-                        cd.AddRange(cj.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(s => new SystemIdentity(s)));
+                        _systems.AddRange(_systemList.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(s => new SystemIdentity(s)));
                         // The list is sorted before the current system is appended, so a current
                         // system not returned by the library sits at the end, outside the name
                         // order.
-                        cd = cd.OrderBy(s => s.Name).ToList();
+                        _systems = _systems.OrderBy(s => s.Name).ToList();
 
                         if(!IsSessionCrs)
                         {
                             // Systems are matched by Identity, while datums and geoids below are
                             // matched by Name.
-                            if(cd.FindIndex(x => x.Identity==bw.Identity) == -1)
+                            if(_systems.FindIndex(x => x.Identity==_selectedSystem.Identity) == -1)
                             {
-                                cd.Add(new SystemIdentity(bw.Name, bw.Identity));
+                                _systems.Add(new SystemIdentity(_selectedSystem.Name, _selectedSystem.Identity));
                             }
                         }
 
-                        ce = RemoveIncompatibleSystems(cd);
+                        _filteredGeoidSystems = RemoveIncompatibleSystems(_systems);
                     }
 
-                    if (CsdManagement.csmGetListOfDatums(cj) == csmErrorCode.CSM_S_SUCCESS)
+                    if (CsdManagement.csmGetListOfDatums(_systemList) == csmErrorCode.CSM_S_SUCCESS)
                     {
-                        cg.AddRange(cj.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(s => new DatumIdentity(s)));
+                        _datums.AddRange(_systemList.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(s => new DatumIdentity(s)));
 
                         if(!IsSessionCrs)
                         {
-                            if( cg.FindIndex(x => x.Name == by.Name) == -1)
+                            if( _datums.FindIndex(x => x.Name == _selectedDatum.Name) == -1)
                             {
-                                cg.Add(new DatumIdentity(by.Name, by.SystemId,by.Type)); 
+                                _datums.Add(new DatumIdentity(_selectedDatum.Name, _selectedDatum.SystemId,_selectedDatum.Type)); 
                             }
                         }
                     }
 
                     // The placeholder for no geoid is added before the library geoids, so it is
                     // always the first entry, even when the geoid query fails.
-                    ch.Add(new GeoidIdentity(",,,"));//for none geoid
-                    if (CsdManagement.csmGetListOfGeoids(cj) == csmErrorCode.CSM_S_SUCCESS)
+                    _geoids.Add(new GeoidIdentity(",,,"));//for none geoid
+                    if (CsdManagement.csmGetListOfGeoids(_systemList) == csmErrorCode.CSM_S_SUCCESS)
                     {
-                        ch.AddRange(cj.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(s => new GeoidIdentity(s)));
+                        _geoids.AddRange(_systemList.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(s => new GeoidIdentity(s)));
 
 
                         if (!IsSessionCrs)
                         {
-                            if (ch.FindIndex(x => x.Name == bz.Name) == -1)
+                            if (_geoids.FindIndex(x => x.Name == _selectedGeoid.Name) == -1)
                             {
-                                ch.Add(new GeoidIdentity(bz.Name, bz.SystemId));
+                                _geoids.Add(new GeoidIdentity(_selectedGeoid.Name, _selectedGeoid.SystemId));
                             }
                         }
                     }
@@ -131,25 +131,25 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     // The location-filtered list is offered only when it has at least two entries.
                     // Otherwise the full list is shown and show-all is forced on, which happens
                     // before its CheckedChange handler is attached.
-                    if (bq.Checked == false && ce.Count > 1)
+                    if (_bboxControl.Checked == false && _filteredGeoidSystems.Count > 1)
                     {
-                        bs = new ArrayAdapter<SystemIdentity>(cju.Context, Resource.Layout.myspinneritem, ce);
+                        _systemAdapter = new ArrayAdapter<SystemIdentity>(_view.Context, Resource.Layout.myspinneritem, _filteredGeoidSystems);
                     }
                     else
                     {
-                        bq.Checked = true;
-                        bs = new ArrayAdapter<SystemIdentity>(cju.Context, Resource.Layout.myspinneritem, cd);
+                        _bboxControl.Checked = true;
+                        _systemAdapter = new ArrayAdapter<SystemIdentity>(_view.Context, Resource.Layout.myspinneritem, _systems);
                     }
 
-                    bu = new ArrayAdapter<DatumIdentity>(cju.Context, Resource.Layout.myspinneritem, cg);
-                    bv = new ArrayAdapter<GeoidIdentity>(cju.Context, Resource.Layout.myspinneritem, ch);
+                    _datumAdapter = new ArrayAdapter<DatumIdentity>(_view.Context, Resource.Layout.myspinneritem, _datums);
+                    _geoidAdapter = new ArrayAdapter<GeoidIdentity>(_view.Context, Resource.Layout.myspinneritem, _geoids);
 
-                    bs.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-                    bm.Adapter = bs;
-                    bu.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-                    bo.Adapter = bu;
-                    bv.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-                    bp.Adapter = bv;
+                    _systemAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+                    _systemSpinner.Adapter = _systemAdapter;
+                    _datumAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+                    _datumSpinner.Adapter = _datumAdapter;
+                    _geoidAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+                    _geoidSpinner.Adapter = _geoidAdapter;
 
                     if (IsSessionCrs)
                     {
@@ -157,17 +157,17 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                         // The user-defined system file is read only while cp is still empty, so
                         // text loaded earlier is reused.
-                        if (cp == string.Empty)
+                        if (_currentJxlString == string.Empty)
                         {
-                            if (bx.IsUserDefinedCoordSystemZone())
+                            if (_selectedZone.IsUserDefinedCoordSystemZone())
                             {
-                                string saveFile = TGLUtils.GetCorrectJxlFileName(bx.JxlFilename);
+                                string saveFile = TGLUtils.GetCorrectJxlFileName(_selectedZone.JxlFilename);
 
                                 if (File.Exists(saveFile))
                                 {
                                     using (StreamReader sr = new StreamReader(new FileStream(saveFile, FileMode.Open, FileAccess.Read, FileShare.Read), Encoding.UTF8))
                                     {
-                                        cp = sr.ReadToEnd();
+                                        _currentJxlString = sr.ReadToEnd();
                                     }
                                 }
                                 else
@@ -175,17 +175,17 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                     // A missing file sets cs and warns the user. The datum and
                                     // geoid selections then fall back to an empty
                                     // UserDefinedCrsParameter.
-                                    cs = true;
+                                    _jxlIsNotFound = true;
                                     ShowcustomToast(SolvarixApplication.CurrentActivity.GetString(Resource.String.solvarix_00186_geodetic_params_save_to_crs_failed_toast));
                                 }
                             }
                         }
 
-                        if (cp != string.Empty)
+                        if (_currentJxlString != string.Empty)
                         {
-                            cjp.CommonDiagnostics("ParseJXL start");
-                            TGLUtils.ParseJXLGeoidAndDatum(cp, ref selectedDatum);
-                            cjp.CommonDiagnostics("ParseJXL done");
+                            _diagnostics.CommonDiagnostics("ParseJXL start");
+                            TGLUtils.ParseJXLGeoidAndDatum(_currentJxlString, ref selectedDatum);
+                            _diagnostics.CommonDiagnostics("ParseJXL done");
                         }
 
                         // The geoid and datum selections are applied before the system spinner is
@@ -194,8 +194,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         UpdateDatumSpinnerSelection(selectedDatum.DatumName, selectedDatum.DatumType, false);
                     }
 
-                    UpdateSystemSpinnerAdapter(bw);
-                    UpdateSystemSpinnerSelection(bw, bx);
+                    UpdateSystemSpinnerAdapter(_selectedSystem);
+                    UpdateSystemSpinnerSelection(_selectedSystem, _selectedZone);
 
                     //  Get infor for selected system.
                     var systemIdentity = GetSelectedSystemIdentity(out bool ignoreEvents);
@@ -206,39 +206,39 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         localCoor =  systemIdentity.DatumType() == DatumType.LOCAL;
                     }
 
-                    UpdateDatumControlAndParameterListView(by, localCoor);
-                    UpdateGeoidControl(bz);
+                    UpdateDatumControlAndParameterListView(_selectedDatum, localCoor);
+                    UpdateGeoidControl(_selectedGeoid);
                     EnableControls(true);
 
                     // Handlers are attached only after the adapters and initial selections are in
                     // place, so the setup above never fires them. This includes forcing the
                     // show-all box to checked.
-                    bm.ItemSelected +=  OnSystemsSelected;
-                    bn.ItemSelected +=  OnZoneSelected;
-                    bo.ItemSelected +=  OnDatumSelected;
-                    bp.ItemSelected +=  OnGeoidSelected;
-                    bq.CheckedChange +=  ShowAllChecked;
+                    _systemSpinner.ItemSelected +=  OnSystemsSelected;
+                    _zoneSpinner.ItemSelected +=  OnZoneSelected;
+                    _datumSpinner.ItemSelected +=  OnDatumSelected;
+                    _geoidSpinner.ItemSelected +=  OnGeoidSelected;
+                    _bboxControl.CheckedChange +=  ShowAllChecked;
 
-                    dv.ButtonFunction = M_buttonbarfunc.bbfCancel;
-                    dv.Click +=  Button_Click;
-                    dw.ButtonFunction = M_buttonbarfunc.bbfOk;
-                    dw.Click +=  Button_Click;
-                    dx.ButtonFunction = M_buttonbarfunc.closecrsdialog;
-                    dx.Click +=  Button_Click;
-                    dy.ButtonFunction = M_buttonbarfunc.closecrsdialog;
-                    dy.Click +=  Button_Click;
-                    dz.ButtonFunction = M_buttonbarfunc.closecrsdialog;
-                    dz.Click +=  Button_Click;
+                    _cancelButton.ButtonFunction = M_buttonbarfunc.bbfCancel;
+                    _cancelButton.Click +=  Button_Click;
+                    _okButton.ButtonFunction = M_buttonbarfunc.bbfOk;
+                    _okButton.Click +=  Button_Click;
+                    _changeFoldersButton.ButtonFunction = M_buttonbarfunc.closecrsdialog;
+                    _changeFoldersButton.Click +=  Button_Click;
+                    _downloadMissingFilesButton.ButtonFunction = M_buttonbarfunc.closecrsdialog;
+                    _downloadMissingFilesButton.Click +=  Button_Click;
+                    _cancelDownloadButton.ButtonFunction = M_buttonbarfunc.closecrsdialog;
+                    _cancelDownloadButton.Click +=  Button_Click;
 
-                    el.Visibility = ViewStates.Invisible;
-                    ej.Visibility = ViewStates.Invisible;
+                    _fileDownloadProgressBar.Visibility = ViewStates.Invisible;
+                    _haluBottom.Visibility = ViewStates.Invisible;
 
                     // In the standalone dialog these two views are removed from the layout, not
                     // just hidden.
-                    if (!ca)
+                    if (!_isEmbedded)
                     {
-                        ea.Visibility = ViewStates.Gone;
-                        eb.Visibility = ViewStates.Gone;
+                        _radioLayout.Visibility = ViewStates.Gone;
+                        _switchLayout.Visibility = ViewStates.Gone;
                     }
 
                     SetContentVisibility(ViewStates.Visible);
@@ -254,9 +254,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 }
                 catch( Exception ex)
                 {
-                    cjp.CommonDiagnostics(ex, "CoordinateSystemTGLDialog Failed. Try to create UI.");
+                    _diagnostics.CommonDiagnostics(ex, "CoordinateSystemTGLDialog Failed. Try to create UI.");
                 }                                               
-                return cju;
+                return _view;
             }
 
 
@@ -266,7 +266,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             /// <param name="message">message</param>
             private void ShowcustomToast(string message)
             {
-                bh.SendSolvarixNotification(message, ToastType.Default);
+                _notificationManager.SendSolvarixNotification(message, ToastType.Default);
             }
 
 
@@ -286,37 +286,37 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             /// </summary>
             private void UpdateSystemListview()
             {
-                if (bq.Checked == false)
+                if (_bboxControl.Checked == false)
                 {
                     // An empty filtered list is rebuilt once. It can still be empty when the
                     // filter has no location, no CRS filter or no systems, because
                     // RemoveIncompatibleSystems returns an empty list in those cases.
-                    if (ce.Count == 0)
+                    if (_filteredGeoidSystems.Count == 0)
                     {
-                        ce = RemoveIncompatibleSystems(cd);
+                        _filteredGeoidSystems = RemoveIncompatibleSystems(_systems);
                     }
 
-                    if (ce.Count != 0)
+                    if (_filteredGeoidSystems.Count != 0)
                     {
-                        bs = new ArrayAdapter<SystemIdentity>(cju.Context, Resource.Layout.myspinneritem, ce);
+                        _systemAdapter = new ArrayAdapter<SystemIdentity>(_view.Context, Resource.Layout.myspinneritem, _filteredGeoidSystems);
                     }
                     else                     
                     {
-                        cjt.SendNotification(SolvarixApplication.CurrentActivity.GetString(Resource.String.solvarix_cmu_labsession_noFilesFound_message), ToastType.Error); 
+                        _solvarix.SendNotification(SolvarixApplication.CurrentActivity.GetString(Resource.String.solvarix_cmu_labsession_noFilesFound_message), ToastType.Error); 
                         // Setting Checked here runs ShowAllChecked while this call is still
                         // active, and that nested call installs the full list. The assignment
                         // below then reuses whatever adapter bs holds at that point.
-                        bq.Checked = true;
+                        _bboxControl.Checked = true;
                     }
                 }
                 else
                 {
-                    bs = new ArrayAdapter<SystemIdentity>(cju.Context, Resource.Layout.myspinneritem, cd);
+                    _systemAdapter = new ArrayAdapter<SystemIdentity>(_view.Context, Resource.Layout.myspinneritem, _systems);
                 }                                
 
-                bm.Adapter = bs;  
+                _systemSpinner.Adapter = _systemAdapter;  
                 // The system spinner adapter is refreshed for bw after every list switch.
-                UpdateSystemSpinnerAdapter(bw);        
+                UpdateSystemSpinnerAdapter(_selectedSystem);        
 
             }
 
@@ -333,26 +333,26 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 {
                     // Returns an empty list when the CRS filter, the input or the GeoIP position
                     // is missing, and also when anything below throws.
-                    if (dt != null && systemIdentities != null && Model.Instance.ApplicationManager.GeoIP != null)
+                    if (_crsFilter != null && systemIdentities != null && Model.Instance.ApplicationManager.GeoIP != null)
                     {
                         var mappedCRSsForZoneIdentities = systemIdentities;
 
-                        var currentCrsList = dt.FilterCRSForId(Model.Instance.ApplicationManager.GeoIP.latitude, Model.Instance.ApplicationManager.GeoIP.longitude);
+                        var currentCrsList = _crsFilter.FilterCRSForId(Model.Instance.ApplicationManager.GeoIP.latitude, Model.Instance.ApplicationManager.GeoIP.longitude);
                                               
-                        if (bw != null)
+                        if (_selectedSystem != null)
                         {
                             // The current system is put first when its SystemId is not among the
                             // ids found for the position.
-                            if (dt.IsCRSInList(currentCrsList, bw.SystemId) == false)
+                            if (_crsFilter.IsCRSInList(currentCrsList, _selectedSystem.SystemId) == false)
                             {
-                                filteredSystemIdentities.Add(bw);
+                                filteredSystemIdentities.Add(_selectedSystem);
                             }                           
                         }
 
-                        if (ci != null)
+                        if (_filteredTestZones != null)
                         {
                            
-                            if (ci.Count > 0)
+                            if (_filteredTestZones.Count > 0)
                             {
                                 // Adds a single "My Systems" entry when ci has items. The Contains
                                 // check relies on how SystemIdentity defines equality.
@@ -376,7 +376,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 }
                 catch (Exception ex)
                 {
-                    cjp.CommonDiagnostics(ex, "CoordinateSystemTGLDialog " + SolvarixApplication.CurrentActivity.GetString(Resource.String.solvarix___cannot_find_gkpar));
+                    _diagnostics.CommonDiagnostics(ex, "CoordinateSystemTGLDialog " + SolvarixApplication.CurrentActivity.GetString(Resource.String.solvarix___cannot_find_gkpar));
                 }
                 return filteredSystemIdentities;
             }

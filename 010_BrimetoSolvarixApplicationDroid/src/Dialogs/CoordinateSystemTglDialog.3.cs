@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
             if ((dd != null) && (dd.Count > 0)) {
 
-                if (ck == null) {
+                if (getCRSTask == null) {
 
                     r(true);
 
@@ -80,12 +80,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
         private void StartUpdateTimer() {
 
-            dp.Enabled = false;
+            _progressTimer.Enabled = false;
 
             // Disabling first keeps the timer from firing while the handler is being attached.
-            dp.Elapsed += OnUpdateTimerElapsed;
+            _progressTimer.Elapsed += OnUpdateTimerElapsed;
 
-            dp.Enabled = true;
+            _progressTimer.Enabled = true;
 
         }
 
@@ -97,13 +97,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
                 // The dialog may not be shown yet when the timer fires; it keeps polling until it
                 // or cju is visible, then detaches itself so r runs only once.
-                if (IsVisible || (ca && (cju.Visibility == ViewStates.Visible))) {
+                if (IsVisible || (_isEmbedded && (_view.Visibility == ViewStates.Visible))) {
 
-                    dp.Enabled = false;
+                    _progressTimer.Enabled = false;
 
-                    dp.Elapsed -= OnUpdateTimerElapsed;
+                    _progressTimer.Elapsed -= OnUpdateTimerElapsed;
 
-                    if (ck == null) {
+                    if (getCRSTask == null) {
 
                         r(false);
 
@@ -123,15 +123,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
                 // The visibility is only assigned when it changes, so a repeated call with the
                 // same state leaves the view alone.
-                if (ef.Visibility != visibility) {
+                if (_systemSelectionLayout.Visibility != visibility) {
 
-                    ef.Visibility = visibility;
+                    _systemSelectionLayout.Visibility = visibility;
 
                 }
 
             } catch (Exception exception) {
 
-                cjp.CommonDiagnostics(exception, "CoordinateSystemTGLDialog Failed. SetCRSOnStartupVisibility.", DiagnosticsLevel.Basic);
+                _diagnostics.CommonDiagnostics(exception, "CoordinateSystemTGLDialog Failed. SetCRSOnStartupVisibility.", DiagnosticsLevel.Basic);
 
             }
 
@@ -148,13 +148,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
 
 
-                ee.Visibility = visibility;
+                _noGridFileLayout.Visibility = visibility;
 
-                ed.Visibility = visibility;
+                _progressBarGray.Visibility = visibility;
 
             } catch (Exception exception) {
 
-                cjp.CommonDiagnostics(exception, "CoordinateSystemTGLDialog Failed. SetWarningVisibility.", DiagnosticsLevel.Basic);
+                _diagnostics.CommonDiagnostics(exception, "CoordinateSystemTGLDialog Failed. SetWarningVisibility.", DiagnosticsLevel.Basic);
 
             }
 
@@ -172,7 +172,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
         private void SetItemInSpinnerSystem(SystemIdentity system = null) {
 
-            if (bm == null) {
+            if (_systemSpinner == null) {
 
                 return;
 
@@ -182,7 +182,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
             // The adapter count bounds the index, because cd or ce can hold more entries than the
             // spinner shows.
-            int count = ((AdapterView)bm).Count;
+            int count = ((AdapterView)_systemSpinner).Count;
 
 
 
@@ -190,13 +190,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
                 // bq chooses which list backs the spinner, cd when checked and ce otherwise, so
                 // the lookup has to match that choice.
-                int index = (bq.Checked) ? cd.FindIndex(item => item.Name.Equals(system.Name)) : ce.FindIndex(item => item.Name.Equals(system.Name));
+                int index = (_bboxControl.Checked) ? _systems.FindIndex(item => item.Name.Equals(system.Name)) : _filteredGeoidSystems.FindIndex(item => item.Name.Equals(system.Name));
 
 
 
                 if ((index > -1) && (index < count)) {
 
-                    ((AdapterView)bm).SetSelection(index);
+                    ((AdapterView)_systemSpinner).SetSelection(index);
 
 
 
@@ -216,11 +216,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
 
 
-            ((AdapterView)bm).SetSelection(0);
+            ((AdapterView)_systemSpinner).SetSelection(0);
 
             // bw is only refreshed on the fallback to the first entry; a match found by name
             // leaves bw unchanged.
-            bw = ObjectTypeHelper.Cast<SystemIdentity>(((AdapterView)bm).SelectedItem);
+            _selectedSystem = ObjectTypeHelper.Cast<SystemIdentity>(((AdapterView)_systemSpinner).SelectedItem);
 
         }
 
@@ -239,11 +239,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
         private void SetItemInSpinnerZone(SystemIdentity system, ZoneIdentity zone = null) {
 
             // cf is cleared before the guard, so a null system leaves the zone list empty.
-            cf.Clear();
+            _zones.Clear();
 
 
 
-            if (((system == null) || string.IsNullOrWhiteSpace(system.Name)) || (bn == null)) {
+            if (((system == null) || string.IsNullOrWhiteSpace(system.Name)) || (_zoneSpinner == null)) {
 
                 return;
 
@@ -251,16 +251,16 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
 
 
-            if (j_) {
+            if (_isUserSystem) {
 
-                cf.AddRange(ci);
+                _zones.AddRange(_filteredTestZones);
 
             } else {
 
-                if (CsdManagement.csmGetListOfZones(system.Name, cj) == csmErrorCode.NoError) {
+                if (CsdManagement.csmGetListOfZones(system.Name, _systemList) == csmErrorCode.NoError) {
 
                     // Empty entries are dropped, so a trailing separator adds no blank zone.
-                    cf.AddRange(cj.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(zoneName => (ZoneIdentity)zoneName));
+                    _zones.AddRange(_systemList.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(zoneName => (ZoneIdentity)zoneName));
 
                 }
 
@@ -273,11 +273,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                 // A requested zone that is not in the list is added so it can still be selected.
                 // When j_ is set this applies only to user-defined zones, unless the list is
                 // empty.
-                if (((cf.Count == 0) && !string.IsNullOrEmpty(zone.Identity)) || (!j_ && (cf.Count > 0) && (cf.Find(item => item.Identity == zone.Identity) == null))
+                if (((_zones.Count == 0) && !string.IsNullOrEmpty(zone.Identity)) || (!_isUserSystem && (_zones.Count > 0) && (_zones.Find(item => item.Identity == zone.Identity) == null))
 
-                    || (j_ && (cf.Count > 0) && (zone.IsUserDefinedCoordSystemZone()) && (cf.Find(item => item.Identity == zone.Identity) == null))) {
+                    || (_isUserSystem && (_zones.Count > 0) && (zone.IsUserDefinedCoordSystemZone()) && (_zones.Find(item => item.Identity == zone.Identity) == null))) {
 
-                    cf.Add(new ZoneIdentity(zone.Identity));
+                    _zones.Add(new ZoneIdentity(zone.Identity));
 
                 }
 
@@ -285,15 +285,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
 
 
-            bt = new ArrayAdapter<ZoneIdentity>(cju.Context, 2131427621, cf);
+            _zoneAdapter = new ArrayAdapter<ZoneIdentity>(_view.Context, 2131427621, _zones);
 
-            ((ArrayAdapter)bt).SetDropDownViewResource(17367049);
+            ((ArrayAdapter)_zoneAdapter).SetDropDownViewResource(17367049);
 
-            ((AdapterView<ISpinnerAdapter>)bn).Adapter = bt;
+            ((AdapterView<ISpinnerAdapter>)_zoneSpinner).Adapter = _zoneAdapter;
 
             if ((zone != null) && !string.IsNullOrWhiteSpace(zone.Name)) {
 
-                int index = cf.FindIndex(item => item.Name.Equals(zone.Name));
+                int index = _zones.FindIndex(item => item.Name.Equals(zone.Name));
 
                 // If the name finds nothing, a user-defined zone is matched again by Identity,
                 // since its added entry may carry a different Name.
@@ -301,7 +301,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
                     if (zone.IsUserDefinedCoordSystemZone()) {
 
-                        index = cf.FindIndex(item => item.Identity.Equals(zone.Identity));
+                        index = _zones.FindIndex(item => item.Identity.Equals(zone.Identity));
 
                     }
 
@@ -309,9 +309,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
 
 
-                if (index > -1 && index < ((AdapterView)bn).Count) {
+                if (index > -1 && index < ((AdapterView)_zoneSpinner).Count) {
 
-                    ((AdapterView)bn).SetSelection(index);
+                    ((AdapterView)_zoneSpinner).SetSelection(index);
 
 
 
@@ -323,9 +323,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
 
 
-            if (((AdapterView)bn).Count > 0) {
+            if (((AdapterView)_zoneSpinner).Count > 0) {
 
-                ((AdapterView)bn).SetSelection(0);
+                ((AdapterView)_zoneSpinner).SetSelection(0);
 
             }
 
@@ -345,7 +345,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
         private void SetItemInSpinnerDatum(DatumIdentity datum, bool enabled) {
 
-            if (((bo == null) || (datum == null)) || string.IsNullOrWhiteSpace(datum.Name)) {
+            if (((_datumSpinner == null) || (datum == null)) || string.IsNullOrWhiteSpace(datum.Name)) {
 
                 return;
 
@@ -354,15 +354,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
 
             // The datum is matched by Identity, not by Name as the other spinners are.
-            int index = cg.FindIndex(item => item.Identity.Equals(datum.Identity));
+            int index = _datums.FindIndex(item => item.Identity.Equals(datum.Identity));
 
 
 
             if (index > -1) {
 
-                ((AdapterView)bo).SetSelection(index);
+                ((AdapterView)_datumSpinner).SetSelection(index);
 
-                ((AdapterView)bo).Enabled = enabled;
+                ((AdapterView)_datumSpinner).Enabled = enabled;
 
 
 
@@ -374,11 +374,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
             // If the datum is not found, the spinner falls back to the first entry and is always
             // enabled, whatever enabled says.
-            if (cg.Count > 0) {
+            if (_datums.Count > 0) {
 
-                ((AdapterView)bo).SetSelection(0);
+                ((AdapterView)_datumSpinner).SetSelection(0);
 
-                ((AdapterView)bo).Enabled = true;
+                ((AdapterView)_datumSpinner).Enabled = true;
 
             }
 
@@ -396,7 +396,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
         private void SetItemInSpinnerGeoid(GeoidIdentity geoid) {
 
-            if ((bp == null)) {
+            if ((_geoidSpinner == null)) {
 
                 return;
 
@@ -406,11 +406,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
             if ((geoid != null) && !string.IsNullOrWhiteSpace(geoid.Name)) {
 
-                int index = ch.FindIndex(item => item.Name.Equals(geoid.Name));
+                int index = _geoids.FindIndex(item => item.Name.Equals(geoid.Name));
 
-                if ((index > -1) && (index < ((AdapterView)bp).Count)) {
+                if ((index > -1) && (index < ((AdapterView)_geoidSpinner).Count)) {
 
-                    ((AdapterView)bp).SetSelection(index);
+                    ((AdapterView)_geoidSpinner).SetSelection(index);
 
 
 
@@ -422,15 +422,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
 
 
-            if (((AdapterView)bp).Count > 0) {
+            if (((AdapterView)_geoidSpinner).Count > 0) {
 
-                ((AdapterView)bp).SetSelection(0);
+                ((AdapterView)_geoidSpinner).SetSelection(0);
 
                 // bz is only set on the fallback when it is still null, so an earlier geoid choice
                 // is kept.
-                if (bz is null) {
+                if (_selectedGeoid is null) {
 
-                    bz = ObjectTypeHelper.Cast<GeoidIdentity>(((AdapterView)bp).SelectedItem);
+                    _selectedGeoid = ObjectTypeHelper.Cast<GeoidIdentity>(((AdapterView)_geoidSpinner).SelectedItem);
 
                 }
 

@@ -24,104 +24,104 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
       private void PopulateParamTable() {
          // The same list object is kept, because the adapter holds this instance. Clearing it in
          // place, rather than replacing it, keeps the adapter bound.
-         var temp = m_CurrentTable;
+         var temp = _listViewGroupItems;
          temp.Clear();
-         if (m_CurrentCrs != null) {
-            m_SystemLabel.Text = m_CurrentCrs.SystemName();
-            m_ZoneLabel.Text = m_CurrentCrs.ZoneName();
-            m_CurrentTable.Add(new ParamItem("> Ellipsoid", m_CurrentCrs.EllipseName()));
-            m_CurrentTable.Add(new ParamItem("Semi Major (m)", m_CurrentCrs.EllipseA().ToString(CultureInfo.InvariantCulture)));
-            m_CurrentTable.Add(new ParamItem("Flattening (1/f)", m_CurrentCrs.EllipseInverseFlat().ToString(CultureInfo.InvariantCulture)));
+         if (_csmLocalCoordSys != null) {
+            _missingGridFilesHeader.Text = _csmLocalCoordSys.SystemName();
+            _missingGridFilesInfo.Text = _csmLocalCoordSys.ZoneName();
+            _listViewGroupItems.Add(new GroupSetupItem("> Ellipsoid", _csmLocalCoordSys.EllipseName()));
+            _listViewGroupItems.Add(new GroupSetupItem("Semi Major (m)", _csmLocalCoordSys.EllipseA().ToString(CultureInfo.InvariantCulture)));
+            _listViewGroupItems.Add(new GroupSetupItem("Flattening (1/f)", _csmLocalCoordSys.EllipseInverseFlat().ToString(CultureInfo.InvariantCulture)));
 
-            var type = m_CurrentCrs.DatumType();
+            var type = _csmLocalCoordSys.DatumType();
             // The enum name has its first three characters stripped for display. Every datum type
             // name must therefore be at least three characters long, or Remove throws.
             var datumType = type.ToString().Remove(0, 3);
 
             // Only Molodensky and BursaWolf carry WGS84 transformation parameters, so only their
             // header gets the "(ToWGS84)" suffix.
-            m_CurrentTable.Add(new ParamItem("> Datum" + ((type == csmDatumTypes.Molodensky || type == csmDatumTypes.BursaWolf) ? "(ToWGS84)" : ""), datumType));
+            _listViewGroupItems.Add(new GroupSetupItem("> Datum" + ((type == csmDatumTypes.cdtMolodensky || type == csmDatumTypes.cdtSevenParameter) ? "(ToWGS84)" : ""), datumType));
             switch (type) {
-            case csmDatumTypes.Molodensky:
-               m_CurrentTable.Add(new ParamItem("Translation X (m)", m_CurrentCrs.DatumTranslationX().ToString(CultureInfo.InvariantCulture)));
-               m_CurrentTable.Add(new ParamItem("Translation Y (m)", m_CurrentCrs.DatumTranslationY().ToString(CultureInfo.InvariantCulture)));
-               m_CurrentTable.Add(new ParamItem("Translation Z (m)", m_CurrentCrs.DatumTranslationZ().ToString(CultureInfo.InvariantCulture)));
+            case csmDatumTypes.cdtMolodensky:
+               _listViewGroupItems.Add(new GroupSetupItem("Translation X (m)", _csmLocalCoordSys.DatumTranslationX().ToString(CultureInfo.InvariantCulture)));
+               _listViewGroupItems.Add(new GroupSetupItem("Translation Y (m)", _csmLocalCoordSys.DatumTranslationY().ToString(CultureInfo.InvariantCulture)));
+               _listViewGroupItems.Add(new GroupSetupItem("Translation Z (m)", _csmLocalCoordSys.DatumTranslationZ().ToString(CultureInfo.InvariantCulture)));
                break;
-            case csmDatumTypes.BursaWolf: {
-               m_CurrentTable.Add(new ParamItem("Translation X (m)", m_CurrentCrs.DatumTranslationX().ToString(CultureInfo.InvariantCulture)));
-               m_CurrentTable.Add(new ParamItem("Translation Y (m)", m_CurrentCrs.DatumTranslationY().ToString(CultureInfo.InvariantCulture)));
-               m_CurrentTable.Add(new ParamItem("Translation Z (m)", m_CurrentCrs.DatumTranslationZ().ToString(CultureInfo.InvariantCulture)));
-               m_CurrentTable.Add(new ParamItem("Scale (ppm)", m_CurrentCrs.DatumScale().ToString(CultureInfo.InvariantCulture)));
+            case csmDatumTypes.cdtSevenParameter: {
+               _listViewGroupItems.Add(new GroupSetupItem("Translation X (m)", _csmLocalCoordSys.DatumTranslationX().ToString(CultureInfo.InvariantCulture)));
+               _listViewGroupItems.Add(new GroupSetupItem("Translation Y (m)", _csmLocalCoordSys.DatumTranslationY().ToString(CultureInfo.InvariantCulture)));
+               _listViewGroupItems.Add(new GroupSetupItem("Translation Z (m)", _csmLocalCoordSys.DatumTranslationZ().ToString(CultureInfo.InvariantCulture)));
+               _listViewGroupItems.Add(new GroupSetupItem("Scale (ppm)", _csmLocalCoordSys.DatumScale().ToString(CultureInfo.InvariantCulture)));
                // Rotations are stored in radians and shown in arc seconds, via degrees times 3600.
                // For example, 1e-6 rad is about 5.73e-5° and shows as about 0.206.
-               m_CurrentTable.Add(new ParamItem("Rotation X (secs)", (SolvarixUnits.RadiansToDegrees(m_CurrentCrs.DatumRotationX()) * 3600).ToString(CultureInfo.InvariantCulture)));
-               m_CurrentTable.Add(new ParamItem("Rotation Y (secs)", (SolvarixUnits.RadiansToDegrees(m_CurrentCrs.DatumRotationY()) * 3600).ToString(CultureInfo.InvariantCulture)));
-               m_CurrentTable.Add(new ParamItem("Rotation Z (secs)", (SolvarixUnits.RadiansToDegrees(m_CurrentCrs.DatumRotationZ()) * 3600).ToString(CultureInfo.InvariantCulture)));
+               _listViewGroupItems.Add(new GroupSetupItem("Rotation X (secs)", (SolvarixUnits.RadiansToDegrees(_csmLocalCoordSys.DatumRotationX()) * 3600).ToString(CultureInfo.InvariantCulture)));
+               _listViewGroupItems.Add(new GroupSetupItem("Rotation Y (secs)", (SolvarixUnits.RadiansToDegrees(_csmLocalCoordSys.DatumRotationY()) * 3600).ToString(CultureInfo.InvariantCulture)));
+               _listViewGroupItems.Add(new GroupSetupItem("Rotation Z (secs)", (SolvarixUnits.RadiansToDegrees(_csmLocalCoordSys.DatumRotationZ()) * 3600).ToString(CultureInfo.InvariantCulture)));
                break;
             }
 
-            case csmDatumTypes.NTv2: {
-               m_CurrentTable.Add(new ParamItem("LatitudeShiftGridFileName", m_CurrentCrs.DatumLatitudeShiftGridFileName()));
-               m_CurrentTable.Add(new ParamItem("LongitudeShiftGridFileName", m_CurrentCrs.DatumLongitudeShiftGridFileName()));
+            case csmDatumTypes.cdtGridDatum: {
+               _listViewGroupItems.Add(new GroupSetupItem("LatitudeShiftGridFileName", _csmLocalCoordSys.DatumLatitudeShiftGridFileName()));
+               _listViewGroupItems.Add(new GroupSetupItem("LongitudeShiftGridFileName", _csmLocalCoordSys.DatumLongitudeShiftGridFileName()));
                // The height shift grid is optional for NTv2, so its row appears only when a file
                // is present.
-               if (m_CurrentCrs.DatumHasHeightShiftGridFile()) {
-                  m_CurrentTable.Add(new ParamItem("HeightShiftGridFileName", m_CurrentCrs.DatumHeightShiftGridFileName()));
+               if (_csmLocalCoordSys.DatumHasHeightShiftGridFile()) {
+                  _listViewGroupItems.Add(new GroupSetupItem("HeightShiftGridFileName", _csmLocalCoordSys.DatumHeightShiftGridFileName()));
                }
 
                break;
             }
 
-            case csmDatumTypes.Rtd:
-               m_CurrentTable.Add(new ParamItem("RtdFileName", m_CurrentCrs.DatumRtdFileName()));
+            case csmDatumTypes.cdtRtcmDatum:
+               _listViewGroupItems.Add(new GroupSetupItem("RtdFileName", _csmLocalCoordSys.DatumRtdFileName()));
                break;
             }
 
-            if (m_CurrentCrs.HasGeoid()) {
-               m_CurrentTable.Add(new ParamItem("> Geoid Model", m_CurrentCrs.GeoidName()));
-               m_CurrentTable.Add(new ParamItem("Filename", m_CurrentCrs.GeoidFileName()));
+            if (_csmLocalCoordSys.HasGeoid()) {
+               _listViewGroupItems.Add(new GroupSetupItem("> Geoid Model", _csmLocalCoordSys.GeoidName()));
+               _listViewGroupItems.Add(new GroupSetupItem("Filename", _csmLocalCoordSys.GeoidFileName()));
             }
 
-            var zoneType = m_CurrentCrs.ZoneType();
+            var zoneType = _csmLocalCoordSys.ZoneType();
             // The "Zone" text is removed from the zone type name after the first three characters
             // are dropped. This keeps the label short.
-            m_CurrentTable.Add(new ParamItem("> Zone Type", zoneType.ToString().Remove(0, 3).Replace("Zone", "")));
-            if (m_CurrentCrs.ZoneIsSouthAzimuth()) {
-               m_CurrentTable.Add(new ParamItem("South Azimuth", "true"));
+            _listViewGroupItems.Add(new GroupSetupItem("> Zone Type", zoneType.ToString().Remove(0, 3).Replace("Zone", "")));
+            if (_csmLocalCoordSys.ZoneIsSouthAzimuth()) {
+               _listViewGroupItems.Add(new GroupSetupItem("South Azimuth", "true"));
             }
 
-            m_CurrentTable.Add(new ParamItem("Grid Orientation", (m_CurrentCrs.ZoneIsSouthGrid() ? "South" : "North") + " and " + (m_CurrentCrs.ZoneIsWestGrid() ? "West" : "East")));
+            _listViewGroupItems.Add(new GroupSetupItem("Grid Orientation", (_csmLocalCoordSys.ZoneIsSouthGrid() ? "South" : "North") + " and " + (_csmLocalCoordSys.ZoneIsWestGrid() ? "West" : "East")));
 
-            var originLat = m_CurrentCrs.ZoneOriginLatitude();
-            m_CurrentTable.Add(new ParamItem("Origin Latitude (°)", SolvarixUnits.RadiansToDegrees(originLat).ToString(CultureInfo.InvariantCulture)));
-            var zoneUse = m_CurrentCrs.ZoneOriginLongitude();
-            m_CurrentTable.Add(new ParamItem("Origin Longitude (°)", SolvarixUnits.RadiansToDegrees(m_CurrentCrs.ZoneOriginLongitude()).ToString(CultureInfo.InvariantCulture)));
-            m_CurrentTable.Add(new ParamItem("False Northing (m)", m_CurrentCrs.ZoneOriginNorth().ToString(CultureInfo.InvariantCulture)));
-            m_CurrentTable.Add(new ParamItem("False Easting (m)", m_CurrentCrs.ZoneOriginEast().ToString(CultureInfo.InvariantCulture)));
+            var originLat = _csmLocalCoordSys.ZoneOriginLatitude();
+            _listViewGroupItems.Add(new GroupSetupItem("Origin Latitude (°)", SolvarixUnits.RadiansToDegrees(originLat).ToString(CultureInfo.InvariantCulture)));
+            var zoneUse = _csmLocalCoordSys.ZoneOriginLongitude();
+            _listViewGroupItems.Add(new GroupSetupItem("Origin Longitude (°)", SolvarixUnits.RadiansToDegrees(_csmLocalCoordSys.ZoneOriginLongitude()).ToString(CultureInfo.InvariantCulture)));
+            _listViewGroupItems.Add(new GroupSetupItem("False Northing (m)", _csmLocalCoordSys.ZoneOriginNorth().ToString(CultureInfo.InvariantCulture)));
+            _listViewGroupItems.Add(new GroupSetupItem("False Easting (m)", _csmLocalCoordSys.ZoneOriginEast().ToString(CultureInfo.InvariantCulture)));
 
             // Standard parallels are listed only for the Lccsp, Lccnp and Mercangle zone types.
             // Each parallel is also shown only if the zone reports having it.
             if (zoneType == csmZoneTypes.Lccsp || zoneType == csmZoneTypes.Lccnp || zoneType == csmZoneTypes.Mercangle) {
-               if (m_CurrentCrs.ZoneHasNorthParallel()) {
-                  zoneUse = m_CurrentCrs.ZoneNorthParallel();
-                  m_CurrentTable.Add(new ParamItem("Parallel1  (°)", SolvarixUnits.RadiansToDegrees(zoneUse).ToString(CultureInfo.InvariantCulture)));
+               if (_csmLocalCoordSys.ZoneHasNorthParallel()) {
+                  zoneUse = _csmLocalCoordSys.ZoneNorthParallel();
+                  _listViewGroupItems.Add(new GroupSetupItem("Parallel1  (°)", SolvarixUnits.RadiansToDegrees(zoneUse).ToString(CultureInfo.InvariantCulture)));
                }
 
-               if (m_CurrentCrs.ZoneHasSouthParallel()) {
-                  zoneUse = m_CurrentCrs.ZoneSouthParallel();
-                  m_CurrentTable.Add(new ParamItem("Parallel2  (°)", SolvarixUnits.RadiansToDegrees(zoneUse).ToString(CultureInfo.InvariantCulture)));
+               if (_csmLocalCoordSys.ZoneHasSouthParallel()) {
+                  zoneUse = _csmLocalCoordSys.ZoneSouthParallel();
+                  _listViewGroupItems.Add(new GroupSetupItem("Parallel2  (°)", SolvarixUnits.RadiansToDegrees(zoneUse).ToString(CultureInfo.InvariantCulture)));
                }
             }
 
-            if (m_CurrentCrs.ZoneHasOriginScale()) {
-               var zoneScale = m_CurrentCrs.ZoneOriginScale();
-               m_CurrentTable.Add(new ParamItem("Scale", zoneScale.ToString(CultureInfo.InvariantCulture)));
+            if (_csmLocalCoordSys.ZoneHasOriginScale()) {
+               var zoneScale = _csmLocalCoordSys.ZoneOriginScale();
+               _listViewGroupItems.Add(new GroupSetupItem("Scale", zoneScale.ToString(CultureInfo.InvariantCulture)));
             }
 
             switch (zoneType) {
             case csmZoneTypes.LambertSw:
-               var zoneFerroConstant = m_CurrentCrs.ZoneFerroConstant();
-               m_CurrentTable.Add(new ParamItem("Ferro Constant (°)", zoneFerroConstant.ToString(CultureInfo.InvariantCulture)));
+               var zoneFerroConstant = _csmLocalCoordSys.ZoneFerroConstant();
+               _listViewGroupItems.Add(new GroupSetupItem("Ferro Constant (°)", zoneFerroConstant.ToString(CultureInfo.InvariantCulture)));
                break;
 
             case csmZoneTypes.Denmark:
@@ -131,55 +131,55 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
                break;
             case csmZoneTypes.Mercangle:
-               var azimType = m_CurrentCrs.ZoneAzimuthType();
+               var azimType = _csmLocalCoordSys.ZoneAzimuthType();
                // A value of Lost means no azimuth type is set, so the row is left out instead of
                // showing "Lost".
                if (azimType != csmMercAngleAzimuthType.Lost) {
-                  m_CurrentTable.Add(new ParamItem("AzimuthAt", azimType.ToString().Remove(0, 3)));
+                  _listViewGroupItems.Add(new GroupSetupItem("AzimuthAt", azimType.ToString().Remove(0, 3)));
                }
 
-               var originType = m_CurrentCrs.ZoneOriginType();
+               var originType = _csmLocalCoordSys.ZoneOriginType();
                if (originType != csmMercAngleOriginType.Lost) {
-                  m_CurrentTable.Add(new ParamItem("OriginType", originType.ToString().Remove(0, 3)));
+                  _listViewGroupItems.Add(new GroupSetupItem("OriginType", originType.ToString().Remove(0, 3)));
                }
 
-               m_CurrentTable.Add(new ParamItem("Rectify", m_CurrentCrs.ZoneRectify().ToString(CultureInfo.InvariantCulture)));
-               var zoneAzim = m_CurrentCrs.ZoneAzimuth();
+               _listViewGroupItems.Add(new GroupSetupItem("Rectify", _csmLocalCoordSys.ZoneRectify().ToString(CultureInfo.InvariantCulture)));
+               var zoneAzim = _csmLocalCoordSys.ZoneAzimuth();
 
-               m_CurrentTable.Add(new ParamItem("Azimuth", SolvarixUnits.RadiansToDegrees(zoneAzim).ToString(CultureInfo.InvariantCulture)));
+               _listViewGroupItems.Add(new GroupSetupItem("Azimuth", SolvarixUnits.RadiansToDegrees(zoneAzim).ToString(CultureInfo.InvariantCulture)));
                break;
 
             case csmZoneTypes.DenmarkCoordinateSystem:
-               m_CurrentTable.Add(new ParamItem("Denmark Type", m_CurrentCrs.ZoneDenmarkCoordinateSystem().ToString()));
+               _listViewGroupItems.Add(new GroupSetupItem("Denmark Type", _csmLocalCoordSys.ZoneDenmarkCoordinateSystem().ToString()));
                break;
 
             case csmZoneTypes.AreaBased:
-               m_CurrentTable.Add(new ParamItem("Grid Filename", m_CurrentCrs.ZoneGridFileName()));
+               _listViewGroupItems.Add(new GroupSetupItem("Grid Filename", _csmLocalCoordSys.ZoneGridFileName()));
                break;
 
             case csmZoneTypes.TriangulationBased:
-               m_CurrentTable.Add(new ParamItem("North Grid Filename", m_CurrentCrs.ZoneNorthGridFileName()));
-               m_CurrentTable.Add(new ParamItem("East Grid Filename", m_CurrentCrs.ZoneEastGridFileName()));
+               _listViewGroupItems.Add(new GroupSetupItem("North Grid Filename", _csmLocalCoordSys.ZoneNorthGridFileName()));
+               _listViewGroupItems.Add(new GroupSetupItem("East Grid Filename", _csmLocalCoordSys.ZoneEastGridFileName()));
                break;
             case csmZoneTypes.Snake:
-               m_CurrentTable.Add(new ParamItem("Snake Grid Filename", m_CurrentCrs.SnakeGridFileName()));
+               _listViewGroupItems.Add(new GroupSetupItem("Snake Grid Filename", _csmLocalCoordSys.SnakeGridFileName()));
                break;
             }
 
-            if (m_CurrentCrs.ZoneHasShiftGridFile()) {
-               m_CurrentTable.Add(new ParamItem("Shift Grid Filename", m_CurrentCrs.ZoneShiftGridFileName()));
+            if (_csmLocalCoordSys.ZoneHasShiftGridFile()) {
+               _listViewGroupItems.Add(new GroupSetupItem("Shift Grid Filename", _csmLocalCoordSys.ZoneShiftGridFileName()));
             }
          }
 
-         m_TableAdapter.NotifyDataSetChanged();
+         _groupAdapter.NotifyDataSetChanged();
       }
 
       private void UpdateCoordinateSystem() {
-         if (m_CurrentCrs != null) {
-            m_CurrentCrs.Dispose();
+         if (_csmLocalCoordSys != null) {
+            _csmLocalCoordSys.Dispose();
          }
 
-         m_CurrentCrs = null;
+         _csmLocalCoordSys = null;
       }
 
       /// <summary>
@@ -188,44 +188,44 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
       /// refreshed from the existing m_CurrentCrs.
       /// </summary>
       private void UpdateParameters(bool act) {
-         var systemName  = m_System != null ? m_System.Name : "";
-         var zoneName    = m_Zone != null ? m_Zone.Name : "";
-         var datumName   = m_Datum != null ? m_Datum.Name : "";
-         // An empty name and csmDatumTypes.Initial stand for "nothing selected". They take part in
+         var systemName  = _selectedSystem != null ? _selectedSystem.Name : "";
+         var zoneName    = _selectedZone != null ? _selectedZone.Name : "";
+         var datumName   = _selectedDatum != null ? _selectedDatum.Name : "";
+         // An empty name and csmDatumTypes.cdtUnknown stand for "nothing selected". They take part in
          // the comparison below in the same way as real values.
-         var datumType   = m_Datum?.Type ?? csmDatumTypes.Initial;
-         var geoidName   = m_Geoid != null ? m_Geoid.Name : "";
+         var datumType   = _selectedDatum?.Type ?? csmDatumTypes.cdtUnknown;
+         var geoidName   = _selectedGeoid != null ? _selectedGeoid.Name : "";
          
 
          // m_CurrentCrs and m_Container are read and replaced only inside this lock.
          lock (m_Lock) {
 
-            if (m_CurrentCrs != null) {         
+            if (_csmLocalCoordSys != null) {         
                // These calls probe whether the existing object still answers. If any call throws,
                // the object is disposed and cleared, so the comparison below cannot fail on it.
                try {
-                  m_CurrentCrs.SystemName();
-                  m_CurrentCrs.ZoneName();
-                  m_CurrentCrs.DatumName();
-                  m_CurrentCrs.DatumType();
-                  m_CurrentCrs.GeoidName();
+                  _csmLocalCoordSys.SystemName();
+                  _csmLocalCoordSys.ZoneName();
+                  _csmLocalCoordSys.DatumName();
+                  _csmLocalCoordSys.DatumType();
+                  _csmLocalCoordSys.GeoidName();
                }
                catch (Exception ex) {
-                  m_Diags.CommonDiagnostics(ex, "CoordSystem UpdateParameters");
-                  if (m_CurrentCrs != null) {
-                     m_CurrentCrs.Dispose();
+                  _diagnostics.CommonDiagnostics(ex, "CoordSystem UpdateParameters");
+                  if (_csmLocalCoordSys != null) {
+                     _csmLocalCoordSys.Dispose();
                   }
-                  m_CurrentCrs = null;
+                  _csmLocalCoordSys = null;
                }
             }
             // If every selection field matches what is already loaded, loading again is skipped.
-            if (m_CurrentCrs != null && m_CurrentCrs.SystemName() == systemName && m_CurrentCrs.ZoneName() == zoneName && m_CurrentCrs.DatumName() == datumName && m_CurrentCrs.DatumType() == datumType && m_CurrentCrs.GeoidName() == geoidName) { //checks if we've already loaded what we're after
+            if (_csmLocalCoordSys != null && _csmLocalCoordSys.SystemName() == systemName && _csmLocalCoordSys.ZoneName() == zoneName && _csmLocalCoordSys.DatumName() == datumName && _csmLocalCoordSys.DatumType() == datumType && _csmLocalCoordSys.GeoidName() == geoidName) { //checks if we've already loaded what we're after
                return;
             }
 
             var stockCrs = false;
 
-            if (m_UseStockCrs && m_Zone != null) {
+            if (m_UseStockCrs && _selectedZone != null) {
                stockCrs = true;              
                if (act) {
                   PopulateParamTable();
@@ -237,27 +237,27 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
             // A new container is made on every load. Both the stock path and the CSD path fill
             // this instance.
-            m_Container = new CSMCoordinateSystemContainer();
+            _csmFilteredProjectionsSystem = new CSMCoordinateSystemContainer();
 
             if (stockCrs) {
                // A stock zone's SystemId is expected to have exactly two '|'-separated parts, with
                // the second passed to the JXL loader. Any other shape leaves errCode at Failure,
                // and no system is loaded.
-               var systemArray = m_Zone.SystemId.Split('|');
+               var systemArray = _selectedZone.SystemId.Split('|');
                if (systemArray.Length == 2) {
-                  errCode  = TGLUtils.LoadCoordinateSystemFromJXL(ref m_Container,systemArray[1]);
+                  errCode  = TGLUtils.LoadCoordinateSystemFromJXL(ref _csmFilteredProjectionsSystem,systemArray[1]);
                }
             }
 
             if (!stockCrs) {
-               errCode = CsdManagement.csmGetCoordinateSystemFromCSDSelection(systemName, zoneName, datumName, datumType, geoidName, false, null, null, m_Container);
+               errCode = CsdManagement.csmGetCoordinateSystemFromCSDSelection(systemName, zoneName, datumName, datumType, geoidName, false, null, null, _csmFilteredProjectionsSystem);
                // The receiver CSIB blob is a fallback, tried only when the catalogue lookup fails
                // and the blob exists.
-               if (m_GNSSSettingManager.Survey_SystemCSIB != null) {
+               if (_ignssSettingManager.Survey_SystemCSIB != null) {
                   if (errCode != csmErrorCode.Success) {
                      // The byte array is converted element by element to sbyte, which is the type
                      // the CSIB container takes.
-                     errCode = CsdManagement.csmImportCoordSysFromCsib(new CSMCsibBlobContainer(Array.ConvertAll(m_GNSSSettingManager.Survey_SystemCSIB, item => (sbyte)item)), m_Container);
+                     errCode = CsdManagement.csmImportCoordSysFromCsib(new CSMCsibBlobContainer(Array.ConvertAll(_ignssSettingManager.Survey_SystemCSIB, item => (sbyte)item)), _csmFilteredProjectionsSystem);
                   }
                }
             }
@@ -266,14 +266,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                // The loaded record is read from the source that filled it: the JXL loader for
                // stock systems, otherwise the container.
                if (stockCrs) {
-                  m_CurrentCrs = TGLUtils.GetSelectedRecordJXL();
+                  _csmLocalCoordSys = TGLUtils.GetSelectedRecordJXL();
                }
                else {
-                  m_CurrentCrs = m_Container.GetSelectedRecord();
+                  _csmLocalCoordSys = _csmFilteredProjectionsSystem.GetSelectedRecord();
                }
             }
             else {
-               m_CurrentCrs = null;
+               _csmLocalCoordSys = null;
             }
 
             PopulateParamTable();
@@ -337,11 +337,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
                case OkState.DownloadRequiredFile: { //cancel the web client download
                   OkState = OkState.Unknown;
-                  if (m_Client != null) {
+                  if (_downloadClient != null) {
                      // The flag is set before CancelAsync so the completion handler can tell a
                      // user cancel apart from a failed download.
                      m_ClientCancelled = true;
-                     m_Client.CancelAsync();
+                     _downloadClient.CancelAsync();
                   }
 
                   CancelDokey();
@@ -358,24 +358,24 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
             // For stock systems the parameters are reloaded without act, because the act shortcut
             // would only redraw the table without loading.
-            if (m_UseStockCrs && m_Zone != null) {
+            if (m_UseStockCrs && _selectedZone != null) {
                UpdateParameters(false);
             }
 
             // The view toggles between its two children. Going forward uses the up animations and
             // going back uses the down animations, with both animations set before the switch.
-            if (m_SwitchingViews.DisplayedChild == 0) {
-               m_SwitchingViews.SetInAnimation(m_Content.Context, Resource.Animation.push_up_in);
+            if (_viewFlipper.DisplayedChild == 0) {
+               _viewFlipper.SetInAnimation(_view.Context, Resource.Animation.push_up_in);
             }
             else {
-               m_SwitchingViews.SetInAnimation(m_Content.Context, Resource.Animation.push_down_in);
-               m_SwitchingViews.SetOutAnimation(m_Content.Context, Resource.Animation.push_down_out);
-               m_SwitchingViews.ShowPrevious();
+               _viewFlipper.SetInAnimation(_view.Context, Resource.Animation.push_down_in);
+               _viewFlipper.SetOutAnimation(_view.Context, Resource.Animation.push_down_out);
+               _viewFlipper.ShowPrevious();
                return;
             }
 
-            m_SwitchingViews.SetOutAnimation(m_Content.Context, Resource.Animation.push_up_out);
-            m_SwitchingViews.ShowNext();
+            _viewFlipper.SetOutAnimation(_view.Context, Resource.Animation.push_up_out);
+            _viewFlipper.ShowNext();
             break;
          }
       }
@@ -383,8 +383,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
       public bool CrsChosen() {
          // Only an adapter with zero items counts as "no system". A missing list or adapter gives
          // null, which is not equal to 0, so the check passes.
-         if (m_CSList?.Adapter?.Count == 0) {
-            m_Toast.ShowToastLong(SolvarixApplication.CurrentActivity.GetString(Resource.String.NoCoordSystemWarning), ToastType.Error);
+         if (_systemSpinner?.Adapter?.Count == 0) {
+            _toastManager.ShowToastLong(SolvarixApplication.CurrentActivity.GetString(Resource.String.NoCoordSystemWarning), ToastType.Error);
             return false;
          }
 

@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
 			if (_mSelectedCoordinateSystem == null)
 			{
-				Notifier.ShowToastShort(defaultMsg, ToastType.Warning);
+				_toastManager.ShowToastShort(defaultMsg, ToastType.Warning);
 				return false;
 			}
 
@@ -83,10 +83,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
 						try
 						{
-							_downloadIndicator.Visibility = ViewStates.Visible;
-							_downloadProgressBar.Progress = 0;
-							_downloadProgressBar.Max = (int)_totalDownLoadSize;
-							_downloadFileName.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.preparingToDownload) + @"...";
+							_progressBarCRS.Visibility = ViewStates.Visible;
+							_fileDownloadProgressBar.Progress = 0;
+							_fileDownloadProgressBar.Max = (int)_totalDownLoadSize;
+							_downloadFilename.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.preparingToDownload) + @"...";
 						}
 						catch (Exception) { }
 
@@ -131,8 +131,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			}
 			catch (Exception ex)
 			{
-				Notifier.ShowToastShort(@"Invalid coordinateSystem, select another one.", ToastType.Warning);
-				CSolvarix.CommonDiagnostics(ex, @"CoordinateSystemTGLDialog Failed." + (SolvarixApplication.CurrentActivity.GetString(Resource.String.attempt)), DiagnosticsLevel.Critical);
+				_toastManager.ShowToastShort(@"Invalid coordinateSystem, select another one.", ToastType.Warning);
+				_diagnostics.CommonDiagnostics(ex, @"CoordinateSystemTGLDialog Failed." + (SolvarixApplication.CurrentActivity.GetString(Resource.String.attempt)), DiagnosticsLevel.Critical);
 				return false;
 			}
 		}
@@ -152,8 +152,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				var fileSize = "? KB";
 				listRequired.Add(new FileListItem(file, fileSize));
 			}
-			_downloadListAdapter = new ListFilesAdapter(_context, listRequired, Resource.Layout.listitem_download_file);
-			_listFiles.Adapter = _downloadListAdapter;
+			_downloadListAdapter = new ListFilesAdapter(HostActivity, listRequired, Resource.Layout.listitem_download_file);
+			_missingGridFilesListView.Adapter = _downloadListAdapter;
 			// The sizes are fetched in the background; each entry shows "? KB" until then.
 			_queryFilesTask = Task.Run(QueryRequiredFileSizesAsync);
 			Cleanup();
@@ -161,29 +161,29 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
 		private void Cleanup()
 		{
-			var Flipper = _viewSwitcher;
-			var IndexOfChild = _viewSwitcher.IndexOfChild(_selectCoordinateSystem);
+			var Flipper = _viewFlipper;
+			var IndexOfChild = _viewFlipper.IndexOfChild(_selectCoordinateSystem);
 			Flipper.DisplayedChild = IndexOfChild;
 			try
 			{
-				if (_downloadIndicator != null)
+				if (_progressBarCRS != null)
 				{
-					var downloadIndeterminteDrawable = _downloadIndicator.IndeterminateDrawable;
+					var downloadIndeterminteDrawable = _progressBarCRS.IndeterminateDrawable;
 					if (downloadIndeterminteDrawable != null)
 					{
-						downloadIndeterminteDrawable.SetColorFilter(ColorHelper.GetColor(_context, Resource.Color.backgroundAppContrast),
+						downloadIndeterminteDrawable.SetColorFilter(ColorHelper.GetColor(HostActivity, Resource.Color.backgroundAppContrast),
 						 Android.Graphics.PorterDuff.Mode.Multiply);
 					}
-					_downloadIndicator.Visibility = ViewStates.Invisible;
+					_progressBarCRS.Visibility = ViewStates.Invisible;
 				}
 			}
 			catch (Exception ex)
 			{
-				CSolvarix.CommonDiagnostics(ex, @"CoordinateSystemTGLDialog Failed. setupDownloadView. ", DiagnosticsLevel.Critical);
+				_diagnostics.CommonDiagnostics(ex, @"CoordinateSystemTGLDialog Failed. setupDownloadView. ", DiagnosticsLevel.Critical);
 			}
-			_statusText.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.selectACS);
+			_downloadStatus.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.selectACS);
 
-			_statusText.Invalidate();
+			_downloadStatus.Invalidate();
 			_ShowHideDownloadButton.Visibility = ViewStates.Gone;
 			_downloadFileInfo.Invalidate();
 		}
@@ -203,41 +203,41 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				// choice.
 				if (_IS_SELECTCS_SHOW_LEVEL2_CHECKATSTARTUP)
 				{
-					_gnssSettingManager.saveLastUsedCRSSystem = false;
+					_ignssSettingManager.saveLastUsedCRSSystem = false;
 				}
 
 				// When a change callback is set, the caller owns persistence, so settings are only
 				// written here when none is given.
 				if (_coordinateSystemsChange == null)
 				{
-					Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.crsOnStartup = _CheckBoxSelectCsOnStart.Checked;
+					Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.crsOnStartup = _bboxSwitch.Checked;
 
-					var coordSettings = _gnssSettingManager;
-					coordSettings.Survey_SystemSelected = _coordinateSystemIdentity.Identity;
-					coordSettings.Survey_ZoneSelected = _zone.Identity;
-					coordSettings.Survey_DatumSelected = _datum.Identity;
+					var coordSettings = _ignssSettingManager;
+					coordSettings.Survey_SystemSelected = _selectedSystem.Identity;
+					coordSettings.Survey_ZoneSelected = _selectedZone.Identity;
+					coordSettings.Survey_DatumSelected = _selectedDatum.Identity;
 					// Without a geoid an identity built from "," is stored so the setting is never
 					// left null.
-					coordSettings.Survey_GeoidSelected = _geoid == null ? new GeoidIdentity(",").Identity : _geoid.Identity;
+					coordSettings.Survey_GeoidSelected = _selectedGeoid == null ? new GeoidIdentity(",").Identity : _selectedGeoid.Identity;
 					ModelSerialiser.saveGNSSprojection();
 					ModelSerialiser.ForceSaveConfigFile();
 				}
 
-				if (TheFilter != null)
-					TheFilter.SetDefaultMapLatLon(_coordinateSystemIdentity.SystemId);
+				if (_crsFilter != null)
+					_crsFilter.SetDefaultMapLatLon(_selectedSystem.SystemId);
 
 				// The projection must restart before the store converts coordinates and before the
 				// render coordinates are recalculated, or they would use the old system.
-				ApplicationManager.CoordinateSystem.Restart(true, true);
-				ApplicationManager.Store.ChangeCoordinateSytem();
-				ApplicationManager.SendGeneralSignalPlus(this, GeneralSignalPlus.Updated_South_Az, ApplicationManager.CoordinateSystem.SouthAzimuth);
+				_solvarix.CoordinateSystem.Restart(true, true);
+				_solvarix.Store.ChangeCoordinateSytem();
+				_solvarix.SendGeneralSignalPlus(this, GeneralSignalPlus.Updated_South_Az, _solvarix.CoordinateSystem.SouthAzimuth);
 
 				if (_hasToRedraw)
 				{
-					ApplicationManager.Store.RecalculateRenderCoordinates();
-					ApplicationManager.RedrawMap(RedrawMapMode.Full);
+					_solvarix.Store.RecalculateRenderCoordinates();
+					_solvarix.RedrawMap(RedrawMapMode.Full);
 				}
-				_onNewCoordinateSystemSelectedEvent?.Invoke(_context, _coordinateSystemTitle, _geoidTitle, _datumTitle, _crsChangedText);
+				_onNewCoordinateSystemSelectedEvent?.Invoke(HostActivity, _coordinateSystemTitle, _geoidTitle, _datumTitle, _crsChangedText);
 
 				OkState = OkState.Unknown;
 				_coordinateSystemsChange?.Invoke(true);
@@ -255,7 +255,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			}
 			catch (Exception ex)
 			{
-				CSolvarix.CommonDiagnostics(ex, @"CoordinateSystemTGLDialog Failed. saveAndDismiss", DiagnosticsLevel.Critical);
+				_diagnostics.CommonDiagnostics(ex, @"CoordinateSystemTGLDialog Failed. saveAndDismiss", DiagnosticsLevel.Critical);
 			}
 		}
 
@@ -263,7 +263,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 		{
 			Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() =>
 			{
-				_downloadFileName.Text = text;
+				_downloadFilename.Text = text;
 			});
 		}
 
@@ -271,13 +271,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 		{
 			if (filterString == string.Empty)
 			{
-				_geoid = null;
+				_selectedGeoid = null;
 				return;
 			}
 
 			// The first matching geoid wins, except for a user system, which only accepts entries
 			// whose id is at or above UserCoordSystemStartId.
-			var filteredGeoidList = _ListFillGeoid.FindAll(geoid => geoid.SystemName == filterString);
+			var filteredGeoidList = _geoids.FindAll(geoid => geoid.SystemName == filterString);
 			var e = filteredGeoidList.Count > 0 ? filteredGeoidList[0] : null;
 
 			if (IsUserCoordinateSystem)
@@ -296,7 +296,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			if (e != null)
 			{
 				if (selectFound)
-					_geoid = e;
+					_selectedGeoid = e;
 				return;
 			}
 
@@ -304,17 +304,17 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			// adapter is rebuilt so it appears; it is selected even when selectFound is false.
 			_maximumGeoidId++;
 			e = new GeoidIdentity(filterString, _maximumGeoidId.ToString());
-			_ListFillGeoid.Add(e);
-			_adapterGeoid = new ArrayAdapter<GeoidIdentity>(_ApplicationManager.Context, Resource.Layout.spinner_coordinatesystem_item, _ListFillGeoid);
-			_adapterGeoid.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-			_spCoordinateSystemGeoid.Adapter = _adapterGeoid;
-			_geoid = e;
+			_geoids.Add(e);
+			_geoidAdapter = new ArrayAdapter<GeoidIdentity>(HostActivity, Resource.Layout.spinner_coordinatesystem_item, _geoids);
+			_geoidAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+			_geoidSpinner.Adapter = _geoidAdapter;
+			_selectedGeoid = e;
 		}
 
 		// parameter datumShortId ist der Kürzel für das csmDatumType
 		private csmDatumTypes GetCSMDatumType(string datumShortId)
 		{
-			csmDatumTypes type = csmDatumTypes.csmDatumTypesUnknown;
+			csmDatumTypes type = csmDatumTypes.cdtUnknown;
 			// Parsing ignores case; an empty or unknown short id gives csmDatumTypesUnknown.
 			if (!string.IsNullOrEmpty(datumShortId) && Enum.TryParse(datumShortId, true, out csmDatumTypes typSM))
 			{
@@ -333,7 +333,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			var datumType = GetCSMDatumType(datumTyp);
 			// A datum must match both name and type; the same name with another type counts as
 			// missing and is added as a new entry.
-			var filteredDatumList = _ListFillDatum.FindAll(datum => datum.SystemName == datumIdFilter && datum.DatumType == datumType);
+			var filteredDatumList = _datums.FindAll(datum => datum.SystemName == datumIdFilter && datum.DatumType == datumType);
 			var e = filteredDatumList.Count > 0 ? filteredDatumList[0] : null;
 
 			if (IsUserCoordinateSystem)
@@ -352,25 +352,25 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			if (e != null)
 			{
 				if (selectFound)
-					_datum = e;
+					_selectedDatum = e;
 				return;
 			}
 
 			// As for geoids, a missing datum is appended with the next id and always selected.
 			_maximumDatumId++;
 			e = new DatumIdentity(datumIdFilter, _maximumDatumId.ToString(), datumType);
-			_ListFillDatum.Add(e);
-			_adapterDatum = new ArrayAdapter<DatumIdentity>(_ApplicationManager.Context, Resource.Layout.spinner_coordinatesystem_item, _ListFillDatum);
-			_adapterDatum.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-			_spCoordinateSystemDatum.Adapter = _adapterDatum;
-			_datum = e;
+			_datums.Add(e);
+			_datumAdapter = new ArrayAdapter<DatumIdentity>(HostActivity, Resource.Layout.spinner_coordinatesystem_item, _datums);
+			_datumAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+			_datumSpinner.Adapter = _datumAdapter;
+			_selectedDatum = e;
 		}
 
 		private bool IsUserCoordinateSystem
 		{
 			get
 			{
-				return _coordinateSystemIdentity != null && _coordinateSystemIdentity.SystemId == TGLUtils.UserCoordSystemStartId.ToString();
+				return _selectedSystem != null && _selectedSystem.SystemId == TGLUtils.UserCoordSystemStartId.ToString();
 			}
 		}
 
@@ -392,16 +392,16 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					{
 						var csmfile = (_downloadListAdapter.GetItem(x) as FileListItem);
 						csmfile.fileSize = $"{e.BytesReceived}";
-						_listFiles.GetChildAt(x).FindViewById<TextView>(Resource.Id.lblListItemFilename).Text = csmfile.fileName;
+						_missingGridFilesListView.GetChildAt(x).FindViewById<TextView>(Resource.Id.lblListItemFilename).Text = csmfile.fileName;
 						_downloadListAdapter.NotifyDataSetChanged();
 					}
-					_downloadProgressBar.Max = (int)_totalDownLoadSize;
-					_downloadProgressBar.Progress = (int)_completedDowloadSize;
+					_fileDownloadProgressBar.Max = (int)_totalDownLoadSize;
+					_fileDownloadProgressBar.Progress = (int)_completedDowloadSize;
 				});
 			}
 			catch (Exception ex)
 			{
-				CSolvarix.CommonDiagnostics(ex, @"CoordinateSystemTGLDialog OnProgressChanged", DiagnosticsLevel.Critical);
+				_diagnostics.CommonDiagnostics(ex, @"CoordinateSystemTGLDialog OnProgressChanged", DiagnosticsLevel.Critical);
 			}
 		}
 	}

@@ -34,13 +34,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             switch (this)
             {
                 case { } when e.Cancelled:
-                    _diagnostics.CommonDiagnostics(TAG, "Download Cancelled", DiagnosticsLevel.Error);
+                    _diagnostics.CommonDiagnostics(DebugTag, "Download Cancelled", DiagnosticsLevel.Error);
                     try
                     {
                         // A cancelled download can leave a partial file in the geodata folder; it
                         // is removed so it is not later taken for a complete grid file.
-                        if (File.Exists(Path.Combine(_FolderProvider.GeodataDir, gridFile.file_name)))
-                            File.Delete(Path.Combine(_FolderProvider.GeodataDir, gridFile.file_name));
+                        if (File.Exists(Path.Combine(_folderProvider.GeodataDir, gridFile.file_name)))
+                            File.Delete(Path.Combine(_folderProvider.GeodataDir, gridFile.file_name));
                     }
                     catch (Exception ex)
                     {
@@ -55,14 +55,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     _bDownloadCancelled = true;
                     break;
                 case { } when e.Error != null:
-                    _diagnostics.CommonDiagnostics(TAG, $"Download Error {e.Error.Message}", DiagnosticsLevel.Error);
-                    _diagnostics.CommonDiagnostics(TAG, $"Download Error {e.Error.StackTrace}", DiagnosticsLevel.Error);
+                    _diagnostics.CommonDiagnostics(DebugTag, $"Download Error {e.Error.Message}", DiagnosticsLevel.Error);
+                    _diagnostics.CommonDiagnostics(DebugTag, $"Download Error {e.Error.StackTrace}", DiagnosticsLevel.Error);
                     try
                     {
                         // As with cancel, a failed download's partial file is deleted; a failed
                         // delete is only logged.
-                        if (File.Exists(Path.Combine(_FolderProvider.GeodataDir, gridFile.file_name)))
-                            File.Delete(Path.Combine(_FolderProvider.GeodataDir, gridFile.file_name));
+                        if (File.Exists(Path.Combine(_folderProvider.GeodataDir, gridFile.file_name)))
+                            File.Delete(Path.Combine(_folderProvider.GeodataDir, gridFile.file_name));
                     }
                     catch (Exception ex)
                     {
@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     _ErrorMessage = e.Error.Message;
                     break;
                 default:
-                    _diagnostics.CommonDiagnostics(TAG, "Download Done", DiagnosticsLevel.Error);
+                    _diagnostics.CommonDiagnostics(DebugTag, "Download Done", DiagnosticsLevel.Error);
                     // Only a successful download adds its file_size to the running total.
                     _DownloadedDataInKB += gridFile.file_size;
                     break;
@@ -86,10 +86,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             // Detach the handlers so a reused client does not raise completion or progress twice
             // into this dialog.
-            if (_tglDownloadClient != null)
+            if (_downloadClient != null)
             {
-                _tglDownloadClient.DownloadFileCompleted -= OnDownloadFileCompleted;
-                _tglDownloadClient.DownloadProgressChanged -= OnDownloadProgressChanged;
+                _downloadClient.DownloadFileCompleted -= OnDownloadFileCompleted;
+                _downloadClient.DownloadProgressChanged -= OnDownloadProgressChanged;
             }
 
             // Signal the waiting download loop on every path, including cancel and error, so the
@@ -102,12 +102,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // Spinner events raised while the spinners are being filled are ignored.
             if (_spinnersAreLoading)
                 return;
-            var previousSelectedCsysItemId = _selectedCsysItem.SystemId;
-            _selectedCsysItem = _spinnerCsys.SelectedItem.Cast<SystemIdentity>();
+            var previousSelectedCsysItemId = _selectedSystem.SystemId;
+            _selectedSystem = _systemSpinner.SelectedItem.Cast<SystemIdentity>();
             // A new system invalidates the zone, so the zone is cleared only when the system id
             // actually changed.
-            if(!_selectedCsysItem.SystemId.Equals(previousSelectedCsysItemId))
-                _selectedZoneItem = null;
+            if(!_selectedSystem.SystemId.Equals(previousSelectedCsysItemId))
+                _selectedZone = null;
             MainThread.BeginInvokeOnMainThread(OnSystemSelectionChanged);
         }
 
@@ -116,7 +116,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // The datum spinner still reacts during loading when _loadDatumIdentities is set.
             if (_spinnersAreLoading && !_loadDatumIdentities)
                 return;
-            _selectedDatumItem = _spinnerDatum.SelectedItem.Cast<DatumIdentity>();
+            _selectedDatum = _datumSpinner.SelectedItem.Cast<DatumIdentity>();
             MainThread.BeginInvokeOnMainThread(OnDatumSelectionChanged);
         }
 
@@ -130,7 +130,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 return;
             }
 
-            _selectedGeoidItem = _spinnerGeoid.SelectedItem.Cast<GeoidIdentity>();
+            _selectedGeoid = _geoidSpinner.SelectedItem.Cast<GeoidIdentity>();
             MainThread.BeginInvokeOnMainThread(OnGeoidSelectionChanged);
         }
 
@@ -156,8 +156,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             else
             {
                 otherCsys = false;
-                errorCode = CsdManagement.csmGetCoordinateSystemFromCSDSelectionDefaults(_selectedCsysItem.Name,
-                    _selectedZoneItem.Name, false, null, null, csContainer);
+                errorCode = CsdManagement.csmGetCoordinateSystemFromCSDSelectionDefaults(_selectedSystem.Name,
+                    _selectedZone.Name, false, null, null, csContainer);
             }
 
             return errorCode != default(csmErrorCode) ? null : csContainer.GetSelectedRecord();
@@ -333,13 +333,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private string LoadJxlToString()
         {
             _jxlIsNotFound = false;
-            switch (_selectedZoneItem.IsUserDefinedCoordSystemZone())
+            switch (_selectedZone.IsUserDefinedCoordSystemZone())
             {
                 case false:
                     return null;
             }
 
-            var file = TGLUtils.GetCorrectJxlFileName(_selectedZoneItem.JxlFilename);
+            var file = TGLUtils.GetCorrectJxlFileName(_selectedZone.JxlFilename);
             switch (File.Exists(file))
             {
                 case false:
@@ -357,16 +357,16 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void PopulateZones()
         {
             string name = null;
-            var list = Directory.EnumerateFiles(_FolderProvider.GeodataDir, "*.jxl").ToList();
+            var list = Directory.EnumerateFiles(_folderProvider.GeodataDir, "*.jxl").ToList();
 
-            _zoneIdentities = new List<ZoneIdentity>();
+            _filteredTestZones = new List<ZoneIdentity>();
             // The "My Systems" entry is added once, and only when at least one JXL file exists.
             if (list.ToList().Count > 0)
             {
                 var systemIdentity = new SystemIdentity(
                     "My Systems", TGLUtils.UserCoordSystemStartId);
-                if (!_csysIdentities.Contains(systemIdentity))
-                    _csysIdentities.Add(systemIdentity);
+                if (!_systems.Contains(systemIdentity))
+                    _systems.Add(systemIdentity);
             }
 
             // Zone ids are numbered after the user start id, so the first valid file gets start id
@@ -410,27 +410,27 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 // file path the same way, for example "5|/path/job.jxl".
                 name = systemName + "|" + zoneName;
                 ++zoneNumber;
-                _zoneIdentities.Add(new ZoneIdentity(name, zoneNumber + "|" + jxlFile));
+                _filteredTestZones.Add(new ZoneIdentity(name, zoneNumber + "|" + jxlFile));
             }
         }
 
         private static readonly object ManagerInitLock = new();
 
         private bool SystemIdentityHasChanged(SystemIdentity currentSystemIdentity) =>
-            currentSystemIdentity.Identity.Equals(_selectedCsysItem.Identity,
+            currentSystemIdentity.Identity.Equals(_selectedSystem.Identity,
                 StringComparison.Ordinal);
 
         private bool DatumIdentityHasChanged(DatumIdentity currentDatumIdentity) =>
-            currentDatumIdentity.Identity.Equals(_selectedDatumItem.Identity,
+            currentDatumIdentity.Identity.Equals(_selectedDatum.Identity,
                 StringComparison.Ordinal);
 
         private bool GeoidIdentityHasChanged(GeoidIdentity currentGeoidIdentity) =>
-            currentGeoidIdentity.Identity.Equals(_selectedGeoidItem.Identity,
+            currentGeoidIdentity.Identity.Equals(_selectedGeoid.Identity,
                 StringComparison.Ordinal);
 
         private void OnPerformOk()
         {
-            LoadGridFiles(_gridFilesToDownload);
+            LoadGridFiles(_csmGridfiles);
             // Clearing the task reference lets a later request start a new manager task.
             _loadManagerTask = null;
         }

@@ -35,46 +35,46 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             try
             {
-                TheApplication.CommonDiagnostics("Wait for TGL WebAPI Step 1",
+                _diagnostics.CommonDiagnostics("Wait for TGL WebAPI Step 1",
                     DiagnosticsLevel.Debug);
 
 
-                if (coordinateSystemService == null)
+                if (_coordinateSystemService == null)
                 {
-                    coordinateSystemService = CoordinateSystemService.Instance(false, true);
+                    _coordinateSystemService = CoordinateSystemService.Instance(false, true);
                 }
 
                 // Kickstart the web API with this one little request.  "dummy" is a deliberately bogus
                 // filename, we're only acting in this request to get the server's authentication
                 // handshake going or cached in advance.
-                var dummySize = await coordinateSystemService.GetFileSize("dummy");
+                var dummySize = await _coordinateSystemService.GetFileSize("dummy");
 
                
 
-                TheApplication.CommonDiagnostics("Wait for TGL WebAPI Step 2", DiagnosticsLevel.Debug);
+                _diagnostics.CommonDiagnostics("Wait for TGL WebAPI Step 2", DiagnosticsLevel.Debug);
 
                 // The list is cleared before the loop so that a repeated check does not add the
                 // same files twice.
-                tglResourceFileInfoList.Clear();
+                _csmGridfiles.Clear();
 
-                foreach (string fileName in sysListOriginal)
+                foreach (string fileName in _missingFiles)
                 {
                     // Get the file size (in bytes) of the requested Geodetic [TGL resource] file.
-                    var size = await coordinateSystemService.GetFileSize(fileName);
+                    var size = await _coordinateSystemService.GetFileSize(fileName);
 
-                    TheApplication.CommonDiagnostics("Wait for TGL WebAPI Step 3: "+ size.ToString(), DiagnosticsLevel.Debug);
+                    _diagnostics.CommonDiagnostics("Wait for TGL WebAPI Step 3: "+ size.ToString(), DiagnosticsLevel.Debug);
 
                     var resourceFile = new csmGridfile
                     {
                         file_name = fileName,
                         file_size = size,
-                        url = coordinateSystemService.ServiceUrl + "coordinatesystems/geodataFiles?filename=" + fileName
+                        url = _coordinateSystemService.ServiceUrl + "coordinatesystems/geodataFiles?filename=" + fileName
                     };
 
                     // size never came back, no point in storing this in resource list.
                     if (resourceFile.file_size == 0) continue;
 
-                    tglResourceFileInfoList.Add(resourceFile);
+                    _csmGridfiles.Add(resourceFile);
                 }
 
                 // The flag is set even when some files were skipped; it records that the check
@@ -86,7 +86,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                 // The counts differ only when some file came back with size 0 and was skipped, so
                 // a missing file triggers the warning and fills _infoMessage.
-                if (tglResourceFileInfoList.Count != sysListOriginal.Count)
+                if (_csmGridfiles.Count != _missingFiles.Count)
                 {
                     string toast = "Requested file not available on server";
                     if (SolvarixApplication.CurrentActivity != null)
@@ -109,10 +109,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void DisplayTglResourcesAvailable()
         {
             var adapterList = new List<ResourceFileCell>();
-            for (int i = 0; i < tglResourceFileInfoList.Count; i++)
+            for (int i = 0; i < _csmGridfiles.Count; i++)
             {
 
-                var resourceFile = tglResourceFileInfoList[i];
+                var resourceFile = _csmGridfiles[i];
 
                 string fileSize;
                 // CHUNK_SIZE is 1 << 20 = 1,048,576 bytes, so the unit switches at exactly 1 MB;
@@ -141,21 +141,21 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // A new adapter is built on each call, so the list shows only the current
             // tglResourceFileInfoList.
             sysListAdapter = new DialogResourceFileSystemListAdapter(
-                    dialogContext,
+                    HostActivity,
                     adapterList, Resource.Layout.gls_list_row);
-            sysListView.Adapter = (IListAdapter)sysListAdapter;
+            _missingGridFilesListView.Adapter = (IListAdapter)sysListAdapter;
         }
 
         private void EnableDisableUi()
         {
-            selectButton.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.Global_Apply);
+            _okButton.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.Global_Apply);
 
-            downloadFileButton.Visibility = ViewStates.Visible;
+            _downloadMissingFilesButton.Visibility = ViewStates.Visible;
 
-            systemListLayout.Invalidate();
+            _systemSelectionLayout.Invalidate();
 
             // Showing child 0 of the flipper brings back the first view after a download or check.
-            spinnerViewFlipper.DisplayedChild = 0;
+            _viewFlipper.DisplayedChild = 0;
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 suppressOnDatumChange = true;
             }
 
-            ApplySystemAndZone(selectedSystem, selectedZone);
+            ApplySystemAndZone(_selectedSystem, _selectedZone);
 
             if (IsTglZonedSystem)
             {

@@ -237,6 +237,16 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private ListView _missingGridFilesListView;
 
         private View _haluBottom;
+
+        /// <summary>
+        /// True when the dialog content is a page embedded in the project wizard.
+        /// </summary>
+        private bool _isEmbedded;
+
+        /// <summary>
+        /// True while the "My Systems" entry is selected, whose zones are the user JXL files.
+        /// </summary>
+        private bool _isUserSystem;
         private Task getCRSTask;
         private Task prepareDownloadTask;
 
@@ -381,8 +391,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             _progressBarCRS = _view.FindViewById<ProgressBar>(2131232067);
             _listView = _view.FindViewById<ListView>(2131231917);
             _missingGridFilesListView = _view.FindViewById<ListView>(2131231916);
-            _cancelButton = _view.FindViewById<SolvarixButton>(2131230771);
-            _okButton = _view.FindViewById<SolvarixButton>(2131230759);
+            _cancelButton = _view.FindViewById<SolvarixButton>(2131230759);
+            _okButton = _view.FindViewById<SolvarixButton>(2131230771);
             _changeFoldersButton = _view.FindViewById<SolvarixButton>(2131230764);
             _downloadMissingFilesButton = _view.FindViewById<SolvarixButton>(2131230765);
             _cancelDownloadButton = _view.FindViewById<SolvarixButton>(2131230766);

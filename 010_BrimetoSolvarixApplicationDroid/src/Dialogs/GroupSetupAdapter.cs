@@ -10,6 +10,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
     /// </summary>
     public class GroupSetupItem
     {
+        public GroupSetupItem(string name, string value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; }
+
+        public string Value { get; }
     }
 
     /// <summary>
