@@ -33,9 +33,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 FindViews();
                 _isEmbedded = isEmbedded;
-                cb = true;
+                _isCancellable = true;
                 OkState = OkState.Unknown;
-                df = false;
+                _okPressed = false;
 
                 try
                 {
@@ -75,7 +75,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     _datums = new  List<DatumIdentity>();//list of system type datums
                     _geoids = new List<GeoidIdentity>();//list of system type geoids
 
-                    LoadCoordinateSystemData();
+                    PopulateZones();
 
                     if (CsdManagement.csmGetListOfZoneGroups(_systemList) == csmErrorCode.CSM_S_SUCCESS)
                     {
@@ -190,44 +190,44 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                         // The geoid and datum selections are applied before the system spinner is
                         // set up, and the false argument is passed on both calls.
-                        UpdateGeoidSpinnerSelection(selectedDatum.GeoidName, false);
-                        UpdateDatumSpinnerSelection(selectedDatum.DatumName, selectedDatum.DatumType, false);
+                        FillGeoidSpinner(selectedDatum.GeoidName, false);
+                        FillDatumSpinner(selectedDatum.DatumName, selectedDatum.DatumType, false);
                     }
 
-                    UpdateSystemSpinnerAdapter(_selectedSystem);
-                    UpdateSystemSpinnerSelection(_selectedSystem, _selectedZone);
+                    SetItemInSpinnerSystem(_selectedSystem);
+                    SetItemInSpinnerZone(_selectedSystem, _selectedZone);
 
                     //  Get infor for selected system.
-                    var systemIdentity = GetSelectedSystemIdentity(out bool ignoreEvents);
+                    var systemIdentity = LoadCoordinateSystemFromSelection(out bool ignoreEvents);
                     // When no system is selected, the datum controls are treated as non-local.
                     bool localCoor = false;
                     if(systemIdentity != null)
                     {
-                        localCoor =  systemIdentity.DatumType() == DatumType.LOCAL;
+                        localCoor =  systemIdentity.DatumType() == csmDatumTypes.cdtUnknown;
                     }
 
                     UpdateDatumControlAndParameterListView(_selectedDatum, localCoor);
-                    UpdateGeoidControl(_selectedGeoid);
+                    SetItemInSpinnerGeoid(_selectedGeoid);
                     EnableControls(true);
 
                     // Handlers are attached only after the adapters and initial selections are in
                     // place, so the setup above never fires them. This includes forcing the
                     // show-all box to checked.
-                    _systemSpinner.ItemSelected +=  OnSystemsSelected;
-                    _zoneSpinner.ItemSelected +=  OnZoneSelected;
-                    _datumSpinner.ItemSelected +=  OnDatumSelected;
-                    _geoidSpinner.ItemSelected +=  OnGeoidSelected;
+                    _systemSpinner.ItemSelected +=  SystemPicker_OnItemSelected;
+                    _zoneSpinner.ItemSelected +=  ZonePicker_OnItemSelected;
+                    _datumSpinner.ItemSelected +=  DatumPicker_OnItemSelected;
+                    _geoidSpinner.ItemSelected +=  (sender, e) => OnGeoidSelected();
                     _bboxControl.CheckedChange +=  ShowAllChecked;
 
-                    _cancelButton.ButtonFunction = M_buttonbarfunc.bbfCancel;
+                    _cancelButton.ButtonFunction = M_buttonbarfunc.CoordChooserCancel;
                     _cancelButton.Click +=  Button_Click;
-                    _okButton.ButtonFunction = M_buttonbarfunc.bbfOk;
+                    _okButton.ButtonFunction = M_buttonbarfunc.CoordChooserOk;
                     _okButton.Click +=  Button_Click;
-                    _changeFoldersButton.ButtonFunction = M_buttonbarfunc.closecrsdialog;
+                    _changeFoldersButton.ButtonFunction = M_buttonbarfunc.Help;
                     _changeFoldersButton.Click +=  Button_Click;
-                    _downloadMissingFilesButton.ButtonFunction = M_buttonbarfunc.closecrsdialog;
+                    _downloadMissingFilesButton.ButtonFunction = M_buttonbarfunc.Help;
                     _downloadMissingFilesButton.Click +=  Button_Click;
-                    _cancelDownloadButton.ButtonFunction = M_buttonbarfunc.closecrsdialog;
+                    _cancelDownloadButton.ButtonFunction = M_buttonbarfunc.Help;
                     _cancelDownloadButton.Click +=  Button_Click;
 
                     _fileDownloadProgressBar.Visibility = ViewStates.Invisible;
@@ -316,7 +316,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                 _systemSpinner.Adapter = _systemAdapter;  
                 // The system spinner adapter is refreshed for bw after every list switch.
-                UpdateSystemSpinnerAdapter(_selectedSystem);        
+                SetItemInSpinnerSystem(_selectedSystem);        
 
             }
 

@@ -28,11 +28,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
             base.OnResume();
 
-            if ((dd != null) && (dd.Count > 0)) {
+            if ((_missingFiles != null) && (_missingFiles.Count > 0)) {
 
                 if (getCRSTask == null) {
 
-                    r(true);
+                    StartCrsTask(true);
 
                 }
 
@@ -42,9 +42,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                 // from the restored values, not the previous ones.
                 OkState = OkState.Unknown;
 
-                db.Clear();
+                _requiredFileNames.Clear();
 
-                db.AddRange(dd);
+                _requiredFileNames.AddRange(_missingFiles);
 
                 StoreValues();
 
@@ -61,9 +61,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
 
             // Cleared before f runs.
-            df = false;
+            _okPressed = false;
 
-            f();
+            UpdateOptionalViews();
 
         }
 
@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
                     if (getCRSTask == null) {
 
-                        r(false);
+                        StartCrsTask(false);
 
                     }
 

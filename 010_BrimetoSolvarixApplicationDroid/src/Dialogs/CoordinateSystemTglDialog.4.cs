@@ -225,7 +225,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
             var stockCrs = false;
 
-            if (m_UseStockCrs && _selectedZone != null) {
+            if (_isUserSystem && _selectedZone != null) {
                stockCrs = true;              
                if (act) {
                   PopulateParamTable();
@@ -281,11 +281,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
       }
 
       private void SystemPicker_OnItemSelected(object sender, AdapterView.ItemSelectedEventArgs e) {
-         SelectSystem();
+         OnSystemSelected();
       }
 
       private void ZonePicker_OnItemSelected(object sender, AdapterView.ItemSelectedEventArgs e) {
-         SelectZone();
+         OnZoneSelected();
       }
 
       private void ParamPicker_OnItemSelected(object sender, AdapterView.ItemSelectedEventArgs e) {
@@ -293,11 +293,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
       }
 
       private void DatumPicker_OnItemSelected(object sender, AdapterView.ItemSelectedEventArgs e) {
-         SelectDatum();
+         OnDatumSelected();
       }
 
       public void Button_Click(object sender, EventArgs e) {
          switch (((SolvarixButton)sender).ButtonFunction) {
+         case M_buttonbarfunc.dlgcmd_ok:
          case M_buttonbarfunc.CoordChooserOk:
             // The query for required files only happens when a system exists in the list and the
             // distance unit changed. In every other case the state is reset to Unknown before the
@@ -321,7 +322,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                   return;
                }
 
-               m_CoordSysFinishedCb?.Invoke(false);
+               _npsActivityAction?.Invoke(false);
                Dismiss();
             }
             else {
@@ -353,12 +354,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             break;
          case M_buttonbarfunc.Help:
             if (m_HelpEnabled) {
-               PopUpMultiButtonHelp(SolvarixApplication.CurrentActivity.GetString(Resource.String.DCoordinateSystem));
+               Alert(SolvarixApplication.CurrentActivity.GetString(Resource.String.DCoordinateSystem));
             }
 
             // For stock systems the parameters are reloaded without act, because the act shortcut
             // would only redraw the table without loading.
-            if (m_UseStockCrs && _selectedZone != null) {
+            if (_isUserSystem && _selectedZone != null) {
                UpdateParameters(false);
             }
 

@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 		{
 			var defaultMsg = @"Invalid coordinateSystem, select another one.";
 
-			if (_mSelectedCoordinateSystem == null)
+			if (_csmLocalCoordSys == null)
 			{
 				_toastManager.ShowToastShort(defaultMsg, ToastType.Warning);
 				return false;
@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 						_hasToRedraw = true;
 						// Sum of the queried file sizes; it becomes the progress bar maximum, so
 						// it must be computed in the same units the progress handler adds.
-						_totalDownLoadSize = _downloadFilesList.Sum(f => f.filesize);
+						_totalDownLoadSize = _csmGridfiles.Sum(f => f.file_size);
 						_completedDowloadSize = 0;
 
 						try
@@ -107,7 +107,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				switch (OkState)
 				{
 					case OkState.Unknown:
-						_requiredFileNames = TGLUtils.getRequiredFiles(_mSelectedCoordinateSystem);
+						_requiredFileNames = TGLUtils.getRequiredFiles(_csmLocalCoordSys);
 						// With no required files there is nothing to download and the selection is
 						// saved at once; otherwise the file list is shown and the dialog stays
 						// open.
@@ -162,7 +162,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 		private void Cleanup()
 		{
 			var Flipper = _viewFlipper;
-			var IndexOfChild = _viewFlipper.IndexOfChild(_selectCoordinateSystem);
+			var IndexOfChild = _viewFlipper.IndexOfChild(_systemSelectionLayout);
 			Flipper.DisplayedChild = IndexOfChild;
 			try
 			{
@@ -184,8 +184,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			_downloadStatus.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.selectACS);
 
 			_downloadStatus.Invalidate();
-			_ShowHideDownloadButton.Visibility = ViewStates.Gone;
-			_downloadFileInfo.Invalidate();
+			_downloadMissingFilesButton.Visibility = ViewStates.Gone;
+			_downloadFilename.Invalidate();
 		}
 
 		private void FinishStartupSelection()
@@ -197,18 +197,18 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 		{
 			try
 			{
-				var coordinateSystem = CoordinateSystemManager.coordinateSystem;
+				var coordinateSystem = _projectionManager.coordinateSystem;
 				coordinateSystem.SaveLastUsedCrsSystemForMap();
 				// At startup selection the last used system is not remembered as the startup
 				// choice.
-				if (_IS_SELECTCS_SHOW_LEVEL2_CHECKATSTARTUP)
+				if (_isEmbedded)
 				{
 					_ignssSettingManager.saveLastUsedCRSSystem = false;
 				}
 
 				// When a change callback is set, the caller owns persistence, so settings are only
 				// written here when none is given.
-				if (_coordinateSystemsChange == null)
+				if (_npsActivityAction == null)
 				{
 					Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.crsOnStartup = _bboxSwitch.Checked;
 
@@ -237,14 +237,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					_solvarix.Store.RecalculateRenderCoordinates();
 					_solvarix.RedrawMap(RedrawMapMode.Full);
 				}
-				_onNewCoordinateSystemSelectedEvent?.Invoke(HostActivity, _coordinateSystemTitle, _geoidTitle, _datumTitle, _crsChangedText);
+				_newProjActivityAction?.Invoke(HostActivity, _coordinateSystemTitle, _geoidTitle, _datumTitle, _crsChangedText);
 
 				OkState = OkState.Unknown;
-				_coordinateSystemsChange?.Invoke(true);
+				_npsActivityAction?.Invoke(true);
 
 				// In startup mode the dialog is kept and control passes to
 				// CompleteStartupSelection on the main thread instead of dismissing.
-				if (!_IS_SELECTCS_SHOW_LEVEL2_CHECKATSTARTUP)
+				if (!_isEmbedded)
 				{
 					Dismiss();
 					return;
@@ -277,7 +277,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
 			// The first matching geoid wins, except for a user system, which only accepts entries
 			// whose id is at or above UserCoordSystemStartId.
-			var filteredGeoidList = _geoids.FindAll(geoid => geoid.SystemName == filterString);
+			var filteredGeoidList = _geoids.FindAll(geoid => geoid.Name == filterString);
 			var e = filteredGeoidList.Count > 0 ? filteredGeoidList[0] : null;
 
 			if (IsUserCoordinateSystem)
@@ -333,7 +333,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			var datumType = GetCSMDatumType(datumTyp);
 			// A datum must match both name and type; the same name with another type counts as
 			// missing and is added as a new entry.
-			var filteredDatumList = _datums.FindAll(datum => datum.SystemName == datumIdFilter && datum.DatumType == datumType);
+			var filteredDatumList = _datums.FindAll(datum => datum.Name == datumIdFilter && datum.Type == datumType);
 			var e = filteredDatumList.Count > 0 ? filteredDatumList[0] : null;
 
 			if (IsUserCoordinateSystem)

@@ -89,12 +89,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if (_downloadClient != null)
             {
                 _downloadClient.DownloadFileCompleted -= OnDownloadFileCompleted;
-                _downloadClient.DownloadProgressChanged -= OnDownloadProgressChanged;
+                _downloadClient.DownloadProgressChanged -= coordinateSystemD_DownloadProgressChanged;
             }
 
             // Signal the waiting download loop on every path, including cancel and error, so the
             // waiter is never left blocked.
-            WaitForDownloadToFinish?.Set();
+            _resetWebEvent?.Set();
         }
 
         private void OnSystemSelected()

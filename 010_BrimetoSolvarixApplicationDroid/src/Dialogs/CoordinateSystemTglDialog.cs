@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
@@ -277,7 +278,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // In wizard mode the view is built at once, because OnCreateView is never reached for
             // an embedded page. The true argument separates this path from the dialog path in
             // OnCreateView.
-            PrepareView(true);
+            OnCreateViewShared(true);
             ReferenceStrings();
             GoButtonsVisibility(ViewStates.Gone);
             // Requests a redraw after buttons have been hidden on a page that is already in the
@@ -286,7 +287,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             // Initialize runs only after the views are found and the strings referenced, since it
             // works on those controls.
-            Initialize();
+            StartUpdateTimer();
         }
 
         public CoordinateSystemTglDialog()
@@ -371,7 +372,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             Dialog.SetTitle(SolvarixApplication.CurrentActivity.GetString(2131625516));
 
             // The dialog path passes false, which is the counterpart of the wizard page's true.
-            return PrepareView(false);
+            return OnCreateViewShared(false);
         }
 
 
@@ -409,5 +410,258 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             _downloadFilename = (TextView) _view.FindViewById(2131232263);
             _haluBottom = _view.FindViewById(2131230763);
         }
+
+        #region joined members
+
+        // Named as their pieces use them; each is set and read only by this dialog.
+        private readonly object m_Lock = new object();
+        private bool m_DistanceUnitChange;
+        private bool m_Loading;
+        private bool m_HelpEnabled = true;
+        private bool m_ClientCancelled;
+
+        private List<string> _requiredFileNames = new List<string>();
+        private bool _requiredFilesQueried;
+        private Task _queryFilesTask;
+        private Task _downloadFilesTask;
+        private Task _loadManagerTask;
+        private bool _downloadFinished;
+        private bool _downloadDialogCanceled;
+        private bool _hasToRedraw;
+        private long _totalDownLoadSize;
+        private long _completedDowloadSize;
+        private long _DownloadedDataInKB;
+        private bool _bDownloadCancelled;
+        private bool _bDownloadError;
+        private string _ErrorMessage = string.Empty;
+        private ListFilesAdapter _downloadListAdapter;
+        private DialogResourceFileSystemListAdapter sysListAdapter;
+        private bool checkedTheTGLStatus;
+        private string _infoMessage = string.Empty;
+        private bool suppressOnDatumChange;
+        private bool _spinnersAreLoading;
+        private bool _loadDatumIdentities;
+        private int _maximumGeoidId = TGLUtils.UserCoordSystemStartId;
+        private int _maximumDatumId = TGLUtils.UserCoordSystemStartId;
+        private string _currentJxlString = string.Empty;
+        private bool _jxlIsNotFound;
+
+        /// <summary>
+        /// The project holds nodes, so a changed system converts them (warning shown).
+        /// </summary>
+        private bool IsSessionCrs { get; set; }
+
+        private void SetSessionCrs(bool isSessionCrs) => IsSessionCrs = isSessionCrs;
+
+        private bool IsTglZonedSystem => _selectedZone != null && !string.IsNullOrEmpty(_selectedZone.Name);
+
+        private string _coordinateSystemTitle => _selectedSystem?.Name + " / " + _selectedZone?.Name;
+
+        private string _geoidTitle => _selectedGeoid?.Name ?? string.Empty;
+
+        private string _datumTitle => _selectedDatum?.Name ?? string.Empty;
+
+        private string _crsChangedText => _selectedSystem != null && _selectedSystem.Identity != _systemOld ? _selectedSystem.Identity : string.Empty;
+
+        private void GoButtonsVisibility(ViewStates visibility)
+        {
+            _okButton.Visibility = visibility;
+            _cancelButton.Visibility = visibility;
+        }
+
+        private void SetContentVisibility(ViewStates visibility)
+        {
+            _viewFlipper.Visibility = visibility;
+            _systemSelectionLayout.Visibility = visibility;
+        }
+
+        private void EnableControls(bool enabled)
+        {
+            _systemSpinner.Enabled = enabled;
+            _zoneSpinner.Enabled = enabled;
+            _datumSpinner.Enabled = enabled;
+            _geoidSpinner.Enabled = enabled;
+            _okButton.Enabled = enabled;
+        }
+
+        /// <summary>
+        /// A local datum has no transformation to choose, so its spinner is locked.
+        /// </summary>
+        private void UpdateDatumControlAndParameterListView(DatumIdentity datum, bool localCoordinates)
+        {
+            SetItemInSpinnerDatum(datum, !localCoordinates);
+            PopulateParamTable();
+        }
+
+        /// <summary>
+        /// The startup checkbox belongs to the standalone dialog; the change warning to a project holding nodes.
+        /// </summary>
+        private void UpdateOptionalViews()
+        {
+            SetCrsOnStartupVisibility(_isEmbedded ? ViewStates.Gone : ViewStates.Visible);
+            SetWarningVisibility(IsSessionCrs);
+        }
+
+        /// <summary>
+        /// Loads the selected coordinate system off the UI thread; act as in UpdateParameters.
+        /// </summary>
+        private void StartCrsTask(bool act)
+        {
+            getCRSTask = Task.Run(() =>
+            {
+                try
+                {
+                    UpdateParameters(act);
+                }
+                catch (Exception ex)
+                {
+                    _diagnostics.CommonDiagnostics(ex, "CoordinateSystemTGLDialog load CRS");
+                }
+                finally
+                {
+                    getCRSTask = null;
+                }
+            });
+        }
+
+        private void OnZoneSelected()
+        {
+            if (_spinnersAreLoading)
+                return;
+            _selectedZone = ObjectTypeHelper.Cast<ZoneIdentity>(_zoneSpinner.SelectedItem);
+            StartCrsTask(false);
+        }
+
+        private void OnSystemSelectionChanged()
+        {
+            _isUserSystem = _selectedSystem.SystemId == TGLUtils.UserCoordSystemStartId.ToString();
+            SetItemInSpinnerZone(_selectedSystem, _selectedZone);
+            StartCrsTask(false);
+        }
+
+        private void OnDatumSelectionChanged()
+        {
+            if (suppressOnDatumChange)
+                return;
+            StartCrsTask(false);
+        }
+
+        private void OnGeoidSelectionChanged()
+        {
+            StartCrsTask(false);
+        }
+
+        private void ApplySystemAndZone(SystemIdentity system, ZoneIdentity zone)
+        {
+            SetItemInSpinnerSystem(system);
+            SetItemInSpinnerZone(system, zone);
+            StartCrsTask(false);
+        }
+
+        private void SwitchView()
+        {
+            _viewFlipper.ShowNext();
+        }
+
+        /// <summary>
+        /// Leaves the confirmation or download state and shows the selection again.
+        /// </summary>
+        private void CancelDokey()
+        {
+            _viewFlipper.DisplayedChild = 0;
+            _progressBarCRS.Visibility = ViewStates.Invisible;
+            _fileDownloadProgressBar.Visibility = ViewStates.Invisible;
+        }
+
+        private void CompleteStartupSelection()
+        {
+            CancelDokey();
+            SetContentVisibility(ViewStates.Visible);
+        }
+
+        private void Alert(string message)
+        {
+            new AlertDialog.Builder(HostActivity).SetMessage(message).SetPositiveButton("OK", (sender, e) => { }).Show();
+        }
+
+        private void ShowBadNewsToast(string message)
+        {
+            _toastManager.ShowToastLong(message, ToastType.Error);
+        }
+
+        private async void HandleDownloadButtonClickAsync(bool showFiles)
+        {
+            if (!checkedTheTGLStatus)
+                await CheckTglResourceStatusAsync();
+            if (showFiles)
+                EnableDisableUi();
+        }
+
+        /// <summary>
+        /// Asks the TGL service for the size of each required file; the sizes fill the download list.
+        /// </summary>
+        private async Task QueryRequiredFileSizesAsync()
+        {
+            _csmGridfiles.Clear();
+            foreach (var fileName in _requiredFileNames)
+            {
+                var size = await _coordinateSystemService.GetFileSize(fileName);
+                _csmGridfiles.Add(new csmGridfile
+                {
+                    file_name = fileName,
+                    file_size = size,
+                    url = _coordinateSystemService.ServiceUrl + "coordinatesystems/geodataFiles?filename=" + fileName
+                });
+                var index = _downloadListAdapter.FindFileInfo(fileName);
+                if (index >= 0)
+                    _downloadListAdapter.Items[index].fileSize = $"{size / 1000} KB";
+            }
+            _requiredFilesQueried = true;
+            Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() => _downloadListAdapter.NotifyDataSetChanged());
+        }
+
+        /// <summary>
+        /// Downloads the files one after another into the geodata folder, each waiting for its completion.
+        /// </summary>
+        private void LoadGridFiles(List<csmGridfile> gridFiles)
+        {
+            _bDownloadCancelled = false;
+            _bDownloadError = false;
+            foreach (var gridFile in gridFiles.ToList())
+            {
+                if (_downloadListAdapter != null)
+                    _downloadListAdapter.getCurrentLoadingFileName = gridFile.file_name;
+                ShowDownloadFileName(gridFile.file_name);
+                _downloadClient = new WebClient();
+                _downloadClient.DownloadFileCompleted += OnDownloadFileCompleted;
+                _downloadClient.DownloadProgressChanged += coordinateSystemD_DownloadProgressChanged;
+                _downloadClient.DownloadFileAsync(new Uri(gridFile.url), System.IO.Path.Combine(_folderProvider.GeodataDir, gridFile.file_name), gridFile);
+                _resetWebEvent.WaitOne();
+                if (_bDownloadCancelled || _bDownloadError)
+                    break;
+            }
+        }
+
+        private void DownloadRequiredFiles()
+        {
+            LoadGridFiles(_csmGridfiles);
+            _downloadFinished = true;
+            _downloadFilesTask = null;
+            Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() =>
+            {
+                if (_bDownloadError)
+                    ShowBadNewsToast(_ErrorMessage);
+                if (_bDownloadCancelled || _bDownloadError || m_ClientCancelled)
+                {
+                    m_ClientCancelled = false;
+                    CancelDokey();
+                    return;
+                }
+                OkState = OkState.Unknown;
+                SaveAndDismissDialog();
+            });
+        }
+
+        #endregion
     }
 }
