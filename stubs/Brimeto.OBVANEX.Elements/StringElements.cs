@@ -23,8 +23,8 @@ namespace Brimeto.OBVANEX.Elements
 	/// <summary>A text or number entry.</summary>
 	public class EntryElement : StringElement
 	{
-		public enum Type { Plain, Numeric, Password, MultiLine, Double }
-		public enum NumericFormat { None, Distance, Area, Volume, Angle }
+		public enum Type { Plain, Numeric, Password, MultiLine, Double, Number, numeric1 }
+		public enum NumericFormat { None, Distance, Area, Volume, Angle, Integer }
 
 		public EntryElement (string caption, string value) : base (caption, value) { }
 		public EntryElement (string tableName, string caption, string value) : base (caption, value) { TableName = tableName; }
@@ -39,7 +39,7 @@ namespace Brimeto.OBVANEX.Elements
 		public double RangeFrom { get; set; } = double.MinValue;
 		public double RangeTo { get; set; } = double.MaxValue;
 		public bool SaveValueToHistory { get; set; }
-		public bool IsNumeric => EntryType == Type.Numeric || EntryType == Type.Double;
+		public bool IsNumeric => EntryType == Type.Numeric || EntryType == Type.Double || EntryType == Type.Number || EntryType == Type.numeric1;
 
 		/// <summary>Text being typed, not yet the value.</summary>
 		public string TemporaryValue { get; set; }

@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 GnssModel = default(GpsModel);
                 // Starts with no external antenna. The virtual pole checkbox is only enabled while
                 // the antenna is None.
-                Antenna = TrotterGnssAntenna.None;
+                Antenna = TrotterGnssAntenna.Internal;
                 parameters = new BrimetoPrecisionSDKparams();
             }
         }
@@ -592,8 +592,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 sdkParams.Connection = TrmConnectionType.Usb;
                 virtualPoleState = ViewStates.Visible;
-                virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.None;
-                virtualPoleCheckBox.Checked = UseVirtualPole && ExternalGNSSAntenna == TrotterGnssAntenna.None;
+                virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
+                virtualPoleCheckBox.Checked = UseVirtualPole && ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
             }
             // Taken after the connection is resolved, so cancelling restores exactly what the
             // dialog started with.
@@ -922,8 +922,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 {
                     virtualPoleState = ViewStates.Visible;
                     connectionState = ViewStates.Gone;
-                    virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.None;
-                    virtualPoleCheckBox.Checked = UseVirtualPole && ExternalGNSSAntenna == TrotterGnssAntenna.None;
+                    virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
+                    virtualPoleCheckBox.Checked = UseVirtualPole && ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
                 }
                 else if (LocalModel == GpsModel.Catalyst_EM100Receiver || LocalModel == GpsModel.EM100Receiver || LocalModel == GpsModel.Subeo)
                 {
@@ -1005,8 +1005,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             TrotterGnssAntenna trotterGnssAntenna = antennas[args.Position];
             ExternalGNSSAntenna = trotterGnssAntenna;
-            virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.None;
-            if (ExternalGNSSAntenna != TrotterGnssAntenna.None && virtualPoleCheckBox.Checked)
+            virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
+            if (ExternalGNSSAntenna != TrotterGnssAntenna.Internal && virtualPoleCheckBox.Checked)
             {
                 virtualPoleCheckBox.Checked = false;
             }

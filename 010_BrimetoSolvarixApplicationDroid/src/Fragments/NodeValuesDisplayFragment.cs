@@ -93,13 +93,13 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     {
                         case InputFieldTypes.Easting:
                         case InputFieldTypes.Northing:
-                        case InputFieldTypes.NodeType:
+                        case InputFieldTypes.Type:
                         case InputFieldTypes.DateTime:
                             {
                                 element.ReadOnly = true; break;
                             }
-                        case InputFieldTypes.NodeCode:
-                        case InputFieldTypes.FullPointNumber:
+                        case InputFieldTypes.Code:
+                        case InputFieldTypes.Pointnumber:
                             {
                                 // Number and code are locked only for a free node whose pnr_index
                                 // is -1. The break sits outside the if, so it runs for both
@@ -113,7 +113,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     {
                         switch ((InputFieldTypes)element.Tag)
                         {
-                            case InputFieldTypes.Antenna:
+                            case InputFieldTypes.AntennaHeight:
                             case InputFieldTypes.Altitude:
                                 {
                                     // A warning is sent once for each locked antenna or height
@@ -172,7 +172,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 switch ((InputFieldTypes)element.Tag)
                 {
                     // Save the point number
-                    case InputFieldTypes.FullPointNumber:
+                    case InputFieldTypes.Pointnumber:
                         try
                         {
                             string enteredPointNumber = element.Value as string;
@@ -207,7 +207,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         }
                         break;
                     // Save the code
-                    case InputFieldTypes.NodeCode:
+                    case InputFieldTypes.Code:
                         try
                         {
                             EntryElement? field = element as EntryElement;
@@ -235,7 +235,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         }
                         break;
                     // Save the antenna height of the point
-                    case InputFieldTypes.Antenna:
+                    case InputFieldTypes.AntennaHeight:
                         try
                         {
                             EntryElement? field = element as EntryElement;
@@ -371,12 +371,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         {
                             // Each tag is how OnResume and SaveChanges recognise the field.
                             // Elements without a tag are skipped in both places.
-                            Tag = InputFieldTypes.FullPointNumber,
+                            Tag = InputFieldTypes.Pointnumber,
                             MaxLength = 255
                         },
                         new EntryElement("NodeRecord", Resources.GetString(Resource.String.CODE_TITLE), code)
                         {
-                            Tag = InputFieldTypes.NodeCode,
+                            Tag = InputFieldTypes.Code,
                             MaxLength = 255,
                             ColumnName = "NodeCode"
                         },
@@ -397,7 +397,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         },
                         new EntryElement("NodeRecord", Resources.GetString(Resource.String.TYPE_TITLE), type)
                         {
-                            Tag = InputFieldTypes.NodeType,
+                            Tag = InputFieldTypes.Type,
                             EntryType = EntryElement.Type.Double
                         },
                         new DateTimeElement(Resources.GetString(Resource.String.field_DATE_UPPER_CASE), dateTime, string.Empty, null, null, false)

@@ -82,14 +82,14 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     // the base fragment.
                     _elements = new Element[]
                     {
-                        new EntryElement( "NodeRecord", Resources.GetString( Resource.String.PointIDKey ),  pnr )                       { MaxLength = 255, Tag = InputFieldTypes.PointID  },
+                        new EntryElement( "NodeRecord", Resources.GetString( Resource.String.PointIDKey ),  pnr )                       { MaxLength = 255, Tag = InputFieldTypes.Pointnumber  },
                         new EntryElement( "NodeRecord", Resources.GetString( Resource.String.Code),         code )                      { MaxLength = 255, Tag = InputFieldTypes.Code, ColumnName = "NodeCode"  },
                         new EntryElement( "NodeRecord", Resources.GetString( Resource.String.AntennaHeight), ah )                          { EntryType = EntryElement.Type.numeric1, Tag = InputFieldTypes.AntennaHeight, ColumnName= "NodeAntHeight" },
                         new EntryElement( "NodeRecord", Resources.GetString( Resource.String.Easting),      easting )                   { EntryType = EntryElement.Type.numeric1, Tag = InputFieldTypes.Easting    },
                         new EntryElement( "NodeRecord", Resources.GetString( Resource.String.Northing),     northing )                  { EntryType = EntryElement.Type.numeric1, Tag = InputFieldTypes.Northing   },
-                        new EntryElement( "NodeRecord", Resources.GetString( Resource.String.Elevation),    alt )                       { EntryType = EntryElement.Type.numeric1, Tag = InputFieldTypes.Elevation  },
-                        new EntryElement( "NodeRecord", Resources.GetString( Resource.String.Description ), type )                        { MaxLength = 255, Tag = InputFieldTypes.Description  },
-                        new DateTimeElement( Resources.GetString( Resource.String.PointCreatedAt ), dateTime, "", null, null, false )      { Tag = InputFieldTypes.PointCreatedAt   }
+                        new EntryElement( "NodeRecord", Resources.GetString( Resource.String.Elevation),    alt )                       { EntryType = EntryElement.Type.numeric1, Tag = InputFieldTypes.Altitude  },
+                        new EntryElement( "NodeRecord", Resources.GetString( Resource.String.Description ), type )                        { MaxLength = 255, Tag = InputFieldTypes.Type  },
+                        new DateTimeElement( Resources.GetString( Resource.String.PointCreatedAt ), dateTime, "", null, null, false )      { Tag = InputFieldTypes.DateTime   }
                     }.ToList();
 
                     break;

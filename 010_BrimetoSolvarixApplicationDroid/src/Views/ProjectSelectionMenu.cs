@@ -276,7 +276,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
         {
             // A null selection (dialog dismissed) or an unknown cloud mode ends the flow without
             // downloading.
-            if (selectedProject == null || _repositoryManager.ServiceModel.CloudMode == CloudMode.Unknown)
+            if (selectedProject == null || _repositoryManager.ServiceModel.CloudMode == CloudMode.UnSet)
             {
                 _navManager.HideCurrentDialog();
                 return;
@@ -344,7 +344,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             // The header shows the service name and user only for a Team licence with a known
             // cloud mode; otherwise it shows the offline text with an empty second line.
             if (_brimetoLicenseService.LicenseFlavor == LicensingFlavor.Team
-                && model.ServiceModel.CloudMode != CloudMode.Unknown)
+                && model.ServiceModel.CloudMode != CloudMode.UnSet)
             {
                 items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.LoginOptions
                     , model.ServiceModel.Name

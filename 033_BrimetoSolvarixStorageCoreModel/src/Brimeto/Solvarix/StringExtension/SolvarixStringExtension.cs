@@ -206,5 +206,35 @@ namespace Brimeto.Solvarix.StringExtension
             }
             return string.Format(CultureInfo.InvariantCulture, "{0}°{1:00}'{2:00.00000}\"", d, m, sec);
         }
+
+        /// <summary>
+        /// Shows a distance given in metres in the survey unit with 3 decimals: feet, US survey feet and their
+        /// inches are converted; metres and every other unit show the metres.
+        /// </summary>
+        public static void DisplayDistance(this double metres, out string text, Brimeto.Solvarix.Storage.Core.Types.DistUnitType unit)
+        {
+            const double metresToFeet = 1.0 / 0.3048;
+            const double metresToUsFeet = 3937.0 / 1200.0;
+            double value;
+            switch (unit)
+            {
+                case Brimeto.Solvarix.Storage.Core.Types.DistUnitType.FEET:
+                    value = metres * metresToFeet;
+                    break;
+                case Brimeto.Solvarix.Storage.Core.Types.DistUnitType.Inches:
+                    value = metres * metresToFeet * 12.0;
+                    break;
+                case Brimeto.Solvarix.Storage.Core.Types.DistUnitType.USFEET:
+                    value = metres * metresToUsFeet;
+                    break;
+                case Brimeto.Solvarix.Storage.Core.Types.DistUnitType.UsSurveyInches:
+                    value = metres * metresToUsFeet * 12.0;
+                    break;
+                default:
+                    value = metres;
+                    break;
+            }
+            text = value.ToString("F3", CultureInfo.InvariantCulture);
+        }
     }
 }
