@@ -274,7 +274,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             // This uses the calibration rather than the plain transformation, so the drawn
             // positions match where measurements were taken.
-            var result = _solvarix.CoordinateSystem.DeriveWGS84FromCoordKeepCalibration(pointCoord, ref errorCode, true);
+            var result = _solvarix.CoordinateSystem.DeriveWGS84FromCoordKeepCalibration(pointCoord, out errorCode, true);
             // A result of exactly 0/0 is taken as a failed conversion, and the zero Coordinate is
             // returned instead of a position at the origin.
             if (result.lat.Equals(0) && result.lon.Equals(0))

@@ -209,11 +209,11 @@ namespace Brimeto.Solvarix.Application.Droid
             bool bIsNew = false;
             // A record counts as new only when the graphic has none yet. An existing record is
             // passed with bIsNew false rather than being treated as a fresh entry.
-            if (_intaface.GisMain.ReadGisRecordModelForGraphic(graphicId) == null)
+            if (_intaface.GisMain.ReadGisRecordModelForGraphic(graphicId, false, false) == null)
             {
                 bIsNew = true;
             }
-            _intaface.GisMain.CreateGisRecordModelForGraphic(graphicId, tableName, bIsNew);
+            _intaface.GisMain.CreateGisRecordModelForGraphic(graphicId, tableName, bIsNew, false);
         }
 
         private bool StartGisDisplay()
@@ -242,7 +242,7 @@ namespace Brimeto.Solvarix.Application.Droid
             string tablename = "";
             // tablename is filled by reference but is not used here. Only the returned value list
             // is shown.
-            var res = _intaface.GisMain.GIS_GISforGraphicfromGisRecord(gfxselection, ref tablename);
+            var res = _intaface.GisMain.GIS_GISforGraphicfromGisRecord(gfxselection, out tablename);
             // A graphic with no GIS values shows no dialog at all.
             if (res.Count > 0)
             {

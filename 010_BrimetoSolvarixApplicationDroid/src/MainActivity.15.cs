@@ -385,7 +385,7 @@ namespace Brimeto.Solvarix.Application.Droid
                                     // old calibration and then redrawn.
                                     _gnssSettingsManager.current_gpscalibrec = null;
                                     _coordinateSystemManager.DistributionOfResidualsGNSS = null;
-                                    _intaface.Store.RecalculateSurvey(Brimeto.Solvarix.Core.Model.TypesAndEnums.RecalculationMode.TestSiteCalibration);
+                                    _intaface.Store.RecalculateSurvey(Brimeto.Solvarix.Core.Model.TypesAndEnums.RecalculationMode.TestSiteCalibration, 0);
                                     _intaface.RedrawMap(RedrawMapMode.RedrawMap);
                                     break;
                                 case CalibrationValues.UseCalFile:

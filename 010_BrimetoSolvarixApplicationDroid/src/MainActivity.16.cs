@@ -329,7 +329,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 M_buttonbarfunc[] bfunc = _activity._mainHomeSet;
                 for (int i = 0; i < bfunc.Length; i++)
                 {
-                    _activity.MainHome.Add(new MainButtonContent(bfunc[i]));
+                    _activity.MainHome.Add(new MainButtonContent(bfunc[i], false));
                 }
             }
 
@@ -342,7 +342,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 M_buttonbarfunc[] bfunc = _activity._mainHome123Set;
                 for (int i = 0; i < bfunc.Length; i++)
                 {
-                    _activity.MainHome123.Add(new MainButtonContent(bfunc[i]));
+                    _activity.MainHome123.Add(new MainButtonContent(bfunc[i], false));
                 }
             }
             #endregion

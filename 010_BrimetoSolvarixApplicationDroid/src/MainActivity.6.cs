@@ -279,7 +279,7 @@ namespace Brimeto.Solvarix.Application.Droid
             catch (Exception ex)
             {
                 // Failures are logged and swallowed, so the event source never sees an exception.
-                _diagnostics.CommonDiagnostics(ex, context: "");
+                _diagnostics.CommonDiagnostics(ex, message: "");
             }
 
             return;
@@ -308,7 +308,7 @@ namespace Brimeto.Solvarix.Application.Droid
             }
             catch (Exception ex)
             {
-                _diagnostics.CommonDiagnostics(ex, context: "");
+                _diagnostics.CommonDiagnostics(ex, message: "");
             }
         }
 

@@ -218,7 +218,7 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             if (e.Signal == Core.Model.GeneralSignal.oRefreshPointEditorChoiceList)
             {
-                _intaface.RedrawMap();
+                _intaface.RedrawMap(RedrawMapMode.asneeded);
             }
         }
 

@@ -299,7 +299,7 @@ namespace Brimeto.Solvarix.Application.Droid
             }
 
             var acceptableRTK =
-                _intaface.GNSSUnit.ReportPosAcceptability(value.RTKQuality, value.PrecisionHorizontal);
+                _intaface.GNSSUnit.ReportPosAcceptability(value.RTKQuality, value.PrecisionHorizontal, null, false);
 
             switch (acceptableRTK)
             {

@@ -346,7 +346,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
                     iMapView.GeoBoundingBox = bBox;
 
-                    Core.Model.TypesAndEnums.earthcoord coord = limit.centrepoint();
+                    Core.Model.TypesAndEnums.coord coord = limit.centrepoint();
                     Core.Model.TypesAndEnums.earthcoord center = _intaface.CoordinateSystem.DeriveWGS84FromCoord(coord);
 
                     iMapView.Center = new MapView.Core.Coordinate(Brimeto.Solvarix.Mathematics.SolvarixUnits.RadiansToDegrees(center.lat), Brimeto.Solvarix.Mathematics.SolvarixUnits.RadiansToDegrees(center.lon), center.alt);

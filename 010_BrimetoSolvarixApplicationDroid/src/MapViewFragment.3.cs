@@ -367,7 +367,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             _drawing = drawing;
 
-            _drawing.DrawConstructionGraphics();
+            _drawing.DrawConstructionGraphics(default);
 
             if (_iMapView != null) _iMapView.Render = true;
         }

@@ -172,7 +172,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 // After calibration recovers, a disturbance message is sent and then removed
                 // straight away, with no delay in between.
                 notificationId = _notificationManager.SendNotification(NotificationType.Navigation, Resources.GetString(Resource.String.magneticweb_is_disturbing), "");
-                _notificationManager.RemoveNotification(notificationId, NotificationType.Navigation);
+                _notificationManager.RemoveNotification(notificationId);
             }
         }
 
@@ -269,7 +269,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 // null is sent in place of the menu.
                 if (_intaface.MBmodal == null)
                 {
-                    _intaface.Send_ShowMapOptionMenu(new GISlocateGFXEventArgs(coord, snapMapRadius, searchRadiusInMeter));
+                    _intaface.Send_ShowMapOptionMenu(new GISlocateGFXEventArgs(coord, snapMapRadius, searchRadiusInMeter, 1));
                 }
                 else
                 {
@@ -315,7 +315,7 @@ namespace Brimeto.Solvarix.Application.Droid
             List<Brimeto.Solvarix.MapView.Core.Coordinate> coordinateList = new List<Brimeto.Solvarix.MapView.Core.Coordinate>();
             List<int> nodeIndexList = new List<int>();
             List<coord> searchCoordinates = new List<coord>();
-            int num = _store.GetNearestCoords(coord, ref searchCoordinates, ref nodeIndexList, searchRadiusMeter);
+            int num = _store.GetNearestCoords(coord, ref searchCoordinates, ref nodeIndexList, searchRadiusMeter, false);
             if (num <= 0)
             {
                 // With no hits, the empty lists are still sent, so receivers learn that nothing
@@ -443,7 +443,7 @@ namespace Brimeto.Solvarix.Application.Droid
             var coordList = new List<coord>();
             var nodeIndexList = new List<int>();
 
-            if (_intaface.Store.GetNearestCoords(searchPoint, ref coordList, ref nodeIndexList, searchRadius) <= 0 || nodeIndexList == null ||
+            if (_intaface.Store.GetNearestCoords(searchPoint, ref coordList, ref nodeIndexList, searchRadius, false) <= 0 || nodeIndexList == null ||
                 nodeIndexList.Count == 0)
                 return;
 

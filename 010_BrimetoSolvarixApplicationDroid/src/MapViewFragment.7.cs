@@ -8,6 +8,65 @@ namespace Brimeto.Solvarix.Application.Droid
 {
     internal partial class MapViewFragment
     {
+        // The activity reaches the map through these; without a map they do nothing.
+
+        public int ShowNodesInMap
+        {
+            get => _iMapView?.ShowNodesInMap ?? -1;
+            set { if (_iMapView != null) _iMapView.ShowNodesInMap = value; }
+        }
+
+        public bool GNSSAutoscroll
+        {
+            get => _iMapView?.GNSSAutoscroll ?? false;
+            set { if (_iMapView != null) _iMapView.GNSSAutoscroll = value; }
+        }
+
+        public int SnapMode
+        {
+            get => _iMapView?.SnapMode ?? 0;
+            set { if (_iMapView != null) _iMapView.SnapMode = value; }
+        }
+
+        public bool SmoothZoom
+        {
+            set { if (_iMapView != null) _iMapView.SmoothZoom = value; }
+        }
+
+        public int CurrentZoomLevel => _iMapView?.Zoom ?? -1;
+
+        public int LastSavedStakeZoom
+        {
+            get => _iMapView?.LastSavedStakeZoom ?? 0;
+            set { if (_iMapView != null) _iMapView.LastSavedStakeZoom = value; }
+        }
+
+        public bool DrawSavedStakeoutPoints
+        {
+            get => _iMapView?.DrawSavedStakeoutPoints ?? false;
+            set { if (_iMapView != null) _iMapView.DrawSavedStakeoutPoints = value; }
+        }
+
+        public void WhiteOutOneGraphic(int gfxID) => _iMapView?.WhiteOutOneGraphic(gfxID);
+
+        public void DrawOneGraphic(int gfxID, bool highlighted) => _iMapView?.DrawOneGraphic(gfxID, highlighted);
+
+        public void ClearTemporarySolvarixGraphics(bool onlyHighLighted) => _iMapView?.ClearTemporarySolvarixGraphics(onlyHighLighted);
+
+        public void RenderGraphicList(System.Collections.Generic.List<int> graphicList) => _iMapView?.RenderGraphicList(graphicList);
+
+        public void RemoveGNSSCursor(int identifier = -1) => _iMapView?.RemoveGNSSCursor(identifier);
+
+        public void UpdateGNSSCursor(int GNSSIdentifier, int GNSSMode, double GNSSlatitude, double GNSSlongitude, double GNSSheight, bool withLowPass)
+            => _iMapView?.UpdateGNSSCursor(GNSSIdentifier, GNSSMode, GNSSlatitude, GNSSlongitude, GNSSheight, withLowPass);
+
+        public void DeleteSolvarixGraphicsOverIndics(System.Collections.Generic.List<int> indexList, bool useGraphics = false, bool reduceObjectCounter = false)
+            => _iMapView?.DeleteSolvarixGraphicsOverIndics(indexList, useGraphics, reduceObjectCounter);
+
+        public void SetNewCenterStakeout(Brimeto.Solvarix.MapView.Core.Coordinate newPosition, bool withLowPass) => _iMapView?.SetNewCenterStakeout(newPosition, withLowPass);
+
+        public void RemoveStoredNavigationPoints(bool orientateMapToNorth = false) => _iMapView?.RemoveStoredNavigationPoints(orientateMapToNorth);
+
         /// <summary>
         /// Asks the map for a screenshot; OnThumbnail writes it beside the project when it is
         /// ready. Without a map the activity goes straight on.
@@ -49,5 +108,13 @@ namespace Brimeto.Solvarix.Application.Droid
 
             Activity?.RunOnUiThread(() => _mainActivity?.LeaveAfterThumbnail());
         }
+    }
+
+    /// <summary>
+    /// Identifiers of the GNSS cursors the map draws; -1 addresses all of them.
+    /// </summary>
+    internal static class GNSSCursorType
+    {
+        public const int Type_RTK = 0;
     }
 }

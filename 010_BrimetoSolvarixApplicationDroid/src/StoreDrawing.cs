@@ -223,7 +223,7 @@ namespace Brimeto.Solvarix.Application.Droid
             if (i < 0 || i >= solvarixStore.NodeCount)
                 return;
 
-            freenode node = (freenode)solvarixStore.NODE_GetData(i);
+            freenode node = (freenode)solvarixStore.NODE_GetData(i, Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode);
             if (node == null)
                 return;
 
@@ -330,7 +330,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
         private void drawWhiteCircle(int identifier, bool drawWhite)
         {
-            freenode node = (freenode)solvarixStore.NODE_GetData(identifier);
+            freenode node = (freenode)solvarixStore.NODE_GetData(identifier, Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode);
             if (node == null)
                 return;
 
@@ -545,7 +545,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // The stakeout and verify lists hold node indices into the store, not the points
             // themselves.
             var nodeIndex = solvarix.Stakeout.StakedPointList[identifier];
-            var node = solvarixStore.NODE_GetData(nodeIndex) as freenode;
+            var node = solvarixStore.NODE_GetData(nodeIndex, Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode) as freenode;
 
             if (node == null) return;
 
@@ -576,7 +576,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 return;
 
             var nodeIndex = solvarix.Stakeout.VerifedPointList[identifier];
-            var node = solvarixStore.NODE_GetData(nodeIndex) as freenode;
+            var node = solvarixStore.NODE_GetData(nodeIndex, Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode) as freenode;
 
             if (node == null) return;
 
@@ -927,7 +927,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             foreach (int nodeIndex in gfx.nodes)
             {
-                freenode node = (freenode) solvarixStore.NODE_GetData(nodeIndex);
+                freenode node = (freenode) solvarixStore.NODE_GetData(nodeIndex, Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode);
 
                 if (node == null)
                     continue;
@@ -1696,7 +1696,7 @@ namespace Brimeto.Solvarix.Application.Droid
             try
             {
                 var freeNode =
-                    (freenode)solvarixStore.NODE_GetData(solvarix.LatestNodeIndex);
+                    (freenode)solvarixStore.NODE_GetData(solvarix.LatestNodeIndex, Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode);
 
                 // Only the listed point types get the last-node ring. A node that cannot be read
                 // does not stop the drawing; the ring is still placed from its map coordinate.

@@ -21,7 +21,7 @@ namespace Brimeto.Identity
         public string Id { get; }
         public string Secret { get; }
         public string Name { get; }
-        public string RedirectUri { get; set; }
+        public Uri RedirectUri { get; set; }
     }
 
     public class Parameters

@@ -15,6 +15,7 @@ using Brimeto.Solvarix.DependencyInjection;
 using Google.Android.Material.Tabs;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
+using Brimeto.Solvarix.Application.Droid.Fragments;
 
 namespace Brimeto.Solvarix.Application.Droid.Activities
 {

@@ -642,7 +642,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         private void ShowBuySolvarixMarketingMessage()
         {
             // Falls back to a fixed English text when the resource is missing or empty.
-            string message = (Resources is Resources res) ? res.GetString(Resource.String.buy_subscription_message) : null;
+            string message = (Resources is Android.Content.Res.Resources res) ? res.GetString(Resource.String.buy_subscription_message) : null;
             if (string.IsNullOrEmpty(message))
             {
                 message = "No subscription available for Brimeto Solvarix for Android.";

@@ -187,6 +187,23 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             }
 	    }
 
+	    /// <summary>
+	    /// Reads back what SetCredential stored: the user name and the password kept encrypted with it.
+	    /// </summary>
+	    private NetworkCredential GetCredential(string signInIdKey, string signInPWKey)
+	    {
+	        var preferences = PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context);
+	        var userName = preferences.GetString(signInIdKey, null);
+	        if (string.IsNullOrEmpty(userName))
+	        {
+	            return null;
+	        }
+
+	        var hash = preferences.GetString($"{signInPWKey}{hashPostfix}", null);
+	        var password = string.IsNullOrEmpty(hash) ? null : StringCipher.Decrypt(hash, userName);
+	        return new NetworkCredential(userName, password);
+	    }
+
 	    private void SetCredential(string signInIdKey, string signInPWKey, NetworkCredential networkCredential)
 		{
             // Save username / Email

@@ -30,6 +30,7 @@ using AlertDialog = Android.App.AlertDialog;
 using CameraActivity = Brimeto.Solvarix.Application.Droid.Activities.CameraActivity;
 using FragmentTransaction = AndroidX.Fragment.App.FragmentTransaction;
 using SnackBar = Google.Android.Material.Snackbar.Snackbar;
+using Brimeto.Solvarix.Application.Droid.Helper;
 
 namespace Brimeto.Solvarix.Application.Droid.Implementations
 {

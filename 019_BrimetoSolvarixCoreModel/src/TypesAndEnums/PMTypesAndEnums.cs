@@ -379,6 +379,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// <param name="id">Id of the menu item</param>
         /// <param name="text">String written to menu item</param>
         /// <param name="e">GISlocateGFXEventArgs</param>
+        public ContextMenuItem()
+        {
+        }
+
         public ContextMenuItem(int id, string text, GISlocateGFXEventArgs e)
         {
             Id = id;

@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Application.Droid.Helper.Camera
             // With no size chosen yet, the first offered size becomes the fragment's current size;
             // an empty list stores and returns null.
             if (currentSize == null)
-                return new List<Com.Telvavo.Cameraview.Size.Size>() { _camera2Fragment.CurrentCameraSize = sizeList.FirstOrDefault() };
+                return new List<Com.Telvavo.Cameraview.Size.Size>() { (_camera2Fragment.CurrentCameraSize = sizeList.FirstOrDefault()) };
 
             // Sizes are matched by width and height, since the offered objects differ from the
             // stored one.
@@ -44,7 +44,7 @@ namespace Brimeto.Solvarix.Application.Droid.Helper.Camera
             // If the chosen size is no longer offered, the first offered size replaces it on the
             // fragment.
             return matchingSize == null ?
-                new List<Com.Telvavo.Cameraview.Size.Size>() { _camera2Fragment.CurrentCameraSize = sizeList.FirstOrDefault() } :
+                new List<Com.Telvavo.Cameraview.Size.Size>() { (_camera2Fragment.CurrentCameraSize = sizeList.FirstOrDefault()) } :
                 new List<Com.Telvavo.Cameraview.Size.Size>() { matchingSize };
         }
     }

@@ -81,6 +81,7 @@ namespace Android.Media
 	public partial class MediaPlayer : global::Java.Lang.Object
 	{
 		public static MediaPlayer Create (global::Android.Content.Context context, int resid) => new MediaPlayer ();
+		public static MediaPlayer Create (global::Android.Content.Context context, global::Android.Net.Uri uri) => new MediaPlayer ();
 		public bool IsPlaying { get; private set; }
 		public virtual void Start () { }
 		public virtual void Stop () { }
