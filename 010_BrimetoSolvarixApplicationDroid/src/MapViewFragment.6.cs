@@ -8,6 +8,10 @@ namespace Brimeto.Solvarix.Application.Droid
     {
         private sealed partial class bdn
         {
+            // The fragment and the raster collection this redraw works on.
+            internal MapViewFragment buk;
+            internal RasterCollection rcol;
+
             internal void UpdateRasterBoundsAndDraw()
             {
                 // Each raster gets all four geographic corners before anything is drawn, so Draw

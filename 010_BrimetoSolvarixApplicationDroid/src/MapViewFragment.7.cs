@@ -47,6 +47,14 @@ namespace Brimeto.Solvarix.Application.Droid
             set { if (_iMapView != null) _iMapView.DrawSavedStakeoutPoints = value; }
         }
 
+        /// <summary>
+        /// A failure inside the map view is written to the map diagnostics with the id of the call that failed.
+        /// </summary>
+        private void MapViewErrorHandler(object sender, MapView.Droid.MapViewErrorEventArgs e)
+        {
+            _diagnostics.MapDiagnostics(e.exception, "MapView error, caller " + e.callerId);
+        }
+
         public void WhiteOutOneGraphic(int gfxID) => _iMapView?.WhiteOutOneGraphic(gfxID);
 
         public void DrawOneGraphic(int gfxID, bool highlighted) => _iMapView?.DrawOneGraphic(gfxID, highlighted);

@@ -148,6 +148,15 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 		    diagnostics = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
 	    }
 
+	    /// <summary>
+	    /// The marketing name of a device known by its code name and model; no list of such names is
+	    /// kept here, so the fallback built from manufacturer and model is the name.
+	    /// </summary>
+	    private string GetDeviceName(string codename, string model, string fallback)
+	    {
+	        return fallback;
+	    }
+
 	    public string GetDeviceName()
 		{
 			var manufacturer = Build.Manufacturer;
@@ -157,7 +166,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 			// doubled; otherwise prefixes the capitalized manufacturer. The StartsWith check is
 			// case-sensitive, so a lowercase manufacturer before a capitalized model still gets
 			// prefixed.
-			return GetDeviceName(Build.Device, model, model.StartsWith(manufacturer) ? Capitalize(model) : Capitalize(manufacturer) + " " + model);
+			return GetDeviceName(Build.Device, model, model.StartsWith(manufacturer) ? CapitalizeAllWords(model) : CapitalizeAllWords(manufacturer) + " " + model);
 		}
 	}
 }

@@ -84,6 +84,19 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             CurrentPageType = PageType.Sketch;
         }
 
+        /// <summary>
+        /// Opens the address in the device's browser.
+        /// </summary>
+        private static void OpenWebPage(Activity activity, string url)
+        {
+            if (activity == null || string.IsNullOrEmpty(url))
+            {
+                return;
+            }
+            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
+            activity.StartActivity(intent);
+        }
+
         public void ShowEntryPage(bool startProjectActivity)
 		{
 			var intent = new Intent(SolvarixApplication.CurrentActivity, typeof(EntryScreenActivity));
@@ -240,7 +253,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 }
 
                 // The divider helper needs the shown dialog, so it runs on Show's result.
-                builder.Show().AlertDialogTitleDividerHelper();
+                ConnectControlHelper.AlertDialogTitleDividerHelper(builder.Show());
             });
         }
 
@@ -346,7 +359,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                      .SetMessage(message)?
                      .SetPositiveButton(Resource.String.label_OK, (sender, args) => { })?
                      .Show();
-                builder.AlertDialogTitleDividerHelper();
+                ConnectControlHelper.AlertDialogTitleDividerHelper(builder);
             }));
         }
 
