@@ -30,6 +30,7 @@ using AlertDialog = Android.App.AlertDialog;
 using CameraActivity = Brimeto.Solvarix.Application.Droid.Activities.CameraActivity;
 using FragmentTransaction = AndroidX.Fragment.App.FragmentTransaction;
 using SnackBar = Google.Android.Material.Snackbar.Snackbar;
+using Brimeto.Solvarix.Application.Droid.Helper;
 
 namespace Brimeto.Solvarix.Application.Droid.Implementations
 {
@@ -81,6 +82,19 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
         {
             Draw_SkActivity.LaunchWithResult(SolvarixApplication.CurrentActivity, fileName);
             CurrentPageType = PageType.Sketch;
+        }
+
+        /// <summary>
+        /// Opens the address in the device's browser.
+        /// </summary>
+        private static void OpenWebPage(Activity activity, string url)
+        {
+            if (activity == null || string.IsNullOrEmpty(url))
+            {
+                return;
+            }
+            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
+            activity.StartActivity(intent);
         }
 
         public void ShowEntryPage(bool startProjectActivity)
@@ -239,7 +253,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 }
 
                 // The divider helper needs the shown dialog, so it runs on Show's result.
-                builder.Show().AlertDialogTitleDividerHelper();
+                ConnectControlHelper.AlertDialogTitleDividerHelper(builder.Show());
             });
         }
 
@@ -345,7 +359,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                      .SetMessage(message)?
                      .SetPositiveButton(Resource.String.label_OK, (sender, args) => { })?
                      .Show();
-                builder.AlertDialogTitleDividerHelper();
+                ConnectControlHelper.AlertDialogTitleDividerHelper(builder);
             }));
         }
 
