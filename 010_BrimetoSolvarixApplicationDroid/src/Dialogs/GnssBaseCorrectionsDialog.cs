@@ -48,9 +48,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         public override async void OnStart()
         {
             base.OnStart();
-            // Refresh runs off the UI thread; its results arrive through PropertyChanged and are
+            // RefreshPage runs off the UI thread; its results arrive through PropertyChanged and are
             // applied in _viewModel_PropertyChanged.
-            await Task.Run(_viewModel.Refresh);
+            await Task.Run(_viewModel.RefreshPage);
         }
 
         public void SetCurrentRadioCorrectionSettings(radiotype radioType, int channel, streamtype streamType, bool isBase)
@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                            // Channel and message fields are shown only for radios other than the
                            // internal one.
                            if (_viewModel?.SelectedRadioViewModel is not null)
-                               ToggleRadioPropertiesVisibility(_viewModel.SelectedRadioViewModel.RadioType != radiotype.internal_radio);
+                               ToggleRadioPropertiesVisibility(_viewModel.SelectedRadioViewModel.RadioType != radiotype.Internal);
                        }
                        break;
                    case "AvailableChannelViewModelList":
@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // adapter must stay in step.
             _viewModel.SelectedRadioViewModel = _viewModel.AvailableRadioViewModelList[e.Position];
             if(_viewModel?.SelectedRadioViewModel is not null)
-                ToggleRadioPropertiesVisibility(_viewModel.SelectedRadioViewModel.RadioType != radiotype.internal_radio);
+                ToggleRadioPropertiesVisibility(_viewModel.SelectedRadioViewModel.RadioType != radiotype.Internal);
         }
 
         [InjectOnItemSelected(Resource.Id.SpinnerChannels)]
