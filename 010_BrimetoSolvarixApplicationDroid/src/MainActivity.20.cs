@@ -243,12 +243,12 @@ namespace Brimeto.Solvarix.Application.Droid
                 try
                 {
                     var transaction = SupportFragmentManager.BeginTransaction();
-                    if (e.Id == (int)MessageBoxIndex.LatLonvalue)
+                    if (e.Id == (int)Brimeto.Solvarix.Storage.Core.Interfaces.MessageBoxDialogType.LatLonvalue)
                     {
                         new keypad_latlon(e.Title, e.Message, (Keypadtype)e.intVal1, e.ReturnCallback).Show(transaction, "keypad_latlon");
                         return;
                     }
-                    if (e.Id == (int)MessageBoxIndex.MeasurementMode)
+                    if (e.Id == (int)Brimeto.Solvarix.Storage.Core.Interfaces.MessageBoxDialogType.MeasurementMode)
                     {
                         new GNSSMeasurementMode(e.Title, e.ReturnCallback).Show(transaction, "GNSSMeasurementMode");
                         return;

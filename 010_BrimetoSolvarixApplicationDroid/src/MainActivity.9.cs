@@ -65,7 +65,7 @@ namespace Brimeto.Solvarix.Application.Droid
             TextView functionTextView = this.FindViewById<TextView>(Resource.Id.StakeoutModeText);
             ProgressBar progressBar = this.FindViewById<ProgressBar>(Resource.Id.CurrentStakeProgress);
 
-            if (functionImageView != null && fe.function != ButtonFunc.ButtonFunc_NONE)
+            if (functionImageView != null && fe.function != M_buttonbarfunc.none)
             {
                 functionImageView.SetImageDrawable(_mainActivityHelper.GetImageFromMButtonType(fe.function));
             }
