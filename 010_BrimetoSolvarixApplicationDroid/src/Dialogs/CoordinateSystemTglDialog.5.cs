@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 						_hasToRedraw = true;
 						// Sum of the queried file sizes; it becomes the progress bar maximum, so
 						// it must be computed in the same units the progress handler adds.
-						_totalDownLoadSize = _csmGridfiles.Sum(f => f.file_size);
+						_totalDownLoadSize = _csmGridfiles.Sum(f => f.file_size / 1000);
 						_completedDowloadSize = 0;
 
 						try
@@ -107,7 +107,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				switch (OkState)
 				{
 					case OkState.Unknown:
-						_requiredFileNames = TGLUtils.getRequiredFiles(_csmLocalCoordSys);
+						// Only files not yet in the geodata folder need a download.
+						_requiredFileNames = TGLUtils.getRequiredFiles(_csmLocalCoordSys).FindAll(name => !System.IO.File.Exists(System.IO.Path.Combine(_folderProvider.GeodataDir, name)));
 						// With no required files there is nothing to download and the selection is
 						// saved at once; otherwise the file list is shown and the dialog stays
 						// open.
@@ -145,6 +146,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			// Reset so StoreValues waits on the new size query instead of trusting an earlier
 			// result.
 			_requiredFilesQueried = false;
+			// The next OK press goes on to the download (see Button_Click); Cancel clears it.
+			m_DistanceUnitChange = true;
 
 			var listRequired = new List<FileListItem>();
 			foreach (var file in requiredFilesNames)
@@ -238,6 +241,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					_solvarix.RedrawMap(RedrawMapMode.Full);
 				}
 				_newProjActivityAction?.Invoke(HostActivity, _coordinateSystemTitle, _geoidTitle, _datumTitle, _crsChangedText);
+				// The new-job dialog's callback creates the job once its system is chosen.
+				_newProjFragmentAction?.Invoke(_tProjectName, _tInfo, _tComments, _tTags);
 
 				OkState = OkState.Unknown;
 				_npsActivityAction?.Invoke(true);

@@ -503,15 +503,16 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         }
 
         /// <summary>
-        /// Loads the selected coordinate system off the UI thread; act as in UpdateParameters.
+        /// Loads the selected coordinate system on the UI thread, which its table and labels need,
+        /// without blocking the caller; act as in UpdateParameters.
         /// </summary>
         private void StartCrsTask(bool act)
         {
-            getCRSTask = Task.Run(() =>
+            getCRSTask = Task.Run(async () =>
             {
                 try
                 {
-                    UpdateParameters(act);
+                    await Xamarin.Essentials.MainThread.InvokeOnMainThreadAsync(() => UpdateParameters(act));
                 }
                 catch (Exception ex)
                 {
@@ -632,10 +633,20 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 if (_downloadListAdapter != null)
                     _downloadListAdapter.getCurrentLoadingFileName = gridFile.file_name;
                 ShowDownloadFileName(gridFile.file_name);
-                _downloadClient = new WebClient();
-                _downloadClient.DownloadFileCompleted += OnDownloadFileCompleted;
-                _downloadClient.DownloadProgressChanged += coordinateSystemD_DownloadProgressChanged;
-                _downloadClient.DownloadFileAsync(new Uri(gridFile.url), System.IO.Path.Combine(_folderProvider.GeodataDir, gridFile.file_name), gridFile);
+                try
+                {
+                    _downloadClient = new WebClient();
+                    _downloadClient.DownloadFileCompleted += OnDownloadFileCompleted;
+                    _downloadClient.DownloadProgressChanged += coordinateSystemD_DownloadProgressChanged;
+                    _downloadClient.DownloadFileAsync(new Uri(gridFile.url), System.IO.Path.Combine(_folderProvider.GeodataDir, gridFile.file_name), gridFile);
+                }
+                catch (Exception ex)
+                {
+                    // A download that cannot start (no service address) ends the run like a failed one.
+                    _bDownloadError = true;
+                    _ErrorMessage = ex.Message;
+                    break;
+                }
                 _resetWebEvent.WaitOne();
                 if (_bDownloadCancelled || _bDownloadError)
                     break;
