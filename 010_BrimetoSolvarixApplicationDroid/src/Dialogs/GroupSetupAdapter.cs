@@ -45,7 +45,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            return convertView ?? _context.LayoutInflater.Inflate(_rowLayout, parent, false);
+            var view = convertView ?? _context.LayoutInflater.Inflate(_rowLayout, parent, false);
+            view.FindViewById<TextView>(Resource.Id.row_param_text).Text = _items[position].Name;
+            view.FindViewById<TextView>(Resource.Id.row_param_value).Text = _items[position].Value;
+            return view;
         }
     }
 }
