@@ -4,6 +4,7 @@ using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using AndroidX.Core.Widget;
 using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Nodes;
