@@ -83,9 +83,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
 						try
 						{
-							_progressBarCRS.Visibility = ViewStates.Visible;
-							_fileDownloadProgressBar.Progress = 0;
-							_fileDownloadProgressBar.Max = (int)_totalDownLoadSize;
+							_fileDownloadProgressBar.Visibility = ViewStates.Visible;
+							_progressBarCRS.Progress = 0;
+							_progressBarCRS.Max = (int)_totalDownLoadSize;
 							_downloadFilename.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.preparingToDownload) + @"...";
 						}
 						catch (Exception) { }
@@ -169,15 +169,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			Flipper.DisplayedChild = IndexOfChild;
 			try
 			{
-				if (_progressBarCRS != null)
+				if (_fileDownloadProgressBar != null)
 				{
-					var downloadIndeterminteDrawable = _progressBarCRS.IndeterminateDrawable;
+					var downloadIndeterminteDrawable = _fileDownloadProgressBar.IndeterminateDrawable;
 					if (downloadIndeterminteDrawable != null)
 					{
 						downloadIndeterminteDrawable.SetColorFilter(ColorHelper.GetColor(HostActivity, Resource.Color.backgroundAppContrast),
 						 Android.Graphics.PorterDuff.Mode.Multiply);
 					}
-					_progressBarCRS.Visibility = ViewStates.Invisible;
+					_fileDownloadProgressBar.Visibility = ViewStates.Invisible;
 				}
 			}
 			catch (Exception ex)
@@ -187,7 +187,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			_downloadStatus.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.selectACS);
 
 			_downloadStatus.Invalidate();
-			_downloadMissingFilesButton.Visibility = ViewStates.Gone;
+			_haluBottom.Visibility = ViewStates.Gone;
 			_downloadFilename.Invalidate();
 		}
 
@@ -400,8 +400,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 						_missingGridFilesListView.GetChildAt(x).FindViewById<TextView>(Resource.Id.lblListItemFilename).Text = csmfile.fileName;
 						_downloadListAdapter.NotifyDataSetChanged();
 					}
-					_fileDownloadProgressBar.Max = (int)_totalDownLoadSize;
-					_fileDownloadProgressBar.Progress = (int)_completedDowloadSize;
+					_progressBarCRS.Max = (int)_totalDownLoadSize;
+					_progressBarCRS.Progress = (int)_completedDowloadSize;
 				});
 			}
 			catch (Exception ex)

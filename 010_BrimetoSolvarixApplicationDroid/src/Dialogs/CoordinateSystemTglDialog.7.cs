@@ -150,7 +150,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             _okButton.Text = SolvarixApplication.CurrentActivity.GetString(Resource.String.Global_Apply);
 
-            _downloadMissingFilesButton.Visibility = ViewStates.Visible;
+            _haluBottom.Visibility = ViewStates.Visible;
 
             _systemSelectionLayout.Invalidate();
 
