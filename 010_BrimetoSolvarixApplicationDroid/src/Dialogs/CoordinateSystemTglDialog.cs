@@ -287,7 +287,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             // Initialize runs only after the views are found and the strings referenced, since it
             // works on those controls.
-            StartUpdateTimer();
+            Initialize();
         }
 
         public CoordinateSystemTglDialog()
@@ -462,6 +462,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private string _datumTitle => _selectedDatum?.Name ?? string.Empty;
 
         private string _crsChangedText => _selectedSystem != null && _selectedSystem.Identity != _systemOld ? _selectedSystem.Identity : string.Empty;
+
+        /// <summary>
+        /// What OnResume does for the dialog, for the embedded page, which gets no OnResume.
+        /// </summary>
+        private void Initialize()
+        {
+            StartUpdateTimer();
+            UpdateOptionalViews();
+        }
 
         private void GoButtonsVisibility(ViewStates visibility)
         {
