@@ -150,13 +150,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 this.mapUserNameInput.Text = curMapProvider.Username;
                 this.mapPasswordInput.Text = curMapProvider.Password;
                 this.mapApiKeyInput.Text = curMapProvider.ClientKey;
-                this.type = type == providerType.Tile ? providerType.Tile : providerType.WMSMap;
+                this.type = type == providerType.Tile ? providerType.Tile : providerType.GetMap;
             }
             else
             {
                 // New sources default to WMSMap.
                 this.spinnerMapType.SetSelection(1);
-                this.type = providerType.WMSMap;
+                this.type = providerType.GetMap;
             }
         }
 
@@ -170,7 +170,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     return;
 
                 case 1:
-                    this.type = providerType.WMSMap;
+                    this.type = providerType.GetMap;
                     return;
 
                 // Any position outside 0 and 1 marks the type Unknown, which blocks saving.
@@ -197,7 +197,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         bool IsValidMapProviderURLFormatForType(string mapURL, providerType type)
         {
             bool flag = HasNecessaryTokensForXYZMapProvider(mapURL);
-            return (((type == providerType.Tile) && (flag)) || ((type == providerType.WMSMap) && (!flag)));
+            return (((type == providerType.Tile) && (flag)) || ((type == providerType.GetMap) && (!flag)));
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 return false;
             }
-            if (this.type == providerType.WMSMap)
+            if (this.type == providerType.GetMap)
             {
                 return true;
             }
@@ -292,7 +292,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 this.curMapProvider.Url = mapURL;
                 this.curMapProvider.Type = this.type;
                 this.curMapProvider.Username = this.mapUserNameInput.Text;
-                if (this.type == providerType.WMSMap)
+                if (this.type == providerType.GetMap)
                 {
                     // Only WMS sources get a fixed maximum zoom; a tiled source keeps whatever it
                     // already had.
