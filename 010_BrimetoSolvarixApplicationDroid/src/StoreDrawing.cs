@@ -1319,6 +1319,14 @@ namespace Brimeto.Solvarix.Application.Droid
             return width * factor;
         }
 
+        /// <summary>
+        /// White in the colour's own transparency, for drawing a graphic out.
+        /// </summary>
+        private static System.Drawing.Color ConvertToWhiteColor(System.Drawing.Color color)
+        {
+            return System.Drawing.Color.FromArgb(color.A, 255, 255, 255);
+        }
+
         private System.Drawing.Color convertColor(System.Drawing.Color color, bool drawWhite)
         {
             if (!drawWhite)

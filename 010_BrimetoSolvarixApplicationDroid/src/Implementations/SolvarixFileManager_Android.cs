@@ -3,6 +3,7 @@ using Brimeto.Solvarix.Core.Base.Storage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.Storage.Pdt11;
+using PdnWorker = Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 
 namespace Brimeto.Solvarix.Application.Droid.Implementations
 {

@@ -43,6 +43,11 @@ namespace Brimeto.Solvarix.MapView.Core
 			return IsValid() && (Latitude != 0.0 || Longitude != 0.0);
 		}
 
+		public bool IsEqual(Coordinate other)
+		{
+			return other != null && Latitude == other.Latitude && Longitude == other.Longitude && Elevation == other.Elevation;
+		}
+
 		/// <summary>
 		/// Great-circle distance in metres between two positions (haversine).
 		/// </summary>
