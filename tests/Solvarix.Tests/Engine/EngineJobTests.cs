@@ -151,15 +151,15 @@ namespace Solvarix.Tests.Engine
         {
             await CreateAndOpen();
             _s.respond_menu_bilatnode();
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_node1);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_NODE1);
             Tap(0, 0, messageid.BILAT);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_node2);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_NODE2);
             Tap(10, 0, messageid.BILAT);
             _keypad.doubleValue1 = 6;
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_dist1);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_DIST1);
             _keypad.doubleValue1 = 8;
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_dist2);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.MBbilat_addnode);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_DIST2);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_CREATE);
             _s.StoreBilateration(_checked);
 
             Assert.Equal(3, _s.Store.NODE_FreenodeCount);
@@ -194,13 +194,13 @@ namespace Solvarix.Tests.Engine
             await CreateAndOpen();
             AnswerKeypads(5.0);
             _s.respond_menu_constrStart();
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.m_Coordinates_Parallel);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Beg_of_act_con);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_PARALLEL);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE1);
             Tap(0, 0, messageid.constructnode);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_End_of_act_con);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE2);
             Tap(10, 0, messageid.constructnode);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Offset_parallel);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Latch_OK);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_OK);
 
             // OK keeps the line in the store's construction list (a parallel is not read back
             // with the project: the reader takes only the direct-coordinate kinds).
@@ -292,7 +292,7 @@ namespace Solvarix.Tests.Engine
 
             Assert.Equal(1, _s.Store.GraphicCount);
             var placed = _s.Store.GFX_GetData(0);
-            Assert.Equal(GraphicType.Point, placed.id);
+            Assert.Equal(GraphicType.GraphPoint, placed.id);
             Assert.Equal(5.0, At(node).x, 6);
         }
 
@@ -495,7 +495,7 @@ namespace Solvarix.Tests.Engine
             await CreateAndOpen();
 
             _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "HEDGE", LayerName = "Vegetation", StyleName = "Hedge" });
-            Assert.Equal(ProcessFeatureSaveResult.OK, _s.Store.SaveFeatureGroupModelList(null));
+            Assert.Equal(ProcessFeatureSaveResult.Successful, _s.Store.SaveFeatureGroupModelList(null));
             await SaveAndReopen();
 
             Assert.Contains(_s.Store.FeatureGroupModelList, g => g.FeatureModelList.Exists(m => m.Name == "HEDGE"));
@@ -514,12 +514,12 @@ namespace Solvarix.Tests.Engine
             _s.respond_menu_stakeout(M_buttonbarfunc.navigateline, new List<int> { 800, 600 }, false);
             SolvarixModel.Instance.ApplicationManager.mainButtonMode = MainButtonMode.STAKE_OUT_LINE;
 
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.AddStakeoutLinePointOne);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.STAKEOUT_LINE_NODE1);
             Tap(0, 0, messageid.NodeWasFound);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.AddStakeoutLinePointTwo);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.STAKEOUT_LINE_NODE2);
             Tap(100, 0, messageid.NodeWasFound);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.StakeoutLineParallelOffset);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BasicStakeoutLineAccept);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.STAKEOUT_LINE_PARALLEL_OFFSET);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.STAKEOUT_LINE_OK);
             _s.logGPSpoint(Fix(40, 5.01, 1), false);
             await SaveAndReopen();
 
