@@ -502,6 +502,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Create = 6,
 		Unfinished = 7,
 		Edit = 8,
+		// Read by the app (010) for a form opened with no entry kind; below every kind the form loads.
+		NotDefined = -1,
 	}
 
 	/// <summary>

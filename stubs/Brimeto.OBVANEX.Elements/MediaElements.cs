@@ -28,7 +28,7 @@ namespace Brimeto.OBVANEX.Elements
 		public bool AllowMultipleImages { get; }
 		public event Action<ImageElementItem> ImageDownloaded;
 		/// <summary>Raised with the index of the picture tapped.</summary>
-		public event EventHandler<int> ImageItemClick;
+		public event Action<ImageElement, int> ImageItemClick;
 
 		public void RaiseImageItemClick (int index) => ImageItemClick?.Invoke (this, index);
 	}
@@ -47,7 +47,7 @@ namespace Brimeto.OBVANEX.Elements
 		public int MaxLength { get; set; }
 		public event Action<string> BarcodeDownloaded;
 		/// <summary>Raised with the index of the barcode tapped.</summary>
-		public event EventHandler<int> BarcodeItemClick;
+		public event Action<BarcodeElement, int> BarcodeItemClick;
 
 		public void RaiseBarcodeItemClick (int index) => BarcodeItemClick?.Invoke (this, index);
 	}
@@ -90,14 +90,14 @@ namespace Brimeto.OBVANEX.Elements
 	{
 		object lastSavedValue;
 
-		public DictionaryElement (string caption, string value, Dictionary<string, string> choices, bool allowMultiSelect, bool limitToList, bool sort, int maximumLength, string key) : base (caption)
+		public DictionaryElement (string caption, string value, Dictionary<string, string> choices, bool limitToList, bool sort, bool allowMultiSelect, int maximumLength, object displayValueType) : base (caption)
 		{
 			DictionaryChoices = choices ?? new Dictionary<string, string> ();
 			AllowMultiSelect = allowMultiSelect;
 			LimitToList = limitToList;
 			Sort = sort;
 			MaximumLength = maximumLength;
-			Key = key;
+			DisplayValueType = displayValueType;
 			Value = lastSavedValue = value;
 		}
 
@@ -106,7 +106,10 @@ namespace Brimeto.OBVANEX.Elements
 		public bool LimitToList { get; }
 		public bool Sort { get; }
 		public int MaximumLength { get; }
-		public string Key { get; }
+		/// <summary>How a choice is shown (key, text or both).</summary>
+		public object DisplayValueType { get; }
+		/// <summary>The chosen key(s), the value stored.</summary>
+		public string Key => StringValue;
 		public string OtherTextValue { get; set; }
 
 		public override object Value {

@@ -28,7 +28,8 @@ namespace Brimeto.OBVANEX.Elements
 		public string SourceRecordId { get; }
 		public string RelationIndexName { get; set; }
 
-		public event EventHandler AddLinkClicked, AddNewClicked;
+		/// <summary>Raised with true to add a new record, false to link existing ones.</summary>
+		public event EventHandler<bool> AddLinkClicked, AddNewClicked;
 		public event EventHandler<string> DeleteClicked, RelationClicked;
 		/// <summary>Asked for the display text of the linked records, by key.</summary>
 		public event Func<List<string>, string, string, List<string>, Dictionary<string, string>> OnDisplayTextChanged;
@@ -37,8 +38,8 @@ namespace Brimeto.OBVANEX.Elements
 
 		public Dictionary<string, string> GetDisplayTextDictionary () => OnDisplayTextChanged?.Invoke (RelationsTo, StringValue, RelationIndexName, DisplayColumns) ?? new Dictionary<string, string> ();
 
-		public void OnAddLinkClicked () => AddLinkClicked?.Invoke (this, EventArgs.Empty);
-		public void OnAddNewClicked () => AddNewClicked?.Invoke (this, EventArgs.Empty);
+		public void OnAddLinkClicked () => AddLinkClicked?.Invoke (this, false);
+		public void OnAddNewClicked () => AddNewClicked?.Invoke (this, true);
 		public void OnDeleteClicked (string id) => DeleteClicked?.Invoke (this, id);
 		public void OnRelationClicked (string id) => RelationClicked?.Invoke (this, id);
 	}

@@ -24,7 +24,7 @@ namespace Brimeto.OBVANEX.Elements
 	public class EntryElement : StringElement
 	{
 		public enum Type { Plain, Numeric, Password, MultiLine, Double }
-		public enum NumericFormat { None, Distance, Area, Volume, Angle }
+		public enum NumericFormat { None, Distance, Area, Volume, Angle, Integer }
 
 		public EntryElement (string caption, string value) : base (caption, value) { }
 		public EntryElement (string tableName, string caption, string value) : base (caption, value) { TableName = tableName; }
@@ -38,7 +38,13 @@ namespace Brimeto.OBVANEX.Elements
 		public NumericFormat NumberType { get; set; }
 		public double RangeFrom { get; set; } = double.MinValue;
 		public double RangeTo { get; set; } = double.MaxValue;
-		public bool SaveValueToHistory { get; set; }
+		/// <summary>Keeps the value entered among the values offered while typing.</summary>
+		public void SaveValueToHistory ()
+		{
+			string text = StringValue;
+			if (!string.IsNullOrEmpty (text) && (PredictionList == null || !PredictionList.Contains (text)))
+				PredictionList = new List<string> (PredictionList ?? new List<string> ()) { text };
+		}
 		public bool IsNumeric => EntryType == Type.Numeric || EntryType == Type.Double;
 
 		/// <summary>Text being typed, not yet the value.</summary>

@@ -6,6 +6,7 @@ using Brimeto.Solvarix.Application.ViewModels.GisManager.Results;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
+using Brimeto.Solvarix.Storage.Core.Types;
 using Element = Brimeto.OBVANEX.Elements.Element;
 using StringElement = Brimeto.OBVANEX.Elements.StringElement;
 using RelationshipElement = Brimeto.OBVANEX.Elements.RelationshipElement;
@@ -19,7 +20,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         private void HookEvents(Brimeto.OBVANEX.Dialog.Droid.Field pField)
         {
             // Every field gets this hook, groups included, before the type-specific wiring below.
-            pField.Element.ValueChanged += Element_ValueChanged;
+            pField.Element.ValueChanged += OnGisValueChanged;
 
             if (pField is Brimeto.OBVANEX.Dialog.Droid.GroupField groupField)
             {
@@ -30,27 +31,27 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             {
                 if (pField is Brimeto.OBVANEX.Dialog.Droid.ImageField imageField)
                 {
-                    ((Element)imageField.ImageElement).Clicked += ImageElement_Clicked;
-                    imageField.ImageElement.ImageItemClick += ImageElement_ImageItemClick;
+                    ((Element)imageField.ImageElement).Clicked += OnImageClick;
+                    imageField.ImageElement.ImageItemClick += OnImageIconClick;
                 }
                 else
                 {
                     if (pField is Brimeto.OBVANEX.Dialog.Droid.BarcodeField barcodeField)
                     {
                         ((Element)barcodeField.BarCodeElement).Clicked += BarcodeElement_Clicked;
-                        barcodeField.BarCodeElement.BarcodeItemClick += BarCodeElement_BarcodeItemClick;
+                        barcodeField.BarCodeElement.BarcodeItemClick += OnBarcodeClick;
                     }
                     else
                     {
                         if (pField is Brimeto.OBVANEX.Dialog.Droid.SignatureField)
                         {
-                            pField.Element.Clicked += SignatureElement_Clicked;
+                            pField.Element.Clicked += OnSignatureClick;
                         }
                         else
                         {
                             if (pField is Brimeto.OBVANEX.Dialog.Droid.SketchField)
                             {
-                                pField.Element.Clicked += SketchElement_Clicked;
+                                pField.Element.Clicked += OnSketchClick;
                             }
                             else
                             {
@@ -62,7 +63,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
                                 relationshipField.RelationshipElement.DeleteClicked += DeleteElement_Clicked;
 
-                                relationshipField.RelationshipElement.RelationClicked += RelationshipElement_Item_Clicked;
+                                relationshipField.RelationshipElement.RelationClicked += OnRelationshipClick;
 
                                 // Add-new and add-link share one handler. The bool argument picks
                                 // creating a record over choosing existing ones.
@@ -89,7 +90,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
             // Without unsaved edits there is nothing to lose, so the link flow opens straight away
             // with no prompt.
-            if (!gisRecordEditViewModel.GisChanged)
+            if (!gisEditViewModel.GisChanged)
             {
                 DisplayAddLink(relationshipElement, pAddToComplete);
                 return;
@@ -117,12 +118,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 }
             };
 
-            navigationManager.ShowChoiceAlert(title, subtitle, items, result, "save");
+            _navigationManager.ShowChoiceAlert(title, subtitle, items, result, "save");
         }
 
         private void DisplayAddLink(RelationshipElement pRelationshipElement, bool pAddToComplete)
         {
-            GisDefinitionRelationshipElementModel relationship = gisDefinition.DefinitionElementModelList[((Element)pRelationshipElement).SourceIndex] as GisDefinitionRelationshipElementModel;
+            GisDefinitionRelationshipElementModel relationship = gisDefinitionModel.DefinitionElementModelList[((Element)pRelationshipElement).SourceIndex] as GisDefinitionRelationshipElementModel;
 
             // The column name is stored before the null check, so it is set even when the
             // definition entry is not a relationship model.
@@ -134,11 +135,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // Only public definitions that include the relationship's source table can be offered
             // as targets.
             List<GisDefinitionViewModel> gisDefinitionViewModelList =
-                solvarix.Store.GisDefinitionModelList
+                _solvarix.Store.GisDefinitionModelList
                     .Where(
-                        gisDefinitionModel => gisDefinitionModel.IsPublic &&
-                                              gisDefinitionModel.IndexList.Contains(
-                                                  relationship.SourceTableIndex))
+                        gisDefinitionModel => relationship.RelationsTo.Contains(gisDefinitionModel.Name))
                     .Select(gisDefinitionModel => new GisDefinitionViewModel(gisDefinitionModel)).ToList();
 
             // If there is only one available definition then there is no need to pop up a menu
@@ -147,7 +146,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 Action<GisDefinitionViewModel> result = (gisDefinitionViewModel) =>
                     DisplayAddLinkSelection(pRelationshipElement, gisDefinitionViewModel, pAddToComplete);
 
-                navigationManager.ShowSelectionDialog(DialogType.GisType
+                _navigationManager.ShowSelectionDialog(DialogType.GisRelationshipTableSelection
                     , gisDefinitionViewModelList
                     , result
                     , String.Empty
@@ -170,7 +169,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // record id so the new record can be linked back to it.
             if (pAddToComplete)
             {
-                navigationManager.ShowGisDisplayPage(GisEntryStatus.New, -1, pGisDefinitionModel.Name, null, pRelationshipElement.SourceRecordId);
+                _navigationManager.ShowGisDisplayPage(GisEntryStatus.AddGis, -1, pGisDefinitionModel.Name, null, pRelationshipElement.SourceRecordId);
 
                 return;
             }
@@ -179,7 +178,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // unsubscribes itself, so each call here gets exactly one result.
             MessagingCenter.Subscribe<GisRecordRelationshipSelectionViewModel, Brimeto.Solvarix.Application.ViewModels.GisManager.Results.GisRecordRelationshipSelectionResult>(this, "GisRecordRelationshipSelectionResult", OnGisRecordRelationshipSelectionResult);
 
-            navigationManager.ShowGisRecordSelectionPage(pGisDefinitionModel.Name, pRelationshipElement.RelationIndexName, pRelationshipElement.RelationshipType, pRelationshipElement.RelationsTo, GisRecordModel.SolvarixGuid, pRelationshipElement.SourceTableName);
+            _navigationManager.ShowGisRecordSelectionPage(pGisDefinitionModel.Name, pRelationshipElement.RelationIndexName, (RelationshipType)pRelationshipElement.RelationshipType, pRelationshipElement.RelationsTo, GisRecordModel.SolvarixGuid, pRelationshipElement.SourceTableName);
         }
 
         private void OnGisRecordRelationshipSelectionResult(GisRecordRelationshipSelectionViewModel pVm, Brimeto.Solvarix.Application.ViewModels.GisManager.Results.GisRecordRelationshipSelectionResult pResult)
@@ -196,7 +195,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             if (string.IsNullOrEmpty(SelectedRelationshipColumnName))
                 return;
 
-            ((Element)(_elements.FirstOrDefault(x => x is RelationshipElement && x.ColumnName == SelectedRelationshipColumnName) as RelationshipElement)).Value = string.Join("|", pResult.SolvarixSelectedIndexList);
+            ((Element)(elementsForMainForm.FirstOrDefault(x => x is RelationshipElement && x.ColumnName == SelectedRelationshipColumnName) as RelationshipElement)).Value = string.Join("|", pResult.SolvarixSelectedIndexList);
 
             if (pResult.DeletedGisRecord)
             {
@@ -244,7 +243,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 }
             };
 
-            navigationManager.ShowChoiceAlert(title, message, items, result, null);
+            _navigationManager.ShowChoiceAlert(title, message, items, result, null);
         }
 
         private void CleanUpFieldValue(RelationshipElement pRelationshipElement, string pCustomColumnName, bool pRemoveRecord)
@@ -257,22 +256,22 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 // element in the definition.
                 if (string.Equals(pRelationshipElement.RelationIndexName, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    gisRecordModelToRemove = solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => gisRecordModel.GlobalId == ((StringElement)pRelationshipElement).StringValue);
+                    gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => gisRecordModel.SolvarixGuid == ((StringElement)pRelationshipElement).StringValue);
                 }
                 else
                 {
                     // Positions in DefinitionElementModelList line up with positions in each
-                    // record's KeyValuePairs.
-                    int indexToRemove = gisDefinition.DefinitionElementModelList.FindIndex(i => i.ColumnName == ((Element)pRelationshipElement).ColumnName);
-                    gisRecordModelToRemove = solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => gisRecordModel.KeyValuePairs[indexToRemove].Value == ((StringElement)pRelationshipElement).StringValue);
+                    // record's GisRecordValueList.
+                    int indexToRemove = gisDefinitionModel.DefinitionElementModelList.FindIndex(i => i.Name == ((Element)pRelationshipElement).ColumnName);
+                    gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => (gisRecordModel.GisRecordValueList[indexToRemove] as GisRecordValueStringModel)?.Value == ((StringElement)pRelationshipElement).StringValue);
                 }
 
-                solvarix.GisMain.RemoveGisRecord(gisDefinition.Name, gisRecordModelToRemove);
+                _solvarix.GisMain.RemoveGisRecord(gisDefinitionModel.Name, gisRecordModelToRemove);
 
                 // Graphics are deleted using the id list of the record shown in this form.
                 if (GisRecordModel.SolvarixGraphicIdList != null && GisRecordModel.SolvarixGraphicIdList.Any())
                 {
-                    solvarix.Store.REA_DeleteGraphics_Entry(GisRecordModel.SolvarixGraphicIdList);
+                    _solvarix.Store.REA_DeleteGraphics_Entry(GisRecordModel.SolvarixGraphicIdList);
                 }
             }
 
@@ -295,7 +294,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         private void RelationshipElement_Clicked(object pSender, EventArgs pArgs)
         {
             // A plain click on the element is treated as an item click with no specific item.
-            RelationshipElement_Item_Clicked(pSender, null);
+            OnRelationshipClick(pSender, null);
         }
     }
 }

@@ -35,25 +35,25 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         private void OnRelationshipClick(object sender, string relationId)
         {
             // Prevent user from triggering multiple clicks (this fragment and it's popup).
-            if (cfw)
+            if (isConfigured)
             {
-                // cfw is the busy flag shared with the signature and sketch handlers. While it is
+                // isConfigured is the busy flag shared with the signature and sketch handlers. While it is
                 // set, further taps are ignored.
                 return;
             }
-            cfw = true;
+            isConfigured = true;
             RelationshipElement relationshipElement = sender as RelationshipElement;
             if (relationshipElement == null)
             {
-                // This path leaves cfw set, so later relationship, signature and sketch taps are
+                // This path leaves isConfigured set, so later relationship, signature and sketch taps are
                 // ignored.
                 return;
             }
             try
             {
-                // f_ records which column the result handlers must update once a linked record is
+                // SelectedRelationshipColumnName records which column the result handlers must update once a linked record is
                 // edited or picked.
-                f_ = ((Element)relationshipElement).ColumnName;
+                SelectedRelationshipColumnName = ((Element)relationshipElement).ColumnName;
                 var selectedValues = new List<string>();
                 if (!string.IsNullOrEmpty(((StringElement)relationshipElement).StringValue))
                 {
@@ -62,8 +62,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     selectedValues = ((StringElement)relationshipElement).StringValue.Split("|").ToList();
                 }
                 // SourceIndex selects this field's definition. A definition of another kind gives
-                // null and ends the handler early, with cfw still set.
-                GisDefinitionRelationshipElementModel relationshipDefinition = cfy.DefinitionElementModelList[((Element)relationshipElement).SourceIndex] as GisDefinitionRelationshipElementModel;
+                // null and ends the handler early, with isConfigured still set.
+                GisDefinitionRelationshipElementModel relationshipDefinition = gisDefinitionModel.DefinitionElementModelList[((Element)relationshipElement).SourceIndex] as GisDefinitionRelationshipElementModel;
                 if (relationshipDefinition == null)
                 {
                     return;
@@ -76,14 +76,14 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     // The stored list is matched to relationId by Guid, ignoring case. A missing
                     // match leaves relatedRecord null, and the next line then throws into the
                     // catch below.
-                    GisRecordModel relatedRecord = cfl.Store.GisDataModelList.FirstOrDefault(record => record.SolvarixGuid.ToLower() == relationId.ToLower());
+                    GisRecordModel relatedRecord = _solvarix.Store.GisDataModelList.FirstOrDefault(record => record.SolvarixGuid.ToLower() == relationId.ToLower());
                     // A related record is opened read-only as a saved record, with -1 and null for
                     // the position and extra data, and this record's id passed as its source.
-                    cfj.ShowGisDisplayPage(GisEntryStatus.DisplaySavedGis, -1, null, relatedRecord.SolvarixGuid, relationshipElement.SourceRecordId);
-                    cfw = false;
+                    _navigationManager.ShowGisDisplayPage(GisEntryStatus.EditGis, -1, null, relatedRecord.SolvarixGuid, relationshipElement.SourceRecordId);
+                    isConfigured = false;
                     return;
                 }
-                if (relationshipElement.RelationshipType == RelationshipType.OneToOne || relationshipElement.RelationshipType == RelationshipType.OneToMany)
+                if ((RelationshipType)relationshipElement.RelationshipType == RelationshipType.OneToOne || (RelationshipType)relationshipElement.RelationshipType == RelationshipType.OneToMany)
                 {
                     // It would be the same record if only one is selected.
                     if (selectedValues.Count == 1)
@@ -94,7 +94,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         // compared with each record's Guid, ignoring case.
                         if (string.Equals(relationshipElement.RelationIndexName, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase))
                         {
-                            relatedRecord = cfl.Store.GisDataModelList.FirstOrDefault(record => record.SolvarixGuid.ToLower() == ((StringElement)relationshipElement).StringValue.ToLower());
+                            relatedRecord = _solvarix.Store.GisDataModelList.FirstOrDefault(record => record.SolvarixGuid.ToLower() == ((StringElement)relationshipElement).StringValue.ToLower());
                         }
                         else
                         {
@@ -102,47 +102,47 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             // located, and each record's value in that column is compared with the
                             // single link. If no column matches, the index is -1 and the lookup
                             // throws into the catch.
-                            int indexPosition = cfy.DefinitionElementModelList.FindIndex(definitionElement => definitionElement.LabelElement.IndexName == relationshipElement.RelationIndexName);
-                            relatedRecord = cfl.Store.GisDataModelList.FirstOrDefault(record =>
+                            int indexPosition = gisDefinitionModel.DefinitionElementModelList.FindIndex(definitionElement => definitionElement.Name == relationshipElement.RelationIndexName);
+                            relatedRecord = _solvarix.Store.GisDataModelList.FirstOrDefault(record =>
                             {
-                                return record.DataElementModelList[indexPosition].RowValue.ToLower() == selectedValues[0].ToLower();
+                                return (record.GisRecordValueList[indexPosition] as GisRecordValueStringModel)?.Value?.ToLower() == selectedValues[0].ToLower();
                             });
                         }
-                        cfj.ShowGisDisplayPage(GisEntryStatus.DisplaySavedGis, -1, null, relatedRecord.SolvarixGuid, relationshipElement.SourceRecordId);
-                        cfw = false;
+                        _navigationManager.ShowGisDisplayPage(GisEntryStatus.EditGis, -1, null, relatedRecord.SolvarixGuid, relationshipElement.SourceRecordId);
+                        isConfigured = false;
                         return;
                     }
                 }
                 
-                var definitions = cfl.Store.GisDefinitionModelList.Where(definition => definition.TableName == relationshipElement.SourceTableName);
+                var definitions = _solvarix.Store.GisDefinitionModelList.Where(definition => definition.Name == relationshipElement.SourceTableName);
                 List<GisDefinitionViewModel> definitionViewModels = definitions.Select(GisDefinitionViewModel.GetViewModel).ToList();
                 if (definitionViewModels.Count > 1)
                 {
-                    // cfw is cleared as soon as the dialog opens, and again after a choice is
+                    // isConfigured is cleared as soon as the dialog opens, and again after a choice is
                     // made. The picker therefore stays reachable whether or not a template is
                     // picked.
-                    cfj.ShowSelectionDialog(DialogType.GisSelectionDialog, definitionViewModels, selectedDefinition =>
+                    _navigationManager.ShowSelectionDialog(DialogType.GisRelationshipTableSelection, definitionViewModels, selectedDefinition =>
                     {
                         // Proceed with relationship selection.
                         ShowRelationshipRecordSelection(relationshipElement, selectedValues, selectedDefinition);
-                        cfw = false;
+                        isConfigured = false;
                     }, "", Resources.GetString(Resource.String.select_template));
-                    cfw = false;
+                    isConfigured = false;
                     return;
                 }
                 // With no definition, FirstOrDefault gives null and
                 // ShowRelationshipRecordSelection does nothing.
                 ShowRelationshipRecordSelection(relationshipElement, selectedValues, definitionViewModels.FirstOrDefault());
-                cfw = false;
+                isConfigured = false;
             }
             catch (Exception ex)
             {
-                cfi.CommonDiagnostics(ex, "GIS Display dialog, OnRelationshipClick");
-                cfl.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.SolvarixRed);
+                _idiagnostics.CommonDiagnostics(ex, "GIS Display dialog, OnRelationshipClick");
+                _solvarix.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.SolvarixRed);
             }
 
             // Reached after the catch as well, so an error does not leave taps blocked.
-            cfw = false;
+            isConfigured = false;
         }
 
         private void ShowRelationshipRecordSelection(RelationshipElement relationshipElement, List<string> selectedValues, GisDefinitionViewModel definitionViewModel)
@@ -154,7 +154,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // The picker reports back on one fixed message name, and the handler unsubscribes on
             // its first result.
             MessagingCenter.Subscribe<GisRecordRelationshipSelectionViewModel, GisRecordRelationshipSelectionResult>(this, "GisRecordRelationshipSelectionResult", OnGisRecordRelationshipSelectionResult);
-            cfj.ShowGisRecordSelectionPage(definitionViewModel.Name, relationshipElement.RelationIndexName, relationshipElement.RelationshipType, selectedValues, GisRecordModel.SolvarixGuid, relationshipElement.SourceTableName);
+            _navigationManager.ShowGisRecordSelectionPage(definitionViewModel.Name, relationshipElement.RelationIndexName, (RelationshipType)relationshipElement.RelationshipType, selectedValues, GisRecordModel.SolvarixGuid, relationshipElement.SourceTableName);
         }
 
         private void OnGisRecordEditResult(GisRecordEditViewModel viewModel, GisRecordEditResult result)
@@ -168,12 +168,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             MessagingCenter.Unsubscribe<GisRecordEditViewModel, GisRecordEditResult>(this, "GisRecordEditResult_" + result.SourceGisId);
             // Raising ValueChanged makes the field refresh after the linked record has been
             // edited.
-            var relationshipElement = this.cfs.FirstOrDefault(element => element.ColumnName == f_) as RelationshipElement;
+            var relationshipElement = this.elementsForMainForm.FirstOrDefault(element => element.ColumnName == SelectedRelationshipColumnName) as RelationshipElement;
             if (relationshipElement != null)
             {
                 ((Element)relationshipElement).RaiseValueChanged();
             }
-            f_ = null;
+            SelectedRelationshipColumnName = null;
         }
 
         #endregion
@@ -186,7 +186,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         /// </summary>
         private void UnsubscribeFieldEvents(Field field)
         {
-            field.Element.ValueChanged -= u;
+            field.Element.ValueChanged -= OnGisValueChanged;
 
             // Group.
             var groupField = field as GroupField;
@@ -200,8 +200,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             var imageField = field as ImageField;
             if (imageField != null)
             {
-                imageField.ImageElement.Clicked -= x;
-                imageField.ImageElement.ImageItemClick -= y;
+                imageField.ImageElement.Clicked -= OnImageClick;
+                imageField.ImageElement.ImageItemClick -= OnImageIconClick;
                 return;
             }
 
@@ -209,8 +209,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             var barcodeField = field as BarcodeField;
             if (barcodeField != null)
             {
-                barcodeField.BarCodeElement.Clicked -= v;
-                barcodeField.BarCodeElement.BarcodeItemClick -= w;
+                barcodeField.BarCodeElement.Clicked -= BarcodeElement_Clicked;
+                barcodeField.BarCodeElement.BarcodeItemClick -= OnBarcodeClick;
                 return;
             }
 
@@ -234,35 +234,35 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             {
                 return;
             }
-            relationshipField.RelationshipElement.Clicked -= k;
+            relationshipField.RelationshipElement.Clicked -= RelationshipElement_Clicked;
             relationshipField.RelationshipElement.RelationClicked -= OnRelationshipClick;
             // AddNew and AddLink share handler e, so both are removed.
-            relationshipField.RelationshipElement.AddNewClicked -= e;
-            relationshipField.RelationshipElement.AddLinkClicked -= e;
-            relationshipField.RelationshipElement.DeleteClicked -= i;
+            relationshipField.RelationshipElement.AddNewClicked -= AddLink_Clicked;
+            relationshipField.RelationshipElement.AddLinkClicked -= AddLink_Clicked;
+            relationshipField.RelationshipElement.DeleteClicked -= DeleteElement_Clicked;
         }
 
         /// <summary>
         /// Opens the drawing screen for a signature, passing the current file path or null for a
-        /// new drawing. cfw stays set here and is not cleared in this method.
+        /// new drawing. isConfigured stays set here and is not cleared in this method.
         /// </summary>
         private void OnSignatureClick(object sender, EventArgs args)
         {
-            if (cfw)
+            if (isConfigured)
             {
                 return;
             }
-            cfw = true;
+            isConfigured = true;
             var signatureElement = sender as Brimeto.OBVANEX.Elements.SignatureElement;
             if (signatureElement != null)
             {
                 try
                 {
-                    f_ = signatureElement.ColumnName;
+                    SelectedRelationshipColumnName = signatureElement.ColumnName;
                     string fileName = signatureElement.Item?.FileName;
                     if (fileName != null)
                     {
-                        string mediaFolder = cfk.GetProjectMediaFolder(this.cfl.ProjectName);
+                        string mediaFolder = _folderProviderAndroid.GetProjectMediaFolder(this._solvarix.ProjectName);
                         // Stored names may be relative. A path that does not already contain the
                         // project media folder is placed under it.
                         if (!fileName.Contains(mediaFolder))
@@ -271,35 +271,35 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         }
                     }
                     Intent drawIntent = Brimeto.OBVANEX.Dialog.Droid.DrawActivity.CreateIntent(fileName);
-                    // The result comes back to this fragment under Signature_Draw_Request, and f_
+                    // The result comes back to this fragment under Signature_Draw_Request, and SelectedRelationshipColumnName
                     // identifies the column for it.
                     this.StartActivityForResult(drawIntent, GisDisplayFragment.Signature_Draw_Request);
                 }
                 catch (Exception err)
                 {
-                    cfi.CommonDiagnostics(err, "GIS Display dialog, OnSignatureClick");
-                    cfl.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.SolvarixRed);
+                    _idiagnostics.CommonDiagnostics(err, "GIS Display dialog, OnSignatureClick");
+                    _solvarix.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.SolvarixRed);
                 }
             }
         }
 
         private void OnSketchClick(object sender, EventArgs args)
         {
-            if (cfw)
+            if (isConfigured)
             {
                 return;
             }
-            cfw = true;
+            isConfigured = true;
             var sketchElement = sender as Brimeto.OBVANEX.Elements.SketchElement;
             if (sketchElement != null)
             {
                 try
                 {
-                    f_ = sketchElement.ColumnName;
+                    SelectedRelationshipColumnName = sketchElement.ColumnName;
                     string fileName = sketchElement.Item?.FileName;
                     if (fileName != null)
                     {
-                        string mediaFolder = cfk.GetProjectMediaFolder(this.cfl.ProjectName);
+                        string mediaFolder = _folderProviderAndroid.GetProjectMediaFolder(this._solvarix.ProjectName);
                         if (fileName.Contains(mediaFolder) == false)
                         {
                             fileName = Path.Combine(mediaFolder, fileName);
@@ -311,8 +311,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 }
                 catch (Exception err)
                 {
-                    cfi.CommonDiagnostics(err, "GIS Display dialog, OnSketchClick");
-                    cfl.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.SolvarixRed);
+                    _idiagnostics.CommonDiagnostics(err, "GIS Display dialog, OnSketchClick");
+                    _solvarix.SendNotification(Resources.GetString(Resource.String.error_notification), ToastType.SolvarixRed);
                 }
             }
         }

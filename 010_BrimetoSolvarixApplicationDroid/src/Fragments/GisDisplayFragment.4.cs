@@ -51,7 +51,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         bool isBrimetoInternal = HasExtendedType("gnss_photo");
                         // Only the first image element is used, so a form with several image
                         // fields always routes the review result to the first one.
-                        var imageElement = cfs.FirstOrDefault(e => e is ImageElement) as ImageElement;
+                        var imageElement = elementsForMainForm.FirstOrDefault(e => e is ImageElement) as ImageElement;
                         var field = (ImageField)GetField(imageElement);
                         if (isDelete)
                         {
@@ -79,16 +79,16 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             {
                                 // Replacing a photo on a non-GNSS feature reopens the camera for
                                 // the feature's last node, and the old photo is left in place.
-                                int nodeIndex = LastGISNodeId(cfo);
-                                cfj.ShowCameraPage(isBrimetoInternal, nodeIndex);
+                                int nodeIndex = LastGISNodeId(graphicId);
+                                _navigationManager.ShowCameraPage(isBrimetoInternal, nodeIndex);
                                 return;
                             }
                             // A GNSS photo has to be taken while the GNSS unit runs. If the unit
                             // is missing, the null-conditional gives null, which is not false, so
                             // the check passes.
-                            if (cfl.GNSSUnit?.Running == false)
+                            if (_solvarix.GNSSUnit?.Running == false)
                             {
-                                cfj.ShowDialog(DialogType.GnssNotRunning_EmptyPhoto);
+                                _navigationManager.ShowDialog(DialogType.GnssPhotoRequiresUnitRunning);
                                 return;
                             }
 
@@ -99,14 +99,14 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
                             // An index of -1 tells the camera page that no existing node is reused
                             // for a GNSS photo.
-                            cfj.ShowCameraPage(isBrimetoInternal, -1);
+                            _navigationManager.ShowCameraPage(isBrimetoInternal, -1);
                             return;
                         }
 
                     }
                     if (requestCode == Signature_Draw_Request)
                     {
-                        var signatureElement = cfs.FirstOrDefault(e => e is SignatureElement) as SignatureElement;
+                        var signatureElement = elementsForMainForm.FirstOrDefault(e => e is SignatureElement) as SignatureElement;
                         signatureField = (SignatureField)GetField(signatureElement);
                         drawviewResult = DrawViewResult.FromIntent(data);
                         // "Cleared" is checked before "drawn", so a result that reports both
@@ -128,7 +128,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     else
                     if (requestCode == 103)
                     {
-                        var sketchElement = cfs.FirstOrDefault(e => e is SketchElement) as SketchElement;
+                        var sketchElement = elementsForMainForm.FirstOrDefault(e => e is SketchElement) as SketchElement;
                         sketchField = (SketchField)GetField(sketchElement);
                         drawviewResult2 = DrawViewResult.FromIntent(data);
                         // The sketch follows the same cleared-before-drawn order as the signature.
@@ -146,10 +146,10 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     }
                     if (requestCode == GisDisplayFragment.Relationship_Request)
                     {
-                        var eRelationshipElement = cfs.FirstOrDefault(e => e is RelationshipElement) as RelationshipElement;
+                        var eRelationshipElement = elementsForMainForm.FirstOrDefault(e => e is RelationshipElement) as RelationshipElement;
                         var relationshipField = (Brimeto.OBVANEX.Dialog.Droid.RelationshipField)GetField(eRelationshipElement);
 
-                        cfj.ShowToast("OnActivityResult for Relation needs implementation", ToastType.Error);
+                        _navigationManager.ShowToast("OnActivityResult for Relation needs implementation", ToastType.Error);
                     }
                 }
 
@@ -157,7 +157,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 {
                     // Errors from any handler are logged rather than rethrown, so a failed result
                     // leaves the screen open. The record stays marked as changed.
-                    cfi.CommonDiagnostics(ex, "GIS display dialog: OnActivityResult");
+                    _idiagnostics.CommonDiagnostics(ex, "GIS display dialog: OnActivityResult");
                 }
             }
             else
@@ -174,9 +174,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // GPS and rover entry take the node from the last point of the current code. For
             // example, if the points are at nodes 4, 7 and 9, the result is 9. If there are no
             // points or no current code, the result is -1.
-            if (cfm == GisEntryStatus.Gps_GIS_Entry || cfm == GisEntryStatus.Rover_GIS_Entry)
+            if (gisEntryStatus == GisEntryStatus.AddGisToUnfinishedGraphic)
             {
-                escode current = cfl.EscodeWorker.ESCODE_GetCurrentCode();
+                escode current = _solvarix.EscodeWorker.ESCODE_GetCurrentCode();
 
                 escodepoint point =  current?.ThePointsList.LastOrDefault();
                 if (point != null)
@@ -192,16 +192,16 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
             // Otherwise the argument is treated as an index into GraphicModelList, and the last
             // node index of that model is returned. Last() throws if the model has no nodes.
-            return cfl.Store.GraphicModelList[nodeId].NodeIndices.Last();
+            return _solvarix.Store.GraphicModelList[nodeId].NodeIndices.Last();
         }
 
         private bool HasExtendedType(string type)
         {
-            if (!string.IsNullOrEmpty(cfy.ExtendedType))
+            if (!string.IsNullOrEmpty(gisDefinitionModel.ExtendedType))
             {
                 // This is a substring match, so any extended type that contains the given text
                 // counts as a match.
-                return cfy.ExtendedType.Contains(type);
+                return gisDefinitionModel.ExtendedType.Contains(type);
             }
 
             return false;
@@ -226,7 +226,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
             GisDataChanged = true;
             ImageElementItem item = new ImageElementItem(path);
-            imageElement = cfs.FirstOrDefault(e => e is ImageElement) as ImageElement;
+            imageElement = elementsForMainForm.FirstOrDefault(e => e is ImageElement) as ImageElement;
             ImageField field = (ImageField)GetField(imageElement);
             // The new item is added, or it updates the existing one, through the field that owns
             // the image element.
@@ -237,8 +237,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         {
             // Only the current graphic is included. The result is every node index of that model,
             // in order.
-            IEnumerable<int> nodeIdList = new List<int> { cfo };
-            var list = nodeIdList.Select(index => cfl.Store.GraphicModelList[index]).ToList();
+            IEnumerable<int> nodeIdList = new List<int> { graphicId };
+            var list = nodeIdList.Select(index => _solvarix.Store.GraphicModelList[index]).ToList();
             
             var nodeList = list.SelectMany(x => x.NodeIndices).ToList();
 
@@ -254,7 +254,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
             // The search goes only one level deep. Fields inside a group are checked, but the
             // group's own element is skipped.
-            foreach (Field item2 in cfr.Fields)
+            foreach (Field item2 in dialogListFragment.Fields)
             {
                 if (item2 is GroupField { ChildFields: var childFields })
                 {
@@ -287,7 +287,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         private async void OnImageReplaceClick(object sender, EventArgs e)
         {
-            var ifd = cfj.ShowChoiceAlert("", "Replace image?", new List<string>
+            var ifd = _navigationManager.ShowChoiceAlert("", "Replace image?", new List<string>
         {
           Resources.GetString(CommonStringTable.no),
           Resources.GetString(CommonStringTable.yes)
@@ -296,14 +296,14 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             {
                 /** удаляем фото  */
                 string path = ((ImageElement)((View)sender).Tag).Items[0].FileName;
-                var prjFolder = cfk.GetProjectMediaFolder(cfl.ProjectName);
-                cfl.Attachments.DeleteFile(path, FolderGroup.Project, FolderLocation.Local);
+                var prjFolder = _folderProviderAndroid.GetProjectMediaFolder(_solvarix.ProjectName);
+                _solvarix.Attachments.DeleteFile(path, FolderGroup.Project, FolderLocation.Local);
 
                 var act = Dialog.Context as GISEditorActivity;
 
                 var guid = act.GetPhotoGuid(path);
 
-                VExecGis.t(cfl, guid);
+                VExecGis.t(_solvarix, guid);
                 /*удаляем фото*/
                 ((ImageField)GetField(((ImageField)((View)sender).Tag).Element)).RemoveSelectedImage();
                 act.OpenGalleryPhoto();
@@ -313,7 +313,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         private void OnBarcodeClick(BarcodeElement element, int index)
         {
             // This guard stops a second action while another is still in progress.
-            if (cfw)
+            if (isConfigured)
             {
                 return;
             }
@@ -330,18 +330,18 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 // Items[0] is read without a check, so this assumes the barcode already holds a
                 // value.
                 string text = "GIS " + element.Caption + " <" + element.Items[0] + ">?";
-                cfj.ShowChoiceAlert(element.Caption, text, strings, delegate (int c0)
+                _navigationManager.ShowChoiceAlert(element.Caption, text, strings, delegate (int c0)
                 {
                     if (c0 == 1)
                     {
                         FilePath filePath = new FilePath();
-                        var prjFolder = cfk.GetProjectMediaFolder(filePath.ProjectName);
-                        cfl.Attachments.DeleteFile(element.Items[0].FileName, FolderGroup.Project, FolderLocation.Local);
-                        gisDisplayFragment.cfj.ShowToast(Resources.GetString(CommonStringTable.trimput_photo_deleted), ToastType.Information);
+                        var prjFolder = _folderProviderAndroid.GetProjectMediaFolder(filePath.ProjectName);
+                        _solvarix.Attachments.DeleteFile(element.Items[0].FileName, FolderGroup.Project, FolderLocation.Local);
+                        gisDisplayFragment._navigationManager.ShowToast(Resources.GetString(CommonStringTable.trimput_photo_deleted), ToastType.Info);
                     }
                     else if (c0 == 2)
                     {
-                        gisDisplayFragment.cfr.Dismiss();
+                        gisDisplayFragment.dialogListFragment.Dismiss();
                     }
                 }
                 );
@@ -350,49 +350,49 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         private void OnImageClick(object sender, EventArgs e)
         {
-            if (!cfw)
+            if (!isConfigured)
             {
                 // The flag is set before the viewer opens, so repeated taps cannot start a second
                 // review.
-                cfw = true;
-                aa((ImageElement)sender);
+                isConfigured = true;
+                TakePhoto((ImageElement)sender);
             }
         }
 
         private void OnImageIconClick(ImageElement element, int index)
         {
-            if (cfw)
+            if (isConfigured)
             {
                 return;
             }
 
             // The flag is set before building the intent. It is not cleared here when an exception
             // occurs.
-            cfw = true;
+            isConfigured = true;
             try
             {
                 var name = element.ColumnName;
-                var prjFolder = cfk.GetProjectMediaFolder(cfl.ProjectName);
+                var prjFolder = _folderProviderAndroid.GetProjectMediaFolder(_solvarix.ProjectName);
                 Intent intent;
-                intent = ImageReviewView.CreateIntent(cfv, element.Caption, element.Items[index].FileName, prjFolder);
+                intent = ImageReviewView.CreateIntent(Context, element.Caption, element.Items[index].FileName, prjFolder);
                 StartActivityForResult(intent, Image_Review_Request);
             }
             catch (Exception ex)
             {
-                cfi.CommonDiagnostics(ex, "GIS Display dialog, OnImageIconClick");
-                cfj.ShowToast(Resources.GetString(CommonStringTable.not_adding_photo), ToastType.Error);
+                _idiagnostics.CommonDiagnostics(ex, "GIS Display dialog, OnImageIconClick");
+                _navigationManager.ShowToast(Resources.GetString(CommonStringTable.not_adding_photo), ToastType.Error);
             }
         }
 
 
         private async void OnBarcodeScanAgain(BarcodeElement element)
         {
-            if (cfw)
+            if (isConfigured)
             {
                 return;
             }
 
-            var ifd = cfj.ShowChoiceAlert("", Resources.GetString(CommonStringTable.action_scan_again), new List<string>
+            var ifd = _navigationManager.ShowChoiceAlert("", Resources.GetString(CommonStringTable.action_scan_again), new List<string>
         {
           Resources.GetString(CommonStringTable.no),
           Resources.GetString(CommonStringTable.yes)
@@ -412,13 +412,13 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         {
             // A graphic id given as text takes precedence over the numeric index. A negative index
             // with no text id leaves the record model unchanged.
-            if (!string.IsNullOrEmpty(cfn))
+            if (!string.IsNullOrEmpty(gisId))
             {
-                GisRecordModel = cfl.GisMain.ReadGisRecordModelForGraphic(cfn, true, true);
+                GisRecordModel = _solvarix.GisMain.ReadGisRecordModelForGraphic(gisId, true, true);
             }
-            else if (cfo >= 0)
+            else if (graphicId >= 0)
             {
-                GisRecordModel = cfl.GisMain.ReadGisRecordModelForGraphic(cfo, true, true);
+                GisRecordModel = _solvarix.GisMain.ReadGisRecordModelForGraphic(graphicId, true, true);
             }
             // The title is taken from the table name only when a record was loaded.
             if (GisRecordModel != null)

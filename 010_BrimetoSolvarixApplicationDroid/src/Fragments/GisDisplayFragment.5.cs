@@ -25,23 +25,23 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			}
 			// A record that is not newly created must come from the current escode. If none is
 			// available, loading stops and the form keeps whatever record it had.
-			if (entryStatus != GisEntryStatus.Created && !TakeCurrentEscodeRecord(title))
+			if (entryStatus != GisEntryStatus.AddGis && !TakeCurrentEscodeRecord(title))
 			{
 				return;
 			}
 			Title = title;
-			GisRecordModel = cfl.GisMain.CreateGisRecordModelForGraphic(cfo, title, entryStatus == GisEntryStatus.Existing, true);
+			GisRecordModel = _solvarix.GisMain.CreateGisRecordModelForGraphic(graphicId, title, entryStatus == GisEntryStatus.AddGisToGraphic, true);
 			if (GisRecordModel == null)
 			{
 				return;
 			}
-			if (!string.IsNullOrEmpty(this.cfz.SourceGisId))
+			if (!string.IsNullOrEmpty(this.gisEditViewModel.SourceGisId))
 			{
 				ApplySourceRelations();
 			}
 			// The GUID is kept only for newly created records, and GetGisElements checks it to
 			// decide whether to build the form at all.
-			this.cfn = (entryStatus == GisEntryStatus.Created) ? base.GisRecordModel.SolvarixGuid : null;
+			this.gisId = (entryStatus == GisEntryStatus.AddGis) ? GisRecordModel.SolvarixGuid : null;
 		}
 
 		/// <summary>
@@ -52,12 +52,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		/// </summary>
 		private void ApplySourceRelations()
 		{
-			GisRecordModel gisRecordModel = this.cfl.Store.GisDataModelList.FirstOrDefault(be);
+			GisRecordModel gisRecordModel = this._solvarix.Store.GisDataModelList.FirstOrDefault(IsSourceRecord);
 			if (gisRecordModel == null)
 			{
 				return;
 			}
-			using (List<GisDefinitionElementModel>.Enumerator enumerator = this.cfl.GisMain.GetGisDefinition(base.GisRecordModel.TableName).DefinitionElementModelList.GetEnumerator())
+			using (List<GisDefinitionElementModel>.Enumerator enumerator = this._solvarix.GisMain.GetGisDefinition(GisRecordModel.TableName).DefinitionElementModelList.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					{
 						continue;
 					}
-					GisRecordValueModel gisRecordValueModel = base.GisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel ite) => string.Equals(ite.Name, gdRelationship.Name, StringComparison.CurrentCultureIgnoreCase));
+					GisRecordValueModel gisRecordValueModel = GisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel ite) => string.Equals(ite.Name, gdRelationship.Name, StringComparison.CurrentCultureIgnoreCase));
 					if (gisRecordValueModel == null)
 					{
 						continue;
@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					// GUID itself, so SourceGisId is written straight into a string value.
 					if (string.IsNullOrEmpty(gdRelationship.RelationIndexName) || string.Equals(gdRelationship.RelationIndexName, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase))
 					{
-						(gisRecordValueModel as GisRecordValueStringModel).Value = this.cfz.SourceGisId;
+						(gisRecordValueModel as GisRecordValueStringModel).Value = this.gisEditViewModel.SourceGisId;
 					}
 					else
 					{
@@ -116,7 +116,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		private bool TakeCurrentEscodeRecord(string title)
 		{
 			GisDataChanged = false;
-			escode escode = this.cfl.EscodeWorker.ESCODE_GetCurrentCode();
+			escode escode = this._solvarix.EscodeWorker.ESCODE_GetCurrentCode();
 			if (escode?.GisRecordModel == null)
 			{
 				return false;
@@ -128,34 +128,34 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		private List<OBVANEXElements.Element> GetGisElements()
 		{
-			// With no graphic index (negative cfo), no newly created GUID and nothing edited,
+			// With no graphic index (negative graphicId), no newly created GUID and nothing edited,
 			// there is no record to show, so an empty list is returned.
-			if (this.cfo < 0 && string.IsNullOrEmpty(this.cfn) && this.cfm != GisEntryStatus.Edited)
+			if (this.graphicId < 0 && string.IsNullOrEmpty(this.gisId) && this.gisEntryStatus != GisEntryStatus.EditGis)
 			{
 				return new List<OBVANEXElements.Element>();
 			}
-			if (this.cfy == null || base.GisRecordModel == null)
+			if (this.gisDefinitionModel == null || GisRecordModel == null)
 			{
 				return new List<OBVANEXElements.Element>();
 			}
-			List<GISpageinfo> list = this.cfl.GisMain.DecodePages(this.cfy.PageProperties);
+			List<GISpageinfo> list = this._solvarix.GisMain.DecodePages(this.gisDefinitionModel.PageProperties);
 			// When the first page is titled "Non" (spaces ignored), it is renamed after the
 			// definition.
 			if (list.Count > 0 && string.Equals(list[0].PageTitle.Replace(" ", ""), "Non"))
 			{
-				list[0].PageTitle = this.cfy.Name;
+				list[0].PageTitle = this.gisDefinitionModel.Name;
 			}
 			// Records carrying SolvaRix_Guid get an extra read-only "Information" page, numbered one
 			// past the decoded pages. For example, with 3 pages it becomes page 4, and
 			// GetGisElement places undefined information fields there.
-			if (base.GisRecordModel.GisRecordValueList.Any((GisRecordValueModel ite) => string.Equals(ite.Name, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase)))
+			if (GisRecordModel.GisRecordValueList.Any((GisRecordValueModel ite) => string.Equals(ite.Name, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase)))
 			{
 				GISpageinfo item = new GISpageinfo(string.Format("PageNo = {0}^PageTitle = Information^TabText = Information^PageCol = -2894893", list.Count + 1));
 				list.Add(item);
 			}
 			List<OBVANEXElements.Element> list2 = new List<OBVANEXElements.Element>();
 			int num = -1;
-			using (List<GisRecordValueModel>.Enumerator enumerator = base.GisRecordModel.GisRecordValueList.GetEnumerator())
+			using (List<GisRecordValueModel>.Enumerator enumerator = GisRecordModel.GisRecordValueList.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
@@ -186,8 +186,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				}
 			}
 			list2.Sort(new IncreasingElementPageClass());
-			// If any element matches c, the user must save before leaving the form.
-			if (list2.Any(c))
+			// If any element is the focused column, the user must save before leaving the form.
+			if (list2.Any(IsFocusedColumn1))
 			{
 				this.OnSaveBeforeLeaveRequired(true);
 			}
@@ -200,7 +200,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			{
 				return null;
 			}
-			GisDefinitionElementModel gisDefinitionElementModel = this.cfy.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel ite) => string.Equals(ite.Name, recordValue.Name, StringComparison.CurrentCultureIgnoreCase));
+			GisDefinitionElementModel gisDefinitionElementModel = this.gisDefinitionModel.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel ite) => string.Equals(ite.Name, recordValue.Name, StringComparison.CurrentCultureIgnoreCase));
 			if (gisDefinitionElementModel == null)
 			{
 				// A value with no matching definition is shown only when it is GIS information. It
@@ -225,19 +225,19 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			}
 			else if (recordValue is GisRecordValueStringModel && gisDefinitionElementModel is GisDefinitionStringElementModel gdmValue2)
 			{
-				result = this.am((GisRecordValueStringModel)recordValue, gdmValue2, this.cfy.Name, base.GisRecordModel.SolvarixGuid);
+				result = this.CreateStringElement((GisRecordValueStringModel)recordValue, gdmValue2, this.gisDefinitionModel.Name, GisRecordModel.SolvarixGuid);
 			}
 			else if (recordValue is GisRecordValueDoubleModel && gisDefinitionElementModel is GisDefinitionDecimalElementModel gdmValue3)
 			{
-				result = this.@as((GisRecordValueDoubleModel)recordValue, gdmValue3, this.cfy.Name);
+				result = this.CreateDecimalElement((GisRecordValueDoubleModel)recordValue, gdmValue3, this.gisDefinitionModel.Name);
 			}
 			else if (recordValue is GisRecordValueLongModel && gisDefinitionElementModel is GisDefinitionLongElementModel gdmValue4)
 			{
-				result = this.aq((GisRecordValueLongModel)recordValue, gdmValue4, this.cfy.Name);
+				result = this.CreateLongElement((GisRecordValueLongModel)recordValue, gdmValue4, this.gisDefinitionModel.Name);
 			}
 			else
 			{
-				this.cfi.CommonDiagnostics("GisDisplayFragment", string.Format("GetGisElement: not possible to handle {0}", recordValue), DiagnosticsLevel.Critical);
+				this._idiagnostics.CommonDiagnostics("GisDisplayFragment", string.Format("GetGisElement: not possible to handle {0}", recordValue), DiagnosticsLevel.Critical);
 				result = null;
 			}
 			// Columns typed "SolvaRix Generated" are always read-only, whatever the definition says.
@@ -254,7 +254,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			{
 				return null;
 			}
-			GisDefinitionElementModel gisDefinitionElementModel = this.cfy.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel ite) => string.Equals(ite.Name, element.ColumnName, StringComparison.CurrentCultureIgnoreCase));
+			GisDefinitionElementModel gisDefinitionElementModel = this.gisDefinitionModel.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel ite) => string.Equals(ite.Name, element.ColumnName, StringComparison.CurrentCultureIgnoreCase));
 			if (gisDefinitionElementModel == null)
 			{
 				return null;
@@ -262,21 +262,21 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			GisDefinitionElementModel gdmValue = gisDefinitionElementModel;
 			if (gdmValue is GisDefinitionBoolElementModel)
 			{
-				return this.al(element as OBVANEXElements.YesNoElement, gdmValue as GisDefinitionBoolElementModel);
+				return this.CreateBoolRecordValue(element as OBVANEXElements.YesNoElement, gdmValue as GisDefinitionBoolElementModel);
 			}
 			if (gdmValue is GisDefinitionStringElementModel)
 			{
-				return this.ap(element, gdmValue as GisDefinitionStringElementModel);
+				return this.ToStringRecordValue(element, gdmValue as GisDefinitionStringElementModel);
 			}
 			if (gdmValue is GisDefinitionDecimalElementModel)
 			{
-				return this.at(element, gdmValue as GisDefinitionDecimalElementModel);
+				return this.CreateDecimalValue(element, gdmValue as GisDefinitionDecimalElementModel);
 			}
 			if (gdmValue is GisDefinitionLongElementModel)
 			{
-				return this.ar(element, gdmValue as GisDefinitionLongElementModel);
+				return this.ToLongRecordValue(element, gdmValue as GisDefinitionLongElementModel);
 			}
-			this.cfi.CommonDiagnostics("GisDisplayFragment", string.Format("GetGisRecordValueModel: not possible to handle {0}", gdmValue), DiagnosticsLevel.Critical);
+			this._idiagnostics.CommonDiagnostics("GisDisplayFragment", string.Format("GetGisRecordValueModel: not possible to handle {0}", gdmValue), DiagnosticsLevel.Critical);
 			return null;
 		}
 

@@ -44,12 +44,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			DateTime? rangeFrom;
 			DateTime? rangeTo;
 			Element element = null;
-			string caption = ai(definition);
+			string caption = GetDisplayName(definition);
 			string value = recordValue.Value;
 			// An empty stored value is replaced by the definition's default before any element is
 			// built, so every branch below sees the default.
 			if(string.IsNullOrEmpty(value))
-				value = cfl.GisMain.GetStringDefaultValue(GisRecordModel.TableName, definition, definition.DefaultTo);
+				value = _solvarix.GisMain.GetStringDefaultValue(GisRecordModel.TableName, definition, definition.DefaultTo);
 			switch(definition.GisType?.ToLower())
 			{
 				case "notes":
@@ -133,9 +133,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					// The relationship element gets true as its last argument unless the first
 					// related table is defined as a point GIS table. An empty RelationsTo matches
 					// no definition, so it passes true.
-					bool linkExist = (from x in cfl.Store.GisDefinitionModelList
-					where x.TableName == relationsTo.FirstOrDefault()
-					select x).ToList().Any((GisDefinitionModel x) => x.IsPointGis);
+					bool linkExist = (from x in _solvarix.Store.GisDefinitionModelList
+					where x.Name == relationsTo.FirstOrDefault()
+					select x).ToList().Any((GisDefinitionModel x) => string.Equals(x.GeometryType, "Point", StringComparison.InvariantCultureIgnoreCase));
 					element = new RelationshipElement(caption, value, relationsTo, relationType, text, list5, isQuery, tableName, recordGuid, !linkExist);
 					(element as RelationshipElement).OnQueryRelations += GetGisRelationText;
 					(element as RelationshipElement).OnDisplayTextChanged += GetLinkedGisTextAsDictionary;
@@ -178,12 +178,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 								catch(Exception innerException)
 								{
 									dateValue = DateTime.Now;
-									cfi.CommonDiagnostics(innerException, "Reading GIS: AddGisString:DateTime", DiagnosticsLevel.Info);
+									_idiagnostics.CommonDiagnostics(innerException, "Reading GIS: AddGisString:DateTime", DiagnosticsLevel.Info);
 								}
 							}
-							// Date and time fields can be edited only when cfm is not
+							// Date and time fields can be edited only when gisEntryStatus is not
 							// GisEntryStatus.NotDefined.
-							bool mayEditDate = cfm != GisEntryStatus.NotDefined;
+							bool mayEditDate = gisEntryStatus != GisEntryStatus.NotDefined;
 							hasTime = false;
 							hasDate = false;
 							rangeFrom = gisDefinitionDateTimeElementModel.RangeFrom;
@@ -208,7 +208,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 							element = new EntryElement(tableName, caption, value);
 						break;
 					}
-					List<string> list5 = au(gisDefinitionStringListElementModel.Selection, gisDefinitionStringListElementModel.SortList);
+					List<string> list5 = SortSelection(gisDefinitionStringListElementModel.Selection, gisDefinitionStringListElementModel.SortList);
 					element = new ListElement(caption, value, list5);
 					break;
 				}
@@ -220,7 +220,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			element.ColumnName = definition.Name;
 			element.ReadOnly = definition.ReadOnly;
 			element.SourceIndex = definition.SourceIndex;
-			element.Visible = !aj(definition);
+			element.Visible = !IsHidden(definition);
 			element.Required = definition.Compulsory;
 			element.PageNumber = definition.PageNumber ?? (-1);
 			element.Rank = definition.Rank ?? 0;
@@ -246,16 +246,16 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			return element;
 		}
 
-		private string GetGisRelationText(string value, string relatedTableName, List<string> relationColumns, RelationshipType relationType)
+		private string GetGisRelationText(string value, string relatedTableName, List<string> relationColumns, object relationType)
 		{
 			// Null records are dropped. The guids of the rest are joined by '|', e.g. two matches
 			// give "guidA|guidB", and none gives an empty string.
-			List<GisRecordModel> relatedGisRecordList = cfl.GisMain.GetRelatedGisRecordList(relatedTableName, relationColumns, value);
+			List<GisRecordModel> relatedGisRecordList = _solvarix.GisMain.GetRelatedGisRecordList(relatedTableName, relationColumns, value);
 			IEnumerable<GisRecordModel> source = from x in relatedGisRecordList
 			where x != null
 			select x;
 			List<string> list2 = (from x in source
-			select x.SolvaRix_Guid).ToList();
+			select x.SolvarixGuid).ToList();
 			return string.Join('|', list2);
 		}
 
@@ -264,7 +264,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		/// </summary>
 		private Dictionary<string, string> GetLinkedGisTextAsDictionary(List<string> relationsTo, string value, string indexName, List<string> displayColumns)
 		{
-			return cfl.GisMain.GetLinkedGisTextAsDictionary(relationsTo, value, indexName, displayColumns);
+			return _solvarix.GisMain.GetLinkedGisTextAsDictionary(relationsTo, value, indexName, displayColumns);
 		}
 	}
 }

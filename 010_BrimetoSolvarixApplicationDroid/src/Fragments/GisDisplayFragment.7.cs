@@ -117,7 +117,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
 
             // Unhandled types are logged only at debug level.
-            cfi.CommonDiagnostics(Tag, string.Format("Element of type {0} not handled", element.GetType()), DiagnosticsLevel.Debug);
+            _idiagnostics.CommonDiagnostics(Tag, string.Format("Element of type {0} not handled", element.GetType()), DiagnosticsLevel.Debug);
             return null;
         }
 
@@ -163,7 +163,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 {
                     double number = Convert.ToDouble(Convert.ToByte(definition.DefaultTo.Value));
                     string defaultTo = number.ToString(CultureInfo.InvariantCulture);
-                    value = cfl.GisMain.GetStringDefaultValue(GisRecordModel.TableName, definition, defaultTo);
+                    value = _solvarix.GisMain.GetStringDefaultValue(GisRecordModel.TableName, definition, defaultTo);
                 }
             }
 
@@ -172,15 +172,15 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 value = string.Empty;
             }
 
-            string label = GetDomainName(definition);
+            string label = GetDisplayName(definition);
             // A list definition with at least one selection becomes a pick list. Anything else
             // becomes a numeric entry field.
             if (definition is GisDefinitionLongListElementModel listElement && listElement.Selection != null && listElement.Selection.Any())
             {
-                var fullSortedSelection = ReorderList(listElement.Selection, listElement.SortList);
+                var fullSortedSelection = SortSelection(listElement.Selection, listElement.SortList);
                 ListElement element = new ListElement(label, value, fullSortedSelection) {
                     ColumnName = listElement.Name,
-                    Visible = !IsElementHidden(listElement),
+                    Visible = !IsHidden(listElement),
                     ReadOnly = listElement.ReadOnly,
                     Required = listElement.Compulsory,
                     SourceIndex = listElement.SourceIndex,
@@ -196,10 +196,10 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             EntryElement entryElement = new EntryElement(entryName, label)
             {
                 ColumnName = definition.Name,
-                EntryType = EntryElement.Type.Number,
+                EntryType = EntryElement.Type.Numeric,
                 NumberType = EntryElement.NumericFormat.Integer,
                 NumberFormat = string.Empty,
-                Visible = !IsElementHidden(definition),
+                Visible = !IsHidden(definition),
                 ReadOnly = definition.ReadOnly,
                 Required = definition.Compulsory,
                 SourceIndex = definition.SourceIndex,

@@ -73,14 +73,14 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 {
                     var defaultNumber = Convert.ToDouble(definition.DefaultTo.Value);
                     var defaultText = defaultNumber.ToString(CultureInfo.InvariantCulture);
-                    value = cfl.GisMain.GetStringDefaultValue(GisRecordModel.TableName, definition, defaultText);
+                    value = _solvarix.GisMain.GetStringDefaultValue(GisRecordModel.TableName, definition, defaultText);
                 }
             }
 
             // Guarantees the elements below never receive a null value.
             if (string.IsNullOrEmpty(value)) value = string.Empty;
 
-            var caption = ai(definition);
+            var caption = GetDisplayName(definition);
 
 
             if (definition is GisDefinitionDecimalListElementModel listDefinition && listDefinition.Selection != null && listDefinition.Selection.Any())
@@ -89,7 +89,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 var listElement = new OBVANEX.Elements.ListElement(caption, value, items)
                 {
                     ColumnName = listDefinition.Name,
-                    Visible = !aj(listDefinition),
+                    Visible = !IsHidden(listDefinition),
                     ReadOnly = listDefinition.ReadOnly,
                     Required = listDefinition.Compulsory,
                     SourceIndex = listDefinition.SourceIndex,
@@ -109,7 +109,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 NumberFormat = format,
                 RangeFrom = definition.RangeFrom ?? double.MinValue,
                 RangeTo = definition.RangeTo ?? double.MaxValue,
-                Visible = !aj(definition),
+                Visible = !IsHidden(definition),
                 ReadOnly = definition.ReadOnly,
                 Required = definition.Compulsory,
                 SourceIndex = definition.SourceIndex,
@@ -171,7 +171,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         public void OnFinish()
         {
-            cfz.Finish();
+            gisEditViewModel.SendGisRecordEditResult();
             // Cleared only after Finish returns, so if Finish throws the data is still marked as
             // changed.
             GisDataChanged = false;
@@ -179,52 +179,52 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         private bool IsFocusedColumn1(OBVANEX.Elements.Element element)
         {
-            return string.Equals(f_, element.ColumnName);
+            return string.Equals(SelectedRelationshipColumnName, element.ColumnName);
         }
 
         private bool IsFocusedColumn2(OBVANEX.Elements.Element element)
         {
-            return string.Equals(f_, element.ColumnName);
+            return string.Equals(SelectedRelationshipColumnName, element.ColumnName);
         }
 
         private bool IsFocusedColumn3(OBVANEX.Elements.Element element)
         {
-            return string.Equals(f_, element.ColumnName);
+            return string.Equals(SelectedRelationshipColumnName, element.ColumnName);
         }
 
         private bool IsFocusedColumn4(OBVANEX.Elements.Element element)
         {
-            return string.Equals(f_, element.ColumnName);
+            return string.Equals(SelectedRelationshipColumnName, element.ColumnName);
         }
 
         private bool IsFocusedColumn5(OBVANEX.Elements.Element element)
         {
-            return string.Equals(f_, element.ColumnName);
+            return string.Equals(SelectedRelationshipColumnName, element.ColumnName);
         }
 
         private bool IsFocusedColumn6(OBVANEX.Elements.Element element)
         {
-            return string.Equals(f_, element.ColumnName);
+            return string.Equals(SelectedRelationshipColumnName, element.ColumnName);
         }
 
         private bool IsFocusedColumn7(OBVANEX.Elements.Element element)
         {
-            return string.Equals(f_, element.ColumnName);
+            return string.Equals(SelectedRelationshipColumnName, element.ColumnName);
         }
 
         private bool IsFocusedColumn8(OBVANEX.Elements.Element element)
         {
-            return string.Equals(f_, element.ColumnName);
+            return string.Equals(SelectedRelationshipColumnName, element.ColumnName);
         }
 
         private graphics GetGraphics(int graphicsId)
         {
-            return cfl.Store.GFX_GetData(graphicsId);
+            return _solvarix.Store.GFX_GetData(graphicsId);
         }
 
         private bool IsSourceRecord(GisRecordModel record)
         {
-            return string.Equals(record.SolvarixGuid, cfz.SourceGisId);
+            return string.Equals(record.SolvarixGuid, gisEditViewModel.SourceGisId);
         }
     }
 }

@@ -14,12 +14,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         /// </summary>
         public async void InitiateBarcodeSearch(object element)
         {
-            // Once set, cfw is never cleared in this file, so a second call does nothing unless
-            // cfw is reset elsewhere.
-            bool flag = this.cfw;
+            // Once set, isConfigured is never cleared in this file, so a second call does nothing unless
+            // isConfigured is reset elsewhere.
+            bool flag = this.isConfigured;
             if (!flag)
             {
-                this.cfw = true;
+                this.isConfigured = true;
                 // Not awaited: ScanBarcode is async void, so this method returns before the scan
                 // ends and any exception it throws is not caught here.
                 this.ScanBarcode((BarcodeElement)element);
@@ -52,7 +52,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // field unchanged.
             if (result == null)
             {
-                this.cfj.ShowToast(this.Resources.GetString(2131624998), ToastType.Error);
+                this._navigationManager.ShowToast(this.Resources.GetString(2131624998), ToastType.Error);
                 return;
             }
 
@@ -61,7 +61,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // rejected whole, not cut: with a limit of 8, a 12-character code adds nothing.
             if (element.MaxLength > 0 && result.Text.Length > element.MaxLength)
             {
-                this.cfj.ShowToast(this.Resources.GetString(2131624999), ToastType.Info);
+                this._navigationManager.ShowToast(this.Resources.GetString(2131624999), ToastType.Info);
                 return;
             }
 

@@ -32,6 +32,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         private string currentSelectedFormName { get; set; }
 
+        private string SelectedRelationshipColumnName { get; set; }
+
         public bool RedrawGISlabels { get; set; }
 
         public GisRecordModel GisRecordModel { get; private set; }
@@ -125,7 +127,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
             else
             {
-                dialogListFragment.Fields.ForEach(this.GetValue);
+                dialogListFragment.Fields.ForEach(this.HookEvents);
             }
         }
 
@@ -134,13 +136,13 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // Any status from zero up to Add is treated as a new record, so enum members ordered
             // below Add also take the add path; only Edit loads an existing record, and any other
             // value leaves GisRecordModel unset.
-            if (gisEntryStatus >= 0 && gisEntryStatus <= GisEntryStatus.Add)
+            if (gisEntryStatus >= 0 && gisEntryStatus <= GisEntryStatus.AddGisToUnfinishedGraphic)
             {
-                SetGisRecordModelForAdd(Title, gisEntryStatus);
+                LoadGisRecord(Title, gisEntryStatus);
             }
-            else if (gisEntryStatus == GisEntryStatus.Edit)
+            else if (gisEntryStatus == GisEntryStatus.EditGis)
             {
-                SetGisRecordModelForEdit();
+                LoadGisRecordModel();
             }
 
             // With no record model there is no table name to look up a definition for, so the form
@@ -153,7 +155,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
 
             gisDefinitionModel = _solvarix.GisMain.GetGisDefinition(GisRecordModel.TableName);
-            elementsForMainForm = PopulateScreenElements();
+            elementsForMainForm = GetGisElements();
 
             if (dialogListFragment != null)
                 dialogListFragment.AddElements(elementsForMainForm);
@@ -162,7 +164,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             {
                 return;
             }
-            dialogListFragment.Fields.ForEach(this.GetValue);
+            dialogListFragment.Fields.ForEach(this.HookEvents);
         }
 
         public override void OnPause()
@@ -173,12 +175,43 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 return;
             }
             // Unbinds every field while paused; OnResume binds them again through GetValue.
-            dialogListFragment.Fields.ForEach(this.UnBindValue);
+            dialogListFragment.Fields.ForEach(this.UnsubscribeFieldEvents);
         }
 
         public override void OnDestroy()
         {
             base.OnDestroy();
+        }
+
+        /// <summary>
+        /// A record was added or changed from this form (a linked record): the relationship fields
+        /// read their linked records again.
+        /// </summary>
+        public void UpdateChangedElements(string changedGisId)
+        {
+            if (string.IsNullOrEmpty(changedGisId) || elementsForMainForm == null)
+            {
+                return;
+            }
+            foreach (var relationshipElement in elementsForMainForm.OfType<RelationshipElement>())
+            {
+                ((Element)relationshipElement).RaiseValueChanged();
+            }
+        }
+
+        private void BarcodeElement_Clicked(object sender, EventArgs e)
+        {
+            InitiateBarcodeSearch(sender);
+        }
+
+        /// <summary>
+        /// Opens the camera for a new photo of the image field; the photo comes back to the host
+        /// activity, which hands it on through UpdateImageOfGISEditor.
+        /// </summary>
+        private void TakePhoto(ImageElement element)
+        {
+            bool isBrimetoInternal = HasExtendedType("gnss_photo");
+            _navigationManager.ShowCameraPage(isBrimetoInternal, isBrimetoInternal ? -1 : LastGISNodeId(graphicId));
         }
 
         protected virtual void OnSaveBeforeLeaveRequired(bool requiresSave)
@@ -220,7 +253,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             System.Threading.Tasks.Task.Run(entryElement.SaveValueToHistory);
                         }
 
-                        GisRecordModel.GisRecordValueList.Add(SetGisRecordValue(element));
+                        GisRecordModel.GisRecordValueList.Add(GetGisRecordValueModel(element));
                     }
                 }
 
@@ -242,7 +275,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 // A new feature is stored through the current escode by recording its target and
                 // observation points, and the method returns before the graphic update and before
                 // RedrawGISlabels is set.
-                if (gisEntryStatus == GisEntryStatus.Add)
+                if (gisEntryStatus == GisEntryStatus.AddGisToUnfinishedGraphic)
                 {
                     var escode = _solvarix.EscodeWorker.ESCODE_GetCurrentCode();
                     // With no current escode, nothing is recorded for a new feature, yet

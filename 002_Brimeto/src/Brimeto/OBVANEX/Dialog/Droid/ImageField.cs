@@ -205,6 +205,27 @@ namespace Brimeto.OBVANEX.Dialog.Droid
         }
 
         /// <summary>
+        /// Removes the selected picture and its thumbnail.
+        /// </summary>
+        public void RemoveSelectedImage()
+        {
+            if (SelectedItem == null)
+            {
+                return;
+            }
+            _images[SelectedIndex].Recycle();
+            _images.RemoveAt(SelectedIndex);
+            ImageElement.Items.RemoveAt(SelectedIndex);
+            if (this._horizontalGridAdapters != null)
+            {
+                this._horizontalGridAdapters.NotifyDataSetChanged();
+                UpdateVisibility();
+            }
+
+            OnValueChanged();
+        }
+
+        /// <summary>
         /// Replaces the thumbnail at the provided associated index
         /// </summary>
         private void UpdateImage(ImageElementItem item, int index)
