@@ -23,7 +23,7 @@ namespace Brimeto.OBVANEX.Elements
 	/// <summary>A text or number entry.</summary>
 	public class EntryElement : StringElement
 	{
-		public enum Type { Plain, Numeric, Password, MultiLine, Double }
+		public enum Type { Plain, Numeric, Password, MultiLine, Double, Number, numeric1 }
 		public enum NumericFormat { None, Distance, Area, Volume, Angle, Integer }
 
 		public EntryElement (string caption, string value) : base (caption, value) { }
@@ -45,7 +45,7 @@ namespace Brimeto.OBVANEX.Elements
 			if (!string.IsNullOrEmpty (text) && (PredictionList == null || !PredictionList.Contains (text)))
 				PredictionList = new List<string> (PredictionList ?? new List<string> ()) { text };
 		}
-		public bool IsNumeric => EntryType == Type.Numeric || EntryType == Type.Double;
+		public bool IsNumeric => EntryType == Type.Numeric || EntryType == Type.Double || EntryType == Type.Number || EntryType == Type.numeric1;
 
 		/// <summary>Text being typed, not yet the value.</summary>
 		public string TemporaryValue { get; set; }
