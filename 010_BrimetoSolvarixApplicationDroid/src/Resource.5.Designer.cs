@@ -7,6 +7,15 @@ namespace Brimeto.Solvarix.Application.Droid {
 		public partial class String {
 			
 			public const int bt_device_select = 2131626182;
+
+			// Read by the GIS display fragment (barcode and photo prompts).
+			public const int content_action_delete = 2131626183;
+
+			public const int trimput_photo_deleted = 2131626184;
+
+			public const int not_adding_photo = 2131626185;
+
+			public const int action_scan_again = 2131626186;
 			public const int aa_Bilateration = 2131625144;
 			public const int aa_CanA = 2131625145;
 			public const int aa_free = 2131625153;

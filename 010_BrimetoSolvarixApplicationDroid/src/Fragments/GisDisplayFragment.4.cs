@@ -287,17 +287,19 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         private async void OnImageReplaceClick(object sender, EventArgs e)
         {
-            var ifd = _navigationManager.ShowChoiceAlert("", "Replace image?", new List<string>
+            _navigationManager.ShowChoiceAlert("", "Replace image?", new List<string>
         {
-          Resources.GetString(CommonStringTable.no),
-          Resources.GetString(CommonStringTable.yes)
-        });
-            if (ifd.Result == 1)
+          Resources.GetString(Resource.String.no),
+          Resources.GetString(Resource.String.yes)
+        }, delegate (int ifd)
+        {
+            if (ifd == 1)
             {
                 /** удаляем фото  */
-                string path = ((ImageElement)((View)sender).Tag).Items[0].FileName;
+                var imageField = (ImageField)GetField((Element)((View)sender).Tag);
+                string path = imageField.ImageElement.Items[0].FileName;
                 var prjFolder = _folderProviderAndroid.GetProjectMediaFolder(_solvarix.ProjectName);
-                _solvarix.Attachments.DeleteFile(path, FolderGroup.Project, FolderLocation.Local);
+                System.IO.File.Delete(System.IO.Path.Combine(prjFolder, System.IO.Path.GetFileName(path)));
 
                 var act = Dialog.Context as GISEditorActivity;
 
@@ -305,9 +307,10 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
                 VExecGis.t(_solvarix, guid);
                 /*удаляем фото*/
-                ((ImageField)GetField(((ImageField)((View)sender).Tag).Element)).RemoveSelectedImage();
+                imageField.RemoveSelectedImage();
                 act.OpenGalleryPhoto();
             }
+        });
         }
 
         private void OnBarcodeClick(BarcodeElement element, int index)
@@ -323,9 +326,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             {
                 List<string> strings = new List<string>
         {
-          Resources.GetString(CommonStringTable.no),
-          Resources.GetString(CommonStringTable.yes),
-          Resources.GetString(CommonStringTable.content_action_delete)
+          Resources.GetString(Resource.String.no),
+          Resources.GetString(Resource.String.yes),
+          Resources.GetString(Resource.String.content_action_delete)
         };
                 // Items[0] is read without a check, so this assumes the barcode already holds a
                 // value.
@@ -334,14 +337,13 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 {
                     if (c0 == 1)
                     {
-                        FilePath filePath = new FilePath();
-                        var prjFolder = _folderProviderAndroid.GetProjectMediaFolder(filePath.ProjectName);
-                        _solvarix.Attachments.DeleteFile(element.Items[0].FileName, FolderGroup.Project, FolderLocation.Local);
-                        gisDisplayFragment._navigationManager.ShowToast(Resources.GetString(CommonStringTable.trimput_photo_deleted), ToastType.Info);
+                        var prjFolder = _folderProviderAndroid.GetProjectMediaFolder(_solvarix.ProjectName);
+                        System.IO.File.Delete(System.IO.Path.Combine(prjFolder, System.IO.Path.GetFileName(element.Items[0])));
+                        gisDisplayFragment._navigationManager.ShowToast(Resources.GetString(Resource.String.trimput_photo_deleted), ToastType.Info);
                     }
                     else if (c0 == 2)
                     {
-                        gisDisplayFragment.dialogListFragment.Dismiss();
+                        gisDisplayFragment.Activity?.Finish();
                     }
                 }
                 );
@@ -380,7 +382,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             catch (Exception ex)
             {
                 _idiagnostics.CommonDiagnostics(ex, "GIS Display dialog, OnImageIconClick");
-                _navigationManager.ShowToast(Resources.GetString(CommonStringTable.not_adding_photo), ToastType.Error);
+                _navigationManager.ShowToast(Resources.GetString(Resource.String.not_adding_photo), ToastType.Error);
             }
         }
 
@@ -392,17 +394,15 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 return;
             }
 
-            var ifd = _navigationManager.ShowChoiceAlert("", Resources.GetString(CommonStringTable.action_scan_again), new List<string>
+            _navigationManager.ShowChoiceAlert("", Resources.GetString(Resource.String.action_scan_again), new List<string>
         {
-          Resources.GetString(CommonStringTable.no),
-          Resources.GetString(CommonStringTable.yes)
+          Resources.GetString(Resource.String.no),
+          Resources.GetString(Resource.String.yes)
         }, delegate (int c0)
         {
             if (c0 == 1)
             {
-                var barCodeReadView = new BarCodeReadView();
-                var intent = BarCodeReadView.GetIntent(barCodeReadView);
-                StartActivityForResult(intent, 1000);
+                ScanBarcode(element);
             }
         });
         }
