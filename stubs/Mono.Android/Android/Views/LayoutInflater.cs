@@ -101,11 +101,28 @@ namespace Android.Views
 				Apply (included, e);
 				return included;
 			}
+			if (e.Name.LocalName == "fragment")
+				return CreateFragment (e);
 			var type = ViewType (e.Name.LocalName);
 			var ctor = type.GetConstructor (new [] { typeof (Context), typeof (global::Android.Util.IAttributeSet) });
 			var view = ctor != null ? (View) ctor.Invoke (new object [] { context, null }) : (View) Activator.CreateInstance (type, context);
 			Apply (view, e);
 			return view;
+		}
+
+		// A <fragment android:name="Namespace.Class"> becomes a container holding a new fragment of that
+		// class, added to the inflating fragment's child fragments (or the activity's) under the tag's id.
+		View CreateFragment (XElement e)
+		{
+			var name = (string) (e.Attribute (ResourceTable.Android + "name") ?? e.Attribute ("class"));
+			var type = AppDomain.CurrentDomain.GetAssemblies ().Where (a => !a.IsDynamic).Select (a => a.GetType (name, false)).FirstOrDefault (t => t != null)
+				?? throw new InflateException ("Binary XML file: Error inflating class fragment " + name);
+			var container = new global::Android.Widget.FrameLayout (context);
+			Apply (container, e);
+			var parent = global::AndroidX.Fragment.App.Fragment.Inflating;
+			var manager = parent != null ? parent.ChildFragmentManager : (context as global::AndroidX.Fragment.App.FragmentActivity)?.SupportFragmentManager;
+			manager?.Add ((global::AndroidX.Fragment.App.Fragment) Activator.CreateInstance (type), container.Id, (string) e.Attribute (ResourceTable.Android + "tag"));
+			return container;
 		}
 
 		View Build (XElement e, ViewGroup root, bool attachToRoot)

@@ -152,9 +152,14 @@ namespace AndroidX.Fragment.App
 			}
 		}
 
+		/// <summary>The fragment whose view is being inflated: a &lt;fragment&gt; of its layout becomes its child.</summary>
+		[ThreadStatic] internal static Fragment Inflating;
+
 		internal virtual void CreateView (ViewGroup container)
 		{
-			View = OnCreateView (LayoutInflater, container, null);
+			var outer = Inflating;
+			Inflating = this;
+			try { View = OnCreateView (LayoutInflater, container, null); } finally { Inflating = outer; }
 			if (View != null) {
 				if (container != null && View.Parent == null)
 					container.AddView (View);
