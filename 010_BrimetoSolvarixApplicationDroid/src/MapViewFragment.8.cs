@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Timers;
+using Brimeto.Solvarix.Application.Droid.Dialogs;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using CRSFilter = Brimeto.Solvarix.Core.Tools.CRSFilter;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.MapView.Droid;
+using Brimeto.Solvarix.Mathematics;
+
+namespace Brimeto.Solvarix.Application.Droid
+{
+    internal partial class MapViewFragment
+    {
+        // Engine and map handlers the fragment subscribes in OnResume/CreateMapView and drops in OnPause.
+
+        public bool StartShowMapViewAgain
+        {
+            get => _iMapView?.ShowMapViewAgain ?? false;
+            set { if (_iMapView != null) _iMapView.ShowMapViewAgain = value; }
+        }
+
+        private void SouthAzimuth(bool southAzimuth)
+        {
+            if (_iMapView != null) _iMapView.SouthAzimuth = southAzimuth;
+        }
+
+        /// <summary>
+        /// Hands the WMS settings kept in the store to the map. When the map asked for them itself
+        /// (fromMap) it renders on its own; otherwise the backgrounds are reloaded with the new source.
+        /// </summary>
+        public void SetCurrentWMSParameter(bool fromMap)
+        {
+            if (_iMapView == null) return;
+            var layer = _iMapView.CurrentLayer;
+            _iMapView.SetCurrentWMSParameter(_store.WMSConfigSource, layer?.Format ?? string.Empty, _store.WMSConfigCRS,
+                _store.WMSConfigLayer, layer?.Style ?? string.Empty, _store.WMSConfigVersion);
+            if (!fromMap)
+                _iMapView.ReloadMapBackgrounds(true, false);
+        }
+
+        private void RedrawAllGraphicsEvent(object sender, RedrawMapEventArgs e)
+        {
+            _iMapView?.RedrawMap(e.redrawMode);
+        }
+
+        // The engine sends the node flag in a_bool and the node or graphic index in an_int.
+        private void RedrawSpecificGraphicsEvent(object sender, MultiPurposeEventArgs e)
+        {
+            _iMapView?.RedrawSpecificElement(e.a_bool, e.an_int, true);
+        }
+
+        private void RenderFocusGraphicEvent(object sender, MultiPurposeEventArgs e)
+        {
+            if (_iMapView == null) return;
+            _iMapView.DrawFocusGraphicElements = e.a_bool;
+            _iMapView.Render = true;
+        }
+
+        private void RenderConstructionGraphicEvent(object sender, MultiPurposeEventArgs e)
+        {
+            if (_iMapView == null) return;
+            _iMapView.DrawConstructionGraphicElements = e.a_bool;
+            _iMapView.Render = true;
+        }
+
+        private void OnZoomIn(object sender, SendCoordsEventArgs e)
+        {
+            if (_iMapView == null || e == null) return;
+            MapView.Core.GeographicBoundingBox box = null;
+            foreach (var c in e.list)
+                AddToBox(ref box, c);
+            if (box != null)
+                _iMapView.ZoomInToBoundingBox(box);
+        }
+
+        /// <summary>
+        /// Flashes the graphics in _highlightGraphics a few times once the map asks for it.
+        /// </summary>
+        private void OnStartHighLightGraphics(object sender, SolvarixRenderEventArgs e)
+        {
+            if (_highlightGraphics == null || _highlightGraphics.Count == 0) return;
+            _highlightCounter = 0;
+            _highlightFlash = false;
+            if (_highlightTimer == null)
+            {
+                _highlightTimer = new System.Timers.Timer(HighlightInterval);
+                _highlightTimer.Elapsed += HighlightTimerOnElapsed;
+            }
+            _highlightTimer.Enabled = true;
+        }
+
+        private const int HighlightInterval = 400;
+        private const int HighlightFlashes = 6;
+
+        private void HighlightTimerOnElapsed(object sender, ElapsedEventArgs e)
+        {
+            var graphics = _highlightGraphics;
+            if (graphics == null || _iMapView == null)
+            {
+                if (_highlightTimer != null) _highlightTimer.Enabled = false;
+                return;
+            }
+            _highlightFlash = !_highlightFlash;
+            _highlightCounter++;
+            bool last = _highlightCounter >= HighlightFlashes;
+            foreach (var id in graphics)
+            {
+                if (_highlightNodes)
+                    _iMapView.RedrawSpecificElement(true, id, false);
+                else
+                    _iMapView.DrawOneGraphic(id, _highlightFlash && !last);
+            }
+            _iMapView.Render = true;
+            if (last && _highlightTimer != null)
+                _highlightTimer.Enabled = false;
+        }
+
+        /// <summary>
+        /// Without a GeoIP position the map starts at the centre of the surveyed coordinate system's area.
+        /// </summary>
+        private void SetDefaultMapLatLon()
+        {
+            var system = DependencyManager.Get<IGNSSSettingManager>()?.Survey_SystemSelected;
+            if (string.IsNullOrEmpty(system) || !system.Contains(",")) return;
+            var crsFilter = new CRSFilter();
+            crsFilter.LoadBoundingBoxes(_folderProvider.FixedDir);
+            crsFilter.SetDefaultMapLatLon(new CoordinateSystem.SystemIdentity(system).SystemId);
+        }
+
+        /// <summary>
+        /// The screen search radius in pixels: half the snap circle, which the snap setting gives in dp.
+        /// </summary>
+        private double CalculatePixelForScreenSearchRadius()
+        {
+            return MapViewHelper.DpToPx(SnapMode, Activity) / 2.0;
+        }
+
+        private void CRSDialogAfterExceptionHandler(object sender, EventArgs e)
+        {
+            var activity = Activity;
+            activity?.RunOnUiThread(() =>
+            {
+                var transaction = activity.SupportFragmentManager.BeginTransaction();
+                new CoordinateSystemTglDialog().Show(transaction, "CRS_Chooser");
+            });
+        }
+
+        private int CalculateNewZoomlevelToZoomIn(List<int> nodeIndexList)
+        {
+            var box = BoxOfNodes(nodeIndexList);
+            return box == null ? -1 : _iMapView.GetBestFitZoomLevelOfBoundingBox(box);
+        }
+
+        private void ZoomInBoundingBox(List<int> nodeIndexList)
+        {
+            var box = BoxOfNodes(nodeIndexList);
+            if (box != null)
+                _iMapView.ZoomInToBoundingBox(box);
+        }
+
+        private MapView.Core.GeographicBoundingBox BoxOfNodes(List<int> nodeIndexList)
+        {
+            MapView.Core.GeographicBoundingBox box = null;
+            foreach (var nodeIndex in nodeIndexList)
+                AddToBox(ref box, _store.coordAtIndex(nodeIndex));
+            return box;
+        }
+
+        // Local coordinates are taken to WGS84 (radians) and added to the box in degrees.
+        private void AddToBox(ref MapView.Core.GeographicBoundingBox box, coord c)
+        {
+            var wgs = _intaface.CoordinateSystem.DeriveWGS84FromCoord(c);
+            double lat = SolvarixUnits.RadiansToDegrees(wgs.lat), lon = SolvarixUnits.RadiansToDegrees(wgs.lon);
+            if (box == null)
+                box = new MapView.Core.GeographicBoundingBox(lat, lon);
+            else
+                box.Add(lat, lon);
+        }
+    }
+}
