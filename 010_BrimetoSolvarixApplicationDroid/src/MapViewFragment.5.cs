@@ -194,6 +194,12 @@ namespace Brimeto.Solvarix.Application.Droid
                 return;
             }
 
+            if (iFeatureExtendReq)
+            {
+                _iMapView_OniFeatExtTap(e.WorldCoord, e.SearchRadius, _iMapView.PixelsPerMeter);
+                return;
+            }
+
             var infoMode = Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.Info;
             OnSnapPoints(new MapSnapPointEventArgs(_iMapView, e.WorldCoord, e.SearchRadius, _iMapView.PixelsPerMeter,
                 infoMode, (int)GIS_FindGraphicsMode.mode_Read_ExistingGIS));

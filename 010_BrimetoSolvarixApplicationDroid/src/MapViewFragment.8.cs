@@ -179,5 +179,88 @@ namespace Brimeto.Solvarix.Application.Droid
             else
                 box.Add(lat, lon);
         }
+            /// <summary>
+        /// Snaps the node picked in the selection bar, as a single hit of the snap search does: it is
+        /// marked on the map, handed to iFeature when no tool or context menu waits for it, and sent on.
+        /// </summary>
+        public bool SnapCurrentPoint(int nodeIndex, bool inModal)
+        {
+            if (_iMapView == null || nodeIndex < 0) return false;
+            var nodeIndexList = new List<int> { nodeIndex };
+            var searchCoordinates = new List<coord> { _store.coordAtIndex(nodeIndex) };
+            var mapPoints = new List<MapView.Core.Coordinate>();
+            DrawingHelper.Instance.ConvertPointsToMapPoints(_store, nodeIndexList, ref mapPoints);
+            if (mapPoints.Count == 0) return false;
+            _iMapView.SetSnappedPoints(mapPoints, SnapRenderMode.Default);
+            if (!inModal && !_intaface.ContextMenuActive)
+                _intaface.EscodeWorker.NodeIndexEventHandler(nodeIndex);
+            _intaface.SendCoordinates(ref searchCoordinates, ref nodeIndexList, MessageID);
+            return true;
+        }
+
+        public void FinishSnapPoints()
+        {
+            _currentSnappedPoints?.Clear();
+            _pickNodeFromListActive = false;
+            _intaface.SnapPointsOverSelectionBar = false;
+            if (_iMapView == null) return;
+            _iMapView.ClearSnappedPoints();
+            _iMapView.ResetLastZoomInForSnapPoints();
+        }
+
+        /// <summary>
+        /// Redraws the temporary drawing: the last saved graphic and the last placed node
+        /// (LatestNodeIndex), cleared first when withClear.
+        /// </summary>
+        public void RefreshAllTemporaryData(bool withClear, bool render)
+        {
+            _drawing = StoreDrawing.Instance(_iMapView, Activity);
+            if (withClear) _drawing.REAClearTemp();
+            _drawing.RenderLastSavedGraphicElement(true);
+            _drawing.RenderLastNodePlaced(withClear);
+            if (render && _iMapView != null) _iMapView.Render = true;
+        }
+
+        public List<int> GetMapViewSize()
+        {
+            if (_iMapView == null) return null;
+            return new List<int> { _iMapView.Width, _iMapView.Height };
+        }
+
+        // In iFeature extend mode a tap on the map goes to the extend process instead of the snap search.
+        public void SetMapDataForIFeature(int queryGISmode)
+        {
+            iFeatureExtendReq = true;
+            QueryGISmode = queryGISmode;
+            _iMapView?.ClearSnappedPoints();
+        }
+
+        public void DisableSnapAndFreeNodeMode()
+        {
+            iFeatureExtendReq = false;
+            QueryGISmode = 0;
+            _iMapView?.ClearSnappedPoints();
+        }
+
+        public void UpdateCurrentStakeoutMapCenter(MapView.Core.Coordinate center, coord position)
+        {
+            if (_iMapView == null || center == null || !center.IsValid()) return;
+            if (_iMapView.UpdateCenterStakeoutPoint(center, true))
+                _iMapView.Render = true;
+        }
+
+        /// <summary>
+        /// Ends the stakeout drawing and returns the zoom saved for stakeout, so the next stakeout
+        /// can start from it; with zoomBack the map returns to the zoom it had before.
+        /// </summary>
+        public int CleanUpStakeoutInMap(bool zoomBack)
+        {
+            if (_iMapView == null) return 0;
+            int zoom = _iMapView.LastSavedStakeZoom;
+            _iMapView.StakeoutActivated = false;
+            if (zoomBack) _iMapView.ZoomStakeLast();
+            _iMapView.RedrawMap(RedrawMapMode.FinishStakeout);
+            return zoom;
+        }
     }
 }
