@@ -262,5 +262,33 @@ namespace Brimeto.Solvarix.Application.Droid
             _iMapView.RedrawMap(RedrawMapMode.FinishStakeout);
             return zoom;
         }
+            /// <summary>
+        /// Writes the device's battery level (from the sticky battery broadcast) to the diagnostics.
+        /// </summary>
+        private void BatteryStatus()
+        {
+            var battery = Activity?.RegisterReceiver(null, new Android.Content.IntentFilter(Android.Content.Intent.ActionBatteryChanged));
+            if (battery == null) return;
+            int level = battery.GetIntExtra("level", -1), scale = battery.GetIntExtra("scale", -1);
+            if (level < 0 || scale <= 0) return;
+            _diagnostics.CommonDiagnostics("Battery", (level * 100 / scale) + " %", IDiagnostics.Types.DiagnosticsLevel.Info);
+        }
+
+        private void OnOfflineMapDownload(object sender, OfflineMapDownloadEventArgs e)
+        {
+            // The download entry lives in the options menu; asking for it rebuilds the menu.
+            if (e?.Type == OfflineMapDownloadEventArgsType.DISPLAY_MENU)
+                _mainActivity?.InvalidateOptionsMenu();
+        }
+    }
+
+    internal enum OfflineMapDownloadEventArgsType
+    {
+        DISPLAY_MENU
+    }
+
+    internal class OfflineMapDownloadEventArgs : EventArgs
+    {
+        public OfflineMapDownloadEventArgsType Type { get; set; }
     }
 }
