@@ -195,6 +195,34 @@ namespace Brimeto.Solvarix.Application.Droid
             SetProgressControlsVisibility(ViewStates.Gone);
         }
 
+        // The layer, projection and style choices only mean something once a server's capabilities are loaded.
+        private void SetWMSControlsVisibility(ViewStates viewState)
+        {
+            if (mainView == null)
+                return;
+            foreach (int id in new[] { Resource.Id.valueRasterLayer, Resource.Id.valueProjection, Resource.Id.rasterStyle })
+            {
+                View view = mainView.FindViewById(id);
+                if (view != null)
+                    view.Visibility = viewState;
+            }
+        }
+
+        /// <summary>
+        /// Forgets the loaded capabilities and every choice made from them.
+        /// </summary>
+        private void ClearWMSManagement()
+        {
+            capabilities = null;
+            wmsRasterLayers = null;
+            wmsRasterLaName.Clear();
+            valueCRS = null;
+            valueStyleRasterLayers.Clear();
+            selectedStyle = string.Empty;
+            selectWMS = -1;
+            selectProjectionWMS = -1;
+        }
+
         private void ShowValuesProgressControls()
         {
             SetProgressControlsVisibility(ViewStates.Visible);

@@ -329,6 +329,15 @@ public class WMSCapabilities
 		return wMSCapabilities;
 	}
 
+	/// <summary>
+	/// Asks the server at url for its capabilities; null when the request or parsing fails.
+	/// </summary>
+	public static WMSCapabilities GetWMSCapability(string url, ICredentials credentials)
+	{
+		WMSCapabilities wMSCapabilities = new WMSCapabilities();
+		return wMSCapabilities.GetCapabilities(CreateCapabiltiesRequest(url), credentials) ? wMSCapabilities : null;
+	}
+
 	public static string CreateCapabiltiesRequest(string url)
 	{
 		StringBuilder stringBuilder = new(url);
