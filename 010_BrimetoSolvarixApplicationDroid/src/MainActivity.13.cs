@@ -224,7 +224,7 @@ namespace Brimeto.Solvarix.Application.Droid
         private void DeleteNodes()
         {
             // The list is cleared after removal so that the same nodes are not deleted twice.
-            RemoveNodes(DeleteNodeIdList);
+            _intaface.Store.RemoveNodes(DeleteNodeIdList);
             DeleteNodeIdList = null;
         }
 

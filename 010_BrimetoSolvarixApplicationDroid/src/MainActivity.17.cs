@@ -107,9 +107,9 @@ namespace Brimeto.Solvarix.Application.Droid
         private bool _isRunning;
         private readonly List<int> _currentMain = new List<int>();
 
-        private M_buttonbarfunc[] _mainHomeSet;
+        private M_buttonbarfunc[] _mainHomeSet = new M_buttonbarfunc[Model.Instance.ApplicationManager.maxMainButtons];
         private M_buttonbarfunc[] _mainHome123Set;
-        private M_buttonbarfunc[] _mainCollectSet;
+        private M_buttonbarfunc[] _mainCollectSet = new M_buttonbarfunc[Model.Instance.ApplicationManager.maxMainButtons];
 
         public MainActivity()
         {

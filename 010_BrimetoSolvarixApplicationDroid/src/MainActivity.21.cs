@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
+using Brimeto.Solvarix.Core.Base.ButtonBar;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Android.Views;
 using AndroidX.Fragment.App;
 using Brimeto.Solvarix.Application.Droid.Fragments;
@@ -120,5 +125,117 @@ namespace Brimeto.Solvarix.Application.Droid
             SetMainButtonImages();
         }
         #endregion
+            #region Save and exit
+        /// <summary>
+        /// Saves and leaves the project: the map first writes its thumbnail, after which
+        /// LeaveAfterThumbnail saves and shows the project list; without a map it goes on at once.
+        /// </summary>
+        internal void SaveAndExitProject()
+        {
+            var map = MapContainer;
+            if (map != null)
+                map.Thumbnail();
+            else
+                LeaveAfterThumbnail();
+        }
+
+        /// <summary>
+        /// After the GIS record of the graphic that ended a feature is entered, the feature-end
+        /// choice made before (finish) is carried out, and the choice is cleared.
+        /// </summary>
+        private void CanSaveAndExitProject(int graphicId)
+        {
+            var worker = _intaface.EscodeWorker;
+            if (worker.FeatureEndGraphicID != graphicId)
+                return;
+            bool finish = worker.FeatureEndCallback == IFeatureEndCallback.finish;
+            worker.ResetIFeatureEndAutoFields();
+            if (finish)
+                SaveAndExitProject();
+        }
+        #endregion
+
+        // Hides or shows the main button bar.
+        private void MainControlsVisibility(bool visible)
+        {
+            foreach (var container in MainButtonContainers)
+            {
+                if (container != null)
+                    container.Visibility = visible ? ViewStates.Visible : ViewStates.Gone;
+            }
+        }
+
+        public partial class MainActivityHelper
+        {
+            // The enabled state of each main button, kept while all are disabled.
+            private readonly bool[] enabledStore = new bool[12];
+
+            private void StartReplaceEditFunction()
+            {
+                _intaface.respond_menu_replacegraphic();
+            }
+
+            /// <summary>
+            /// Fills the home, home-123 and collect button sets from the button bar configuration
+            /// (defaults, or the positions the user saved).
+            /// </summary>
+            private void populateButtonList()
+            {
+                int max = Model.Instance.ApplicationManager.maxMainButtons;
+                _activity._mainHomeSet = ButtonSet(_buttonBarFactory.LoadConfigurableButtons(), max);
+                _activity._mainCollectSet = ButtonSet(_buttonBarFactory.LoadConfigurableButtons(M_buttonbarfunc.mbf_SurveyNewPoint), max);
+                // The numbered home bar differs only in its survey button.
+                _activity._mainHome123Set = (M_buttonbarfunc[])_activity._mainHomeSet.Clone();
+                for (int i = 0; i < max; i++)
+                {
+                    if (_activity._mainHome123Set[i] == M_buttonbarfunc.mbf_SurveyNewPoint)
+                        _activity._mainHome123Set[i] = M_buttonbarfunc.mbf_SurveyNewPointNumbered;
+                }
+            }
+
+            private static M_buttonbarfunc[] ButtonSet(List<ButtonConfigurationModel> buttons, int max)
+            {
+                var set = new M_buttonbarfunc[max];
+                for (int i = 0; i < max; i++)
+                    set[i] = M_buttonbarfunc.mbf_Undefined;
+                if (buttons == null)
+                    return set;
+                foreach (var button in buttons)
+                {
+                    if (button.Postition >= 0 && button.Postition < max)
+                        set[button.Postition] = button.MButtonBarFunction;
+                }
+                return set;
+            }
+
+            private void populateCollectList()
+            {
+                M_buttonbarfunc[] bfunc = _activity._mainCollectSet;
+                for (int i = 0; i < bfunc.Length; i++)
+                {
+                    _activity.MainCollect.Add(new MainButtonContent(bfunc[i], false));
+                }
+            }
+
+            /// <summary>
+            /// Shows the receiver's battery levels in the battery notification; without a running
+            /// receiver the notification is taken away.
+            /// </summary>
+            private void UpdateBatteryDisplayAction()
+            {
+                int battery1 = GetGNSSBatteryPercent(1);
+                int battery2 = GetGNSSBatteryPercent(2);
+#pragma warning disable CS0618
+                if (battery1 < 0 && battery2 < 0)
+                {
+                    NotificationRemove(notifyType.gnssBattery);
+                    return;
+                }
+                string title = _activity.Resources.GetString(Resource.String.GNSSBatteryLevel);
+                string levels = battery1 + " %" + (battery2 >= 0 ? " / " + battery2 + " %" : "");
+                Notify(notifyType.gnssBattery, title, levels, title + ": " + levels);
+#pragma warning restore CS0618
+            }
+        }
     }
 }
