@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Android.App;
 using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
 using Brimeto.Solvarix.Core.Base.ButtonBar;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Android.Views;
-using AndroidX.Fragment.App;
+using Fragment = AndroidX.Fragment.App.Fragment;
 using Brimeto.Solvarix.Application.Droid.Fragments;
 using Brimeto.Solvarix.Application.GUI.Droid;
+using Brimeto.Solvarix.Application.GUI.Droid.Controls;
 
 namespace Brimeto.Solvarix.Application.Droid
 {
@@ -165,10 +168,42 @@ namespace Brimeto.Solvarix.Application.Droid
             }
         }
 
+        private SolvarixButton NavigateOffsetButton
+        {
+            get { return MainButtons?.FirstOrDefault(b => b != null && b.ButtonFunction == M_buttonbarfunc.NAVIGATE_OFFSET); }
+        }
+
+        private SolvarixButton NavigateDistanceButton
+        {
+            get { return MainButtons?.FirstOrDefault(b => b != null && b.ButtonFunction == M_buttonbarfunc.NAVIGATE_DISTANCE); }
+        }
+
+        /// <summary>
+        /// A plain message box with an OK button; cancelable says whether it may be dismissed
+        /// without pressing it.
+        /// </summary>
+        private void ShowAlertDialog(string title, string message, bool cancelable)
+        {
+            var builder = new AlertDialog.Builder(this);
+            builder.SetTitle(title);
+            builder.SetMessage(message);
+            builder.SetCancelable(cancelable);
+            builder.SetPositiveButton(GetString(Resource.String.ok), (s, e) => { });
+            ConnectControlHelper.AlertDialogTitleDividerHelper(builder.Show());
+        }
+
         public partial class MainActivityHelper
         {
             // The enabled state of each main button, kept while all are disabled.
             private readonly bool[] enabledStore = new bool[12];
+
+            // The button images are drawables named by the button bar configuration; null when
+            // the app has none of that name.
+            private Android.Graphics.Drawables.Drawable BIS_GetImageFromNameIfAvailable(string imageName)
+            {
+                int id = _activity.Resources.GetIdentifier(imageName, "drawable", _activity.PackageName);
+                return id == 0 ? null : AndroidX.Core.Content.ContextCompat.GetDrawable(_activity, id);
+            }
 
             private void StartReplaceEditFunction()
             {

@@ -134,6 +134,7 @@ namespace Android.App
 		public virtual void InvalidateOptionsMenu () { }
 		public virtual void RegisterForContextMenu (View view) { }
 		public virtual void UnregisterForContextMenu (View view) { }
+		public virtual void OpenContextMenu (View view) { }
 		public virtual void OpenOptionsMenu () { }
 		public virtual void CloseOptionsMenu () { }
 		public virtual void OverridePendingTransition (int enterAnim, int exitAnim) { }
