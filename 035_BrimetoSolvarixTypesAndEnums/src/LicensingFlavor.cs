@@ -24,5 +24,7 @@ namespace Brimeto.Solvarix.TypesAndEnums
         Team,
         // Read by the app (010) under these names, which stood under no name here.
         NotSubscribed = 8,
+        MachineControl,
+        Dual,
     }
 }

@@ -38,7 +38,17 @@ namespace Brimeto.OBVANEX.Elements
 		public NumericFormat NumberType { get; set; }
 		public double RangeFrom { get; set; } = double.MinValue;
 		public double RangeTo { get; set; } = double.MaxValue;
-		public bool SaveValueToHistory { get; set; }
+		/// <summary>Puts the value as text at the head of PredictionList, the values offered while typing.</summary>
+		public void SaveValueToHistory ()
+		{
+			string value = StringValue;
+			if (string.IsNullOrEmpty (value))
+				return;
+			var history = new List<string> (PredictionList ?? new List<string> ());
+			history.Remove (value);
+			history.Insert (0, value);
+			PredictionList = history;
+		}
 		public bool IsNumeric => EntryType == Type.Numeric || EntryType == Type.Double || EntryType == Type.Number || EntryType == Type.numeric1;
 
 		/// <summary>Text being typed, not yet the value.</summary>

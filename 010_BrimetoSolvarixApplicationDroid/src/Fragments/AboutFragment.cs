@@ -76,8 +76,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     // licence name (line 1) and expiry text (line 2); a MachineControlV1 entry
                     // sets line 3. If several match, later entries overwrite earlier text.
                     using (var translateLicense = (from l in brimetoLicensing.LicenseInfos
-                                                   where l.Type == LicenseTypes.EdtV2
-                                                    || l.Type == LicenseTypes.MachineControlV1
+                                                   where l.Type == LicenseTypes.Solvarix
+                                                    || l.Type == LicenseTypes.Product
                                                    select l).GetEnumerator())
                     {
                         // The loop stops after the first licence whose state is neither full,
@@ -85,7 +85,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         // active" on line 2, so licences after it cannot overwrite that message.
                         while (translateLicense.MoveNext() && shouldUpdate)
                         {
-                            if (translateLicense.Current.Type == LicenseTypes.EdtV2)
+                            if (translateLicense.Current.Type == LicenseTypes.Solvarix)
                             {
                                 licLine1 = translateLicense.Current.LicenseName;
                                 if (!string.IsNullOrEmpty(translateLicense.Current.SourceType))
@@ -100,8 +100,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             }
                             switch (translateLicense.Current.SubscriptionState)
                             {
-                                case SubscriptionStates.FullAccess:
-                                    if (translateLicense.Current.Type == LicenseTypes.EdtV2)
+                                case SubscriptionStates.Valid:
+                                    if (translateLicense.Current.Type == LicenseTypes.Solvarix)
                                     {
                                         licLine2 = Resources.GetString(Resource.String.licenseValidUntil);
                                     }
@@ -113,9 +113,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                                     }
                                     break;
 
-                                case SubscriptionStates.ReadOnlyAccess:
-                                case SubscriptionStates.Evaluation:
-                                    if (translateLicense.Current.Type == LicenseTypes.EdtV2)
+                                case SubscriptionStates.Expired:
+                                case SubscriptionStates.TrialActive:
+                                    if (translateLicense.Current.Type == LicenseTypes.Solvarix)
                                     {
                                         // Read-only and evaluation both show the days left, e.g.
                                         // 12 gives ": 12 day(s)".

@@ -113,6 +113,21 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             return dimensionOptions;
         }
 
+        /// <summary>
+        /// The largest power of two that keeps both stored sides at least as large as requested.
+        /// </summary>
+        private static int CalculateInSampleSize(BitmapFactory.Options o, int reqWidth, int reqHeight)
+        {
+            int inSampleSize = 1;
+            int halfHeight = o.OutHeight / 2;
+            int halfWidth = o.OutWidth / 2;
+            while (halfHeight / inSampleSize >= reqHeight && halfWidth / inSampleSize >= reqWidth)
+            {
+                inSampleSize *= 2;
+            }
+            return inSampleSize;
+        }
+
         private Bitmap DecodeImage(Android.Content.Res.Resources r, int id, BitmapFactory.Options o, int reqWidth, int reqHeight)
         {
             // The sample size is taken from the bounds just read, so it must be set before

@@ -98,9 +98,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         private void GNSSQualityClick(object sender, EventArgs e)
         {
-            // In ZalmeVik mode, quality, collection mode and CRS are blocked unless admin mode is
+            // In VeKosNrw mode, quality, collection mode and CRS are blocked unless admin mode is
             // on. RTK and receiver settings are always allowed.
-            if (this.solvarix.IsInZalmeVik() && !this.solvarix.IsInZalmeVikAdminMode())
+            if (this.solvarix.IsInVeKosNrw() && !this.solvarix.IsInVeKosNrwAdminMode())
             {
                 this.solvarix.SendShowNotSupportedMessage();
                 return;
@@ -110,7 +110,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         private void GNSSCollectionModeClick(object sender, EventArgs e)
         {
-            if (this.solvarix.IsInZalmeVik() && !this.solvarix.IsInZalmeVikAdminMode())
+            if (this.solvarix.IsInVeKosNrw() && !this.solvarix.IsInVeKosNrwAdminMode())
             {
                 this.solvarix.SendShowNotSupportedMessage();
                 return;
@@ -125,7 +125,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         private void GNSSCRSClick(object sender, EventArgs e)
         {
-            if (this.solvarix.IsInZalmeVik() && !this.solvarix.IsInZalmeVikAdminMode())
+            if (this.solvarix.IsInVeKosNrw() && !this.solvarix.IsInVeKosNrwAdminMode())
             {
                 this.solvarix.SendShowNotSupportedMessage();
                 return;

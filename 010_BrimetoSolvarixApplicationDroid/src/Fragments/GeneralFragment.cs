@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				if (buttonFunctionsButton != null)
 				{
 					buttonFunctionsButton.ButtonFunction = M_buttonbarfunc.settings;
-					buttonFunctionsButton.Click += g;
+					buttonFunctionsButton.Click += ShowButtonBarConfiguration;
 				}
 				updateDataButton = view.FindViewById<SolvarixButton>(Resource.Id.General_BTN_UpdateData);
 				if (updateDataButton != null)

@@ -37,6 +37,25 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             get => Path.Combine(folderProvider.CameraCalibrationDir, calibrationFileName + "_TDC650.xml");
         }
 
+        /// <summary>
+        /// The calibration file for the rover in use: the TDC150/SP20 and TDC650/SP30 pairings
+        /// (BrimetoControllerType) have their own file, every other rover the default one.
+        /// </summary>
+        string GetCalibrationFilePath()
+        {
+            switch (gnssDriverModel.gps7_model)
+            {
+                case Brimeto.Solvarix.Storage.Core.Types.GpsModel.GarviRo_TDC150:
+                case Brimeto.Solvarix.Storage.Core.Types.GpsModel.GarviRo_20:
+                    return DefaultTdc150CalibrationFilePath;
+                case Brimeto.Solvarix.Storage.Core.Types.GpsModel.GarviRo_TDC650:
+                case Brimeto.Solvarix.Storage.Core.Types.GpsModel.GarviRo_30:
+                    return DefaultTdc650CalibrationFilePath;
+                default:
+                    return DefaultCalibrationFilePath;
+            }
+        }
+
         readonly IGNSSDriverModel gnssDriverModel;
         readonly IToastManager toastManager;
         readonly ISolvarix solvarix;

@@ -282,6 +282,99 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		{
 		}
 
+		/// <summary>
+		/// Serves the four buttons of the page by their function: back leaves without saving,
+		/// save writes the screen into the settings and leaves, diagnostics shows the logging rows
+		/// and the settings back button returns from them to the settings table.
+		/// </summary>
+		private void BackButton_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				switch (((SolvarixButton)sender).ButtonFunction)
+				{
+					case M_buttonbarfunc.Mb_SettingDiagnostics:
+						UpdateLogTypeStates(true);
+						return;
+					case M_buttonbarfunc.Mb_SettingExtBack:
+						UpdateLogTypeStates(false);
+						return;
+					case M_buttonbarfunc.Mb_SaveSettingsFragment:
+						SaveSettings();
+						// A changed Brimeto environment empties the caches and signs in anew;
+						// CleanupCache_Finished leaves the page once the cleanup is done.
+						if (db)
+						{
+							bn.BrimetoServicesDeploymentEnvironmentType = da;
+							ClearLocalClearTcfCache();
+							_ = LoginBrimetoIdentity();
+							ao.CleanUpCacheFinished += CleanupCache_Finished;
+							ao.CleanUpCache();
+							return;
+						}
+						break;
+				}
+				Activity?.OnBackPressed();
+			}
+			catch (Exception ex)
+			{
+				chy.CommonDiagnostics(ex);
+			}
+		}
+
+		/// <summary>
+		/// Writes the screen into the application manager, the logging configuration and, when
+		/// test settings are on, the test configuration, then saves them.
+		/// </summary>
+		private void SaveSettings()
+		{
+			var applicationManager = Model.Instance.ApplicationManager;
+			if (!(bo is null))
+			{
+				applicationManager.keepDisplayOn = bo.Checked;
+			}
+			applicationManager.useScrollThreshold = ce.Checked;
+			var scrollThreshold = cp.FirstOrDefault(p => p.Value == cb.SelectedItemPosition);
+			if (scrollThreshold.Key > 0)
+			{
+				applicationManager.mapScrollThreshold = scrollThreshold.Key;
+			}
+			applicationManager.TestConfig.AllowThumbnails = cy;
+			config.UpdateEntry("DiagnosticToAdress", cl.Text);
+
+			var loggingConfig = chy.LoggingConfig;
+			if (loggingConfig != null)
+			{
+				loggingConfig.Diagnostics = bx?.Checked ?? loggingConfig.Diagnostics;
+				loggingConfig.CommonLogging = bq?.Checked ?? loggingConfig.CommonLogging;
+				loggingConfig.GNSSLogging = br?.Checked ?? loggingConfig.GNSSLogging;
+				loggingConfig.TSLogging = bs?.Checked ?? loggingConfig.TSLogging;
+				loggingConfig.LaunchpadLogging = bt?.Checked ?? loggingConfig.LaunchpadLogging;
+				loggingConfig.RTKLogging = bu?.Checked ?? loggingConfig.RTKLogging;
+				loggingConfig.MapLogging = bv?.Checked ?? loggingConfig.MapLogging;
+				loggingConfig.MemoryLogging = bw?.Checked ?? loggingConfig.MemoryLogging;
+				ModelSerialiser.saveLoggingConfig();
+			}
+
+			if (applicationManager.testSettings)
+			{
+				FillTestSettings();
+			}
+			ModelSerialiser.Save(cic);
+		}
+
+		/// <summary>
+		/// Shows the controls only test settings use: the licensing type boxes and the two
+		/// environment spinners.
+		/// </summary>
+		private void ShowTestSettings()
+		{
+			ch.Visibility = ViewStates.Visible;
+			cj.Visibility = ViewStates.Visible;
+			ci.Visibility = ViewStates.Visible;
+			ck.Visibility = ViewStates.Visible;
+		}
+
 		private void UpdateTestSettingsState()
 		{
 			var cachedConfig = Model.Instance.ApplicationManager.TestConfig;
@@ -460,7 +553,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			// The configured state is reset before the coordinate system database is synced. The
 			// token comes from a new source that nothing here cancels.
 			TGLConfig.ResetConfigured();
-			await ao.CoordinateSystemDatabaseRepository.SyncCoordinateSystemDatabase(new System.Threading.CancellationTokenSource().Token);
+			await ao.CoordinateSystemDatabaseRepository.CheckAndUpdateCoordinateSystemDatabaseFile(new System.Threading.CancellationTokenSource().Token);
 		}
 
 		#region Visibilty of LogTypes

@@ -108,7 +108,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                 case GUI.Droid.Id.LoginOptions:
                     {
                         // ** Settings (Work Settings, Debug Settings and Account Info) **
-                        if (!_solvarix.IsInDraroVanNrw() || _solvarix.IsInDraroVanNrwAdminMode())
+                        if (!_solvarix.IsInVeKosNrw() || _solvarix.IsInVeKosNrwAdminMode())
                         {
                             if (_brimetoLicenseService.LicenseFlavor != LicensingFlavor.Team)
                             {
@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                             {
                                 // Team licence opens the settings dialog; its callback rebuilds
                                 // the menu so account changes show up in the header.
-                                dialogToShow = DialogType.Settings;
+                                dialogToShow = DialogType.UserAdministration;
                                 dialogCallback = OnSettingsClicked;
                             }
                         }
@@ -143,9 +143,9 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                 case GUI.Droid.Id.CloudProject:
                     {
                         // ** Cloud Project Selection **
-                        if (!_solvarix.IsInDraroVanNrw() || _solvarix.IsInDraroVanNrwAdminMode())
+                        if (!_solvarix.IsInVeKosNrw() || _solvarix.IsInVeKosNrwAdminMode())
                         {
-                            _navManager.ShowDialog(DialogType.Spinner);
+                            _navManager.ShowDialog(DialogType.Loading);
                             // Sync and download run on a worker thread so the click handler
                             // returns at once while the spinner shows; the drawer is closed from
                             // there too.
@@ -162,7 +162,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                 case GUI.Droid.Id.DataCollection:
                     {
                         // ** ACTIVE DATA COLLECTION (single point stakeout) **
-                        if (!_solvarix.IsInDraroVanNrw() || _solvarix.IsInDraroVanNrwAdminMode())
+                        if (!_solvarix.IsInVeKosNrw() || _solvarix.IsInVeKosNrwAdminMode())
                         {
                             navigateToPage = PageType.DataCollection;
                         }
@@ -269,7 +269,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                 return;
             }
 
-            _navManager.ShowSelectionDialog(DialogType.ChooseProject, projectsToChooseFrom, OnProjectSelected, "", "");
+            _navManager.ShowSelectionDialog(DialogType.ProjectDownload, projectsToChooseFrom, OnProjectSelected, "", "");
         }
 
         void OnProjectSelected(UploadOptionModel selectedProject)
@@ -288,7 +288,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
 
         async Task DownloadSelectedProject(UploadOptionModel projectToOpen)
         {
-            _navManager.ShowDialog(DialogType.Spinner);
+            _navManager.ShowDialog(DialogType.Loading);
             // Coordinate system files are fetched only after templates succeed; one failure marks
             // the whole download failed.
             bool downloaded = await _repositoryManager.DownloadTemplateFiles(projectToOpen, UpdateFilesDialog);
@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             // The cloud section appears only when online with a Team licence, so CloudProject can
             // be clicked only in that state.
             if (_brimetoLicenseService.LicenseFlavor == LicensingFlavor.Team
-                && _repositoryManager.ServiceModel.CloudMode == CloudMode.Online)
+                && _repositoryManager.ServiceModel.CloudMode == CloudMode.Connect)
             {
                 items.Add(ProjectNavDrawerSection.Create(Resources.GetString(Resource.String.cloudSection)));
 
