@@ -160,7 +160,7 @@ namespace Brimeto.Solvarix.Application.Droid
             }
             else
             {
-                GisDisplayActivity.Launch(this, GisEntryStatus.Create, gfxselection, GIStablename);
+                GisDisplayActivity.Launch(this, GisEntryStatus.AddGisToGraphic, gfxselection, GIStablename);
                 return;
             }
             // Runs only after an inline GIS entry, and only when a feature-end callback is set, so
@@ -184,12 +184,12 @@ namespace Brimeto.Solvarix.Application.Droid
             }
             // -1 is passed as the graphic id because an unfinished feature has no graphic yet.
             // Only the table name identifies the entry.
-            GisDisplayActivity.Launch(this, GisEntryStatus.Unfinished, -1, esc.GISname);
+            GisDisplayActivity.Launch(this, GisEntryStatus.AddGisToUnfinishedGraphic, -1, esc.GISname);
         }
 
         private void EditExistingGIS(int gfxselection)
         {
-            GisDisplayActivity.Launch(this, GisEntryStatus.Edit, gfxselection, null);
+            GisDisplayActivity.Launch(this, GisEntryStatus.EditGis, gfxselection, null);
         }
 
         private void SetupGisEntry(string tableName, int graphicId)

@@ -497,12 +497,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		AddGisToGraphic,
 		AddGisToUnfinishedGraphic,
 		EditGis,
-		// Read by the app (010) under these names: the same entry kinds (the GIS form compares them
-		// with the names above, 012 opens it with those).
-		Insert = AddGis,
-		Create = AddGisToGraphic,
-		Unfinished = AddGisToUnfinishedGraphic,
-		Edit = EditGis,
 		// Read by the app (010) for a form opened with no entry kind; below every kind the form loads.
 		NotDefined = -1,
 	}

@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
 
             // An insert uses a separate request code, so the opener can tell an added record apart
             // from an edit that may delete nodes.
-            if (gisEntryStatus == GisEntryStatus.Insert)
+            if (gisEntryStatus == GisEntryStatus.AddGis)
             {
                 activity.StartActivityForResult(intent, ADD_GIS_RECORD_REQUEST_CODE);
             }
