@@ -38,16 +38,12 @@ namespace Brimeto.OBVANEX.Elements
 		public NumericFormat NumberType { get; set; }
 		public double RangeFrom { get; set; } = double.MinValue;
 		public double RangeTo { get; set; } = double.MaxValue;
-		/// <summary>Puts the value as text at the head of PredictionList, the values offered while typing.</summary>
+		/// <summary>Keeps the value entered among the values offered while typing.</summary>
 		public void SaveValueToHistory ()
 		{
-			string value = StringValue;
-			if (string.IsNullOrEmpty (value))
-				return;
-			var history = new List<string> (PredictionList ?? new List<string> ());
-			history.Remove (value);
-			history.Insert (0, value);
-			PredictionList = history;
+			string text = StringValue;
+			if (!string.IsNullOrEmpty (text) && (PredictionList == null || !PredictionList.Contains (text)))
+				PredictionList = new List<string> (PredictionList ?? new List<string> ()) { text };
 		}
 		public bool IsNumeric => EntryType == Type.Numeric || EntryType == Type.Double || EntryType == Type.Number || EntryType == Type.numeric1;
 
