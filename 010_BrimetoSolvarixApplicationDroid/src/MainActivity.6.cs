@@ -12,6 +12,7 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.IDiagnostics.Types;
 using Brimeto.Solvarix.Mathematics;
 using Brimeto.Solvarix.ModelTransistion;
+using Constants = Brimeto.Solvarix.Core.Model.Constants;
 
 namespace Brimeto.Solvarix.Application.Droid
 {
@@ -278,7 +279,7 @@ namespace Brimeto.Solvarix.Application.Droid
             catch (Exception ex)
             {
                 // Failures are logged and swallowed, so the event source never sees an exception.
-                _diagnostics.CommonDiagnostics(ex, context: "");
+                _diagnostics.CommonDiagnostics(ex, message: "");
             }
 
             return;
@@ -307,7 +308,7 @@ namespace Brimeto.Solvarix.Application.Droid
             }
             catch (Exception ex)
             {
-                _diagnostics.CommonDiagnostics(ex, context: "");
+                _diagnostics.CommonDiagnostics(ex, message: "");
             }
         }
 
@@ -398,11 +399,11 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 if (extendfromStart)
                 {
-                    _toastManager.ShowToastShort("Found! Using end node", ToastType.Plain);
+                    _toastManager.ShowToastShort("Found! Using end node", ToastType.Default);
                 }
                 else
                 {
-                    _toastManager.ShowToastShort("Found! Using start node", ToastType.Plain);
+                    _toastManager.ShowToastShort("Found! Using start node", ToastType.Default);
                 }
                 // The extend starts only after a valid node index has been confirmed.
                 _intaface.EscodeWorker.ESCODE_StartExtend(intitialgraphicindex, endnode, extendfromStart);
@@ -424,7 +425,7 @@ namespace Brimeto.Solvarix.Application.Droid
             if (fe.a_string != null)
                 topMessage = fe.a_string;
 
-            var formateMessageType = ToastType.Debug;
+            var formateMessageType = ToastType.DEBUG;
             // The toast type falls back to Debug when o is not a ToastType.
             if (fe.o is ToastType)
                 formateMessageType = (ToastType)fe.o;
