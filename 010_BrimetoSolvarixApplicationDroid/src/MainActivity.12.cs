@@ -360,7 +360,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // Currentnumber has been set, so that action uses the accepted value.
             switch (id)
             {
-                case PointNumberAlertID.PointNumberWarning:
+                case PointNumberAlertID.FreeNode:
                     // For a free-node save, the data must be SolvarixSaveEventArgs. Any other data
                     // is logged as a failure and nothing is saved.
                     SolvarixSaveEventArgs solvarixSaveEventArgs = data as SolvarixSaveEventArgs;
@@ -371,29 +371,29 @@ namespace Brimeto.Solvarix.Application.Droid
                     }
                     _diagnostics.CommonDiagnostics(nameof(PointNumberAlert_Handler), "FreeNode casting exception", DiagnosticsLevel.Failure);
                     break;
-                case PointNumberAlertID.PointNumberWarning_GNSSSave:
+                case PointNumberAlertID.GNSS:
                     _intaface.ReactGNSSButton();
                     break;
                 case PointNumberAlertID.PointNumberWarning_OnFinishEnterData:
                     UpdatePointNumberFields();
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishEnterData2:
+                case PointNumberAlertID.EnterData:
                     // The 2 is passed to StoreEnterData for this second enter-data path.
                     _intaface.StoreEnterData(data, 2);
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishBilateration:
+                case PointNumberAlertID.Bilateration:
                     _intaface.StoreBilateration(data);
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishExtend:
+                case PointNumberAlertID.Extend:
                     _intaface.StoreExtend(data);
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishIOCnew:
+                case PointNumberAlertID.ChainAndOffset:
                     _intaface.StoreChainAndOffset(data);
                     break;
                 case PointNumberAlertID.PointNumberWarning_OnFinishSettings:
                     UpdatePointNumberFields();
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishXYOffset:
+                case PointNumberAlertID.Construction:
                     _intaface.StoreConstruction(data);
                     break;
             }

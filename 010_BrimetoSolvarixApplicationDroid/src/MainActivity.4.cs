@@ -135,7 +135,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // The stakeout display is reset only when a stakeout target is selected. Without a
             // position the focus is filled with an invalid coordinate and the result fields are
             // hidden, so stale distances are not shown.
-            if (Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.STAKE_OUT && _intaface.Stakeout.StakeOutTarget != -1)
+            if (Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.stakeoutGPS && _intaface.Stakeout.StakeOutTarget != -1)
             {
                 _intaface.RedrawMap(Brimeto.Solvarix.Core.Model.TypesAndEnums.RedrawMapMode.Pinch);
                 _intaface.FillFocusStakeOut(coord.Invalid);

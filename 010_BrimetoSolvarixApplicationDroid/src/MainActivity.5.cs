@@ -170,19 +170,19 @@ namespace Brimeto.Solvarix.Application.Droid
             var e = (PointNumberAlertID)dataEventArgs.sender;
             switch (e)
             {
-                case PointNumberAlertID.StoreEntryData:
+                case PointNumberAlertID.EnterData:
                     _intaface.StoreEnterData(dataEventArgs.data, 1);
                     break;
-                case PointNumberAlertID.StoreBilatData:
+                case PointNumberAlertID.Bilateration:
                     _intaface.StoreBilateration(dataEventArgs.data);
                     break;
-                case PointNumberAlertID.StoreExtendData:
+                case PointNumberAlertID.Extend:
                     _intaface.StoreExtend(dataEventArgs.data);
                     break;
-                case PointNumberAlertID.StoreChaOffData:
+                case PointNumberAlertID.ChainAndOffset:
                     _intaface.StoreChainAndOffset(dataEventArgs.data);
                     break;
-                case PointNumberAlertID.StoreCoStData:
+                case PointNumberAlertID.Construction:
                     _intaface.StoreConstruction(dataEventArgs.data);
                     break;
                 // StoreBlank only runs the check and stores nothing.

@@ -152,7 +152,7 @@ namespace Brimeto.Solvarix.Application.Droid
             _intaface.Stakeout.StakeOutEvent -= new EventHandler<StakeoutEventArgs>(StakeObjectStakeOutEvent);
             _intaface.Stakeout.StopAndCleanup(3);
             _intaface.UpdateStakeOutStage(StakeOutStage.StakeOutStage_NoSelection);
-            SetMainButtons(MainButtonMode.ButtonMode_StakeOut_GPR);
+            SetMainButtons(MainButtonMode.stakeoutGPS);
             // True selects satellite mode, matching the GPS button bar set just above.
             _intaface.Stakeout.SetMode(true);
             MainScrollPos = 0;
@@ -173,7 +173,7 @@ namespace Brimeto.Solvarix.Application.Droid
             _intaface.Stakeout.StakeOutEvent -= new EventHandler<StakeoutEventArgs>(StakeObjectStakeOutEvent);
             _intaface.Stakeout.StopAndCleanup(3);
             _intaface.UpdateStakeOutStage(StakeOutStage.StakeOutStage_NoSelection);
-            SetMainButtons(MainButtonMode.ButtonMode_StakeOut_TSMode);
+            SetMainButtons(MainButtonMode.stakeoutTS);
             // False selects total station mode, matching the TS button bar.
             _intaface.Stakeout.SetMode(false);
             MainScrollPos = 0;
@@ -209,7 +209,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 // A negative node index means no point was passed in, so the stage starts with no
                 // selection and the user picks a target.
                 _intaface.UpdateStakeOutStage(nodeindex >= 0 ? StakeOutStage.StakeOutStage_DealingWithStaffPointsInitialMisaligned : StakeOutStage.StakeOutStage_NoSelection);
-                SetMainButtons(MainButtonMode.ButtonMode_StakeOut_GPR);
+                SetMainButtons(MainButtonMode.stakeoutGPS);
                 _intaface.Stakeout.SetMode(GPS);
                 _intaface.Stakeout.VerifyMode = verifyMode;
                 _intaface.Stakeout.StakeOutEvent += new EventHandler<StakeoutEventArgs>(StakeObjectStakeOutEvent);
@@ -231,7 +231,7 @@ namespace Brimeto.Solvarix.Application.Droid
             else if (TS)
             {
                 _intaface.UpdateStakeOutStage(nodeindex >= 0 ? StakeOutStage.StakeOutStage_DealingWithStaffPointsInitialMisaligned : StakeOutStage.StakeOutStage_NoSelection);
-                SetMainButtons(MainButtonMode.ButtonMode_StakeOut_TSMode);
+                SetMainButtons(MainButtonMode.stakeoutTS);
                 _intaface.Stakeout.SetMode(false);
                 _intaface.Stakeout.StakeOutEvent += new EventHandler<StakeoutEventArgs>(StakeObjectStakeOutEvent);
                 MainScrollPos = 0;

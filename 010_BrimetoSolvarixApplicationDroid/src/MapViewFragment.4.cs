@@ -291,7 +291,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             // The user confirms the point number and code before any conversion; cancelling this
             // prompt saves nothing.
-            var result = _mainActivity.PointNumberAndCode(true, PointNumberAlertID.AddPoint, eventArgs);
+            var result = _mainActivity.PointNumberAndCode(true, PointNumberAlertID.FreeNode, eventArgs);
             if (!result)
                 return;
 

@@ -76,7 +76,7 @@ namespace Brimeto.Solvarix.Core.Base
         int num = -1;
         switch (Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode)
         {
-          case MainButtonMode.STAKE_OUT:
+          case MainButtonMode.stakeoutGPS:
           case MainButtonMode.VERIFY:
             // Without an active stake-out there is nowhere to store the point, so nothing is
             // stored, signalled or beeped.

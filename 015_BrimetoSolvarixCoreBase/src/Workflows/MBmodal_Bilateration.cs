@@ -356,13 +356,13 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 				if (Intface.EditFunctionWorker.SplitLineActive) {
 					BilaterationType bilaterationType =
 						new BilaterationType(third_coord, first_node_is, value1, second_node_is, value2, toggle_first_node_index, false);
-					Intface.SendPNRCodeCheck(PointNumberAlertID.BilatN, bilaterationType);
+					Intface.SendPNRCodeCheck(PointNumberAlertID.Bilateration, bilaterationType);
 				}
 			}
 			else {
 				BilaterationType bilaterationType =
 					new BilaterationType(third_coord, first_node_is, value1, second_node_is, value2, toggle_first_node_index, false);
-				Intface.SendPNRCodeCheck(PointNumberAlertID.BilatN, bilaterationType);
+				Intface.SendPNRCodeCheck(PointNumberAlertID.Bilateration, bilaterationType);
 			}
 		}
 

@@ -440,13 +440,13 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (true == _IGNSSDriver.BaseMode)
             {
                 Close(true);
-                Intface.SendPNRCodeCheck(Brimeto.Solvarix.Core.Model.TypesAndEnums.PointNumberAlertID.eEnterCoordinates, _cooTemp);
+                Intface.SendPNRCodeCheck(Brimeto.Solvarix.Core.Model.TypesAndEnums.PointNumberAlertID.EnterData, _cooTemp);
                 return;
             }
 
             // A normal entry records the point, then onCancel closes the modal and, when in base
             // mode, resumes base configuration.
-            Intface.SendPNRCodeCheck(Brimeto.Solvarix.Core.Model.TypesAndEnums.PointNumberAlertID.eEnterCoordinates, _cooTemp);
+            Intface.SendPNRCodeCheck(Brimeto.Solvarix.Core.Model.TypesAndEnums.PointNumberAlertID.EnterData, _cooTemp);
             onCancel();
         }
 

@@ -168,7 +168,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         private void _SendVisualParams()
         {
             List<M_buttonbarfunc> buts;
-            MainButtonMode setToMode = MainButtonMode.STAKE_OUT;
+            MainButtonMode setToMode = MainButtonMode.stakeoutGPS;
             EntryMode = setToMode;
 
             // Both layouts always hold exactly six entries, because all six are passed by index
@@ -180,7 +180,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             //send message
             buts = Intface.prepare_MB_List(functions[0], functions[1], functions[2], functions[3], functions[4], functions[5]);
-            MainModalEventArgs messa = new MainModalEventArgs() { message = "", buts = buts, latchme = M_buttonbarfunc.zero, topstripaction = false, restoremode = MainButtonMode.collect, submode = subMode, settomode = MainButtonMode.STAKE_OUT };
+            MainModalEventArgs messa = new MainModalEventArgs() { message = "", buts = buts, latchme = M_buttonbarfunc.zero, topstripaction = false, restoremode = MainButtonMode.collect, submode = subMode, settomode = MainButtonMode.stakeoutGPS };
 
             Intface.SendMainModalEvent(messa);
         }

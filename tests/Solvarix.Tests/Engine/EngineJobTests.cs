@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Core.Base;
+using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Tools.ConstructRec;
 using Column = Brimeto.Solvarix.Core.Base.Storage.PointManagement.PointManColumn;
 using Brimeto.Solvarix.Core.Cloud.Model;
@@ -347,7 +348,7 @@ namespace Solvarix.Tests.Engine
         {
             await CreateAndOpen();
             int target = _s.Store.EnsureNodeExistsAndSendIndex(new coord(100, 200, 10));
-            SolvarixModel.Instance.ApplicationManager.mainButtonMode = verify ? MainButtonMode.VERIFY : MainButtonMode.STAKE_OUT;
+            SolvarixModel.Instance.ApplicationManager.mainButtonMode = verify ? MainButtonMode.VERIFY : MainButtonMode.stakeoutGPS;
             _s.Stakeout.SetMode(true);
             _s.Stakeout.VerifyMode = verify;
             _s.Stakeout.StartWithIndex(target, true);
@@ -482,6 +483,8 @@ namespace Solvarix.Tests.Engine
             var saved = _s.Store.SaveAndCombine(Project, SaveSurveyCaller.LeaveAfterThumbnail, true, true);
 
             Assert.True(saved.SaveResult);
+            Assert.True(config.FindEntry(ConfigurationKeyEnum.MapShowCommentsInMap.ToString(), out string _));
+            Assert.False(config.inhibitsave);
             Assert.True(saved.Pack);
             Assert.False(File.Exists(Path.Combine(_folders.MySolvarixDir, Project + ".pdn")));
             Assert.False(File.Exists(Path.Combine(_folders.MySolvarixDir, Project + "_DATA.xml")));

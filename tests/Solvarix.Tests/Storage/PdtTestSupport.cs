@@ -58,7 +58,7 @@ namespace Solvarix.Tests.Storage
         public void tpdiagwrite(string s) { }
         public void tpdiagstart() { }
         public void DiagnosticsId(string userId) { }
-        public ILoggingConfig LoggingConfig => null;
+        public ILoggingConfig LoggingConfig { get; } = new Brimeto.Solvarix.Diagnostics.LoggingConfig();
         public DiagnosticsLevel DiagnosticsLevel { get; set; }
         public bool GNSSdiagstarted => false;
         public string DeviceName { get; set; }
