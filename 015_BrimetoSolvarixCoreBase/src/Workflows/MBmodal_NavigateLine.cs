@@ -241,6 +241,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (e.graphicindex >= 0)
             {
                 this._graphicIndex = e.graphicindex;
+                this._SelectCorridorGraphic(e.graphicindex);
                 return;
             }
 

@@ -507,6 +507,31 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task NavigateLine_J4_ATappedLineOpensNavigationAlongIt()
+        {
+            await CreateAndOpen();
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine });
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+            es.ESCODE_Add("FENCE");
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(0, 0, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(100, 0, 0));
+            es.ESCODE_EndClose(false);
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            MainModalEventArgs bar = null;
+            _s.MainModalStateEvent += (o, e) => bar = e;
+
+            _s.respond_menu_stakeout(M_buttonbarfunc.stakeout, new List<int> { 800, 600 }, false);
+            Assert.Equal(MainButtonMode.stakeoutGPS, bar.settomode);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigateline_corridorline_selected);
+            _s.SendCoordinates(new coord(50, 0, 0), 0, messageid.select_graphic);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigation_line_corridor);
+
+            Assert.Equal(M_buttonbarfunc.NAVIGATE_LINE_EXIT, bar.buts[0]);
+        }
+
+        [Fact]
         public async Task StakeoutLine_J3_StoresTheMeasuredPointOffTheLine()
         {
             await CreateAndOpen();
