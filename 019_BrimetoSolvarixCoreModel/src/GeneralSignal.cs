@@ -240,5 +240,10 @@ namespace Brimeto.Solvarix.Core.Model
         oRefreshPointEditorChoiceList = 435,
         oRefreshDisplaysRequestOptions = 436,
         postIDtoNodeindex = 437,
+        MenuRejectPoint = 438,
+        MGS_IMU_DEVICE_SELECTED = 439,
+        MGS_PREPARE_VRS = 440,
+        Stakeout_Cancel = 441,
+        CloseChildCanvas = 442,
     }
 }

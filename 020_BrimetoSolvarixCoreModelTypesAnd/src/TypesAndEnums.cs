@@ -846,7 +846,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         OnlyActiveUsed,
         INUSE_SV,
         ALMOST_USED_FOR_POS,
-        EMPTY
+        EMPTY,
+        // Counted by the app's skyplot (010) under these names, which stand under no name here.
+        ndicorrection,
+        wsm,
     }
 
     public enum selectatype

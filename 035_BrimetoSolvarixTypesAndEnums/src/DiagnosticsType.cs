@@ -20,6 +20,11 @@ namespace Brimeto.Solvarix.TypesAndEnums
         /// <summary>
         /// The send load backup is to receive large diagnostics.  
         /// </summary>
-        SendLoadBackup
+        SendLoadBackup,
+        // Read by the app (010) under these names, which stand under no name here.
+        App = 4,
+        Data = 5,
+        Dsp = 6,
+        Gnss = 7,
     }
 }

@@ -67,5 +67,7 @@ namespace Brimeto.Solvarix.TypesAndEnums
         SmartPhoneConsumerNTRIP,
         // Read by the app (010) under these names, which stood under no name here.
         DATAAQUISITIONLIC = 16,
+        RTKBaseV2 = 17,
+        RTKGo = 18,
     }
 }

@@ -38,6 +38,9 @@ namespace Brimeto.Solvarix.TypesAndEnums
 
         Active,
 
-        TrialActive
+        TrialActive,
+        // Read by the app (010) under these names, which stand under no name here.
+        ExpiredIn90Days = 8,
+        ExpiredIn60Days = 9,
     }
 }

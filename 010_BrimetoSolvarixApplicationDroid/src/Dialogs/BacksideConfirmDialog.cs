@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 Dialog.SetTitle(GetString(Resource.String.TPSDialog_StandPoint_Menu_Label));
             }
-            else if (operationMode == OperationMode.WorkFlow)
+            else if (operationMode == OperationMode.Backsight)
             {
                 Dialog.SetTitle(GetString(Resource.String.Heading_BacksightStation_Confirm));
             }

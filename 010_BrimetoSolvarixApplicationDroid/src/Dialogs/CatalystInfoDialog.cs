@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     ServiceStates serviceState = catalystUtilities.ServiceState; 
                     switch (serviceState)
                     {
-                        case ServiceStates.Connected:
+                        case ServiceStates.Installed:
                             rootView.FindViewById<TextView>(Resource.Id.catalystCompatibility).Text = Resources.GetString(Resource.String.CatalystServicesConnected);
 
                             rootView.FindViewById<ImageView>(Resource.Id.statusImage).SetImageResource(Resource.Drawable.status_successful);
@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                             servicesConnected = true;
                             break;
-                        case ServiceStates.InitError:
+                        case ServiceStates.NotInstalled:
                             rootView.FindViewById<TextView>(Resource.Id.catalystCompatibility).Text = Resources.GetString(Resource.String.CatalystServicesInitError);
                             break;
                         default:
@@ -105,13 +105,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                     switch (state)
                     {
-                        case HardwareAlertStates.Success:
+                        case HardwareAlertStates.Green:
                             rootView.FindViewById<ImageView>(Resource.Id.deviceSNCheckOK).SetImageResource(Resource.Drawable.status_successful);
                             antennaConnected = true;
                             break;
                         // Ignore counts as connected only when test settings are on; otherwise
                         // antennaConnected keeps its default of false.
-                        case HardwareAlertStates.Ignore:
+                        case HardwareAlertStates.Amber:
                             if (Core.Model.Model.Instance.ApplicationManager.testSettings)
                             {
                                 antennaConnected = true;
@@ -134,7 +134,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                 // Warnings and any other non-Error state count as compatible; on Error the text
                 // and icon keep their layout defaults.
-                if (catalystUtilities.IsHardwareCompatible(out string compatibility) != HardwareAlertStates.Error)
+                if (catalystUtilities.IsHardwareCompatible(out string compatibility) != HardwareAlertStates.Red)
                 {
                     rootView.FindViewById<TextView>(Resource.Id.deviceCompatibility).Text = compatibility;
                     rootView.FindViewById<ImageView>(Resource.Id.deviceCompatibilityCheckOK).SetImageResource(Resource.Drawable.status_successful);
@@ -252,12 +252,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     // unknown states leave it at its previous value.
                     switch (catalystUtilities.SubscriptionState)
                     {
-                        case SubscriptionStates.Subscription:
+                        case SubscriptionStates.Active:
                             rootView.FindViewById<TextView>(Resource.Id.licenseExpirationStatus).Text = resources.GetString(Resource.String.CatalystActive) + ", \n" + licensing.CatalystLicenseInfo.LicenseName;
                             rootView.FindViewById<ImageView>(Resource.Id.licenseExpirationCheckOK).SetImageResource(Resource.Drawable.status_successful);
                             licenseActive = true; break;
                         case SubscriptionStates.Expired:
-                        case SubscriptionStates.Expired1:
                             rootView.FindViewById<TextView>(Resource.Id.licenseExpirationStatus).Text = resources.GetString(Resource.String.CatalystLicenseExpired);
                             break;
                         case SubscriptionStates.ExpiredIn90Days:
@@ -289,6 +288,25 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     return;
                 }
             }
+        }
+
+        /// <summary>
+        /// Close, restart and help all close the dialog; restart hands back to the caller's
+        /// callback, which starts the connection again.
+        /// </summary>
+        private void DialogCancel_Click(object sender, EventArgs e)
+        {
+            var function = ((SolvarixButton)sender).ButtonFunction;
+            Dismiss();
+            if (function == M_buttonbarfunc.RESTARTCONNECTION)
+            {
+                closeCallback?.Invoke();
+            }
+        }
+
+        private void LicenseSubscribe_Click(object sender, EventArgs e)
+        {
+            Dismiss();
         }
 
         public override void ReferenceStrings()

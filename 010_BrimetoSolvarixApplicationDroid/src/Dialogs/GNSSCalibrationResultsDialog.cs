@@ -247,6 +247,26 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
 		}
 
+		// Export asks for the calibration name (SaveCalCallback stores it); continue and cancel
+		// answer the caller and close the dialog.
+		private void Button_Click(object sender, EventArgs e)
+		{
+			switch (((SolvarixButton)sender).ButtonFunction)
+			{
+				case M_buttonbarfunc.CalibrationResultExport3pt:
+					solvarix.KeypadTextHint(this.GetString(Brimeto.Solvarix.Application.Droid.Resource.String.KeypadHeaderSaveCalibration), "", "", this.SaveCalCallback);
+					return;
+				case M_buttonbarfunc.CalibrationResultUseForTransformation3pt:
+					returnCallback?.Invoke(Brimeto.Solvarix.Core.Model.TypesAndEnums.DialogResult.Yes, filepath);
+					break;
+				default:
+					returnCallback?.Invoke(Brimeto.Solvarix.Core.Model.TypesAndEnums.DialogResult.Cancel, null);
+					break;
+			}
+			returnCallback = null;
+			Dismiss();
+		}
+
 		// Callback for the save calibration name dialog
 		private void SaveCalCallback(DialogResult dlgres, object obj)
 		{

@@ -200,7 +200,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 								string rtkPrompt = ((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.additionalconfigparam) + " " + text;
 								if (solvarix.GNSSUnit != null)
 								{
-									solvarix.GNSSUnit.ShowRTKConfig(GPS_CorrectionMode._None, text, rtkPrompt);
+									solvarix.GNSSUnit.ShowRTKConfig(GPS_CorrectionMode.none, text, rtkPrompt);
 								}
 								// Mode 1 rebuilds the list and selects the entry whose name equals
 								// the prompt text, if there is one.

@@ -286,6 +286,17 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
         }
 
+        // OK stores the values and closes only when StoreValues succeeds; cancel closes without
+        // storing.
+        private void ButtonBar_Click(object sender, EventArgs e)
+        {
+            if (((SolvarixButton)sender).ButtonFunction == M_buttonbarfunc.bebok && !StoreValues())
+            {
+                return;
+            }
+            Dismiss();
+        }
+
         /// <summary>
         /// Every seek bar move overwrites the amber and green fields with the preset for that step,
         /// discarding values typed before moving it.

@@ -623,11 +623,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 switch (licensing.LicenseFlavor)
                 {
-                    case LicensingFlavor.Standard:
+                    case LicensingFlavor.freemium:
                         manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.android));
                         manufacturers.Add(gpsmanufacturer.android);
                         break;
-                    case LicensingFlavor.Advanced:
+                    case LicensingFlavor.subscription:
                         manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.android));
                         manufacturers.Add(gpsmanufacturer.android);
                         manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.brimeto));
@@ -1289,7 +1289,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 if (Gpsmanufacturer == gpsmanufacturer.brimeto && (LocalModel == GpsModel.EM100Receiver || LocalModel == GpsModel.CatalystLiteTSCapableWithClear5Comms) && solvarix.GNSSUnit != null && solvarix.GNSSUnit.CorrectionParams != null && (solvarix.GNSSUnit.CorrectionParams.CommonName.Equals("unset") || solvarix.GNSSUnit.CorrectionParams.mode == 0))
                 {
                     GPS_CorrCombined_params correctioninfo = new GPS_CorrCombined_params("Brimeto Correction Hub", GpsCorrectionMode.GPSCORRMODE_CORS_UNKNOWN);
-                    solvarix.GNSSUnit.ShowRTKConfig(GPS_CorrectionMode.GPSCORRMODE_CORS_UNKNOWN, correctioninfo, "Brimeto Correction Hub", "Brimeto Correction Hub");
+                    solvarix.GNSSUnit.ShowRTKConfig(GPS_CorrectionMode.BrimetoHub, correctioninfo, "Brimeto Correction Hub", "Brimeto Correction Hub");
                 }
                 result = true;
             }

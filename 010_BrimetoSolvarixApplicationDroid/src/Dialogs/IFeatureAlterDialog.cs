@@ -352,6 +352,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             _SetDialogTitle();
         }
 
+        // After a group change the code list is redrawn once on the UI thread, then the timer
+        // stops until the next group click.
+        void OnPageTimedEvent(object sender, System.Timers.ElapsedEventArgs e)
+        {
+            _pageTimer.Enabled = false;
+            Activity?.RunOnUiThread(() => _CodeListAdapter?.NotifyDataSetChanged());
+        }
+
         void OnListCodeItemLongClick(object sender, AdapterView.ItemLongClickEventArgs e)
         {
             // e.Position is the index of the selected item

@@ -627,7 +627,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
 
             // The progress dialog is shown before creation starts.
-            navigationManager.ShowDialog(DialogType.Progress, null, null, false, null, false);
+            navigationManager.ShowDialog(DialogType.ProjectCreationPending, null, null, false, null, false);
 
             // CreateJob is async void, so this task ends once CreateJob reaches its first await,
             // not when the project is created, navigated to and the dialog dismissed.

@@ -627,7 +627,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             configName = nameEdit.Text.Trim();
             if ( configName.Equals(string.Empty) )
             {
-                sounds.PlayBeep(Brimeto.Solvarix.TypesAndEnums.SolvarixSoundType.Error);
+                sounds.PlayBeep(Brimeto.Solvarix.TypesAndEnums.SolvarixSoundType.Alert);
                 toastManager.ShowToastShort(Resources.GetString(Resource.String.config_name) + " " + Resources.GetString(Resource.String.must_not_be_empty), ToastType.Info);
                 return;
             }
@@ -916,7 +916,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             if ( internalNtripRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal;
+                deviceCorrectionMode = GPS_CorrectionMode.GPRS;
                 correctionMode = GpsCorrectionMode.INT;
                 parameter.mode = GpsCorrectionMode.INT;
             }
@@ -968,7 +968,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             UpdateConfigName();
             if ( rtxRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal_RTX;
+                deviceCorrectionMode = GPS_CorrectionMode.RTX;
                 correctionMode = GpsCorrectionMode.RTX;
                 correctionParams.Parameter.mode = GpsCorrectionMode.RTX;
                 correctionParams.Parameter.UseInternal = rtxInternalRadio.Checked;
@@ -984,7 +984,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             UpdateConfigName();
             if ( sbasRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.INT_SBAS;
+                deviceCorrectionMode = GPS_CorrectionMode.SBAS;
                 correctionMode = GpsCorrectionMode.SBAS;
                 correctionParams.Parameter.mode = GpsCorrectionMode.SBAS;
             }
@@ -998,7 +998,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             UpdateConfigName();
             if ( catalystRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.INT_CAT_Online;
+                deviceCorrectionMode = GPS_CorrectionMode.BrimetoHub;
                 correctionMode = GpsCorrectionMode.INT_CAT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.INT_CAT;
             }
@@ -1012,7 +1012,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             UpdateConfigName();
             if ( gnssBaseRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_BuiltInGPRS;
+                deviceCorrectionMode = GPS_CorrectionMode.RADIO;
                 correctionMode = GpsCorrectionMode.GPRS;
                 correctionParams.Parameter.mode = GpsCorrectionMode.GPRS;
                 correctionParams.Parameter.RADIO.UseInternal = radioType == radiotype.Internal;
@@ -1292,7 +1292,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( internalNtripRadio.Checked )              // internal receiver, NTRIP
             {
                 rightButton.Text = Resources.GetString( Resource.String.next_button );
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal;
+                deviceCorrectionMode = GPS_CorrectionMode.GPRS;
                 correctionMode = GpsCorrectionMode.INT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.INT;
                 return;
@@ -1302,7 +1302,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 rightButton.Text = Resources.GetString(Resource.String.next_button);
                 // The external NTRIP option uses the same device mode as the internal one; only
                 // the correction mode differs.
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal;
+                deviceCorrectionMode = GPS_CorrectionMode.GPRS;
                 correctionMode = GpsCorrectionMode.EXT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.EXT;
                 return;
@@ -1310,7 +1310,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( externalRtbRadio.Checked )
             {
                 rightButton.Text = Resources.GetString( Resource.String.next_button );
-                deviceCorrectionMode = GPS_CorrectionMode.NDF;
+                deviceCorrectionMode = GPS_CorrectionMode.none;
                 correctionMode = GpsCorrectionMode.RTB_EXT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.RTB_EXT;
                 return;
@@ -1318,7 +1318,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( rtxRadio.Checked )
             {
                 rightButton.Text = Resources.GetString( Resource.String.next_button );
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal_RTX;
+                deviceCorrectionMode = GPS_CorrectionMode.RTX;
                 correctionMode = GpsCorrectionMode.RTX;
                 correctionParams.Parameter.mode = GpsCorrectionMode.RTX;
                 return;
@@ -1326,7 +1326,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( catalystRadio.Checked )     // Catalyst On Demand
             {
                 rightButton.Text = Resources.GetString( Resource.String.save_button );
-                deviceCorrectionMode = GPS_CorrectionMode.INT_CAT_Online;
+                deviceCorrectionMode = GPS_CorrectionMode.BrimetoHub;
                 correctionMode = GpsCorrectionMode.INT_CAT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.INT_CAT;
                 startCatalystButton.Visibility = ViewStates.Visible;
@@ -1335,7 +1335,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( sbasRadio.Checked )
             {
                 rightButton.Text = Resources.GetString( Resource.String.save_button );
-                deviceCorrectionMode = GPS_CorrectionMode.INT_SBAS;
+                deviceCorrectionMode = GPS_CorrectionMode.SBAS;
                 correctionMode = GpsCorrectionMode.SBAS;
                 correctionParams.Parameter.mode = GpsCorrectionMode.SBAS;
                 return;
@@ -1343,7 +1343,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( gnssBaseRadio.Checked )     // GNSS Base correction by radio
             {
                 rightButton.Text = Resources.GetString( Resource.String.save_button );
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_BuiltInGPRS;
+                deviceCorrectionMode = GPS_CorrectionMode.RADIO;
                 correctionMode = GpsCorrectionMode.GPRS;
                 correctionParams.Parameter.mode = GpsCorrectionMode.GPRS;
                 radioSettingsButton.Visibility = ViewStates.Visible;

@@ -311,7 +311,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             var result = await repositoryManager.VerifyLogin(loginModel);
             // A null result counts as a failed login, but GetLoginMessage reads loginResult
             // without a null check, so a null result reaches that method unguarded.
-            if (result == null || result.LoginStatus != LoginStatus.Success)
+            if (result == null || result.LoginStatus != LoginStatus.LoginSuccessful)
             {
                 MainThread.BeginInvokeOnMainThread(() =>
                                                    {
@@ -347,7 +347,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // A one second pause keeps the logout layout visible before the project selection page
             // opens and the dialog is dismissed.
             await Task.Delay(1000);
-            navigationManager.ShowPage(PageType.ProjectSelection, null, null, -1, null);
+            navigationManager.ShowPage(PageType.LaunchPadProjectSelection, null, null, -1, null);
             Dismiss();
         }
 
@@ -359,11 +359,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 return loginResult.LoginFailedMessage;
             switch (loginResult.LoginStatus)
             {
-                case LoginStatus.NoLicense:
+                case LoginStatus.LoginFailedPermission:
                     return Resources.GetString(Resource.String.login_message_no_license);
-                case LoginStatus.NoNetwork:
+                case LoginStatus.LoginFailedNoConnection:
                     return Resources.GetString(Resource.String.login_message_no_network);
-                case LoginStatus.WrongCredentials:
+                case LoginStatus.LoginFailedWrongCredentials:
                     return Resources.GetString(Resource.String.login_message_wrong_credentials);
                 case LoginStatus.TdcIsNotRunning:
                     return Resources.GetString(Resource.String.login_message_tdc_not_running);

@@ -307,6 +307,23 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             return false;
         }
 
+        /// <summary>
+        /// OK saves the source and hands it to the caller, closing only when it was saved; cancel
+        /// closes without saving.
+        /// </summary>
+        void OnButtonsClicked(object sender, EventArgs e)
+        {
+            if (((SolvarixButton)sender).ButtonFunction == M_buttonbarfunc.OK)
+            {
+                if (!TransformMapProviderFromUserInput())
+                {
+                    return;
+                }
+                action?.Invoke(curMapProvider);
+            }
+            Dismiss();
+        }
+
         #endregion [METHODS]
     }
 }

@@ -503,7 +503,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 else
                 {
                     // The progress dialog is shown before the work moves off the UI thread.
-                    navigationManager.ShowDialog(DialogType.ProjectCreationDialog);
+                    navigationManager.ShowDialog(DialogType.ProjectCreationPending);
 
                     await Task.Run(() => PrepareData(projName, templateName, description, tags));
                 }

@@ -147,7 +147,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
 
             SetButtonSet();
-            d(entrystring);
+            SetTextForMode(double.TryParse(entrystring, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out double startingdegrees) ? startingdegrees : 0);
             entrytext = content.FindViewById<EditText>(Resource.Id.entrytext);
 
 
@@ -690,6 +690,29 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             keypadtype = nextkeypadtype;
             SetTextForMode(angleindegrees);
             SetButtonSet();
+        }
+
+        /// <summary>
+        /// Labels the keys for the current keypad type: the unit key shows the unit (and works only
+        /// when conversion is allowed), the context key shows the degree sign in DMS and a decimal
+        /// point otherwise, and the sign key works only in the signed types.
+        /// </summary>
+        private void SetButtonSet()
+        {
+            angleunittype unit = angleunittype.DECIMALDEGREE;
+            bool dms = keypadtype == Keypadtype.angle_signeddms || keypadtype == Keypadtype.angle_unsigneddms;
+            if (dms) unit = angleunittype.DMS;
+            else if (keypadtype == Keypadtype.angle_signedgons || keypadtype == Keypadtype.angle_unsignedgons) unit = angleunittype.GONS;
+            bool signed = keypadtype == Keypadtype.angle_signeddecimal || keypadtype == Keypadtype.angle_signeddms || keypadtype == Keypadtype.angle_signedgons;
+
+            Button buttonok = (Button)content.FindViewById(Resource.Id.buttonok);
+            buttonok.Text = SolvarixString.getunitsShort(unit);
+            buttonok.Enabled = globalallowunitconvertion;
+            Button buttondot = (Button)content.FindViewById(Resource.Id.buttondot);
+            buttondot.Text = dms ? degreeChar.ToString() : ".";
+            Button buttonwhat = (Button)content.FindViewById(Resource.Id.buttonwhat);
+            buttonwhat.Text = "-";
+            buttonwhat.Enabled = signed;
         }
 
         protected void SetTextForMode(double startingdegrees)

@@ -601,6 +601,24 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			SetButtonSet();
 		}
 
+		/// <summary>
+		/// Labels the unit key with the current unit (usable only when conversion is allowed) and
+		/// lets the sign key work only in the signed modes.
+		/// </summary>
+		private void SetButtonSet()
+		{
+			DistUnitType unit = DistUnitType.METRES;
+			if (keypadmode == Keypadtype.distance_signedfeet || keypadmode == Keypadtype.distance_unsignedfeet) unit = DistUnitType.FEET;
+			else if (keypadmode == Keypadtype.distance_signedusfeet || keypadmode == Keypadtype.distance_unsignedusfeet) unit = DistUnitType.USFEET;
+			bool signed = keypadmode == Keypadtype.distance_signedmetres || keypadmode == Keypadtype.distance_signedfeet || keypadmode == Keypadtype.distance_signedusfeet;
+
+			Button buttonunit = (Button)viewCnh.FindViewById(2131231510);
+			buttonunit.Text = SolvarixString.getunitsShort(unit);
+			buttonunit.Enabled = _allowunitconvertion;
+			Button buttonsign = (Button)viewCnh.FindViewById(2131231509);
+			buttonsign.Enabled = signed;
+		}
+
 		protected void SetTextForMode(double startingmetres)
 		{
 			string text = "";
@@ -684,10 +702,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					string text = "";
 					// This parse uses the current culture, not the invariant one; any failure is
 					// logged and the raw hint stays.
-					if (SolvarixString.DisplayDistance(double.Parse(_entrystring), ref text, Brimeto.Solvarix.Core.Model.Model.Instance.UnitManager.distanceunit, 3))
-					{
-						((TextView)ctlentry).Hint = text;
-					}
+					SolvarixString.DisplayDistance(double.Parse(_entrystring), ref text, Brimeto.Solvarix.Core.Model.Model.Instance.UnitManager.distanceunit, 3);
+					((TextView)ctlentry).Hint = text;
 				}
 				catch (Exception ex)
 				{

@@ -490,6 +490,30 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         }
 
         /// <summary>
+        /// Turns DMS text into space-separated parts: the degree and minute signs (straight or
+        /// typographic) become spaces and the second sign is dropped, so 12°30'36" gives "12 30 36".
+        /// </summary>
+        private string ConcatenateCurlyQuote(string str)
+        {
+            str = str.Replace(degreesSymbol.ToString(), " ");
+            str = str.Replace(arcminuteSymbol.ToString(), " ").Replace("\u2032", " ").Replace("\u2019", " ");
+            str = str.Replace(arcsecondSymbol.ToString(), "").Replace("\u2033", "").Replace("\u201D", "");
+            return str;
+        }
+
+        /// <summary>
+        /// Puts c into text at pos; a position outside the text appends it.
+        /// </summary>
+        private string InsertCharacter(char c, string text, int pos)
+        {
+            if (pos < 0 || pos >= text.Length)
+            {
+                return text + c;
+            }
+            return text.Substring(0, pos) + c + text.Substring(pos);
+        }
+
+        /// <summary>
         /// Inserts c at the caret and keeps the text only if the result passes. Returns false and
         /// disables Enter when it does not.
         /// </summary>

@@ -19,5 +19,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Enums
         TermsOfUseNeedToAccept = 11,
         PrivacyPolicyNeedToAccept = 12,
         AccessDenied = 13,
+        TdcIsNotRunning = 14,
+        WrongAction = 15,
     }
 }
