@@ -73,8 +73,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         AppGuide = 99,
         AppProperties = 100,
         AppDistance = 101,
-        ButtonMode_StakeOut_GPR = 102,
-        ButtonMode_StakeOut_TSMode = 103,
         ButtonMode_MainMenu = 104,
         ButtonMode_ColMode = 105,
         Info = 106,
