@@ -20,5 +20,7 @@ namespace Brimeto.Solvarix.Core.Model
         public IConnectInfo ConnectInfo { get; set; }
         public string FileName { get; set; } = string.Empty;
         public string Description { get; set; } = string.Empty;
+        // The button the upload was asked from, handed back to UploadCallback (read by the app, 010).
+        public int ButtonId { get; set; }
     }
 }

@@ -131,7 +131,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             rootView.FindViewById<TextView>(Resource.Id.textView_northing3).Text = description2 + " " + solvarix.GetSurveyUnitSuffix(horizontalUnitType);
             rootView.FindViewById<TextView>(Resource.Id.textView_elevation3).Text = description3 + " " + solvarix.GetSurveyUnitSuffix(verticallUnitType);
 
-            rootView.FindViewById<TextView>(Resource.Id.textView_name3).Text = solvarix.Store.GetPointDataFromNodeIndexOrResectionFixed(stationIndex, isNumber: true, isCode: true);
+            rootView.FindViewById<TextView>(Resource.Id.textView_name3).Text = solvarix.Store.GetPointDataFromNodeIndexOrResectionFixed(stationIndex, true, true);
 
             dimSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinner_dim);
 

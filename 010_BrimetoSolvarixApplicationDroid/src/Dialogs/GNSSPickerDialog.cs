@@ -272,6 +272,18 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             Dismiss();
         }
 
+        // The mode chooser answers Accepted with the mode index 0 to 3; the index becomes the
+        // collection mode and the mode button shows it.
+        private void AfterMeasureFunctionSelecting(DialogResult dlgres, object val)
+        {
+            if (dlgres != DialogResult.Accepted || !(val is int mode) || mode < 0)
+            {
+                return;
+            }
+            _iGnssDriverModel.MeasureModeSettings.gpscoll_mode = mode;
+            SetButtonMeasurementMode();
+        }
+
         private void StopActiveMeasuring()
         {
             // A negative gpscoll_count is taken to mean no measurement is running, and nothing is

@@ -344,7 +344,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 {
                     connectionButton.Click += OnConnectionButtonClick;
                 }
-                e(ViewStates.Gone);
+                SetConnectionVisibility(ViewStates.Gone);
                 SetInfoButtonVisibility(ViewStates.Gone);
                 // While GNSS is running, the device and its connection cannot be changed here.
                 if (solvarix.GNSS_ON)
@@ -455,6 +455,19 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 antennaLabel.Visibility = visibility;
                 antennaSpinner.Visibility = visibility;
+            }
+            catch (Exception exception)
+            {
+                diagnostics.CommonDiagnostics(exception, "", DiagnosticsLevel.Critical);
+            }
+        }
+
+        private void SetConnectionVisibility(ViewStates visibility)
+        {
+            try
+            {
+                connectionButton.Visibility = visibility;
+                connectionInfoText.Visibility = visibility;
             }
             catch (Exception exception)
             {
@@ -828,7 +841,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 sdkParams.Connection = TrmConnectionType.Usb;
             }
-            n();
+            ShowConnection();
         }
 
         private void SetConnectionButtonText(string text)
@@ -936,7 +949,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             SetVirtualPoleVisibility(virtualPoleState);
             SetAntennaVisibility(virtualPoleState);
-            e(connectionState);
+            SetConnectionVisibility(connectionState);
             SetImuCalibrationVisibility(imuCalibrationState);
             // Must come before the fixed connection types below: it replaces sdkParams and would
             // wipe them.

@@ -250,11 +250,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				// the value shown is the same.
 				switch (this.iSolvarix.GNSSUnit.GPS_model())
 				{
-				case Brimeto_Model.GPS_MOS:
-				case Brimeto_Model.GPS_Tempest:
-				case Brimeto_Model.GPS_Zephyr2:
-				case Brimeto_Model.GPS_ZephyrGen2:
-				case Brimeto_Model.GPS_ZephyrGen2_Classic:
+				case Brimeto.Solvarix.Storage.Core.Types.GpsModel.GPS_MOS:
+				case Brimeto.Solvarix.Storage.Core.Types.GpsModel.GPS_Tempest:
+				case Brimeto.Solvarix.Storage.Core.Types.GpsModel.GPS_Zephyr2:
+				case Brimeto.Solvarix.Storage.Core.Types.GpsModel.GPS_ZephyrGen2:
+				case Brimeto.Solvarix.Storage.Core.Types.GpsModel.GPS_ZephyrGen2_Classic:
 					this.InfoList.Add(new DeviceInfoItem
 					{
 						Type = 1,

@@ -821,6 +821,48 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             styleValueTextView.SetText (value, TextView.BufferType.Normal);
         }
 
+        private void ShowStyleRow () {
+            styleLabelTextView.Visibility = ViewStates.Visible;
+            styleButton.Visibility = ViewStates.Visible;
+            styleLayout.Visibility = ViewStates.Visible;
+        }
+
+        // Point graphics choose from the point styles; the caption below names the style's
+        // symbol (useSymbolName) or point style.
+        private void ShowPointStyle (bool useSymbolName) {
+            ShowStyleRow ();
+            HideStyleCaption ();
+            styleLabelTextView.SetText (Resources.GetString (Resource.String.iF2_PtStyle), TextView.BufferType.Normal);
+            styleButton.SetText (PointStyleNames.FirstOrDefault (IsCurrentPointStyle), TextView.BufferType.Normal);
+            ShowPointStyleName (null, useSymbolName);
+        }
+
+        // Line graphics choose from the line styles; an area also gets its area style row.
+        private void ShowLineStyle () {
+            ShowStyleRow ();
+            HideStyleCaption ();
+            styleLabelTextView.SetText (Resources.GetString (Resource.String.iF2_LineStyle), TextView.BufferType.Normal);
+            styleButton.SetText (LineStyleNames.FirstOrDefault (IsCurrentLineStyle), TextView.BufferType.Normal);
+            if (EscodeDefinition.DefaultGraphic == EscodeType.Area) {
+                ShowAreaStyle ();
+            }
+            else {
+                areaStyleLabelTextView.Visibility = ViewStates.Gone;
+                areaStyleButton.Visibility = ViewStates.Gone;
+                areaStyleLayout.Visibility = ViewStates.Gone;
+            }
+        }
+
+        // A point style ("p_" prefix) brings its symbol along; other styles leave the symbol as
+        // it is.
+        private void UpdateStyleSymbol (string styleName) {
+            if (!styleName.ToLower ().StartsWith ("p_"))
+                return;
+            var pointStyle = solvarix.Store.StyleModelList.FirstOrDefault (model => model.Name.Equals (styleName, StringComparison.CurrentCultureIgnoreCase)) as StylePointModel;
+            if (pointStyle != null && !string.IsNullOrEmpty (pointStyle.SymbolName))
+                EscodeDefinition.IFE_ChangeSymbolName (pointStyle.SymbolName);
+        }
+
         private void ShowTextStyle () {
             ShowStyleRow ();
             var label = Resources.GetString (2131624390);

@@ -103,11 +103,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void ShowStakeoutResult(StakeoutAcceptEventArgs args)
         {
 
-            string hLimitText;
-            string hErrText;
+            string hLimitText = "";
+            string hErrText = "";
             double vLimit;
-            string vLimitText;
-            string vErrText;
+            string vLimitText = "";
+            string vErrText = "";
             this.opType = args.OpType;
             this.isGps = args.IsGps;
             if (args.IsGps)
@@ -148,7 +148,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             // Every distance is shown to 3 decimals in the current distance unit, followed by the
             // caller's unit suffix.
-            SolvarixString.DisplayDistance(hLimit, out hLimitText, Core.Model.Model.Instance.UnitManager.distanceunit, 3);
+            SolvarixString.DisplayDistance(hLimit, ref hLimitText, Core.Model.Model.Instance.UnitManager.distanceunit, 3);
             if (tv_h_limit != null)
             {
                 tv_h_limit.Text = string.Concat(new string[]
@@ -158,7 +158,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     args.unitsuffix
                 });
             }
-            SolvarixString.DisplayDistance(args.h_err, out hErrText, Core.Model.Model.Instance.UnitManager.distanceunit, 3);
+            SolvarixString.DisplayDistance(args.h_err, ref hErrText, Core.Model.Model.Instance.UnitManager.distanceunit, 3);
             if (tv_h_err != null)
             {
                 tv_h_err.Text = string.Concat(new string[]
@@ -183,7 +183,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 {
                     vLimit = Core.Model.Model.Instance.StakeoutModel.stakeout_Vlimit;
                 }
-                SolvarixString.DisplayDistance(vLimit, out vLimitText, Core.Model.Model.Instance.UnitManager.distanceunit, 3);
+                SolvarixString.DisplayDistance(vLimit, ref vLimitText, Core.Model.Model.Instance.UnitManager.distanceunit, 3);
                 if (tv_v_limit != null)
                 {
                     tv_v_limit.Text = string.Concat(new string[]
@@ -193,7 +193,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         args.unitsuffix
                     });
                 }
-                SolvarixString.DisplayDistance(args.v_err, out vErrText, Core.Model.Model.Instance.UnitManager.distanceunit, 3);
+                SolvarixString.DisplayDistance(args.v_err, ref vErrText, Core.Model.Model.Instance.UnitManager.distanceunit, 3);
                 if (tv_v_err != null)
                 {
                     tv_v_err.Text = string.Concat(new string[]

@@ -440,6 +440,16 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             return true;
         }
 
+        // Drops the characters IsProjectNameValid refuses, and trailing dots.
+        private string RemoveInvalidCharacters(string name)
+        {
+            foreach (char c in invalidCharacters)
+            {
+                name = name.Replace(c.ToString(), "");
+            }
+            return name.TrimEnd('.');
+        }
+
         //====================================================================================================
         /// <summary>
         /// Checks the project name and corrects it, if it was only proposed
@@ -467,7 +477,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     if (valo.Text == "")
                     {
                         // remove invalid characters from the proposed project name
-                        valo.Hint = h(valo.Hint);
+                        valo.Hint = RemoveInvalidCharacters(valo.Hint);
 
                         diagnostics.CommonDiagnostics("NewProject", "Project name was automatically corrected!", DiagnosticsLevel.Production);
 

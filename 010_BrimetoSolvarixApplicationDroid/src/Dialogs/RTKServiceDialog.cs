@@ -287,7 +287,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             formatSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinner_format);
             formatSpinner.ItemSelected += OnFormatSelected;
 
-            currentMode = b();
+            currentMode = PageToShow();
 
             // A new dialog writes edit mode and config id into the preferences; a recreated one
             // reads them back. OnResume relies on these values being present.
@@ -341,7 +341,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void OnShowAllCastersChanged(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             ShowAllCasters = showAllCastersCheckBox.Checked;
-            aq(showAllCastersCheckBox.Checked);
+            LoadCasters(showAllCastersCheckBox.Checked);
         }
 
         /// <summary>
@@ -430,7 +430,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             base.OnResume();
             editMode = ServicePreferences.GetBoolean("Edit", false);
             configId = ServicePreferences.GetInt("ConfigID", -1);
-            currentMode = b();
+            currentMode = PageToShow();
             mountPoint = ServicePreferences.GetString("SelectedStream", Resources.GetString(Resource.String.txt2Calc));
             correctionParams.Load(ServicePreferences);
             if (solvarix.GNSSUnit != null)
@@ -439,7 +439,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             SetupServicePage();
             SetupBearerPage();
-            aq(ShowAllCasters);
+            LoadCasters(ShowAllCasters);
             SetupRtxPage();
             // The radio fields are taken from the loaded configuration, so earlier results from
             // the radio settings dialog are replaced on resume.
@@ -567,7 +567,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void SaveExternalService()
         {
             // Only a true result continues. The dialog stays open when the input is rejected.
-            bool flag = v(true);
+            bool flag = ApplyExternalParameters(true);
             if ( ! flag ) return;
             IGNSSUnit gnssunit = solvarix.GNSSUnit;
             if ( gnssunit != null ) gnssunit.SaveBEARERconfig( bearerParams );
@@ -700,7 +700,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 bool flag = SaveUserCasters();
                 if ( ! flag ) return;
                 var transaction = ParentFragmentManager.BeginTransaction();
-                new NtripcasterstableDialogFragment( OnCasterSelected ).Show( transaction, "ntripCasterDialog" );
+                new NTRIPSettingsFragment( OnCasterSelected ).Show( transaction, "ntripCasterDialog" );
             }
             catch (Exception threx)
             {
@@ -961,6 +961,20 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         }
 
         /// <summary>
+        /// Copy the external receiver's host, port and format into the configuration; an invalid
+        /// host or port stops the save.
+        /// </summary>
+        private bool ApplyExternalParameters(bool showWarning)
+        {
+            UpdateConfigName();
+            if ( ! IsValidHost( externalHostEdit, showWarning ) || ! IsValidPort( externalPortEdit, showWarning ) ) return false;
+            correctionParams.Parameter.NTRIP.Host.Address = externalHostEdit.Text.Trim();
+            correctionParams.Parameter.NTRIP.Host.Port = externalPortEdit.Text.Trim();
+            correctionParams.Parameter.NTRIP.Format = dataFormat;
+            return true;
+        }
+
+        /// <summary>
         /// Copy the RTX selection into the configuration
         /// </summary>
         private void ApplyRtxParameters()
@@ -1045,6 +1059,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         }
 
         /// <summary>
+        /// The page to (re)show: the one shown last, or the service choice for a new dialog.
+        /// </summary>
+        private Mode PageToShow()
+        {
+            return currentMode;
+        }
+
+        /// <summary>
         /// Switch between the service pages
         /// </summary>
         /// <param name="mode"></param>
@@ -1081,7 +1103,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         rightButton.Text = Resources.GetString(Resource.String.save_button);
                         // The caster list is reloaded on every entry to the NTRIP page with the
                         // current filter.
-                        aq(ShowAllCasters);
+                        LoadCasters(ShowAllCasters);
                         break;
                     case Mode.External:
                         setupPage.Visibility = ViewStates.Gone;
@@ -1477,7 +1499,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             string code = catKeyEdit.Text.Trim();
             DateTime dateEnd = default;
-            if ( ! solvarix.GNSSUnit.SendSubscriptionUnlockCode(code, ref dateEnd) )
+            if ( ! solvarix.GNSSUnit.SendSubscriptionUnlockCode(code, out dateEnd) )
             {
                 catStatusText.Text = Resources.GetString(Resource.String.cat_unlock_failed);
                 return;
@@ -1596,7 +1618,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             StoreHostAndPort();
             sourceTable = GetSourceTable( correctionParams.Parameter.NTRIP.Host.Address, correctionParams.Parameter.NTRIP.Host.Port );
             if ( sourceTable == null ) return;
-            ar();
+            ResetCasterEdited();
             // if sourcetable is active show a separate alert dialog box for datastream choice
             if ( ! sourceTable.ManualOverride )
             {

@@ -514,6 +514,27 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
         }
 
+        /// <summary>
+        /// The name is taken already: the same warning as the new-job dialog. Its "No" button goes
+        /// on and creates the project, "Yes" only closes the warning.
+        /// </summary>
+        private void SubmitCreateProject(string projName, string templateName, string description, string tags)
+        {
+            AD.AlertDialog warning = new AD.AlertDialog.Builder(Activity).Create();
+            warning.SetTitle(((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.PM_PROJECTTITLE_OEM));
+            warning.SetMessage(((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.PAPNEWJOBDIALOG_OK_LABEL_TEXT));
+            warning.SetButton(((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.PM_NO), delegate
+            {
+                navigationManager.ShowDialog(DialogType.ProjectCreationPending);
+                PrepareCrs(projName, templateName, description, tags);
+            });
+            warning.SetButton2(((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.PM_YES), delegate
+            {
+                warning.Dismiss();
+            });
+            warning.Show();
+        }
+
         private void PrepareCrs(string projectName, string template, string description, string tags)
         {
             System.Threading.Tasks.Task.Run(async () =>
@@ -540,7 +561,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                 var viewModel = new SolvarixProjectViewModel(createdProject);
 
-                await repositoryManager.CreateSolvarixProjectModel(viewModel);
+                await repositoryManager.CreateSolvarixProjectModel(viewModel, null, false, null);
 
                 // Short pause after registering the project, before the template page opens.
                 await Task.Delay(100);

@@ -191,6 +191,23 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 		}
 
 
+		// A screen whose smallest side is at least 600 dp counts as a tablet and gets the wide
+		// layout.
+		private bool IsTablet ()
+		{
+			return Resources.Configuration.SmallestScreenWidthDp >= 600;
+		}
+
+		// The old group's features are cleared at once; the timer started by the click rebuilds
+		// the list for the new group.
+		private void OnGroupChanged ()
+		{
+			visiblenamelist.Clear ();
+			shortnamelist.Clear ();
+			featurebasiclist.Clear ();
+			lastselect = -1;
+		}
+
 		private void CancelSearchButtonClick (object sender, EventArgs e)
 		{
 			Dismiss ();

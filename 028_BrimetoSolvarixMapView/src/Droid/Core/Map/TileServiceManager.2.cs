@@ -20,6 +20,16 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
         }
 
         /// <summary>
+        /// Takes a provider (matched by name) off the user list and writes the list.
+        /// </summary>
+        public void RemoveUserMapProvider(MapProvider mapProvider)
+        {
+            var userProviders = UserMapProviders;
+            userProviders.RemoveAll(p => string.Equals(p.Name, mapProvider.Name));
+            WriteUserProviderlist(userProviders);
+        }
+
+        /// <summary>
         /// Writes one MapProvider element the way MapProvider(XElement) reads it back. The
         /// password is stored encrypted with the username as its key, so Username comes first.
         /// </summary>

@@ -110,5 +110,11 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         SPS856 = 100,
         TERRA_500 = 101,
         TERRA_700 = 102,
+        // Read by the app's receiver info dialog (010) under these names, which stand under no name here.
+        GPS_MOS = 103,
+        GPS_Tempest = 104,
+        GPS_Zephyr2 = 105,
+        GPS_ZephyrGen2 = 106,
+        GPS_ZephyrGen2_Classic = 107,
     }
 }
