@@ -183,7 +183,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 						{
 							resname = (string)((AdapterView)servicesSpinner).SelectedItem;
 							int index = solvarix.GNSSUnit.CorrXlist.GetIndex(resname);
-							e(true, index, ConfigEditMode.Edit);
+							EditConfiguration(true, index, ConfigEditMode.Edit);
 						}
 					}
 					break;
@@ -279,7 +279,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 						// a new configuration can be created.
 						if (sourceCount > 1)
 						{
-							e(false, -1, ConfigEditMode.Create);
+							EditConfiguration(false, -1, ConfigEditMode.Create);
 						}
 					}
 					break;
@@ -346,6 +346,48 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			}
 			return result;
 		}
+		/// <summary>
+		/// Opens the service dialog on the configuration at list index (edit) or on a new one
+		/// (create); its answer is stored by OnServiceDialogResult.
+		/// </summary>
+		private void EditConfiguration(bool editMode, int index, ConfigEditMode mode)
+		{
+			int configNumber = editMode ? solvarix.GNSSUnit.CorrXlist.GetConfigNumber(index) : -1;
+			var activity = Activity ?? ownerFragment.Activity;
+			new RTKServiceDialog(editMode, configNumber, (int)mode, OnServiceDialogResult).Show(((AndroidX.Fragment.App.FragmentActivity)activity).SupportFragmentManager.BeginTransaction(), "RTKServiceDialog");
+		}
+
+		/// <summary>
+		/// Stores the configuration the service dialog hands back (-1 is Android's Result.Ok):
+		/// an edit under its own number, a new one under the first free number of the eight.
+		/// </summary>
+		private void OnServiceDialogResult(int requestCode, int resultCode, Intent data)
+		{
+			if (resultCode != -1 || data == null || solvarix.GNSSUnit == null)
+				return;
+			var parcel = data.GetParcelableExtra("ServiceData") as GpsCorrCombinedParamsParcel;
+			string name = data.GetStringExtra("ServiceNewName");
+			if (parcel == null || string.IsNullOrEmpty(name))
+				return;
+			XList list = solvarix.GNSSUnit.CorrXlist;
+			int configNumber = -1;
+			if (requestCode == (int)ConfigEditMode.Edit)
+			{
+				configNumber = list.GetConfigNumber(((AdapterView)servicesSpinner).SelectedItemPosition);
+			}
+			else
+			{
+				for (int number = 0; number < 8 && configNumber < 0; number++)
+				{
+					if (list.GetIndex(number) < 0) configNumber = number;
+				}
+			}
+			if (configNumber < 0)
+				return;
+			solvarix.GNSSUnit.SaveRealTimeConfig(configNumber, parcel.Parameter, name);
+			GetServices(false, 1, name);
+		}
+
 		/// <summary>
 		/// mode chooses the entry to select. 1, 3 and 4 select by name; 2 leaves nothing chosen;
 		/// any other value selects the last used configuration. When nothing is found, the first

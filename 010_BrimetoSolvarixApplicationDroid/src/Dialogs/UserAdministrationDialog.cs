@@ -202,13 +202,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // previous selection left it.
             switch (serviceModel.CloudMode)
             {
-                case CloudMode.Testing: ShowTestingFields();
+                case CloudMode.UnSet: ShowTestingFields();
                     break;
-                case CloudMode.SDK: ShowSdkFields();
+                case CloudMode.BrimetoMaps: ShowSdkFields();
                     break;
-                case CloudMode.SolvarixCloud: ShowSolvarixCloudFields();
+                case CloudMode.Connect: ShowSolvarixCloudFields();
                     break;
-                case CloudMode.Pt11: ShowPt11Fields();
+                case CloudMode.WebDAV: ShowPt11Fields();
                     break;
             }
             // Called with null sender and args so a service change goes through the same change
@@ -235,6 +235,18 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             switchOrgCheckBox.Visibility          = ViewStates.Gone;
             solvarixPasswordText.Visibility         = ViewStates.Gone;
             passwordText.Visibility               = ViewStates.Gone;
+        }
+
+        /// <summary>
+        /// The SDK service signs in without typed credentials, so every credential field is hidden.
+        /// </summary>
+        private void ShowSdkFields()
+        {
+            userNameText.Visibility         = ViewStates.Gone;
+            solvarixUserNameText.Visibility   = ViewStates.Gone;
+            switchOrgCheckBox.Visibility    = ViewStates.Gone;
+            solvarixPasswordText.Visibility   = ViewStates.Gone;
+            passwordText.Visibility         = ViewStates.Gone;
         }
 
         /// <summary>
@@ -270,7 +282,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     // Testing, SDK and SolvarixCloud logins go ahead without a user name or
                     // password; every other mode needs both, otherwise only a failure toast is
                     // shown.
-                    if (serviceModel.CloudMode == CloudMode.Testing || serviceModel.CloudMode == CloudMode.SDK || serviceModel.CloudMode == CloudMode.SolvarixCloud ||
+                    if (serviceModel.CloudMode == CloudMode.UnSet || serviceModel.CloudMode == CloudMode.BrimetoMaps || serviceModel.CloudMode == CloudMode.Connect ||
                         (!string.IsNullOrEmpty(username) && !string.IsNullOrEmpty(password)))
                     {
                         // The save button is hidden while the login runs so it cannot start a
@@ -300,7 +312,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private async Task LoginAsync(CloudServiceModel serviceModel, string userName, string password)
         {
             // The progress display is skipped in Testing mode.
-            if (serviceModel.CloudMode != CloudMode.Testing)
+            if (serviceModel.CloudMode != CloudMode.UnSet)
                 MainThread.BeginInvokeOnMainThread(ShowLoginProgress);
 
             loginModel = new CloudLoginModel
@@ -387,6 +399,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // A service counts as current only when both its cloud mode and URL equal those of the
             // repository's service model; the URL comparison is ordinal and case-sensitive.
             return code.CloudMode == repositoryManager.ServiceModel.CloudMode && string.Equals(code.Url, repositoryManager.ServiceModel.Url);
+        }
+
+        private void ShowLoginProgress()
+        {
+            loginResultText.Text = Resources.GetString(Resource.String.loginCloudProcess);
         }
 
         private void ShowLogoutLayout()
