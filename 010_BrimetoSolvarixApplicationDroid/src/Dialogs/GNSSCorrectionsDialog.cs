@@ -243,7 +243,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 						}
 						try
 						{
-							new ChoiceAlert(activity, ((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.delete), ((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.remove_confg) + " " + serviceName + "?", System.Linq.Enumerable.ToList((System.Collections.Generic.IEnumerable<string>)items), c, ChoiceAlertID.DeleteConfiguration, serviceName);
+							new ChoiceAlert(activity, ((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.delete), ((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.remove_confg) + " " + serviceName + "?", System.Linq.Enumerable.ToList((System.Collections.Generic.IEnumerable<string>)items), OnDeleteAnswer, ChoiceAlertID.DeleteConfiguration, serviceName);
 						}
 						catch (System.Exception exception)
 						{
@@ -346,6 +346,22 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			}
 			return result;
 		}
+		/// <summary>
+		/// "Yes" (code 1) takes the named configuration off the stored list: the list is built
+		/// from the "_name" entries, so that entry is deleted.
+		/// </summary>
+		private void OnDeleteAnswer(int button, ChoiceAlertID alertId, object data)
+		{
+			if (button != 1 || alertId != ChoiceAlertID.DeleteConfiguration || solvarix.GNSSUnit == null)
+				return;
+			int index = solvarix.GNSSUnit.CorrXlist.GetIndex(data as string);
+			if (index < 0)
+				return;
+			int configNumber = solvarix.GNSSUnit.CorrXlist.GetConfigNumber(index);
+			Brimeto.Solvarix.Tools.config.DeleteEntry(solvarix.GNSSUnit.RTconfigprefix + configNumber + "_name", true);
+			GetServices(false, 0, string.Empty);
+		}
+
 		/// <summary>
 		/// Opens the service dialog on the configuration at list index (edit) or on a new one
 		/// (create); its answer is stored by OnServiceDialogResult.
