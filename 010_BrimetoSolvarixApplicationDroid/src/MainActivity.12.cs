@@ -160,7 +160,7 @@ namespace Brimeto.Solvarix.Application.Droid
             }
             else
             {
-                GisDisplayActivity.Launch(this, GisEntryStatus.Create, gfxselection, GIStablename);
+                GisDisplayActivity.Launch(this, GisEntryStatus.AddGisToGraphic, gfxselection, GIStablename);
                 return;
             }
             // Runs only after an inline GIS entry, and only when a feature-end callback is set, so
@@ -184,12 +184,12 @@ namespace Brimeto.Solvarix.Application.Droid
             }
             // -1 is passed as the graphic id because an unfinished feature has no graphic yet.
             // Only the table name identifies the entry.
-            GisDisplayActivity.Launch(this, GisEntryStatus.Unfinished, -1, esc.GISname);
+            GisDisplayActivity.Launch(this, GisEntryStatus.AddGisToUnfinishedGraphic, -1, esc.GISname);
         }
 
         private void EditExistingGIS(int gfxselection)
         {
-            GisDisplayActivity.Launch(this, GisEntryStatus.Edit, gfxselection, null);
+            GisDisplayActivity.Launch(this, GisEntryStatus.EditGis, gfxselection, null);
         }
 
         private void SetupGisEntry(string tableName, int graphicId)
@@ -360,7 +360,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // Currentnumber has been set, so that action uses the accepted value.
             switch (id)
             {
-                case PointNumberAlertID.PointNumberWarning:
+                case PointNumberAlertID.FreeNode:
                     // For a free-node save, the data must be SolvarixSaveEventArgs. Any other data
                     // is logged as a failure and nothing is saved.
                     SolvarixSaveEventArgs solvarixSaveEventArgs = data as SolvarixSaveEventArgs;
@@ -371,29 +371,29 @@ namespace Brimeto.Solvarix.Application.Droid
                     }
                     _diagnostics.CommonDiagnostics(nameof(PointNumberAlert_Handler), "FreeNode casting exception", DiagnosticsLevel.Failure);
                     break;
-                case PointNumberAlertID.PointNumberWarning_GNSSSave:
+                case PointNumberAlertID.GNSS:
                     _intaface.ReactGNSSButton();
                     break;
                 case PointNumberAlertID.PointNumberWarning_OnFinishEnterData:
                     UpdatePointNumberFields();
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishEnterData2:
+                case PointNumberAlertID.EnterData:
                     // The 2 is passed to StoreEnterData for this second enter-data path.
                     _intaface.StoreEnterData(data, 2);
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishBilateration:
+                case PointNumberAlertID.Bilateration:
                     _intaface.StoreBilateration(data);
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishExtend:
+                case PointNumberAlertID.Extend:
                     _intaface.StoreExtend(data);
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishIOCnew:
+                case PointNumberAlertID.ChainAndOffset:
                     _intaface.StoreChainAndOffset(data);
                     break;
                 case PointNumberAlertID.PointNumberWarning_OnFinishSettings:
                     UpdatePointNumberFields();
                     break;
-                case PointNumberAlertID.PointNumberWarning_OnFinishXYOffset:
+                case PointNumberAlertID.Construction:
                     _intaface.StoreConstruction(data);
                     break;
             }

@@ -153,7 +153,8 @@ namespace Brimeto.Solvarix.Application.Droid
 
                 // Each collection is added on a thread-pool task without being awaited, so
                 // collections may finish loading in any order after this method returns.
-                Task.Run(() => _iMapView.AddRasterCollection(rcol));
+                var job = new bdn { buk = this, rcol = rcol };
+                Task.Run(job.UpdateRasterBoundsAndDraw);
             }
         }
 
@@ -291,7 +292,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             // The user confirms the point number and code before any conversion; cancelling this
             // prompt saves nothing.
-            var result = _mainActivity.PointNumberAndCode(true, PointNumberAlertID.AddPoint, eventArgs);
+            var result = _mainActivity.PointNumberAndCode(true, PointNumberAlertID.FreeNode, eventArgs);
             if (!result)
                 return;
 

@@ -38,7 +38,13 @@ namespace Brimeto.OBVANEX.Elements
 		public NumericFormat NumberType { get; set; }
 		public double RangeFrom { get; set; } = double.MinValue;
 		public double RangeTo { get; set; } = double.MaxValue;
-		public bool SaveValueToHistory { get; set; }
+		/// <summary>Keeps the value entered among the values offered while typing.</summary>
+		public void SaveValueToHistory ()
+		{
+			string text = StringValue;
+			if (!string.IsNullOrEmpty (text) && (PredictionList == null || !PredictionList.Contains (text)))
+				PredictionList = new List<string> (PredictionList ?? new List<string> ()) { text };
+		}
 		public bool IsNumeric => EntryType == Type.Numeric || EntryType == Type.Double || EntryType == Type.Number || EntryType == Type.numeric1;
 
 		/// <summary>Text being typed, not yet the value.</summary>

@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Core.Base;
+using Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Tools.ConstructRec;
 using Column = Brimeto.Solvarix.Core.Base.Storage.PointManagement.PointManColumn;
 using Brimeto.Solvarix.Core.Cloud.Model;
@@ -347,7 +348,7 @@ namespace Solvarix.Tests.Engine
         {
             await CreateAndOpen();
             int target = _s.Store.EnsureNodeExistsAndSendIndex(new coord(100, 200, 10));
-            SolvarixModel.Instance.ApplicationManager.mainButtonMode = verify ? MainButtonMode.VERIFY : MainButtonMode.STAKE_OUT;
+            SolvarixModel.Instance.ApplicationManager.mainButtonMode = verify ? MainButtonMode.VERIFY : MainButtonMode.stakeoutGPS;
             _s.Stakeout.SetMode(true);
             _s.Stakeout.VerifyMode = verify;
             _s.Stakeout.StartWithIndex(target, true);
@@ -482,6 +483,8 @@ namespace Solvarix.Tests.Engine
             var saved = _s.Store.SaveAndCombine(Project, SaveSurveyCaller.LeaveAfterThumbnail, true, true);
 
             Assert.True(saved.SaveResult);
+            Assert.True(config.FindEntry(ConfigurationKeyEnum.MapShowCommentsInMap.ToString(), out string _));
+            Assert.False(config.inhibitsave);
             Assert.True(saved.Pack);
             Assert.False(File.Exists(Path.Combine(_folders.MySolvarixDir, Project + ".pdn")));
             Assert.False(File.Exists(Path.Combine(_folders.MySolvarixDir, Project + "_DATA.xml")));
@@ -501,6 +504,31 @@ namespace Solvarix.Tests.Engine
             Assert.Contains(_s.Store.FeatureGroupModelList, g => g.FeatureModelList.Exists(m => m.Name == "HEDGE"));
             Assert.True(_s.EscodeWorker.ESCODE_Add("HEDGE") >= 0);
             Assert.Equal("HEDGE", _s.EscodeWorker.ESCODE_GetCurrentCode().Name);
+        }
+
+        [Fact]
+        public async Task NavigateLine_J4_ATappedLineOpensNavigationAlongIt()
+        {
+            await CreateAndOpen();
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine });
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+            es.ESCODE_Add("FENCE");
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(0, 0, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(100, 0, 0));
+            es.ESCODE_EndClose(false);
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            MainModalEventArgs bar = null;
+            _s.MainModalStateEvent += (o, e) => bar = e;
+
+            _s.respond_menu_stakeout(M_buttonbarfunc.stakeout, new List<int> { 800, 600 }, false);
+            Assert.Equal(MainButtonMode.stakeoutGPS, bar.settomode);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigateline_corridorline_selected);
+            _s.SendCoordinates(new coord(50, 0, 0), 0, messageid.select_graphic);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigation_line_corridor);
+
+            Assert.Equal(M_buttonbarfunc.NAVIGATE_LINE_EXIT, bar.buts[0]);
         }
 
         [Fact]
