@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
+using Brimeto.Solvarix.Core.Base.ButtonBar;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Android.Views;
+using AndroidX.Fragment.App;
+using Brimeto.Solvarix.Application.Droid.Fragments;
+using Brimeto.Solvarix.Application.GUI.Droid;
+
+namespace Brimeto.Solvarix.Application.Droid
+{
+    /// <summary>
+    /// Numbers of the iFeature strip's buttons: the code buttons are 1 up to the number of codes
+    /// allowed at once (FeatureButton_Click tags), the fixed buttons follow them.
+    /// </summary>
+    internal static class StandardRecorderDialogButtons
+    {
+        public const int AlterEC = 13;
+        public const int DescEC = 14;
+        public const int PageDown = 15;
+        public const int AddEC = 17;
+    }
+
+    /// <summary>
+    /// What a refresh of the iFeature strip is for: codes running, or none.
+    /// </summary>
+    internal static class EscodeButtonState
+    {
+        public const int inactive = 0;
+        public const int coding = -1;
+    }
+
+    public partial class MainActivity
+    {
+        #region iFeature strip
+        private int _iFeatureLastButton;
+        private bool _inactiveFeaturesShown;
+
+        // Code button n shows code n-1 of the list; -1 when the button holds no code.
+        private int GetcodeindexFromButtonNumber(int which)
+        {
+            int index = which - 1;
+            return index >= 0 && index < _intaface.EscodeWorker.Escodes.Count ? index : -1;
+        }
+
+        /// <summary>
+        /// Brings the strip in line with the code list after a change made through button "which"
+        /// (or another caller id); the action bar is rebuilt, which sets the strip's icons again.
+        /// </summary>
+        internal void UpdateiFeatureButtons(int which = 0)
+        {
+            _iFeatureLastButton = which;
+            var worker = _intaface.EscodeWorker;
+            if (worker.EscodeIndex >= worker.Escodes.Count)
+                worker.EscodeIndex = worker.Escodes.Count - 1;
+            InvalidateOptionsMenu();
+        }
+
+        internal void UpdateiFeatureButtons(FragID caller) => UpdateiFeatureButtons();
+
+        /// <summary>
+        /// Shows or hides the buttons of the codes that are not the running one; with no codes there
+        /// is nothing to show.
+        /// </summary>
+        internal void InactiveFeatureVisibility(bool visible, int which = 0)
+        {
+            _inactiveFeaturesShown = visible && _intaface.EscodeWorker.Escodes.Count > 0;
+            InvalidateOptionsMenu();
+        }
+
+        /// <summary>
+        /// Sets the strip's state icons (list/map view, graphic, close-on-end) from the current code.
+        /// </summary>
+        private void SetiFeatureStripIcons(int reason)
+        {
+            UpdateiFeaturePointNumberButtonState();
+        }
+        #endregion
+
+        #region Drawer navigation
+        /// <summary>
+        /// Shows the page chosen in the drawer in the main frame, re-using the fragment already
+        /// there under its tag. Pages blocked while a stakeout runs are refused.
+        /// </summary>
+        private void OnNavigationDrawerClicked(FragID id)
+        {
+            if (id == FragID.FragMapView || id == FragID.MapViewFragment || id == FragID.MAP)
+                id = FragID.mapview;
+            if (!NavigationDrawerItemAllowed(id))
+                return;
+            string tag = GetTagFromId(id);
+            if (tag == null)
+                return;
+            Fragment fragment = SupportFragmentManager.FindFragmentByTag(tag) ?? CreateFragment(id);
+            if (fragment == null)
+                return;
+            StatusAndActionBarPadding(fragment);
+            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.navHostFragment, fragment, tag).Commit();
+            _drawerLayout?.CloseDrawers();
+        }
+
+        private static Fragment CreateFragment(FragID id)
+        {
+            switch (id)
+            {
+                case FragID.mapview: return new MapViewFragment();
+                case FragID.iFeatureFragment: return new IFeatureEditFragment();
+                case FragID.DisplayDlg: return new DisplayFragment();
+                case FragID.AboutDlg: return new AboutFragment();
+                case FragID.ApplicationDlg: return new ApplicationFragment();
+                case FragID.tolerances: return new TolerancesFragment();
+                case FragID.SystemDlg: return new SystemFragment();
+                case FragID.GeneralDlg: return new GeneralFragment();
+                case FragID.GNSSDlg: return new GNSSFragment();
+                case FragID.inclinometer: return new InclinoMeterViewFragment();
+                default: return null;
+            }
+        }
+
+        // The bar is drawn again for the mode it is in.
+        private void RefreshHomeButtons()
+        {
+            SetMainButtonImages();
+        }
+        #endregion
+            #region Save and exit
+        /// <summary>
+        /// Saves and leaves the project: the map first writes its thumbnail, after which
+        /// LeaveAfterThumbnail saves and shows the project list; without a map it goes on at once.
+        /// </summary>
+        internal void SaveAndExitProject()
+        {
+            var map = MapContainer;
+            if (map != null)
+                map.Thumbnail();
+            else
+                LeaveAfterThumbnail();
+        }
+
+        /// <summary>
+        /// After the GIS record of the graphic that ended a feature is entered, the feature-end
+        /// choice made before (finish) is carried out, and the choice is cleared.
+        /// </summary>
+        private void CanSaveAndExitProject(int graphicId)
+        {
+            var worker = _intaface.EscodeWorker;
+            if (worker.FeatureEndGraphicID != graphicId)
+                return;
+            bool finish = worker.FeatureEndCallback == IFeatureEndCallback.finish;
+            worker.ResetIFeatureEndAutoFields();
+            if (finish)
+                SaveAndExitProject();
+        }
+        #endregion
+
+        // Hides or shows the main button bar.
+        private void MainControlsVisibility(bool visible)
+        {
+            foreach (var container in MainButtonContainers)
+            {
+                if (container != null)
+                    container.Visibility = visible ? ViewStates.Visible : ViewStates.Gone;
+            }
+        }
+
+        public partial class MainActivityHelper
+        {
+            // The enabled state of each main button, kept while all are disabled.
+            private readonly bool[] enabledStore = new bool[12];
+
+            private void StartReplaceEditFunction()
+            {
+                _intaface.respond_menu_replacegraphic();
+            }
+
+            /// <summary>
+            /// Fills the home, home-123 and collect button sets from the button bar configuration
+            /// (defaults, or the positions the user saved).
+            /// </summary>
+            private void populateButtonList()
+            {
+                int max = Model.Instance.ApplicationManager.maxMainButtons;
+                _activity._mainHomeSet = ButtonSet(_buttonBarFactory.LoadConfigurableButtons(), max);
+                _activity._mainCollectSet = ButtonSet(_buttonBarFactory.LoadConfigurableButtons(M_buttonbarfunc.mbf_SurveyNewPoint), max);
+                // The numbered home bar differs only in its survey button.
+                _activity._mainHome123Set = (M_buttonbarfunc[])_activity._mainHomeSet.Clone();
+                for (int i = 0; i < max; i++)
+                {
+                    if (_activity._mainHome123Set[i] == M_buttonbarfunc.mbf_SurveyNewPoint)
+                        _activity._mainHome123Set[i] = M_buttonbarfunc.mbf_SurveyNewPointNumbered;
+                }
+            }
+
+            private static M_buttonbarfunc[] ButtonSet(List<ButtonConfigurationModel> buttons, int max)
+            {
+                var set = new M_buttonbarfunc[max];
+                for (int i = 0; i < max; i++)
+                    set[i] = M_buttonbarfunc.mbf_Undefined;
+                if (buttons == null)
+                    return set;
+                foreach (var button in buttons)
+                {
+                    if (button.Postition >= 0 && button.Postition < max)
+                        set[button.Postition] = button.MButtonBarFunction;
+                }
+                return set;
+            }
+
+            private void populateCollectList()
+            {
+                M_buttonbarfunc[] bfunc = _activity._mainCollectSet;
+                for (int i = 0; i < bfunc.Length; i++)
+                {
+                    _activity.MainCollect.Add(new MainButtonContent(bfunc[i], false));
+                }
+            }
+
+            /// <summary>
+            /// Shows the receiver's battery levels in the battery notification; without a running
+            /// receiver the notification is taken away.
+            /// </summary>
+            private void UpdateBatteryDisplayAction()
+            {
+                int battery1 = GetGNSSBatteryPercent(1);
+                int battery2 = GetGNSSBatteryPercent(2);
+#pragma warning disable CS0618
+                if (battery1 < 0 && battery2 < 0)
+                {
+                    NotificationRemove(notifyType.gnssBattery);
+                    return;
+                }
+                string title = _activity.Resources.GetString(Resource.String.GNSSBatteryLevel);
+                string levels = battery1 + " %" + (battery2 >= 0 ? " / " + battery2 + " %" : "");
+                Notify(notifyType.gnssBattery, title, levels, title + ": " + levels);
+#pragma warning restore CS0618
+            }
+        }
+    }
+}
