@@ -344,7 +344,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 {
                     connectionButton.Click += OnConnectionButtonClick;
                 }
-                e(ViewStates.Gone);
+                SetConnectionVisibility(ViewStates.Gone);
                 SetInfoButtonVisibility(ViewStates.Gone);
                 // While GNSS is running, the device and its connection cannot be changed here.
                 if (solvarix.GNSS_ON)
@@ -455,6 +455,19 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 antennaLabel.Visibility = visibility;
                 antennaSpinner.Visibility = visibility;
+            }
+            catch (Exception exception)
+            {
+                diagnostics.CommonDiagnostics(exception, "", DiagnosticsLevel.Critical);
+            }
+        }
+
+        private void SetConnectionVisibility(ViewStates visibility)
+        {
+            try
+            {
+                connectionButton.Visibility = visibility;
+                connectionInfoText.Visibility = visibility;
             }
             catch (Exception exception)
             {
@@ -623,11 +636,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 switch (licensing.LicenseFlavor)
                 {
-                    case LicensingFlavor.Standard:
+                    case LicensingFlavor.freemium:
                         manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.android));
                         manufacturers.Add(gpsmanufacturer.android);
                         break;
-                    case LicensingFlavor.Advanced:
+                    case LicensingFlavor.subscription:
                         manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.android));
                         manufacturers.Add(gpsmanufacturer.android);
                         manufacturerNames.Add(solvarix.GNSSManufacturerName(gpsmanufacturer.brimeto));
@@ -828,7 +841,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 sdkParams.Connection = TrmConnectionType.Usb;
             }
-            n();
+            ShowConnection();
         }
 
         private void SetConnectionButtonText(string text)
@@ -936,7 +949,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             SetVirtualPoleVisibility(virtualPoleState);
             SetAntennaVisibility(virtualPoleState);
-            e(connectionState);
+            SetConnectionVisibility(connectionState);
             SetImuCalibrationVisibility(imuCalibrationState);
             // Must come before the fixed connection types below: it replaces sdkParams and would
             // wipe them.
@@ -1289,7 +1302,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 if (Gpsmanufacturer == gpsmanufacturer.brimeto && (LocalModel == GpsModel.EM100Receiver || LocalModel == GpsModel.CatalystLiteTSCapableWithClear5Comms) && solvarix.GNSSUnit != null && solvarix.GNSSUnit.CorrectionParams != null && (solvarix.GNSSUnit.CorrectionParams.CommonName.Equals("unset") || solvarix.GNSSUnit.CorrectionParams.mode == 0))
                 {
                     GPS_CorrCombined_params correctioninfo = new GPS_CorrCombined_params("Brimeto Correction Hub", GpsCorrectionMode.GPSCORRMODE_CORS_UNKNOWN);
-                    solvarix.GNSSUnit.ShowRTKConfig(GPS_CorrectionMode.GPSCORRMODE_CORS_UNKNOWN, correctioninfo, "Brimeto Correction Hub", "Brimeto Correction Hub");
+                    solvarix.GNSSUnit.ShowRTKConfig(GPS_CorrectionMode.BrimetoHub, correctioninfo, "Brimeto Correction Hub", "Brimeto Correction Hub");
                 }
                 result = true;
             }

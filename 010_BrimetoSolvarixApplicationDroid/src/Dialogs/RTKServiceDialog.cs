@@ -287,7 +287,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             formatSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinner_format);
             formatSpinner.ItemSelected += OnFormatSelected;
 
-            currentMode = b();
+            currentMode = PageToShow();
 
             // A new dialog writes edit mode and config id into the preferences; a recreated one
             // reads them back. OnResume relies on these values being present.
@@ -341,7 +341,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void OnShowAllCastersChanged(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             ShowAllCasters = showAllCastersCheckBox.Checked;
-            aq(showAllCastersCheckBox.Checked);
+            LoadCasters(showAllCastersCheckBox.Checked);
         }
 
         /// <summary>
@@ -430,7 +430,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             base.OnResume();
             editMode = ServicePreferences.GetBoolean("Edit", false);
             configId = ServicePreferences.GetInt("ConfigID", -1);
-            currentMode = b();
+            currentMode = PageToShow();
             mountPoint = ServicePreferences.GetString("SelectedStream", Resources.GetString(Resource.String.txt2Calc));
             correctionParams.Load(ServicePreferences);
             if (solvarix.GNSSUnit != null)
@@ -439,7 +439,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             SetupServicePage();
             SetupBearerPage();
-            aq(ShowAllCasters);
+            LoadCasters(ShowAllCasters);
             SetupRtxPage();
             // The radio fields are taken from the loaded configuration, so earlier results from
             // the radio settings dialog are replaced on resume.
@@ -567,7 +567,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void SaveExternalService()
         {
             // Only a true result continues. The dialog stays open when the input is rejected.
-            bool flag = v(true);
+            bool flag = ApplyExternalParameters(true);
             if ( ! flag ) return;
             IGNSSUnit gnssunit = solvarix.GNSSUnit;
             if ( gnssunit != null ) gnssunit.SaveBEARERconfig( bearerParams );
@@ -627,7 +627,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             configName = nameEdit.Text.Trim();
             if ( configName.Equals(string.Empty) )
             {
-                sounds.PlayBeep(Brimeto.Solvarix.TypesAndEnums.SolvarixSoundType.Error);
+                sounds.PlayBeep(Brimeto.Solvarix.TypesAndEnums.SolvarixSoundType.Alert);
                 toastManager.ShowToastShort(Resources.GetString(Resource.String.config_name) + " " + Resources.GetString(Resource.String.must_not_be_empty), ToastType.Info);
                 return;
             }
@@ -700,7 +700,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 bool flag = SaveUserCasters();
                 if ( ! flag ) return;
                 var transaction = ParentFragmentManager.BeginTransaction();
-                new NtripcasterstableDialogFragment( OnCasterSelected ).Show( transaction, "ntripCasterDialog" );
+                new NTRIPSettingsFragment( OnCasterSelected ).Show( transaction, "ntripCasterDialog" );
             }
             catch (Exception threx)
             {
@@ -916,7 +916,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             if ( internalNtripRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal;
+                deviceCorrectionMode = GPS_CorrectionMode.GPRS;
                 correctionMode = GpsCorrectionMode.INT;
                 parameter.mode = GpsCorrectionMode.INT;
             }
@@ -961,6 +961,20 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         }
 
         /// <summary>
+        /// Copy the external receiver's host, port and format into the configuration; an invalid
+        /// host or port stops the save.
+        /// </summary>
+        private bool ApplyExternalParameters(bool showWarning)
+        {
+            UpdateConfigName();
+            if ( ! IsValidHost( externalHostEdit, showWarning ) || ! IsValidPort( externalPortEdit, showWarning ) ) return false;
+            correctionParams.Parameter.NTRIP.Host.Address = externalHostEdit.Text.Trim();
+            correctionParams.Parameter.NTRIP.Host.Port = externalPortEdit.Text.Trim();
+            correctionParams.Parameter.NTRIP.Format = dataFormat;
+            return true;
+        }
+
+        /// <summary>
         /// Copy the RTX selection into the configuration
         /// </summary>
         private void ApplyRtxParameters()
@@ -968,7 +982,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             UpdateConfigName();
             if ( rtxRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal_RTX;
+                deviceCorrectionMode = GPS_CorrectionMode.RTX;
                 correctionMode = GpsCorrectionMode.RTX;
                 correctionParams.Parameter.mode = GpsCorrectionMode.RTX;
                 correctionParams.Parameter.UseInternal = rtxInternalRadio.Checked;
@@ -984,7 +998,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             UpdateConfigName();
             if ( sbasRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.INT_SBAS;
+                deviceCorrectionMode = GPS_CorrectionMode.SBAS;
                 correctionMode = GpsCorrectionMode.SBAS;
                 correctionParams.Parameter.mode = GpsCorrectionMode.SBAS;
             }
@@ -998,7 +1012,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             UpdateConfigName();
             if ( catalystRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.INT_CAT_Online;
+                deviceCorrectionMode = GPS_CorrectionMode.BrimetoHub;
                 correctionMode = GpsCorrectionMode.INT_CAT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.INT_CAT;
             }
@@ -1012,7 +1026,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             UpdateConfigName();
             if ( gnssBaseRadio.Checked )
             {
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_BuiltInGPRS;
+                deviceCorrectionMode = GPS_CorrectionMode.RADIO;
                 correctionMode = GpsCorrectionMode.GPRS;
                 correctionParams.Parameter.mode = GpsCorrectionMode.GPRS;
                 correctionParams.Parameter.RADIO.UseInternal = radioType == radiotype.Internal;
@@ -1042,6 +1056,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             bool useInternal = phoneBearerRadio.Checked;
             correctionParams.Parameter.UseInternal = useInternal;
             correctionParams.Parameter.NTRIP.UseInternal = useInternal;
+        }
+
+        /// <summary>
+        /// The page to (re)show: the one shown last, or the service choice for a new dialog.
+        /// </summary>
+        private Mode PageToShow()
+        {
+            return currentMode;
         }
 
         /// <summary>
@@ -1081,7 +1103,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         rightButton.Text = Resources.GetString(Resource.String.save_button);
                         // The caster list is reloaded on every entry to the NTRIP page with the
                         // current filter.
-                        aq(ShowAllCasters);
+                        LoadCasters(ShowAllCasters);
                         break;
                     case Mode.External:
                         setupPage.Visibility = ViewStates.Gone;
@@ -1292,7 +1314,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( internalNtripRadio.Checked )              // internal receiver, NTRIP
             {
                 rightButton.Text = Resources.GetString( Resource.String.next_button );
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal;
+                deviceCorrectionMode = GPS_CorrectionMode.GPRS;
                 correctionMode = GpsCorrectionMode.INT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.INT;
                 return;
@@ -1302,7 +1324,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 rightButton.Text = Resources.GetString(Resource.String.next_button);
                 // The external NTRIP option uses the same device mode as the internal one; only
                 // the correction mode differs.
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal;
+                deviceCorrectionMode = GPS_CorrectionMode.GPRS;
                 correctionMode = GpsCorrectionMode.EXT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.EXT;
                 return;
@@ -1310,7 +1332,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( externalRtbRadio.Checked )
             {
                 rightButton.Text = Resources.GetString( Resource.String.next_button );
-                deviceCorrectionMode = GPS_CorrectionMode.NDF;
+                deviceCorrectionMode = GPS_CorrectionMode.none;
                 correctionMode = GpsCorrectionMode.RTB_EXT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.RTB_EXT;
                 return;
@@ -1318,7 +1340,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( rtxRadio.Checked )
             {
                 rightButton.Text = Resources.GetString( Resource.String.next_button );
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_Internal_RTX;
+                deviceCorrectionMode = GPS_CorrectionMode.RTX;
                 correctionMode = GpsCorrectionMode.RTX;
                 correctionParams.Parameter.mode = GpsCorrectionMode.RTX;
                 return;
@@ -1326,7 +1348,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( catalystRadio.Checked )     // Catalyst On Demand
             {
                 rightButton.Text = Resources.GetString( Resource.String.save_button );
-                deviceCorrectionMode = GPS_CorrectionMode.INT_CAT_Online;
+                deviceCorrectionMode = GPS_CorrectionMode.BrimetoHub;
                 correctionMode = GpsCorrectionMode.INT_CAT;
                 correctionParams.Parameter.mode = GpsCorrectionMode.INT_CAT;
                 startCatalystButton.Visibility = ViewStates.Visible;
@@ -1335,7 +1357,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( sbasRadio.Checked )
             {
                 rightButton.Text = Resources.GetString( Resource.String.save_button );
-                deviceCorrectionMode = GPS_CorrectionMode.INT_SBAS;
+                deviceCorrectionMode = GPS_CorrectionMode.SBAS;
                 correctionMode = GpsCorrectionMode.SBAS;
                 correctionParams.Parameter.mode = GpsCorrectionMode.SBAS;
                 return;
@@ -1343,7 +1365,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( gnssBaseRadio.Checked )     // GNSS Base correction by radio
             {
                 rightButton.Text = Resources.GetString( Resource.String.save_button );
-                deviceCorrectionMode = GPS_CorrectionMode.GPT_BuiltInGPRS;
+                deviceCorrectionMode = GPS_CorrectionMode.RADIO;
                 correctionMode = GpsCorrectionMode.GPRS;
                 correctionParams.Parameter.mode = GpsCorrectionMode.GPRS;
                 radioSettingsButton.Visibility = ViewStates.Visible;
@@ -1477,7 +1499,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             string code = catKeyEdit.Text.Trim();
             DateTime dateEnd = default;
-            if ( ! solvarix.GNSSUnit.SendSubscriptionUnlockCode(code, ref dateEnd) )
+            if ( ! solvarix.GNSSUnit.SendSubscriptionUnlockCode(code, out dateEnd) )
             {
                 catStatusText.Text = Resources.GetString(Resource.String.cat_unlock_failed);
                 return;
@@ -1596,7 +1618,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             StoreHostAndPort();
             sourceTable = GetSourceTable( correctionParams.Parameter.NTRIP.Host.Address, correctionParams.Parameter.NTRIP.Host.Port );
             if ( sourceTable == null ) return;
-            ar();
+            ResetCasterEdited();
             // if sourcetable is active show a separate alert dialog box for datastream choice
             if ( ! sourceTable.ManualOverride )
             {

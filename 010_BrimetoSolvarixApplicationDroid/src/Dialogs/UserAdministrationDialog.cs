@@ -202,13 +202,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // previous selection left it.
             switch (serviceModel.CloudMode)
             {
-                case CloudMode.Testing: ShowTestingFields();
+                case CloudMode.UnSet: ShowTestingFields();
                     break;
-                case CloudMode.SDK: ShowSdkFields();
+                case CloudMode.BrimetoMaps: ShowSdkFields();
                     break;
-                case CloudMode.SolvarixCloud: ShowSolvarixCloudFields();
+                case CloudMode.Connect: ShowSolvarixCloudFields();
                     break;
-                case CloudMode.Pt11: ShowPt11Fields();
+                case CloudMode.WebDAV: ShowPt11Fields();
                     break;
             }
             // Called with null sender and args so a service change goes through the same change
@@ -235,6 +235,18 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             switchOrgCheckBox.Visibility          = ViewStates.Gone;
             solvarixPasswordText.Visibility         = ViewStates.Gone;
             passwordText.Visibility               = ViewStates.Gone;
+        }
+
+        /// <summary>
+        /// The SDK service signs in without typed credentials, so every credential field is hidden.
+        /// </summary>
+        private void ShowSdkFields()
+        {
+            userNameText.Visibility         = ViewStates.Gone;
+            solvarixUserNameText.Visibility   = ViewStates.Gone;
+            switchOrgCheckBox.Visibility    = ViewStates.Gone;
+            solvarixPasswordText.Visibility   = ViewStates.Gone;
+            passwordText.Visibility         = ViewStates.Gone;
         }
 
         /// <summary>
@@ -270,7 +282,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     // Testing, SDK and SolvarixCloud logins go ahead without a user name or
                     // password; every other mode needs both, otherwise only a failure toast is
                     // shown.
-                    if (serviceModel.CloudMode == CloudMode.Testing || serviceModel.CloudMode == CloudMode.SDK || serviceModel.CloudMode == CloudMode.SolvarixCloud ||
+                    if (serviceModel.CloudMode == CloudMode.UnSet || serviceModel.CloudMode == CloudMode.BrimetoMaps || serviceModel.CloudMode == CloudMode.Connect ||
                         (!string.IsNullOrEmpty(username) && !string.IsNullOrEmpty(password)))
                     {
                         // The save button is hidden while the login runs so it cannot start a
@@ -300,7 +312,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private async Task LoginAsync(CloudServiceModel serviceModel, string userName, string password)
         {
             // The progress display is skipped in Testing mode.
-            if (serviceModel.CloudMode != CloudMode.Testing)
+            if (serviceModel.CloudMode != CloudMode.UnSet)
                 MainThread.BeginInvokeOnMainThread(ShowLoginProgress);
 
             loginModel = new CloudLoginModel
@@ -311,7 +323,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             var result = await repositoryManager.VerifyLogin(loginModel);
             // A null result counts as a failed login, but GetLoginMessage reads loginResult
             // without a null check, so a null result reaches that method unguarded.
-            if (result == null || result.LoginStatus != LoginStatus.Success)
+            if (result == null || result.LoginStatus != LoginStatus.LoginSuccessful)
             {
                 MainThread.BeginInvokeOnMainThread(() =>
                                                    {
@@ -347,7 +359,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // A one second pause keeps the logout layout visible before the project selection page
             // opens and the dialog is dismissed.
             await Task.Delay(1000);
-            navigationManager.ShowPage(PageType.ProjectSelection, null, null, -1, null);
+            navigationManager.ShowPage(PageType.LaunchPadProjectSelection, null, null, -1, null);
             Dismiss();
         }
 
@@ -359,11 +371,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 return loginResult.LoginFailedMessage;
             switch (loginResult.LoginStatus)
             {
-                case LoginStatus.NoLicense:
+                case LoginStatus.LoginFailedPermission:
                     return Resources.GetString(Resource.String.login_message_no_license);
-                case LoginStatus.NoNetwork:
+                case LoginStatus.LoginFailedNoConnection:
                     return Resources.GetString(Resource.String.login_message_no_network);
-                case LoginStatus.WrongCredentials:
+                case LoginStatus.LoginFailedWrongCredentials:
                     return Resources.GetString(Resource.String.login_message_wrong_credentials);
                 case LoginStatus.TdcIsNotRunning:
                     return Resources.GetString(Resource.String.login_message_tdc_not_running);
@@ -387,6 +399,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // A service counts as current only when both its cloud mode and URL equal those of the
             // repository's service model; the URL comparison is ordinal and case-sensitive.
             return code.CloudMode == repositoryManager.ServiceModel.CloudMode && string.Equals(code.Url, repositoryManager.ServiceModel.Url);
+        }
+
+        private void ShowLoginProgress()
+        {
+            loginResultText.Text = Resources.GetString(Resource.String.loginCloudProcess);
         }
 
         private void ShowLogoutLayout()
