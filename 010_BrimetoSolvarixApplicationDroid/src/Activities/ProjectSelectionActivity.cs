@@ -495,6 +495,22 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             _sendDiagnosticsShown = true;
         }
 
+        /// <summary>
+        /// Answer of the crash report prompt: Send (1) packs the diagnostic files with the user's
+        /// comment for the configured address; cancel sends nothing.
+        /// </summary>
+        private void SendDiagnosticsChoiceSelected(int buttonId, ChoiceAlertID functionId, object data)
+        {
+            if (buttonId != 1)
+                return;
+            string toAddress = null;
+            if (config.FindEntry("DiagnosticToAdress", ref toAddress) == false)
+                toAddress = _diagnostics.LoggingConfig.DefaultToAddress;
+            string label = null;
+            config.FindEntry("DiagnosticLabel", ref label);
+            Task.Run(() => _diagnostics.SendDiagnosticFilesToSolvarix(toAddress, data as string, true, label));
+        }
+
         // Load existing project names from log file and check which of them needs to be repaired
         private async Task<bool> CheckProjectsToRepairAsync()
         {
@@ -798,7 +814,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                 // credential before the general logout.
                 if (_brimetoLicensingV2.LicensingType == LicensingType.OAuth)
                 {
-                    _brimetoLicensingV2?.LogoutAsync();
+                    _brimetoLicensingV2?.Logout();
                     _authenticationHandler.WebDavNetworkCredential = null;
                 }
 

@@ -23,5 +23,7 @@ namespace Brimeto.Solvarix.Interfaces
         Task<LicensingResult> GetLicenseAsync();
 
         Task ReloadCatalystLicense();
+
+        Task Logout();
     }
 }
