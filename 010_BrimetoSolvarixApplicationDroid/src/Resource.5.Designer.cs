@@ -5,6 +5,17 @@ namespace Brimeto.Solvarix.Application.Droid {
 	public partial class Resource {
 
 		public partial class String {
+
+			// Read by the location settings prompt (LocationSettingManager_Android).
+			public const int solvarix_gps_settings_alert_header = 2131626301;
+
+			public const int solvarix_gps_settings_automatic_alert_description = 2131626302;
+
+			public const int solvarix_generic_ok_caption = 2131626303;
+
+			public const int solvarix_generic_positive_button = 2131626304;
+
+			public const int string_cancel = 2131626305;
 			
 			public const int bt_device_select = 2131626182;
 
@@ -1657,6 +1668,12 @@ namespace Brimeto.Solvarix.Application.Droid {
 			public const int _verticalShift = 2131625142;
 			public const int _Warning = 2131624638;
 			public const int _west = 2131625143;
+		}
+
+		public partial class Style {
+
+			// Theme of the location settings prompt.
+			public const int AlertDialog = 2131756001;
 		}
 	}
 }

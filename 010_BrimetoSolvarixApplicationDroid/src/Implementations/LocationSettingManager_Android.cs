@@ -99,22 +99,22 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 						return;
 				  }
 
-				  var alert = new AlertDialog.Builder(new AndroidX.AppCompat.View.ContextThemeWrapper(SolvarixApplication.CurrentActivity, Core.Base.Resource.Style.AlertDialog));
+				  var alert = new AlertDialog.Builder(new AndroidX.AppCompat.View.ContextThemeWrapper(SolvarixApplication.CurrentActivity, Resource.Style.AlertDialog));
 
-				  alert.SetTitle(resources.GetString(Core.Base.Resource.String.solvarix_gps_settings_alert_header));
+				  alert.SetTitle(resources.GetString(Resource.String.solvarix_gps_settings_alert_header));
 
-				  alert.SetMessage(resources.GetString(Core.Base.Resource.String.solvarix_gps_settings_automatic_alert_description));
+				  alert.SetMessage(resources.GetString(Resource.String.solvarix_gps_settings_automatic_alert_description));
 
 				  if (showAutomaticActivation)
 				  {
 						// Retries the automatic check; the follow-up alerts pass false, so the
 						// automatic option is offered only once per chain.
-						alert.SetPositiveButton(resources.GetString(Core.Base.Resource.String.solvarix_generic_ok_caption), async (sender, e) =>
+						alert.SetPositiveButton(resources.GetString(Resource.String.solvarix_generic_ok_caption), async (sender, e) =>
 						{
 							  await CheckGpsEntUsablity(cancelAction);
 						});
 
-						alert.SetNeutralButton(resources.GetString(Core.Base.Resource.String.solvarix_generic_positive_button), (sender, e) =>
+						alert.SetNeutralButton(resources.GetString(Resource.String.solvarix_generic_positive_button), (sender, e) =>
 						{
 							  var intent = new Intent(Android.Provider.Settings.ActionLocationSourceSettings);
 							  SolvarixApplication.CurrentActivity.StartActivity(intent);
@@ -122,14 +122,14 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 				  }
 				  else
 				  {
-						alert.SetPositiveButton(resources.GetString(Core.Base.Resource.String.solvarix_generic_positive_button), (sender, e) =>
+						alert.SetPositiveButton(resources.GetString(Resource.String.solvarix_generic_positive_button), (sender, e) =>
 						{
 							  var intent = new Intent(Android.Provider.Settings.ActionLocationSourceSettings);
 							  SolvarixApplication.CurrentActivity.StartActivity(intent);
 						});
 				  }
 
-				  alert.SetNegativeButton(resources.GetString(Core.Base.Resource.String.string_cancel), (sender, e) =>
+				  alert.SetNegativeButton(resources.GetString(Resource.String.string_cancel), (sender, e) =>
 				  {
 
 						// Runs only on the cancel button; dismissing the dialog by other means
