@@ -192,6 +192,19 @@ namespace Brimeto.Solvarix.Application.Droid
             ConnectControlHelper.AlertDialogTitleDividerHelper(builder.Show());
         }
 
+        /// <summary>
+        /// A graphic picked for GIS editing: its record is opened when it has one, otherwise a
+        /// record of the code's GIS table is added to it.
+        /// </summary>
+        private void AddOrEditGISExistingGraphicAutomatic(string gisName, int gfxIndex)
+        {
+            var graphicsWithGis = _intaface.GisMain?.GIS_GraphicsWithGIS();
+            if (graphicsWithGis != null && graphicsWithGis.Contains(gfxIndex))
+                EditExistingGIS(gfxIndex);
+            else if (!string.IsNullOrEmpty(gisName))
+                AddGIStoExistingGraphic(gisName, gfxIndex);
+        }
+
         public partial class MainActivityHelper
         {
             // The enabled state of each main button, kept while all are disabled.
