@@ -4,6 +4,7 @@ using System.Linq;
 using Android.App;
 using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
 using Brimeto.Solvarix.Core.Base.ButtonBar;
+using Brimeto.Solvarix.Core.Base.Workflows;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Android.Views;
@@ -203,6 +204,36 @@ namespace Brimeto.Solvarix.Application.Droid
                 EditExistingGIS(gfxIndex);
             else if (!string.IsNullOrEmpty(gisName))
                 AddGIStoExistingGraphic(gisName, gfxIndex);
+        }
+
+        /// <summary>
+        /// Before the closed features get their GIS records, graphics that are no longer in the
+        /// store are taken off the list.
+        /// </summary>
+        internal void CheckEscodeGraphicGISListForAutomaticClose()
+        {
+            var list = _intaface.EscodeWorker.GraphicGISList;
+            foreach (var gfxIndex in list.Keys.Where(g => g < 0 || g >= _intaface.Store.GFX_ListCount).ToList())
+                list.Remove(gfxIndex);
+        }
+
+        /// <summary>
+        /// The graphics of the closed features that carry GIS get their records: a single one at
+        /// once, several through the graphic selection (EDITGIS), as a GIS query does.
+        /// </summary>
+        internal void AddGISAndShowGISObjectsAutomatic()
+        {
+            var list = _intaface.EscodeWorker.GraphicGISList;
+            var graphics = list.Keys.ToList();
+            if (graphics.Count == 0)
+                return;
+            if (graphics.Count == 1)
+            {
+                AddOrEditGISExistingGraphicAutomatic(list[graphics[0]].GISname, graphics[0]);
+                return;
+            }
+            _mainActivityHelper?.CollapseAllActionViews();
+            _intaface.MBmodal = new MBmodal_GraphicSelect(_intaface, graphics, GFXselfunc.EDITGIS, null, null);
         }
 
         public partial class MainActivityHelper
