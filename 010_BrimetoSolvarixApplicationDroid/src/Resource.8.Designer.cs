@@ -946,6 +946,9 @@ namespace Brimeto.Solvarix.Application.Droid {
 			// aapt resource value: 0x7f080720
 			public const int edtComment = 2131232544;
 
+			// aapt resource value: 0x7f08086e
+			public const int eastingTextView = 2131232878;
+
 			// aapt resource value: 0x7f080721
 			public const int EisPrompt = 2131232545;
 
@@ -1396,6 +1399,9 @@ namespace Brimeto.Solvarix.Application.Droid {
 			// aapt resource value: 0x7f0807b6
 			public const int navigate_first_measureUnit_information = 2131232694;
 
+			// aapt resource value: 0x7f08086f
+			public const int northingTextView = 2131232879;
+
 			// aapt resource value: 0x7f0807b7
 			public const int navigate_second_measureUnit_information = 2131232695;
 
@@ -1465,6 +1471,9 @@ namespace Brimeto.Solvarix.Application.Droid {
 
 			// aapt resource value: 0x7f0807cc
 			public const int progrssWait = 2131232716;
+
+			// aapt resource value: 0x7f080870
+			public const int projectedElevationTextView = 2131232880;
 
 			// aapt resource value: 0x7f0807cd
 			public const int project_detail_menu_delete = 2131232717;

@@ -48,6 +48,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             view.FindViewById<TextView>(Resource.Id.elevationTextView).SetText(elevation, TextView.BufferType.Normal);
         }
 
+        public void GNSSProjecton(View view, string easting, string northing, string elevation)
+        {
+            view.FindViewById<TextView>(Resource.Id.eastingTextView).SetText(easting, TextView.BufferType.Normal);
+            view.FindViewById<TextView>(Resource.Id.northingTextView).SetText(northing, TextView.BufferType.Normal);
+            view.FindViewById<TextView>(Resource.Id.projectedElevationTextView).SetText(elevation,
+                TextView.BufferType.Normal);
+        }
+
         public void GNSSPrecision(View view, string horizontal, string vertical)
         {
             view.FindViewById<TextView>(Resource.Id.radiusHorizontalTextView).SetText(horizontal, TextView.BufferType.Normal);

@@ -254,6 +254,32 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             UpdateUsedNumbers();
         }
 
+        // draw every satellite list of the model onto the dialog's skyplot view
+        private void DrawSatellites()
+        {
+            SkyplotView sv = contentView.FindViewById<SkyplotView>(Resource.Id.Skyplot_View);
+            var rect = new Android.Graphics.Rect(0, 0, sv.Width, sv.Height);
+            int d = (int)Math.Round((double)Brimeto.Solvarix.Application.GUI.Droid.Helper.ScalingAndroid.DpToPx(6));
+
+            sv.ClearSatellites();
+            DrawSatellites(rect, d, skyplot.Satellites(sattype.gps), gpsPaint, sv);
+            DrawSatellites(rect, d, skyplot.Satellites(sattype.galileo), galileoCavPaint, sv);
+            DrawSatellites(rect, d, skyplot.Satellites(sattype.beidou), beidouInvalidPaint, sv);
+            DrawSatellites(rect, d, skyplot.Satellites(sattype.SBAS_WAAS), gpsCavPaint, sv);
+            DrawSatellites(rect, d, skyplot.Satellites(sattype.SBAS_EGNOS), gpsCavPaint, sv);
+            DrawSatellites(rect, d, skyplot.Satellites(sattype.SBAS_SDCM), gpsCavPaint, sv);
+            DrawSatellites(rect, d, skyplot.Satellites(sattype.NO_EGNOS_NO_WAAS), glonassCavPaint, sv);
+            sv.Invalidate();
+        }
+
+        // show the PDOP of the last satellite data, or "-" while there is none
+        private void UpdatePdop()
+        {
+            TextView pdop = contentView.FindViewById<TextView>(Resource.Id.Skyplot_PDOP_value);
+            float? value = skyplot.Pdop();
+            pdop.SetText(value.HasValue ? value.Value.ToString("F1") : "-", TextView.BufferType.Normal);
+        }
+
         // draw the satellites of one list onto a skyplot view
         private void DrawSatellites(Android.Graphics.Rect rect, int d, List<satrec> c, AndroidGraphics.Paint p, SkyplotView sv)
         {

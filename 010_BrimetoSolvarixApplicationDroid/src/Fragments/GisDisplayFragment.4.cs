@@ -285,34 +285,6 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             GisDataChanged = true;
         }
 
-        private async void OnImageReplaceClick(object sender, EventArgs e)
-        {
-            _navigationManager.ShowChoiceAlert("", "Replace image?", new List<string>
-        {
-          Resources.GetString(Resource.String.no),
-          Resources.GetString(Resource.String.yes)
-        }, delegate (int ifd)
-        {
-            if (ifd == 1)
-            {
-                /** удаляем фото  */
-                var imageField = (ImageField)GetField((Element)((View)sender).Tag);
-                string path = imageField.ImageElement.Items[0].FileName;
-                var prjFolder = _folderProviderAndroid.GetProjectMediaFolder(_solvarix.ProjectName);
-                System.IO.File.Delete(System.IO.Path.Combine(prjFolder, System.IO.Path.GetFileName(path)));
-
-                var act = Dialog.Context as GISEditorActivity;
-
-                var guid = act.GetPhotoGuid(path);
-
-                VExecGis.t(_solvarix, guid);
-                /*удаляем фото*/
-                imageField.RemoveSelectedImage();
-                act.OpenGalleryPhoto();
-            }
-        });
-        }
-
         private void OnBarcodeClick(BarcodeElement element, int index)
         {
             // This guard stops a second action while another is still in progress.
