@@ -209,6 +209,23 @@ namespace Brimeto.Solvarix.Application.Droid.Views
         }
 
         /// <summary>
+        /// Draws the grid and every satellite added since the last ClearSatellites.
+        /// </summary>
+        /// <param name="canvas">the canvas to draw on</param>
+        protected override void OnDraw(Canvas canvas)
+        {
+            base.OnDraw(canvas);
+            DrawBackground(canvas, new Rect(0, 0, Width, Height));
+
+            var textPaint = new Paint { AntiAlias = true, Color = Color.White, TextAlign = Paint.Align.Center };
+            foreach (var satellite in _satellites)
+            {
+                canvas.DrawCircle(satellite.X, satellite.Y, satellite.Radius, satellite.Paint);
+                canvas.DrawText(satellite.Num.ToString(), satellite.X, satellite.Y + satellite.Radius / 2, textPaint);
+            }
+        }
+
+        /// <summary>
         /// Draws the background for the skyplot.
         /// </summary>
         /// <param name="canvas">the canvas to draw on</param>
