@@ -15,8 +15,8 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             var storeObject = new store(new Brimeto.Solvarix.Core.Base.Solvarix());
 
             var surveyReader = new surveyreader(path);
-            // The file is always read as the Pdt130 format whatever its actual version.
-            surveyReader.ReadSurveyForUNVData(storeObject, ref unvData, PdnWorker.PdnVersion.Pdt130);
+            // The file is always read as the current format whatever its actual version.
+            surveyReader.ReadSurveyForUNVData(storeObject, ref unvData, PdnWorker.PdnVersion.CurrentVersion);
         }
     }
 }
