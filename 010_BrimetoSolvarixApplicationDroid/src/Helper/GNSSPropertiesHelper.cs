@@ -54,7 +54,15 @@ namespace Brimeto.Solvarix.Application.Droid.Helper
 			if (!solvarix.IsInVeKosNrw() || solvarix.IsInVeKosNrwAdminMode())
 			{
 				FragmentTransaction val = fragmentManager.BeginTransaction();
-				new CollectionModeDialog().Show(val, "CollectionModeDialog");
+				// The measurement-mode chooser picks the collection mode; its index 0 to 3 becomes
+				// the driver's collection mode, as the GNSS picker sets it.
+				new GNSSMeasurementMode(context.GetString(Resource.String.gnss_collect), (result, value) =>
+				{
+					if (result == DialogResult.Accepted && value is int mode && mode >= 0)
+					{
+						DependencyManager.Get<IGNSSDriverModel>().MeasureModeSettings.gpscoll_mode = mode;
+					}
+				}).Show(val, "CollectionModeDialog");
 			}
 			else
 			{
