@@ -126,11 +126,9 @@ namespace Brimeto.Solvarix.Application.Droid
                 populateHomeList();
                 populateHome123List();
                 populateCollectList();
-                populateControlList();
-                populateStakeGNSSList();
-                populateStakeTSList();
+                // Control, GNSS/TS stakeout and graphic-select bars have no list of their own: SetMainButtons
+                // shows the home list for control, stakeoutGPS and stakeoutTS, and workflows send theirs as modal.
                 populateConstrStartList();
-                populateGFXselectList();
             }
             public void ReactMainHome(object sender, M_buttonbarfunc funct)
             {

@@ -297,6 +297,19 @@ namespace Brimeto.Solvarix.Application.Droid
             }
 
             /// <summary>
+            /// The construction start bar holds the choice of construction type, the same buttons
+            /// MBmodal_Construction offers before a type is chosen.
+            /// </summary>
+            private void populateConstrStartList()
+            {
+                M_buttonbarfunc[] bfunc = { M_buttonbarfunc.CN_PARALLEL, M_buttonbarfunc.CN_PARPERP, M_buttonbarfunc.CN_ANGLED, M_buttonbarfunc.CN_BEARING, M_buttonbarfunc.CN_CIRCLE, M_buttonbarfunc.CN_EXIT };
+                for (int i = 0; i < bfunc.Length; i++)
+                {
+                    _activity.MainConstrStart.Add(new MainButtonContent(bfunc[i], false));
+                }
+            }
+
+            /// <summary>
             /// Shows the receiver's battery levels in the battery notification; without a running
             /// receiver the notification is taken away.
             /// </summary>
