@@ -75,6 +75,15 @@ namespace Brimeto.Solvarix.Application.Droid
             }
 
             /// <summary>
+            /// Starts the engine's extend workflow (MBmodal_Extend): slope distance when true,
+            /// horizontal distance when false, as M_EXTENDSLOPE and M_EXTENDHZ do.
+            /// </summary>
+            public void SetExtendMode(bool slope)
+            {
+                _intaface.respond_menu_extend(slope);
+            }
+
+            /// <summary>
             /// The stakeout top bar (codes 869 to 899) is handed to the engine's stakeout with the
             /// map size, keeping auto-scroll as the map has it.
             /// </summary>
