@@ -315,6 +315,30 @@ namespace Brimeto.Solvarix.Application.Droid
         }
 
         /// <summary>
+        /// The answer of the node search a map context-menu item started: while the item waits
+        /// (its Id is not -1), the first node found is opened for editing, none found asks to
+        /// select again; either way the menu is closed. Other coordinate answers are not its own.
+        /// </summary>
+        private void ContextMenuNodeHandler(object sender, SendCoordsEventArgs e)
+        {
+            if (e == null || _tabbedContextMenuItem.Id < 0 || e.messID != messageid.NodeWasFound)
+                return;
+
+            _intaface.ContextMenuActive = false;
+            _tabbedContextMenuItem = new ContextMenuItem(-1, string.Empty, null);
+            if (e.usercancel)
+                return;
+
+            RunOnUiThread(() =>
+            {
+                if (e.ilist.Count > 0)
+                    EditExistingNode(e.ilist[0]);
+                else
+                    _toastManager.ShowToastShort(Resources.GetText(Resource.String.SelectAgain), ToastType.Warning);
+            });
+        }
+
+        /// <summary>
         /// Collapse listener of the point-number and iFeature action views. While suppressed, a
         /// collapse asked for by the user (the home/up arrow) is refused and reported as
         /// HomeAsUpOnBack, so the screen goes back instead; the helper lifts the suppression
