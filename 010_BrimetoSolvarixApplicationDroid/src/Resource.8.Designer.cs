@@ -36,6 +36,24 @@ namespace Brimeto.Solvarix.Application.Droid {
 
 		public partial class Color {
 
+			// aapt resource value: 0x7f050020
+			public const int receiver_button_text = 2131034144;
+
+			// aapt resource value: 0x7f050031
+			public const int extend_point = 2131034161;
+
+			// aapt resource value: 0x7f050032
+			public const int outline = 2131034162;
+
+			// aapt resource value: 0x7f050039
+			public const int gnss_measured_point = 2131034169;
+
+			// aapt resource value: 0x7f05003a
+			public const int free_point = 2131034170;
+
+			// aapt resource value: 0x7f05003c
+			public const int line = 2131034172;
+
 			// aapt resource value: 0x7f050100
 			public const int backgroundAppContrast = 2131034368;
 
