@@ -21,6 +21,8 @@
 //   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
 //   back                                 the Back key (to the dialog shown, else to the top activity)
 //   wait <ms>                            lets the app run for <ms> milliseconds
+//   start <activity>                     starts an activity of the app by its class name, as `adb shell am start` would
+//                                        (a try that begins behind the licence check)
 // After each event the host lets the UI loop run for half a second and prints the screen when it changed.
 using System;
 using System.Collections.Generic;
@@ -46,6 +48,8 @@ namespace AndroidHost
 		static readonly HashSet<SurfaceView> surfaces = new HashSet<SurfaceView> ();
 		static string lastScreen;
 		static int toastsPrinted;
+		static Type [] appTypes;
+		static Application app;
 
 		static int Main (string [] args)
 		{
@@ -57,7 +61,7 @@ namespace AndroidHost
 
 			Type [] types;
 			try {
-				types = Types (LoadApp (appPath));
+				types = appTypes = Types (LoadApp (appPath));
 			} catch (Exception e) when (e is FileNotFoundException || e is BadImageFormatException) {
 				Console.Error.WriteLine (e.Message);
 				return 2;
@@ -73,7 +77,6 @@ namespace AndroidHost
 			ActivityHost.ActivityResumed += a => new Handler (Looper.MainLooper).Post (ShowScreen);
 			ActivityHost.ActivityDestroyed += a => SyncSurfaces ();
 
-			Application app = null;
 			Looper.MainLooper.RunAndWait (() => {
 				app = appType == null ? new Application () : (Application) NewPeer (appType);
 				app.OnCreate ();
@@ -218,6 +221,11 @@ namespace AndroidHost
 				break;
 			case "wait":
 				Settle (int.Parse (Arg (1)));
+				break;
+			case "start":
+				var activityType = appTypes.FirstOrDefault (t => typeof (Activity).IsAssignableFrom (t) && (t.Name == Arg (1) || t.FullName == Arg (1)))
+					?? throw new ArgumentException ("no activity " + Arg (1));
+				ActivityHost.Start (app, new Intent (app, activityType).AddFlags (ActivityFlags.NewTask), -1, null);
 				break;
 			default:
 				throw new ArgumentException ("unknown event: " + line);
