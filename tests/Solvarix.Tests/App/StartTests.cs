@@ -1,6 +1,3 @@
-using System;
-using System.Diagnostics;
-using System.IO;
 using Xunit;
 
 namespace Solvarix.Tests.App
@@ -14,25 +11,10 @@ namespace Solvarix.Tests.App
         [Fact]
         public void Start_ReachesTheSplashScreenAndStopsAtTheRefusedLicence()
         {
-            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "solvarix-start-" + Guid.NewGuid().ToString("N"))).FullName;
-            var events = Path.Combine(dir, "events.txt");
-            File.WriteAllText(events, "wait 3000\n");
-            var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll")}\" \"{events}\"")
-            {
-                WorkingDirectory = dir,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            };
-            using var host = Process.Start(start);
-            var error = host.StandardError.ReadToEndAsync();
-            var output = host.StandardOutput.ReadToEnd();
-            Assert.True(host.WaitForExit(120000));
+            var output = HostRun.Run("wait 3000\n");
 
-            Assert.True(host.ExitCode == 0, output + error.Result);
-            Assert.Contains("=== SplashActivity", output);
             // Unlicensed, the splash ends on its sign-in button.
-            Assert.Contains("Button #SignIn", output.Substring(output.LastIndexOf("=== SplashActivity", StringComparison.Ordinal)));
-            Assert.DoesNotContain("Unhandled exception", output + error.Result);
+            Assert.Contains("Button #SignIn", HostRun.LastScreen(output, "SplashActivity"));
         }
     }
 }

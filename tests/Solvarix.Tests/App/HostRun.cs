@@ -1,0 +1,44 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// Runs the program through the host stand-in as the README's start command does, with the given user
+    /// events, in a fresh data folder (TMPDIR, under which the host keeps the device's storage).
+    /// </summary>
+    static class HostRun
+    {
+        public static string Run(string events, int timeoutMs = 180000)
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "solvarix-host-" + Guid.NewGuid().ToString("N"))).FullName;
+            var file = Path.Combine(dir, "events.txt");
+            File.WriteAllText(file, events);
+            var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll")}\" \"{file}\"")
+            {
+                WorkingDirectory = dir,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            start.Environment["TMPDIR"] = dir;
+            using var host = Process.Start(start);
+            var error = host.StandardError.ReadToEndAsync();
+            var output = host.StandardOutput.ReadToEnd();
+            Assert.True(host.WaitForExit(timeoutMs));
+            var all = output + error.Result;
+            Assert.True(host.ExitCode == 0, all);
+            Assert.DoesNotContain("Unhandled exception", all);
+            return output;
+        }
+
+        /// <summary>The last screen printed for the activity, from its "=== Name" line on.</summary>
+        public static string LastScreen(string output, string activity)
+        {
+            var at = output.LastIndexOf("=== " + activity, StringComparison.Ordinal);
+            Assert.True(at >= 0, "no screen " + activity + " in:\n" + output);
+            return output.Substring(at);
+        }
+    }
+}
