@@ -35,10 +35,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         private void readallnodes(List<BaseNodeModel> nodes)
         {
-            // The loop walks every PointType value from 0 through 22 by number, so each kind's
-            // cache is filled at most once per call; a kind whose value falls outside that range
-            // is never loaded.
-            for (var i = 0; i < 23; i++)
+            // The loop walks every PointType value from 0 through 23 (hidden points), the lists
+            // the writer stores, so each kind's cache is filled at most once per call.
+            for (var i = 0; i < 24; i++)
             {
                 var type = (PointType)i;
                 // The cache is fetched by the same integer index as the enum value, so the cache
@@ -160,7 +159,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             List<basenode> freeNodes = WRAP.NODE_ListForReadPDN((int)PointType.FreeNode);
             int count = freeNodes == null ? 0 : freeNodes.Count;
-            for (var i = 1; i < 23; i++)
+            for (var i = 1; i < 24; i++)
             {
                 if (i == (int)PointType.FreeNode)
                 {

@@ -449,10 +449,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     }
                 }
             }
-            // extra_index is set only for types strictly above ptFREENODE, up to ptCPSLAB, and
-            // below the number of node lists. It holds the position the node will take in that
-            // type's list.
-            if ((int)a.type > (int)PointType.FreeNode && ((int)a.type <= (int)PointType.ptCPSLAB) && (int)a.type < WRAP.NODE_AllListsCount)
+            // extra_index is set only for types strictly above ptFREENODE, up to the last node
+            // list (hidden points, 23), and below the number of node lists. It holds the position
+            // the node will take in that type's list.
+            if ((int)a.type > (int)PointType.FreeNode && ((int)a.type <= (int)PointType.HiddenPoint) && (int)a.type < WRAP.NODE_AllListsCount)
             {
                 newnode.extra_index = WRAP.NODE_ListCount(a.type);
             }

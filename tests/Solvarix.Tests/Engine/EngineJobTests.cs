@@ -263,6 +263,24 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task HiddenPoint_IsReadBackWithItsBasePoints()
+        {
+            await CreateAndOpen();
+            int b1 = _s.Store.EnsureNodeExistsAndSendIndex(new coord(0, 0, 0));
+            int b2 = _s.Store.EnsureNodeExistsAndSendIndex(new coord(10, 0, 0));
+            var store = (Brimeto.Solvarix.Core.Base.Storage.store)_s.Store;
+            int hidden = store.AddHiddenPoint(-1, 1, new coord(15, 0, 0), b1, b2, -1, -1, 5.0, 10.0, 0, 0, false);
+            await SaveAndReopen();
+
+            freenode fn = _s.Store.GetAnyFreenode(hidden);
+            Assert.Equal((int)PointType.HiddenPoint, fn.c.type);
+            var back = Assert.IsType<hiddenpointnode>(_s.Store.NODE_GetData(fn.extra_index, PointType.HiddenPoint));
+            Assert.Equal(b2, back.Base2);
+            Assert.Equal(5.0, back.Extend, 6);
+            Assert.Equal(15.0, At(hidden).x, 6);
+        }
+
+        [Fact]
         public async Task DeleteNodes_G2_TakesThePointOutAndUndeleteBringsItBack()
         {
             await CreateAndOpen();
