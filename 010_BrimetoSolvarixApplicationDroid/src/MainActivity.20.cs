@@ -472,12 +472,44 @@ namespace Brimeto.Solvarix.Application.Droid
         }
 
         /// <summary>
-        /// The engine's signals that carry data; the screen has nothing to do for them but note
-        /// them.
+        /// The engine's signals that carry data: the edit steps (move node, split line, replace
+        /// section) go on in the edit worker; the map's tap during a move or split ends it; the
+        /// rest are noted.
         /// </summary>
         private void GeneralSignalPlusEventHandler(object sender, GeneralSignalPlusEventArgs e)
         {
-            _diagnostics.CommonDiagnostics(diagTag, "GeneralSignalPlus: " + e.Signal.ToString(), DiagnosticsLevel.Information);
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                switch (e.Signal)
+                {
+                    case GeneralSignalPlus.MoveNode_Event:
+                        _mainActivityHelper.StartMoveNodeFunction(e.data as MoveNodeType);
+                        break;
+                    case GeneralSignalPlus.SolvarixGetMoveCoordinate:
+                    case GeneralSignalPlus.movenodenodeinfo:
+                        _mainActivityHelper.HandleFinishMoveNodeFunction((coord)e.data, false);
+                        break;
+                    case GeneralSignalPlus.id_SPLITLINE:
+                        _intaface.EditFunctionWorker.StartSplitLine(e.data as LineSplitType);
+                        break;
+                    case GeneralSignalPlus.SaveFreeNode:
+                    case GeneralSignalPlus.splitlineinfo:
+                        _mainActivityHelper.HandleFinishSplitLineFunction((coord)e.data);
+                        break;
+                    case GeneralSignalPlus.ReplaceSectionStart:
+                        _intaface.EditFunctionWorker.FindGFXObjectToEdit(e.data as ReplaceSectionType, e.Signal);
+                        break;
+                    case GeneralSignalPlus.ReplaceSectionStartToReplaceSectionSearchGFX:
+                        _intaface.EditFunctionWorker.StartGFXReplace(e.data as ReplaceSectionType);
+                        break;
+                    case GeneralSignalPlus.ReplaceSectionNoSplit:
+                        _intaface.EditFunctionWorker.ReplaceSelectGraphic(e.data as ReplaceSectionType, e.Signal);
+                        break;
+                    default:
+                        _diagnostics.CommonDiagnostics(diagTag, "GeneralSignalPlus: " + e.Signal.ToString(), DiagnosticsLevel.Information);
+                        break;
+                }
+            });
         }
         #endregion
     }

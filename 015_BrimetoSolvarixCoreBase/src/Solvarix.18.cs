@@ -319,7 +319,7 @@ namespace Brimeto.Solvarix.Core.Base
     public void respond_menu_replacegraphic()
     {
       if (MBmodal == null)
-        MBmodal = new MBmodal_StartEnd(this, StartEndMode.ReplaceRouteSection);
+        MBmodal = new MBmodal_StartEnd(this, StartEndMode.replace);
     }
 
     public void respond_selectroute(ReplaceSectionType RSS, bool IsClosed)

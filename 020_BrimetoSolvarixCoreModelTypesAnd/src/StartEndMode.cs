@@ -10,10 +10,5 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         areasplit = 2,
         partdelete = 3,
         splitlinear = 4,
-        // Read by the engine (015) under these names, which stood under no name here.
-        NULL = 5,
-        REPLACESECTION = 6,
-        ReplaceRouteSection = 7,
-        SPLITLINE = 8,
     }
 }

@@ -1108,8 +1108,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         }
 
         /// <summary>
-        /// Inserts each node in insertNodes into every element that already lists it, between the
-        /// pair of neighbouring nodes it belongs to. The search is limited to the stretch from
+        /// Inserts each node in insertNodes into every element that does not list it yet, between
+        /// the pair of neighbouring nodes it belongs to. The search is limited to the stretch from
         /// lssp.StartNodeIndex to lssp.EndNodeIndex. The graphic is always written back to the
         /// store at gfxIndex, and the method always returns true.
         /// </summary>
@@ -1133,9 +1133,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 List<bilatnode> distancelist = new List<bilatnode>();
                 foreach (polymixelement pme in pmenodes)
                 {
-                    // Only elements that already reference the node are edited; the insert moves
-                    // the node to its proper position in that element's list.
-                    if (pme.nodelist.Contains(n) == false) continue;
+                    // Elements that already reference the node are left as they are.
+                    if (pme.nodelist.Contains(n)) continue;
 
                     idxStart = -1;
                     idxEnd = -1;

@@ -82,11 +82,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
                 switch (this.workMode)
                 {
-                    case StartEndMode.NULL: return " ";
-                    case StartEndMode.REPLACESECTION: return this.translationManager.GetTranslationFromId("edit_replace");
+                    case StartEndMode.none: return " ";
+                    case StartEndMode.replace: return this.translationManager.GetTranslationFromId("edit_replace");
                     case StartEndMode.areasplit: return this.translationManager.GetTranslationFromId("edit_areasplit");
                     case StartEndMode.partdelete: return this.translationManager.GetTranslationFromId("edit_partdelete");
-                    case StartEndMode.SPLITLINE: return this.translationManager.GetTranslationFromId("edit_splitline");
+                    case StartEndMode.splitlinear: return this.translationManager.GetTranslationFromId("edit_splitline");
                     default: return " ";
                 }
             }
@@ -117,7 +117,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 // raised.
                 case M_buttonbarfunc.TBAR_DO:
                     {
-                        if (this.workMode == StartEndMode.SPLITLINE)
+                        if (this.workMode == StartEndMode.splitlinear)
                         {
                             List<int> naklada = this.FetchValidSplittables();
 
@@ -148,8 +148,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
                         switch (this.workMode)
                         {
-                            case StartEndMode.NULL: break;
-                            case StartEndMode.REPLACESECTION: this.Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.NNZetReplaceSectionCentreLine, new ReplaceSectionType(this.startNode, this.endNode)); break;
+                            case StartEndMode.none: break;
+                            case StartEndMode.replace: this.Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.ReplaceSectionStart, new ReplaceSectionType(this.startNode, this.endNode)); break;
                             case StartEndMode.areasplit: this.Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.NNZetReplaceSectionArea, new ReplaceSectionType(this.startNode, this.endNode)); break;
                             // Only PARTDELETE passes the graphic index given to the constructor;
                             // with the short constructor it is -1.
@@ -227,7 +227,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             M_buttonbarfunc fun8 = M_buttonbarfunc.TBAR_START, fun0 = M_buttonbarfunc.TBAR_END;
 
             this.Intface.SendFocusGraphic(true);
-            if (this.workMode == StartEndMode.SPLITLINE)
+            if (this.workMode == StartEndMode.splitlinear)
             {
                 fun8 = M_buttonbarfunc.TBAR_DO_SEL_ON;
                 fun0 = M_buttonbarfunc.TBAR_BACK_SEL_ON;
@@ -243,7 +243,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             M_buttonbarfunc mbfunc = M_buttonbarfunc.TBAR_START;
 
-            if (this.workMode == StartEndMode.SPLITLINE)
+            if (this.workMode == StartEndMode.splitlinear)
             {
                 mbfunc = M_buttonbarfunc.TBAR_DO_SEL_ON;
             }
@@ -262,7 +262,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             M_buttonbarfunc mgfunc = M_buttonbarfunc.TBAR_END;
 
-            if (this.workMode == StartEndMode.SPLITLINE)
+            if (this.workMode == StartEndMode.splitlinear)
             {
                 mgfunc = M_buttonbarfunc.TBAR_BACK_SEL_ON;
             }
@@ -359,7 +359,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 {
                     M_buttonbarfunc foo = M_buttonbarfunc.TBAR_START;
 
-                    if (this.workMode == StartEndMode.SPLITLINE)
+                    if (this.workMode == StartEndMode.splitlinear)
                     {
                         foo = M_buttonbarfunc.TBAR_DO_SEL_ON;
                     }
@@ -373,7 +373,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 {
                     M_buttonbarfunc foo = M_buttonbarfunc.TBAR_END;
 
-                    if (this.workMode == StartEndMode.SPLITLINE)
+                    if (this.workMode == StartEndMode.splitlinear)
                     {
                         foo = M_buttonbarfunc.TBAR_BACK_SEL_ON;
                     }
@@ -401,7 +401,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private List<M_buttonbarfunc> BuildButtonList()
         {
-            if (this.workMode == StartEndMode.SPLITLINE)
+            if (this.workMode == StartEndMode.splitlinear)
             {
                 return this.Intface.prepare_MB_List(M_buttonbarfunc.NULL, M_buttonbarfunc.TBAR_DO_SEL_ON, M_buttonbarfunc.TBAR_BACK_SEL_ON, M_buttonbarfunc.TBAR_DO, M_buttonbarfunc.TBAR_UNDO_POINT, M_buttonbarfunc.NULL);
             }
@@ -444,11 +444,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
                     switch (this.workMode)
                     {
-                        case StartEndMode.NULL: break;
-                        case StartEndMode.REPLACESECTION: break;
+                        case StartEndMode.none: break;
+                        case StartEndMode.replace: break;
                         case StartEndMode.areasplit: ID = this.translationManager.GetTranslationFromId("_aa_Error"); message = this.translationManager.GetTranslationFromId("_StartEndMess1"); break;
                         case StartEndMode.partdelete: ID = "Part delete"; message = this.translationManager.GetTranslationFromId("_StartEndMess1"); break;
-                        case StartEndMode.SPLITLINE: ID = "Split line"; message = this.translationManager.GetTranslationFromId("_StartEndMess1"); break;
+                        case StartEndMode.splitlinear: ID = "Split line"; message = this.translationManager.GetTranslationFromId("_StartEndMess1"); break;
                     }
 
                     this.Intface.SendTopMessageStripEvent(ID + "\n" + message, true, 2000, true);

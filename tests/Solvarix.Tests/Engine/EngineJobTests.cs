@@ -295,6 +295,78 @@ namespace Solvarix.Tests.Engine
             Assert.True(_s.Store.coordAtIndexOnlyIfValid(ref c, 0));
         }
 
+        /// <summary>A line feature through the given points: graphic 0.</summary>
+        private async Task PlaceFence(params (double x, double y)[] points)
+        {
+            await CreateAndOpen();
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine });
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+            es.ESCODE_Add("FENCE");
+            foreach (var (x, y) in points)
+                _s.Store.EnsureNodeExistsAndSendIndex(new coord(x, y, 0));
+            es.ESCODE_EndClose(false);
+        }
+
+        /// <summary>
+        /// The main screen's answer to the engine's edit signals (MainActivity
+        /// GeneralSignalPlusEventHandler) and to a map tap while a split or move is active
+        /// (MapViewFragment OnSaveFreeNode sends the tapped coordinate as SaveFreeNode).
+        /// </summary>
+        private void AnswerEditSignalsAsTheMainScreen()
+        {
+            _s.GeneralSignalPlusEvent += (o, e) =>
+            {
+                switch (e.Signal)
+                {
+                    case GeneralSignalPlus.id_SPLITLINE:
+                        _s.EditFunctionWorker.StartSplitLine((LineSplitType)e.data);
+                        break;
+                    case GeneralSignalPlus.SaveFreeNode:
+                    case GeneralSignalPlus.splitlineinfo:
+                        _s.EditFunctionWorker.FinishSplitLine((coord)e.data);
+                        break;
+                    case GeneralSignalPlus.ReplaceSectionStart:
+                        _s.EditFunctionWorker.FindGFXObjectToEdit((ReplaceSectionType)e.data, e.Signal);
+                        break;
+                    case GeneralSignalPlus.ReplaceSectionStartToReplaceSectionSearchGFX:
+                        _s.EditFunctionWorker.StartGFXReplace((ReplaceSectionType)e.data);
+                        break;
+                    case GeneralSignalPlus.ReplaceSectionNoSplit:
+                        _s.EditFunctionWorker.ReplaceSelectGraphic((ReplaceSectionType)e.data, e.Signal);
+                        break;
+                }
+            };
+        }
+
+        private List<coord> NodesOf(int graphic)
+        {
+            var nodes = new List<coord>();
+            foreach (int n in _s.Store.GFX_GetData(graphic).nodes)
+                nodes.Add(At(n));
+            return nodes;
+        }
+
+        [Fact]
+        public async Task SplitLine_G4_PutsTheTappedNodeIntoThePickedSegment()
+        {
+            await PlaceFence((0, 0), (10, 0), (40, 0));
+            AnswerEditSignalsAsTheMainScreen();
+
+            _s.respond_menu_splitline();
+            _s.SendCoordinates(new coord(30, 0.2, 0), 0, messageid.select_graphic);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.M_splitline_execute);
+            Assert.True(_s.EditFunctionWorker.SplitLineActive);
+            _s.SendGeneralSignalPlus(this, GeneralSignalPlus.SaveFreeNode, new coord(25, 0.5, 0));
+            await SaveAndReopen();
+
+            // The line's elements: (0,0)-(10,0) and (10,0)-(25,0)-(40,0), the new node on the line.
+            var nodes = NodesOf(0);
+            Assert.Equal(new[] { 0.0, 10.0, 10.0, 25.0, 40.0 }, nodes.ConvertAll(n => n.x));
+            Assert.Equal(0.0, nodes[3].y, 6);
+        }
+
         [Fact]
         public async Task FeatureCapture_E4_APointFeatureTapMakesItsGraphic()
         {
