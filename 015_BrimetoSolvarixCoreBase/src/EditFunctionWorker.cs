@@ -232,7 +232,7 @@ namespace Brimeto.Solvarix.Core.Base
             _MySolvarix.EscodeWorker.ReplaceSectionPending = signal == GeneralSignalPlus.ReplaceSectionNoSplit;
             Model.Model.Instance.ApplicationManager.FeatureCollect = true;
             var type = EscodeFeature.GRAPHIC;
-            var type2 = EscodeType.REPLACESECTION;
+            var type2 = EscodeType.PolyLine;
             graphicspolymix graphicspolymix = null;
             var flag = false;
             // A polyobject is handled as a split rather than a replace-section.

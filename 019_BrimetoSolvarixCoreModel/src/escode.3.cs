@@ -203,12 +203,12 @@ namespace Brimeto.Solvarix.Core.Model
                             // reaches the end of the list, the last point closes it. A PAST_ARC3
                             // point that follows the run is left out, because that arc reuses the
                             // point before it as its own start.
-                            case EscodeType.Line:
+                            case EscodeType.PolyLine:
                                 {
                                     int nextindex = i;
                                     for (; nextindex < ThePointsList.Count; nextindex++)
                                     {
-                                        if (ThePointsList[nextindex].Graphic != EscodeType.Line)
+                                        if (ThePointsList[nextindex].Graphic != EscodeType.PolyLine)
                                             break;
                                     }
                                     if (nextindex >= ThePointsList.Count)
@@ -352,7 +352,7 @@ namespace Brimeto.Solvarix.Core.Model
                         polcount = (ThePointsList.Count - 1);
                         gt2 = ThePointsList[polcount].Graphic;
 
-                        if (gt2 == EscodeType.Line)
+                        if (gt2 == EscodeType.PolyLine)
                         {
                             EscodeType gt1 = ThePointsList[(polcount - 1)].Graphic;
                             if ((gt1 == EscodeType.ARC3) || (gt1 == EscodeType.PAST_ARC3))

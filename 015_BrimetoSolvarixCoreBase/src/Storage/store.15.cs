@@ -131,8 +131,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     continue;
                 }
 
-                // Only FLOW, POLYGONOBJECT and MIXED_SHAPE can be collected; every other type is
-                // skipped.
+                // Only polylines, polygon objects and polymixes can be collected; every other type
+                // is skipped.
                 switch (gfx.id)
                 {
                     case GraphicType.PATH:
@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         continue;
                     }
 
-                    case GraphicType.FLOW:
+                    case GraphicType.GraphPolyPolyline:
                     {
                         var plgfx = (graphicspolyline)gfx;
                         // A closed, visible area is added even when areasonly is set. Open shapes
@@ -178,7 +178,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         continue;
                     }
                     // Polygon objects are considered only when includecurves is true.
-                    case GraphicType.POLYGONOBJECT:
+                    case GraphicType.GFX_POLYOBJECT:
                     {
                         if (includecurves == false)
                         {
@@ -205,7 +205,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         gfxcollector.Add(gfxloopcounter);
                         continue;
                     }
-                    case GraphicType.MIXED_SHAPE:
+                    case GraphicType.GraphPolyMix:
                     {
                         var plgfxm = (graphicspolymix)gfx;
                         // IsClosedArea is a property on graphicspolymix but a method taking the
@@ -459,18 +459,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     case GraphicType.FUTUREUTIL:
                     case GraphicType.HOUSEMARK:
                     case GraphicType.MISCELLANEOUS:
-                    case GraphicType.FLOW:
+                    case GraphicType.GraphPolyPolyline:
                     case GraphicType.BOUNDARY:
                     case GraphicType.FENCE:
                     case GraphicType.HEDGE:
-                    case GraphicType.POLYGONOBJECT:
+                    case GraphicType.GFX_POLYOBJECT:
                     case GraphicType.DITCH:
                     case GraphicType.WALL:
                     case GraphicType.RAILWAY:
                     case GraphicType.ROAD:
                     case GraphicType.TRACK:
                     case GraphicType.RIVER:
-                    case GraphicType.MIXED_SHAPE:
+                    case GraphicType.GraphPolyMix:
                     {
                         tt = linesonly;
                         break;

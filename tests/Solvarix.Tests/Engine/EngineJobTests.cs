@@ -368,6 +368,34 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task ReplaceSection_G5_PutsTheNewRouteBetweenThePickedNodes()
+        {
+            await PlaceFence((0, 0), (10, 0), (20, 0), (30, 0), (40, 0));
+            AnswerEditSignalsAsTheMainScreen();
+
+            _s.respond_menu_replacegraphic();
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_START);
+            Tap(20, 0, messageid.DODGE);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_END);
+            Tap(30, 0, messageid.DODGE);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_BACK);
+            // The route step shows the section; done hands it to the replace feature code.
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.done);
+            Assert.True(_s.EscodeWorker.ReplaceSectionPending);
+            // The new route: a map tap off the line, then the end node; the feature's end.
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(25, 5, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(30, 0, 0));
+            Assert.True(_s.EscodeWorker.PerformSectionReplace());
+            await SaveAndReopen();
+
+            // Still one line, its elements now (20,0)-(25,5)-(30,0) where (20,0)-(30,0) stood.
+            Assert.Equal(1, _s.Store.GraphicCount);
+            var nodes = NodesOf(0);
+            Assert.Equal(new[] { 0.0, 10.0, 10.0, 20.0, 20.0, 25.0, 25.0, 30.0, 30.0, 40.0 }, nodes.ConvertAll(n => n.x));
+            Assert.Equal(5.0, nodes[5].y, 6);
+        }
+
+        [Fact]
         public async Task FeatureCapture_E4_APointFeatureTapMakesItsGraphic()
         {
             await CreateAndOpen();
