@@ -650,6 +650,23 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task GnssButton_InLineStakeout_TakesOneFixNotAContinuousRun()
+        {
+            await CreateAndOpen();
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            _s.respond_menu_stakeout(M_buttonbarfunc.navigateline, new List<int> { 800, 600 }, false);
+            SolvarixModel.Instance.ApplicationManager.mainButtonMode = MainButtonMode.STAKE_OUT_LINE;
+            var settings = DependencyManager.Get<IGNSSDriverModel>().MeasureModeSettings;
+            settings.gpscoll_mode = 2;
+            settings.gpscoll_count = -1;
+
+            _s.ReactGNSSButton();
+
+            // A continuous run would have marked collection as running (count 0).
+            Assert.Equal(-1, settings.gpscoll_count);
+        }
+
+        [Fact]
         public async Task StakeoutLine_J3_StoresTheMeasuredPointOffTheLine()
         {
             await CreateAndOpen();
