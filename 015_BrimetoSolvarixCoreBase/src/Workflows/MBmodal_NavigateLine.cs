@@ -53,7 +53,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         /// <summary>
         /// Builds a fresh instance after a graphic has been picked from a selection list. The
         /// tolerance is copied through the property setter, which recomputes the override. A
-        /// non-negative index wins over the one from the old instance, and -1 keeps the old index.
+        /// non-negative index wins over the one from the old instance, and -1 keeps the old index;
+        /// the graphic at the index is selected as a direct tap selects it.
         /// </summary>
         private MBmodal_NavigateLine(MBmodal_NavigateLine otherInstance, int currentGraphicIndex = -1) : this(otherInstance.Intface, otherInstance._continuous)
         {
@@ -66,6 +67,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
                 this._graphicIndex = otherInstance._graphicIndex;
             }
+            if (this._graphicIndex >= 0)
+                this._SelectCorridorGraphic(this._graphicIndex);
         }
         #region "Properties"
         private int _currentGraphicIndex

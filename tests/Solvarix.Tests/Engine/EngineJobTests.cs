@@ -667,6 +667,29 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task NavigateLine_J4_ALineChosenAmongOverlappingOnesOpensNavigation()
+        {
+            await PlaceFence((0, 0), (100, 0));
+            var es = _s.EscodeWorker;
+            es.ESCODE_Add("FENCE");
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(50, 0, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(50, 50, 0));
+            es.ESCODE_EndClose(false);
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            MainModalEventArgs bar = null;
+            _s.MainModalStateEvent += (o, e) => bar = e;
+
+            _s.respond_menu_stakeout(M_buttonbarfunc.stakeout, new List<int> { 800, 600 }, false);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigateline_corridorline_selected);
+            // A tap where both lines meet: the chooser opens, and the user keeps the first.
+            _s.SendCoordinateAndGraphicList(new coord(50, 0, 0), new List<int> { 0, 1 }, messageid.select_graphic, false);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.Clear_Other_Selections);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigation_line_corridor);
+
+            Assert.Equal(M_buttonbarfunc.NAVIGATE_LINE_EXIT, bar.buts[0]);
+        }
+
+        [Fact]
         public async Task StakeoutLine_J3_StoresTheMeasuredPointOffTheLine()
         {
             await CreateAndOpen();
