@@ -50,12 +50,12 @@ namespace Brimeto.Solvarix.Core.Model {
               case EscodeType.PolyLine:
               case EscodeType.POINTE_morphpoly:
               case EscodeType.POINTE_arc_3p:
-              case EscodeType.POINTE_circle_any_RadiusBySettings:
-              case EscodeType.POINTE_circle_Radiusp2p:
-              case EscodeType.POINTE_circle_Radius3p:
+              case EscodeType.Circle1:
+              case EscodeType.Circle2:
+              case EscodeType.Circle3:
               case EscodeType.POINTE_craft_side:
-              case EscodeType.POINTE_rectfull_RadiusBySettings:
-              case EscodeType.POINTE_rect_smart:
+              case EscodeType.Rectangle2:
+              case EscodeType.Rectangle3:
                 if (intface.LastSavedTemporaryElements != null && intface.LastSavedTemporaryElements.Count > 0)
                 {
                   int index = FindIndexForEscodeIndex(intface.EscodeWorker.EscodeIndex);
@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.Core.Model {
           EscodeType gfx = p.Graphic;
           switch (gfx)
           {
-            case EscodeType.POINTE_rectfull_RadiusBySettings:
+            case EscodeType.Rectangle2:
               {
                 #region POINTE_rectfull_RadiusBySettings
                 escodepoint p2 = ThePointsList[count++];
@@ -109,7 +109,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 break;
                 #endregion
               }
-            case EscodeType.POINTE_rect_smart:
+            case EscodeType.Rectangle3:
               {
                 #region POINTE_rect_smart
                 escodepoint nd1 = ThePointsList[count++];
@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 break;
                 #endregion
               }
-            case EscodeType.POINTE_circle_any_RadiusBySettings:
+            case EscodeType.Circle1:
               {
                 #region POINTE_circle_any_RadiusBySettings
                 // With no valid radius, a 1.0 radius circle is sent to a dialog for the real value
@@ -139,7 +139,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 break;
                 #endregion
               }
-            case EscodeType.POINTE_circle_Radiusp2p:
+            case EscodeType.Circle2:
               {
                 #region POINTE_circle_Radiusp2p
                 escodepoint p2 = ThePointsList[count++];
@@ -149,7 +149,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 break;
                 #endregion
               }
-            case EscodeType.POINTE_circle_Radius3p:
+            case EscodeType.Circle3:
               {
                 #region POINTE_circle_Radius3p
                 escodepoint p2 = ThePointsList[count++];
@@ -582,7 +582,7 @@ namespace Brimeto.Solvarix.Core.Model {
         {
           //only one pointe must be circle any otherwise it is not supported
           escodepoint p = ThePointsList[count];
-          if (p.Graphic == EscodeType.POINTE_circle_any_RadiusBySettings)
+          if (p.Graphic == EscodeType.Circle1)
           {
             if (CircleRadValid)
             {

@@ -128,7 +128,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 flag = true;
                                 break;
 
-                            case EscodeType.Circle:
+                            case EscodeType.Circle1:
                                 // With a valid radius, the circle is committed. Otherwise
                                 // commitpolygraphics is called with its first argument true, and
                                 // RemainingNodes is not reset here.
@@ -146,16 +146,16 @@ namespace Brimeto.Solvarix.Core.Model
                                 }
                                 break;
 
-                            case EscodeType.Circle2Point:
-                            case EscodeType.Circle3Point:
-                            case EscodeType.RectangleGraphic:
+                            case EscodeType.Circle2:
+                            case EscodeType.Circle3:
+                            case EscodeType.Rectangle3:
                                 commitpolygraphics(false, false);
                                 RemainingNodes = GetRemainingNodesforGFx(CurrentGraphic);
                                 intface.Send_ESChange_Event();
                                 flag = true;
                                 break;
 
-                            case EscodeType.Rectangle:
+                            case EscodeType.Rectangle2:
                                 if (RectHeightValid)
                                 {
                                     commitpolygraphics(false, false);
@@ -212,12 +212,12 @@ namespace Brimeto.Solvarix.Core.Model
                         case EscodeType.PolyLine:
                         case EscodeType.Curve:
                         case EscodeType.Arc:
-                        case EscodeType.Circle:
-                        case EscodeType.Circle2Point:
-                        case EscodeType.Circle3Point:
+                        case EscodeType.Circle1:
+                        case EscodeType.Circle2:
+                        case EscodeType.Circle3:
                         case EscodeType.QRarc:
-                        case EscodeType.Rectangle:
-                        case EscodeType.RectangleGraphic:
+                        case EscodeType.Rectangle2:
+                        case EscodeType.Rectangle3:
                             // If the node just placed is the start node of a replace or split, a
                             // new polyline is started instead of extending the existing one.
                             if ((intface.EscodeWorker.ReplaceSectionPending || intface.EscodeWorker.SplitPending)
@@ -297,16 +297,17 @@ namespace Brimeto.Solvarix.Core.Model
                 case EscodeType.Text:
                 case EscodeType.SymbolType:
                 case EscodeType.Circle:
+                case EscodeType.Circle1:
                     return 1;
                 case EscodeType.Line:
                 case EscodeType.OrientedSymbolType:
-                case EscodeType.Circle2Point:
+                case EscodeType.Circle2:
                 case EscodeType.QRarc:
-                case EscodeType.Rectangle:
+                case EscodeType.Rectangle2:
                     return 2;
                 case EscodeType.Arc:
-                case EscodeType.Circle3Point:
-                case EscodeType.RectangleGraphic:
+                case EscodeType.Circle3:
+                case EscodeType.Rectangle3:
                     return 3;
                 case EscodeType.None:
                 case EscodeType.PolyLine:
@@ -330,8 +331,9 @@ namespace Brimeto.Solvarix.Core.Model
                 case EscodeType.QRcurve:
                     return "Arc";
                 case EscodeType.Circle:
-                case EscodeType.Circle2Point:
-                case EscodeType.Circle3Point:
+                case EscodeType.Circle1:
+                case EscodeType.Circle2:
+                case EscodeType.Circle3:
                     return "Circle";
                 case EscodeType.Curve:
                     return "Curve";
@@ -343,8 +345,8 @@ namespace Brimeto.Solvarix.Core.Model
                     return "Point";
                 case EscodeType.PolyLine:
                     return "Polyline";
-                case EscodeType.Rectangle:
-                case EscodeType.RectangleGraphic:
+                case EscodeType.Rectangle2:
+                case EscodeType.Rectangle3:
                     return "Rectangle";
                 case EscodeType.SymbolType:
                 case EscodeType.OrientedSymbolType:

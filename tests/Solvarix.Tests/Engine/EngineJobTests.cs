@@ -442,6 +442,34 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task FeatureCapture_E4_RectangleAndCircleFeaturesEndInTheirShapes()
+        {
+            await CreateAndOpen();
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "PAD", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Area, EscodeType = EscodeType.Rectangle3 });
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "TANK", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Area, EscodeType = EscodeType.Circle1, RotationOrRadius = 2.5 });
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+
+            // Three corners make the rectangle, one tap the circle of the code's radius.
+            es.ESCODE_Add("PAD");
+            foreach (var (x, y) in new[] { (0.0, 0.0), (10.0, 0.0), (10.0, 4.0) })
+                _s.Store.EnsureNodeExistsAndSendIndex(new coord(x, y, 0));
+            es.ESCODE_Add("TANK");
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(30, 30, 0));
+            es.ESCODE_EndClose(false);
+            await SaveAndReopen();
+
+            Assert.Equal(2, _s.Store.GraphicCount);
+            var pad = _s.Store.GFX_GetData(0);
+            Assert.Equal(GraphicType.GraphRect3, pad.id);
+            Assert.Equal(3, pad.nodes.Count);
+            var tank = Assert.IsType<Brimeto.Solvarix.Core.Model.Storage.graphicscircle>(_s.Store.GFX_GetData(1));
+            Assert.Equal(2.5, tank.radius, 6);
+            Assert.Equal(30.0, At(tank.nodes[0]).x, 6);
+        }
+
+        [Fact]
         public async Task FeatureUndo_PastTheStart_IsRefusedAndLeavesNothing()
         {
             await CreateAndOpen();
