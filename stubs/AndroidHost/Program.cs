@@ -21,8 +21,9 @@
 //   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
 //   back                                 the Back key (to the dialog shown, else to the top activity)
 //   wait <ms>                            lets the app run for <ms> milliseconds
-//   start <activity>                     starts an activity of the app by its class name, as `adb shell am start` would
-//                                        (a try that begins behind the licence check)
+//   start <activity> [--ei|--ez|--es <key> <value>]...
+//                                        starts an activity of the app by its class name, as `adb shell am start` would,
+//                                        with the extras given (a try that begins behind the licence check)
 // After each event the host lets the UI loop run for half a second and prints the screen when it changed.
 using System;
 using System.Collections.Generic;
@@ -225,7 +226,10 @@ namespace AndroidHost
 			case "start":
 				var activityType = appTypes.FirstOrDefault (t => typeof (Activity).IsAssignableFrom (t) && (t.Name == Arg (1) || t.FullName == Arg (1)))
 					?? throw new ArgumentException ("no activity " + Arg (1));
-				ActivityHost.Start (app, new Intent (app, activityType).AddFlags (ActivityFlags.NewTask), -1, null);
+				var startIntent = new Intent (app, activityType).AddFlags (ActivityFlags.NewTask);
+				for (var i = 2; i + 2 < w.Length; i += 3)
+					_ = w [i] switch { "--ei" => startIntent.PutExtra (w [i + 1], int.Parse (w [i + 2])), "--ez" => startIntent.PutExtra (w [i + 1], bool.Parse (w [i + 2])), "--es" => startIntent.PutExtra (w [i + 1], w [i + 2]), _ => throw new ArgumentException ("start: --ei|--ez|--es <key> <value>") };
+				ActivityHost.Start (app, startIntent, -1, null);
 				break;
 			default:
 				throw new ArgumentException ("unknown event: " + line);

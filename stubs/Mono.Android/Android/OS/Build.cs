@@ -59,8 +59,10 @@ namespace Android.OS
 		public static bool IsExternalStorageManager => false;
 		public static global::Java.IO.File GetExternalStoragePublicDirectory (string type)
 		{
+			// As on a device: the standard public folders exist, any other is returned without being made.
 			var d = System.IO.Path.Combine (ExternalStorageDirectory.AbsolutePath, type ?? "");
-			System.IO.Directory.CreateDirectory (d);
+			if (type == DirectoryDownloads || type == DirectoryDocuments || type == DirectoryPictures || type == DirectoryDcim)
+				System.IO.Directory.CreateDirectory (d);
 			return new global::Java.IO.File (d);
 		}
 	}
