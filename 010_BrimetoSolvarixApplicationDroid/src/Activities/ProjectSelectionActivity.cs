@@ -412,6 +412,11 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     titleResourceId = Resource.String.menu_about;
                     break;
 
+                case PageType.ProjectCreate:
+                    // The list's add button: the new-project dialog opens over the page shown.
+                    new NewJobDialog().Show(SupportFragmentManager.BeginTransaction(), "NewJobDialog");
+                    return;
+
                 default:
                     break;
             }
