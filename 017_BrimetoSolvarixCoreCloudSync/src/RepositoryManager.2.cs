@@ -30,8 +30,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         public async Task<CreationStatus> CreateSolvarixProjectModel(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback,bool createReport,UploadOptionModel uploadOptionModel=null)
         {
             // The optional uploadOptionModel defaults to null and is passed on unchanged. Any
-            // handling of a missing value is left to the shared repository.
-            return await cloudRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
+            // handling of a missing value is left to the shared repository. Without a cloud
+            // service the project goes into the local cache only.
+            return cloudRepository != null
+                ? await cloudRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel)
+                : await solvarixRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
         }
 
         /// <summary>
