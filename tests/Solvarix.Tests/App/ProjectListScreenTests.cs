@@ -1,0 +1,57 @@
+using System.IO;
+using Solvarix.Tests.Storage;
+using Xunit;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// The project list (B1, B2) through the host. The user allows the permissions and signs in again, so the
+    /// splash prepares the device's files; the licence stand-in refuses, and the list is started behind that
+    /// check on its launch-pad page, as the splash would start it.
+    /// </summary>
+    public class ProjectListScreenTests
+    {
+        const string OpenList =
+            "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
+            "click SignIn\nwait 3000\n" +
+            "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
+
+        static string Files(string dir) => Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
+
+        [Fact]
+        public void ProjectList_OpensWithItsListAddButtonAndMenu()
+        {
+            var screen = HostRun.LastScreen(HostRun.Run(OpenList), "ProjectSelectionActivity");
+
+            Assert.Contains("RecyclerView #recycler_view_todo_selection", screen);
+            Assert.Contains("View #fab_project_selection_add", screen);
+            Assert.Contains("ProjectSelectionMenu #menu_pane", screen);
+        }
+
+        [Fact]
+        public void NewProject_FromTheAddButton_IsListedAndItsFileStored()
+        {
+            string dir = null;
+            var output = HostRun.Run(OpenList +
+                "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 3000\n",
+                prepare: d =>
+                {
+                    dir = d;
+                    // The device holds a project template, and the user works without a cloud service.
+                    var data = Path.Combine(Files(d), "ApplicationData");
+                    using (var folders = new TempFolders())
+                    {
+                        TestTemplate.WriteGlobal(new RecordingDiagnostics(), folders, "site");
+                        Directory.CreateDirectory(Path.Combine(data, "configfiles"));
+                        foreach (var file in Directory.GetFiles(folders.ConfigFilesDir))
+                            File.Copy(file, Path.Combine(data, "configfiles", Path.GetFileName(file)));
+                    }
+                    Directory.CreateDirectory(Path.Combine(data, "settings"));
+                    File.WriteAllText(Path.Combine(data, "settings", "config.cfg"), "SHARE_name=No cloud\n");
+                });
+
+            Assert.Contains("TextView #ToDoFileNameText \"Site1\"", HostRun.LastScreen(output, "ProjectSelectionActivity"));
+            Assert.True(File.Exists(Path.Combine(Files(dir), "Site1.pdt")));
+        }
+    }
+}
