@@ -804,10 +804,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		solvarix,
 		v1,
 		v2,
-		// Read by 010, 012, 017 and 018 under these names, which stood under no name here.
-		BrimetoLicensing,
-		LT_CLOUD,
-		LT_COMMERCIAL,
+		// Read by 010, 017 and 018 under these names, which stood under no name here.
 		OAuth,
 		Flavour,
 		LicenseServer,

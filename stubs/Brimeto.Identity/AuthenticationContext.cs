@@ -1,6 +1,8 @@
 // Stand-in for the Brimeto.Identity sign-in SDK (outside code, not in the tree): the OAuth authorization-code
-// sign-in the app's authentication handler drives. There is no identity server and no browser here, so an
-// interactive sign-in ends without a user (null result); refresh, revoke and logout have nothing to do.
+// sign-in the app's authentication handler drives. There is no identity server and no browser here: an
+// interactive sign-in completes at once for the device's user with fresh opaque tokens (they open nothing: the
+// licence stand-in refuses every user); a refresh hands out new tokens for the same user; revoke and logout
+// forget the sign-in.
 using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -68,16 +70,34 @@ namespace Brimeto.Identity.OAuth.AuthCode
         public Uri AuthorityUri { get; set; }
         public Parameters Parameters { get; set; }
 
-        // No browser sign-in can take place: no user comes back.
+        // The device's user, signed in once per process.
+        private static UserInfo user;
+
         public Task<AuthenticationResult> AcquireTokenAsync(InteractiveAuthenticationRequest request)
-            => Task.FromResult<AuthenticationResult>(null);
+        {
+            user ??= new UserInfo { UniqueId = Guid.NewGuid().ToString(), Email = Environment.UserName + "@localhost" };
+            return Task.FromResult(Tokens());
+        }
 
+        // A refresh token of no signed-in user gives nothing.
         public Task<AuthenticationResult> AcquireTokenByRefreshTokenAsync(string refreshToken)
-            => Task.FromResult<AuthenticationResult>(null);
+            => Task.FromResult(user == null || string.IsNullOrEmpty(refreshToken) ? null : Tokens());
 
-        public Task RevokeAsync(AuthenticationResult result) => Task.CompletedTask;
+        public Task RevokeAsync(AuthenticationResult result) => LogoutAsync(result);
 
-        public Task LogoutAsync(AuthenticationResult result) => Task.CompletedTask;
+        public Task LogoutAsync(AuthenticationResult result)
+        {
+            user = null;
+            return Task.CompletedTask;
+        }
+
+        private static AuthenticationResult Tokens() => new AuthenticationResult
+        {
+            AccessToken = Guid.NewGuid().ToString("N"),
+            IdToken = Guid.NewGuid().ToString("N"),
+            RefreshToken = Guid.NewGuid().ToString("N"),
+            UserInfo = user
+        };
     }
 
     /// <summary>Authorizes Connect requests with the bearer token the context hands out.</summary>

@@ -137,7 +137,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 					// License names are shown only for the Brimeto licensing type when the flavor
 					// is not Dual; in every other case the whole stack is hidden.
-					if (licensing.LicensingType == LicensingType.BrimetoLicensing && licensing.LicenseFlavor != Brimeto.Solvarix.TypesAndEnums.LicensingFlavor.Dual)
+					if (licensing.LicensingType == LicensingType.LicenseServer && licensing.LicenseFlavor != Brimeto.Solvarix.TypesAndEnums.LicensingFlavor.Dual)
 					{
 
 						lilayout.Visibility = ViewStates.Visible;

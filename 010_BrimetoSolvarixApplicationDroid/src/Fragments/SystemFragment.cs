@@ -423,8 +423,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			cg.Checked = cy;
 			cf.Checked = cx;
 			cd.Checked = cz;
-			cj.Checked = cia.LicensingType == LicensingType.LT_CLOUD;
-			ch.Checked = cia.LicensingType == LicensingType.LT_COMMERCIAL;
+			cj.Checked = cia.LicensingType == LicensingType.LicenseServer;
+			ch.Checked = cia.LicensingType == LicensingType.OnDevice;
 		}
 
 		/// <summary>
@@ -685,15 +685,15 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			// neither is checked, so commercial is chosen only when it alone is ticked.
 			if (cj.Checked)
 			{
-				cia.LicensingType = LicensingType.LT_CLOUD;
+				cia.LicensingType = LicensingType.LicenseServer;
 			}
 			else if (ch.Checked)
 			{
-				cia.LicensingType = LicensingType.LT_COMMERCIAL;
+				cia.LicensingType = LicensingType.OnDevice;
 			}
 			else
 			{
-				cia.LicensingType = LicensingType.LT_CLOUD;
+				cia.LicensingType = LicensingType.LicenseServer;
 			}
 
 

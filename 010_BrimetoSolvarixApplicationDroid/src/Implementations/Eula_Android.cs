@@ -112,7 +112,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 new System.Collections.Generic.List<string> { context.GetString(Resource.String.EulaAccept), context.GetString(Resource.String.EulaDecline) },
                 button =>
                 {
-                    if (button != 0)
+                    if (button != 1)
                         return;
                     EulaVersion = currentAppBuildNr;
                     onCompleted?.Invoke();

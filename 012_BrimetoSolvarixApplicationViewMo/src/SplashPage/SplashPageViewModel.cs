@@ -842,7 +842,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.SplashPage
                 _toastManager.ShowToastShort(string.Format("License Environment: {0}", _serviceUrlProvider.BrimetoServicesDeploymentEnvironmentType), ToastType.Info);
             }
 
-            if (_brimetoLicensingService.LicensingType != LicensingType.BrimetoLicensing)
+            if (_brimetoLicensingService.LicensingType != LicensingType.LicenseServer)
             {
                 return false;
             }

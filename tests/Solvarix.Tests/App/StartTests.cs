@@ -11,10 +11,16 @@ namespace Solvarix.Tests.App
         [Fact]
         public void Start_ReachesTheSplashScreenAndStopsAtTheRefusedLicence()
         {
-            var output = HostRun.Run("wait 3000\n");
+            // The user allows the permissions the splash asks for, signs in and accepts the
+            // agreement; the licence server (its stand-in) then refuses.
+            var output = HostRun.Run(
+                "grant CAMERA ACCESS_COARSE_LOCATION ACCESS_FINE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
+                "click SignIn\nwait 3000\nbutton positive\nwait 5000\n");
 
-            // Unlicensed, the splash ends on its sign-in button.
-            Assert.Contains("Button #SignIn", HostRun.LastScreen(output, "SplashActivity"));
+            var splash = HostRun.LastScreen(output, "SplashActivity");
+            Assert.Contains("TextView #textViewLicense \"No licence available", splash);
+            Assert.Contains("Button #SignIn \"Signin\"", splash);
+            Assert.DoesNotContain("=== ProjectSelectionActivity", output);
         }
     }
 }

@@ -57,10 +57,12 @@ namespace Android.OS
 		public static string ExternalStorageState => MediaMounted;
 		public static string GetExternalStorageState (global::Java.IO.File path) => MediaMounted;
 		public static bool IsExternalStorageManager => false;
+		// The device's standard folders exist; any other folder only once something creates it.
 		public static global::Java.IO.File GetExternalStoragePublicDirectory (string type)
 		{
 			var d = System.IO.Path.Combine (ExternalStorageDirectory.AbsolutePath, type ?? "");
-			System.IO.Directory.CreateDirectory (d);
+			if (type == DirectoryDownloads || type == DirectoryDocuments || type == DirectoryPictures || type == DirectoryDcim)
+				System.IO.Directory.CreateDirectory (d);
 			return new global::Java.IO.File (d);
 		}
 	}
