@@ -5,15 +5,15 @@ using Xunit;
 namespace Solvarix.Tests.App
 {
     /// <summary>
-    /// The project list (B1, B2) through the host. The user allows the permissions and signs in again, so the
-    /// splash prepares the device's files; the licence stand-in refuses, and the list is started behind that
-    /// check on its launch-pad page, as the splash would start it.
+    /// The project list (B1, B2) through the host. The user allows the permissions, signs in and accepts the
+    /// agreement, so the splash prepares the device's files; the licence stand-in refuses, and the list is
+    /// started behind that check on its launch-pad page, as the splash would start it.
     /// </summary>
     public class ProjectListScreenTests
     {
         const string OpenList =
             "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-            "click SignIn\nwait 3000\n" +
+            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
 
         static string Files(string dir) => Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
