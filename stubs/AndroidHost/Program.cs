@@ -10,10 +10,10 @@
 // Events, one a line; blank lines and lines starting with # are skipped. <view> is an id name from the app's
 // Resource.Id (e.g. loginButton) or the id number.
 //   click <view>                         a tap on the view
-//   longclick <view>                     a long press on the view
+//   longclick <view> [<n>]               a long press on the view (on the n-th row of a recycler view)
 //   type <view> <text>                   the view takes focus and its text becomes <text>
 //   key <view> done|go|next|search|send  the keyboard's action key while typing into the view
-//   item <view> <n>                      the n-th row of a list, or the n-th entry of a spinner (from 0)
+//   item <view> <n>                      the n-th row of a list or recycler view, or the n-th entry of a spinner (from 0)
 //   item <n>                             the n-th item of the dialog shown
 //   button positive|negative|neutral     a button of the dialog shown
 //   menu <item id>                       an item of the activity's options menu
@@ -160,7 +160,7 @@ namespace AndroidHost
 				Ui (() => { if (!FindView (Arg (1)).PerformClick ()) throw new InvalidOperationException (Arg (1) + " does not take clicks"); });
 				break;
 			case "longclick":
-				Ui (() => FindView (Arg (1)).PerformLongClick ());
+				Ui (() => (w.Length > 2 ? RecyclerRow (Arg (1), int.Parse (Arg (2))) : FindView (Arg (1))).PerformLongClick ());
 				break;
 			case "type":
 				var text = line.Substring (line.IndexOf (Arg (1), w [0].Length, StringComparison.Ordinal) + Arg (1).Length).Trim ();
@@ -180,6 +180,10 @@ namespace AndroidHost
 					break;
 				}
 				Ui (() => {
+					if (FindView (Arg (1)) is AndroidX.RecyclerView.Widget.RecyclerView) {
+						RecyclerRow (Arg (1), int.Parse (Arg (2))).PerformClick ();
+						return;
+					}
 					var list = FindView (Arg (1)) as AdapterView ?? throw new InvalidOperationException (Arg (1) + " is no list");
 					var n = int.Parse (Arg (2));
 					if (n < 0 || n >= list.Count) throw new InvalidOperationException (Arg (1) + " has no item " + n);
@@ -327,8 +331,18 @@ namespace AndroidHost
 			lastScreen = screen;
 			var toasts = Toast.History;
 			for (; toastsPrinted < toasts.Count; toastsPrinted++)
-				Console.WriteLine ("  [toast] " + toasts [toastsPrinted].Text);
+				Console.WriteLine ("  [toast] " + (toasts [toastsPrinted].Text ?? Texts (toasts [toastsPrinted].View)));
 		}
+
+		// The n-th row (its item view) of a recycler view.
+		static View RecyclerRow (string name, int n) =>
+			((FindView (name) as AndroidX.RecyclerView.Widget.RecyclerView ?? throw new InvalidOperationException (name + " is no recycler view"))
+				.FindViewHolderForAdapterPosition (n) ?? throw new InvalidOperationException (name + " has no row " + n)).ItemView;
+
+		// The texts of a toast's own view (a toast made from a layout has no text of its own).
+		static string Texts (View v) => v is TextView t ? t.Text
+			: v is ViewGroup g ? string.Join (" ", Enumerable.Range (0, g.ChildCount).Select (i => Texts (g.GetChildAt (i))).Where (x => !string.IsNullOrEmpty (x)))
+			: null;
 
 		static void Collect (View v, List<SurfaceView> into)
 		{
