@@ -302,7 +302,7 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             switch (_fragmentId)
             {
-                case FragID.MAP:
+                case FragID.mapview:
                     // The "running" and "finished" entries bracket the PNG write. If "finished" is
                     // missing, the write did not complete, for example because Thumbnail threw.
                     _diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>

@@ -217,8 +217,8 @@ namespace Brimeto.Solvarix.Application.Droid
 					MapContainerHelper.SetMapDataForIFeature(0);
 				}
 				
-				_intaface.Send_LatchButton_Event(M_buttonbarfunc.FREE_NODE, false);
-				_intaface.Send_LatchButton_Event(M_buttonbarfunc.SNAP, false);
+				_intaface.Send_LatchButton_Event(M_buttonbarfunc.M_FREE, false);
+				_intaface.Send_LatchButton_Event(M_buttonbarfunc.M_SNAP, false);
 
 			}
 

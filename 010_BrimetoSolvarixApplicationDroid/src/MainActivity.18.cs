@@ -32,11 +32,11 @@ namespace Brimeto.Solvarix.Application.Droid
                 {
                     case M_buttonbarfunc.M_SNAP:
                         _intaface.SnapMapPoints = !latched;
-                        _intaface.Send_LatchButton_Event(M_buttonbarfunc.SnapMode, _intaface.SnapMapPoints);
+                        _intaface.Send_LatchButton_Event(M_buttonbarfunc.M_SNAP, _intaface.SnapMapPoints);
                         break;
                     case M_buttonbarfunc.M_FREE:
                         _intaface.SetFreeNodes = !latched;
-                        _intaface.Send_LatchButton_Event(M_buttonbarfunc.freemode, _intaface.SetFreeNodes);
+                        _intaface.Send_LatchButton_Event(M_buttonbarfunc.M_FREE, _intaface.SetFreeNodes);
                         break;
                     case M_buttonbarfunc.M_BILAT:
                     case M_buttonbarfunc.M_BILAT_GPS:

@@ -90,8 +90,6 @@ namespace Brimeto.Solvarix.Application.Droid
         /// </summary>
         private void OnNavigationDrawerClicked(FragID id)
         {
-            if (id == FragID.FragMapView || id == FragID.MapViewFragment || id == FragID.MAP)
-                id = FragID.mapview;
             if (!NavigationDrawerItemAllowed(id))
                 return;
             string tag = GetTagFromId(id);
@@ -110,14 +108,14 @@ namespace Brimeto.Solvarix.Application.Droid
             switch (id)
             {
                 case FragID.mapview: return new MapViewFragment();
-                case FragID.iFeatureFragment: return new IFeatureEditFragment();
-                case FragID.DisplayDlg: return new DisplayFragment();
-                case FragID.AboutDlg: return new AboutFragment();
-                case FragID.ApplicationDlg: return new ApplicationFragment();
+                case FragID.ifeature: return new IFeatureEditFragment();
+                case FragID.display: return new DisplayFragment();
+                case FragID.about: return new AboutFragment();
+                case FragID.application: return new ApplicationFragment();
                 case FragID.tolerances: return new TolerancesFragment();
-                case FragID.SystemDlg: return new SystemFragment();
-                case FragID.GeneralDlg: return new GeneralFragment();
-                case FragID.GNSSDlg: return new GNSSFragment();
+                case FragID.system: return new SystemFragment();
+                case FragID.general: return new GeneralFragment();
+                case FragID.gnss: return new GNSSFragment();
                 case FragID.inclinometer: return new InclinoMeterViewFragment();
                 default: return null;
             }

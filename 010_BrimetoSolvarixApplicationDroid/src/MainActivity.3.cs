@@ -39,7 +39,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 MainNavDrawerProjectName.Create(Model.Instance.ApplicationManager.lastfilename),
 
                 MainNavMenuSection.Create(Resources.GetString(Resource.String.settings)),
-                MainNavMenuItem.Create(FragID.FragMapView, Resources.GetString(Resource.String.settings), Resource.Drawable.ic_highlight_alt_black_24dp),
+                MainNavMenuItem.Create(FragID.mapview, Resources.GetString(Resource.String.settings), Resource.Drawable.ic_highlight_alt_black_24dp),
                 MainNavMenuItem.Create(FragID.TerraFlex, Resources.GetString(Resource.String.TerraFlex), Resource.Drawable.ic_new_releases_black_24dp),
                 MainNavMenuItem.Create(FragID.tolerances, Resources.GetString(Resource.String.global_tolerances), Resource.Drawable.ic_aspect_ratio_black_24dp),
                 MainNavMenuItem.Create(FragID.gnss, Resources.GetString(Resource.String.GNSS), Resource.Drawable.ic_gps_fixed_black_24dp),
@@ -87,7 +87,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // null from OnPrepareOptionsMenu, the restored or current fragment is kept.
             if (bundle == null)
             {
-                OnNavigationDrawerClicked(FragID.FragMapView);
+                OnNavigationDrawerClicked(FragID.mapview);
             }
         }
 
@@ -235,7 +235,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
         public void ShowMapView()
         {
-            OnNavigationDrawerClicked(FragID.FragMapView);
+            OnNavigationDrawerClicked(FragID.mapview);
             RefreshHomeButtons();
         }
 
@@ -245,7 +245,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // The main buttons are rebuilt for the current mode before the map view is shown
             // again.
             SetMainButtons(Model.Instance.ApplicationManager.mainButtonMode);
-            OnNavigationDrawerClicked(FragID.FragMapView);
+            OnNavigationDrawerClicked(FragID.mapview);
         }
 
 

@@ -217,7 +217,7 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 _mainActivityHelper.ReactSTAKEOUT(sender, buttonCode, latched);
             }
-            else if (buttonCode == M_buttonbarfunc.B_GNSS)
+            else if (buttonCode == M_buttonbarfunc.GNSS)
             {
                 _mainActivityHelper.ReactGNSS(sender, buttonCode);
             }
@@ -333,7 +333,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             switch (b.ButtonFunction)
             {
-                case M_buttonbarfunc.B_GNSS:
+                case M_buttonbarfunc.GNSS:
                     FragmentTransaction ftrans = SupportFragmentManager.BeginTransaction();
 
                     SolvarixPickerDialog pickerDialog;

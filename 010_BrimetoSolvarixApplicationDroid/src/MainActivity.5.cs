@@ -253,14 +253,14 @@ namespace Brimeto.Solvarix.Application.Droid
                 case FragID.PointManager: return POINTMANAGER;
                 case FragID.GisManager: return GISMANAGER;
                 case FragID.LayerManager: return LAYERMANAGER;
-                case FragID.iFeatureFragment: return IFEATURE;
-                case FragID.DisplayDlg: return DISPLAY;
-                case FragID.AboutDlg: return ABOUT;
-                case FragID.ApplicationDlg: return APPLICATION;
+                case FragID.ifeature: return IFEATURE;
+                case FragID.display: return DISPLAY;
+                case FragID.about: return ABOUT;
+                case FragID.application: return APPLICATION;
                 case FragID.tolerances: return TOLERANCES;
-                case FragID.SystemDlg: return SYSTEM;
-                case FragID.GeneralDlg: return GENERAL;
-                case FragID.GNSSDlg: return GNSS;
+                case FragID.system: return SYSTEM;
+                case FragID.general: return GENERAL;
+                case FragID.gnss: return GNSS;
                 case FragID.inclinometer: return INCLINOMETER;
                 // Unmapped IDs give null, so callers must handle a missing tag.
                 default: return null;
@@ -303,9 +303,9 @@ namespace Brimeto.Solvarix.Application.Droid
         private bool NavigationDrawerItemAllowed(FragID id)
         {
             if (id == FragID.mapview) return true;
-            // This relies on the FragID order: IDs after GNSSDlg up to Inclinometer are always
+            // This relies on the FragID order: IDs after gnss up to inclinometer are always
             // allowed.
-            if (id > FragID.GNSSDlg && id <= FragID.inclinometer) return true;
+            if (id > FragID.gnss && id <= FragID.inclinometer) return true;
 
             var mBmodal = _intaface.MBmodal;
             if (mBmodal == null) return true;

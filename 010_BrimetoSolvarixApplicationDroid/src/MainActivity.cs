@@ -185,16 +185,16 @@ namespace Brimeto.Solvarix.Application.Droid
             // screens restore the flags without changing the button bar.
             if (Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.collect)
             {
-                if (_fragmentId == FragID.MapViewFragment)
+                if (_fragmentId == FragID.mapview)
                 {
                     if (_intaface.SetFreeNodes)
                     {
-                        _intaface.Send_LatchButton_Event(M_buttonbarfunc.freemode, true);
+                        _intaface.Send_LatchButton_Event(M_buttonbarfunc.M_FREE, true);
                     }
 
                     if (_intaface.SnapMapPoints)
                     {
-                        _intaface.Send_LatchButton_Event(M_buttonbarfunc.SnapMode, true);
+                        _intaface.Send_LatchButton_Event(M_buttonbarfunc.M_SNAP, true);
                     }
                 }
             }
@@ -214,7 +214,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // here; the resulting value is also stored in _title.
             switch (_fragmentId)
             {
-                case FragID.MapViewFragment:
+                case FragID.mapview:
                     sTitleValue = string.Empty;
                     break;
                 case FragID.StakeoutInprogress:
@@ -226,7 +226,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 case FragID.CodeList:
                     sTitleValue = this.Resources.GetString(Resource.String.page);
                     break;
-                case FragID.Tolerance:
+                case FragID.tolerances:
                     sTitleValue = this.Resources.GetString(Resource.String.tolerance);
                     break;
                 case FragID.application:
@@ -250,7 +250,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 case FragID.Receiver:
                     sTitleValue = string.Empty;
                     break;
-                case FragID.InclinometerSettings:
+                case FragID.inclinometer:
                     sTitleValue = this.Resources.GetString(Resource.String.Inclinometer);
                     break;
                 default:

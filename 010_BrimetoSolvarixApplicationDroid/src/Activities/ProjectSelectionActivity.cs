@@ -574,7 +574,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                 return;
             }
 
-            _navigationManager.ShowDialog(DialogType.RepairingProject, null, null, false, null, true);
+            _navigationManager.ShowDialog(DialogType.RepairProjectAnimation, null, null, false, null, true);
 
             ProjectRepairStatus = ProjectFileStatus.Repairing;
 

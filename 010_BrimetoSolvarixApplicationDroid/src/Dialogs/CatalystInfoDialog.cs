@@ -179,7 +179,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 SolvarixButton dialogHelp = (SolvarixButton)rootView.FindViewById(Resource.Id.helpInfoDialog);
                 if (!isCatalystDA2)
                 {
-                    dialogHelp.ButtonFunction = M_buttonbarfunc.HELP;
+                    dialogHelp.ButtonFunction = M_buttonbarfunc.M_help;
                     dialogHelp.Click += DialogCancel_Click;
                 }
                 else

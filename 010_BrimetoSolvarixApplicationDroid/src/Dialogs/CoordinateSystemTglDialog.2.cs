@@ -223,11 +223,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     _cancelButton.Click +=  Button_Click;
                     _okButton.ButtonFunction = M_buttonbarfunc.CoordChooserOk;
                     _okButton.Click +=  Button_Click;
-                    _changeFoldersButton.ButtonFunction = M_buttonbarfunc.Help;
+                    _changeFoldersButton.ButtonFunction = M_buttonbarfunc.M_help;
                     _changeFoldersButton.Click +=  Button_Click;
-                    _downloadMissingFilesButton.ButtonFunction = M_buttonbarfunc.Help;
+                    _downloadMissingFilesButton.ButtonFunction = M_buttonbarfunc.M_help;
                     _downloadMissingFilesButton.Click +=  Button_Click;
-                    _cancelDownloadButton.ButtonFunction = M_buttonbarfunc.Help;
+                    _cancelDownloadButton.ButtonFunction = M_buttonbarfunc.M_help;
                     _cancelDownloadButton.Click +=  Button_Click;
 
                     _fileDownloadProgressBar.Visibility = ViewStates.Invisible;

@@ -352,7 +352,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             }
 
             break;
-         case M_buttonbarfunc.Help:
+         case M_buttonbarfunc.M_help:
             if (m_HelpEnabled) {
                Alert(SolvarixApplication.CurrentActivity.GetString(Resource.String.DCoordinateSystem));
             }

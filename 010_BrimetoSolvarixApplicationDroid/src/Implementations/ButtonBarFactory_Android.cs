@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case M_buttonbarfunc.M_observation:
                 case M_buttonbarfunc.M_beep:
                     return resources.GetString(Loc.Beep);
-                case M_buttonbarfunc.M_gnss:
+                case M_buttonbarfunc.GNSS:
                 case M_buttonbarfunc.M_gnss_map_statusbar:
                     return resources.GetString(Loc.gnss);
 
@@ -67,7 +67,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     return resources.GetString(Loc.Success);
                 case M_buttonbarfunc.M_geid:
                     return resources.GetString(Loc.geid);
-                case M_buttonbarfunc.M_edit:
+                case M_buttonbarfunc.Edit:
                     return resources.GetString(Loc.Edit);
                 case M_buttonbarfunc.M_confirm:
                     return resources.GetString(Loc.Confirm);
@@ -103,13 +103,13 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     return resources.GetString(Loc.Feet);
                 case M_buttonbarfunc.M_add:
                     return resources.GetString(Loc.add);
-                case M_buttonbarfunc.M_done:
+                case M_buttonbarfunc.done:
                     return resources.GetString(Loc.done);
-                case M_buttonbarfunc.M_next:
+                case M_buttonbarfunc.Next:
                     return resources.GetString(Loc.next);
                 // Previous, back and page back all show the same caption.
-                case M_buttonbarfunc.M_previous:
-                case M_buttonbarfunc.M_back:
+                case M_buttonbarfunc.Previous:
+                case M_buttonbarfunc.back:
                 case M_buttonbarfunc.M_page_back:
                     return resources.GetString(Loc.previous);
                 case M_buttonbarfunc.M_finish:
@@ -367,7 +367,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case M_buttonbarfunc.Cogo_intDistCut_D2:
                     return "Distance";
 
-                case M_buttonbarfunc.M_zero:
+                case M_buttonbarfunc.zero:
                     return resources.GetString(Loc.Zero);
                 case M_buttonbarfunc.M_difference:
                     return resources.GetString(Loc.Difference);
@@ -386,7 +386,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case M_buttonbarfunc.M_full_join:
                 case M_buttonbarfunc.M_full_join_close:
                     return resources.GetString(Loc.Full_join);
-                case M_buttonbarfunc.M_sign_in:
+                case M_buttonbarfunc.SignIn:
                     return resources.GetString(Loc.signin);
                 case M_buttonbarfunc.M_sign_out:
                     return resources.GetString(Loc.signout);

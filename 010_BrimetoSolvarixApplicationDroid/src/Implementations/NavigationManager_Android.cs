@@ -298,11 +298,11 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 {
                     #region Progress Dialog
 
-                    case DialogType.Loading:
+                    case DialogType.LoadingAnimation:
                         // Loading always replaces any existing dialog, because reuse is false.
                         ShowProgressDialog(activity.Resources.GetText(Resource.String.loading), default, false, disableBackButton);
                         break;
-                    case DialogType.UserAdministration:
+                    case DialogType.CloudServiceSettings:
                         ShowUserAdministrationDialog(activity, callback);
                         break;
                     case DialogType.UpdatingProjects:
@@ -323,8 +323,8 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                         // stays enabled.
                         ShowProgressDialog(activity.Resources.GetText(Resource.String.label_download_project_status), progress, default, default);
                         break;
-                    case DialogType.NewJobDialog:
-                    case DialogType.SaveJobDialog:
+                    case DialogType.ProjectCreationPending:
+                    case DialogType.SavingAnimation:
                         ShowProgressDialog(activity.Resources.GetString(Resource.String.label_saving_project), progress, default, default);
                         break;
                     case DialogType.SystemInfoPage:
@@ -369,11 +369,14 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             {
                 #region Dialog Types
 
-                // Only SingleSelectionSettingsDialog is handled; other dialog types show nothing
-                // and the callback is never invoked.
+                // Every selection is a single choice from the list; other dialog types show
+                // nothing and the callback is never invoked.
                 switch (dialogType)
                 {
-                    case DialogType.SingleSelectionSettingsDialog:
+                    case DialogType.ProjectDownload:
+                    case DialogType.TemplateSelection:
+                    case DialogType.UserCrsSelection:
+                    case DialogType.GisRelationshipTableSelection:
                         var settingsSelectDialog = new SelectDialogSingle<T>(subTitle, title, optionsList, callback);
                         settingsSelectDialog.Show(SolvarixApplication.CurrentActivity.SupportFragmentManager, "CodeTable");
                         break;

@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                             {
                                 // Team licence opens the settings dialog; its callback rebuilds
                                 // the menu so account changes show up in the header.
-                                dialogToShow = DialogType.UserAdministration;
+                                dialogToShow = DialogType.CloudServiceSettings;
                                 dialogCallback = OnSettingsClicked;
                             }
                         }
@@ -145,7 +145,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                         // ** Cloud Project Selection **
                         if (!_solvarix.IsInVeKosNrw() || _solvarix.IsInVeKosNrwAdminMode())
                         {
-                            _navManager.ShowDialog(DialogType.Loading);
+                            _navManager.ShowDialog(DialogType.LoadingAnimation);
                             // Sync and download run on a worker thread so the click handler
                             // returns at once while the spinner shows; the drawer is closed from
                             // there too.
@@ -288,7 +288,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
 
         async Task DownloadSelectedProject(UploadOptionModel projectToOpen)
         {
-            _navManager.ShowDialog(DialogType.Loading);
+            _navManager.ShowDialog(DialogType.LoadingAnimation);
             // Coordinate system files are fetched only after templates succeed; one failure marks
             // the whole download failed.
             bool downloaded = await _repositoryManager.DownloadTemplateFiles(projectToOpen, UpdateFilesDialog);

@@ -27,21 +27,15 @@ namespace Brimeto.Solvarix.Core.Utils.Enums
         LicenseCheckInProgressDialog = 18,
         RtxPlateSelection = 19,
         // Read by the app (010) under these names, which stood under no name here.
-        RepairingProject = 40,
-        Loading = 41,
-        UserAdministration = 42,
         UpdatingProjects = 43,
         GnssReceiver = 44,
         OpenFile = 45,
         Connecting = 46,
         DownloadingProject = 47,
-        NewJobDialog = 48,
-        SaveJobDialog = 49,
         SystemInfoPage = 50,
         SystemDiagnosticsDialog = 51,
         ExportingProject = 52,
         UpdateSaveLicense = 53,
         DeleteLicense = 54,
-        SingleSelectionSettingsDialog = 55,
     }
 }
