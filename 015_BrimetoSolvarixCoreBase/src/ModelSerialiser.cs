@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.Core.Base
                     switch (temp)
                     {
                         case "Bluetooth":
-                            parameters.Connection = TrmConnectionType.Bluetooth_internal;
+                            parameters.Connection = TrmConnectionType.Bluetooth;
                             break;
                         case "BluetoothExternal":
                             parameters.Connection = TrmConnectionType.BluetoothExternal;
@@ -378,7 +378,7 @@ namespace Brimeto.Solvarix.Core.Base
                             parameters.Connection = TrmConnectionType.BluetoothAdvanced;
                             break;
                         case "Radio":
-                            parameters.Connection = TrmConnectionType.Radio_external;
+                            parameters.Connection = TrmConnectionType.Radio;
                             break;
                         case "Serial":
                             parameters.Connection = TrmConnectionType.Serial;
@@ -1176,7 +1176,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 switch (parameters.Connection)
                 {
-                    case TrmConnectionType.Bluetooth_internal:
+                    case TrmConnectionType.Bluetooth:
                         config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Bluetooth");
                         break;
                     case TrmConnectionType.BluetoothExternal:
@@ -1185,7 +1185,7 @@ namespace Brimeto.Solvarix.Core.Base
                     case TrmConnectionType.BluetoothAdvanced:
                         config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "BluetoothAdvanced");
                         break;
-                    case TrmConnectionType.Radio_external:
+                    case TrmConnectionType.Radio:
                         config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Radio");
                         break;
                     case TrmConnectionType.Serial:

@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Core.Base
 
       // Same maker and model on the SDK path with a real connection: the existing unit gets the
       // new connection parameters before u is replaced below.
-      if (u != null && GNSS_maker == u.GPS_manufacturer() && GNSS_model == u.GPS_model() && u.BrimetoPrecisionSDK && brimetoparams.Connection != TrmConnectionType.NONE)
+      if (u != null && GNSS_maker == u.GPS_manufacturer() && GNSS_model == u.GPS_model() && u.BrimetoPrecisionSDK && brimetoparams.Connection != TrmConnectionType.Unknown)
       {
         u.ForceConnection(brimetoparams);
       }

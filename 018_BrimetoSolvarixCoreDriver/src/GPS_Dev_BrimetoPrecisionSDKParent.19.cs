@@ -135,9 +135,9 @@ namespace Brimeto.Solvarix.Core.Driver
             {
             case TrmConnectionType.Simulator:
                 return GetDemoModeConnectionSettings(Sensor);
-            case TrmConnectionType.USB:
+            case TrmConnectionType.Usb:
                 return GetUsbConnectionSettings(Sensor, this.brimetoParams.Port);
-            case TrmConnectionType.BT:
+            case TrmConnectionType.Bluetooth:
                 return GetBluetoothConnectionSettings(Sensor, this.brimetoParams.BTAdress);
             case TrmConnectionType.Radio:
                 return GetRadioConnectionSettings(Sensor, this.brimetoParams.Port, this.brimetoParams.Channel, this.brimetoParams.NetworkID);
@@ -149,7 +149,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 return GetIPPositionConnectionSettings(Sensor, this.brimetoParams.Host, this.brimetoParams.PortIP);
             case TrmConnectionType.BTLEMessageRover:
                 return GetBluetoothCommunicatorConnectionSettings(Sensor, this.brimetoParams.BTAdress);
-            case TrmConnectionType.WiFi:
+            case TrmConnectionType.Wifi:
                 return GetWiFiConnectionSettings(Sensor, this.brimetoParams.WiFiParameter);
             case TrmConnectionType.BTPositionClassic:
                 return GetAndroidServiceConnectionSettings(Sensor);
@@ -161,7 +161,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 return GetAndroidServiceConnectionSettings(Sensor);
             // None means no receiver has been chosen, so the user is shown that message rather
             // than the generic "not supported" one below.
-            case TrmConnectionType.NONE:
+            case TrmConnectionType.Unknown:
                 ShowMessageBox(Language.LanguageManager.GetTrText("brimetoConnection"), Language.LanguageManager.GetTrText("noReceiverDefined"), this.brimetoParams.Connection);
                 return null;
             }

@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Core.Driver
             switch (which)
             {
                 /*Case when user selects WiFi*/
-                case TrmConnectionType.WiFi:
+                case TrmConnectionType.Wifi:
                 {
                     // Each call creates a fresh provider; the handler is assigned before
                     // SelectDevice so a device picked at once is not missed.
@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
                 }
                 /*Case when user selects Bluetooth*/
-                case TrmConnectionType.BT:
+                case TrmConnectionType.Bluetooth:
                 {
                     // Assigning CommunicatorReady with "=" replaces any earlier handler on this
                     // provider rather than adding to it.
@@ -52,7 +52,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
                 }
                 /*Case when user selects TCP*/
-                case TrmConnectionType.TcpIp:
+                case TrmConnectionType.IP:
                 {
                     var communicatorProviderTCP = CommunicatorContainer.CreateCommunicatorProvider(ConnectionType.TCP);
                     communicatorProviderTCP.CommunicatorReady = CommunicatorProvider_CommunicatorTCPReady;
@@ -84,9 +84,9 @@ namespace Brimeto.Solvarix.Core.Driver
             var result = (WiFiCommunicatorProvider.WiFiCommunicator)args.Communicator;
             // WiFi details travel only as the scan result's string form, not as separate address
             // and port fields.
-            BrimetoPrecisionSDKparams wifiParams = new BrimetoPrecisionSDKparams(TrmConnectionType.WiFi, result.ScanResult.ToString());
+            BrimetoPrecisionSDKparams wifiParams = new BrimetoPrecisionSDKparams(TrmConnectionType.Wifi, result.ScanResult.ToString());
             
-           CommunicationRequested(this, TrmConnectionType.WiFi, wifiParams);
+           CommunicationRequested(this, TrmConnectionType.Wifi, wifiParams);
         }
         
         /*Method that handles communication for Bluetooth*/
@@ -98,9 +98,9 @@ namespace Brimeto.Solvarix.Core.Driver
             // Bluetooth fills only the device name and address; the numeric fields are zero and
             // the strings empty.
             var result = (BluetoothCommunicatorProvider.BluetoothCommunicator)args.Communicator;
-            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.BT, 0, 0, 0, "", "", "", 0, 
+            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.Bluetooth, 0, 0, 0, "", "", "", 0, 
                                    result.BluetoothDevice.Name, result.BluetoothDevice.Address);
-            CommunicationRequested(this, TrmConnectionType.BT, brimetoPrecisionSdkParams);
+            CommunicationRequested(this, TrmConnectionType.Bluetooth, brimetoPrecisionSdkParams);
         }
         
         /*Method that handles communication for EMPowerTCP*/
@@ -126,9 +126,9 @@ namespace Brimeto.Solvarix.Core.Driver
             { return; }
 
             var result = (TCPCommunicatorProvider.TCPCommunicator)args.Communicator;
-            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.TcpIp, 0, 0, 0, "", "", result.IpAddress, result.Port,
+            BrimetoPrecisionSDKparams brimetoPrecisionSdkParams = new BrimetoPrecisionSDKparams(TrmConnectionType.IP, 0, 0, 0, "", "", result.IpAddress, result.Port,
                                         "", "");
-            CommunicationRequested(this, TrmConnectionType.TcpIp, brimetoPrecisionSdkParams);
+            CommunicationRequested(this, TrmConnectionType.IP, brimetoPrecisionSdkParams);
         }
         /// <summary>
         /// Handles the communicator for onboard serial, which passes on default parameters with no

@@ -143,8 +143,8 @@ namespace Brimeto.Solvarix.Core.Model {
         /// Connection, keep their defaults and the parameter string is ignored.
         /// </summary>
         public BrimetoPrecisionSDKparams (TrmConnectionType connection, string parameterString) {
-            if (connection == TrmConnectionType.WiFi) {
-                Connection = TrmConnectionType.WiFi;
+            if (connection == TrmConnectionType.Wifi) {
+                Connection = TrmConnectionType.Wifi;
                 WiFiParameter = parameterString;
             }
         }
@@ -156,13 +156,13 @@ namespace Brimeto.Solvarix.Core.Model {
             // an SSI connection with port 1, channel 2 and network 3 gives "SSI - P1,C2,N3".
             // Toggle, All and allComPort return just the type name.
             switch (Connection) {
-                case TrmConnectionType.USB:
-                case TrmConnectionType.TcpIp:
+                case TrmConnectionType.Usb:
+                case TrmConnectionType.IP:
                 case TrmConnectionType.Ethernet:
                 case TrmConnectionType.Simulator:
                     strReturn = strReturn + " - " + Host + ":" + PortIP.ToString ();
                     break;
-                case TrmConnectionType.WiFi:
+                case TrmConnectionType.Wifi:
                     strReturn = strReturn + " - " + WiFiParameter;
                     break;
                 case TrmConnectionType.SSI:
@@ -177,7 +177,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 case TrmConnectionType.ActiveSyncSocket:
                     strReturn = strReturn + " - P" + Port.ToString ();
                     break;
-                case TrmConnectionType.BT:
+                case TrmConnectionType.Bluetooth:
                     // A Bluetooth connection is labelled with the ActiveSyncSocket name followed
                     // by the Bluetooth name. The summary drops the BT type name entirely.
                     tTemp = TrmConnectionType.ActiveSyncSocket;

@@ -503,7 +503,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131624463) + " - " + solvarixScanResult.Ssid);
                         break;
                     }
-                case TrmConnectionType.BT:
+                case TrmConnectionType.Bluetooth:
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131623964));
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131623964) + " - " + sdkParams.BTName);
                     break;
@@ -880,7 +880,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131624463) + " - " + solvarixScanResult.Ssid);
                         break;
                     }
-                case TrmConnectionType.BT:
+                case TrmConnectionType.Bluetooth:
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131623964) + " - " + sdkParams.BTName);
                     break;
                 case TrmConnectionType.BrimetoSerial:
@@ -1062,7 +1062,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         {
                             hostActivity = base.Activity;
                         }
-                        communicationHelper.QueryCommunication(TrmConnectionType.BT);
+                        communicationHelper.QueryCommunication(TrmConnectionType.Bluetooth);
                     }
                     break;
                 case 1:
@@ -1106,8 +1106,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131624463));
                     SetConnectionInfo(SolvarixApplication.CurrentActivity.GetString(2131624463) + " - " + solvarixScanResult.Ssid);
                     return true;
-                case TrmConnectionType.BT:
-                    sdkParams.Connection = TrmConnectionType.BT;
+                case TrmConnectionType.Bluetooth:
+                    sdkParams.Connection = TrmConnectionType.Bluetooth;
                     sdkParams.BTName = parameters.BTName;
                     sdkParams.BTAdress = parameters.BTAdress;
                     SetConnectionButtonText(SolvarixApplication.CurrentActivity.GetString(2131623964));

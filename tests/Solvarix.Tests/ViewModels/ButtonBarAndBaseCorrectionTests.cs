@@ -92,7 +92,7 @@ namespace Solvarix.Tests.ViewModels
                     HostCalls.Register(host);
             }, ownDeviceFactory: true);
             Assert.True(_host.S.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null,
-                new BrimetoPrecisionSDKparams { Connection = TrmConnectionType.BT, BTAdress = "00:11:22:33:44:55" }, 0));
+                new BrimetoPrecisionSDKparams { Connection = TrmConnectionType.Bluetooth, BTAdress = "00:11:22:33:44:55" }, 0));
         }
 
         [Fact]
