@@ -108,7 +108,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
         private void DisplayTglResourcesAvailable()
         {
-            var adapterList = new List<ResourceFileCell>();
+            var adapterList = new List<FileListItem>();
             for (int i = 0; i < _csmGridfiles.Count; i++)
             {
 
@@ -132,7 +132,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     fileSize = fileSizeMb.ToString("F1", System.Globalization.NumberFormatInfo.InvariantInfo) + " MB";
                 }
 
-                ResourceFileCell CoordinateSystemCell = new ResourceFileCell(resourceFile.file_name, fileSize);
+                FileListItem CoordinateSystemCell = new FileListItem(resourceFile.file_name, fileSize);
                 
                 adapterList.Add(CoordinateSystemCell);
             }

@@ -6,7 +6,8 @@ using Android.Widget;
 namespace Brimeto.Solvarix.Application.Droid.Dialogs
 {
     /// <summary>
-    /// A grid file the coordinate system needs, with its size as shown in the download list.
+    /// A grid file the coordinate system needs, or a resource file the TGL service offers for it,
+    /// with its size as shown in the lists.
     /// </summary>
     public class FileListItem : Java.Lang.Object
     {
@@ -59,31 +60,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
     }
 
     /// <summary>
-    /// A geodetic resource file offered by the TGL service, with its size as text.
-    /// </summary>
-    public class ResourceFileCell
-    {
-        public ResourceFileCell(string fileName, string fileSize)
-        {
-            FileName = fileName;
-            FileSize = fileSize;
-        }
-
-        public string FileName { get; }
-
-        public string FileSize { get; }
-    }
-
-    /// <summary>
     /// Lists the resource files the TGL service holds for the missing grid files.
     /// </summary>
-    public class DialogResourceFileSystemListAdapter : BaseAdapter<ResourceFileCell>
+    public class DialogResourceFileSystemListAdapter : BaseAdapter<FileListItem>
     {
         private readonly Activity _context;
-        private readonly List<ResourceFileCell> _items;
+        private readonly List<FileListItem> _items;
         private readonly int _rowLayout;
 
-        public DialogResourceFileSystemListAdapter(Activity context, List<ResourceFileCell> items, int rowLayout)
+        public DialogResourceFileSystemListAdapter(Activity context, List<FileListItem> items, int rowLayout)
         {
             _context = context;
             _items = items;
@@ -92,7 +77,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
         public override int Count => _items.Count;
 
-        public override ResourceFileCell this[int position] => _items[position];
+        public override FileListItem this[int position] => _items[position];
 
         public override long GetItemId(int position) => position;
 
@@ -100,7 +85,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             var view = convertView ?? _context.LayoutInflater.Inflate(_rowLayout, parent, false);
             var item = _items[position];
-            view.FindViewById<TextView>(Resource.Id.lblListItemFilename).Text = item.FileName + "  " + item.FileSize;
+            view.FindViewById<TextView>(Resource.Id.lblListItemFilename).Text = item.fileName + "  " + item.fileSize;
             return view;
         }
     }
