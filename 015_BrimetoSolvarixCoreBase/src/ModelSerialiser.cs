@@ -1072,6 +1072,7 @@ namespace Brimeto.Solvarix.Core.Base
                 config.UpdateEntry("ShowAtStartup_CS", Model.Model.Instance.ApplicationManager.crsOnStartup);
 
                 config.UpdateEntry("ShowAtStartup_Wizard", Model.Model.Instance.ApplicationManager.wizardOnStartup);
+                config.UpdateEntry(ConfigurationKeyEnum.KeepDisplayOn.ToString(), Model.Model.Instance.ApplicationManager.keepDisplayOn);
 
                 // These keys are written through the enum names but read by the literal strings
                 // "UseScrollThreshold" and "ScrollThreshold". Load finds them only if the enum

@@ -394,6 +394,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     break;
 
                 case PageType.LaunchPadSettings:
+                case PageType.OomAdmSetting:
                     fragment = new GeneralFragment();
                     titleResourceId = Resource.String.Title_ActivityGeneral;
                     break;

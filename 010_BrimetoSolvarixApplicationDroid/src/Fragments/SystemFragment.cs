@@ -361,6 +361,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				FillTestSettings();
 			}
 			ModelSerialiser.Save(cic);
+			ModelSerialiser.ForceSaveConfigFile();
 		}
 
 		/// <summary>

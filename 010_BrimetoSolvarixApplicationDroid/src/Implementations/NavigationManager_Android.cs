@@ -214,6 +214,9 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case PageType.projectImportPage:
                 case PageType.wssImportPage:
                 case PageType.gnssReceiverConfigPage:
+                case PageType.OomAdmSetting:
+                case PageType.LaunchPadSystem:
+                case PageType.LaunchPadAbout:
                     ProjectSelectionActivity.Launch(activity, pageType);
                     break;
                 case PageType.Camera:

@@ -173,6 +173,18 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                         break;
                     }
 
+                case GUI.Droid.Id.System:
+                    {
+                        navigateToPage = PageType.LaunchPadSystem;
+                        break;
+                    }
+
+                case GUI.Droid.Id.About:
+                    {
+                        navigateToPage = PageType.LaunchPadAbout;
+                        break;
+                    }
+
                 case GUI.Droid.Id.FileKml:
                     {
                         navigateToPage = PageType.OomFileManager;
@@ -364,6 +376,14 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.Options
                 , Resources.GetString(Resource.String.menuSettings)
                 , Resource.Mipmap.tune_black_36
+                ));
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.System
+                , Resources.GetString(Resource.String.Title_ActivitySystem)
+                , Resource.Mipmap.tune_black_36
+                ));
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.About
+                , Resources.GetString(Resource.String.menu_about)
+                , Resource.Mipmap.help_icon_36
                 ));
 
             // The cloud section appears only when online with a Team licence, so CloudProject can
