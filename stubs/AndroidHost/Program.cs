@@ -157,7 +157,8 @@ namespace AndroidHost
 			string Arg (int i) => i < w.Length ? w [i] : throw new ArgumentException ("missing argument: " + line);
 			switch (w [0].ToLowerInvariant ()) {
 			case "click":
-				Ui (() => { if (!FindView (Arg (1)).PerformClick ()) throw new InvalidOperationException (Arg (1) + " does not take clicks"); });
+				// A check box toggles on a click whether or not a listener hears it.
+				Ui (() => { var v = FindView (Arg (1)); if (!v.PerformClick () && !(v is ICheckable)) throw new InvalidOperationException (Arg (1) + " does not take clicks"); });
 				break;
 			case "longclick":
 				Ui (() => FindView (Arg (1)).PerformLongClick ());

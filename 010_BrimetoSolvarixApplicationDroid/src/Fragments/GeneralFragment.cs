@@ -27,6 +27,7 @@ using Brimeto.Solvarix.Core.Utils;
 using Brimeto.Solvarix.Diagnostics;
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.Tools;
 
 namespace Brimeto.Solvarix.Application.Droid.Fragments
 {
@@ -105,9 +106,18 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				SelectUnits();
 				HideCoordinateSystem();
 
+				// The handlers are attached after the stored selections are shown, so only the
+				// user's choices are stored.
+				languageSpinner.ItemSelected += OnLanguageSelected;
+				distanceUnitSpinner.ItemSelected += OnDistanceUnitSelected;
+				angleUnitSpinner.ItemSelected += OnAngleUnitSelected;
+
 				autoStartWizardCheckBox = view.FindViewById<CheckBox>(Resource.Id.General_CB_AutoStartWizard);
 				if (autoStartWizardCheckBox is not null)
+				{
 					autoStartWizardCheckBox.Checked = Model.Instance.ApplicationManager.wizardOnStartup;
+					autoStartWizardCheckBox.Click += OnAutoStartWizardClick;
+				}
 
 
 				ImageView btnWhatsNew = view.FindViewById<ImageView>(Resource.Id.General_IMV_WhatsNew);
@@ -305,6 +315,47 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				diagnostics.CommonDiagnostics(exc);
 			}
 		}
+		/// <summary>
+		/// Applies the chosen language; positions follow the cultures list the spinner was filled from.
+		/// </summary>
+		private void OnLanguageSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+		{
+			if (e.Position >= 0 && e.Position < cultures.Count)
+				translationManager.SetLanguageConfiguration(cultures[e.Position]);
+		}
+
+		/// <summary>
+		/// Stores the chosen distance unit under the key ModelSerialiser loads it from; positions
+		/// follow the distance list in FillSpinners: metres, centimetres, feet.
+		/// </summary>
+		private void OnDistanceUnitSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+		{
+			DistUnitType[] units = { DistUnitType.METRES, DistUnitType.CENTIMETERS, DistUnitType.FEET };
+			if (e.Position < 0 || e.Position >= units.Length)
+				return;
+			Model.Instance.UnitManager.distanceunit = units[e.Position];
+			config.UpdateEntry(ConfigurationKeyEnum.DistanceUnit.ToString(), (int)Model.Instance.UnitManager.distanceunit);
+		}
+
+		/// <summary>
+		/// Stores the chosen angle unit; positions follow the angle list in FillSpinners: decimal
+		/// degrees, degree-minute, degree-minute-second.
+		/// </summary>
+		private void OnAngleUnitSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+		{
+			angleunittype[] units = { angleunittype.DECIMALDEGREE, angleunittype.degreeMinute, angleunittype.DMS };
+			if (e.Position < 0 || e.Position >= units.Length)
+				return;
+			Model.Instance.UnitManager.angleunit = units[e.Position];
+			config.UpdateEntry(ConfigurationKeyEnum.AngleUnit.ToString(), (int)Model.Instance.UnitManager.angleunit);
+		}
+
+		private void OnAutoStartWizardClick(object sender, EventArgs e)
+		{
+			Model.Instance.ApplicationManager.wizardOnStartup = autoStartWizardCheckBox.Checked;
+			config.UpdateEntry("ShowAtStartup_Wizard", Model.Instance.ApplicationManager.wizardOnStartup);
+		}
+
 		/// <summary>
 		/// Collects the cultures that have translated resources
 		/// </summary>
