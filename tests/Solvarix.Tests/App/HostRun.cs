@@ -11,9 +11,11 @@ namespace Solvarix.Tests.App
     /// </summary>
     static class HostRun
     {
-        public static string Run(string events, int timeoutMs = 180000)
+        public static string Run(string events, int timeoutMs = 180000, Action<string> prepare = null)
         {
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "solvarix-host-" + Guid.NewGuid().ToString("N"))).FullName;
+            // What the device holds before the run (files under the data folder given).
+            prepare?.Invoke(dir);
             var file = Path.Combine(dir, "events.txt");
             File.WriteAllText(file, events);
             var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll")}\" \"{file}\"")

@@ -1,0 +1,56 @@
+using System.IO;
+using Xunit;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// The settings pages (N1, N3) through the host, opened from the project list's drawer: the list is started
+    /// behind the licence check as the splash would start it, then the user picks the drawer's entries.
+    /// </summary>
+    public class SettingsScreenTests
+    {
+        const string OpenList =
+            "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
+            "click SignIn\nwait 3000\n" +
+            "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
+
+        // Drawer rows: header, section, Settings, System, About.
+        const string General = "item menu_pane 2\nwait 500\n", System = "item menu_pane 3\nwait 500\n", About = "item menu_pane 4\nwait 500\n";
+
+        static string Config(string dir) =>
+            File.ReadAllText(Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg"));
+
+        [Fact]
+        public void SettingsPages_OpenFromTheListMenu_AndStoreWhatTheUserChanges()
+        {
+            string dir = null;
+            var output = HostRun.Run(OpenList +
+                General + "item General_SP_Distance_Units 2\n" +
+                System + "click keepOnDisplay\ntype editTextLoggingEmail field@example.org\nclick SaveSettingsButton\nwait 500\n" +
+                About + "click CRS_OK\nwait 500\n" +
+                General,
+                prepare: d => dir = d);
+
+            Assert.Contains("Spinner #General_SP_Distance_Units selected 2", HostRun.LastScreen(output, "ProjectSelectionActivity"));
+            Assert.Contains("TextView #textClient", output);
+            Assert.Contains("RecyclerView #recycler_view_todo_selection", output.Substring(output.LastIndexOf("> click CRS_OK")));
+            var config = Config(dir);
+            Assert.Contains("DistanceUnit=1", config);
+            Assert.Contains("KeepDisplayOn=False", config);
+            Assert.Contains("DiagnosticToAdress=field@example.org", config);
+        }
+
+        [Fact]
+        public void SystemPage_BackLeavesWithoutStoring()
+        {
+            string dir = null;
+            var output = HostRun.Run(OpenList +
+                System + "click keepOnDisplay\ntype editTextLoggingEmail field@example.org\nclick BackFromSystemFragment\nwait 500\n",
+                prepare: d => dir = d);
+
+            Assert.Contains("RecyclerView #recycler_view_todo_selection", HostRun.LastScreen(output, "ProjectSelectionActivity"));
+            Assert.DoesNotContain("field@example.org", Config(dir));
+            Assert.DoesNotContain("KeepDisplayOn", Config(dir));
+        }
+    }
+}
