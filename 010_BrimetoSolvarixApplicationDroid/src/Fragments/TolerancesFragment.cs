@@ -92,6 +92,38 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
         }
 
+        /// <summary>
+        /// Builds the page: the six limit fields, whose hints show the stored limits, and the OK and
+        /// Cancel buttons ButtonClick serves.
+        /// </summary>
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            rootView = inflater.Inflate(Resource.Layout.TolerancesFragmentLayout, container, false);
+            diagnostics.CommonDiagnostics("Fragment", "Tolerances started");
+
+            calibrationHorizontalEdit = rootView.FindViewById<EditText>(Resource.Id.CalibHLimitVal);
+            calibrationVerticalEdit = rootView.FindViewById<EditText>(Resource.Id.CalibVLimitVal);
+            stakeoutHorizontalEdit = rootView.FindViewById<EditText>(Resource.Id.StakeFineHLimitVal);
+            stakeoutVerticalEdit = rootView.FindViewById<EditText>(Resource.Id.StakeFineVLimitVal);
+            verifyHorizontalEdit = rootView.FindViewById<EditText>(Resource.Id.VerifyHLimitVal);
+            verifyVerticalEdit = rootView.FindViewById<EditText>(Resource.Id.VerifyVLimitVal);
+            calibrationHorizontalEdit.FocusChange += CalibrationHorizontalFocusChange;
+            calibrationVerticalEdit.FocusChange += CalibrationVerticalFocusChange;
+            stakeoutHorizontalEdit.FocusChange += StakeoutHorizontalFocusChange;
+            stakeoutVerticalEdit.FocusChange += StakeoutVerticalFocusChange;
+            verifyHorizontalEdit.FocusChange += VerifyHorizontalFocusChange;
+            verifyVerticalEdit.FocusChange += VerifyVerticalFocusChange;
+            UpdateHints();
+
+            SolvarixButton okButton = rootView.FindViewById<SolvarixButton>(GUI.Droid.Resource.Id.OK);
+            okButton.ButtonFunction = M_buttonbarfunc.OK;
+            okButton.Click += ButtonClick;
+            SolvarixButton cancelButton = rootView.FindViewById<SolvarixButton>(GUI.Droid.Resource.Id.Cancel);
+            cancelButton.ButtonFunction = M_buttonbarfunc.Cancel;
+            cancelButton.Click += ButtonClick;
+            return rootView;
+        }
+
         public override void ReferenceStrings()
         {
 
