@@ -127,12 +127,21 @@ namespace Brimeto.Solvarix.Application.Droid
                 var caption = string.IsNullOrEmpty(content.Text) ? _mainActivityHelper.GetTextFromMButtonType(content.Function) : content.Text;
                 button.SetText(caption, TextView.BufferType.Normal);
                 button.Click += MainButton_Click;
+                // Each place on the bar has its own id (MainButton_0 to MainButton_11).
+                button.Id = MainButtonIds[MainButtons.Count];
 
                 var container = SetMainButtonContainer(button);
                 AddMainButtons(button, container);
                 bar.AddView(container);
             }
         }
+
+        private static readonly int[] MainButtonIds =
+        {
+            Resource.Id.MainButton_0, Resource.Id.MainButton_1, Resource.Id.MainButton_2, Resource.Id.MainButton_3,
+            Resource.Id.MainButton_4, Resource.Id.MainButton_5, Resource.Id.MainButton_6, Resource.Id.MainButton_7,
+            Resource.Id.MainButton_8, Resource.Id.MainButton_9, Resource.Id.MainButton_10, Resource.Id.MainButton_11
+        };
 
         /// <summary>The collect sub-mode the last collect button selected.</summary>
         public MainButtonCollectSubMode CollectSubMode { get; set; }

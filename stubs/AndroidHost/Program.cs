@@ -13,7 +13,7 @@
 //   longclick <view>                     a long press on the view
 //   type <view> <text>                   the view takes focus and its text becomes <text>
 //   key <view> done|go|next|search|send  the keyboard's action key while typing into the view
-//   item <view> <n>                      the n-th row of a list, or the n-th entry of a spinner (from 0)
+//   item <view> <n>                      the n-th row of a list (or recycler view), or the n-th entry of a spinner (from 0)
 //   item <n>                             the n-th item of the dialog shown
 //   button positive|negative|neutral     a button of the dialog shown
 //   menu <item id>                       an item of the activity's options menu
@@ -180,6 +180,12 @@ namespace AndroidHost
 					break;
 				}
 				Ui (() => {
+					// A recycler view's row takes the tap on its item view.
+					if (FindView (Arg (1)) is AndroidX.RecyclerView.Widget.RecyclerView rows) {
+						var row = rows.FindViewHolderForAdapterPosition (int.Parse (Arg (2)))?.ItemView ?? throw new InvalidOperationException (Arg (1) + " has no item " + Arg (2));
+						if (!row.PerformClick ()) throw new InvalidOperationException (Arg (1) + " row does not take clicks");
+						return;
+					}
 					var list = FindView (Arg (1)) as AdapterView ?? throw new InvalidOperationException (Arg (1) + " is no list");
 					var n = int.Parse (Arg (2));
 					if (n < 0 || n >= list.Count) throw new InvalidOperationException (Arg (1) + " has no item " + n);
