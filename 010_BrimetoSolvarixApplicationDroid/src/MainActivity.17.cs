@@ -339,6 +339,77 @@ namespace Brimeto.Solvarix.Application.Droid
         }
 
         /// <summary>
+        /// The map option menu for the pressed position ShowMapOptionContextMenu keeps: GIS view and
+        /// edit where a graphic with GIS lies, GIS add where one without lies, node edit where a
+        /// node lies. Opened by the map view itself (registered for it) before a press was
+        /// taken, it stays empty.
+        /// </summary>
+        public override void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo)
+        {
+            base.OnCreateContextMenu(menu, v, menuInfo);
+            var e = _tabbedContextMenuItem.EventArgs;
+            if (_mapContextMenuFirstTime || e == null)
+                return;
+
+            var gisIndexList = _intaface.GisMain?.GIS_GraphicsWithGIS() ?? new List<int>();
+            gisIndexList.Sort();
+            var graphicsIndexList = GraphicUnderPickedPosition(e);
+            menu.SetHeaderTitle(GetString(Resource.String.ContextMenuMapOptionsTitle));
+            if (ExistsGraphicWithGISUnderPickedPosition(e, gisIndexList, graphicsIndexList))
+            {
+                menu.Add(0, Resource.String.ContextMenuMapViewGIS, 0, Resource.String.ContextMenuMapViewGIS);
+                menu.Add(0, Resource.String.ContextMenuMapEditGIS, 1, Resource.String.ContextMenuMapEditGIS);
+            }
+            if (ExistsGraphicWithoutGISUnderPickedPosition(e, gisIndexList, graphicsIndexList))
+                menu.Add(0, Resource.String.ContextMenuMapAddGIS, 2, Resource.String.ContextMenuMapAddGIS);
+            if (ExistsNodeUnderPickedPosition(e))
+                menu.Add(0, Resource.String.ContextMenuMapEditNode, 3, Resource.String.ContextMenuMapEditNode);
+        }
+
+        /// <summary>
+        /// A map option taken: the GIS items query the pressed position (queryGISProcess opens
+        /// the record), GIS add offers the tables for the first graphic there without GIS, node
+        /// edit searches the nearest node, whose answer ContextMenuNodeHandler opens. The menu
+        /// counts as active until the item's handler is done.
+        /// </summary>
+        public override bool OnContextItemSelected(IMenuItem item)
+        {
+            var e = _tabbedContextMenuItem.EventArgs;
+            if (e == null)
+                return base.OnContextItemSelected(item);
+
+            _intaface.ContextMenuActive = true;
+            switch (item.ItemId)
+            {
+                case Resource.String.ContextMenuMapViewGIS:
+                    _intaface.Send_GISquery(e.c, e.SnapMapRadius, e.RadforScreenPoints, (int)GIS_FindGraphicsMode.mode_Read_ExistingGIS);
+                    break;
+                case Resource.String.ContextMenuMapEditGIS:
+                    _intaface.Send_GISquery(e.c, e.SnapMapRadius, e.RadforScreenPoints, (int)GIS_FindGraphicsMode.mode_Edit_ExistingGIS);
+                    break;
+                case Resource.String.ContextMenuMapAddGIS:
+                    _intaface.ContextMenuActive = false;
+                    var gisIndexList = _intaface.GisMain.GIS_GraphicsWithGIS();
+                    var withoutGis = GraphicUnderPickedPosition(e).FindAll(i => !gisIndexList.Contains(i));
+                    if (withoutGis.Count > 0)
+                        ChooseGISforAdd(withoutGis[0]);
+                    break;
+                case Resource.String.ContextMenuMapEditNode:
+                    _tabbedContextMenuItem.Id = item.ItemId;
+                    _tabbedContextMenuItem.Text = item.TitleFormatted?.ToString();
+                    var coords = new List<coord>();
+                    var nodes = new List<int>();
+                    _intaface.Store.GetNearestCoords(e.c, ref coords, ref nodes, e.RadforScreenPoints, false);
+                    _intaface.SendCoordinates(ref coords, ref nodes, messageid.NodeWasFound);
+                    break;
+                default:
+                    _intaface.ContextMenuActive = false;
+                    return base.OnContextItemSelected(item);
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Collapse listener of the point-number and iFeature action views. While suppressed, a
         /// collapse asked for by the user (the home/up arrow) is refused and reported as
         /// HomeAsUpOnBack, so the screen goes back instead; the helper lifts the suppression

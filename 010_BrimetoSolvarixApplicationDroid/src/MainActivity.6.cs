@@ -222,7 +222,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 // A single hit opens directly. Several hits open a selection modal instead.
                 if (graphics.Count == 1)
                 {
-                    EditExistingGIS(gfxIndex);
+                    ViewExistingGIS(gfxIndex);
                 }
                 else
                 {
@@ -235,7 +235,7 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 if (graphics.Count == 1)
                 {
-                    ViewExistingGIS(gfxIndex);
+                    EditExistingGIS(gfxIndex);
                 }
                 else
                 {

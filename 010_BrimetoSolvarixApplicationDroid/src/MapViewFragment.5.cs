@@ -255,7 +255,8 @@ namespace Brimeto.Solvarix.Application.Droid
         /// <param name="snapMapRadius">Snap search radius in meters</param>
         private void ContextMenu(Brimeto.Solvarix.MapView.Core.Coordinate worldCoord, double pixpermetre, double snapMapRadius)
         {
-            if (!_intaface.ContextMenuActive)
+            // While a menu item's action is still under way, a long press opens no second menu.
+            if (_intaface.ContextMenuActive)
                 return;
             // The press position arrives in degrees and is converted to radians at zero altitude
             // before the CRS conversion.

@@ -17,7 +17,8 @@
 //   item <n>                             the n-th item of the dialog shown
 //   button positive|negative|neutral     a button of the dialog shown
 //   menu <item id>                       an item of the activity's options menu
-//   tap <x> <y>                          a touch at x, y (pixels) on the map (the surface view shown)
+//   tap <x> <y> [<ms>]                   a touch at x, y (pixels) on the map (the surface view shown), held <ms>
+//                                        milliseconds (60 unless given; 600 makes a long press)
 //   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
 //   back                                 the Back key (to the dialog shown, else to the top activity)
 //   wait <ms>                            lets the app run for <ms> milliseconds
@@ -208,7 +209,7 @@ namespace AndroidHost
 					map = surfaces.FirstOrDefault (s => s.IsShown) ?? throw new InvalidOperationException ("no map shown");
 					map.DispatchTouchEvent (MotionEvent.Obtain (down, down, MotionEventActions.Down, x, y, 0));
 				});
-				Thread.Sleep (60);
+				Thread.Sleep (w.Length > 3 ? int.Parse (Arg (3)) : 60);
 				Ui (() => map.DispatchTouchEvent (MotionEvent.Obtain (down, System.Environment.TickCount64, MotionEventActions.Up, x, y, 0)));
 				break;
 			case "grant":

@@ -96,6 +96,27 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             _intaface = DependencyManager.Get<ISolvarix>();
         }
 
+        /// <summary>
+        /// The form for the record Launch names: the fragment is built from the extras and shown
+        /// in the screen's frame; its data-changed signal shows or hides the save buttons.
+        /// </summary>
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.activity_gis_display);
+            Cheeseknife.Inject(this);
+
+            _gisEntryStatus = (GisEntryStatus)Intent.GetIntExtra(_GIS_ENTRY_STATUS_, (int)GisEntryStatus.NotDefined);
+            _graphicId = Intent.GetIntExtra(_GRAPHIC_ID_, -1);
+            _tableName = Intent.GetStringExtra(_TABLE_NAME_);
+            _gisId = Intent.GetStringExtra(_GIS_ID_);
+            _sourceGisId = Intent.GetStringExtra(_SOURCE_ID_);
+
+            _gisDisplayFragment = new GisDisplayFragment(_gisEntryStatus, _graphicId, _tableName, _gisId, _sourceGisId);
+            _gisDisplayFragment.SaveBeforeLeaveRequired += _gisDisplayFragment_InsertRecordCallback;
+            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.GISdisplayViewFragment, _gisDisplayFragment).Commit();
+        }
+
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             // Any result other than Ok clears the deletion list, so a following Finish reports no

@@ -18,17 +18,17 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 	{
 		private void LoadGisRecord(string title, GisEntryStatus entryStatus)
 		{
-			GisDataChanged = true;
 			if (string.IsNullOrEmpty(title))
 			{
 				title = string.Empty;
 			}
-			// A record that is not newly created must come from the current escode. If none is
-			// available, loading stops and the form keeps whatever record it had.
-			if (entryStatus != GisEntryStatus.AddGis && !TakeCurrentEscodeRecord(title))
+			// Outside a plain add, the record the current escode already holds is shown; without
+			// one a new record is built for the graphic.
+			if (entryStatus != GisEntryStatus.AddGis && TakeCurrentEscodeRecord(title))
 			{
 				return;
 			}
+			GisDataChanged = true;
 			Title = title;
 			GisRecordModel = _solvarix.GisMain.CreateGisRecordModelForGraphic(graphicId, title, entryStatus == GisEntryStatus.AddGisToGraphic, true);
 			if (GisRecordModel == null)

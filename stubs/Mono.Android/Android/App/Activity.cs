@@ -134,7 +134,17 @@ namespace Android.App
 		public virtual void InvalidateOptionsMenu () { }
 		public virtual void RegisterForContextMenu (View view) { }
 		public virtual void UnregisterForContextMenu (View view) { }
-		public virtual void OpenContextMenu (View view) { }
+		// Android shows a context menu as a dialog of its items, headed by its title; the item taken goes to OnContextItemSelected.
+		public virtual void OpenContextMenu (View view)
+		{
+			var menu = new Menu (this);
+			OnCreateContextMenu (menu, view, null);
+			var items = new List<IMenuItem> ();
+			for (int i = 0; i < menu.Size (); i++)
+				if (menu.GetItem (i).IsVisible) items.Add (menu.GetItem (i));
+			if (items.Count > 0)
+				new AlertDialog.Builder (this).SetTitle (menu.HeaderTitle).SetItems (items.ConvertAll (i => i.TitleFormatted?.ToString ()).ToArray (), (s, e) => OnContextItemSelected (items [e.Which])).Show ();
+		}
 		public virtual void OpenOptionsMenu () { }
 		public virtual void CloseOptionsMenu () { }
 		public virtual void OverridePendingTransition (int enterAnim, int exitAnim) { }
