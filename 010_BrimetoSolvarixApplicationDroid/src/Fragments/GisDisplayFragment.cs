@@ -243,7 +243,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         // nothing is written to the record or survey point.
                         _solvarix.SendNotification(string.Format(Resources.GetString(Resource.String.gis_record_fill_required_field), element.Caption), ToastType.Error); return false;
                     }
-                    else if (!(element is PageElement))
+                    // The graphic's information values are no record columns; the store adds
+                    // them again when it reads the record.
+                    else if (!(element is PageElement) && !element.IsGisInformation)
                     {
                         var entryElement = element as EntryElement;
                         if (entryElement != null)
