@@ -9,7 +9,7 @@
 //
 // Events, one a line; blank lines and lines starting with # are skipped. <view> is an id name from the app's
 // Resource.Id (e.g. loginButton) or the id number.
-//   click <view>                         a tap on the view
+//   click <view>                         a tap on the view (one that takes no clicks hands it to its nearest parent that does)
 //   longclick <view>                     a long press on the view
 //   type <view> <text>                   the view takes focus and its text becomes <text>
 //   key <view> done|go|next|search|send  the keyboard's action key while typing into the view
@@ -158,7 +158,11 @@ namespace AndroidHost
 			string Arg (int i) => i < w.Length ? w [i] : throw new ArgumentException ("missing argument: " + line);
 			switch (w [0].ToLowerInvariant ()) {
 			case "click":
-				Ui (() => { if (!FindView (Arg (1)).PerformClick ()) throw new InvalidOperationException (Arg (1) + " does not take clicks"); });
+				Ui (() => {
+					// As Android's touch dispatch, a view that takes no clicks hands the tap to the nearest parent that does.
+					for (var v = FindView (Arg (1)); !v.PerformClick ();)
+						v = v.Parent as View ?? throw new InvalidOperationException (Arg (1) + " does not take clicks");
+				});
 				break;
 			case "longclick":
 				Ui (() => FindView (Arg (1)).PerformLongClick ());
@@ -260,11 +264,22 @@ namespace AndroidHost
 				foreach (var b in new [] { DialogInterface.ButtonPositive, DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral })
 					if (d.GetButton (b) is Button button && button.Id == id && button.IsShown) return button;
 			foreach (var root in roots) {
-				var v = root.FindViewById (id);
-				if (v != null && v.IsShown)
+				var v = FirstShown (root, id);
+				if (v != null)
 					return v;
 			}
 			throw new InvalidOperationException ("no view " + name + " shown");
+		}
+
+		// The first view with the id among those shown (a hidden one of the same id, e.g. in a list's unused row, is passed over).
+		static View FirstShown (View v, int id)
+		{
+			if (v.Visibility != ViewStates.Visible) return null;
+			if (v.Id == id) return v;
+			if (v is ViewGroup g)
+				for (int i = 0; i < g.ChildCount; i++)
+					if (FirstShown (g.GetChildAt (i), id) is View found) return found;
+			return null;
 		}
 
 		static View Row (AdapterView list, int position)

@@ -35,7 +35,9 @@ namespace Brimeto.OBVANEX.Dialog.Droid
                 _imagesGridView.Enabled = !ImageElement.ReadOnly;
             }
 
-            // With no picture yet a tap on the row asks for the first one.
+            // With no picture yet a tap on the row asks for the first one (the add cell shows
+            // only once there are pictures).
+            View.Click += (sender, e) => OnItemClick(null, View, _images.Count, _images.Count);
             if (_addImageView != null)
                 _addImageView.Click += (sender, e) => OnItemClick(null, _addImageView, _images.Count, _images.Count);
 
