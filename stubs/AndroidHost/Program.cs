@@ -9,7 +9,7 @@
 //
 // Events, one a line; blank lines and lines starting with # are skipped. <view> is an id name from the app's
 // Resource.Id (e.g. loginButton) or the id number.
-//   click <view>                         a tap on the view
+//   click <view>                         a tap on the view (one that takes no clicks hands it to its nearest parent that does)
 //   longclick <view> [<n>]               a long press on the view (on the n-th row of a recycler view)
 //   type <view> <text>                   the view takes focus and its text becomes <text>
 //   key <view> done|go|next|search|send  the keyboard's action key while typing into the view
@@ -17,7 +17,8 @@
 //   item <n>                             the n-th item of the dialog shown
 //   button positive|negative|neutral     a button of the dialog shown
 //   menu <item id>                       an item of the activity's options menu
-//   tap <x> <y>                          a touch at x, y (pixels) on the map (the surface view shown)
+//   tap <x> <y> [<ms>]                   a touch at x, y (pixels) on the map (the surface view shown), held <ms>
+//                                        milliseconds (60 unless given; 600 makes a long press)
 //   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
 //   back                                 the Back key (to the dialog shown, else to the top activity)
 //   wait <ms>                            lets the app run for <ms> milliseconds
@@ -157,8 +158,12 @@ namespace AndroidHost
 			string Arg (int i) => i < w.Length ? w [i] : throw new ArgumentException ("missing argument: " + line);
 			switch (w [0].ToLowerInvariant ()) {
 			case "click":
-				// A check box toggles on a click whether or not a listener hears it.
-				Ui (() => { var v = FindView (Arg (1)); if (!v.PerformClick () && !(v is ICheckable)) throw new InvalidOperationException (Arg (1) + " does not take clicks"); });
+				Ui (() => {
+					// As Android's touch dispatch, a view that takes no clicks hands the tap to the nearest parent that does;
+					// a check box toggles on a click whether or not a listener hears it.
+					for (var v = FindView (Arg (1)); !v.PerformClick () && !(v is ICheckable);)
+						v = v.Parent as View ?? throw new InvalidOperationException (Arg (1) + " does not take clicks");
+				});
 				break;
 			case "longclick":
 				Ui (() => (w.Length > 2 ? RecyclerRow (Arg (1), int.Parse (Arg (2))) : FindView (Arg (1))).PerformLongClick ());
@@ -214,7 +219,7 @@ namespace AndroidHost
 					map = surfaces.FirstOrDefault (s => s.IsShown) ?? throw new InvalidOperationException ("no map shown");
 					map.DispatchTouchEvent (MotionEvent.Obtain (down, down, MotionEventActions.Down, x, y, 0));
 				});
-				Thread.Sleep (60);
+				Thread.Sleep (w.Length > 3 ? int.Parse (Arg (3)) : 60);
 				Ui (() => map.DispatchTouchEvent (MotionEvent.Obtain (down, System.Environment.TickCount64, MotionEventActions.Up, x, y, 0)));
 				break;
 			case "grant":
@@ -264,11 +269,22 @@ namespace AndroidHost
 				foreach (var b in new [] { DialogInterface.ButtonPositive, DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral })
 					if (d.GetButton (b) is Button button && button.Id == id && button.IsShown) return button;
 			foreach (var root in roots) {
-				var v = root.FindViewById (id);
-				if (v != null && v.IsShown)
+				var v = FirstShown (root, id);
+				if (v != null)
 					return v;
 			}
 			throw new InvalidOperationException ("no view " + name + " shown");
+		}
+
+		// The first view with the id among those shown (a hidden one of the same id, e.g. in a list's unused row, is passed over).
+		static View FirstShown (View v, int id)
+		{
+			if (v.Visibility != ViewStates.Visible) return null;
+			if (v.Id == id) return v;
+			if (v is ViewGroup g)
+				for (int i = 0; i < g.ChildCount; i++)
+					if (FirstShown (g.GetChildAt (i), id) is View found) return found;
+			return null;
 		}
 
 		static View Row (AdapterView list, int position)
