@@ -394,6 +394,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     break;
 
                 case PageType.LaunchPadSettings:
+                case PageType.OomAdmSetting:
                     fragment = new GeneralFragment();
                     titleResourceId = Resource.String.Title_ActivityGeneral;
                     break;
@@ -411,6 +412,11 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     fragment = new AboutFragment();
                     titleResourceId = Resource.String.menu_about;
                     break;
+
+                case PageType.ProjectCreate:
+                    // The list's add button: the new-project dialog opens over the page shown.
+                    new NewJobDialog().Show(SupportFragmentManager.BeginTransaction(), "NewJobDialog");
+                    return;
 
                 default:
                     break;
@@ -574,7 +580,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                 return;
             }
 
-            _navigationManager.ShowDialog(DialogType.RepairingProject, null, null, false, null, true);
+            _navigationManager.ShowDialog(DialogType.RepairProjectAnimation, null, null, false, null, true);
 
             ProjectRepairStatus = ProjectFileStatus.Repairing;
 
