@@ -509,6 +509,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         _intaface.EditFunctionWorker.FindGFXObjectToEdit(e.data as ReplaceSectionType, e.Signal);
                         break;
                     case GeneralSignalPlus.ReplaceSectionStartToReplaceSectionSearchGFX:
+                    case GeneralSignalPlus.GraphicSelectionsForReplaceSection:
                         _intaface.EditFunctionWorker.StartGFXReplace(e.data as ReplaceSectionType);
                         break;
                     case GeneralSignalPlus.ReplaceSectionNoSplit:

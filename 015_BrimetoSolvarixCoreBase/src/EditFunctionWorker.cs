@@ -178,7 +178,7 @@ namespace Brimeto.Solvarix.Core.Base
                     }
                     else if (signal == GeneralSignalPlus.ReplaceSectionStart)
                     {
-                        _MySolvarix.MBmodal = new MBmodal_GraphicSelect(_MySolvarix, list, GFXselfunc.EXTERNAL, null, RSS);
+                        _MySolvarix.MBmodal = new MBmodal_GraphicSelect(_MySolvarix, list, GFXselfunc.ReplaceSection, null, RSS);
                     }
                 }
                 else if (num == 0)

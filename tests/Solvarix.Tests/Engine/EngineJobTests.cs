@@ -331,6 +331,7 @@ namespace Solvarix.Tests.Engine
                         _s.EditFunctionWorker.FindGFXObjectToEdit((ReplaceSectionType)e.data, e.Signal);
                         break;
                     case GeneralSignalPlus.ReplaceSectionStartToReplaceSectionSearchGFX:
+                    case GeneralSignalPlus.GraphicSelectionsForReplaceSection:
                         _s.EditFunctionWorker.StartGFXReplace((ReplaceSectionType)e.data);
                         break;
                     case GeneralSignalPlus.ReplaceSectionNoSplit:
@@ -367,25 +368,35 @@ namespace Solvarix.Tests.Engine
             Assert.Equal(0.0, nodes[3].y, 6);
         }
 
-        [Fact]
-        public async Task ReplaceSection_G5_PutsTheNewRouteBetweenThePickedNodes()
+        /// <summary>
+        /// Replace section (G5) from (20,0) to (30,0) by a route over (25,5): the start and end
+        /// picks, the route step's done, the new route's taps and the feature's end.
+        /// chooseLine answers the chooser when more than one line runs through both picks.
+        /// </summary>
+        private void ReplaceFenceSection(M_buttonbarfunc? chooseLine)
         {
-            await PlaceFence((0, 0), (10, 0), (20, 0), (30, 0), (40, 0));
-            AnswerEditSignalsAsTheMainScreen();
-
             _s.respond_menu_replacegraphic();
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_START);
             Tap(20, 0, messageid.DODGE);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_END);
             Tap(30, 0, messageid.DODGE);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_BACK);
-            // The route step shows the section; done hands it to the replace feature code.
+            if (chooseLine.HasValue)
+                _s.BroadcastMainButtonEvent(chooseLine.Value);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.done);
             Assert.True(_s.EscodeWorker.ReplaceSectionPending);
-            // The new route: a map tap off the line, then the end node; the feature's end.
             _s.Store.EnsureNodeExistsAndSendIndex(new coord(25, 5, 0));
             _s.Store.EnsureNodeExistsAndSendIndex(new coord(30, 0, 0));
             Assert.True(_s.EscodeWorker.PerformSectionReplace());
+        }
+
+        [Fact]
+        public async Task ReplaceSection_G5_PutsTheNewRouteBetweenThePickedNodes()
+        {
+            await PlaceFence((0, 0), (10, 0), (20, 0), (30, 0), (40, 0));
+            AnswerEditSignalsAsTheMainScreen();
+
+            ReplaceFenceSection(null);
             await SaveAndReopen();
 
             // Still one line, its elements now (20,0)-(25,5)-(30,0) where (20,0)-(30,0) stood.
@@ -393,6 +404,25 @@ namespace Solvarix.Tests.Engine
             var nodes = NodesOf(0);
             Assert.Equal(new[] { 0.0, 10.0, 10.0, 20.0, 20.0, 25.0, 25.0, 30.0, 30.0, 40.0 }, nodes.ConvertAll(n => n.x));
             Assert.Equal(5.0, nodes[5].y, 6);
+        }
+
+        [Fact]
+        public async Task ReplaceSection_G5_OfTwoLinesThroughThePicks_KeepsTheSharedEdgeMatched()
+        {
+            await PlaceFence((0, 0), (10, 0), (20, 0), (30, 0), (40, 0));
+            var es = _s.EscodeWorker;
+            es.ESCODE_Add("FENCE");
+            foreach (var (x, y) in new[] { (0.0, -10.0), (5.0, -10.0), (20.0, 0.0), (30.0, 0.0) })
+                _s.Store.EnsureNodeExistsAndSendIndex(new coord(x, y, 0));
+            es.ESCODE_EndClose(false);
+            AnswerEditSignalsAsTheMainScreen();
+
+            ReplaceFenceSection(M_buttonbarfunc.Clear_Other_Selections);
+            await SaveAndReopen();
+
+            // The chosen line takes the new route, and the other line along the same edge with it.
+            Assert.Equal(new[] { 0.0, 10.0, 10.0, 20.0, 20.0, 25.0, 25.0, 30.0, 30.0, 40.0 }, NodesOf(0).ConvertAll(n => n.x));
+            Assert.Equal(new[] { 20.0, 25.0, 25.0, 30.0 }, NodesOf(1).ConvertAll(n => n.x).GetRange(NodesOf(1).Count - 4, 4));
         }
 
         [Fact]
