@@ -136,13 +136,13 @@ namespace Brimeto.Solvarix.Core.Base
             else
                 Model.Model.Instance.ApplicationManager.shownodes = true;
 
-            // Any stored number outside the listed modes falls to Measure. This keeps polarmode a
+            // Any stored number outside the listed modes falls to MANUAL. This keeps polarmode a
             // known value even when the stored int is not.
-            temp = (int)rangefindermode.Measure;
+            temp = (int)rangefindermode.MANUAL;
             if (config.FindEntry(ConfigurationKeyEnum.Polarmode.ToString(), ref temp))
                 ;
             else
-                temp = (int)rangefindermode.Measure;
+                temp = (int)rangefindermode.MANUAL;
             switch ((rangefindermode)temp)
             {
                 case rangefindermode.Stakeout:
@@ -155,17 +155,17 @@ namespace Brimeto.Solvarix.Core.Base
                     Model.Model.Instance.ApplicationManager.polarmode = rangefindermode.Floating;
                     break;
                 default:
-                    Model.Model.Instance.ApplicationManager.polarmode = rangefindermode.Measure;
+                    Model.Model.Instance.ApplicationManager.polarmode = rangefindermode.MANUAL;
                     break;
             }
 
 
             // temp still holds the polar value here. Bilateration accepts only Stakeout and
-            // StakeoutVerify besides Measure; a stored Floating becomes Measure.
+            // StakeoutVerify besides MANUAL; a stored Floating becomes MANUAL.
             if (config.FindEntry(ConfigurationKeyEnum.Bilaterationmode.ToString(), ref temp))
                 ;
             else
-                temp = (int)rangefindermode.Measure;
+                temp = (int)rangefindermode.MANUAL;
             switch ((rangefindermode)temp)
             {
                 case rangefindermode.Stakeout:
@@ -175,7 +175,7 @@ namespace Brimeto.Solvarix.Core.Base
                     Model.Model.Instance.ApplicationManager.bilaterationmode = rangefindermode.StakeoutVerify;
                     break;
                 default:
-                    Model.Model.Instance.ApplicationManager.bilaterationmode = rangefindermode.Measure;
+                    Model.Model.Instance.ApplicationManager.bilaterationmode = rangefindermode.MANUAL;
                     break;
             }
 

@@ -696,7 +696,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         // Read by the engine (015) under these names, which stood under no name here.
         Floating = 4,
         Laser = 5,
-        Measure = 6,
         Stakeout = 7,
         StakeoutVerify = 8,
     }

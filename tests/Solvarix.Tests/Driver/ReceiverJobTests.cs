@@ -117,6 +117,22 @@ namespace Solvarix.Tests.Driver
         }
 
         [Fact]
+        public void ChosenReceiverConnection_IsStoredAndReadBackWithTheSettings()
+        {
+            var model = DependencyManager.Get<IGNSSDriverModel>();
+            model.gps7_manu = gpsmanufacturer.brimeto;
+            model.gps7_model = GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries;
+            model.TrmPSDK_GNSS = Bluetooth();
+
+            Brimeto.Solvarix.Core.Base.ModelSerialiser.Save(_s);
+            model.TrmPSDK_GNSS = null;
+            Brimeto.Solvarix.Core.Base.ModelSerialiser.Load(_s);
+
+            Assert.Equal(TrmConnectionType.Bluetooth, model.TrmPSDK_GNSS.Connection);
+            Assert.Equal("00:11:22:33:44:55", model.TrmPSDK_GNSS.BTAdress);
+        }
+
+        [Fact]
         public void ChosenReceiver_L1_ComesFromTheFactory()
         {
             Assert.True(ChooseRover());
