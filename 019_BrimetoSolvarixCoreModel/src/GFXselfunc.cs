@@ -18,7 +18,6 @@ namespace Brimeto.Solvarix.Core.Model
         forSplitLinear,
         forSplitLineGraphic,
         // Read by the engine (015) under these names, which stood under no name here.
-        EXTERNAL = 11,
         INTERNAL = 12,
         LineFixing = 13,
         LineSplit = 14,

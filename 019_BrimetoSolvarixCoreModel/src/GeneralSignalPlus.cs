@@ -120,7 +120,6 @@ namespace Brimeto.Solvarix.Core.Model
         MoveNode_Event = 106,
         MoveTheseNodes = 107,
         NNZetReplaceSectionArea = 108,
-        NNZetReplaceSectionCentreLine = 109,
         NNZetReplaceSectionEx = 110,
         NNZetReplaceSectionPartDelete = 111,
         NNZetRequestSnap = 112,
