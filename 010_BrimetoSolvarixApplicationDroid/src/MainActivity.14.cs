@@ -161,7 +161,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         _activity.NotImplementedToast();
                         break;
 
-                    case M_buttonbarfunc.stakeout: //reactMainHome
+                    case M_buttonbarfunc.S_STAKEOUT: //reactMainHome
                         _activity.StartStakeout(-1, false);
                         break;
 

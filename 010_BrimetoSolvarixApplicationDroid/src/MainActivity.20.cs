@@ -104,7 +104,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
         /// <summary>
         /// Draws the current list on the bar from MainScrollPos, at most maxMainButtons buttons;
-        /// each button carries its function, latch and caption, and a tap goes to MainButton_Click.
+        /// each button carries its function, latch and caption; a tap goes to MainButton_Click, a long press to MainButton_LongClick.
         /// </summary>
         public void SetMainButtonImages()
         {
@@ -127,6 +127,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 var caption = string.IsNullOrEmpty(content.Text) ? _mainActivityHelper.GetTextFromMButtonType(content.Function) : content.Text;
                 button.SetText(caption, TextView.BufferType.Normal);
                 button.Click += MainButton_Click;
+                button.LongClick += MainButton_LongClick;
                 // Each place on the bar has its own id (MainButton_0 to MainButton_11).
                 button.Id = MainButtonIds[MainButtons.Count];
 
