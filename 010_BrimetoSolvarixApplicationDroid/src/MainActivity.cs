@@ -325,12 +325,13 @@ namespace Brimeto.Solvarix.Application.Droid
 
             if (!string.IsNullOrEmpty(deleteNodeListJsonString))
             {
-                // A null or empty list leaves DeleteNodeIdList as it was, so an earlier non-empty
-                // list is not cleared by a later result.
+                // The nodes the child screen deleted with their feature (a GNSS photo deleted or
+                // retaken) are taken out of the store; a null or empty list deletes nothing.
                 var deleteNodeIdList = JsonConvert.DeserializeObject<List<int>>(deleteNodeListJsonString);
                 if (deleteNodeIdList is not null && deleteNodeIdList.Any())
                 {
                     DeleteNodeIdList = deleteNodeIdList;
+                    DeleteNodes();
                 }
             }
 

@@ -1215,7 +1215,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         M_edit_job = 4276,
         M_radio = 4277,
         M_meter = 4278,
-        START_SNAP = 4279,
+        START_SNAP = M_SNAP,
         GOTO_REPLAY = 4280,
         GOTO_GLOBUS = 4281,
         MANUALINPUT = 4282,
