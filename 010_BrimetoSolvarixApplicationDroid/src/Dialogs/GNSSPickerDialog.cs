@@ -55,13 +55,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if (SolvarixButton0 != null)
             {
                 ((TextView)SolvarixButton0).Text = GetString(Resource.String.picker_title_gnss_position);
-                SolvarixButton0.ButtonFunction = M_buttonbarfunc.ButtonGPSId;
+                SolvarixButton0.ButtonFunction = M_buttonbarfunc.GNSSPICKER_POSITION;
                 ((TextView)SolvarixButton0).SetCompoundDrawablesWithIntrinsicBounds(null, ContextCompat.GetDrawable(CurrentContext, Resource.Drawable.game_icon_location), null, null);
             }
 
             if (SolvarixButton1 != null)
             {
-                SolvarixButton1.ButtonFunction = M_buttonbarfunc.ButtonSkyplotId;
+                SolvarixButton1.ButtonFunction = M_buttonbarfunc.GNSSPICKER_SKYPLOT;
                 ((TextView)SolvarixButton1).Text = GetString(Resource.String.picker_title_gnss_skyplot);
                 ((TextView)SolvarixButton1).SetCompoundDrawablesWithIntrinsicBounds(null, ContextCompat.GetDrawable(CurrentContext, Resource.Drawable.game_icon_satellite), null, null);
             }
@@ -96,21 +96,21 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             if (SolvarixButton5 != null)
             {
-                SolvarixButton5.ButtonFunction = M_buttonbarfunc.ButtonPenHeightId;
+                SolvarixButton5.ButtonFunction = M_buttonbarfunc.GNSSPICKER_ANTENNA;
                 ((TextView)SolvarixButton5).Text = GetString(Resource.String.physical_antenna_setup);
                 ((TextView)SolvarixButton5).SetCompoundDrawablesWithIntrinsicBounds(null, ContextCompat.GetDrawable(CurrentContext, Resource.Drawable.game_icon_antenna), null, null);
             }
 
             if (SolvarixButton6 != null)
             {
-                SolvarixButton6.ButtonFunction = M_buttonbarfunc.ButtonOffId;
+                SolvarixButton6.ButtonFunction = M_buttonbarfunc.GNSSPICKER_STOPGNSS;
                 ((TextView)SolvarixButton6).Text = GetString(Resource.String.btn_switch_off);
                 ((TextView)SolvarixButton6).SetCompoundDrawablesWithIntrinsicBounds(null, ContextCompat.GetDrawable(CurrentContext, Resource.Drawable.game_shutdown), null, null);
             }
 
             if (SolvarixButton7 != null)
             {
-                SolvarixButton7.ButtonFunction = M_buttonbarfunc.ButtonSettingsId;
+                SolvarixButton7.ButtonFunction = M_buttonbarfunc.GNSSPICKER_SETTINGS;
                 ((TextView)SolvarixButton7).Text = GetString(Resource.String.gnss_config);
                 ((TextView)SolvarixButton7).SetCompoundDrawablesWithIntrinsicBounds(null, ContextCompat.GetDrawable(CurrentContext, Resource.Drawable.game_radar), null, null);
             }
@@ -184,7 +184,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // default branch shows its toast.
             switch (clk.ButtonFunction)
             {
-                case M_buttonbarfunc.ButtonGPSId:
+                case M_buttonbarfunc.GNSSPICKER_POSITION:
                     // The transaction is begun before Dismiss so the next dialog is shown through
                     // the parent manager while this one is being removed; the same order is used
                     // for the settings dialog.
@@ -193,7 +193,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     new GNSSPositionDialogFragment().Show(fragTransaction1, "GNSS_Position_Dialog");
                     return;
 
-                case M_buttonbarfunc.ButtonSkyplotId:
+                case M_buttonbarfunc.GNSSPICKER_SKYPLOT:
                     _iSolvarix.SendShowSkyplot(true);
                     Dismiss();
                     return;
@@ -221,18 +221,18 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     Dismiss();
                     return;
 
-                case M_buttonbarfunc.ButtonOffId:
+                case M_buttonbarfunc.GNSSPICKER_STOPGNSS:
                     _iSolvarix.TurnOffGNSS(null);
                     Dismiss();
                     return;
 
-                case M_buttonbarfunc.ButtonSettingsId:
+                case M_buttonbarfunc.GNSSPICKER_SETTINGS:
                     var fragTransaction = ParentFragmentManager.BeginTransaction();
                     Dismiss();
                     new GNSSSettingsDialog().Show(fragTransaction, "GNSS_Settings_Dialog");
                     return;
 
-                case M_buttonbarfunc.ButtonPenHeightId:
+                case M_buttonbarfunc.GNSSPICKER_ANTENNA:
                     // Antenna height may be changed outside VeKosNrw, or inside it only in admin
                     // mode; otherwise a not-supported message is shown and the dialog stays open.
                     // The reject-point case below applies the same rule in negated form.
