@@ -368,6 +368,34 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task ReplaceSection_G5_PutsTheNewRouteBetweenThePickedNodes()
+        {
+            await PlaceFence((0, 0), (10, 0), (20, 0), (30, 0), (40, 0));
+            AnswerEditSignalsAsTheMainScreen();
+
+            _s.respond_menu_replacegraphic();
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_START);
+            Tap(20, 0, messageid.DODGE);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_END);
+            Tap(30, 0, messageid.DODGE);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_BACK);
+            // The route step shows the section; done hands it to the replace feature code.
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.done);
+            Assert.True(_s.EscodeWorker.ReplaceSectionPending);
+            // The new route: a map tap off the line, then the end node; the feature's end.
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(25, 5, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(30, 0, 0));
+            Assert.True(_s.EscodeWorker.PerformSectionReplace());
+            await SaveAndReopen();
+
+            // Still one line, its elements now (20,0)-(25,5)-(30,0) where (20,0)-(30,0) stood.
+            Assert.Equal(1, _s.Store.GraphicCount);
+            var nodes = NodesOf(0);
+            Assert.Equal(new[] { 0.0, 10.0, 10.0, 20.0, 20.0, 25.0, 25.0, 30.0, 30.0, 40.0 }, nodes.ConvertAll(n => n.x));
+            Assert.Equal(5.0, nodes[5].y, 6);
+        }
+
+        [Fact]
         public async Task FeatureCapture_E4_APointFeatureTapMakesItsGraphic()
         {
             await CreateAndOpen();
@@ -616,6 +644,46 @@ namespace Solvarix.Tests.Engine
             Assert.Equal(MainButtonMode.stakeoutGPS, bar.settomode);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigateline_corridorline_selected);
             _s.SendCoordinates(new coord(50, 0, 0), 0, messageid.select_graphic);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigation_line_corridor);
+
+            Assert.Equal(M_buttonbarfunc.NAVIGATE_LINE_EXIT, bar.buts[0]);
+        }
+
+        [Fact]
+        public async Task GnssButton_InLineStakeout_TakesOneFixNotAContinuousRun()
+        {
+            await CreateAndOpen();
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            _s.respond_menu_stakeout(M_buttonbarfunc.navigateline, new List<int> { 800, 600 }, false);
+            SolvarixModel.Instance.ApplicationManager.mainButtonMode = MainButtonMode.STAKE_OUT_LINE;
+            var settings = DependencyManager.Get<IGNSSDriverModel>().MeasureModeSettings;
+            settings.gpscoll_mode = 2;
+            settings.gpscoll_count = -1;
+
+            _s.ReactGNSSButton();
+
+            // A continuous run would have marked collection as running (count 0).
+            Assert.Equal(-1, settings.gpscoll_count);
+        }
+
+        [Fact]
+        public async Task NavigateLine_J4_ALineChosenAmongOverlappingOnesOpensNavigation()
+        {
+            await PlaceFence((0, 0), (100, 0));
+            var es = _s.EscodeWorker;
+            es.ESCODE_Add("FENCE");
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(50, 0, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(50, 50, 0));
+            es.ESCODE_EndClose(false);
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            MainModalEventArgs bar = null;
+            _s.MainModalStateEvent += (o, e) => bar = e;
+
+            _s.respond_menu_stakeout(M_buttonbarfunc.stakeout, new List<int> { 800, 600 }, false);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigateline_corridorline_selected);
+            // A tap where both lines meet: the chooser opens, and the user keeps the first.
+            _s.SendCoordinateAndGraphicList(new coord(50, 0, 0), new List<int> { 0, 1 }, messageid.select_graphic, false);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.Clear_Other_Selections);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigation_line_corridor);
 
             Assert.Equal(M_buttonbarfunc.NAVIGATE_LINE_EXIT, bar.buts[0]);
