@@ -126,7 +126,7 @@ namespace Solvarix.Tests.Driver
 
             Brimeto.Solvarix.Core.Base.ModelSerialiser.Save(_s);
             model.TrmPSDK_GNSS = null;
-            Brimeto.Solvarix.Core.Base.ModelSerialiser.Load(_s);
+            Brimeto.Solvarix.Core.Base.ModelSerialiser.loadSolvarixGNSSDevice();
 
             Assert.Equal(TrmConnectionType.Bluetooth, model.TrmPSDK_GNSS.Connection);
             Assert.Equal("00:11:22:33:44:55", model.TrmPSDK_GNSS.BTAdress);
