@@ -773,7 +773,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     return Resources.GetString(Resource.String.MustAcceptTermsOfUse);
                 case LoginStatus.PrivacyPolicyNeedToAccept:
                     return Resources.GetString(Resource.String.MustAcceptPrivacyPolicy);
-                case LoginStatus.AccessDenied:
+                case LoginStatus.LoginFailedWrongCredentials:
                     return Resources.GetString(Resource.String.WrongCredential);
                 default:
                     return Resources.GetString(Resource.String.DefaultErrorMessage);

@@ -18,7 +18,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Enums
         EmailChangeConfirmationNeeded = 10,
         TermsOfUseNeedToAccept = 11,
         PrivacyPolicyNeedToAccept = 12,
-        AccessDenied = 13,
         TdcIsNotRunning = 14,
         WrongAction = 15,
     }
