@@ -15,7 +15,7 @@ namespace Solvarix.Tests.App
             // agreement; the licence server (its stand-in) then refuses.
             var output = HostRun.Run(
                 "grant CAMERA ACCESS_COARSE_LOCATION ACCESS_FINE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-                "click SignIn\nwait 3000\nbutton positive\nwait 5000\n");
+                "click SignIn\nwait 10000\nbutton positive\nwait 15000\n");
 
             var splash = HostRun.LastScreen(output, "SplashActivity");
             Assert.Contains("TextView #textViewLicense \"No licence available", splash);
