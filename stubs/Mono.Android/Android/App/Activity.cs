@@ -95,7 +95,9 @@ namespace Android.App
 		public virtual IWindowManager WindowManager => (IWindowManager) GetSystemService (WindowService);
 		public virtual LayoutInflater LayoutInflater => global::Android.Views.LayoutInflater.From (this);
 		public virtual MenuInflater MenuInflater => new MenuInflater (this);
-		public virtual ActionBar ActionBar => null;
+		// The window's action bar that the app's (non-compat) themes give an activity.
+		public virtual ActionBar ActionBar => actionBar ??= new WindowActionBar ();
+		ActionBar actionBar;
 		public virtual ComponentName ComponentName => new ComponentName (PackageName, GetType ());
 		public virtual ComponentName CallingActivity => Caller == null || RequestCode < 0 ? null : Caller.ComponentName;
 		public virtual global::Android.App.Application Application => AppEnvironment.Current.Application;

@@ -374,6 +374,19 @@ namespace Android.App
 		public abstract void Hide ();
 	}
 
+	sealed class WindowActionBar : ActionBar
+	{
+		bool showing = true;
+		public override ActionBarDisplayOptions DisplayOptions { get; set; } = ActionBarDisplayOptions.ShowHome | ActionBarDisplayOptions.ShowTitle;
+		public override int Height => IsShowing ? 56 : 0;
+		public override string Title { get; set; }
+		public override bool IsShowing => showing;
+		public override void SetHomeButtonEnabled (bool enabled) { }
+		public override void SetDisplayHomeAsUpEnabled (bool showHomeAsUp) => DisplayOptions = showHomeAsUp ? DisplayOptions | ActionBarDisplayOptions.HomeAsUp : DisplayOptions & ~ActionBarDisplayOptions.HomeAsUp;
+		public override void Show () => showing = true;
+		public override void Hide () => showing = false;
+	}
+
 	[Flags]
 	public enum ActionBarDisplayOptions
 	{

@@ -17,6 +17,8 @@ namespace AndroidX.AppCompat.App
 		public AppCompatActivity () { }
 		protected AppCompatActivity (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 
+		// Compat themes have no window action bar; the support one stands in its place.
+		public override global::Android.App.ActionBar ActionBar => null;
 		public virtual ActionBar SupportActionBar => supportActionBar ??= new WindowActionBar (this);
 		public virtual void SetSupportActionBar (global::AndroidX.AppCompat.Widget.Toolbar toolbar) => supportActionBar = new WindowActionBar (this) { Toolbar = toolbar };
 		public override string Title { get => base.Title; set { base.Title = value; if (supportActionBar != null) supportActionBar.Title = value; } }
