@@ -157,6 +157,8 @@ namespace Brimeto.Solvarix.Application.Droid
 
             SetNavigationDrawer(bundle);
             SetStatusBarMainPadding();
+            // The bar opens in the mode the loading screen left (survey mode: the home buttons).
+            SetMainButtons(Model.Instance.ApplicationManager.mainButtonMode);
 
             // The project model is fetched in the background; leaving the screen cancels it.
             _launchCancellationTokenSource = new CancellationTokenSource();
