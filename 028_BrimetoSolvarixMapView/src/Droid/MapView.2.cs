@@ -327,12 +327,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             boundsBuffers = null;
             lineVertexArrays = null;
             shaderPrograms = null;
-            // compassBitmap and scaleBitmap are disposed without a null check, so both must be set
-            // before this method runs.
-            compassBitmap.Dispose();
+            // No code held here makes the compass and scale bitmaps; a map without them has none to free.
+            compassBitmap?.Dispose();
             compassBitmap = null;
             myTexture = null;
-            scaleBitmap.Dispose();
+            scaleBitmap?.Dispose();
             scaleBitmap = null;
             gestureDetector = null;
             scaleGestureDetector = null;
