@@ -1,0 +1,47 @@
+using System.IO;
+using Solvarix.Tests.Storage;
+using Xunit;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// Project loading and the main map through the host: a project made from the list's add button is opened
+    /// with a tap on its row; the loading screen loads it and the map screen shows the map and its button bar.
+    /// </summary>
+    public class MainMapScreenTests
+    {
+        const string OpenProject =
+            "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
+            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
+            "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
+            "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 3000\n" +
+            "item recycler_view_todo_selection 0\nwait 8000\n";
+
+        /// <summary>The device holds a project template, and the user works without a cloud service.</summary>
+        static void TemplateAndNoCloud(string dir)
+        {
+            var data = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData");
+            using (var folders = new TempFolders())
+            {
+                TestTemplate.WriteGlobal(new RecordingDiagnostics(), folders, "site");
+                Directory.CreateDirectory(Path.Combine(data, "configfiles"));
+                foreach (var file in Directory.GetFiles(folders.ConfigFilesDir))
+                    File.Copy(file, Path.Combine(data, "configfiles", Path.GetFileName(file)));
+            }
+            Directory.CreateDirectory(Path.Combine(data, "settings"));
+            File.WriteAllText(Path.Combine(data, "settings", "config.cfg"), "SHARE_name=No cloud\n");
+        }
+
+        [Fact]
+        public void ProjectOpenedFromTheList_LoadsAndShowsTheMainMap()
+        {
+            var output = HostRun.Run(OpenProject, prepare: TemplateAndNoCloud);
+
+            // The loading screen went through its steps, then the map screen came with the map and its bar.
+            Assert.Contains("TextView #title \"StartingMap\"", HostRun.LastScreen(output, "ProjectLoadingActivity"));
+            var map = HostRun.LastScreen(output, "MainActivity");
+            Assert.Contains("MapView (surface", map);
+            Assert.Contains("SolvarixButton #MainButton_0", map);
+        }
+    }
+}
