@@ -103,6 +103,38 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.illegal_file_notification), ToastType.Error);
         }
 
+        /// <summary>
+        /// Shows the project whose id Launch passed: its header image, the detail rows and the
+        /// actions its view model allows, kept up to date by the repository's project events.
+        /// </summary>
+        protected override async void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            SetContentView(Resource.Layout.activity_project_detail);
+            Cheeseknife.Inject(this);
+
+            SetSupportActionBar(toolbar);
+            SupportActionBar?.SetDisplayHomeAsUpEnabled(true);
+
+            var solvarixProject = await repositoryManager.GetSolvarixProjectModel(Guid.Parse(Intent.GetStringExtra(SOLVARIX_PROJECT_ID)));
+
+            RunOnUiThread(() =>
+            {
+                viewModel = new SolvarixProjectViewModel(solvarixProject);
+                ((NotificationBase)viewModel).PropertyChanged += ViewModel_PropertyChanged;
+                repositoryManager.SolvarixProjectUpdatedGuid += HandleCloudRepositoryUpdate;
+                repositoryManager.UpdateProjectFailed += RepositoryManager_UpdateProjectFailed;
+                appBarLayout.OffsetChanged += AppBarLayout_OffsetChanged;
+
+                collapsingToolbarLayout.Title = viewModel.Name;
+                UpdateHeaderImage();
+                recyclerView.SetLayoutManager(new LinearLayoutManager(this));
+                recyclerView.SetAdapter(new ProjectDetailRecyclerViewAdapter(GetTrippleInfo()));
+                UpdateBottomSheetCommandsVisibility();
+            });
+        }
+
         protected override void OnResume()
         {
             base.OnResume();
@@ -592,6 +624,8 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
 
             public ViewHolder(AView itemView, Action<int, string> editAction) : base(itemView)
             {
+                Cheeseknife.Inject(this, itemView);
+
                 // The position is read when the text changes, not when the holder is created, so a
                 // recycled holder reports its current row. Setting Text during binding also raises
                 // this event and passes the bound value back to OnEdit.
