@@ -263,11 +263,22 @@ namespace AndroidHost
 				foreach (var b in new [] { DialogInterface.ButtonPositive, DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral })
 					if (d.GetButton (b) is Button button && button.Id == id && button.IsShown) return button;
 			foreach (var root in roots) {
-				var v = root.FindViewById (id);
-				if (v != null && v.IsShown)
+				var v = Shown (root, id);
+				if (v != null)
 					return v;
 			}
 			throw new InvalidOperationException ("no view " + name + " shown");
+		}
+
+		// The first view shown with the id (rows of a list hold the same ids; some of them hidden).
+		static View Shown (View v, int id)
+		{
+			if (v.Visibility != ViewStates.Visible) return null;
+			if (v.Id == id && v.IsShown) return v;
+			if (v is ViewGroup g)
+				for (int i = 0; i < g.ChildCount; i++)
+					if (Shown (g.GetChildAt (i), id) is View found) return found;
+			return null;
 		}
 
 		static View Row (AdapterView list, int position)

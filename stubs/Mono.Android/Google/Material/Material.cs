@@ -22,7 +22,17 @@ namespace Google.Android.Material.Snackbar
 
 		Action<View> action;
 		public Snackbar (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-		Snackbar (View parent, string text, int duration) { Text = text; Duration = duration; View = new global::Android.Widget.FrameLayout (parent?.Context); }
+		Snackbar (View parent, string text, int duration)
+		{
+			Text = text;
+			Duration = duration;
+			// As Material builds it: the bar's layout holds a content layout with the message view (snackbar_text).
+			var content = new global::Android.Widget.LinearLayout (parent?.Context);
+			content.AddView (new global::Android.Widget.TextView (parent?.Context) { Id = global::Android.Content.Res.ResourceTable.Identifier ("id", "snackbar_text"), Text = text });
+			var layout = new global::Android.Widget.FrameLayout (parent?.Context);
+			layout.AddView (content);
+			View = layout;
+		}
 
 		public string Text { get; private set; }
 		public int Duration { get; set; }
