@@ -19,11 +19,17 @@ namespace Solvarix.Tests.App
         static string Files(string dir) => Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
 
         [Fact]
-        public void ProjectList_OpensWithItsListAddButtonAndMenu()
+        public void ProjectList_OpensAndListsTheProjectsOnTheDevice()
         {
-            var screen = HostRun.LastScreen(HostRun.Run(OpenList), "ProjectSelectionActivity");
+            // A project file the device holds in its projects folder (the list shows it by its file).
+            var output = HostRun.Run(OpenList + "wait 2000\n", prepare: d =>
+            {
+                Directory.CreateDirectory(Files(d));
+                File.WriteAllText(Path.Combine(Files(d), "Survey7.pdt"), "pdt");
+            });
 
-            Assert.Contains("RecyclerView #recycler_view_todo_selection", screen);
+            var screen = HostRun.LastScreen(output, "ProjectSelectionActivity");
+            Assert.Contains("TextView #ToDoFileNameText \"Survey7\"", screen);
             Assert.Contains("View #fab_project_selection_add", screen);
             Assert.Contains("ProjectSelectionMenu #menu_pane", screen);
         }
