@@ -194,13 +194,10 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 	    {
 	        var preferences = PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context);
 	        var userName = preferences.GetString(signInIdKey, null);
-	        if (string.IsNullOrEmpty(userName))
-	        {
-	            return null;
-	        }
-
+	        // Nothing stored gives a credential with an empty name and password, which the
+	        // repositories' login checks refuse.
 	        var hash = preferences.GetString($"{signInPWKey}{hashPostfix}", null);
-	        var password = string.IsNullOrEmpty(hash) ? null : StringCipher.Decrypt(hash, userName);
+	        var password = string.IsNullOrEmpty(hash) || string.IsNullOrEmpty(userName) ? null : StringCipher.Decrypt(hash, userName);
 	        return new NetworkCredential(userName, password);
 	    }
 
