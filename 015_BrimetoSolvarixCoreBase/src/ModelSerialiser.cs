@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.Core.Base
                     switch (temp)
                     {
                         case "Bluetooth":
-                            parameters.Connection = TrmConnectionType.Bluetooth_internal;
+                            parameters.Connection = TrmConnectionType.Bluetooth;
                             break;
                         case "BluetoothExternal":
                             parameters.Connection = TrmConnectionType.BluetoothExternal;
@@ -378,7 +378,7 @@ namespace Brimeto.Solvarix.Core.Base
                             parameters.Connection = TrmConnectionType.BluetoothAdvanced;
                             break;
                         case "Radio":
-                            parameters.Connection = TrmConnectionType.Radio_external;
+                            parameters.Connection = TrmConnectionType.Radio;
                             break;
                         case "Serial":
                             parameters.Connection = TrmConnectionType.Serial;
@@ -1072,6 +1072,7 @@ namespace Brimeto.Solvarix.Core.Base
                 config.UpdateEntry("ShowAtStartup_CS", Model.Model.Instance.ApplicationManager.crsOnStartup);
 
                 config.UpdateEntry("ShowAtStartup_Wizard", Model.Model.Instance.ApplicationManager.wizardOnStartup);
+                config.UpdateEntry(ConfigurationKeyEnum.KeepDisplayOn.ToString(), Model.Model.Instance.ApplicationManager.keepDisplayOn);
 
                 // These keys are written through the enum names but read by the literal strings
                 // "UseScrollThreshold" and "ScrollThreshold". Load finds them only if the enum
@@ -1176,7 +1177,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 switch (parameters.Connection)
                 {
-                    case TrmConnectionType.Bluetooth_internal:
+                    case TrmConnectionType.Bluetooth:
                         config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Bluetooth");
                         break;
                     case TrmConnectionType.BluetoothExternal:
@@ -1185,7 +1186,7 @@ namespace Brimeto.Solvarix.Core.Base
                     case TrmConnectionType.BluetoothAdvanced:
                         config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "BluetoothAdvanced");
                         break;
-                    case TrmConnectionType.Radio_external:
+                    case TrmConnectionType.Radio:
                         config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Radio");
                         break;
                     case TrmConnectionType.Serial:

@@ -394,6 +394,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     break;
 
                 case PageType.LaunchPadSettings:
+                case PageType.OomAdmSetting:
                     fragment = new GeneralFragment();
                     titleResourceId = Resource.String.Title_ActivityGeneral;
                     break;
@@ -579,7 +580,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                 return;
             }
 
-            _navigationManager.ShowDialog(DialogType.RepairingProject, null, null, false, null, true);
+            _navigationManager.ShowDialog(DialogType.RepairProjectAnimation, null, null, false, null, true);
 
             ProjectRepairStatus = ProjectFileStatus.Repairing;
 
@@ -757,12 +758,13 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         private string GetFailedLoginMessage(LoginResult loginResult)
         {
             // A server-supplied message wins over the status-based text.
-            if (!string.IsNullOrEmpty(loginResult.LoginFailedMessage))
+            if (!string.IsNullOrEmpty(loginResult?.LoginFailedMessage))
             {
                 return loginResult.LoginFailedMessage;
             }
 
-            switch (loginResult.LoginStatus)
+            // The repository manager reports a login that gave no result (no credentials) as null.
+            switch (loginResult?.LoginStatus)
             {
                 case LoginStatus.EmailConfirmationNeeded:
                     return Resources.GetString(Resource.String.NotConfirmed);

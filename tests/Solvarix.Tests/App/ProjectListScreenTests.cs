@@ -5,25 +5,31 @@ using Xunit;
 namespace Solvarix.Tests.App
 {
     /// <summary>
-    /// The project list (B1, B2) through the host. The user allows the permissions and signs in again, so the
-    /// splash prepares the device's files; the licence stand-in refuses, and the list is started behind that
-    /// check on its launch-pad page, as the splash would start it.
+    /// The project list (B1, B2) through the host. The user allows the permissions, signs in and accepts the
+    /// agreement, so the splash prepares the device's files; the licence stand-in refuses, and the list is
+    /// started behind that check on its launch-pad page, as the splash would start it.
     /// </summary>
     public class ProjectListScreenTests
     {
         const string OpenList =
             "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-            "click SignIn\nwait 3000\n" +
+            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
 
         static string Files(string dir) => Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
 
         [Fact]
-        public void ProjectList_OpensWithItsListAddButtonAndMenu()
+        public void ProjectList_OpensAndListsTheProjectsOnTheDevice()
         {
-            var screen = HostRun.LastScreen(HostRun.Run(OpenList), "ProjectSelectionActivity");
+            // A project file the device holds in its projects folder (the list shows it by its file).
+            var output = HostRun.Run(OpenList + "wait 2000\n", prepare: d =>
+            {
+                Directory.CreateDirectory(Files(d));
+                File.WriteAllText(Path.Combine(Files(d), "Survey7.pdt"), "pdt");
+            });
 
-            Assert.Contains("RecyclerView #recycler_view_todo_selection", screen);
+            var screen = HostRun.LastScreen(output, "ProjectSelectionActivity");
+            Assert.Contains("TextView #ToDoFileNameText \"Survey7\"", screen);
             Assert.Contains("View #fab_project_selection_add", screen);
             Assert.Contains("ProjectSelectionMenu #menu_pane", screen);
         }
