@@ -1,4 +1,5 @@
 using Android.Content;
+using Brimeto.Solvarix.Application.GUI.Droid;
 using Brimeto.Solvarix.Application.Droid.Activities;
 using Brimeto.Solvarix.Application.Droid.Fragments;
 using Brimeto.Solvarix.Core.Model;
@@ -12,6 +13,21 @@ namespace Brimeto.Solvarix.Application.Droid
         MapViewFragment.MainActivityCallback, DisplayFragment.MainActivityCallback,
         TolerancesFragment.MainActivityCallback, ApplicationFragment.MainActivityCallback, GNSSFragment.MainActivityCallback
     {
+        /// <summary>
+        /// BACK on a screen opened from the drawer returns to the map; on the map it asks whether to
+        /// save and leave the project (ExitProjectAlert), which nothing else opens.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            if (_fragmentId != FragID.mapview)
+            {
+                ShowMapView();
+                return;
+            }
+
+            ExitProjectAlert(GetString(Resource.String.exit), Model.Instance.ApplicationManager.lastfilename);
+        }
+
         /// <summary>
         /// Exit prompt: save (or yes) takes the thumbnail first and saves after it; discard leaves
         /// without saving; cancel stays.

@@ -100,6 +100,8 @@ namespace Brimeto.Solvarix.Application.Droid
                 return;
             StatusAndActionBarPadding(fragment);
             SupportFragmentManager.BeginTransaction().Replace(Resource.Id.navHostFragment, fragment, tag).Commit();
+            // The screen shown, as the title, the saved state and the leave read it.
+            _fragmentId = id;
             _drawerLayout?.CloseDrawers();
         }
 

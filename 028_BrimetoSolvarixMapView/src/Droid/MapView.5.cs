@@ -30,6 +30,13 @@ namespace Brimeto.Solvarix.MapView.Droid
         protected override void OnRenderFrame(OpenTK.FrameEventArgs e)
         {
             base.OnRenderFrame(e);
+            // A screenshot asked for is taken on the frame after the buffered ones, drawn forced.
+            if (_screenShotFrame >= 0 && ++_screenShotFrame > BufferingFrameCount)
+            {
+                _screenShotFrame = -1;
+                RenderLoop(true);
+                return;
+            }
             RenderLoop(false);
         }
 

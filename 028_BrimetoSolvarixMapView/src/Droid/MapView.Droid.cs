@@ -593,9 +593,9 @@ public partial class MapView : AndroidGameView, IMapView
 
     public void DoTakeScreenShot()
     {
-        // -1 resets the screenshot frame counter, and the forced redraw that follows makes the
-        // next frame produce the capture.
-        _screenShotFrame = -1;
+        // The screenshot frame counter starts, and the redraw that follows lets the frames count
+        // up to the forced one that produces the capture.
+        _screenShotFrame = 0;
         RequestRedraw(true, false, false);
     }
 
