@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using Brimeto.Solvarix.Storage.Pdt11;
 using Solvarix.Tests.Storage;
 using Xunit;
 
@@ -7,6 +9,7 @@ namespace Solvarix.Tests.App
     /// <summary>
     /// Project loading and the main map through the host: a project made from the list's add button is opened
     /// with a tap on its row; the loading screen loads it and the map screen shows the map and its button bar.
+    /// BACK on the map saves and leaves the project (B4).
     /// </summary>
     public class MainMapScreenTests
     {
@@ -42,6 +45,25 @@ namespace Solvarix.Tests.App
             var map = HostRun.LastScreen(output, "MainActivity");
             Assert.Contains("MapView (surface", map);
             Assert.Contains("SolvarixButton #MainButton_0", map);
+        }
+
+        [Fact]
+        public void BackOnTheMap_SaveAndLeave_StoresTheProjectWithItsThumbnail()
+        {
+            string dir = null;
+            var output = HostRun.Run(OpenProject + "back\nwait 1000\nbutton positive\nwait 5000\n",
+                prepare: d => { dir = d; TemplateAndNoCloud(d); });
+
+            // The exit prompt names the project; saving goes back to the project list.
+            Assert.Contains("[dialog] \"Exit\"\n    Site1", HostRun.LastScreen(output, "MainActivity"));
+            Assert.Contains("TextView #ToDoFileNameText \"Site1\"", HostRun.LastScreen(output, "ProjectSelectionActivity"));
+
+            // The .pdt written on leaving holds the project data and the map's thumbnail.
+            var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
+            var unpacked = Directory.CreateDirectory(Path.Combine(dir, "unpacked")).FullName;
+            var packed = new OneFile(new RecordingDiagnostics()).One2Many(Path.Combine(files, "Site1.pdt"), SolvarixConversion.SurveyFileExtensionList(true), unpacked);
+            Assert.Contains("Site1.png", packed.Select(Path.GetFileName));
+            Assert.Contains("Site1.pdn", packed.Select(Path.GetFileName));
         }
     }
 }
