@@ -348,6 +348,10 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                         ShowProgressDialog(activity.Resources.GetText(Resource.String.label_delete_legacy_license), progress, reuseDialog, disableBackButton);
                     break;
                     #endregion //Progress Dialogs
+
+                    case DialogType.ProjectDelete:
+                        ShowProjectDeleteDialog(activity, solvarixProjectModel, callback);
+                        break;
                 }
             });
         }
@@ -595,6 +599,33 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 		}
 
         #region Helper Methods
+        /// <summary>
+        /// Asks which copies of the project go: the device's, the cloud's or both, as far as the
+        /// project has them; once the choice is confirmed the callback gets it, otherwise None.
+        /// </summary>
+        private void ShowProjectDeleteDialog(Activity activity, SolvarixProjectModel project, Action<object> callback)
+        {
+            var choices = new List<(int Text, DeleteProjectType Type)>();
+            if (project?.SolvarixProjectLocalModel != null)
+                choices.Add((Resource.String.dp_Device, DeleteProjectType.DeleteLocal));
+            if (project?.SolvarixProjectCloudModel != null)
+                choices.Add((Resource.String.dp_Cloud, DeleteProjectType.DeleteCloud));
+            if (project?.SolvarixProjectLocalModel != null && project.SolvarixProjectCloudModel != null)
+                choices.Add((Resource.String.dp_DeviceAndCloud, DeleteProjectType.DeleteLocalAndCloud));
+
+            new AlertDialog.Builder(activity)
+                .SetTitle(activity.GetString(Resource.String.dp_Header))
+                .SetItems(choices.ConvertAll(c => activity.GetString(c.Text)).ToArray(), (sender, args) =>
+                    new AlertDialog.Builder(activity)
+                        .SetTitle(activity.GetString(Resource.String.dp_Header))
+                        .SetMessage(activity.GetString(Resource.String.dp_Sure))
+                        .SetPositiveButton(Resource.String.label_OK, (s, a) => callback?.Invoke(choices[args.Which].Type))
+                        .SetNegativeButton(Resource.String.string_cancel, (s, a) => callback?.Invoke(DeleteProjectType.None))
+                        .Show())
+                .SetNegativeButton(Resource.String.string_cancel, (sender, args) => callback?.Invoke(DeleteProjectType.None))
+                .Show();
+        }
+
         private void ShowUserAdministrationDialog(FragmentActivity activity, Action<object> callback)
         {
             FragmentTransaction fragmentTransaction = activity.SupportFragmentManager.BeginTransaction();
