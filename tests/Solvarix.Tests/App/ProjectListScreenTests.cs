@@ -5,7 +5,7 @@ using Xunit;
 namespace Solvarix.Tests.App
 {
     /// <summary>
-    /// The project list (B1, B2) through the host. The user allows the permissions, signs in and accepts the
+    /// The project list (B1, B2) and a project's detail screen (B6) through the host. The user allows the permissions, signs in and accepts the
     /// agreement, so the splash prepares the device's files; the licence stand-in refuses, and the list is
     /// started behind that check on its launch-pad page, as the splash would start it.
     /// </summary>
@@ -32,6 +32,25 @@ namespace Solvarix.Tests.App
             Assert.Contains("TextView #ToDoFileNameText \"Survey7\"", screen);
             Assert.Contains("View #fab_project_selection_add", screen);
             Assert.Contains("ProjectSelectionMenu #menu_pane", screen);
+        }
+
+        [Fact]
+        public void Project_DeletedFromItsDetailScreen_LeavesTheListAndTheDevice()
+        {
+            string dir = null;
+            var output = HostRun.Run(OpenList + "wait 2000\n" +
+                "longclick recycler_view_todo_selection 0\nwait 1000\n" +
+                "click project_detail_menu_delete\nitem 0\nbutton positive\nwait 1000\nback\nwait 1000\n",
+                prepare: d =>
+                {
+                    dir = d;
+                    Directory.CreateDirectory(Files(d));
+                    File.WriteAllText(Path.Combine(Files(d), "Survey7.pdt"), "pdt");
+                });
+
+            Assert.Contains("FloatingActionButton #project_detail_menu_delete", HostRun.LastScreen(output, "ProjectDetailActivity"));
+            Assert.DoesNotContain("Survey7", HostRun.LastScreen(output, "ProjectSelectionActivity"));
+            Assert.False(File.Exists(Path.Combine(Files(dir), "Survey7.pdt")));
         }
 
         [Fact]
