@@ -5,7 +5,7 @@ using Xunit;
 namespace Solvarix.Tests.App
 {
     /// <summary>
-    /// The project list (B1, B2) and a project's detail screen (B6) through the host. The user allows the permissions, signs in and accepts the
+    /// The project list (B1, B2) and a project's detail screen (B5, B6) through the host. The user allows the permissions, signs in and accepts the
     /// agreement, so the splash prepares the device's files; the licence stand-in refuses, and the list is
     /// started behind that check on its launch-pad page, as the splash would start it.
     /// </summary>
@@ -32,6 +32,25 @@ namespace Solvarix.Tests.App
             Assert.Contains("TextView #ToDoFileNameText \"Survey7\"", screen);
             Assert.Contains("View #fab_project_selection_add", screen);
             Assert.Contains("ProjectSelectionMenu #menu_pane", screen);
+        }
+
+        [Fact]
+        public void ProjectTags_SavedOnItsDetailScreen_AreShownWhenItOpensAgain()
+        {
+            var output = HostRun.Run(OpenList + "wait 2000\n" +
+                "longclick recycler_view_todo_selection 0\nwait 1000\n" +
+                "type project_list_item_edit_text north\nclick project_detail_menu_save\nwait 1000\nback\nwait 1000\n" +
+                "longclick recycler_view_todo_selection 0\nwait 1000\n",
+                prepare: d =>
+                {
+                    Directory.CreateDirectory(Files(d));
+                    File.WriteAllText(Path.Combine(Files(d), "Survey7.pdt"), "pdt");
+                });
+
+            var details = HostRun.LastScreen(output, "ProjectDetailActivity");
+            Assert.Contains("EditText #project_list_item_edit_text \"north\"", details);
+            // Saved, the save action is offered no more.
+            Assert.DoesNotContain("project_detail_menu_save", details);
         }
 
         [Fact]
