@@ -49,10 +49,10 @@ namespace Brimeto.Solvarix.Application.Droid
                 }
                 _navigationManager.ShowChoiceAlert(GetString(Resource.String.Escode_Inprogress_title), description, choices, x =>
                {
-                   // Choice 0 keeps the stored codes and only resets the index and refreshes the
-                   // buttons and displays. Choice 1 clears the codes. Any other result, such as a
+                   // Choice 1 keeps the stored codes and only resets the index and refreshes the
+                   // buttons and displays. Choice 2 clears the codes. Any other result, such as a
                    // dismissed dialog, leaves everything untouched and never invokes callback.
-                   if (x == 0)
+                   if (x == 1)
                    {
                        _intaface.EscodeWorker.EscodeIndex = -1;
                        InactiveFeatureVisibility(true);
@@ -61,7 +61,7 @@ namespace Brimeto.Solvarix.Application.Droid
                        iFeatRecordPoint(Core.Model.escoderecordtype.HORIZONTALONLY);
                        callback?.Invoke();
                    }
-                   else if (x == 1)
+                   else if (x == 2)
                    {
                        _intaface.EscodeWorker.Escodes.Clear();
 

@@ -61,7 +61,7 @@ namespace Brimeto.Solvarix.Core.Base
                     alp.ShowChoiceAlert(title, text, buttons, x =>
                     {
                         //temp disable transformation
-                        if (x == 0)
+                        if (x == 1)
                         {
                             l.UseRTCMOnlineTrafo = false;
                         }
@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                     }, theme);
                     // Nothing is accepted here. Either button leads to GNSS_Respond_AcceptClick,
-                    // and the first button (index 0) also clears l.UseRTCMOnlineTrafo before that
+                    // and the first button (reported as 1) also clears l.UseRTCMOnlineTrafo before that
                     // call.
                     return;
                 }

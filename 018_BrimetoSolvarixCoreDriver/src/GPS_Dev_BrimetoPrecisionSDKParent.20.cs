@@ -146,13 +146,13 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
-        /// The answer to the calibration prompt: the first button ("calibrate now") runs the tilt
+        /// The answer to the calibration prompt: the first button ("calibrate now", reported as 1) runs the tilt
         /// sensor calibration, any other answer leaves it.
         /// </summary>
         private void OnTiltCalibrationChoice(int choice, GPS_DeviceParent.SensorConfigType calibrationType, int count)
         {
             diagnostics.GNSSDiagnostics("Tilt calibration " + calibrationType + " choice: " + choice);
-            if (choice == 0)
+            if (choice == 1)
             {
                 DoTiltSencorCalibration(count);
             }

@@ -102,9 +102,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             {
                 switch (res)
                 {
-                    // Index 0 is the first entry in items, the save title. Cancel at index 1
-                    // leaves the form as it is.
-                    case 0:
+                    // The choice alert reports the first entry in items, the save title, as 1.
+                    // Cancel (2) leaves the form as it is.
+                    case 1:
                         // The choice callback is not guaranteed to run on the UI thread. Opening
                         // dialogs or pages needs the main thread.
                         MainThread.BeginInvokeOnMainThread(() =>
@@ -113,7 +113,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                         });
 
                         break;
-                    case 1:
+                    case 2:
                         break;
                 }
             };
@@ -227,17 +227,17 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             var message = Resources.GetString(Resource.String.gis_remove_prompt_label);
             Action<int> result = (int res) =>
             {
-                // Results are positions in items. 0 clears the link only, 2 also removes the
-                // linked record, and 1 does nothing. Query elements offer just two entries, so
-                // index 2 cannot occur for them.
+                // The choice alert reports the entries of items as 1, 2, 3. 1 clears the link only,
+                // 3 also removes the linked record, and 2 does nothing. Query elements offer just
+                // two entries, so 3 cannot occur for them.
                 switch (res)
                 {
-                    case 0:
+                    case 1:
                         CleanUpFieldValue(element, pCustomColumnName, false);
                         break;
-                    case 1:
-                        break;
                     case 2:
+                        break;
+                    case 3:
                         CleanUpFieldValue(element, pCustomColumnName, true);
                         break;
                 }

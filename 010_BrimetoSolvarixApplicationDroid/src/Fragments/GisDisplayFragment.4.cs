@@ -372,7 +372,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
           Resources.GetString(Resource.String.yes)
         }, delegate (int c0)
         {
-            if (c0 == 1)
+            if (c0 == 2)
             {
                 ScanBarcode(element);
             }
