@@ -136,6 +136,19 @@ namespace Brimeto.Solvarix.Application.Droid {
 
 		public partial class Drawable {
 
+			// The collection-mode icons GNSSMeasurementMode reads by number (buttons 1, 3, 0, 2).
+			// aapt resource value: 0x7f070101
+			public const int colmode_1 = 2131165441;
+
+			// aapt resource value: 0x7f070102
+			public const int colmode_3 = 2131165442;
+
+			// aapt resource value: 0x7f070103
+			public const int colmode_0 = 2131165443;
+
+			// aapt resource value: 0x7f070104
+			public const int colmode_2 = 2131165444;
+
 			// aapt resource value: 0x7f070200
 			public const int brimeto_background = 2131165696;
 
