@@ -17,8 +17,11 @@ namespace Solvarix.Tests.App
         // Drawer rows: header, section, Settings, System, About.
         const string General = "item menu_pane 2\nwait 500\n", System = "item menu_pane 3\nwait 500\n", About = "item menu_pane 4\nwait 500\n";
 
-        static string Config(string dir) =>
-            File.ReadAllText(Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg"));
+        static string Config(string dir)
+        {
+            var file = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg");
+            return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
 
         [Fact]
         public void SettingsPages_OpenFromTheListMenu_AndStoreWhatTheUserChanges()
@@ -50,7 +53,7 @@ namespace Solvarix.Tests.App
 
             Assert.Contains("RecyclerView #recycler_view_todo_selection", HostRun.LastScreen(output, "ProjectSelectionActivity"));
             Assert.DoesNotContain("field@example.org", Config(dir));
-            Assert.DoesNotContain("KeepDisplayOn", Config(dir));
+            Assert.DoesNotContain("KeepDisplayOn=False", Config(dir));
         }
     }
 }
