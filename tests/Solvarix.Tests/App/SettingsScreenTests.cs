@@ -5,13 +5,13 @@ namespace Solvarix.Tests.App
 {
     /// <summary>
     /// The settings pages (N1, N3) through the host, opened from the project list's drawer: the list is started
-    /// behind the licence check as the splash would start it, then the user picks the drawer's entries.
+    /// behind the licence check (agreement accepted, licence refused) as the splash would start it, then the user picks the drawer's entries.
     /// </summary>
     public class SettingsScreenTests
     {
         const string OpenList =
             "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-            "click SignIn\nwait 3000\n" +
+            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
 
         // Drawer rows: header, section, Settings, System, About.
