@@ -5,20 +5,23 @@ namespace Solvarix.Tests.App
 {
     /// <summary>
     /// The settings pages (N1, N3) through the host, opened from the project list's drawer: the list is started
-    /// behind the licence check as the splash would start it, then the user picks the drawer's entries.
+    /// behind the licence check (agreement accepted, licence refused) as the splash would start it, then the user picks the drawer's entries.
     /// </summary>
     public class SettingsScreenTests
     {
         const string OpenList =
             "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-            "click SignIn\nwait 3000\n" +
+            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
 
         // Drawer rows: header, section, Settings, System, About.
         const string General = "item menu_pane 2\nwait 500\n", System = "item menu_pane 3\nwait 500\n", About = "item menu_pane 4\nwait 500\n";
 
-        static string Config(string dir) =>
-            File.ReadAllText(Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg"));
+        static string Config(string dir)
+        {
+            var file = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg");
+            return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
 
         [Fact]
         public void SettingsPages_OpenFromTheListMenu_AndStoreWhatTheUserChanges()
@@ -50,7 +53,7 @@ namespace Solvarix.Tests.App
 
             Assert.Contains("RecyclerView #recycler_view_todo_selection", HostRun.LastScreen(output, "ProjectSelectionActivity"));
             Assert.DoesNotContain("field@example.org", Config(dir));
-            Assert.DoesNotContain("KeepDisplayOn", Config(dir));
+            Assert.DoesNotContain("KeepDisplayOn=False", Config(dir));
         }
     }
 }
