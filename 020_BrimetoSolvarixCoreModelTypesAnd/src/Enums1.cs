@@ -147,7 +147,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		ReplaceGFX = 170,
 		ChooseCalibration = 171,
 		StakeOutSurvey = 172,
-		MoveGFXNode = 173,
+		MoveGFXNode = CHOURGENTSIMPLEMOVENODE,
 		LoadCalibrationFileToUse = 174,
 		iFeatureIncompleteChoice = 175,
     }
