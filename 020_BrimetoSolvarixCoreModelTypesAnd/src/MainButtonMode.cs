@@ -45,7 +45,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         BaseMode = 28,
         CollectMode = 29,
         Existing_point_radial = 30,
-        collect = 31,
+        collect = nodecollect,
         MEASURE = 32,
         Navigate = 34,
         Photo = 35,
