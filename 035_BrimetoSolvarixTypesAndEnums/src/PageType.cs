@@ -41,7 +41,6 @@ namespace Brimeto.Solvarix.TypesAndEnums
         DataCollection,
         TemplatePage,
         SelectCoordinateSystem,
-        FeatureUpgrade,
-        ProjectDashboardPage
+        FeatureUpgrade
     }
 }

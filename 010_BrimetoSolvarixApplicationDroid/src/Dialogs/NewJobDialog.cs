@@ -604,7 +604,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             await Task.Delay(100);
 
             // go ahead to navigate to project dashboard
-            navigationManager.ShowPage(PageType.ProjectDashboardPage, viewmodel, null, -1, null);
+            navigationManager.ShowPage(PageType.ProjectMap, viewmodel, null, -1, null);
 
             Dismiss();
         }

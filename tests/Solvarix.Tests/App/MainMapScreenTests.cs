@@ -18,7 +18,7 @@ namespace Solvarix.Tests.App
             "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
             "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 3000\n" +
-            "item recycler_view_todo_selection 0\nwait 8000\n";
+            "wait 8000\n";
 
         /// <summary>The device holds a project template, and the user works without a cloud service.</summary>
         static void TemplateAndNoCloud(string dir)

@@ -73,7 +73,7 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
-        public void NewProject_FromTheAddButton_IsListedAndItsFileStored()
+        public void NewProject_FromTheAddButton_IsStoredAndOpened()
         {
             string dir = null;
             var output = HostRun.Run(OpenList +
@@ -94,8 +94,9 @@ namespace Solvarix.Tests.App
                     File.WriteAllText(Path.Combine(data, "settings", "config.cfg"), "SHARE_name=No cloud\n");
                 });
 
-            Assert.Contains("TextView #ToDoFileNameText \"Site1\"", HostRun.LastScreen(output, "ProjectSelectionActivity"));
             Assert.True(File.Exists(Path.Combine(Files(dir), "Site1.pdt")));
+            // Created, the project opens.
+            Assert.Contains("=== ProjectLoadingActivity", output);
         }
     }
 }
