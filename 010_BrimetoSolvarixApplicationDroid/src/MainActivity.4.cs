@@ -356,7 +356,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     pickerDialog.Show(ftrans, "GNSS_PickerDialog");
 
                     break;
-                case M_buttonbarfunc.B_STAKEOUT_MODE:
+                case M_buttonbarfunc.S_STAKEOUT:
                     FragmentTransaction fts = SupportFragmentManager.BeginTransaction();
                     StakeoutPickerDialog stakeoutPickerDialog = new StakeoutPickerDialog();
                     stakeoutPickerDialog.Show(fts, "stakeoutPickerDialog");

@@ -23,15 +23,15 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
         /// Each default bar has twelve entries padded with mbf_Undefined. The lists are filtered
         /// before use, so the padding only marks unused places and never becomes a stored value.
         /// </summary>
-        private readonly M_buttonbarfunc[] _mainButtonBarFunctions = { M_buttonbarfunc.mbf_GNSSController, M_buttonbarfunc.mbf_SurveyNewPoint, M_buttonbarfunc.mbf_StakeOutSetButton, M_buttonbarfunc.mbf_Listen, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
+        private readonly M_buttonbarfunc[] _mainButtonBarFunctions = { M_buttonbarfunc.mbf_GNSSController, M_buttonbarfunc.mbf_SurveyNewPoint, M_buttonbarfunc.S_STAKEOUT, M_buttonbarfunc.mbf_Listen, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
         /// <summary>
         /// This differs from the main list only in slot 1. It is not read by GetButtonBarFunctions
         /// or GetKey.
         /// </summary>
-        private readonly M_buttonbarfunc[] _mainNumberedButtonBarFunctions = { M_buttonbarfunc.mbf_GNSSController, M_buttonbarfunc.mbf_SurveyNewPointNumbered, M_buttonbarfunc.mbf_StakeOutSetButton, M_buttonbarfunc.mbf_Listen, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
-        private readonly M_buttonbarfunc[] _surveyConnectButtonBarFunctions = { M_buttonbarfunc.mbf_SurveyConnect, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
-        private readonly M_buttonbarfunc[] _collectButtonBarFunctions = { M_buttonbarfunc.mbf_SurveyConnect, M_buttonbarfunc.m_Edit_Snap, M_buttonbarfunc.m_Locate_ModeFree, M_buttonbarfunc.m_Offset, M_buttonbarfunc.m_Locate_ModeH, M_buttonbarfunc.M_BILAT, M_buttonbarfunc.m_Combine, M_buttonbarfunc.m_Coordinates_TS, M_buttonbarfunc.m_Combine_Break_Replace, M_buttonbarfunc.m_Combine_Break_Move, M_buttonbarfunc.m_Combine_Break_Add, M_buttonbarfunc.mbf_Undefined };
-        private readonly M_buttonbarfunc[] _stakeOutLinesButtonBarFunctions = { M_buttonbarfunc.mbf_StakeOutLinesOffsetNode, M_buttonbarfunc.mbf_SurveyConnect, M_buttonbarfunc.mbf_StakeOutConnectPointOnVerticalMonitor, M_buttonbarfunc.mbf_FreeHandLine2, M_buttonbarfunc.mbf_NavigateTo, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
+        private readonly M_buttonbarfunc[] _mainNumberedButtonBarFunctions = { M_buttonbarfunc.mbf_GNSSController, M_buttonbarfunc.mbf_SurveyNewPointNumbered, M_buttonbarfunc.S_STAKEOUT, M_buttonbarfunc.mbf_Listen, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
+        private readonly M_buttonbarfunc[] _surveyConnectButtonBarFunctions = { M_buttonbarfunc.GNSS, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
+        private readonly M_buttonbarfunc[] _collectButtonBarFunctions = { M_buttonbarfunc.GNSS, M_buttonbarfunc.M_SNAP, M_buttonbarfunc.M_FREE, M_buttonbarfunc.M_CHAINOFF, M_buttonbarfunc.M_EXTENDHZ, M_buttonbarfunc.M_BILAT, M_buttonbarfunc.M_CONSTRUCTION, M_buttonbarfunc.M_ENTERDATA, M_buttonbarfunc.M_EDIT_REPLACE, M_buttonbarfunc.M_MOVE_NODE, M_buttonbarfunc.M_SPLIT_ATNODE, M_buttonbarfunc.mbf_Undefined };
+        private readonly M_buttonbarfunc[] _stakeOutLinesButtonBarFunctions = { M_buttonbarfunc.mbf_StakeOutLinesOffsetNode, M_buttonbarfunc.GNSS, M_buttonbarfunc.mbf_StakeOutConnectPointOnVerticalMonitor, M_buttonbarfunc.mbf_FreeHandLine2, M_buttonbarfunc.mbf_NavigateTo, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _stakeOutLinesTotalStationButtonBarFunctions = { M_buttonbarfunc.mbf_StakeOutLinesOffsetNode, M_buttonbarfunc.mbf_TotalStation, M_buttonbarfunc.mbf_StakeOutConnectPointOnVerticalMonitor, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _coordinatesButtonBarFunctions = { M_buttonbarfunc.CN_PARALLEL, M_buttonbarfunc.CN_PARPERP, M_buttonbarfunc.CN_ANGLED, M_buttonbarfunc.CN_BEARING, M_buttonbarfunc.CN_CIRCLE, M_buttonbarfunc.CN_EXIT, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
         private readonly M_buttonbarfunc[] _gridAreasButtonBarFunctions = { M_buttonbarfunc.mbf_OpenGridAreasSoil, M_buttonbarfunc.mbf_OpenGridAreasPlants, M_buttonbarfunc.mbf_OpenGridAreasOk, M_buttonbarfunc.mbf_OpenGridAreasCancel, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined, M_buttonbarfunc.mbf_Undefined };
@@ -205,7 +205,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
         /// </summary>
         private string GetKey(M_buttonbarfunc buttonBarFunction)
         {
-            // Main is checked before collect. mbf_SurveyConnect appears only in the collect list,
+            // Main is checked before collect. GNSS appears only in the collect list,
             // so it maps to "C_but". A function in both lists would get "H_but".
             if (_mainButtonBarFunctions.Contains(buttonBarFunction)) return "H_but";
             if (_collectButtonBarFunctions.Contains(buttonBarFunction)) return "C_but";
@@ -236,7 +236,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                 // if one slips past the filter.
                 case M_buttonbarfunc.mbf_Undefined:
                     return null;
-                case M_buttonbarfunc.mbf_SurveyConnect:
+                case M_buttonbarfunc.GNSS:
                     // With no GNSS unit or no mode, the connect button shows the off icon. Every
                     // mode not listed falls through to the single-shot icon.
                     if (!mode.HasValue) return "M_GPSOFF";
@@ -284,17 +284,17 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "M_TS_HIDDENPOINT2";
                 case M_buttonbarfunc.m_Ext_Hidden_Pt3:
                     return "M_TS_HIDDENPOINT3";
-                case M_buttonbarfunc.m_Combine_Break_Replace:
+                case M_buttonbarfunc.M_EDIT_REPLACE:
                     return "E_REPLACE";
-                case M_buttonbarfunc.m_Combine_Break_Move:
+                case M_buttonbarfunc.M_MOVE_NODE:
                     return "E_MOVENODE";
-                case M_buttonbarfunc.m_Combine_Break_Add:
+                case M_buttonbarfunc.M_SPLIT_ATNODE:
                     return "E_SPLATNODE";
                 case M_buttonbarfunc.SR_TOGGLE:
                     return "M_TOGGLE";
                 case M_buttonbarfunc.m_Edit_ToggleGray:
                     return "M_TOGGLEGREY";
-                case M_buttonbarfunc.m_Edit_Snap:
+                case M_buttonbarfunc.M_SNAP:
                 case M_buttonbarfunc.mbf_BssSnap:
                 case M_buttonbarfunc.mbf_MeasureSnap:
                     return "M_SNAP";
@@ -305,13 +305,13 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "M_NORMAL";
                 case M_buttonbarfunc.mbf_Undraw:
                     return "M_DELETE_BLUE";
-                case M_buttonbarfunc.m_Locate_ModeH:
+                case M_buttonbarfunc.M_EXTENDHZ:
                     return "M_EXTENDH";
                 case M_buttonbarfunc.m_Locate_ModeV:
                     return "M_EXTENDS";
                 case M_buttonbarfunc.m_Locate_ModeWalk:
                     return "M_WALK";
-                case M_buttonbarfunc.m_Locate_ModeFree:
+                case M_buttonbarfunc.M_FREE:
                     return "M_FREE";
                 case M_buttonbarfunc.mbf_Northack:
                     return "M_NorthArrow";
@@ -331,11 +331,11 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return "M_BILAT_GPSFIRE";
                 case M_buttonbarfunc.m_BiLat_LastPt:
                     return "M_BILAT_LASTFIRE";
-                case M_buttonbarfunc.m_Coordinates_TS:
+                case M_buttonbarfunc.M_ENTERDATA:
                     return "M_ENTERDATA";
-                case M_buttonbarfunc.m_Offset:
+                case M_buttonbarfunc.M_CHAINOFF:
                     return "M_CHAIN";
-                case M_buttonbarfunc.m_Combine:
+                case M_buttonbarfunc.M_CONSTRUCTION:
                     return "M_CONSTR";
                 case M_buttonbarfunc.mbf_FreeHandLine:
                     return "M_FREEHAND";
@@ -351,7 +351,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                     return surveyCollectionMode == MainButtonMode.Photo ? "M_COLLECTP" : "M_COLLECT";
                 case M_buttonbarfunc.mbf_SurveyNewPointNumbered:
                     return "M_COLLECT123";
-                case M_buttonbarfunc.mbf_StakeOutSetButton:
+                case M_buttonbarfunc.S_STAKEOUT:
                     return "M_STAKEOUT";
                 case M_buttonbarfunc.mbf_Listen:
                 case M_buttonbarfunc.mbf_Connect:

@@ -54,19 +54,19 @@ namespace Solvarix.Tests.ViewModels
                 DependencyManager.Add<IButtonBarFactory, CaptionedButtonBarFactory>();
             });
             var vm = new ButtonBarConfigurationViewModel();
-            Assert.Equal(new[] { M_buttonbarfunc.mbf_GNSSController, M_buttonbarfunc.mbf_SurveyNewPoint, M_buttonbarfunc.mbf_StakeOutSetButton, M_buttonbarfunc.mbf_Listen },
+            Assert.Equal(new[] { M_buttonbarfunc.mbf_GNSSController, M_buttonbarfunc.mbf_SurveyNewPoint, M_buttonbarfunc.S_STAKEOUT, M_buttonbarfunc.mbf_Listen },
                 vm.ButtonBarViewModelList.Select(b => b.This.MButtonBarFunction));
             Assert.All(vm.ButtonBarViewModelList, b => Assert.True(b.Visibility));
 
             vm.ButtonBarViewModelList[3].ToggleVisibilityCommand.Execute(null);
             // The new-point button carries the collect bar as its sub-buttons.
-            var snap = vm.ButtonBarViewModelList[1].ChildElements.Single(c => c.This.MButtonBarFunction == M_buttonbarfunc.m_Edit_Snap);
+            var snap = vm.ButtonBarViewModelList[1].ChildElements.Single(c => c.This.MButtonBarFunction == M_buttonbarfunc.M_SNAP);
             snap.ToggleVisibilityCommand.Execute(null);
             vm.OkCommand.Execute(null);
 
             var reopened = new ButtonBarConfigurationViewModel();
             Assert.Equal(new[] { true, true, true, false }, reopened.ButtonBarViewModelList.Select(b => b.Visibility));
-            Assert.False(reopened.ButtonBarViewModelList[1].ChildElements.Single(c => c.This.MButtonBarFunction == M_buttonbarfunc.m_Edit_Snap).Visibility);
+            Assert.False(reopened.ButtonBarViewModelList[1].ChildElements.Single(c => c.This.MButtonBarFunction == M_buttonbarfunc.M_SNAP).Visibility);
             Assert.Equal(1, HostCalls.Count("PopPage"));
 
             // Shown again, the button goes back to its own place on the bar.
