@@ -129,8 +129,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		private List<OBVANEXElements.Element> GetGisElements()
 		{
 			// With no graphic index (negative graphicId), no newly created GUID and nothing edited,
-			// there is no record to show, so an empty list is returned.
-			if (this.graphicId < 0 && string.IsNullOrEmpty(this.gisId) && this.gisEntryStatus != GisEntryStatus.EditGis)
+			// there is no record to show, so an empty list is returned; an unfinished feature has no
+			// graphic yet, its record is the escode's.
+			if (this.graphicId < 0 && string.IsNullOrEmpty(this.gisId) && this.gisEntryStatus != GisEntryStatus.EditGis && this.gisEntryStatus != GisEntryStatus.AddGisToUnfinishedGraphic)
 			{
 				return new List<OBVANEXElements.Element>();
 			}
