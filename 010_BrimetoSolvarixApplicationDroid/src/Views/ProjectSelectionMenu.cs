@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                             {
                                 // Team licence opens the settings dialog; its callback rebuilds
                                 // the menu so account changes show up in the header.
-                                dialogToShow = DialogType.UserAdministration;
+                                dialogToShow = DialogType.CloudServiceSettings;
                                 dialogCallback = OnSettingsClicked;
                             }
                         }
@@ -145,7 +145,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                         // ** Cloud Project Selection **
                         if (!_solvarix.IsInVeKosNrw() || _solvarix.IsInVeKosNrwAdminMode())
                         {
-                            _navManager.ShowDialog(DialogType.Loading);
+                            _navManager.ShowDialog(DialogType.LoadingAnimation);
                             // Sync and download run on a worker thread so the click handler
                             // returns at once while the spinner shows; the drawer is closed from
                             // there too.
@@ -170,6 +170,18 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                         {
                             _notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.noLicenseForAction), ToastType.Info);
                         }
+                        break;
+                    }
+
+                case GUI.Droid.Id.System:
+                    {
+                        navigateToPage = PageType.LaunchPadSystem;
+                        break;
+                    }
+
+                case GUI.Droid.Id.About:
+                    {
+                        navigateToPage = PageType.LaunchPadAbout;
                         break;
                     }
 
@@ -288,7 +300,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
 
         async Task DownloadSelectedProject(UploadOptionModel projectToOpen)
         {
-            _navManager.ShowDialog(DialogType.Loading);
+            _navManager.ShowDialog(DialogType.LoadingAnimation);
             // Coordinate system files are fetched only after templates succeed; one failure marks
             // the whole download failed.
             bool downloaded = await _repositoryManager.DownloadTemplateFiles(projectToOpen, UpdateFilesDialog);
@@ -364,6 +376,14 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.Options
                 , Resources.GetString(Resource.String.menuSettings)
                 , Resource.Mipmap.tune_black_36
+                ));
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.System
+                , Resources.GetString(Resource.String.Title_ActivitySystem)
+                , Resource.Mipmap.tune_black_36
+                ));
+            items.Add(ProjectNavDrawerItem.Create(GUI.Droid.Id.About
+                , Resources.GetString(Resource.String.menu_about)
+                , Resource.Mipmap.help_icon_36
                 ));
 
             // The cloud section appears only when online with a Team licence, so CloudProject can

@@ -72,7 +72,7 @@ namespace Solvarix.Tests.Driver
 
         private static BrimetoPrecisionSDKparams Bluetooth()
         {
-            return new BrimetoPrecisionSDKparams { Connection = TrmConnectionType.BT, BTAdress = "00:11:22:33:44:55" };
+            return new BrimetoPrecisionSDKparams { Connection = TrmConnectionType.Bluetooth, BTAdress = "00:11:22:33:44:55" };
         }
 
         private bool ChooseRover()
