@@ -144,7 +144,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // Each axis is widened on its own. For example, points (2,5) and (7,1) give min (2,1)
             // and max (7,5).
-            foreach (freenode current in WRAP.NODE_GetList(PointType.Observation))
+            foreach (freenode current in WRAP.NODE_GetList(PointType.FreeNode))
             {
                 if (current.status < 0)
                 {
