@@ -248,7 +248,8 @@ namespace AndroidHost
 
 		static void Ui (Action a) => Looper.MainLooper.RunAndWait (a);
 
-		static Dialog TopDialog () => Dialog.Showing.LastOrDefault ();
+		// The dialog on top of the top activity (one another activity shows stays in that activity's window).
+		static Dialog TopDialog () => Dialog.Showing.LastOrDefault (d => !(d.Context is Activity a) || a == ActivityHost.Current);
 
 		static int Id (string name)
 		{

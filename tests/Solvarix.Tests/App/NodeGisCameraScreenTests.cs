@@ -1,0 +1,143 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Base;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Core.Utils.Interfaces;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.IFolderProvider;
+using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
+using Brimeto.Solvarix.Storage.Core.Types;
+using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
+using Solvarix.Tests.CoordinateSystem;
+using Solvarix.Tests.Engine;
+using Solvarix.Tests.Storage;
+using Xunit;
+using SolvarixEngine = Brimeto.Solvarix.Core.Base.Solvarix;
+using SolvarixModel = Brimeto.Solvarix.Core.Model.Model;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// Node edit (G1), the GIS form (H1, H2) and, from the form's photo field, the camera (E7), on a project the
+    /// device holds (a tree point with its GIS record) opened from the project list behind the licence check.
+    /// The map opens them from its option menu (a long press); the host's map has no scale yet (its
+    /// positions come out unset), so the screens are started on the open map as `am start` would, with the
+    /// node or graphic the menu would hand them.
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class NodeGisCameraScreenTests
+    {
+        const string OpenProject =
+            "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
+            "click SignIn\nwait 3000\n" +
+            "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
+            "click ToDoFileNameText\nwait 6000\n";
+        const string EditNode = "start NodeEditActivity --ei NODE_ID 0 --ei NODE_TYPE 1\nwait 1000\n";
+        const string EditGis = "start GisDisplayActivity --ei GIS_ENTRY_STATUS 3 --ei GRAPHIC_ID 0\nwait 1000\n";
+
+        [Fact]
+        public void NodeEdit_StoresTheNewPointNumber()
+        {
+            var output = HostRun.Run(OpenProject + EditNode + "type dialog_ValueField 77\nclick ivSave\nwait 1000\n" + EditNode, prepare: Device);
+
+            Assert.Contains("=== MainActivity", output);
+            // Opened again, the form reads the node's number from the project.
+            var screen = HostRun.LastScreen(output, "NodeEditActivity");
+            Assert.Contains("TextView #dialog_LabelField \"Field point no\"\n        EditText #dialog_ValueField \"77\"", screen);
+        }
+
+        [Fact]
+        public void GisForm_SavesTheRecordOfTheGraphic()
+        {
+            var output = HostRun.Run(OpenProject + EditGis + "type dialog_ValueField Oak\nclick ibSave\nwait 1000\n" + EditGis, prepare: Device);
+
+            var screen = HostRun.LastScreen(output, "GisDisplayActivity");
+            Assert.Contains("TextView #dialog_LabelField \"Species\"\n        EditText #dialog_ValueField \"Oak\"", screen);
+            Assert.Contains("EditText #dialog_ValueField \"Vegetation\" (disabled)", screen);
+        }
+
+        [Fact]
+        public void Camera_OpensFromThePhotoFieldAndGivesNoPicture()
+        {
+            // The photo field is the form's first; with no camera on this machine the user goes back untaken.
+            var output = HostRun.Run(OpenProject + EditGis + "click dialog_LabelField\nwait 1000\nback\nwait 1000\n", prepare: Device);
+
+            Assert.Contains("=== CameraActivity", output);
+            var afterCamera = output.Substring(output.LastIndexOf("=== CameraActivity"));
+            Assert.Contains("=== GisDisplayActivity", afterCamera);
+            Assert.Contains("TextView #dialog_LabelField \"Photo\"", HostRun.LastScreen(output, "GisDisplayActivity"));
+        }
+
+        /// <summary>
+        /// The device: the template (trees with a photo and a species), no cloud service, and the project
+        /// Trees with one tree point (node 0, graphic 0) and its GIS record, made through the engine.
+        /// </summary>
+        static void Device(string dir)
+        {
+            var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
+            var data = Path.Combine(files, "ApplicationData");
+            DependencyManager.ResetService();
+            try
+            {
+                DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
+                DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
+                DependencyManager.Add<ITranslationManager, CoordinateSystemTests.IdTranslations>(InjectionType.SINGLETON);
+                DependencyManager.Add<IGNSSSettingManager, GNSSSettingManager>(InjectionType.SINGLETON);
+                DependencyManager.Add<IGNSSDriverModel, GNSSDriverModel>(InjectionType.SINGLETON);
+                DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
+                DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
+                DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
+                DependencyManager.Add<IGnssDeviceFactory, EngineJobTests.Receivers>(InjectionType.SINGLETON);
+                foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(ICompassUnit), typeof(IVersionInfo) })
+                    WorkflowTests.Register(host);
+                DependencyManager.Add<ISolvarix, SolvarixEngine>(InjectionType.SINGLETON);
+                var folders = (TempFolders)DependencyManager.Get<IFolderProvider>();
+                var diagnostics = (RecordingDiagnostics)DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
+                var s = DependencyManager.Get<ISolvarix>();
+                SolvarixModel.Instance.ApplicationManager.iSolvarix = s;
+
+                TestTemplate.WriteGlobal(diagnostics, folders, "site");
+                new TemplateGisFileWorker(diagnostics, Path.Combine(folders.ConfigFilesDir, "gis_site.xsd")).WriteAll(new List<GisDefinitionModel>
+                {
+                    new GisDefinitionModel
+                    {
+                        Name = "Tree",
+                        Label = "Trees",
+                        DefinitionElementModelList = new List<GisDefinitionElementModel>
+                        {
+                            new GisDefinitionStringElementModel { Name = "Photo", SystemType = typeof(string), MaxLength = 200, GisType = "photo" },
+                            new GisDefinitionStringElementModel { Name = "Species", SystemType = typeof(string), MaxLength = 40 }
+                        }
+                    }
+                });
+                s.Store.CreateEmptyProject("Trees", "site", "trees", "test").Wait();
+                s.Store.LoadSurvey(new SolvarixProjectModel { Name = "Trees" }, null, false, CancellationToken.None).Wait();
+                s.EscodeWorker.CodingSuspend = false;
+                s.EscodeWorker.ESCODE_CodingGUIshowing(true);
+                s.EscodeWorker.ESCODE_Add("TREE");
+                s.EscodeWorker.ESCODE_GraphicChanged(EscodeType.Point);
+                s.Store.EnsureNodeExistsAndSendIndex(new coord(5, 5, 0));
+                s.GisMain.CreateGisRecordModelForGraphic(0, "Tree", true, false);
+                s.Store.SaveAndCombine("Trees", SaveSurveyCaller.LeaveAfterThumbnail, true, true);
+
+                Directory.CreateDirectory(Path.Combine(data, "configfiles"));
+                foreach (var file in Directory.GetFiles(folders.ConfigFilesDir))
+                    File.Copy(file, Path.Combine(data, "configfiles", Path.GetFileName(file)));
+                foreach (var file in Directory.GetFiles(folders.MySolvarixDir, "Trees*"))
+                    File.Copy(file, Path.Combine(files, Path.GetFileName(file)));
+                folders.Dispose();
+            }
+            finally
+            {
+                DependencyManager.ResetService();
+            }
+            Directory.CreateDirectory(Path.Combine(data, "settings"));
+            File.WriteAllText(Path.Combine(data, "settings", "config.cfg"), "SHARE_name=No cloud\n");
+        }
+    }
+}
