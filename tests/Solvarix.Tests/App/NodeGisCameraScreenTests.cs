@@ -34,7 +34,7 @@ namespace Solvarix.Tests.App
     {
         const string OpenProject =
             "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-            "click SignIn\nwait 3000\n" +
+            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
             "click ToDoFileNameText\nwait 6000\n";
         const string EditNode = "start NodeEditActivity --ei NODE_ID 0 --ei NODE_TYPE 1\nwait 1000\n";

@@ -77,7 +77,7 @@ namespace Solvarix.Tests.App
         {
             string dir = null;
             var output = HostRun.Run(OpenList +
-                "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 3000\n",
+                "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 8000\n",
                 prepare: d =>
                 {
                     dir = d;
