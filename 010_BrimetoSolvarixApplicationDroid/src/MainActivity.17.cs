@@ -195,6 +195,9 @@ namespace Brimeto.Solvarix.Application.Droid
         protected override void OnStart()
         {
             base.OnStart();
+            // Back from another screen, the map is the current activity again (as every other
+            // activity sets on resume); the navigation manager starts screens from it.
+            SolvarixApplication.CurrentActivity = this;
 
             _intaface.ChoiceDialogEvent += ShowChoiceDialog;
             _intaface.ChoiceDialogWithHandlerEvent += ShowChoiceDialogWithHandler;
