@@ -534,6 +534,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       MakeCurrent();
 
       aaw = true;
+      _startUpdateMapScale = true;
       StartLoadTilesThreading(true, false);
       StartRenderingContinuously();
     }

@@ -27,6 +27,17 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
         }
 
+        protected override void OnUpdateFrame(OpenTK.FrameEventArgs e)
+        {
+            base.OnUpdateFrame(e);
+            // A moved, zoomed or rescaled map takes its matrices and scale on the next frame.
+            if (ReCalulateProjection || _startUpdateMapScale)
+            {
+                ReCalulateProjection = false;
+                InitializeProjectionMatrix();
+            }
+        }
+
         protected override void OnRenderFrame(OpenTK.FrameEventArgs e)
         {
             base.OnRenderFrame(e);

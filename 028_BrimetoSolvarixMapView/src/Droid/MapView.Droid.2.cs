@@ -380,7 +380,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
 
             int iImageResourceId = -1;
-            if (m_iBuffers.Length > 1)
+            if (m_iBuffers != null && m_iBuffers.Length > 1)
             {
                 iImageResourceId = (int)m_iBuffers[1];
             }
