@@ -21,7 +21,7 @@ namespace Solvarix.Tests.App
             "wait 8000\n";
 
         /// <summary>The device holds a project template, and the user works without a cloud service.</summary>
-        static void TemplateAndNoCloud(string dir)
+        internal static void TemplateAndNoCloud(string dir)
         {
             var data = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData");
             using (var folders = new TempFolders())

@@ -1,5 +1,4 @@
 using System.IO;
-using Solvarix.Tests.Storage;
 using Xunit;
 
 namespace Solvarix.Tests.App
@@ -82,16 +81,7 @@ namespace Solvarix.Tests.App
                 {
                     dir = d;
                     // The device holds a project template, and the user works without a cloud service.
-                    var data = Path.Combine(Files(d), "ApplicationData");
-                    using (var folders = new TempFolders())
-                    {
-                        TestTemplate.WriteGlobal(new RecordingDiagnostics(), folders, "site");
-                        Directory.CreateDirectory(Path.Combine(data, "configfiles"));
-                        foreach (var file in Directory.GetFiles(folders.ConfigFilesDir))
-                            File.Copy(file, Path.Combine(data, "configfiles", Path.GetFileName(file)));
-                    }
-                    Directory.CreateDirectory(Path.Combine(data, "settings"));
-                    File.WriteAllText(Path.Combine(data, "settings", "config.cfg"), "SHARE_name=No cloud\n");
+                    MainMapScreenTests.TemplateAndNoCloud(d);
                 });
 
             Assert.True(File.Exists(Path.Combine(Files(dir), "Site1.pdt")));

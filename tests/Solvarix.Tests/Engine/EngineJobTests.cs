@@ -685,15 +685,7 @@ namespace Solvarix.Tests.Engine
         [Fact]
         public async Task NavigateLine_J4_ATappedLineOpensNavigationAlongIt()
         {
-            await CreateAndOpen();
-            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine });
-            var es = _s.EscodeWorker;
-            es.CodingSuspend = false;
-            es.ESCODE_CodingGUIshowing(true);
-            es.ESCODE_Add("FENCE");
-            _s.Store.EnsureNodeExistsAndSendIndex(new coord(0, 0, 0));
-            _s.Store.EnsureNodeExistsAndSendIndex(new coord(100, 0, 0));
-            es.ESCODE_EndClose(false);
+            await PlaceFence((0, 0), (100, 0));
             _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
             MainModalEventArgs bar = null;
             _s.MainModalStateEvent += (o, e) => bar = e;
