@@ -343,6 +343,11 @@ namespace AndroidX.Fragment.App
 
 		public virtual void Dismiss ()
 		{
+			// The dismissal is a fragment transaction, which runs on the UI loop.
+			if (!global::Android.OS.Looper.MainLooper.IsCurrentThread) {
+				global::Android.OS.Looper.MainLooper.Enqueue (Dismiss);
+				return;
+			}
 			var d = Dialog;
 			Dialog = null;
 			d?.Dismiss ();
