@@ -165,6 +165,19 @@ namespace Brimeto.Solvarix.Application.Droid
                         _activity.StartStakeout(-1, false);
                         break;
 
+                    // The home bar's other buttons: collect shows the collect bar (the methods), the
+                    // GNSS controller the GNSS picker, listen the receiver connection.
+                    case M_buttonbarfunc.S_COLLECT: //reactMainHome
+                    case M_buttonbarfunc.S_COLLECT123: //reactMainHome
+                        _activity.SetMainButtons(MainButtonMode.collect);
+                        break;
+                    case M_buttonbarfunc.S_CONTROL: //reactMainHome
+                        new Dialogs.GNSSPickerDialog().Show(_manager.BeginTransaction(), "GNSS_PickerDialog");
+                        break;
+                    case M_buttonbarfunc.mbf_Listen: //reactMainHome
+                        new Dialogs.GNSSReceiverDialog().Show(_manager.BeginTransaction(), "GNSSReceiverDialog");
+                        break;
+
                     // Button management
                     case M_buttonbarfunc.CONFIGUREMENU: //reactMainHome
                         _activity.NotImplementedToast();

@@ -51,6 +51,38 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case M_buttonbarfunc.M_gnss_map_statusbar:
                     return resources.GetString(Loc.gnss);
 
+                // The main (home) bar and the collect bar: their captions are the app's _H_ strings
+                // named after the modes (S_ home, M_ method) and the edit strings.
+                case M_buttonbarfunc.S_CONTROL:
+                    return resources.GetString(Loc._H_Scontrol);
+                case M_buttonbarfunc.S_COLLECT:
+                case M_buttonbarfunc.S_COLLECT123:
+                    return resources.GetString(Loc._H_Scollect);
+                case M_buttonbarfunc.S_STAKEOUT:
+                    return resources.GetString(Loc._H_Sstakeout);
+                case M_buttonbarfunc.mbf_Listen:
+                    return resources.GetString(Loc.connect);
+                case M_buttonbarfunc.M_SNAP:
+                    return resources.GetString(Loc._H_Msnap);
+                case M_buttonbarfunc.M_FREE:
+                    return resources.GetString(Loc._H_Mfree);
+                case M_buttonbarfunc.M_CHAINOFF:
+                    return resources.GetString(Loc._H_Mchain);
+                case M_buttonbarfunc.M_EXTENDHZ:
+                    return resources.GetString(Loc._H_MextH);
+                case M_buttonbarfunc.M_BILAT:
+                    return resources.GetString(Loc._H_Mbilat);
+                case M_buttonbarfunc.M_CONSTRUCTION:
+                    return resources.GetString(Loc.construct);
+                case M_buttonbarfunc.M_ENTERDATA:
+                    return resources.GetString(Loc._H_Mdata);
+                case M_buttonbarfunc.M_EDIT_REPLACE:
+                    return resources.GetString(Loc.edit_replace);
+                case M_buttonbarfunc.M_MOVE_NODE:
+                    return resources.GetString(Loc.edit_movenode);
+                case M_buttonbarfunc.M_SPLIT_ATNODE:
+                    return resources.GetString(Loc.edit_splitline);
+
                 case M_buttonbarfunc.M_settings:
                 case M_buttonbarfunc.M_osc_settings:
                 case M_buttonbarfunc.M_sc_settings:
