@@ -131,12 +131,15 @@ namespace Brimeto.Solvarix.Application.Droid
         }
 
         /// <summary>
-        /// The screen search radius in pixels: half the snap circle, which the snap setting gives in dp.
+        /// The screen search radius in pixels: half a fingertip's touch target (48 dp, the size Android asks
+        /// touch targets to have). The snap setting (SnapMode) is the automatic/manual choice, no size.
         /// </summary>
         private double CalculatePixelForScreenSearchRadius()
         {
-            return MapViewHelper.DpToPx(SnapMode, Activity) / 2.0;
+            return MapViewHelper.DpToPx(TouchTargetDp, Activity) / 2.0;
         }
+
+        private const int TouchTargetDp = 48;
 
         private void CRSDialogAfterExceptionHandler(object sender, EventArgs e)
         {

@@ -25,9 +25,9 @@ namespace Solvarix.Tests.App
     /// <summary>
     /// Node edit (G1), the GIS form (H1, H2) and, from the form's photo field, the camera (E7), on a project the
     /// device holds (a tree point with its GIS record) opened from the project list behind the licence check.
-    /// The map opens them from its option menu (a long press); the host's map has no scale yet (its
-    /// positions come out unset), so the screens are started on the open map as `am start` would, with the
-    /// node or graphic the menu would hand them.
+    /// The map opens them from its option menu: a long press on the tree (the map opens at the default
+    /// position of the project's coordinate system, where the tree stands: the centre of the 1080x1920 map)
+    /// shows "Map options" with View GIS (0), Edit GIS (1) and Edit node (2).
     /// </summary>
     [Collection("DependencyManager")]
     public class NodeGisCameraScreenTests
@@ -37,8 +37,8 @@ namespace Solvarix.Tests.App
             "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
             "click ToDoFileNameText\nwait 6000\n";
-        const string EditNode = "start NodeEditActivity --ei NODE_ID 0 --ei NODE_TYPE 1\nwait 1000\n";
-        const string EditGis = "start GisDisplayActivity --ei GIS_ENTRY_STATUS 3 --ei GRAPHIC_ID 0\nwait 1000\n";
+        const string EditNode = "tap 540 960 700\nitem 2\nwait 1000\n";
+        const string EditGis = "tap 540 960 700\nitem 1\nwait 1000\n";
 
         [Fact]
         public void NodeEdit_StoresTheNewPointNumber()
@@ -100,6 +100,9 @@ namespace Solvarix.Tests.App
                 var diagnostics = (RecordingDiagnostics)DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
                 var s = DependencyManager.Get<ISolvarix>();
                 SolvarixModel.Instance.ApplicationManager.iSolvarix = s;
+                // The coordinate system the user chose before creating the project, as the settings hold it.
+                var crs = DependencyManager.Get<IGNSSSettingManager>();
+                (crs.Survey_SystemSelected, crs.Survey_ZoneSelected, crs.Survey_DatumSelected, crs.Survey_GeoidSelected) = (Crs[0], Crs[1], Crs[2], Crs[3]);
 
                 TestTemplate.WriteGlobal(diagnostics, folders, "site");
                 new TemplateGisFileWorker(diagnostics, Path.Combine(folders.ConfigFilesDir, "gis_site.xsd")).WriteAll(new List<GisDefinitionModel>
@@ -121,7 +124,10 @@ namespace Solvarix.Tests.App
                 s.EscodeWorker.ESCODE_CodingGUIshowing(true);
                 s.EscodeWorker.ESCODE_Add("TREE");
                 s.EscodeWorker.ESCODE_GraphicChanged(EscodeType.Point);
-                s.Store.EnsureNodeExistsAndSendIndex(new coord(5, 5, 0));
+                // The tree stands where the map opens on a coordinate system first used: its default position.
+                var centre = DependencyManager.Get<ICoordinateSystemManager>();
+                var tree = s.CoordinateSystem.DeriveCoordFromWGS84(new earthcoord { lat = centre.latitude_default * System.Math.PI / 180, lon = centre.longitude_default * System.Math.PI / 180 });
+                s.Store.EnsureNodeExistsAndSendIndex(new coord(tree.E, tree.N, 0));
                 s.GisMain.CreateGisRecordModelForGraphic(0, "Tree", true, false);
                 s.Store.SaveAndCombine("Trees", SaveSurveyCaller.LeaveAfterThumbnail, true, true);
 
@@ -138,6 +144,17 @@ namespace Solvarix.Tests.App
             }
             Directory.CreateDirectory(Path.Combine(data, "settings"));
             File.WriteAllText(Path.Combine(data, "settings", "config.cfg"), "SHARE_name=No cloud\n");
+            WithCrs(dir);
+        }
+
+        /// <summary>The stand-in database's UTM zone 32 North on WGS 84, no geoid (system, zone, datum, geoid).</summary>
+        static readonly string[] Crs = { "1,World wide/UTM", "103,32 North", "1,0,1,WGS 1984", "0,None" };
+
+        /// <summary>The device's settings hold the coordinate system the user chose (TGL_System ... TGL_Geoid).</summary>
+        internal static void WithCrs(string dir)
+        {
+            var file = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg");
+            File.AppendAllText(file, $"TGL_System={Crs[0]}\nTGL_Zone={Crs[1]}\nTGL_Datum={Crs[2]}\nTGL_Geoid={Crs[3]}\n");
         }
     }
 }
