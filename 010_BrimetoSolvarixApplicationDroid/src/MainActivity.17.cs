@@ -271,7 +271,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
         /// <summary>
         /// The action bar menu: the point-number and iFeature items open action views whose
-        /// collapse goes through the expand listener.
+        /// collapse goes through the expand listener; the iFeature strip is shown.
         /// </summary>
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
@@ -282,6 +282,9 @@ namespace Brimeto.Solvarix.Application.Droid
             _menuItemiFeature = menu.FindItem(Resource.Id.action_ifeaturepnr);
             _menuItemPNR?.SetOnActionExpandListener(_actionBarExpandListener);
             _menuItemiFeature?.SetOnActionExpandListener(_actionBarExpandListener);
+            // The map's action bar shows the iFeature strip.
+            SetupiFeatureStrip(_menuItemiFeature?.ActionView);
+            _mainActivityHelper.ShowOnlyIFeature();
 
             return base.OnCreateOptionsMenu(menu);
         }

@@ -483,8 +483,8 @@ namespace Brimeto.Solvarix.Application.Droid
 
         /// <summary>
         /// The engine's signals that carry data: the edit steps (move node, split line, replace
-        /// section) go on in the edit worker; the map's tap during a move or split ends it; the
-        /// rest are noted.
+        /// section) go on in the edit worker; the map's tap during a move or split ends it; a code
+        /// picked in the feature list is added to the strip; the rest are noted.
         /// </summary>
         private void GeneralSignalPlusEventHandler(object sender, GeneralSignalPlusEventArgs e)
         {
@@ -515,6 +515,9 @@ namespace Brimeto.Solvarix.Application.Droid
                         break;
                     case GeneralSignalPlus.ReplaceSectionNoSplit:
                         _intaface.EditFunctionWorker.ReplaceSelectGraphic(e.data as ReplaceSectionType, e.Signal);
+                        break;
+                    case GeneralSignalPlus.ES_AddCode:
+                        AddOneCode((string)e.data);
                         break;
                     default:
                         _diagnostics.CommonDiagnostics(diagTag, "GeneralSignalPlus: " + e.Signal.ToString(), DiagnosticsLevel.Information);

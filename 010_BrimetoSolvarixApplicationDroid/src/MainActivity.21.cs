@@ -74,6 +74,46 @@ namespace Brimeto.Solvarix.Application.Droid
             InvalidateOptionsMenu();
         }
 
+        private static readonly int[] FeatButtonIds =
+        {
+            Resource.Id.Feat1, Resource.Id.Feat2, Resource.Id.Feat3, Resource.Id.Feat4, Resource.Id.Feat5, Resource.Id.Feat6,
+            Resource.Id.Feat7, Resource.Id.Feat8, Resource.Id.Feat9, Resource.Id.Feat10, Resource.Id.Feat11, Resource.Id.Feat12
+        };
+
+        /// <summary>
+        /// Hooks the buttons of the strip (the iFeature action view, made anew with the menu) on their handlers, adds
+        /// a button for each code (its number as tag, as FeatureButton_Click reads it; the codes not running only
+        /// while shown) and shows the next point number.
+        /// </summary>
+        private void SetupiFeatureStrip(View strip)
+        {
+            if (strip == null)
+                return;
+            var main = strip.FindViewById(Resource.Id.iFeatButMain);
+            main.Click += iFeatMain_Click;
+            main.LongClick += iFeatMain_LongClick;
+            strip.FindViewById(Resource.Id.iFeatImbutType).Click += iFeatType_Click;
+            var end = strip.FindViewById(Resource.Id.iFeatImbutEnd);
+            end.Click += iFeatEnd_Click;
+            end.LongClick += iFeat_End_LongClick;
+            strip.FindViewById(Resource.Id.iFeatImbutGIS).Click += iFeatGIS_Click;
+            strip.FindViewById(Resource.Id.iFeatButPnr).LongClick += IFeaturePNR_LongClick;
+            var undoRedo = new Listener.UndoRedoOnTouchListener(this);
+            strip.FindViewById(Resource.Id.imageUndo).SetOnTouchListener(undoRedo);
+            strip.FindViewById(Resource.Id.imageRedo).SetOnTouchListener(undoRedo);
+
+            var codes = strip.FindViewById<ViewGroup>(Resource.Id.iFeatButMainContainer);
+            var escodes = _intaface.EscodeWorker.Escodes;
+            for (int n = 1; n <= escodes.Count && n <= FeatButtonIds.Length; n++)
+            {
+                var button = new Android.Widget.Button(this) { Id = FeatButtonIds[n - 1], Tag = n, Text = escodes[n - 1].Name };
+                button.Visibility = _inactiveFeaturesShown || n - 1 == _intaface.EscodeWorker.EscodeIndex ? ViewStates.Visible : ViewStates.Gone;
+                button.Click += FeatureButton_Click;
+                codes.AddView(button);
+            }
+            UpdateIFeaturePointNumberButtonText(_intaface.Store.Pointsystem.Currentnumber);
+        }
+
         /// <summary>
         /// Sets the strip's state icons (list/map view, graphic, close-on-end) from the current code.
         /// </summary>

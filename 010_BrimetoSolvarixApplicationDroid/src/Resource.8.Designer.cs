@@ -488,11 +488,10 @@ namespace Brimeto.Solvarix.Application.Droid {
 			// aapt resource value: 0x7f08067d
 			public const int btn_dontSave_yn = 2131232381;
 
-			// aapt resource value: 0x7f08067e
-			public const int btn_ifeaturepnr = 2131232382;
+			// The iFeature strip's point-number button and its menu item, read under these names too.
+			public const int btn_ifeaturepnr = iFeatButPnr;
 
-			// aapt resource value: 0x7f08067f
-			public const int btn_ifeaturepnr_item = 2131232383;
+			public const int btn_ifeaturepnr_item = action_ifeaturepnr;
 
 			// aapt resource value: 0x7f080680
 			public const int btn_neg = 2131232384;
@@ -1485,8 +1484,7 @@ namespace Brimeto.Solvarix.Application.Droid {
 			// aapt resource value: 0x7f0807c6
 			public const int pnlEditGpsQuality = 2131232710;
 
-			// aapt resource value: 0x7f0807c7
-			public const int pnr_textview = 2131232711;
+			public const int pnr_textview = iFeatButPnr;
 
 			// aapt resource value: 0x7f0807c8
 			public const int pointnumber_edittext = 2131232712;

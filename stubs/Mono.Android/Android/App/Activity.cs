@@ -133,7 +133,25 @@ namespace Android.App
 		public virtual void FinishAndRemoveTask () => ActivityHost.Finish (this);
 		public virtual void Recreate () => ActivityHost.Recreate (this);
 		public virtual bool MoveTaskToBack (bool nonRoot) => true;
-		public virtual void InvalidateOptionsMenu () { }
+		// The action bar's options menu: made when the activity is first shown and made again (on the UI loop) when the
+		// app invalidates it; its action views are shown in the window's action bar.
+		bool optionsMenuMade, optionsMenuPending;
+		internal bool OptionsMenuMade => optionsMenuMade;
+		public virtual void InvalidateOptionsMenu ()
+		{
+			if (!optionsMenuMade || optionsMenuPending) return;
+			optionsMenuPending = true;
+			Looper.MainLooper.Enqueue (MakeOptionsMenu);
+		}
+
+		internal void MakeOptionsMenu ()
+		{
+			optionsMenuMade = true;
+			optionsMenuPending = false;
+			if (IsDestroyed) return;
+			var menu = new Menu (this);
+			Window.SetActionViews (OnCreateOptionsMenu (menu) && OnPrepareOptionsMenu (menu) ? menu : null);
+		}
 		public virtual void RegisterForContextMenu (View view) { }
 		public virtual void UnregisterForContextMenu (View view) { }
 		// Android shows a context menu as a dialog of its items, headed by its title; the item taken goes to OnContextItemSelected.

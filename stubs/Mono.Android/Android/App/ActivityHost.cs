@@ -88,6 +88,7 @@ namespace Android.App
 		static void Resume (Activity activity)
 		{
 			activity.PerformResume ();
+			if (!activity.OptionsMenuMade) activity.MakeOptionsMenu ();
 			foreach (var c in Callbacks.ToArray ()) c.OnActivityResumed (activity);
 			ActivityResumed?.Invoke (activity);
 		}

@@ -68,8 +68,23 @@ namespace Android.Views
 		public void SetContentView (View view)
 		{
 			decor.RemoveAllViews ();
+			if (actionBar != null)
+				decor.AddView (actionBar);
 			if (view != null)
 				decor.AddView (view);
+		}
+
+		// The action bar above the content holds the options menu's action views (each shown while its item is, see MenuItem).
+		global::Android.Widget.LinearLayout actionBar;
+
+		internal void SetActionViews (IMenu menu)
+		{
+			if (actionBar == null)
+				decor.AddView (actionBar = new global::Android.Widget.LinearLayout (context), 0);
+			actionBar.RemoveAllViews ();
+			for (int i = 0; menu != null && i < menu.Size (); i++)
+				if (menu.GetItem (i).ActionView is View v)
+					actionBar.AddView (v);
 		}
 
 		public View FindViewById (int id) => decor.FindViewById (id);
@@ -238,22 +253,25 @@ namespace Android.Views
 		public bool IsEnabled { get; private set; } = true;
 		public bool IsVisible { get; private set; } = true;
 		public bool IsCheckable { get; private set; }
-		public View ActionView { get; private set; }
+		View actionView;
+		public View ActionView { get => actionView; private set { actionView = value; ShowActionView (); } }
 		public ShowAsAction ShowAsAction { get; private set; }
+		// An action view is shown in the action bar while its item is visible and, for a collapsible one, expanded.
+		void ShowActionView () { if (actionView != null) actionView.Visibility = IsVisible && (IsActionViewExpanded || (ShowAsAction & ShowAsAction.CollapseActionView) == 0) ? ViewStates.Visible : ViewStates.Gone; }
 		public IMenuItem SetTitle (string title) { this.title = title; return this; }
 		public IMenuItem SetTitle (int title) { this.title = context?.GetString (title); return this; }
 		public IMenuItem SetChecked (bool @checked) { IsChecked = @checked; return this; }
 		public IMenuItem SetCheckable (bool checkable) { IsCheckable = checkable; return this; }
 		public IMenuItem SetEnabled (bool enabled) { IsEnabled = enabled; return this; }
-		public IMenuItem SetVisible (bool visible) { IsVisible = visible; return this; }
+		public IMenuItem SetVisible (bool visible) { IsVisible = visible; ShowActionView (); return this; }
 		public IMenuItem SetIcon (int iconRes) => this;
 		public IMenuItem SetIcon (global::Android.Graphics.Drawables.Drawable icon) => this;
-		public IMenuItem SetShowAsActionFlags (ShowAsAction actionEnum) { ShowAsAction = actionEnum; return this; }
+		public IMenuItem SetShowAsActionFlags (ShowAsAction actionEnum) { ShowAsAction = actionEnum; ShowActionView (); return this; }
 		public IMenuItem SetOnActionExpandListener (IMenuItemOnActionExpandListener listener) { expandListener = listener; return this; }
 		public IMenuItem SetActionView (View view) { ActionView = view; return this; }
 		public bool IsActionViewExpanded { get; private set; }
-		public bool ExpandActionView () { if (!(expandListener?.OnMenuItemActionExpand (this) ?? true)) return false; IsActionViewExpanded = true; return true; }
-		public bool CollapseActionView () { if (!(expandListener?.OnMenuItemActionCollapse (this) ?? true)) return false; IsActionViewExpanded = false; return true; }
+		public bool ExpandActionView () { if (!(expandListener?.OnMenuItemActionExpand (this) ?? true)) return false; IsActionViewExpanded = true; ShowActionView (); return true; }
+		public bool CollapseActionView () { if (!(expandListener?.OnMenuItemActionCollapse (this) ?? true)) return false; IsActionViewExpanded = false; ShowActionView (); return true; }
 		public override string ToString () => title;
 	}
 
@@ -279,6 +297,13 @@ namespace Android.Views
 					item.SetVisible (false);
 				if ((string) e.Attribute (global::Android.Content.Res.ResourceTable.Android + "checkable") == "true")
 					item.SetCheckable (true);
+				// app:showAsAction flags ("ifRoom|collapseActionView") and app:actionLayout, inflated as the item's action view.
+				var show = (string) e.Attribute (global::Android.Content.Res.ResourceTable.App + "showAsAction");
+				if (show != null)
+					item.SetShowAsActionFlags ((ShowAsAction) Enum.Parse (typeof (ShowAsAction), show.Replace ('|', ','), true));
+				var layout = global::Android.Content.Res.ResourceTable.IdOf ((string) e.Attribute (global::Android.Content.Res.ResourceTable.App + "actionLayout"));
+				if (layout != 0)
+					item.SetActionView (LayoutInflater.From (context).Inflate (layout, null));
 			}
 		}
 	}
