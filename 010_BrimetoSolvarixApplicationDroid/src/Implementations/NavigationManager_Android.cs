@@ -15,6 +15,8 @@ using Brimeto.Solvarix.Application.GUI.Droid.Controls.ColorPicker;
 using Brimeto.Solvarix.Application.ViewModels.GisManager.Input;
 using Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage;
 using Brimeto.Solvarix.Core.Cloud.Model;
+using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
+using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -347,10 +349,28 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     case DialogType.DeleteLicense:
                         ShowProgressDialog(activity.Resources.GetText(Resource.String.label_delete_legacy_license), progress, reuseDialog, disableBackButton);
                     break;
+                    case DialogType.LoggingOut:
+                        ShowProgressDialog(activity.Resources.GetText(Resource.String.SignOut), progress, reuseDialog, disableBackButton);
+                        break;
+                    case DialogType.RepairProjectAnimation:
+                        ShowProgressDialog(activity.Resources.GetText(Resource.String.projectRepairingTitle), progress, reuseDialog, disableBackButton);
+                        break;
+                    case DialogType.DownloadingTemplatesPending:
+                        ShowProgressDialog(activity.Resources.GetText(Resource.String.TC_DownloadingTemplates), progress, reuseDialog, disableBackButton);
+                        break;
+                    case DialogType.DownloadingUserCoordinatesPending:
+                        ShowProgressDialog(activity.Resources.GetText(Resource.String.TC_DownloadingUserCoordSystems), progress, reuseDialog, disableBackButton);
+                        break;
                     #endregion //Progress Dialogs
 
                     case DialogType.ProjectDelete:
                         ShowProjectDeleteDialog(activity, solvarixProjectModel, callback);
+                        break;
+                    case DialogType.ProjectUploadSelection:
+                        ShowProjectUploadSelectionDialog(activity.Resources.GetString(Resource.String.label_cloud_upload), callback);
+                        break;
+                    case DialogType.GnssPhotoRequiresUnitRunning:
+                        ShowAlert(activity.Resources.GetString(Resource.String.label_Gnssreceiver), activity.Resources.GetString(Resource.String.GnssPhotoRequiresUnitRunning));
                         break;
                 }
             });
@@ -381,6 +401,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 switch (dialogType)
                 {
                     case DialogType.ProjectDownload:
+                    case DialogType.ProjectUploadSelection:
                     case DialogType.TemplateSelection:
                     case DialogType.UserCrsSelection:
                     case DialogType.GisRelationshipTableSelection:
@@ -624,6 +645,15 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                         .Show())
                 .SetNegativeButton(Resource.String.string_cancel, (sender, args) => callback?.Invoke(DeleteProjectType.None))
                 .Show();
+        }
+
+        /// <summary>
+        /// Offers the cloud service's upload options; the one picked goes to the callback.
+        /// </summary>
+        private async void ShowProjectUploadSelectionDialog(string title, Action<object> callback)
+        {
+            var options = await DependencyManager.Get<IRepositoryManager>().GetUploadOptionModelList();
+            ShowSelectionDialog(DialogType.ProjectUploadSelection, options ?? new List<UploadOptionModel>(), o => callback?.Invoke(o), title);
         }
 
         private void ShowUserAdministrationDialog(FragmentActivity activity, Action<object> callback)

@@ -10,12 +10,12 @@ namespace Solvarix.Tests.App
     /// </summary>
     public class ProjectListScreenTests
     {
-        const string OpenList =
+        internal const string OpenList =
             "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
             "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
 
-        static string Files(string dir) => Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
+        internal static string Files(string dir) => Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
 
         [Fact]
         public void ProjectList_OpensAndListsTheProjectsOnTheDevice()
