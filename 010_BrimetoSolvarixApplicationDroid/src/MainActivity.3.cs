@@ -43,6 +43,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 MainNavMenuItem.Create(FragID.TerraFlex, Resources.GetString(Resource.String.TerraFlex), Resource.Drawable.ic_new_releases_black_24dp),
                 MainNavMenuItem.Create(FragID.tolerances, Resources.GetString(Resource.String.global_tolerances), Resource.Drawable.ic_aspect_ratio_black_24dp),
                 MainNavMenuItem.Create(FragID.gnss, Resources.GetString(Resource.String.GNSS), Resource.Drawable.ic_gps_fixed_black_24dp),
+                MainNavMenuItem.Create(FragID.application, Resources.GetString(Resource.String.application_specific), Resource.Drawable.ic_highlight_alt_black_24dp),
 
                 MainNavMenuSection.Create(Resources.GetString(Resource.String.gpsreceiver)),
                 MainNavMenuItem.Create(FragID.Receiver, Resources.GetString(Resource.String.connect), Resource.Drawable.icon_gpsconnect),
@@ -50,6 +51,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 MainNavMenuItem.Create(FragID.ReceiverConnectSettings, Resources.GetString(Resource.String.connectsettings), Resource.Drawable.icon_gpsconnect),
                 MainNavMenuItem.Create(FragID.GPSSource, Resources.GetString(Resource.String.gpssource), Resource.Drawable.icon_gpsconnect),
                 MainNavMenuItem.Create(FragID.CorrDisconnect , Resources.GetString(Resource.String.corrDisconnect), Resource.Drawable.icon_gpsconnect),
+                MainNavMenuItem.Create(FragID.inclinometer, Resources.GetString(Resource.String.Inclinometer), Resource.Drawable.icon_gpsconnect),
 
                 MainNavMenuDivider.Create(),
                 MainNavMenuItem.Create(FragID.help, Resources.GetString(Resource.String.help), Resource.Drawable.ic_help_outline_black_24dp),

@@ -89,6 +89,30 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
         }
 
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            rootView = inflater.Inflate(Resource.Layout.ApplicationFragmentLayout, container, false);
+            pointNumberCheckBox = rootView.FindViewById<CheckBox>(Resource.Id.PointNumberingCheck);
+            projectionReductionCheckBox = rootView.FindViewById<CheckBox>(Resource.Id.CheckProjectionReduction);
+            thresholdSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinner);
+            horizontalUnitSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinnerHorizontalUnits);
+            verticalUnitSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinnerVerticalUnits);
+            areaHeightSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinner_area_height);
+            areaHeightEditText = rootView.FindViewById<EditText>(Resource.Id.AvgAreaHeightValue);
+            // The spinner reports the stored type it is set to, then the user's choice.
+            areaHeightSpinner.ItemSelected += OnSpinnerItemSelected;
+            RefreshSettings();
+
+            // OK stores the page and returns to the map; the reset button only returns.
+            SolvarixButton okButton = rootView.FindViewById<SolvarixButton>(GUI.Droid.Resource.Id.OK);
+            okButton.ButtonFunction = M_buttonbarfunc.app_title;
+            okButton.Click += OnButtonClick;
+            SolvarixButton resetButton = rootView.FindViewById<SolvarixButton>(Resource.Id.DeleteCache);
+            resetButton.ButtonFunction = M_buttonbarfunc.reset_cache;
+            resetButton.Click += OnButtonClick;
+            return rootView;
+        }
+
         public override void ReferenceStrings()
         {
             try

@@ -7,10 +7,12 @@ namespace Brimeto.Solvarix.Storage.Core.Types
     public enum AreaHeightReductionType
     {
         None = 0,
-        Calculated = 1,
-        Corrected = 2,
+        // The settings page lists None, Corrected, Calculated as rows 0, 1, 2 and stores the row; the
+        // project file reader reads 1 and 2 under the other two names.
+        Corrected = 1,
+        Calculated = 2,
         FixedHeight = 3,
-        ReductionToMsl = 4,
-        ProjectToAverageHeight = 5,
+        ReductionToMsl = Corrected,
+        ProjectToAverageHeight = Calculated,
     }
 }
