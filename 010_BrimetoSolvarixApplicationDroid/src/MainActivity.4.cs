@@ -339,17 +339,19 @@ namespace Brimeto.Solvarix.Application.Droid
                     SolvarixPickerDialog pickerDialog;
                     // In base configuration the base picker is shown instead of the rover picker.
                     // Both rebuild the collect buttons when the antenna height changes, so the
-                    // displayed height stays current.
+                    // displayed height stays current, and the inclinometer page takes the new height.
                     if (_intaface.MBmodal is MBmodal_BaseConfiguration)
                     {
                         var gnssBaseDialog = new GnssBasePickerDialog();
                         gnssBaseDialog.AntennaHeightChanged += (_, __) => SetMainButtons(MainButtonMode.collect);
+                        gnssBaseDialog.AntennaHeightChanged += OnValueEntered2;
                         pickerDialog = gnssBaseDialog;
                     }
                     else
                     {
                         var gnssDialog = new GNSSPickerDialog();
                         gnssDialog.AntennaHeightChanged += (_, __) => SetMainButtons(MainButtonMode.collect);
+                        gnssDialog.AntennaHeightChanged += OnValueEntered;
                         pickerDialog = gnssDialog;
                     }
 

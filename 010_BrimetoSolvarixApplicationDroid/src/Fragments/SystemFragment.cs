@@ -8,6 +8,7 @@ using Android.Views;
 using Android.Widget;
 using Brimeto.Solvarix.Application.Droid.Adapter;
 using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
+using Brimeto.Solvarix.Application.ViewModels.SystemPage.Results;
 using Brimeto.Solvarix.Core.Base;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Model;
@@ -314,6 +315,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 						}
 						break;
 				}
+				// The page that opened this one learns it is left; nothing needs cleaning up.
+				Xamarin.Forms.MessagingCenter.Send(this, "SystemPageResult", new SystemPageResult());
 				Activity?.OnBackPressed();
 			}
 			catch (Exception ex)
@@ -730,6 +733,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				(bc ?? DependencyManager.Get<INotificationManager>()).SendSolvarixNotification($"Cleaning cache up did not succeed.", ToastType.Error);
 				return;
 			}
+
+			// The page that opened this one signs out and starts again on the chosen environment.
+			Xamarin.Forms.MessagingCenter.Send(this, "SystemPageResult", new SystemPageResult { RequiresCleanup = true, BrimetoEndpointType = da });
 
 			// The fragment may already be detached when the cleanup finishes, in which case there
 			// is no activity to navigate back from.
