@@ -99,8 +99,10 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             verticalUnitSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinnerVerticalUnits);
             areaHeightSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinner_area_height);
             areaHeightEditText = rootView.FindViewById<EditText>(Resource.Id.AvgAreaHeightValue);
-            // The spinner reports the stored type it is set to, then the user's choice.
+            // The spinners report the stored values they are set to, then the user's choice; a
+            // threshold row stands for the index GetThresholdPosition maps to it.
             areaHeightSpinner.ItemSelected += OnSpinnerItemSelected;
+            thresholdSpinner.ItemSelected += (sender, e) => thresholdIndex = new[] { 14, 13, 12, 10, 11, 0, 1, 2, 3, 4 }[e.Position];
             RefreshSettings();
 
             // OK stores the page and returns to the map; the reset button only returns.

@@ -44,18 +44,20 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
-        public void ApplicationPage_OpensFromTheMapDrawer_AndStoresTheAreaHeightReduction()
+        public void ApplicationPage_OpensFromTheMapDrawer_AndStoresItsSettings()
         {
             // Map drawer rows: project name, section, Settings, TerraFlex, Tolerances, GNSS, Application specific.
             string dir = null;
             var output = HostRun.Run(MainMapScreenTests.OpenProject +
-                "item recyclerview_navigationdrawer 6\nwait 1000\nitem spinner_area_height 2\nclick OK\nwait 1000\n",
+                "item recyclerview_navigationdrawer 6\nwait 1000\nitem spinner_area_height 2\nitem spinner 5\nclick OK\nwait 1000\n",
                 prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
             Assert.Contains("Spinner #spinner_area_height", output.Substring(output.LastIndexOf("> item recyclerview_navigationdrawer")));
             // OK stores the page and returns to the map.
             Assert.Contains("MapView (surface", HostRun.LastScreen(output, "MainActivity"));
             Assert.Contains("AreaHeightReductionType=2", Config(dir));
+            // The 10 m stakeout threshold row is stored by its index.
+            Assert.Contains("SO_threshold=0", Config(dir));
         }
 
         [Fact]
