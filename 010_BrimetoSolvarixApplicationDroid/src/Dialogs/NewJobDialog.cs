@@ -606,6 +606,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // go ahead to navigate to project dashboard
             navigationManager.ShowPage(PageType.ProjectMap, viewmodel, null, -1, null);
 
+            // The creation's progress dialog goes with the page, as the wizard's does.
+            navigationManager.HideCurrentDialog();
+
             Dismiss();
         }
 
