@@ -89,6 +89,32 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
         }
 
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            rootView = inflater.Inflate(Resource.Layout.ApplicationFragmentLayout, container, false);
+            pointNumberCheckBox = rootView.FindViewById<CheckBox>(Resource.Id.PointNumberingCheck);
+            projectionReductionCheckBox = rootView.FindViewById<CheckBox>(Resource.Id.CheckProjectionReduction);
+            thresholdSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinner);
+            horizontalUnitSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinnerHorizontalUnits);
+            verticalUnitSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinnerVerticalUnits);
+            areaHeightSpinner = rootView.FindViewById<Spinner>(Resource.Id.spinner_area_height);
+            areaHeightEditText = rootView.FindViewById<EditText>(Resource.Id.AvgAreaHeightValue);
+            // The spinners report the stored values they are set to, then the user's choice; a
+            // threshold row stands for the index GetThresholdPosition maps to it.
+            areaHeightSpinner.ItemSelected += OnSpinnerItemSelected;
+            thresholdSpinner.ItemSelected += (sender, e) => thresholdIndex = new[] { 14, 13, 12, 10, 11, 0, 1, 2, 3, 4 }[e.Position];
+            RefreshSettings();
+
+            // OK stores the page and returns to the map; the reset button only returns.
+            SolvarixButton okButton = rootView.FindViewById<SolvarixButton>(GUI.Droid.Resource.Id.OK);
+            okButton.ButtonFunction = M_buttonbarfunc.app_title;
+            okButton.Click += OnButtonClick;
+            SolvarixButton resetButton = rootView.FindViewById<SolvarixButton>(Resource.Id.DeleteCache);
+            resetButton.ButtonFunction = M_buttonbarfunc.reset_cache;
+            resetButton.Click += OnButtonClick;
+            return rootView;
+        }
+
         public override void ReferenceStrings()
         {
             try
