@@ -126,8 +126,9 @@ namespace Brimeto.Solvarix.Application.Droid
                 populateHomeList();
                 populateHome123List();
                 populateCollectList();
-                // Control, GNSS/TS stakeout and graphic-select bars have no list of their own: SetMainButtons
-                // shows the home list for control, stakeoutGPS and stakeoutTS, and workflows send theirs as modal.
+                // Control, TS stakeout and graphic-select bars have no list of their own: SetMainButtons
+                // shows the home list for control and stakeoutTS, and workflows send theirs as modal.
+                populateStakeGNSSList();
                 populateConstrStartList();
             }
             public void ReactMainHome(object sender, M_buttonbarfunc funct)

@@ -424,6 +424,16 @@ namespace Brimeto.Solvarix.Application.Droid
                             }
                         }
                         break;
+                    case ChoiceAlertID.STAKEOUT_INCOMPLETE:
+                        {
+                            // The engine's discard question (yes, no, exit): yes drops the point
+                            // being staked and starts over, exit ends the stakeout, no carries on.
+                            if (buttonID == 0)
+                                _activity.RestartStakeOutFunctionality();
+                            else if (buttonID == 2)
+                                _activity.ExitStakeoutFunctionality();
+                        }
+                        break;
                     case ChoiceAlertID.MoveGFXNode:
                         {
                             if (buttonID == 0)

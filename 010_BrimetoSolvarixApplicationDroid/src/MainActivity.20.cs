@@ -54,6 +54,7 @@ namespace Brimeto.Solvarix.Application.Droid
         public List<MainButtonContent> MainHome123 = new List<MainButtonContent>();
         public List<MainButtonContent> MainConstrStart = new List<MainButtonContent>();
         public List<MainButtonContent> MainCollect = new List<MainButtonContent>();
+        public List<MainButtonContent> MainStakeGNSS = new List<MainButtonContent>();
 
         /// <summary>The buttons a workflow (MBmodal_*) asks for through MainModalStateEvent.</summary>
         public List<MainButtonContent> MainModal = new List<MainButtonContent>();
@@ -93,6 +94,11 @@ namespace Brimeto.Solvarix.Application.Droid
                 case MainButtonMode.modal_selectlines:
                 case MainButtonMode.modal_baseConfiguration:
                     SetMainModalMode();
+                    break;
+                case MainButtonMode.stakeoutGPS:
+                    CreateMainList(MainStakeGNSS);
+                    MainScrollPos = 0;
+                    SetMainButtonImages();
                     break;
                 default:
                     CreateMainList(MainHome);
@@ -343,6 +349,13 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
+                // A workflow's end (MBmodal_Parent.CloseModal) sends no buttons, only the mode it
+                // was entered from: that mode's bar comes back.
+                if (e.buts.Count == 0)
+                {
+                    SetMainButtons(e.restoremode);
+                    return;
+                }
                 MainModal.Clear();
                 for (int i = 0; i < e.buts.Count; i++)
                 {

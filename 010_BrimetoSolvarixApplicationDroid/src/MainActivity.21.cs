@@ -310,6 +310,19 @@ namespace Brimeto.Solvarix.Application.Droid
             }
 
             /// <summary>
+            /// The GNSS stakeout bar: the receiver's button (StartStakeout refreshes its satellite
+            /// count) and the stakeout top-bar functions respond_menu_stakeout opens.
+            /// </summary>
+            private void populateStakeGNSSList()
+            {
+                M_buttonbarfunc[] bfunc = { M_buttonbarfunc.GNSS, M_buttonbarfunc.stakepoint, M_buttonbarfunc.navigate, M_buttonbarfunc.locatepoint, M_buttonbarfunc.navigateline, M_buttonbarfunc.stakeout };
+                for (int i = 0; i < bfunc.Length; i++)
+                {
+                    _activity.MainStakeGNSS.Add(new MainButtonContent(bfunc[i], false));
+                }
+            }
+
+            /// <summary>
             /// Shows the receiver's battery levels in the battery notification; without a running
             /// receiver the notification is taken away.
             /// </summary>

@@ -32,6 +32,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             Intface.Stakeout.Prepare();
             ResetLastMaxCircleRadius();
             Intface.SendFocusGraphic(true);
+            // The point is picked on the map; the stakeout starts on it (Stakeout.OnRequestCoords).
+            Intface.Stakeout.GetNode1();
         }
 
         /// <summary>
@@ -121,6 +123,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         protected override void CancelProcesses()
         {
+            Intface.Stakeout.ClearSnapNavigationhandler();
             Intface.Stakeout.StopAndCleanup(0);
             Store.killfocus();
             Intface.SendFocusGraphic(false);
