@@ -34,6 +34,18 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         protected SolvarixButton SolvarixButton8;
 
         /// <summary>
+        /// The picker's nine choice buttons (dialog_solvarix_picker) with the fields above joined to
+        /// them; subclasses label them and call ButtonEvents.
+        /// </summary>
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            var view = inflater.Inflate(Resource.Layout.dialog_solvarix_picker, container, false);
+            Cheeseknife.Inject(this, view);
+            return view;
+        }
+
+        /// <summary>
         /// Shared handler for every choice button; the sender identifies which one was pressed.
         /// </summary>
         protected abstract void Button_Click(object sender, EventArgs e);
