@@ -168,6 +168,8 @@ namespace Brimeto.Solvarix.Application.Droid
         #region Dialog events
         /// <summary>
         /// A plain message from the engine (messx_SimpleWarning): title, text and an OK button.
+        /// Ids 2000 and 2001 are the calibration's backsight confirm and GNSS observation dialogs
+        /// (SendShowBacksideConfirmDialog, SendShowGNSSObservationDialog).
         /// </summary>
         private void ShowMessageBoxHandler(object sender, MessageBoxEventArgs e)
         {
@@ -175,6 +177,16 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 try
                 {
+                    if (e.Id == 2000)
+                    {
+                        new BacksideConfirmDialog(e.bool1, e.bool2, (OperationMode)e.intVal1, e.intVal2, e.ReturnCallback).Show(SupportFragmentManager.BeginTransaction(), "BacksideConfirmDialog");
+                        return;
+                    }
+                    if (e.Id == 2001)
+                    {
+                        new GNSSObservationDialog(e.data as List<GNSS_obblock>, e.ReturnCallback).Show(SupportFragmentManager.BeginTransaction(), "GNSSObservationDialog");
+                        return;
+                    }
                     var alert = new AlertDialog.Builder(this)
                         .SetTitle(e.Title)
                         .SetMessage(e.Message)
@@ -482,9 +494,16 @@ namespace Brimeto.Solvarix.Application.Droid
         }
 
         /// <summary>
+        /// The GIS table a feature's size question (Escode_SetGISnameForDialog) names for the next
+        /// Escode_CreateAsk* signal.
+        /// </summary>
+        private string _escodeDialogGISname;
+
+        /// <summary>
         /// The engine's signals that carry data: the edit steps (move node, split line, replace
-        /// section) go on in the edit worker; the map's tap during a move or split ends it; the
-        /// rest are noted.
+        /// section) go on in the edit worker; the map's tap during a move or split ends it; a
+        /// circle or rectangle feature without its size asks it through the feature worker's
+        /// keypad; the rest are noted.
         /// </summary>
         private void GeneralSignalPlusEventHandler(object sender, GeneralSignalPlusEventArgs e)
         {
@@ -515,6 +534,17 @@ namespace Brimeto.Solvarix.Application.Droid
                         break;
                     case GeneralSignalPlus.ReplaceSectionNoSplit:
                         _intaface.EditFunctionWorker.ReplaceSelectGraphic(e.data as ReplaceSectionType, e.Signal);
+                        break;
+                    case GeneralSignalPlus.Escode_SetGISnameForDialog:
+                        _escodeDialogGISname = e.data as string;
+                        break;
+                    case GeneralSignalPlus.Escode_CreateAskCircle1:
+                        _intaface.EscodeWorker.ESCODE_ProcessCircle1(e.data, _escodeDialogGISname);
+                        _escodeDialogGISname = null;
+                        break;
+                    case GeneralSignalPlus.Escode_CreateAskRect2:
+                        _intaface.EscodeWorker.ESCODE_ProcessRect2(e.data, _escodeDialogGISname);
+                        _escodeDialogGISname = null;
                         break;
                     default:
                         _diagnostics.CommonDiagnostics(diagTag, "GeneralSignalPlus: " + e.Signal.ToString(), DiagnosticsLevel.Information);

@@ -898,6 +898,16 @@ namespace Brimeto.Solvarix.CoordinateSystem
         /// </summary>
         public static bool Adjustment2D(ref gpscalibrec gcal, bool calcht, bool wted, bool fixScale, double scale, bool LCL, IProjection ourpreset)
         {
+            return Adjustment2D(ref gcal, calcht, fixScale, scale, LCL, ourpreset, false);
+        }
+
+        /// <summary>
+        /// aboutCentroid fits with Helmert4Parameter whatever the count, which gives the
+        /// centroid-anchored parameters (pars[0..1] the plane centroid, centroid the local one) that
+        /// the LCL and second affine types apply; the one- and two-point fits give a plain shift.
+        /// </summary>
+        private static bool Adjustment2D(ref gpscalibrec gcal, bool calcht, bool fixScale, double scale, bool LCL, IProjection ourpreset, bool aboutCentroid)
+        {
             if (gcal == null)
             {
                 return false;
@@ -928,7 +938,11 @@ namespace Brimeto.Solvarix.CoordinateSystem
             }
 
             bool valid;
-            if (count == 1)
+            if (aboutCentroid)
+            {
+                valid = Helmert4Parameter(ref gcal, fixScale, scale);
+            }
+            else if (count == 1)
             {
                 valid = Adjustment2D1pt(ref gcal);
             }
@@ -956,7 +970,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
         /// </summary>
         public static bool AdjustmentLocal2D(ref gpscalibrec gcal, bool calcht, bool wted, bool fixScale, double scale, bool LCL, IProjection ourpreset)
         {
-            return Adjustment2D(ref gcal, calcht, wted, fixScale, scale, LCL, ourpreset);
+            return Adjustment2D(ref gcal, calcht, fixScale, scale, LCL, ourpreset, true);
         }
 
         /// <summary>

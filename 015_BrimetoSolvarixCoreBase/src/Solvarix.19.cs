@@ -141,7 +141,7 @@ namespace Brimeto.Solvarix.Core.Base
               {
                 try
                 {
-                  if (MBmodal.Toolboxtype == toolboxtypes.TBT_GNSSCALIBRATION)
+                  if (MBmodal.Toolboxtype == toolboxtypes.GNSScalibration)
                   {
                     MBmodal_GNSScalibration mBmodal_GNSScalibration = MBmodal as MBmodal_GNSScalibration;
                     if ((mBmodal_GNSScalibration == null ? true : false) == false)

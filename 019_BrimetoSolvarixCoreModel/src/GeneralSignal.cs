@@ -219,7 +219,6 @@ namespace Brimeto.Solvarix.Core.Model
         NodeSearchModeOff = 202,
         POINT_COLLECTED = 203,
         RefreshAuxiliaryViews = 204,
-        SnapPointSnapOccurred = 205,
         StakeoutActionObserved = 206,
         Startmode = 207,
         navigateLineCorridorNeedRecalculation = 208,

@@ -293,10 +293,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		DV_1D = 1,
 		DV_2D = 2,
 		DV_3D = 3,
-		// Read by the engine (015) under these names, which stood under no name here.
-		Dim1 = 4,
-		Dim2 = 5,
-		Dim3 = 6,
     }
 
 	/// <summary>
@@ -693,8 +689,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		No,
 		// Read by the engine (015) under these names, which stood under no name here.
 		Accepted = 8,
-		// The backsight-confirm dialog's answers (010), which stood under no name here.
-		Changed = 9,
+		// The backsight-confirm dialog's save answer (010), which stood under no name here.
 		Saved = 10,
     }
 

@@ -1173,7 +1173,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         EnterData = 83,
         GraphicSelect = 84,
         LINE_EXTEND = 85,
-        TBT_GNSSCALIBRATION = 86,
         chainoffset = 87,
         intersection = 88,
         movenode = 89,

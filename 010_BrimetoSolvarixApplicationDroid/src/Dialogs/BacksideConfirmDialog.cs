@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
         /// <summary>
         /// nodeIndex is the store index of the station whose name and coordinates are shown.
-        /// returnCallback receives Changed with the chosen DimValue, or Saved with None.
+        /// returnCallback receives OK with the chosen DimValue, or Saved with DV_DISABLED.
         /// </summary>
         public BacksideConfirmDialog(bool isStandPoint, bool isKnownStation, OperationMode mode, int nodeIndex, Action<DialogResult, object> returnCallback)
         {
@@ -216,7 +216,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                 break;
                         }
 
-                        callback(DialogResult.Changed, dimValue);
+                        callback(DialogResult.OK, dimValue);
                     }
                     // Cleared after the first press so that a repeated click before dismissal
                     // cannot report a second result to the caller.

@@ -285,7 +285,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // A completely defined calibration is treated like a fixed-scale Helmert, and its
             // stored scale is taken from pars[3]. Any other type resets to a free scale of 1.
             if (_calibration.gcal.ctype == CalibrationType.completelyDefined
-                || _calibration.gcal.ctype == CalibrationType.helmertFixedScale)
+                || _calibration.gcal.ctype == CalibrationType.CalibAffineHt2)
             {
                 _fixedScale = true;
                 _calibrateScale = _calibration.gcal.pars[3];
@@ -525,7 +525,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             switch (e.Signal)
             {
-                case GeneralSignal.SnapPointSnapOccurred:
+                case GeneralSignal.NODE_STORED:
                     {
                         if (!_targetSelected)
                             return;
@@ -1732,8 +1732,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
                 case CalibrationType.horizontal:
                 case CalibrationType.horizontalVertical:
-                case CalibrationType.helmert:
-                case CalibrationType.helmertFixedScale:
+                case CalibrationType.CalibAffine2:
+                case CalibrationType.CalibAffineHt2:
                 case CalibrationType.completelyDefined:
                     break;
 
@@ -1816,7 +1816,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         /// </summary>
         private void UpdateReferencePoint(int index, coord c)
         {
-            UpdateReferenceBacksightPoint(index, c, DimValue.Dim3);
+            UpdateReferenceBacksightPoint(index, c, DimValue.DV_3D);
         }
 
         /// <summary>
@@ -1834,15 +1834,15 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             switch (dim)
             {
-                case DimValue.Dim1:
+                case DimValue.DV_1D:
                     _newObservation.idtype = 1;
                     break;
 
-                case DimValue.Dim2:
+                case DimValue.DV_2D:
                     _newObservation.idtype = 2;
                     break;
 
-                case DimValue.Dim3:
+                case DimValue.DV_3D:
                     _newObservation.idtype = 3;
                     break;
 
@@ -1956,11 +1956,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             if (_fixedScale)
             {
-                _calibration.gcal.ctype = CalibrationType.helmertFixedScale;
+                _calibration.gcal.ctype = CalibrationType.CalibAffineHt2;
             }
             else
             {
-                _calibration.gcal.ctype = CalibrationType.helmert;
+                _calibration.gcal.ctype = CalibrationType.CalibAffine2;
             }
 
             _calibration.gcal.calcht = true;

@@ -7,7 +7,11 @@ namespace Brimeto.Solvarix.Storage.Core.Model.Calibration
     /// </summary>
     public class GnssCalibrationModel
     {
-        public int GnssCalibrationSession { get; set; }
+        /// <summary>
+        /// -1 (as the GNSS settings' own default) while the project has no calibration session; a
+        /// new project's empty model is written with it.
+        /// </summary>
+        public int GnssCalibrationSession { get; set; } = -1;
 
         public List<GnssCalibrationRecordModel> GnssCalibrationRecordModels { get; set; }
     }

@@ -35,7 +35,9 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         FeatureNode = 19,
         SegmentedFeatureNode = 20,
         ptCPSLAB = 22,
-        point = 24,
+        // The plain point of the free node list (the store reads and replaces free nodes under it
+        // and compares a node's coordinate type with it).
+        point = FreeNode,
         Extend_Hz = 25,
         GNSS_Measured_Point = 26,
         Construction_Point = 27,
