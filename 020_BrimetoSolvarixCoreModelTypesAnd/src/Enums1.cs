@@ -27,12 +27,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Edit,
 		Disable,
 		Cancel,
-		// Read by the app (010) under these names, which stood under no name here.
-		EnterCoordinates = 8,
-		ReuseCalReference = 9,
-		CalibrateAgain = 10,
-		UseCalFile = 11,
-		UseFlatEarthRef = 12,
+		// The app (010) reads the engine's calibration choices under these names: a new
+		// calibration (Start, New), edit the current one, load a file, disable the calibration.
+		EnterCoordinates = Start,
+		ReuseCalReference = New,
+		CalibrateAgain = Disable,
+		UseCalFile = Load,
+		UseFlatEarthRef = Edit,
 	}
 
 	public enum DriverErrorCodes
@@ -145,10 +146,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		CloseStakeOutFunctionality = 168,
 		CoordSYS_SaveInitSol = 169,
 		ReplaceGFX = 170,
-		ChooseCalibration = 171,
+		// The engine's calibration choice and file list (Integratedgpscalibration) as the app's
+		// choice and spinner handlers read them.
+		ChooseCalibration = Integratedgpscalibration,
 		StakeOutSurvey = 172,
 		MoveGFXNode = CHOURGENTSIMPLEMOVENODE,
-		LoadCalibrationFileToUse = 174,
+		LoadCalibrationFileToUse = Integratedgpscalibration,
 		iFeatureIncompleteChoice = 175,
     }
 

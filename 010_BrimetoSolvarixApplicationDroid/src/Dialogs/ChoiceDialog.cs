@@ -489,6 +489,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					_action2?.Invoke(buttonIndex, _choiceAlertId, GetButtonText(sender), _data);
 					break;
 
+				case ChoiceAlertID.ChooseCalibration:
+					// The engine's calibration choice (respond_menu_gpscalib) labels its buttons
+					// with the CalibrationValues' texts; the pressed one goes back as its value.
+					_action?.Invoke(buttonIndex, _choiceAlertId, CalibrationChoice(GetButtonText(sender)));
+					break;
+
 				default:
 					// The default branch ignores the sender and passes back the caller's data
 					// unchanged, so the caller tells buttons apart by index alone.
@@ -521,6 +527,22 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         /// Returns an empty string for a null or non-SolvarixButton sender, so the cancel path
         /// reports no text.
         /// </summary>
+        /// <summary>
+        /// The calibration choice a button text names (_gl_Start, _gl_New, _gl_Load, _gl_Edit,
+        /// _gl_Disable); any other text, or none, is Cancel.
+        /// </summary>
+        private static CalibrationValues CalibrationChoice(string buttonText)
+        {
+            var translations = DependencyManager.Get<Brimeto.Solvarix.Core.Utils.Interfaces.ITranslationManager>();
+            foreach (var value in new[] { CalibrationValues.Start, CalibrationValues.New, CalibrationValues.Load, CalibrationValues.Edit, CalibrationValues.Disable })
+            {
+                if (translations.GetTranslationFromId("_gl_" + value) == buttonText)
+                    return value;
+            }
+
+            return CalibrationValues.Cancel;
+        }
+
         private string GetButtonText(object sender)
         {
             var asSender = sender as SolvarixButton;

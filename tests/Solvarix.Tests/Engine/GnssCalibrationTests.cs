@@ -146,6 +146,11 @@ namespace Solvarix.Tests.Engine
             var coords = new List<coord> { _s.Store.coordAtIndex(known) };
             var indices = new List<int> { known };
             _s.SendCoordinates(ref coords, ref indices, messageid.SendBackSightCoords);
+            Measure(unit, at);
+        }
+
+        private void Measure(GPS_Dev_MobileDevice unit, (double lat, double lon, double alt) at)
+        {
             Fix(unit, at.lat, at.lon, at.alt);
             _s.GNSS_Respond_AcceptClick();
         }
@@ -203,6 +208,28 @@ namespace Solvarix.Tests.Engine
             Assert.Equal("_GNSS_CalReport", report[0]);
             // The point rows follow the points heading and the column line.
             Assert.Equal(3, report.Length - Array.IndexOf(report, "_aa_CalibP") - 2);
+        }
+
+        [Fact]
+        public async Task SiteCalibration_K3_ATapOnNoPoint_GivesNoTargetAndTheMeasurementNoObservation()
+        {
+            await CreateAndOpen();
+            var unit = ChooseAndroidReceiver();
+            string strip = null;
+            _s.TopMessageEvent += (o, e) => strip = e.a_string;
+            _s.respond_menu_gpscalib();
+
+            // The search found no point under the tap.
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.nextstep);
+            var coords = new List<coord>();
+            var indices = new List<int>();
+            _s.SendCoordinates(ref coords, ref indices, messageid.SendBackSightCoords);
+            Measure(unit, (50.1, 8.7, 120.0));
+
+            Assert.Equal("_messx47", strip);
+            // The point is stored as a survey point, but the calibration takes no observation.
+            Assert.Equal(1, _s.Store.NODE_FreenodeCount);
+            Assert.Empty(_s.Store.GetCurrentGPScalibration().obs);
         }
     }
 }
