@@ -50,8 +50,8 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
 
 
         /// <summary>
-        /// True when opened with the StartProjectActivity extra. Leaving the tour then just closes
-        /// it instead of opening project selection.
+        /// True when opened without the StartProjectActivity extra (from the project list's menu).
+        /// Leaving the tour then just closes it instead of opening project selection.
         /// </summary>
         private bool startedFromProfileActivity;
 
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
 
                 var extras = Intent.Extras;
 
-                startedFromProfileActivity = extras.GetBoolean("StartProjectActivity");
+                startedFromProfileActivity = !extras.GetBoolean("StartProjectActivity");
             }
             catch (Exception ex)
             {

@@ -52,6 +52,14 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             return new EntryScreenImageTextFragment{EntryPageImageTextViewModel = entryPageImageTextViewModel};
         }
 
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            View view = inflater.Inflate(Resource.Layout.fragment_entry_screen, container, false);
+            Cheeseknife.Inject(this, view);
+            LoadScalledImageInUi();
+            return view;
+        }
+
         /// <summary>
         /// Any failure while sizing or decoding is shown to the user as an error toast and logged,
         /// so the fragment stays on screen without a picture.
