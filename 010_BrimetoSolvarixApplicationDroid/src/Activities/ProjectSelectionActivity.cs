@@ -544,7 +544,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     string pdtFile = null;
                     // pdtFile is passed by ref and filled in by the test; only a RepairNeeded
                     // result queues a dialog, every other result skips the project.
-                    if (_intaface.SolvarixAdministration.TestIfRepairNeeded(f.ProjectName, ref pdtFile, false) != RepairTestResult.RepairNeeded)
+                    if (_intaface.SolvarixAdministration.TestIfRepairNeeded(f.ProjectName, ref pdtFile, false) != RepairTestResult.Repair)
                     {
                         continue;
                     }

@@ -8,8 +8,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         DoNotRepair,
         RepairNotAvailable,
         RepairUIcancel,
-        Repair,
-        // Read by the app (010) under these names, which stood under no name here.
-        RepairNeeded = 5,
+        Repair
     }
 }
