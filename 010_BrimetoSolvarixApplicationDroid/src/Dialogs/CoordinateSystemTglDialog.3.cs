@@ -406,7 +406,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
             if ((geoid != null) && !string.IsNullOrWhiteSpace(geoid.Name)) {
 
-                int index = _geoids.FindIndex(item => item.Name.Equals(geoid.Name));
+                int index = _geoids.FindIndex(item => geoid.Name.Equals(item.Name));
 
                 if ((index > -1) && (index < ((AdapterView)_geoidSpinner).Count)) {
 
