@@ -92,6 +92,22 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             if (!NavigationDrawerItemAllowed(id))
                 return;
+            // Entries that open no page: the receiver's choice, stopping it, the help link-out.
+            switch (id)
+            {
+                case FragID.Receiver:
+                    new Brimeto.Solvarix.Application.Droid.Helper.GNSSPropertiesHelper(SupportFragmentManager, this).GNSSReceiverClicked();
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                case FragID.ReceiverDisconnect:
+                    _intaface.TurnOffGNSS();
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                case FragID.help:
+                    _navigationManager.ShowPage(Brimeto.Solvarix.TypesAndEnums.PageType.openWebPage);
+                    _drawerLayout?.CloseDrawers();
+                    return;
+            }
             string tag = GetTagFromId(id);
             if (tag == null)
                 return;

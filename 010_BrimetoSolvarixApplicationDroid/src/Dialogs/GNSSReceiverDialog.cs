@@ -240,8 +240,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         }
 
         /// <summary>
-        /// Parameterless constructor, used when the platform recreates the fragment. It builds no
-        /// view, so rootView stays null until something else sets it up.
+        /// Parameterless constructor, for the dialog shown on its own (and when the platform
+        /// recreates the fragment); its view is made in OnCreateView.
         /// </summary>
         public GNSSReceiverDialog()
         {
@@ -394,6 +394,17 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void OnVirtualPoleCheckedChange(object sender, CompoundButton.CheckedChangeEventArgs args)
         {
             UseVirtualPole = args.IsChecked;
+        }
+
+        /// <summary>
+        /// The dialog inflates the receiver page itself and sets it up as the wizard sets up its page.
+        /// </summary>
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            hostActivity = Activity;
+            rootView = inflater.Inflate(Resource.Layout.DialogGpsReceiver, container, false);
+            return InitializeView();
         }
 
         /// <summary>
