@@ -22,10 +22,12 @@
 //   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
 //   back                                 the Back key (to the dialog shown, else to the top activity)
 //   wait <ms>                            lets the app run for <ms> milliseconds
+//   wait <view>                          lets the app run until the view is shown
 //   start <activity> [--ei|--ez|--es <key> <value>]...
 //                                        starts an activity of the app by its class name, as `adb shell am start` would,
 //                                        with the extras given (a try that begins behind the licence check)
-// After each event the host lets the UI loop run for half a second and prints the screen when it changed.
+// After each event the host lets the UI loop run for half a second and prints the screen when it changed. An event
+// whose view, dialog or map is not shown yet waits for it, as a user would, up to half a minute.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -96,12 +98,19 @@ namespace AndroidHost
 					if (line.Length == 0 || line.StartsWith ("#", StringComparison.Ordinal))
 						continue;
 					Console.WriteLine ("> " + line);
-					try {
-						Deliver (line);
-					} catch (Exception e) {
-						while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-						Console.WriteLine ("! " + e.Message);
-						failures++;
+					for (var patience = DateTime.UtcNow.AddSeconds (30);;) {
+						try {
+							Deliver (line);
+						} catch (Exception e) {
+							while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+							if (e is NotShownException && DateTime.UtcNow < patience) {
+								Settle (250, false);
+								continue;
+							}
+							Console.WriteLine ("! " + e.Message);
+							failures++;
+						}
+						break;
 					}
 					Settle (500);
 				}
@@ -143,13 +152,20 @@ namespace AndroidHost
 		}
 
 		// Lets the UI loop run, then shows what is on the screen.
-		static void Settle (int ms)
+		static void Settle (int ms, bool show = true)
 		{
 			for (var end = DateTime.UtcNow.AddMilliseconds (ms); DateTime.UtcNow < end;) {
 				Thread.Sleep (50);
 				Looper.MainLooper.RunAndWait (() => { });
 			}
-			Looper.MainLooper.RunAndWait (ShowScreen);
+			if (show)
+				Looper.MainLooper.RunAndWait (ShowScreen);
+		}
+
+		// What an event is to touch is not on the screen (yet).
+		sealed class NotShownException : InvalidOperationException
+		{
+			public NotShownException (string message) : base (message) { }
 		}
 
 		static void Deliver (string line)
@@ -182,7 +198,7 @@ namespace AndroidHost
 				break;
 			case "item":
 				if (w.Length == 2) {
-					Ui (() => (TopDialog () as AlertDialog ?? throw new InvalidOperationException ("no dialog with items")).PerformItemClick (int.Parse (Arg (1))));
+					Ui (() => (TopDialog () as AlertDialog ?? throw new NotShownException ("no dialog with items")).PerformItemClick (int.Parse (Arg (1))));
 					break;
 				}
 				Ui (() => {
@@ -199,7 +215,7 @@ namespace AndroidHost
 				break;
 			case "button":
 				var which = Arg (1).ToLowerInvariant () switch { "positive" => DialogInterface.ButtonPositive, "negative" => DialogInterface.ButtonNegative, "neutral" => DialogInterface.ButtonNeutral, _ => throw new ArgumentException ("button positive|negative|neutral") };
-				Ui (() => (TopDialog () as AlertDialog ?? throw new InvalidOperationException ("no dialog shown")).GetButton (which).PerformClick ());
+				Ui (() => (TopDialog () as AlertDialog ?? throw new NotShownException ("no dialog shown")).GetButton (which).PerformClick ());
 				break;
 			case "menu":
 				Ui (() => {
@@ -216,7 +232,7 @@ namespace AndroidHost
 				SurfaceView map = null;
 				var down = System.Environment.TickCount64;
 				Ui (() => {
-					map = surfaces.FirstOrDefault (s => s.IsShown) ?? throw new InvalidOperationException ("no map shown");
+					map = surfaces.FirstOrDefault (s => s.IsShown) ?? throw new NotShownException ("no map shown");
 					map.DispatchTouchEvent (MotionEvent.Obtain (down, down, MotionEventActions.Down, x, y, 0));
 				});
 				Thread.Sleep (w.Length > 3 ? int.Parse (Arg (3)) : 60);
@@ -231,7 +247,10 @@ namespace AndroidHost
 				else ActivityHost.PressBack ();
 				break;
 			case "wait":
-				Settle (int.Parse (Arg (1)));
+				if (int.TryParse (Arg (1), out var ms))
+					Settle (ms);
+				else
+					Ui (() => FindView (Arg (1)));
 				break;
 			case "start":
 				var activityType = appTypes.FirstOrDefault (t => typeof (Activity).IsAssignableFrom (t) && (t.Name == Arg (1) || t.FullName == Arg (1)))
@@ -274,7 +293,7 @@ namespace AndroidHost
 				if (v != null)
 					return v;
 			}
-			throw new InvalidOperationException ("no view " + name + " shown");
+			throw new NotShownException ("no view " + name + " shown");
 		}
 
 		// The first view with the id among those shown (a hidden one of the same id, e.g. in a list's unused row, is passed over).
