@@ -184,9 +184,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 Intface.Messx_Simple(ex.Message, _translationManager.GetTranslationFromId("ApplicationName"));
             }
 
-            // When the main buttons are not restored, the descriptions bar is sent with the entry
-            // mode saved at construction.
-            if (!restoreMain)
+            // When the main buttons are restored, the bar is sent back to the entry mode saved at
+            // construction (no buttons, that mode to restore).
+            if (restoreMain)
             {
                 try
                 {
