@@ -36,7 +36,8 @@ namespace Android.App
 			DataDir = dataDir ?? System.IO.Path.Combine (System.IO.Path.GetTempPath (), "android-data", packageName);
 			Resources = new global::Android.Content.Res.Resources ();
 			Assets = new global::Android.Content.Res.AssetManager (System.IO.Path.Combine (AppContext.BaseDirectory, "Assets"));
-			ApplicationInfo = new ApplicationInfo { PackageName = packageName, DataDir = DataDir };
+			// The app's native libraries lie where it is installed, as Android's nativeLibraryDir is in the app's folder.
+			ApplicationInfo = new ApplicationInfo { PackageName = packageName, DataDir = DataDir, NativeLibraryDir = System.IO.Path.TrimEndingDirectorySeparator (AppContext.BaseDirectory) };
 			PackageManager = new PackageManager (this);
 			ContentResolver = new ContentResolver ();
 		}
