@@ -204,9 +204,13 @@ namespace AndroidHost
 			case "menu":
 				Ui (() => {
 					var a = ActivityHost.Current;
-					var menu = new Menu (a);
-					a.OnCreateOptionsMenu (menu);
-					a.OnPrepareOptionsMenu (menu);
+					// The menu the activity shows, else one made for the press.
+					var menu = ActivityHost.OptionsMenu (a);
+					if (menu == null) {
+						menu = new Menu (a);
+						a.OnCreateOptionsMenu (menu);
+						a.OnPrepareOptionsMenu (menu);
+					}
 					var item = menu.FindItem (Id (Arg (1))) ?? throw new InvalidOperationException ("no menu item " + Arg (1));
 					a.OnOptionsItemSelected (item);
 				});

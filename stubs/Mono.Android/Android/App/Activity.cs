@@ -137,6 +137,7 @@ namespace Android.App
 		// app invalidates it; its action views are shown in the window's action bar.
 		bool optionsMenuMade, optionsMenuPending;
 		internal bool OptionsMenuMade => optionsMenuMade;
+		internal IMenu OptionsMenu { get; private set; }
 		public virtual void InvalidateOptionsMenu ()
 		{
 			if (!optionsMenuMade || optionsMenuPending) return;
@@ -150,7 +151,8 @@ namespace Android.App
 			optionsMenuPending = false;
 			if (IsDestroyed) return;
 			var menu = new Menu (this);
-			Window.SetActionViews (OnCreateOptionsMenu (menu) && OnPrepareOptionsMenu (menu) ? menu : null);
+			OptionsMenu = OnCreateOptionsMenu (menu) && OnPrepareOptionsMenu (menu) ? menu : null;
+			Window.SetActionViews (OptionsMenu);
 		}
 		public virtual void RegisterForContextMenu (View view) { }
 		public virtual void UnregisterForContextMenu (View view) { }

@@ -85,6 +85,9 @@ namespace Android.App
 
 		static bool IsNoHistory (Activity a) => (Attribute.GetCustomAttribute (a.GetType (), typeof (ActivityAttribute)) as ActivityAttribute)?.NoHistory == true;
 
+		// The options menu the activity shows (null while it shows none).
+		public static global::Android.Views.IMenu OptionsMenu (Activity activity) => activity.OptionsMenu;
+
 		static void Resume (Activity activity)
 		{
 			activity.PerformResume ();
