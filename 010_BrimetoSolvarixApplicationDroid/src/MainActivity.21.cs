@@ -132,6 +132,22 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             if (!NavigationDrawerItemAllowed(id))
                 return;
+            // Entries that open no page: the receiver's choice, stopping it, the help link-out.
+            switch (id)
+            {
+                case FragID.Receiver:
+                    new Brimeto.Solvarix.Application.Droid.Helper.GNSSPropertiesHelper(SupportFragmentManager, this).GNSSReceiverClicked();
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                case FragID.ReceiverDisconnect:
+                    _intaface.TurnOffGNSS();
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                case FragID.help:
+                    _navigationManager.ShowPage(Brimeto.Solvarix.TypesAndEnums.PageType.openWebPage);
+                    _drawerLayout?.CloseDrawers();
+                    return;
+            }
             string tag = GetTagFromId(id);
             if (tag == null)
                 return;
@@ -346,6 +362,19 @@ namespace Brimeto.Solvarix.Application.Droid
                 for (int i = 0; i < bfunc.Length; i++)
                 {
                     _activity.MainConstrStart.Add(new MainButtonContent(bfunc[i], false));
+                }
+            }
+
+            /// <summary>
+            /// The GNSS stakeout bar: the receiver's button (StartStakeout refreshes its satellite
+            /// count) and the stakeout top-bar functions respond_menu_stakeout opens.
+            /// </summary>
+            private void populateStakeGNSSList()
+            {
+                M_buttonbarfunc[] bfunc = { M_buttonbarfunc.GNSS, M_buttonbarfunc.stakepoint, M_buttonbarfunc.navigate, M_buttonbarfunc.locatepoint, M_buttonbarfunc.navigateline, M_buttonbarfunc.stakeout };
+                for (int i = 0; i < bfunc.Length; i++)
+                {
+                    _activity.MainStakeGNSS.Add(new MainButtonContent(bfunc[i], false));
                 }
             }
 
