@@ -112,6 +112,8 @@ namespace Brimeto.Solvarix.Application.Droid
                 codes.AddView(button);
             }
             UpdateIFeaturePointNumberButtonText(_intaface.Store.Pointsystem.Currentnumber);
+            // The strip is on screen: the nodes that come are coded.
+            _intaface.EscodeWorker.ESCODE_CodingGUIshowing(true);
         }
 
         /// <summary>

@@ -61,13 +61,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         foresight = 43,
         moveAPoint = 44,
         // Read by the app (010) under these names, which stood under no name here.
-        // The iFeature strip's modes are the two collection modes (ApplicationManager.SurveyCollectionMode).
-        Iapp = FeatureMode,
-        Measuring = SurveyMode,
-        Spot = FeatureMode,
-        Work = SurveyMode,
-        Edit = FeatureMode,
-        Draw = SurveyMode,
+        // The iFeature strip's modes: the survey mode the map opens in and the collect bar's.
+        Iapp = SurveyMode,
+        Measuring = collect,
+        Spot = SurveyMode,
+        Work = collect,
+        Edit = SurveyMode,
+        Draw = collect,
         GeneralGraphic = 95,
         AddMarker = 96,
         FreestationForTerraFlexAddCameraPair = 97,
