@@ -32,7 +32,7 @@ namespace Solvarix.Tests.App
     [Collection("DependencyManager")]
     public class NodeGisCameraScreenTests
     {
-        const string OpenProject =
+        internal const string OpenProject =
             "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
             "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
@@ -77,7 +77,7 @@ namespace Solvarix.Tests.App
         /// The device: the template (trees with a photo and a species), no cloud service, and the project
         /// Trees with one tree point (node 0, graphic 0) and its GIS record, made through the engine.
         /// </summary>
-        static void Device(string dir)
+        internal static void Device(string dir)
         {
             var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
             var data = Path.Combine(files, "ApplicationData");

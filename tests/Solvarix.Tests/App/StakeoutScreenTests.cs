@@ -1,0 +1,43 @@
+using System.IO;
+using Xunit;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// Point stakeout (J1) from the main bar's stakeout button and the stakeout report (D4) from the stakeout
+    /// picker (the button's long press), on the project with one tree point the node-edit tests prepare. The
+    /// point is picked by a map tap, which finds no point on the host's map (the test project has no coordinate
+    /// system), and no receiver connects (the licence stand-in refuses), so the stakeout stops at the pick.
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class StakeoutScreenTests
+    {
+        [Fact]
+        public void PointStakeout_ShowsTheStakeoutBarAndAsksForThePoint()
+        {
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "click MainButton_2\nwait 1000\nclick MainButton_1\nwait 1000\n",
+                prepare: NodeGisCameraScreenTests.Device);
+
+            // The stakeout bar: the receiver's button and the five stakeout functions (point first).
+            var screen = HostRun.LastScreen(output, "MainActivity");
+            Assert.Contains("SolvarixButton #MainButton_0 \"GNSS\"\n      SolvarixButton #MainButton_1\n", screen);
+            Assert.Contains("#MainButton_5", screen);
+            Assert.DoesNotContain("#MainButton_6", screen);
+            // Stake point opens the point stakeout, which asks for the point on the map.
+            Assert.Contains("[toast] Tap the point to stake out", output.Substring(output.LastIndexOf("> click MainButton_1")));
+        }
+
+        [Fact]
+        public void StakeoutReport_FromThePickerIsWrittenForTheProject()
+        {
+            string dir = null;
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "longclick MainButton_2\nwait 1000\nclick btn_SolvarixPickerChoice0\nwait 1500\n",
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            Assert.Contains("SolvarixButton #btn_SolvarixPickerChoice0", output);
+            var report = File.ReadAllText(Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "Trees.stakeout.html"));
+            Assert.Contains("<h2 align=\"left\">Stakeout report</h2>", report);
+            Assert.Contains("Project: Trees", report);
+        }
+    }
+}
