@@ -115,6 +115,16 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             lastMaxCircleRadius = 0.0;
         }
 
+        /// <summary>
+        /// The stakeout's end (MainActivity.ExitStakeoutFunctionality broadcasts StakeoutExit) closes
+        /// the session; the app sets its own bar.
+        /// </summary>
+        protected override void BroadcastHandler(object sender, MainButtonEventArgs fe)
+        {
+            if (fe.func == M_buttonbarfunc.StakeoutExit)
+                Close(true);
+        }
+
         public override bool HandleBack()
         {
             Intface.Stakeout.HandleBackPressedOrDiscard();
