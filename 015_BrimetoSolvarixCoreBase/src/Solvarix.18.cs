@@ -301,9 +301,9 @@ namespace Brimeto.Solvarix.Core.Base
       int thisone;
       store thedata = new store(this);
 
-      // A calibration is applied only if the store holds entries and deserialisation returns 2004
-      // or more. Otherwise the survey is left unchanged.
-      if ((thedata.WRAP.CAL_ListCount > 0) && (thedata.DeserializeCalibration(configName) >= 2004))
+      // A calibration is applied only if deserialisation returns 2004 or more and the file gave
+      // the store entries. Otherwise the survey is left unchanged.
+      if ((thedata.DeserializeCalibration(configName) >= 2004) && (thedata.WRAP.CAL_ListCount > 0))
       {
         Store.AddGPSCalibration(thedata.WRAP.CAL_GetData(0));
         // The active session becomes the maximum session index minus one. For example, if that

@@ -156,7 +156,7 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
-        public async Task SiteCalibration_K3_FitsTheMeasuredPointsOntoTheKnownOnesAndReportsThem()
+        public async Task SiteCalibration_K3_FitsTheKnownPointsAndIsSavedReportedAndLoaded()
         {
             await CreateAndOpen();
             var unit = ChooseAndroidReceiver();
@@ -174,11 +174,17 @@ namespace Solvarix.Tests.Engine
                 if (e.Id == 2000)
                     e.ReturnCallback(DialogResult.OK, DimValue.DV_3D);
             };
-            string csv = Path.Combine(_folders.ExportPath, "calibration.csv");
+            // The results dialog's save: the calibration file under the typed name, then the
+            // report beside it.
+            string cal = Path.Combine(_folders.Calibrations, "site.cal");
+            string csv = cal + ".csv";
             _s.ShowDialogEvent += (o, e) =>
             {
-                if (e.Id == (int)MessageBoxDialogType.ShowCalibrationResultsDialog)
-                    e.ReturnCallback(DialogResult.OK, csv);
+                if (e.Id != (int)MessageBoxDialogType.ShowCalibrationResultsDialog)
+                    return;
+                Directory.CreateDirectory(_folders.Calibrations);
+                Assert.True(_s.Store.SerializeCalibration(cal, e.intVal1));
+                e.ReturnCallback(DialogResult.OK, csv);
             };
 
             _s.respond_menu_gpscalib();
@@ -208,6 +214,13 @@ namespace Solvarix.Tests.Engine
             Assert.Equal("_GNSS_CalReport", report[0]);
             // The point rows follow the points heading and the column line.
             Assert.Equal(3, report.Length - Array.IndexOf(report, "_aa_CalibP") - 2);
+
+            // The saved calibration file loads as the project's next session (the chooser's Load).
+            _s.PresentLoadCalibration(cal);
+            Assert.Equal(1, DependencyManager.Get<IGNSSSettingManager>().gpscalibsession);
+            var loaded = _s.Store.GetGPSCalibration(1);
+            Assert.Equal(3, loaded.obs.Count);
+            Assert.Equal(calibration.gcal.pars[6], loaded.gcal.pars[6], 6);
         }
 
         [Fact]
