@@ -500,6 +500,36 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task FeatureCapture_E4_ACircleCodeWithoutItsRadiusAsksIt()
+        {
+            await CreateAndOpen();
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "TANK", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Area, EscodeType = EscodeType.Circle1 });
+            // As the main screen answers the size question (the feature worker's keypad) and the
+            // keypad its typed value.
+            _s.GeneralSignalPlusEvent += (o, e) =>
+            {
+                if (e.Signal == GeneralSignalPlus.Escode_CreateAskCircle1)
+                    _s.EscodeWorker.ESCODE_ProcessCircle1(e.data, null);
+            };
+            _s.ShowDialogEvent += (o, e) =>
+            {
+                if (e.Id == (int)Brimeto.Solvarix.Storage.Core.Interfaces.MessageBoxDialogType.Distance3)
+                    e.ReturnCallbackPlus(DialogResult.OK, 4.0, e.B0);
+            };
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+
+            es.ESCODE_Add("TANK");
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(30, 30, 0));
+            await SaveAndReopen();
+
+            Assert.Equal(1, _s.Store.GraphicCount);
+            var tank = Assert.IsType<Brimeto.Solvarix.Core.Model.Storage.graphicscircle>(_s.Store.GFX_GetData(0));
+            Assert.Equal(4.0, tank.radius, 6);
+        }
+
+        [Fact]
         public async Task FeatureUndo_PastTheStart_IsRefusedAndLeavesNothing()
         {
             await CreateAndOpen();
