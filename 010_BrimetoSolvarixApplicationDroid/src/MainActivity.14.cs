@@ -126,8 +126,9 @@ namespace Brimeto.Solvarix.Application.Droid
                 populateHomeList();
                 populateHome123List();
                 populateCollectList();
-                // Control, GNSS/TS stakeout and graphic-select bars have no list of their own: SetMainButtons
-                // shows the home list for control, stakeoutGPS and stakeoutTS, and workflows send theirs as modal.
+                // Control, TS stakeout and graphic-select bars have no list of their own: SetMainButtons
+                // shows the home list for control and stakeoutTS, and workflows send theirs as modal.
+                populateStakeGNSSList();
                 populateConstrStartList();
             }
             public void ReactMainHome(object sender, M_buttonbarfunc funct)
@@ -163,6 +164,19 @@ namespace Brimeto.Solvarix.Application.Droid
 
                     case M_buttonbarfunc.S_STAKEOUT: //reactMainHome
                         _activity.StartStakeout(-1, false);
+                        break;
+
+                    // The home bar's other buttons: collect shows the collect bar (the methods), the
+                    // GNSS controller the GNSS picker, listen the receiver connection.
+                    case M_buttonbarfunc.S_COLLECT: //reactMainHome
+                    case M_buttonbarfunc.S_COLLECT123: //reactMainHome
+                        _activity.SetMainButtons(MainButtonMode.collect);
+                        break;
+                    case M_buttonbarfunc.S_CONTROL: //reactMainHome
+                        new Dialogs.GNSSPickerDialog().Show(_manager.BeginTransaction(), "GNSS_PickerDialog");
+                        break;
+                    case M_buttonbarfunc.mbf_Listen: //reactMainHome
+                        new Dialogs.GNSSReceiverDialog().Show(_manager.BeginTransaction(), "GNSSReceiverDialog");
                         break;
 
                     // Button management

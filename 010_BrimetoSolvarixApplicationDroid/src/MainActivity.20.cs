@@ -54,6 +54,7 @@ namespace Brimeto.Solvarix.Application.Droid
         public List<MainButtonContent> MainHome123 = new List<MainButtonContent>();
         public List<MainButtonContent> MainConstrStart = new List<MainButtonContent>();
         public List<MainButtonContent> MainCollect = new List<MainButtonContent>();
+        public List<MainButtonContent> MainStakeGNSS = new List<MainButtonContent>();
 
         /// <summary>The buttons a workflow (MBmodal_*) asks for through MainModalStateEvent.</summary>
         public List<MainButtonContent> MainModal = new List<MainButtonContent>();
@@ -93,6 +94,11 @@ namespace Brimeto.Solvarix.Application.Droid
                 case MainButtonMode.modal_selectlines:
                 case MainButtonMode.modal_baseConfiguration:
                     SetMainModalMode();
+                    break;
+                case MainButtonMode.stakeoutGPS:
+                    CreateMainList(MainStakeGNSS);
+                    MainScrollPos = 0;
+                    SetMainButtonImages();
                     break;
                 default:
                     CreateMainList(MainHome);
@@ -355,6 +361,13 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
+                // A workflow's end (MBmodal_Parent.CloseModal) sends no buttons, only the mode it
+                // was entered from: that mode's bar comes back.
+                if (e.buts.Count == 0)
+                {
+                    SetMainButtons(e.restoremode);
+                    return;
+                }
                 MainModal.Clear();
                 for (int i = 0; i < e.buts.Count; i++)
                 {
@@ -501,9 +514,9 @@ namespace Brimeto.Solvarix.Application.Droid
 
         /// <summary>
         /// The engine's signals that carry data: the edit steps (move node, split line, replace
-        /// section) go on in the edit worker; the map's tap during a move or split ends it; a
-        /// circle or rectangle feature without its size asks it through the feature worker's
-        /// keypad; the rest are noted.
+        /// section) go on in the edit worker; the map's tap during a move or split ends it; a code
+        /// picked in the feature list is added to the strip; a circle or rectangle feature without
+        /// its size asks it through the feature worker's keypad; the rest are noted.
         /// </summary>
         private void GeneralSignalPlusEventHandler(object sender, GeneralSignalPlusEventArgs e)
         {
@@ -534,6 +547,9 @@ namespace Brimeto.Solvarix.Application.Droid
                         break;
                     case GeneralSignalPlus.ReplaceSectionNoSplit:
                         _intaface.EditFunctionWorker.ReplaceSelectGraphic(e.data as ReplaceSectionType, e.Signal);
+                        break;
+                    case GeneralSignalPlus.ES_AddCode:
+                        AddOneCode((string)e.data);
                         break;
                     case GeneralSignalPlus.Escode_SetGISnameForDialog:
                         _escodeDialogGISname = e.data as string;
