@@ -561,7 +561,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                             _newObservation.RtxEpoch = -1d;
                         }
 
-                        // The index of the node just stored by the snap becomes the measured node
+                        // The index of the node logGPSpoint has just stored becomes the measured node
                         // of this observation.
                         this.StoreNewObservationToCalibrationRecord(Store.GetLastIndex());
                         refreshcalculation();
