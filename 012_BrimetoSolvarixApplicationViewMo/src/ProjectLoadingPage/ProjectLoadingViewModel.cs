@@ -910,13 +910,14 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 		}
 
 		/// <summary>
-		/// A project that loaded goes on with onSuccess (a load with warnings tells the user
-		/// first). A failed load tells why, offers to send the backup to support, and then goes on
-		/// with onFailure.
+		/// A project whose data loaded goes on with onSuccess (a load with warnings tells the user
+		/// first); its template is judged by the caller, which goes on with the template's retry
+		/// when parts of it are missing. A failed load tells why, offers to send the backup to
+		/// support, and then goes on with onFailure.
 		/// </summary>
 		private void HandleLoadResult(DeserializeDataResult deserializeDataResult, Action onSuccess, Action onFailure)
 		{
-			if (deserializeDataResult != null && deserializeDataResult.LoadResult)
+			if (deserializeDataResult != null && deserializeDataResult.LoadProjectResult)
 			{
 				if (deserializeDataResult.LoadedWithWarning)
 				{

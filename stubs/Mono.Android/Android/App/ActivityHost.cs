@@ -99,6 +99,8 @@ namespace Android.App
 			if (a.IsResumed) a.PerformPause ();
 			if (a.IsStarted && !a.IsStopped) a.PerformStop ();
 			a.PerformDestroy ();
+			// The windows of a destroyed activity go with it, its dialogs' too (Android's leaked windows).
+			foreach (var d in Dialog.Showing) if (d.Context == a) d.Hide ();
 			lock (stack) stack.Remove (a);
 			foreach (var c in Callbacks.ToArray ()) c.OnActivityDestroyed (a);
 			ActivityDestroyed?.Invoke (a);
