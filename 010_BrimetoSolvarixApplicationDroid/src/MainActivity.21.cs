@@ -147,6 +147,15 @@ namespace Brimeto.Solvarix.Application.Droid
                     _navigationManager.ShowPage(Brimeto.Solvarix.TypesAndEnums.PageType.openWebPage);
                     _drawerLayout?.CloseDrawers();
                     return;
+                // The point and layer managers are Forms pages of their own screen.
+                case FragID.PointManager:
+                    _navigationManager.ShowPointManagerPage();
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                case FragID.LayerManager:
+                    Activities.XamarinFormsContainerActivity.Launch(this, "LayerManagerPage");
+                    _drawerLayout?.CloseDrawers();
+                    return;
             }
             string tag = GetTagFromId(id);
             if (tag == null)

@@ -44,6 +44,8 @@ namespace Brimeto.Solvarix.Application.Droid
                 MainNavMenuItem.Create(FragID.tolerances, Resources.GetString(Resource.String.global_tolerances), Resource.Drawable.ic_aspect_ratio_black_24dp),
                 MainNavMenuItem.Create(FragID.gnss, Resources.GetString(Resource.String.GNSS), Resource.Drawable.ic_gps_fixed_black_24dp),
                 MainNavMenuItem.Create(FragID.application, Resources.GetString(Resource.String.application_specific), Resource.Drawable.ic_highlight_alt_black_24dp),
+                MainNavMenuItem.Create(FragID.PointManager, Resources.GetString(Resource.String.PointManager), Resource.Drawable.ic_highlight_alt_black_24dp),
+                MainNavMenuItem.Create(FragID.LayerManager, Resources.GetString(Resource.String.LayerManager), Resource.Drawable.ic_highlight_alt_black_24dp),
 
                 MainNavMenuSection.Create(Resources.GetString(Resource.String.gpsreceiver)),
                 MainNavMenuItem.Create(FragID.Receiver, Resources.GetString(Resource.String.connect), Resource.Drawable.icon_gpsconnect),
