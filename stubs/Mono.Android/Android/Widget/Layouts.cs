@@ -238,7 +238,8 @@ namespace Android.Widget
 		internal virtual void OnProgressChanged (int value, bool fromUser) { }
 		public int SecondaryProgress { get; set; }
 		public bool Indeterminate { get; set; }
-		public global::Android.Graphics.Drawables.Drawable IndeterminateDrawable { get; set; }
+		// Each progress bar has its theme's indeterminate drawable from the start.
+		public global::Android.Graphics.Drawables.Drawable IndeterminateDrawable { get; set; } = new global::Android.Graphics.Drawables.ColorDrawable ();
 		public global::Android.Graphics.Drawables.Drawable ProgressDrawable { get; set; }
 		public void IncrementProgressBy (int diff) => Progress = progress + diff;
 		public void SetProgress (int progress, bool animate) => Progress = progress;
