@@ -13,7 +13,7 @@ namespace Solvarix.Tests.App
     /// </summary>
     public class MainMapScreenTests
     {
-        const string OpenProject =
+        internal const string OpenProject =
             "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
             "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +

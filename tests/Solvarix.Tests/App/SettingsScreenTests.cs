@@ -17,7 +17,7 @@ namespace Solvarix.Tests.App
         // Drawer rows: header, section, Settings, System, About.
         const string General = "item menu_pane 2\nwait 500\n", System = "item menu_pane 3\nwait 500\n", About = "item menu_pane 4\nwait 500\n";
 
-        static string Config(string dir)
+        internal static string Config(string dir)
         {
             var file = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg");
             return File.Exists(file) ? File.ReadAllText(file) : "";
