@@ -4,9 +4,10 @@ namespace Solvarix.Tests.App
 {
     /// <summary>
     /// The main map's drawer entries for the receiver and the coordinate system (K1, L1), on a project made from
-    /// the project list behind the licence check. Drawer rows: header, section, Settings, TerraFlex, Tolerances,
-    /// GNSS, section, Connect, Disconnect, ...
+    /// the project list behind the licence check (drawer rows: header, section, Settings, TerraFlex, Tolerances,
+    /// GNSS, section, Connect, Disconnect, ...); the sketch pad from a GIS form's sketch field (E8).
     /// </summary>
+    [Collection("DependencyManager")]
     public class DeviceSettingsScreenTests
     {
         const string Gnss = "item recyclerview_navigationdrawer 5\nwait 1000\n", Connect = "item recyclerview_navigationdrawer 7\nwait 2000\n";
@@ -36,6 +37,18 @@ namespace Solvarix.Tests.App
             var screen = HostRun.LastScreen(output, "MainActivity");
             Assert.Contains("Spinner #Manufacturer_Spinner", screen);
             Assert.Contains("SolvarixButton #Receiver_OK", screen);
+        }
+
+        [Fact]
+        public void SketchField_OpensTheSketchPad()
+        {
+            // The device's tree record has a sketch field first.
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + NodeGisCameraScreenTests.EditGis +
+                "click dialog_LabelField\nwait 1000\n", prepare: d => NodeGisCameraScreenTests.Device(d, "sketch"));
+
+            var pad = HostRun.LastScreen(output, "Draw_SkActivity");
+            Assert.Contains("Draw_SkView #drawView", pad);
+            Assert.Contains("Button #ok", pad);
         }
     }
 }

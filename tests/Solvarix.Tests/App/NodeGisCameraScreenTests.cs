@@ -32,13 +32,13 @@ namespace Solvarix.Tests.App
     [Collection("DependencyManager")]
     public class NodeGisCameraScreenTests
     {
-        const string OpenProject =
+        internal const string OpenProject =
             "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
             "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
             "click ToDoFileNameText\nwait 6000\n";
         const string EditNode = "start NodeEditActivity --ei NODE_ID 0 --ei NODE_TYPE 1\nwait 1000\n";
-        const string EditGis = "start GisDisplayActivity --ei GIS_ENTRY_STATUS 3 --ei GRAPHIC_ID 0\nwait 1000\n";
+        internal const string EditGis = "start GisDisplayActivity --ei GIS_ENTRY_STATUS 3 --ei GRAPHIC_ID 0\nwait 1000\n";
 
         [Fact]
         public void NodeEdit_StoresTheNewPointNumber()
@@ -75,9 +75,12 @@ namespace Solvarix.Tests.App
 
         /// <summary>
         /// The device: the template (trees with a photo and a species), no cloud service, and the project
-        /// Trees with one tree point (node 0, graphic 0) and its GIS record, made through the engine.
+        /// Trees with one tree point (node 0, graphic 0) and its GIS record, made through the engine; the first
+        /// field is of the type given (a photo unless told).
         /// </summary>
-        static void Device(string dir)
+        static void Device(string dir) => Device(dir, "photo");
+
+        internal static void Device(string dir, string firstFieldType)
         {
             var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
             var data = Path.Combine(files, "ApplicationData");
@@ -110,7 +113,7 @@ namespace Solvarix.Tests.App
                         Label = "Trees",
                         DefinitionElementModelList = new List<GisDefinitionElementModel>
                         {
-                            new GisDefinitionStringElementModel { Name = "Photo", SystemType = typeof(string), MaxLength = 200, GisType = "photo" },
+                            new GisDefinitionStringElementModel { Name = "Photo", SystemType = typeof(string), MaxLength = 200, GisType = firstFieldType },
                             new GisDefinitionStringElementModel { Name = "Species", SystemType = typeof(string), MaxLength = 40 }
                         }
                     }

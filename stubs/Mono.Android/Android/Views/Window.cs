@@ -72,7 +72,8 @@ namespace Android.Views
 				decor.AddView (view);
 		}
 
-		public View FindViewById (int id) => decor.FindViewById (id);
+		// The decor stands for the window's content frame, android.R.id.content, which holds the content view.
+		public View FindViewById (int id) => id == global::Android.Resource.Id.Content ? decor : decor.FindViewById (id);
 		public void AddFlags (WindowManagerFlags flags) => Flags |= flags;
 		public void ClearFlags (WindowManagerFlags flags) => Flags &= ~flags;
 		public void SetFlags (WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);

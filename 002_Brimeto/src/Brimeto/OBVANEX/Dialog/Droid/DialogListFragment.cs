@@ -546,7 +546,11 @@ namespace Brimeto.OBVANEX.Dialog.Droid
             else if (field is SignatureField signatureField)
                 signatureField.OnViewResize += OnSetFieldViewDimensions;
             else if (field is SketchField sketchField)
+            {
                 sketchField.OnViewResize += OnSetFieldViewDimensions;
+                // A tap on the sketch row goes through OnClick, which raises the element's click.
+                field.View.SetOnClickListener(this);
+            }
             else if (field is YesNoField yesNoField)
                 yesNoField.CheckChanged = new EventHandler(OnCheckChanged);
 
