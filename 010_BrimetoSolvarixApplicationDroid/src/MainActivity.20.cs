@@ -54,6 +54,7 @@ namespace Brimeto.Solvarix.Application.Droid
         public List<MainButtonContent> MainHome123 = new List<MainButtonContent>();
         public List<MainButtonContent> MainConstrStart = new List<MainButtonContent>();
         public List<MainButtonContent> MainCollect = new List<MainButtonContent>();
+        public List<MainButtonContent> MainStakeGNSS = new List<MainButtonContent>();
 
         /// <summary>The buttons a workflow (MBmodal_*) asks for through MainModalStateEvent.</summary>
         public List<MainButtonContent> MainModal = new List<MainButtonContent>();
@@ -93,6 +94,11 @@ namespace Brimeto.Solvarix.Application.Droid
                 case MainButtonMode.modal_selectlines:
                 case MainButtonMode.modal_baseConfiguration:
                     SetMainModalMode();
+                    break;
+                case MainButtonMode.stakeoutGPS:
+                    CreateMainList(MainStakeGNSS);
+                    MainScrollPos = 0;
+                    SetMainButtonImages();
                     break;
                 default:
                     CreateMainList(MainHome);
@@ -168,6 +174,8 @@ namespace Brimeto.Solvarix.Application.Droid
         #region Dialog events
         /// <summary>
         /// A plain message from the engine (messx_SimpleWarning): title, text and an OK button.
+        /// Ids 2000 and 2001 are the calibration's backsight confirm and GNSS observation dialogs
+        /// (SendShowBacksideConfirmDialog, SendShowGNSSObservationDialog).
         /// </summary>
         private void ShowMessageBoxHandler(object sender, MessageBoxEventArgs e)
         {
@@ -175,6 +183,16 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 try
                 {
+                    if (e.Id == 2000)
+                    {
+                        new BacksideConfirmDialog(e.bool1, e.bool2, (OperationMode)e.intVal1, e.intVal2, e.ReturnCallback).Show(SupportFragmentManager.BeginTransaction(), "BacksideConfirmDialog");
+                        return;
+                    }
+                    if (e.Id == 2001)
+                    {
+                        new GNSSObservationDialog(e.data as List<GNSS_obblock>, e.ReturnCallback).Show(SupportFragmentManager.BeginTransaction(), "GNSSObservationDialog");
+                        return;
+                    }
                     var alert = new AlertDialog.Builder(this)
                         .SetTitle(e.Title)
                         .SetMessage(e.Message)
@@ -343,6 +361,13 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
+                // A workflow's end (MBmodal_Parent.CloseModal) sends no buttons, only the mode it
+                // was entered from: that mode's bar comes back.
+                if (e.buts.Count == 0)
+                {
+                    SetMainButtons(e.restoremode);
+                    return;
+                }
                 MainModal.Clear();
                 for (int i = 0; i < e.buts.Count; i++)
                 {
@@ -482,9 +507,16 @@ namespace Brimeto.Solvarix.Application.Droid
         }
 
         /// <summary>
+        /// The GIS table a feature's size question (Escode_SetGISnameForDialog) names for the next
+        /// Escode_CreateAsk* signal.
+        /// </summary>
+        private string _escodeDialogGISname;
+
+        /// <summary>
         /// The engine's signals that carry data: the edit steps (move node, split line, replace
-        /// section) go on in the edit worker; the map's tap during a move or split ends it; the
-        /// rest are noted.
+        /// section) go on in the edit worker; the map's tap during a move or split ends it; a code
+        /// picked in the feature list is added to the strip; a circle or rectangle feature without
+        /// its size asks it through the feature worker's keypad; the rest are noted.
         /// </summary>
         private void GeneralSignalPlusEventHandler(object sender, GeneralSignalPlusEventArgs e)
         {
@@ -515,6 +547,20 @@ namespace Brimeto.Solvarix.Application.Droid
                         break;
                     case GeneralSignalPlus.ReplaceSectionNoSplit:
                         _intaface.EditFunctionWorker.ReplaceSelectGraphic(e.data as ReplaceSectionType, e.Signal);
+                        break;
+                    case GeneralSignalPlus.ES_AddCode:
+                        AddOneCode((string)e.data);
+                        break;
+                    case GeneralSignalPlus.Escode_SetGISnameForDialog:
+                        _escodeDialogGISname = e.data as string;
+                        break;
+                    case GeneralSignalPlus.Escode_CreateAskCircle1:
+                        _intaface.EscodeWorker.ESCODE_ProcessCircle1(e.data, _escodeDialogGISname);
+                        _escodeDialogGISname = null;
+                        break;
+                    case GeneralSignalPlus.Escode_CreateAskRect2:
+                        _intaface.EscodeWorker.ESCODE_ProcessRect2(e.data, _escodeDialogGISname);
+                        _escodeDialogGISname = null;
                         break;
                     default:
                         _diagnostics.CommonDiagnostics(diagTag, "GeneralSignalPlus: " + e.Signal.ToString(), DiagnosticsLevel.Information);
