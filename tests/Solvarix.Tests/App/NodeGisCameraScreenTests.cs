@@ -38,7 +38,7 @@ namespace Solvarix.Tests.App
             "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
             "click ToDoFileNameText\nwait 6000\n";
         const string EditNode = "tap 540 960 700\nitem 2\nwait 1000\n";
-        const string EditGis = "tap 540 960 700\nitem 1\nwait 1000\n";
+        internal const string EditGis = "tap 540 960 700\nitem 1\nwait 1000\n";
 
         [Fact]
         public void NodeEdit_StoresTheNewPointNumber()
@@ -75,9 +75,12 @@ namespace Solvarix.Tests.App
 
         /// <summary>
         /// The device: the template (trees with a photo and a species), no cloud service, and the project
-        /// Trees with one tree point (node 0, graphic 0) and its GIS record, made through the engine.
+        /// Trees with one tree point (node 0, graphic 0) and its GIS record, made through the engine; the first
+        /// field is of the type given (a photo unless told).
         /// </summary>
-        internal static void Device(string dir)
+        internal static void Device(string dir) => Device(dir, "photo");
+
+        internal static void Device(string dir, string firstFieldType)
         {
             var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
             var data = Path.Combine(files, "ApplicationData");
@@ -113,7 +116,7 @@ namespace Solvarix.Tests.App
                         Label = "Trees",
                         DefinitionElementModelList = new List<GisDefinitionElementModel>
                         {
-                            new GisDefinitionStringElementModel { Name = "Photo", SystemType = typeof(string), MaxLength = 200, GisType = "photo" },
+                            new GisDefinitionStringElementModel { Name = "Photo", SystemType = typeof(string), MaxLength = 200, GisType = firstFieldType },
                             new GisDefinitionStringElementModel { Name = "Species", SystemType = typeof(string), MaxLength = 40 }
                         }
                     }
