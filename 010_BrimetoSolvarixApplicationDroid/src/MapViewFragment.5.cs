@@ -297,7 +297,7 @@ namespace Brimeto.Solvarix.Application.Droid
         /// <param name="e">Event args containing world coordinate to check, search radius in world meters.</param>
         private void SnapPoints(Brimeto.Solvarix.MapView.Droid.MapSnapPointEventArgs e)
         {
-            if (!_intaface.SnapPointsOverSelectionBar)
+            if (_intaface.SnapPointsOverSelectionBar)
                 return;
             if (e.Position == null)
                 return;

@@ -11,7 +11,7 @@ namespace Solvarix.Tests.App
     /// </summary>
     static class HostRun
     {
-        public static string Run(string events, int timeoutMs = 180000, Action<string> prepare = null)
+        public static string Run(string events, int timeoutMs = 180000, Action<string> prepare = null, bool withLog = false)
         {
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "solvarix-host-" + Guid.NewGuid().ToString("N"))).FullName;
             // What the device holds before the run (files under the data folder given).
@@ -32,7 +32,8 @@ namespace Solvarix.Tests.App
             var all = output + error.Result;
             Assert.True(host.ExitCode == 0, all);
             Assert.DoesNotContain("Unhandled exception", all);
-            return output;
+            // The app's log (standard error) follows the screens when asked for.
+            return withLog ? output + error.Result : output;
         }
 
         /// <summary>The last screen printed for the activity, from its "=== Name" line on.</summary>

@@ -6,17 +6,17 @@ namespace Solvarix.Tests.App
     /// <summary>
     /// Point stakeout (J1) from the main bar's stakeout button and the stakeout report (D4) from the stakeout
     /// picker (the button's long press), on the project with one tree point the node-edit tests prepare. The
-    /// point is picked by a map tap, which finds no point on the host's map (the test project has no coordinate
-    /// system), and no receiver connects (the licence stand-in refuses), so the stakeout stops at the pick.
+    /// point is picked by a map tap on the tree; no receiver connects (the licence stand-in refuses), so the
+    /// stakeout stops once the target is set, before any navigation to it.
     /// </summary>
     [Collection("DependencyManager")]
     public class StakeoutScreenTests
     {
         [Fact]
-        public void PointStakeout_ShowsTheStakeoutBarAndAsksForThePoint()
+        public void PointStakeout_ShowsTheStakeoutBarAndStakesTheTappedPoint()
         {
-            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "click MainButton_2\nwait 1000\nclick MainButton_1\nwait 1000\n",
-                prepare: NodeGisCameraScreenTests.Device);
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "click MainButton_2\nwait 1000\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 2000\n",
+                prepare: NodeGisCameraScreenTests.Device, withLog: true);
 
             // The stakeout bar: the receiver's button and the five stakeout functions (point first).
             var screen = HostRun.LastScreen(output, "MainActivity");
@@ -25,6 +25,12 @@ namespace Solvarix.Tests.App
             Assert.DoesNotContain("#MainButton_6", screen);
             // Stake point opens the point stakeout, which asks for the point on the map.
             Assert.Contains("[toast] Tap the point to stake out", output.Substring(output.LastIndexOf("> click MainButton_1")));
+            // A tap on the tree makes it the target: the engine starts staking it and the compass for the
+            // navigation (Stakeout.StartWithIndex), as the app's log tells; nothing more shows before a
+            // receiver's positions.
+            var log = output.Substring(output.LastIndexOf("D/Common: [info] MainActivity: MainButton Click: stakepoint"));
+            Assert.Contains("GeneralSignal: ILLUMINATE_STAKING_START", log);
+            Assert.Contains("ECompass Start", log);
         }
 
         [Fact]

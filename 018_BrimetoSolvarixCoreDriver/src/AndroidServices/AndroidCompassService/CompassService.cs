@@ -41,6 +41,18 @@ namespace Brimeto.Solvarix.Core.Driver.AndroidServices.AndroidCompassService
             this.diagnostics = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
         }
 
+        /// <summary>
+        /// Finds the rotation vector sensor and the optional magnetic field sensor that
+        /// StartCompassUpdates listens to.
+        /// </summary>
+        public override void OnCreate()
+        {
+            base.OnCreate();
+            sensorManager = (SensorManager)GetSystemService(SensorService);
+            rotationVectorSensor = sensorManager.GetDefaultSensor(SensorType.RotationVector);
+            magneticFieldSensor = sensorManager.GetDefaultSensor(SensorType.MagneticField);
+        }
+
         public override IBinder OnBind(Intent intent)
         {
             binder = new CompassServiceBinder(this);
