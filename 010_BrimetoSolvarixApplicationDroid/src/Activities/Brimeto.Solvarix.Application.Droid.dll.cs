@@ -205,6 +205,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities {
 		protected override void OnCreate(Bundle savedInstanceState) {
 			base.OnCreate(savedInstanceState);
 			Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+			Xamarin.Forms.Forms.Init(this, savedInstanceState);
 			SetContentView(Resource.Layout.activity_xamarin_forms_container);
 			ActionBar?.SetDisplayHomeAsUpEnabled(true);
 

@@ -5,12 +5,12 @@ namespace Solvarix.Tests.App
     /// <summary>
     /// The main map's drawer entries for the receiver and the coordinate system (K1, L1), on a project made from
     /// the project list behind the licence check (drawer rows: header, section, Settings, TerraFlex, Tolerances,
-    /// GNSS, Application, section, Connect, Disconnect, ...); the sketch pad from a GIS form's sketch field (E8).
+    /// GNSS, Application, Point manager, Layer manager, Display, section, Connect, Disconnect, ...); the sketch pad from a GIS form's sketch field (E8).
     /// </summary>
     [Collection("DependencyManager")]
     public class DeviceSettingsScreenTests
     {
-        const string Gnss = "item recyclerview_navigationdrawer 5\nwait 1000\n", Connect = "item recyclerview_navigationdrawer 8\nwait 2000\n";
+        const string Gnss = "item recyclerview_navigationdrawer 5\nwait 1000\n", Connect = "item recyclerview_navigationdrawer 11\nwait 2000\n";
 
         [Fact]
         public void CoordinateSystem_ChosenOnTheGnssPage_IsStored()
