@@ -83,6 +83,60 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case M_buttonbarfunc.M_SPLIT_ATNODE:
                     return resources.GetString(Loc.edit_splitline);
 
+                // The construction bars' buttons (modal bars the workflows send without texts).
+                case M_buttonbarfunc.CN_PARALLEL:
+                    return resources.GetString(Loc._G_para);
+                case M_buttonbarfunc.CN_PARPERP:
+                    return resources.GetString(Loc._G_perp);
+                case M_buttonbarfunc.CN_ANGLED:
+                    return resources.GetString(Loc._G_angle);
+                case M_buttonbarfunc.CN_BEARING:
+                    return resources.GetString(Loc._G_bearing);
+                case M_buttonbarfunc.CN_CIRCLE:
+                    return resources.GetString(Loc._H_Ccirc);
+                case M_buttonbarfunc.CN_CL_1:
+                    return resources.GetString(Loc._H_Ccirc1);
+                case M_buttonbarfunc.CN_CL_2:
+                    return resources.GetString(Loc._H_Ccirc2);
+                case M_buttonbarfunc.CN_CL_3:
+                    return resources.GetString(Loc._H_Ccirc3);
+                case M_buttonbarfunc.CN_CL_RAD:
+                    return resources.GetString(Loc._H_Crad);
+                case M_buttonbarfunc.CN_PL_THRO:
+                case M_buttonbarfunc.CN_PP_THRO:
+                case M_buttonbarfunc.CN_AN_THRO:
+                    return resources.GetString(Loc._G_thro);
+                case M_buttonbarfunc.CN_PP_MID:
+                case M_buttonbarfunc.CN_AN_MID:
+                    return resources.GetString(Loc._G_middle);
+                case M_buttonbarfunc.CN_NODE1:
+                    return resources.GetString(Loc._G_ref1);
+                case M_buttonbarfunc.CN_NODE2:
+                    return resources.GetString(Loc._G_ref2);
+                case M_buttonbarfunc.CN_NODE3:
+                    return resources.GetString(Loc._G_ref3);
+                case M_buttonbarfunc.CN_EXIT:
+                case M_buttonbarfunc.BI_EXIT:
+                case M_buttonbarfunc.CH_EXIT:
+                case M_buttonbarfunc.ED_EXIT:
+                    return resources.GetString(Loc._G_exit);
+                case M_buttonbarfunc.CH_CHAIN:
+                    return resources.GetString(Loc._G_chain);
+                case M_buttonbarfunc.BI_DIST1:
+                    return resources.GetString(Loc._H_Bd1);
+                case M_buttonbarfunc.BI_DIST2:
+                    return resources.GetString(Loc._H_Bd2);
+                case M_buttonbarfunc.EX_DIST:
+                    return resources.GetString(Loc._H_Edist);
+                case M_buttonbarfunc.ED_ENL:
+                    return resources.GetString(Loc._G_enl);
+                case M_buttonbarfunc.ED_DMS:
+                    return resources.GetString(Loc._G_dms);
+                case M_buttonbarfunc.ED_DEC:
+                    return resources.GetString(Loc._G_decimal);
+                case M_buttonbarfunc.ED_TO_LOCAL:
+                    return resources.GetString(Loc._G_local);
+
                 case M_buttonbarfunc.M_settings:
                 case M_buttonbarfunc.M_osc_settings:
                 case M_buttonbarfunc.M_sc_settings:
