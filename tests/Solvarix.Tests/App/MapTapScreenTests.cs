@@ -1,0 +1,45 @@
+using System.IO;
+using System.Linq;
+using Brimeto.Solvarix.Storage.Core.Model.Node;
+using Brimeto.Solvarix.Storage.Pdt11;
+using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
+using Solvarix.Tests.Storage;
+using Xunit;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// A point added by a tap on the map (E6), on the tree project the device holds (NodeGisCameraScreenTests):
+    /// the home bar's collect button shows the collect bar, whose free-point button turns the tap mode on.
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class MapTapScreenTests
+    {
+        [Fact]
+        public void FreePointMode_TapOnTheMap_StoresThePointWhereTapped()
+        {
+            string dir = null;
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject +
+                "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 640 960\nwait 1500\n" +
+                "back\nwait 1000\nbutton positive\nwait 5000\n",
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            var collect = output.Substring(0, output.IndexOf("> click MainButton_2"));
+            Assert.Contains("SolvarixButton #MainButton_2 \"Free\"", HostRun.LastScreen(collect, "MainActivity"));
+
+            // Saved on leaving: the tree (at the map's centre) and the tapped point, 100 px east of it, which at
+            // the map's scale there (zoom 16, about 1.08 px a metre) is some 92 m east on the same northing.
+            var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
+            var unpacked = Directory.CreateDirectory(Path.Combine(dir, "unpacked")).FullName;
+            var diagnostics = new RecordingDiagnostics();
+            var packed = new OneFile(diagnostics).One2Many(Path.Combine(files, "Trees.pdt"), SolvarixConversion.SurveyFileExtensionList(true), unpacked);
+            using var folders = new TempFolders();
+            var pdn = new PdnFileWorker(diagnostics, folders, packed.Single(f => f.EndsWith(".pdn")));
+            pdn.ReadAll().Wait();
+            var nodes = pdn.ProjectDataContainer.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index).ToList();
+            Assert.Equal(2, nodes.Count);
+            Assert.InRange(nodes[1].Coordinate.X - nodes[0].Coordinate.X, 88.0, 96.0);
+            Assert.InRange(nodes[1].Coordinate.Y - nodes[0].Coordinate.Y, -2.0, 2.0);
+        }
+    }
+}
