@@ -94,9 +94,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         zoomScale = 1,
         zoomChanged = 2,
         snapRadius = 3,
-        // Read by the app (010) under these names, which stood under no name here.
-        ActualScale = 8,
-        ZoomLevelChanged = 9,
-        PegOffset = 10,
+        // The app (010) reads the map's values under these names: the scale, the zoom change and the
+        // snap radius in metres, which it keeps as its search radius.
+        ActualScale = zoomScale,
+        ZoomLevelChanged = zoomChanged,
+        PegOffset = snapRadius,
     }
 }
