@@ -10,9 +10,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		NotIncrease,
 		OK,
 		Next,
-		// Read by the app (010) under these names, which stood under no name here.
-		editPoint5 = 8,
-		editPoint6 = 9,
+		// Read by the app (010) under these names, which stood under no name here; editPoint5 and
+		// editPoint6 name the values 5 and 6 (OK, Next).
+		editPoint5 = OK,
+		editPoint6 = Next,
 		svdPNaddlcode = 10,
 		svdAddlcode = 11,
 		svnumblank = 12,
