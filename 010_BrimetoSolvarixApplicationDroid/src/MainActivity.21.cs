@@ -112,6 +112,8 @@ namespace Brimeto.Solvarix.Application.Droid
                 codes.AddView(button);
             }
             UpdateIFeaturePointNumberButtonText(_intaface.Store.Pointsystem.Currentnumber);
+            // The strip is on screen: the nodes that come are coded.
+            _intaface.EscodeWorker.ESCODE_CodingGUIshowing(true);
         }
 
         /// <summary>
@@ -145,6 +147,15 @@ namespace Brimeto.Solvarix.Application.Droid
                     return;
                 case FragID.help:
                     _navigationManager.ShowPage(Brimeto.Solvarix.TypesAndEnums.PageType.openWebPage);
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                // The point and layer managers are Forms pages of their own screen.
+                case FragID.PointManager:
+                    _navigationManager.ShowPointManagerPage();
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                case FragID.LayerManager:
+                    Activities.XamarinFormsContainerActivity.Launch(this, "LayerManagerPage");
                     _drawerLayout?.CloseDrawers();
                     return;
             }
