@@ -14,8 +14,10 @@ namespace Brimeto.Solvarix.Application.Droid
         TolerancesFragment.MainActivityCallback, ApplicationFragment.MainActivityCallback, GNSSFragment.MainActivityCallback
     {
         /// <summary>
-        /// BACK on a screen opened from the drawer returns to the map; on the map it asks whether to
-        /// save and leave the project (ExitProjectAlert), which nothing else opens.
+        /// BACK on a screen opened from the drawer returns to the map; on the map it goes to the open
+        /// workflow first (IMBmodal.HandleBack: close, cancel or ask, e.g. the stakeout's discard
+        /// prompt), else it asks whether to save and leave the project (ExitProjectAlert), which
+        /// nothing else opens.
         /// </summary>
         public override void OnBackPressed()
         {
@@ -24,6 +26,9 @@ namespace Brimeto.Solvarix.Application.Droid
                 ShowMapView();
                 return;
             }
+
+            if (_intaface.MBmodal != null && _intaface.MBmodal.HandleBack())
+                return;
 
             ExitProjectAlert(GetString(Resource.String.exit), Model.Instance.ApplicationManager.lastfilename);
         }

@@ -15,7 +15,7 @@ namespace Solvarix.Tests.App
         [Fact]
         public void PointStakeout_ShowsTheStakeoutBarAndStakesTheTappedPoint()
         {
-            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "click MainButton_2\nwait 1000\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 2000\n",
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "click MainButton_2\nwait 1000\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 2000\nback\nwait 1000\n",
                 prepare: NodeGisCameraScreenTests.Device, withLog: true);
 
             // The stakeout bar: the receiver's button and the five stakeout functions (point first).
@@ -31,6 +31,10 @@ namespace Solvarix.Tests.App
             var log = output.Substring(output.LastIndexOf("D/Common: [info] MainActivity: MainButton Click: stakepoint"));
             Assert.Contains("GeneralSignal: ILLUMINATE_STAKING_START", log);
             Assert.Contains("ECompass Start", log);
+            // Back goes to the open stakeout first, which asks whether to discard it.
+            var discard = output.Substring(output.LastIndexOf("> back"));
+            Assert.Contains("[dialog] \"Discard\"", discard);
+            Assert.Contains("SolvarixButton #btn_cancel_os_c \"Exit stakeout\"", discard);
         }
 
         [Fact]
