@@ -15,11 +15,11 @@ namespace Solvarix.Tests.App
         [Fact]
         public void PointStakeout_ShowsTheStakeoutBarAndStakesTheTappedPoint()
         {
-            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "click MainButton_2\nwait 1000\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 2000\nback\nwait 1000\n",
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "click MainButton_2\nwait 1000\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\n",
                 prepare: NodeGisCameraScreenTests.Device, withLog: true);
 
             // The stakeout bar: the receiver's button and the five stakeout functions (point first).
-            var screen = HostRun.LastScreen(output, "MainActivity");
+            var screen = HostRun.LastScreen(output.Substring(0, output.LastIndexOf("> tap 540 960")), "MainActivity");
             Assert.Contains("SolvarixButton #MainButton_0 \"GNSS\"\n      SolvarixButton #MainButton_1\n", screen);
             Assert.Contains("#MainButton_5", screen);
             Assert.DoesNotContain("#MainButton_6", screen);
@@ -35,6 +35,8 @@ namespace Solvarix.Tests.App
             var discard = output.Substring(output.LastIndexOf("> back"));
             Assert.Contains("[dialog] \"Discard\"", discard);
             Assert.Contains("SolvarixButton #btn_cancel_os_c \"Exit stakeout\"", discard);
+            // Exit stakeout brings the home bar back.
+            Assert.Contains("SolvarixButton #MainButton_1 \"Collect\"", HostRun.LastScreen(output, "MainActivity"));
         }
 
         [Fact]

@@ -334,7 +334,7 @@ namespace AndroidX.Fragment.App
 
 		public virtual Dialog OnCreateDialog (Bundle savedInstanceState) => new Dialog (RequireContext ());
 		public virtual void OnCancel (IDialogInterface dialog) { }
-		public virtual void OnDismiss (IDialogInterface dialog) { if (manager != null && !IsRemoving) manager.Remove (this); }
+		public virtual void OnDismiss (IDialogInterface dialog) { var m = manager; if (m != null && !IsRemoving) global::Android.OS.Looper.MainLooper.Enqueue (() => m.Remove (this)); }
 		public void SetStyle (int style, int theme) { }
 
 		public virtual void Show (FragmentManager manager, string tag) => manager.BeginTransaction ().Add (this, tag).Commit ();
@@ -351,7 +351,10 @@ namespace AndroidX.Fragment.App
 			var d = Dialog;
 			Dialog = null;
 			d?.Dismiss ();
-			if (manager != null && !IsRemoving) manager.Remove (this);
+			// The removal is committed, not run at once (here and in OnDismiss): the fragment pauses
+			// after the caller's code that follows Dismiss has run.
+			var m = manager;
+			if (m != null && !IsRemoving) global::Android.OS.Looper.MainLooper.Enqueue (() => m.Remove (this));
 		}
 
 		public void DismissAllowingStateLoss () => Dismiss ();
