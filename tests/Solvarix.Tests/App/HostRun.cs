@@ -11,6 +11,17 @@ namespace Solvarix.Tests.App
     /// </summary>
     static class HostRun
     {
+        /// <summary>
+        /// The start as the README gives it: once the splash shows its sign-in button the user grants the
+        /// permissions, signs in and accepts the agreement; the licence server's answer follows.
+        /// </summary>
+        internal const string Splash =
+            "wait SignIn\ngrant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
+            "click SignIn\nbutton positive\nwait textViewLicense\n";
+
+        /// <summary>Tries behind the licence check: the project list, opened as the splash opens it for a licensed user.</summary>
+        internal const string BehindLicence = Splash + "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
+
         public static string Run(string events, int timeoutMs = 180000, Action<string> prepare = null)
         {
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "solvarix-host-" + Guid.NewGuid().ToString("N"))).FullName;

@@ -14,9 +14,7 @@ namespace Solvarix.Tests.App
     public class MainMapScreenTests
     {
         internal const string OpenProject =
-            "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
-            "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
+            HostRun.BehindLicence +
             "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 3000\n" +
             "wait 8000\n";
 

@@ -33,9 +33,7 @@ namespace Solvarix.Tests.App
     public class NodeGisCameraScreenTests
     {
         internal const string OpenProject =
-            "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
-            "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n" +
+            HostRun.BehindLicence +
             "click ToDoFileNameText\nwait 6000\n";
         const string EditNode = "tap 540 960 700\nitem 2\nwait 1000\n";
         internal const string EditGis = "tap 540 960 700\nitem 1\nwait 1000\n";

@@ -11,9 +11,7 @@ namespace Solvarix.Tests.App
     public class ProjectListScreenTests
     {
         internal const string OpenList =
-            "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
-            "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
+            HostRun.BehindLicence;
 
         internal static string Files(string dir) => Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
 

@@ -10,9 +10,7 @@ namespace Solvarix.Tests.App
     public class SettingsScreenTests
     {
         const string OpenList =
-            "grant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-            "click SignIn\nwait 3000\nbutton positive\nwait 5000\n" +
-            "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
+            HostRun.BehindLicence;
 
         // Drawer rows: header, section, Settings, System, About.
         const string General = "item menu_pane 2\nwait 500\n", System = "item menu_pane 3\nwait 500\n", About = "item menu_pane 4\nwait 500\n";

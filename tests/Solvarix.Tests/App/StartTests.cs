@@ -13,9 +13,7 @@ namespace Solvarix.Tests.App
         {
             // The user allows the permissions the splash asks for, signs in and accepts the
             // agreement; the licence server (its stand-in) then refuses.
-            var output = HostRun.Run(
-                "grant CAMERA ACCESS_COARSE_LOCATION ACCESS_FINE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
-                "click SignIn\nwait 10000\nbutton positive\nwait 15000\n");
+            var output = HostRun.Run(HostRun.Splash + "wait 2000\n");
 
             var splash = HostRun.LastScreen(output, "SplashActivity");
             Assert.Contains("TextView #textViewLicense \"No licence available", splash);
