@@ -100,7 +100,7 @@ namespace Solvarix.Tests.App
                 var diagnostics = (RecordingDiagnostics)DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
                 var s = DependencyManager.Get<ISolvarix>();
                 SolvarixModel.Instance.ApplicationManager.iSolvarix = s;
-                // The coordinate system the user chose before creating the project, as the settings hold it.
+                // The coordinate system the user chose before creating the project (the project keeps it).
                 var crs = DependencyManager.Get<IGNSSSettingManager>();
                 (crs.Survey_SystemSelected, crs.Survey_ZoneSelected, crs.Survey_DatumSelected, crs.Survey_GeoidSelected) = (Crs[0], Crs[1], Crs[2], Crs[3]);
 
@@ -144,17 +144,9 @@ namespace Solvarix.Tests.App
             }
             Directory.CreateDirectory(Path.Combine(data, "settings"));
             File.WriteAllText(Path.Combine(data, "settings", "config.cfg"), "SHARE_name=No cloud\n");
-            WithCrs(dir);
         }
 
         /// <summary>The stand-in database's UTM zone 32 North on WGS 84, no geoid (system, zone, datum, geoid).</summary>
         static readonly string[] Crs = { "1,World wide/UTM", "103,32 North", "1,0,1,WGS 1984", "0,None" };
-
-        /// <summary>The device's settings hold the coordinate system the user chose (TGL_System ... TGL_Geoid).</summary>
-        internal static void WithCrs(string dir)
-        {
-            var file = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg");
-            File.AppendAllText(file, $"TGL_System={Crs[0]}\nTGL_Zone={Crs[1]}\nTGL_Datum={Crs[2]}\nTGL_Geoid={Crs[3]}\n");
-        }
     }
 }
