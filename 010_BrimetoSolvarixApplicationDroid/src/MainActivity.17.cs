@@ -159,6 +159,8 @@ namespace Brimeto.Solvarix.Application.Droid
             SetStatusBarMainPadding();
             // The bar opens in the mode the loading screen left (survey mode: the home buttons).
             SetMainButtons(Model.Instance.ApplicationManager.mainButtonMode);
+            // Coding runs on the map (suspended only while the replay or globe view is shown, as the home bar's back resumes it).
+            _intaface.EscodeWorker.CodingSuspend = false;
 
             // The project model is fetched in the background; leaving the screen cancels it.
             _launchCancellationTokenSource = new CancellationTokenSource();
