@@ -283,7 +283,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (config.FindEntry(ConfigurationKeyEnum.GPSP7_extAntenna.ToString(), ref temp))
                 model.gps7_extAntenna = (TrotterGnssAntenna)temp;
             else
-                model.gps7_extAntenna = TrotterGnssAntenna.Internal;
+                model.gps7_extAntenna = TrotterGnssAntenna.Intern;
 
             // The connection parameters are keyed by a suffix derived from make and model, so a
             // different make or model reads a different set of keys. The result is null if reading
@@ -313,7 +313,7 @@ namespace Brimeto.Solvarix.Core.Base
                 model.gps7_basemodel = GpsModel.KolidaExtMC03;
             // This overwrites the rover's gps7_extAntenna, which loadSolvarixGNSSDevice set just
             // before calling this.
-            model.gps7_extAntenna = TrotterGnssAntenna.Internal;
+            model.gps7_extAntenna = TrotterGnssAntenna.Intern;
             model.TrmPSDK_BaseGNSS = PS_ReadFromConfig(model.gps7_basemanu, model.gps7_basemodel, true);
         }
 

@@ -307,15 +307,15 @@ public partial class Solvarix : ISolvarix
         new Dictionary<TrotterGnssAntenna, string>
         {
             {
-                TrotterGnssAntenna.GnssAntenna_None,
+                TrotterGnssAntenna.Intern,
                 alr.GetTranslationFromId("_tbds_InternalAntenna")
             },
             {
-                TrotterGnssAntenna.Ashtech_111660,
+                TrotterGnssAntenna.ASH111660,
                 "Ashtech 111660"
             },
             {
-                TrotterGnssAntenna.Ashtech_111661,
+                TrotterGnssAntenna.ASH111661,
                 "Ashtech 111661"
             },
             {

@@ -48,7 +48,7 @@ namespace Brimeto.Solvarix.Core.Base
       u = alw.GetGnssUnit(this, GNSS_maker, GNSS_model, brimetoparams);
       if (u != null)
       {
-        if (Antenna_model != TrotterGnssAntenna.NONE)
+        if (Antenna_model != TrotterGnssAntenna.Intern)
         {
           u.UsedExternalGNSSAntenna = Antenna_model;
         }

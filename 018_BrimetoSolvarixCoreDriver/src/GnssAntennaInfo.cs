@@ -206,16 +206,16 @@ namespace Brimeto.Solvarix.Core.Driver
 
             switch (antenna)
             {
-                case TrotterGnssAntenna.ExternalAntenna1:
+                case TrotterGnssAntenna.ASH111660:
                     SetAntenna(ref deviceInfo, solvarix.ExternalGNSSAntennaName(solvarix.GNSSUnit.UsedExternalGNSSAntenna), 386, "CO", 0.0754);
                     break;
-                case TrotterGnssAntenna.ExternalAntenna2:
+                case TrotterGnssAntenna.ASH111661:
                     SetAntenna(ref deviceInfo, solvarix.ExternalGNSSAntennaName(solvarix.GNSSUnit.UsedExternalGNSSAntenna), 387, "CP", 0.0754);
                     break;
-                case TrotterGnssAntenna.ExternalAntenna3:
+                case TrotterGnssAntenna.SPGARover:
                     SetAntenna(ref deviceInfo, solvarix.ExternalGNSSAntennaName(solvarix.GNSSUnit.UsedExternalGNSSAntenna), 592, "YC", 0.06166);
                     break;
-                case TrotterGnssAntenna.ExternalAntenna4:
+                case TrotterGnssAntenna.Zephyr3Rover:
                     SetAntenna(ref deviceInfo, solvarix.ExternalGNSSAntennaName(solvarix.GNSSUnit.UsedExternalGNSSAntenna), 512, "KC", 0.06166);
                     break;
                 default:

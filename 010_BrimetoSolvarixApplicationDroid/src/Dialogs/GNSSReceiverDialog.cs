@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 GnssModel = default(GpsModel);
                 // Starts with no external antenna. The virtual pole checkbox is only enabled while
                 // the antenna is None.
-                Antenna = TrotterGnssAntenna.Internal;
+                Antenna = TrotterGnssAntenna.Intern;
                 parameters = new BrimetoPrecisionSDKparams();
             }
         }
@@ -616,8 +616,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 sdkParams.Connection = TrmConnectionType.Usb;
                 virtualPoleState = ViewStates.Visible;
-                virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
-                virtualPoleCheckBox.Checked = UseVirtualPole && ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
+                virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.Intern;
+                virtualPoleCheckBox.Checked = UseVirtualPole && ExternalGNSSAntenna == TrotterGnssAntenna.Intern;
             }
             // Taken after the connection is resolved, so cancelling restores exactly what the
             // dialog started with.
@@ -946,8 +946,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 {
                     virtualPoleState = ViewStates.Visible;
                     connectionState = ViewStates.Gone;
-                    virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
-                    virtualPoleCheckBox.Checked = UseVirtualPole && ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
+                    virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.Intern;
+                    virtualPoleCheckBox.Checked = UseVirtualPole && ExternalGNSSAntenna == TrotterGnssAntenna.Intern;
                 }
                 else if (LocalModel == GpsModel.Catalyst_EM100Receiver || LocalModel == GpsModel.EM100Receiver || LocalModel == GpsModel.Subeo)
                 {
@@ -1029,8 +1029,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             TrotterGnssAntenna trotterGnssAntenna = antennas[args.Position];
             ExternalGNSSAntenna = trotterGnssAntenna;
-            virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.Internal;
-            if (ExternalGNSSAntenna != TrotterGnssAntenna.Internal && virtualPoleCheckBox.Checked)
+            virtualPoleCheckBox.Enabled = ExternalGNSSAntenna == TrotterGnssAntenna.Intern;
+            if (ExternalGNSSAntenna != TrotterGnssAntenna.Intern && virtualPoleCheckBox.Checked)
             {
                 virtualPoleCheckBox.Checked = false;
             }

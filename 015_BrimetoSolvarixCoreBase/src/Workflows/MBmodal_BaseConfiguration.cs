@@ -73,7 +73,7 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
             // Selects the base device and SDK. TurnOffBase later switches back to the rover device
             // with the same argument layout.
             Intface.SetGNSSdevice(_gnssDriverModel.gps7_basemanu, _gnssDriverModel.gps7_basemodel, 
-                TrotterGnssAntenna.Integrated, string.Empty, null, _gnssDriverModel.TrmPSDK_BaseGNSS, 0
+                TrotterGnssAntenna.Intern, string.Empty, null, _gnssDriverModel.TrmPSDK_BaseGNSS, 0
             );
             _gnssDriverModel.BaseMode = true;
             RadioType = _gnssDriverModel.BaseRadioParams.radioType;
@@ -191,7 +191,7 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
     {
         _gnssDriverModel.BaseMode = false;
         Intface.SetGNSSdevice(_gnssDriverModel.gps7_manu, _gnssDriverModel.gps7_model, 
-            TrotterGnssAntenna.Integrated, string.Empty, null, _gnssDriverModel.TrmPSDK_GNSS, 0);
+            TrotterGnssAntenna.Intern, string.Empty, null, _gnssDriverModel.TrmPSDK_GNSS, 0);
         
     }
     

@@ -863,7 +863,7 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
 
             if (_solvarix == null) return;
 
-            _solvarix.SetGNSSdevice(_gnssDriverModel.gps7_manu, _gnssDriverModel.gps7_model, TrotterGnssAntenna.Internal, "", null, gPSconnection);
+            _solvarix.SetGNSSdevice(_gnssDriverModel.gps7_manu, _gnssDriverModel.gps7_model, TrotterGnssAntenna.Intern, "", null, gPSconnection);
         }
 
         /// <summary>
@@ -884,7 +884,7 @@ namespace Brimeto.Solvarix.Core.Driver.Licensing
 
             if (_solvarix != null)
             {
-                _solvarix.SetGNSSdevice(_gnssDriverModel.gps7_manu, _gnssDriverModel.gps7_model, TrotterGnssAntenna.Internal, "", null, gPSconnection);
+                _solvarix.SetGNSSdevice(_gnssDriverModel.gps7_manu, _gnssDriverModel.gps7_model, TrotterGnssAntenna.Intern, "", null, gPSconnection);
 
                 _solvarix.SendNotification(e.Message, ToastType.Warning);
             }

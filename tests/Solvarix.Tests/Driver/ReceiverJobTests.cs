@@ -77,7 +77,7 @@ namespace Solvarix.Tests.Driver
 
         private bool ChooseRover()
         {
-            return _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, Bluetooth(), 0);
+            return _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.Intern, "", null, Bluetooth(), 0);
         }
 
         private async Task OpenProject()
@@ -158,7 +158,7 @@ namespace Solvarix.Tests.Driver
         [Fact]
         public void NoMaker_L1_GivesNoReceiver()
         {
-            _s.SetGNSSdevice(gpsmanufacturer.none, GpsModel.Unknown, TrotterGnssAntenna.NONE, "", null, Bluetooth(), 0);
+            _s.SetGNSSdevice(gpsmanufacturer.none, GpsModel.Unknown, TrotterGnssAntenna.Intern, "", null, Bluetooth(), 0);
 
             Assert.Null(_s.GNSSUnit);
         }

@@ -716,7 +716,7 @@ namespace Solvarix.Tests.Engine
         public async Task NavigateLine_J4_ATappedLineOpensNavigationAlongIt()
         {
             await PlaceFence((0, 0), (100, 0));
-            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.Intern, "", null, null, 0);
             MainModalEventArgs bar = null;
             _s.MainModalStateEvent += (o, e) => bar = e;
 
@@ -733,7 +733,7 @@ namespace Solvarix.Tests.Engine
         public async Task GnssButton_InLineStakeout_TakesOneFixNotAContinuousRun()
         {
             await CreateAndOpen();
-            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.Intern, "", null, null, 0);
             _s.respond_menu_stakeout(M_buttonbarfunc.navigateline, new List<int> { 800, 600 }, false);
             SolvarixModel.Instance.ApplicationManager.mainButtonMode = MainButtonMode.STAKE_OUT_LINE;
             var settings = DependencyManager.Get<IGNSSDriverModel>().MeasureModeSettings;
@@ -755,7 +755,7 @@ namespace Solvarix.Tests.Engine
             _s.Store.EnsureNodeExistsAndSendIndex(new coord(50, 0, 0));
             _s.Store.EnsureNodeExistsAndSendIndex(new coord(50, 50, 0));
             es.ESCODE_EndClose(false);
-            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.Intern, "", null, null, 0);
             MainModalEventArgs bar = null;
             _s.MainModalStateEvent += (o, e) => bar = e;
 
@@ -776,7 +776,7 @@ namespace Solvarix.Tests.Engine
             _s.Store.EnsureNodeExistsAndSendIndex(new coord(0, 0, 0));
             _s.Store.EnsureNodeExistsAndSendIndex(new coord(100, 0, 0));
             AnswerKeypads(5.0);
-            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null, null, 0);
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.Intern, "", null, null, 0);
             _s.respond_menu_stakeout(M_buttonbarfunc.navigateline, new List<int> { 800, 600 }, false);
             SolvarixModel.Instance.ApplicationManager.mainButtonMode = MainButtonMode.STAKE_OUT_LINE;
 

@@ -118,7 +118,7 @@ namespace Solvarix.Tests.Engine
         /// <summary>The phone's own receiver, chosen as the receiver dialog chooses it and started.</summary>
         private GPS_Dev_MobileDevice ChooseAndroidReceiver()
         {
-            _s.SetGNSSdevice(gpsmanufacturer.android, GpsModel.Emulator, TrotterGnssAntenna.NONE, "", null, null, 0);
+            _s.SetGNSSdevice(gpsmanufacturer.android, GpsModel.Emulator, TrotterGnssAntenna.Intern, "", null, null, 0);
             _s.TurnOnGNSS(false);
             return Assert.IsType<ConnectedAndroidReceiver>(_s.GNSSUnit);
         }

@@ -91,7 +91,7 @@ namespace Solvarix.Tests.ViewModels
                 foreach (var host in new[] { typeof(IAuthenticationHandler), typeof(IGeomagneticField), typeof(IVersionInfo), typeof(IServiceUrlProvider), typeof(ILicensingPreferencesShared), typeof(IProxyInfoProvider) })
                     HostCalls.Register(host);
             }, ownDeviceFactory: true);
-            Assert.True(_host.S.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.NONE, "", null,
+            Assert.True(_host.S.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.Intern, "", null,
                 new BrimetoPrecisionSDKparams { Connection = TrmConnectionType.Bluetooth, BTAdress = "00:11:22:33:44:55" }, 0));
         }
 
