@@ -32,11 +32,25 @@ namespace Solvarix.Tests.App
         [Fact]
         public void Connect_InTheDrawer_OpensTheReceiverChoice()
         {
-            var output = HostRun.Run(MainMapScreenTests.OpenProject + Connect, prepare: MainMapScreenTests.TemplateAndNoCloud);
+            // The splash hands the stored settings' serialiser its engine only past the licence check the test skips;
+            // storing the tolerances page (drawer row 4) hands it over as the splash would.
+            string dir = null;
+            var output = HostRun.Run(MainMapScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
+                Connect + "click Receiver_OK\nwait 2000\n", prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
-            var screen = HostRun.LastScreen(output, "MainActivity");
-            Assert.Contains("Spinner #Manufacturer_Spinner", screen);
-            Assert.Contains("SolvarixButton #Receiver_OK", screen);
+            var opened = output.Substring(output.LastIndexOf("> item recyclerview_navigationdrawer 11"));
+            Assert.Contains("Spinner #Manufacturer_Spinner", opened);
+            Assert.Contains("SolvarixButton #Receiver_OK", opened);
+            // OK stores the choice (the phone's own GPS, the dialog's choice without a stored receiver: android 17, Subeo 3,
+            // internal antenna 0) and applies it to the engine in the same step, then closes the dialog;
+            // a failure in either would keep it open with "Value storing failed".
+            var closed = output.Substring(output.LastIndexOf("> click Receiver_OK") + 20);
+            Assert.DoesNotContain("Receiver_OK", closed);
+            Assert.DoesNotContain("[toast]", closed);
+            var config = SettingsScreenTests.Config(dir);
+            Assert.Contains("GPSP7_make=17", config);
+            Assert.Contains("GPSP7_model=3", config);
+            Assert.Contains("GPSP7_extAntenna=0", config);
         }
 
         [Fact]
