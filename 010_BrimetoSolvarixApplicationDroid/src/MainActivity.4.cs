@@ -252,6 +252,11 @@ namespace Brimeto.Solvarix.Application.Droid
                 }
                 _mainActivityHelper.ReactMainHome(sender, buttonCode);
             }
+            else if (buttonCode == M_buttonbarfunc.Cancel)
+            {
+                // A workflow's bar (extend, calibration, route select) cancels through the engine.
+                _intaface.BroadcastMainButtonEvent(buttonCode);
+            }
             else
             {
                 // Any code that no range or single button above claims ends here.
