@@ -6,9 +6,7 @@ using Brimeto.Solvarix.Storage.Core.Model.Feature;
 using Brimeto.Solvarix.Storage.Core.Model.Graphic;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Types;
-using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
-using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 using Solvarix.Tests.Storage;
 using Xunit;
 
@@ -52,15 +50,9 @@ namespace Solvarix.Tests.App
 
             // The point entered with the code open (collect, Enter data) is saved with the feature's point graphic.
 
-            var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
-            var unpacked = Directory.CreateDirectory(Path.Combine(dir, "unpacked")).FullName;
-            var diagnostics = new RecordingDiagnostics();
-            var packed = new OneFile(diagnostics).One2Many(Path.Combine(files, "Site1.pdt"), SolvarixConversion.SurveyFileExtensionList(true), unpacked);
-            using var folders = new TempFolders();
-            var pdn = new PdnFileWorker(diagnostics, folders, packed.Single(f => f.EndsWith(".pdn")));
-            pdn.ReadAll().Wait();
-            var node = Assert.Single(pdn.ProjectDataContainer.NodeList.OfType<FreeNodeModel>());
-            var graphic = Assert.IsType<PointGraphicModel>(Assert.Single(pdn.ProjectDataContainer.GraphicModelList));
+            var saved = HostRun.SavedProject(dir, "Site1");
+            var node = Assert.Single(saved.NodeList.OfType<FreeNodeModel>());
+            var graphic = Assert.IsType<PointGraphicModel>(Assert.Single(saved.GraphicModelList));
             Assert.Equal(new[] { node.Index }, graphic.NodeIndices);
         }
 

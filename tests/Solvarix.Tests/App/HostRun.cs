@@ -1,6 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using Brimeto.Solvarix.Storage.Core.Model;
+using Brimeto.Solvarix.Storage.Pdt11;
+using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
+using Solvarix.Tests.Storage;
 using Xunit;
 
 namespace Solvarix.Tests.App
@@ -45,6 +50,19 @@ namespace Solvarix.Tests.App
             Assert.DoesNotContain("Unhandled exception", all);
             // The app's log (standard error) follows the screens when asked for.
             return withLog ? output + error.Result : output;
+        }
+
+        /// <summary>The project data of the .pdt the app saved on the device (unpacked and read as the app reads it).</summary>
+        public static ProjectDataContainer SavedProject(string dir, string project)
+        {
+            var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
+            var unpacked = Directory.CreateDirectory(Path.Combine(dir, "unpacked")).FullName;
+            var diagnostics = new RecordingDiagnostics();
+            var packed = new OneFile(diagnostics).One2Many(Path.Combine(files, project + ".pdt"), SolvarixConversion.SurveyFileExtensionList(true), unpacked);
+            using var folders = new TempFolders();
+            var pdn = new PdnFileWorker(diagnostics, folders, packed.Single(f => f.EndsWith(".pdn")));
+            pdn.ReadAll().Wait();
+            return pdn.ProjectDataContainer;
         }
 
         /// <summary>The last screen printed for the activity, from its "=== Name" line on.</summary>

@@ -1,9 +1,5 @@
-using System.IO;
 using System.Linq;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
-using Brimeto.Solvarix.Storage.Pdt11;
-using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
-using Solvarix.Tests.Storage;
 using Xunit;
 
 namespace Solvarix.Tests.App
@@ -40,14 +36,8 @@ namespace Solvarix.Tests.App
             Assert.Contains("SolvarixButton #MainButton_7 \"Enter data\"", HostRun.LastScreen(stored, "MainActivity"));
 
             // The saved project holds the typed point.
-            var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
-            var unpacked = Directory.CreateDirectory(Path.Combine(dir, "unpacked")).FullName;
-            var diagnostics = new RecordingDiagnostics();
-            var packed = new OneFile(diagnostics).One2Many(Path.Combine(files, "Site1.pdt"), SolvarixConversion.SurveyFileExtensionList(true), unpacked);
-            using var folders = new TempFolders();
-            var pdn = new PdnFileWorker(diagnostics, folders, packed.Single(f => f.EndsWith(".pdn")));
-            pdn.ReadAll().Wait();
-            var point = Assert.Single(pdn.ProjectDataContainer.NodeList.OfType<FreeNodeModel>());
+            var saved = HostRun.SavedProject(dir, "Site1");
+            var point = Assert.Single(saved.NodeList.OfType<FreeNodeModel>());
             Assert.Equal((100.0, 200.0, 5.0), (point.Coordinate.X, point.Coordinate.Y, point.Coordinate.Z));
         }
     }

@@ -1,9 +1,5 @@
-using System.IO;
 using System.Linq;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
-using Brimeto.Solvarix.Storage.Pdt11;
-using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
-using Solvarix.Tests.Storage;
 using Xunit;
 
 namespace Solvarix.Tests.App
@@ -29,14 +25,8 @@ namespace Solvarix.Tests.App
 
             // Saved on leaving: the tree (at the map's centre) and the tapped point, 100 px east of it, which at
             // the map's scale there (zoom 16, about 1.08 px a metre) is some 92 m east on the same northing.
-            var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
-            var unpacked = Directory.CreateDirectory(Path.Combine(dir, "unpacked")).FullName;
-            var diagnostics = new RecordingDiagnostics();
-            var packed = new OneFile(diagnostics).One2Many(Path.Combine(files, "Trees.pdt"), SolvarixConversion.SurveyFileExtensionList(true), unpacked);
-            using var folders = new TempFolders();
-            var pdn = new PdnFileWorker(diagnostics, folders, packed.Single(f => f.EndsWith(".pdn")));
-            pdn.ReadAll().Wait();
-            var nodes = pdn.ProjectDataContainer.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index).ToList();
+            var saved = HostRun.SavedProject(dir, "Trees");
+            var nodes = saved.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index).ToList();
             Assert.Equal(2, nodes.Count);
             Assert.InRange(nodes[1].Coordinate.X - nodes[0].Coordinate.X, 88.0, 96.0);
             Assert.InRange(nodes[1].Coordinate.Y - nodes[0].Coordinate.Y, -2.0, 2.0);
