@@ -41,14 +41,7 @@ namespace Solvarix.Tests.Driver
             // The host's application object, as the Android host creates it before OnCreate.
             _ = global::Android.App.Application.Context ?? new global::Android.App.Application();
             DependencyManager.ResetService();
-            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
-            DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
-            DependencyManager.Add<ITranslationManager, CoordinateSystemTests.IdTranslations>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSSettingManager, GNSSSettingManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSDriverModel, GNSSDriverModel>(InjectionType.SINGLETON);
-            DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
+            WorkflowTests.RegisterEngineServices();
             DependencyManager.Add<IGnssDeviceFactory, GnssDeviceFactory>();
             DependencyManager.Add<IBrimetoLicensingV2, BrimetoLicensingV2_Android>(InjectionType.SINGLETON);
             DependencyManager.Add<IAuthenticationHandler, SignedInUser>(InjectionType.SINGLETON);

@@ -46,14 +46,7 @@ namespace Solvarix.Tests.Engine
         public EngineJobTests()
         {
             DependencyManager.ResetService();
-            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
-            DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
-            DependencyManager.Add<ITranslationManager, CoordinateSystemTests.IdTranslations>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSSettingManager, GNSSSettingManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSDriverModel, GNSSDriverModel>(InjectionType.SINGLETON);
-            DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
+            WorkflowTests.RegisterEngineServices();
             DependencyManager.Add<IGnssDeviceFactory, Receivers>(InjectionType.SINGLETON);
             foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(ICompassUnit), typeof(IVersionInfo) })
                 WorkflowTests.Register(host);

@@ -44,14 +44,7 @@ namespace Solvarix.Tests.Engine
         {
             _ = global::Android.App.Application.Context ?? new global::Android.App.Application();
             DependencyManager.ResetService();
-            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
-            DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
-            DependencyManager.Add<ITranslationManager, CoordinateSystemTests.IdTranslations>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSSettingManager, GNSSSettingManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSDriverModel, GNSSDriverModel>(InjectionType.SINGLETON);
-            DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
+            WorkflowTests.RegisterEngineServices();
             DependencyManager.Add<IGnssDeviceFactory, Receivers>();
             DependencyManager.Add<IBrimetoLicensingV2, Brimeto.Solvarix.Core.Driver.Licensing.BrimetoLicensingV2_Android>(InjectionType.SINGLETON);
             foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(ICompassUnit), typeof(IGeomagneticField), typeof(IVersionInfo),

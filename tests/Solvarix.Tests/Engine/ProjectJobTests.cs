@@ -38,14 +38,7 @@ namespace Solvarix.Tests.Engine
         public ProjectJobTests()
         {
             DependencyManager.ResetService();
-            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
-            DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
-            DependencyManager.Add<ITranslationManager, CoordinateSystemTests.IdTranslations>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSSettingManager, GNSSSettingManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSDriverModel, GNSSDriverModel>(InjectionType.SINGLETON);
-            DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
+            WorkflowTests.RegisterEngineServices();
             Register(typeof(INavigationManager));
             Register(typeof(INotificationManager));
             Register(typeof(IToastManager));

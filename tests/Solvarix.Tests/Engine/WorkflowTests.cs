@@ -36,14 +36,7 @@ namespace Solvarix.Tests.Engine
         public WorkflowTests()
         {
             DependencyManager.ResetService();
-            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
-            DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
-            DependencyManager.Add<ITranslationManager, CoordinateSystemTests.IdTranslations>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSSettingManager, GNSSSettingManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGNSSDriverModel, GNSSDriverModel>(InjectionType.SINGLETON);
-            DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
-            DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
+            RegisterEngineServices();
             // The screens, sounds and devices of the Android host: no UI here, every member
             // answers its type's default.
             Register(typeof(INavigationManager));
@@ -187,6 +180,20 @@ namespace Solvarix.Tests.Engine
             var coords = new List<coord> { new coord(x, y, 0, 0) };
             var indices = new List<int> { -1 };
             _s.SendCoordinates(ref coords, ref indices, message);
+        }
+
+        /// <summary>The services the engine reads (GNSS and coordinate-system settings, units, graphics),
+        /// with the tests' diagnostics, temporary folders and translations.</summary>
+        internal static void RegisterEngineServices()
+        {
+            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
+            DependencyManager.Add<IFolderProvider, TempFolders>(InjectionType.SINGLETON);
+            DependencyManager.Add<ITranslationManager, CoordinateSystemTests.IdTranslations>(InjectionType.SINGLETON);
+            DependencyManager.Add<IGNSSSettingManager, GNSSSettingManager>(InjectionType.SINGLETON);
+            DependencyManager.Add<IGNSSDriverModel, GNSSDriverModel>(InjectionType.SINGLETON);
+            DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
+            DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
+            DependencyManager.Add<IGraphicsFactory, Brimeto.Solvarix.Core.Base.GraphicWrapper.GraphicsFactory>(InjectionType.SINGLETON);
         }
 
         internal static void Register(Type iface)
