@@ -113,7 +113,7 @@ namespace Brimeto.Solvarix.Core.Driver
 		/// </summary>
 		protected void UpdateBannerAction(string title, string subtitle, int percent)
 		{
-			if (!BannerActive)
+			if (BannerActive)
 			{
 				_intaface.ProgressDialogCommand(subtitle, title, string.Empty, string.Empty, string.Empty, percent, close: false);
 			}
@@ -183,9 +183,8 @@ namespace Brimeto.Solvarix.Core.Driver
 			{
 				percent = -1;
 			}
-			// Nothing is drawn while BannerActive is set. Only KillBannerAction clears the flag,
-			// and only when it was set.
-			if (!BannerActive)
+			// Only the banner PresentBanner shows is updated; KillBannerAction closes it.
+			if (BannerActive)
 			{
 				_intaface.ProgressDialogCommand(message, title, report, subreport, iconname, percent, close: false);
 			}

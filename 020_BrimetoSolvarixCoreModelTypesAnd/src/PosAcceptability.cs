@@ -14,14 +14,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         notCorrected = 5, //not corrected either ms or RTK for a position
         goodPos = 10,
         //good
-        // Read by the engine (015) under these names, which stood under no name here.
-        BAD_pos_request = 11,
-        Both_POS_REQUEST = 12,
-        Occupation_POS_REQUEST = 13,
+        // Read by the engine (015) under these names: those of the driver's grades it words (RMS, tilt,
+        // both over spec; a good position is accepted) are the same values.
+        BAD_pos_request = unacceptable,
+        Both_POS_REQUEST = allOverSpec,
+        Occupation_POS_REQUEST = rmsOverSpec,
         Out_of_bounds = 14,
         POS_UNKNOWN = 0,
-        Radial_POS_REQUEST_accepted = 16,
-        height_request = 17,
+        Radial_POS_REQUEST_accepted = goodPos,
+        height_request = tiltOverSpec,
         // Read by the receiver driver (018) under these names, which stand under no name here.
         WEAK_3D = 18,
         ggreen = 19,

@@ -20,6 +20,9 @@
 //   tap <x> <y> [<ms>]                   a touch at x, y (pixels) on the map (the surface view shown), held <ms>
 //                                        milliseconds (60 unless given; 600 makes a long press)
 //   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
+//   location <lat> <lon> [<alt> [<m> [<n>]]]
+//                                        a fix (degrees, metres, accuracy <m>) from the phone's GPS with <n> satellites
+//                                        (8 unless given) used, as the emulator's `geo fix` gives one (its GPS is on)
 //   back                                 the Back key (to the dialog shown, else to the top activity)
 //   wait <ms>                            lets the app run for <ms> milliseconds
 //   wait <view>                          lets the app run until the view is shown
@@ -244,6 +247,17 @@ namespace AndroidHost
 				break;
 			case "grant":
 				AppEnvironment.Current.Grant (w.Skip (1).Select (p => p.Contains ('.') ? p : "android.permission." + p).ToArray ());
+				break;
+			case "location":
+				double Number (int i) => double.Parse (Arg (i), System.Globalization.CultureInfo.InvariantCulture);
+				var fix = new Android.Locations.Location (Android.Locations.LocationManager.GpsProvider) { Latitude = Number (1), Longitude = Number (2), Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds () };
+				if (w.Length > 3) fix.Altitude = Number (3);
+				if (w.Length > 4) fix.Accuracy = (float) Number (4);
+				var locations = (Android.Locations.LocationManager) app.GetSystemService (Context.LocationService);
+				locations.SetProviderEnabled (Android.Locations.LocationManager.GpsProvider, true);
+				var satellites = w.Length > 5 ? int.Parse (Arg (5)) : 8;
+				locations.Deliver (Enumerable.Range (1, satellites).Select (n => new Android.Locations.Satellite (Android.Locations.GnssConstellationType.Gps, n, 40, 45, n * 360f / satellites, true)));
+				locations.Deliver (fix);
 				break;
 			case "back":
 				var dialog = TopDialog ();

@@ -56,6 +56,7 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             translationManager = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<Core.Utils.Interfaces.ITranslationManager>();
             sats = new List<satrec>();
             StartLocationServiceIntent = new Intent(Android.App.Application.Context, typeof(LocationService));
+            LocationServiceConnected += LocationServiceConnectedLocation;
         }
 
         ~GPS_Dev_MobileDevice()
@@ -108,6 +109,18 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             {
                 return true;
             }
+        }
+
+        /// <summary>
+        /// Starts and binds the location service; the driver runs once the service has connected.
+        /// </summary>
+        public override bool StartGPS()
+        {
+            instop = false;
+            Android.App.Application.Context.StartService(StartLocationServiceIntent);
+            _locationServiceConnectionLocation = new LocationServiceConnection();
+            _locationServiceConnectionLocation.ServiceConnected += (sender, e) => LocationServiceConnectedMain(sender, new ServiceConnectedEventArgs() { Binder = ((LocationServiceConnection)sender).Binder });
+            return Android.App.Application.Context.BindService(StartLocationServiceIntent, _locationServiceConnectionLocation, Bind.AutoCreate);
         }
 
         public override void StopGPS(bool sendShutdownGnss)
