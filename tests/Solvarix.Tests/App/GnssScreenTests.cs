@@ -7,7 +7,7 @@ namespace Solvarix.Tests.App
     /// <summary>
     /// The phone's own GNSS (L1, E1): chosen with the drawer's Connect (the receiver dialog's choice without a stored
     /// receiver is the phone's GPS), started with the collect bar's GNSS button, given a fix by the host as the
-    /// emulator's `geo fix` does, and measured with the same button.
+    /// emulator's `geo fix` does, measured with the same button and disconnected in the drawer.
     /// </summary>
     [Collection("DependencyManager")]
     public class GnssScreenTests
@@ -21,10 +21,12 @@ namespace Solvarix.Tests.App
             HostRun.Run(NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
                 "item recyclerview_navigationdrawer 11\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
                 "click MainButton_1\nwait 1000\nclick MainButton_0\nwait 2000\nlocation 48.0 9.0 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
-                "back\nwait 1000\nbutton positive\nwait 5000\n",
+                "item recyclerview_navigationdrawer 12\nwait 1000\nlocation 48.001 9.0 300 2\nwait 1000\nclick MainButton_0\nwait 2000\n" +
+                "back\nwait 1000\nback\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
 
-            // 48° N 9° E is on zone 32's central meridian: E 500000, N 5316300 (UTM on WGS 84).
+            // The drawer's Disconnect (L2) stopped the fixes: the button pressed after the next one starts the GNSS
+            // again (its sky plot shows) and measures nothing. 48° N 9° E is on zone 32's central meridian: E 500000, N 5316300 (UTM on WGS 84).
             var point = Assert.Single(HostRun.SavedProject(dir, "Trees").NodeList.OfType<GnssNodeModel>());
             Assert.Equal(500000, point.GnssRecord.NewCoordinate.X, 0.5);
             Assert.Equal(5316300, point.GnssRecord.NewCoordinate.Y, 1.0);
