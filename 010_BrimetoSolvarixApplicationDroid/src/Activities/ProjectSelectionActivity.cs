@@ -376,6 +376,12 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         {
             _drawerLayout.CloseDrawers();
 
+            // The tour ends on subscription creation, whose subscribe buttons are the project list's.
+            if (page == PageType.CreateSubscription)
+            {
+                page = PageType.LaunchPadProjectSelection;
+            }
+
             // Reloading the current page only closes the drawer; the fragment is not recreated.
             if (page.Equals(_loadedPage))
             {

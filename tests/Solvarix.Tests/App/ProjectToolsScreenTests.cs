@@ -48,6 +48,15 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
+        public void WelcomeTour_OfTheFirstStart_EndsOnTheProjectList()
+        {
+            // The tour the start shows a new user (behind the licence check) ends on subscription creation.
+            var output = HostRun.Run(HostRun.Splash + "start EntryScreenActivity --ez StartProjectActivity true\nclick skipButton\nwait 1000\n");
+
+            Assert.Contains("RecyclerView #recycler_view_todo_selection", HostRun.LastScreen(output, "ProjectSelectionActivity"));
+        }
+
+        [Fact]
         public void ProjectWithAnUnfinishedSave_IsOfferedForRepairOnTheList_AndRepaired()
         {
             string dir = null;
