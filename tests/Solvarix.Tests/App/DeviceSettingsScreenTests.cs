@@ -16,12 +16,13 @@ namespace Solvarix.Tests.App
         public void CoordinateSystem_ChosenOnTheGnssPage_IsStored()
         {
             string dir = null;
-            // The chooser opens on the default system, which the device's database lacks; the user picks
+            // The chooser opens on the program's default system (Germany/UTM, UTM Zone 32); the user picks
             // France (Lambert-93) with its datum and no geoid.
             var output = HostRun.Run(MainMapScreenTests.OpenProject + Gnss + "click GNSScrs\nwait 2000\n" +
                 "item spinnerSystem 0\nwait 1000\nitem spinnerDatum 1\nwait 1000\nitem spinnerGeoid 0\nwait 2000\nclick CRS_OK\nwait 2000\n",
                 prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
+            Assert.Contains("Spinner #spinnerZone selected 0: UTM Zone 32", output);
             Assert.Contains("Spinner #spinnerZone selected 0: Lambert-93", output);
             Assert.DoesNotContain("[dialog] \"Sc CRS\"", HostRun.LastScreen(output, "MainActivity"));
             var config = SettingsScreenTests.Config(dir);

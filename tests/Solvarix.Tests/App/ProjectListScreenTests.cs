@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Xunit;
 
 namespace Solvarix.Tests.App
@@ -74,7 +76,8 @@ namespace Solvarix.Tests.App
         {
             string dir = null;
             var output = HostRun.Run(OpenList +
-                "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 8000\n",
+                "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 8000\n" +
+                "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 640 960\nwait 1500\nback\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d =>
                 {
                     dir = d;
@@ -85,6 +88,11 @@ namespace Solvarix.Tests.App
             Assert.True(File.Exists(Path.Combine(Files(dir), "Site1.pdt")));
             // Created, the project opens.
             Assert.Contains("=== ProjectLoadingActivity", output);
+            // On the program's default system (UTM zone 32 on ETRS89), a free point tapped near the map's start
+            // (about 52.4 N 9.45 E) lies some 31 km east of the zone's 9 E meridian (false easting 500 km).
+            var node = HostRun.SavedProject(dir, "Site1").NodeList.OfType<FreeNodeModel>().Single();
+            Assert.InRange(node.Coordinate.X, 525000.0, 535000.0);
+            Assert.InRange(node.Coordinate.Y, 5800000.0, 5815000.0);
         }
     }
 }

@@ -175,9 +175,9 @@ namespace Android.Widget
 			RawAdapter?.UnregisterDataSetObserver (observer);
 			RawAdapter = adapter;
 			adapter?.RegisterDataSetObserver (observer);
-			var oldSelected = selected;
+			// As Android's setAdapter forgets the old selection, a new adapter's first row is told as selected even at the same position.
 			selected = adapter != null && adapter.Count > 0 && SelectsFirst ? 0 : InvalidPosition;
-			if (selected != oldSelected && selected != InvalidPosition)
+			if (selected != InvalidPosition)
 				FireSelected ();
 		}
 
