@@ -562,6 +562,17 @@ namespace Brimeto.Solvarix.Application.Droid
                         _intaface.EscodeWorker.ESCODE_ProcessRect2(e.data, _escodeDialogGISname);
                         _escodeDialogGISname = null;
                         break;
+                    case GeneralSignalPlus.RequestSnap_Event:
+                    case GeneralSignalPlus.SendSnapMode:
+                    case GeneralSignalPlus.REQUEST_SNAP_NODE:
+                    case GeneralSignalPlus.setSnap:
+                    case GeneralSignalPlus.NNZetRequestSnap:
+                    case GeneralSignalPlus.RequestSnap:
+                    case GeneralSignalPlus.SNAPSEARCH_EVENT_LISTEN:
+                        // A workflow's node search: the map answers its taps with the workflow's message.
+                        if (MapContainer != null && e.data is RequestSnapEventArgs snap)
+                            MapContainer.MessageID = snap.messageID;
+                        break;
                     default:
                         _diagnostics.CommonDiagnostics(diagTag, "GeneralSignalPlus: " + e.Signal.ToString(), DiagnosticsLevel.Information);
                         break;

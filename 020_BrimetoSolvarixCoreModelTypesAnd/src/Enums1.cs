@@ -691,8 +691,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		Ignore,
 		Yes,
 		No,
-		// Read by the engine (015) under these names, which stood under no name here.
-		Accepted = 8,
+		// Read by the engine (015) under these names, which stood under no name here: the keypads' OK
+		// answer (chain and offset reads the distance keypad's OK as Accepted).
+		Accepted = OK,
 		// The backsight-confirm dialog's save answer (010), which stood under no name here.
 		Saved = 10,
     }

@@ -226,7 +226,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             stillsearching = true;
 
             Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.RequestSnap_Event,
-                new RequestSnapEventArgs(messageid._SNAP, snapPointMode.startmoving));
+                new RequestSnapEventArgs(messageid.move_event, snapPointMode.startmoving));
 
             Intface.Store.Request_Node_in_Circle_MoveNode(
                 translationManager.GetTranslationFromId("_messBx194" //"Select point to move", 
