@@ -26,6 +26,12 @@
 //   start <activity> [--ei|--ez|--es <key> <value>]...
 //                                        starts an activity of the app by its class name, as `adb shell am start` would,
 //                                        with the extras given (a try that begins behind the licence check)
+// On a Forms page (an embedded Xamarin.Forms page) the events name its elements: <view> is an element's AutomationId,
+// x:Name, text (an image button's: its image file) or type name; the page prints its visible elements and list rows.
+//   click <view> [<n>]                   a tap on the element (in the n-th row of a list), or on its nearest parent that
+//                                        takes taps (a button, a tap gesture, a list's row, whose item it selects)
+//   type <view> <text>                   the entry's text becomes <text>
+//   item <view> <n>                      a tap on the n-th row of the list (ListView, CollectionView)
 // After each event the host lets the UI loop run for half a second and prints the screen when it changed. An event
 // whose view, dialog or map is not shown yet waits for it, as a user would, up to half a minute.
 using System;
@@ -163,7 +169,7 @@ namespace AndroidHost
 		}
 
 		// What an event is to touch is not on the screen (yet).
-		sealed class NotShownException : InvalidOperationException
+		internal sealed class NotShownException : InvalidOperationException
 		{
 			public NotShownException (string message) : base (message) { }
 		}
@@ -172,6 +178,9 @@ namespace AndroidHost
 		{
 			var w = line.Split ((char []) null, StringSplitOptions.RemoveEmptyEntries);
 			string Arg (int i) => i < w.Length ? w [i] : throw new ArgumentException ("missing argument: " + line);
+			var forms = false;
+			Ui (() => forms = FormsPages.Deliver (TopDialog ()?.Window.DecorView ?? ActivityHost.Current?.Window.DecorView, w, line));
+			if (forms) return;
 			switch (w [0].ToLowerInvariant ()) {
 			case "click":
 				Ui (() => {
@@ -396,7 +405,7 @@ namespace AndroidHost
 		// One line a view that has an id, a text or items; other layouts only pass their children on.
 		static void Print (StringBuilder sb, View v, int depth)
 		{
-			if (v.Visibility != ViewStates.Visible)
+			if (v.Visibility != ViewStates.Visible || FormsPages.Print (sb, v, depth))
 				return;
 			var line = Describe (v);
 			if (line != null)

@@ -11,6 +11,7 @@ using Brimeto.Solvarix.Application.Droid.Helper;
 using Brimeto.Solvarix.Application.ViewModels.SplashPage;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
+using Xamarin.Forms.Platform.Android;
 
 namespace Brimeto.Solvarix.Application.Droid.Activities {
 	[global::Android.App.Activity (Label="@string/ApplicationName", MainLauncher=true, Icon="@drawable/m_icon", Theme="@style/AppThemeSplash", ConfigurationChanges=global::Android.Content.PM.ConfigChanges.Orientation | global::Android.Content.PM.ConfigChanges.ScreenSize | global::Android.Content.PM.ConfigChanges.KeyboardHidden, HardwareAccelerated=false)]
@@ -234,6 +235,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities {
 			if (!string.IsNullOrEmpty(page.Title)) {
 				Title = page.Title;
 			}
+			SupportFragmentManager.BeginTransaction().Add(global::Android.Resource.Id.Content, ((Xamarin.Forms.ContentPage)page).CreateSupportFragment(this)).Commit();
 		}
 
 		protected override void OnStart() {
