@@ -1,0 +1,54 @@
+using System.Linq;
+using Brimeto.Solvarix.Storage.Core.Model.Node;
+using Xunit;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// The point manager (B9) and the layer manager (I1), Forms pages the map's drawer opens (rows 7 and 8), on the
+    /// tree project the device holds (NodeGisCameraScreenTests). Leaving the map (back, yes) saves the project.
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class ManagerPagesScreenTests
+    {
+        const string SaveAndLeave = "back\nwait 1000\nback\nwait 1000\nbutton positive\nwait 5000\n";
+
+        [Fact]
+        public void PointManager_EditOfTheSelectedPoint_StoresItsNewNumber()
+        {
+            string dir = null;
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject +
+                "item recyclerview_navigationdrawer 7\nwait 2000\nitem CollectionView 0\nclick Gl edit\nwait 1500\n" +
+                "type dialog_ValueField 77\nclick ivSave\nwait 1500\n" + SaveAndLeave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            // The list shows the tree point; back from its edit, with the new number.
+            var list = HostRun.LastScreen(output.Substring(0, output.IndexOf("> item CollectionView")), "XamarinFormsContainerActivity");
+            Assert.Contains("CollectionView 1 rows\n    0: 1 | ", list);
+            var edited = HostRun.LastScreen(output.Substring(0, output.IndexOf("> back")), "XamarinFormsContainerActivity");
+            Assert.Contains("CollectionView 1 rows\n    0: 77 | ", edited);
+
+            var saved = HostRun.SavedProject(dir, "Trees");
+            var node = Assert.Single(saved.NodeList.OfType<FreeNodeModel>());
+            Assert.Equal("77", saved.PointData.PointDataFormat.PointDataRecordModelList.Single(r => r.NodeIndex == node.Index).IdString);
+        }
+
+        [Fact]
+        public void LayerManager_HiddenLayer_IsStoredAndShownHidden()
+        {
+            string dir = null;
+            const string Layers = "item recyclerview_navigationdrawer 8\nwait 2000\n";
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject +
+                Layers + "click baseline_visibility_black_48.png 0\nclick Gl OK\nwait 1000\n" + Layers + SaveAndLeave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            Assert.Contains("ListView 1 rows\n    0: Vegetation | baseline_visibility_black_48.png\n", output);
+            // Opened again, the page shows the layer hidden.
+            var again = HostRun.LastScreen(output.Substring(0, output.IndexOf("> back")), "XamarinFormsContainerActivity");
+            Assert.Contains("ListView 1 rows\n    0: Vegetation | baseline_visibility_off_black_48.png\n", again);
+
+            var saved = HostRun.SavedProject(dir, "Trees");
+            Assert.False(saved.LayerModelList.Single(l => l.Name == "Vegetation").Visibility);
+        }
+    }
+}
