@@ -151,6 +151,9 @@ namespace Brimeto.Solvarix.Application.Droid
                     return;
                 // The point and layer managers are Forms pages of their own screen.
                 case FragID.PointManager:
+                    // The page's stakeout starts the map's stakeout of the node it names.
+                    Xamarin.Forms.MessagingCenter.Unsubscribe<Brimeto.Solvarix.Application.ViewModels.PointManager.PointManagerViewModel, int>(this, "StakeoutPoint");
+                    Xamarin.Forms.MessagingCenter.Subscribe<Brimeto.Solvarix.Application.ViewModels.PointManager.PointManagerViewModel, int>(this, "StakeoutPoint", (sender, nodeIndex) => StartStakeout(nodeIndex, false));
                     _navigationManager.ShowPointManagerPage();
                     _drawerLayout?.CloseDrawers();
                     return;

@@ -139,7 +139,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.PointManager
         });
 
         /// <summary>
-        /// Starts stake-out of the selected point, as from the point manager, and returns to the map.
+        /// Returns to the map, telling it (message "StakeoutPoint") which node to stake out.
         /// </summary>
         public ICommand StakeoutPointCommand => new Command(() =>
         {
@@ -147,8 +147,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.PointManager
             {
                 return;
             }
-            _solvarix.Stakeout.FromPointManager = true;
-            _solvarix.Stakeout.StartWithIndex(SelectedPoint.NodeIndex, true);
+            MessagingCenter.Send(this, "StakeoutPoint", SelectedPoint.NodeIndex);
             _navigationManager.PopPage();
         });
 
