@@ -81,39 +81,23 @@ namespace Solvarix.Tests.Engine
             return _s.Store.LoadSurvey(new SolvarixProjectModel { Name = Project }, null, false, CancellationToken.None);
         }
 
-        /// <summary>
-        /// The phone's own receiver (018 GPS_Dev_MobileDevice) with its location service bound:
-        /// 018 holds no start for it (it keeps GPS_DeviceParent's StartGPS, which reports the
-        /// receiver unconfigured), so this one starts as a bound service leaves it: taking fixes,
-        /// running.
-        /// </summary>
-        public sealed class ConnectedAndroidReceiver : GPS_Dev_MobileDevice
-        {
-            public ConnectedAndroidReceiver(ISolvarix s)
-                : base(s, SolvarixModel.Instance.StakeoutModel, SolvarixModel.Instance.ApplicationManager)
-            {
-            }
-
-            public override bool StartGPS()
-            {
-                instop = false;
-                Running = true;
-                return true;
-            }
-        }
-
         public class Receivers : IGnssDeviceFactory
         {
             public IGNSSUnit GetGnssUnit(ISolvarix solvarix, gpsmanufacturer gnssManufacturer, GpsModel gnssModel, BrimetoPrecisionSDKparams brimetoPrecisionSdKparams)
-                => gnssManufacturer == gpsmanufacturer.android ? new ConnectedAndroidReceiver(solvarix) : null;
+                => gnssManufacturer == gpsmanufacturer.android ? new GPS_Dev_MobileDevice(solvarix, SolvarixModel.Instance.StakeoutModel, SolvarixModel.Instance.ApplicationManager) : null;
         }
 
-        /// <summary>The phone's own receiver, chosen as the receiver dialog chooses it and started.</summary>
+        /// <summary>
+        /// The phone's own receiver, chosen as the receiver dialog chooses it and started: it runs once its location
+        /// service has connected on the UI loop.
+        /// </summary>
         private GPS_Dev_MobileDevice ChooseAndroidReceiver()
         {
             _s.SetGNSSdevice(gpsmanufacturer.android, GpsModel.Emulator, TrotterGnssAntenna.Intern, "", null, null, 0);
             _s.TurnOnGNSS(false);
-            return Assert.IsType<ConnectedAndroidReceiver>(_s.GNSSUnit);
+            global::Android.OS.Looper.MainLooper.RunAndWait(() => { });
+            Assert.True(_s.GNSSUnit.Running);
+            return Assert.IsType<GPS_Dev_MobileDevice>(_s.GNSSUnit);
         }
 
         /// <summary>A fix from the location service, handed to the unit on the UI loop.</summary>
