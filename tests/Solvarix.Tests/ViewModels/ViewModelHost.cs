@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
@@ -183,6 +184,8 @@ namespace Solvarix.Tests.ViewModels
         public async Task CreateProject()
         {
             TestTemplate.WriteGlobal(Diagnostics, Folders, "site");
+            // The geoid of the default coordinate system, which the start copies from the app's assets.
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Assets/ApplicationData/stock/fixed/ww15mgh.ggf"), Path.Combine(Folders.GeodataDir, "ww15mgh.ggf"), true);
             await S.Store.CreateEmptyProject(Project, "site", "view models", "test");
         }
 
