@@ -10,7 +10,7 @@ namespace Solvarix.Tests.App
     [Collection("DependencyManager")]
     public class DeviceSettingsScreenTests
     {
-        const string Gnss = "item recyclerview_navigationdrawer 5\nwait 1000\n", Connect = "item recyclerview_navigationdrawer 11\nwait 2000\n";
+        internal const string Gnss = "item recyclerview_navigationdrawer 5\nwait 1000\n", Connect = "item recyclerview_navigationdrawer 11\nwait 2000\n";
 
         [Fact]
         public void CoordinateSystem_ChosenOnTheGnssPage_IsStored()

@@ -77,7 +77,7 @@ namespace Solvarix.Tests.App
             string dir = null;
             var output = HostRun.Run(OpenList +
                 "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 8000\n" +
-                "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 640 960\nwait 1500\nback\nwait 1000\nbutton positive\nwait 5000\n",
+                CoordinateSystemScreenTests.FreePointAndSave,
                 prepare: d =>
                 {
                     dir = d;
