@@ -160,9 +160,6 @@ namespace Solvarix.Tests.ViewModels
             DependencyManager.Add<ISolvarix, SolvarixEngine>(InjectionType.SINGLETON);
 
             Folders = (TempFolders)DependencyManager.Get<IFolderProvider>();
-            // The device holds the geoid grid the splash copies there at every start (the default system's EGM96).
-            System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "Assets", "ApplicationData", "stock", "fixed", "ww15mgh.ggf"),
-                System.IO.Path.Combine(Folders.GeodataDir, "ww15mgh.ggf"));
             Diagnostics = (RecordingDiagnostics)DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
             S = DependencyManager.Get<ISolvarix>();
             Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.iSolvarix = S;
