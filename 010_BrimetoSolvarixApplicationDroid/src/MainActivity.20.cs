@@ -573,6 +573,11 @@ namespace Brimeto.Solvarix.Application.Droid
                         if (MapContainer != null && e.data is RequestSnapEventArgs snap)
                             MapContainer.MessageID = snap.messageID;
                         break;
+                    case GeneralSignalPlus.id_fOCUSMODE_GRAPHIC:
+                        // A workflow's line search: the map's taps look for lines until it asks otherwise.
+                        if (MapContainer != null && e.data is RequestSnapEventArgs lineSnap)
+                            MapContainer.UseMainSnapFunction = lineSnap.snapMode != snapPointMode.line;
+                        break;
                     default:
                         _diagnostics.CommonDiagnostics(diagTag, "GeneralSignalPlus: " + e.Signal.ToString(), DiagnosticsLevel.Information);
                         break;

@@ -44,7 +44,7 @@ namespace Brimeto.Solvarix.Application.Droid
     {
         public Core.Model.TypesAndEnums.messageid MessageID { get; set; } = Core.Model.TypesAndEnums.messageid.FILE_MAP;
 
-        public bool UseMainSnapFunction { get; set; }
+        public bool UseMainSnapFunction { get; set; } = true;
 
         public bool iFeatureExtendReq { get; set; }
 

@@ -200,6 +200,12 @@ namespace Brimeto.Solvarix.Application.Droid
                 return;
             }
 
+            if (!UseMainSnapFunction)
+            {
+                OnSnapGraphics(new MapSnapPointEventArgs(_iMapView, e.WorldCoord, e.SearchRadius));
+                return;
+            }
+
             var infoMode = Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.Info;
             OnSnapPoints(new MapSnapPointEventArgs(_iMapView, e.WorldCoord, e.SearchRadius, _iMapView.PixelsPerMeter,
                 infoMode, (int)GIS_FindGraphicsMode.mode_Read_ExistingGIS));

@@ -45,6 +45,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 case messageid.addlinemid:
                 case messageid.copy_forward:
                 case messageid.copy_reverse:
+                case messageid.searchline:
                     worldCoordList.Add(clickCoord);
                     ProcessSimpleAction(ref worldCoordList, ref found_external, messageID, searchRadius);
                     return;
@@ -167,6 +168,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 case messageid.addlinemid:
                 case messageid.copy_forward:
                 case messageid.copy_reverse:
+                case messageid.searchline:
                     return true;
             }
             return false;

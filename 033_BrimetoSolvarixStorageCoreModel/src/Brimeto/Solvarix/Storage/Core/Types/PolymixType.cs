@@ -10,7 +10,8 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         Arc = 2,
         Hotspot = 3,
         SimpleArc = 4,
-        Cradle = 5,
+        // The graphic wrappers' name for the straight run the feature coding writes.
+        Cradle = POLYMIX_POLYLINE,
         line = 6,
         joint = 7,
         spline = 8,
