@@ -5,14 +5,19 @@ using Brimeto.Solvarix.Core.Model.Escode;
 namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 {
     /// <summary>
-    /// Distance units are stored as their raw enum values. Reading recognises only 2, 10, 11 and
-    /// 12.
+    /// Distance units are stored as the bytes reading recognises: 2, 10, 11 and 12.
     /// </summary>
     public static class distunittypeconv
     {
         public static byte ToByte(DistUnitType du)
         {
-            return (byte)du;
+            switch (du)
+            {
+                case DistUnitType.METRES: return 2;
+                case DistUnitType.Link: return 10;
+                case DistUnitType.USFEET: return 11;
+                default: return 12;
+            }
         }
 
         /// <summary>

@@ -74,11 +74,11 @@ namespace Solvarix.Tests.App
         /// <summary>
         /// The device: the template (trees with a photo and a species), no cloud service, and the project
         /// Trees with one tree point (node 0, graphic 0) and its GIS record, made through the engine; the first
-        /// field is of the type given (a photo unless told).
+        /// field is of the type given (a photo unless told); more, if given, adds to the project before it is saved.
         /// </summary>
         internal static void Device(string dir) => Device(dir, "photo");
 
-        internal static void Device(string dir, string firstFieldType)
+        internal static void Device(string dir, string firstFieldType, System.Action<ISolvarix> more = null)
         {
             var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
             var data = Path.Combine(files, "ApplicationData");
@@ -123,6 +123,7 @@ namespace Solvarix.Tests.App
                 var tree = s.CoordinateSystem.DeriveCoordFromWGS84(new earthcoord { lat = centre.latitude_default * System.Math.PI / 180, lon = centre.longitude_default * System.Math.PI / 180 });
                 s.Store.EnsureNodeExistsAndSendIndex(new coord(tree.E, tree.N, 0));
                 s.GisMain.CreateGisRecordModelForGraphic(0, "Tree", true, false);
+                more?.Invoke(s);
                 s.Store.SaveAndCombine("Trees", SaveSurveyCaller.LeaveAfterThumbnail, true, true);
 
                 Directory.CreateDirectory(Path.Combine(data, "configfiles"));

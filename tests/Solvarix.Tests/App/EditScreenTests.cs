@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.Storage.Core.Model.Feature;
+using Brimeto.Solvarix.Storage.Core.Model.Graphic;
+using Brimeto.Solvarix.Storage.Core.Model.Node;
+using Brimeto.Solvarix.Storage.Core.Types;
+using Xunit;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// The collect bar's construction and edit workflows (F2, G3, G4) on the tree project the device holds
+    /// (NodeGisCameraScreenTests: the tree, node 0, at the map's centre 540,960). Each workflow's bar takes
+    /// the nodes as map taps (the snap circle is about half a metre, so a node is tapped where it was
+    /// made), its values in the distance keypad; leaving the map saves the project.
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class EditScreenTests
+    {
+        const string Collect = "click MainButton_1\nwait 1000\n";
+        // A second point 100 px east of the tree by a free tap (E6), free mode off again.
+        const string SecondPoint = "click MainButton_2\nwait 1000\ntap 640 960\nwait 1500\nclick MainButton_2\nwait 1000\n";
+        const string Leave = "back\nwait 1000\nbutton positive\nwait 5000\n";
+
+        [Fact]
+        public void ChainAndOffset_F2_StoresThePointAtChainAndOffsetFromTheTwoNodes()
+        {
+            string dir = null;
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + Collect + SecondPoint +
+                "click MainButton_3\nwait 1500\n" +
+                "click MainButton_0\nwait 1000\ntap 540 960\nwait 1000\nclick MainButton_1\nwait 1000\ntap 640 960\nwait 1000\n" +
+                "click MainButton_2\nwait 1000\ntype editTextValue 50\nclick but_ok\nwait 1000\n" +
+                "click MainButton_3\nwait 1000\ntype editTextValue 10\nclick but_ok\nwait 1000\n" +
+                "click MainButton_4\nwait 1500\nclick MainButton_5\nwait 1000\n" + Leave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            Assert.Contains("[dialog] \"Chain\"", output);
+            Assert.Contains("[dialog] \"Offset\"", output);
+            // The new point lies 50 m along the line from the tree to the second point and 10 m to its right.
+            var saved = HostRun.SavedProject(dir, "Trees");
+            Assert.Single(saved.NodeList.OfType<ChainAndOffsetNodeModel>());
+            var nodes = saved.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index).ToList();
+            Assert.Equal(3, nodes.Count);
+            var (along, right) = AlongAndRight(nodes[0], nodes[1], nodes[2]);
+            Assert.Equal(50.0, along, 2);
+            Assert.Equal(10.0, right, 2);
+        }
+
+        [Fact]
+        public void MoveNode_G3_TheTreeTakesTheTappedPosition()
+        {
+            string dir = null;
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + Collect +
+                "click MainButton_9\nwait 1500\ntap 540 960\nwait 1500\nclick MainButton_2\nwait 1500\n" +
+                "click MainButton_2\nwait 1000\ntap 640 960\nwait 1500\n" + Leave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            Assert.Contains("[toast] Select point to move", output);
+            Assert.Contains("[toast] Tap the new position of the node", output);
+            // The tree's point now stands on a new node where tapped (some 92 m east); the old node stays, free.
+            var saved = HostRun.SavedProject(dir, "Trees");
+            var nodes = saved.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index).ToList();
+            Assert.Equal(2, nodes.Count);
+            Assert.Equal(new[] { 1 }, Assert.IsType<PointGraphicModel>(Assert.Single(saved.GraphicModelList)).NodeIndices);
+            Assert.InRange(nodes[1].Coordinate.X - nodes[0].Coordinate.X, 88.0, 96.0);
+        }
+
+        [Fact]
+        public void SplitLine_G4_TheNodeTappedIsInsertedInTheLine()
+        {
+            string dir = null;
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + Collect +
+                "click MainButton_10\nwait 1500\ntap 594 960\nwait 1500\nclick MainButton_2\nwait 1500\n" +
+                "click MainButton_2\nwait 1000\ntap 594 965\nwait 1500\n" + Leave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "photo", Fence); });
+
+            Assert.Contains("[toast] Tap the line to split", output);
+            Assert.Contains("[toast] Tap the position of the new node on the line", output);
+            // The fence runs from the tree to 100 m east; the new node sits on it between them.
+            var saved = HostRun.SavedProject(dir, "Trees");
+            var line = Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[1]);
+            Assert.Equal(new[] { 0, 2, 1 }, line.NodeIndices);
+            var nodes = saved.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index).ToList();
+            Assert.Equal(nodes[0].Coordinate.Y, nodes[2].Coordinate.Y, 3);
+            Assert.InRange(nodes[2].Coordinate.X - nodes[0].Coordinate.X, 40.0, 60.0);
+        }
+
+        /// <summary>The distances of p along the line a-b and to its right.</summary>
+        static (double, double) AlongAndRight(FreeNodeModel a, FreeNodeModel b, FreeNodeModel p)
+        {
+            double ux = b.Coordinate.X - a.Coordinate.X, uy = b.Coordinate.Y - a.Coordinate.Y, l = Math.Sqrt(ux * ux + uy * uy);
+            double dx = p.Coordinate.X - a.Coordinate.X, dy = p.Coordinate.Y - a.Coordinate.Y;
+            return ((dx * ux + dy * uy) / l, (dx * uy - dy * ux) / l);
+        }
+
+        /// <summary>A fence line, coded as the feature coding codes it, from the tree to 100 m east of it.</summary>
+        static void Fence(ISolvarix s)
+        {
+            s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine });
+            var tree = s.Store.coordAtIndex(0);
+            s.EscodeWorker.ESCODE_EndClose(false);
+            s.EscodeWorker.ESCODE_Add("FENCE");
+            s.Store.EnsureNodeExistsAndSendIndex(tree);
+            s.Store.EnsureNodeExistsAndSendIndex(new coord(tree.x + 100, tree.y, 0));
+            s.EscodeWorker.ESCODE_EndClose(false);
+        }
+    }
+}
