@@ -20,12 +20,21 @@
 //   tap <x> <y> [<ms>]                   a touch at x, y (pixels) on the map (the surface view shown), held <ms>
 //                                        milliseconds (60 unless given; 600 makes a long press)
 //   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
+//   location <lat> <lon> [<alt> [<m> [<n>]]]
+//                                        a fix (degrees, metres, accuracy <m>) from the phone's GPS with <n> satellites
+//                                        (8 unless given) used, as the emulator's `geo fix` gives one (its GPS is on)
 //   back                                 the Back key (to the dialog shown, else to the top activity)
 //   wait <ms>                            lets the app run for <ms> milliseconds
 //   wait <view>                          lets the app run until the view is shown
 //   start <activity> [--ei|--ez|--es <key> <value>]...
 //                                        starts an activity of the app by its class name, as `adb shell am start` would,
 //                                        with the extras given (a try that begins behind the licence check)
+// On a Forms page (an embedded Xamarin.Forms page) the events name its elements: <view> is an element's AutomationId,
+// x:Name, text (an image button's: its image file) or type name; the page prints its visible elements and list rows.
+//   click <view> [<n>]                   a tap on the element (in the n-th row of a list), or on its nearest parent that
+//                                        takes taps (a button, a tap gesture, a list's row, whose item it selects)
+//   type <view> <text>                   the entry's text becomes <text>
+//   item <view> <n>                      a tap on the n-th row of the list (ListView, CollectionView)
 // After each event the host lets the UI loop run for half a second and prints the screen when it changed. An event
 // whose view, dialog or map is not shown yet waits for it, as a user would, up to half a minute.
 using System;
@@ -163,7 +172,7 @@ namespace AndroidHost
 		}
 
 		// What an event is to touch is not on the screen (yet).
-		sealed class NotShownException : InvalidOperationException
+		internal sealed class NotShownException : InvalidOperationException
 		{
 			public NotShownException (string message) : base (message) { }
 		}
@@ -172,6 +181,9 @@ namespace AndroidHost
 		{
 			var w = line.Split ((char []) null, StringSplitOptions.RemoveEmptyEntries);
 			string Arg (int i) => i < w.Length ? w [i] : throw new ArgumentException ("missing argument: " + line);
+			var forms = false;
+			Ui (() => forms = FormsPages.Deliver (TopDialog ()?.Window.DecorView ?? ActivityHost.Current?.Window.DecorView, w, line));
+			if (forms) return;
 			switch (w [0].ToLowerInvariant ()) {
 			case "click":
 				Ui (() => {
@@ -244,6 +256,17 @@ namespace AndroidHost
 				break;
 			case "grant":
 				AppEnvironment.Current.Grant (w.Skip (1).Select (p => p.Contains ('.') ? p : "android.permission." + p).ToArray ());
+				break;
+			case "location":
+				double Number (int i) => double.Parse (Arg (i), System.Globalization.CultureInfo.InvariantCulture);
+				var fix = new Android.Locations.Location (Android.Locations.LocationManager.GpsProvider) { Latitude = Number (1), Longitude = Number (2), Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds () };
+				if (w.Length > 3) fix.Altitude = Number (3);
+				if (w.Length > 4) fix.Accuracy = (float) Number (4);
+				var locations = (Android.Locations.LocationManager) app.GetSystemService (Context.LocationService);
+				locations.SetProviderEnabled (Android.Locations.LocationManager.GpsProvider, true);
+				var satellites = w.Length > 5 ? int.Parse (Arg (5)) : 8;
+				locations.Deliver (Enumerable.Range (1, satellites).Select (n => new Android.Locations.Satellite (Android.Locations.GnssConstellationType.Gps, n, 40, 45, n * 360f / satellites, true)));
+				locations.Deliver (fix);
 				break;
 			case "back":
 				var dialog = TopDialog ();
@@ -396,7 +419,7 @@ namespace AndroidHost
 		// One line a view that has an id, a text or items; other layouts only pass their children on.
 		static void Print (StringBuilder sb, View v, int depth)
 		{
-			if (v.Visibility != ViewStates.Visible)
+			if (v.Visibility != ViewStates.Visible || FormsPages.Print (sb, v, depth))
 				return;
 			var line = Describe (v);
 			if (line != null)
