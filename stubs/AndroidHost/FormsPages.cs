@@ -32,10 +32,10 @@ namespace AndroidHost
 		// when it shows none or for other events.
 		internal static bool Deliver (NativeView window, string [] w, string line)
 		{
-			var page = window == null ? null : Page (window);
-			if (page == null || w.Length < 3 && w [0] != "click")
+			var kind = w [0].ToLowerInvariant ();
+			if (!(kind == "click" || w.Length > 2 && (kind == "type" || kind == "item")) || !(Page (window) is Page page))
 				return false;
-			switch (w [0].ToLowerInvariant ()) {
+			switch (kind) {
 			case "click":
 				var row = w.Length > 2 && int.TryParse (w [^1], out var n) ? n : (int?) null;
 				var name = string.Join (" ", w.Skip (1).Take (w.Length - (row == null ? 1 : 2)));
@@ -58,7 +58,7 @@ namespace AndroidHost
 
 		static Page Page (NativeView v)
 		{
-			if (v.Visibility != Android.Views.ViewStates.Visible) return null;
+			if (v == null || v.Visibility != Android.Views.ViewStates.Visible) return null;
 			if (v is EmbeddedPageView p) return p.Page;
 			if (v is Android.Views.ViewGroup g)
 				for (int i = 0; i < g.ChildCount; i++)
