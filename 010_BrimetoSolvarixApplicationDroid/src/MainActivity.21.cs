@@ -151,9 +151,11 @@ namespace Brimeto.Solvarix.Application.Droid
                     return;
                 // The point and layer managers are Forms pages of their own screen.
                 case FragID.PointManager:
-                    // The page's stakeout starts the map's stakeout of the node it names.
+                    // The page's stakeout and zoom start the map's stakeout of the node it names, or show it.
                     Xamarin.Forms.MessagingCenter.Unsubscribe<Brimeto.Solvarix.Application.ViewModels.PointManager.PointManagerViewModel, int>(this, "StakeoutPoint");
                     Xamarin.Forms.MessagingCenter.Subscribe<Brimeto.Solvarix.Application.ViewModels.PointManager.PointManagerViewModel, int>(this, "StakeoutPoint", (sender, nodeIndex) => StartStakeout(nodeIndex, false));
+                    Xamarin.Forms.MessagingCenter.Unsubscribe<Brimeto.Solvarix.Application.ViewModels.PointManager.PointManagerViewModel, int>(this, "ZoomToPoint");
+                    Xamarin.Forms.MessagingCenter.Subscribe<Brimeto.Solvarix.Application.ViewModels.PointManager.PointManagerViewModel, int>(this, "ZoomToPoint", (sender, nodeIndex) => MapContainer?.ZoomInBoundingBox(new List<int> { nodeIndex }));
                     _navigationManager.ShowPointManagerPage();
                     _drawerLayout?.CloseDrawers();
                     return;

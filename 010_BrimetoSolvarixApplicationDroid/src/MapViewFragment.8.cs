@@ -157,7 +157,7 @@ namespace Brimeto.Solvarix.Application.Droid
             return box == null ? -1 : _iMapView.GetBestFitZoomLevelOfBoundingBox(box);
         }
 
-        private void ZoomInBoundingBox(List<int> nodeIndexList)
+        internal void ZoomInBoundingBox(List<int> nodeIndexList)
         {
             var box = BoxOfNodes(nodeIndexList);
             if (box != null)
