@@ -298,9 +298,6 @@ namespace Brimeto.Solvarix.Core.Base
                     }
                 }
 
-                // The stage is reset to NONE before the event fires; the in-range stage set above
-                // is only visible to code that runs between these lines.
-                Stakestage = StakeOutStage.none;
                 if (_gNSSFlag)
                 {
                     GNSSTakenWithoutOffset(tmp, tmpWgs84);
@@ -327,7 +324,6 @@ namespace Brimeto.Solvarix.Core.Base
 
             bool hoG = hoDiff > 0;
             hoDiff = Math.Abs(hoDiff);
-            Stakestage = StakeOutStage.none;
 
             if (!_gNSSFlag)
             {

@@ -24,13 +24,13 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         PICKTWONODES = 14,
         STAKE_MEASURE = 15,
         WITHINRANGE = 16,
-        // Read by the app (010) under these names, which stood under no name here.
-        STAKEOUT = 34,
-        STAKEOUTREVERSE = 35,
+        // Read by the app (010) under these names: a point stake's and a verify's stage within and out of range.
+        STAKEOUT = WITHINRANGE,
+        STAKEOUTREVERSE = OUTOFRANGE,
         STAKELINE = 36,
         STAKELINEREVERSE = 37,
-        VERIFY = 38,
-        VERIFYREVERSE = 39,
+        VERIFY = InRANGE,
+        VERIFYREVERSE = OUTRANGE,
         err_normalize_last_stake_wrong = 40,
         err_camera_not_pointing_down = 41,
         err_camera_error = 42,

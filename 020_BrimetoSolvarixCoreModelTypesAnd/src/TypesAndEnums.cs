@@ -924,8 +924,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         PTLV = 7,
         PTLV9 = 8,
         submit = 9,
-        verify = 10,
-        verifysubmit = 11,
+        // A stored stake (StoreGPS) is the point stake's and the verify's operation.
+        verify = PTLV,
+        verifysubmit = PTLV9,
         // Read by the receiver driver (018) under this name, which stands under no name here.
         Stakeout = 12,
     }

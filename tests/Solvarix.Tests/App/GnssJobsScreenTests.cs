@@ -1,0 +1,35 @@
+using System.Linq;
+using Brimeto.Solvarix.Storage.Core.Model.Node;
+using Xunit;
+
+namespace Solvarix.Tests.App
+{
+    /// <summary>
+    /// GNSS jobs with the phone's own GNSS (see GnssScreenTests): connected in the drawer, started with the bar's GNSS
+    /// button, fixes given by the host's location event. The tree of the node-edit tests' project stands at
+    /// 52.416535° N 9.455567° E (the map's default position on UTM 32 North).
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class GnssJobsScreenTests
+    {
+        /// <summary>The tolerances page stored (the settings' serialiser gets its engine), then Connect -> OK.</summary>
+        const string Connect = NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
+            "item recyclerview_navigationdrawer 11\nwait 2000\nclick Receiver_OK\nwait 2000\n";
+
+        [Fact]
+        public void PointStakeout_AcceptAtTheTargetStoresTheStakedPoint()
+        {
+            string dir = null;
+            var output = HostRun.Run(Connect + "click MainButton_2\nwait 1000\nclick MainButton_0\nwait 2000\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 2000\n" +
+                "location 52.4166 9.4555 300 2\nwait 2000\nlocation 52.416535 9.455567 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
+                "click overflow_Acc\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\nback\nwait 1000\nbutton positive\nwait 5000\n",
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            // At the target the measure button asks to accept the stake: no gap to the tree.
+            var accept = output.Substring(output.LastIndexOf("> click MainButton_0"));
+            Assert.Contains("TextView #tv_h_err \"0.000 m\"", accept);
+            // The accept stores the staked point against the tree.
+            Assert.Single(HostRun.SavedProject(dir, "Trees").NodeList.OfType<VerifyGnssNodeModel>());
+        }
+    }
+}
