@@ -6,8 +6,7 @@ namespace Brimeto.Solvarix.Core.Driver
 {
     /// <summary>
     /// Members the other pieces of this class call and no piece holds: the gpscoll_mode numbers
-    /// read back into the collection mode, the averaged-position check and the receiver licence
-    /// refresh.
+    /// read back into the collection mode and the receiver licence refresh.
     /// </summary>
     public partial class GPS_DeviceParent
     {
@@ -18,20 +17,6 @@ namespace Brimeto.Solvarix.Core.Driver
         protected const int ModeGpsCollectStatic = 6;
         protected const int ModeGpsCollectPanel = 7;
         protected const int ModeGpsCollectContinuous = 8;
-
-        /// <summary>
-        /// An averaged position is used when at least one epoch went into it and its grid and
-        /// WGS84 means are numbers.
-        /// </summary>
-        protected bool AveragedPositionIsValid(int count)
-        {
-            if (count <= 0)
-            {
-                return false;
-            }
-            return !double.IsNaN(avecoord.x) && !double.IsNaN(avecoord.y) && !double.IsNaN(avecoord.z)
-                && !double.IsNaN(aveEarth.lat) && !double.IsNaN(aveEarth.lon) && !double.IsNaN(aveEarth.alt);
-        }
 
         /// <summary>
         /// Reloads the receiver (Catalyst) licence from the licence service; false when there is no

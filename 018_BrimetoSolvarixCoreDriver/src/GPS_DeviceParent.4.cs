@@ -430,7 +430,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
             if (tempcount > 0)
             {
-                if (AveragedPositionIsValid(tempcount))
+                if (StoreAveragedPosition(tempcount))
                 {
                     AcceptPosition(true);
                 }

@@ -31,5 +31,35 @@ namespace Solvarix.Tests.App
             // The accept stores the staked point against the tree.
             Assert.Single(HostRun.SavedProject(dir, "Trees").NodeList.OfType<VerifyGnssNodeModel>());
         }
+
+        /// <summary>
+        /// The introduction tour's Skip opens the project list as the splash does, with the stored settings loaded
+        /// (the collection modes' epochs and intervals); the GNSS is connected and started with a first fix, and the
+        /// GNSS picker (the GNSS button's long press) chooses the collection mode (its third button).
+        /// </summary>
+        static string Collect(int mode) => HostRun.Splash + "start EntryScreenActivity\nwait 2000\nclick skipButton\nwait 3000\n" +
+            "click ToDoFileNameText\nwait 6000\nitem recyclerview_navigationdrawer 11\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
+            "click MainButton_1\nwait 1000\nclick MainButton_0\nwait 2000\nlocation 48.0 9.0 300 2\nwait 2000\n" +
+            $"longclick MainButton_0\nwait 1500\nclick btn_SolvarixPickerChoice2\nwait 1500\nclick GNSSMeasureModeButton_{mode}\nwait 1500\nback\nwait 1000\n";
+
+        const string SaveAndLeave = "back\nwait 1000\nbutton positive\nwait 5000\n";
+
+        [Fact]
+        public void AveragedPoint_IsStoredAtTheMeanOfItsEpochs()
+        {
+            // Averaging (mode 1) takes the stored five epochs and stores the point when the last comes.
+            string dir = null;
+            var output = HostRun.Run(Collect(1) + "click MainButton_0\nwait 2000\n" +
+                string.Concat(new[] { "48.0001", "48.0003", "48.0002", "48.0004", "48.0" }.Select(lat => $"location {lat} 9.0 300 2\nwait 1000\n")) +
+                "wait 2000\n" + SaveAndLeave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            // The GNSS button counts the epochs down.
+            Assert.Contains("SolvarixButton #MainButton_0 \"1\"", output);
+            // Mean latitude 48.0002° N on zone 32's central meridian: 22.2 m north of 48° N (see GnssScreenTests).
+            var point = Assert.Single(HostRun.SavedProject(dir, "Trees").NodeList.OfType<GnssNodeModel>());
+            Assert.Equal(500000, point.GnssRecord.NewCoordinate.X, 0.5);
+            Assert.Equal(5316322.2, point.GnssRecord.NewCoordinate.Y, 1.0);
+        }
     }
 }
