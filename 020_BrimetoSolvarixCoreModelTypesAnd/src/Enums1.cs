@@ -789,11 +789,11 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		byTime,
 		byDistance,
 		byTilt,
-		// Read by the engine (015) under these names, which stood under no name here.
-		CONT1HZ = 4,
-		CONT4HZ = 5,
-		CONT8HZ = 6,
-		OFF = 7,
+		// Read by the engine (015) under these names: its three continuous modes (GNSS button modes 2-4) and off.
+		CONT1HZ = byTime,
+		CONT4HZ = byDistance,
+		CONT8HZ = byTilt,
+		OFF = none,
 		// Read by the receiver driver (018) under this name, which stands under no name here.
 		ContinuousSurvey = 8,
     }

@@ -61,5 +61,23 @@ namespace Solvarix.Tests.App
             Assert.Equal(500000, point.GnssRecord.NewCoordinate.X, 0.5);
             Assert.Equal(5316322.2, point.GnssRecord.NewCoordinate.Y, 1.0);
         }
+
+        [Fact]
+        public void ContinuousLogging_StoresPointsWhileOn()
+        {
+            // Mode 2 logs by time (the stored five-second interval) from the GNSS button's press to the next press.
+            string dir = null;
+            HostRun.Run(Collect(2) + "click MainButton_0\nwait 1000\n" +
+                string.Concat(Enumerable.Range(1, 5).Select(i => $"location 48.000{i} 9.0 300 2\nwait 2500\n")) +
+                "click MainButton_0\nwait 1000\nlocation 48.0009 9.0 300 2\nwait 6000\n" + SaveAndLeave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            // A point at the press (at the first fix, 48° N) and one each five seconds along the walk north; none after the second press
+            // (48.0009° N is 100 m north of 48° N).
+            var northings = HostRun.SavedProject(dir, "Trees").NodeList.OfType<GnssNodeModel>().Select(p => p.GnssRecord.NewCoordinate.Y).ToList();
+            Assert.True(northings.Count >= 3, string.Join(", ", northings));
+            Assert.Equal(northings.OrderBy(y => y), northings);
+            Assert.All(northings, y => Assert.InRange(y, 5316299, 5316360));
+        }
     }
 }
