@@ -110,8 +110,14 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case M_buttonbarfunc.CN_AN_MID:
                     return resources.GetString(Loc._G_middle);
                 case M_buttonbarfunc.CN_NODE1:
+                case M_buttonbarfunc.CH_NODE1:
+                case M_buttonbarfunc.BI_NODE1:
+                case M_buttonbarfunc.EXTEND_cutNodeLineActive:
                     return resources.GetString(Loc._G_ref1);
                 case M_buttonbarfunc.CN_NODE2:
+                case M_buttonbarfunc.CH_NODE2:
+                case M_buttonbarfunc.BI_NODE2:
+                case M_buttonbarfunc.EXTEND_cutNodeActive:
                     return resources.GetString(Loc._G_ref2);
                 case M_buttonbarfunc.CN_NODE3:
                     return resources.GetString(Loc._G_ref3);
@@ -119,7 +125,28 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case M_buttonbarfunc.BI_EXIT:
                 case M_buttonbarfunc.CH_EXIT:
                 case M_buttonbarfunc.ED_EXIT:
+                case M_buttonbarfunc.CHANGE_STATION:
                     return resources.GetString(Loc._G_exit);
+                // The edit bars' buttons (move node, chain and offset, bilateration, extend, split line).
+                case M_buttonbarfunc.CH_OFFSET:
+                case M_buttonbarfunc.GL_Offset_parallel:
+                    return resources.GetString(Loc._gl_Offset);
+                case M_buttonbarfunc.CH_CREATE:
+                case M_buttonbarfunc.BI_CREATE:
+                case M_buttonbarfunc.ADDNODE_latch:
+                    return resources.GetString(Loc._gl_Accept);
+                case M_buttonbarfunc.EXTEND_cutNodeLine_latch_on_off:
+                    return resources.GetString(Loc._gl_Length);
+                case M_buttonbarfunc.MOVENODE_latch:
+                    return resources.GetString(Loc.edit_movenode);
+                case M_buttonbarfunc.M_selectelement_linesplit:
+                    return resources.GetString(Loc.edit_selectline);
+                case M_buttonbarfunc.M_splitline_execute:
+                    return resources.GetString(Loc.edit_splitline);
+                case M_buttonbarfunc.Cancel:
+                    return resources.GetString(Loc._Cancel);
+                case M_buttonbarfunc.CN_OK:
+                    return resources.GetString(Loc.ok);
                 case M_buttonbarfunc.CH_CHAIN:
                     return resources.GetString(Loc._G_chain);
                 case M_buttonbarfunc.BI_DIST1:

@@ -11,7 +11,7 @@ using Xunit;
 namespace Solvarix.Tests.App
 {
     /// <summary>
-    /// The collect bar's construction and edit workflows (F2, G3, G4) on the tree project the device holds
+    /// The collect bar's construction and edit workflows (F2, G3, G4, G5) on the tree project the device holds
     /// (NodeGisCameraScreenTests: the tree, node 0, at the map's centre 540,960). Each workflow's bar takes
     /// the nodes as map taps (the snap circle is about half a metre, so a node is tapped where it was
     /// made), its values in the distance keypad; leaving the map saves the project.
@@ -78,13 +78,34 @@ namespace Solvarix.Tests.App
 
             Assert.Contains("[toast] Tap the line to split", output);
             Assert.Contains("[toast] Tap the position of the new node on the line", output);
-            // The fence runs from the tree to 100 m east; the new node sits on it between them.
+            // The new node sits on the fence's first section, halfway between the tree and the middle node.
             var saved = HostRun.SavedProject(dir, "Trees");
-            var line = Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[1]);
-            Assert.Equal(new[] { 0, 2, 1 }, line.NodeIndices);
+            Assert.Equal(new[] { 0, 3, 1, 2 }, Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[1]).NodeIndices);
             var nodes = saved.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index).ToList();
-            Assert.Equal(nodes[0].Coordinate.Y, nodes[2].Coordinate.Y, 3);
-            Assert.InRange(nodes[2].Coordinate.X - nodes[0].Coordinate.X, 40.0, 60.0);
+            var (along, right) = AlongAndRight(nodes[0], nodes[1], nodes[3]);
+            Assert.InRange(along, 40.0, 60.0);
+            Assert.Equal(0.0, right, 2);
+        }
+
+        [Fact]
+        public void ReplaceSection_G5_TheNewRouteTakesThePlaceOfTheSection()
+        {
+            string dir = null;
+            // Start at the tree, end at the fence's last node; the route select bar's Done; the new route
+            // by a free tap south of the middle node and the end node tapped; the feature strip's end.
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + Collect +
+                "click MainButton_8\nwait 1500\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 1000\n" +
+                "click MainButton_2\nwait 1000\ntap 740 960\nwait 1000\nclick MainButton_3\nwait 1500\nclick MainButton_2\nwait 1500\n" +
+                "click MainButton_2\nwait 1000\ntap 640 1000\nwait 1500\nclick MainButton_2\nwait 1000\ntap 740 960\nwait 1500\n" +
+                "click iFeatImbutEnd\nwait 1500\n" + Leave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "photo", Fence); });
+
+            Assert.Contains("SolvarixButton #MainButton_2 \"Done\"", output);
+            // The fence tree - middle - end now runs tree - new node - end; the new node some 37 m south of the middle one.
+            var saved = HostRun.SavedProject(dir, "Trees");
+            Assert.Equal(new[] { 0, 3, 2 }, Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[1]).NodeIndices);
+            var nodes = saved.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index).ToList();
+            Assert.InRange(nodes[1].Coordinate.Y - nodes[3].Coordinate.Y, 33.0, 41.0);
         }
 
         /// <summary>The distances of p along the line a-b and to its right.</summary>
@@ -95,15 +116,18 @@ namespace Solvarix.Tests.App
             return ((dx * ux + dy * uy) / l, (dx * uy - dy * ux) / l);
         }
 
-        /// <summary>A fence line, coded as the feature coding codes it, from the tree to 100 m east of it.</summary>
+        /// <summary>
+        /// A fence line, coded as the feature coding codes it, from the tree (node 0) through nodes 1 and 2
+        /// where the map opened on the project puts the pixels 640,960 and 740,960 (as a free tap there stores them).
+        /// </summary>
         static void Fence(ISolvarix s)
         {
             s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine });
-            var tree = s.Store.coordAtIndex(0);
             s.EscodeWorker.ESCODE_EndClose(false);
             s.EscodeWorker.ESCODE_Add("FENCE");
-            s.Store.EnsureNodeExistsAndSendIndex(tree);
-            s.Store.EnsureNodeExistsAndSendIndex(new coord(tree.x + 100, tree.y, 0));
+            s.Store.EnsureNodeExistsAndSendIndex(s.Store.coordAtIndex(0));
+            s.Store.EnsureNodeExistsAndSendIndex(new coord(531075.9755, 5807466.1833, 0));
+            s.Store.EnsureNodeExistsAndSendIndex(new coord(531168.2388, 5807466.7655, 0));
             s.EscodeWorker.ESCODE_EndClose(false);
         }
     }
