@@ -72,7 +72,8 @@ namespace Android.Views
 		public virtual global::Android.OS.IBinder WindowToken => IsAttachedToWindow ? windowToken : null;
 		readonly global::Android.OS.IBinder windowToken = new global::Android.OS.Binder ();
 		bool attached;
-		public virtual bool IsAttachedToWindow { get => attached; internal set { attached = value; if (this is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) g.GetChildAt (i).IsAttachedToWindow = value; } }
+		internal bool wasAttached;
+		public virtual bool IsAttachedToWindow { get => attached; internal set { attached = value; wasAttached |= value; if (this is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) g.GetChildAt (i).IsAttachedToWindow = value; } }
 		public virtual bool IsShown { get { View v = this; while (v != null) { if (v.visibility != ViewStates.Visible) return false; v = v.Parent as View; } return true; } }
 		public virtual global::Android.Graphics.Drawables.Drawable Background { get; set; }
 		public virtual int SolidBackgroundColor { get; private set; }

@@ -50,6 +50,7 @@ namespace Android.Views
 		{
 			if (view != null && children.Remove (view)) {
 				view.Parent = null;
+				view.IsAttachedToWindow = false;
 				OnViewRemoved (view);
 			}
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the Android platform API (AndroidX.RecyclerView): with no screen to fill, the recycler view
 // creates and binds a holder for every item of its adapter, keeps the item views as its children, and rebinds
-// when the adapter reports changes.
+// when the adapter reports changes while it is in a window (or not yet put in one): one taken out of its window
+// lays out no more.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -101,8 +102,8 @@ namespace AndroidX.RecyclerView.Widget
 			internal void Attach (RecyclerView r) { attached.Add (r); OnAttachedToRecyclerView (r); }
 			internal void Detach (RecyclerView r) { attached.Remove (r); OnDetachedFromRecyclerView (r); }
 
-			public void NotifyDataSetChanged () { foreach (var r in attached.ToArray ()) r.Rebind (); }
-			public void NotifyItemChanged (int position) { foreach (var r in attached.ToArray ()) r.RebindAt (position); }
+			public void NotifyDataSetChanged () { foreach (var r in attached.ToArray ()) if (r.IsAttachedToWindow || !r.wasAttached) r.Rebind (); }
+			public void NotifyItemChanged (int position) { foreach (var r in attached.ToArray ()) if (r.IsAttachedToWindow || !r.wasAttached) r.RebindAt (position); }
 			public void NotifyItemChanged (int position, global::Java.Lang.Object payload) => NotifyItemChanged (position);
 			public void NotifyItemInserted (int position) => NotifyDataSetChanged ();
 			public void NotifyItemRemoved (int position) => NotifyDataSetChanged ();
