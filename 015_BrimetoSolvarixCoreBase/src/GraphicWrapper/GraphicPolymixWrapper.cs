@@ -267,6 +267,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                         }
                         break;
                     case PolymixType.Cradle:
+                    // The straight run as the feature coding writes it (a coded line measured no distance).
+                    case PolymixType.POLYMIX_POLYLINE:
                         {
                             coord nc = new coord();
                             for (int i = 0; i < p.nodelist.Count; i++)

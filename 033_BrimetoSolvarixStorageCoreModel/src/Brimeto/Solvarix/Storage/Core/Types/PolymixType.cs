@@ -10,8 +10,7 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         Arc = 2,
         Hotspot = 3,
         SimpleArc = 4,
-        // The graphic wrappers' name for the straight run the feature coding writes.
-        Cradle = POLYMIX_POLYLINE,
+        Cradle = 5,
         line = 6,
         joint = 7,
         spline = 8,
