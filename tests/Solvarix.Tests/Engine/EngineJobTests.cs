@@ -383,18 +383,6 @@ namespace Solvarix.Tests.Engine
             Assert.True(_s.EscodeWorker.PerformSectionReplace());
         }
 
-        /// <summary>
-        /// The x of a line's nodes from its end at startX: the replace winds a revised line
-        /// clockwise (EscodeWorker WindPolygons), which may turn its direction.
-        /// </summary>
-        private List<double> XsFrom(int graphic, double startX)
-        {
-            var xs = NodesOf(graphic).ConvertAll(n => n.x);
-            if (xs[0] != startX)
-                xs.Reverse();
-            return xs;
-        }
-
         [Fact]
         public async Task ReplaceSection_G5_PutsTheNewRouteBetweenThePickedNodes()
         {
@@ -406,8 +394,9 @@ namespace Solvarix.Tests.Engine
 
             // Still one line, its elements now (20,0)-(25,5)-(30,0) where (20,0)-(30,0) stood.
             Assert.Equal(1, _s.Store.GraphicCount);
-            Assert.Equal(new[] { 0.0, 10.0, 10.0, 20.0, 20.0, 25.0, 25.0, 30.0, 30.0, 40.0 }, XsFrom(0, 0));
-            Assert.Contains(NodesOf(0), n => n.x == 25 && Math.Abs(n.y - 5) < 1e-6);
+            var nodes = NodesOf(0);
+            Assert.Equal(new[] { 0.0, 10.0, 10.0, 20.0, 20.0, 25.0, 25.0, 30.0, 30.0, 40.0 }, nodes.ConvertAll(n => n.x));
+            Assert.Equal(5.0, nodes[5].y, 6);
         }
 
         [Fact]
@@ -425,8 +414,8 @@ namespace Solvarix.Tests.Engine
             await SaveAndReopen();
 
             // The chosen line takes the new route, and the other line along the same edge with it.
-            Assert.Equal(new[] { 0.0, 10.0, 10.0, 20.0, 20.0, 25.0, 25.0, 30.0, 30.0, 40.0 }, XsFrom(0, 0));
-            Assert.Equal(new[] { 20.0, 25.0, 25.0, 30.0 }, XsFrom(1, 0).GetRange(NodesOf(1).Count - 4, 4));
+            Assert.Equal(new[] { 0.0, 10.0, 10.0, 20.0, 20.0, 25.0, 25.0, 30.0, 30.0, 40.0 }, NodesOf(0).ConvertAll(n => n.x));
+            Assert.Equal(new[] { 20.0, 25.0, 25.0, 30.0 }, NodesOf(1).ConvertAll(n => n.x).GetRange(NodesOf(1).Count - 4, 4));
         }
 
         [Fact]
