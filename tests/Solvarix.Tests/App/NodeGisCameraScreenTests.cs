@@ -78,7 +78,7 @@ namespace Solvarix.Tests.App
         /// </summary>
         internal static void Device(string dir) => Device(dir, "photo");
 
-        internal static void Device(string dir, string firstFieldType, System.Action<ISolvarix> more = null)
+        internal static void Device(string dir, string firstFieldType, System.Action<ISolvarix> more = null, System.Action<List<GisDefinitionModel>> tables = null)
         {
             var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
             var data = Path.Combine(files, "ApplicationData");
@@ -99,7 +99,7 @@ namespace Solvarix.Tests.App
                 (crs.Survey_SystemSelected, crs.Survey_ZoneSelected, crs.Survey_DatumSelected, crs.Survey_GeoidSelected) = (Crs[0], Crs[1], Crs[2], Crs[3]);
 
                 TestTemplate.WriteGlobal(diagnostics, folders, "site");
-                new TemplateGisFileWorker(diagnostics, Path.Combine(folders.ConfigFilesDir, "gis_site.xsd")).WriteAll(new List<GisDefinitionModel>
+                var definitions = new List<GisDefinitionModel>
                 {
                     new GisDefinitionModel
                     {
@@ -111,7 +111,9 @@ namespace Solvarix.Tests.App
                             new GisDefinitionStringElementModel { Name = "Species", SystemType = typeof(string), MaxLength = 40 }
                         }
                     }
-                });
+                };
+                tables?.Invoke(definitions);
+                new TemplateGisFileWorker(diagnostics, Path.Combine(folders.ConfigFilesDir, "gis_site.xsd")).WriteAll(definitions);
                 s.Store.CreateEmptyProject("Trees", "site", "trees", "test").Wait();
                 s.Store.LoadSurvey(new SolvarixProjectModel { Name = "Trees" }, null, false, CancellationToken.None).Wait();
                 s.EscodeWorker.CodingSuspend = false;

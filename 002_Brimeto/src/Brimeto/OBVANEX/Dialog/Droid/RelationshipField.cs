@@ -44,6 +44,28 @@ namespace Brimeto.OBVANEX.Dialog.Droid
         }
 
         /// <summary>
+        /// The string row with the linked records' list and the add-new and add-link buttons.
+        /// </summary>
+        public override void CreateView(Context context)
+        {
+            base.CreateView(context);
+            if (View == null)
+                return;
+
+            _recyclerview = View.FindViewById<RecyclerView>(Resource.Id.recycler_view_relation_elements);
+            _btnAddEditRelation = View.FindViewById<ImageButton>(Resource.Id.buttonAddNewRelationship);
+            _btnAddLinkRelation = View.FindViewById<ImageButton>(Resource.Id.buttonAddLinkRelationship);
+            _dataAdapter = new GisRelationAdapter();
+            _dataAdapter.ItemClicked += DataAdapterItemClicked;
+            _dataAdapter.ItemDeleted += DataAdapterOnItemDeleted;
+            _btnAddEditRelation.Click += OnBtnAddNewClick;
+            _btnAddLinkRelation.Click += OnBtnAddLinkClick;
+            OnValueChanged();
+            _recyclerview.SetLayoutManager(new LinearLayoutManager(context));
+            _recyclerview.SetAdapter(_dataAdapter);
+        }
+
+        /// <summary>
         /// Unhooks the adapter events so the adapter no longer calls back into a disposed field.
         /// </summary>
         protected override void OnDispose()
