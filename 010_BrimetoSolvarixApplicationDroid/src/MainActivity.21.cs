@@ -163,6 +163,10 @@ namespace Brimeto.Solvarix.Application.Droid
                     Activities.XamarinFormsContainerActivity.Launch(this, "LayerManagerPage");
                     _drawerLayout?.CloseDrawers();
                     return;
+                case FragID.GisManager:
+                    Activities.XamarinFormsContainerActivity.Launch(this, "GisDefinitionManagerPage");
+                    _drawerLayout?.CloseDrawers();
+                    return;
             }
             string tag = GetTagFromId(id);
             if (tag == null)

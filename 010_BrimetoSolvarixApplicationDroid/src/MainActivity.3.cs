@@ -46,6 +46,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 MainNavMenuItem.Create(FragID.application, Resources.GetString(Resource.String.application_specific), Resource.Drawable.ic_highlight_alt_black_24dp),
                 MainNavMenuItem.Create(FragID.PointManager, Resources.GetString(Resource.String.PointManager), Resource.Drawable.ic_highlight_alt_black_24dp),
                 MainNavMenuItem.Create(FragID.LayerManager, Resources.GetString(Resource.String.LayerManager), Resource.Drawable.ic_highlight_alt_black_24dp),
+                MainNavMenuItem.Create(FragID.GisManager, Resources.GetString(Resource.String.GisManager), Resource.Drawable.ic_highlight_alt_black_24dp),
                 MainNavMenuItem.Create(FragID.display, Resources.GetString(Resource.String.sortmap), Resource.Drawable.ic_highlight_alt_black_24dp),
 
                 MainNavMenuSection.Create(Resources.GetString(Resource.String.gpsreceiver)),

@@ -10,7 +10,7 @@ namespace Solvarix.Tests.App
     [Collection("DependencyManager")]
     public class DeviceSettingsScreenTests
     {
-        internal const string Gnss = "item recyclerview_navigationdrawer 5\nwait 1000\n", Connect = "item recyclerview_navigationdrawer 11\nwait 2000\n";
+        internal const string Gnss = "item recyclerview_navigationdrawer 5\nwait 1000\n", Connect = "item recyclerview_navigationdrawer 12\nwait 2000\n";
 
         [Fact]
         public void CoordinateSystem_ChosenOnTheGnssPage_IsStored()
@@ -39,7 +39,7 @@ namespace Solvarix.Tests.App
             var output = HostRun.Run(MainMapScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
                 Connect + "click Receiver_OK\nwait 2000\n", prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
-            var opened = output.Substring(output.LastIndexOf("> item recyclerview_navigationdrawer 11"));
+            var opened = output.Substring(output.LastIndexOf("> item recyclerview_navigationdrawer 12"));
             Assert.Contains("Spinner #Manufacturer_Spinner", opened);
             Assert.Contains("SolvarixButton #Receiver_OK", opened);
             // OK stores the choice (the phone's own GPS, the dialog's choice without a stored receiver: android 17, Subeo 3,

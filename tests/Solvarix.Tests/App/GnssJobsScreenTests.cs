@@ -14,7 +14,7 @@ namespace Solvarix.Tests.App
     {
         /// <summary>The tolerances page stored (the settings' serialiser gets its engine), then Connect -> OK.</summary>
         const string Connect = NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
-            "item recyclerview_navigationdrawer 11\nwait 2000\nclick Receiver_OK\nwait 2000\n";
+            "item recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n";
 
         [Fact]
         public void PointStakeout_AcceptAtTheTargetStoresTheStakedPoint()
@@ -38,7 +38,7 @@ namespace Solvarix.Tests.App
         /// GNSS picker (the GNSS button's long press) chooses the collection mode (its third button).
         /// </summary>
         static string Collect(int mode) => HostRun.Splash + "start EntryScreenActivity\nwait 2000\nclick skipButton\nwait 3000\n" +
-            "click ToDoFileNameText\nwait 6000\nitem recyclerview_navigationdrawer 11\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
+            "click ToDoFileNameText\nwait 6000\nitem recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
             "click MainButton_1\nwait 1000\nclick MainButton_0\nwait 2000\nlocation 48.0 9.0 300 2\nwait 2000\n" +
             $"longclick MainButton_0\nwait 1500\nclick btn_SolvarixPickerChoice2\nwait 1500\nclick GNSSMeasureModeButton_{mode}\nwait 1500\nback\nwait 1000\n";
 

@@ -19,9 +19,9 @@ namespace Solvarix.Tests.App
             // DeviceSettingsScreenTests).
             string dir = null;
             HostRun.Run(NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
-                "item recyclerview_navigationdrawer 11\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
+                "item recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
                 "click MainButton_1\nwait 1000\nclick MainButton_0\nwait 2000\nlocation 48.0 9.0 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
-                "item recyclerview_navigationdrawer 12\nwait 1000\nlocation 48.001 9.0 300 2\nwait 1000\nclick MainButton_0\nwait 2000\n" +
+                "item recyclerview_navigationdrawer 13\nwait 1000\nlocation 48.001 9.0 300 2\nwait 1000\nclick MainButton_0\nwait 2000\n" +
                 "back\nwait 1000\nback\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
 
