@@ -164,6 +164,11 @@ namespace Brimeto.Solvarix.Application.Droid
                     _drawerLayout?.CloseDrawers();
                     return;
                 case FragID.GisManager:
+                    // The record manager's zoom (passed on by the table list) shows the record's graphics: the map zooms to their nodes.
+                    Xamarin.Forms.MessagingCenter.Unsubscribe<Brimeto.Solvarix.Application.ViewModels.GisManager.GisDefinitionManagerViewModel, Brimeto.Solvarix.Application.ViewModels.GisManager.Results.GisDefinitionManagerResult>(this, "GisDefinitionManagerResult");
+                    Xamarin.Forms.MessagingCenter.Subscribe<Brimeto.Solvarix.Application.ViewModels.GisManager.GisDefinitionManagerViewModel, Brimeto.Solvarix.Application.ViewModels.GisManager.Results.GisDefinitionManagerResult>(this, "GisDefinitionManagerResult", (sender, result) =>
+                        MapContainer?.ZoomInBoundingBox(_intaface.GisMain.GIS_GraphicsIndicesFrom_GisRecord(_intaface.GisMain.ReadGisRecordModelForGraphic(result.GisRecordManagerResult.GisRecordGuid, false, false))
+                            .SelectMany(graphicId => _intaface.Store.GFX_GetData(graphicId)?.nodes ?? new List<int>()).ToList()));
                     Activities.XamarinFormsContainerActivity.Launch(this, "GisDefinitionManagerPage");
                     _drawerLayout?.CloseDrawers();
                     return;

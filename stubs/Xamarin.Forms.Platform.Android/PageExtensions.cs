@@ -14,12 +14,29 @@ namespace Xamarin.Forms.Platform.Android
 			: throw new System.InvalidOperationException ("call Forms.Init() before this");
 	}
 
-	/// <summary>The native view that holds an embedded Forms page.</summary>
+	/// <summary>
+	/// The native view that holds an embedded Forms page. The page's alerts (DisplayAlert) show as alert dialogs of
+	/// its screen: accept is the positive button, cancel the negative one and Back.
+	/// </summary>
 	public class EmbeddedPageView : global::Android.Widget.FrameLayout
 	{
-		public EmbeddedPageView (Context context, Page page) : base (context) => Page = page;
+		public EmbeddedPageView (Context context, Page page) : base (context)
+		{
+			Page = page;
+			page.IsPlatformEnabled = true;
+			MessagingCenter.Subscribe<Page, Internals.AlertArguments> (this, "Xamarin.SendAlert", ShowAlert, page);
+		}
 
 		public Page Page { get; }
+
+		void ShowAlert (Page sender, Internals.AlertArguments arguments)
+		{
+			var builder = new global::Android.App.AlertDialog.Builder (Context).SetTitle (arguments.Title).SetMessage (arguments.Message)
+				.SetNegativeButton (arguments.Cancel, (s, e) => arguments.SetResult (false));
+			if (arguments.Accept != null)
+				builder.SetPositiveButton (arguments.Accept, (s, e) => arguments.SetResult (true));
+			builder.Show ().CancelEvent += (s, e) => arguments.SetResult (false);
+		}
 	}
 
 	sealed class EmbeddedSupportFragment : AndroidX.Fragment.App.Fragment

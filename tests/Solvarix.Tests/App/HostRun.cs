@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Pdt11;
+using Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
+using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
 using Solvarix.Tests.Storage;
 using Xunit;
 
@@ -62,6 +64,11 @@ namespace Solvarix.Tests.App
             using var folders = new TempFolders();
             var pdn = new PdnFileWorker(diagnostics, folders, packed.Single(f => f.EndsWith(".pdn")));
             pdn.ReadAll().Wait();
+            // The GIS records (_DATA.xml), read against the project's GIS tables (_SCHEMA.xml) as the app reads them.
+            var data = packed.SingleOrDefault(f => f.EndsWith("_DATA.xml"));
+            if (data != null)
+                pdn.ProjectDataContainer.GisDataModelList.AddRange(new DataXmlFileWorker(diagnostics, data,
+                    new TemplateGisFileWorker(diagnostics, packed.Single(f => f.EndsWith("_SCHEMA.xml"))).ReadAllGisModelList()).ReadGisDataModelList());
             return pdn.ProjectDataContainer;
         }
 

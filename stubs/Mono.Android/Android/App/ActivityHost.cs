@@ -119,19 +119,20 @@ namespace Android.App
 					if (!stack.Contains (activity))
 						return;
 				var wasTop = Current == activity;
-				Destroy (activity);
+				// As Android: the finishing activity pauses, the one below comes back, then the finishing one stops and goes.
+				if (activity.IsResumed) activity.PerformPause ();
+				lock (stack) stack.Remove (activity);
 				var top = Current;
-				if (top == null)
-					return;
-				if (activity.Caller == top && activity.RequestCode >= 0)
+				if (top != null && activity.Caller == top && activity.RequestCode >= 0)
 					top.PerformActivityResult (activity.RequestCode, activity.ResultCode, activity.ResultData);
-				if (wasTop && !top.IsResumed) {
+				if (top != null && wasTop && !top.IsResumed) {
 					if (top.IsStopped) {
 						top.PerformRestart ();
 						top.PerformStart ();
 					}
 					Resume (top);
 				}
+				Destroy (activity);
 			});
 		}
 
