@@ -224,7 +224,11 @@ namespace Brimeto.Solvarix.Application.Droid
         private void DeleteNodes()
         {
             // The list is cleared after removal so that the same nodes are not deleted twice.
-            _intaface.Store.RemoveNodes(DeleteNodeIdList);
+            // The map takes out the nodes and the graphics standing on them that the store removed
+            // (none when a node is used by the calibration).
+            var result = _intaface.Store.RemoveNodes(DeleteNodeIdList);
+            if (result != null)
+                MapContainer?.MapView?.RemoveNodeFromMap(result.FixedGraphicsList, result.NormalGraphicsList, result.NodeList);
             DeleteNodeIdList = null;
         }
 
