@@ -27,12 +27,14 @@ namespace Brimeto.Solvarix.Core.Model
         selectheads = 18,
         // Read by the app (010) under these names, which stood under no name here.
         SELECTFORSNAP = 38,
-        GIS_SHOW = 39,
-        GIS_EDIT = 40,
         EDITGIS = 41,
-        DELETE = 42,
-        EDIT = 43,
-        VIEW = 44,
-        ADDGIS = 45,
+        // The app's names for the actions above: the map query sends GIS_SHOW/GIS_EDIT and its
+        // selection handler reads VIEW/EDIT, so each pair is the one action.
+        GIS_SHOW = forViewGIS,
+        VIEW = forViewGIS,
+        GIS_EDIT = forEditGIS,
+        EDIT = forEditGIS,
+        DELETE = forDelete,
+        ADDGIS = forAddGIS,
     }
 }
