@@ -19,6 +19,8 @@
 //   menu <item id>                       an item of the activity's options menu
 //   tap <x> <y> [<ms>]                   a touch at x, y (pixels) on the map (the surface view shown), held <ms>
 //                                        milliseconds (60 unless given; 600 makes a long press)
+//   swipe <view> <dx>                    a finger put on the view's centre and drawn <dx> pixels across (left if negative),
+//                                        then lifted: down, moves and up go to the view as Android's touch dispatch hands them
 //   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
 //   location <lat> <lon> [<alt> [<m> [<n>]]]
 //                                        a fix (degrees, metres, accuracy <m>) from the phone's GPS with <n> satellites
@@ -253,6 +255,34 @@ namespace AndroidHost
 				});
 				Thread.Sleep (w.Length > 3 ? int.Parse (Arg (3)) : 60);
 				Ui (() => map.DispatchTouchEvent (MotionEvent.Obtain (down, System.Environment.TickCount64, MotionEventActions.Up, x, y, 0)));
+				break;
+			case "swipe":
+				var dx = float.Parse (Arg (2), System.Globalization.CultureInfo.InvariantCulture);
+				View touched = null;
+				float sx = 0, sy = 0;
+				var downTime = System.Environment.TickCount64;
+				// The down goes to the view (its touch listener, else its own handling), else to the nearest parent
+				// that takes it; the moves and the up go to the one that took it.
+				MotionEvent Touch (View v, MotionEventActions a, float x)
+				{
+					var e = MotionEvent.Obtain (downTime, System.Environment.TickCount64, a, x, sy, 0);
+					var at = new int [2];
+					v.GetLocationOnScreen (at);
+					e.OffsetLocation (-at [0], -at [1]);
+					return e;
+				}
+				Ui (() => {
+					var v = FindView (Arg (1));
+					var at = new int [2];
+					v.GetLocationOnScreen (at);
+					(sx, sy) = (at [0] + v.Width / 2f, at [1] + v.Height / 2f);
+					for (touched = v; touched != null && !touched.DispatchTouchEvent (Touch (touched, MotionEventActions.Down, sx)); touched = touched.Parent as View) { }
+				});
+				for (var step = 1; step <= 4 && touched != null; step++) {
+					Thread.Sleep (20);
+					Ui (() => touched.DispatchTouchEvent (Touch (touched, MotionEventActions.Move, sx + dx * step / 4)));
+				}
+				if (touched != null) Ui (() => touched.DispatchTouchEvent (Touch (touched, MotionEventActions.Up, sx + dx)));
 				break;
 			case "grant":
 				AppEnvironment.Current.Grant (w.Skip (1).Select (p => p.Contains ('.') ? p : "android.permission." + p).ToArray ());

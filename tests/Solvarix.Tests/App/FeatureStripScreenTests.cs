@@ -60,7 +60,7 @@ namespace Solvarix.Tests.App
         /// The device's template holds the tree as a real template's feature line does, with its graphic type (a
         /// point); the tests' shared template leaves it unset (None), which codes the node but draws no graphic.
         /// </summary>
-        static void PointTree(string dir) =>
+        internal static void PointTree(string dir) =>
             new TemplateFeatureFileWorker(new RecordingDiagnostics(), new TemplateDataContainer()).WriteFeatureGroupModelList(
                 Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "configfiles", "features_site.txt"),
                 new List<FeatureGroupModel> { new FeatureGroupModel { Name = "Nature", FeatureModelList = new List<FeatureModel> {

@@ -71,8 +71,15 @@ namespace Android.Views
 		public long DownTime { get; private set; }
 		public int PointerCount => pointers.Count;
 		public int HistorySize => history.Count;
-		public float RawX => GetX ();
-		public float RawY => GetY ();
+		// The raw position is on the screen; the view a touch is handed to gets it in its own place (OffsetLocation).
+		public float RawX => GetX () - offsetX;
+		public float RawY => GetY () - offsetY;
+		float offsetX, offsetY;
+		public void OffsetLocation (float deltaX, float deltaY)
+		{
+			for (int i = 0; i < pointers.Count; i++) pointers [i] = (pointers [i].Id, pointers [i].X + deltaX, pointers [i].Y + deltaY);
+			offsetX += deltaX; offsetY += deltaY;
+		}
 		public float GetX () => pointers.Count > 0 ? pointers [0].X : 0;
 		public float GetY () => pointers.Count > 0 ? pointers [0].Y : 0;
 		public float GetX (int pointerIndex) => pointers [pointerIndex].X;

@@ -85,6 +85,8 @@ namespace Android.Views
 			for (int i = 0; menu != null && i < menu.Size (); i++)
 				if (menu.GetItem (i).ActionView is View v)
 					actionBar.AddView (v);
+			// The bar is laid out across the screen's top, 56 dp high, its views in it.
+			actionBar.Layout (0, 0, Display.ScreenWidth, 56);
 		}
 
 		// The decor stands for the window's content frame, android.R.id.content, which holds the content view.

@@ -30,6 +30,18 @@ namespace Android.Widget
 		public GravityFlags Gravity { get; private set; }
 		public void SetGravity (GravityFlags gravity) => Gravity = gravity;
 
+		// The children not gone side by side (one under another) in equal shares, each across the layout's height
+		// (width): the stand-in measures no content.
+		protected override void OnLayout (bool changed, int l, int t, int r, int b)
+		{
+			var shown = new List<View> ();
+			for (int i = 0; i < ChildCount; i++)
+				if (GetChildAt (i).Visibility != ViewStates.Gone) shown.Add (GetChildAt (i));
+			for (int i = 0, n = shown.Count; i < n; i++)
+				if (Orientation == Orientation.Horizontal) shown [i].Layout ((r - l) * i / n, 0, (r - l) * (i + 1) / n, b - t);
+				else shown [i].Layout (0, (b - t) * i / n, r - l, (b - t) * (i + 1) / n);
+		}
+
 		[Register ("android/widget/LinearLayout$LayoutParams", DoNotGenerateAcw = true)]
 		public new partial class LayoutParams : MarginLayoutParams
 		{
