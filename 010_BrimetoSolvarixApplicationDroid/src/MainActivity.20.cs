@@ -499,6 +499,14 @@ namespace Brimeto.Solvarix.Application.Droid
                     case GeneralSignal.GPShasPosition:
                         CallToSetGNSSOn();
                         break;
+                    case GeneralSignal.MBmodalEventDone:
+                        // A workflow ended (the measure tool's back): its inverse result leaves the action bar.
+                        if (_IsInverseResultFieldVisible)
+                        {
+                            _menuItemInverseResult.CollapseActionView();
+                            _IsInverseResultFieldVisible = false;
+                        }
+                        break;
                     default:
                         _diagnostics.CommonDiagnostics(diagTag, "GeneralSignal: " + e.Signal.ToString(), DiagnosticsLevel.Information);
                         break;
@@ -568,10 +576,14 @@ namespace Brimeto.Solvarix.Application.Droid
                     case GeneralSignalPlus.setSnap:
                     case GeneralSignalPlus.NNZetRequestSnap:
                     case GeneralSignalPlus.RequestSnap:
+                    case GeneralSignalPlus.RequestSnaps:
                     case GeneralSignalPlus.SNAPSEARCH_EVENT_LISTEN:
                         // A workflow's node search: the map answers its taps with the workflow's message.
                         if (MapContainer != null && e.data is RequestSnapEventArgs snap)
                             MapContainer.MessageID = snap.messageID;
+                        break;
+                    case GeneralSignalPlus.MeasureResults:
+                        ShowInverseResult((Core.Base.Workflows.MeasureDisplay)e.data);
                         break;
                     case GeneralSignalPlus.id_fOCUSMODE_GRAPHIC:
                         // A workflow's line search: the map's taps look for lines until it asks otherwise.
@@ -583,6 +595,25 @@ namespace Brimeto.Solvarix.Application.Droid
                         break;
                 }
             });
+        }
+
+        /// <summary>
+        /// The measure tool's result (MBmodal_Measure): distance and bearing between its two points, in the
+        /// user's units, in the action bar's inverse result view, which takes the place of the entry views.
+        /// </summary>
+        private void ShowInverseResult(Core.Base.Workflows.MeasureDisplay result)
+        {
+            var view = _menuItemInverseResult?.ActionView;
+            if (view == null)
+                return;
+            var units = Model.Instance.UnitManager;
+            view.FindViewById<TextView>(Resource.Id.ab_DistanceValue).Text =
+                $"{Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(result.distance, units.distanceunit)} {Brimeto.Solvarix.Tools.SolvarixString.getunitsShort(units.distanceunit)}";
+            view.FindViewById<TextView>(Resource.Id.ab_BearingValue).Text =
+                $"{Brimeto.Solvarix.Tools.SolvarixString.DisplayAngle(Brimeto.Solvarix.Mathematics.SolvarixUnits.RadiansToDegrees(result.bearing), units.angleunit)}";
+            _mainActivityHelper.CollapseAllActionViews();
+            _menuItemInverseResult.ExpandActionView();
+            _IsInverseResultFieldVisible = true;
         }
         #endregion
     }

@@ -420,6 +420,9 @@ namespace Brimeto.Solvarix.Application.Droid {
 			// aapt resource value: 0x7f080667
 			public const int action_text_input = 2131232359;
 
+			// aapt resource value: 0x7f0808c0 (the main menu's inverse result item, ActionBarInverseResult)
+			public const int action_inverseresult = 2131232960;
+
 			// aapt resource value: 0x7f080668
 			public const int action_text_searchbar_toggle = 2131232360;
 

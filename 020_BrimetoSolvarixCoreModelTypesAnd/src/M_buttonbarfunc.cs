@@ -838,7 +838,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         mbf_PositioningNode1 = 3173,
         mbf_PositioningNode2 = 3174,
         mbf_PositioningSettings = 3175,
-        mbf_QueryFeatures = 3176,
+        mbf_QueryFeatures = S_QUERYID, // the factory's name of the query-ID button (icon M_QUERYID)
         mbf_RevolveCancel = 3177,
         mbf_RevolveOk = 3178,
         mbf_RevolveSettings = 3179,
@@ -1206,7 +1206,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         GOTO_GLOBUS = 4281,
         MANUALINPUT = 4282,
         CONFIGUREMENU = 4283,
-        IDSETTER = 4284,
+        IDSETTER = S_QUERYID, // the home band's query-ID button (ReactMainHome opens the measure tool)
         ADAPTMAIN = 4285,
         ADAPTMFUNC = 4286,
         ADAPTMFOOT = 4287,

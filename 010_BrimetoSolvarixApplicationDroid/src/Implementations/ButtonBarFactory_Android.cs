@@ -62,6 +62,8 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     return resources.GetString(Loc._H_Sstakeout);
                 case M_buttonbarfunc.mbf_Listen:
                     return resources.GetString(Loc.connect);
+                case M_buttonbarfunc.S_QUERYID:
+                    return resources.GetString(Loc._H_Sid);
                 case M_buttonbarfunc.M_SNAP:
                     return resources.GetString(Loc._H_Msnap);
                 case M_buttonbarfunc.M_FREE:
@@ -112,11 +114,13 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case M_buttonbarfunc.CN_NODE1:
                 case M_buttonbarfunc.CH_NODE1:
                 case M_buttonbarfunc.BI_NODE1:
+                case M_buttonbarfunc.ID_MEAS_REF:
                 case M_buttonbarfunc.EXTEND_cutNodeLineActive:
                     return resources.GetString(Loc._G_ref1);
                 case M_buttonbarfunc.CN_NODE2:
                 case M_buttonbarfunc.CH_NODE2:
                 case M_buttonbarfunc.BI_NODE2:
+                case M_buttonbarfunc.focuslock:
                 case M_buttonbarfunc.EXTEND_cutNodeActive:
                     return resources.GetString(Loc._G_ref2);
                 case M_buttonbarfunc.CN_NODE3:

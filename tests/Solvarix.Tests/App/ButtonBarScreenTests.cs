@@ -18,7 +18,7 @@ namespace Solvarix.Tests.App
                 MainMapScreenTests.OpenProject.Substring(HostRun.BehindLicence.Length),
                 prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
-            Assert.Contains("CollectionView 4 rows\n    0: Control | baseline_visibility_black_48.png\n", output);
+            Assert.Contains("CollectionView 5 rows\n    0: Control | baseline_visibility_black_48.png\n", output);
             var page = HostRun.LastScreen(output.Substring(0, output.IndexOf("> click Gl OK")), "XamarinFormsContainerActivity");
             Assert.Contains("    2: Stakeout | baseline_visibility_off_black_48.png\n", page);
             // The home bar's third slot (H_but2) holds no function now; collect keeps its slot.

@@ -120,7 +120,7 @@ namespace Solvarix.Tests.App
         /// A fence line, coded as the feature coding codes it, from the tree (node 0) through nodes 1 and 2
         /// where the map opened on the project puts the pixels 640,960 and 740,960 (as a free tap there stores them).
         /// </summary>
-        static void Fence(ISolvarix s)
+        internal static void Fence(ISolvarix s)
         {
             s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine });
             s.EscodeWorker.ESCODE_EndClose(false);
