@@ -76,7 +76,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
-        /// The points where the construction at index1 meets each of the other constructions.
+        /// The points where the construction at index1 meets each of the other constructions, as
+        /// the construction nodes to store there (ConstructionType: the point and both
+        /// constructions); as in pass_cons_parcel, a point that already holds a construction node
+        /// is left out. The crossings are those the construction nodes recalculate to
+        /// (ConstructRec.Intersections).
         /// </summary>
         public List<object> GetIntersectionsWithCurrent(int index1)
         {
@@ -93,12 +97,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 {
                     continue;
                 }
-                List<coord> pts = new List<coord>();
-                if (xxconsxero(ref pts, con1, con2))
+                foreach (coord pt in con1.Intersections(con2))
                 {
-                    foreach (coord pt in pts)
+                    if (!validnode(pt, 21))
                     {
-                        ret.Add(pt);
+                        ret.Add(new ConstructionType(pt, con1.AsConsdata(), con2.AsConsdata(), false));
                     }
                 }
             }

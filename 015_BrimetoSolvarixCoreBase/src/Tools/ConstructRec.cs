@@ -77,6 +77,16 @@ namespace Brimeto.Solvarix.Tools.ConstructRec
             MidPoint = d.midpoint;
         }
 
+        /// <summary>
+        /// The construction as the consdata a construction node is stored from
+        /// (IStore.Addconstruct), the reverse of ConstructRec(consdata).
+        /// </summary>
+        public consdata AsConsdata()
+        {
+            return new consdata(ConstructType, NodeIndex1, NodeIndex2, NodeIndex3, new coord(Node1), new coord(Node2), new coord(Node3),
+                new coord(NodeA), new coord(NodeB), Offset, Radius, Angle, SenseCount, MidPoint);
+        }
+
         public bool IsCircle => ConstructType == ConstructType.Circle || ConstructType == ConstructType.ConnectingCircle || ConstructType == ConstructType.Tangent3_Arc;
 
         public bool IsPoint => ConstructType == ConstructType.Hold;

@@ -61,6 +61,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 case M_buttonbarfunc.GL_Latch_parallel_ok: SetKeepParallel(!keepparallel); break;
                 case M_buttonbarfunc.CN_OK:
                     // The drawn construction stays in the store's list; only the modal lets go of it.
+                    // Where it meets the constructions kept before, construction nodes are stored.
+                    StoreIntersections();
                     current_Construction = null;
                     ShowFocusGraphic(false);
                     ResetPoints();
@@ -68,6 +70,23 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     Intface.RedrawMap(RedrawMapMode.RedrawModel);
                     break;
                 case M_buttonbarfunc.CN_EXIT: HandleBack(); break;
+            }
+        }
+
+        /// <summary>
+        /// Each point where the current construction meets another construction of the store's
+        /// list goes through the point number check to be stored as a construction node
+        /// (StoreConstruction), as the other collect workflows hand on their points.
+        /// </summary>
+        private void StoreIntersections()
+        {
+            if (current_Construction == null) return;
+            for (int index = 0; Store.CNST_GetData(index) is object con; index++)
+            {
+                if (!ReferenceEquals(con, current_Construction)) continue;
+                foreach (object cross in Store.CNST_GetIntersectionsWithCurrent(index))
+                    Intface.SendPNRCodeCheck(PointNumberAlertID.Construction, cross);
+                return;
             }
         }
 

@@ -19,10 +19,10 @@ namespace Solvarix.Tests.App
     [Collection("DependencyManager")]
     public class EditScreenTests
     {
-        const string Collect = "click MainButton_1\nwait 1000\n";
+        internal const string Collect = "click MainButton_1\nwait 1000\n";
         // A second point 100 px east of the tree by a free tap (E6), free mode off again.
-        const string SecondPoint = "click MainButton_2\nwait 1000\ntap 640 960\nwait 1500\nclick MainButton_2\nwait 1000\n";
-        const string Leave = "back\nwait 1000\nbutton positive\nwait 5000\n";
+        internal const string SecondPoint = "click MainButton_2\nwait 1000\ntap 640 960\nwait 1500\nclick MainButton_2\nwait 1000\n";
+        internal const string Leave = "back\nwait 1000\nbutton positive\nwait 5000\n";
 
         [Fact]
         public void ChainAndOffset_F2_StoresThePointAtChainAndOffsetFromTheTwoNodes()
@@ -109,7 +109,7 @@ namespace Solvarix.Tests.App
         }
 
         /// <summary>The distances of p along the line a-b and to its right.</summary>
-        static (double, double) AlongAndRight(FreeNodeModel a, FreeNodeModel b, FreeNodeModel p)
+        internal static (double, double) AlongAndRight(FreeNodeModel a, FreeNodeModel b, FreeNodeModel p)
         {
             double ux = b.Coordinate.X - a.Coordinate.X, uy = b.Coordinate.Y - a.Coordinate.Y, l = Math.Sqrt(ux * ux + uy * uy);
             double dx = p.Coordinate.X - a.Coordinate.X, dy = p.Coordinate.Y - a.Coordinate.Y;
