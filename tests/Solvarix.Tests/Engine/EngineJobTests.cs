@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Core.Base;
@@ -202,6 +203,37 @@ namespace Solvarix.Tests.Engine
             var line = Assert.IsType<ConstructParallel>(_s.Store.CNST_GetData(0));
             Assert.Equal(5.0, Math.Abs(line.NodeA.y), 6);
             Assert.Equal(line.NodeA.y, line.NodeB.y, 6);
+        }
+
+        [Fact]
+        public async Task CircleAndParallel_F5_StoreBothCrossingsOnce()
+        {
+            await CreateAndOpen();
+            var crossings = new List<object>();
+            _s.SendData += (o, e) => crossings.Add(e.data);
+            AnswerKeypads(5.0, 3.0);
+            _s.respond_menu_constrStart();
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Circ_for_dis);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE1);
+            Tap(0, 0, messageid.constructnode);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Circadr_of_active);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_OK);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_PARALLEL);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE1);
+            Tap(0, 0, messageid.constructnode);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE2);
+            Tap(10, 0, messageid.constructnode);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Offset_parallel);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_OK);
+
+            // The line 3 m north of the circle's centre meets the circle (radius 5) at x = -4 and 4.
+            Assert.Equal(2, crossings.Count);
+            crossings.ForEach(_s.StoreConstruction);
+            Assert.Equal(2, _s.Store.NODE_FreenodeCount);
+            Assert.Equal(new[] { -4.0, 4.0 }, new[] { Math.Round(At(0).x, 6), Math.Round(At(1).x, 6) }.OrderBy(x => x));
+            Assert.Equal(3.0, At(0).y, 6);
+            // A crossing that holds its construction node is not offered again.
+            Assert.Empty(_s.Store.CNST_GetIntersectionsWithCurrent(1));
         }
 
         [Fact]
