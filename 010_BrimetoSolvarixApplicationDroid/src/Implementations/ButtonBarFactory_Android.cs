@@ -129,8 +129,13 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     return resources.GetString(Loc._G_exit);
                 // The edit bars' buttons (move node, chain and offset, bilateration, extend, split line).
                 case M_buttonbarfunc.CH_OFFSET:
-                case M_buttonbarfunc.GL_Offset_parallel:
+                case M_buttonbarfunc.CN_PL_OFFSET:
+                case M_buttonbarfunc.CN_PP_OFFSET:
+                case M_buttonbarfunc.CN_AN_OFFSET:
                     return resources.GetString(Loc._gl_Offset);
+                case M_buttonbarfunc.CN_AN_ANGLED:
+                case M_buttonbarfunc.CN_BR_ANGLE:
+                    return resources.GetString(Loc.Angle);
                 case M_buttonbarfunc.CH_CREATE:
                 case M_buttonbarfunc.BI_CREATE:
                 case M_buttonbarfunc.ADDNODE_latch:

@@ -43,21 +43,20 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 case M_buttonbarfunc.CN_ANGLED: createoblique(); break;
                 case M_buttonbarfunc.CN_BEARING: CreateBearingButtons(); _constype = contype.bearing; StartConstruction(); break;
                 case M_buttonbarfunc.CN_CIRCLE: CreateCircleSelectButtons(); break;
-                case M_buttonbarfunc.GL_Circ_for_dis: CreateCircleOnePointButtons(); circleOnePointConstructClick(); break;
-                case M_buttonbarfunc.GL_Circ_for_Act_con: CreateCircleTwoPointButtons(); circleTwoPointConstructClick(); break;
-                case M_buttonbarfunc.GL_circ_for3points: CreateCircleThreePointButtons(); circleThreePointConstructClick(); break;
+                case M_buttonbarfunc.CN_CL_1: CreateCircleOnePointButtons(); circleOnePointConstructClick(); break;
+                case M_buttonbarfunc.CN_CL_2: CreateCircleTwoPointButtons(); circleTwoPointConstructClick(); break;
+                case M_buttonbarfunc.CN_CL_3: CreateCircleThreePointButtons(); circleThreePointConstructClick(); break;
                 case M_buttonbarfunc.CN_NODE1: RequestPoint(1); break;
                 case M_buttonbarfunc.CN_NODE2: RequestPoint(2); break;
                 case M_buttonbarfunc.CN_NODE3: RequestPoint(3); break;
-                case M_buttonbarfunc.GL_Offset_future:
-                case M_buttonbarfunc.GL_Cont_act_construct: SetThirdPointMode(!thirdpointmode); break;
-                case M_buttonbarfunc.GL_Offset_parallel: ParallelOffSetCommand(); break;
-                case M_buttonbarfunc.GL_Latch_offset: _normalOffsetCommand(); break;
-                case M_buttonbarfunc.GL_OffsetProject:
-                case M_buttonbarfunc.GL_Latch_With_project: _obliqueOffsetCommand(); break;
-                case M_buttonbarfunc.GL_OffsetGaon: RadialGaonOffset(); break;
-                case M_buttonbarfunc.GL_Latch_Angle: _bearingButtonCommand(); break;
-                case M_buttonbarfunc.GL_Circadr_of_active: _circForDisCommand(); break;
+                case M_buttonbarfunc.CN_PL_THRO:
+                case M_buttonbarfunc.CN_PP_THRO: SetThirdPointMode(!thirdpointmode); break;
+                case M_buttonbarfunc.CN_PL_OFFSET: ParallelOffSetCommand(); break;
+                case M_buttonbarfunc.CN_PP_OFFSET: _normalOffsetCommand(); break;
+                case M_buttonbarfunc.CN_AN_OFFSET: _obliqueOffsetCommand(); break;
+                case M_buttonbarfunc.CN_AN_ANGLED: RadialGaonOffset(); break;
+                case M_buttonbarfunc.CN_BR_ANGLE: _bearingButtonCommand(); break;
+                case M_buttonbarfunc.CN_CL_RAD: _circForDisCommand(); break;
                 case M_buttonbarfunc.GL_Latch_parallel_ok: SetKeepParallel(!keepparallel); break;
                 case M_buttonbarfunc.CN_OK:
                     // The drawn construction stays in the store's list; only the modal lets go of it.

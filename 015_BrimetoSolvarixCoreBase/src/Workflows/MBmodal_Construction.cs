@@ -432,7 +432,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             buttonsMenuList = Intface.prepare_MB_List(
                 M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
-                M_buttonbarfunc.GL_Offset_parallel, M_buttonbarfunc.GL_Offset_future,
+                M_buttonbarfunc.CN_PL_OFFSET, M_buttonbarfunc.CN_PL_THRO,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructNormParral);
@@ -452,7 +452,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             buttonsMenuList = Intface.prepare_MB_List(
                 M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
-                M_buttonbarfunc.GL_Latch_offset, M_buttonbarfunc.GL_Cont_act_construct,
+                M_buttonbarfunc.CN_PP_OFFSET, M_buttonbarfunc.CN_PP_THRO,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructNormal);
@@ -472,7 +472,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             buttonsMenuList = Intface.prepare_MB_List(
                 M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
-                M_buttonbarfunc.GL_OffsetProject, M_buttonbarfunc.GL_OffsetGaon,
+                M_buttonbarfunc.CN_AN_OFFSET, M_buttonbarfunc.CN_AN_ANGLED,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructOblique);
@@ -484,7 +484,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             buttonsMenuList = Intface.prepare_MB_List(
                 M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
-                M_buttonbarfunc.GL_Latch_With_project, M_buttonbarfunc.GL_OffsetGaon,
+                M_buttonbarfunc.CN_AN_OFFSET, M_buttonbarfunc.CN_AN_ANGLED,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructOblique);
@@ -495,7 +495,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             List<M_buttonbarfunc> buttonsMenuList;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.GL_Latch_Angle,
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_BR_ANGLE,
                 M_buttonbarfunc.Empty, M_buttonbarfunc.Empty,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
@@ -512,8 +512,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             _constype = contype.circleselect;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.GL_Circ_for_dis, M_buttonbarfunc.GL_Circ_for_Act_con,
-                M_buttonbarfunc.GL_circ_for3points, M_buttonbarfunc.Empty,
+                M_buttonbarfunc.CN_CL_1, M_buttonbarfunc.CN_CL_2,
+                M_buttonbarfunc.CN_CL_3, M_buttonbarfunc.Empty,
                 M_buttonbarfunc.Empty, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructCircleSelect);
@@ -525,7 +525,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             _constype = contype.circle1pt;
 
             buttonsMenuList = Intface.prepare_MB_List(
-                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.GL_Circadr_of_active,
+                M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_CL_RAD,
                 M_buttonbarfunc.Empty, M_buttonbarfunc.Empty,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
@@ -539,7 +539,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             buttonsMenuList = Intface.prepare_MB_List(
                 M_buttonbarfunc.CN_NODE1, M_buttonbarfunc.CN_NODE2,
-                M_buttonbarfunc.GL_Circadr_of_active, M_buttonbarfunc.Empty,
+                M_buttonbarfunc.CN_CL_RAD, M_buttonbarfunc.Empty,
                 M_buttonbarfunc.GL_Latch_parallel_ok, M_buttonbarfunc.CN_OK);
 
             Intface.SendMainModalEvent("", buttonsMenuList, M_buttonbarfunc.none, false, EntryMode, MainButtonCollectSubMode.ConstructCircle2);
@@ -713,7 +713,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void _circForDisCommand()
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Circadr_of_active, true);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_CL_RAD, true);
 
             Intface.KeypadDistance(_translationManager.GetTranslationFromId("_H_Crad"), radius.ToString(),
                 Brimeto.Solvarix.Core.Model.Model.Instance.UnitManager.distanceunit, true, true, true, _CircleForDistanceTake);
@@ -721,7 +721,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void _CircleForDistanceTake(DialogResult type, object value)
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Circadr_of_active, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_CL_RAD, false);
             if (type == DialogResult.OK)
             {
                 // A value that cannot be cast leaves the previous radius in place.
@@ -743,7 +743,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void ParallelOffSetCommand()
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Offset_parallel, true);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_PL_OFFSET, true);
 
             Intface.KeypadDistance(_translationManager.GetTranslationFromId("_gl_Offset"),
                 offset.ToString(),
@@ -752,7 +752,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void ParallelOffSetTake(DialogResult type, object value)
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Offset_parallel, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_PL_OFFSET, false);
             if (type == DialogResult.OK)
             {
                 try
@@ -777,7 +777,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void _normalOffsetCommand()
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Latch_offset, true);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_PP_OFFSET, true);
 
             Intface.KeypadDistance(_translationManager.GetTranslationFromId("_gl_Offset"),
                 offset.ToString(),
@@ -786,7 +786,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void normalOffsetTake(DialogResult type, object value)
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Latch_offset, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_PP_OFFSET, false);
             if (type == DialogResult.OK)
             {
                 try
@@ -809,7 +809,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void _obliqueOffsetCommand()
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_OffsetProject, true);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_AN_OFFSET, true);
 
             Intface.KeypadDistance(_translationManager.GetTranslationFromId("_gl_Offset"),
                 offset.ToString(),
@@ -818,7 +818,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void obliqueOffsetTake(DialogResult type, object value)
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_OffsetProject, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_AN_OFFSET, false);
             if (type == DialogResult.OK)
             {
                 try
@@ -843,7 +843,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void RadialGaonOffset()
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_OffsetGaon, true);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_AN_ANGLED, true);
 
             // The angle keypad opens empty rather than showing the current bearing.
             Intface.KeypadAngle(_translationManager.GetTranslationFromId("_G_angle"), string.Empty,
@@ -852,7 +852,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void RadialGaonOffsetTake(DialogResult type, object value)
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_OffsetGaon, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_AN_ANGLED, false);
             if (type == DialogResult.OK)
             {
                 try
@@ -876,7 +876,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void _bearingButtonCommand()
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Latch_Angle, true);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_BR_ANGLE, true);
 
             Intface.KeypadAngle(_translationManager.GetTranslationFromId("_G_angle"), string.Empty,
                 Brimeto.Solvarix.Core.Model.Model.Instance.UnitManager.angleunit, true, BearingTake);
@@ -884,7 +884,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         private void BearingTake(DialogResult type, object value)
         {
-            Intface.Send_LatchButton_Event(M_buttonbarfunc.GL_Latch_Angle, false);
+            Intface.Send_LatchButton_Event(M_buttonbarfunc.CN_BR_ANGLE, false);
             if (type == DialogResult.OK)
             {
                 try

@@ -194,7 +194,7 @@ namespace Solvarix.Tests.Engine
             Tap(0, 0, messageid.constructnode);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE2);
             Tap(10, 0, messageid.constructnode);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Offset_parallel);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_PL_OFFSET);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_OK);
 
             // OK keeps the line in the store's construction list (a parallel is not read back
@@ -213,17 +213,17 @@ namespace Solvarix.Tests.Engine
             _s.SendData += (o, e) => crossings.Add(e.data);
             AnswerKeypads(5.0, 3.0);
             _s.respond_menu_constrStart();
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Circ_for_dis);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_CL_1);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE1);
             Tap(0, 0, messageid.constructnode);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Circadr_of_active);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_CL_RAD);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_OK);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_PARALLEL);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE1);
             Tap(0, 0, messageid.constructnode);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_NODE2);
             Tap(10, 0, messageid.constructnode);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.GL_Offset_parallel);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_PL_OFFSET);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.CN_OK);
 
             // The line 3 m north of the circle's centre meets the circle (radius 5) at x = -4 and 4.
