@@ -62,6 +62,8 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     return resources.GetString(Loc._H_Sstakeout);
                 case M_buttonbarfunc.mbf_Listen:
                     return resources.GetString(Loc.connect);
+                case M_buttonbarfunc.S_QUERYID:
+                    return resources.GetString(Loc._H_Sid);
                 case M_buttonbarfunc.M_SNAP:
                     return resources.GetString(Loc._H_Msnap);
                 case M_buttonbarfunc.M_FREE:
@@ -112,11 +114,13 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 case M_buttonbarfunc.CN_NODE1:
                 case M_buttonbarfunc.CH_NODE1:
                 case M_buttonbarfunc.BI_NODE1:
+                case M_buttonbarfunc.ID_MEAS_REF:
                 case M_buttonbarfunc.EXTEND_cutNodeLineActive:
                     return resources.GetString(Loc._G_ref1);
                 case M_buttonbarfunc.CN_NODE2:
                 case M_buttonbarfunc.CH_NODE2:
                 case M_buttonbarfunc.BI_NODE2:
+                case M_buttonbarfunc.focuslock:
                 case M_buttonbarfunc.EXTEND_cutNodeActive:
                     return resources.GetString(Loc._G_ref2);
                 case M_buttonbarfunc.CN_NODE3:
@@ -129,8 +133,13 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     return resources.GetString(Loc._G_exit);
                 // The edit bars' buttons (move node, chain and offset, bilateration, extend, split line).
                 case M_buttonbarfunc.CH_OFFSET:
-                case M_buttonbarfunc.GL_Offset_parallel:
+                case M_buttonbarfunc.CN_PL_OFFSET:
+                case M_buttonbarfunc.CN_PP_OFFSET:
+                case M_buttonbarfunc.CN_AN_OFFSET:
                     return resources.GetString(Loc._gl_Offset);
+                case M_buttonbarfunc.CN_AN_ANGLED:
+                case M_buttonbarfunc.CN_BR_ANGLE:
+                    return resources.GetString(Loc.Angle);
                 case M_buttonbarfunc.CH_CREATE:
                 case M_buttonbarfunc.BI_CREATE:
                 case M_buttonbarfunc.ADDNODE_latch:
