@@ -396,6 +396,9 @@ namespace Brimeto.Solvarix.Application.Droid
                 {
                     _activity.MainStakeGNSS.Add(new MainButtonContent(bfunc[i], false));
                 }
+                // The point verify (SC_POINTVERIFY) is presented as the SO_verify setting says.
+                if (_intaface.Stakeout.PresentVerifyButton)
+                    _activity.MainStakeGNSS.Add(new MainButtonContent(M_buttonbarfunc.SC_POINTVERIFY, false));
             }
 
             /// <summary>

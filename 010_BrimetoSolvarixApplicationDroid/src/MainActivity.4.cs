@@ -208,6 +208,12 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 _intaface.GNSSUnit.StopAveraging("Epoch cancel button");
             }
+            else if (buttonCode == M_buttonbarfunc.SC_POINTVERIFY)
+            {
+                // The stakeout bar's point verify starts the stakeout again in verify mode.
+                ResetGPSstakeout();
+                StartStakeout(-1, true);
+            }
             else if (code >= 600 && code <= 849)
             {
                 _intaface.BroadcastMainButtonEvent(buttonCode);

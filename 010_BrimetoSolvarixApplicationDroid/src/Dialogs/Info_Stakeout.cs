@@ -142,7 +142,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             double hLimit = Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit;
             // Verify runs use their own limits. Any other operation type falls back to the
             // stakeout limits.
-            if (this.opType == Core.Model.TypesAndEnums.stakeoutoptype.verify)
+            if (this.opType == Core.Model.TypesAndEnums.stakeoutoptype.verifysubmit)
             {
                 hLimit = Core.Model.Model.Instance.StakeoutModel.verify_Hlimit;
             }
@@ -175,7 +175,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             if (args.usevert)
             {
-                if (this.opType == Core.Model.TypesAndEnums.stakeoutoptype.verify)
+                if (this.opType == Core.Model.TypesAndEnums.stakeoutoptype.verifysubmit)
                 {
                     vLimit = Core.Model.Model.Instance.StakeoutModel.verify_Vlimit;
                 }

@@ -190,7 +190,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             string limitString = null;
             // Station verify and ordinary stakeout use separate limit settings. The same split is
             // repeated for the vertical limit.
-            if (optype_ == stakeoutoptype.verify)
+            if (optype_ == stakeoutoptype.verifysubmit)
             {
                 SolvarixString.DisplayDistance(Core.Model.Model.Instance.StakeoutModel.verify_Hlimit, ref limitString,
                     Core.Model.Model.Instance.UnitManager.distanceunit);
@@ -212,7 +212,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
             if (e.usevert)
             {
-                if (optype_ == stakeoutoptype.verify)
+                if (optype_ == stakeoutoptype.verifysubmit)
                 {
                     SolvarixString.DisplayDistance(Core.Model.Model.Instance.StakeoutModel.verify_Vlimit, ref limitString,
                         Core.Model.Model.Instance.UnitManager.distanceunit);

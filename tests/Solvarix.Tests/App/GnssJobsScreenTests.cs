@@ -1,5 +1,7 @@
+using System.IO;
 using System.Linq;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
+using Brimeto.Solvarix.Storage.Core.Types;
 using Xunit;
 
 namespace Solvarix.Tests.App
@@ -30,6 +32,33 @@ namespace Solvarix.Tests.App
             Assert.Contains("TextView #tv_h_err \"0.000 m\"", accept);
             // The accept stores the staked point against the tree.
             Assert.Single(HostRun.SavedProject(dir, "Trees").NodeList.OfType<VerifyGnssNodeModel>());
+        }
+
+        [Fact]
+        public void PointVerify_AcceptAtTheTreeStoresTheVerify()
+        {
+            // With the SO_verify setting the stakeout bar presents the point verify after its six buttons.
+            string dir = null;
+            var output = HostRun.Run(Connect + "click MainButton_2\nwait 1000\nclick MainButton_0\nwait 2000\nclick MainButton_6\nwait 1000\nclick MainButton_1\nwait 1000\n" +
+                "tap 540 960\nwait 2000\nlocation 52.4166 9.4555 300 2\nwait 2000\nlocation 52.416535 9.455567 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
+                "click btnAccState_OK\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\nback\nwait 1000\nbutton positive\nwait 5000\n",
+                prepare: d =>
+                {
+                    dir = d;
+                    NodeGisCameraScreenTests.Device(d);
+                    File.AppendAllText(Path.Combine(d, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg"), "SO_verify=True\n");
+                });
+
+            // The measure at the tree shows the verify's accept with the verify tolerance (0.030 m), horizontal change chosen.
+            var accept = output.Substring(output.LastIndexOf("> click MainButton_0"));
+            Assert.Contains("TextView #txtAccState_H \"0.030 m\"", accept);
+            Assert.Contains("Spinner #spAccState_mode selected 1", accept);
+            // Save stores the verify measurement against the tree with the chosen change.
+            var project = HostRun.SavedProject(dir, "Trees");
+            Assert.Single(project.NodeList.OfType<VerifyGnssNodeModel>());
+            var check = Assert.Single(Assert.Single(project.VerifyObjectList).VerifyCheckRecordModels);
+            Assert.Equal(VerifyType.semicontrolled, check.FlagType);
+            Assert.Equal(VerifyAcceptMode.OverwritePointNothEast, check.Mode);
         }
 
         /// <summary>
