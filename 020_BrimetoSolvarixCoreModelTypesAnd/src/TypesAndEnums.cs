@@ -921,8 +921,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         // Read by the engine (015) under these names, which stood under no name here.
         PT = 5,
         PT9 = 6,
-        PTLV = 7,
-        PTLV9 = 8,
+        // The engine's point stake and point verify are the receiver driver's (018) point and verify.
+        PTLV = stakepoint,
+        PTLV9 = verifypoint,
         submit = 9,
         // A stored stake (StoreGPS) is the point stake's and the verify's operation.
         verify = PTLV,

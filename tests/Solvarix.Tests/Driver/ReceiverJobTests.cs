@@ -195,6 +195,33 @@ namespace Solvarix.Tests.Driver
         }
 
         [Fact]
+        public async Task PointVerify_J2_JudgesAFixByTheVerifyTolerance()
+        {
+            await OpenProject();
+            ChooseRover();
+            _s.TurnOnGNSS(false);
+            var stakeoutArgs = new System.Collections.Generic.List<StakeoutAcceptEventArgs>();
+            _s.StakeoutAccept_Event += (o, e) => stakeoutArgs.Add(e);
+            // A point verify on a target at (500, 600) as the GNSS stakeout starts it.
+            Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.stakeoutGPS;
+            _s.Stakeout.SetMode(true);
+            _s.Stakeout.VerifyMode = true;
+            _s.Stakeout.C1 = new coord(500.0, 600.0, 0.0);
+            _s.Stakeout.StartPointMode();
+
+            // Fixes 2 cm and 3.5 cm east: within and beyond the verify tolerance (3 cm), both within the stakeout one (4 cm).
+            foreach (double east in new[] { 500.02, 500.035 })
+            {
+                var fix = new gpsnode();
+                fix.grec.newc = new coord(east, 600.0, 0.0);
+                _s.GNSSUnit.AcceptPosition(fix, false, false, false, 0, 0);
+            }
+
+            Assert.Equal(new[] { 0.02, 0.035 }, stakeoutArgs.Select(e => Math.Round(e.h_err, 4)));
+            Assert.Equal(new[] { true, false }, stakeoutArgs.Select(e => e.h_ok));
+        }
+
+        [Fact]
         public async Task Averaging_E2_StoppedBeforeAnyEpoch_StoresNoPoint()
         {
             await OpenProject();
