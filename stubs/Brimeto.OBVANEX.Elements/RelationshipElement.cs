@@ -6,11 +6,11 @@ namespace Brimeto.OBVANEX.Elements
 {
 	public class RelationshipElement : StringElement
 	{
-		public RelationshipElement (string caption, string value, List<string> relationsTo, object relationshipType, string displayText, List<string> displayColumns, bool isQuery, string sourceTableName, string sourceRecordId, bool isSpatial) : base (caption, value)
+		public RelationshipElement (string caption, string value, List<string> relationsTo, object relationshipType, string relationIndexName, List<string> displayColumns, bool isQuery, string sourceTableName, string sourceRecordId, bool isSpatial) : base (caption, value)
 		{
 			RelationsTo = relationsTo ?? new List<string> ();
 			RelationshipType = relationshipType;
-			DisplayText = displayText;
+			RelationIndexName = relationIndexName;
 			DisplayColumns = displayColumns ?? new List<string> ();
 			IsQuery = isQuery;
 			SourceTableName = sourceTableName;
@@ -20,7 +20,6 @@ namespace Brimeto.OBVANEX.Elements
 
 		public List<string> RelationsTo { get; }
 		public object RelationshipType { get; }
-		public string DisplayText { get; set; }
 		public List<string> DisplayColumns { get; }
 		public bool IsQuery { get; }
 		public bool IsSpatial { get; }

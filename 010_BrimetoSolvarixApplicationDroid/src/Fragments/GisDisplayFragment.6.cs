@@ -264,7 +264,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		/// </summary>
 		private Dictionary<string, string> GetLinkedGisTextAsDictionary(List<string> relationsTo, string value, string indexName, List<string> displayColumns)
 		{
-			return _solvarix.GisMain.GetLinkedGisTextAsDictionary(relationsTo, value, indexName, displayColumns);
+			return _solvarix.GisMain.GetLinkedGisTextAsDictionary(relationsTo, indexName, value, displayColumns);
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Solvarix.Tests.App
         const string Collect = "click MainButton_1\nwait 1000\n";
         // A second point 100 px east of the tree by a free tap (E6), free mode off again.
         const string SecondPoint = "click MainButton_2\nwait 1000\ntap 640 960\nwait 1500\nclick MainButton_2\nwait 1000\n";
-        const string Leave = "back\nwait 1000\nbutton positive\nwait 5000\n";
+        internal const string Leave = "back\nwait 1000\nbutton positive\nwait 5000\n";
 
         [Fact]
         public void ChainAndOffset_F2_StoresThePointAtChainAndOffsetFromTheTwoNodes()

@@ -10,11 +10,14 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         OneToMany = 1,
         ManyToOne = 2,
         ManyToMany = 3,
-        ChildTo = 4,
-        ParentTo = 5,
-        _0__1 = 6,
-        _0__n = 7,
-        _1__1 = 8,
-        _1__n = 9,
+        // The template's multiplicities ("0..1" ...) as the selection page reads them: the upper bound is how many
+        // related records are picked (OneTo single, ManyTo several), a lower bound of 1 needs at least one (..ToOne).
+        _0__1 = OneToMany,
+        _0__n = ManyToMany,
+        _1__1 = OneToOne,
+        _1__n = ManyToOne,
+        // The STDM schema's child-to (one parent) and parent-to (several children) relations.
+        ChildTo = _0__1,
+        ParentTo = _0__n,
     }
 }
