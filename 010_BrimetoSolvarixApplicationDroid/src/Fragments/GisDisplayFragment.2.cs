@@ -178,7 +178,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // unsubscribes itself, so each call here gets exactly one result.
             MessagingCenter.Subscribe<GisRecordRelationshipSelectionViewModel, Brimeto.Solvarix.Application.ViewModels.GisManager.Results.GisRecordRelationshipSelectionResult>(this, "GisRecordRelationshipSelectionResult", OnGisRecordRelationshipSelectionResult);
 
-            _navigationManager.ShowGisRecordSelectionPage(pGisDefinitionModel.Name, pRelationshipElement.RelationIndexName, (RelationshipType)pRelationshipElement.RelationshipType, pRelationshipElement.RelationsTo, GisRecordModel.SolvarixGuid, pRelationshipElement.SourceTableName);
+            // The records already linked ("|" joined) start selected, so the accepted selection keeps them.
+            string linked = ((StringElement)pRelationshipElement).StringValue;
+            _navigationManager.ShowGisRecordSelectionPage(pGisDefinitionModel.Name, pRelationshipElement.RelationIndexName, (RelationshipType)pRelationshipElement.RelationshipType, string.IsNullOrEmpty(linked) ? null : linked.Split('|').ToList(), GisRecordModel.SolvarixGuid, pRelationshipElement.SourceTableName);
         }
 
         private void OnGisRecordRelationshipSelectionResult(GisRecordRelationshipSelectionViewModel pVm, Brimeto.Solvarix.Application.ViewModels.GisManager.Results.GisRecordRelationshipSelectionResult pResult)

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 using Brimeto.Solvarix.TypesAndEnums;
 using Xamarin.Forms;
@@ -46,7 +47,7 @@ namespace Brimeto.Solvarix.Application.Views.UiElements
 
         public static readonly BindableProperty SelectedItemsProperty =
             BindableProperty.Create(nameof(SelectedItems), typeof(IList<object>), typeof(DynamicGridView), null, BindingMode.TwoWay,
-                propertyChanged: (b, o, n) => ((DynamicGridView)b).OnSelectedItemsChanged((IList<object>)n));
+                propertyChanged: (b, o, n) => ((DynamicGridView)b).OnSelectedItemsChanged((IList<object>)o, (IList<object>)n));
 
         public static readonly BindableProperty AtLeastOneItemProperty =
             BindableProperty.Create(nameof(AtLeastOneItem), typeof(bool), typeof(DynamicGridView), false);
@@ -113,6 +114,18 @@ namespace Brimeto.Solvarix.Application.Views.UiElements
             }
             _updatingSelection = false;
         }
+
+        // The bound list may be filled in place (the view model's earlier selection), so its changes reach the rows too.
+        private void OnSelectedItemsChanged(IList<object> oldItems, IList<object> selectedItems)
+        {
+            if (oldItems is INotifyCollectionChanged oldList)
+                oldList.CollectionChanged -= OnSelectedItemsCollectionChanged;
+            if (selectedItems is INotifyCollectionChanged newList)
+                newList.CollectionChanged += OnSelectedItemsCollectionChanged;
+            OnSelectedItemsChanged(selectedItems);
+        }
+
+        private void OnSelectedItemsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => OnSelectedItemsChanged(SelectedItems);
 
         private void OnSelectedItemsChanged(IList<object> selectedItems)
         {

@@ -1,18 +1,22 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Brimeto.Solvarix.Application.ViewModels.GisManager;
+using Brimeto.Solvarix.Application.ViewModels.GisManager.Input;
+using Brimeto.Solvarix.Storage.Core.Helper;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker;
 using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
 using Solvarix.Tests.Storage;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Solvarix.Tests.App
 {
     /// <summary>
     /// Related records (H4): the tree's GIS form has a relation field to the owners table; its add-link button opens the
-    /// record selection page (a Forms page) on the owners table, and the record picked there is stored with the tree.
+    /// record selection page (a Forms page) on the owners table, and the records picked there are stored with the tree.
     /// </summary>
     [Collection("DependencyManager")]
     public class RelatedRecordsScreenTests
@@ -29,31 +33,52 @@ namespace Solvarix.Tests.App
             });
         }
 
+        const string AddLink = "click buttonAddLinkRelationship\nwait 2000\n";
+
         [Fact]
-        public void RelationField_AddLink_PickedOwnerIsStoredAndShown()
+        public void RelationField_AddLink_PickedOwnersAreStoredAndShown()
         {
             string dir = null;
             var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + NodeGisCameraScreenTests.EditGis +
-                "click buttonAddLinkRelationship\nwait 2000\nitem CollectionView 0\nclick Accept\nwait 1500\nclick ibSave\nwait 1000\n" +
-                NodeGisCameraScreenTests.EditGis + "back\nwait 1000\n" + EditScreenTests.Leave,
-                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "relationship", s => s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false), Owners); });
+                AddLink + "item CollectionView 0\nclick Accept\nwait 1500\n" + AddLink + "item CollectionView 1\nclick Accept\nwait 1500\n" +
+                "click ibSave\nwait 1000\n" + NodeGisCameraScreenTests.EditGis + "back\nwait 1000\n" + EditScreenTests.Leave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "relationship", s => { s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false); s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false); }, Owners); });
 
-            // The selection page lists the related table's record.
-            var page = HostRun.LastScreen(output.Substring(0, output.IndexOf("> item CollectionView")), "XamarinFormsContainerActivity");
-            Assert.Contains("Label \"Name\"\n  CollectionView 1 rows\n    0: Smith\n", page);
-            // The tree's form, opened again after saving, lists the picked owner by its display column.
+            // The selection page lists the related table's records; opened again, it starts with the linked one selected.
+            var pages = output.Split("> item CollectionView");
+            Assert.Contains("Label \"Name\"\n  CollectionView 2 rows\n    0: Smith\n    1: Smith\n", HostRun.LastScreen(pages[0], "XamarinFormsContainerActivity"));
+            Assert.Contains("CollectionView 2 rows\n    0 (*) Smith\n    1: Smith\n", HostRun.LastScreen(pages[1], "XamarinFormsContainerActivity"));
+            // The tree's form, opened again after saving, lists both owners by their display column.
             var form = HostRun.LastScreen(output, "GisDisplayActivity");
             Assert.Contains("TextView #dialog_LabelField \"Owner\"", form);
-            Assert.Contains("TextView #text_view_gis_relation \"Smith (", form);
-            // The saved project's GIS data holds the owner's key in the tree's relation field.
+            Assert.Equal(2, form.Split("TextView #text_view_gis_relation \"Smith (").Length - 1);
+            // The saved project's GIS data holds the owners' keys in the tree's relation field.
             HostRun.SavedProject(dir, "Trees");
             var unpacked = Path.Combine(dir, "unpacked");
             var diagnostics = new RecordingDiagnostics();
             var tables = new TemplateGisFileWorker(diagnostics, Path.Combine(unpacked, "Trees_SCHEMA.xml")).ReadAllGisModelList();
             var records = new DataXmlFileWorker(diagnostics, Path.Combine(unpacked, "Trees_DATA.xml"), tables).ReadGisDataModelList();
-            var owner = records.Single(r => r.TableName == "Owners");
+            var owners = records.Where(r => r.TableName == "Owners").Select(r => r.SolvarixGuid);
             var tree = records.Single(r => r.TableName == "Tree");
-            Assert.Equal(owner.SolvarixGuid, ((GisRecordValueStringModel)tree.GisRecordValueList[0]).Value);
+            Assert.Equal(string.Join("|", owners), ((GisRecordValueStringModel)tree.GisRecordValueList[0]).Value);
+        }
+
+        /// <summary>
+        /// The template's multiplicity of the related side: its upper bound picks one or several records, a lower
+        /// bound of 1 keeps at least one selected.
+        /// </summary>
+        [Theory]
+        [InlineData("0..1", SelectionMode.Single, false)]
+        [InlineData("1..1", SelectionMode.Single, true)]
+        [InlineData("0..n", SelectionMode.Multiple, false)]
+        [InlineData("1..n", SelectionMode.Multiple, true)]
+        public void TemplateMultiplicity_GivesTheSelectionPagesMode(string multiplicity, SelectionMode mode, bool atLeastOne)
+        {
+            var page = new GisRecordRelationshipSelectionViewModel(
+                new GisRecordRelationshipSelectionInput { RelationshipType = RelationFinder.GetRelationshipType(multiplicity) }, null, null);
+
+            Assert.Equal((mode, atLeastOne), (page.SelectionMode, page.AtLeastOneItem));
+            Assert.Equal(multiplicity, RelationFinder.GetRelationString(page.RelationshipType));
         }
     }
 }
