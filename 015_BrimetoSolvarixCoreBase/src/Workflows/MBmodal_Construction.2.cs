@@ -43,24 +43,25 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 case M_buttonbarfunc.CN_ANGLED: createoblique(); break;
                 case M_buttonbarfunc.CN_BEARING: CreateBearingButtons(); _constype = contype.bearing; StartConstruction(); break;
                 case M_buttonbarfunc.CN_CIRCLE: CreateCircleSelectButtons(); break;
-                case M_buttonbarfunc.GL_Circ_for_dis: CreateCircleOnePointButtons(); circleOnePointConstructClick(); break;
-                case M_buttonbarfunc.GL_Circ_for_Act_con: CreateCircleTwoPointButtons(); circleTwoPointConstructClick(); break;
-                case M_buttonbarfunc.GL_circ_for3points: CreateCircleThreePointButtons(); circleThreePointConstructClick(); break;
+                case M_buttonbarfunc.CN_CL_1: CreateCircleOnePointButtons(); circleOnePointConstructClick(); break;
+                case M_buttonbarfunc.CN_CL_2: CreateCircleTwoPointButtons(); circleTwoPointConstructClick(); break;
+                case M_buttonbarfunc.CN_CL_3: CreateCircleThreePointButtons(); circleThreePointConstructClick(); break;
                 case M_buttonbarfunc.CN_NODE1: RequestPoint(1); break;
                 case M_buttonbarfunc.CN_NODE2: RequestPoint(2); break;
                 case M_buttonbarfunc.CN_NODE3: RequestPoint(3); break;
-                case M_buttonbarfunc.GL_Offset_future:
-                case M_buttonbarfunc.GL_Cont_act_construct: SetThirdPointMode(!thirdpointmode); break;
-                case M_buttonbarfunc.GL_Offset_parallel: ParallelOffSetCommand(); break;
-                case M_buttonbarfunc.GL_Latch_offset: _normalOffsetCommand(); break;
-                case M_buttonbarfunc.GL_OffsetProject:
-                case M_buttonbarfunc.GL_Latch_With_project: _obliqueOffsetCommand(); break;
-                case M_buttonbarfunc.GL_OffsetGaon: RadialGaonOffset(); break;
-                case M_buttonbarfunc.GL_Latch_Angle: _bearingButtonCommand(); break;
-                case M_buttonbarfunc.GL_Circadr_of_active: _circForDisCommand(); break;
+                case M_buttonbarfunc.CN_PL_THRO:
+                case M_buttonbarfunc.CN_PP_THRO: SetThirdPointMode(!thirdpointmode); break;
+                case M_buttonbarfunc.CN_PL_OFFSET: ParallelOffSetCommand(); break;
+                case M_buttonbarfunc.CN_PP_OFFSET: _normalOffsetCommand(); break;
+                case M_buttonbarfunc.CN_AN_OFFSET: _obliqueOffsetCommand(); break;
+                case M_buttonbarfunc.CN_AN_ANGLED: RadialGaonOffset(); break;
+                case M_buttonbarfunc.CN_BR_ANGLE: _bearingButtonCommand(); break;
+                case M_buttonbarfunc.CN_CL_RAD: _circForDisCommand(); break;
                 case M_buttonbarfunc.GL_Latch_parallel_ok: SetKeepParallel(!keepparallel); break;
                 case M_buttonbarfunc.CN_OK:
                     // The drawn construction stays in the store's list; only the modal lets go of it.
+                    // Where it meets the constructions kept before, construction nodes are stored.
+                    StoreIntersections();
                     current_Construction = null;
                     ShowFocusGraphic(false);
                     ResetPoints();
@@ -68,6 +69,23 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     Intface.RedrawMap(RedrawMapMode.RedrawModel);
                     break;
                 case M_buttonbarfunc.CN_EXIT: HandleBack(); break;
+            }
+        }
+
+        /// <summary>
+        /// Each point where the current construction meets another construction of the store's
+        /// list goes through the point number check to be stored as a construction node
+        /// (StoreConstruction), as the other collect workflows hand on their points.
+        /// </summary>
+        private void StoreIntersections()
+        {
+            if (current_Construction == null) return;
+            for (int index = 0; Store.CNST_GetData(index) is object con; index++)
+            {
+                if (!ReferenceEquals(con, current_Construction)) continue;
+                foreach (object cross in Store.CNST_GetIntersectionsWithCurrent(index))
+                    Intface.SendPNRCodeCheck(PointNumberAlertID.Construction, cross);
+                return;
             }
         }
 
