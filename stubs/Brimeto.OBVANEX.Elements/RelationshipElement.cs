@@ -35,7 +35,9 @@ namespace Brimeto.OBVANEX.Elements
 		/// <summary>Asked for the text of a query relation.</summary>
 		public event Func<string, string, List<string>, object, string> OnQueryRelations;
 
-		public Dictionary<string, string> GetDisplayTextDictionary () => OnDisplayTextChanged?.Invoke (RelationsTo, StringValue, RelationIndexName, DisplayColumns) ?? new Dictionary<string, string> ();
+		/// <summary>A query relation lists the records whose relation points to this one, asked for by this record's key.</summary>
+		public Dictionary<string, string> GetDisplayTextDictionary () => OnDisplayTextChanged?.Invoke (RelationsTo,
+			IsQuery ? OnQueryRelations?.Invoke (SourceRecordId, SourceTableName, RelationsTo, RelationshipType) : StringValue, RelationIndexName, DisplayColumns) ?? new Dictionary<string, string> ();
 
 		public void OnAddLinkClicked () => AddLinkClicked?.Invoke (this, false);
 		public void OnAddNewClicked () => AddNewClicked?.Invoke (this, true);

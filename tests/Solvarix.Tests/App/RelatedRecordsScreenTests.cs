@@ -29,7 +29,9 @@ namespace Solvarix.Tests.App
             tables.Add(new GisDefinitionModel
             {
                 Name = "Owners", Label = "Owners",
-                DefinitionElementModelList = new List<GisDefinitionElementModel> { new GisDefinitionStringElementModel { Name = "Name", SystemType = typeof(string), MaxLength = 40, DefaultTo = "Smith" } }
+                DefinitionElementModelList = new List<GisDefinitionElementModel> { new GisDefinitionStringElementModel { Name = "Name", SystemType = typeof(string), MaxLength = 40, DefaultTo = "Smith" },
+                    new GisDefinitionRelationshipElementModel { Name = "Trees", SystemType = typeof(string), MaxLength = 200, GisType = "relationship", RelationsTo = new List<string> { "Tree" }, RelationType = RelationshipType.ParentTo, IsQuery = true,
+                        RelationIndexName = "SolvaRix_Guid", RelationDisplayColumns = new List<string> { "Species" } } }
             });
         }
 
@@ -41,15 +43,15 @@ namespace Solvarix.Tests.App
             string dir = null;
             var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + NodeGisCameraScreenTests.EditGis +
                 AddLink + "item CollectionView 0\nclick Accept\nwait 1500\n" + AddLink + "item CollectionView 1\nclick Accept\nwait 1500\n" +
-                "click ibSave\nwait 1000\n" + NodeGisCameraScreenTests.EditGis + "back\nwait 1000\n" + EditScreenTests.Leave,
+                "click ibSave\nwait 1000\n" + NodeGisCameraScreenTests.EditGis + "click text_view_gis_relation\nwait 2000\nback\nwait 1000\nback\nwait 1000\n" + EditScreenTests.Leave,
                 prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "relationship", s => { s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false); s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false); }, Owners); });
 
             // The selection page lists the related table's records; opened again, it starts with the linked one selected.
             var pages = output.Split("> item CollectionView");
-            Assert.Contains("Label \"Name\"\n  CollectionView 2 rows\n    0: Smith\n    1: Smith\n", HostRun.LastScreen(pages[0], "XamarinFormsContainerActivity"));
+            Assert.Contains("Label \"Trees\"\n  CollectionView 2 rows\n    0: Smith\n    1: Smith\n", HostRun.LastScreen(pages[0], "XamarinFormsContainerActivity"));
             Assert.Contains("CollectionView 2 rows\n    0 (*) Smith\n    1: Smith\n", HostRun.LastScreen(pages[1], "XamarinFormsContainerActivity"));
             // The tree's form, opened again after saving, lists both owners by their display column.
-            var form = HostRun.LastScreen(output, "GisDisplayActivity");
+            var form = HostRun.LastScreen(output.Substring(0, output.LastIndexOf("> click text_view_gis_relation")), "GisDisplayActivity");
             Assert.Contains("TextView #dialog_LabelField \"Owner\"", form);
             Assert.Equal(2, form.Split("TextView #text_view_gis_relation \"Smith (").Length - 1);
             // The saved project's GIS data holds the owners' keys in the tree's relation field.
@@ -61,6 +63,11 @@ namespace Solvarix.Tests.App
             var owners = records.Where(r => r.TableName == "Owners").Select(r => r.SolvarixGuid);
             var tree = records.Single(r => r.TableName == "Tree");
             Assert.Equal(string.Join("|", owners), ((GisRecordValueStringModel)tree.GisRecordValueList[0]).Value);
+            // A tap on the first owner opens its form, whose query relation lists the tree that links to it.
+            var owner = output.Substring(output.LastIndexOf("> click text_view_gis_relation"));
+            owner = owner.Substring(0, owner.IndexOf("> back"));
+            Assert.Contains("TextView #dialog_LabelField \"Trees\"", owner);
+            Assert.Contains($"TextView #text_view_gis_relation \" ({tree.SolvarixGuid[..3]}..{tree.SolvarixGuid[^3..]})\"", owner);
         }
 
         /// <summary>
