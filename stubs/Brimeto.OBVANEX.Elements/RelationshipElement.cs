@@ -6,11 +6,11 @@ namespace Brimeto.OBVANEX.Elements
 {
 	public class RelationshipElement : StringElement
 	{
-		public RelationshipElement (string caption, string value, List<string> relationsTo, object relationshipType, string displayText, List<string> displayColumns, bool isQuery, string sourceTableName, string sourceRecordId, bool isSpatial) : base (caption, value)
+		public RelationshipElement (string caption, string value, List<string> relationsTo, object relationshipType, string relationIndexName, List<string> displayColumns, bool isQuery, string sourceTableName, string sourceRecordId, bool isSpatial) : base (caption, value)
 		{
 			RelationsTo = relationsTo ?? new List<string> ();
 			RelationshipType = relationshipType;
-			DisplayText = displayText;
+			RelationIndexName = relationIndexName;
 			DisplayColumns = displayColumns ?? new List<string> ();
 			IsQuery = isQuery;
 			SourceTableName = sourceTableName;
@@ -20,7 +20,6 @@ namespace Brimeto.OBVANEX.Elements
 
 		public List<string> RelationsTo { get; }
 		public object RelationshipType { get; }
-		public string DisplayText { get; set; }
 		public List<string> DisplayColumns { get; }
 		public bool IsQuery { get; }
 		public bool IsSpatial { get; }
@@ -36,7 +35,9 @@ namespace Brimeto.OBVANEX.Elements
 		/// <summary>Asked for the text of a query relation.</summary>
 		public event Func<string, string, List<string>, object, string> OnQueryRelations;
 
-		public Dictionary<string, string> GetDisplayTextDictionary () => OnDisplayTextChanged?.Invoke (RelationsTo, StringValue, RelationIndexName, DisplayColumns) ?? new Dictionary<string, string> ();
+		/// <summary>A query relation lists the records whose relation points to this one, asked for by this record's key.</summary>
+		public Dictionary<string, string> GetDisplayTextDictionary () => OnDisplayTextChanged?.Invoke (RelationsTo,
+			IsQuery ? OnQueryRelations?.Invoke (SourceRecordId, SourceTableName, RelationsTo, RelationshipType) : StringValue, RelationIndexName, DisplayColumns) ?? new Dictionary<string, string> ();
 
 		public void OnAddLinkClicked () => AddLinkClicked?.Invoke (this, false);
 		public void OnAddNewClicked () => AddNewClicked?.Invoke (this, true);
