@@ -178,6 +178,9 @@ namespace Brimeto.Solvarix.Application.Droid
             SupportFragmentManager.BeginTransaction().Replace(Resource.Id.navHostFragment, fragment, tag).Commit();
             // The screen shown, as the title, the saved state and the leave read it.
             _fragmentId = id;
+            // The coding strip works on the map only: away from it no code is running (the feature
+            // library's editor offers edit and delete then).
+            _intaface.EscodeWorker.ESCODE_CodingGUIshowing(id == FragID.mapview);
             _drawerLayout?.CloseDrawers();
         }
 

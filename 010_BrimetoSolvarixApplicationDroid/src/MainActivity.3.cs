@@ -61,6 +61,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 MainNavMenuItem.Create(FragID.help, Resources.GetString(Resource.String.help), Resource.Drawable.ic_help_outline_black_24dp),
                 MainNavMenuItem.Create(FragID.Support, Resources.GetString(Resource.String.support), Resource.Drawable.ic_help_outline_black_24dp),
                 MainNavMenuItem.Create(FragID.Licensing, Resources.GetString(Resource.String.licensing), Resource.Drawable.ic_copyright_black_24dp),
+                MainNavMenuItem.Create(FragID.ifeature, Resources.GetString(Resource.String.iFeature), Resource.Drawable.ic_highlight_alt_black_24dp),
             }, StatusBarHeight());
 
             adapter.ItemClick += OnItemClick;

@@ -483,9 +483,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					break;
 
 				case ChoiceAlertID.CloudSaveSuccessful:
-					// Only CloudSaveSuccessful uses the four-argument callback. A dialog built
-					// with the second constructor and any other id reaches the default branch,
-					// where _action is null, so nothing is called.
+					// A dialog built with the second constructor and any other id gets its
+					// four-argument callback in the default branch.
 					_action2?.Invoke(buttonIndex, _choiceAlertId, GetButtonText(sender), _data);
 					break;
 
@@ -499,6 +498,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					// The default branch ignores the sender and passes back the caller's data
 					// unchanged, so the caller tells buttons apart by index alone.
 					_action?.Invoke(buttonIndex, _choiceAlertId, _data);
+					_action2?.Invoke(buttonIndex, _choiceAlertId, GetButtonText(sender), _data);
 					break;
 			}
 			// Both callbacks are cleared after the first call, so the caller hears back at most

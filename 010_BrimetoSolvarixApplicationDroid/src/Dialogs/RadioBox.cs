@@ -120,6 +120,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 								case GeneralSignalPlus.DEFAULT_ALIGN_ANGLE_SETTINGS:
 								case GeneralSignalPlus.PRIMARY_KEY_LOCK_SETTING:
 								case GeneralSignalPlus.SECONDARY_NAME_LOCK_SETTING:
+								// The feature edit dialog's choices (IFeatureEditDialog) come back the same way.
+								case GeneralSignalPlus.RadioBoxGroupSelection:
+								case GeneralSignalPlus.RadioBoxGisSelection:
+								case GeneralSignalPlus.RadioBoxLayerSelection:
+								case GeneralSignalPlus.RadioBoxGeometrySelection:
+								case GeneralSignalPlus.RadioBoxGraphicSelection:
+								case GeneralSignalPlus.RadioBoxStyleSelection:
+								case GeneralSignalPlus.RadioBoxAreaStyleSelection:
 										// These settings report only the chosen index and its
 										// text, so the result keeps gfxindex at -1.
 										Model.Instance.ApplicationManager.iSolvarix.SendGeneralSignalPlus(this, this._signal, new RadioBoxResult(which, _strings[which]));

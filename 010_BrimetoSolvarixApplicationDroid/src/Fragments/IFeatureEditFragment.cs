@@ -96,6 +96,10 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
             m_EscodeListView = m_Root.FindViewById<ListView>(Brimeto.Solvarix.Application.Droid.Resource.Id.EscodeListview);
             m_EscodeListView.ItemClick += EscodeListView_ItemClick;
+            // The list shows every template of the store's feature groups.
+            m_EscodeListAdapter = new EditEscodeDefinitionListAdapter { Activity = Activity, EscodeDefinitionList = new List<EscodeDefinition>() };
+            m_EscodeListView.Adapter = m_EscodeListAdapter;
+            RefreshList();
 
             View TextView_FilterAll = (View)m_Root.FindViewById<TextView>(Brimeto.Solvarix.Application.Droid.Resource.Id.TextView_FilterAll);
             TextView_FilterAll.Clickable = true;
