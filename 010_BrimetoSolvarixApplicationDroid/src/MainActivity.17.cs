@@ -284,6 +284,7 @@ namespace Brimeto.Solvarix.Application.Droid
             _menuItemPNR = menu.FindItem(Resource.Id.action_text_input);
             _menuItemiFeature = menu.FindItem(Resource.Id.action_ifeaturepnr);
             _menuItemInverseResult = menu.FindItem(Resource.Id.action_inverseresult);
+            _inverseResultView = _menuItemInverseResult?.ActionView;
             _menuItemPNR?.SetOnActionExpandListener(_actionBarExpandListener);
             _menuItemiFeature?.SetOnActionExpandListener(_actionBarExpandListener);
             // The map's action bar shows the iFeature strip.

@@ -503,7 +503,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         // A workflow ended (the measure tool's back): its inverse result leaves the action bar.
                         if (_IsInverseResultFieldVisible)
                         {
-                            _menuItemInverseResult.CollapseActionView();
+                            _inverseResultView.Visibility = ViewStates.Invisible;
                             _IsInverseResultFieldVisible = false;
                         }
                         break;
@@ -612,7 +612,7 @@ namespace Brimeto.Solvarix.Application.Droid
             view.FindViewById<TextView>(Resource.Id.ab_BearingValue).Text =
                 $"{Brimeto.Solvarix.Tools.SolvarixString.DisplayAngle(Brimeto.Solvarix.Mathematics.SolvarixUnits.RadiansToDegrees(result.bearing), units.angleunit)}";
             _mainActivityHelper.CollapseAllActionViews();
-            _menuItemInverseResult.ExpandActionView();
+            view.Visibility = ViewStates.Visible;
             _IsInverseResultFieldVisible = true;
         }
         #endregion

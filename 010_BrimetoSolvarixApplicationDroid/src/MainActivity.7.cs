@@ -57,7 +57,7 @@ namespace Brimeto.Solvarix.Application.Droid
                        _intaface.EscodeWorker.EscodeIndex = -1;
                        InactiveFeatureVisibility(true);
                        _intaface.SendGeneralSignal(this, Core.Model.GeneralSignal.oRefreshDisplaysRequestOptions);
-                       UpdateiFeatureButtons(FragID.SOLVARIX);
+                       UpdateiFeatureButtons(FragID.mapview);
                        iFeatRecordPoint(Core.Model.escoderecordtype.HORIZONTALONLY);
                        callback?.Invoke();
                    }
@@ -78,7 +78,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // asking, and the method reports completion synchronously.
             _intaface.EscodeWorker.EscodeIndex = -1;
             _intaface.EscodeWorker.Escodes.Clear();
-            UpdateiFeatureButtons(FragID.SOLVARIX);
+            UpdateiFeatureButtons(FragID.mapview);
             InactiveFeatureVisibility(true);
             iFeatRecordPoint(Core.Model.escoderecordtype.HORIZONTALONLY);
             _intaface.SendGeneralSignal(this, Core.Model.GeneralSignal.oRefreshDisplaysRequestOptions);
@@ -285,11 +285,11 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             if (_inverseResultView != null)
             {
-                // The result view is made visible only while the SOLVARIX fragment is active, but
+                // The result view is made visible only while the map fragment is active, but
                 // the texts are updated regardless.
                 if (_inverseResultView.Visibility == ViewStates.Invisible)
                 {
-                    if (_fragmentId == FragID.SOLVARIX)
+                    if (_fragmentId == FragID.mapview)
                         SetStakeoutResultFieldVisibility(true);
                 }
                 var tableview = _inverseResultView.FindViewById<TableLayout>(Resource.Id.TableRLayout);

@@ -20,7 +20,6 @@ namespace Brimeto.Solvarix.Application.GUI.Droid
         CorrDisconnect = 28,
         Support = 29,
         Licensing = 30,
-        SOLVARIX = 38,
         Fragment_ToStart = 39,
         StakeoutInprogress = 41,
         CodeList = 42,

@@ -47,7 +47,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         /// <summary>
         /// A stakeout event of the engine (next point, coarse or fine approach): kept as the latest
-        /// state and shown on the map.
+        /// state and shown on the map; the distance to the target (coarse: its distance, fine: its
+        /// east/north offsets) goes to the app's stakeout distance display.
         /// </summary>
         public void StartServiceStakeOut(StakeoutEventArgs fe)
         {
@@ -56,6 +57,12 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             if (fe.eventMode == StakeOutEventMode.startPointMode)
             {
                 ResetLastMaxCircleRadius();
+            }
+            if (fe.eventMode == StakeOutEventMode.HODIFF_OUTRANGE || fe.eventMode == StakeOutEventMode.OFFSET)
+            {
+                double distance = fe.eventMode == StakeOutEventMode.OFFSET ? System.Math.Sqrt(fe.offsetX * fe.offsetX + fe.offsetY * fe.offsetY) : fe.distance;
+                var unit = Model.Model.Instance.UnitManager.distanceunit;
+                Intface.SendUpdateStakeoutDistance($"{Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(distance, unit)} {Brimeto.Solvarix.Tools.SolvarixString.getunitsShort(unit)}");
             }
             Intface.RedrawMap(RedrawMapMode.ItemsOnly);
         }

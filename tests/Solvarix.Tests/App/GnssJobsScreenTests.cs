@@ -16,11 +16,14 @@ namespace Solvarix.Tests.App
         const string Connect = NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
             "item recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n";
 
+        /// <summary>The stakeout started from the bar and the tree picked on the map as its target.</summary>
+        const string StakeTree = Connect + "click MainButton_2\nwait 1000\nclick MainButton_0\nwait 2000\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 2000\n";
+
         [Fact]
         public void PointStakeout_AcceptAtTheTargetStoresTheStakedPoint()
         {
             string dir = null;
-            var output = HostRun.Run(Connect + "click MainButton_2\nwait 1000\nclick MainButton_0\nwait 2000\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 2000\n" +
+            var output = HostRun.Run(StakeTree +
                 "location 52.4166 9.4555 300 2\nwait 2000\nlocation 52.416535 9.455567 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
                 "click overflow_Acc\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\nback\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
@@ -30,6 +33,15 @@ namespace Solvarix.Tests.App
             Assert.Contains("TextView #tv_h_err \"0.000 m\"", accept);
             // The accept stores the staked point against the tree.
             Assert.Single(HostRun.SavedProject(dir, "Trees").NodeList.OfType<VerifyGnssNodeModel>());
+        }
+
+        [Fact]
+        public void PointStakeout_ShowsTheDistanceToTheTarget()
+        {
+            // A fix 0.000027° (3 m) north of the tree, outside the stake range: the action bar's result view
+            // shows the distance to it (rounded to 0.1 m).
+            var output = HostRun.Run(StakeTree + "location 52.416562 9.455567 300 2\nwait 3000\n", prepare: NodeGisCameraScreenTests.Device);
+            Assert.Contains("TextView #StakeoutRightTextView \"3.000 m\"", HostRun.LastScreen(output, "MainActivity"));
         }
 
         /// <summary>

@@ -83,8 +83,8 @@ namespace Android.Views
 				decor.AddView (actionBar = new global::Android.Widget.LinearLayout (context), 0);
 			actionBar.RemoveAllViews ();
 			for (int i = 0; menu != null && i < menu.Size (); i++)
-				if (menu.GetItem (i).ActionView is View v)
-					actionBar.AddView (v);
+				if (menu.GetItem (i) is MenuItem item && item.ActionView != null)
+					actionBar.AddView (item.Slot);
 		}
 
 		// The decor stands for the window's content frame, android.R.id.content, which holds the content view.
@@ -255,10 +255,13 @@ namespace Android.Views
 		public bool IsVisible { get; private set; } = true;
 		public bool IsCheckable { get; private set; }
 		View actionView;
-		public View ActionView { get => actionView; private set { actionView = value; ShowActionView (); } }
+		public View ActionView { get => actionView; private set { actionView = value; slot?.RemoveAllViews (); slot?.AddView (value); ShowActionView (); } }
 		public ShowAsAction ShowAsAction { get; private set; }
+		// The action bar holds an action view in a slot of the item's, so the view keeps its own visibility as on a device.
+		global::Android.Widget.FrameLayout slot;
+		internal View Slot { get { if (slot == null) { slot = new global::Android.Widget.FrameLayout (context); slot.AddView (actionView); ShowActionView (); } return slot; } }
 		// An action view is shown in the action bar while its item is visible and, for a collapsible one, expanded.
-		void ShowActionView () { if (actionView != null) actionView.Visibility = IsVisible && (IsActionViewExpanded || (ShowAsAction & ShowAsAction.CollapseActionView) == 0) ? ViewStates.Visible : ViewStates.Gone; }
+		void ShowActionView () { if (slot != null) slot.Visibility = IsVisible && (IsActionViewExpanded || (ShowAsAction & ShowAsAction.CollapseActionView) == 0) ? ViewStates.Visible : ViewStates.Gone; }
 		public IMenuItem SetTitle (string title) { this.title = title; return this; }
 		public IMenuItem SetTitle (int title) { this.title = context?.GetString (title); return this; }
 		public IMenuItem SetChecked (bool @checked) { IsChecked = @checked; return this; }
