@@ -85,6 +85,8 @@ namespace Android.Views
 			for (int i = 0; menu != null && i < menu.Size (); i++)
 				if (menu.GetItem (i) is MenuItem item && item.ActionView != null)
 					actionBar.AddView (item.Slot);
+			// The bar is laid out across the screen's top, 56 dp high, its views in it.
+			actionBar.Layout (0, 0, Display.ScreenWidth, 56);
 		}
 
 		// The decor stands for the window's content frame, android.R.id.content, which holds the content view.
@@ -258,8 +260,8 @@ namespace Android.Views
 		public View ActionView { get => actionView; private set { actionView = value; slot?.RemoveAllViews (); slot?.AddView (value); ShowActionView (); } }
 		public ShowAsAction ShowAsAction { get; private set; }
 		// The action bar holds an action view in a slot of the item's, so the view keeps its own visibility as on a device.
-		global::Android.Widget.FrameLayout slot;
-		internal View Slot { get { if (slot == null) { slot = new global::Android.Widget.FrameLayout (context); slot.AddView (actionView); ShowActionView (); } return slot; } }
+		global::Android.Widget.LinearLayout slot;
+		internal View Slot { get { if (slot == null) { slot = new global::Android.Widget.LinearLayout (context); slot.AddView (actionView); ShowActionView (); } return slot; } }
 		// An action view is shown in the action bar while its item is visible and, for a collapsible one, expanded.
 		void ShowActionView () { if (slot != null) slot.Visibility = IsVisible && (IsActionViewExpanded || (ShowAsAction & ShowAsAction.CollapseActionView) == 0) ? ViewStates.Visible : ViewStates.Gone; }
 		public IMenuItem SetTitle (string title) { this.title = title; return this; }
