@@ -104,6 +104,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            // The photo field's thumbnail grid cells, in dp (the library leaves them to its host).
+            ImageField.ImageGridViewColumnWidth = ImageField.ImageGridViewRowHeight = 44;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -19,6 +19,7 @@ using Solvarix.Tests.Storage;
 using Xunit;
 using SolvarixEngine = Brimeto.Solvarix.Core.Base.Solvarix;
 using SolvarixModel = Brimeto.Solvarix.Core.Model.Model;
+using Bitmap = Android.Graphics.Bitmap;
 
 namespace Solvarix.Tests.App
 {
@@ -69,6 +70,22 @@ namespace Solvarix.Tests.App
             var afterCamera = output.Substring(output.LastIndexOf("=== CameraActivity"));
             Assert.Contains("=== GisDisplayActivity", afterCamera);
             Assert.Contains("TextView #dialog_LabelField \"Photo\"", HostRun.LastScreen(output, "GisDisplayActivity"));
+        }
+
+        [Fact]
+        public void GisForm_ShowsTheStoredPhoto()
+        {
+            // The record holds the name of a photo the camera stored (a JPEG in the project's media folder).
+            const string photo = "IMG_20260101_120000.jpg";
+            var output = HostRun.Run(OpenProject + EditGis, prepare: d =>
+            {
+                Device(d, "photo", s => ((GisRecordValueStringModel)s.Store.GisDataModelList[0].GisRecordValueList[0]).Value = photo);
+                var media = Directory.CreateDirectory(Path.Combine(d, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "Media", "Trees"));
+                using var file = File.Create(Path.Combine(media.FullName, photo));
+                Bitmap.CreateBitmap(8, 8, Bitmap.Config.Argb8888).Compress(Bitmap.CompressFormat.Jpeg, 90, file);
+            });
+
+            Assert.Contains("TextView #dialog_LabelField \"Photo\"\n        ImageView #dialog_ImageField\n        GridView #dialog_ImagesGrid 1 rows", HostRun.LastScreen(output, "GisDisplayActivity"));
         }
 
         /// <summary>
