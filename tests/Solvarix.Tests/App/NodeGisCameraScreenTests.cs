@@ -73,11 +73,12 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
-        public void GisForm_ShowsTheStoredPhoto()
+        public void GisForm_ShowsTheStoredPhotoAndRemovesIt()
         {
-            // The record holds the name of a photo the camera stored (a JPEG in the project's media folder).
+            // The record holds the name of a photo the camera stored (a JPEG in the project's media folder);
+            // a tap on its thumbnail opens the review, whose Remove takes it off the form.
             const string photo = "IMG_20260101_120000.jpg";
-            var output = HostRun.Run(OpenProject + EditGis, prepare: d =>
+            var output = HostRun.Run(OpenProject + EditGis + "item dialog_ImagesGrid 0\nwait 1000\nclick removeButton\nwait 1000\n", prepare: d =>
             {
                 Device(d, "photo", s => ((GisRecordValueStringModel)s.Store.GisDataModelList[0].GisRecordValueList[0]).Value = photo);
                 var media = Directory.CreateDirectory(Path.Combine(d, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "Media", "Trees"));
@@ -85,7 +86,10 @@ namespace Solvarix.Tests.App
                 Bitmap.CreateBitmap(8, 8, Bitmap.Config.Argb8888).Compress(Bitmap.CompressFormat.Jpeg, 90, file);
             });
 
-            Assert.Contains("TextView #dialog_LabelField \"Photo\"\n        ImageView #dialog_ImageField\n        GridView #dialog_ImagesGrid 1 rows", HostRun.LastScreen(output, "GisDisplayActivity"));
+            var form = HostRun.LastScreen(output.Substring(0, output.IndexOf("> item dialog_ImagesGrid")), "GisDisplayActivity");
+            Assert.Contains("TextView #dialog_LabelField \"Photo\"\n        ImageView #dialog_ImageField\n        GridView #dialog_ImagesGrid 1 rows", form);
+            Assert.Contains("Button #removeButton \"Remove\"", HostRun.LastScreen(output, "ImageReviewView"));
+            Assert.Contains("TextView #dialog_LabelField \"Photo\"\n        TextView #dialog_LabelField \"Species\"", HostRun.LastScreen(output, "GisDisplayActivity"));
         }
 
         /// <summary>
