@@ -106,7 +106,7 @@ namespace OpenTK.Platform.Android
 	{
 		Timer loop;
 		int width, height;
-		bool loaded, paused;
+		bool loaded;
 
 		public AndroidGameView (Context context) : base (context) { Holder.AddCallback (this); }
 		public AndroidGameView (Context context, IAttributeSet attrs) : base (context, attrs) { Holder.AddCallback (this); }
@@ -174,9 +174,8 @@ namespace OpenTK.Platform.Android
 			OnRenderFrame (e);
 		}
 
-		public virtual void Pause () { paused = true; Stop (); }
-		public virtual void Resume () { paused = false; if (loaded && loop == null && RenderFrequency > 0) Run (RenderFrequency); }
-		void Stop () { loop?.Dispose (); loop = null; }
+		public virtual void Pause () { loop?.Dispose (); loop = null; }
+		public virtual void Resume () { if (loaded && loop == null && RenderFrequency > 0) Run (RenderFrequency); }
 		public void Exit () => Pause ();
 
 		public virtual void SurfaceCreated (ISurfaceHolder holder)
@@ -185,9 +184,6 @@ namespace OpenTK.Platform.Android
 			OnContextSet (EventArgs.Empty);
 			loaded = true;
 			OnLoad (EventArgs.Empty);
-			// A view that runs (resumed) takes up its frame loop again once its surface is back.
-			if (!paused && loop == null && RenderFrequency > 0)
-				Run (RenderFrequency);
 		}
 
 		public virtual void SurfaceChanged (ISurfaceHolder holder, global::Android.Graphics.Format format, int w, int h)
@@ -199,7 +195,7 @@ namespace OpenTK.Platform.Android
 
 		public virtual void SurfaceDestroyed (ISurfaceHolder holder)
 		{
-			Stop ();
+			Pause ();
 			loaded = false;
 			OnUnload (EventArgs.Empty);
 			GraphicsContext?.Dispose ();

@@ -119,20 +119,19 @@ namespace Android.App
 					if (!stack.Contains (activity))
 						return;
 				var wasTop = Current == activity;
-				// As Android: the finishing activity pauses, the one below comes back, then the finishing one stops and goes.
-				if (activity.IsResumed) activity.PerformPause ();
-				lock (stack) stack.Remove (activity);
+				Destroy (activity);
 				var top = Current;
-				if (top != null && activity.Caller == top && activity.RequestCode >= 0)
+				if (top == null)
+					return;
+				if (activity.Caller == top && activity.RequestCode >= 0)
 					top.PerformActivityResult (activity.RequestCode, activity.ResultCode, activity.ResultData);
-				if (top != null && wasTop && !top.IsResumed) {
+				if (wasTop && !top.IsResumed) {
 					if (top.IsStopped) {
 						top.PerformRestart ();
 						top.PerformStart ();
 					}
 					Resume (top);
 				}
-				Destroy (activity);
 			});
 		}
 
