@@ -54,7 +54,7 @@ namespace Solvarix.Tests.ViewModels
                 DependencyManager.Add<IButtonBarFactory, CaptionedButtonBarFactory>();
             });
             var vm = new ButtonBarConfigurationViewModel();
-            Assert.Equal(new[] { M_buttonbarfunc.mbf_GNSSController, M_buttonbarfunc.mbf_SurveyNewPoint, M_buttonbarfunc.S_STAKEOUT, M_buttonbarfunc.mbf_Listen },
+            Assert.Equal(new[] { M_buttonbarfunc.mbf_GNSSController, M_buttonbarfunc.mbf_SurveyNewPoint, M_buttonbarfunc.S_STAKEOUT, M_buttonbarfunc.mbf_Listen, M_buttonbarfunc.mbf_QueryFeatures },
                 vm.ButtonBarViewModelList.Select(b => b.This.MButtonBarFunction));
             Assert.All(vm.ButtonBarViewModelList, b => Assert.True(b.Visibility));
 
@@ -65,7 +65,7 @@ namespace Solvarix.Tests.ViewModels
             vm.OkCommand.Execute(null);
 
             var reopened = new ButtonBarConfigurationViewModel();
-            Assert.Equal(new[] { true, true, true, false }, reopened.ButtonBarViewModelList.Select(b => b.Visibility));
+            Assert.Equal(new[] { true, true, true, false, true }, reopened.ButtonBarViewModelList.Select(b => b.Visibility));
             Assert.False(reopened.ButtonBarViewModelList[1].ChildElements.Single(c => c.This.MButtonBarFunction == M_buttonbarfunc.M_SNAP).Visibility);
             Assert.Equal(1, HostCalls.Count("PopPage"));
 
