@@ -12,7 +12,7 @@ namespace Solvarix.Tests.App
         public void HiddenStakeoutButton_IsStoredAndLeftOffTheHomeBar()
         {
             string dir = null;
-            var output = HostRun.Run(HostRun.BehindLicence +
+            var output = HostRun.Run(SettingsScreenTests.OpenList +
                 "item menu_pane 2\nwait 500\nclick General_BTN_ButtonFunctions\nwait 2000\n" +
                 "click baseline_visibility_black_48.png 2\nclick Gl OK\nwait 2000\nback\nwait 1000\n" +
                 MainMapScreenTests.OpenProject.Substring(HostRun.BehindLicence.Length),

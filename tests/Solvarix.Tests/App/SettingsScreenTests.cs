@@ -9,8 +9,10 @@ namespace Solvarix.Tests.App
     /// </summary>
     public class SettingsScreenTests
     {
-        const string OpenList =
-            HostRun.BehindLicence;
+        // The list's first sync ends about two seconds after it opens; the drawer's pages, which replace the list,
+        // open after its spinner update has landed.
+        internal const string OpenList =
+            HostRun.BehindLicence + "wait 2000\n";
 
         // Drawer rows: header, section, Settings, System, About.
         const string General = "item menu_pane 2\nwait 500\n", System = "item menu_pane 3\nwait 500\n", About = "item menu_pane 4\nwait 500\n";
