@@ -76,7 +76,6 @@ namespace Brimeto.Solvarix.Application.Droid
         private IMenu _menu;
         private IMenuItem _menuItemPNR;
         private IMenuItem _menuItemiFeature;
-        private IMenuItem _menuItemInverseResult;
         private View _inverseResultView;
         private SkyplotDialog _gnssSkyplotDialog;
         private string _title;
@@ -283,8 +282,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
             _menuItemPNR = menu.FindItem(Resource.Id.action_text_input);
             _menuItemiFeature = menu.FindItem(Resource.Id.action_ifeaturepnr);
-            _menuItemInverseResult = menu.FindItem(Resource.Id.action_inverseresult);
-            _inverseResultView = _menuItemInverseResult?.ActionView;
+            _inverseResultView = menu.FindItem(Resource.Id.action_inverseresult)?.ActionView;
             _menuItemPNR?.SetOnActionExpandListener(_actionBarExpandListener);
             _menuItemiFeature?.SetOnActionExpandListener(_actionBarExpandListener);
             // The map's action bar shows the iFeature strip.

@@ -603,7 +603,7 @@ namespace Brimeto.Solvarix.Application.Droid
         /// </summary>
         private void ShowInverseResult(Core.Base.Workflows.MeasureDisplay result)
         {
-            var view = _menuItemInverseResult?.ActionView;
+            var view = _inverseResultView;
             if (view == null)
                 return;
             var units = Model.Instance.UnitManager;
