@@ -177,8 +177,9 @@ namespace Brimeto.Solvarix.Application.Droid
         }
 
         /// <summary>
-        /// Receives tap (down) map events from MapView. In free-node mode the tapped position is
-        /// saved as a new free node; otherwise it goes to the snap search, which sends the found
+        /// Receives tap (down) map events from MapView and hands the touch-down on to the engine's
+        /// workflows (SendMouseDown). In free-node mode the tapped position is saved as a new free node;
+        /// otherwise it goes to the snap search, which sends the found
         /// nodes to the engine (or, in Info mode, opens the option menu for the position).
         /// </summary>
         /// <param name="sender">The sender is the MapView</param>
@@ -187,6 +188,20 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             if (_iMapView == null || e.WorldCoord == null)
                 return;
+
+            // The workflows that listen for the touch-down (a side to take, a focus to redraw) hear it first.
+            var down = coord.Invalid;
+            try
+            {
+                down = _coordinateSystem.DeriveCoordFromWGS84WithNoCalibration(new earthcoord(
+                    SolvarixUnits.DegreesToRadians(e.WorldCoord.Latitude), SolvarixUnits.DegreesToRadians(e.WorldCoord.Longitude), 0));
+            }
+            catch (System.Exception ex)
+            {
+                // The tap's own path below meets the same coordinate system and offers its dialog.
+                _diagnostics.CommonDiagnostics(ex, "Can't use current CRS.");
+            }
+            _intaface.SendMouseDown(e.PixelCood.X, e.PixelCood.Y, down, false, e.SearchRadius);
 
             if (_intaface.SetFreeNodes)
             {

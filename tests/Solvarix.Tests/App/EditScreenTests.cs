@@ -11,7 +11,7 @@ using Xunit;
 namespace Solvarix.Tests.App
 {
     /// <summary>
-    /// The collect bar's construction and edit workflows (F2, G3, G4, G5) on the tree project the device holds
+    /// The collect bar's construction and edit workflows (F2, F3, G3, G4, G5) on the tree project the device holds
     /// (NodeGisCameraScreenTests: the tree, node 0, at the map's centre 540,960). Each workflow's bar takes
     /// the nodes as map taps (the snap circle is about half a metre, so a node is tapped where it was
     /// made), its values in the distance keypad; leaving the map saves the project.
@@ -46,6 +46,31 @@ namespace Solvarix.Tests.App
             var (along, right) = AlongAndRight(nodes[0], nodes[1], nodes[2]);
             Assert.Equal(50.0, along, 2);
             Assert.Equal(10.0, right, 2);
+        }
+
+        [Fact]
+        public void Bilateration_F3_ATapOnTheMapTakesTheOtherSide()
+        {
+            string dir = null;
+            // Node 1 the tree, node 2 the second point, 60 m from each; the solution first stands left of the
+            // line tree - second point, a tap on the map takes the other side; Accept stores it, Exit.
+            HostRun.Run(NodeGisCameraScreenTests.OpenProject + Collect + SecondPoint +
+                "click MainButton_5\nwait 1500\n" +
+                "click MainButton_0\nwait 1000\ntap 540 960\nwait 1000\nclick MainButton_1\nwait 1000\ntap 640 960\nwait 1000\n" +
+                "click MainButton_2\nwait 1000\ntype editTextValue 60\nclick but_ok\nwait 1000\n" +
+                "click MainButton_3\nwait 1000\ntype editTextValue 60\nclick but_ok\nwait 1000\n" +
+                "tap 300 300\nwait 1000\nclick MainButton_4\nwait 1500\nclick MainButton_5\nwait 1000\n" + Leave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            var saved = HostRun.SavedProject(dir, "Trees");
+            Assert.False(Assert.Single(saved.NodeList.OfType<BilaterationNodeModel>()).LeftHandSide);
+            var nodes = saved.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index).ToList();
+            Assert.Equal(3, nodes.Count);
+            // Right of the line, halfway along it (both distances 60 m).
+            var (length, _) = AlongAndRight(nodes[0], nodes[1], nodes[1]);
+            var (along, right) = AlongAndRight(nodes[0], nodes[1], nodes[2]);
+            Assert.Equal(length / 2, along, 2);
+            Assert.Equal(Math.Sqrt(3600 - length * length / 4), right, 2);
         }
 
         [Fact]
