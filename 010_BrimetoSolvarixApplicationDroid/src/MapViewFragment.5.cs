@@ -205,7 +205,16 @@ namespace Brimeto.Solvarix.Application.Droid
 
             if (_intaface.SetFreeNodes)
             {
-                OnSaveFreeNode(new SolvarixSaveEventArgs(_iMapView, e.WorldCoord));
+                // With snap on, a node within the finger's reach (the screen search radius) is taken through the
+                // snap search (one node goes to the feature being coded, several to the selection bar); elsewhere
+                // the tap makes a new node.
+                var nearCoords = new List<coord>();
+                var nearNodes = new List<int>();
+                var fingerRadius = CalculatePixelForScreenSearchRadius() / _iMapView.PixelsPerMeter;
+                if (_intaface.SnapMapPoints && _store.GetNearestCoords(down, ref nearCoords, ref nearNodes, fingerRadius, false) > 0)
+                    SnapPoints(new MapSnapPointEventArgs(_iMapView, e.WorldCoord, fingerRadius));
+                else
+                    OnSaveFreeNode(new SolvarixSaveEventArgs(_iMapView, e.WorldCoord));
                 return;
             }
 
