@@ -493,7 +493,8 @@ namespace Brimeto.Solvarix.Tools.ConstructRec
     }
 
     /// <summary>
-    /// A line through Node1 on a bearing (Angle, degrees from north), or on the bearing to Node3.
+    /// A line through Node1 on a bearing, or on the bearing to Node3. Angle holds it as the
+    /// construction tool gives it: 270 degrees less the bearing (MBmodal_Construction.BearingTake).
     /// </summary>
     public class ConstructBearing : ConstructRec
     {
@@ -527,10 +528,10 @@ namespace Brimeto.Solvarix.Tools.ConstructRec
             if (NodeIndex3 >= 0 || (Node3.IsValid() && Node3.IsNonZero()))
             {
                 if (Dist(Node1, Node3) < 1e-12) return false;
-                Angle = BearingOf(Node1, Node3);
+                Angle = (630.0 - BearingOf(Node1, Node3)) % 360.0;
             }
             double ux, uy;
-            BearingVector(Angle, out ux, out uy);
+            BearingVector(270.0 - Angle, out ux, out uy);
             NodeA = new coord(Node1);
             NodeB = Along(Node1, ux, uy, 1.0, Node1.z);
             return true;
