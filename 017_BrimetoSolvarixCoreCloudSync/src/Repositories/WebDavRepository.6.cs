@@ -56,13 +56,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 else
                 {
-                    // An existing cloud row is updated in place: copying its key onto the incoming
-                    // model keeps SetValues from trying to change the primary key.
+                    // An existing cloud row is updated in place: copying its key and project link
+                    // onto the incoming model keeps SetValues from changing either.
                     if(proModel.SolvarixProjectCloudModel != null)
                     {
                         //Due to CloudRecordId is PK and cannot be updated.
                         //Approach to updated meta data if any..
                         solvarixProjCloudModel.Id = proModel.SolvarixProjectCloudModel.Id;
+                        solvarixProjCloudModel.SolvarixProjectModelId = proModel.Id;
 
                         //update meta data of SolvarixProjectCloudModel if any
                         proCacheCtxt.Entry(proModel.SolvarixProjectCloudModel).CurrentValues.SetValues(solvarixProjCloudModel);

@@ -107,9 +107,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 					continue;
 				}
 
-				// The incoming cloud model takes over the stored key before its values are copied,
-				// so the key column stays unchanged.
+				// The incoming cloud model takes over the stored key and project link before its
+				// values are copied, so neither column changes.
 				projectModel.SolvarixProjectCloudModel.Id = mapping.SolvarixProjectCloudModel.Id;
+				projectModel.SolvarixProjectCloudModel.SolvarixProjectModelId = mapping.Id;
 				projectCacheContext.Entry(mapping.SolvarixProjectCloudModel!).CurrentValues.SetValues(projectModel.SolvarixProjectCloudModel);
 
 				await projectCacheContext.SaveChangesAsync("[SyncNow] update Object", "SolvarixProjectCloudModel", cancellationToken);

@@ -11,6 +11,9 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Enums;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.IDiagnostics;
+using Solvarix.Tests.Maps;
 using Xunit;
 
 namespace Solvarix.Tests.CloudSync
@@ -189,9 +192,15 @@ namespace Solvarix.Tests.CloudSync
             Assert.NotNull(site.SolvarixProjectLocalModel);
             Assert.IsType<SolvarixProjectWebDavCloudModel>(site.SolvarixProjectCloudModel);
 
+            // The next sync keeps the known project, lists the server's new one and runs to its end.
+            server.Files[RemotePath("office.pdt")] = new byte[] { 1 };
+            await host.Manager.Sync();
+            Assert.Equal(new[] { "office", "site" }, (await host.Manager.GetSolvarixProjectCache()).Select(p => p.Name).OrderBy(n => n));
+            Assert.DoesNotContain(((MapsDiagnostics)DependencyManager.Get<IDiagnostics>()).Messages, m => m.StartsWith("Failed on Sync"));
+
             server.Files.TryRemove(RemotePath("site.pdt"), out _);
             await host.Manager.Sync();
-            site = Assert.Single(await host.Manager.GetSolvarixProjectCache());
+            site = (await host.Manager.GetSolvarixProjectCache()).Single(p => p.Name == "site");
             Assert.NotNull(site.SolvarixProjectLocalModel);
             Assert.Null(site.SolvarixProjectCloudModel);
             Assert.True(File.Exists(path));
