@@ -30,11 +30,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
         public async Task<CreationStatus> CreateSolvarixProjectModel(SolvarixProjectModel solvarixProjectModel, Action<double> progressCallback,bool createReport,UploadOptionModel uploadOptionModel=null)
         {
             // The optional uploadOptionModel defaults to null and is passed on unchanged. Any
-            // handling of a missing value is left to the shared repository. Without a cloud
-            // service the project goes into the local cache only.
+            // handling of a missing value is left to the shared repository. The project goes into
+            // the local cache; with a cloud service it is uploaded too, its cloud record joining
+            // that cache entry.
+            var status = await solvarixRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
             return cloudRepository != null
                 ? await cloudRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel)
-                : await solvarixRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
+                : status;
         }
 
         /// <summary>

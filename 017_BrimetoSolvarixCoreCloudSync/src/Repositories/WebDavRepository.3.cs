@@ -76,16 +76,26 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var url = folderPath + Path.GetFileName(filePath);
             // The cloud record is built inside the callback handed to UploadAsync, so its id and
             // timestamp are created when that callback runs.
-            return await UploadAsync(url, filePath, progressCallback, async () =>
+            try
             {
-                var webDavCloudModel = new SolvarixProjectWebDavCloudModel()
+                return await UploadAsync(url, filePath, progressCallback, async () =>
                 {
-                    Id = Guid.NewGuid(),
-                    Url = url,
-                    LastModifiedOnCloud = DateTimeOffset.Now
-                };
-                await AddOrUpdateProjectAsync(project, webDavCloudModel);
-            });
+                    var webDavCloudModel = new SolvarixProjectWebDavCloudModel()
+                    {
+                        Id = Guid.NewGuid(),
+                        Url = url,
+                        LastModifiedOnCloud = DateTimeOffset.Now
+                    };
+                    await AddOrUpdateProjectAsync(project, webDavCloudModel);
+                });
+            }
+            catch (Exception e)
+            {
+                // A refused or failed upload (e.g. 401 from the server) is logged and reported as a
+                // status, as the other repositories' creation does.
+                diagnostics.LaunchpadDiagnostics(e, "Error occured in CreateSolvarixProjectModel");
+                return CreationStatus.FailedUnknown;
+            }
         }
     }
 }

@@ -222,6 +222,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 				await Task.Delay(100);
 			}
 
+			// The caller's step after a finished upload (recording the project in the cache).
+			invalidatedToken?.Invoke();
+
 			this.diagnostics.CommonEvent(
 				$"ProjectActivity upload Project using {CloudMode.WebDAV}",
 				null);

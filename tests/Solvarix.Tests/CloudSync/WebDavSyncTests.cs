@@ -104,6 +104,10 @@ namespace Solvarix.Tests.CloudSync
             var created = await manager.CreateSolvarixProjectModel(new SolvarixProjectModel { Name = "site", PdtFilePath = path }, null, false);
             Assert.Equal(CreationStatus.Successful, created);
             Assert.Equal(content, server.Files[RemotePath("site.pdt")]);
+            // It is listed at once, with its record on the device and its record in the cloud.
+            var made = Assert.Single(await manager.GetSolvarixProjectCache());
+            Assert.Equal(RemotePath("site.pdt"), ((SolvarixProjectWebDavCloudModel)made.SolvarixProjectCloudModel).Url);
+            Assert.NotNull(made.SolvarixProjectLocalModel);
 
             // C1: a project put on the server by another device is listed by the next sync.
             server.Files[RemotePath("office.pdt")] = new byte[] { 1, 2, 3 };
@@ -204,6 +208,31 @@ namespace Solvarix.Tests.CloudSync
             Assert.NotNull(site.SolvarixProjectLocalModel);
             Assert.Null(site.SolvarixProjectCloudModel);
             Assert.True(File.Exists(path));
+        }
+
+        /// <summary>
+        /// A stored login the server refuses is reported by the sync; a project made then stays on
+        /// the device, listed, though the server refuses its upload.
+        /// </summary>
+        [Fact]
+        public async Task RefusedLoginIsReportedAndAProjectMadeThenStaysOnTheDevice()
+        {
+            var loginModel = LoginModel("wrong");
+            new CloudServiceProvider().SelectedServiceModel = loginModel.ServiceModel;
+            host.Authentication.SetCredentials(CloudMode.WebDAV, loginModel.NetworkCredential);
+            LoginResult reported = null;
+            host.Manager.LoginOnSyncFailed += (s, e) => reported = e;
+            await host.Manager.Sync();
+            Assert.Equal(LoginStatus.LoginFailedWrongCredentials, reported?.LoginStatus);
+
+            var path = WriteLocalProject("site", new byte[] { 9 });
+            var created = await host.Manager.CreateSolvarixProjectModel(new SolvarixProjectModel { Name = "site", PdtFilePath = path }, null, false);
+
+            Assert.Equal(CreationStatus.FailedUnknown, created);
+            Assert.Empty(server.Files);
+            var site = Assert.Single(await host.Manager.GetSolvarixProjectCache());
+            Assert.NotNull(site.SolvarixProjectLocalModel);
+            Assert.Null(site.SolvarixProjectCloudModel);
         }
     }
 }
