@@ -37,10 +37,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 if (!Initialized)
                 {
                     var loginResult = await InitializeSync(cancellationToken);
-                    // && binds tighter than ||, so this fires for a null result or any status
-                    // other than LoginCanceled or Success; a cancelled login is not reported as a
-                    // failure.
-                    if (loginResult == null || loginResult.LoginStatus != LoginStatus.LoginCanceled && loginResult.LoginStatus != LoginStatus.LoginSuccessful)
+                    // Fires for any status other than LoginCanceled or Success; a cancelled login
+                    // is not reported as a failure, nor is a null result (no stored login).
+                    if (loginResult != null && loginResult.LoginStatus != LoginStatus.LoginCanceled && loginResult.LoginStatus != LoginStatus.LoginSuccessful)
                     {
                         OnLoginOnSyncFailed(loginResult);
                     }

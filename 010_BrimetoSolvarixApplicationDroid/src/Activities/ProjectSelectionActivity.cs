@@ -764,13 +764,12 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         private string GetFailedLoginMessage(LoginResult loginResult)
         {
             // A server-supplied message wins over the status-based text.
-            if (!string.IsNullOrEmpty(loginResult?.LoginFailedMessage))
+            if (!string.IsNullOrEmpty(loginResult.LoginFailedMessage))
             {
                 return loginResult.LoginFailedMessage;
             }
 
-            // The repository manager reports a login that gave no result (no credentials) as null.
-            switch (loginResult?.LoginStatus)
+            switch (loginResult.LoginStatus)
             {
                 case LoginStatus.EmailConfirmationNeeded:
                     return Resources.GetString(Resource.String.NotConfirmed);

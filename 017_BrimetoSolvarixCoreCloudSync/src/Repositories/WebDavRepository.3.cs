@@ -30,8 +30,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             var loginResult = await LoginAsync(cancellationToken);
             // Listing and folder creation run only after a successful login; any other login
-            // status leaves the folder untouched.
-            if (loginResult.LoginStatus == LoginStatus.LoginSuccessful)
+            // status, or none (no stored login), leaves the folder untouched.
+            if (loginResult?.LoginStatus == LoginStatus.LoginSuccessful)
             {
                 try
                 {

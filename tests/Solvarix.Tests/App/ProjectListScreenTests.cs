@@ -21,16 +21,21 @@ namespace Solvarix.Tests.App
         public void ProjectList_OpensAndListsTheProjectsOnTheDevice()
         {
             // A project file the device holds in its projects folder (the list shows it by its file).
-            var output = HostRun.Run(OpenList + "wait 2000\n", prepare: d =>
+            var output = HostRun.Run(OpenList + "wait 14000\n", prepare: d =>
             {
                 Directory.CreateDirectory(Files(d));
                 File.WriteAllText(Path.Combine(Files(d), "Survey7.pdt"), "pdt");
-            });
+            }, withLog: true);
 
             var screen = HostRun.LastScreen(output, "ProjectSelectionActivity");
             Assert.Contains("TextView #ToDoFileNameText \"Survey7\"", screen);
             Assert.Contains("View #fab_project_selection_add", screen);
             Assert.Contains("ProjectSelectionMenu #menu_pane", screen);
+            // The default cloud service (WebDAV) with no stored login: the list's sync reports no
+            // failure and runs to its end.
+            Assert.DoesNotContain("[toast] Default error message", output);
+            Assert.DoesNotContain("Failed on Sync", output);
+            Assert.Contains("[RepositoryManager]: Sync finished", output);
         }
 
         [Fact]
