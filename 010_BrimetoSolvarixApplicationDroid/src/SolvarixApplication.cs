@@ -130,10 +130,8 @@ namespace Brimeto.Solvarix.Application.Droid
 
         private void SolvarixServiceInit()
         {
-            // The result is discarded. Because the provider is registered as SingleInstance, this
-            // Get only forces that one instance to be created during startup, before any screen
-            // asks for it.
-            DependencyManager.Get<IServiceUrlProvider>();
+            // The coordinate-system service asks the address of the app's service list.
+            Brimeto.Solvarix.CoordinateSystem.CoordinateSystemService.Instance(false, true).ServiceUrl = DependencyManager.Get<IServiceUrlProvider>().UserCoordinateSystemServiceUri;
         }
     }
 }

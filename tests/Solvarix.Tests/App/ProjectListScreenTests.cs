@@ -32,10 +32,12 @@ namespace Solvarix.Tests.App
             Assert.Contains("View #fab_project_selection_add", screen);
             Assert.Contains("ProjectSelectionMenu #menu_pane", screen);
             // The default cloud service (WebDAV) with no stored login: the list's sync reports no
-            // failure and runs to its end.
+            // failure and runs to its end, through the coordinate-system database update (C7),
+            // which asks the address of the app's service list.
             Assert.DoesNotContain("[toast] Default error message", output);
             Assert.DoesNotContain("Failed on Sync", output);
             Assert.Contains("[RepositoryManager]: Sync finished", output);
+            Assert.Contains("CoordinateSystemService: coordinatesystems/versionInfo", output);
         }
 
         [Fact]
