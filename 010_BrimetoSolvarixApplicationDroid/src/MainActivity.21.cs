@@ -149,6 +149,30 @@ namespace Brimeto.Solvarix.Application.Droid
                     _navigationManager.ShowPage(Brimeto.Solvarix.TypesAndEnums.PageType.openWebPage);
                     _drawerLayout?.CloseDrawers();
                     return;
+                // Support opens the activity's own link-out; licensing the about page with the
+                // licences the device holds.
+                case FragID.Support:
+                    StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(HELPURL)));
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                case FragID.Licensing:
+                    OnNavigationDrawerClicked(FragID.about);
+                    return;
+                // The receiver's settings (as the GNSS picker's settings button), the phone's GPS
+                // source (the location settings when it is off), stopping the corrections.
+                case FragID.ReceiverConnectSettings:
+                    new Dialogs.GNSSSettingsDialog().Show(SupportFragmentManager.BeginTransaction(), "GNSS_Settings_Dialog");
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                case FragID.GPSSource:
+                    CheckLocationService();
+                    _drawerLayout?.CloseDrawers();
+                    return;
+                case FragID.CorrDisconnect:
+                    if (_intaface.GNSSUnit != null && _intaface.GNSSUnit.ConnectedCorr)
+                        _intaface.GNSSUnit.StopCorrections();
+                    _drawerLayout?.CloseDrawers();
+                    return;
                 // The point and layer managers are Forms pages of their own screen.
                 case FragID.PointManager:
                     // The page's stakeout and zoom start the map's stakeout of the node it names, or show it.
