@@ -37,12 +37,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private bool widget;
 
         /// <summary>
-        /// Radian settings are shown and entered as degrees in this dialog.
+        /// The mask is shown and entered in gons or mils when those are chosen, otherwise (radians,
+        /// degrees as DMS or degree-minute) as decimal degrees.
         /// </summary>
         public GNSSQualityDialog()
         {
             angle = Model.Instance.UnitManager.angleunit;
-            if (angle == angleunittype.RADIANS) angle = angleunittype.DECIMALDEGREE;
+            if (angle != angleunittype.GONS && angle != angleunittype.MILS) angle = angleunittype.DECIMALDEGREE;
         }
 
         /// <summary>
@@ -53,7 +54,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             gnssQualityDialogView = wizardPage;
             angle = Model.Instance.UnitManager.angleunit;
-            if (angle == angleunittype.RADIANS) angle = angleunittype.DECIMALDEGREE;
+            if (angle != angleunittype.GONS && angle != angleunittype.MILS) angle = angleunittype.DECIMALDEGREE;
             GetView();
             ReferenceStrings();
             gnssQualityDialogView.Invalidate();
@@ -400,27 +401,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
                 if (elevMaskView != null)
                 {
-                    // Records whether the global angle unit was radians. It is switched to degrees
-                    // only for the conversion and then put back, because the dialog displays
-                    // radians as degrees.
-                    bool unitCarrier = false;
-
                     try
                     {
+                        // The mask is read in the unit the dialog shows it in.
                         threshold = Convert.ToDouble(elevMaskView.Text, NumberFormatInfo.InvariantInfo);
-
-                        if (Model.Instance.UnitManager.angleunit == angleunittype.RADIANS)
-                        {
-                            unitCarrier = true;
-                            Model.Instance.UnitManager.angleunit = angleunittype.DECIMALDEGREE;
-                        }
-
-                        threshold = SolvarixUnits.ConvertToDegree(threshold);
-
-                        if (unitCarrier == true)
-                        {
-                            Model.Instance.UnitManager.angleunit = angleunittype.RADIANS;
-                        }
+                        threshold = Brimeto.Solvarix.Mathematics.SolvarixUnits.ConvertToDegree(threshold, angle);
 
                         // An out-of-range mask aborts at once with a toast. The RMS fields are
                         // then not checked and nothing is saved.

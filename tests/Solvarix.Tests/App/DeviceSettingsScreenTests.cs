@@ -3,9 +3,10 @@ using Xunit;
 namespace Solvarix.Tests.App
 {
     /// <summary>
-    /// The main map's drawer entries for the receiver and the coordinate system (K1, L1), on a project made from
+    /// The main map's drawer entries for the licence page, the receiver, its settings and the coordinate system (A5, K1, L1, L6), on projects made from
     /// the project list behind the licence check (drawer rows: header, section, Settings, TerraFlex, Tolerances,
-    /// GNSS, Application, Point manager, Layer manager, Display, section, Connect, Disconnect, ...); the sketch pad from a GIS form's sketch field (E8).
+    /// GNSS, Application, Point manager, Layer manager, GIS manager, Display, section, Connect, Disconnect, Connectsettings,
+    /// Gpssource, Corr disconnect, Inclinometer, divider, Help, Support, Licensing, iFeature); the sketch pad from a GIS form's sketch field (E8).
     /// </summary>
     [Collection("DependencyManager")]
     public class DeviceSettingsScreenTests
@@ -52,6 +53,31 @@ namespace Solvarix.Tests.App
             Assert.Contains("GPSP7_make=17", config);
             Assert.Contains("GPSP7_model=3", config);
             Assert.Contains("GPSP7_extAntenna=0", config);
+        }
+
+        [Fact]
+        public void LicensingAndReceiverSettingsRows_OpenTheirPages_AndAMaskIsStoredUnderTheDefaultAngleUnit()
+        {
+            // Drawer rows 21 (Licensing) and 14 (Connectsettings), on the device's tree project; the tolerances page
+            // stored first hands the settings' serialiser its engine (see Connect_InTheDrawer_OpensTheReceiverChoice).
+            string dir = null;
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
+                "item recyclerview_navigationdrawer 21\nwait 1000\nclick CRS_OK\nwait 1000\n" +
+                "item recyclerview_navigationdrawer 14\nwait 1000\nitem SolvarixListView 0\nwait 1000\n" +
+                "type gnss_elevamask_edittext 15\nclick gnss_ApplyBtn\nwait 1000\n",
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
+
+            // The about page shows the licences as an unlicensed device has them: the product name, no expiry.
+            var licence = HostRun.LastScreen(output.Substring(0, output.IndexOf("> click CRS_OK")), "MainActivity");
+            Assert.Contains("TextView #textLicense \"Solvarix for Android\"", licence);
+            Assert.DoesNotContain("#textExpiration", licence);
+            // The receiver's settings list, as the GNSS picker's settings button opens it; its first row the quality.
+            Assert.Contains("[dialog] \"GNSS settings label 1\"\n    ListView #SolvarixListView 5 rows", output);
+            Assert.Contains("[dialog] \"GNSS quality\"", output);
+            // 15 typed under the default angle unit (DMS, AngleUnit 3) is the stored mask.
+            var config = SettingsScreenTests.Config(dir);
+            Assert.Contains("AngleUnit=3", config);
+            Assert.Contains("GPSP7_elev=15\n", config.Replace("\r", ""));
         }
 
         [Fact]
