@@ -40,6 +40,24 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
         }
 
+        /// <summary>
+        /// Shows the position layout, which follows the receiver's positions while it is shown.
+        /// </summary>
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            Dialog.SetTitle(GetString(Resource.String.picker_title_gnss_position));
+            dialogView = inflater.Inflate(Resource.Layout.dialog_gnss_position, container, false);
+            Subscribe(solvarix.GNSSUnit as IObservable<GNSSPositionData>);
+            return dialogView;
+        }
+
+        public override void OnDestroyView()
+        {
+            Unsubscribe();
+            base.OnDestroyView();
+        }
+
         public void GNSSPosition(View view, string latitude, string longitude, string elevation)
         {
             view.FindViewById<TextView>(Resource.Id.LatitudeTextView).SetText(latitude, TextView.BufferType.Normal);
