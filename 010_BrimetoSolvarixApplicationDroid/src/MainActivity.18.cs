@@ -68,6 +68,11 @@ namespace Brimeto.Solvarix.Application.Droid
                     case M_buttonbarfunc.M_SPLIT_ATNODE:
                         _intaface.respond_menu_splitline();
                         break;
+                    // The base station's configuration, whose start button starts the base.
+                    case M_buttonbarfunc.M_BaseConfiguration:
+                        if (_intaface.MBmodal == null)
+                            _intaface.MBmodal = new Brimeto.Solvarix.Core.Base.Workflows.MBmodal_BaseConfiguration(_intaface);
+                        break;
                     default:
                         _activity.NotImplementedToast();
                         break;

@@ -258,6 +258,10 @@ namespace Brimeto.Solvarix.Application.Droid
                 }
                 _mainActivityHelper.ReactMainHome(sender, buttonCode);
             }
+            else if (buttonCode == M_buttonbarfunc.BaseConfigurationStart)
+            {
+                (_intaface.MBmodal as MBmodal_BaseConfiguration)?.StartBase();
+            }
             else if (buttonCode == M_buttonbarfunc.Cancel)
             {
                 // A workflow's bar (extend, calibration, route select) cancels through the engine.

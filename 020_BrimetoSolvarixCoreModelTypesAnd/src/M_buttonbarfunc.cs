@@ -597,7 +597,6 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         // the rest (bar entries, markers, modal buttons beyond the band) count on from 3000.
         ADDNODE_latch = 668,
         BackSpace = 669,
-        BaseStart = 677,
         CHANGE_STATION = 679,
         Clear_All_Selections = 688,
         Clear_Other_Selections = 689,

@@ -84,6 +84,10 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     return resources.GetString(Loc.edit_movenode);
                 case M_buttonbarfunc.M_SPLIT_ATNODE:
                     return resources.GetString(Loc.edit_splitline);
+                case M_buttonbarfunc.M_BaseConfiguration:
+                    return resources.GetString(Loc._Base);
+                case M_buttonbarfunc.BaseConfigurationStart:
+                    return resources.GetString(Loc._BaseStart);
 
                 // The construction bars' buttons (modal bars the workflows send without texts).
                 case M_buttonbarfunc.CN_PARALLEL:

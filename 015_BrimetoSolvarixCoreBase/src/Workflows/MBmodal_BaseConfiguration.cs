@@ -165,7 +165,7 @@ public class MBmodal_BaseConfiguration : MBmodal_Parent
     {
         M_buttonbarfunc[] buttonList =
         {
-            M_buttonbarfunc.BaseStart, M_buttonbarfunc.GetPosition, M_buttonbarfunc.Base, M_buttonbarfunc.Latch,
+            M_buttonbarfunc.BaseConfigurationStart, M_buttonbarfunc.GetPosition, M_buttonbarfunc.Base, M_buttonbarfunc.Latch,
             M_buttonbarfunc.none, M_buttonbarfunc.none, M_buttonbarfunc.none
         };
 

@@ -8,7 +8,7 @@ namespace Solvarix.Tests.App
     /// The phone's own GNSS (L1, E1): chosen with the drawer's Connect (the receiver dialog's choice without a stored
     /// receiver is the phone's GPS), started with the collect bar's GNSS button, given a fix by the host as the
     /// emulator's `geo fix` does, its position shown by the GNSS picker (L7), measured with the same button and disconnected
-    /// in the drawer.
+    /// in the drawer; the base station's configuration (L4).
     /// </summary>
     [Collection("DependencyManager")]
     public class GnssScreenTests
@@ -40,5 +40,20 @@ namespace Solvarix.Tests.App
             Assert.Equal(5316300, point.GnssRecord.NewCoordinate.Y, 1.0);
         }
 
+        /// <summary>
+        /// The base station (L4): the collect bar's base button starts the base configuration (its bar's start button
+        /// starts the base), whose receiver, the stored base receiver, is not running: the start refuses with its message.
+        /// </summary>
+        [Fact]
+        public void BaseConfiguration_FromTheCollectBar_StartRefusesWithoutARunningBaseReceiver()
+        {
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject +
+                "click MainButton_1\nwait 1000\nclick MainButton_11\nwait 2000\nclick MainButton_0\nwait 1000\n", prepare: NodeGisCameraScreenTests.Device);
+
+            Assert.Contains("SolvarixButton #MainButton_11 \"Base\"", HostRun.LastScreen(output.Substring(0, output.IndexOf("> click MainButton_11")), "MainActivity"));
+            var start = output.Substring(output.LastIndexOf("> click MainButton_0"));
+            Assert.Contains("SolvarixButton #MainButton_0 \"Start base\"", HostRun.LastScreen(output.Substring(0, output.LastIndexOf("> click MainButton_0")), "MainActivity"));
+            Assert.Contains("[toast] Base error 01", start);
+        }
     }
 }
