@@ -256,7 +256,7 @@ namespace Brimeto.Solvarix.Application.Droid
         /// <summary>
         /// Only receivers that support IMU can be calibrated through the external app. A running
         /// receiver is shut down first, with its shutdown message suppressed, and the app is
-        /// launched through the custom URI scheme once shutdown completes. A stopped receiver
+        /// launched (CalibrateIMUOverTMMClick) once shutdown completes. A stopped receiver
         /// launches the app at once.
         /// </summary>
         public void StartIMUCalibrationOverTMM()
@@ -264,10 +264,7 @@ namespace Brimeto.Solvarix.Application.Droid
             if (_intaface.GNSSUnit == null || _intaface.GNSSUnit.supportsIMU == false)
                 return;
 
-            Action action = () =>
-            {
-                StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse("tdctmm://")));
-            };
+            Action action = CalibrateIMUOverTMMClick;
 
             if (_intaface.GNSSUnit.Running)
             {
