@@ -56,7 +56,8 @@ namespace Brimeto.Solvarix.Application.GUI.Droid {
         }
 
         /// <summary>
-        /// The colour now picked. Setting it moves the trackers to it and raises no event.
+        /// The colour now picked. Setting it moves the trackers to it and reports it through
+        /// ColorChanged, as a pick does.
         /// </summary>
         public Color Color {
             get {
@@ -70,6 +71,7 @@ namespace Brimeto.Solvarix.Application.GUI.Droid {
                 sat = hsv[1];
                 val = hsv[2];
                 Invalidate();
+                ColorChanged?.Invoke(this, new ColorChangedEventArgs() { Color = value });
             }
         }
 

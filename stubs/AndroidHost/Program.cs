@@ -19,6 +19,7 @@
 //   menu <item id>                       an item of the activity's options menu
 //   tap <x> <y> [<ms>]                   a touch at x, y (pixels) on the map (the surface view shown), held <ms>
 //                                        milliseconds (60 unless given; 600 makes a long press)
+//   touch <view> <x> <y>                 a finger put down and lifted at x, y (pixels) in the view (e.g. color_picker_view)
 //   swipe <view> <dx>                    a finger put on the view's centre and drawn <dx> pixels across (left if negative),
 //                                        then lifted: down, moves and up go to the view as Android's touch dispatch hands them
 //   grant <permission> ...               the user allows permissions (android.permission.CAMERA or CAMERA)
@@ -255,6 +256,18 @@ namespace AndroidHost
 				});
 				Thread.Sleep (w.Length > 3 ? int.Parse (Arg (3)) : 60);
 				Ui (() => map.DispatchTouchEvent (MotionEvent.Obtain (down, System.Environment.TickCount64, MotionEventActions.Up, x, y, 0)));
+				break;
+			case "touch":
+				// A finger put down and lifted at x,y in the view's own coordinates (e.g. the colour picker's square);
+				// a view not laid out yet takes the screen, as the map's surface does.
+				float vx = float.Parse (Arg (2), System.Globalization.CultureInfo.InvariantCulture), vy = float.Parse (Arg (3), System.Globalization.CultureInfo.InvariantCulture);
+				Ui (() => {
+					var v = FindView (Arg (1));
+					if (v.Width == 0 || v.Height == 0) v.Layout (0, 0, new Display ().Width, new Display ().Height);
+					var t = System.Environment.TickCount64;
+					v.DispatchTouchEvent (MotionEvent.Obtain (t, t, MotionEventActions.Down, vx, vy, 0));
+					v.DispatchTouchEvent (MotionEvent.Obtain (t, t, MotionEventActions.Up, vx, vy, 0));
+				});
 				break;
 			case "swipe":
 				var dx = float.Parse (Arg (2), System.Globalization.CultureInfo.InvariantCulture);

@@ -34,21 +34,26 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
-        public void LayerManager_HiddenLayer_IsStoredAndShownHidden()
+        public void LayerManager_HiddenLayerAndPickedColour_AreStoredAndShown()
         {
+            // The colour picker (the row's colour button) takes a touch on its square's top left corner (no saturation,
+            // full value: white); opened again, its OK without a touch keeps the layer's colour.
             string dir = null;
             const string Layers = "item recyclerview_navigationdrawer 8\nwait 2000\n";
             var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject +
-                Layers + "click baseline_visibility_black_48.png 0\nclick Gl OK\nwait 1000\n" + Layers + SaveAndLeave,
+                Layers + "click baseline_visibility_black_48.png 0\nclick Button 0\nwait 1000\ntouch color_picker_view 0 0\nclick OK\nwait 1000\nclick Gl OK\nwait 1000\n" +
+                Layers + "click Button 0\nwait 1000\nclick OK\nwait 1000\nclick Gl OK\nwait 1000\nback\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
 
             Assert.Contains("ListView 1 rows\n    0: Vegetation | baseline_visibility_black_48.png\n", output);
+            Assert.Contains("[dialog] \"Color picker\"", output);
             // Opened again, the page shows the layer hidden.
-            var again = HostRun.LastScreen(output.Substring(0, output.IndexOf("> back")), "XamarinFormsContainerActivity");
+            var again = HostRun.LastScreen(output.Substring(0, output.LastIndexOf("> click Button 0")), "XamarinFormsContainerActivity");
             Assert.Contains("ListView 1 rows\n    0: Vegetation | baseline_visibility_off_black_48.png\n", again);
 
-            var saved = HostRun.SavedProject(dir, "Trees");
-            Assert.False(saved.LayerModelList.Single(l => l.Name == "Vegetation").Visibility);
+            var layer = HostRun.SavedProject(dir, "Trees").LayerModelList.Single(l => l.Name == "Vegetation");
+            Assert.False(layer.Visibility);
+            Assert.Equal(System.Drawing.Color.White.ToArgb(), layer.LayerColor.ToArgb());
         }
     }
 }
