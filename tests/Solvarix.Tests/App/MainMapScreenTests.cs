@@ -39,7 +39,7 @@ namespace Solvarix.Tests.App
             var output = HostRun.Run(OpenProject, prepare: TemplateAndNoCloud);
 
             // The loading screen went through its steps, then the map screen came with the map and its bar.
-            Assert.Contains("TextView #title \"StartingMap\"", HostRun.LastScreen(output, "ProjectLoadingActivity"));
+            Assert.Contains("TextView #title \"Starting the map\"", HostRun.LastScreen(output, "ProjectLoadingActivity"));
             var map = HostRun.LastScreen(output, "MainActivity");
             Assert.Contains("MapView (surface", map);
             Assert.Contains("SolvarixButton #MainButton_0", map);

@@ -83,11 +83,26 @@ namespace Android.Content.Res
 					Scan ();
 				if (byName.TryGetValue ((kind, name), out var id))
 					return id;
-				// Designer fields are PascalCase or keep the XML name; try both spellings.
-				var alt = string.Concat (name.Split ('_').Select (p => p.Length == 0 ? p : char.ToUpperInvariant (p [0]) + p.Substring (1)));
-				return byName.TryGetValue ((kind, alt), out id) ? id : 0;
+				// Designer fields are PascalCase or keep the XML name (a '.' of it as '_', as the build names
+				// fields); try both spellings.
+				var field = name.Replace ('.', '_');
+				if (byName.TryGetValue ((kind, field), out id))
+					return id;
+				var alt = string.Concat (field.Split ('_').Select (p => p.Length == 0 ? p : char.ToUpperInvariant (p [0]) + p.Substring (1)));
+				if (byName.TryGetValue ((kind, alt), out id))
+					return id;
+				// A value of the Resources folder that no designer field names has an id all the same, as the
+				// build gives every resource one.
+				if (!Values ().ContainsKey ((kind, name)))
+					return 0;
+				id = unnamedIds--;
+				byId [id] = (kind, name, typeof (ResourceTable).Assembly);
+				byName [(kind, name)] = id;
+				return id;
 			}
 		}
+
+		static int unnamedIds = 0x7fffffff;
 
 		public static string NameOf (int id) => Lookup (id)?.Name;
 
