@@ -578,6 +578,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     case GeneralSignalPlus.RequestSnap:
                     case GeneralSignalPlus.RequestSnaps:
                     case GeneralSignalPlus.SNAPSEARCH_EVENT_LISTEN:
+                    case GeneralSignalPlus.SnapModeChangeRequested:
                         // A workflow's node search: the map answers its taps with the workflow's message.
                         if (MapContainer != null && e.data is RequestSnapEventArgs snap)
                             MapContainer.MessageID = snap.messageID;
