@@ -35,6 +35,8 @@ namespace Solvarix.Tests.App
                 prepare: d => dir = d);
 
             Assert.Contains("Spinner #General_SP_Distance_Units selected 2", HostRun.LastScreen(output, "ProjectSelectionActivity"));
+            // The language list holds the string table's languages: English, the app's own.
+            Assert.Contains("Spinner #General_SP_Language selected 0: English", HostRun.LastScreen(output, "ProjectSelectionActivity"));
             Assert.Contains("TextView #textClient", output);
             Assert.Contains("RecyclerView #recycler_view_todo_selection", output.Substring(output.LastIndexOf("> click CRS_OK")));
             var config = Config(dir);
