@@ -1,5 +1,6 @@
 // Stand-in for the Android platform API: what the Android system keeps for one app process (package name,
-// data folder, shared preferences, system services, registered receivers, granted permissions).
+// data folder, version from the app's manifest, shared preferences, system services, registered receivers,
+// granted permissions).
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -40,6 +41,15 @@ namespace Android.App
 			ApplicationInfo = new ApplicationInfo { PackageName = packageName, DataDir = DataDir, NativeLibraryDir = System.IO.Path.TrimEndingDirectorySeparator (AppContext.BaseDirectory) };
 			PackageManager = new PackageManager (this);
 			ContentResolver = new ContentResolver ();
+			// The installed package's version, as Android takes it from the app's manifest (shipped beside the app).
+			var manifest = System.IO.Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml");
+			if (System.IO.File.Exists (manifest)) {
+				var root = System.Xml.Linq.XDocument.Load (manifest).Root;
+				System.Xml.Linq.XNamespace android = "http://schemas.android.com/apk/res/android";
+				VersionName = (string) root.Attribute (android + "versionName") ?? VersionName;
+				if (long.TryParse ((string) root.Attribute (android + "versionCode"), out var code))
+					VersionCode = code;
+			}
 		}
 
 		public string PackageName { get; }
