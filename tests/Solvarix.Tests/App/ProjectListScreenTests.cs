@@ -94,5 +94,35 @@ namespace Solvarix.Tests.App
             Assert.InRange(node.Coordinate.X, 525000.0, 535000.0);
             Assert.InRange(node.Coordinate.Y, 5800000.0, 5815000.0);
         }
+
+        [Fact]
+        public void NewProject_OnAFreshDevice_IsMadeFromTheShippedTemplate_AndTakesALatLonPoint()
+        {
+            string dir = null;
+            var output = HostRun.Run(OpenList +
+                "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 8000\n" +
+                // F1 from the collect bar: Enter data, latitude and longitude in decimal degrees, then the height.
+                "click MainButton_1\nwait 1000\nclick MainButton_7\nwait 1500\nclick MainButton_1\nwait 1500\n" +
+                "type editLatLonTextValue 52.4\nclick butLatLon_ok\nwait 1500\ntype editLatLonTextValue 9.5\nclick butLatLon_ok\nwait 1500\n" +
+                "type editTextValue 60\nclick but_ok\nwait 2000\n" + EditScreenTests.Leave,
+                prepare: d =>
+                {
+                    dir = d;
+                    // A device the app never ran on, whose user works without a cloud service: no template of its own.
+                    Directory.CreateDirectory(Path.Combine(Files(d), "ApplicationData", "settings"));
+                    File.WriteAllText(Path.Combine(Files(d), "ApplicationData", "settings", "config.cfg"), "SHARE_name=No cloud\n");
+                });
+
+            // The new-job dialog offers the template the first start copied from the app's assets; the project
+            // made from it opens on the map.
+            Assert.Contains("Spinner #spinner_Template selected 0: Survey", output);
+            Assert.Contains("TextView #title \"Starting the map\"", HostRun.LastScreen(output, "ProjectLoadingActivity"));
+            Assert.Contains("MapView (surface", HostRun.LastScreen(output, "MainActivity"));
+            Assert.Contains("[dialog] \"Latitude\"", output);
+            // 52.4 N 9.5 E lies some 34 km east of UTM zone 32's 9 E meridian (false easting 500 km).
+            var node = HostRun.SavedProject(dir, "Site1").NodeList.OfType<FreeNodeModel>().Single();
+            Assert.InRange(node.Coordinate.X, 533000.0, 535000.0);
+            Assert.InRange(node.Coordinate.Y, 5805000.0, 5808000.0);
+        }
     }
 }
