@@ -53,7 +53,7 @@ namespace Solvarix.Tests.App
             Assert.Contains("SolvarixButton #MainButton_11 \"Base\"", HostRun.LastScreen(output.Substring(0, output.IndexOf("> click MainButton_11")), "MainActivity"));
             var start = output.Substring(output.LastIndexOf("> click MainButton_0"));
             Assert.Contains("SolvarixButton #MainButton_0 \"Start base\"", HostRun.LastScreen(output.Substring(0, output.LastIndexOf("> click MainButton_0")), "MainActivity"));
-            Assert.Contains("[toast] Base error 01", start);
+            Assert.Contains("[toast] Connect the receiver before starting the base station", start);
         }
     }
 }
