@@ -391,6 +391,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     _intaface.StoreChainAndOffset(data);
                     break;
                 case PointNumberAlertID.PointNumberWarning_OnFinishSettings:
+                case PointNumberAlertID.SinglePointNumberEdit:
                     UpdatePointNumberFields();
                     break;
                 case PointNumberAlertID.Construction:

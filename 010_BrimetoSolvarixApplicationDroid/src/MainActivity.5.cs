@@ -43,7 +43,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 // pick up a stashed value for re-entry - happens only when use switches off Points on display
                 if (_menuItemPNR != null && !_menuItemPNR.IsActionViewExpanded)
                 {
-                    var pnrText = actionView.FindViewById<EditText>(Resource.Id.action_pointnumber);
+                    var pnrText = _menuItemPNR.ActionView?.FindViewById<EditText>(Resource.Id.pointnumber_edittext);
                     if (pnrText == null) return false;
                     var pnr = ((TextView)pnrText).Text;
                     // Starts empty and stays empty when the text is null. The empty check below

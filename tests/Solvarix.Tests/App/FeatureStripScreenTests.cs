@@ -13,7 +13,8 @@ using Xunit;
 namespace Solvarix.Tests.App
 {
     /// <summary>
-    /// The iFeature strip in the main map's action bar: its point-number button sets the next point number (E5);
+    /// The iFeature strip in the main map's action bar: its point-number button sets the next point number (E5), which
+    /// the points tapped next take;
     /// its main button opens the feature list, and the code picked there gets its button on the strip and codes the points entered (E4).
     /// </summary>
     public class FeatureStripScreenTests
@@ -21,13 +22,18 @@ namespace Solvarix.Tests.App
         [Fact]
         public void PointNumberButton_TheNumberEntered_IsTheNextPointNumber()
         {
+            string dir = null;
             var output = HostRun.Run(MainMapScreenTests.OpenProject +
-                "click iFeatButPnr\nwait 500\ntype etInputPointNamePoint 205\nbutton positive\nwait 500\nclick iFeatButPnr\nwait 500\n",
-                prepare: MainMapScreenTests.TemplateAndNoCloud);
+                "click iFeatButPnr\nwait 500\ntype etInputPointNamePoint 205\nbutton positive\nwait 500\n" +
+                "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 640 960\nwait 1500\ntap 740 960\nwait 1500\n" +
+                "back\nwait 1000\nbutton positive\nwait 5000\n",
+                prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
-            // The number entered is kept: the prompt opened again offers it as the next point number.
-            var map = HostRun.LastScreen(output, "MainActivity");
-            Assert.Contains("EditText #etInputPointNamePoint (hint \"205\")", map);
+            // The strip shows the number entered, and the points tapped next (collect, Free) take it and the one after.
+            var entered = HostRun.LastScreen(output.Substring(0, output.IndexOf("> click MainButton_1")), "MainActivity");
+            Assert.Contains("Button #pnr_textview \"205\"", entered);
+            var saved = HostRun.SavedProject(dir, "Site1");
+            Assert.Equal(new[] { "205", "206" }, saved.PointData.PointDataFormat.PointDataRecordModelList.OrderBy(r => r.NodeIndex).Select(r => r.IdString));
         }
 
         [Fact]
