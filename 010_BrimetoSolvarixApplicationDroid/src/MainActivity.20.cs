@@ -524,7 +524,8 @@ namespace Brimeto.Solvarix.Application.Droid
         /// The engine's signals that carry data: the edit steps (move node, split line, replace
         /// section) go on in the edit worker; the map's tap during a move or split ends it; a code
         /// picked in the feature list is added to the strip; a circle or rectangle feature without
-        /// its size asks it through the feature worker's keypad; the rest are noted.
+        /// its size asks it through the feature worker's keypad; a GIS table chosen for a graphic
+        /// gets its record; the rest are noted.
         /// </summary>
         private void GeneralSignalPlusEventHandler(object sender, GeneralSignalPlusEventArgs e)
         {
@@ -584,6 +585,11 @@ namespace Brimeto.Solvarix.Application.Droid
                         break;
                     case GeneralSignalPlus.MeasureResults:
                         ShowInverseResult((Core.Base.Workflows.MeasureDisplay)e.data);
+                        break;
+                    case GeneralSignalPlus.GIS_controller:
+                        // The GIS table chosen for a graphic (ChooseGISforAdd's radio box).
+                        if (e.data is RadioBoxResult gisTable)
+                            AddGIStoExistingGraphic(gisTable.selstring, gisTable.gfxindex);
                         break;
                     case GeneralSignalPlus.id_fOCUSMODE_GRAPHIC:
                         // A workflow's line search: the map's taps look for lines until it asks otherwise.

@@ -45,7 +45,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 		public RadioBox(Context parentcontext, string Title, System.Collections.Generic.List<string> selections, GeneralSignalPlus signal, int gfxindex)
 		{
 			_signal = signal;
-			// Only the colour setting reads this value when a choice is reported.
+			// Only the colour setting and the GIS table choice read this value when a choice is reported.
 			_gfxindex = gfxindex;
 			AlertDialog alert = null;
 
@@ -134,9 +134,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 										break;
 
 								case GeneralSignalPlus.DEFAULT_ARROW_COLOR_SETTINGS:
-										// The colour setting also carries the index given to the
-										// constructor, and is -1 if the four-argument constructor
-										// was used.
+								// The GIS table chosen for a graphic (ChooseGISforAdd) goes back with its graphic.
+								case GeneralSignalPlus.GIS_controller:
+										// The colour setting and the GIS table choice also carry the
+										// index given to the constructor, and it is -1 if the
+										// four-argument constructor was used.
 										Model.Instance.ApplicationManager.iSolvarix.SendGeneralSignalPlus(this, this._signal, new RadioBoxResult(which, _strings[which], _gfxindex));
 										break;
 								// Any other signal closes the dialog without reporting a choice.

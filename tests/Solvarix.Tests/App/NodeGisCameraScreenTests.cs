@@ -24,7 +24,7 @@ using Bitmap = Android.Graphics.Bitmap;
 namespace Solvarix.Tests.App
 {
     /// <summary>
-    /// Node edit (G1), the GIS form (H1, H2) and, from the form's photo field, the camera (E7), on a project the
+    /// Node edit (G1), the GIS form (H1, H2), a GIS record added to a point of the table chosen (H1) and, from the form's photo field, the camera (E7), on a project the
     /// device holds (a tree point with its GIS record) opened from the project list behind the licence check.
     /// The map opens them from its option menu: a long press on the tree (the map opens at the default
     /// position of the project's coordinate system, where the tree stands: the centre of the 1080x1920 map)
@@ -90,6 +90,33 @@ namespace Solvarix.Tests.App
             Assert.Contains("TextView #dialog_LabelField \"Photo\"\n        ImageView #dialog_ImageField\n        GridView #dialog_ImagesGrid 1 rows", form);
             Assert.Contains("Button #removeButton \"Remove\"", HostRun.LastScreen(output, "ImageReviewView"));
             Assert.Contains("TextView #dialog_LabelField \"Photo\"\n        TextView #dialog_LabelField \"Species\"", HostRun.LastScreen(output, "GisDisplayActivity"));
+        }
+
+        [Fact]
+        public void AddGis_TheTableChosenOfTwo_AttachesItsRecordToTheGraphic()
+        {
+            // A second point (graphic 1, without GIS) a metre east of the tree; with the tree code running (the strip's
+            // feature list), the option menu's Add GIS (2) offers the two tables (GIS type), and the second is chosen.
+            string dir = null;
+            var output = HostRun.Run(OpenProject + "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\n" +
+                "tap 540 960 700\nitem 2\nwait 1000\nitem 1\nwait 1500\nback\nwait 1000\nbutton positive\nwait 5000\n",
+                prepare: d =>
+                {
+                    dir = d;
+                    Device(d, "photo", s => s.Store.EnsureNodeExistsAndSendIndex(new coord(s.Store.coordAtIndex(0).E + 1, s.Store.coordAtIndex(0).N, 0)),
+                        tables =>
+                        {
+                            tables.Add(new GisDefinitionModel { Name = "Bush", Label = "Bushes", DefinitionElementModelList = new List<GisDefinitionElementModel>
+                                { new GisDefinitionStringElementModel { Name = "Kind", SystemType = typeof(string), MaxLength = 40 } } });
+                            // Both are point tables, as a template's schema names each table's geometry.
+                            tables.ForEach(t => t.GeometryType = "Symbol");
+                        });
+                });
+
+            Assert.Contains("[dialog] \"GIS type\"\n    0: Tree (Historic GIS)\n    1: Bush (Historic GIS)\n", output);
+            var saved = HostRun.SavedProject(dir, "Trees");
+            var bush = Assert.Single(saved.GisDataModelList, r => r.TableName == "Bush");
+            Assert.Equal(new[] { 1 }, bush.SolvarixGraphicIdList);
         }
 
         /// <summary>
