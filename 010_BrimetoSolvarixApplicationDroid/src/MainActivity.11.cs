@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 // This indexes Escodes without a range check; callers such as iFeatType_Click
                 // validate EscodeIndex first, and any exception lands in the catch below.
                 EscodeFeature feature = _intaface.EscodeWorker.Escodes[_intaface.EscodeWorker.EscodeIndex].FeatureType;
-                if (feature != EscodeFeature.None)
+                if (feature != EscodeFeature.Point)
                 {
                     var ft = SupportFragmentManager.BeginTransaction();
                     switch (feature)

@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.Core.Model
             // Started reflects whether any point is held, including one just added.
             Started = PointsPlaced > 0;
             // A RemainingNodes value of zero or less, such as -1 for open-ended types like
-            // polylines, never counts down. For boundaries and groups those nodes only grow the
+            // polylines, never counts down. For line and area features those nodes only grow the
             // polyline.
             if (RemainingNodes > 0)
             {
@@ -77,7 +77,7 @@ namespace Brimeto.Solvarix.Core.Model
                 {
                     // For a plain feature, the graphic is finished as soon as its last node is in.
                     // RemainingNodes is then reset so the next graphic of the same type can start.
-                    if (definition.FeatureType == EscodeFeature.None)
+                    if (definition.FeatureType == EscodeFeature.Point)
                     {
                         switch (CurrentGraphic)
                         {
@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 break;
                         }
                     }
-                    else if (definition.FeatureType == EscodeFeature.Boundary || definition.FeatureType == EscodeFeature.Group)
+                    else if (definition.FeatureType == EscodeFeature.Line || definition.FeatureType == EscodeFeature.Area)
                     {
                         switch (CurrentGraphic)
                         {
@@ -185,7 +185,7 @@ namespace Brimeto.Solvarix.Core.Model
                     flag2 = true;
                 }
             }
-            else if (definition.FeatureType == EscodeFeature.Boundary || definition.FeatureType == EscodeFeature.Group)
+            else if (definition.FeatureType == EscodeFeature.Line || definition.FeatureType == EscodeFeature.Area)
             {
                 flag2 = true;
             }
@@ -371,7 +371,7 @@ namespace Brimeto.Solvarix.Core.Model
             }
             var flag = false;
             AllowRedo = false;
-            if (definition.FeatureType == EscodeFeature.None && CurrentGraphic == EscodeType.Text)
+            if (definition.FeatureType == EscodeFeature.Point && CurrentGraphic == EscodeType.Text)
             {
                 if (textToUse != "")
                 {

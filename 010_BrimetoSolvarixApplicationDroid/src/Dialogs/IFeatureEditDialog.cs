@@ -121,21 +121,21 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                 case EscodeFeature.Point:
                     return new List<EscodeType>
                            {
-                               EscodeType.Symbol, EscodeType.BlockText, EscodeType.Dimension, EscodeType.Circle
+                               EscodeType.Point, EscodeType.Symbol1, EscodeType.Symbol2, EscodeType.Text
                            };
                 case EscodeFeature.Line:
                     return new List<EscodeType>
                            {
-                               EscodeType.Line, EscodeType.Arc, EscodeType.BezierPolyCurve, EscodeType.ComplexLine,
-                               EscodeType.TinLine, EscodeType.TruncatedPolyCurve, EscodeType.PolyLine,
-                               EscodeType.ReferenceArc, EscodeType.ReferenceLine
+                               EscodeType.Arc, EscodeType.Circle1, EscodeType.Circle2, EscodeType.Circle3,
+                               EscodeType.Line, EscodeType.Curve, EscodeType.PolyLine,
+                               EscodeType.Rectangle2, EscodeType.Rectangle3
                            };
                 case EscodeFeature.Area:
                     return new List<EscodeType>
                            {
-                               EscodeType.Line, EscodeType.Arc, EscodeType.BezierPolyCurve, EscodeType.ComplexLine,
-                               EscodeType.TruncatedPolyCurve, EscodeType.PolyLine, EscodeType.ReferenceArc,
-                               EscodeType.ReferenceLine
+                               EscodeType.Arc, EscodeType.Circle1, EscodeType.Circle2, EscodeType.Circle3,
+                               EscodeType.Curve, EscodeType.PolyLine, EscodeType.Rectangle2,
+                               EscodeType.Rectangle3
                            };
                 default:
                     return new List<EscodeType>
@@ -345,18 +345,18 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             List<string> styleNames;
             switch (EscodeDefinition.DefaultGraphic)
             {
-            case EscodeType.Circle:
+            case EscodeType.Text:
                 title = Resources.GetString(2131625323);
                 styleNames = TextStyleNames;
                 break;
-            case EscodeType.TinLine:
-            case EscodeType.PolyLine:
-            case EscodeType.TruncatedPolyCurve:
             case EscodeType.Line:
+            case EscodeType.PolyLine:
+            case EscodeType.Curve:
             case EscodeType.Arc:
-            case EscodeType.BezierPolyCurve:
-            case EscodeType.ReferenceArc:
-            case EscodeType.ReferenceLine:
+            case EscodeType.Circle1:
+            case EscodeType.Circle2:
+            case EscodeType.Rectangle2:
+            case EscodeType.Rectangle3:
                 title = Resources.GetString(2131625317);
                 styleNames = LineStyleNames;
                 break;
@@ -465,8 +465,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             EscodeDefinition.FeatureType = featureType;
             var graphicType = EscodeDefinition.DefaultGraphic;
             // Changing the feature type can leave a graphic type that belongs to the old type. In
-            // that case a default is substituted: Symbol for a point, Line for a linear or area
-            // feature. GraphicTypes is read after FeatureType has been assigned, so it reflects
+            // that case a default is substituted: Point for a point, Arc (the first of the list) for a
+            // linear or area feature. GraphicTypes is read after FeatureType has been assigned, so it reflects
             // the new type.
             if (!GraphicTypes.Contains(graphicType))
                 graphicType = EscodeType.NoGraphic;
@@ -475,12 +475,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             case EscodeFeature.Point:
                 EscodeDefinition.IFE_ChangeFeatureType(EscodeFeature.Point);
                 if (graphicType == EscodeType.NoGraphic)
-                    EscodeDefinition.IFE_ChangeDefGraphicType(EscodeType.Symbol);
+                    EscodeDefinition.IFE_ChangeDefGraphicType(EscodeType.Point);
                 break;
             case EscodeFeature.Line:
             case EscodeFeature.Area:
                 if (graphicType == EscodeType.NoGraphic)
-                    EscodeDefinition.IFE_ChangeDefGraphicType(EscodeType.Line);
+                    EscodeDefinition.IFE_ChangeDefGraphicType(EscodeType.Arc);
                 break;
             }
             RefreshView ();
@@ -529,18 +529,18 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
         private void SelectStyle (int index) {
             // The style list chosen here must match the one OnStyleButtonClick showed, because the
-            // index refers to that list. Circle uses text styles, Symbol, BlockText and Dimension
-            // use point styles, and all other types use line styles. ComplexLine and NoGraphic
+            // index refers to that list. Text uses text styles, Point, Symbol1 and Symbol2
+            // use point styles, and all other types use line styles. Circle3 and NoGraphic
             // fall to the default in both places, but the dialog's point-style default and this
             // line-style default differ for them.
             switch (EscodeDefinition.DefaultGraphic)
             {
-            case EscodeType.Symbol:
-            case EscodeType.BlockText:
-            case EscodeType.Dimension:
+            case EscodeType.Point:
+            case EscodeType.Symbol1:
+            case EscodeType.Symbol2:
                 ApplyStyle(index, PointStyleNames);
                 break;
-            case EscodeType.Circle:
+            case EscodeType.Text:
                 ApplyStyle(index, TextStyleNames);
                 break;
             default:
@@ -641,21 +641,21 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                         TextView.BufferType.Normal);
             // Each graphic type decides which size fields appear, along with their labels and
             // initial values. Setting the text here fires the TextChanged handlers, which write
-            // the shown values back into EscodeDefinition. For Arc, the rotation field shows and
+            // the shown values back into EscodeDefinition. For Circle1, the rotation field shows and
             // edits SafeCircleRadius.
             switch (EscodeDefinition.DefaultGraphic) {
-            case EscodeType.Symbol:
+            case EscodeType.Point:
                 ConfigureSizeFields (true, " ", " ", " ", false, false,
                    false, 0.0, 0.0, 0.0);
                 ShowPointStyle (false);
                 break;
-            case EscodeType.Circle:
+            case EscodeType.Text:
                 ConfigureSizeFields (false, " ", Resources.GetString (2131625315),
                    Resources.GetString (2131625320), false, true, true, 0.0,
                    EscodeDefinition.SafeSymbolHeight, EscodeDefinition.SafeSymbolRotation);
                 ShowTextStyle ();
                 break;
-            case EscodeType.BlockText:
+            case EscodeType.Symbol1:
                 ConfigureSizeFields (true, Resources.GetString (2131625324),
                    Resources.GetString (2131625315),
                    Resources.GetString (2131625320), true, true, true,
@@ -663,17 +663,17 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
                    EscodeDefinition.SafeSymbolRotation);
                 ShowPointStyle (true);
                 break;
-            case EscodeType.Dimension:
+            case EscodeType.Symbol2:
                 ConfigureSizeFields (true, " ", " ", " ", false, false,
                    false, 0.0, 0.0, 0.0);
                 ShowPointStyle (true);
                 break;
-            case EscodeType.Arc:
+            case EscodeType.Circle1:
                 ConfigureSizeFields (true, " ", " ", Resources.GetString (2131625319), false,
                    false, true, 0.0, 0.0, EscodeDefinition.SafeCircleRadius);
                 ShowLineStyle ();
                 break;
-            case EscodeType.ReferenceArc:
+            case EscodeType.Rectangle2:
                 ConfigureSizeFields (true, " ", Resources.GetString (2131625315),
                    " ", false, true, false, 0.0,
                    EscodeDefinition.SafeSymbolHeight, 0.0);
@@ -702,31 +702,31 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
 
         private string GetGraphicTypeText (EscodeType graphicType) {
             switch (graphicType) {
-            case EscodeType.Symbol:
+            case EscodeType.Point:
                 return Resources.GetString (2131624728);
-            case EscodeType.BlockText:
+            case EscodeType.Symbol1:
                 return Resources.GetString (2131624734);
-            case EscodeType.Dimension:
+            case EscodeType.Symbol2:
                 return Resources.GetString (2131624735);
-            case EscodeType.Circle:
+            case EscodeType.Text:
                 return Resources.GetString (2131624736);
-            case EscodeType.Line:
-                return Resources.GetString (2131624721);
             case EscodeType.Arc:
+                return Resources.GetString (2131624721);
+            case EscodeType.Circle1:
                 return Resources.GetString (2131624723);
-            case EscodeType.BezierPolyCurve:
+            case EscodeType.Circle2:
                 return Resources.GetString (2131624724);
-            case EscodeType.ComplexLine:
+            case EscodeType.Circle3:
                 return Resources.GetString (2131624725);
-            case EscodeType.TruncatedPolyCurve:
+            case EscodeType.Curve:
                 return Resources.GetString (2131624726);
-            case EscodeType.TinLine:
+            case EscodeType.Line:
                 return Resources.GetString (2131624727);
             case EscodeType.PolyLine:
                 return Resources.GetString (2131624729);
-            case EscodeType.ReferenceArc:
+            case EscodeType.Rectangle2:
                 return Resources.GetString (2131624731);
-            case EscodeType.ReferenceLine:
+            case EscodeType.Rectangle3:
                 return Resources.GetString (2131624732);
             default:
                 return Resources.GetString (2131625325);

@@ -95,7 +95,7 @@ namespace Brimeto.Solvarix.Core.Model.Escode
             default:
               // Rect2 uses height alone. Every other remaining type uses the same constructor as
               // Arc and Circle.
-              if (codeDefaultGraphic == EscodeType.Rect2)
+              if (codeDefaultGraphic == EscodeType.Rectangle2)
                 escodeDefinition = new EscodeDefinition(codeName, codeLayer, gisName, featureType, defaultpointcode, height);
               else
                 escodeDefinition = new EscodeDefinition(codeName, codeLayer, gisName, featureType, codeDefaultGraphic, symbolName, defaultpointcode);

@@ -347,12 +347,12 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 					}
 
 					break;
-				case EscodeType.Polygon:
+				case EscodeType.PolyLine:
 				case EscodeType.Curve:
 				case EscodeType.Arc:
 				case EscodeType.Circle2:
 				case EscodeType.Circle3:
-				case EscodeType.Rect3:
+				case EscodeType.Rectangle3:
 					if (requiredText.Count > 5)
 					{
 						featureModel.DefaultPointCode = requiredText[5];
@@ -371,7 +371,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 					}
 
 					break;
-				case EscodeType.Rect2:
+				case EscodeType.Rectangle2:
 					if (requiredText.Count > 5)
 					{
 						featureModel.Height = this.RequiredConvertionWithDoubleValue(requiredText[5], 0);
@@ -535,7 +535,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 					this.FeatureModelSetDefaultStyleImage(featureModel);
 					break;
 
-				case EscodeType.Rect2:
+				case EscodeType.Rectangle2:
 					featureModel.Height = this.RequiredConvertionWithDoubleValue(requiredText[8], 0);
 					break;
 			}
@@ -637,7 +637,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 					}
 
 					break;
-				case EscodeType.Rect2:
+				case EscodeType.Rectangle2:
 					result += $"{featureModel.Height},";
 					break;
 			}
@@ -688,7 +688,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 					}
 
 					break;
-				case EscodeType.Rect2:
+				case EscodeType.Rectangle2:
 				{
 					result += $"{featureModel.Height},";
 					break;
@@ -736,15 +736,15 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 				case "LINE" :
 					return EscodeType.Line;
 				case "POLYGON" :
-					return EscodeType.Polygon;
+					return EscodeType.PolyLine;
 				case "POINT" :
 					return EscodeType.Point;
 				case "CURVE" :
 					return EscodeType.Curve;
 				case "RECT2" :
-					return EscodeType.Rect2;
+					return EscodeType.Rectangle2;
 				case "RECT3" :
-					return EscodeType.Rect3;
+					return EscodeType.Rectangle3;
 			}
 
 			return EscodeType.None;
@@ -781,7 +781,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 			EscodeType escodeType = featureModel.EscodeType;
 			switch (escodeType)
 			{
-				case EscodeType.Polygon:
+				case EscodeType.PolyLine:
 					return "POLYGON";
 				case EscodeType.Point:
 					return "POINT";
@@ -805,9 +805,9 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 					return "LINE";
 				case EscodeType.Permstn:
 					return "PERMSTN";
-				case EscodeType.Rect2:
+				case EscodeType.Rectangle2:
 					return "RECT2";
-				case EscodeType.Rect3:
+				case EscodeType.Rectangle3:
 					return "RECT3";
 				default:
 					// None and other unmapped types are written as an empty field, which reads
@@ -843,7 +843,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 			switch (escodeType)
 			{
 				case EscodeType.Circle1:
-				case EscodeType.Rect2:
+				case EscodeType.Rectangle2:
 					index = 9;
 					break;
 				case EscodeType.Text:

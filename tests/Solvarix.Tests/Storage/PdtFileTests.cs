@@ -262,6 +262,30 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void FeatureFile_GraphicTypes_AreReadAsTheFeatureCodeBuildsThemAndWrittenBack()
+        {
+            // A template's feature lines name the polyline POLYGON and the rectangles RECT2 (with its height) and RECT3.
+            var lines = new[]
+            {
+                "$Nature",
+                "[3],\"FENCE\",\"Vegetation\",\"Hedge\",\"\",\"\",1,POLYGON,\"\"",
+                "[3],\"SLAB\",\"Vegetation\",\"Hedge\",\"\",\"\",2,RECT2,2.5,\"\"",
+                "[3],\"PAD\",\"Vegetation\",\"Hedge\",\"\",\"\",2,RECT3,\"\""
+            };
+            var file = Path.Combine(folders.ConfigFilesDir, "features_types.txt");
+            File.WriteAllLines(file, lines);
+            var worker = new TemplateFeatureFileWorker(diagnostics, new TemplateDataContainer());
+
+            var groups = worker.ReadFeatureGroupModelList(file);
+
+            Assert.Equal(new[] { (EscodeFeature.Line, EscodeType.PolyLine), (EscodeFeature.Area, EscodeType.Rectangle2), (EscodeFeature.Area, EscodeType.Rectangle3) },
+                groups.Single().FeatureModelList.Select(f => (f.EscodeFeature, f.EscodeType)));
+            Assert.Equal(2.5, groups.Single().FeatureModelList[1].Height);
+            worker.WriteFeatureGroupModelList(file, groups);
+            Assert.Equal(lines, File.ReadAllLines(file));
+        }
+
+        [Fact]
         public async Task ReadAll_ReportsMissingAndDamagedPackages()
         {
             var missing = new PdtFileWorker(diagnostics, folders, "nothing", folders.MySolvarixDir);

@@ -6,9 +6,7 @@ namespace Brimeto.Solvarix.Storage.Core.Types
     /// </summary>
     public enum EscodeFeature
     {
-        // The feature code reads point, line and area also as None, Boundary and Group.
-        None = 0,
-        Point = None,
+        Point = 0,
         Line = 1,
         Area = 2,
         ARC = 4,
@@ -17,8 +15,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         End = 7,
         NotAccurate = 8,
         Breakline = 9,
-        Boundary = Line,
-        Group = Area,
         Parcel = 12,
     }
 }
