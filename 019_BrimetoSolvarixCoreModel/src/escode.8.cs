@@ -35,12 +35,13 @@ namespace Brimeto.Solvarix.Core.Model
         }
 
         /// <summary>
-        /// Takes newgraphic as the graphic the next points build. False when it is unknown or
-        /// already the current one.
+        /// Takes newgraphic as the graphic the next points build. False when it is no graphic the
+        /// feature code names (EscodeTypeName; e.g. the export format the strip's graphic picker
+        /// answers with) or already the current one.
         /// </summary>
         public bool processRequest_ChangeGraphic(EscodeType newgraphic)
         {
-            if (newgraphic == EscodeType.UnKnown || newgraphic == CurrentGraphic)
+            if (EscodeTypeName(newgraphic) == "" || newgraphic == CurrentGraphic)
             {
                 return false;
             }

@@ -15,7 +15,8 @@ namespace Solvarix.Tests.App
     /// <summary>
     /// The iFeature strip in the main map's action bar: its point-number button sets the next point number (E5), which
     /// the points tapped next take;
-    /// its main button opens the feature list, and the code picked there gets its button on the strip and codes the points entered (E4).
+    /// its main button opens the feature list, and the code picked there gets its button on the strip and codes the points entered (E4);
+    /// a line code's taps end in its line.
     /// </summary>
     public class FeatureStripScreenTests
     {
@@ -62,14 +63,37 @@ namespace Solvarix.Tests.App
             Assert.Equal(new[] { node.Index }, graphic.NodeIndices);
         }
 
+        [Fact]
+        public void LineCodeFromTheTemplate_TapsAndEnd_DrawTheLine()
+        {
+            // The line code picked, its graphic button answered (its picker offers export formats: CSV, which the
+            // code does not take), then three free taps (collect, Free) and the strip's End.
+            string dir = null;
+            var output = HostRun.Run(MainMapScreenTests.OpenProject +
+                "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\n" +
+                "click iFeatImbutType\nwait 1000\nclick btn_SolvarixPickerChoice0\nwait 1000\nclick MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\n" +
+                "tap 440 960\nwait 1500\ntap 540 960\nwait 1500\ntap 540 860\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
+                "back\nwait 1000\nbutton positive\nwait 5000\n",
+                prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); Codes(d, new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge",
+                    EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine }); });
+
+            Assert.Contains("[dialog] \"Graphicstoimport\"", output);
+            // The line through the three tapped nodes.
+            var saved = HostRun.SavedProject(dir, "Site1");
+            Assert.Equal(new[] { 0, 1, 2 }, Assert.IsType<PolyMixGraphicModel>(Assert.Single(saved.GraphicModelList)).NodeIndices);
+        }
+
         /// <summary>
         /// The device's template holds the tree as a real template's feature line does, with its graphic type (a
         /// point); the tests' shared template leaves it unset (None), which codes the node but draws no graphic.
         /// </summary>
         internal static void PointTree(string dir) =>
+            Codes(dir, new FeatureModel { Name = "TREE", LayerName = "Vegetation", StyleName = "Hedge", GisName = "Tree", EscodeType = EscodeType.Point });
+
+        /// <summary>The device's template holds the codes given, in its one group.</summary>
+        static void Codes(string dir, params FeatureModel[] codes) =>
             new TemplateFeatureFileWorker(new RecordingDiagnostics(), new TemplateDataContainer()).WriteFeatureGroupModelList(
                 Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "configfiles", "features_site.txt"),
-                new List<FeatureGroupModel> { new FeatureGroupModel { Name = "Nature", FeatureModelList = new List<FeatureModel> {
-                    new FeatureModel { Name = "TREE", LayerName = "Vegetation", StyleName = "Hedge", GisName = "Tree", EscodeType = EscodeType.Point } } } });
+                new List<FeatureGroupModel> { new FeatureGroupModel { Name = "Nature", FeatureModelList = codes.ToList() } });
     }
 }
