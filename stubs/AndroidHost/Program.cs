@@ -13,10 +13,14 @@
 //   longclick <view> [<n>]               a long press on the view (on the n-th row of a recycler view)
 //   type <view> <text>                   the view takes focus and its text becomes <text>
 //   key <view> done|go|next|search|send  the keyboard's action key while typing into the view
+//   key <keycode>                        a key of the device (its Keycode name, e.g. Camera) pressed and released
 //   item <view> <n>                      the n-th row of a list or recycler view, or the n-th entry of a spinner (from 0)
 //   item <n>                             the n-th item of the dialog shown
 //   button positive|negative|neutral     a button of the dialog shown
-//   menu <item id>                       an item of the activity's options menu
+//   date <yyyy-mm-dd>                    the date picker shown turns to the date (its OK button sets it)
+//   time <hh:mm>                         the time picker shown turns to the time (its OK button sets it)
+//   menu <item id>                       an item of the activity's options menu (one with a collapsible action view,
+//                                        e.g. a search, then shows it expanded)
 //   tap <x> <y> [<ms>]                   a touch at x, y (pixels) on the map (the surface view shown), held <ms>
 //                                        milliseconds (60 unless given; 600 makes a long press)
 //   swipe <view> <dx>                    a finger put on the view's centre and drawn <dx> pixels across (left if negative),
@@ -206,6 +210,17 @@ namespace AndroidHost
 					tv.Text = text;
 				});
 				break;
+			case "key" when w.Length == 2:
+				// A key of the device (its name in Keycode, e.g. Camera): down then up, to the dialog shown, else the top activity.
+				var keycode = (Keycode) Enum.Parse (typeof (Keycode), Arg (1), true);
+				Ui (() => {
+					if (TopDialog () is Dialog shown) shown.PressKey (keycode);
+					else if (ActivityHost.Current is Activity top) {
+						top.DispatchKeyEvent (new KeyEvent (KeyEventActions.Down, keycode));
+						top.DispatchKeyEvent (new KeyEvent (KeyEventActions.Up, keycode));
+					}
+				});
+				break;
 			case "key":
 				var action = (Android.Views.InputMethods.ImeAction) Enum.Parse (typeof (Android.Views.InputMethods.ImeAction), Arg (2), true);
 				Ui (() => ((TextView) FindView (Arg (1))).OnEditorAction (action));
@@ -231,6 +246,14 @@ namespace AndroidHost
 				var which = Arg (1).ToLowerInvariant () switch { "positive" => DialogInterface.ButtonPositive, "negative" => DialogInterface.ButtonNegative, "neutral" => DialogInterface.ButtonNeutral, _ => throw new ArgumentException ("button positive|negative|neutral") };
 				Ui (() => (TopDialog () as AlertDialog ?? throw new NotShownException ("no dialog shown")).GetButton (which).PerformClick ());
 				break;
+			case "date":
+				var day = DateTime.ParseExact (Arg (1), "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+				Ui (() => (TopDialog () as DatePickerDialog ?? throw new NotShownException ("no date picker shown")).UpdateDate (day.Year, day.Month - 1, day.Day));
+				break;
+			case "time":
+				var clock = TimeSpan.ParseExact (Arg (1), "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture);
+				Ui (() => (TopDialog () as TimePickerDialog ?? throw new NotShownException ("no time picker shown")).UpdateTime (clock.Hours, clock.Minutes));
+				break;
 			case "menu":
 				Ui (() => {
 					var a = ActivityHost.Current;
@@ -243,6 +266,8 @@ namespace AndroidHost
 					}
 					var item = menu.FindItem (Id (Arg (1))) ?? throw new InvalidOperationException ("no menu item " + Arg (1));
 					a.OnOptionsItemSelected (item);
+					// As Android's menu does, an item with a collapsible action view (a search) then expands it.
+					if (item.ActionView != null && ((item as MenuItem)?.ShowAsAction & ShowAsAction.CollapseActionView) != 0) item.ExpandActionView ();
 				});
 				break;
 			case "tap":

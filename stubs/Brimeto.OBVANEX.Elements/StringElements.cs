@@ -26,7 +26,7 @@ namespace Brimeto.OBVANEX.Elements
 		public enum Type { Plain, Numeric, Password, MultiLine, Double, Number, numeric1 }
 		public enum NumericFormat { None, Distance, Area, Volume, Angle, Integer }
 
-		public EntryElement (string caption, string value) : base (caption, value) { }
+		public EntryElement (string tableName, string caption) : base (caption) { TableName = tableName; }
 		public EntryElement (string tableName, string caption, string value) : base (caption, value) { TableName = tableName; }
 
 		public string TableName { get; }

@@ -123,15 +123,15 @@ namespace Android.App
 				var top = Current;
 				if (top == null)
 					return;
+				// As Android (9 on) does, a stopped caller is started again before it gets the result, just before it resumes.
+				if (wasTop && !top.IsResumed && top.IsStopped) {
+					top.PerformRestart ();
+					top.PerformStart ();
+				}
 				if (activity.Caller == top && activity.RequestCode >= 0)
 					top.PerformActivityResult (activity.RequestCode, activity.ResultCode, activity.ResultData);
-				if (wasTop && !top.IsResumed) {
-					if (top.IsStopped) {
-						top.PerformRestart ();
-						top.PerformStart ();
-					}
+				if (wasTop && !top.IsResumed)
 					Resume (top);
-				}
 			});
 		}
 

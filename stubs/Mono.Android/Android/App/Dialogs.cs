@@ -43,7 +43,7 @@ namespace Android.App
 		public void SetCanceledOnTouchOutside (bool cancel) => CanceledOnTouchOutside = cancel;
 		public void SetContentView (View view) => Window.SetContentView (view);
 		public void SetContentView (int layoutResID) => Window.SetContentView (LayoutInflater.Inflate (layoutResID, null));
-		public View FindViewById (int id) => Window.FindViewById (id);
+		public View FindViewById (int id) => (this as AlertDialog)?.TitleView (id) ?? Window.FindViewById (id);
 		public T FindViewById<T> (int id) where T : View => FindViewById (id) as T;
 		public void SetOnCancelListener (IDialogInterfaceOnCancelListener l) => cancelListener = l;
 		public void SetOnDismissListener (IDialogInterfaceOnDismissListener l) => dismissListener = l;
@@ -137,6 +137,10 @@ namespace Android.App
 			buttons [which] = (text, handler, listener);
 			if (buttonViews.TryGetValue (which, out var b)) b.Text = text;
 		}
+
+		// The title's view (android:id/alertTitle), kept by the dialog as its buttons are; it shows the title.
+		TextView titleView;
+		internal View TitleView (int id) => id != 0 && id == global::Android.Content.Res.ResourceTable.Identifier ("id", "alertTitle") ? titleView ??= new TextView (Context) { Id = id, Text = Title } : null;
 
 		public Button GetButton (int whichButton)
 		{
@@ -306,17 +310,16 @@ namespace Android.App
 			this.callBack = callBack;
 			DatePicker = new global::Android.Widget.DatePicker (context);
 			DatePicker.UpdateDate (year, monthOfYear, dayOfMonth);
+			// As Android's, OK sets the date shown in the picker; Cancel sets none.
+			SetButtonCore (DialogInterface.ButtonPositive, context.GetString (global::Android.Resource.String.Ok), (s, e) => callBack?.Invoke (this, new DateSetEventArgs (DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth)), null);
+			SetButtonCore (DialogInterface.ButtonNegative, context.GetString (global::Android.Resource.String.Cancel), null, null);
 		}
 		protected DatePickerDialog (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public global::Android.Widget.DatePicker DatePicker { get; }
 		public void UpdateDate (int year, int month, int dayOfMonth) => DatePicker.UpdateDate (year, month, dayOfMonth);
 
 		// Host side: the user confirms the date shown in the picker.
-		public void PerformDateSet ()
-		{
-			callBack?.Invoke (this, new DateSetEventArgs (DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth));
-			Dismiss ();
-		}
+		public void PerformDateSet () => PerformButtonClick (DialogInterface.ButtonPositive);
 
 		public class DateSetEventArgs : EventArgs
 		{
@@ -338,6 +341,8 @@ namespace Android.App
 			HourOfDay = hourOfDay;
 			Minute = minute;
 			Is24HourView = is24HourView;
+			SetButtonCore (DialogInterface.ButtonPositive, context.GetString (global::Android.Resource.String.Ok), (s, e) => callBack?.Invoke (this, new TimeSetEventArgs (HourOfDay, Minute)), null);
+			SetButtonCore (DialogInterface.ButtonNegative, context.GetString (global::Android.Resource.String.Cancel), null, null);
 		}
 		protected TimePickerDialog (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public int HourOfDay { get; private set; }
@@ -345,11 +350,7 @@ namespace Android.App
 		public bool Is24HourView { get; }
 		public void UpdateTime (int hourOfDay, int minuteOfHour) { HourOfDay = hourOfDay; Minute = minuteOfHour; }
 
-		public void PerformTimeSet ()
-		{
-			callBack?.Invoke (this, new TimeSetEventArgs (HourOfDay, Minute));
-			Dismiss ();
-		}
+		public void PerformTimeSet () => PerformButtonClick (DialogInterface.ButtonPositive);
 
 		public class TimeSetEventArgs : EventArgs
 		{

@@ -93,7 +93,7 @@ namespace Android.Views
 			throw new InflateException ("Binary XML file: Error inflating class " + element);
 		}
 
-		View Create (XElement e)
+		internal View Create (XElement e)
 		{
 			if (e.Name.LocalName == "include") {
 				var layout = (string) e.Attribute ("layout");

@@ -66,7 +66,8 @@ namespace Android.Views
 		public virtual void SetX (float x) => TranslationX = x - Left;
 		public virtual void SetY (float y) => TranslationY = y - Top;
 		public virtual string ContentDescription { get; set; }
-		public virtual ViewGroup.LayoutParams LayoutParameters { get; set; }
+		ViewGroup.LayoutParams layoutParameters;
+		public virtual ViewGroup.LayoutParams LayoutParameters { get => layoutParameters; set { layoutParameters = value; if (Parent is View p) TakeSize (p); } }
 		public virtual IViewParent Parent { get; internal set; }
 		public virtual View RootView { get { View v = this; while (v.Parent is View p) v = p; return v; } }
 		public virtual global::Android.OS.IBinder WindowToken => IsAttachedToWindow ? windowToken : null;
@@ -102,12 +103,31 @@ namespace Android.Views
 
 		public void Layout (int l, int t, int r, int b)
 		{
+			SetFrame (l, t, r, b);
+			OnLayout (true, l, t, r, b);
+			treeObserver?.DispatchGlobalLayout ();
+		}
+
+		void SetFrame (int l, int t, int r, int b)
+		{
 			int ow = Width, oh = Height;
 			Left = l; Top = t; Right = r; Bottom = b;
 			if (ow != Width || oh != Height)
 				OnSizeChanged (Width, Height, ow, oh);
-			OnLayout (true, l, t, r, b);
-			treeObserver?.DispatchGlobalLayout ();
+		}
+
+		// A view shown in a parent that has a size (the window's content frame first) takes the size its layout parameters
+		// give within that parent: a number of pixels, at most the parent's; match_parent, or none, the parent's. The
+		// stand-in measures no content, so a wrap_content side keeps its size. Its children follow.
+		internal void TakeSize (View parent)
+		{
+			if (parent.Width == 0 || parent.Height == 0)
+				return;
+			int Side (int given, int own, int whole) => given >= 0 ? Math.Min (given, whole) : given == ViewGroup.LayoutParams.MatchParent ? whole : own;
+			SetFrame (Left, Top, Left + Side (LayoutParameters?.Width ?? -1, Width, parent.Width), Top + Side (LayoutParameters?.Height ?? -1, Height, parent.Height));
+			if (this is ViewGroup g)
+				for (int i = 0; i < g.ChildCount; i++)
+					g.GetChildAt (i).TakeSize (this);
 		}
 
 		public void Measure (int widthMeasureSpec, int heightMeasureSpec) => OnMeasure (widthMeasureSpec, heightMeasureSpec);

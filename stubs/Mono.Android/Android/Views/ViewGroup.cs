@@ -43,6 +43,7 @@ namespace Android.Views
 				children.Insert (index, child);
 			child.Parent = this;
 			child.IsAttachedToWindow = IsAttachedToWindow;
+			child.TakeSize (this);
 			OnViewAdded (child);
 		}
 

@@ -303,13 +303,17 @@ namespace Android.Views
 					item.SetVisible (false);
 				if ((string) e.Attribute (global::Android.Content.Res.ResourceTable.Android + "checkable") == "true")
 					item.SetCheckable (true);
-				// app:showAsAction flags ("ifRoom|collapseActionView") and app:actionLayout, inflated as the item's action view.
+				// app:showAsAction flags ("ifRoom|collapseActionView"); app:actionLayout, inflated as the item's action view, or
+				// app:actionViewClass, a view of that class.
 				var show = (string) e.Attribute (global::Android.Content.Res.ResourceTable.App + "showAsAction");
 				if (show != null)
 					item.SetShowAsActionFlags ((ShowAsAction) Enum.Parse (typeof (ShowAsAction), show.Replace ('|', ','), true));
 				var layout = global::Android.Content.Res.ResourceTable.IdOf ((string) e.Attribute (global::Android.Content.Res.ResourceTable.App + "actionLayout"));
+				var viewClass = (string) e.Attribute (global::Android.Content.Res.ResourceTable.App + "actionViewClass");
 				if (layout != 0)
 					item.SetActionView (LayoutInflater.From (context).Inflate (layout, null));
+				else if (viewClass != null)
+					item.SetActionView (LayoutInflater.From (context).Create (new System.Xml.Linq.XElement (viewClass)));
 			}
 		}
 	}

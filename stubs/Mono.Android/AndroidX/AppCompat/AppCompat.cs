@@ -137,13 +137,15 @@ namespace AndroidX.AppCompat.Widget
 		public void PerformNavigationClick () => NavigationClick?.Invoke (this, EventArgs.Empty);
 	}
 
-	// The query text the user types; the host types through SetQuery.
+	// The query text the user types, in its text field (search_src_text, as appcompat's has): what is typed there is
+	// the query, and the keyboard's action key submits it.
 	[Register ("androidx/appcompat/widget/SearchView", DoNotGenerateAcw = true)]
 	public partial class SearchView : global::Android.Widget.LinearLayout
 	{
 		string query = "";
-		public SearchView (Context context) : base (context) { }
-		public SearchView (Context context, IAttributeSet attrs) : base (context, attrs) { }
+		global::Android.Widget.EditText text;
+		public SearchView (Context context) : base (context) { AddQueryText (context); }
+		public SearchView (Context context, IAttributeSet attrs) : base (context, attrs) { AddQueryText (context); }
 		protected SearchView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public string Query => query;
 		public string QueryHint { get; set; }
@@ -153,8 +155,17 @@ namespace AndroidX.AppCompat.Widget
 		public void SetQuery (string text, bool submit)
 		{
 			query = text ?? "";
+			if (this.text != null && this.text.Text != query) this.text.Text = query;
 			QueryTextChange?.Invoke (this, new QueryTextChangeEventArgs (false, query));
 			if (submit) QueryTextSubmit?.Invoke (this, new QueryTextSubmitEventArgs (false, query));
+		}
+
+		void AddQueryText (Context context)
+		{
+			text = new global::Android.Widget.EditText (context) { Id = global::Android.Content.Res.ResourceTable.Identifier ("id", "search_src_text") };
+			text.TextChanged += (s, e) => { if (text.Text != query) SetQuery (text.Text, false); };
+			text.EditorAction += (s, e) => SetQuery (text.Text, true);
+			AddView (text);
 		}
 
 		public class QueryTextChangeEventArgs : EventArgs

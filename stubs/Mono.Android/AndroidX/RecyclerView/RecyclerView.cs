@@ -1,7 +1,7 @@
 // Stand-in for the Android platform API (AndroidX.RecyclerView): with no screen to fill, the recycler view
 // creates and binds a holder for every item of its adapter, keeps the item views as its children, and rebinds
-// when the adapter reports changes while it is in a window (or not yet put in one): one taken out of its window
-// lays out no more.
+// when the adapter reports changes while it is in a window (or not yet put in one; a whole data-set change at the
+// next layout pass): one taken out of its window lays out no more.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -64,6 +64,21 @@ namespace AndroidX.RecyclerView.Widget
 			}
 		}
 
+		// As Android's, a change of the whole data set is laid out at the next layout pass (a post on the UI loop), with
+		// the adapter as it is then; the changes before it are laid out once.
+		bool rebindPosted;
+		internal void RebindLater ()
+		{
+			if (rebindPosted)
+				return;
+			rebindPosted = true;
+			new global::Android.OS.Handler (global::Android.OS.Looper.MainLooper).Post (() => {
+				rebindPosted = false;
+				if (IsAttachedToWindow || !wasAttached)
+					Rebind ();
+			});
+		}
+
 		internal void RebindAt (int position)
 		{
 			if (position >= 0 && position < holders.Count)
@@ -102,7 +117,7 @@ namespace AndroidX.RecyclerView.Widget
 			internal void Attach (RecyclerView r) { attached.Add (r); OnAttachedToRecyclerView (r); }
 			internal void Detach (RecyclerView r) { attached.Remove (r); OnDetachedFromRecyclerView (r); }
 
-			public void NotifyDataSetChanged () { foreach (var r in attached.ToArray ()) if (r.IsAttachedToWindow || !r.wasAttached) r.Rebind (); }
+			public void NotifyDataSetChanged () { foreach (var r in attached.ToArray ()) r.RebindLater (); }
 			public void NotifyItemChanged (int position) { foreach (var r in attached.ToArray ()) if (r.IsAttachedToWindow || !r.wasAttached) r.RebindAt (position); }
 			public void NotifyItemChanged (int position, global::Java.Lang.Object payload) => NotifyItemChanged (position);
 			public void NotifyItemInserted (int position) => NotifyDataSetChanged ();

@@ -1,6 +1,6 @@
 // Stand-in for the Android platform API (Java.Interop runtime): the member tables of bound classes. With no
-// Java VM, calls into Java do nothing and return defaults; constructors hand out a new handle; fields hold
-// the values set on them.
+// Java VM, calls into Java do nothing and return defaults (but those of the camera view library, CameraViewJava);
+// constructors hand out a new handle; fields hold the values set on them.
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +21,9 @@ namespace Java.Interop
 
 	public class JniPeerMembers
 	{
+		// A method of a bound library's Java side the stand-in carries (CameraViewJava).
+		internal unsafe delegate void JavaVoidMethod (IJavaPeerable self, JniArgumentValue* parameters);
+
 		public JniPeerMembers (string jniPeerTypeName, Type managedPeerType)
 			: this (jniPeerTypeName, managedPeerType, false)
 		{
@@ -57,7 +60,11 @@ namespace Java.Interop
 
 			public unsafe void FinishCreateInstance (string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters) { }
 
-			public unsafe void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
+			public unsafe void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+			{
+				if (CameraViewJava.Methods.TryGetValue (members.JniPeerTypeName + "." + encodedMember, out var method))
+					method (self, parameters);
+			}
 			public unsafe void InvokeNonvirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
 			public unsafe void InvokeAbstractVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
 

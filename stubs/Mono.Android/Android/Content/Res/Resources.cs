@@ -23,7 +23,8 @@ namespace Android.Content.Res
 		public string [] GetStringArray (int id) => ResourceTable.Value ("array", id).Split ('\u0001');
 		public string GetResourceName (int resid) { var e = ResourceTable.Lookup (resid) ?? throw new NotFoundException ("Unable to find resource ID #0x" + resid.ToString ("x")); return e.Kind + "/" + e.Name; }
 		public string GetResourceEntryName (int resid) => ResourceTable.NameOf (resid) ?? throw new NotFoundException ("Unable to find resource ID #0x" + resid.ToString ("x"));
-		public int GetIdentifier (string name, string defType, string defPackage) => ResourceTable.Identifier (defType, name);
+		// A fully qualified name, "package:type/entry", names its own type (the package and type arguments may then be null).
+		public int GetIdentifier (string name, string defType, string defPackage) => name.Contains ('/') ? ResourceTable.IdOf (name) : ResourceTable.Identifier (defType, name);
 		public int GetInteger (int id) => int.Parse (ResourceTable.Value ("integer", id), global::System.Globalization.CultureInfo.InvariantCulture);
 		public bool GetBoolean (int id) => ResourceTable.Value ("bool", id) == "true";
 		public global::Android.Graphics.Color GetColor (int id) => global::Android.Graphics.Color.ParseColor (ResourceTable.Value ("color", id));
