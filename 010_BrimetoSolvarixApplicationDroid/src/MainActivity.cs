@@ -298,6 +298,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         };
 
                     _intaface.ExternalMeasuredPoint = externalMeasuredPoint;
+                    AcceptWaypoint();
                 }
             }
             else if (requestCode == 103)
@@ -312,6 +313,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     };
 
                 _intaface.ExternalMeasuredPoint = externalStickyNoteMeasuredPoint;
+                SaveFreeNode();
             }
 
             // These extras are read for every successful result, not just codes 23 and 103, so any

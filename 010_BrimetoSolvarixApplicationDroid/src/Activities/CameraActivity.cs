@@ -207,9 +207,9 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                 result = Result.Canceled;
             }
 
-            // A measure-point capture returns only the image path and skips the GPS and direction
-            // checks.
-            if (Camera2Fragment.CameraViewModel.MeasurePoint)
+            // A photo for a field (no measured point) returns only the image path and skips the GPS
+            // and direction checks; a measured point (a GNSS photo) needs both.
+            if (!Camera2Fragment.CameraViewModel.MeasurePoint)
             {
                 localIntent.PutExtras(bundle);
                 SetResult(result, localIntent);

@@ -10,7 +10,14 @@ namespace Brimeto.Solvarix.Tools.Implementations
     /// </summary>
     public abstract class ShortCutHandler
     {
-        public List<ShortCut> ShortCutList { get; } = new List<ShortCut>();
+        /// <summary>
+        /// The device's camera key (Android's KEYCODE_CAMERA) takes the camera screen's picture, which has no other
+        /// shutter; nothing else adds bindings.
+        /// </summary>
+        public List<ShortCut> ShortCutList { get; } = new List<ShortCut>
+        {
+            new ShortCut { KeyCode = "Camera", FunctionType = Brimeto.Solvarix.Core.Model.TypesAndEnums.FunctionType.KeyCameraTakePicture }
+        };
 
         protected ShortCut GetShortCut(string keyCode)
         {

@@ -553,6 +553,10 @@ namespace Brimeto.OBVANEX.Dialog.Droid
             }
             else if (field is YesNoField yesNoField)
                 yesNoField.CheckChanged = new EventHandler(OnCheckChanged);
+            else if (field is StringField stringField)
+                // A tap on a string row goes to its OnClick, which hands a selectable one (a date, a list) to
+                // this fragment's OnClick, which raises the element's click.
+                field.View.Click += (s, e) => stringField.OnClick(field.View);
 
             layout.AddView(field.View);
         }
