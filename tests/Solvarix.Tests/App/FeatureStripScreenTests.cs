@@ -61,8 +61,11 @@ namespace Solvarix.Tests.App
         /// point); the tests' shared template leaves it unset (None), which codes the node but draws no graphic.
         /// </summary>
         internal static void PointTree(string dir) =>
+            PointTreeIn(Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "configfiles"));
+
+        internal static void PointTreeIn(string configFiles) =>
             new TemplateFeatureFileWorker(new RecordingDiagnostics(), new TemplateDataContainer()).WriteFeatureGroupModelList(
-                Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "configfiles", "features_site.txt"),
+                Path.Combine(configFiles, "features_site.txt"),
                 new List<FeatureGroupModel> { new FeatureGroupModel { Name = "Nature", FeatureModelList = new List<FeatureModel> {
                     new FeatureModel { Name = "TREE", LayerName = "Vegetation", StyleName = "Hedge", GisName = "Tree", EscodeType = EscodeType.Point } } } });
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Brimeto.Solvarix.Core.Cloud.Model;
 using Brimeto.Solvarix.Core.Model;
@@ -11,6 +12,7 @@ using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IFolderProvider;
 using Brimeto.Solvarix.Interfaces;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
+using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
 using Solvarix.Tests.CoordinateSystem;
@@ -37,6 +39,10 @@ namespace Solvarix.Tests.App
             HostRun.BehindLicence +
             "click ToDoFileNameText\nwait 6000\n";
         const string EditNode = "tap 540 960 700\nitem 2\nwait 1000\n";
+        /// <summary>The tree code picked from the feature strip's list (its group, then the code).</summary>
+        const string PickTree = "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\n";
+        /// <summary>Collect, Free, and a tap 100 px east of the tree.</summary>
+        const string FreeTap = "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 640 960\nwait 1500\n";
         internal const string EditGis = "tap 540 960 700\nitem 1\nwait 1000\n";
 
         [Fact]
@@ -53,23 +59,77 @@ namespace Solvarix.Tests.App
         [Fact]
         public void GisForm_SavesTheRecordOfTheGraphic()
         {
-            var output = HostRun.Run(OpenProject + EditGis + "type dialog_ValueField Oak\nclick ibSave\nwait 1000\n" + EditGis, prepare: Device);
+            // The table has number fields and a date too; the date row (the one with a choice indicator) opens the date
+            // picker, whose OK opens the time picker.
+            var output = HostRun.Run(OpenProject + EditGis + "type dialog_ValueField Oak\n" +
+                "click dialog_ChoiceIndicator\ndate 2024-05-17\nbutton positive\nwait 500\nbutton positive\nwait 500\nclick ibSave\nwait 1000\n" + EditGis,
+                prepare: d => Device(d, "photo", tables: t => t[0].DefinitionElementModelList.AddRange(new GisDefinitionElementModel[] {
+                    new GisDefinitionDecimalElementModel { Name = "Height", SystemType = typeof(double), Units = "m" },
+                    new GisDefinitionLongElementModel { Name = "Count", SystemType = typeof(long) },
+                    new GisDefinitionDateTimeElementModel { Name = "Visited", SystemType = typeof(System.DateTime), DateTimeFormat = "dd.MM.yyyy" } })));
 
             var screen = HostRun.LastScreen(output, "GisDisplayActivity");
             Assert.Contains("TextView #dialog_LabelField \"Species\"\n        EditText #dialog_ValueField \"Oak\"", screen);
+            // A number field is labelled with its caption.
+            Assert.Contains("TextView #dialog_LabelField \"Height\"\n        EditText #dialog_ValueField (hint \"m\")\n        TextView #dialog_LabelField \"Count\"", screen);
+            Assert.Contains("TextView #dialog_LabelField \"Visited\"\n        TextView #dialog_ValueField \"17.05.2024\"", screen);
             Assert.Contains("EditText #dialog_ValueField \"Vegetation\" (disabled)", screen);
         }
 
         [Fact]
-        public void Camera_OpensFromThePhotoFieldAndGivesNoPicture()
+        public void Camera_TakesThePhotoOfAFeatureRecordedInTheSession()
         {
-            // The photo field is the form's first; with no camera on this machine the user goes back untaken.
-            var output = HostRun.Run(OpenProject + EditGis + "click dialog_LabelField\nwait 1000\nback\nwait 1000\n", prepare: Device);
+            // The tree code picked on the feature strip codes a point tapped on the map (collect, Free) with its record;
+            // its form opens from the map options. The photo field (the first) opens the camera, whose shutter is the
+            // device's camera key; pressed again, the key hands the picture back. A tap on its thumbnail opens the review.
+            string dir = null;
+            var output = HostRun.Run(OpenProject + PickTree + FreeTap + "tap 640 960 700\nitem 1\nwait 1000\n" +
+                "click dialog_LabelField\nwait 1000\nkey Camera\nwait 1500\nkey Camera\nwait 1500\n" +
+                "item dialog_ImagesGrid 0\nwait 1000\nback\nwait 1000\nclick ibSave\nwait 1000\n" + EditScreenTests.Leave,
+                prepare: d => { dir = d; Device(d, "photo", tables: PointTree()); });
 
-            Assert.Contains("=== CameraActivity", output);
-            var afterCamera = output.Substring(output.LastIndexOf("=== CameraActivity"));
-            Assert.Contains("=== GisDisplayActivity", afterCamera);
-            Assert.Contains("TextView #dialog_LabelField \"Photo\"", HostRun.LastScreen(output, "GisDisplayActivity"));
+            var form = HostRun.LastScreen(output.Substring(0, output.IndexOf("> item dialog_ImagesGrid")), "GisDisplayActivity");
+            Assert.Contains("TextView #dialog_LabelField \"Photo\"\n        ImageView #dialog_ImageField\n        GridView #dialog_ImagesGrid 1 rows", form);
+            Assert.Contains("Button #removeButton \"Remove\"", HostRun.LastScreen(output, "ImageReviewView"));
+            // Saved: the new feature's record holds the picture's name.
+            var saved = HostRun.SavedProject(dir, "Trees");
+            var record = saved.GisDataModelList.Single(r => r.SolvarixGraphicIdList.Contains(1));
+            Assert.Matches(@"^IMG_\d{8}_\d{6}\.jpg$", ((GisRecordValueStringModel)record.GisRecordValueList[0]).Value);
+        }
+
+        [Fact]
+        public void PhotoPoint_TakenWhileTheGnssRuns_IsStoredWithItsPhoto()
+        {
+            // A code of a GNSS-photo table: the GNSS measure (the phone's GPS, see GnssScreenTests) opens the camera, and
+            // the picture handed back stores the point of the fix with its photo.
+            string dir = null;
+            HostRun.Run(OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
+                "item recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n" + PickTree +
+                "click MainButton_1\nwait 1000\nclick MainButton_0\nwait 2000\nlocation 48.0 9.0 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
+                "key Camera\nwait 1500\nkey Camera\nwait 3000\n" + EditScreenTests.Leave,
+                prepare: d => { dir = d; Device(d, "photo", tables: PointTree("gnss_photo")); });
+
+            var saved = HostRun.SavedProject(dir, "Trees");
+            var point = Assert.Single(saved.NodeList.OfType<GnssNodeModel>());
+            Assert.Equal(500000, point.GnssRecord.NewCoordinate.X, 0.5);
+            var record = saved.GisDataModelList.Single(r => r.SolvarixGraphicIdList.Contains(1));
+            Assert.Matches(@"IMG_\d{8}_\d{6}\.jpg$", ((GisRecordValueStringModel)record.GisRecordValueList[0]).Value);
+        }
+
+        [Fact]
+        public void StickyNote_SketchedAfterATap_IsStoredAsAPointWithItsSketch()
+        {
+            // A code of a sticky-note table: a tap on the map opens the sketch pad; a stroke and OK store the point
+            // tapped with the sketch in its record.
+            string dir = null;
+            var output = HostRun.Run(OpenProject + PickTree + FreeTap + "swipe drawView 300\nwait 500\nclick ok\nwait 2000\n" + EditScreenTests.Leave,
+                prepare: d => { dir = d; Device(d, "sketch", tables: PointTree("sticky_note")); });
+
+            Assert.Contains("=== Draw_SkActivity", output);
+            var saved = HostRun.SavedProject(dir, "Trees");
+            Assert.Equal(2, saved.NodeList.OfType<FreeNodeModel>().Count());
+            var record = saved.GisDataModelList.Single(r => r.SolvarixGraphicIdList.Contains(1));
+            Assert.Matches(@"^sk-\d{8}-\d{6}\.jpg$", ((GisRecordValueStringModel)record.GisRecordValueList[0]).Value);
         }
 
         [Fact]
@@ -163,6 +223,16 @@ namespace Solvarix.Tests.App
             Directory.CreateDirectory(Path.Combine(data, "settings"));
             File.WriteAllText(Path.Combine(data, "settings", "config.cfg"), "SHARE_name=No cloud\n");
         }
+
+        /// <summary>
+        /// The template's tree code draws a point (see FeatureStripScreenTests.PointTree), written, with the tables, before
+        /// the project is made from it; its table is of the extended type given, if any.
+        /// </summary>
+        static System.Action<List<GisDefinitionModel>> PointTree(string extendedType = null) => tables =>
+        {
+            FeatureStripScreenTests.PointTreeIn(((TempFolders)DependencyManager.Get<IFolderProvider>()).ConfigFilesDir);
+            tables[0].ExtendedType = extendedType;
+        };
 
         /// <summary>The stand-in database's UTM zone 32 North on WGS 84, no geoid (system, zone, datum, geoid).</summary>
         static readonly string[] Crs = { "1,World wide/UTM", "103,32 North", "1,0,1,WGS 1984", "0,None" };

@@ -18,19 +18,26 @@ namespace Solvarix.Tests.App
         internal static string Files(string dir) => Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
 
         [Fact]
-        public void ProjectList_OpensAndListsTheProjectsOnTheDevice()
+        public void ProjectList_OpensAndListsTheProjectsOnTheDevice_ASearchNarrowsIt()
         {
-            // A project file the device holds in its projects folder (the list shows it by its file).
-            var output = HostRun.Run(OpenList + "wait 2000\n", prepare: d =>
+            // Project files the device holds in its projects folder (the list shows each by its file); the action bar's
+            // search, typed into, keeps the projects whose name holds the text.
+            var output = HostRun.Run(OpenList + "wait 2000\nmenu action_search\nwait 500\ntype search_src_text road\nwait 1000\n", prepare: d =>
             {
                 Directory.CreateDirectory(Files(d));
                 File.WriteAllText(Path.Combine(Files(d), "Survey7.pdt"), "pdt");
+                File.WriteAllText(Path.Combine(Files(d), "Road12.pdt"), "pdt");
             });
 
-            var screen = HostRun.LastScreen(output, "ProjectSelectionActivity");
+            var screen = HostRun.LastScreen(output.Substring(0, output.IndexOf("> menu action_search")), "ProjectSelectionActivity");
             Assert.Contains("TextView #ToDoFileNameText \"Survey7\"", screen);
+            Assert.Contains("TextView #ToDoFileNameText \"Road12\"", screen);
             Assert.Contains("View #fab_project_selection_add", screen);
             Assert.Contains("ProjectSelectionMenu #menu_pane", screen);
+            var searched = HostRun.LastScreen(output, "ProjectSelectionActivity");
+            Assert.Contains("EditText #search_src_text \"road\"", searched);
+            Assert.Contains("TextView #ToDoFileNameText \"Road12\"", searched);
+            Assert.DoesNotContain("Survey7", searched);
         }
 
         [Fact]

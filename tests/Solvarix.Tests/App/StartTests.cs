@@ -13,12 +13,14 @@ namespace Solvarix.Tests.App
         {
             // The user allows the permissions the splash asks for, signs in and accepts the
             // agreement; the licence server (its stand-in) then refuses.
-            var output = HostRun.Run(HostRun.Splash + "wait 2000\n");
+            var output = HostRun.Run(HostRun.Splash + "wait 2000\n", withLog: true);
 
             var splash = HostRun.LastScreen(output, "SplashActivity");
             Assert.Contains("TextView #textViewLicense \"No licence available", splash);
             Assert.Contains("Button #SignIn \"Signin\"", splash);
             Assert.DoesNotContain("=== ProjectSelectionActivity", output);
+            // The agreement's dialog gets its title coloured (the helper finds the alert's title view).
+            Assert.DoesNotContain("ConnectControlHelper", output);
         }
     }
 }
