@@ -74,7 +74,7 @@ namespace Solvarix.Tests.App
                 "click iFeatImbutType\nwait 1000\nclick btn_SolvarixPickerChoice0\nwait 1000\nclick MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\n" +
                 "tap 440 960\nwait 1500\ntap 540 960\nwait 1500\ntap 540 860\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
                 "back\nwait 1000\nbutton positive\nwait 5000\n",
-                prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); Codes(d, new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge",
+                prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); Codes(ConfigFiles(d), new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge",
                     EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine }); });
 
             Assert.Contains("[dialog] \"Graphicstoimport\"", output);
@@ -88,12 +88,17 @@ namespace Solvarix.Tests.App
         /// point); the tests' shared template leaves it unset (None), which codes the node but draws no graphic.
         /// </summary>
         internal static void PointTree(string dir) =>
-            Codes(dir, new FeatureModel { Name = "TREE", LayerName = "Vegetation", StyleName = "Hedge", GisName = "Tree", EscodeType = EscodeType.Point });
+            PointTreeIn(ConfigFiles(dir));
 
-        /// <summary>The device's template holds the codes given, in its one group.</summary>
-        static void Codes(string dir, params FeatureModel[] codes) =>
+        internal static void PointTreeIn(string configFiles) =>
+            Codes(configFiles, new FeatureModel { Name = "TREE", LayerName = "Vegetation", StyleName = "Hedge", GisName = "Tree", EscodeType = EscodeType.Point });
+
+        static string ConfigFiles(string dir) => Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "configfiles");
+
+        /// <summary>The template in the configuration folder given holds the codes given, in its one group.</summary>
+        static void Codes(string configFiles, params FeatureModel[] codes) =>
             new TemplateFeatureFileWorker(new RecordingDiagnostics(), new TemplateDataContainer()).WriteFeatureGroupModelList(
-                Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "configfiles", "features_site.txt"),
+                Path.Combine(configFiles, "features_site.txt"),
                 new List<FeatureGroupModel> { new FeatureGroupModel { Name = "Nature", FeatureModelList = codes.ToList() } });
     }
 }
