@@ -8,7 +8,7 @@
 //   events  a file of user events; without one (or with -) they are read from standard input.
 //
 // Events, one a line; blank lines and lines starting with # are skipped. <view> is an id name from the app's
-// Resource.Id (e.g. loginButton) or the id number.
+// Resource.Id (e.g. loginButton) or the id number; <id>#<n> is the n-th view shown with that id (from 0).
 //   click <view>                         a tap on the view (one that takes no clicks hands it to its nearest parent that does)
 //   longclick <view> [<n>]               a long press on the view (on the n-th row of a recycler view)
 //   type <view> <text>                   the view takes focus and its text becomes <text>
@@ -336,32 +336,28 @@ namespace AndroidHost
 		}
 
 		// Android hands a touch to the window on top: a dialog shown, else the top activity.
+		// A name <id>#<n> is the n-th view shown with that id (from 0); <id> alone is the first.
 		static View FindView (string name)
 		{
-			var id = Id (name);
+			var at = name.IndexOf ('#');
+			var id = Id (at > 0 ? name.Substring (0, at) : name);
 			var roots = Dialog.Showing.Reverse ().Select (d => d.Window.DecorView).ToList ();
 			if (ActivityHost.Current != null)
 				roots.Add (ActivityHost.Current.Window.DecorView);
 			foreach (var d in Dialog.Showing.Reverse ().OfType<AlertDialog> ())
 				foreach (var b in new [] { DialogInterface.ButtonPositive, DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral })
 					if (d.GetButton (b) is Button button && button.Id == id && button.IsShown) return button;
-			foreach (var root in roots) {
-				var v = FirstShown (root, id);
-				if (v != null)
-					return v;
-			}
-			throw new NotShownException ("no view " + name + " shown");
+			return roots.SelectMany (root => Shown (root, id)).Skip (at > 0 ? int.Parse (name.Substring (at + 1)) : 0).FirstOrDefault () ?? throw new NotShownException ("no view " + name + " shown");
 		}
 
-		// The first view with the id among those shown (a hidden one of the same id, e.g. in a list's unused row, is passed over).
-		static View FirstShown (View v, int id)
+		// The views with the id among those shown, in order (a hidden one of the same id, e.g. in a list's unused row, is passed over).
+		static IEnumerable<View> Shown (View v, int id)
 		{
-			if (v.Visibility != ViewStates.Visible) return null;
-			if (v.Id == id) return v;
+			if (v.Visibility != ViewStates.Visible) yield break;
+			if (v.Id == id) { yield return v; yield break; }
 			if (v is ViewGroup g)
 				for (int i = 0; i < g.ChildCount; i++)
-					if (FirstShown (g.GetChildAt (i), id) is View found) return found;
-			return null;
+					foreach (var found in Shown (g.GetChildAt (i), id)) yield return found;
 		}
 
 		static View Row (AdapterView list, int position)
