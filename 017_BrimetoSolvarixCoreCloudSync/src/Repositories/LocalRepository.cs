@@ -13,6 +13,10 @@ using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
 using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.Storage.Core.Model.Info;
+using Brimeto.Solvarix.Storage.Pdt11;
+using Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker;
+using Brimeto.Solvarix.Storage.Pdt11.Types;
 
 namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
@@ -132,6 +136,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 .FirstOrDefaultAsync(p => p.Id == solvarixProjectModel.Id || p.PdtFilePath == solvarixProjectModel.PdtFilePath);
             if (existing != null)
             {
+                // The caller goes on with the listed project (one made again under its name too).
+                solvarixProjectModel.Id = existing.Id;
                 if (existing.SolvarixProjectLocalModel != null)
                 {
                     return CreationStatus.FailedSolvarixProjectAlreadyExists;
@@ -163,7 +169,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         }
 
         /// <summary>
-        /// Writes the changed name, file path and local record (comment, tags, image) into the cache.
+        /// Writes the changed name, file path and local record (comment, tags, image) into the cache,
+        /// and the comment and tags into the project's info in its .pdt.
         /// </summary>
         public async Task<UploadStatus> SaveSolvarixProjectModel(SolvarixProjectModel solvarixProjectModel, Action<double> progressChanged, bool createReport)
         {
@@ -198,13 +205,15 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 context.Entry(cached.SolvarixProjectLocalModel).CurrentValues.SetValues(localModel);
             }
             await context.SaveChangesAsync("[LocalRepository.SaveSolvarixProjectModel] update Object", nameof(SolvarixProjectLocalModel));
+            ProjectInfo(cached.PdtFilePath, localModel);
             SolvarixProjectUpdatedGuid?.Invoke(this, cached.Id);
             return UploadStatus.UploadSuccessful;
         }
 
         /// <summary>
-        /// Deletes the project's .pdt file and its local record; a project without a cloud record
-        /// leaves the cache.
+        /// Deletes the project's .pdt file, the files beside it named after it (its parts, journal
+        /// and template copy) and its local record; a project without a cloud record leaves the
+        /// cache.
         /// </summary>
         public async Task DeleteSolvarixProjectModel(SolvarixProjectModel oldSolvarixProjectModel)
         {
@@ -212,9 +221,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 return;
             }
-            if (!string.IsNullOrEmpty(oldSolvarixProjectModel.PdtFilePath) && File.Exists(oldSolvarixProjectModel.PdtFilePath))
+            if (!string.IsNullOrEmpty(oldSolvarixProjectModel.PdtFilePath))
             {
-                File.Delete(oldSolvarixProjectModel.PdtFilePath);
+                var basePath = Path.ChangeExtension(oldSolvarixProjectModel.PdtFilePath, null);
+                foreach (var file in SolvarixConversion.SurveyFileExtensionList(true).Union(TemplateDataExtension.LocalTemplateFileExtension)
+                    .Append(ProjectDataExtension.Rec).Append(PdtExtension).Select(extension => basePath + extension).Where(File.Exists))
+                {
+                    File.Delete(file);
+                }
             }
 
             await using var context = await ProjectCacheContext.GetProjectCacheAsync();
@@ -302,12 +316,48 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
         private static SolvarixProjectLocalModel CreateLocalModel(string pdtFilePath)
         {
+            var info = ProjectInfo(pdtFilePath);
             return new SolvarixProjectLocalModel
             {
                 Id = Guid.NewGuid(),
+                Comment = info?.Description,
+                Tags = info?.Tags,
                 CreationDate = File.Exists(pdtFilePath) ? new DateTimeOffset(File.GetCreationTime(pdtFilePath)) : DateTimeOffset.Now,
                 LastModifiedOnDevice = File.Exists(pdtFilePath) ? new DateTimeOffset(File.GetLastWriteTime(pdtFilePath)) : (DateTimeOffset?)null
             };
+        }
+
+        /// <summary>
+        /// The project's info (_INFO.xml) as its .pdt holds it, null without one; given an edited
+        /// local record whose comment or tags differ, they are written into it and packed back.
+        /// </summary>
+        private static ProjectInfoModel ProjectInfo(string pdtFilePath, SolvarixProjectLocalModel edited = null)
+        {
+            if (!File.Exists(pdtFilePath))
+            {
+                return null;
+            }
+            var diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
+            var unpacked = Directory.CreateDirectory(Path.Combine(DependencyManager.Get<IFolderProvider.IFolderProvider>().TempPath, Guid.NewGuid().ToString())).FullName;
+            try
+            {
+                var oneFile = new OneFile(diagnostics);
+                var files = oneFile.One2Many(pdtFilePath, SolvarixConversion.SurveyFileExtensionList(true), unpacked) ?? new List<string>();
+                var infoFile = new InfoXmlFileWorker(diagnostics, files.FirstOrDefault(f => f.EndsWith(ProjectDataExtension.InfoXml)));
+                infoFile.ReadProjectInfoModel(out var info);
+                if (info != null && edited != null && (info.Description != (edited.Comment ?? string.Empty) || info.Tags != (edited.Tags ?? string.Empty)))
+                {
+                    info.Description = edited.Comment;
+                    info.Tags = edited.Tags;
+                    infoFile.WriteProjectInfoModel(info);
+                    oneFile.Many2One(pdtFilePath, files, false);
+                }
+                return info;
+            }
+            finally
+            {
+                Directory.Delete(unpacked, true);
+            }
         }
     }
 }

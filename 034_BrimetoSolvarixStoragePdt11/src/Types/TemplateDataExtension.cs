@@ -104,6 +104,15 @@ namespace Brimeto.Solvarix.Storage.Pdt11.Types
         };
 
         /// <summary>
+        /// The project's local copy of its template: files named after the project (see
+        /// TemplateLookupFileWorker.WriteGlobalToLocal), packed into its .pdt.
+        /// </summary>
+        public static readonly List<string> LocalTemplateFileExtension = new List<string>
+        {
+            Tem, Xsd, Xtt, Cod, Sdn, Lsg, Sof, Rul, Gsl, Gdl, Lay, Ps, Ls
+        };
+
+        /// <summary>
         /// strip off extension
         /// </summary>
         /// <param name="templateName"></param>

@@ -5,6 +5,7 @@ using System.Linq;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker;
+using Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
 using Solvarix.Tests.Storage;
@@ -54,7 +55,7 @@ namespace Solvarix.Tests.App
             return withLog ? output + error.Result : output;
         }
 
-        /// <summary>The project data of the .pdt the app saved on the device (unpacked and read as the app reads it).</summary>
+        /// <summary>The project data of the .pdt the app saved on the device (unpacked and read as the app reads it, with its info).</summary>
         public static ProjectDataContainer SavedProject(string dir, string project)
         {
             var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
@@ -64,6 +65,7 @@ namespace Solvarix.Tests.App
             using var folders = new TempFolders();
             var pdn = new PdnFileWorker(diagnostics, folders, packed.Single(f => f.EndsWith(".pdn")));
             pdn.ReadAll().Wait();
+            pdn.ProjectDataContainer.ProjectInfoModel = new InfoXmlFileWorker(diagnostics, packed.SingleOrDefault(f => f.EndsWith("_INFO.xml"))).ReadProjectInfoModel();
             // The GIS records (_DATA.xml), read against the project's GIS tables (_SCHEMA.xml) as the app reads them.
             var data = packed.SingleOrDefault(f => f.EndsWith("_DATA.xml"));
             if (data != null)

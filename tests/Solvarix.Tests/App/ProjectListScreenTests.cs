@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Xunit;
 
@@ -34,22 +35,28 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
-        public void ProjectTags_SavedOnItsDetailScreen_AreShownWhenItOpensAgain()
+        public void ProjectCommentAndTags_OfTheNewProjectDialog_AreShownOnItsDetailScreen_AndTheirEditIsStoredInTheProject()
         {
-            var output = HostRun.Run(OpenList + "wait 2000\n" +
-                "longclick recycler_view_todo_selection 0\nwait 1000\n" +
-                "type project_list_item_edit_text north\nclick project_detail_menu_save\nwait 1000\nback\nwait 1000\n" +
+            string dir = null;
+            var output = HostRun.Run(OpenList +
+                "click fab_project_selection_add\ntype txt_Project Site1\ntype txt_Comments first visit\ntype txt_Tags north\nclick btn_Projection\nwait 11000\n" +
+                "back\nwait 1000\nbutton positive\nwait 5000\nlongclick recycler_view_todo_selection 0\nwait 1000\n" +
+                // The detail shows tags, then comment, under one id.
+                "type project_list_item_edit_text#0 south\ntype project_list_item_edit_text#1 second visit\nclick project_detail_menu_save\nwait 1000\nback\nwait 1000\n" +
                 "longclick recycler_view_todo_selection 0\nwait 1000\n",
-                prepare: d =>
-                {
-                    Directory.CreateDirectory(Files(d));
-                    File.WriteAllText(Path.Combine(Files(d), "Survey7.pdt"), "pdt");
-                });
+                prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
+            var made = HostRun.LastScreen(output.Substring(0, output.IndexOf("> type project_list_item_edit_text#0")), "ProjectDetailActivity");
+            Assert.Contains("EditText #project_list_item_edit_text \"north\"", made);
+            Assert.Contains("EditText #project_list_item_edit_text \"first visit\"", made);
             var details = HostRun.LastScreen(output, "ProjectDetailActivity");
-            Assert.Contains("EditText #project_list_item_edit_text \"north\"", details);
+            Assert.Contains("EditText #project_list_item_edit_text \"south\"", details);
+            Assert.Contains("EditText #project_list_item_edit_text \"second visit\"", details);
             // Saved, the save action is offered no more.
             Assert.DoesNotContain("project_detail_menu_save", details);
+            // The edit is in the project's info (_INFO.xml in its .pdt).
+            var info = HostRun.SavedProject(dir, "Site1").ProjectInfoModel;
+            Assert.Equal(("second visit", "south"), (info.Description, info.Tags));
         }
 
         [Fact]
@@ -63,21 +70,26 @@ namespace Solvarix.Tests.App
                 {
                     dir = d;
                     Directory.CreateDirectory(Files(d));
-                    File.WriteAllText(Path.Combine(Files(d), "Survey7.pdt"), "pdt");
+                    // The project file and the files beside it that the app keeps for it (info, thumbnail, journal,
+                    // the template copy).
+                    foreach (var file in new[] { ".pdt", "_INFO.xml", ".png", ".rec", ".tem", ".cod", ".lsg", ".sdn", ".xsd" })
+                        File.WriteAllText(Path.Combine(Files(d), "Survey7" + file), "pdt");
                 });
 
             Assert.Contains("FloatingActionButton #project_detail_menu_delete", HostRun.LastScreen(output, "ProjectDetailActivity"));
             Assert.DoesNotContain("Survey7", HostRun.LastScreen(output, "ProjectSelectionActivity"));
-            Assert.False(File.Exists(Path.Combine(Files(dir), "Survey7.pdt")));
+            Assert.Empty(Directory.GetFiles(Files(dir), "Survey7*"));
         }
 
         [Fact]
-        public void NewProject_FromTheAddButton_IsStoredAndOpened()
+        public void NewProject_FromTheAddButton_IsStoredAndOpened_AlsoOverAnOlderOneOfItsName()
         {
             string dir = null;
-            var output = HostRun.Run(OpenList +
-                "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 8000\n" +
-                CoordinateSystemScreenTests.FreePointAndSave,
+            // Made, left and made again: the name is taken, the app warns, its "No" goes on to the coordinate-system
+            // chooser, whose OK makes the project anew.
+            const string Make = "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\n";
+            var output = HostRun.Run(OpenList + Make + "wait 8000\nback\nwait 1000\nbutton positive\nwait 5000\n" +
+                Make + "button positive\nclick CRS_OK\nwait 8000\n" + CoordinateSystemScreenTests.FreePointAndSave,
                 prepare: d =>
                 {
                     dir = d;
@@ -85,9 +97,9 @@ namespace Solvarix.Tests.App
                     MainMapScreenTests.TemplateAndNoCloud(d);
                 });
 
-            Assert.True(File.Exists(Path.Combine(Files(dir), "Site1.pdt")));
-            // Created, the project opens.
-            Assert.Contains("=== ProjectLoadingActivity", output);
+            // Created, the project opens (as the one listed under its name).
+            Assert.Contains("=== MainActivity", output.Substring(output.IndexOf("> click CRS_OK")));
+            Assert.Single(Regex.Matches(HostRun.LastScreen(output, "ProjectSelectionActivity"), "ToDoFileNameText \"Site1\""));
             // On the program's default system (UTM zone 32 on ETRS89), a free point tapped near the map's start
             // (about 52.4 N 9.45 E) lies some 31 km east of the zone's 9 E meridian (false easting 500 km).
             var node = HostRun.SavedProject(dir, "Site1").NodeList.OfType<FreeNodeModel>().Single();
