@@ -10,9 +10,9 @@ namespace Brimeto.Solvarix.Core.Base
 {
     /// <summary>
     /// Project administration of the engine: finds projects whose last session ended without a
-    /// save. Such a project still has its recording (&lt;project&gt;.rec, removed when a project is
-    /// loaded and saved) next to its .pdt; the recording can be replayed over the .pdt it started
-    /// from (store.LoadSurvey with the recording as repair name).
+    /// save. Such a project has changes in its recording (&lt;project&gt;.rec, started again by each
+    /// save) next to its .pdt; the recording can be replayed over the .pdt it started from
+    /// (store.LoadSurvey with the recording as repair name).
     /// </summary>
     public class Administration : IAdministration
     {
@@ -61,6 +61,12 @@ namespace Brimeto.Solvarix.Core.Base
             if (info.recordversion != recordinginfo.RECORDVERSION || !File.Exists(pdtFile))
             {
                 return RepairTestResult.RepairNotAvailable;
+            }
+            // A recording that holds no change since its session start (every save starts one)
+            // has nothing to replay.
+            if (new recorder().TestAnyRecording(recFile) == 0)
+            {
+                return RepairTestResult.DoNotRepair;
             }
 
             var pdt = new FileInfo(pdtFile);

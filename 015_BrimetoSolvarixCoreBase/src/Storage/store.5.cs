@@ -178,7 +178,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     if (x.BrimetoSettings != null)
                     {
                         this.gnssSettingManager.Survey_SystemCSIB = x.BrimetoSettings;
-                        this.csMgr.coordinateSystem.WriteBrimetoCoordinateSystemSettings(x.BrimetoSettings);
+                        this.iface.CoordinateSystem.WriteBrimetoCoordinateSystemSettings(x.BrimetoSettings);
                     }
                     break;
                 default:

@@ -13,6 +13,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     /// </summary>
     public static byte ToByte(PointType pointtype)
     {
+      // The node kinds (the store's node lists, free node to hidden point) are such kinds.
+      if (pointtype > PointType.undefined && pointtype <= PointType.HiddenPoint)
+        return (byte)pointtype;
       switch (pointtype)
       {
         case PointType.ptstopOnTarget:
@@ -83,6 +86,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     /// </summary>
     public static byte ToByte(int ipointtype)
     {
+      if (ipointtype > (int)PointType.undefined && ipointtype <= (int)PointType.HiddenPoint)
+        return (byte)ipointtype;
       switch (ipointtype)
       {
         case (int)PointType.ptstopOnTarget:
@@ -152,6 +157,8 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     /// </summary>
     public static PointType FromByte(byte bytepoint)
     {
+      if (bytepoint > (int)PointType.undefined && bytepoint <= (int)PointType.HiddenPoint)
+        return (PointType)bytepoint;
       switch (bytepoint)
       {
         case (int)PointType.ptstopOnTarget:

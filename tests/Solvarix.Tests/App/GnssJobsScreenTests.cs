@@ -35,7 +35,19 @@ namespace Solvarix.Tests.App
             Assert.Contains("TextView #tv_h_err \"0.000 m\"", accept);
             // The accept stores the staked point against the tree.
             Assert.Single(HostRun.SavedProject(dir, "Trees").NodeList.OfType<VerifyGnssNodeModel>());
+
+            // Opened again after the app started anew (its coordinate system not made yet), the project, saved with its
+            // system's settings, opens on the map.
+            var again = HostRun.Run(NodeGisCameraScreenTests.OpenProject, prepare: d =>
+            {
+                NodeGisCameraScreenTests.Device(d);
+                foreach (var file in Directory.GetFiles(Path.Combine(dir, Files), "Trees*"))
+                    File.Copy(file, Path.Combine(d, Files, Path.GetFileName(file)), true);
+            });
+            Assert.Contains("MapView (surface", HostRun.LastScreen(again, "MainActivity"));
         }
+
+        const string Files = "android-data/com.solvarix.app/external/files/My Solvarix";
 
         [Fact]
         public void PointStakeout_ShowsTheDistanceToTheTarget()

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Pdt11;
 using Solvarix.Tests.Storage;
 using Xunit;
@@ -14,10 +15,11 @@ namespace Solvarix.Tests.App
     /// </summary>
     public class ProjectToolsScreenTests : IClassFixture<ProjectToolsScreenTests.ProjectLeftOpen>
     {
-        /// <summary>The device after a project was made from the list's add button and left open.</summary>
+        /// <summary>The device after a project was made from the list's add button, a free point tapped in it, and left open.</summary>
         public sealed class ProjectLeftOpen
         {
-            public ProjectLeftOpen() => HostRun.Run(MainMapScreenTests.OpenProject, prepare: d => { Dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
+            public ProjectLeftOpen() => HostRun.Run(MainMapScreenTests.OpenProject + "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 640 960\nwait 1500\n",
+                prepare: d => { Dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
             public string Dir { get; private set; }
         }
@@ -74,9 +76,11 @@ namespace Solvarix.Tests.App
             var offer = output.Substring(0, output.LastIndexOf("> click SolvarixButton_OKBtn"));
             Assert.Contains("\"Site1\"", HostRun.LastScreen(offer, "ProjectSelectionActivity"));
             Assert.Contains("SolvarixButton #SolvarixButton_OKBtn", HostRun.LastScreen(offer, "ProjectSelectionActivity"));
-            // Repaired from its recording and saved, the unfinished save is cleared.
+            // Repaired from its recording and saved, the unfinished save is cleared; the project holds the point of
+            // the session that ended unsaved.
             Assert.False(File.Exists(Path.Combine(Files(dir), "LogFiles", "SaveProject.unfinished")));
             Assert.True(File.GetLastWriteTimeUtc(Path.Combine(Files(dir), "Site1.pdt")) > File.GetLastWriteTimeUtc(Path.Combine(Files(made.Dir), "Site1.pdt")));
+            Assert.Single(HostRun.SavedProject(dir, "Site1").NodeList.OfType<FreeNodeModel>());
         }
 
         [Fact]
