@@ -342,14 +342,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11
             }
 
             // The local template files are named after the project (see TemplateLookupFileWorker).
-            newFiles.AddRange(new[]
-            {
-                TemplateDataExtension.Tem, TemplateDataExtension.Xsd, TemplateDataExtension.Xtt,
-                TemplateDataExtension.Cod, TemplateDataExtension.Sdn, TemplateDataExtension.Lsg,
-                TemplateDataExtension.Sof, TemplateDataExtension.Rul, TemplateDataExtension.Gsl,
-                TemplateDataExtension.Gdl, TemplateDataExtension.Lay, TemplateDataExtension.Ps,
-                TemplateDataExtension.Ls
-            }.Select(extension => Path.Combine(_folderProvider.MySolvarixDir, PdtName + extension)));
+            newFiles.AddRange(TemplateDataExtension.LocalTemplateFileExtension.Select(extension => Path.Combine(_folderProvider.MySolvarixDir, PdtName + extension)));
 
             newFiles = newFiles.Where(x => !string.IsNullOrEmpty(x) && File.Exists(x)).ToList();
             OneFile oneFile = new OneFile(_diagnostics);

@@ -60,6 +60,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if (System.IO.File.Exists(tempFileName_basename + "_INFO.xml"))
                 subfiles.Insert(0, tempFileName_basename + "_INFO.xml");
 
+            // The project's copy of its template is packed as creation packed it; it stays beside
+            // the project unless the originals are deleted.
+            var templateCopies = Brimeto.Solvarix.Storage.Pdt11.Types.TemplateDataExtension.LocalTemplateFileExtension
+                .Select(ext => tempFileName_basename + ext).Where(System.IO.File.Exists).Except(subfiles).ToList();
+            subfiles.AddRange(templateCopies);
+
             // Order of the list passed here is the order in the archive: the INFO file first, then
             // the png, then the survey files.
             var m2o = new OneFile(diagnostics).Many2One(tempfilename, subfiles, deleteoriginals);
@@ -77,6 +83,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 if (REAdiag2) diagnostics.tpdiagwriteClocked("Combine End BAD");
                 return false;
             }
+            m2o.ToDeleteList.RemoveAll(templateCopies.Contains);
 
             string recname = null;
             if (ResetRecording)

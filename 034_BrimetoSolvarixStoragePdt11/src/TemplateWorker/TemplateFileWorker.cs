@@ -89,7 +89,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             }
 
             // A missing lookup counts as Partly, while a lookup whose Name file is absent counts
-            // as Failed, so a found but broken template is reported as worse than none at all.
+            // as NotFound, as does each part below whose file is absent.
             if (_templateFileLookupModel == null)
             {
                 result.TemplateDefinition = FileReadStatusType.Partly;
@@ -100,7 +100,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             }
             else
             {
-                result.TemplateDefinition = FileReadStatusType.Error;
+                result.TemplateDefinition = FileReadStatusType.NotFound;
             }
 
             // Without a lookup nothing else can be located, so the remaining statuses keep
@@ -224,7 +224,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Symbol) || !File.Exists(_templateFileLookupModel.Symbol))
             {
-                return FileReadStatusType.Error;
+                return FileReadStatusType.NotFound;
             }
 
             try
@@ -258,7 +258,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Gis) || !File.Exists(_templateFileLookupModel.Gis))
             {
-                return FileReadStatusType.Error;
+                return FileReadStatusType.NotFound;
             }
 
             try
@@ -317,7 +317,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Xtt) || !File.Exists(_templateFileLookupModel.Xtt))
             {
-                return FileReadStatusType.Error;
+                return FileReadStatusType.NotFound;
             }
 
             // The tree reader works on the existing GIS definition list and does not add a list of
@@ -342,7 +342,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.GisDisplay) || !File.Exists(_templateFileLookupModel.GisDisplay))
             {
-                return FileReadStatusType.Error;
+                return FileReadStatusType.NotFound;
             }
             try
             {
@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Rules) || !File.Exists(_templateFileLookupModel.Rules))
             {
-                return FileReadStatusType.Error;
+                return FileReadStatusType.NotFound;
             }
             try
             {
@@ -398,7 +398,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.GisSearch) || !File.Exists(_templateFileLookupModel.GisSearch))
             {
-                return FileReadStatusType.Error;
+                return FileReadStatusType.NotFound;
             }
             try
             {
@@ -425,7 +425,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (templateFileLookupModel == null || string.IsNullOrEmpty(_templateFileLookupModel.Feature) || !File.Exists(_templateFileLookupModel.Feature))
             {
-                return FileReadStatusType.Error;
+                return FileReadStatusType.NotFound;
             }
             try
             {

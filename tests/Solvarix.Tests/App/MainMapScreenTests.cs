@@ -9,7 +9,7 @@ namespace Solvarix.Tests.App
     /// <summary>
     /// Project loading and the main map through the host: a project made from the list's add button is opened
     /// with a tap on its row; the loading screen loads it and the map screen shows the map and its button bar.
-    /// BACK on the map saves and leaves the project (B4).
+    /// BACK on the map saves and leaves the project (B4); opened again, it loads as saved.
     /// </summary>
     public class MainMapScreenTests
     {
@@ -46,22 +46,33 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
-        public void BackOnTheMap_SaveAndLeave_StoresTheProjectWithItsThumbnail()
+        public void BackOnTheMap_SaveAndLeave_StoresTheProjectWithItsThumbnailAndTemplate_WhichOpensAgainAsSaved()
         {
             string dir = null;
-            var output = HostRun.Run(OpenProject + "back\nwait 1000\nbutton positive\nwait 5000\n",
-                prepare: d => { dir = d; TemplateAndNoCloud(d); });
+            var output = HostRun.Run(OpenProject + "back\nwait 1000\nbutton positive\nwait 5000\nitem recycler_view_todo_selection 0\nwait 8000\n",
+                prepare: d => { dir = d; TemplateAndNoCloud(d); }, withLog: true);
 
             // The exit prompt names the project; saving goes back to the project list.
-            Assert.Contains("[dialog] \"Exit\"\n    Site1", HostRun.LastScreen(output, "MainActivity"));
-            Assert.Contains("TextView #ToDoFileNameText \"Site1\"", HostRun.LastScreen(output, "ProjectSelectionActivity"));
+            var left = output.Substring(0, output.IndexOf("> item recycler_view_todo_selection 0"));
+            Assert.Contains("[dialog] \"Exit\"\n    Site1", HostRun.LastScreen(left, "MainActivity"));
+            Assert.Contains("TextView #ToDoFileNameText \"Site1\"", HostRun.LastScreen(left, "ProjectSelectionActivity"));
 
-            // The .pdt written on leaving holds the project data and the map's thumbnail.
+            // The .pdt written on leaving holds the project data, the map's thumbnail and the project's copy of its
+            // template, as creation packed it.
             var files = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix");
             var unpacked = Directory.CreateDirectory(Path.Combine(dir, "unpacked")).FullName;
-            var packed = new OneFile(new RecordingDiagnostics()).One2Many(Path.Combine(files, "Site1.pdt"), SolvarixConversion.SurveyFileExtensionList(true), unpacked);
-            Assert.Contains("Site1.png", packed.Select(Path.GetFileName));
-            Assert.Contains("Site1.pdn", packed.Select(Path.GetFileName));
+            var packed = new OneFile(new RecordingDiagnostics()).One2Many(Path.Combine(files, "Site1.pdt"), SolvarixConversion.SurveyFileExtensionList(true), unpacked).Select(Path.GetFileName).ToList();
+            Assert.Contains("Site1.png", packed);
+            Assert.Contains("Site1.pdn", packed);
+            Assert.Contains("Site1.tem", packed);
+            Assert.Contains("Site1.cod", packed);
+
+            // Opened again, it loads as saved: no repair of its (fresh) recording, no warning, no backup.
+            var again = output.Substring(output.IndexOf("> item recycler_view_todo_selection 0"));
+            Assert.Contains("=== MainActivity", again);
+            Assert.DoesNotContain("Repair project", again);
+            Assert.DoesNotContain("ProjectLoadedWithWarning", output);
+            Assert.False(Directory.Exists(Path.Combine(files, "Backup")) && Directory.EnumerateFiles(Path.Combine(files, "Backup")).Any());
         }
     }
 }
