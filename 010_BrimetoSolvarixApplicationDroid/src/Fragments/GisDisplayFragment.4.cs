@@ -190,10 +190,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
                 
 
-            // Otherwise the argument is treated as a graphic index into the store (a graphic recorded
-            // since the project was loaded too), and the last node index of that graphic is returned.
-            // Last() throws if the graphic has no nodes.
-            return _solvarix.Store.GFX_GetData(nodeId).nodes.Last();
+            // Otherwise the argument is treated as an index into GraphicModelList, and the last
+            // node index of that model is returned. Last() throws if the model has no nodes.
+            return _solvarix.Store.GraphicModelList[nodeId].NodeIndices.Last();
         }
 
         private bool HasExtendedType(string type)

@@ -289,13 +289,23 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         /// <summary>
         /// Adds the graphic to the store's graphic list (recorded for undo by the wrapper) and
-        /// returns its index, or -1 when it was not added.
+        /// returns its index, or -1 when it was not added. The project's graphic models, which the
+        /// map and the GIS form read by graphic index, take its model under the same index.
         /// </summary>
         private int REA_storenewgraphic(graphics gr)
         {
             int count = WRAP.GFX_ListCount;
             WRAP.GFX_AddData(gr, this);
-            return WRAP.GFX_ListCount > count ? WRAP.GFX_ListCount - 1 : -1;
+            if (WRAP.GFX_ListCount <= count)
+                return -1;
+            if (GraphicModelList != null && GraphicModelList.Count >= count)
+            {
+                if (GraphicModelList.Count > count)
+                    GraphicModelList[count] = Parser.Parse(gr);
+                else
+                    GraphicModelList.Add(Parser.Parse(gr));
+            }
+            return count;
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Brimeto.Solvarix.Storage.Core.Model.Graphic;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Xunit;
 
@@ -122,13 +123,16 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
-        public void NewProject_OnAFreshDevice_IsMadeFromTheShippedTemplate_AndTakesALatLonPoint()
+        public void NewProject_OnAFreshDevice_IsMadeFromTheShippedTemplate_AndTakesACodedAndALatLonPoint()
         {
             string dir = null;
             var output = HostRun.Run(OpenList +
                 "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 8000\n" +
+                // The template's point code picked on the strip, a free point tapped (collect, Free).
+                "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\n" +
+                "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 440 960\nwait 2500\n" +
                 // F1 from the collect bar: Enter data, latitude and longitude in decimal degrees, then the height.
-                "click MainButton_1\nwait 1000\nclick MainButton_7\nwait 1500\nclick MainButton_1\nwait 1500\n" +
+                "click MainButton_7\nwait 1500\nclick MainButton_1\nwait 1500\n" +
                 "type editLatLonTextValue 52.4\nclick butLatLon_ok\nwait 1500\ntype editLatLonTextValue 9.5\nclick butLatLon_ok\nwait 1500\n" +
                 "type editTextValue 60\nclick but_ok\nwait 2000\n" + EditScreenTests.Leave,
                 prepare: d =>
@@ -146,9 +150,12 @@ namespace Solvarix.Tests.App
             Assert.Contains("MapView (surface", HostRun.LastScreen(output, "MainActivity"));
             Assert.Contains("[dialog] \"Latitude\"", output);
             // 52.4 N 9.5 E lies some 34 km east of UTM zone 32's 9 E meridian (false easting 500 km).
-            var node = HostRun.SavedProject(dir, "Site1").NodeList.OfType<FreeNodeModel>().Single();
+            // Both points take the code's point graphic (the map draws a graphic added in the session by its index).
+            var saved = HostRun.SavedProject(dir, "Site1");
+            var node = saved.NodeList.OfType<FreeNodeModel>().Last();
             Assert.InRange(node.Coordinate.X, 533000.0, 535000.0);
             Assert.InRange(node.Coordinate.Y, 5805000.0, 5808000.0);
+            Assert.Equal(new[] { 0, 1 }, saved.GraphicModelList.OfType<PointGraphicModel>().SelectMany(g => g.NodeIndices));
         }
     }
 }
