@@ -462,10 +462,10 @@ namespace AndroidHost
 				Console.WriteLine ("  [toast] " + (toasts [toastsPrinted].Text ?? Texts (toasts [toastsPrinted].View)));
 		}
 
-		// The n-th row (its item view) of a recycler view.
+		// The n-th row (its item view) of a recycler view; a row not built yet (the list still filling) is waited for.
 		static View RecyclerRow (string name, int n) =>
 			((FindView (name) as AndroidX.RecyclerView.Widget.RecyclerView ?? throw new InvalidOperationException (name + " is no recycler view"))
-				.FindViewHolderForAdapterPosition (n) ?? throw new InvalidOperationException (name + " has no row " + n)).ItemView;
+				.FindViewHolderForAdapterPosition (n) ?? throw new NotShownException (name + " has no row " + n)).ItemView;
 
 		// The texts of a toast's own view (a toast made from a layout has no text of its own).
 		static string Texts (View v) => v is TextView t ? t.Text

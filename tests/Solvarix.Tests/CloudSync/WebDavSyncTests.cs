@@ -233,6 +233,13 @@ namespace Solvarix.Tests.CloudSync
             var site = Assert.Single(await host.Manager.GetSolvarixProjectCache());
             Assert.NotNull(site.SolvarixProjectLocalModel);
             Assert.Null(site.SolvarixProjectCloudModel);
+
+            // The repository's background logins (one started at each access without a login) run out their tries
+            // here, not into the next test's services and servers.
+            var log = ((MapsDiagnostics)DependencyManager.Get<IDiagnostics>()).Messages;
+            int Logins(string state) => log.ToArray().Count(m => m != null && m.Contains(state + " WebDavRepository"));
+            for (var (quiet, until) = (0, DateTime.UtcNow.AddMinutes(1)); quiet < 3 && DateTime.UtcNow < until; await Task.Delay(500))
+                quiet = Logins("Started") == Logins("Finished") ? quiet + 1 : 0;
         }
     }
 }
