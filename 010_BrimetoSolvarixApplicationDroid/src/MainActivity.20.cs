@@ -127,7 +127,8 @@ namespace Brimeto.Solvarix.Application.Droid
             for (int i = MainScrollPos; i < _currentMain.Count && MainButtons.Count < maxButtons; i++)
             {
                 var content = _currentMainList[_currentMain[i]];
-                var button = new SolvarixButton(this);
+                // The calibration's GNSS button is the calibration button: its badge counts the observations.
+                var button = content.Function == M_buttonbarfunc.GNSS && CollectSubMode == MainButtonCollectSubMode.Calibrate ? new SolvarixCalibrationButton(this) : new SolvarixButton(this);
                 button.ButtonFunction = content.Function;
                 button.Latched = content.Latched;
                 var caption = string.IsNullOrEmpty(content.Text) ? _mainActivityHelper.GetTextFromMButtonType(content.Function) : content.Text;
@@ -361,6 +362,8 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
+                // The workflow's sub-mode (its end sends DeleteCurrent).
+                CollectSubMode = e.submode;
                 // A workflow's end (MBmodal_Parent.CloseModal) sends no buttons, only the mode it
                 // was entered from: that mode's bar comes back.
                 if (e.buts.Count == 0)
@@ -376,6 +379,10 @@ namespace Brimeto.Solvarix.Application.Droid
                         content.Text = e.butText[i];
                     MainModal.Add(content);
                 }
+                // The calibration's commands are its left buttons; the GNSS button stays beside them: a point it
+                // stores (logGPSpoint) is the calibration's observation of the reference point (NODE_STORED).
+                if (e.submode == MainButtonCollectSubMode.Calibrate)
+                    MainModal.Add(new MainButtonContent(M_buttonbarfunc.GNSS, false));
 
                 Model.Instance.ApplicationManager.mainButtonMode = e.settomode;
                 SetMainModalMode();
@@ -592,6 +599,9 @@ namespace Brimeto.Solvarix.Application.Droid
                         // The GIS table chosen for a graphic (ChooseGISforAdd's radio box).
                         if (e.data is RadioBoxResult gisTable)
                             AddGIStoExistingGraphic(gisTable.selstring, gisTable.gfxindex);
+                        break;
+                    case GeneralSignalPlus.ObservationCount:
+                        (GnssButton as SolvarixCalibrationButton)?.SetBadgeCount((int)e.data);
                         break;
                     case GeneralSignalPlus.id_fOCUSMODE_GRAPHIC:
                         // A workflow's line search: the map's taps look for lines until it asks otherwise.
