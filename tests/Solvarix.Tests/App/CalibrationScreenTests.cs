@@ -22,8 +22,7 @@ namespace Solvarix.Tests.App
             // The phone's GNSS connected (see GnssScreenTests), a free node 100 px east of the tree (Free off
             // again), the GNSS started on a fix at the tree (the map follows it), then the calibration.
             string dir = null;
-            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
-                "item recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
+            var output = HostRun.Run(GnssJobsScreenTests.Connect +
                 "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 640 960\nwait 1500\nclick MainButton_2\nwait 1000\n" +
                 "click MainButton_0\nwait 2000\nlocation 52.416535 9.455567 300 2\nwait 2000\n" +
                 "longclick MainButton_0\nwait 1500\nclick btn_SolvarixPickerChoice4\nwait 2000\n" +

@@ -15,7 +15,7 @@ namespace Solvarix.Tests.App
     public class GnssJobsScreenTests
     {
         /// <summary>The tolerances page stored (the settings' serialiser gets its engine), then Connect -> OK.</summary>
-        const string Connect = NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
+        internal const string Connect = NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
             "item recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n";
 
         /// <summary>The stakeout started from the bar and the tree picked on the map as its target.</summary>

@@ -19,8 +19,7 @@ namespace Solvarix.Tests.App
             // Storing the tolerances page hands the settings' serialiser its engine as the splash would (see
             // DeviceSettingsScreenTests).
             string dir = null;
-            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
-                "item recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
+            var output = HostRun.Run(GnssJobsScreenTests.Connect +
                 "click MainButton_1\nwait 1000\nclick MainButton_0\nwait 2000\nlocation 48.0 9.0 300 2\nwait 2000\n" +
                 "longclick MainButton_0\nwait 1500\nclick btn_SolvarixPickerChoice0\nwait 1500\nlocation 48.0 9.0 300 2\nwait 1500\nback\nwait 1000\nclick MainButton_0\nwait 2000\n" +
                 "item recyclerview_navigationdrawer 13\nwait 1000\nlocation 48.001 9.0 300 2\nwait 1000\nclick MainButton_0\nwait 2000\n" +

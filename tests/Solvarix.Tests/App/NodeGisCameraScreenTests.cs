@@ -103,8 +103,7 @@ namespace Solvarix.Tests.App
             // A code of a GNSS-photo table: the GNSS measure (the phone's GPS, see GnssScreenTests) opens the camera, and
             // the picture handed back stores the point of the fix with its photo.
             string dir = null;
-            HostRun.Run(OpenProject + "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\n" +
-                "item recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n" + PickTree +
+            HostRun.Run(GnssJobsScreenTests.Connect + PickTree +
                 "click MainButton_1\nwait 1000\nclick MainButton_0\nwait 2000\nlocation 48.0 9.0 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
                 "key Camera\nwait 1500\nkey Camera\nwait 3000\n" + EditScreenTests.Leave,
                 prepare: d => { dir = d; Device(d, "photo", tables: PointTree("gnss_photo")); });
