@@ -381,8 +381,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
               {
                 pntrec.point_number_string = value;
               }
-              // If the number is already taken, the record stays unchanged but the same OK result
-              // is still returned.
+              // If the number is already taken, the record stays unchanged and Fail is returned, on
+              // which the caller warns "In use" and keeps its page open.
               if (work.Store.Pointsystem.NumberAvailable(pntrec.point_number_string, work.Store.Pointsystem.is_alphanumeric))
               {	//Accept it
                 // The record is replaced before the ranges are updated: the old displayed number
@@ -393,8 +393,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 work.Store.AlterPointIndexOfNode(nodeIdx, n.pnr_index);
                 work.RedrawNode(nodeIdx);
               }
+              else
+                ret = EditdataValues.Fail;
               work.Store.Pointsystem.Currentnumber = save_currentnumber;
-              return EditdataValues.OK;
+              return ret;
             }
             this.work.Store.Pointsystem.Currentnumber = save_currentnumber;
             return ret;

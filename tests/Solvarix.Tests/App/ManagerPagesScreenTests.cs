@@ -17,20 +17,27 @@ namespace Solvarix.Tests.App
         public void PointManager_EditOfTheSelectedPoint_StoresItsNewNumber()
         {
             string dir = null;
-            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject +
+            // A second point (2) tapped on the map; the tree's edit stores 77, then the second point's edit given 77 is refused.
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + EditScreenTests.Collect + EditScreenTests.SecondPoint +
                 "item recyclerview_navigationdrawer 7\nwait 2000\nitem CollectionView 0\nclick Gl edit\nwait 1500\n" +
-                "type dialog_ValueField 77\nclick ivSave\nwait 1500\n" + SaveAndLeave,
+                "type dialog_ValueField 77\nclick ivSave\nwait 1500\nitem CollectionView 1\nclick Gl edit\nwait 1500\n" +
+                "type dialog_ValueField 77\nclick ivSave\nwait 1500\nclick ivCancel\nwait 1500\n" + SaveAndLeave,
                 prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
 
             // The list shows the tree point; back from its edit, with the new number.
             var list = HostRun.LastScreen(output.Substring(0, output.IndexOf("> item CollectionView")), "XamarinFormsContainerActivity");
-            Assert.Contains("CollectionView 1 rows\n    0: 1 | ", list);
-            var edited = HostRun.LastScreen(output.Substring(0, output.IndexOf("> back")), "XamarinFormsContainerActivity");
-            Assert.Contains("CollectionView 1 rows\n    0: 77 | ", edited);
+            Assert.Contains("CollectionView 2 rows\n    0: 1 | ", list);
+            var edited = HostRun.LastScreen(output.Substring(0, output.IndexOf("> item CollectionView 1")), "XamarinFormsContainerActivity");
+            Assert.Contains("CollectionView 2 rows\n    0: 77 | ", edited);
+            // The number the tree now holds is refused: "In use", and the edit page stays until its cancel.
+            var refused = output.Substring(output.LastIndexOf("> click ivSave"), output.IndexOf("> click ivCancel") - output.LastIndexOf("> click ivSave"));
+            Assert.Contains("[toast] In use", refused);
+            Assert.DoesNotContain("=== XamarinFormsContainerActivity", refused);
 
             var saved = HostRun.SavedProject(dir, "Trees");
-            var node = Assert.Single(saved.NodeList.OfType<FreeNodeModel>());
-            Assert.Equal("77", saved.PointData.PointDataFormat.PointDataRecordModelList.Single(r => r.NodeIndex == node.Index).IdString);
+            var numbers = saved.NodeList.OfType<FreeNodeModel>().OrderBy(n => n.Index)
+                .Select(n => saved.PointData.PointDataFormat.PointDataRecordModelList.Single(r => r.NodeIndex == n.Index).IdString);
+            Assert.Equal(new[] { "77", "2" }, numbers);
         }
 
         [Fact]
