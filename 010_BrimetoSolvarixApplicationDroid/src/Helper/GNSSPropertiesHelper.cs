@@ -54,6 +54,13 @@ namespace Brimeto.Solvarix.Application.Droid.Helper
 			if (!solvarix.IsInVeKosNrw() || solvarix.IsInVeKosNrwAdminMode())
 			{
 				FragmentTransaction val = fragmentManager.BeginTransaction();
+				// A running collection is stopped first, as the GNSS picker does; the stop leaves the
+				// collection idle (gpscoll_count -1), as a GNSS press needs it to start the chosen mode.
+				if (DependencyManager.Get<IGNSSDriverModel>().MeasureModeSettings.gpscoll_count >= 0)
+				{
+					solvarix.StopGNSSContinuous();
+					solvarix.GNSSUnit?.StopAveraging("Switch measurement mode");
+				}
 				// The measurement-mode chooser picks the collection mode; its index 0 to 3 becomes
 				// the driver's collection mode, as the GNSS picker sets it.
 				new GNSSMeasurementMode(context.GetString(Resource.String.gnss_collect), (result, value) =>

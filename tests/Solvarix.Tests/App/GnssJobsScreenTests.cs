@@ -88,21 +88,24 @@ namespace Solvarix.Tests.App
         /// <summary>
         /// The introduction tour's Skip opens the project list as the splash does, with the stored settings loaded
         /// (the collection modes' epochs and intervals); the GNSS is connected and started with a first fix, and the
-        /// GNSS picker (the GNSS button's long press) chooses the collection mode (its third button).
+        /// GNSS picker (the GNSS button's long press) chooses the collection mode (its third button), or, not from the
+        /// picker, the receiver's settings list (the drawer's Connectsettings, its second row) opens the same chooser.
         /// </summary>
-        static string Collect(int mode) => HostRun.Splash + "start EntryScreenActivity\nwait 2000\nclick skipButton\nwait 3000\n" +
+        static string Collect(int mode, bool picker = true) => HostRun.Splash + "start EntryScreenActivity\nwait 2000\nclick skipButton\nwait 3000\n" +
             "click ToDoFileNameText\nwait 6000\nitem recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
             "click MainButton_1\nwait 1000\nclick MainButton_0\nwait 2000\nlocation 48.0 9.0 300 2\nwait 2000\n" +
-            $"longclick MainButton_0\nwait 1500\nclick btn_SolvarixPickerChoice2\nwait 1500\nclick GNSSMeasureModeButton_{mode}\nwait 1500\nback\nwait 1000\n";
+            (picker ? "longclick MainButton_0\nwait 1500\nclick btn_SolvarixPickerChoice2\n" : "item recyclerview_navigationdrawer 14\nwait 1000\nitem SolvarixListView 1\n") +
+            $"wait 1500\nclick GNSSMeasureModeButton_{mode}\nwait 1500\n" + (picker ? "back\nwait 1000\n" : "");
 
         const string SaveAndLeave = "back\nwait 1000\nbutton positive\nwait 5000\n";
 
         [Fact]
         public void AveragedPoint_IsStoredAtTheMeanOfItsEpochs()
         {
-            // Averaging (mode 1) takes the stored five epochs and stores the point when the last comes.
+            // Averaging (mode 1), chosen in the receiver's settings list, takes the stored five epochs and stores the
+            // point when the last comes.
             string dir = null;
-            var output = HostRun.Run(Collect(1) + "click MainButton_0\nwait 2000\n" +
+            var output = HostRun.Run(Collect(1, picker: false) + "click MainButton_0\nwait 2000\n" +
                 string.Concat(new[] { "48.0001", "48.0003", "48.0002", "48.0004", "48.0" }.Select(lat => $"location {lat} 9.0 300 2\nwait 1000\n")) +
                 "wait 2000\n" + SaveAndLeave,
                 prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
