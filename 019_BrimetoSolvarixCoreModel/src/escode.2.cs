@@ -48,7 +48,7 @@ namespace Brimeto.Solvarix.Core.Model {
             switch (ThePointsList[0].Graphic)
             {
               case EscodeType.PolyLine:
-              case EscodeType.POINTE_morphpoly:
+              case EscodeType.Curve:
               case EscodeType.POINTE_arc_3p:
               case EscodeType.Circle1:
               case EscodeType.Circle2:
@@ -263,12 +263,12 @@ namespace Brimeto.Solvarix.Core.Model {
                 break;
                 #endregion
               }
-            case EscodeType.POINTE_morphpoly:
+            case EscodeType.Curve:
               {
                 #region POINTE_morphpoly
                 int last = count;
                 // Same run search as the polyline case, but without the craft side exclusion.
-                for (; last < PointsPlaced; last++) if (ThePointsList[last].Graphic != EscodeType.POINTE_morphpoly) break;
+                for (; last < PointsPlaced; last++) if (ThePointsList[last].Graphic != EscodeType.Curve) break;
                 if (last >= PointsPlaced) last = PointsPlaced - 1;
                 List<int> nl = new List<int>();
                 int start = 0;
@@ -288,7 +288,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 {
                   graphics trygr = store.GFX_GetData(extend_gfx);
                   graphicspolyobject gpo = null;
-                  if (trygr != null && trygr.id == GraphicType.GFX_POLYOBJECT_GFX18)
+                  if (trygr != null && trygr.id == GraphicType.GFX_POLYOBJECT)
                   {
                     gpo = (graphicspolyobject)trygr;
                     extendedpolyobject = true;
@@ -317,7 +317,7 @@ namespace Brimeto.Solvarix.Core.Model {
                     }
                     if (CloseOnEnd) nl2.Add(nl2[0]);
                     graphicspolyobject gpoold = gpo;
-                    IGraphicWrapper gpowrapper = graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18);
+                    IGraphicWrapper gpowrapper = graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT);
                     gpo = new graphicspolyobject(gpowrapper, layindex, lstyleindex, astyleindex);
                     // The replacement keeps the old spec and blend but takes the current layer and
                     // styles. The old blend is used for every node, including the added ones.
@@ -371,7 +371,7 @@ namespace Brimeto.Solvarix.Core.Model {
                   blend.elementsize = Model.Instance.StoreManager.arcelementsize;
                   blend.radius = Model.Instance.StoreManager.blendarcradius;
                   blend.style = PolyelementStyle.POLYSTYLE_CIRCLE;
-                  IGraphicWrapper gpowrapper = graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT_GFX18);
+                  IGraphicWrapper gpowrapper = graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT);
                   graphicspolyobject gpo = new graphicspolyobject(gpowrapper, layindex, lstyleindex, astyleindex);
                   gpo.updatepars(spec, blend, null);
                   gpo.LayerIndex = layindex;

@@ -262,7 +262,7 @@ namespace Brimeto.Solvarix.ModelTransistion
                 GraphicType.GraphPermStn => Parse((graphicspermstn)graphics),
                 GraphicType.GraphPoint => Parse((graphicspoint)graphics),
                 GraphicType.dim => Parse((graphicspolyline)graphics),
-                GraphicType.GraphFlowLine => Parse((graphicspolyobject)graphics),
+                GraphicType.GFX_POLYOBJECT => Parse((graphicspolyobject)graphics),
                 GraphicType.GraphLine => (Parse((graphicsline)graphics)),
                 GraphicType.GraphSymbol => Parse((graphicssymbol)graphics),
                 GraphicType.GraphText => Parse((graphicstext)graphics),

@@ -107,7 +107,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 case GraphicType.GraphLine:
                 case GraphicType.GraphPolyPolyline:
-                case GraphicType.GraphFlowLine:
+                case GraphicType.GFX_POLYOBJECT:
                 case GraphicType.GraphArc:
                     return true;
                 default:

@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.Storage.Core.Model.Graphic
 
         public FlowLineGraphicModel()
         {
-            Id = GraphicType.GraphFlowLine;
+            Id = GraphicType.GFX_POLYOBJECT;
         }
 
         #endregion

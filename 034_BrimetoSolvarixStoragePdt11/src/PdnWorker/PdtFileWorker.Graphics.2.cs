@@ -38,7 +38,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
                     case GraphicType.GraphPoint:
                         graphicModel = this.ReadPointGraphicModel(readStream);
                         break;
-                    case GraphicType.GraphFlowLine:
+                    case GraphicType.GFX_POLYOBJECT:
                         graphicModel = this.ReadFlowLineGraphicModel(readStream);
                         break;
                     case GraphicType.GraphLine:

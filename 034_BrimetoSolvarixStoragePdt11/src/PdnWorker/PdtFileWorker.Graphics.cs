@@ -55,7 +55,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
                     case GraphicType.GraphPoint:
                         this.WritePointGraphicModel(writeStream, graphicModel as PointGraphicModel);
                         break;
-                    case GraphicType.GraphFlowLine:
+                    case GraphicType.GFX_POLYOBJECT:
                         this.WriteFlowLineGraphicModel(writeStream, graphicModel as FlowLineGraphicModel);
                         break;
                     case GraphicType.GraphLine:

@@ -73,14 +73,20 @@ namespace Solvarix.Tests.App
                 "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\n" +
                 "click iFeatImbutType\nwait 1000\nclick btn_SolvarixPickerChoice0\nwait 1000\nclick MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\n" +
                 "tap 440 960\nwait 1500\ntap 540 960\nwait 1500\ntap 540 860\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
+                "longclick iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 1\nwait 1000\n" +
+                "tap 440 760\nwait 1500\ntap 540 760\nwait 1500\ntap 640 700\nwait 1500\ntap 740 760\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
                 "back\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); Codes(ConfigFiles(d), new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge",
-                    EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine }); });
+                    EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine }, new FeatureModel { Name = "KERB", LayerName = "Vegetation", StyleName = "Hedge",
+                    EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.Curve }); });
 
             Assert.Contains("[dialog] \"Graphicstoimport\"", output);
-            // The line through the three tapped nodes.
+            // The line through the three tapped nodes, then the template's curve code (CURVE): its four taps and End
+            // draw the curve through them.
             var saved = HostRun.SavedProject(dir, "Site1");
-            Assert.Equal(new[] { 0, 1, 2 }, Assert.IsType<PolyMixGraphicModel>(Assert.Single(saved.GraphicModelList)).NodeIndices);
+            Assert.Equal(2, saved.GraphicModelList.Count);
+            Assert.Equal(new[] { 0, 1, 2 }, Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[0]).NodeIndices);
+            Assert.Equal(new[] { 3, 4, 5, 6 }, Assert.IsType<FlowLineGraphicModel>(saved.GraphicModelList[1]).NodeIndices);
         }
 
         /// <summary>

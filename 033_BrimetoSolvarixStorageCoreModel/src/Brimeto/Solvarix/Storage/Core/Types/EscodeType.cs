@@ -76,7 +76,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         Polygon2 = 77,
         Curve1 = 78,
         INSERTION = 83,
-        POINTE_morphpoly = 85,
         POINTE_arc_3p = 86,
         POINTE_craft_side = 90,
         POINTE_craft_line = 93,

@@ -13,7 +13,6 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         GraphCircle3 = 3,
         GraphPermStn = 4,
         GraphPoint = 5,
-        GraphFlowLine = 6,
         GraphLine = 7,
         GraphPolyPolyline = 8,
         GraphSymbol = 9,
