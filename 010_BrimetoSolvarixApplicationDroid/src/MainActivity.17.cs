@@ -288,6 +288,8 @@ namespace Brimeto.Solvarix.Application.Droid
             // The map's action bar shows the iFeature strip.
             SetupiFeatureStrip(_menuItemiFeature?.ActionView);
             _mainActivityHelper.ShowOnlyIFeature();
+            // The new point-number field shows the next number, which the next point takes.
+            UpdateInitialPNDisplay();
 
             return base.OnCreateOptionsMenu(menu);
         }

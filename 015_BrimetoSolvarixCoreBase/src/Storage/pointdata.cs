@@ -114,7 +114,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         /// <summary>
         /// Stores the pending record for the node under Currentnumber (the next free number when
-        /// that one is taken) and moves Currentnumber on to the next free number.
+        /// that one is taken) and moves Currentnumber on to the next free number, which the
+        /// point-number fields are sent.
         /// </summary>
         public int AddPendingRecord(int nodeindex)
         {
@@ -128,6 +129,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 AddToRange(number, is_alphanumeric);
                 Currentnumber = getnextfreenumber(true);
+                iface?.SendPointNumberUpdate(Currentnumber, string.Empty);
             }
             return index;
         }

@@ -25,16 +25,21 @@ namespace Solvarix.Tests.App
         {
             string dir = null;
             var output = HostRun.Run(MainMapScreenTests.OpenProject +
-                "click iFeatButPnr\nwait 500\ntype etInputPointNamePoint 205\nbutton positive\nwait 500\n" +
+                "click iFeatButPnr\nwait 500\ntype etInputPointNamePoint 730\nbutton positive\nwait 500\n" +
                 "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 640 960\nwait 1500\ntap 740 960\nwait 1500\n" +
+                "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\ntap 640 860\nwait 1500\ntap 740 860\nwait 1500\n" +
                 "back\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
-            // The strip shows the number entered, and the points tapped next (collect, Free) take it and the one after.
+            // The strip shows the number entered, and the points tapped next (collect, Free) take it and the ones after,
+            // also after a code is picked from the list (which builds the action bar and its point-number field anew);
+            // after each point the strip shows the number of the next.
             var entered = HostRun.LastScreen(output.Substring(0, output.IndexOf("> click MainButton_1")), "MainActivity");
-            Assert.Contains("Button #pnr_textview \"205\"", entered);
+            Assert.Contains("Button #pnr_textview \"730\"", entered);
+            Assert.Contains("Button #pnr_textview \"732\"", HostRun.LastScreen(output.Substring(0, output.IndexOf("> click iFeatButMain")), "MainActivity"));
+            Assert.Contains("Button #pnr_textview \"734\"", HostRun.LastScreen(output.Substring(0, output.IndexOf("> button positive", output.IndexOf("> back"))), "MainActivity"));
             var saved = HostRun.SavedProject(dir, "Site1");
-            Assert.Equal(new[] { "205", "206" }, saved.PointData.PointDataFormat.PointDataRecordModelList.OrderBy(r => r.NodeIndex).Select(r => r.IdString));
+            Assert.Equal(new[] { "730", "731", "732", "733" }, saved.PointData.PointDataFormat.PointDataRecordModelList.OrderBy(r => r.NodeIndex).Select(r => r.IdString));
         }
 
         [Fact]
