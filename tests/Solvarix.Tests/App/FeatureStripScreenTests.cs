@@ -16,7 +16,7 @@ namespace Solvarix.Tests.App
     /// The iFeature strip in the main map's action bar: its point-number button sets the next point number (E5), which
     /// the points tapped next take;
     /// its main button opens the feature list, and the code picked there gets its button on the strip and codes the points entered (E4);
-    /// a line code's taps end in its line.
+    /// a line code's taps end in its line, a curve code's in its curve.
     /// </summary>
     public class FeatureStripScreenTests
     {
