@@ -16,7 +16,7 @@ namespace Solvarix.Tests.App
     /// The iFeature strip in the main map's action bar: its point-number button sets the next point number (E5), which
     /// the points tapped next take;
     /// its main button opens the feature list, and the code picked there gets its button on the strip and codes the points entered (E4);
-    /// a line code's taps end in its line.
+    /// a line code's taps end in its line, a curve code's in its curve.
     /// </summary>
     public class FeatureStripScreenTests
     {
@@ -25,16 +25,21 @@ namespace Solvarix.Tests.App
         {
             string dir = null;
             var output = HostRun.Run(MainMapScreenTests.OpenProject +
-                "click iFeatButPnr\nwait 500\ntype etInputPointNamePoint 205\nbutton positive\nwait 500\n" +
+                "click iFeatButPnr\nwait 500\ntype etInputPointNamePoint 730\nbutton positive\nwait 500\n" +
                 "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 640 960\nwait 1500\ntap 740 960\nwait 1500\n" +
+                "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\ntap 640 860\nwait 1500\ntap 740 860\nwait 1500\n" +
                 "back\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
 
-            // The strip shows the number entered, and the points tapped next (collect, Free) take it and the one after.
+            // The strip shows the number entered, and the points tapped next (collect, Free) take it and the ones after,
+            // also after a code is picked from the list (which builds the action bar and its point-number field anew);
+            // after each point the strip shows the number of the next.
             var entered = HostRun.LastScreen(output.Substring(0, output.IndexOf("> click MainButton_1")), "MainActivity");
-            Assert.Contains("Button #pnr_textview \"205\"", entered);
+            Assert.Contains("Button #pnr_textview \"730\"", entered);
+            Assert.Contains("Button #pnr_textview \"732\"", HostRun.LastScreen(output.Substring(0, output.IndexOf("> click iFeatButMain")), "MainActivity"));
+            Assert.Contains("Button #pnr_textview \"734\"", HostRun.LastScreen(output.Substring(0, output.IndexOf("> button positive", output.IndexOf("> back"))), "MainActivity"));
             var saved = HostRun.SavedProject(dir, "Site1");
-            Assert.Equal(new[] { "205", "206" }, saved.PointData.PointDataFormat.PointDataRecordModelList.OrderBy(r => r.NodeIndex).Select(r => r.IdString));
+            Assert.Equal(new[] { "730", "731", "732", "733" }, saved.PointData.PointDataFormat.PointDataRecordModelList.OrderBy(r => r.NodeIndex).Select(r => r.IdString));
         }
 
         [Fact]
@@ -73,14 +78,20 @@ namespace Solvarix.Tests.App
                 "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\n" +
                 "click iFeatImbutType\nwait 1000\nclick btn_SolvarixPickerChoice0\nwait 1000\nclick MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\n" +
                 "tap 440 960\nwait 1500\ntap 540 960\nwait 1500\ntap 540 860\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
+                "longclick iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 1\nwait 1000\n" +
+                "tap 440 760\nwait 1500\ntap 540 760\nwait 1500\ntap 640 700\nwait 1500\ntap 740 760\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
                 "back\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); Codes(ConfigFiles(d), new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge",
-                    EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine }); });
+                    EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine }, new FeatureModel { Name = "KERB", LayerName = "Vegetation", StyleName = "Hedge",
+                    EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.Curve }); });
 
             Assert.Contains("[dialog] \"Graphicstoimport\"", output);
-            // The line through the three tapped nodes.
+            // The line through the three tapped nodes, then the template's curve code (CURVE): its four taps and End
+            // draw the curve through them.
             var saved = HostRun.SavedProject(dir, "Site1");
-            Assert.Equal(new[] { 0, 1, 2 }, Assert.IsType<PolyMixGraphicModel>(Assert.Single(saved.GraphicModelList)).NodeIndices);
+            Assert.Equal(2, saved.GraphicModelList.Count);
+            Assert.Equal(new[] { 0, 1, 2 }, Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[0]).NodeIndices);
+            Assert.Equal(new[] { 3, 4, 5, 6 }, Assert.IsType<FlowLineGraphicModel>(saved.GraphicModelList[1]).NodeIndices);
         }
 
         /// <summary>
