@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Graphic;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Xunit;
@@ -123,14 +124,24 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
-        public void NewProject_OnAFreshDevice_IsMadeFromTheShippedTemplate_AndTakesACodedAndALatLonPoint()
+        public void NewProject_OnAFreshDevice_IsMadeFromTheShippedTemplate_AndTakesPointsAndTheRecordsOfItsGisTables()
         {
             string dir = null;
             var output = HostRun.Run(OpenList +
                 "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 8000\n" +
-                // The template's point code picked on the strip, a free point tapped (collect, Free).
-                "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\n" +
+                // A point code of the user's own without a GIS table, added to the template's group in the feature library.
+                "item recyclerview_navigationdrawer 22\nwait 2000\nclick EcodeAdd\nwait 1000\ntype ife2editname PEG\nclick ife2butnpage\nwait 1000\nitem 0\nwait 1000\n" +
+                "click ife2butngfx\nwait 1000\nitem 0\nwait 1000\nclick ife2save\nwait 1500\nclick Button_Cancel\nwait 2000\n" +
+                // That code picked on the strip (after the template's POINT, LINE and AREA), a free point tapped (collect, Free).
+                "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 3\nwait 1000\n" +
                 "click MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\ntap 440 960\nwait 2500\n" +
+                // Its map options' Add GIS offers the template's tables, and Asset is chosen.
+                "tap 440 960 700\nitem 0\nwait 1500\nitem 0\nwait 1500\n" +
+                // The GIS manager's Owners: a record added (the form's name), then the asset's form links it (its relation field).
+                "item recyclerview_navigationdrawer 9\nwait 2000\nitem SelectionView 1\nwait 2000\nclick Aa add\nwait 2000\n" +
+                "type dialog_ValueField Smith\nclick ibSave\nwait 1500\nback\nwait 1500\nback\nwait 1000\n" +
+                "tap 440 960 700\nitem 1\nwait 1500\ntype dialog_ValueField Pump\nclick buttonAddLinkRelationship\nwait 2000\n" +
+                "item CollectionView 0\nclick Accept\nwait 1500\nclick ibSave\nwait 1000\n" +
                 // F1 from the collect bar: Enter data, latitude and longitude in decimal degrees, then the height.
                 "click MainButton_7\nwait 1500\nclick MainButton_1\nwait 1500\n" +
                 "type editLatLonTextValue 52.4\nclick butLatLon_ok\nwait 1500\ntype editLatLonTextValue 9.5\nclick butLatLon_ok\nwait 1500\n" +
@@ -156,6 +167,14 @@ namespace Solvarix.Tests.App
             Assert.InRange(node.Coordinate.X, 533000.0, 535000.0);
             Assert.InRange(node.Coordinate.Y, 5805000.0, 5808000.0);
             Assert.Equal(new[] { 0, 1 }, saved.GraphicModelList.OfType<PointGraphicModel>().SelectMany(g => g.NodeIndices));
+            // The template's tables: Asset is a point table, Owner has no geometry, so the manager adds its records.
+            Assert.Contains("[dialog] \"GIS type\"\n    0: Asset (Historic GIS)\n    1: Owner (Types allowed)\n", output);
+            Assert.Contains("SelectionView 2 rows\n    0: Assets | 1\n    1: Owners | 1\n", output);
+            // The tapped point's asset holds the owner's key in its link field.
+            var owner = saved.GisDataModelList.Single(r => r.TableName == "Owner");
+            Assert.Equal("Smith", ((GisRecordValueStringModel)owner.GisRecordValueList.Single(v => v.Name == "Name")).Value);
+            var asset = saved.GisDataModelList.Single(r => r.TableName == "Asset" && r.SolvarixGraphicIdList.Contains(0));
+            Assert.Equal(owner.SolvarixGuid, ((GisRecordValueStringModel)asset.GisRecordValueList.Single(v => v.Name == "Owner")).Value);
         }
     }
 }
