@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Android.Content;
 using Brimeto.Solvarix.Application.GUI.Droid;
 using Brimeto.Solvarix.Application.Droid.Activities;
@@ -53,7 +54,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
         /// <summary>
         /// Runs once the map thumbnail is written: the project is saved and combined into its
-        /// .pdt and the project list is shown. A failed save keeps the screen and offers to exit
+        /// .pdt and the project list is shown and synchronized. A failed save keeps the screen and offers to exit
         /// anyway, naming the backup the store made.
         /// </summary>
         public void LeaveAfterThumbnail()
@@ -102,6 +103,7 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 _navigationManager.ShowProjectSelectionPage();
                 Finish();
+                Task.Run(PerformSyncAsync);
             });
         }
     }

@@ -46,7 +46,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         }
 
         /// <summary>
-        /// Adds the .pdt files of MySolvarixDir that the cache does not know yet and drops the
+        /// Adds the .pdt files of MySolvarixDir that the cache does not know yet, takes the save time
+        /// of those it knows when it is later than their local record's, and drops the
         /// local record of projects whose file is gone (the project itself when it has no cloud
         /// record either).
         /// </summary>
@@ -67,8 +68,16 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var updated = new List<Guid>();
             foreach (var file in files)
             {
-                if (projects.Any(p => !string.IsNullOrEmpty(p.PdtFilePath) && Path.GetFullPath(p.PdtFilePath) == file))
+                var known = projects.FirstOrDefault(p => !string.IsNullOrEmpty(p.PdtFilePath) && Path.GetFullPath(p.PdtFilePath) == file);
+                if (known != null)
                 {
+                    // Each save writes its time into the project's info: a later one is the device's change.
+                    var saved = ProjectInfo(file)?.LastModified;
+                    if (saved > known.SolvarixProjectLocalModel?.LastModifiedOnDevice)
+                    {
+                        known.SolvarixProjectLocalModel.LastModifiedOnDevice = saved;
+                        updated.Add(known.Id);
+                    }
                     continue;
                 }
                 var project = new SolvarixProjectModel

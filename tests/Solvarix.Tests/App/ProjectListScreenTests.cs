@@ -64,13 +64,16 @@ namespace Solvarix.Tests.App
             var made = HostRun.LastScreen(output.Substring(0, output.IndexOf("> type project_list_item_edit_text#0")), "ProjectDetailActivity");
             Assert.Contains("EditText #project_list_item_edit_text \"north\"", made);
             Assert.Contains("EditText #project_list_item_edit_text \"first visit\"", made);
+            // Leaving the map saved the project and synchronized the list: the device's copy is of the save's time,
+            // which the save wrote into the project's info.
+            var info = HostRun.SavedProject(dir, "Site1").ProjectInfoModel;
+            Assert.Contains("TextView #project_list_item_text_view \"" + info.LastModified.LocalDateTime + "\"", made);
             var details = HostRun.LastScreen(output, "ProjectDetailActivity");
             Assert.Contains("EditText #project_list_item_edit_text \"south\"", details);
             Assert.Contains("EditText #project_list_item_edit_text \"second visit\"", details);
             // Saved, the save action is offered no more.
             Assert.DoesNotContain("project_detail_menu_save", details);
             // The edit is in the project's info (_INFO.xml in its .pdt).
-            var info = HostRun.SavedProject(dir, "Site1").ProjectInfoModel;
             Assert.Equal(("second visit", "south"), (info.Description, info.Tags));
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -13,6 +14,9 @@ using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.DependencyInjection;
 using Brimeto.Solvarix.IDiagnostics;
+using Brimeto.Solvarix.Storage.Core.Model.Info;
+using Brimeto.Solvarix.Storage.Pdt11;
+using Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker;
 using Solvarix.Tests.Maps;
 using Xunit;
 
@@ -128,10 +132,19 @@ namespace Solvarix.Tests.CloudSync
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(host.Folders.MySolvarixDir, "office.pdt")));
             Assert.NotNull((await manager.GetSolvarixProjectModel(office.Id)).SolvarixProjectLocalModel);
 
-            // A project changed on the device and saved to the cloud replaces the server's copy.
-            File.WriteAllBytes(path, new byte[] { 4, 5 });
+            // A project saved on the device (the save writes its time into the project's info) is newer than the
+            // server's copy at the next sync, and saved to the cloud it replaces that copy.
+            var diagnostics = DependencyManager.Get<IDiagnostics>();
+            var info = Path.Combine(host.Folders.TempPath, "site_INFO.xml");
+            var saved = DateTimeOffset.UtcNow;
+            new InfoXmlFileWorker(diagnostics, info).WriteProjectInfoModel(new ProjectInfoModel { LastModified = saved });
+            new OneFile(diagnostics).Many2One(path, new List<string> { info }, false);
+            await manager.Sync();
+            site = (await manager.GetSolvarixProjectCache()).Single(p => p.Name == "site");
+            Assert.Equal(saved, site.SolvarixProjectLocalModel.LastModifiedOnDevice);
+            Assert.True(saved > site.SolvarixProjectCloudModel.LastModifiedOnCloud);
             await manager.UpdateSolvarixProjectModel(site, null, false, false);
-            Assert.Equal(new byte[] { 4, 5 }, server.Files[RemotePath("site.pdt")]);
+            Assert.Equal(File.ReadAllBytes(path), server.Files[RemotePath("site.pdt")]);
 
             // Deleting in the cloud removes the file there; the local copy stays.
             await manager.DeleteSolvarixProjectModel(site, DeleteProjectType.DeleteCloud);
