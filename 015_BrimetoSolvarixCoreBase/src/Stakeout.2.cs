@@ -66,18 +66,18 @@ namespace Brimeto.Solvarix.Core.Base
 
         /// <summary>
         /// The node picked on the map after GetNode1: the snap search ends and stakeout starts on
-        /// that node; a cancelled pick or one without a node only ends the search.
+        /// that node; a cancelled pick only ends the search, and a tap without a node leaves it open.
         /// </summary>
         private void OnRequestCoords(object sender, SendCoordsEventArgs e)
         {
-            ClearSnapNavigationhandler(false);
-            _navigateLineNodeIferenced = false;
-            if (e == null || e.usercancel)
+            int nodeindex = e != null && e.ilist != null && e.ilist.Count > 0 ? e.ilist[0] : -1;
+            if (nodeindex < 0 && e != null && !e.usercancel)
             {
                 return;
             }
-            int nodeindex = e.ilist != null && e.ilist.Count > 0 ? e.ilist[0] : -1;
-            if (nodeindex < 0)
+            ClearSnapNavigationhandler(false);
+            _navigateLineNodeIferenced = false;
+            if (e == null || e.usercancel)
             {
                 return;
             }

@@ -15,7 +15,7 @@ namespace Solvarix.Tests.App
         [Fact]
         public void PointStakeout_ShowsTheStakeoutBarAndStakesTheTappedPoint()
         {
-            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "click MainButton_2\nwait 1000\nclick MainButton_1\nwait 1000\ntap 540 960\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\n",
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + "click MainButton_2\nwait 1000\nclick MainButton_1\nwait 1000\ntap 900 300\nwait 1000\ntap 540 960\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\n",
                 prepare: NodeGisCameraScreenTests.Device, withLog: true);
 
             // The stakeout bar: the receiver's button and the five stakeout functions (point first).
@@ -25,9 +25,9 @@ namespace Solvarix.Tests.App
             Assert.DoesNotContain("#MainButton_6", screen);
             // Stake point opens the point stakeout, which asks for the point on the map.
             Assert.Contains("[toast] Tap the point to stake out", output.Substring(output.LastIndexOf("> click MainButton_1")));
-            // A tap on the tree makes it the target: the engine starts staking it and the compass for the
-            // navigation (Stakeout.StartWithIndex), as the app's log tells; nothing more shows before a
-            // receiver's positions.
+            // A tap beside the tree finds no node and leaves the pick open; the next, on the tree, makes it the
+            // target: the engine starts staking it and the compass for the navigation (Stakeout.StartWithIndex),
+            // as the app's log tells; nothing more shows before a receiver's positions.
             var log = output.Substring(output.LastIndexOf("D/Common: [info] MainActivity: MainButton Click: stakepoint"));
             Assert.Contains("GeneralSignal: ILLUMINATE_STAKING_START", log);
             Assert.Contains("ECompass Start", log);
