@@ -123,17 +123,19 @@ namespace Brimeto.Solvarix.Core.Base
                 {
                     if (check.flagtype == Brimeto.Solvarix.Storage.Core.Types.VerifyType.STAKEOUT)
                     {
+                        // The verify collection is kept on the stakeout target (freenode); each
+                        // check names the point staked for it.
                         var stakeNode = _store.GetAnyFreenode(check.nodeindex);
-                        // A check whose target node can no longer be found is dropped without any
+                        // A check whose staked node can no longer be found is dropped without any
                         // message.
                         if (stakeNode != null)
                         {
-                            // Differences are the stored point minus the stakeout target, so a
+                            // Differences are the staked point minus the stakeout target, so a
                             // positive dE means the staked point lies east of the target. Both
                             // coordinates are read as they are stored, with no conversion.
-                            num = freenode.c.E - stakeNode.c.E;
-                            num2 = freenode.c.N - stakeNode.c.N;
-                            num3 = freenode.c.L - stakeNode.c.L;
+                            num = stakeNode.c.E - freenode.c.E;
+                            num2 = stakeNode.c.N - freenode.c.N;
+                            num3 = stakeNode.c.L - freenode.c.L;
                             // Both the east and the north difference must be within
                             // stakeout_Hlimit, each taken on its own, so for a 0.05 limit, dE 0.04
                             // and dN -0.04 still pass even though the plan distance is about

@@ -565,8 +565,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         NS_FIXED,
         NS_FIXEDFREE,
         // Read by the engine (015) under these names, which stood under no name here. calc is the
-        // state the stake-out report lists: a node whose checks are the stake-out's fixed ones.
-        calc = NS_FIXED,
+        // state the stake-out report lists: a node no included or fixed check adjusts, as a target
+        // whose checks are its accepted stakes (passive, not included).
+        calc = none,
         PASS = 7,
         FAIL,
     }

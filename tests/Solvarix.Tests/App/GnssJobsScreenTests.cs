@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Xunit;
@@ -25,16 +26,23 @@ namespace Solvarix.Tests.App
         public void PointStakeout_AcceptAtTheTargetStoresTheStakedPoint()
         {
             string dir = null;
+            // The stake is made 0.12 m east, 0.09 m south and 0.05 m above the tree (the project's system has no geoid);
+            // after it the stakeout is left and its report asked from the stakeout picker.
             var output = HostRun.Run(StakeTree +
-                "location 52.4166 9.4555 300 2\nwait 2000\nlocation 52.416535 9.455567 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
-                "click overflow_Acc\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\nback\nwait 1000\nbutton positive\nwait 5000\n",
+                "location 52.4166 9.4555 300 2\nwait 2000\nlocation 52.4165341841 9.4555687560 0.05 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
+                "click overflow_Acc\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\n" +
+                "longclick MainButton_2\nwait 1000\nclick btn_SolvarixPickerChoice0\nwait 1500\nback\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
 
-            // At the target the measure button asks to accept the stake: no gap to the tree.
+            // Near the target the measure button asks to accept the stake, 0.15 m from the tree.
             var accept = output.Substring(output.LastIndexOf("> click MainButton_0"));
-            Assert.Contains("TextView #tv_h_err \"0.000 m\"", accept);
+            Assert.Contains("TextView #tv_h_err \"0.150 m\"", accept);
             // The accept stores the staked point against the tree.
             Assert.Single(HostRun.SavedProject(dir, "Trees").NodeList.OfType<VerifyGnssNodeModel>());
+            // The report (saved in the project) lists it, one row: the tree with the stake's dE, dN and dh against it.
+            var report = File.ReadAllText(Path.Combine(dir, "unpacked", "Trees.stakeout.html"));
+            Assert.Single(Regex.Matches(report, "text-decoration:none"));
+            Assert.Matches(">0.120</td><td[^>]*>-0.090</td><td[^>]*>0.050</td></tr>", report);
 
             // Opened again after the app started anew (its coordinate system not made yet), the project, saved with its
             // system's settings, opens on the map.

@@ -612,14 +612,15 @@ namespace Solvarix.Tests.Engine
 
             var check = Assert.Single(Checks(target));
             Assert.Equal(100.02, At(check.nodeindex).x, 6);
-            Assert.Equal(VerifyType.STAKEOUT, check.flagtype);
+            Assert.Equal(VerifyType.FIXED_STD, check.flagtype);
         }
 
         [Fact]
         public async Task StakeoutReport_D4_ListsTheStakedPoint()
         {
             int target = await StakeOutDesignPoint(false);
-            _s.logGPSpoint(Fix(100.02, 199.99, 10.01), false);
+            // As the stakeout's accept stores the staked point.
+            _s.RemotelogStakeoutGPSpoint(Fix(100.02, 199.99, 10.01), stakeoutoptype.verify, VerifyAcceptMode.accept);
 
             _s.GenerateStakeoutReport();
 

@@ -10,9 +10,9 @@ namespace Brimeto.Solvarix.Storage.Core.Types
         passive = 0,
         semicontrolled = 1,
         FIXED_STD = 3,
-        // The check a point stake-out records (logGPSpoint writes it as FIXED_STD, the stake-out
-        // report and the set-out counts read it as STAKEOUT).
-        STAKEOUT = FIXED_STD,
+        // The check an accepted point stake-out records (StoreGPS and StoreTotalStation write it as
+        // passive, the stake-out report and the set-out counts read it as STAKEOUT).
+        STAKEOUT = passive,
         Line = 4,
         Missing = 5,
         DifferenceOfCoord = 6,
