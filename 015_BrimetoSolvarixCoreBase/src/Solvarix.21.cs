@@ -189,6 +189,8 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void StartServiceStakeOut(StakeoutEventArgs fe)
         {
+            // The line stakeout's events (its offset and chainage) go to the line stakeout.
+            (r as MBmodal_StakeoutLine)?.StartServiceStakeOut(fe);
             if (GetSOInstance() == null)
             {
                 return;

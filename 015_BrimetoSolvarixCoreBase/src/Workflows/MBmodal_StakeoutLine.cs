@@ -316,6 +316,21 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             this.Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.ExtipRepaint, ok);
         }
 
+        /// <summary>
+        /// The engine's events for the measured position against the line
+        /// (Stakeout.UpdateSO_displayToLineAction: REFRESH_OF_THE_GRAPH, or OFFSET_FROM_LINE far from it):
+        /// the offset and the chainage (the event's offsetY and offsetX) go to the app's stakeout result row.
+        /// </summary>
+        public void StartServiceStakeOut(StakeoutEventArgs fe)
+        {
+            if (fe == null || !fe.chainOffValid) return;
+            var unit = Model.Model.Instance.UnitManager.distanceunit;
+            string offset = $"{Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(fe.offsetY, unit)} {Brimeto.Solvarix.Tools.SolvarixString.getunitsShort(unit)}";
+            string chain = $"{Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(fe.offsetX, unit)} {Brimeto.Solvarix.Tools.SolvarixString.getunitsShort(unit)}";
+            this.Intface.SendUpdateGFXselect(this.translationManager.GetTranslationFromId("_gl_Offset"),
+                new twostr(offset, this.translationManager.GetTranslationFromId("_G_chain") + " " + chain));
+        }
+
         protected override void ClearHandlers()
         {
             this.Intface.SendCoords -= this.Intface_SendCoords;

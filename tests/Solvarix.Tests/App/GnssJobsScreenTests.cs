@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Xunit;
@@ -50,12 +51,21 @@ namespace Solvarix.Tests.App
         const string Files = "android-data/com.solvarix.app/external/files/My Solvarix";
 
         [Fact]
-        public void PointStakeout_ShowsTheDistanceToTheTarget()
+        public void PointStakeout_ShowsTheDistanceToTheTarget_AndLineStakeoutTheOffsetAndChainage()
         {
             // A fix 0.000027° (3 m) north of the tree, outside the stake range: the action bar's result view
             // shows the distance to it (rounded to 0.1 m).
-            var output = HostRun.Run(StakeTree + "location 52.416562 9.455567 300 2\nwait 3000\n", prepare: NodeGisCameraScreenTests.Device);
-            Assert.Contains("TextView #StakeoutRightTextView \"3.000 m\"", HostRun.LastScreen(output, "MainActivity"));
+            // Then the stakeout left, its line stakeout (J3) from the tree (Node 1) to a node 50 m (grid) east of it (Node 2),
+            // OK, and a fix 3 m north of the tree's parallel some 25 m east (UTM's grid north lies some 0.36° off true north there).
+            var output = HostRun.Run(StakeTree + "location 52.416562 9.455567 300 2\nwait 3000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\n" +
+                "click MainButton_2\nwait 1000\nclick MainButton_4\nwait 1000\nclick MainButton_0\nwait 1000\ntap 540 960\nwait 1500\n" +
+                "click MainButton_1\nwait 1000\ntap 594 960\nwait 1500\nclick MainButton_5\nwait 1000\nlocation 52.416562 9.455935 300 2\nwait 3000\n",
+                prepare: d => NodeGisCameraScreenTests.Device(d, "photo", s => s.Store.EnsureNodeExistsAndSendIndex(new coord(s.Store.coordAtIndex(0).E + 50, s.Store.coordAtIndex(0).N, 0))));
+            Assert.Contains("TextView #StakeoutRightTextView \"3.000 m\"", HostRun.LastScreen(output.Substring(0, output.IndexOf("> back")), "MainActivity"));
+            // The line's offset and chainage in the result view (0.16 m of the offset is the grid's turn over 25 m).
+            var line = HostRun.LastScreen(output, "MainActivity");
+            Assert.Contains("TextView #StakeoutLeftTextView \"Offset  3.161 m\"", line);
+            Assert.Contains("TextView #StakeoutRightTextView \" (Chain -25.009 m)\"", line);
         }
 
         [Fact]
