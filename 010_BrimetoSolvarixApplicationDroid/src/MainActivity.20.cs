@@ -588,9 +588,13 @@ namespace Brimeto.Solvarix.Application.Droid
                     case GeneralSignalPlus.SNAPSEARCH_EVENT_LISTEN:
                     case GeneralSignalPlus.SetModeFindDump:
                     case GeneralSignalPlus.SnapModeChangeRequested:
-                        // A workflow's node search: the map answers its taps with the workflow's message.
+                        // A workflow's node search: the map answers its taps with the workflow's message; a
+                        // graphic search (the navigate line's line pick) looks for lines until the next request.
                         if (MapContainer != null && e.data is RequestSnapEventArgs snap)
+                        {
                             MapContainer.MessageID = snap.messageID;
+                            MapContainer.UseMainSnapFunction = snap.snapMode != snapPointMode.graphics;
+                        }
                         break;
                     case GeneralSignalPlus.MeasureResults:
                         ShowInverseResult((Core.Base.Workflows.MeasureDisplay)e.data);

@@ -39,6 +39,36 @@ namespace Solvarix.Tests.App
             Assert.Contains("SolvarixButton #MainButton_1 \"Collect\"", HostRun.LastScreen(output, "MainActivity"));
         }
 
+        /// <summary>
+        /// Navigate line (J4) on a fresh device's project from the shipped template: its LINE code's three free taps
+        /// and End make the line (Free then off), the project is saved and opened again (the home bar), the phone's GNSS
+        /// connected; the stakeout bar's navigate line, its line button, a tap on the line's first section, Navigate.
+        /// </summary>
+        [Fact]
+        public void NavigateLine_TakesTheTappedLineOfTheTemplatesLineCode()
+        {
+            var output = HostRun.Run(ProjectListScreenTests.OpenList +
+                "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\nwait 8000\n" +
+                "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 1\nwait 1000\nclick MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\n" +
+                "tap 440 960\nwait 1500\ntap 540 960\nwait 1500\ntap 640 960\nwait 1500\nclick iFeatImbutEnd\nwait 1500\nclick MainButton_2\nwait 1000\n" +
+                "back\nwait 1000\nbutton positive\nwait 5000\nclick ToDoFileNameText\nwait 6000\n" +
+                "item recyclerview_navigationdrawer 4\nwait 1000\nclick OK\nwait 1000\nitem recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
+                "click MainButton_2\nwait 1000\nclick MainButton_0\nwait 2000\nclick MainButton_5\nwait 1000\nclick MainButton_0\nwait 1000\ntap 490 960\nwait 1500\n" +
+                "click MainButton_2\nwait 1000\nlocation 52.416562 9.455567 60 1\nwait 2000\n",
+                prepare: d =>
+                {
+                    Directory.CreateDirectory(Path.Combine(ProjectListScreenTests.Files(d), "ApplicationData", "settings"));
+                    File.WriteAllText(Path.Combine(ProjectListScreenTests.Files(d), "ApplicationData", "settings", "config.cfg"), "SHARE_name=No cloud\n");
+                }, withLog: true);
+
+            // The tap takes the line: no "No line found there"; Navigate then starts following the fixes (its compass
+            // starts), which it does only with a line and its corridor.
+            var pick = output.Substring(output.LastIndexOf("> tap 490 960"));
+            Assert.Contains("[toast] Tap the line to navigate", output);
+            Assert.DoesNotContain("No line found there", pick);
+            Assert.Contains("ECompass Start", output.Substring(output.LastIndexOf("MainButton Click: navigation_line_corridor")));
+        }
+
         [Fact]
         public void StakeoutReport_FromThePickerIsWrittenForTheProject()
         {
