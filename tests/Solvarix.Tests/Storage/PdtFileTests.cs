@@ -12,6 +12,7 @@ using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Model.PointData;
 using Brimeto.Solvarix.Storage.Core.Model.Projection;
 using Brimeto.Solvarix.Storage.Core.Model.Styles;
+using Brimeto.Solvarix.Storage.Core.Model.Verify;
 using Brimeto.Solvarix.Storage.Core.Result;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11;
@@ -165,7 +166,7 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
-        public async Task PdnFileWorker_WriteAll_ReadAll_KeepsNodesGraphicsAndPointData()
+        public async Task PdnFileWorker_WriteAll_ReadAll_KeepsNodesGraphicsPointDataAndChecks()
         {
             var creator = new PdtFileWorker(diagnostics, folders);
             var project = creator.CreateProjectDataForNew(new SurveyStaticPropertyModel { FileNameTemplate = "a.tem" },
@@ -188,6 +189,12 @@ namespace Solvarix.Tests.Storage
                 BoxRectangle = new RectangleBoxModel { MinimumCoordinateModel = new CoordinateModel(), MaximumCoordinateModel = new CoordinateModel() },
                 NodeIndices = new List<int> { 1 }, TextSpecification = new TextSpecification { Text = "Gate", FontName = "Arial", Height = 2.5 }
             });
+            // An accepted stake's check, kept on its target: passive, not included, naming the staked point.
+            project.VerifyObjectList.Add(new VerifyObjectModel
+            {
+                IncludePin = true, NodeIndex = 0,
+                VerifyCheckRecordModels = new List<VerifyCheckRecordModel> { new VerifyCheckRecordModel { NodeIndex = 1, FlagType = VerifyType.STAKEOUT, Mode = VerifyAcceptMode.accept } }
+            });
             string pdnPath = Path.Combine(folders.MySolvarixDir, "p.pdn");
 
             new PdnFileWorker(diagnostics, folders, pdnPath) { ProjectDataContainer = project }.WriteAll();
@@ -207,6 +214,8 @@ namespace Solvarix.Tests.Storage
             Assert.Equal("Gate", Assert.IsType<TextGraphicModel>(reader.ProjectDataContainer.GraphicModelList[1]).TextSpecification.Text);
             Assert.Equal("7", reader.ProjectDataContainer.PointData.IdString);
             Assert.Equal("osm", reader.ProjectDataContainer.Wms.Source);
+            var check = Assert.Single(Assert.Single(reader.ProjectDataContainer.VerifyObjectList).VerifyCheckRecordModels);
+            Assert.Equal((1, VerifyType.STAKEOUT, VerifyAcceptMode.accept, false), (check.NodeIndex, check.FlagType, check.Mode, check.Include));
         }
 
         [Fact]

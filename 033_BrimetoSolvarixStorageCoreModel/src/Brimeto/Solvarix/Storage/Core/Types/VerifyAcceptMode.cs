@@ -7,9 +7,11 @@ namespace Brimeto.Solvarix.Storage.Core.Types
     public enum VerifyAcceptMode
     {
         Unused = 0,
-        accept = 1,
-        OverwritePointNorthEastHeight = 2,
-        AddNewUpwardPointAtRecordedGNSSPosition = 3,
+        // The project file (034 PdnFileWorkerVerifyObject) reads a check's mode byte below 4 as
+        // MeasurementNeed with that byte as its include, so a check's other modes are 4 or more.
+        accept = 25,
+        OverwritePointNorthEastHeight = 26,
+        AddNewUpwardPointAtRecordedGNSSPosition = 27,
         OverwritePointNothEast = 4,
         DoNotMakeAnyPointChanges = 5,
         AverageCheckOnly = 6,
