@@ -325,10 +325,9 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             if (fe == null || !fe.chainOffValid) return;
             var unit = Model.Model.Instance.UnitManager.distanceunit;
-            string offset = $"{Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(fe.offsetY, unit)} {Brimeto.Solvarix.Tools.SolvarixString.getunitsShort(unit)}";
-            string chain = $"{Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(fe.offsetX, unit)} {Brimeto.Solvarix.Tools.SolvarixString.getunitsShort(unit)}";
+            string Distance(double metres) => $"{Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(metres, unit)} {Brimeto.Solvarix.Tools.SolvarixString.getunitsShort(unit)}";
             this.Intface.SendUpdateGFXselect(this.translationManager.GetTranslationFromId("_gl_Offset"),
-                new twostr(offset, this.translationManager.GetTranslationFromId("_G_chain") + " " + chain));
+                new twostr(Distance(fe.offsetY), this.translationManager.GetTranslationFromId("_G_chain") + " " + Distance(fe.offsetX)));
         }
 
         protected override void ClearHandlers()
