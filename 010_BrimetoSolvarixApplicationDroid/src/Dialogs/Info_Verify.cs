@@ -166,10 +166,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
 
             //Update title
-            if ((e.h_ok == false) && (e.v_ok == false))
+            if ((e.h_ok == false) || (e.v_ok == false))
             {
-                // The title shows bad only when both axes fail. One passing axis still gives the
-                // good title.
+                // The title shows bad when either axis fails (a target without height passes the
+                // vertical check).
                 Dialog.SetTitle(this.GetString(Resource.String.D0098_BAD));
             }
             else

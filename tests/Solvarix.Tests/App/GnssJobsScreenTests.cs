@@ -82,7 +82,8 @@ namespace Solvarix.Tests.App
             // With the SO_verify setting the stakeout bar presents the point verify after its six buttons.
             string dir = null;
             var output = HostRun.Run(Connect + "click MainButton_2\nwait 1000\nclick MainButton_0\nwait 2000\nclick MainButton_6\nwait 1000\nclick MainButton_1\nwait 1000\n" +
-                "tap 540 960\nwait 2000\nlocation 52.4166 9.4555 300 2\nwait 2000\nlocation 52.416535 9.455567 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
+                "tap 540 960\nwait 2000\nlocation 52.4166 9.4555 300 2\nwait 2000\nlocation 52.4165375 9.455567 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
+                "click btnAccState_cancel\nwait 1000\nclick btn_save_os_c\nwait 1000\nlocation 52.416535 9.455567 300 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
                 "click btnAccState_OK\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\nback\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d =>
                 {
@@ -91,6 +92,9 @@ namespace Solvarix.Tests.App
                     File.AppendAllText(Path.Combine(d, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "ApplicationData", "settings", "config.cfg"), "SO_verify=True\n");
                 });
 
+            // A first measure 0.28 m from the tree (no height, so its vertical check passes) is titled bad; its
+            // cancel and the discard's No keep the target.
+            Assert.Contains("[dialog] \"D 0098 bad\"", output.Substring(0, output.IndexOf("> click btnAccState_cancel")));
             // The measure at the tree shows the verify's accept with the verify tolerance (0.030 m), horizontal change chosen.
             var accept = output.Substring(output.LastIndexOf("> click MainButton_0"));
             Assert.Contains("TextView #txtAccState_H \"0.030 m\"", accept);
