@@ -323,7 +323,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             await CloudWriteLogMethod($"SolvarixLogInfo - [Info=>UploadProject, Success=Operation={operationState}][Info=>FinishedWebDavRepository.SaveSolvarixProjectModel()]");
 
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 11");
-            var responseModel = new SolvarixProjectWebDavCloudModel { Url = cloudUrl, FileName = fileName };
+            // The server's time of the uploaded copy, as its listing gives it, is recorded in the cache as the
+            // creation records its cloud record.
+            var responseModel = new SolvarixProjectWebDavCloudModel { Url = cloudUrl, FileName = fileName,
+                LastModifiedOnCloud = GetCloudProjectModels(CancellationToken.None).FirstOrDefault(p => p.PdtFilePath == oldSolvarixProjectModel.PdtFilePath)?.SolvarixProjectCloudModel.LastModifiedOnCloud };
+            await AddOrUpdateProjectAsync(oldSolvarixProjectModel, responseModel);
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 12");
             // Replaces the whole cloud model, so later deletes and listings use this Url. Any
             // other properties of the old cloud model are not carried over.

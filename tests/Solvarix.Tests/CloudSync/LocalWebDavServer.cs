@@ -45,6 +45,9 @@ namespace Solvarix.Tests.CloudSync
 
         public ConcurrentDictionary<string, DateTime> Folders { get; } = new ConcurrentDictionary<string, DateTime>();
 
+        /// <summary>The time of each file's last PUT; a file put into Files by a test has a fixed earlier one.</summary>
+        public ConcurrentDictionary<string, DateTime> Modified { get; } = new ConcurrentDictionary<string, DateTime>();
+
         public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
 
         private async Task Serve()
@@ -103,6 +106,7 @@ namespace Solvarix.Tests.CloudSync
                     case "PUT":
                         response.StatusCode = Files.ContainsKey(path) ? 204 : 201;
                         Files[path] = body.ToArray();
+                        Modified[path] = DateTime.UtcNow;
                         break;
                     case "DELETE":
                         response.StatusCode = Files.TryRemove(path, out _) ? 204 : 404;
@@ -129,15 +133,15 @@ namespace Solvarix.Tests.CloudSync
             var entries = new List<XElement>();
             if (Files.TryGetValue(path, out var file))
             {
-                entries.Add(Entry(path, file));
+                entries.Add(Entry(path, file, Modified.GetValueOrDefault(path)));
             }
             else if (Folders.ContainsKey(folder))
             {
-                entries.Add(Entry(folder, null));
+                entries.Add(Entry(folder, null, default));
                 if (depth != "0")
                 {
-                    entries.AddRange(Folders.Keys.Where(f => f != folder && Parent(f) == folder).Select(f => Entry(f, null)));
-                    entries.AddRange(Files.Where(f => Parent(f.Key) == folder).Select(f => Entry(f.Key, f.Value)));
+                    entries.AddRange(Folders.Keys.Where(f => f != folder && Parent(f) == folder).Select(f => Entry(f, null, default)));
+                    entries.AddRange(Files.Where(f => Parent(f.Key) == folder).Select(f => Entry(f.Key, f.Value, Modified.GetValueOrDefault(f.Key))));
                 }
             }
             else
@@ -160,9 +164,10 @@ namespace Solvarix.Tests.CloudSync
             return trimmed.Substring(0, trimmed.LastIndexOf('/') + 1);
         }
 
-        private static XElement Entry(string path, byte[] content)
+        private static XElement Entry(string path, byte[] content, DateTime put)
         {
-            var modified = new DateTime(2026, 1, 2, 3, 4, 5, DateTimeKind.Utc);
+            // The time in whole seconds, as an HTTP date has it.
+            var modified = put == default ? new DateTime(2026, 1, 2, 3, 4, 5, DateTimeKind.Utc) : put;
             var prop = new XElement(Dav + "prop",
                 new XElement(Dav + "getlastmodified", modified.ToString("R", CultureInfo.InvariantCulture)),
                 new XElement(Dav + "creationdate", modified.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)),

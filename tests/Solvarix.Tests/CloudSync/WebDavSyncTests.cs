@@ -143,8 +143,24 @@ namespace Solvarix.Tests.CloudSync
             site = (await manager.GetSolvarixProjectCache()).Single(p => p.Name == "site");
             Assert.Equal(saved, site.SolvarixProjectLocalModel.LastModifiedOnDevice);
             Assert.True(saved > site.SolvarixProjectCloudModel.LastModifiedOnCloud);
+            // The upload, a second after the save (the server's times are of whole seconds).
+            await Task.Delay(1000);
             await manager.UpdateSolvarixProjectModel(site, null, false, false);
             Assert.Equal(File.ReadAllBytes(path), server.Files[RemotePath("site.pdt")]);
+            // The upload leaves device and server in step (not newer on either side): the device's record takes the
+            // server's time of its copy, at once and at the next sync (a restart's); an edit of the comment is a change
+            // on the device again.
+            async Task<SolvarixProjectModel> Site() => (await manager.GetSolvarixProjectCache()).Single(p => p.Name == "site");
+            site = await Site();
+            Assert.True(site.SolvarixProjectCloudModel.LastModifiedOnCloud > saved);
+            Assert.Equal(site.SolvarixProjectCloudModel.LastModifiedOnCloud, site.SolvarixProjectLocalModel.LastModifiedOnDevice);
+            await manager.Sync();
+            site = await Site();
+            Assert.Equal(site.SolvarixProjectCloudModel.LastModifiedOnCloud, site.SolvarixProjectLocalModel.LastModifiedOnDevice);
+            site.SolvarixProjectLocalModel.Comment = "checked";
+            await manager.UpdateSolvarixProjectModel(site, null, false, true);
+            site = await Site();
+            Assert.True(site.SolvarixProjectLocalModel.LastModifiedOnDevice > site.SolvarixProjectCloudModel.LastModifiedOnCloud);
 
             // Deleting in the cloud removes the file there; the local copy stays.
             await manager.DeleteSolvarixProjectModel(site, DeleteProjectType.DeleteCloud);
