@@ -27,10 +27,11 @@ namespace Solvarix.Tests.App
         public void PointStakeout_AcceptAtTheTargetStoresTheStakedPoint()
         {
             string dir = null;
-            // The stake is made 0.12 m east, 0.09 m south and 0.05 m above the tree (the project's system has no geoid);
+            // The stake is made 0.12 m east, 0.09 m south and 0.05 m above the tree (the project's system has no geoid; the
+            // fix's height is the antenna's, on the stored settings' 2 m rover pole);
             // after it the stakeout is left and its report asked from the stakeout picker.
             var output = HostRun.Run(StakeTree +
-                "location 52.4166 9.4555 300 2\nwait 2000\nlocation 52.4165341841 9.4555687560 0.05 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
+                "location 52.4166 9.4555 300 2\nwait 2000\nlocation 52.4165341841 9.4555687560 2.05 2\nwait 2000\nclick MainButton_0\nwait 2000\n" +
                 "click overflow_Acc\nwait 2000\nback\nwait 1000\nclick btn_cancel_os_c\nwait 1000\n" +
                 "longclick MainButton_2\nwait 1000\nclick btn_SolvarixPickerChoice0\nwait 1500\nback\nwait 1000\nbutton positive\nwait 5000\n",
                 prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d); });
@@ -108,12 +109,12 @@ namespace Solvarix.Tests.App
         }
 
         /// <summary>
-        /// The introduction tour's Skip opens the project list as the splash does, with the stored settings loaded
-        /// (the collection modes' epochs and intervals); the GNSS is connected and started with a first fix, and the
-        /// GNSS picker (the GNSS button's long press) chooses the collection mode (its third button), or, not from the
-        /// picker, the receiver's settings list (the drawer's Connectsettings, its second row) opens the same chooser.
+        /// Behind the licence, with the stored settings loaded (the collection modes' epochs and intervals), the GNSS is
+        /// connected and started with a first fix, and the GNSS picker (the GNSS button's long press) chooses the
+        /// collection mode (its third button), or, not from the picker, the receiver's settings list (the drawer's
+        /// Connectsettings, its second row) opens the same chooser.
         /// </summary>
-        static string Collect(int mode, bool picker = true) => HostRun.Splash + "start EntryScreenActivity\nwait 2000\nclick skipButton\nwait 3000\n" +
+        static string Collect(int mode, bool picker = true) => HostRun.BehindLicence +
             "click ToDoFileNameText\nwait 6000\nitem recyclerview_navigationdrawer 12\nwait 2000\nclick Receiver_OK\nwait 2000\n" +
             "click MainButton_1\nwait 1000\nclick MainButton_0\nwait 2000\nlocation 48.0 9.0 300 2\nwait 2000\n" +
             (picker ? "longclick MainButton_0\nwait 1500\nclick btn_SolvarixPickerChoice2\n" : "item recyclerview_navigationdrawer 14\nwait 1000\nitem SolvarixListView 1\n") +

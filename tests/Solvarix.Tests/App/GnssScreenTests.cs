@@ -29,7 +29,8 @@ namespace Solvarix.Tests.App
             // The GNSS picker's position (L7) shows the fix that came while it is open.
             var position = HostRun.LastScreen(output.Substring(0, output.IndexOf("> back")), "MainActivity");
             Assert.Contains("TextView #LatitudeTextView \"48°00'00.00000\"N\"", position);
-            Assert.Contains("TextView #elevationTextView \"300.000 m\"", position);
+            // The height is the ground's, below the stored settings' rover pole (2 m unless set).
+            Assert.Contains("TextView #elevationTextView \"298.000 m\"", position);
             Assert.Contains("TextView #eastingTextView \"500000.000 m\"", position);
 
             // The drawer's Disconnect (L2) stopped the fixes: the button pressed after the next one starts the GNSS

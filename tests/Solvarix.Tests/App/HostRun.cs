@@ -27,8 +27,9 @@ namespace Solvarix.Tests.App
             "wait SignIn\ngrant CAMERA ACCESS_FINE_LOCATION ACCESS_COARSE_LOCATION BLUETOOTH BLUETOOTH_SCAN BLUETOOTH_CONNECT\n" +
             "click SignIn\nbutton positive\nwait textViewLicense\n";
 
-        /// <summary>Tries behind the licence check: the project list, opened as the splash opens it for a licensed user.</summary>
-        internal const string BehindLicence = Splash + "start ProjectSelectionActivity --ei PAGE_TYPE 3\nwait 2000\n";
+        /// <summary>Tries behind the licence check: the project list, opened by the introduction tour's Skip, which loads the
+        /// stored settings as the splash does for a licensed user.</summary>
+        internal const string BehindLicence = Splash + "start EntryScreenActivity\nclick skipButton\nwait 2000\n";
 
         public static string Run(string events, int timeoutMs = 180000, Action<string> prepare = null, bool withLog = false)
         {

@@ -104,11 +104,11 @@ namespace Solvarix.Tests.App
         public void NewProject_FromTheAddButton_IsStoredAndOpened_AlsoOverAnOlderOneOfItsName()
         {
             string dir = null;
-            // Made, left and made again: the name is taken, the app warns, its "No" goes on to the coordinate-system
-            // chooser, whose OK makes the project anew.
+            // Made, left and made again: the name is taken, the app warns, its "No" makes the project anew (with no
+            // coordinate-system chooser first: the list's launch turns its showing at startup off).
             const string Make = "click fab_project_selection_add\ntype txt_Project Site1\nclick btn_Projection\n";
             var output = HostRun.Run(OpenList + Make + "wait 8000\nback\nwait 1000\nbutton positive\nwait 5000\n" +
-                Make + "button positive\nclick CRS_OK\nwait 8000\n" + CoordinateSystemScreenTests.FreePointAndSave,
+                Make + "button positive\nwait 8000\n" + CoordinateSystemScreenTests.FreePointAndSave,
                 prepare: d =>
                 {
                     dir = d;
@@ -117,7 +117,7 @@ namespace Solvarix.Tests.App
                 });
 
             // Created, the project opens (as the one listed under its name).
-            Assert.Contains("=== MainActivity", output.Substring(output.IndexOf("> click CRS_OK")));
+            Assert.Contains("=== MainActivity", output.Substring(output.LastIndexOf("> click btn_Projection")));
             Assert.Single(Regex.Matches(HostRun.LastScreen(output, "ProjectSelectionActivity"), "ToDoFileNameText \"Site1\""));
             // On the program's default system (UTM zone 32 on ETRS89), a free point tapped near the map's start
             // (about 52.4 N 9.45 E) lies some 31 km east of the zone's 9 E meridian (false easting 500 km).
