@@ -595,8 +595,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                     // A single node gives a zero length and zero area at that node's position.
                     case 1:
                         {
-                            // Both nodes are read as childline freenodes through a direct cast.
-                            var fn = (freenode)_store.NODE_GetData(_nodes[0], PointType.CHILDLINE);
+                            // The nodes are read from the free node list, which the graphic's node indices index, through a direct cast.
+                            var fn = (freenode)_store.NODE_GetData(_nodes[0], PointType.FreeNode);
                             ans.Valid = true;
                             ans.Area = 0;
                             ans.Length = 0;
@@ -608,8 +608,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                     // and a length of 10.
                     case 2:
                         {
-                            var fn1 = (freenode)_store.NODE_GetData(_nodes[0], PointType.CHILDLINE);
-                            var fn2 = (freenode)_store.NODE_GetData(_nodes[1], PointType.CHILDLINE);
+                            var fn1 = (freenode)_store.NODE_GetData(_nodes[0], PointType.FreeNode);
+                            var fn2 = (freenode)_store.NODE_GetData(_nodes[1], PointType.FreeNode);
                             ans.Valid = true;
                             ans.Area = 0;
                             ans.Centroid.x = (fn1.c.x + fn2.c.x) / 2;

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Brimeto.Solvarix.Storage.Core.Model;
 using Brimeto.Solvarix.Storage.Core.Model.Feature;
+using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Graphic;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
 using Brimeto.Solvarix.Storage.Core.Types;
@@ -71,27 +73,35 @@ namespace Solvarix.Tests.App
         [Fact]
         public void LineCodeFromTheTemplate_TapsAndEnd_DrawTheLine()
         {
-            // The line code picked, its graphic button answered (its picker offers export formats: CSV, which the
-            // code does not take), then three free taps (collect, Free) and the strip's End.
+            // The line code picked (its records in a line table), its graphic button answered (its picker offers export
+            // formats: CSV, which the code does not take), then two free taps (collect, Free) and the strip's End, then
+            // three taps and End.
             string dir = null;
             var output = HostRun.Run(MainMapScreenTests.OpenProject +
                 "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 0\nwait 1000\n" +
                 "click iFeatImbutType\nwait 1000\nclick btn_SolvarixPickerChoice0\nwait 1000\nclick MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\n" +
+                "tap 440 1060\nwait 1500\ntap 540 1060\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
                 "tap 440 960\nwait 1500\ntap 540 960\nwait 1500\ntap 540 860\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
                 "longclick iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 1\nwait 1000\n" +
                 "tap 440 760\nwait 1500\ntap 540 760\nwait 1500\ntap 640 700\nwait 1500\ntap 740 760\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
                 "back\nwait 1000\nbutton positive\nwait 5000\n",
-                prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); Codes(ConfigFiles(d), new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge",
+                prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); Codes(ConfigFiles(d), new FeatureModel { Name = "FENCE", LayerName = "Vegetation", StyleName = "Hedge", GisName = "Fence",
                     EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.PolyLine }, new FeatureModel { Name = "KERB", LayerName = "Vegetation", StyleName = "Hedge",
-                    EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.Curve }); });
+                    EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.Curve });
+                    new TemplateGisFileWorker(new RecordingDiagnostics(), Path.Combine(ConfigFiles(d), "gis_site.xsd")).WriteAll(new List<GisDefinitionModel> { new GisDefinitionModel { Name = "Fence",
+                        Label = "Fences", GeometryType = "linear group", DefinitionElementModelList = new List<GisDefinitionElementModel> { new GisDefinitionStringElementModel { Name = "Kind", SystemType = typeof(string), MaxLength = 40 } } } }); });
 
             Assert.Contains("[dialog] \"Graphicstoimport\"", output);
-            // The line through the three tapped nodes, then the template's curve code (CURVE): its four taps and End
-            // draw the curve through them.
+            // The line of the two tapped nodes, the next through its own three, then the template's curve code (CURVE):
+            // its four taps and End draw the curve through them.
             var saved = HostRun.SavedProject(dir, "Site1");
-            Assert.Equal(2, saved.GraphicModelList.Count);
-            Assert.Equal(new[] { 0, 1, 2 }, Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[0]).NodeIndices);
-            Assert.Equal(new[] { 3, 4, 5, 6 }, Assert.IsType<FlowLineGraphicModel>(saved.GraphicModelList[1]).NodeIndices);
+            Assert.Equal(3, saved.GraphicModelList.Count);
+            Assert.Equal(new[] { 0, 1 }, Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[0]).NodeIndices);
+            Assert.Equal(new[] { 2, 3, 4 }, Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[1]).NodeIndices);
+            Assert.Equal(new[] { 5, 6, 7, 8 }, Assert.IsType<FlowLineGraphicModel>(saved.GraphicModelList[2]).NodeIndices);
+            // Each fence holds its record of the code's line table, with the line's graphic and layer.
+            Assert.Equal(new[] { 0, 1 }, saved.GisDataModelList.Where(r => r.TableName == "Fence").SelectMany(r => r.SolvarixGraphicIdList));
+            Assert.Equal(2, Regex.Matches(File.ReadAllText(Path.Combine(dir, "unpacked", "Site1_DATA.xml")), @"<Graphic>GraphPolyMix</Graphic>\s*<Layer>Vegetation</Layer>").Count);
         }
 
         /// <summary>

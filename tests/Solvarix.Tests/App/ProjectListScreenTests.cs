@@ -148,7 +148,11 @@ namespace Solvarix.Tests.App
                 // F1 from the collect bar: Enter data, latitude and longitude in decimal degrees, then the height.
                 "click MainButton_7\nwait 1500\nclick MainButton_1\nwait 1500\n" +
                 "type editLatLonTextValue 52.4\nclick butLatLon_ok\nwait 1500\ntype editLatLonTextValue 9.5\nclick butLatLon_ok\nwait 1500\n" +
-                "type editTextValue 60\nclick but_ok\nwait 2000\n" + EditScreenTests.Leave,
+                "type editTextValue 60\nclick but_ok\nwait 2000\n" +
+                // The template's LINE code picked, two free taps and End; the line's map options' Add GIS, then its Edit GIS.
+                "longclick iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 1\nwait 1000\nclick MainButton_2\nwait 1000\n" +
+                "tap 440 760\nwait 1500\ntap 640 760\nwait 1500\nclick iFeatImbutEnd\nwait 2000\n" +
+                "tap 540 760 700\nitem 0\nwait 1500\ntap 540 760 700\nitem 1\nwait 2000\nback\nwait 1000\n" + EditScreenTests.Leave,
                 prepare: d =>
                 {
                     dir = d;
@@ -166,15 +170,24 @@ namespace Solvarix.Tests.App
             // 52.4 N 9.5 E lies some 34 km east of UTM zone 32's 9 E meridian (false easting 500 km).
             // Both points take the code's point graphic (the map draws a graphic added in the session by its index).
             var saved = HostRun.SavedProject(dir, "Site1");
-            var node = saved.NodeList.OfType<FreeNodeModel>().Last();
+            var node = saved.NodeList.OfType<FreeNodeModel>().ElementAt(1);
             Assert.InRange(node.Coordinate.X, 533000.0, 535000.0);
             Assert.InRange(node.Coordinate.Y, 5805000.0, 5808000.0);
             Assert.Equal(new[] { 0, 1 }, saved.GraphicModelList.OfType<PointGraphicModel>().SelectMany(g => g.NodeIndices));
+            // The line of two nodes (graphic 2) holds the record Add GIS attached (Owner, the one table a line takes), with
+            // its graphic and layer, which its Edit GIS shows.
+            Assert.Equal(new[] { 2, 3 }, Assert.IsType<PolyMixGraphicModel>(saved.GraphicModelList[2]).NodeIndices);
+            Assert.Single(saved.GisDataModelList, r => r.TableName == "Owner" && r.SolvarixGraphicIdList.SequenceEqual(new[] { 2 }));
+            Assert.Matches(@"<SolvaRix_Graphics_Id>2</SolvaRix_Graphics_Id>(\s*<SolvaRix_\w+>[^<]*</SolvaRix_\w+>)*\s*<Graphic>GraphPolyMix</Graphic>\s*<Layer>Survey</Layer>",
+                File.ReadAllText(Path.Combine(dir, "unpacked", "Site1_DATA.xml")));
+            Assert.Contains("TextView #dialog_LabelField \"Name\"\n        EditText #dialog_ValueField\n        TextView #dialog_LabelField \"Graphic\"\n" +
+                "        EditText #dialog_ValueField \"GraphPolyMix\" (disabled)\n        TextView #dialog_LabelField \"Layer\"\n        EditText #dialog_ValueField \"Survey\" (disabled)",
+                HostRun.LastScreen(output, "GisDisplayActivity"));
             // The template's tables: Asset is a point table, Owner has no geometry, so the manager adds its records.
             Assert.Contains("[dialog] \"GIS type\"\n    0: Asset (Historic GIS)\n    1: Owner (Types allowed)\n", output);
             Assert.Contains("SelectionView 2 rows\n    0: Assets | 1\n    1: Owners | 1\n", output);
             // The tapped point's asset holds the owner's key in its link field.
-            var owner = saved.GisDataModelList.Single(r => r.TableName == "Owner");
+            var owner = saved.GisDataModelList.Single(r => r.TableName == "Owner" && r.SolvarixGraphicIdList.Count == 0);
             Assert.Equal("Smith", ((GisRecordValueStringModel)owner.GisRecordValueList.Single(v => v.Name == "Name")).Value);
             var asset = saved.GisDataModelList.Single(r => r.TableName == "Asset" && r.SolvarixGraphicIdList.Contains(0));
             Assert.Equal(owner.SolvarixGuid, ((GisRecordValueStringModel)asset.GisRecordValueList.Single(v => v.Name == "Owner")).Value);
