@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Graphic;
 using Brimeto.Solvarix.Storage.Core.Model.Node;
@@ -178,6 +179,9 @@ namespace Solvarix.Tests.App
             Assert.Equal("Smith", ((GisRecordValueStringModel)owner.GisRecordValueList.Single(v => v.Name == "Name")).Value);
             var asset = saved.GisDataModelList.Single(r => r.TableName == "Asset" && r.SolvarixGraphicIdList.Contains(0));
             Assert.Equal(owner.SolvarixGuid, ((GisRecordValueStringModel)asset.GisRecordValueList.Single(v => v.Name == "Owner")).Value);
+            // Edited and saved, it keeps the read-only values Add GIS wrote (no columns of the table, so read from _DATA.xml).
+            var row = XDocument.Load(Path.Combine(dir, "unpacked", "Site1_DATA.xml")).Root.Elements("Asset").Single(r => (string)r.Element("SolvaRix_Graphics_Id") == "0");
+            Assert.Equal(("GraphPoint", "Survey"), ((string)row.Element("Graphic"), (string)row.Element("Layer")));
         }
     }
 }
