@@ -55,8 +55,9 @@ namespace Brimeto.Solvarix.Core.Base
             // found in the list, oldgid can be the same object, so building the snapshot after
             // this line would make the logged old and new rows identical.
             gisRecordModel.SolvarixDeleted = GISstatusHelper.TryToChanged(gisRecordModel.SolvarixDeleted);
-            // The form saves no information values (graphic, layer); the stored record takes them as Add GIS gives them.
-            AddGisInformationData(graphicId, gisRecordModel);
+            // The form saves no information values (graphic, layer); the stored record takes them as Add GIS gives them,
+            // from its own graphic when edited without one (the GIS manager).
+            AddGisInformationData(graphicId < 0 && gisRecordModel.SolvarixGraphicIdList?.Count > 0 ? gisRecordModel.SolvarixGraphicIdList[0] : graphicId, gisRecordModel);
 
             ajm.Store.GisDataModelList[oldData] = gisRecordModel;
             // With no old snapshot, the change is logged as an add instead of a replace.
