@@ -595,7 +595,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                     // A single node gives a zero length and zero area at that node's position.
                     case 1:
                         {
-                            // The nodes are read from the free node list, which the graphic's node indices index, through a direct cast.
+                            // The nodes are read from the free node list, which the graphic's node indices
+                            // index, through a direct cast.
                             var fn = (freenode)_store.NODE_GetData(_nodes[0], PointType.FreeNode);
                             ans.Valid = true;
                             ans.Area = 0;
