@@ -46,7 +46,8 @@ namespace Solvarix.Tests.App
             // two, the report lists both with their measured and local positions, and the project is saved.
             Assert.Contains("TextView #List1Value \"Origin easting\"", output);
             var report = File.ReadAllLines(Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "Calibrations", "site.cal.csv"));
-            Assert.StartsWith("1,,530983.7339,5807465.6819,300.0000,530983.7339,5807465.6819,", report[^2]);
+            // (The measured height is the ground's: the 300 m fix below the stored settings' 2 m rover pole.)
+            Assert.StartsWith("1,,530983.7339,5807465.6819,298.0000,530983.7339,5807465.6819,", report[^2]);
             Assert.StartsWith("2,,", report[^1]);
             Assert.Contains("[toast] Project saved", output.Substring(output.LastIndexOf("> click MainButton_4")));
         }
