@@ -42,17 +42,22 @@ namespace Solvarix.Tests.Maps
 
         public void Dispose()
         {
+            // The maps' frame loops stop before the services go, so no frame of theirs runs into the next test.
+            _maps.ForEach(map => map.Pause());
             _folders.Dispose();
             DependencyManager.ResetService();
         }
 
-        private static MapView NewMap(Coordinate center)
+        private readonly System.Collections.Generic.List<MapView> _maps = new System.Collections.Generic.List<MapView>();
+
+        private MapView NewMap(Coordinate center)
         {
             // The view gets its GL surface as the activity's layout gives it one.
             var context = (Application)Application.Context ?? new Application();
             var map = new MapView(context, center, null);
             map.SurfaceCreated(map.Holder);
             map.SurfaceChanged(map.Holder, global::Android.Graphics.Format.Unknown, 1080, 1920);
+            _maps.Add(map);
             return map;
         }
 
