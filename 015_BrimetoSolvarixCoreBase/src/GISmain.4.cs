@@ -25,10 +25,9 @@ namespace Brimeto.Solvarix.Core.Base
 				{
 					if (item_1 != null)
 					{
-						// This search does not depend on item_1. The method returns inside the
-						// first match, so normally only the first non-null definition is used,
-						// with the first record that lists graphicId.
-						List<GisRecordModel> list_1 = list2.FindAll((GisRecordModel gr1) => gr1 != null && gr1.SolvarixGraphicIdList != null && gr1.SolvarixGraphicIdList.Contains(graphicId));
+						// The records of this definition's table (TableName = Name) that list
+						// graphicId; the method returns inside the first match.
+						List<GisRecordModel> list_1 = list2.FindAll((GisRecordModel gr1) => gr1 != null && gr1.TableName == item_1.Name && gr1.SolvarixGraphicIdList != null && gr1.SolvarixGraphicIdList.Contains(graphicId));
 						if (list_1 != null && list_1.Count != 0)
 						{
 							foreach (GisRecordModel item in list_1)

@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
                 // A cloud project that has been downloaded gets its local record.
                 existing.PdtFilePath = solvarixProjectModel.PdtFilePath;
-                existing.SolvarixProjectLocalModel = solvarixProjectModel.SolvarixProjectLocalModel ?? CreateLocalModel(solvarixProjectModel.PdtFilePath);
+                existing.SolvarixProjectLocalModel = solvarixProjectModel.SolvarixProjectLocalModel ?? CreateLocalModel(solvarixProjectModel.PdtFilePath, solvarixProjectModel.SolvarixProjectCloudModel);
                 existing.SolvarixProjectLocalModel.SolvarixProjectModelId = existing.Id;
                 // The record carries its key already, so it is marked new to be inserted.
                 context.Entry(existing.SolvarixProjectLocalModel).State = EntityState.Added;
@@ -326,7 +326,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return null;
         }
 
-        private static SolvarixProjectLocalModel CreateLocalModel(string pdtFilePath)
+        /// <summary>
+        /// The local record of a project file new to the device, dated by the file, or by the server copy a
+        /// downloaded file was taken from (cloudModel), so that device and server are in step.
+        /// </summary>
+        private static SolvarixProjectLocalModel CreateLocalModel(string pdtFilePath, SolvarixProjectCloudModel cloudModel = null)
         {
             var info = ProjectInfo(pdtFilePath);
             return new SolvarixProjectLocalModel
@@ -334,8 +338,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 Id = Guid.NewGuid(),
                 Comment = info?.Description,
                 Tags = info?.Tags,
-                CreationDate = File.Exists(pdtFilePath) ? new DateTimeOffset(File.GetCreationTime(pdtFilePath)) : DateTimeOffset.Now,
-                LastModifiedOnDevice = File.Exists(pdtFilePath) ? new DateTimeOffset(File.GetLastWriteTime(pdtFilePath)) : (DateTimeOffset?)null
+                CreationDate = cloudModel?.LastModifiedOnCloud ?? (File.Exists(pdtFilePath) ? new DateTimeOffset(File.GetCreationTime(pdtFilePath)) : DateTimeOffset.Now),
+                LastModifiedOnDevice = cloudModel?.LastModifiedOnCloud ?? (File.Exists(pdtFilePath) ? new DateTimeOffset(File.GetLastWriteTime(pdtFilePath)) : (DateTimeOffset?)null)
             };
         }
 

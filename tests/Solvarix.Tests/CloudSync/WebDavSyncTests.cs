@@ -130,7 +130,11 @@ namespace Solvarix.Tests.CloudSync
             Assert.Equal(content, File.ReadAllBytes(path));
             Assert.True(await manager.DownloadSolvarixProject(office, null));
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(host.Folders.MySolvarixDir, "office.pdt")));
-            Assert.NotNull((await manager.GetSolvarixProjectModel(office.Id)).SolvarixProjectLocalModel);
+            // The download leaves device and server in step: the device's record takes the server copy's time, at once
+            // and at the next sync (below).
+            async Task<SolvarixProjectModel> Listed(string name) => (await manager.GetSolvarixProjectCache()).Single(p => p.Name == name);
+            office = await Listed("office");
+            Assert.Equal(office.SolvarixProjectCloudModel.LastModifiedOnCloud, office.SolvarixProjectLocalModel.LastModifiedOnDevice);
 
             // A project saved on the device (the save writes its time into the project's info) is newer than the
             // server's copy at the next sync, and saved to the cloud it replaces that copy.
@@ -140,7 +144,9 @@ namespace Solvarix.Tests.CloudSync
             new InfoXmlFileWorker(diagnostics, info).WriteProjectInfoModel(new ProjectInfoModel { LastModified = saved });
             new OneFile(diagnostics).Many2One(path, new List<string> { info }, false);
             await manager.Sync();
-            site = (await manager.GetSolvarixProjectCache()).Single(p => p.Name == "site");
+            office = await Listed("office");
+            Assert.Equal(office.SolvarixProjectCloudModel.LastModifiedOnCloud, office.SolvarixProjectLocalModel.LastModifiedOnDevice);
+            site = await Listed("site");
             Assert.Equal(saved, site.SolvarixProjectLocalModel.LastModifiedOnDevice);
             Assert.True(saved > site.SolvarixProjectCloudModel.LastModifiedOnCloud);
             // The upload, a second after the save (the server's times are of whole seconds).
@@ -150,16 +156,15 @@ namespace Solvarix.Tests.CloudSync
             // The upload leaves device and server in step (not newer on either side): the device's record takes the
             // server's time of its copy, at once and at the next sync (a restart's); an edit of the comment is a change
             // on the device again.
-            async Task<SolvarixProjectModel> Site() => (await manager.GetSolvarixProjectCache()).Single(p => p.Name == "site");
-            site = await Site();
+            site = await Listed("site");
             Assert.True(site.SolvarixProjectCloudModel.LastModifiedOnCloud > saved);
             Assert.Equal(site.SolvarixProjectCloudModel.LastModifiedOnCloud, site.SolvarixProjectLocalModel.LastModifiedOnDevice);
             await manager.Sync();
-            site = await Site();
+            site = await Listed("site");
             Assert.Equal(site.SolvarixProjectCloudModel.LastModifiedOnCloud, site.SolvarixProjectLocalModel.LastModifiedOnDevice);
             site.SolvarixProjectLocalModel.Comment = "checked";
             await manager.UpdateSolvarixProjectModel(site, null, false, true);
-            site = await Site();
+            site = await Listed("site");
             Assert.True(site.SolvarixProjectLocalModel.LastModifiedOnDevice > site.SolvarixProjectCloudModel.LastModifiedOnCloud);
 
             // Deleting in the cloud removes the file there; the local copy stays.
