@@ -200,8 +200,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var localModel = solvarixProjectModel.SolvarixProjectLocalModel;
             // An edit of the comment or tags is a change on the device; a save without one follows an upload,
             // after which the device holds the server's copy, of the cloud record's time.
-            localModel.LastModifiedOnDevice = cached.SolvarixProjectLocalModel == null || localModel.Comment != cached.SolvarixProjectLocalModel.Comment
-                || localModel.Tags != cached.SolvarixProjectLocalModel.Tags ? DateTimeOffset.Now : solvarixProjectModel.SolvarixProjectCloudModel?.LastModifiedOnCloud ?? localModel.LastModifiedOnDevice;
+            var edited = cached.SolvarixProjectLocalModel == null || localModel.Comment != cached.SolvarixProjectLocalModel.Comment
+                || localModel.Tags != cached.SolvarixProjectLocalModel.Tags;
+            localModel.LastModifiedOnDevice = edited ? DateTimeOffset.Now
+                : solvarixProjectModel.SolvarixProjectCloudModel?.LastModifiedOnCloud ?? localModel.LastModifiedOnDevice;
             cached.Name = solvarixProjectModel.Name;
             cached.PdtFilePath = solvarixProjectModel.PdtFilePath;
             if (cached.SolvarixProjectLocalModel == null)
