@@ -147,9 +147,20 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // The caller goes on with the listed project (one made again under its name too).
                 solvarixProjectModel.Id = existing.Id;
-                if (existing.SolvarixProjectLocalModel != null)
+                if (existing.SolvarixProjectLocalModel != null && solvarixProjectModel.SolvarixProjectCloudModel == null)
                 {
                     return CreationStatus.FailedSolvarixProjectAlreadyExists;
+                }
+                if (existing.SolvarixProjectLocalModel != null)
+                {
+                    // A download over the device's own copy: its record is brought up to the file that replaced it.
+                    var downloaded = CreateLocalModel(solvarixProjectModel.PdtFilePath, solvarixProjectModel.SolvarixProjectCloudModel);
+                    downloaded.Id = existing.SolvarixProjectLocalModel.Id;
+                    downloaded.SolvarixProjectModelId = existing.Id;
+                    context.Entry(existing.SolvarixProjectLocalModel).CurrentValues.SetValues(downloaded);
+                    await context.SaveChangesAsync("[LocalRepository.CreateSolvarixProjectModel] update Object", nameof(SolvarixProjectLocalModel));
+                    SolvarixProjectUpdatedGuid?.Invoke(this, existing.Id);
+                    return CreationStatus.Successful;
                 }
                 // A cloud project that has been downloaded gets its local record.
                 existing.PdtFilePath = solvarixProjectModel.PdtFilePath;

@@ -167,6 +167,21 @@ namespace Solvarix.Tests.CloudSync
             site = await Listed("site");
             Assert.True(site.SolvarixProjectLocalModel.LastModifiedOnDevice > site.SolvarixProjectCloudModel.LastModifiedOnCloud);
 
+            // Another device's later copy, of another comment, comes down over the device's own: the device's record
+            // takes its comment and the server copy's time, at once and at the next sync.
+            new InfoXmlFileWorker(diagnostics, info).WriteProjectInfoModel(new ProjectInfoModel { Description = "scoured", LastModified = saved });
+            new OneFile(diagnostics).Many2One(info + ".pdt", new List<string> { info }, false);
+            server.Files[RemotePath("site.pdt")] = File.ReadAllBytes(info + ".pdt");
+            server.Modified[RemotePath("site.pdt")] = DateTime.UtcNow.AddSeconds(2);
+            await manager.Sync();
+            Assert.True(await manager.DownloadSolvarixProject(await Listed("site"), null));
+            for (var i = 0; i < 2; i++, await manager.Sync())
+            {
+                site = await Listed("site");
+                Assert.Equal("scoured", site.SolvarixProjectLocalModel.Comment);
+                Assert.Equal(site.SolvarixProjectCloudModel.LastModifiedOnCloud, site.SolvarixProjectLocalModel.LastModifiedOnDevice);
+            }
+
             // Deleting in the cloud removes the file there; the local copy stays.
             await manager.DeleteSolvarixProjectModel(site, DeleteProjectType.DeleteCloud);
             Assert.False(server.Files.ContainsKey(RemotePath("site.pdt")));
