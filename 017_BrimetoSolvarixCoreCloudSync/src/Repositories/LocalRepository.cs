@@ -147,12 +147,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // The caller goes on with the listed project (one made again under its name too).
                 solvarixProjectModel.Id = existing.Id;
-                if (existing.SolvarixProjectLocalModel != null && solvarixProjectModel.SolvarixProjectCloudModel == null)
-                {
-                    return CreationStatus.FailedSolvarixProjectAlreadyExists;
-                }
                 if (existing.SolvarixProjectLocalModel != null)
                 {
+                    if (solvarixProjectModel.SolvarixProjectCloudModel == null)
+                    {
+                        return CreationStatus.FailedSolvarixProjectAlreadyExists;
+                    }
                     // A download over the device's own copy: its record is brought up to the file that replaced it.
                     var downloaded = CreateLocalModel(solvarixProjectModel.PdtFilePath, solvarixProjectModel.SolvarixProjectCloudModel);
                     downloaded.Id = existing.SolvarixProjectLocalModel.Id;
@@ -340,7 +340,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         }
 
         /// <summary>
-        /// The local record of a project file new to the device, dated by the file, or by the server copy a
+        /// The local record of a project file, dated by the file, or by the server copy a
         /// downloaded file was taken from (cloudModel), so that device and server are in step.
         /// </summary>
         private static SolvarixProjectLocalModel CreateLocalModel(string pdtFilePath, SolvarixProjectCloudModel cloudModel = null)
