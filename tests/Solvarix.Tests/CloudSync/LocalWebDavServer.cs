@@ -180,7 +180,8 @@ namespace Solvarix.Tests.CloudSync
 
         public void Dispose()
         {
-            listener.Stop();
+            // Close stops the listener too; a Stop before it made Close bind the port again to release it, which
+            // failed once another server had taken the freed port.
             listener.Close();
         }
     }
