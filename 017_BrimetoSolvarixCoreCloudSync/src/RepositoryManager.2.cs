@@ -32,11 +32,18 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
             // The optional uploadOptionModel defaults to null and is passed on unchanged. Any
             // handling of a missing value is left to the shared repository. The project goes into
             // the local cache; with a cloud service it is uploaded too, its cloud record joining
-            // that cache entry.
+            // that cache entry, and the device's record takes that copy's time, as an update's upload does.
             var status = await solvarixRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
-            return cloudRepository != null
-                ? await cloudRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel)
-                : status;
+            if (cloudRepository == null)
+            {
+                return status;
+            }
+            status = await cloudRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
+            if (status == CreationStatus.Successful && solvarixProjectModel.SolvarixProjectLocalModel != null)
+            {
+                await solvarixRepository.SaveSolvarixProjectModel(solvarixProjectModel, progressCallback, false);
+            }
+            return status;
         }
 
         /// <summary>

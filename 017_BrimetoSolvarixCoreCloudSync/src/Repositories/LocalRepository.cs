@@ -149,16 +149,19 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 solvarixProjectModel.Id = existing.Id;
                 if (existing.SolvarixProjectLocalModel != null)
                 {
-                    if (solvarixProjectModel.SolvarixProjectCloudModel == null)
+                    // The listed project itself (its upload from the device) is left as it is.
+                    if (solvarixProjectModel.SolvarixProjectCloudModel == null && solvarixProjectModel.SolvarixProjectLocalModel != null)
                     {
                         return CreationStatus.FailedSolvarixProjectAlreadyExists;
                     }
-                    // A download over the device's own copy: its record is brought up to the file that replaced it.
-                    var downloaded = CreateLocalModel(solvarixProjectModel.PdtFilePath, solvarixProjectModel.SolvarixProjectCloudModel);
-                    downloaded.Id = existing.SolvarixProjectLocalModel.Id;
-                    downloaded.SolvarixProjectModelId = existing.Id;
-                    context.Entry(existing.SolvarixProjectLocalModel).CurrentValues.SetValues(downloaded);
+                    // A download over the device's own copy, or a project made again under its name: its record is
+                    // brought up to the file that replaced it.
+                    var replaced = CreateLocalModel(solvarixProjectModel.PdtFilePath, solvarixProjectModel.SolvarixProjectCloudModel);
+                    replaced.Id = existing.SolvarixProjectLocalModel.Id;
+                    replaced.SolvarixProjectModelId = existing.Id;
+                    context.Entry(existing.SolvarixProjectLocalModel).CurrentValues.SetValues(replaced);
                     await context.SaveChangesAsync("[LocalRepository.CreateSolvarixProjectModel] update Object", nameof(SolvarixProjectLocalModel));
+                    solvarixProjectModel.SolvarixProjectLocalModel = replaced;
                     SolvarixProjectUpdatedGuid?.Invoke(this, existing.Id);
                     return CreationStatus.Successful;
                 }

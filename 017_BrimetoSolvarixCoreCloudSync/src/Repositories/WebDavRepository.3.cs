@@ -84,9 +84,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     {
                         Id = Guid.NewGuid(),
                         Url = url,
-                        LastModifiedOnCloud = DateTimeOffset.Now
+                        // The server's time of the uploaded copy, as its listing gives it (and the save records it).
+                        LastModifiedOnCloud = GetCloudProjectModels(CancellationToken.None).FirstOrDefault(p => p.PdtFilePath == filePath)?.SolvarixProjectCloudModel.LastModifiedOnCloud ?? DateTimeOffset.Now
                     };
                     await AddOrUpdateProjectAsync(project, webDavCloudModel);
+                    project.SolvarixProjectCloudModel = webDavCloudModel;
                 });
             }
             catch (Exception e)

@@ -261,7 +261,8 @@ namespace Solvarix.Tests.CloudSync
 
         /// <summary>
         /// A stored login the server refuses is reported by the sync; a project made then stays on
-        /// the device, listed, though the server refuses its upload.
+        /// the device, listed, though the server refuses its upload. Signed in, its upload, and a project made again
+        /// under its name, leave device and server in step, the record with the new project's comment.
         /// </summary>
         [Fact]
         public async Task RefusedLoginIsReportedAndAProjectMadeThenStaysOnTheDevice()
@@ -289,6 +290,29 @@ namespace Solvarix.Tests.CloudSync
             int Logins(string state) => log.ToArray().Count(m => m != null && m.Contains(state + " WebDavRepository"));
             for (var (quiet, until) = (0, DateTime.UtcNow.AddMinutes(1)); quiet < 3 && DateTime.UtcNow < until; await Task.Delay(500))
                 quiet = Logins("Started") == Logins("Finished") ? quiet + 1 : 0;
+
+            await ChooseWebDavAndLogIn();
+            async Task<SolvarixProjectModel> InStep()
+            {
+                for (var i = 0; i < 2; i++, await host.Manager.Sync())
+                {
+                    site = Assert.Single(await host.Manager.GetSolvarixProjectCache());
+                    Assert.Equal(File.ReadAllBytes(path), server.Files[RemotePath("site.pdt")]);
+                    Assert.Equal(site.SolvarixProjectCloudModel.LastModifiedOnCloud, site.SolvarixProjectLocalModel.LastModifiedOnDevice);
+                }
+                return site;
+            }
+            site = Assert.Single(await host.Manager.GetSolvarixProjectCache());
+            Assert.Equal(CreationStatus.Successful, await host.Manager.CreateSolvarixProjectModel(site, null, false));
+            await InStep();
+
+            var diagnostics = DependencyManager.Get<IDiagnostics>();
+            var info = Path.Combine(host.Folders.TempPath, "site_INFO.xml");
+            new InfoXmlFileWorker(diagnostics, info).WriteProjectInfoModel(new ProjectInfoModel { Description = "second pass", Tags = "weir" });
+            new OneFile(diagnostics).Many2One(path, new List<string> { info }, false);
+            Assert.Equal(CreationStatus.Successful, await host.Manager.CreateSolvarixProjectModel(new SolvarixProjectModel { Name = "site", PdtFilePath = path }, null, false));
+            site = await InStep();
+            Assert.Equal(("second pass", "weir"), (site.SolvarixProjectLocalModel.Comment, site.SolvarixProjectLocalModel.Tags));
         }
     }
 }
