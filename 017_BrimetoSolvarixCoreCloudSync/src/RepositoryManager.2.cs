@@ -39,7 +39,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
                 return status;
             }
             status = await cloudRepository.CreateSolvarixProjectModel(solvarixProjectModel, progressCallback, createReport, uploadOptionModel);
-            if (status == CreationStatus.Successful && solvarixProjectModel.SolvarixProjectLocalModel != null)
+            if (status == CreationStatus.Successful)
             {
                 await solvarixRepository.SaveSolvarixProjectModel(solvarixProjectModel, progressCallback, false);
             }

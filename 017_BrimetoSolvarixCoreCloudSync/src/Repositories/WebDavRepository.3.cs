@@ -84,8 +84,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     {
                         Id = Guid.NewGuid(),
                         Url = url,
-                        // The server's time of the uploaded copy, as its listing gives it (and the save records it).
-                        LastModifiedOnCloud = GetCloudProjectModels(CancellationToken.None).FirstOrDefault(p => p.PdtFilePath == filePath)?.SolvarixProjectCloudModel.LastModifiedOnCloud ?? DateTimeOffset.Now
+                        // The server's time of the uploaded copy, as the save records it.
+                        LastModifiedOnCloud = ListedTime(filePath) ?? DateTimeOffset.Now
                     };
                     await AddOrUpdateProjectAsync(project, webDavCloudModel);
                     project.SolvarixProjectCloudModel = webDavCloudModel;

@@ -98,6 +98,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return Path.Combine(folderProvider.MySolvarixDir, fileName);
         }
 
+        /// <summary>
+        /// The server's time of a project's copy, as its listing gives it.
+        /// </summary>
+        private DateTimeOffset? ListedTime(string pdtFilePath) =>
+            GetCloudProjectModels(CancellationToken.None).FirstOrDefault(p => p.PdtFilePath == pdtFilePath)?.SolvarixProjectCloudModel.LastModifiedOnCloud;
+
         private List<SolvarixProjectModel> GetCloudProjectModels(CancellationToken cancellationToken)
         {
             List<ResourceInfo> resources;
@@ -326,7 +332,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // The server's time of the uploaded copy, as its listing gives it, is recorded in the cache as the
             // creation records its cloud record.
             var responseModel = new SolvarixProjectWebDavCloudModel { Url = cloudUrl, FileName = fileName,
-                LastModifiedOnCloud = GetCloudProjectModels(CancellationToken.None).FirstOrDefault(p => p.PdtFilePath == oldSolvarixProjectModel.PdtFilePath)?.SolvarixProjectCloudModel.LastModifiedOnCloud };
+                LastModifiedOnCloud = ListedTime(oldSolvarixProjectModel.PdtFilePath) };
             await AddOrUpdateProjectAsync(oldSolvarixProjectModel, responseModel);
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 12");
             // Replaces the whole cloud model, so later deletes and listings use this Url. Any
