@@ -100,20 +100,21 @@ namespace Android.Dialog
 			// is within the limit, so it stops after one pass.
 			if (DictionaryElement.MaximumLength > 0 && args.BeforeCount < args.AfterCount && text.Length > DictionaryElement.MaximumLength)
 			{
-				// Removes one character from where the insert landed: the last when typing at the
-				// end, else the first or the one at Start. Example: limit 5, "abcde" with "x"
+				// Removes the excess characters from where the insert landed: the last when typing at the
+				// end, else the first or the ones at Start. Example: limit 5, "abcde" with "x"
 				// typed at index 2 gives "abxcde", and the character at index 2 is dropped.
+				var excess = Math.Min(text.Length - DictionaryElement.MaximumLength, args.AfterCount);
 				if (args.Start + args.AfterCount == text.Length)
 				{
-					textView.Text = text.Substring(0, text.Length - 1);
+					textView.Text = text.Substring(0, text.Length - excess);
 				}
 				else if (args.Start == 0)
 				{
-					textView.Text = text.Substring(1, text.Length - 1);
+					textView.Text = text.Substring(excess, text.Length - excess);
 				}
 				else
 				{
-					textView.Text = text.Substring(0, args.Start) + text.Substring(args.Start + 1);
+					textView.Text = text.Substring(0, args.Start) + text.Substring(args.Start + excess);
 				}
 				// Places the cursor back at the edit position after the text is replaced.
 				textView.SetSelection(args.Start);
@@ -122,11 +123,11 @@ namespace Android.Dialog
 
 		private void EnforceSelection()
 		{
-			if (_otherCheckedTextView == null || !DictionaryElement.LimitToList)
+			if (_otherCheckedTextView == null || DictionaryElement.LimitToList)
 			{
 				return;
 			}
-			// With LimitToList the other item follows the text box: checked while text is present,
+			// Without LimitToList the other item follows the text box: checked while text is present,
 			// cleared when it is empty.
 			_otherCheckedTextView.Checked = !string.IsNullOrEmpty(textView.Text);
 			// In single-select, typing other text clears every list entry so only one choice stays
