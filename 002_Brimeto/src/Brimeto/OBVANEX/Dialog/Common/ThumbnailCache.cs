@@ -96,7 +96,7 @@ namespace Brimeto.OBVANEX.Dialog.Common
 
                     var path = GetThumbnailLocalPath(type, imageFileName);
 
-                    if (IsThumbnailValid(type, imageFileName))
+                    if (IsThumbnailValid(type, Path.Combine(m_ProjectThumbnailPath, imageFileName)))
                         return m_Handler.FromFile(path);
 
                     // A relative name resolves inside the project media folder; an absolute name
