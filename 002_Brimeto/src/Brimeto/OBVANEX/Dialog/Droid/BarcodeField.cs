@@ -183,15 +183,24 @@ namespace Brimeto.OBVANEX.Dialog.Droid
 
             // A MaxLength of zero or below means no limit, so typed input is never cut back.
             if (BarCodeElement.MaxLength <= 0)
+            {
+                UpdateItem(text, 0);
                 return;
+            }
 
             // Only growing edits are checked; deletions and same-length replacements pass through
             // untouched.
             if (e.BeforeCount >= e.AfterCount)
+            {
+                UpdateItem(text, 0);
                 return;
+            }
 
             if (text.Length <= BarCodeElement.MaxLength)
+            {
+                UpdateItem(text, 0);
                 return;
+            }
 
             // Exactly one character is removed per pass: at the end when the insert reached the
             // end, at the front when it began at 0, otherwise at the insert start. Setting Text
