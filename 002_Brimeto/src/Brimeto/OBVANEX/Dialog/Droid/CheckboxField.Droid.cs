@@ -52,9 +52,9 @@ namespace Brimeto.OBVANEX.Dialog.Droid
 
         public void OnClick(Android.Views.View v)
         {
-            // A null value stays null on click, so an unset checkbox never toggles; only true and
-            // false flip.
-            CheckElement.BooleanValue = (CheckElement.BooleanValue == null) ? (bool?)null : !CheckElement.BooleanValue.GetValueOrDefault();
+            // A null value shows as unchecked, so a click on it sets true; true and false
+            // flip.
+            CheckElement.BooleanValue = !CheckElement.BooleanValue.GetValueOrDefault(false);
             CheckBox.Checked = CheckElement.BooleanValue.GetValueOrDefault(false);
 
             // Raised after both the element and the widget are updated, so handlers see the new
