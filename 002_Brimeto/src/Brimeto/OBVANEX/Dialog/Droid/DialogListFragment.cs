@@ -385,7 +385,7 @@ namespace Brimeto.OBVANEX.Dialog.Droid
             {
                 // Only the tab for the current page is selected and, if it is not fully visible in
                 // the tab strip, scrolled into view.
-                if (pageField.Element.PageIndex != _viewPager.CurrentItem)
+                if (_viewPager == null || pageField.Element.PageIndex != _viewPager.CurrentItem)
                 {
                     pageField.IsSelected = false;
                     continue;
@@ -558,7 +558,8 @@ namespace Brimeto.OBVANEX.Dialog.Droid
                 // this fragment's OnClick, which raises the element's click.
                 field.View.Click += (s, e) => stringField.OnClick(field.View);
 
-            layout.AddView(field.View);
+            if (layout != null)
+                layout.AddView(field.View);
         }
 
         private void OnCheckChanged(object s, EventArgs e)
