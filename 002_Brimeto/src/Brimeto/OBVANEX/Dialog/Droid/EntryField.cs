@@ -232,7 +232,7 @@ namespace Brimeto.OBVANEX.Dialog.Droid
 
                         // If parsing fails, min stays 0, and that 0 is what gets compared with the
                         // range.
-                        double.TryParse(value, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture, out min);
+                        double.TryParse(value.Replace(_decimalSeparator ?? ".", "."), System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture, out min);
 
                         if (min < EntryElement.RangeFrom)
                         {
@@ -257,7 +257,7 @@ namespace Brimeto.OBVANEX.Dialog.Droid
                     {
                         // Formatting runs after clamping, so a clamped value is formatted too.
                         // With format "0.00", 3 becomes "3.00".
-                        if (double.TryParse(value, System.Globalization.NumberStyles.Number, CultureInfo.InvariantCulture, out min))
+                        if (double.TryParse(value.Replace(_decimalSeparator ?? ".", "."), System.Globalization.NumberStyles.Number, CultureInfo.InvariantCulture, out min))
                         {
                             value = min.ToString(EntryElement.NumberFormat, CultureInfo.InvariantCulture);
                             _edit.Text = value;
