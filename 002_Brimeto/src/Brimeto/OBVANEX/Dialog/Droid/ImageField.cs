@@ -181,7 +181,7 @@ namespace Brimeto.OBVANEX.Dialog.Droid
                 }
             }
             // Force images refresh now they have reset their layout params.
-            this.View.RequestLayout();
+            this.View?.RequestLayout();
         }
         
         public void AddOrUpdateItem(ImageElementItem item)
@@ -233,10 +233,10 @@ namespace Brimeto.OBVANEX.Dialog.Droid
             // The old thumbnail is recycled before it is replaced, so it must not still be shown
             // by a grid cell once NotifyDataSetChanged runs.
             _images[index].Recycle();
-            // GetImageForItem can return null when loading the thumbnail throws. Unlike
-            // PopulateImages, this path does not fall back to an empty image, and a later Recycle
-            // on that slot would fail.
-            _images[index] = GetImageForItem(item);
+            // GetImageForItem can return null when loading the thumbnail throws. As in
+            // PopulateImages, this path falls back to an empty image, so a later Recycle
+            // on that slot still works.
+            _images[index] = GetImageForItem(item) ?? GetEmptyImage();
             ImageElement.Items[index] = item;
             // Update grid images
             if (this._horizontalGridAdapters != null)
