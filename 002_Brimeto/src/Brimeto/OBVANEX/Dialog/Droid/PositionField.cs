@@ -176,12 +176,12 @@ namespace Brimeto.OBVANEX.Dialog.Droid
             if (layout != null && View != null && !geometryIsValid)
             {
                 layout.SetBackgroundColor(_resourceHelper.GetColor("brimeto_light_gray"));
-                status.SetTextColor(_resourceHelper.GetColor("dialoglist_selected_label_textcolor"));
+                status?.SetTextColor(_resourceHelper.GetColor("dialoglist_selected_label_textcolor"));
             }
             else if (layout != null && View != null)
             {
                 layout.SetBackgroundColor(_resourceHelper.GetColor("brimeto_dark_blue"));
-                status.SetTextColor(_resourceHelper.GetColor("brimeto_white"));
+                status?.SetTextColor(_resourceHelper.GetColor("brimeto_white"));
             }
         }
     }
