@@ -208,7 +208,7 @@ namespace Brimeto.OBVANEX.Dialog.Droid
         // Only this else branch disposes the old bitmap, so when the item is missing or still
         // downloading the field must not keep a reference to a recycled bitmap.
         Bitmap thumbnail = this.thumbnailBitmap;
-        if (!(thumbnail == null))
+        if (!(thumbnail == null) && thumbnail != SketchField.DownloadingPhotoBitmap)
           thumbnail.Dispose();
         this.thumbnailBitmap = null;
       }
