@@ -186,8 +186,8 @@ namespace Brimeto.Connect.Maps
                 foreach (var item in pageResult.FeatureCollection.ETags)
                 {
                     // ETags from every page are merged into the first page's map. A key already
-                    // present there is passed to Add again.
-                    result.FeatureCollection.ETags.Add(item.Key, item.Value);
+                    // present there takes the later page's value.
+                    result.FeatureCollection.ETags[item.Key] = item.Value;
                 }
             }
 
