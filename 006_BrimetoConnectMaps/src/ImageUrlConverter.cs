@@ -33,7 +33,16 @@ namespace Brimeto.Connect.Maps {
                 return ConnectImageUrl(guidValue);
             }
 
-            UriBuilder connectImageUrl = new UriBuilder(imageUrl);
+            UriBuilder connectImageUrl;
+
+            try {
+                connectImageUrl = new UriBuilder(imageUrl);
+            } catch (Exception error) {
+                diagnostics.CommonDiagnostics(error, $"Invalid image url in feature attribute: {imageUrl}; " +
+                    "Image url will be set to null.");
+                return null;
+            }
+
             if (IsValidConnectImageUrl(connectImageUrl)) {
                 DropThumbnailQueryParameter(ref connectImageUrl);
                 DropDefaultPort(ref connectImageUrl);
