@@ -104,12 +104,13 @@ namespace Brimeto.Connect.Maps
                     response?.Dispose();
                 }
             }
-            finally
+            catch
             {
-                // Runs whether the call succeeds or throws, so after any attempt the shared static
+                // Runs only when the call throws, so after a failed attempt the shared static
                 // cookie is empty and IsAuthenticationCookieValid returns false for every
                 // instance.
                 AuthenticationCookie = null;
+                throw;
             }
         }
 
@@ -277,7 +278,7 @@ namespace Brimeto.Connect.Maps
             try
             {
                 // A Range header is only sent for a non-zero position; the matching
-                // FileMode.Append below relies on the server honouring it, and PartialContent is
+                // FileMode.Append below is used only when the server honours it, and PartialContent is
                 // in the success list for that reply.
                 if (position != 0L)
                     request.AddRange(position);
@@ -285,7 +286,7 @@ namespace Brimeto.Connect.Maps
                 try
                 {
                     HandleResponseStatusCode((response as HttpWebResponse).StatusCode);
-                    FileMode fileMode = (position != 0L) ? FileMode.Append : FileMode.Create;
+                    FileMode fileMode = (position != 0L && (response as HttpWebResponse).StatusCode == HttpStatusCode.PartialContent) ? FileMode.Append : FileMode.Create;
                     byte[] buffer = new byte[4096];
                     int bytesRead;
 
@@ -341,8 +342,9 @@ namespace Brimeto.Connect.Maps
                 //if we have temp file then rename it
                 if (temp != null)
                 {
-                    // File.Move throws if destination already exists, and the catch below then
-                    // clears the cookie and rethrows.
+                    // File.Move throws if destination already exists, so any existing file is
+                    // removed first.
+                    File.Delete(destination);
                     File.Move(temp, destination);
                 }
             }
@@ -496,7 +498,7 @@ namespace Brimeto.Connect.Maps
                 long contentLength = (new FileInfo(filePath)).Length;
                 Stream httpStream = request.GetRequestStream();
 
-                var fileStream = new FileStream(filePath, FileMode.Open);
+                var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
                 BinaryWriter requestWriter = new BinaryWriter(httpStream);
                 byte[] buffer = new byte[4096];
                 int bytesRead;
