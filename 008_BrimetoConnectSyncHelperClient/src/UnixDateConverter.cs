@@ -15,6 +15,10 @@ namespace Brimeto.Connect.SyncHelper.Client
             if (value is DateTime || value is DateTimeOffset)
             {
                 DateTime date = value is DateTimeOffset offset ? offset.UtcDateTime : (DateTime)value;
+                if (date.Kind == DateTimeKind.Local)
+                {
+                    date = date.ToUniversalTime();
+                }
                 TimeSpan elapsed = date - Epoch;
                 // Dates before the epoch are rejected, not written as negative numbers.
                 if (elapsed.TotalMilliseconds < 0)
