@@ -95,6 +95,8 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             Camera2Fragment = Fragments.Camera2Fragment.Create(measurePoint, currentNodeId);
 
             AddFragment("Camera2Fragment", GetCamera2);
+
+            Camera2Fragment = (Fragments.Camera2Fragment)_cameraFragment;
         }
 
         /// <summary>
