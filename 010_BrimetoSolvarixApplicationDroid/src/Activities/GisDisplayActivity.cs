@@ -144,7 +144,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     gisModel.ExtendedType.Contains("gnss_photo") &&
                     !_intaface.SetFreeNodes)
                 {
-                    _bundle = data.Extras;
+                    _bundle = data?.Extras;
                     Finish();
                     return;
                 }
@@ -170,15 +170,14 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             base.OnResume();
 
             SolvarixApplication.CurrentActivity = this;
+
+            _intaface.NotificationEvent += NotificationEventHandler;
         }
 
         protected override void OnStart()
         {
-            // The handler is added in OnStart but removed in OnPause, so after a pause without a
-            // stop, a resume does not add it again.
+            // The handler is added in OnResume and removed in OnPause, so each resume adds it again.
             base.OnStart();
-
-            _intaface.NotificationEvent += NotificationEventHandler;
         }
 
         protected override void OnPause()
@@ -202,9 +201,8 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         public override void ReferenceStrings() { }
 
         /// <summary>
-        /// Builds the result for the opening screen. Result is Ok only when nodes were deleted or
-        /// labels must be redrawn; a changed record id alone still returns Canceled, so callers
-        /// that check the result code will ignore it.
+        /// Builds the result for the opening screen. Result is Ok when nodes were deleted, labels
+        /// must be redrawn, or a record was inserted and has a changed record id.
         /// </summary>
         public override void Finish()
         {
@@ -247,6 +245,10 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             if (!string.IsNullOrEmpty(_gisDisplayFragment.GisRecordModel?.SolvarixGuid))
             {
                 extras.PutString(CHANGED_GIS_ID, _gisDisplayFragment.GisRecordModel.SolvarixGuid);
+                if (_gisEntryStatus == GisEntryStatus.AddGis)
+                {
+                    contentsChanged = true;
+                }
             }
        
             if (contentsChanged)
