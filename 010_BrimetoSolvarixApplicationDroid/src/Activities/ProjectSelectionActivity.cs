@@ -71,6 +71,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         private readonly IServiceUrlProvider _serviceUrlProvider;
         private bool _sendDiagnosticsShown;
         private PageType _loadedPage;
+        private BrimetoEndpointType _logoutEndpointType;
 
         [InjectView(Resource.Id.menu)]
         private DrawerLayout _drawerLayout;
@@ -843,11 +844,19 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         {
             _navigationManager.ShowDialog(DialogType.LoggingOut, null, null, false, null, false);
 
-            // A new handler is added on every logout call and never removed, so repeated logouts
-            // run the handler more than once.
-            _repositoryManager.LoggingOut += (sender, e) => RepositoryManager_LoggingOut(sender, e, brimetoEndpointType);
+            // A single handler is subscribed until it runs; the endpoint type of the latest logout
+            // call is used when it runs.
+            _logoutEndpointType = brimetoEndpointType;
+            _repositoryManager.LoggingOut -= OnRepositoryManagerLoggingOut;
+            _repositoryManager.LoggingOut += OnRepositoryManagerLoggingOut;
 
             await _repositoryManager.Logout();
+        }
+
+        private void OnRepositoryManagerLoggingOut(object sender, EventArgs e)
+        {
+            _repositoryManager.LoggingOut -= OnRepositoryManagerLoggingOut;
+            RepositoryManager_LoggingOut(sender, e, _logoutEndpointType);
         }
 
         private void CloseDrawer()
