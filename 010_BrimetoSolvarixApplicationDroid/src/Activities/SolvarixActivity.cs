@@ -80,6 +80,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         {
             if ((!(translationManager is TranslationManager_Android translationManagerForAndroid)))
             {
+                base.AttachBaseContext(context);
                 return;
             }
 
