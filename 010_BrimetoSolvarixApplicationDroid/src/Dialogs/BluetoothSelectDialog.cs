@@ -169,6 +169,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			base.OnDestroy();
 			try
 			{
+				if (_timer != null)
+				{
+					_timer.Stop();
+					_timer.Dispose();
+					_timer = null;
+				}
 				if (_btAdapter == null)
 				{
 					return;
@@ -388,7 +394,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				_timer.AutoReset = false;
 				_timer.Elapsed += delegate
 				{
-					DoDeviceScan();
+					Activity?.RunOnUiThread(DoDeviceScan);
 				};
 				_timer.Enabled = true;
 			}
