@@ -100,9 +100,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     this._infoMessage = toast;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                _diagnostics.CommonDiagnostics("Wait for TGL WebAPI failed: " + ex.Message, DiagnosticsLevel.Debug);
+                ShowBadNewsToast(ex.Message);
+                this._infoMessage = ex.Message;
             }
         }
 
