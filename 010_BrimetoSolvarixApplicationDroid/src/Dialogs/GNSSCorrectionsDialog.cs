@@ -328,9 +328,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				}
 				else if (solvarix.GNSSUnit != null)
 				{
-					// The receiver is given the spinner position, not the configuration number
-					// looked up above.
-					int configNumber = selectedItemPosition;
+					// The receiver is given the configuration number looked up above, not the
+					// spinner position.
+					int configNumber = this.result;
 					resname = (string)((AdapterView)servicesSpinner).SelectedItem;
 					solvarix.GNSSUnit.ChangedRealTimeConfig(configNumber, resname, 0);
 					// Saves immediately so the applied service survives a restart.
