@@ -294,9 +294,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
 
             _iSolvarix.StopGNSSContinuous();
-            // This line reads GNSSUnit without a null check, unlike the corrections and
+            // Averaging is stopped only when a GNSSUnit is present, as in the corrections and
             // antenna-height paths.
-            _iSolvarix.GNSSUnit.StopAveraging("Switch measurement mode");
+            _iSolvarix.GNSSUnit?.StopAveraging("Switch measurement mode");
         }
 
         private void UnitDialog_Distance(DialogResult dlgres, object val)
@@ -327,7 +327,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             catch (Exception ex)
             {
-                _iToast.ShowToastShort(GetString(Resource.String.string_135), ToastType.Warning);
+                _iToast.ShowToastShort(((Context)SolvarixApplication.CurrentActivity ?? global::Android.App.Application.Context).GetString(Resource.String.string_135), ToastType.Warning);
                 _iDiagnostics.CommonDiagnostics(ex);
             }
         }
