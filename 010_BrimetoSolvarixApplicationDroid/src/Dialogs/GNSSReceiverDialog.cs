@@ -1283,8 +1283,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
         /// <summary>
         /// Writes the choice to the record for the current mode, saves both the device and the
-        /// config file, then applies it to solvarix. The antenna is always saved to the rover field,
-        /// even in base mode. Returns false and shows a toast on any exception; anything already
+        /// config file, then applies it to solvarix. The antenna is saved to the rover field only
+        /// in rover mode. Returns false and shows a toast on any exception; anything already
         /// written stays written.
         /// </summary>
         public bool StoreValues()
@@ -1303,11 +1303,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     gnssDriverModel.gps7_manu = Gpsmanufacturer;
                     gnssDriverModel.gps7_model = LocalModel;
                     gnssDriverModel.TrmPSDK_GNSS.CopyFrom(sdkParams);
+                    gnssDriverModel.gps7_extAntenna = ExternalGNSSAntenna;
                 }
-                gnssDriverModel.gps7_extAntenna = ExternalGNSSAntenna;
                 ModelSerialiser.saveSolvarixGNSSDevice();
                 ModelSerialiser.ForceSaveConfigFile();
-                solvarix.SetGNSSdevice(Gpsmanufacturer, LocalModel, gnssDriverModel.gps7_extAntenna, string.Empty, null, sdkParams, 4);
+                solvarix.SetGNSSdevice(Gpsmanufacturer, LocalModel, ExternalGNSSAntenna, string.Empty, null, sdkParams, 4);
                 // For these receivers, if no correction source has been set up yet, RTK setup
                 // opens with the Brimeto correction hub preselected.
                 if (Gpsmanufacturer == gpsmanufacturer.brimeto && (LocalModel == GpsModel.EM100Receiver || LocalModel == GpsModel.CatalystLiteTSCapableWithClear5Comms) && solvarix.GNSSUnit != null && solvarix.GNSSUnit.CorrectionParams != null && (solvarix.GNSSUnit.CorrectionParams.CommonName.Equals("unset") || solvarix.GNSSUnit.CorrectionParams.mode == 0))
