@@ -92,6 +92,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 => new SelectionViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.spinner_row, parent, false), OnItemClick);
             
             void OnItemClick(int position) {
+                if (position == RecyclerView.NoPosition) return;
                 // Both the old and new rows are redrawn so only one radio button stays checked.
                 int l_PreviouslySelectedPos = mSelectedPosition;
                 NotifyItemChanged(l_PreviouslySelectedPos);
