@@ -69,8 +69,10 @@ public class GpsCorrCombinedParamsParcel : Java.Lang.Object, IParcelable
         dest.WriteString(_parameter.NTRIP.Format);
         dest.WriteInt(_parameter.NTRIP.UseInternal ? 1 : 0);
         dest.WriteInt(_parameter.NTRIP.UseRTCMOnlineTransformation ? 1 : 0);
-        // RADIO settings are not written to the parcel, so a rebuilt instance keeps the radio
-        // defaults of the freshly built parameter object. Only Save and Load carry them.
+        dest.WriteInt(_parameter.RADIO.channel);
+        dest.WriteInt((int)_parameter.RADIO.stream);
+        dest.WriteInt((int)_parameter.RADIO.radioType);
+        dest.WriteInt(_parameter.RADIO.UseInternal ? 1 : 0);
         dest.WriteString(_parameter.NTRIP.Host.Address);
         dest.WriteString(_parameter.NTRIP.Host.Port);
         dest.WriteString(_parameter.NTRIP.UID1);
@@ -97,6 +99,10 @@ public class GpsCorrCombinedParamsParcel : Java.Lang.Object, IParcelable
         _parameter.NTRIP.Format = parcel.ReadString();
         _parameter.NTRIP.UseInternal = parcel.ReadInt() == 1;
         _parameter.NTRIP.UseRTCMOnlineTransformation = parcel.ReadInt() == 1;
+        _parameter.RADIO.channel = parcel.ReadInt();
+        _parameter.RADIO.stream = (streamtype)parcel.ReadInt();
+        _parameter.RADIO.radioType = (radiotype)parcel.ReadInt();
+        _parameter.RADIO.UseInternal = parcel.ReadInt() == 1;
         _parameter.NTRIP.Host.Address = parcel.ReadString();
         _parameter.NTRIP.Host.Port = parcel.ReadString();
         _parameter.NTRIP.UID1 = parcel.ReadString();
