@@ -104,8 +104,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 // tolerance. With a limit of 0.050, an offset of -0.050 gives Abs 0.050, which is
                 // not below it, so the row is red.
                 bool goodH = Math.Abs(horizontalOffset) < horizontalOffsetLimit;
-                bool goodV = Math.Abs(verticalOffset) < verticalOffsetLimit;
-                bool goodC = Math.Abs(chainOffset) < chainOffsetLimit;
+                bool goodV = !hasVerticalOffset || Math.Abs(verticalOffset) < verticalOffsetLimit;
+                bool goodC = !hasChain || Math.Abs(chainOffset) < chainOffsetLimit;
                 // The title reflects all three checks together, so one failing offset switches it
                 // to the not-OK title.
                 bool good = goodH && goodV && goodC;
