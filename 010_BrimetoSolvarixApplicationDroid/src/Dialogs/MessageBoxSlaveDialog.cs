@@ -145,6 +145,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             return rootView;
         }
 
+        public override void OnDestroyView()
+        {
+            if (this.solvarix is not null)
+            {
+                this.solvarix.MessageBoxSlaveEvent -= new System.EventHandler<MessBoxSlaveEventArgs>(intface_MessBoxSlave_Event);
+            }
+            base.OnDestroyView();
+        }
+
         public override void ReferenceStrings()
         {
 
