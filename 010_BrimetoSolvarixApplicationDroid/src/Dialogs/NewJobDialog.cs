@@ -514,7 +514,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 return;
             }
 
-            if (btn.ButtonFunction == M_buttonbarfunc.kSetGlobalSetting)
+            if (btn.ButtonFunction == M_buttonbarfunc.kSetGlobalSetting || btn.ButtonFunction == M_buttonbarfunc.kNewProjectCreate)
             {
                 // Creating a job through this button always leaves UseSolvarixProjection false. The
                 // change is logged only when the flag was true before.
@@ -642,9 +642,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // The progress dialog is shown before creation starts.
             navigationManager.ShowDialog(DialogType.ProjectCreationPending, null, null, false, null, false);
 
-            // CreateJob is async void, so this task ends once CreateJob reaches its first await,
+            // CreateJob is async void, so this call returns once CreateJob reaches its first await,
             // not when the project is created, navigated to and the dialog dismissed.
-            await Task.Run(() => CreateJob(ProjectName, TemplateName, Comments, Tags));
+            CreateJob(ProjectName, TemplateName, Comments, Tags);
         }
 
         //====================================================================================================
