@@ -290,7 +290,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             x = rect.CenterX();
             // The centre is taken from the rect as written. The radius below uses the smaller of
             // the two half-extents, so the plot fits either dimension.
-            y = rect.CenterX();
+            y = rect.CenterY();
 
             // find out what width we have to work with
             k = (rect.Right - x) / 6; 
