@@ -219,8 +219,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					{
 						// The selection is cleared before reloading; LoadUserWMS then picks the
 						// active provider or the first entry. If the removed entry was the last
-						// one, the early return leaves the old adapter in place and the selection
-						// null.
+						// one, the list is emptied and the selection stays null.
 						_tileServiceManager.RemoveUserMapProvider(_selectedMapProvider);
 						_selectedMapProvider = null;
 						LoadUserWMS();
@@ -247,13 +246,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if (_recyclerView == null)
                 return;
 
-            // Providers whose Type is 0 are left out of this list. If none remain, the method
-            // returns before touching the adapter, so the previous list and selection stay as they
-            // were.
+            // Providers whose Type is 0 are left out of this list. If none remain, the adapter is
+            // removed so the list shows nothing, and the selection stays as it was.
             var maps = _tileServiceManager.UserMapProviders.Where(x=>x.Type != 0).ToList();
 
 			if (!maps.Any())
+			{
+				_recyclerView.SetAdapter(null);
                 return;
+			}
 
 			// Matching is by Name only, so two providers sharing a name resolve to the first; a
 			// miss (-1) falls back to the first entry so something is always selected.
