@@ -274,6 +274,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         if (curPage != 0)
                         {
                             wizardPageController.DisplayedChild = curPage;
+                            currentPage = (WizardPage)curPage;
                         }
                     }
                 }
@@ -581,6 +582,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             catch (Exception ex)
             {
                 diagnostics.CommonDiagnostics(ex, "Error preparing create project", DiagnosticsLevel.Info);
+                MainThread.BeginInvokeOnMainThread(() =>
+                {
+                    navigationManager.HideCurrentDialog();
+                    toastManager.ShowToastShort("Failed, try again!");
+                });
             }
         }
 
