@@ -534,7 +534,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                             }
                                             // For example, 12°30'36" gives 12 + 30/60 + 36/3600 =
                                             // 12.51 degrees.
-                                            outputindegrees = degrees + (minutes / 60) + (seconds / 3600);
+                                            outputindegrees = arrDMSResult1[0].StartsWith("-") ? degrees - (minutes / 60) - (seconds / 3600) : degrees + (minutes / 60) + (seconds / 3600);
                                         }
                                     }
                                     catch
@@ -634,7 +634,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                             seconds = Double.Parse(arrDMSResult1[2], System.Globalization.NumberFormatInfo.InvariantInfo);
                                         }
                                     }
-                                    angleindegrees = degrees + (minutes / 60) + (seconds / 3600);
+                                    angleindegrees = arrDMSResult1[0].StartsWith("-") ? degrees - (minutes / 60) - (seconds / 3600) : degrees + (minutes / 60) + (seconds / 3600);
                                 }
                             }
                             catch
@@ -842,13 +842,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             currententeredstring = entrytext.Text;
             index = cursorindex;
             buttonNegative = content.FindViewById<ImageButton>(Resource.Id.buttonnegative);
-            // The field is cleared here, but tempinput is built from the text read above. A key
-            // that passes validation writes that text back with the key inserted, while a rejected
-            // key leaves the field empty.
+            // On the first key the new text is built from an empty field, so the key replaces the
+            // preset text instead of being inserted into it; a rejected key leaves the preset shown.
             if (isFirst)
             {
-                isFirst = false;
-                entrytext.Text = "";
+                currententeredstring = "";
+                index = 0;
             }
 
             string tempinput = ApplyKey(key, currententeredstring, index);
@@ -874,6 +873,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             {
                 #region Epilogue
                 buttonNegative.Enabled = true;
+                isFirst = false;
                 entrytext.Text = tempinput;
                 try
                 {
