@@ -281,7 +281,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				_firstentry = false;
 				return;
 			}
-			((View)buttonok).Enabled = _entrystring.Length > 0;
+			((View)buttonok).Enabled = !string.IsNullOrEmpty(_entrystring);
 		}
 
 		private void keypad_clickevent(object sender, EventArgs e)
@@ -673,7 +673,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			((TextView)ctlentry).Text = text;
 			// The hint follows the converted value only when the dialog opened with an entry
 			// string, so OK's hint fallback returns it in the new unit.
-			if (_entrystring.Length > 0)
+			if (!string.IsNullOrEmpty(_entrystring))
 			{
 				((TextView)ctlentry).Hint = text;
 			}
