@@ -520,14 +520,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private bool OverFlow(char c)
         {
             this.entryText = (EditText)this.rootView.FindViewById(2131231700);
-            // The caret and text are read before the first-key clear. The new string is built from
-            // this earlier text.
+            // The caret and text are read first. On the first key the new string is built from an
+            // empty text, and the preset stays shown if the result is rejected.
             int selectionStart = ((TextView)this.entryText).SelectionStart;
             string text = ((TextView)this.entryText).Text;
             if (this.clearOnFirstKey)
             {
-                this.clearOnFirstKey = false;
-                ((TextView)this.entryText).Text = "";
+                text = "";
+                selectionStart = 0;
             }
             string str1 = this.InsertCharacter(c, text, selectionStart);
             // A minus anywhere but the first position is rejected.
@@ -542,6 +542,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 return false;
             }
             ((View)this.enterButton).Enabled = true;
+            this.clearOnFirstKey = false;
             ((TextView)this.entryText).Text = str1;
             try
             {
