@@ -337,8 +337,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     DrawingHelper.Instance.GenerateRenderCoordinates(coords, ref renderPoints, true);
 
                     // index stays 0 throughout this case, so every element uses the colour of
-                    // element 0. The FocusTexts checks only test index 0, not the text index
-                    // actually read.
+                    // element 0. Each FocusTexts check tests the text index actually read.
                     index = 0;
                     if (spCo11.IsValid())
                     {
@@ -353,7 +352,7 @@ namespace Brimeto.Solvarix.Application.Droid
                     {
                         aColor = GetCurrentFocusColor(index);
                         _mapView.DrawEllipse(SolvarixRenderType.ALWAYS_OPAQUE, renderPoints[1], _bigSymbolSize, _bigSymbolSize, 3.0f, aColor, false, 0);
-                        if (index < _focus.FocusTexts.Count)
+                        if (1 < _focus.FocusTexts.Count)
                         {
                             _mapView.DrawText(SolvarixRenderType.CURRENT_FOCUS, renderPoints[1], _focus.FocusTexts[1], aColor, 1f, false);
                         }
@@ -376,7 +375,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         aColor = GetCurrentFocusColor(index);
                         _mapView.DrawEllipse(SolvarixRenderType.ALWAYS_OPAQUE, renderPoints[2], _bigSymbolSize, _bigSymbolSize, 3.0f, aColor, false, 0);
                         _mapView.DrawEllipse(SolvarixRenderType.ALWAYS_OPAQUE, renderPoints[2], _smallSymbolSize, _smallSymbolSize, 3.0f, aColor, false, 0);
-                        if (index < _focus.FocusTexts.Count)
+                        if (2 < _focus.FocusTexts.Count)
                         {
                             _mapView.DrawText(SolvarixRenderType.CURRENT_FOCUS, renderPoints[2], _focus.FocusTexts[2], aColor, 1f, false);
                         }
@@ -397,7 +396,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         break;
                     aColor = GetCurrentFocusColor(index);
                     _mapView.DrawEllipse(SolvarixRenderType.ALWAYS_OPAQUE, renderPoints[3], _smallSymbolSize, _smallSymbolSize, 3.0f, aColor, true, 0);
-                    if (index < _focus.FocusTexts.Count)
+                    if (3 < _focus.FocusTexts.Count)
                     {
                         _mapView.DrawText(SolvarixRenderType.CURRENT_FOCUS, renderPoints[3], _focus.FocusTexts[3], aColor, 1.0f, false);
                     }
@@ -775,10 +774,10 @@ namespace Brimeto.Solvarix.Application.Droid
                             // both labels are merged onto that point (centre-line text first). The
                             // separate centre-line label below is then suppressed to avoid
                             // overlapping text.
-                            if (TSFrontGunPositon.IdenticalCoord(designCenterLine))
+                            if (TSFrontGunPositon.IdenticalCoord(designCenterLine) && this._focus.FocusTexts.Count > 5)
                             {
-                                // Reads FocusTexts[5] after checking only the current index, so it
-                                // needs at least six texts.
+                                // Reads FocusTexts[5], so it is merged only when at least six
+                                // texts exist.
                                 focusText = this._focus.FocusTexts[5] + focusText;
                                 renderOverlappedCoordText = true;
                             }
@@ -793,7 +792,7 @@ namespace Brimeto.Solvarix.Application.Droid
                         if (index < _focus.FocusTexts.Count)
                         {
                             string focusText = this._focus.FocusTexts[index];
-                            if (TSRightSide.IdenticalCoord(designCenterLine))
+                            if (TSRightSide.IdenticalCoord(designCenterLine) && this._focus.FocusTexts.Count > 5)
                             {
                                 focusText = this._focus.FocusTexts[5] + focusText;
                                 renderOverlappedCoordText = true;
@@ -1326,9 +1325,8 @@ namespace Brimeto.Solvarix.Application.Droid
                         {
                             continue;
                         }
-                        // An empty run (size 0) passes GetRange but throws here, because there is
-                        // no element 0. That exception is not caught.
-                        if (points[0].Equals(points[points.Count - 1]))
+                        // An empty run (size 0) passes GetRange and goes to DrawPolyline, which draws nothing.
+                        if (points.Count > 0 && points[0].Equals(points[points.Count - 1]))
                         {
                             _mapView.DrawPolylineArea(SolvarixRenderType.CURRENT_FOCUS, points,
                                 0.0f, aColor, 100, -1, true);
