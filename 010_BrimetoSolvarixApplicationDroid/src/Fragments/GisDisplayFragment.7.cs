@@ -161,7 +161,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             {
                 if (definition.DefaultTo != null)
                 {
-                    double number = Convert.ToDouble(Convert.ToByte(definition.DefaultTo.Value));
+                    double number = Convert.ToDouble(definition.DefaultTo.Value);
                     string defaultTo = number.ToString(CultureInfo.InvariantCulture);
                     value = _solvarix.GisMain.GetStringDefaultValue(GisRecordModel.TableName, definition, defaultTo);
                 }
