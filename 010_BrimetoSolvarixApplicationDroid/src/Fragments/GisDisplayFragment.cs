@@ -314,6 +314,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             catch (Exception ex)
             {
                 _idiagnostics.CommonDiagnostics(ex, "");
+                throw;
             }
         }
 
