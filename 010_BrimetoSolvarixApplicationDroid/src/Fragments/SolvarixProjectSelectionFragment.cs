@@ -104,8 +104,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		public override void OnResume()
 		{
-			// Subscribed on every resume and never removed here; the view model is dropped in
-			// OnDestroyView instead.
+			// Removed before adding so repeated resumes keep a single subscription; it is
+			// removed again in OnDestroyView before the view model is dropped.
+			viewModel.PropertyChanged -= ViewModel_PropertyChanged;
 			viewModel.PropertyChanged += ViewModel_PropertyChanged;
 			viewModel.Resume();
 
@@ -128,6 +129,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				recyclerAdapter.DestroyViewHolders();
 			}
 
+			viewModel.PropertyChanged -= ViewModel_PropertyChanged;
 			Cheeseknife.Reset(this);
 			// Any later call into viewModel, such as HandleSearchText, needs OnCreateView to have
 			// run again first.
