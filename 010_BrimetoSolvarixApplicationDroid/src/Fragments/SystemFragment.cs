@@ -399,8 +399,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			// Unlike the fields above, these are read even when cachedConfig is null.
 			cu = Model.Instance.ApplicationManager.mapScrollThreshold;
 			cz = Model.Instance.ApplicationManager.allowExitWithoutSave;
-			cx = Model.Instance.ApplicationManager.TestConfig.AllowViewGIS;
-			cy = Model.Instance.ApplicationManager.TestConfig.AllowThumbnails;
+			cx = cachedConfig?.AllowViewGIS ?? false;
+			cy = cachedConfig?.AllowThumbnails ?? false;
 		}
 
 		private void FillWithLastData()
@@ -500,6 +500,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		private void FillScrollingThresholds()
 		{
+			co.Clear();
 			co.AddRange(new List<string>() { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "25", "50", "60", "75", "150", "300" });
 		}
 
@@ -637,10 +638,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			testConfig.DisableManualMapRotation = cq;
 			var thresholdZoomingValue = cs;
 			var thresholdZoomingThreshold = 0;
-			// Position 0 is excluded by the strict greater-than test, so picking the first spinner
-			// entry leaves the stored zooming value as it was. Positions outside the list are
-			// ignored as well.
-			if ((thresholdZoomingValue > thresholdZoomingThreshold) && (thresholdZoomingValue < cm.Count))
+			// Positions outside the list leave the stored zooming value as it was.
+			if ((thresholdZoomingValue >= thresholdZoomingThreshold) && (thresholdZoomingValue < cm.Count))
 			{
 				try
 				{
@@ -657,9 +656,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			}
 			var thresholdRotationValue = cv;
 			var thresholdRotationThreshold = 0;
-			// Same rule as for zooming: position 0 or an out-of-range position leaves
+			// Same rule as for zooming: an out-of-range position leaves
 			// ThresholdRotationValue unchanged.
-			if ((thresholdRotationValue > thresholdRotationThreshold) && (thresholdRotationValue < cn.Count))
+			if ((thresholdRotationValue >= thresholdRotationThreshold) && (thresholdRotationValue < cn.Count))
 			{
 				try
 				{
@@ -718,6 +717,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			}
 
 			testConfig.AllowViewGIS = cx;
+			testConfig.AllowThumbnails = cy;
 
 			// Persists the test configuration with the values written above. The licensing type,
 			// the environment and allowExitWithoutSave are set on their own objects, not on
