@@ -319,8 +319,20 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         }
 
         /// <summary>
-        /// OK parses all six fields before anything is written. A field with text is read as
-        /// metres, because its focus handler has already converted it. An empty field falls back to
+        /// Reads a field's text as metres, converting it first unless it is already in metres form.
+        /// </summary>
+        private double ReadFieldMetres(string text)
+        {
+            if (TryConvertToMetres(text, out var metres))
+            {
+                text = metres;
+            }
+            return Convert.ToDouble(text, CultureInfo.InvariantCulture.NumberFormat);
+        }
+
+        /// <summary>
+        /// OK parses all six fields before anything is written. A field with text is converted to
+        /// metres unless it is already in the metres form its focus handler writes. An empty field falls back to
         /// its hint, which is in the display unit, so the hint is converted to metres. If any field
         /// fails, the model is left unchanged and the screen stays open.
         /// </summary>
@@ -349,7 +361,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                                 // displays.
                                 if (!((TextView)calibrationHorizontalEdit).Text.Equals(string.Empty))
                                 {
-                                    calibrationHLimit = Convert.ToDouble(((TextView)calibrationHorizontalEdit).Text, CultureInfo.InvariantCulture.NumberFormat);
+                                    calibrationHLimit = ReadFieldMetres(((TextView)calibrationHorizontalEdit).Text);
                                 }
                                 else
                                 {
@@ -370,7 +382,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             {
                                 if (!((TextView)calibrationVerticalEdit).Text.Equals(string.Empty))
                                 {
-                                    calibrationVLimit = Convert.ToDouble(((TextView)calibrationVerticalEdit).Text, CultureInfo.InvariantCulture.NumberFormat);
+                                    calibrationVLimit = ReadFieldMetres(((TextView)calibrationVerticalEdit).Text);
                                 }
                                 else
                                 {
@@ -389,7 +401,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             {
                                 if (!((TextView)stakeoutHorizontalEdit).Text.Equals(string.Empty))
                                 {
-                                    stakeoutHLimit = Convert.ToDouble(((TextView)stakeoutHorizontalEdit).Text, CultureInfo.InvariantCulture.NumberFormat);
+                                    stakeoutHLimit = ReadFieldMetres(((TextView)stakeoutHorizontalEdit).Text);
                                 }
                                 else
                                 {
@@ -408,7 +420,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             {
                                 if (!((TextView)stakeoutVerticalEdit).Text.Equals(string.Empty))
                                 {
-                                    stakeoutVLimit = Convert.ToDouble(((TextView)stakeoutVerticalEdit).Text, CultureInfo.InvariantCulture.NumberFormat);
+                                    stakeoutVLimit = ReadFieldMetres(((TextView)stakeoutVerticalEdit).Text);
                                 }
                                 else
                                 {
@@ -427,7 +439,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             {
                                 if (!((TextView)verifyHorizontalEdit).Text.Equals(string.Empty))
                                 {
-                                    verifyHLimit = Convert.ToDouble(((TextView)verifyHorizontalEdit).Text, CultureInfo.InvariantCulture.NumberFormat);
+                                    verifyHLimit = ReadFieldMetres(((TextView)verifyHorizontalEdit).Text);
                                 }
                                 else
                                 {
@@ -446,7 +458,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                             {
                                 if (!((TextView)verifyVerticalEdit).Text.Equals(string.Empty))
                                 {
-                                    verifyVLimit = Convert.ToDouble(((TextView)verifyVerticalEdit).Text, CultureInfo.InvariantCulture.NumberFormat);
+                                    verifyVLimit = ReadFieldMetres(((TextView)verifyVerticalEdit).Text);
                                 }
                                 else
                                 {
