@@ -51,6 +51,12 @@ namespace Brimeto.Solvarix.Application.Droid.Helper.Camera
         /// </summary>
         public async void OnBitmapReady(Bitmap? bitmap)
         {
+            if(bitmap == null)
+            {
+                OnPictureTaken(false);
+                return;
+            }
+
             // File.OpenWrite does not truncate, so the old file is deleted first. Otherwise a
             // smaller JPEG would leave stale trailing bytes from the previous file.
             if(System.IO.File.Exists(m_imageDestinationPath))
