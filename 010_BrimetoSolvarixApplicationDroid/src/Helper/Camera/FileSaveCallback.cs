@@ -18,7 +18,7 @@ namespace Brimeto.Solvarix.Application.Droid.Helper.Camera
         public void OnFileReady(File? file)
         {
             // Success only means the file exists afterwards. Its content is not checked.
-            bool success = file.Exists();
+            bool success = file != null && file.Exists();
             OnPictureTaken(success);
         }
     }
