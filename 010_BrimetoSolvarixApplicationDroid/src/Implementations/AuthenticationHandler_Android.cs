@@ -102,6 +102,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             if (string.IsNullOrEmpty(refreshToken))
             {
                 await RefreshToken();
+                refreshToken = authenticationResult?.RefreshToken;
             }
 
             authenticationResult = await authenticationContext.AcquireTokenByRefreshTokenAsync(refreshToken);
