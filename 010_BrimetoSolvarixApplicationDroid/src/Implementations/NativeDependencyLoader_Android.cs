@@ -79,10 +79,11 @@ public class NativeDependencyLoader_Android : INativeDependencyLoader
 
 	public void UnLoadLib(string libName)
 	{
-		// The handle stays in the map after dlclose, so LibLoaded keeps returning true for it.
+		// The handle is removed from the map after dlclose, so LibLoaded then returns false for it.
 		if (_loadedLibs.ContainsKey(libName))
 		{
 			DlClose(_loadedLibs[libName]);
+			_loadedLibs.Remove(libName);
 		}
 	}
 
