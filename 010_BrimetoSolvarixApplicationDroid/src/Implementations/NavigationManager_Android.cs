@@ -510,6 +510,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     // running progress bar.
                     progressSnackBar.Dismiss();
                 }
+                progressSnackBarProgress = null;
 
                 
                 progressSnackBar = SnackBar.Make(anchorView, content, actionTitleColor);
@@ -595,6 +596,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 
                 var anchor = activity.Window.DecorView.FindViewById(Android.Resource.Id.Content);
                 // Indefinite duration, so the bar stays until progress type None is sent.
+                progressSnackBarProgress = null;
                 progressSnackBar = SnackBar.Make(anchor, text, -2);
                 if (progress != null)
                 {
