@@ -128,9 +128,9 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                     return null;
                 case NotificationAction.OpenPNM:
                     intent = OpenExternalFileActivity.NewIntent(parameter);
-                    // Request code 0 with no update flag means every OpenPNM notification shares
-                    // one PendingIntent, so a later call may reuse the first file parameter.
-                    return PendingIntent.GetActivity(AndroidApplication.Context, 0, intent, PendingIntentFlags.Immutable);
+                    // A distinct request code per call gives every OpenPNM notification its own
+                    // PendingIntent, so each one keeps its own file parameter.
+                    return PendingIntent.GetActivity(AndroidApplication.Context, Guid.NewGuid().GetHashCode(), intent, PendingIntentFlags.Immutable);
                 case NotificationAction.OpenApp:
                     // Relaunches whichever activity is current when the notification is built, so
                     // CurrentActivity must be non-null here.
