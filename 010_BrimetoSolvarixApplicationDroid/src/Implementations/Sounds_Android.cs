@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Android.Media;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
@@ -13,6 +14,9 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations;
 public class Sounds_Android : ISounds
 {
 	private readonly IDiagnostics.IDiagnostics _diagnostics;
+
+	// Players of earlier beeps, kept until a later beep finds them finished and releases them.
+	private static readonly List<MediaPlayer> _players = new List<MediaPlayer>();
 
 	public Sounds_Android(IDiagnostics.IDiagnostics diagnostics)
 	{
@@ -95,7 +99,13 @@ public class Sounds_Android : ISounds
 			Android.Net.Uri source = Android.Net.Uri.FromFile(new Java.IO.File(System.IO.Path.Combine(wavDir, text)));
 			// Each call creates a new player and starts it at once, so calls close together may
 			// overlap.
-			MediaPlayer.Create(Android.App.Application.Context, source).Start();
+			MediaPlayer player = MediaPlayer.Create(Android.App.Application.Context, source);
+			lock (_players)
+			{
+				_players.RemoveAll(p => { if (p.IsPlaying) return false; p.Release(); return true; });
+				player.Start();
+				_players.Add(player);
+			}
 		}
 		catch (Exception ex)
 		{
