@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 
         public string GetTranslationFromId(int resourceId)
         {
-            return SolvarixApplication.CurrentActivity.Resources.GetString(resourceId);
+            return ((Context)SolvarixApplication.CurrentActivity ?? AndroidApplication.Context).Resources.GetString(resourceId);
         }
 
         public string GetTranslationFromId(string resourceIdString)
@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
         {
             var result = GetTranslationFromId(resourceIdString);
 
-            if (!string.IsNullOrEmpty(result))
+            if (!string.IsNullOrEmpty(result) && result != resourceIdString)
             {
                 return result;
             }
@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
                 var countryCode = (CurrentCultureInfo.Name.IndexOf('-') + 1);
                 var rest = CurrentCultureInfo.Name.Length - countryCode;
                 var countryName = CurrentCultureInfo.Name.Substring(countryCode, rest);
-                if (countryName.ToLower().StartsWith("chs"))
+                if (countryName.ToLower().StartsWith("chs") || countryName.ToLower().StartsWith("hans") || countryName.ToLower() == "zh")
                 {
                     locale = Locale.Chinese;
                 }
