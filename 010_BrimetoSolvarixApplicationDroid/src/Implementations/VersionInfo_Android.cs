@@ -158,12 +158,12 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 			var version1List = version1.Split(".").Select(int.Parse).ToList();
 			var version2List = version2.Split(".").Select(int.Parse).ToList();
 
-			// Only as many parts as version1 has are compared, so "1.2" against "1.2.5" returns 0.
-			// A version2 with fewer parts than version1 throws once the index passes its end.
-			for (var i = 0; i < version1List.Count; i++)
+			// Missing parts count as 0, so "1.2" against "1.2.5" returns -1.
+			// A version with fewer parts is compared as if padded with zeros.
+			for (var i = 0; i < Math.Max(version1List.Count, version2List.Count); i++)
 			{
-				var val1 = version1List[i];
-				var val2 = version2List[i];
+				var val1 = i < version1List.Count ? version1List[i] : 0;
+				var val2 = i < version2List.Count ? version2List[i] : 0;
 				if (val1 < val2) return -1;
 				if (val1 > val2) return 1;
 			}
