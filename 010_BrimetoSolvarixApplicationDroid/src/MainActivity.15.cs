@@ -121,7 +121,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 // Old handlers are removed first so that changing a button's function never leaves
                 // both the old and new handlers attached, and never attaches the same handler
                 // twice.
-                if (BTN.HasOnClickListeners)
+                if (BTN.HasOnClickListeners || BTN.LongClickable)
                 {
                     // Both click and long-click are cleared even if only one was set, because the
                     // new function may use a different event type.
