@@ -151,23 +151,25 @@ namespace Brimeto.Solvarix.Application.Droid
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            // The toggle's result is not used. Handling always continues to the main-button check
-            // below, even when the toggle consumed the click.
+            // When the toggle consumes the click, handling stops here. Otherwise it continues to
+            // the main-button check below.
             if (_drawerToggle != null)
             {
                 var ret = _drawerToggle.OnOptionsItemSelected(item);
+                if (ret) return true;
             }
 
             var mainbuttonmode = Model.Instance.ApplicationManager.mainButtonMode;
             switch (mainbuttonmode)
             {
                 // In these two modes the home button does not act as back, so an unfinished marker
-                // or camera-pair entry is kept.
+                // or camera-pair entry is kept. Other toolbar actions never act as back.
                 case MainButtonMode.AddMarker:
                 case MainButtonMode.FreestationForTerraFlexAddCameraPair:
                     break;
                 default:
-                    OnBackPressed();
+                    if (item.ItemId == global::Android.Resource.Id.Home)
+                        OnBackPressed();
                     break;
             }
 
