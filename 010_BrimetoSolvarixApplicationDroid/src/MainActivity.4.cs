@@ -316,8 +316,8 @@ namespace Brimeto.Solvarix.Application.Droid
             MainThread.BeginInvokeOnMainThread(() =>
             {
                 // This runs on the main thread because the click handler touches views. It passes
-                // no sender, so it relies on how MainButton_Click treats a null sender.
-                MainButton_Click(null, null);
+                // the bar's GNSS button as sender; without one the code stays 'no function'.
+                MainButton_Click(GnssButton, null);
             });
         }
 
