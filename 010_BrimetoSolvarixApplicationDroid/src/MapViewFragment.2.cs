@@ -278,11 +278,10 @@ namespace Brimeto.Solvarix.Application.Droid
                     Brimeto.Solvarix.Storage.Core.Model.EarthCoordinateModel coordNW = _intaface.Store.ProjectInfoModel?.ViewWgs.ElementAt(0);
                     Brimeto.Solvarix.Storage.Core.Model.EarthCoordinateModel coordSE = _intaface.Store.ProjectInfoModel?.ViewWgs.ElementAt(1);
 
-                    // The south-east corner gives the maximum latitude. This mapping only matches
-                    // the stored corner names when latitude grows southwards in that data, so
-                    // change it only together with whatever writes ViewWgs.
-                    bBox.MaxLatitude = coordSE.Latitude;
-                    bBox.MinLatitude = coordNW.Latitude;
+                    // The north-west corner gives the maximum latitude and the south-east corner
+                    // the minimum, matching the stored corner names.
+                    bBox.MaxLatitude = coordNW.Latitude;
+                    bBox.MinLatitude = coordSE.Latitude;
 
                     bBox.MaxLongitude = coordSE.Longitude;
                     bBox.MinLongitude = coordNW.Longitude;
