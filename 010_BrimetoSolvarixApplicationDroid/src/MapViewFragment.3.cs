@@ -246,6 +246,8 @@ namespace Brimeto.Solvarix.Application.Droid
             _progressDialog.SetProgressDrawable(ContextCompat.GetDrawable(Activity,Resource.Drawable.shape_linear_progress));
             _progressDialog.SetIndeterminateDrawable(ContextCompat.GetDrawable(Activity, Resource.Drawable.shape_linear_progress));
             _progressDialog.Show();
+            var dialog = _progressDialog;
+            var finishLock = new object();
 
             // InitialLoading stays true until DrawingCallback clears it. While it is set,
             // OnSolvarixRenderStakePoints returns without drawing.
@@ -255,29 +257,38 @@ namespace Brimeto.Solvarix.Application.Droid
             // so it can report progress against the common maximum.
             Task.Run(() =>
             {
-                _drawing.DrawGraphics(true, e.startIndex,_progressDialog);
-                graphicsFinished = true;
+                _drawing.DrawGraphics(true, e.startIndex,dialog);
                 if (_iMapView != null)
                     _iMapView.FillGraphicGPU = true;
-                DrawingCallback(_progressDialog,graphicsFinished,nodesFinished,overlayFinished);
+                lock (finishLock)
+                {
+                    graphicsFinished = true;
+                    DrawingCallback(dialog,graphicsFinished,nodesFinished,overlayFinished);
+                }
             });
 
             Task.Run(() =>
             {
-                _drawing.DrawNodes(e.startIndex, _progressDialog);
-                nodesFinished = true;
+                _drawing.DrawNodes(e.startIndex, dialog);
                 if (_iMapView != null)
                     _iMapView.FillNodeGPU = true;
-                DrawingCallback(_progressDialog, graphicsFinished, nodesFinished, overlayFinished);
+                lock (finishLock)
+                {
+                    nodesFinished = true;
+                    DrawingCallback(dialog, graphicsFinished, nodesFinished, overlayFinished);
+                }
             });
 
             Task.Run(() =>
             {
-                _drawing.RenderLastSavedGraphicElement(true,_progressDialog);
-                overlayFinished = true;
+                _drawing.RenderLastSavedGraphicElement(true,dialog);
                 if (_iMapView != null)
                     _iMapView.FillOverlayGraphicGPU = true;
-                DrawingCallback(_progressDialog, graphicsFinished, nodesFinished, overlayFinished);
+                lock (finishLock)
+                {
+                    overlayFinished = true;
+                    DrawingCallback(dialog, graphicsFinished, nodesFinished, overlayFinished);
+                }
             });
             
         }
