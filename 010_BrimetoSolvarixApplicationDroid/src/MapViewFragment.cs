@@ -335,11 +335,12 @@ namespace Brimeto.Solvarix.Application.Droid
                 if (_iMapView != null)
                     _iMapView.IsInVeKosNrw = _intaface.IsInVeKosNrw();
 
-                // This runs only before the map view counts as created, and it uses _iMapView
-                // without a null check, unlike the block above.
+                // This runs only before the map view counts as created; the project flag is set
+                // only when a map view exists, like the block above.
                 if (!_isMapViewCreated)
                 {
-                    _iMapView.LoadProject = _intaface.IsProjectLoaded;
+                    if (_iMapView != null)
+                        _iMapView.LoadProject = _intaface.IsProjectLoaded;
                     // Asks the offline map download handler to show its menu, through the same
                     // handler as download events.
                     OnOfflineMapDownload(this,
