@@ -647,6 +647,9 @@ namespace Brimeto.Solvarix.Application.Droid
                 //get records and render on map
                 foreach (var recModel in solvarix.Store.GisDataModelList)
                 {
+                    if (!visibleFieldNames.Contains(recModel.TableName))
+                        continue;
+
                     List<string> visibleRecords = new List<string>();
                     foreach (var visibleFieldIndex in visibleFieldsIndices)
                     {
