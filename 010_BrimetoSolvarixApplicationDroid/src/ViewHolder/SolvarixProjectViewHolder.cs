@@ -156,10 +156,13 @@ namespace Brimeto.Solvarix.Application.Droid.ViewHolder
                     break;
                 // The bar is shown for every progress type except None.
                 case nameof(solvarixProject.CurrentProgressType):
-                    if (HorizontalProgressBar is not null)
+                    MainThread.BeginInvokeOnMainThread(() =>
                     {
-                        HorizontalProgressBar.Visibility = solvarixProject.CurrentProgressType != Core.Utils.Enums.CurrentProgressType.None ? ViewStates.Visible : ViewStates.Gone;
-                    }
+                        if (HorizontalProgressBar is not null)
+                        {
+                            HorizontalProgressBar.Visibility = solvarixProject.CurrentProgressType != Core.Utils.Enums.CurrentProgressType.None ? ViewStates.Visible : ViewStates.Gone;
+                        }
+                    });
                     break;
                 case nameof(solvarixProject.ProcessingProgress):
                     if (HorizontalProgressBar is not null)
@@ -272,8 +275,9 @@ namespace Brimeto.Solvarix.Application.Droid.ViewHolder
                 {
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
-                        SpinnerProgressBar.Visibility = ViewStates.Visible;
-                        ToDoImageView.Visibility = ViewStates.Gone;
+                        SpinnerProgressBar.Visibility = ViewStates.Gone;
+                        BackgroundImageView.SetImageResource(syncStateImage.Value);
+                        BackgroundImageView.Visibility = ViewStates.Visible;
                     });
                 }
                 else
