@@ -51,8 +51,8 @@ namespace Brimeto.Solvarix.Application.Droid.ViewHolder {
             this.ThumbnailImageView.SetColorFilter((global::Android.Graphics.ColorFilter)null);
         }
         /// <summary>
-        /// Reads this.viewModel at run time, not the value it was started for, so a row rebound
-        /// meanwhile loads the newer model's thumbnail.
+        /// Downloads the thumbnail of the model bound at the start; a row rebound meanwhile does
+        /// not show it, since the newer model's own load sets the picture.
         /// </summary>
         private void LoadThumbnail() {
             if (string.IsNullOrEmpty(this.viewModel.ThumbnailUrl)) {
@@ -65,11 +65,12 @@ namespace Brimeto.Solvarix.Application.Droid.ViewHolder {
                 return;
             }
             global::Android.Graphics.Bitmap bitmap = null;
+            global::Brimeto.Solvarix.Application.ViewModels.EntryPage.YoutubeVideoViewModel model = this.viewModel;
             using (global::System.Net.WebClient client = new global::System.Net.WebClient()) {
                 // Any download or decode failure is swallowed, leaving bitmap null so the current
                 // image stays.
                 try {
-                    byte[] data = client.DownloadData(this.viewModel.ThumbnailUrl);
+                    byte[] data = client.DownloadData(model.ThumbnailUrl);
                     if (data != null && data.Length != 0) {
                         bitmap = global::Android.Graphics.BitmapFactory.DecodeByteArray(data, 0, data.Length);
                     }
@@ -78,7 +79,7 @@ namespace Brimeto.Solvarix.Application.Droid.ViewHolder {
             }
             global::Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() => {
                 // A null bitmap, from empty data or a failed decode, leaves the view unchanged.
-                if (bitmap != null) {
+                if (bitmap != null && model == this.viewModel) {
                     this.ThumbnailImageView.SetImageBitmap(bitmap);
                 }
             });
