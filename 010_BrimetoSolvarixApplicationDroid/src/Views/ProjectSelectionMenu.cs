@@ -149,7 +149,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
                             // Sync and download run on a worker thread so the click handler
                             // returns at once while the spinner shows; the drawer is closed from
                             // there too.
-                            Task.Run(SyncAndSelectProject);
+                            Task.Run(() => RunWithFailureNotice(SyncAndSelectProject));
                         }
                         else
                         {
@@ -251,6 +251,20 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             CloseDrawerRequested?.Invoke(this, null);
         }
 
+        async Task RunWithFailureNotice(Func<Task> work)
+        {
+            try
+            {
+                await work();
+            }
+            catch (Exception ex)
+            {
+                _diagnostics.CommonDiagnostics(GetType().Name, $"Cloud project operation failed: {ex}", DiagnosticsLevel.Critical);
+                _navManager.HideCurrentDialog();
+                _notificationManager.SendSolvarixNotification(Resources.GetString(Resource.String.MenuProjectsDownloadFailed), ToastType.Warning);
+            }
+        }
+
         /// <summary>
         /// Shows the spinner already opened by the caller until the project list is known; every
         /// path either hides it, hands over to the download, or replaces it with the selection
@@ -295,7 +309,7 @@ namespace Brimeto.Solvarix.Application.Droid.Views
             }
 
             // The selection callback must return quickly, so the download runs on a worker thread.
-            Task.Run(() => DownloadSelectedProject(selectedProject));
+            Task.Run(() => RunWithFailureNotice(() => DownloadSelectedProject(selectedProject)));
         }
 
         async Task DownloadSelectedProject(UploadOptionModel projectToOpen)
