@@ -90,7 +90,10 @@ namespace Brimeto.Solvarix.Application.GUI.Droid.Buttons
 				if (value == null)
 					Click -= OnClickHandler;
 				else
+				{
+					Click -= OnClickHandler;
 					Click += OnClickHandler;
+				}
 				_clickAndWait = value;
 			}
 		}
