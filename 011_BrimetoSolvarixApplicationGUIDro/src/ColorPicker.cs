@@ -251,11 +251,13 @@ namespace Brimeto.Solvarix.Application.GUI.Droid {
 
         public override bool OnTouchEvent(MotionEvent e) {
 
-            // Fires on both Down and Up, so one tap raises PanelClicked twice, and handlers see
-            // the same colour twice.
+            // Down is accepted so that the Up of the same gesture arrives here; PanelClicked is
+            // raised once per tap, on Up.
             switch (e.Action) {
 
                 case MotionEventActions.Down:
+                    base.OnTouchEvent(e);
+                    return true;
                 case MotionEventActions.Up:
                     if (PanelClicked != null) {
                         PanelClicked(this, new ColorChangedEventArgs() { Color = this.color });
