@@ -28,8 +28,8 @@ namespace Brimeto.Solvarix.Application.GUI.Droid
     public static HSV ColorToHSV(Color color)
     {
       // Android's GetHue returns degrees (0-360), while ColorFromHSV requires a hue in 0..1, so
-      // this result cannot be passed back unchanged.
-      return ColorToHSV(color.R, color.G, color.B, color.GetHue());
+      // the hue is scaled down to that range here.
+      return ColorToHSV(color.R, color.G, color.B, color.GetHue() / 360f);
     }
     /// <summary>
     /// Converts an RGB color value to HSV. Conversion formula
