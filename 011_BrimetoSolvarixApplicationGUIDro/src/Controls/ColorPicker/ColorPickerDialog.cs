@@ -36,6 +36,10 @@ namespace Brimeto.Solvarix.Application.GUI.Droid.Controls.ColorPicker
 			_callback = callback;
 		}
 
+		public ColorPickerDialog()
+		{
+		}
+
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
 			// The inflated layout below replaces this result.
