@@ -197,10 +197,9 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager {
                         gisRecordViewModel.RecordValueViewModels[SortColumnIndex].Value);
             }
 
-            // The same list instance is cleared and refilled. The new records only appear once
+            // A new list is built and swapped in whole. The new records only appear once
             // GisRecordViewModels is raised at the end.
-            _gisRecordList.Clear();
-            newGisRecordViewModels.ForEach(_gisRecordList.Add);
+            _gisRecordList = newGisRecordViewModels.ToList();
 
             IsRefreshing = false;
 
