@@ -69,9 +69,10 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager
                             }
                             catch
                             {
-                                // A value that cannot be parsed as a date shows today's date
+                                // A value that cannot be parsed as a date shows its stored text
                                 // instead of failing.
-                                date = DateTime.Now;
+                                recordAsString = stringModel.Value;
+                                break;
                             }
 
                             recordAsString = $"{date.ToShortDateString()}";
