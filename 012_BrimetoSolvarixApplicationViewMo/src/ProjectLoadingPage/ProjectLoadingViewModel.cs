@@ -426,8 +426,8 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 
 				if (solvarixUploadOptions == null || solvarixUploadOptions.Count < 1)
 				{
-					// With no upload options, nothing is shown and loading is neither finished nor
-					// cancelled.
+					// With no upload options, nothing is shown and loading is cancelled.
+					CancelLoading();
 					return;
 				}
 
