@@ -58,6 +58,8 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
                     // emptied here.
                     _filteredSolvarixProjectViewModels.Clear();
                 }
+
+                RaisePropertyChanged(nameof(FilteredSolvarixProjectViewModels));
             }
         }
 
