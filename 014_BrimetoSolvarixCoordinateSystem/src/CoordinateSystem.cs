@@ -780,9 +780,10 @@ namespace Brimeto.Solvarix.CoordinateSystem
         errorCode = geoErrorCode.Error;
         return ans;
       }
-      // This early return leaves errorCode at Success while returning earthcoord.Empty.
+      // This early return sets errorCode to Error while returning earthcoord.Empty.
       if (transformer == null)
       {
+        errorCode = geoErrorCode.Error;
         return earthcoord.Empty;
       }
       double lat = 0.0;
@@ -989,6 +990,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
         else
         {
           diagnostics.CommonDiagnostics("CoordinateSystem (TGL), ConvertFromENLToLocalGeocentric: " + translationManager.GetTranslationFromId("CoordCalcFails") + ":", errorCode.ToString());
+          ans = false;
         }
       }
       if (gnssSettingManager.gpscalibdiags)
@@ -1756,10 +1758,10 @@ namespace Brimeto.Solvarix.CoordinateSystem
       if (usedRFTransformer == null)
       {
         diagnostics.CommonDiagnostics("CoordinateSystem", "Not possible to detect time dependent transformation from measurement, use global");
-        // When no frame-specific transformer could be built, the local-to-global time transformer
+        // When no frame-specific transformer could be built, the global-to-local time transformer
         // is used. This method always returns true on this path, so true does not mean a
         // frame-specific transformer was found.
-        usedRFTransformer = timeLGTransformer;
+        usedRFTransformer = timeGLTransformer;
       }
       return true;
     }
