@@ -333,16 +333,16 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
                 return false;
             }
 
-            double num3 = _gridSpacing * (double)num;
-            double num5 = _gridSpacing * (double)num2;
+            double num3 = _gridSpacing * (double)(num + _eastingOffset);
+            double num5 = _gridSpacing * (double)(num2 + _northingOffset);
             double num4 = easting - num3;
             double num6 = northing - num5;
             double num7 = num4 / _gridSpacing;
             double num8 = num6 / _gridSpacing;
-            ReadGridValue(num, num2, ref value00);
-            ReadGridValue(num + 1, num2, ref value10);
-            ReadGridValue(num + 1, num2 + 1, ref value11);
-            ReadGridValue(num, num2 + 1, ref value01);
+            if (!ReadGridValue(num, num2, ref value00) || !ReadGridValue(num + 1, num2, ref value10) || !ReadGridValue(num + 1, num2 + 1, ref value11) || !ReadGridValue(num, num2 + 1, ref value01))
+            {
+                return false;
+            }
             // The four weights always sum to 1, so equal corner values return that value
             // unchanged.
             height = (1.0 - num7) * (1.0 - num8) * value00 + num7 * (1.0 - num8) * value10 + num7 * num8 * value11 + (1.0 - num7) * num8 * value01;
