@@ -320,6 +320,8 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
 
         public virtual void fixzone(int zone, int segment)
         {
+            _zone = zone;
+            _segment = segment;
             GetUTMDataByZone();
         }
 
@@ -771,7 +773,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             coord c = pgps.grec.newc;
             if (FromSurveyUnits == true)
             {
-                SolvarixUnits.ConvertToSurveyUnits(ref c, pt.distanceunit, ps.ENegate, ps.NNegate);
+                SolvarixUnits.ConvertFromSurveyUnits(ref c, pt.distanceunit, ps.ENegate, ps.NNegate);
             }
 
             double x = c.x;
@@ -1202,7 +1204,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             double theta = Math.Atan(x / (k0 * r0 - y));
             double r = (k0 * r0 - y) / Math.Cos(theta);
             double dlon = theta / sinBase;
-            double dpsi = -Math.Log(r / (k0 * r0)) * sinBase;
+            double dpsi = -Math.Log(r / (k0 * r0)) / sinBase;
             double psi = psi0 + dpsi;
             double lat = InverseIsometricLatitude(psi);
 
@@ -1629,7 +1631,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             DistUnitType saved = pt.distanceunit;
             pt.distanceunit = DistUnitType.METRES;
             GetUTMData(ref pgps);
-            bool result = TransverseMercator(ref pgps, true);
+            bool result = TransverseMercator(ref pgps, false);
             AddMapOffset(ref pgps, true);
             pt.distanceunit = saved;
             SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, saved, ps.ENegate, ps.NNegate);
@@ -1652,7 +1654,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             // SubtractMapOffset runs while the unit is still forced to metres, so the metre-based
             // false origin matches the converted coordinate.
             SubtractMapOffset(ref pgps, true);
-            bool result = InverseTransverseMercator(ref pgps, true);
+            bool result = InverseTransverseMercator(ref pgps, false);
             pt.distanceunit = saved;
             pgps.grec.newc = original;
             return result;
@@ -2008,7 +2010,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             double lon = _meridianLongitude + theta / n;
             // The starting value is the spherical solution of q = 2·sin(lat). At most 10 Newton
             // passes follow, to 1e-8.
-            double next = 2.0 * Math.Asin(q / 2.0);
+            double next = Math.Asin(q / 2.0);
             double lat;
             int iter = 10;
             do
