@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             ID = Storage.Core.Types.ProjectionType.Csd_WGS84;
         }
         /// <summary>
-        /// Adds the earth-curvature drop to the up component in place, using a sphere of radius
+        /// Compensates the up component in place for the earth-curvature drop, using a sphere of radius
         /// 6.37e6 m. At 1000 m horizontal distance this is 1e6 / 2 / 6.37e6, about 0.078 m.
         /// </summary>
         private double AddCurvature(double[] v)
@@ -25,7 +25,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             // The full three-dimensional squared length is used, so the up component also
             // contributes a little.
             double correction = (v[0] * v[0] + v[1] * v[1] + v[2] * v[2]) / 2d / 6.37e6;
-            v[2] += correction;
+            v[2] -= correction;
             return v[2];
         }
         protected bool GetTopoProj(ref gpsnode GPS, earthcoord Base, coord baselocal)
@@ -144,7 +144,9 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             // These undo the sign conventions of the forward projection for east and north.
             X[0] = (baselocal.x - GPS.grec.newc.x) / 1d;
             X[1] = (-baselocal.y + GPS.grec.newc.y) / 1d;
-            X[2] = AddCurvature(X);
+            // The forward projection took the curvature compensation off the up component, so
+            // it is put back here.
+            X[2] += (X[0] * X[0] + X[1] * X[1] + X[2] * X[2]) / 2d / 6.37e6;
 
             for (int i = 0; i < 3; i++) Ans[i] = (decimal)X[i];
 
