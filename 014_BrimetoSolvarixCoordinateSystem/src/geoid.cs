@@ -325,7 +325,14 @@ namespace Brimeto.Solvarix.CoordinateSystem
             }
 
             if (_calcType != geoidcalctype.interpolate)
+            {
+                int column = 0;
+                int row = 0;
+                CalcGridIndices(lat, lon, ref column, ref row);
+                if (GetHtonGrid(ref ht, column, row) == false)
+                    ht = _HtOutside;
                 return true;
+            }
 
             if (gbi_interpolate(lat, lon, ref ht) == false)
             {
