@@ -124,7 +124,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
                     // Lines starting with '*' are comments and are skipped.
                     if (line[0] != '*')
                     {
-                        var bits = line.Split(':');
+                        var bits = line.Split(new[] { ':' }, 2);
                         if (bits.Length > 0)
                         {
                             labels.Add(bits[0].Trim());
