@@ -239,9 +239,8 @@ namespace Brimeto.Solvarix.CoordinateSystem
                     return ConvertFromLLAToENL(ref enl, ctype, earth, iswgs84, ourpreset, 0.0);
                 }
 
-                // Other transform errors still return true, with enl set to Invalid, so callers
-                // must check the coordinate.
-                return flag5;
+                // Other transform errors return false, with enl set to Invalid.
+                return false;
             }
 
             if (ctype != CalibrationType.CalibNone)
@@ -403,10 +402,9 @@ namespace Brimeto.Solvarix.CoordinateSystem
                 return true;
             }
 
-            // Unlike the Affine2 branch, pars[2] is passed straight to Math.Cos/Sin here, so it is
-            // used as radians.
-            cos = Math.Cos(-1.0 * gcal.pars[2]);
-            sin = Math.Sin(-1.0 * gcal.pars[2]);
+            // As in the Affine2 branch, pars[2] holds degrees and is converted to radians here.
+            cos = Math.Cos(-1.0 * SolvarixUnits.DegreesToRadians(gcal.pars[2]));
+            sin = Math.Sin(-1.0 * SolvarixUnits.DegreesToRadians(gcal.pars[2]));
             // The forward Helmert adds pars[0]/pars[1] and the centroid after rotating, so both
             // are removed before the inverse rotation.
             local.E -= gcal.pars[0] + gcal.centroid.E;
@@ -450,10 +448,10 @@ namespace Brimeto.Solvarix.CoordinateSystem
 
             if (gcal.ctype == CalibrationType.CalibHelmert4Parameter)
             {
-                // pars[2] is applied as radians here. Helmert4Parameter stores it in degrees and
-                // keeps the rotation in pars[4]/pars[5], not in pars[2].
-                double cos_1 = Math.Cos(gcal.pars[2]);
-                double sin_1 = Math.Sin(gcal.pars[2]);
+                // pars[2] is converted from degrees to radians here. Helmert4Parameter stores it
+                // in degrees and keeps the rotation in pars[4]/pars[5], not in pars[2].
+                double cos_1 = Math.Cos(SolvarixUnits.DegreesToRadians(gcal.pars[2]));
+                double sin_1 = Math.Sin(SolvarixUnits.DegreesToRadians(gcal.pars[2]));
                 world.E -= gcal.centroid.E;
                 world.N -= gcal.centroid.N;
                 local.E = gcal.pars[3] * (world.E * cos_1 - world.N * sin_1);
@@ -594,7 +592,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
             }
             else if (Math.Abs(sin) > Math.Abs(cos))
             {
-                gcal.gcal.pars[3] = (dE1E2Adj * dN1N2 - dN1N2Adj * dE1E2) / (sin * a);
+                gcal.gcal.pars[3] = (dN1N2Adj * dE1E2 - dE1E2Adj * dN1N2) / (sin * a);
             }
             else
             {
