@@ -874,7 +874,7 @@ namespace Brimeto.Solvarix.Core.Base
                         createrevisedarea(oldareagraphic, newareagraphic, p2index, p1index, closedoption,
                             true, out var endstartelements, out var endstartnodes);
 
-                        var graphicWrapper = graphicsFactory.GetGraphicWrapper(GraphicType.area);
+                        var graphicWrapper = graphicsFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT);
 
                         var revisednodes = ReplaceSectionData.reversewind ? startendnodes : endstartnodes;
                         var revisedelements = ReplaceSectionData.reversewind ? startendelements : endstartelements;
@@ -885,10 +885,13 @@ namespace Brimeto.Solvarix.Core.Base
 
                         // The revised area keeps the old area's turning sense. Its nodes are
                         // reversed when the replacement flipped clockwise to anticlockwise or
-                        // back. Only the node list is reversed, not the element list.
+                        // back. The element list is reversed with the node list.
                         if (oldareagraphic.IsClosedArea(Solvarix.Store) &&
                             IsTurnedRightWay(oldareagraphic.nodes) != IsTurnedRightWay(revisedgraphic.nodes))
+                        {
                             revisedgraphic.nodes.Reverse();
+                            revisedgraphic.blends.Reverse();
+                        }
 
                         Solvarix.Store.ReplaceGraphic(revisedgraphic, ReplaceSectionData.GFXindex);
                         replacedindex = ReplaceSectionData.GFXindex;
@@ -982,7 +985,7 @@ namespace Brimeto.Solvarix.Core.Base
                             {
                                 case GraphicType.GraphLine:
 
-                                    var linehandler = graphicsFactory.GetGraphicWrapper(GraphicType.area);
+                                    var linehandler = graphicsFactory.GetGraphicWrapper(GraphicType.GraphPolyMix);
                                     // Only two-node lines lying exactly on the section's start and
                                     // end nodes are replaced, in whichever direction they run.
                                     if (grx.nodes[0] == ReplaceSectionData.StartNodeIndex)
