@@ -79,7 +79,7 @@ namespace Brimeto.Solvarix.Core.Base
                     }
                     else if (gisRecordValue is GisRecordValueStringModel gisRecordValueStringModel)
                     {
-                        if (gisRecordValueStringModel.Value.Equals(value, StringComparison.InvariantCultureIgnoreCase))
+                        if (string.Equals(gisRecordValueStringModel.Value, value, StringComparison.InvariantCultureIgnoreCase))
                         {
                             gisRecordModel = gisRecordModelTemp;
                         }
