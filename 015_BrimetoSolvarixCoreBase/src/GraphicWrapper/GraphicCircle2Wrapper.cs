@@ -125,7 +125,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             List<CoordinateModel> cl = l.Parse();
 
             CoordinateModel contactcandidate = new CoordinateModel();
-            double d = SolvarixCogo.getmindist(ref cl, contactcandidate, ref contactcandidate, false, _coordinateSystemManager.projectionreductionType, _coordinateSystemManager.coordinateSystem.FalseEasting, _coordinateSystemManager.coordinateSystem.ZoneOriginScale);
+            double d = SolvarixCogo.getmindist(ref cl, c.Parse(), ref contactcandidate, false, _coordinateSystemManager.projectionreductionType, _coordinateSystemManager.coordinateSystem.FalseEasting, _coordinateSystemManager.coordinateSystem.ZoneOriginScale);
             contactcoord = contactcandidate.Parse();
             return d;
         }
