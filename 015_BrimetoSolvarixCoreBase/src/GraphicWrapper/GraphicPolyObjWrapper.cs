@@ -457,8 +457,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 
             refresh();
 
-            // Right points are appended to the same list as the left, so when both edges exist the
-            // result holds that one list twice, the second time containing left and right points.
+            // Left and right points go into separate lists, so when both edges exist the result
+            // holds one list per edge.
             if (_polygonrec.left.Count > 0)
             {
                 foreach (var _coordleft in _polygonrec.left)
@@ -471,6 +471,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             if (_polygonrec.right.Count <= 0)
                 return _outpts;
 
+            _combinepts = new List<coord>();
             foreach (var _coordright in _polygonrec.right)
             {
                 _combinepts.Add(_coordright);
@@ -530,6 +531,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             if (_polygonrec.right.Count <= 0)
                 return _outpts;
 
+            _combinepts = new List<freenode>();
             foreach (var _coordright in _polygonrec.right)
             {
                 _combinepts.Add(new freenode(_coordright, -1, _store));
