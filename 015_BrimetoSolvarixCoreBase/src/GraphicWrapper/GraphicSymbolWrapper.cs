@@ -43,9 +43,9 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             {
                 // The setter does nothing when the value is null, so the wrapper keeps its
                 // previous symbol and base graphic.
-                _symbol = (graphicssymbol)value;
-                if (_symbol != null)
+                if (value != null)
                 {
+                    _symbol = (graphicssymbol)value;
                     var symbol = _symbol.SymbolModel;
                     if (symbol != null)
                     {
@@ -214,7 +214,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 }
 
                 BaseSymbolModel newSymbol = st.GetSymbol(_symbol.srec.name);
-                _actualSymbol = new Storage.Symbol.Symbol(newSymbol);
+                _actualSymbol = newSymbol == null ? null : new Storage.Symbol.Symbol(newSymbol);
                 if ((_actualSymbol == null))
                 {
                     return false;
@@ -235,7 +235,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 // calcsymbol also sets the transform T and the bound, so Exploded and getmindist
                 // depend on this call having succeeded.
                 BaseSymbolModel sym = calcsymbol(_symbol.tempbase, st);
-                _actualSymbol = new Storage.Symbol.Symbol(sym);
+                _actualSymbol = sym == null ? null : new Storage.Symbol.Symbol(sym);
                 if (sym == null)
                 {
                     return false;
@@ -259,7 +259,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 }
 
                 BaseSymbolModel s1 = st.GetSymbol(_symbol.srec.name);
-                _actualSymbol = new Storage.Symbol.Symbol(s1);
+                _actualSymbol = s1 == null ? null : new Storage.Symbol.Symbol(s1);
                 if (s1 == null)
                 {
                     return false;
@@ -280,7 +280,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 _symbol.tempbase = tb.Parse();
 
                 BaseSymbolModel sym2 = calcsymbol(_symbol.tempbase, st);
-                _actualSymbol = new Storage.Symbol.Symbol(sym2);
+                _actualSymbol = sym2 == null ? null : new Storage.Symbol.Symbol(sym2);
                 if (sym2 == null)
                 {
                     return false;
@@ -355,7 +355,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 }
 
                 var sym = calcsymbol(_symbol.tempbase, st, out tl, out bl, out br, out tr);
-                _actualSymbol = new Storage.Symbol.Symbol(sym);
+                _actualSymbol = sym == null ? null : new Storage.Symbol.Symbol(sym);
                 if (sym == null)
                 {
                     return false;
@@ -378,14 +378,14 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 }
 
                 var s1 = st.GetSymbol(_symbol.srec.name);
-                _actualSymbol = new Storage.Symbol.Symbol(s1);
+                _actualSymbol = s1 == null ? null : new Storage.Symbol.Symbol(s1);
                 if (s1 == null)
                 {
                     return false;
                 }
                 var sym2 = calcsymbol(_symbol.tempbase, st, out tl, out bl, out br, out tr);
 
-                _actualSymbol = new Storage.Symbol.Symbol(sym2);
+                _actualSymbol = sym2 == null ? null : new Storage.Symbol.Symbol(sym2);
                 if (sym2 == null)
                 {
                     return false;
