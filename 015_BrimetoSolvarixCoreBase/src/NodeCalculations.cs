@@ -142,7 +142,7 @@ namespace Brimeto.Solvarix.Core.Base
         public static coord recalculate(IStore st, totstnnode tstnnode)
         {
             if (tstnnode.resec_index(st) != -1) return tstnnode.recalculate(st);
-            ResolveTotStn(st, tstnnode, out var n);
+            if (!ResolveTotStn(st, tstnnode, out var n)) return coord.Invalid;
             return n;
         }
 
