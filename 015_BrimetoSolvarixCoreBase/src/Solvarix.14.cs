@@ -123,8 +123,11 @@ public partial class Solvarix : ISolvarix
                      .Select(x => x.file))
         {
             // The key is the file name without extension, so every found background gets the same
-            // key "datainfo"; Add throws on a duplicate key if more than one subfolder holds such
-            // a file.
+            // key "datainfo"; only the first subfolder holding such a file is added.
+            if (SolvarixModel.Instance.MapSettingModel.rasterMaps.ContainsKey(IO.Path.GetFileNameWithoutExtension(xmlFile.Name)))
+            {
+                continue;
+            }
             SolvarixModel.Instance.MapSettingModel.rasterMaps.Add(IO.Path.GetFileNameWithoutExtension(xmlFile.Name),
                 xmlFile.FullName);
             aln.CommonDiagnostics("Available raster background: " + xmlFile.Name);
