@@ -311,9 +311,9 @@ namespace Brimeto.Solvarix.Core.Base
         z = -1;
       }
 
-      // 99 is only kept while the unit is running; otherwise it is treated as stop. u is
-      // dereferenced here without a null check.
-      if (z == 99 && !u.Running)
+      // 99 is only kept while the unit is running; otherwise it is treated as stop. A missing
+      // unit counts as not running.
+      if (z == 99 && (u == null || !u.Running))
       {
         z = -1;
       }
@@ -344,6 +344,11 @@ namespace Brimeto.Solvarix.Core.Base
             // started.
             if (HandleExtendedType("gnss_photo"))
             {
+              if (AndroidMockLocationConnected == true && flag == true)
+              {
+                z = brimetoAxis;
+              }
+
               return;
             }
 
@@ -418,8 +423,7 @@ namespace Brimeto.Solvarix.Core.Base
       }
 
 
-      // Restores z after the mock-location override. This is skipped by the early return at 302,
-      // which leaves z at 4.
+      // Restores z after the mock-location override. The early return above restores it as well.
       if (AndroidMockLocationConnected == true && flag == true)
       {
         z = brimetoAxis;
