@@ -346,7 +346,7 @@ namespace Brimeto.Solvarix.Core.Base
                 Parser.Parse(line_node1),
                 Parser.Parse(line_node2),
                 Parser.Parse(newposition),
-                out nearestcoord, true, _csystem.projectionreductionType, _csystem.coordinateSystem.ZoneOriginScale,
+                out nearestcoord, true, _csystem.projectionreductionType, _csystem.coordinateSystem.FalseEasting,
                 _csystem.coordinateSystem.ZoneOriginScale);
 
             // The foot of the perpendicular takes the height of the first line node.
