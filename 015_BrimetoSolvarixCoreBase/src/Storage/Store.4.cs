@@ -341,7 +341,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 ExternalId = "",
                 Name = styleName,
-                TextColor = layerModel.LayerColor,
+                TextColor = textSpecification.ForegroundColor,
                 TextSpecification = new TextSpecification()
                 {
                     FontName = textSpecification.FontName,
