@@ -845,19 +845,19 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return -1;
             }
 
-            // The new extent is added under index, and the displaced entry's tree key index + 1 is
-            // then removed. This keeps tree keys aligned with list positions.
+            // The displaced entry's tree key index is removed, and the new extent is then added
+            // under index. This keeps tree keys aligned with list positions.
             GFX_GetList.Insert(index, graphics);
 
             // spatial index, it really is a better idea if this was abstracted out to the driver rather than code here! Anyway..
             r = GetExtent(graphics);
-            rtree.Add(r, index);
 
             if (index + 1 < GFX_ListCount)
             {
                 GFX_GetList.RemoveAt(index + 1);
-                rtree.Remove(index + 1);
+                rtree.Remove(index);
             }
+            rtree.Add(r, index);
 
             if (AllowThisAdd)
             {
@@ -886,10 +886,16 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             graphics t = GFX_GetData(index).copy();
 
             // When completely is false, the graphic stays in the list and only the removal is
-            // journalled. The spatial index is not updated in either case.
+            // journalled. When it is removed, the spatial index is rebuilt to match the shifted
+            // positions.
             if (completely)
             {
                 GFX_GetList.RemoveAt(index);
+                rtree.Clear();
+                for (int i = 0; i < GFX_GetList.Count; i++)
+                {
+                    rtree.Add(GetExtent(GFX_GetList[i]), i);
+                }
             }
 
             if (!AllowThisAdd)
