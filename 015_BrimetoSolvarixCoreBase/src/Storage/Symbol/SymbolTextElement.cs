@@ -38,7 +38,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage.Symbol
       };
       // Rotation is in degrees.
       SymbolTextElementModel.TransRectangle.CosRotation = SolvarixMath.cos_degree(SymbolTextElementModel.TransRectangle.Rotation);
-      SymbolTextElementModel.TransRectangle.SinRotation = SolvarixMath.cos_degree(SymbolTextElementModel.TransRectangle.Rotation);
+      SymbolTextElementModel.TransRectangle.SinRotation = SolvarixMath.cos_degree(90 - SymbolTextElementModel.TransRectangle.Rotation);
     }
   }
 }
