@@ -299,13 +299,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             #region  Version parsing
             // The version is taken from the first line whose text starts with "v" in any case, and
-            // is the text after its first '='. A file with no such line, or with a "v" line that
-            // has no '=', fails here or in the parse below, so Load returns false before any field
-            // is read.
+            // is the text after its first '='. A file with no such line is read as version 0. A "v"
+            // line that has no '=', or a non-numeric version, fails here or in the parse below, so
+            // Load returns false before any field is read.
             Version = lines.FirstOrDefault(x => x.ToLower().StartsWith("v"))?.Split('=').ToList()[1];
-            // Files without a numeric version are rejected outright, so a template written by
-            // Save, which writes no "v" line, cannot be read back by Load as it stands.
-            if (!int.TryParse(Version, out int parsedversion)) return false;
+            // A template written by Save, which writes no "v" line, is read as version 0.
+            int parsedversion = 0;
+            if (Version != null && !int.TryParse(Version, out parsedversion)) return false;
             #endregion
 
             #region Set Default Styles
