@@ -133,8 +133,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     case 10: list.Add(sr.ReadInt64()); break;
                     case 11: list.Add(sr.ReadByte()); break;
                     case 12: list.Add(sr.ReadDateTime()); break;
-                    case 13: list.Add(sr.ReadDateTime()); break;
-                    case 14: list.Add(sr.ReadDateTime()); break;
+                    case 13: list.Add(DateOnly.FromDateTime(sr.ReadDateTime())); break;
+                    case 14: list.Add(TimeOnly.FromDateTime(sr.ReadDateTime())); break;
                     case 15: list.Add(sr.ReadBoolean()); break;
 
                     //Models...
@@ -209,8 +209,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         case 10: sw.Write((long)ob); break;
                         case 11: sw.Write((byte)ob); break;
                         case 12: sw.Write((DateTime)ob); break;
-                        case 13: sw.Write((DateTime)ob); break;
-                        case 14: sw.Write((DateTime)ob); break;
+                        case 13: sw.Write(((DateOnly)ob).ToDateTime(TimeOnly.MinValue)); break;
+                        case 14: sw.Write(DateOnly.MinValue.ToDateTime((TimeOnly)ob)); break;
                         case 15: sw.Write((bool)ob); break;
 
                         case 20: sw.WriteGisRecordValueModel(ob as GisRecordValueBoolModel); break;
@@ -241,6 +241,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// <returns></returns>
         protected byte GetRecorderObjectTypeCode(object theobject)
         {
+            // A null entry is written as the code 99 placeholder, which reads back as null.
+            if (theobject == null) { return 99; }
+
             string tn = theobject.GetType().ToString().ToLower();
 
             if (tn.EndsWith("string")) { return 1; }
