@@ -744,7 +744,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             // The count is stored as one byte to match the reader's byte count.
-            byte _strings_number = (byte)strings.Count;
+            byte _strings_number = (byte)Math.Min(strings.Count, byte.MaxValue);
             sw.Write(_strings_number);
             if (Constants.REAdiag1)
             {
@@ -753,7 +753,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // This starts at 8 to match the reader's trace numbering. It only labels diagnostic
             // output.
             int stringcount = 8;
-            foreach (string _string in strings)
+            foreach (string _string in strings.Take(_strings_number))
             {
                 sw.Write(_string);
                 if (Constants.REAdiag1)
