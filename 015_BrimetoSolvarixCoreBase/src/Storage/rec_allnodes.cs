@@ -208,6 +208,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
         public override bool ReplayCreate(store st)
         {
+            ConstructRec wcrec = null;
+            if (con1 != null)
+            {
             int wnode1 = con1.nodeindex1, wnode2 = con1.nodeindex2, wnode3 = con1.nodeindex3;
 
             // A negative node index means this construction does not use that node. No base node
@@ -226,7 +229,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             // The rebuilt record takes the replayed node indices, together with the recorded
             // coordinates and construction parameters.
-            ConstructRec wcrec = new ConstructRec();
+            wcrec = new ConstructRec();
             if (wnode1 >= 0)
             {
                 wcrec.NodeIndex1 = wnode1;
@@ -248,12 +251,16 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             wcrec.Radius = con1.radius;
             wcrec.Offset = con1.offset;
             wcrec.MidPoint = con1.midpoint;
+            }
 
 
 
             // The second construction is rebuilt the same way as the first, with its own reference
             // nodes ensured before use.
-            ConstructRec wcrec2 = new ConstructRec();
+            ConstructRec wcrec2 = null;
+            if (con2 != null)
+            {
+            wcrec2 = new ConstructRec();
             int wnode1a = con2.nodeindex1, wnode2a = con2.nodeindex2, wnode3a = con2.nodeindex3;
 
             if (wnode1a >= 0)
@@ -289,6 +296,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             wcrec2.Radius = con2.radius;
             wcrec2.Offset = con2.offset;
             wcrec2.MidPoint = con2.midpoint;
+            }
             // Both constructions are passed together, so the point is placed only after every
             // reference node it needs exists.
             this.RecreatePointData(st.Addconstruct(c.AsCoord, wcrec, wcrec2, true), st);
