@@ -18,6 +18,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             thedata = sr.ReadString();
             indexval = sr.ReadInteger();
         }
+
+        public override void SaveItem(surveywriter sw)
+        {
+            base.SaveItem(sw);
+
+            sw.Write((string)thedata);
+            sw.Write(indexval);
+        }
         public override string Description
         {
             get
