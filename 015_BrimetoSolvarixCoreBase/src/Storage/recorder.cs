@@ -1295,7 +1295,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             i.Read(sr);
 
-            if (Info.recordversion < recordinginfo.RECORDVERSION)       // no recorderxml version
+            if (i.recordversion < recordinginfo.RECORDVERSION)       // no recorderxml version
             {
                 Model.Instance.ApplicationManager.iSolvarix.messx_SimpleWarning("Cannot use alpha recording format", LanguageManager.GetTrText("ApplicationName"));
                 sr.close();
@@ -1348,12 +1348,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                             // Only configuration updates are counted, not the initial
                             // configuration snapshot written at every session start.
-                            new recorder_configpack(sr, Info.recordversion);
+                            new recorder_configpack(sr, i.recordversion);
                             break;
 
                         case recorderitemtype.configpack_update:
 
-                            new recorder_update_configpack(sr, Info.recordversion);
+                            new recorder_update_configpack(sr, i.recordversion);
                             // Each counted type adds one, whatever its data holds.
                             upgraderecordsfound += 1;
                             break;
