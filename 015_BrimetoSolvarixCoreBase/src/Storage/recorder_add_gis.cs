@@ -119,10 +119,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // expected.
                 if (graphicsDataModel.Count > 0 || WasNonSpatial(st, gisDataCr.tablename))
                 {
+                    if (gisDataCr.recordModel == null) { return false; } 
+                    if (st.GisDataModelList == null || pm.GisMain == null) { return false; }
                     if (gisDataCr.list.Count > 1)
                     {
-                        if (gisDataCr.recordModel == null) { return false; } 
-                    if (st.GisDataModelList == null || pm.GisMain == null) { return false; }
                     // Replace the logged graphic ids with the ones corrected for this store.
                     gisDataCr.recordModel.SolvarixGraphicIdList.Clear();
                         gisDataCr.recordModel.SolvarixGraphicIdList.AddRange(graphicsDataModel);
@@ -162,7 +162,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             var gisDefinition = store.GisDefinitionModelList.FirstOrDefault(pm => pm.Name.Equals(tableName));
             // The match against "non spatial" ignores case.
-            return gisDefinition.GeometryType.Equals("non spatial", StringComparison.InvariantCultureIgnoreCase);
+            return gisDefinition != null && gisDefinition.GeometryType.Equals("non spatial", StringComparison.InvariantCultureIgnoreCase);
         }
     }
 }
