@@ -248,6 +248,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // A read failure is logged and leaves thedata null, so Description falls back to
                 // the index-only text.
+                sr.ReadByte();
                 thedata = new rec_node(sr);
             }
             catch (Exception ex)
