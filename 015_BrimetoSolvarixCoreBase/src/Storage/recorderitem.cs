@@ -579,7 +579,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             // look up non spatial
             GisDefinitionModel gisDefModel = st.GisDefinitionModelList.FirstOrDefault(pg => pg.Name.Equals(tableName));
-            if (gisDefModel.GeometryType.Equals("non spatial", StringComparison.InvariantCultureIgnoreCase))
+            if (gisDefModel != null && gisDefModel.GeometryType.Equals("non spatial", StringComparison.InvariantCultureIgnoreCase))
             {
                 return true;
             }
