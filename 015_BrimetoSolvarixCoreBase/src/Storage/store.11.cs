@@ -212,6 +212,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             var serializeDataResult = this.getsurveyasgisresult(projectName, caller);
 
+            // Serialization threw, so there is no result to combine; a backup is made instead.
+            if (serializeDataResult == null)
+            {
+                return new SerializeDataResult { BackupPath = this.getbackuppath() };
+            }
+
             // Nothing is combined when writing the files failed; a backup is made from whatever
             // files are on disk.
             if (!serializeDataResult.FilesSaveResult)
