@@ -383,11 +383,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         public object GetNearestConstruct(coord c)
         {
             ConstructRec con = null;
+            var best = double.MaxValue;
             foreach (var cn in WRAP.CNST_GetList)
             {
                 if (cn != null)
                 {
-                    cn.DistanceFromConstruct(this, c);
+                    var d = cn.DistanceFromConstruct(this, c);
+                    if (d < best)
+                    {
+                        best = d;
+                        con = cn;
+                    }
                 }
             }
 
