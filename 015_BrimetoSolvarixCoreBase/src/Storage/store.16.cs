@@ -70,7 +70,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     // The new node takes over the identity and the point-record link. The original
                     // stays behind as a free point with no record (pnr_index -1).
                     nnode.guid = orignode.guid;
-                    orignode.guid = new Guid();
+                    orignode.guid = Guid.NewGuid();
                     nnode.pnr_index = orignode.pnr_index;
                     nnode.pnr_id = orignode.pnr_id;
                     var record = new pointdatarec();
@@ -316,7 +316,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // Copies are taken before the recalculation changes node.c, so that the change can be
             // detected.
             var lastknowncoordinate = new coord(node.c);
-            coord p2 = new coord(node.pincoord);
+            coord p2 = new coord(node.c);
 
             if (node.status < 0)
             {
