@@ -76,7 +76,6 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             case GraphicType.BlockJunctionCenter:
                {
                   list_line = true;
-                  list_area = true;
                   break;
             }
             // These types are listed on purpose and leave every flag false, the same as an unknown
