@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             WRAP.Clear(); //Throw away existing structures
             if (ffile.ToLower().EndsWith(@"_bak.rec")) {  //"bak" alone could be part of the project dir
                 // Strips "_bak.rec" (8 characters), so "site_bak.rec" gives "site". Repairing from
-                // a backup then makes new backups under the same names.
+                // a backup then makes a new .pdt backup under the same name.
                 dname = ffile.Substring(0, ffile.Length - 8);
             } else {
                 // Strips any 4-character extension, so "site.rec" gives "site". This assumes the
@@ -51,14 +51,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if (File.Exists(dname + ".pdt")) {
                 try {
                     // The copy overwrites any earlier backup. When repairing from "_bak.rec", the
-                    // backup of the .rec is taken from the plain ".rec" and not from the file
-                    // being replayed.
+                    // backup of the .rec is left as it is, since it is the file being replayed.
                     File.Copy(dname + ".pdt", dresult.BackupPdt, true);
                 } catch (System.Exception e) {
                     diagnostics.CommonDiagnostics(e);
                 }
             }
-            if (File.Exists(dname + ".rec")) {
+            if (File.Exists(dname + ".rec") && !ffile.ToLower().EndsWith(@"_bak.rec")) {
                 try {
                     File.Copy(dname + ".rec", dresult.BackupRec, true);
                 } catch (System.Exception e) {
