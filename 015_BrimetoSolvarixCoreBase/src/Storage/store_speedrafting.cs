@@ -160,7 +160,8 @@ public partial class store : IStore
             // are converted to cartesian XYZ here.
             datum7pt.GetXYZFromLatLonAltWGS84(ref c, gpsnode.grec.wgs84);
             datum7pt.GetXYZFromLatLonAltWGS84(ref c2, gpsnode.grec.tilt.wgs84Phase);
-            SolvarixCogo.Distancexyz(Parser.Parse(c), Parser.Parse(c2));
+            double num3 = num2 / SolvarixCogo.Distancexyz(Parser.Parse(c), Parser.Parse(c2));
+            c3 = new coord(c.x + (c.x - c2.x) * num3, c.y + (c.y - c2.y) * num3, c.z + (c.z - c2.z) * num3, c.type);
             datum7pt.GetLatLonAltFromXYZWGS84(c3, ref gpsnode.grec.wgs84);
             // Only the part of each precision above the phase-centre precision is scaled by the
             // height ratio, so the phase precision itself stays fixed.
