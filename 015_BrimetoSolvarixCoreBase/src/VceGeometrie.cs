@@ -363,17 +363,18 @@ namespace Brimeto.Solvarix.Core.Base
                     }
 
                     Point3D p = GetPointInsideShape(validSeg);
+                    bool insideIsland = false;
                     foreach (PolySeg original in addedSegs)
                     {
-                        // A piece is kept as soon as any one island does not report its point as
-                        // On.
-                        if (original.PointInPolyseg(p) != Side.On)
+                        // A piece is kept only when no island reports its point as On.
+                        if (original.PointInPolyseg(p) == Side.On)
                         {
-                            if (!containedInNotOriginal.Contains(validSeg))
-                            {
-                                containedInNotOriginal.Add(validSeg);
-                            }
+                            insideIsland = true;
                         }
+                    }
+                    if (!insideIsland && !containedInNotOriginal.Contains(validSeg))
+                    {
+                        containedInNotOriginal.Add(validSeg);
                     }
                 }
             }
@@ -463,7 +464,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                     poly.Area(ref dArea, ref averageOffset, ref side);
 
-                    tmpCentroid.z = GetAverageHeight(pCurRegion);
+                    tmpCentroid.z += GetAverageHeight(pCurRegion);
                     tmpCentroid.y += averageOffset.Y;
                     Centroid = tmpCentroid;
                     tmpCentroid.x += averageOffset.X;
@@ -796,6 +797,10 @@ namespace Brimeto.Solvarix.Core.Base
             // Intersect.
             PolySeg firstPoly = MergePolyLines(graphicsList1);
             PolySeg secondPoly = MergePolyLines(graphicsList2);
+            if (firstPoly == null || secondPoly == null)
+            {
+                return false;
+            }
             Intersections intersections = new Intersections();
             bool returnValue = firstPoly.Intersect(secondPoly, intersections);
 
@@ -815,7 +820,7 @@ namespace Brimeto.Solvarix.Core.Base
             }
 
             PolySeg second = MergePolyLines_ADE(graphicsList2);
-            if (Regions.abort)
+            if (Regions.abort || first == null || second == null)
             {
                 return false;
             }
