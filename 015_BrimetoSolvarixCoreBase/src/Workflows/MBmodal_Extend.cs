@@ -479,6 +479,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     {
                         node1 = new coord(item.x, item.y, item.z, item.type);
                         snapKindNode1 = Store.EnsureNodeExists(node1);
+                        cutNode = true;
                         // Picking node 1 only counts when it does not coincide with node 2. A
                         // coincident pick leaves cutNode false, so the focus and the extend
                         // calculation treat node 1 as unpicked.
@@ -489,6 +490,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     {
                         node2 = new coord(item.x, item.y, item.z, item.type);
                         snapKindNode2 = Store.EnsureNodeExists(node2);
+                        bothNode = true;
                         // Same check for node 2. A coincident pick clears bothNode, so Extend
                         // never runs on a zero-length direction.
                         existingnodesonly = nodescoincident();
