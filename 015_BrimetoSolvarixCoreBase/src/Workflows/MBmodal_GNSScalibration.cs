@@ -136,14 +136,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             // stored under different settings.
             if (_calibrationSession >= 0 && !startNewCalibration)
             {
-                if (_gnssSettingManager.lastgpscalibsession >= 0)
-                {
-                    // This snapshot is taken only when a previous session was in use. Cancel
-                    // relies on it: without it, RestoreCalibration treats the whole calibration as
-                    // new and deletes every measured node and the session.
-                    _originalCalibration = new gpscalibrec();
-                    _originalCalibration.CopyFrom(Store.GetCurrentGPScalibration());
-                }
+                // This snapshot is taken whenever a stored calibration is opened. Cancel relies
+                // on it: without it, RestoreCalibration treats the whole calibration as new and
+                // deletes every measured node and the session.
+                _originalCalibration = new gpscalibrec();
+                _originalCalibration.CopyFrom(Store.GetCurrentGPScalibration());
 
                 _calibration.CopyFrom(Store.GetCurrentGPScalibration());
                 ReadCalibrationSettings();
@@ -475,6 +472,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         {
             this.RestoreCalibration();
             this.StopCalibration();
+            Model.Instance.StoreManager.distributionOfResiduals = _distributionOfResiduals;
         }
 
         public override void ReCreateButtons()
@@ -564,6 +562,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                         // The index of the node logGPSpoint has just stored becomes the measured node
                         // of this observation.
                         this.StoreNewObservationToCalibrationRecord(Store.GetLastIndex());
+                        _newObservation = new calibobsrec(_newObservation);
                         refreshcalculation();
                         return;
                     }
@@ -634,6 +633,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                         // switch off timer
                         MBmodal_Parent.TimerEnable(ref _backsightTimer, false, 0L);
                         _backsightTimer.Dispose();
+                        _backsightTimer = null;
                         return;
                     }
 
@@ -663,6 +663,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
                             MBmodal_Parent.TimerEnable(ref _backsightTimer, false, 0L);
                             _backsightTimer.Dispose();
+                            _backsightTimer = null;
                             return;
                         }
 
