@@ -64,10 +64,10 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             }
             set
             {
-                // ReferencePointsCoincide reads the current P1 and P2 before this assignment, so
-                // it checks the previous pair rather than the incoming point. A coincident pair
-                // clears P1 instead of storing the new value.
-                this.p1 = this.ReferencePointsCoincide() ? coord.Invalid : value;
+                // The incoming point is stored first so ReferencePointsCoincide checks it against
+                // P2. A coincident pair clears P1 instead of keeping the new value.
+                this.p1 = value;
+                if (this.ReferencePointsCoincide()) this.p1 = coord.Invalid;
                 this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_NODE1, this.P1.IsValid());
                 this.pendingSnapFunction = null;
                 this.UpdateButtons();
@@ -180,6 +180,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                 // The button bar must be rebuilt before the GNSS handler is attached so the
                 // measure buttons appear first. The compass's earlier running state is remembered,
                 // and on exit the compass is stopped only if this workflow started it.
+                bool wasMeasuring = this.measureToLine;
                 this.measureToLine = value;
                 this.CreateButtons();
                 if (this.MeasureToLine)
@@ -195,7 +196,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     // off, the recalculation rebuilds the definition and clears that result.
                     this.Intface.GNSSUnit.NewGPSEvent -= this.NewGpshandlerForCompass;
                     this.RecalculateStakeoutLine();
-                    if (this.compassWasRunning == false)
+                    if (wasMeasuring && this.compassWasRunning == false)
                     {
                         this.compassUnit.StopCompass();
                         this.Intface.SendGeneralSignal(this, GeneralSignal.RefreshAuxiliaryViews);
