@@ -139,10 +139,15 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                         break;
                     }
 
-                // TBAR_BACK sends the chosen start and end nodes without checking startPicked or
-                // endPicked, so unpicked nodes go out with their current values.
+                // TBAR_BACK sends the chosen start and end nodes only when both startPicked and
+                // endPicked are set; otherwise the step stays open.
                 case M_buttonbarfunc.TBAR_BACK:
                     {
+                        if (!this.startPicked || !this.endPicked)
+                        {
+                            break;
+                        }
+
                         this.Close(true);
                         this.Intface.SendFocusGraphic(false);
 
