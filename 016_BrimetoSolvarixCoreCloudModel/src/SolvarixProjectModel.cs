@@ -37,12 +37,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Model
         }
 
         /// <summary>
-        /// This hash mixes both Id and PdtFilePath, so two models that are equal through only one
-        /// of them can hash differently and be missed by hashed collections.
+        /// Equality matches on either Id or PdtFilePath, so no hash built from those fields can agree
+        /// with it; a constant hash keeps every pair of equal models in the same bucket.
         /// </summary>
         public override int GetHashCode()
         {
-            return (Id.GetHashCode() * 397) ^ (PdtFilePath != null ? PdtFilePath.GetHashCode() : 0);
+            return 0;
         }
 
         /// <summary>
