@@ -71,10 +71,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.BrideRo
                     httpWebRequest.CookieContainer = new CookieContainer();
                     httpWebRequest.Headers.Add("Authorization", "Bearer " + accessToken);
                     httpWebRequest.Headers.Add("X-API-TOKEN", MapApiToken);
-                    // GetResponse blocks the calling thread until the server replies. A
-                    // non-success HTTP status throws a WebException, which is logged in the catch
-                    // below.
-                    HttpWebResponse response = httpWebRequest.GetResponse() as HttpWebResponse;
+                    // The response is awaited, so the calling thread is not held while the server
+                    // replies. A non-success HTTP status throws a WebException, which is logged in
+                    // the catch below.
+                    HttpWebResponse response = await httpWebRequest.GetResponseAsync() as HttpWebResponse;
 
                     if (response != null && response.StatusCode == HttpStatusCode.OK)
                     {
