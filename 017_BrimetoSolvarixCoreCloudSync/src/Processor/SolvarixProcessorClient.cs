@@ -261,9 +261,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Processor
 			{
 				await Task.Delay(1000); // wait before next request
 
-				// GetStatus returns null on an HTTP protocol error, and the next lines read
-				// taskStatus.Status without a check.
+				// GetStatus returns null on an HTTP protocol error, and that poll is skipped
+				// so the wait goes on.
 				var taskStatus = await GetStatus();
+				if (taskStatus == null)
+					continue;
 
                 if (messageCallback != null)
                     messageCallback(friendlyFileName + taskStatus.Status + " (" + iterations + ")");
