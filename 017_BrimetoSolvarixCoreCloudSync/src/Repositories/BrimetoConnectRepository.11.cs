@@ -151,6 +151,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 {
                     return new LoginResult { LoginStatus = Enums.LoginStatus.LoginFailed };
                 }
+
+                if (tokenReadyTask.IsFaulted)
+                {
+                    await tokenReadyTask;
+                }
             }
             catch (TokenException tokenException)
             {
