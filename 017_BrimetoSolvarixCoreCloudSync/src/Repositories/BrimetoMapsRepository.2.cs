@@ -208,9 +208,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             try
             {
-                // A project with fewer than 3 tasks is rejected before any login setup or token
+                // A null project is rejected before any login setup or token
                 // change. That guard keeps the shared login state untouched for invalid input.
-                if (solvarixProjectModel == null || solvarixProjectModel.ProjectTasks.Count < 3)
+                if (solvarixProjectModel == null)
                 {
                     return CreationStatus.StatusNotReported;
                 }
@@ -326,7 +326,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                     // A missing template folder, or one with no files, results in an empty list
                     // rather than an error.
-                    if (files?.Children == null || files.Children.Count <= 0)
+                    if (files?.Children == null || files.Value.Children.Count <= 0)
                     {
                         return list;
                     }
