@@ -94,7 +94,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // Workspaces are handled one at a time, each awaiting its own image request.
                 SolvarixProjectModel solvarixProjectModel = await this.CreateProjectModelAsync(connectMaps, projectGroup, workspace);
-                source.Add(solvarixProjectModel);
+                if (solvarixProjectModel != null)
+                    source.Add(solvarixProjectModel);
             }
             return source;
         }
