@@ -127,7 +127,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
           
           Diagnostics.CommonEvent("UploadProjectToConnectMaps");
           progressAction?.Invoke(100);
-          return UploadStatus.UploadSuccessful;
+          return isSuccessful ? UploadStatus.UploadSuccessful : UploadStatus.UploadFailedNoConnection;
         }
 
         /// <summary>
