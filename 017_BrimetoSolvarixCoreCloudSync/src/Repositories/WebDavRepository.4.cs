@@ -70,7 +70,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
                 var localPath = Path.Combine(localFolder, fileName);
 
-                await UploadProjectAsync(remoteFile, fileName, _ => { }, () => { });
+                await UploadProjectAsync(remoteFile, localPath, _ => { }, () => { });
 
                 // The local path is added whatever the transfer status returned above.
                 downloadedFiles.Add(localPath);
