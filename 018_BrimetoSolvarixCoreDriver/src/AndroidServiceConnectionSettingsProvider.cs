@@ -103,9 +103,9 @@ namespace Brimeto.Solvarix.Core.Driver
             {
             }
 
-            // This adds the service parameter already in the list a second time; if Parameters was
-            // not an IList, it goes only into the local copy, and a read-only list throws here.
-            list.Add(androidServiceParameter);
+            // The service parameter is added only when it is not already in the list.
+            if (!list.Contains(androidServiceParameter))
+                list.Add(androidServiceParameter);
         }
 
         /// <summary>
