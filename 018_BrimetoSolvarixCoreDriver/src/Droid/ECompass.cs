@@ -92,6 +92,9 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
 
         private Activity mCurrentActivity;
 
+        private Task mCompassTask;
+        private bool mBindRequested = false;
+
 
         public ECompass()
         {
@@ -134,6 +137,7 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
         {
             mDiagnostic.CommonDiagnostics("*****ECompass Start, Running: " + Running + "******", DiagnosticsLevel.Terse);
             Task compassTask = new Task(StartCompassNoUI);
+            mCompassTask = compassTask;
             compassTask.Start();
             // Returns Running as it stands when the task is queued; the service start and bind run
             // afterwards on a pool thread.
@@ -146,15 +150,20 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
 
             try
             {
+                // A pending start is allowed to finish so that its bind is undone below.
+                mCompassTask?.Wait();
+
                 // Updates are stopped first, while the binder still reaches the service.
                 CompassService?.StopCompassUpdates();
 
                 Application.Context.StopService(mCompassIntent);
-                if (compassServiceConnection?.Binder != null && compassServiceConnection.Binder.IsBound)
+                if (mBindRequested && compassServiceConnection != null)
                 {
                     Application.Context.UnbindService(compassServiceConnection);
                     // Clearing the flag keeps a second stop from unbinding again.
-                    compassServiceConnection.Binder.IsBound = false;
+                    mBindRequested = false;
+                    if (compassServiceConnection.Binder != null)
+                        compassServiceConnection.Binder.IsBound = false;
                 }
             }
             catch (System.Exception e)
@@ -208,11 +217,11 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
                     break;
                 case SurfaceOrientation.Rotation90:
                     newX = Axis.Y;
-                    newY = Axis.X;
+                    newY = Axis.MinusX;
                     break;
 
                 case SurfaceOrientation.Rotation180:
-                    newX = Axis.X;
+                    newX = Axis.MinusX;
                     newY = Axis.MinusY;
                     break;
 
@@ -277,7 +286,12 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
                 return input;
             }
             else
-                output = output + cAlpha * (input - output);
+            {
+                double delta = input - output;
+                if (delta > 180) delta -= 360;
+                else if (delta < -180) delta += 360;
+                output = (output + cAlpha * delta + 360) % 360;
+            }
 
             return output;
         }
@@ -335,6 +349,10 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
             if (!Application.Context.BindService(mCompassIntent, compassServiceConnection, Bind.AutoCreate))
             {
                 mDiagnostic.CommonDiagnostics("ECompass: service binding failed!", DiagnosticsLevel.Terse);
+            }
+            else
+            {
+                mBindRequested = true;
             }
         }
         #endregion
