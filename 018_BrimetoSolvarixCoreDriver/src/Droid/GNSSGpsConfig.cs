@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
 				throw new ArgumentNullException("gnssDriverModel");
 			// The suffix keeps one saved correction setup per variant. When the key is absent,
 			// gps_lastconfig is -1.
-			string key = "GPSP7_DGPSlast_" + suffix;
+			string key = suffix != "" ? "GPSP7_DGPSlast_" + suffix : "GPSP7_DGPSlast";
 			gnssDriverModel.gps_lastconfig = Brimeto.Solvarix.Tools.config.FindEntry(key, -1);
 		}
 
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Driver.Droid
 			if (!Brimeto.Solvarix.Tools.config.FindEntry("GPS7_roverpoleht", ref poleHeight))
 				poleHeight = (solvarix != null && solvarix.IsInVeKosNrw()) ? 0.0 : 2.0;
 			gnssDriverModel.RoverPoleHeight = poleHeight;
-			gnssDriverModel.RoverISOffset = (double)Brimeto.Solvarix.Tools.config.FindEntry("GPS7_roverisoffset", 0);
+			gnssDriverModel.RoverISOffset = (double)Brimeto.Solvarix.Tools.config.FindEntry("GPS7_roverisoffset", 0.0);
 			// Raised after both pole height and offset are assigned, so listeners read the loaded
 			// values.
 			if (solvarix != null)
