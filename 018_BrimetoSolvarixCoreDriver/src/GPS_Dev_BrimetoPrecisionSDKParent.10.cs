@@ -260,7 +260,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     // more pass with stepOk and exit false, so that pass starts without the
                     // network RTK feature and skips the banner close. Any other failure ends the
                     // loop.
-                    if (exc.Message.ToUpper().Contains("XFILL"))
+                    if (stepOk && exc.Message.ToUpper().Contains("XFILL"))
                     {
                         exit = false;
                         stepOk = false;
