@@ -31,6 +31,7 @@ namespace Brimeto.Solvarix.Core.Driver
             bool firstTime = SupportsEmbeddedCorrDevices();
             bool sc = true;
             bool secondAttemptBecauseOfLTETimeout = true;
+            bool secondAttemptBecauseOfXfill = true;
             IsBusy = true;
 
             synergyDiagnosticsStart();
@@ -191,10 +192,11 @@ namespace Brimeto.Solvarix.Core.Driver
 
                     // An XFILL failure retries the whole setup once more without the NtripV1
                     // feature. Because sc is false, the finally block leaves IsBusy set and the
-                    // banner in place during the retry. sc is never set back to true by a later
-                    // pass, so even a retry that succeeds does not release the wait event.
-                    if (SetUpCorrectionsFailed.Message.ToUpper().Contains("XFILL"))
+                    // banner in place during the retry. The retry pass sets sc again (firstTime is
+                    // then false), so its own outcome releases the wait event.
+                    if (SetUpCorrectionsFailed.Message.ToUpper().Contains("XFILL") && secondAttemptBecauseOfXfill)
                     {
+                        secondAttemptBecauseOfXfill = false;
                         sc = false; // 2nd attempt
                         firstTime = false;
                         doLoop = 1;
@@ -202,6 +204,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     else if (SetUpCorrectionsFailed.Message.Contains("1036") && secondAttemptBecauseOfLTETimeout)
                     {
                         secondAttemptBecauseOfLTETimeout = false;
+                        sc = false;
                         firstTime = false;
                         doLoop = 1;
                     }
@@ -214,7 +217,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 }
                 finally
                 {
-                    // This runs on every pass that is not an XFILL retry, including the plain
+                    // This runs on every pass that is not a retry, including the plain
                     // failure path. The wait event is signalled and the banner is shown for three
                     // seconds before it is removed. The sleep blocks the calling thread.
                     if (sc)
