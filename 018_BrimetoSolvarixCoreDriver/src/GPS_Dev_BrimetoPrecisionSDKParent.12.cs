@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Driver
             diagnostics.GNSSDiagnostics("****Sequence_RoverBrimetoHubSetup****");
             CorrectionParams.Diagnostics();
             // The cast assumes this factory call returns a hub settings source. When uo is null
-            // nothing is subscribed and the method still returns 0 with IsBusy left true.
+            // nothing is subscribed and the method still returns 0 with IsBusy cleared.
             brimetoHubSettings = (ICorrectionDataSourceBrimetoHubSettings)rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.BrimetoHubSetting);
             try
             {
@@ -84,6 +84,11 @@ namespace Brimeto.Solvarix.Core.Driver
                         // started and nothing else will clear them.
                         return 2;
                     }
+                }
+                else
+                {
+                    diagnostics.GNSSDiagnostics("    Sequence_RoverBrimetoHubSetup: correction data source not created");
+                    IsBusy = false;
                 }
             }
             catch (Exception aa)
