@@ -204,16 +204,34 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
-        /// The mask is applied later on the main thread, so the returned value is the result of the
-        /// previous call, not of this one.
+        /// The mask is applied on the main thread and the caller waits for it, so the returned
+        /// value is the result of this call.
         /// </summary>
         private bool SetSatelliteMaskOnMainThread(bool trackGlonass, bool trackGalileo, bool trackSbas)
         {
-            MainThread.BeginInvokeOnMainThread(delegate
+            if (MainThread.IsMainThread)
             {
                 SetSatelliteMask(trackGlonass, trackGalileo, trackSbas);
-            });
-            return up;
+                return up;
+            }
+            bool result = false;
+            using (var done = new System.Threading.ManualResetEventSlim(false))
+            {
+                MainThread.BeginInvokeOnMainThread(delegate
+                {
+                    try
+                    {
+                        SetSatelliteMask(trackGlonass, trackGalileo, trackSbas);
+                        result = up;
+                    }
+                    finally
+                    {
+                        done.Set();
+                    }
+                });
+                done.Wait();
+            }
+            return result;
         }
 
         private void SetSatelliteMask(bool trackGlonass, bool trackGalileo, bool trackSbas)
