@@ -259,10 +259,14 @@ namespace Brimeto.Solvarix.Core.Driver
                 IsBusy = false;
                 waitEvent.Set();
                 // Holds the success or failure banner for 3 seconds before KillBanner removes it.
-                // This runs on the thread that called the method, which is the main thread when it
-                // is reached through OnRtxReferencePositionInitialized.
-                System.Threading.Thread.Sleep(3000);
-                KillBanner();
+                // The wait does not block the calling thread, and KillBanner runs on the main thread.
+                System.Threading.Tasks.Task.Delay(3000).ContinueWith(t =>
+                {
+                    MainThread.BeginInvokeOnMainThread(() =>
+                    {
+                        KillBanner();
+                    });
+                });
             }
         }
         void OnRtxInitializationStateChanged(object sender, RtxInitializationStateChangedEventArgs e)
