@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             catch (Exception e)
             {
-
+                diagnostics.GNSSDiagnostics(e, "Start logging failed");
             }
         }
 
