@@ -206,7 +206,7 @@ namespace Brimeto.Solvarix.Core.Driver
             node.grec.antvoff = _gnssDriverModel.AntennaHeightOffsetMetres;
             node.grec.baseht = _gnssDriverModel.gpsbaseantht;
 
-            node.grec.obsextra_index = obsextra_index;
+            obsextra_index = node.grec.obsextra_index;
 
             if (_intaface.CoordinateSystem != null)
             {
@@ -409,6 +409,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 // This unsubscribe runs on the finalizer path too, so the interface is not left
                 // holding a handler into a collected driver.
                 _intaface.RoverAntHtChangedEvent -= _intaface_RoverAntHtChangedEvent;
+                _intaface.ESCodeEnding_Event -= intface_ESCodeEnding_Event;
             }
             catch (Exception ex)
             {
