@@ -287,7 +287,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 return;
             // Saving under a new name, or having no index, always gets the first free slot, so an
             // existing config is not overwritten under a different name.
-            if (configName == saveName || configIndex < 0)
+            if (configName != saveName || configIndex < 0)
             {
                 configIndex = GetFirstFreeConfigNumber();
             }
