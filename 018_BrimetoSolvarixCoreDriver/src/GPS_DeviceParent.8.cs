@@ -384,7 +384,8 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 StopAveragingUseData();
             }
-            else if (_gnssDriverModel.MeasureModeSettings.gpscoll_count == _gnssDriverModel.MeasureModeSettings.gpscoll_ave_epochs)
+            else if (collectionMode != CollectionMode.SurePoint
+                && _gnssDriverModel.MeasureModeSettings.gpscoll_count == _gnssDriverModel.MeasureModeSettings.gpscoll_ave_epochs)
             {
                 StopAveragingUseData();
             }
