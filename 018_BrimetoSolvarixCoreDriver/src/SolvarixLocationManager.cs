@@ -161,6 +161,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // The offset is the azimuth of the measured point minus the azimuth of its known plane
             // position, both taken from the reference plane point.
             azimuthOffset = SolvarixCogo.FindAngle(this.referencePlane.Coordinates.y, this.referencePlane.Coordinates.x, lu.y, lu.x) - planeAzimuth;
+            azimuthOffset = Math.IEEERemainder(azimuthOffset, 2.0 * Math.PI);
             this.backsidePlanes.Add(plane);
 
             // Running mean of the azimuth offsets, so no earlier offset needs to be stored. With a
