@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.DependencyInjection;
@@ -199,16 +200,15 @@ namespace Brimeto.Solvarix.Core.Driver
                 dataset.NetWork = strData[6];
                 dataset.Country = strData[7];
 
-                // float.TryParse uses the current culture, so on a device whose decimal separator
-                // is a comma a value such as "52.50" may parse differently or fail and fall back
-                // to the default.
-                if (!float.TryParse(strData[8], out dataset.Latitude))
+                // float.TryParse uses the invariant culture, so a value such as "52.50" parses the
+                // same on every device; a value that fails falls back to the default.
+                if (!float.TryParse(strData[8], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dataset.Latitude))
                 {
                     // unable to parsed the latitude set to default
                     dataset.Latitude = (float)51.00;
                 }
 
-                if (!float.TryParse(strData[9], out dataset.Longitude))
+                if (!float.TryParse(strData[9], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dataset.Longitude))
                 {
                     dataset.Longitude = (float)10.00;
                 }
@@ -354,7 +354,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     // Unlike the stream parser, this uses double.Parse and catches the failure, so
                     // a bad value is reported to diagnostics and falls back to 0 rather than a
                     // fixed default position.
-                    myCaster.Latitude = double.Parse (theArray[7]);
+                    myCaster.Latitude = double.Parse (theArray[7], CultureInfo.InvariantCulture);
                 }
                 catch (Exception e)
                 {
@@ -365,7 +365,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 try
                 {
-                    myCaster.Longitude = double.Parse (theArray[8]);
+                    myCaster.Longitude = double.Parse (theArray[8], CultureInfo.InvariantCulture);
                 }
                 catch (Exception e)
                 {
