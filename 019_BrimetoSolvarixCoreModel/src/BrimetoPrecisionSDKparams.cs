@@ -218,7 +218,7 @@ namespace Brimeto.Solvarix.Core.Model {
                     } else if (strParam.StartsWith ("BSSID: ")) {
                         strBSsid = strParam.Replace ("BSSID: ", "");
                     }
-                    if (strSsid != "" && strBSsid != null) {
+                    if (strSsid != "" && strBSsid != "") {
                         break;
                     }
                 }
@@ -232,7 +232,7 @@ namespace Brimeto.Solvarix.Core.Model {
                     } else if (strParam.StartsWith ("BSSID: ")) {
                         strBSsidOther = strParam.Replace ("BSSID: ", "");
                     }
-                    if (strSsidOther != "" && strBSsidOther != null) {
+                    if (strSsidOther != "" && strBSsidOther != "") {
                         break;
                     }
                 }
