@@ -373,8 +373,13 @@ namespace Brimeto.Solvarix.Core.Model
         {
             graphics graphics = null;
             List<graphics> list = this.intface.LastSavedTemporaryElements;
-            // The lock is taken on the list fetched here, so a null LastSavedTemporaryElements
-            // throws before the null check below is reached.
+            if (list == null)
+            {
+                return;
+            }
+
+            // The lock is taken on the list fetched here; a null LastSavedTemporaryElements
+            // returns before the lock is taken.
             lock (list)
             {
                 EscodeType graphic;
@@ -437,6 +442,11 @@ namespace Brimeto.Solvarix.Core.Model
         {
             graphics graphics = null;
             List<graphics> list = this.intface.LastSavedTemporaryElements;
+            if (list == null)
+            {
+                return;
+            }
+
             lock (list)
             {
                 // Redo needs at least one captured point, because the graphic type is read from
