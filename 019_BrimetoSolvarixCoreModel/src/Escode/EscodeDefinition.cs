@@ -328,8 +328,8 @@ namespace Brimeto.Solvarix.Core.Model.Escode
     public bool AdjustAfterPlace => this.This.PostAdjust;
 
     public List<object> PartsForRecording =>
-      new List<object> { This.Name, This.LayerName, This.GisName, This.EscodeType, This.EscodeType, This.SymbolName,
-        This.Height, This.Height, This.RotationOrRadius, This.DefaultPointCode, This.PostAdjust };
+      new List<object> { This.Name, This.LayerName, This.GisName, This.EscodeFeature, This.EscodeType, This.SymbolName,
+        This.Height, This.Width, This.RotationOrRadius, This.DefaultPointCode, This.PostAdjust };
 
     #endregion Constructors
 
