@@ -88,8 +88,10 @@ namespace Brimeto.Solvarix.Core.Model
             GPS_Radio_params compare = (GPS_Radio_params)obj;
 
 
-            // Only stream, channel and UseInternal are compared.
+            // Stream, channel, radio type and UseInternal are compared.
             if (this.stream != compare.stream)
+                return false;
+            if (this.radioType != compare.radioType)
                 return false;
             if (this.channel != compare.channel)
                 return false;
