@@ -94,7 +94,7 @@ public partial class LineSplitType : EventArgs
 		}
 		else
 		{
-			// coords is never cleared, so after the first pass it holds more than the current pair
+			// coords is cleared on each pass, so it holds only the current pair
 			// of nodes.
 			List <CoordinateModel> coords = new List<CoordinateModel> (2);
 			CoordinateModel mindistpoint = new CoordinateModel();
@@ -103,6 +103,7 @@ public partial class LineSplitType : EventArgs
 			// -1 and Valid is false.
 			for (int i = 0; i < nodes.Count - 1; i++) 
 			{
+				coords.Clear();
 				coords.Add(nodes [i].Coordinate);
 				coords.Add(nodes [i + 1].Coordinate);
 				// One lookup passes true and the other false; if the two nearest points differ and
