@@ -172,10 +172,11 @@ namespace Brimeto.Solvarix.Core.Model.Nodes
         {
             world.x = local.x;
             world.y = local.y;
+            world.z = local.z;
 
             if ((gcal.validparams == true) && gcal.ctype != CalibrationType.None)
             {
-                if (gcal.ctype == CalibrationType.Localized || gcal.ctype == CalibrationType.Geographic || gcal.ctype == CalibrationType.Plot || gcal.ctype == CalibrationType.Plot_centroid)
+                if (gcal.ctype == CalibrationType.Localized || gcal.ctype == CalibrationType.Geographic || gcal.ctype == CalibrationType.Plot)
                 {
                     // dscal is the squared scale factor. If it is near zero the similarity cannot
                     // be inverted, so the method returns false and leaves world as a plain copy.
@@ -194,16 +195,16 @@ namespace Brimeto.Solvarix.Core.Model.Nodes
                     }
                     if (gcal.calcht == true)
                     {
-                        // The forward height is measured from the centroid, but this subtracts the
-                        // plane at the world position itself.
-                        world.z = local.z - gcal.pars[6] - gcal.pars[7] * world.x - gcal.pars[8] * world.y;
+                        // The forward height is measured from the centroid, so the plane is
+                        // subtracted relative to the centroid as well.
+                        world.z = local.z - (gcal.pars[6] + gcal.pars[7] * (gcal.centroid.x - world.x) + gcal.pars[8] * (gcal.centroid.y - world.y));
                     }
                     return true;
                 }
             }
             if ((gcal.validparams == true) && gcal.ctype != CalibrationType.None)
             {
-                if ((gcal.ctype == CalibrationType.Localized_centroid || gcal.ctype == CalibrationType.Geographic_centroid))
+                if ((gcal.ctype == CalibrationType.Localized_centroid || gcal.ctype == CalibrationType.Geographic_centroid || gcal.ctype == CalibrationType.Plot_centroid))
                 {
                     // The angle is converted from degrees to radians, then negated to undo the
                     // forward rotation.
@@ -269,9 +270,8 @@ namespace Brimeto.Solvarix.Core.Model.Nodes
             // previous pass, and Contains keeps duplicates out, so cycles end.
             List<int> rq = st.NodesRQ(common_index);
             int istart = 0;
-            // A list holding a single entry is never expanded, so that entry's own requirements
-            // are not added.
-            while (rq.Count > istart + 1)
+            // The loop ends once a pass adds no new entries.
+            while (rq.Count > istart)
             {
                 int iend = rq.Count;
                 for (int i = istart; i < rq.Count; i++)
