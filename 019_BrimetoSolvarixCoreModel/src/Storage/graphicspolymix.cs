@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
                             case StorageTypes.PolymixType.line:
                             case StorageTypes.PolymixType.Arc:
                                 // Lines and arcs must start where the previous element ended.
-                                if (pmelist[index - 1].endnode != pmelist[index].startnode) return false;
+                                if (!ReferenceEquals(elementOne, element) && pmelist[index - 1].endnode != pmelist[index].startnode) return false;
                                 break;
 
                             case StorageTypes.PolymixType.circle:
