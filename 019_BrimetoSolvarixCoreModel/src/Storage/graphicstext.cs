@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 		{
 			var graphicstext = new graphicstext(GraphicWrapper);
 			graphicstext.copybase(this);
-			graphicstext.textspec = textspec;
+			graphicstext.textspec = ObjectClone.Clone(textspec);
 			graphicstext.overidelayer = overidelayer;
 			return graphicstext;
 		}
