@@ -107,12 +107,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			// Out-of-range indices give the same -9999.0 marker as an unset cell, so callers
 			// cannot tell the two cases apart.
-			if (lat < 0 || lat > this.rowCount)
+			if (lat < 0 || lat >= this.rowCount)
 			{
 				return -9999.0;
 			}
 
-			if (lon < 0 || lon > this.columnCount)
+			if (lon < 0 || lon >= this.columnCount)
 			{
 				return -9999.0;
 			}
@@ -135,12 +135,12 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		/// <param name="v"> The v.</param>
 		public void SetValue(int lat, int lon, double v)
 		{
-			if (lat < 0 || lat > this.rowCount)
+			if (lat < 0 || lat >= this.rowCount)
 			{
 				return;
 			}
 
-			if (lon < 0 || lon > this.columnCount)
+			if (lon < 0 || lon >= this.columnCount)
 			{
 				return;
 			}
