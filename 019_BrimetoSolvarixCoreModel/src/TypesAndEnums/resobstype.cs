@@ -104,10 +104,10 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
       Staffht = 0.0;
       lroffset = 0.0;
       fboffset = 0.0;
-      // Both status flags start true, so d is the value used for nach in the XY and Z calculations
-      // until a caller clears them.
-      dxystatus = true;
-      dzstatus = true;
+      // Both status flags start false, since d has not been done yet, so d is not used for nach in
+      // the XY and Z calculations until a caller sets them.
+      dxystatus = false;
+      dzstatus = false;
       V_Ang = 0.0;
       flags = flag;
       obsextra_index = -1;
