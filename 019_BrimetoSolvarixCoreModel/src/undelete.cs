@@ -151,7 +151,7 @@ namespace Brimeto.Solvarix.Core.Model
         {
             // Trimming runs before the add, so the list holds at most listlimit entries
             // afterwards; a listlimit of zero or less empties it and still keeps one entry.
-            while (undeleteList.Count >= listlimit)
+            while (undeleteList.Count > 0 && undeleteList.Count >= listlimit)
                 undeleteList.RemoveAt(0);
         }
 
