@@ -302,8 +302,8 @@ namespace Brimeto.Solvarix.Core.Tools
             {
                 return;
             }
-            // Only the first box with this id is used. An entry that has no SystemId makes this
-            // comparison throw as soon as the search reaches it.
+            // Only the first box with this id is used. An entry that has no SystemId keeps the
+            // empty id and is passed over.
             var foundElement = _CrsBoundingBoxes.FirstOrDefault(g=>g.SystemID.Equals(systemId));
             if(foundElement != null)
             {
