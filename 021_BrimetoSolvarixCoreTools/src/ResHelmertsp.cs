@@ -158,14 +158,16 @@ namespace Brimeto.Solvarix.Core.Tools
 
 
 
-      // c stays at zero unless the store returns the reference coordinate, and then the control
-      // point is not counted.
+      // If the store does not return the reference coordinate, the control point is dropped from
+      // the fit.
       if (index_coord >= 0 && St.coordAtIndex(ref c, index_coord) == true)
       {
         sx += c.x;
         sy += c.y;
-        count++;
+        count += maxshots;
       }
+      else
+        index_coord = -1;
 
       // Guards the divisions below against zero when no row has a distance and no control was
       // found.
@@ -232,8 +234,8 @@ namespace Brimeto.Solvarix.Core.Tools
         sx1 /= sum;
         sy1 /= sum;
       }
-      // Divides by the first-pass count, which held the control only once, while the loop above
-      // may have added it maxshots times.
+      // Divides by the first-pass count, which holds the control maxshots times, as the loop above
+      // adds it.
       sx /= dNumUnknowns;
       sy /= dNumUnknowns;
 
