@@ -166,11 +166,14 @@ namespace Brimeto.Solvarix.Core.Tools
                             // than counted.
                             if (!Trigonometry.Iscolinear(Parser.Parse(p1), Parser.Parse(p2), Parser.Parse(p3)))
                             {
-                                // The return values are not checked here, so an observation that
-                                // fails correction still contributes whatever value it yields.
-                                tollim.CorrectMeasurementObs(ref St, ref v1, out S, out double o1, out _, out _, out _);
-                                tollim.CorrectMeasurementObs(ref St, ref v2, out S, out double o2, out _, out _, out _);
-                                tollim.CorrectMeasurementObs(ref St, ref v3, out S, out double o3, out _, out _, out _);
+                                // A triple with any observation that fails correction is skipped.
+                                bool ok1 = tollim.CorrectMeasurementObs(ref St, ref v1, out S, out double o1, out _, out _, out _);
+                                bool ok2 = tollim.CorrectMeasurementObs(ref St, ref v2, out S, out double o2, out _, out _, out _);
+                                bool ok3 = tollim.CorrectMeasurementObs(ref St, ref v3, out S, out double o3, out _, out _, out _);
+                                if (!(ok1 && ok2 && ok3))
+                                {
+                                    continue;
+                                }
                                 // The third angle wraps round past the first target, so the three
                                 // deltas nominally sum to 360; the next steps spread any
                                 // misclosure equally over them. Example: 100, 120 and 145 sum to
@@ -283,11 +286,10 @@ namespace Brimeto.Solvarix.Core.Tools
 
             res.resheader.coordvalid = true;
             //orientation is a mean for the Tienstra Procedure
-            for (i = 0; i < ordered.resobs.Count; i++)
+            for (i = 0; i < O.resobs.Count; i++)
             {
                 // Clears the offsets and flags on each valid observation before the orientation
-                // mean. The loop bound comes from ordered while the list indexed is O's, so both
-                // are taken to have the same count.
+                // mean. The loop bound comes from O, the list that is indexed.
                 MakeOK(ref O.resobs, i);
             }
 
