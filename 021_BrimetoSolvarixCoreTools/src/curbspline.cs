@@ -57,8 +57,8 @@ namespace Brimeto.Solvarix.Core.Tools
                 coord coord2 = anchors[1];
                 coord coord3 = anchors[anchors.Count - 2];
                 coord coord4 = anchors[anchors.Count - 1];
-                anchors.Insert(0, coord4);
-                anchors.Insert(1, coord3);
+                anchors.Insert(0, coord3);
+                anchors.Insert(1, coord4);
                 anchors.Add(coord1);
                 anchors.Add(coord2);
             }
@@ -182,9 +182,9 @@ namespace Brimeto.Solvarix.Core.Tools
                 nkn[i] = 0;
             curbspline.PeriodicKnots(n, k, ref nkn);
             int index1 = 0;
-            // The parameter runs from k to n in ipts-1 equal steps.
-            double num2 = k;
-            double num1 = (double)(n - k) / (double)(ipts - 1);
+            // The parameter runs from k-1 to n in ipts-1 equal steps.
+            double num2 = k - 1;
+            double num1 = (double)(n - k + 1) / (double)(ipts - 1);
             int num3 = 1;
             while (num3 <= ipts)
             {
