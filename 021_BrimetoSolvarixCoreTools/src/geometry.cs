@@ -195,7 +195,7 @@ namespace Brimeto.Solvarix.Core.Tools
             return GetIntersectionsBeforeValue(GetPointsWhichCrossHorLine(coords, partindex, c.y), c.x) % 2 == 1;
         }
         // To make sure we can emerge with a ring of the ring inside the general cloud we feed it both the cloud coords and the ring coords.
-        // It looks for all those coords of the cloud that are inside the ring, but does not keep them.
+        // It keeps those coords of the cloud that are inside the ring.
 
         public static List<coord> Get_Internal_Cloud(List<coord> general_cloud, List<coord> ring)
         {
@@ -204,7 +204,7 @@ namespace Brimeto.Solvarix.Core.Tools
             foreach (coord g in general_cloud)
             {
                 ga = g;
-                if (!IsPointInRing(ring, ga, -1))
+                if (IsPointInRing(ring, ga, -1))
                 {
                     fin_list.Add(ga);
                 }
