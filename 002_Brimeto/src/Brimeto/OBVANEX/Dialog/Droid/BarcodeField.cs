@@ -202,21 +202,22 @@ namespace Brimeto.OBVANEX.Dialog.Droid
                 return;
             }
 
-            // Exactly one character is removed per pass: at the end when the insert reached the
+            // The excess characters are removed in one pass: at the end when the insert reached the
             // end, at the front when it began at 0, otherwise at the insert start. Setting Text
-            // raises this handler again, so a paste that overshoots by three, say MaxLength 10 and
-            // length 13, is trimmed over repeated passes until length 10 returns early.
+            // raises this handler again as a shrinking change, so a paste that overshoots by three,
+            // say MaxLength 10 and length 13, is cut back to length 10 here.
+            var excess = Math.Min(text.Length - BarCodeElement.MaxLength, e.AfterCount);
             if (e.Start + e.AfterCount == text.Length)
             {
-                _barcodeText.Text = text.Substring(0, text.Length - 1);
+                _barcodeText.Text = text.Substring(0, text.Length - excess);
             }
             else if (e.Start == 0)
             {
-                _barcodeText.Text = text.Substring(1, text.Length - 1);
+                _barcodeText.Text = text.Substring(excess, text.Length - excess);
             }
             else
             {
-                _barcodeText.Text = text.Substring(0, e.Start) + text.Substring(e.Start + 1);
+                _barcodeText.Text = text.Substring(0, e.Start) + text.Substring(e.Start + excess);
             }
 
             // Typed text always replaces the first barcode, the only one shown in the text box.
