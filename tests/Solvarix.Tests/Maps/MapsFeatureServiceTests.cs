@@ -69,6 +69,23 @@ namespace Solvarix.Tests.Maps
         }
 
         [Fact]
+        public async Task FeatureQueryMergesAFeatureThatShiftedOntoTheNextPage()
+        {
+            using (var server = new LocalHttpServer(request => request.Query("start") == "0"
+                ? LocalHttpServer.Response.Json(Page(3, 2, First, Second))
+                : LocalHttpServer.Response.Json(Page(3, 2, Second, Third))))
+            {
+                MapsServices.Register(server.BaseUri);
+                var featureService = DependencyManager.Get<IFeatureService>();
+                await featureService.Login(server.BaseUri.ToString());
+
+                var response = await featureService.GetAllFeatures("p1", TreeQuery(), 2, CoordinateType.Local);
+
+                Assert.Equal(new[] { First, Second, Third }, response.FeatureCollection.ETags.Keys.OrderBy(k => k).ToArray());
+            }
+        }
+
+        [Fact]
         public async Task FeatureSaveSendsNewFeaturesAsPostAndChangesAsPatch()
         {
             using (var server = new LocalHttpServer(request => LocalHttpServer.Response.Json(Page(1, 1, First))))
