@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -128,6 +129,30 @@ namespace Solvarix.Tests.Android
             field.EditText.Text = "55";
             field.CheckTextValue();
             Assert.Equal("40.0", field.EditText.Text);
+        }
+
+        [Fact]
+        public void NumberFieldReadsTheDecimalCommaOfACommaCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var element = new EntryElement("Tree", "Height", "12")
+                {
+                    EntryType = EntryElement.Type.Numeric, AllowDecimalNumbers = true, RangeFrom = 0, RangeTo = 10
+                };
+                var field = new EntryField(element) { DialogListFragment = new DialogListFragment() };
+                field.CreateView(_app);
+
+                field.EditText.Text = "2,5";
+                field.CheckTextValue();
+                Assert.Equal("2,5", field.EditText.Text);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
