@@ -267,6 +267,23 @@ namespace Solvarix.Tests.Android
         }
 
         [Fact]
+        public void BarcodeFieldStoresTheTypedCodeCutToItsMaximumLength()
+        {
+            var element = new BarcodeElement("Asset tag", new List<string> { "A-1" }, false) { MaxLength = 5 };
+            var field = new BarcodeField(element) { DialogListFragment = new DialogListFragment() };
+            field.CreateView(_app);
+            var text = Find<EditText>(field.View, e => true);
+
+            text.Text = "A-10";
+            Assert.Equal(new[] { "A-10" }, element.Items);
+
+            // A paste three characters past the limit is cut back to the limit at once.
+            text.Text = "A-10wxyz";
+            Assert.Equal("A-10w", text.Text);
+            Assert.Equal(new[] { "A-10w" }, element.Items);
+        }
+
+        [Fact]
         public void SignaturePadSavesTheSignatureWithItsThumbnail()
         {
             var looper = global::Android.OS.Looper.MainLooper;
