@@ -203,7 +203,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     // An error mentioning XFILL makes the loop retry once without the
                     // distance-to-base feature. The retry cannot repeat on the same cause, since
                     // addDistanceToBaseAssurance then stays false.
-                    if (e.Message.ToUpper().Contains("XFILL"))
+                    if (addDistanceToBaseAssurance && e.Message.ToUpper().Contains("XFILL"))
                     {
                         addDistanceToBaseAssurance = false;
                         // Each pass through the loop adds the event handlers again, so after this
@@ -380,7 +380,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     diagnostics.GNSSDiagnostics(e, "RTK Survey start (IpDirect) failed");
 
-                    if (e.Message.ToUpper().Contains("XFILL"))
+                    if (addDistanceToBaseAssurance && e.Message.ToUpper().Contains("XFILL"))
                     {
                         addDistanceToBaseAssurance = false;
                         continue;
