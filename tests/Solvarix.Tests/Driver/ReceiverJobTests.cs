@@ -282,6 +282,44 @@ namespace Solvarix.Tests.Driver
             }
         }
 
+        // Source-table positions are written with a decimal point whatever the device's locale.
+        [Fact]
+        public void NtripSourceTable_PositionsReadTheSameUnderACommaDecimalCulture()
+        {
+            var comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            var saved = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = comma;
+            try
+            {
+                var stream = SourceTable.NTRIPDataStream.ParseFromString("STR;MOUNT1;Zurich;RTCM 3.2;1004(1);2;GPS;NET1;CHE;47.38;8.54;1;0;sNTRIP;none;B;N;9600;");
+                var caster = SourceTable.NTRIPCaster.ParseFromString("CAS;127.0.0.1;2101;Local;Op;0;CHE;47.00;8.25;0.0.0.0;0;");
+
+                Assert.Equal(47.38f, stream.Latitude, 3);
+                Assert.Equal(8.54f, stream.Longitude, 3);
+                Assert.Equal(47.0, caster.Latitude, 6);
+                Assert.Equal(8.25, caster.Longitude, 6);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = saved;
+            }
+        }
+
+        // The compass heading is smoothed the short way round north: from 350 a reading of 20
+        // moves the heading a fifth of the 30 degrees, to 356.
+        [Fact]
+        public void CompassFilter_CrossingNorthTakesTheShortWay()
+        {
+            Assert.Equal(356.0, new CompassFilter().Smooth(20.0, 350.0), 6);
+        }
+
+        private sealed class CompassFilter : Brimeto.Solvarix.Core.Driver.Droid.ECompass
+        {
+            public double Smooth(double input, double output) => LowPass(input, output);
+        }
+
         [Fact]
         public void AntennaHeight_L5_GoesToTheRoverPole()
         {
