@@ -309,4 +309,20 @@ namespace Solvarix.Tests.Tools
             Assert.Equal(1, skyplot.SatelliteCount(sattype.galileo));
         }
     }
+
+    public class CurbSplineTests
+    {
+        // A closed spline through the corners of a square ends where it starts.
+        [Fact]
+        public void ClosedSplineEndsWhereItStarts()
+        {
+            var anchors = new List<coord> { new coord(0, 0, 0), new coord(10, 0, 0), new coord(10, 10, 0), new coord(0, 10, 0) };
+            var pts = new List<coord>();
+
+            Assert.True(curbspline.GetCurbSpline(anchors, ref pts, 1.0, true));
+
+            Assert.Equal(pts[0].x, pts[pts.Count - 1].x, 6);
+            Assert.Equal(pts[0].y, pts[pts.Count - 1].y, 6);
+        }
+    }
 }
