@@ -83,5 +83,84 @@ namespace Solvarix.Tests.CoordinateSystem
             Assert.Equal(652469.023, node.grec.newc.x, 3);
             Assert.Equal(6862035.259, node.grec.newc.y, 3);
         }
+
+        [Fact]
+        public void UtmWithTheEastingSignFlagNegatesTheGridEastingOnceAndGoesBack()
+        {
+            var settings = DependencyManager.Get<ICoordinateSystemManager>();
+            settings.UseBrimetoGeodeticLibrary = false;
+            var p = OnEllipsoid(6378137.0, 298.257223563);
+            var point = new earthcoord(Dms(52, 0, 0), Dms(5, 0, 0), 0.0);
+            var node = new gpsnode();
+            node.grec.newobs = point;
+            Assert.True(p.UniversalMercator(ref node));
+            var plain = node.grec.newc;
+
+            settings.ENegate = true;
+            node = new gpsnode();
+            node.grec.newobs = point;
+            Assert.True(p.UniversalMercator(ref node));
+            Assert.Equal(-plain.x, node.grec.newc.x, 3);
+            Assert.Equal(plain.y, node.grec.newc.y, 3);
+
+            node.grec.newobs = new earthcoord(0.0, 0.0, 0.0);
+            Assert.True(p.InverseUniversalMercator(ref node));
+            Assert.Equal(point.lat, node.grec.newobs.lat, 8);
+            Assert.Equal(point.lon, node.grec.newobs.lon, 8);
+        }
+
+        [Fact]
+        public void InverseLambertAndAlbersReturnThePointTheyProjected()
+        {
+            var point = new earthcoord(Dms(48.8566, 0, 0), Dms(2.3522, 0, 0), 0.0);
+            var lambert = OnEllipsoid(6378137.0, 298.257222101);
+            lambert.baseParallel = Dms(46, 0, 0);
+            lambert.meridianLongitude = Dms(3, 0, 0);
+            lambert.distortFactor = 1.0;
+            var node = new gpsnode();
+            node.grec.newobs = point;
+            Assert.True(lambert.LambertConformal(ref node));
+            node.grec.newobs = new earthcoord(0.0, 0.0, 0.0);
+            Assert.True(lambert.InverseLambertConformal(ref node));
+            Assert.Equal(point.lat, node.grec.newobs.lat, 9);
+            Assert.Equal(point.lon, node.grec.newobs.lon, 9);
+
+            // Albers on GRS 1980, standard parallels 29.5 and 45.5 N, origin 23 N 96 W.
+            var albers = OnEllipsoid(6378137.0, 298.257222101);
+            albers.southParallel = Dms(29.5, 0, 0);
+            albers.northParallel = Dms(45.5, 0, 0);
+            albers.originLatitude = Dms(23, 0, 0);
+            albers.meridianLongitude = -Dms(96, 0, 0);
+            var north = new earthcoord(Dms(47, 0, 0), -Dms(100, 0, 0), 0.0);
+            node = new gpsnode();
+            node.grec.newobs = north;
+            Assert.True(albers.AlbersEqualArea(ref node, false));
+            node.grec.newobs = new earthcoord(0.0, 0.0, 0.0);
+            Assert.True(albers.InverseAlbersEqualArea(ref node, false));
+            Assert.Equal(north.lat, node.grec.newobs.lat, 9);
+            Assert.Equal(north.lon, node.grec.newobs.lon, 9);
+        }
+
+        [Fact]
+        public void TopocentricKeepsTheHeightOfAPointOnTheBaseHeightAndGoesBack()
+        {
+            var p = new topocentric();
+            p.baseGeog = new earthcoord(Dms(52, 0, 0), Dms(5, 0, 0), 0.0);
+            p.basePlane = new coord(1000.0, 2000.0, 10.0);
+            // About 1 km east of the base, on the same ellipsoidal height.
+            var point = new earthcoord(Dms(52, 0, 0), Dms(5, 0, 0) + 1000.0 / (6391000.0 * Math.Cos(Dms(52, 0, 0))), 0.0);
+            var node = new gpsnode();
+            node.grec.newobs = point;
+
+            Assert.True(p.transform(ref node, false, null));
+            Assert.Equal(2000.0, node.grec.newc.y, 0);
+            Assert.Equal(10.0, node.grec.newc.z, 2);
+
+            node.grec.newobs = new earthcoord(0.0, 0.0, 0.0);
+            Assert.True(p.inversetransform(ref node, null));
+            Assert.Equal(point.lat, node.grec.newobs.lat, 9);
+            Assert.Equal(point.lon, node.grec.newobs.lon, 9);
+            Assert.Equal(0.0, node.grec.newobs.alt, 3);
+        }
     }
 }
