@@ -40,6 +40,8 @@ namespace Solvarix.Tests.CoordinateSystem
             DependencyManager.Add<ICoordinateSystemManager, CoordinateSystemManager>(InjectionType.SINGLETON);
             DependencyManager.Add<IGNSSSettingManager, GNSSSettingManager>(InjectionType.SINGLETON);
             DependencyManager.Add<IUnitManager, UnitManager>(InjectionType.SINGLETON);
+            // A calibration observation reads the rover antenna height when it is made.
+            DependencyManager.Add<IGNSSDriverModel, Brimeto.Solvarix.Core.Model.GNSSDriverModel>(InjectionType.SINGLETON);
             DependencyManager.FinishInitialization();
             _folders = DependencyManager.Get<IFolderProvider>();
             // The geodata folder is set once per configuration; each test has its own folder.
@@ -187,6 +189,21 @@ namespace Solvarix.Tests.CoordinateSystem
 
             Assert.Equal(41.0, inside, 6);
             Assert.Equal(-999.0, outside);
+        }
+
+        [Fact]
+        public void TwoPointPlaneCalibrationTurnedAQuarterKeepsAPositiveScale()
+        {
+            // The second point lies 10 m east on the plane and 20 m north in the adjusted grid:
+            // a turn of 90 degrees and a scale of 2.
+            var calibration = new gpscalibrec();
+            calibration.obs.Add(new calibobsrec { planecoordindex = 0, idtype = 2, wt = 1.0, planecoord = new coord(0.0, 0.0, 0.0), adjustcoord = new coord(0.0, 0.0, 0.0) });
+            calibration.obs.Add(new calibobsrec { planecoordindex = 1, idtype = 2, wt = 1.0, planecoord = new coord(10.0, 0.0, 0.0), adjustcoord = new coord(0.0, 20.0, 0.0) });
+
+            Assert.True(gpstools.Adjustment2D2pt(ref calibration, false, 1.0));
+
+            Assert.Equal(90.0, calibration.gcal.pars[2], 6);
+            Assert.Equal(2.0, calibration.gcal.pars[3], 6);
         }
 
         private static string Jxl(string system, string zone, string datumName, string datumType)
