@@ -23,6 +23,7 @@ namespace Solvarix.Tests.CloudSync
         private readonly CloudSyncHost host;
         private int statusCalls;
         private bool refuseTasks;
+        private bool failFirstStatus;
 
         public ProcessorClientTests()
         {
@@ -45,7 +46,7 @@ namespace Solvarix.Tests.CloudSync
             if (request.Method == "POST" && request.Path == "/tasks")
                 return refuseTasks ? LocalHttpServer.Response.Json("{\"error\":\"busy\"}", 503) : LocalHttpServer.Response.Json("\"" + TaskId + "\"");
             if (request.Path == "/tasks/" + TaskId + "/status")
-                return LocalHttpServer.Response.Json(++statusCalls < 2
+                return ++statusCalls == 1 && failFirstStatus ? LocalHttpServer.Response.Json("{}", 500) : LocalHttpServer.Response.Json(statusCalls < 2
                     ? "{\"Status\":\"InProcess\"}"
                     : "{\"Status\":\"Successful\",\"OutputFileId\":\"f-9\",\"OutputFileName\":\"site_report.pdf\"}");
             return LocalHttpServer.Response.Json("{}", 404);
@@ -78,6 +79,17 @@ namespace Solvarix.Tests.CloudSync
             var task = JObject.Parse(server.Requests.Single(r => r.Method == "POST" && r.Path == "/tasks").Body);
             Assert.Equal("project-1", (string)task["ProjectIdentifier"]);
             Assert.Equal("id-token", (string)task["AccessToken"]);
+            Assert.Equal(2, statusCalls);
+        }
+
+        [Fact]
+        public async Task AFailedStatusPollIsWaitedPast()
+        {
+            failFirstStatus = true;
+
+            var status = await new SolvarixProcessorClient().WaitOn(ReportsTask(), null, null);
+
+            Assert.Equal(ProcessorTaskStatus.Successful, status);
             Assert.Equal(2, statusCalls);
         }
 
