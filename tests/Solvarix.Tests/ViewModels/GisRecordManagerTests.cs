@@ -93,6 +93,14 @@ namespace Solvarix.Tests.ViewModels
         }
 
         [Fact]
+        public void RecordValue_ADateThatCannotBeParsedShowsItsStoredText()
+        {
+            var element = new GisDefinitionElementModel { SystemType = typeof(DateTime) };
+
+            Assert.Equal("spring 2020", new GisRecordValueViewModel(element, new GisRecordValueStringModel { Value = "spring 2020" }).Value);
+        }
+
+        [Fact]
         public async Task RelatedRecords_H4_KeepsTheLinkedRecordsSelectedAndReturnsTheChoice()
         {
             await _host.OpenProject();
