@@ -222,11 +222,9 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager
                     ? gisRecordViewModels.OrderBy(GisRecordValue)
                     : gisRecordViewModels.OrderByDescending(GisRecordValue);
 
-            // The list is cleared and refilled in place instead of replaced, so the
-            // GisRecordViewModels getter always reads this same instance.
-            _gisRecordViewModels.Clear();
-
-            gisRecordViewModels.ForEach(_gisRecordViewModels.Add);
+            // A new list is built and swapped in whole, so a reader on another thread never sees
+            // it half filled.
+            _gisRecordViewModels = gisRecordViewModels.ToList();
 
             // Selection is restored after the refill because the selected items must be the
             // instances now in the list, not the ones from the previous load.
