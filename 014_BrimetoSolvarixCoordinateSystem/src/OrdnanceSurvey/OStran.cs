@@ -148,11 +148,11 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
 			// Cell fractions lie in [0, 1); easting 123456.7 gives dx 0.4567.
 			double dx = (easting - cellEasting) / _spacing;
 			double dy = (northing - cellNorthing) / _spacing;
-			// Results are not checked, so a corner past the end of the file counts as zero shift.
-			ReadShifts(column, row, ref swEast, ref swNorth, ref swHeight);
-			ReadShifts(column + 1, row, ref seEast, ref seNorth, ref seHeight);
-			ReadShifts(column + 1, row + 1, ref neEast, ref neNorth, ref neHeight);
-			ReadShifts(column, row + 1, ref nwEast, ref nwNorth, ref nwHeight);
+			// A corner that cannot be read, such as one past the end of the file, fails the lookup.
+			if (!ReadShifts(column, row, ref swEast, ref swNorth, ref swHeight) || !ReadShifts(column + 1, row, ref seEast, ref seNorth, ref seHeight) || !ReadShifts(column + 1, row + 1, ref neEast, ref neNorth, ref neHeight) || !ReadShifts(column, row + 1, ref nwEast, ref nwNorth, ref nwHeight))
+			{
+				return false;
+			}
 			eastShift = (1.0 - dx) * (1.0 - dy) * swEast + dx * (1.0 - dy) * seEast + dx * dy * neEast + (1.0 - dx) * dy * nwEast;
 			northShift = (1.0 - dx) * (1.0 - dy) * swNorth + dx * (1.0 - dy) * seNorth + dx * dy * neNorth + (1.0 - dx) * dy * nwNorth;
 			heightShift = (1.0 - dx) * (1.0 - dy) * swHeight + dx * (1.0 - dy) * seHeight + dx * dy * neHeight + (1.0 - dx) * dy * nwHeight;
