@@ -116,15 +116,14 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             // Set on every resume so the application-wide reference points at the foreground
             // screen.
             SolvarixApplication.CurrentActivity = this;
+
+            // Subscribed in OnResume and removed in OnPause, so each resume adds it again.
+            _intaface.NotificationEvent += NotificationEventHandler;
         }
 
         protected override void OnStart()
         {
             base.OnStart();
-
-            // Subscribed in OnStart but removed in OnPause; after a pause and resume without a
-            // stop, notifications are no longer received until the next OnStart.
-            _intaface.NotificationEvent += NotificationEventHandler;
         }
 
         protected override void OnPause()
