@@ -147,6 +147,18 @@ namespace Solvarix.Tests.Engine
             Assert.False(_s.Store.coordAtIndex(ref none, 5));
         }
 
+        [Fact]
+        public void SavedTemplate_IsReadBackByLoad()
+        {
+            var saved = new Brimeto.Solvarix.Core.Base.Storage.TemplateInfo("mine", "layers_mine", "symbol_mine", "gis_mine", "codes_mine", "pointstyles", "linestyles", "display_mine");
+            Assert.True(saved.Save());
+
+            var back = new Brimeto.Solvarix.Core.Base.Storage.TemplateInfo();
+            Assert.True(back.Load("mine"));
+            Assert.Equal("layers_mine", back.LayerFilename);
+            Assert.Equal("codes_mine", back.CodeFilename);
+        }
+
         internal static void Register(Type iface)
         {
             typeof(DependencyManager).GetMethod(nameof(DependencyManager.Add))
