@@ -159,6 +159,26 @@ namespace Solvarix.Tests.Engine
             Assert.Equal("codes_mine", back.CodeFilename);
         }
 
+        [Fact]
+        public void GisRow_WithNullGuidAndDateValues_IsWrittenAndReadBack()
+        {
+            var row = new Brimeto.Solvarix.Core.Base.Storage.compact_GISrow { tablename = "Tree" };
+            row.list.AddRange(new object[] { 3, "", 0, null, "", new DateOnly(2024, 5, 6), new TimeOnly(7, 8, 9) });
+            string file = Path.Combine(_folders.MySolvarixDir, "gisrow.bin");
+            var sw = new Brimeto.Solvarix.Core.Base.Storage.surveywriter(file);
+            Assert.True(sw.open());
+            row.Write(sw);
+            sw.close();
+
+            var sr = new Brimeto.Solvarix.Core.Base.Storage.surveyreader(file);
+            Assert.True(sr.open());
+            var back = new Brimeto.Solvarix.Core.Base.Storage.compact_GISrow(sr);
+            sr.close();
+            Assert.Null(back.list[3]);
+            Assert.Equal(new DateOnly(2024, 5, 6), back.list[5]);
+            Assert.Equal(new TimeOnly(7, 8, 9), back.list[6]);
+        }
+
         internal static void Register(Type iface)
         {
             typeof(DependencyManager).GetMethod(nameof(DependencyManager.Add))
