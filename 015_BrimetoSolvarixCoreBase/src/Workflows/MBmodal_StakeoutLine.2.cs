@@ -17,7 +17,8 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             }
             set
             {
-                this.p2 = this.ReferencePointsCoincide() ? coord.Invalid : value;
+                this.p2 = value;
+                if (this.ReferencePointsCoincide()) this.p2 = coord.Invalid;
                 this.Intface.Send_LatchButton_Event(M_buttonbarfunc.STAKEOUT_LINE_NODE2, this.P2.IsValid());
                 this.pendingSnapFunction = null;
                 this.UpdateButtons();
