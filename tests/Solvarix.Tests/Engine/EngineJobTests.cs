@@ -203,6 +203,8 @@ namespace Solvarix.Tests.Engine
             var line = Assert.IsType<ConstructParallel>(_s.Store.CNST_GetData(0));
             Assert.Equal(5.0, Math.Abs(line.NodeA.y), 6);
             Assert.Equal(line.NodeA.y, line.NodeB.y, 6);
+            // Removing a construction picks the one nearest to the tap.
+            Assert.Same(line, _s.Store.GetNearestConstruct(new coord(3, 1, 0)));
         }
 
         [Fact]
