@@ -208,6 +208,27 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public void RemoveNodeLogEntry_ReadsBackAsWritten()
+        {
+            string rec = Path.Combine(_folders.MySolvarixDir, "removed.rec");
+            var sw = new Brimeto.Solvarix.Core.Base.Storage.surveywriter(rec);
+            Assert.True(sw.open());
+            new Brimeto.Solvarix.Core.Base.Storage.recorder_remove_node(new freenode { c = new coord(12, 34, 5) }, 3, null).SaveItem(sw);
+            sw.close();
+
+            // The recording's loop reads the item type byte before the entry reads the rest.
+            var sr = new Brimeto.Solvarix.Core.Base.Storage.surveyreader(rec);
+            Assert.True(sr.open());
+            sr.ReadByte();
+            var entry = new Brimeto.Solvarix.Core.Base.Storage.recorder_remove_node(sr);
+            long left = sr.bytesremaining;
+            sr.close();
+
+            Assert.Equal(0, left);
+            Assert.Contains("12.0", entry.Description);
+        }
+
+        [Fact]
         public async Task CircleAndParallel_F5_StoreBothCrossingsOnce()
         {
             await CreateAndOpen();
