@@ -520,6 +520,27 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task AreaCentroid_OfTwoRegions_TakesTheirMeanHeight()
+        {
+            await CreateAndOpen();
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "PLOT", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Area, EscodeType = EscodeType.PolyLine });
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+
+            // A crossed outline at height 2 makes two triangles.
+            es.ESCODE_Add("PLOT");
+            foreach (var (x, y) in new[] { (0.0, 0.0), (10.0, 10.0), (10.0, 0.0), (0.0, 10.0) })
+                _s.Store.EnsureNodeExistsAndSendIndex(new coord(x, y, 2));
+            es.ESCODE_EndClose(false);
+
+            var plot = new VceGeometrie(_s);
+            Assert.True(plot.BuildPolygons(new List<int> { 0 }));
+            Assert.Equal(2, plot.Regions.Regions().Count);
+            Assert.Equal(2.0, plot.GetCentroid().z, 6);
+        }
+
+        [Fact]
         public async Task FeatureCapture_E4_RectangleAndCircleFeaturesEndInTheirShapes()
         {
             await CreateAndOpen();
