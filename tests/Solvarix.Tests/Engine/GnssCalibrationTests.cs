@@ -9,6 +9,7 @@ using Brimeto.Solvarix.Core.Driver;
 using Brimeto.Solvarix.Core.Driver.Droid;
 using Brimeto.Solvarix.Core.Model;
 using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Interfaces;
 using Brimeto.Solvarix.DependencyInjection;
@@ -198,6 +199,25 @@ namespace Solvarix.Tests.Engine
             var loaded = _s.Store.GetGPSCalibration(1);
             Assert.Equal(3, loaded.obs.Count);
             Assert.Equal(calibration.gcal.pars[6], loaded.gcal.pars[6], 6);
+        }
+
+        [Fact]
+        public async Task TiltedPoint_ALongerPole_MovesItsTipDownThePole()
+        {
+            await CreateAndOpen();
+            double lat = 50.1 * Math.PI / 180.0, lon = 8.7 * Math.PI / 180.0;
+            var fix = new gpsnode();
+            fix.grec.collectionmode = 10;
+            fix.grec.antht = 2.0;
+            fix.grec.wgs84 = new earthcoord(lat, lon, 120.0);
+            fix.grec.tilt.wgs84Phase = new earthcoord(lat, lon, 122.0);
+            int node = _s.Store.AddGPSnode(Grid(50.1, 8.7, 120.0), fix, false, false, false, 0, 0, false);
+
+            Assert.True(_s.Store.AlterGPSantennaHeight(node, 3.0));
+
+            var stored = (gpsnode)_s.Store.MoreDataAtPointNumberOK(_s.Store.GetAnyFreenode(node));
+            Assert.Equal(119.0, stored.grec.wgs84.alt, 3);
+            Assert.Equal(lat, stored.grec.wgs84.lat, 9);
         }
 
         [Fact]
