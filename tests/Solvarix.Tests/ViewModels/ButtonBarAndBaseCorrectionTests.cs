@@ -78,6 +78,18 @@ namespace Solvarix.Tests.ViewModels
         }
 
         /// <summary>
+        /// The version check of the button bar upgrade (the app's IVersionInfo): a missing part counts as 0.
+        /// </summary>
+        [Fact]
+        public void ButtonBarUpgrade_VersionsOfDifferentLengthsCompare()
+        {
+            var versionInfo = new Brimeto.Solvarix.Application.Droid.Implementations.VersionInfo_Android(null, null);
+            Assert.Equal(-1, versionInfo.CompareVersions("11.4.0", "11.4.0.2106"));
+            Assert.Equal(1, versionInfo.CompareVersions("11.4.0.2106.1", "11.4.0.2106"));
+            Assert.Equal(0, versionInfo.CompareVersions("11.4.0.0", "11.4.0"));
+        }
+
+        /// <summary>
         /// The engine with the receiver drivers of 018 as SolvarixApplication registers them, an
         /// R-series receiver chosen over Bluetooth (the SDK stand-in answers for it).
         /// </summary>
