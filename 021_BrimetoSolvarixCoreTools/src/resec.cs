@@ -422,13 +422,14 @@ public partial class resec {
   private static void levcalc_A_row(IStore store, ref resnode rnode, int index,
       ref int count) {
     S_VerticalCorrection(store, ref rnode, index);
-    count = count + 1;
+    if (rnode.resobs[index].dzstatus)
+      count = count + 1;
   }
   private static void Get_wsums(ref resnode rnode, int index,
       ref double wsum) {
     if (index < 0 || index >= rnode.resobs.Count)
       return;
-    // Observations without a height status add nothing to the sum but still count in
+    // Observations without a height status add nothing to the sum and are not counted in
     // NetLevelling's divisor.
     if (!rnode.resobs[index].dzstatus)
       return;
@@ -473,8 +474,8 @@ public partial class resec {
       Get_wsums(ref rnode, j, ref wsum);
     }
 
-    // count counts every observation, including those skipped in Get_wsums, so invalid sights pull
-    // the mean toward zero; an empty list divides by zero.
+    // count counts only observations with a height status, matching Get_wsums; with none the
+    // division is by zero.
     wsum /= count;
     // Now we compute the sum of weights*residuals
     rnode.resheader.c.z = wsum;
