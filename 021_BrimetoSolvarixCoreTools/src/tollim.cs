@@ -122,7 +122,7 @@ public partial class tollim
 			pressureFactor = 0.29064594127806564;
 			break;
 		}
-		double vapourPressure = Math.Pow(0.7857 + 7.5 * extra.Temp / (extra.Temp + 237.3), 10.0);
+		double vapourPressure = Math.Pow(10.0, 0.7857 + 7.5 * extra.Temp / (extra.Temp + 237.3));
 		double correction = refractivity - (pressureFactor * extra.Pres / (1.0 + expansion * extra.Temp) - 0.0004126 * humidity * vapourPressure / (1.0 + expansion * extra.Temp));
 		// The correction is in parts per million. A correction of 10 gives a factor of 1.00001.
 		return 1.0 + 1E-06 * correction;
@@ -270,7 +270,10 @@ public partial class tollim
 			return 0.0;
 		}
 		coord target = new coord(0.0, 0.0, 0.0);
-		store.coordAtIndex(ref target, resob.target_number);
+		if (!store.coordAtIndex(ref target, resob.target_number))
+		{
+			return 0.0;
+		}
 		// The vertical distance is the target height minus the height difference, plus staff
 		// height minus theodolite height.
 		return target.z - dH + (resob.Staffht - theoht);
@@ -303,16 +306,16 @@ public partial class tollim
 		{
 			return hDist;
 		}
-		// Without a coordinate system, ym stays as the raw mean easting rather than a distance in
-		// km.
+		// Without a coordinate system, the distance is returned unreduced.
 		double ym = (c1.E + c2.E) / 2.0;
 		double hell = (c1.L + c2.L) / 2.0;
 		double az = SolvarixCogo.FindAngle(c1.y, c1.x, c2.y, c2.x);
 		ICoordinateSystem coordinateSystem = DependencyManager.Get<ICoordinateSystemManager>().coordinateSystem;
-		if (coordinateSystem != null)
+		if (coordinateSystem == null)
 		{
-			ym = GetDistanceToCentralMeridianKm(ym, coordinateSystem.FalseEasting, coordinateSystem.ZoneOriginScale);
+			return hDist;
 		}
+		ym = GetDistanceToCentralMeridianKm(ym, coordinateSystem.FalseEasting, coordinateSystem.ZoneOriginScale);
 		return internalProjectionReduction(type, hDist, ym, hell, az);
 	}
 
@@ -429,7 +432,7 @@ public partial class tollim
 		switch (type)
 		{
 		case ProjectionReductionType.Oblique:
-			area /= 1.0 - height / radius + offsetSquared / (2.0 * radiusSquared);
+			area /= Math.Pow(1.0 - height / radius + offsetSquared / (2.0 * radiusSquared), 2.0);
 			break;
 		case ProjectionReductionType.Transverse:
 			// Area scales with the square of the linear factor, so both the zone scale and the
