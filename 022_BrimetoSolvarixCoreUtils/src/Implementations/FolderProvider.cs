@@ -412,8 +412,11 @@ namespace Brimeto.Solvarix.Core.Utils.Implementations
         /// </summary>
         public void DeleteProjectMediaFolder(string projectName)
         {
-            // No null or empty check here: an empty name gives the Media folder itself, and the
-            // recursive delete below would remove all project media.
+            // Rejects null and empty names, which would otherwise give the Media folder itself for
+            // the recursive delete below.
+            if (string.IsNullOrEmpty(projectName))
+                throw new ArgumentException("Parameter projectName required!");
+
             var pathToRemove = Path.Combine(Media, projectName);
             if (Directory.Exists(pathToRemove))
             {
