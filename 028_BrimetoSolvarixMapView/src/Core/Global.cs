@@ -129,10 +129,24 @@ namespace Brimeto.Solvarix.MapView.Core
         
             // The call's return value is ignored, so on failure the result stays at the 0 it was
             // set to.
-            GetDiskFreeSpaceEx(path,
-           out availableFreeSpace,
-           out totalNumberOfBytes,
-           out totalNumberOfFreeBytes);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                GetDiskFreeSpaceEx(path,
+               out availableFreeSpace,
+               out totalNumberOfBytes,
+               out totalNumberOfFreeBytes);
+            }
+            else
+            {
+                try
+                {
+                    availableFreeSpace = (ulong)new System.IO.DriveInfo(path).AvailableFreeSpace;
+                }
+                catch (Exception)
+                {
+                    availableFreeSpace = 0;
+                }
+            }
         
             return availableFreeSpace;
         }
