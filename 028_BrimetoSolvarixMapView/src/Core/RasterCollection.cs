@@ -49,9 +49,8 @@ namespace Brimeto.Solvarix.MapView.Core
             TransparentColor = Android.Graphics.Color.White;
             Opacity = 1.0f;
             this.initbound();
-            // The length check reads the name as passed, not the .pmi path stored above, so a
-            // caller passing another extension gets an empty collection.
-            long filelength = GetStreamLength(mosaicname, ref mosaicstream, ref mosaicreader);
+            // The length check reads the .pmi path stored above, not the name as passed.
+            long filelength = GetStreamLength(this.mosaicname, ref mosaicstream, ref mosaicreader);
             if (filelength <= 0)
             {
                 return;
@@ -463,7 +462,7 @@ namespace Brimeto.Solvarix.MapView.Core
             string raster_projection_file;
             try
             {
-                System.IO.FileStream tfw_file = System.IO.File.Open(worldname, System.IO.FileMode.Open);
+                System.IO.FileStream tfw_file = System.IO.File.Open(worldname, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.IO.StreamReader tfw_stream = new System.IO.StreamReader(tfw_file);
                 raster_projection_file = tfw_stream.ReadToEnd();
                 tfw_stream.Close();
