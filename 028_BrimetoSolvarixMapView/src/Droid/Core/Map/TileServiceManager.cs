@@ -51,8 +51,8 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
                 var allMapProviders = new List<MapProvider>().Concat(ExternalCachedMapProviders).Concat(UserMapProviders).Concat(BrimetoMapProviders).Concat(DefaultMapProviders).ToList();
                 // Map packs are appended, or they overwrite entries by index. That index comes
                 // from LoadMapPacks' own list of user, Brimeto and default providers, which
-                // starts at 0 and has no external caches in front. It matches a position in this
-                // list only when there are no external cached providers.
+                // starts at 0 and has no external caches in front. LoadMapPacks shifts it past the
+                // external cached providers before using it on this list.
                 allMapProviders = LoadMapPacks(allMapProviders);
                 // "None" is inserted after the map packs so the indices used by LoadMapPacks still
                 // line up. After this insert it is always at position 0.
@@ -358,19 +358,29 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
 
             var mapPackFilePaths = Directory.GetFiles(mapPackFolderPath);
 
+            // Entries in providerList ahead of those in providers (the external caches).
+            var offset = providerList.Count - providers.Count;
+
             // Every file in the Maps folder is read as a pack header; no extension filter is
-            // applied. A file shorter than the header throws EndOfStreamException, and nothing
-            // here catches it.
+            // applied. A file shorter than the header throws EndOfStreamException; it is logged
+            // and the file is skipped.
             for (var i = 0; i < mapPackFilePaths.Length; i++)
             {
                 var path = mapPackFilePaths[i];
 
-                var index = GetMapPackInfo(path, providers, out var mapPackProvider);
+                try
+                {
+                    var index = GetMapPackInfo(path, providers, out var mapPackProvider);
 
-                if (index < 0)
-                    providerList.Add(mapPackProvider);
-                else
-                    providerList[index] = mapPackProvider;
+                    if (index < 0)
+                        providerList.Add(mapPackProvider);
+                    else
+                        providerList[index + offset] = mapPackProvider;
+                }
+                catch (EndOfStreamException ex)
+                {
+                    _idiagnostics.MapDiagnostics(ex, "PMA LoadMapPacks: " + path);
+                }
             }
 
             return providerList;
