@@ -142,9 +142,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                             {
                                 var geoBox = new GeographicBoundingBox()
                                 {
-                                    MaxLatitude = geoPoints.minLatitude,
+                                    MaxLatitude = geoPoints.maxLatitude,
                                     MaxLongitude = geoPoints.maxLongitude,
-                                    MinLatitude = geoPoints.maxLatitude,
+                                    MinLatitude = geoPoints.minLatitude,
                                     MinLongitude = geoPoints.minLongitude,
                                     Valid = true,
 
@@ -165,12 +165,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 var marginHeightDelta = Math.Abs(geoBox.Height) * marginRatio;
                                 var marginWidthDelta = Math.Abs(geoBox.Width) * marginRatio;
 
-                                // Each bound moves by the margin in a direction chosen by the sign
-                                // of that bound: negative values are decreased and all other
-                                // values are increased.
+                                // Each maximum bound is increased and each minimum bound is
+                                // decreased by the margin, whatever its sign.
                                 if (geoBox.MaxLatitude < 0)
                                 {
-                                    geoBox.MaxLatitude -= marginHeightDelta;
+                                    geoBox.MaxLatitude += marginHeightDelta;
                                 }
                                 else
                                 {
@@ -179,7 +178,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                                 if (geoBox.MaxLongitude < 0)
                                 {
-                                    geoBox.MaxLongitude -= marginWidthDelta;
+                                    geoBox.MaxLongitude += marginWidthDelta;
                                 }
                                 else
                                 {
@@ -193,7 +192,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 }
                                 else
                                 {
-                                    geoBox.MinLatitude += marginHeightDelta;
+                                    geoBox.MinLatitude -= marginHeightDelta;
                                 }
 
                                 if (geoBox.MinLongitude < 0)
@@ -202,7 +201,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 }
                                 else
                                 {
-                                    geoBox.MinLongitude += marginWidthDelta;
+                                    geoBox.MinLongitude -= marginWidthDelta;
                                 }
 
                                
