@@ -161,8 +161,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             var bbox = new GeographicBoundingBox()
             {
                 UpperLeft = upperLeftCoordinate,
-                UpperRight = new Coordinate(lowerRightCoordinate.Latitude, upperLeftCoordinate.Longitude),
-                LowerLeft = new Coordinate(upperLeftCoordinate.Latitude, lowerRightCoordinate.Longitude),
+                UpperRight = new Coordinate(upperLeftCoordinate.Latitude, lowerRightCoordinate.Longitude),
+                LowerLeft = new Coordinate(lowerRightCoordinate.Latitude, upperLeftCoordinate.Longitude),
                 LowerRight = lowerRightCoordinate
             };
 
