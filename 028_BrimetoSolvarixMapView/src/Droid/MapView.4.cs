@@ -295,12 +295,12 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
           if (Zoom <= minZoomForZoomOut)
           {
-            // Uses continue rather than break, so the rest of the loop runs without zooming.
-            continue;
+            // Stops the loop once the minimum zoom-out level is reached.
+            break;
           }
 
           bool lastLoop = (j == (zoomJump - 1));
-          if (Zoom == MinTileZoom + 1)
+          if (Zoom == MinTileZoom + 1 || Zoom == minZoomForZoomOut + 1)
           {
             lastLoop = true;
           }
