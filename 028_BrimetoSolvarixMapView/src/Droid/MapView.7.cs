@@ -534,7 +534,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // Colors and indices are uploaded only when bl saw a changed count; the vertex upload
             // is skipped if the point loop above already did it.
-            if (updateBuffers && ace && ack)
+            if (updateBuffers)
             {
                 if (!verticesUploaded)
                 {
