@@ -262,14 +262,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                     textureAttributes[textureOffset + 6] = 1f;
                     textureAttributes[textureOffset + 7] = 1f;
 
-                    // The indices are written per slot as 0..3 with no vertexOffset/3 added. Every
-                    // slot therefore names the first four vertices of the batch.
-                    drawIndex[indexOffset] = 0u;
-                    drawIndex[indexOffset + 1] = 1u;
-                    drawIndex[indexOffset + 2] = 2u;
-                    drawIndex[indexOffset + 3] = 1u;
-                    drawIndex[indexOffset + 4] = 2u;
-                    drawIndex[indexOffset + 5] = 3u;
+                    // The indices are written per slot as 0..3 with vertexOffset/3 added. Every
+                    // slot therefore names its own four vertices of the batch.
+                    drawIndex[indexOffset] = (uint)(vertexOffset / 3);
+                    drawIndex[indexOffset + 1] = (uint)(vertexOffset / 3) + 1u;
+                    drawIndex[indexOffset + 2] = (uint)(vertexOffset / 3) + 2u;
+                    drawIndex[indexOffset + 3] = (uint)(vertexOffset / 3) + 1u;
+                    drawIndex[indexOffset + 4] = (uint)(vertexOffset / 3) + 2u;
+                    drawIndex[indexOffset + 5] = (uint)(vertexOffset / 3) + 3u;
                 }
             }
             catch (Exception ex)
