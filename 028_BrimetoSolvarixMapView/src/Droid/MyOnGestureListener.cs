@@ -109,7 +109,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 			// Only single-finger drags pan here; two-finger touches are left to the scale and
 			// multi-touch handlers.
-			if (e1.PointerCount != 1) return true;
+			if (e2.PointerCount != 1) return true;
 
 			var angle = _paintingView.RotationAngle;
 
