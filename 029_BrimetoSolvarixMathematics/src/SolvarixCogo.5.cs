@@ -41,7 +41,7 @@ namespace Brimeto.Solvarix.Mathematics
 					num = single1 * SolvarixMath.sin_degree(num2);
 					c.Y += num;
 					// Height adds the instrument height to the start height.
-					c.Z = (instht + c1.Z) + single1 * SolvarixMath.cos_degree(vang);
+					c.Z = (instht + c1.Z) + distance * SolvarixMath.cos_degree(vang);
 				}
 				else
 				{
@@ -119,7 +119,10 @@ namespace Brimeto.Solvarix.Mathematics
 							// A point lying on a vertex or edge counts as inside.
 							return true;
 						}
-						nums.Add(value);
+						if (polyCoordinateModel[num2].X < c.X)
+						{
+							nums.Add(value);
+						}
 					}
 					else if (!polyCoordinateModel[num2].X.Equals(c.X))
 					{
@@ -154,7 +157,10 @@ namespace Brimeto.Solvarix.Mathematics
 						{
 							return true;
 						}
-						nums.Add(value);
+						if (polyCoordinateModel[num].X < c.X)
+						{
+							nums.Add(value);
+						}
 					}
 					num = num + 1;
 				}
