@@ -151,7 +151,7 @@ namespace Brimeto.Solvarix.Mathematics
                     {
                         Res = 1; // Control
                     }
-                    Extend3D(out c12, c1, c2, Extend, Dist12);
+                    Extend3D(out c12, c1, c2, Extend + Dist23, Dist12);
 
                     if (Math.Abs(Dist = Distancexyz(c1, c3)) < .02)
                         return 5;
