@@ -54,7 +54,7 @@ namespace Brimeto.Solvarix.Mathematics
             // The centre lies on the chord's perpendicular bisector, this far off the chord in the
             // rotated frame. For a half circle _dy is 0.
             _dy = Math.Sqrt(_radius * _radius - _dx * _dx);
-            if (bulge < 0)
+            if ((bulge < 0) != (Math.Abs(bulge) > 1))
                 _dy = -_dy;
             // The centre offset is taken back from the chord-aligned frame into world coordinates.
             RotateFromHor(_dx, _dy, _revertRotation, out _a, out _b);
