@@ -155,6 +155,7 @@ namespace Brimeto.Solvarix.Mathematics
             double centroidx = 0.0, centroidy = 0.0, centroidz = 0.0, f = 0.0;
             double sixA = 6.0 * area;
 
+            List<CoordinateModel> removedClosing = new List<CoordinateModel>();
             int i = 0, j;
             for (i = 0; i < numberPoints; i++)
             {
@@ -173,6 +174,7 @@ namespace Brimeto.Solvarix.Mathematics
             //Closed?
             else if (polygon.Count > 0 && SolvarixMath.coincidentxyz(polygon[0], polygon[polygon.Count - 1]))
             {
+                removedClosing.Add(polygon[polygon.Count - 1]);
                 polygon.RemoveAt(polygon.Count - 1);
             }
 
@@ -190,6 +192,8 @@ namespace Brimeto.Solvarix.Mathematics
 
             if (tnumberPoints > 0)
                 centroidz /= tnumberPoints;
+
+            polygon.AddRange(removedClosing);
 
             if (closed)
             {
