@@ -202,8 +202,11 @@ namespace Brimeto.Solvarix.Mathematics
     /// <returns>Volume of triangle from datum</returns>
     public static double TriangleVolumeFromDatum(CoordinateModel a, CoordinateModel b, CoordinateModel c, double datum)
     {
-      // The datum is subtracted from the caller's own coordinates, so a, b and c keep the lowered
-      // heights after the call returns.
+      // The datum is subtracted from copies of the coordinates, so the caller's a, b and c keep
+      // their original heights after the call returns.
+      a = SolvarixCogo.CloneCoordinateModel(a);
+      b = SolvarixCogo.CloneCoordinateModel(b);
+      c = SolvarixCogo.CloneCoordinateModel(c);
       a.Z -= datum;
       b.Z -= datum;
       c.Z -= datum;
