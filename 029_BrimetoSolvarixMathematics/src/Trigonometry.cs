@@ -56,8 +56,7 @@ namespace Brimeto.Solvarix.Mathematics
             var ox = 0.0;
             var oy = 0.0;
             SolvarixCogo.RotateFromHor(x, centreoffset, r, out ox, out oy);
-            arc.Coordinate0.X = ox;
-            arc.Coordinate0.Y = oy;
+            arc.Coordinate0 = new CoordinateModel { X = ox, Y = oy };
             if (part0 >= 0.0)
             {
                 arc.StartAngle = SolvarixCogo.FindDegAngle(
