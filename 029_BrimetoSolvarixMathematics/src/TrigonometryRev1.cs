@@ -329,6 +329,7 @@ namespace Brimeto.Solvarix.Mathematics
             }
 
             // Coordinate0 becomes the centre, with Z taken from c0.
+            o.Coordinate0 = new CoordinateModel();
             o.Coordinate0.X = centreX;
             o.Coordinate0.Y = centreY;
             o.Coordinate0.Z = c0.Z;
