@@ -63,8 +63,8 @@ namespace Brimeto.Solvarix.Mathematics
     /// <returns></returns>
     public int t(int i, int k)
     {
-      // For k 3, i from 3 up to Count + 1 gives i - 2, so i 3 gives 1. Values outside that range
-      // give 0.
+      // For k 3, i from 3 up to Count + 1 gives i - 2, so i 3 gives 1. Values below that range
+      // give 0, values above it give the last knot.
       int num = this.points.Count + 1;
 
       if (i < k)
@@ -76,7 +76,7 @@ namespace Brimeto.Solvarix.Mathematics
       if (i <= num)
         return i - k + 1;
 
-      return 0;
+      return num - k + 1;
     }
 
     // returns the value of the basis function of order isN at parameter u
@@ -86,14 +86,14 @@ namespace Brimeto.Solvarix.Mathematics
       
       if (num == 1)
       {
-        if (t(i, isN) <= u && u < t(i + 1, isN))
+        if (t(i, order) <= u && u < t(i + 1, order))
           return 1;
 
         return 0;
       }
 
       // higher orders are built recursively from the lower order
-      return (u - t(i, isN)) * basis(i, isN - 1, u) / (t(i + isN - 1, isN) - t(i, isN)) - (t(i + isN, isN) - u) * basis(i + 1, isN - 1, u) / (t(i + isN, isN) - t(i + 1, isN));
+      return (u - t(i, order)) * basis(i, isN - 1, u) / (t(i + isN - 1, order) - t(i, order)) + (t(i + isN, order) - u) * basis(i + 1, isN - 1, u) / (t(i + isN, order) - t(i + 1, order));
     }
 
     /// <summary>
