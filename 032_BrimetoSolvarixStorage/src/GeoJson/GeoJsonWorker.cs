@@ -106,6 +106,7 @@ namespace Brimeto.Solvarix.Storage.GeoJson
                         foreach (var graphicIndex in gis.SolvarixGraphicIdList)
                         {
                             // get geometry
+                            if (graphicIndex < 0 || graphicIndex >= targetProject.GraphicModelList.Count) continue;
                             var graphic = targetProject.GraphicModelList[graphicIndex];
                             var graphicStatus = graphic.GraphicsStatusModes;
                             switch (graphicStatus)
@@ -190,10 +191,10 @@ namespace Brimeto.Solvarix.Storage.GeoJson
                 // if valid guid in solvarix, take that else create a new guid
                 if (guidAssigned == false) guid = Guid.NewGuid();
 
-                // Geometry and metadata always come from the record's first graphic index, not
-                // from the graphic stored in the pair. The pair's graphic is only filled in when
-                // it is still null.
-                var graphicModel = GetGraphicModel(target, item.GisModel.SolvarixGraphicIdList);
+                // Geometry and metadata come from the graphic stored in the pair, or from the
+                // record's first graphic index when the pair has none. The pair's graphic is only
+                // filled in when it is still null.
+                var graphicModel = item.GraphicModel ?? GetGraphicModel(target, item.GisModel.SolvarixGraphicIdList);
                 
                 if (item.GraphicModel == null) item.GraphicModel = graphicModel;
                 var tuple = GetFeatureMetadata(target, graphicModel, item.GisModel);
@@ -518,13 +519,15 @@ namespace Brimeto.Solvarix.Storage.GeoJson
 
             var allLinesAsPolyLines = new List<double[][]>();
             var currentLinestring = new List<double[]>();
+            var is2D = graphicPolyMix.NodeIndices.All(i => ((target.NodeList[i] as FreeNodeModel).Flags & 0x08) == 8);
             foreach (var inner in explodeGraphicToNodeList)
             {
                 foreach (var node in inner)
                 {
-                    // These coordinates go into the output exactly as stored, with no survey-unit
-                    // conversion and always with three components.
-                    currentLinestring.Add(getGeoCoordsForCoordinate3D(node));
+                    // These coordinates are converted to survey units and written with two
+                    // components when all nodes of the graphic are 2D.
+                    var xyz = getGeoCoordsForCoordinate3D(node);
+                    currentLinestring.Add(is2D ? new[] { xyz[0], xyz[1] } : xyz);
                 }
 
                 allLinesAsPolyLines.Add(currentLinestring.ToArray());
@@ -646,9 +649,9 @@ namespace Brimeto.Solvarix.Storage.GeoJson
         private double[] getGeoCoordsForCoordinate3D(CoordinateModel cord3D)
         {
             var xyz = new double[3];
-            xyz[0] = cord3D.X;
-            xyz[1] = cord3D.Y;
-            xyz[2] = cord3D.Z;
+            xyz[0] = ConvertToSurveyUnits(cord3D.X, _horizontalDistanceUnit);
+            xyz[1] = ConvertToSurveyUnits(cord3D.Y, _horizontalDistanceUnit);
+            xyz[2] = ConvertToSurveyUnits(cord3D.Z, _verticalDistanceUnit);
             return xyz;
         }
         #endregion
