@@ -44,7 +44,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
             // The component id is expected as exactly two colon-separated parts with the database
             // id second; any other shape, such as no colon or several colons, returns the default
             // without consulting the database.
-            var parts = datum.Split(':');
+            var parts = (datum ?? string.Empty).Split(':');
 
             if(parts.Length != 2) return standardDatum;
 
@@ -76,7 +76,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
         }
 
         private string ResolveGeoid(string geoid, string standardGeoid) {
-            var parts = geoid.Split(':');
+            var parts = (geoid ?? string.Empty).Split(':');
 
             if (parts.Length != 2) 
                 return standardGeoid;
@@ -107,7 +107,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
         /// string, or the given default.
         /// </summary>
         private string ResolveSystem(string system, string standardSystem) {
-            var parts = system.Split(':');
+            var parts = (system ?? string.Empty).Split(':');
 
             if (parts.Length != 2) 
                 return standardSystem;
