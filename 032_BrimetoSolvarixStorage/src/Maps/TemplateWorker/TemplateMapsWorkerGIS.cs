@@ -530,7 +530,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 				GisType = string.Empty,
 				ExtendedType = string.Empty,
 				AdvancedType = string.Empty,
-				Hidden = field.IsVisible.GetValueOrDefault(),
+				Hidden = !(field.IsVisible ?? true),
 				PageNumber = pageNumber,
 				Rank = rank,
 				Compulsory = field.Required,
