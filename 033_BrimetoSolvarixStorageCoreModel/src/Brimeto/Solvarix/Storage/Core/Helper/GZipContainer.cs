@@ -49,6 +49,19 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
             }
         }
 
+        private static int ReadFully(Stream stream, byte[] buffer, int count)
+        {
+            int total = 0;
+            while (total < count)
+            {
+                int n = stream.Read(buffer, total, count - total);
+                if (n <= 0)
+                    break;
+                total += n;
+            }
+            return total;
+        }
+
         /// <summary>
         /// To write the file out of the container.
         /// </summary>
@@ -58,7 +71,7 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
             lastWriteTime = DateTime.Now;
 
             byte[] buffer = new byte[4];
-            if (zipStream.Read(buffer, 0, 4) < 4)
+            if (ReadFully(zipStream, buffer, 4) < 4)
                 return false;
 
             //Decompress file name
@@ -68,7 +81,8 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
             StringBuilder sb = new StringBuilder();
             while (rLen < len)
             {
-                zipStream.Read(buffer, 0, 2);
+                if (ReadFully(zipStream, buffer, 2) < 2)
+                    return false;
                 char curChar = BitConverter.ToChar(buffer, 0);
                 sb.Append(curChar);
                 rLen++;
@@ -81,7 +95,8 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
             try
             {
                 buffer = new byte[4];
-                zipStream.Read(buffer, 0, 4);
+                if (ReadFully(zipStream, buffer, 4) < 4)
+                    return false;
 
                 //Decompress file content
                 size = BitConverter.ToInt32(buffer, 0);
@@ -96,7 +111,8 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
             try
             {
                 buffer = new byte[8];
-                zipStream.Read(buffer, 0, 8);
+                if (ReadFully(zipStream, buffer, 8) < 8)
+                    return false;
 
                 long ticks = BitConverter.ToInt64(buffer, 0);
                 lastWriteTime = new DateTime(ticks);
@@ -109,11 +125,13 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
             #endregion
 
             string sFile = Path.Combine(sDir, sRelativePath);
+            string sRoot = Path.GetFullPath(sDir).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            bool bInside = Path.GetFullPath(sFile).StartsWith(sRoot, StringComparison.OrdinalIgnoreCase);
             string sFileDir = Path.GetDirectoryName(sFile);
-            if (!Directory.Exists(sFileDir))
+            if (bInside && !Directory.Exists(sFileDir))
                 Directory.CreateDirectory(sFileDir);
 
-            bool bOpenNewFile = true;
+            bool bOpenNewFile = bInside;
             if (!overwriteNewer)
             {
                 if (File.Exists(sFile))
@@ -141,7 +159,7 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
                     toRead = 4096;
 
                 int curRead;
-                curRead = zipStream.Read(buffer, 0, toRead);
+                curRead = ReadFully(zipStream, buffer, toRead);
                 if (curRead != toRead)
                     return false;
 
