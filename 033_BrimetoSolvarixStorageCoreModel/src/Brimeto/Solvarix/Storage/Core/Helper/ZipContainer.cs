@@ -121,7 +121,11 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
                 foreach (ZipArchiveEntry entry in archive.Entries)
                 {
                     // Entry folder paths are dropped. Entries that share a name write to the same
-                    // target file, and a folder entry with an empty name combines to sDir itself.
+                    // target file. Folder entries, which have an empty name, are skipped.
+                    if (String.IsNullOrEmpty(entry.Name))
+                    {
+                        continue;
+                    }
                     targetFileName = Path.Combine(sDir, entry.Name);
                     bNeedCopy = true;
 
@@ -186,7 +190,7 @@ namespace Brimeto.Solvarix.Storage.Core.Helper
 
             // FileMode.Open throws if the archive is missing, and the public wrapper turns that
             // into an empty list.
-            using (var fileStream = File.Open(sCompressedFile, FileMode.Open))
+            using (var fileStream = File.Open(sCompressedFile, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 using (ZipArchive archive = new ZipArchive(fileStream, ZipArchiveMode.Read))
                 {
