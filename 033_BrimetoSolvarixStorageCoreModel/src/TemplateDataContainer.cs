@@ -191,8 +191,7 @@ namespace Brimeto.Solvarix.Storage.Core.Model
                 return this.rulesModel;
             }
 
-            // This may be left null, but Merge reads RuleDataModelList through it without a null
-            // check.
+            // This may be left null, in which case Merge skips the rules.
             set
             {
                 this.rulesModel = value;
@@ -281,24 +280,27 @@ namespace Brimeto.Solvarix.Storage.Core.Model
         {
             // The ToList call materialises each filtered set before AddRange, because the filter
             // reads the same list that AddRange grows and enumerating a List while it changes
-            // throws. Each incoming item is kept when at least one item already in this list has a
-            // different name, so an empty list here takes nothing from the other container.
-            this.SymbolModelList.AddRange(value.SymbolModelList.Where(m => this.SymbolModelList.Any(z => m.Name != z.Name)).ToList());
-            this.GisDefinitionModelList.AddRange(value.GisDefinitionModelList.Where(n => this.GisDefinitionModelList.Any(aa => n.Name != aa.Name)).ToList());
-            // Display models are compared through their attribute name lists with Equals rather
-            // than by name.
-            this.GisDisplayModelList.AddRange(value.GisDisplayModelList.Where(o => this.GisDisplayModelList.Any(ac => !o.AttributeNameList.Equals(ac.AttributeNameList))).ToList());
-            this.StylePointDrawModelList.AddRange(value.StylePointDrawModelList.Where(p => this.StylePointDrawModelList.Any(ad => p.Name != ad.Name)).ToList());
-            this.StyleLineDrawModelList.AddRange(value.StyleLineDrawModelList.Where(q => this.StyleLineDrawModelList.Any(ae => q.Name != ae.Name)).ToList());
-            this.GroupModelList.AddRange(value.GroupModelList.Where(r => this.GroupModelList.Any(af => r.Name != af.Name)).ToList());
-            this.LayerModelList.AddRange(value.LayerModelList.Where(s => this.LayerModelList.Any(ag => s.Name != ag.Name)).ToList());
-            this.StyleModelList.AddRange(value.StyleModelList.Where(t => this.StyleModelList.Any(ah => t.Name != ah.Name)).ToList());
-            this.FeatureGroupModelList.AddRange(value.FeatureGroupModelList.Where(u => this.FeatureGroupModelList.Any(ai => u.Name != ai.Name)).ToList());
-            // Rules are compared by TestCode and OwnerGisName joined into one string. RulesModel
-            // must be set on both containers, or this line throws a NullReferenceException.
-            this.RulesModel.RuleDataModelList.AddRange(value.RulesModel.RuleDataModelList.Where(v => this.RulesModel.RuleDataModelList.Any(aj => v.TestCode + v.OwnerGisName != aj.TestCode + aj.OwnerGisName)).ToList());
+            // throws. An incoming item is kept only when no item already in the list has the same
+            // name.
+            this.SymbolModelList.AddRange(value.SymbolModelList.Where(m => !this.SymbolModelList.Any(z => m.Name == z.Name)).ToList());
+            this.GisDefinitionModelList.AddRange(value.GisDefinitionModelList.Where(n => !this.GisDefinitionModelList.Any(aa => n.Name == aa.Name)).ToList());
+            // Display models are compared through their attribute name lists element by element
+            // rather than by name.
+            this.GisDisplayModelList.AddRange(value.GisDisplayModelList.Where(o => !this.GisDisplayModelList.Any(ac => o.AttributeNameList.SequenceEqual(ac.AttributeNameList))).ToList());
+            this.StylePointDrawModelList.AddRange(value.StylePointDrawModelList.Where(p => !this.StylePointDrawModelList.Any(ad => p.Name == ad.Name)).ToList());
+            this.StyleLineDrawModelList.AddRange(value.StyleLineDrawModelList.Where(q => !this.StyleLineDrawModelList.Any(ae => q.Name == ae.Name)).ToList());
+            this.GroupModelList.AddRange(value.GroupModelList.Where(r => !this.GroupModelList.Any(af => r.Name == af.Name)).ToList());
+            this.LayerModelList.AddRange(value.LayerModelList.Where(s => !this.LayerModelList.Any(ag => s.Name == ag.Name)).ToList());
+            this.StyleModelList.AddRange(value.StyleModelList.Where(t => !this.StyleModelList.Any(ah => t.Name == ah.Name)).ToList());
+            this.FeatureGroupModelList.AddRange(value.FeatureGroupModelList.Where(u => !this.FeatureGroupModelList.Any(ai => u.Name == ai.Name)).ToList());
+            // Rules are compared by TestCode and OwnerGisName joined into one string. They are
+            // merged only when RulesModel is set on both containers.
+            if (this.RulesModel != null && value.RulesModel != null)
+            {
+                this.RulesModel.RuleDataModelList.AddRange(value.RulesModel.RuleDataModelList.Where(v => !this.RulesModel.RuleDataModelList.Any(aj => v.TestCode + v.OwnerGisName == aj.TestCode + aj.OwnerGisName)).ToList());
+            }
             // Search definitions are compared by DefinitionName, not by Name.
-            this.GisSearchDefinitionModelList.AddRange(value.GisSearchDefinitionModelList.Where(w => this.GisSearchDefinitionModelList.Any(ab => w.DefinitionName != ab.DefinitionName)).ToList());
+            this.GisSearchDefinitionModelList.AddRange(value.GisSearchDefinitionModelList.Where(w => !this.GisSearchDefinitionModelList.Any(ab => w.DefinitionName == ab.DefinitionName)).ToList());
         }
     }
 }
