@@ -203,7 +203,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker
                     {
                         // Parsed with the invariant culture so that "3.5" reads the same on every
                         // machine. This must match the invariant formatting used when writing.
-                        double.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture,
+                        double.TryParse(value, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture,
                             out double result);
                         num2 = result;
                     }
