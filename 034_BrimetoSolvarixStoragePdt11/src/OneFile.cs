@@ -113,8 +113,11 @@ namespace Brimeto.Solvarix.Storage.Pdt11
                 return null;
             }
 
-            // The real file is only replaced when the temp container exists. Otherwise the result
-            // is returned as it came from the last attempt.
+            // The real file is only replaced when the last attempt saved OK and the temp container
+            // exists. Otherwise the result is returned as it came from the last attempt.
+            if (many2OneResult.SavedOk == false)
+                return many2OneResult;
+
             bool isTemporaryDestinationFilePath = File.Exists(temporaryDestinationFilePath);
 
             if (isTemporaryDestinationFilePath == false)
