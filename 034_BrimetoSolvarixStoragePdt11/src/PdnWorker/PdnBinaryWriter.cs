@@ -170,11 +170,13 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
 
         public void Write(List<double> list, bool writeBasicType = false, bool writeCount = true)
         {
-            // A null list writes a single 0 even when writeCount is false or a type code was asked
-            // for, so the layout differs from a non-null list.
+            // A null list writes a 0 count even when writeCount is false, so the layout differs
+            // from a non-null list.
             if (list == null)
             {
                 Write(0);
+                if (writeBasicType)
+                    Write(7);
             }
             else
             {
