@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 using Brimeto.Solvarix.IDiagnostics;
 using Brimeto.Solvarix.IDiagnostics.Types;
@@ -65,7 +66,9 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
                 constructionModelList = new List<BaseConstructionModel>();
             }
 
-            writeStream.Write(constructionModelList.Count);
+            writeStream.Write(constructionModelList.Count(m => m.ConstructionType != ConstructType.Perpendicular
+                                                              && m.ConstructionType != ConstructType.Triangle
+                                                              && m.ConstructionType != ConstructType.CtrlPnt));
             foreach (var baseConstructionModel in constructionModelList)
             {
                 // Perpendicular, Triangle and CtrlPnt models produce no record bytes here.
