@@ -65,24 +65,27 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
 
                 mediaFileModelList.Add(mediaFileModel);
 
-                // Placeholder and laser-scan entries carry no length field; reading one for them
-                // would misalign every later entry.
+                // The length is stored as 64 bits but cast to int, so content must stay below 2
+                // GB.
+                var fileContentLength = (int) readStream.ReadInt64();
+
+                // Placeholder and laser-scan entries still carry a length field and content; both
+                // are consumed so every later entry stays aligned.
                 if (mediaFileModel.FileName.ToLower().Equals("[undefined]"))
                 {
+                    readStream.ReadBytes(Math.Max(fileContentLength, 0));
                     currentFileIndex++;
                     continue;
                 }
 
                 if (mediaFileModel.CapsuleType == CapsuleType.LaserScan)
                 {
+                    readStream.ReadBytes(Math.Max(fileContentLength, 0));
                     currentFileIndex++;
                     continue;
                 }
 
                 var folderPath = GetFolderPath(mediaFileModel.CapsuleType, filename);
-                // The length is stored as 64 bits but cast to int, so content must stay below 2
-                // GB.
-                var fileContentLength = (int) readStream.ReadInt64();
 
                 // An empty name or non-positive length stops before the content is read, which
                 // matches the writer storing zero bytes when no file was found.
