@@ -114,6 +114,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
       // Always writes the preset branch with an empty name, whatever model is passed.
       writeStream.Write(true);
       writeStream.Write("");
+      writeStream.Write((Num) default (ProjectionReductionType));
     }
   }
 }
