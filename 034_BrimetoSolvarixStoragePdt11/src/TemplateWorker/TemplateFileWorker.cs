@@ -493,8 +493,9 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                     // if one of the two lookup files already exists, no new global template is created.
                     if (File.Exists(templateFileGlobalNameLong) || File.Exists(templateFileGlobalFeaturePathLong))
                     {
-                        // SavedLocally returns before any feature data is written, so at this
-                        // point only the existing file has been deleted and the lookup repointed.
+                        // SavedLocally is returned after the feature data is written to the new
+                        // local file, without creating a global template.
+                        new TemplateFeatureFileWorker(_diagnostics, TemplateDataContainer).WriteFeatureGroupModelList(_templateFileLookupModel.Feature, TemplateDataContainer.FeatureGroupModelList, false);
                         return ProcessFeatureSaveResult.SavedLocally;
                     }
                 }
