@@ -305,7 +305,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             // The date is stored as text and read back through DateTime.TryParse with the current
             // culture.
             if (value != null)
-                BWriteDataColumnExtendedProperty(column, propName, value.Value.ToString("yyyy-MM-ddThh:mm:ssZ"));
+                BWriteDataColumnExtendedProperty(column, propName, value.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture));
         }
 
         private void BWriteDataColumnExtendedProperty(DataColumn column, string propName, bool? value)
