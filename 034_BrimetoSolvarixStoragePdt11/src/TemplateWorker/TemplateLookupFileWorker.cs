@@ -277,7 +277,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                 // name is the text after the last "_" in the F or C entry, and failing that the
                 // full path is returned.
                 if (nameFile.ToLower().StartsWith("template.")) {
-                    return nameFile.Split("template.".ToCharArray()).Last();
+                    return Path.GetFileNameWithoutExtension(nameFile.Substring("template.".Length));
                 }
 
                 var templateNameFromTypeFile = GetValue(lines, "f");
