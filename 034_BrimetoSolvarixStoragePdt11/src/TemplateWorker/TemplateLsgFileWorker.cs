@@ -103,9 +103,9 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                 // "a,b" comes out as the two fields a and b.
                 var line = item.Split(',').Select(TrimLeadingQuotation).Select(TrimTrailingQuotation).ToList();
                 // Records are dispatched on their first three characters, upper-cased. A line
-                // shorter than three characters, including an empty line, makes Substring throw,
-                // and the whole read stops. Lines with any other prefix are skipped.
-                switch (item.ToUpper().Substring(0, 3))
+                // shorter than three characters, including an empty line, is padded and matches
+                // no prefix. Lines with any other prefix are skipped.
+                switch (item.ToUpper().PadRight(3).Substring(0, 3))
                 {
                     case "PS,":
                         StylePointDrawModelList.Add(ReadStylePointDrawModel(line));
@@ -1375,7 +1375,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             var stylePointDrawPointModelList = new List<StylePointDrawPointModel>();
 
             // 依次读取X、Y坐标对
-            for (int index = 1; index < value.Count; index += 2)
+            for (int index = 1; index + 1 < value.Count; index += 2)
             {
                 if (!int.TryParse(value[index], out int x))
                 {
@@ -1416,15 +1416,15 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             // Comments starting with * and blank lines are removed before parsing. Each remaining
             // line is then split on runs of spaces.
             var refList = File.ReadAllLines(lineStylesPath)
-                .Where(x => !x.StartsWith("*") && !string.IsNullOrEmpty(x))
+                .Where(x => !x.StartsWith("*") && !string.IsNullOrWhiteSpace(x))
                 .ToList();
 
             StyleLineDrawModel model = null;
             bool patternNameStart = false;
             foreach (var s in refList)
             {
-                // A line that is only spaces survives the filter above but becomes an empty list
-                // here, so the line[0] checks below throw.
+                // A line that is only spaces is removed by the filter above, so the list here
+                // always has at least one token.
                 var line = s.Trim().Split(' ').Where(x => !string.IsNullOrEmpty(x)).ToList();
                 // A line with at least three tokens inside parentheses is read as one action: a
                 // command, X and Y. Shorter lines fall through to the checks below.
