@@ -165,9 +165,9 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             foreach (var layer10Model in layer10ModelList)
             {
                 // The line style is written with a % prefix, which ReadLineStyle removes again.
-                // Colors are written with Color.ToString, not as $RRGGBB.
-                var value = $"\"{layer10Model.Name}\" ,{layer10Model.ColorLine},\"%{layer10Model.LineStyle}\",{layer10Model.PenLength},{layer10Model.Frozen},{layer10Model.Contour},{layer10Model.ColorText},TRUE,N,{layer10Model.PenWidth}," +
-                            $"{layer10Model.PenThickness},0,{layer10Model.FillColor},0,";
+                // Colors are written as $RRGGBB, which ParseColor reads back.
+                var value = $"\"{layer10Model.Name}\" ,{FormatColor(layer10Model.ColorLine)},\"%{layer10Model.LineStyle}\",{layer10Model.PenLength},{layer10Model.Frozen},{layer10Model.Contour},{FormatColor(layer10Model.ColorText)},TRUE,N,{layer10Model.PenWidth * 100}," +
+                            $"{layer10Model.PenThickness},{(int)layer10Model.LayerFillStyle},{FormatColor(layer10Model.FillColor)},{layer10Model.FillTransparencyPercent},{layer10Model.FillBitmapName}";
                 list.Add(value);
             }
             File.WriteAllLines(layerFilePath, list);
@@ -294,6 +294,11 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             }
 
             return result;
+        }
+
+        private static string FormatColor(Color color)
+        {
+            return color.IsEmpty ? string.Empty : $"${color.R:X2}{color.G:X2}{color.B:X2}";
         }
 
         private string AddQuotation(string value)
