@@ -663,12 +663,12 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
         {
             RuleCompareAndAttributeDataModel ruleModel = ReadRuleModel<RuleCompareAndAttributeDataModel>(splitList);
 
-            ruleModel.Attribute = splitList[3];
-
             if (splitList.Count < 5)
             {
               return null;
             }
+
+            ruleModel.Attribute = splitList[3];
             ruleModel.CompareMode = ConvertToCompareMode(splitList[4]);
 
             if (ruleModel.CompareMode == CompareMode.Unknown)
@@ -710,7 +710,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
               return null;
             }
 
-            ruleModel.Value1 = ConvertToDouble(splitList[4]);
+            ruleModel.Value1 = ConvertToDouble(splitList.ElementAtOrDefault(4));
 
             if (ruleModel.CompareMode == CompareMode.IsInRange)
             {
