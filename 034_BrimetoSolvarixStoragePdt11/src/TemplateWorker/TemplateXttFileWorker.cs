@@ -141,8 +141,9 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                 }
                 return;
             }
-            // Without an xtt file an existing store is kept as is; a new one is created empty,
+            // Without an xtt file any existing store is discarded; a new one is created empty,
             // named after the store or "tempschema" when no name is known.
+            this.treeStore = null;
             this.EnsureTreeStore(fileNameWithoutExtension);
         }
 
