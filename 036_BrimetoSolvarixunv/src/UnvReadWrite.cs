@@ -182,21 +182,21 @@ namespace Brimeto.Solvarix.unv
                         // A value that fails to parse is left as 0 by TryParse, not at its earlier
                         // value. The fields are in the order xMin, yMin, xMax, yMax, which matches
                         // the write order in SetHeaderParameter.
-                        Double.TryParse(lines[3], out xMin);
+                        Double.TryParse(lines[3], NumberStyles.Float, CultureInfo.InvariantCulture, out xMin);
                         if (lines.Length > 5)
                         {
-                            Double.TryParse(lines[5], out xMax);
+                            Double.TryParse(lines[5], NumberStyles.Float, CultureInfo.InvariantCulture, out xMax);
                         }
                         if (lines.Length > 6)
                         {
-                            Double.TryParse(lines[6], out yMax);
+                            Double.TryParse(lines[6], NumberStyles.Float, CultureInfo.InvariantCulture, out yMax);
                         }
                         if (lines.Length > 4)
                         {
-                            Double.TryParse(lines[4], out yMin);
+                            Double.TryParse(lines[4], NumberStyles.Float, CultureInfo.InvariantCulture, out yMin);
                         }
-                        // Both are cleared so that SetHeaderParameter always builds a fresh H1
-                        // line, because it only builds one when either of these is empty.
+                        // Both are cleared, so the H1 line that SetHeaderParameter builds
+                        // carries no time or date unless they are set again.
                         SurveyTime = string.Empty;
                         SurveyDate = string.Empty;
                         continue;
@@ -305,12 +305,10 @@ namespace Brimeto.Solvarix.unv
             {
                 vu = HorizontalUnits + ";" + VerticalUnits;
             }
-            // The H1 line is built only when time or date is empty. Otherwise s stays null, and
-            // null is then written or inserted as the H1 line.
-            if (string.IsNullOrEmpty(this.SurveyTime) || string.IsNullOrEmpty(this.SurveyDate))
+            // The H1 line is always built, with the time and date as they are set.
             {
 
-                s = HEADETEMPLATETSTRING + "," + StringHelper.Quoted(this.SurveyName) + "," + StringHelper.Quoted(vu) + "," + this.xMin.ToString() + "," + this.yMin.ToString() + "," + this.xMax.ToString() + "," + this.yMax.ToString() + "," + this.SurveyTime + "," + this.SurveyDate;
+                s = HEADETEMPLATETSTRING + "," + StringHelper.Quoted(this.SurveyName) + "," + StringHelper.Quoted(vu) + "," + this.xMin.ToString(CultureInfo.InvariantCulture) + "," + this.yMin.ToString(CultureInfo.InvariantCulture) + "," + this.xMax.ToString(CultureInfo.InvariantCulture) + "," + this.yMax.ToString(CultureInfo.InvariantCulture) + "," + this.SurveyTime + "," + this.SurveyDate;
             }
             string t = null;
 
@@ -349,6 +347,10 @@ namespace Brimeto.Solvarix.unv
             }
             if (!string.IsNullOrEmpty(tags))
             {
+                if (string.IsNullOrEmpty(descriptionComments))
+                {
+                    h8 = h8 + ",";
+                }
                 dcs = string.Empty;
                 String[] tags = this.tags.Split(' ');
                 foreach (String t1 in tags)
@@ -444,14 +446,14 @@ namespace Brimeto.Solvarix.unv
                                 unvOutputList.Insert(CurrentLine, s);
                                 CurrentLine++;
                             }
-                            if (headerH5 == false)
+                            if (headerH5 == false && !string.IsNullOrEmpty(t))
                             {
                                 // t and z may be null here when no template or zone group is set,
-                                // and a null entry is then inserted into the output.
+                                // and nothing is then inserted.
                                 unvOutputList.Insert(CurrentLine, t);
                                 CurrentLine++;
                             }
-                            if (headerH7 == false)
+                            if (headerH7 == false && !string.IsNullOrEmpty(z))
                             {
                                 unvOutputList.Insert(CurrentLine, z);
                                 CurrentLine++;
@@ -771,11 +773,15 @@ namespace Brimeto.Solvarix.unv
             {
                 // The new records go right after the last line before ENDNODES. Their numbering
                 // carries on from the N number found on that line.
+                if (unvOutputList.IndexOf("ENDNODES") < 0)
+                {
+                    unvOutputList.Add("ENDNODES");
+                }
                 int endNodes = unvOutputList.IndexOf("ENDNODES") - 1;
                 string[] delimiters = new string[] { "," };
-                // If the last line's index is not a number, or there is no ENDNODES line, this
-                // throws. All nodes are then silently left out.
-                arrayIndex = int.Parse(unvOutputList[endNodes].Split(delimiters, StringSplitOptions.None)[0].Replace("N", ""));
+                // If the last line's index is not a number, this throws. All nodes are then
+                // silently left out.
+                arrayIndex = unvOutputList[endNodes].Equals("NODES") ? -1 : int.Parse(unvOutputList[endNodes].Split(delimiters, StringSplitOptions.None)[0].Replace("N", ""));
                 foreach( NodeData node in Nodes )
                 {
                     arrayIndex++;
