@@ -113,7 +113,7 @@ namespace Brimeto.BrideRo.Basic
 			catch (WebException ex)
 			{
 				// HTTP error replies are rethrown with the server's response body as the message.
-				// Other network failures and all other exceptions return without changing
+				// Other network failures and all other exceptions are rethrown without changing
 				// AccessToken.
 				if (ex.Status == WebExceptionStatus.ProtocolError)
 				{
@@ -122,9 +122,11 @@ namespace Brimeto.BrideRo.Basic
 					responseStream.Close();
 					throw new ArgumentException(message);
 				}
+				throw;
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 	}
