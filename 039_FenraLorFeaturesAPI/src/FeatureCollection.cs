@@ -15,13 +15,13 @@ namespace FenraLor.Features.API
 			// Collection-level references are copied, not duplicated, so the clone shares
 			// Metadata, Schema and ETags with the source.
 			var c = new FeatureCollection(){ Crs = Crs, ETags = ETags, Metadata = Metadata, Schema = Schema, PageSize = PageSize, StartIndex = StartIndex, Total = Total };
-			var clonedFeatures = new ConcurrentBag<Feature>();
-			// Cloning runs in parallel into a bag, so the clone's feature order is not guaranteed
-			// to match the source. A null Features list throws.
-			Parallel.ForEach(Features, f =>
+			var clonedFeatures = new Feature[Features.Count];
+			// Cloning runs in parallel into slots by index, so the clone's feature order
+			// matches the source. A null Features list throws.
+			Parallel.ForEach(Features, (f, state, i) =>
 			{
 				var clone = f.Clone();
-				clonedFeatures.Add(clone);
+				clonedFeatures[i] = clone;
 			});
 			c.Features = clonedFeatures.ToList();
 			return c;
