@@ -87,9 +87,9 @@ namespace FenraLor.Features.SDK
                             // FileMode.Create truncates an existing file at this path.
                             // FileShare.None blocks other access while the copy runs.
                             var localStream = new FileStream(downloadPath, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
-                            // The stream is closed in a continuation, which runs whether the copy
+                            // The stream is closed in a finally block, which runs whether the copy
                             // completes or faults.
-                            await result.Content.CopyToAsync(localStream).ContinueWith(_ => { localStream.Close(); }).ConfigureAwait(false);
+                            try { await result.Content.CopyToAsync(localStream).ConfigureAwait(false); } finally { localStream.Close(); }
                         }
 
                         return result.StatusCode;
@@ -120,7 +120,7 @@ namespace FenraLor.Features.SDK
                     if (result.StatusCode == System.Net.HttpStatusCode.OK)
                     {
                         var localStream = new FileStream(downloadPath, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
-                        await result.Content.CopyToAsync(localStream).ContinueWith(_ => { localStream.Close(); }).ConfigureAwait(false);
+                        try { await result.Content.CopyToAsync(localStream).ConfigureAwait(false); } finally { localStream.Close(); }
                     }
 
                     return result.StatusCode;
