@@ -48,16 +48,16 @@ namespace FenraLor.Features.SDK
             var args = new List<string>();
             if (clauses != null)
             {
-                // The clauses are sent as JSON with the client's settings and are not URL-encoded,
-                // unlike the string filter overload.
-                args.Add("filter=" + JsonConvert.SerializeObject(clauses, apiClient.SerializerSettings));
+                // The clauses are sent as JSON with the client's settings and are URL-encoded,
+                // like the string filter overload.
+                args.Add("filter=" + WebUtility.UrlEncode(JsonConvert.SerializeObject(clauses, apiClient.SerializerSettings)));
             }
 
             if (cluster != null)
             {
-                // Any non-null value, including false, sends cluster=true. Only null leaves
+                // A non-null value sends cluster=true or cluster=false. Only null leaves
                 // clustering out.
-                args.Add("cluster=true");
+                args.Add("cluster=" + (cluster.Value ? "true" : "false"));
             }
 
             // No arguments gives an empty query string rather than a bare "?".
@@ -119,9 +119,9 @@ namespace FenraLor.Features.SDK
             // zero.
             var kmPerPixel = deltaLat * 111000 / ySize;
 
-            // Math.Log is the natural log here. Continuing the example: 156367 * cos(1°) ≈ 156343,
-            // and 156343 / 111 ≈ 1408.5. ln(1408.5) ≈ 7.25, which rounds up to zoom 8.
-            var zoom = (int)Math.Ceiling(Math.Log((156367 * Math.Cos(deltaLat * (Math.PI / 180))) / kmPerPixel));
+            // Math.Log is the base 2 log here. Continuing the example: 156367 * cos(1°) ≈ 156343,
+            // and 156343 / 111 ≈ 1408.5. log2(1408.5) ≈ 10.46, which rounds up to zoom 11.
+            var zoom = (int)Math.Ceiling(Math.Log((156367 * Math.Cos(deltaLat * (Math.PI / 180))) / kmPerPixel, 2));
             // The result is never below 1, even for very tall areas or a negative log.
             zoom = zoom <= 1 ? 1 : zoom;
             return zoom;
