@@ -353,10 +353,11 @@ public partial class tollim
 		double hell = (c1.L + c2.L) / 2.0;
 		double az = SolvarixCogo.FindAngle(c1.y, c1.x, c2.y, c2.x);
 		ICoordinateSystem coordinateSystem = DependencyManager.Get<ICoordinateSystemManager>().coordinateSystem;
-		if (coordinateSystem != null)
+		if (coordinateSystem == null)
 		{
-			ym = GetDistanceToCentralMeridianKm(ym, coordinateSystem.FalseEasting, coordinateSystem.ZoneOriginScale);
+			return hDist;
 		}
+		ym = GetDistanceToCentralMeridianKm(ym, coordinateSystem.FalseEasting, coordinateSystem.ZoneOriginScale);
 		return ProjectionReductionInverse(type, hDist, ym, hell, az);
 	}
 
