@@ -101,6 +101,15 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void HiddenPointFromThreePointsLiesTheExtensionPastTheLastOne()
+        {
+            // Points at 0, 10 and 20 along x, taped 10 and 10, extended 5: all three estimates
+            // agree on (25,0).
+            Assert.Equal(0, SolvarixCogo.HiddenPoint(out var c, 2, C(0, 0), C(10, 0), C(20, 0), null, 5, 10, 10, 0, 0));
+            AssertAt(c, 25, 0);
+        }
+
+        [Fact]
         public void StakeoutDistanceToALineAndItsContactPoint()
         {
             // Within the segment (0,0)-(10,0): perpendicular distance, signed offset to the left.
