@@ -110,6 +110,15 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void BearingHeightComesFromTheSlopeDistance()
+        {
+            // 100 east at zenith 60 from height 10 with instrument 1.5: 86.6 across, 50 up.
+            SolvarixCogo.Bearing(C(0, 0, 10), 90, 60, 100, 1.5, out var c, NoReduction, 0, 1);
+            AssertAt(c, 86.602540, 0);
+            Assert.Equal(61.5, c.Z, 6);
+        }
+
+        [Fact]
         public void StakeoutDistanceToALineAndItsContactPoint()
         {
             // Within the segment (0,0)-(10,0): perpendicular distance, signed offset to the left.
