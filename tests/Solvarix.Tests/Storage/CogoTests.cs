@@ -119,6 +119,16 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void PointInPolygonWhenTheTestLinePassesThroughVertices()
+        {
+            // A diamond whose bottom and top vertices lie straight below and above the point.
+            var diamond = new List<CoordinateModel> { C(0, 1), C(1, 0), C(2, 1), C(1, 2) };
+            var bounds = new RectangleBoxModel { MinimumCoordinateModel = C(0, 0), MaximumCoordinateModel = C(2, 2) };
+            Assert.True(SolvarixCogo.iscoordinpoly(C(1, 1), diamond, bounds));
+            Assert.False(SolvarixCogo.iscoordinpoly(C(0.2, 0.2), diamond, bounds));
+        }
+
+        [Fact]
         public void StakeoutDistanceToALineAndItsContactPoint()
         {
             // Within the segment (0,0)-(10,0): perpendicular distance, signed offset to the left.
