@@ -120,6 +120,22 @@ namespace Solvarix.Tests.Maps
         }
 
         [Fact]
+        public void TwoFingerDragDoesNotPanTheMap()
+        {
+            var map = NewMap(new Coordinate(47.0, 8.0, 0));
+            new TileServiceManager().SelectedMapProvider = new MapProvider("Field", "Field", "http://127.0.0.1:9/{ZOOM}/{X}/{Y}.png", string.Empty, string.Empty, string.Empty);
+            var gestures = new MyOnGestureListener(map);
+            var down = MotionEvent.Obtain(0, 0, MotionEventActions.Down, 540, 960, 0);
+            var move = MotionEvent.Obtain(0, 1, MotionEventActions.Move, 440, 960, 0);
+            move.AddPointer(1, 700, 960);
+            double before = Tap(map, 540, 960).WorldCoord.Longitude;
+
+            gestures.OnScroll(down, move, 100, 0);
+
+            Assert.Equal(before, Tap(map, 540, 960).WorldCoord.Longitude, 4);
+        }
+
+        [Fact]
         public void TapNearANodeHandsOnASearchCircleHoldingIt()
         {
             var map = NewMap(new Coordinate(47.0, 8.0, 0));
