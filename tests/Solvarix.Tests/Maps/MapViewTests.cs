@@ -198,6 +198,32 @@ namespace Solvarix.Tests.Maps
         }
 
         [Fact]
+        public void AShortFileInTheMapsFolderLeavesTheProviderListReadable()
+        {
+            new XElement("PMMapProviderFile",
+                new XElement("MapProvider", new XAttribute("ID", "1"), new XAttribute("Name", "Orthophoto"),
+                    new XElement("Type", "GetMap"), new XElement("URL", "http://127.0.0.1:8080/ortho")))
+                .Save(Path.Combine(_folders.SolvarixWMS, "PMMapProvider_user.xml"));
+            Directory.CreateDirectory(Path.Combine(_folders.SolvarixWMS, "Maps"));
+            File.WriteAllText(Path.Combine(_folders.SolvarixWMS, "Maps", "readme.txt"), "map packs");
+
+            var app = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager;
+            var before = app.iSolvarix;
+            app.iSolvarix = Solvarix.Tests.Model.Answers.Create<Brimeto.Solvarix.Core.Model.Interfaces.ISolvarix>(
+                new System.Collections.Generic.Dictionary<string, Func<object[], object>> { ["IsInVeKosNrw"] = a => true });
+            try
+            {
+                var providers = new TileServiceManager().AllMapProviders;
+
+                Assert.Single(providers, p => p.Name == "Orthophoto");
+            }
+            finally
+            {
+                app.iSolvarix = before;
+            }
+        }
+
+        [Fact]
         public void MapPackTilesAreReadFromThePackAndMissingOnesAreNot()
         {
             TileManager.TileImageProxy = AndroidImageProxy.Instance;
