@@ -224,6 +224,24 @@ namespace Solvarix.Tests.Maps
         }
 
         [Fact]
+        public void RasterCollectionReadsThePmiIndexOfTheMosaicName()
+        {
+            var pmi = Path.Combine(_folders.Root, "ortho.pmi");
+            using (var writer = new BinaryWriter(File.Create(pmi)))
+            {
+                writer.Write(1);
+                writer.Write(2); writer.Write(0L); writer.Write(0);
+                writer.Write(-0.5); writer.Write(0.5); writer.Write(1000.0); writer.Write(2000.0);
+                writer.Write(100); writer.Write(100);
+            }
+
+            // The app passes the collection's .pmw name.
+            var rasters = new RasterCollection(Path.ChangeExtension(pmi, ".pmw"));
+
+            Assert.Equal(new[] { 1 }, rasters.GetRasterCountFromResolutions());
+        }
+
+        [Fact]
         public void MapPackTilesAreReadFromThePackAndMissingOnesAreNot()
         {
             TileManager.TileImageProxy = AndroidImageProxy.Instance;
