@@ -49,8 +49,9 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
                         foreach (var graphicId in gis.SolvarixGraphicIdList)
                         {
-                            // Indexing throws if a listed graphic id is missing from
-                            // GraphicModelList.
+                            // A listed graphic id that is missing from GraphicModelList is
+                            // skipped.
+                            if (graphicId < 0 || graphicId >= this.ProjectDataContainer.GraphicModelList.Count) continue;
                             var b = this.ProjectDataContainer.GraphicModelList[graphicId];
                             var s = b.GraphicsStatusModes;
 
@@ -124,9 +125,10 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                             DiagnosticsLevel.UNUSUAL);
                 }
 
-                // Records without resolvable geometry are skipped, so their pair keeps a null
-                // Feature.
-                BaseGraphicModel graphicModel = this.GetFirstGraphic(l.GisModel.SolvarixGraphicIdList);
+                // The geometry comes from the paired graphic, or from the record's first graphic
+                // when none was paired. Records without resolvable geometry are skipped, so their
+                // pair keeps a null Feature.
+                BaseGraphicModel graphicModel = l.GraphicModel ?? this.GetFirstGraphic(l.GisModel.SolvarixGraphicIdList);
                 if (graphicModel == null)
                 {
                     this.diagnostics.CommonDiagnostics(
