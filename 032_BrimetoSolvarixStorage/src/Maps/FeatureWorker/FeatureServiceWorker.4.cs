@@ -126,11 +126,13 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 return null;
             }
 
+            var is2D = polyMix.NodeIndices.All(i => ((ProjectDataContainer.NodeList[i] as FreeNodeModel).Flags & 8u) == 8u);
             foreach (var part in exploded)
             {
                 foreach (var coordinate in part)
                 {
-                   partCoordinates.Add(ToCoordinateArray(coordinate));
+                   var xyz = ToCoordinateArray(coordinate);
+                   partCoordinates.Add(is2D ? new[] { xyz[0], xyz[1] } : xyz);
                 }
                 // ToArray copies the buffer before Clear, so reusing partCoordinates does not
                 // empty parts already stored.
@@ -245,8 +247,8 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         }
 
         /// <summary>
-        /// Exploded coordinates are always written as 3D and ignore the node flag that
-        /// GetNodeCoordinates honours.
+        /// Always gives three components; GetPolyMixGeometry drops Z when all nodes of the
+        /// graphic are 2D, as GetNodeCoordinates does per node.
         /// </summary>
         private double[] ToCoordinateArray(Core.Model.CoordinateModel coordinate) => new[] { coordinate.X, coordinate.Y, coordinate.Z };
 
