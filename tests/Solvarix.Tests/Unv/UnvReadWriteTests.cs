@@ -69,6 +69,20 @@ namespace Solvarix.Tests.Unv
         }
 
         [Fact]
+        public void TagsWithoutCommentsAreReadBackAsTags()
+        {
+            var unv = Path.Combine(folder, "tags.unv");
+            var writer = new UnvReadWrite { Tags = "north field" };
+            writer.SetHeaderParameter();
+            writer.WriteUnv(unv);
+
+            var reader = new UnvReadWrite();
+            Assert.True(reader.ReadUnv(unv));
+            Assert.Equal("north field", reader.Tags);
+            Assert.Equal("", reader.DescriptionComments);
+        }
+
+        [Fact]
         public void AnExistingHeaderIsUpdatedInPlaceAndMissingKeysGoBeforeEndHeader()
         {
             var unv = Path.Combine(folder, "old.unv");
