@@ -38,5 +38,26 @@ namespace Solvarix.Tests.Storage
 
             Assert.Empty(GZipContainer.DecompressToDirectory(null, "", target, true));
         }
+
+        [Fact]
+        public void ALargeFileUnpacksWhole()
+        {
+            var root = Directory.CreateTempSubdirectory("gzipcontainer").FullName;
+            var source = Path.Combine(root, "Forms");
+            Directory.CreateDirectory(source);
+            var content = new byte[300000];
+            new System.Random(7).NextBytes(content);
+            File.WriteAllBytes(Path.Combine(source, "Forms.lsg"), content);
+            File.WriteAllText(Path.Combine(source, "Forms.xtt"), "after");
+            var container = Path.Combine(root, "Forms.ptz");
+            GZipContainer.CompressDirectory(null, source, container);
+
+            var target = Path.Combine(root, "template");
+            var names = GZipContainer.DecompressToDirectory(null, container, target, true);
+
+            Assert.Equal(2, names.Count);
+            Assert.Equal(content, File.ReadAllBytes(Path.Combine(target, "Forms.lsg")));
+            Assert.Equal("after", File.ReadAllText(Path.Combine(target, "Forms.xtt")));
+        }
     }
 }
