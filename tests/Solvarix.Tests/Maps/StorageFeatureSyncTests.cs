@@ -228,5 +228,27 @@ namespace Solvarix.Tests.Maps
                 Assert.Equal(("Tree", "Tree", "Trees"), (feature.Name, feature.GisName, feature.LayerName));
             }
         }
+
+        [Fact]
+        public async Task TemplateFieldsMarkedInvisibleAreReadAsHidden()
+        {
+            using (var server = new LocalHttpServer(request =>
+                request.Path == "/projects/p1/layers" && request.Query("query.workspaceId") == "ws1"
+                    ? LocalHttpServer.Response.Json("{\"total\":1,\"items\":[{\"id\":\"l1\",\"layerName\":\"Trees\",\"style\":{\"name\":\"green\",\"lineColor\":255},\"template\":{\"id\":\"t1\",\"geometryType\":\"Point\"}}]}")
+                : request.Path == "/projects/p1/templates/t1"
+                    ? LocalHttpServer.Response.Json("{\"id\":\"t1\",\"template\":{\"name\":\"Tree\",\"geometryType\":\"Point\",\"fields\":[" +
+                        "{\"type\":\"Text\",\"name\":\"Species\",\"isVisible\":true},{\"type\":\"Text\",\"name\":\"Internal\",\"isVisible\":false}]}}")
+                    : LocalHttpServer.Response.Json("{}", 404)))
+            {
+                MapsServices.Register(server.BaseUri);
+                var worker = new TemplateMapsWorker(DependencyManager.Get<IConnectMaps>(), "p1", "ws1");
+
+                await worker.ReadAll(new Brimeto.Solvarix.Storage.Core.Result.DeserializeDataResult());
+
+                var elements = worker.TemplateDataContainer.GisDefinitionModelList.Single().DefinitionElementModelList;
+                Assert.False(elements.Single(e => e.Name == "Species").Hidden);
+                Assert.True(elements.Single(e => e.Name == "Internal").Hidden);
+            }
+        }
     }
 }
