@@ -676,11 +676,11 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
               return null;
             }
 
-            ruleModel.Value1 = ConvertToDouble(splitList[5]);
+            ruleModel.Value1 = ConvertToDouble(splitList.ElementAtOrDefault(5));
 
             if (ruleModel.CompareMode == CompareMode.IsInRange)
             {
-                ruleModel.Value2 = ConvertToDouble(splitList[6]);
+                ruleModel.Value2 = ConvertToDouble(splitList.ElementAtOrDefault(6));
             }
 
             return ruleModel;
@@ -714,7 +714,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             if (ruleModel.CompareMode == CompareMode.IsInRange)
             {
-                ruleModel.Value2 = ConvertToDouble(splitList[5]);
+                ruleModel.Value2 = ConvertToDouble(splitList.ElementAtOrDefault(5));
             }
 
             return ruleModel;
