@@ -271,6 +271,21 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public async Task SaveFeatures_UnderAnExistingTemplateName_StillWritesTheProjectFeatureFile()
+        {
+            TestTemplate.WriteGlobal(diagnostics, folders, "site");
+            var templateWorker = new TemplateFileWorker(diagnostics, folders, "job3", "site");
+            await templateWorker.ReadAll(new DeserializeDataResult());
+
+            // "site" already has a global template, so the features are only saved locally.
+            Assert.Equal(ProcessFeatureSaveResult.SavedLocally, templateWorker.SaveFeatureGroupModelList("site"));
+
+            var saved = new TemplateFeatureFileWorker(diagnostics, new TemplateDataContainer())
+                .ReadFeatureGroupModelList(Path.Combine(folders.ConfigFilesDir, "job3.cod"));
+            Assert.Equal("TREE", Assert.Single(saved.Single().FeatureModelList).Name);
+        }
+
+        [Fact]
         public void FeatureFile_GraphicTypes_AreReadAsTheFeatureCodeBuildsThemAndWrittenBack()
         {
             // A template's feature lines name the polyline POLYGON and the rectangles RECT2 (with its height) and RECT3.
