@@ -286,6 +286,24 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void LayerFileV1_WrittenByTheWorker_ReadsBackTheLineColor()
+        {
+            string features = Path.Combine(folders.ConfigFilesDir, "codes_v1.txt");
+            File.WriteAllLines(features, new[] { "$Nature" });
+            string layers = Path.Combine(folders.ConfigFilesDir, "layer_v1.lay");
+            var worker = new TemplateLsgFileWorker(diagnostics);
+
+            worker.WriteAllLayerModel10(layers, new List<Brimeto.Solvarix.Storage.Core.Model.Layer.LayerModel10>
+            {
+                new Brimeto.Solvarix.Storage.Core.Model.Layer.LayerModel10 { Name = "Vegetation", ColorLine = System.Drawing.Color.FromArgb(0, 128, 0) }
+            });
+            worker.ReadAllLayerV1(layers, features);
+
+            // The reader adds a default layer in front of the one written.
+            Assert.Equal(System.Drawing.Color.FromArgb(0, 128, 0).ToArgb(), worker.LayerModelList[1].LayerColor.ToArgb());
+        }
+
+        [Fact]
         public void FeatureFile_GraphicTypes_AreReadAsTheFeatureCodeBuildsThemAndWrittenBack()
         {
             // A template's feature lines name the polyline POLYGON and the rectangles RECT2 (with its height) and RECT3.
