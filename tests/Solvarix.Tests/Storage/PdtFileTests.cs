@@ -304,6 +304,29 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void GisFile_DateRange_ReadsBackTheAfternoonTimeSaved()
+        {
+            string file = Path.Combine(folders.ConfigFilesDir, "gis_dates.xsd");
+            var from = new DateTime(2024, 5, 6, 15, 30, 0, DateTimeKind.Local);
+            new TemplateGisFileWorker(diagnostics, file).WriteAll(new List<GisDefinitionModel>
+            {
+                new GisDefinitionModel
+                {
+                    Name = "Visit",
+                    DefinitionElementModelList = new List<GisDefinitionElementModel>
+                    {
+                        new GisDefinitionDateTimeElementModel { Name = "When", SystemType = typeof(DateTime), RangeFrom = from }
+                    }
+                }
+            });
+
+            var read = new TemplateGisFileWorker(diagnostics, file).ReadAllGisModelList();
+
+            var element = Assert.IsType<GisDefinitionDateTimeElementModel>(Assert.Single(Assert.Single(read).DefinitionElementModelList));
+            Assert.Equal(from, element.RangeFrom);
+        }
+
+        [Fact]
         public void FeatureFile_GraphicTypes_AreReadAsTheFeatureCodeBuildsThemAndWrittenBack()
         {
             // A template's feature lines name the polyline POLYGON and the rectangles RECT2 (with its height) and RECT3.
