@@ -94,7 +94,7 @@ namespace FenraLor.Features.SDK
 
             if (cluster != null)
             {
-                args.Add("cluster=true");
+                args.Add("cluster=" + (cluster.Value ? "true" : "false"));
             }
 
             string queryParams = args.Count > 0 ? "?" + string.Join("&", args) : string.Empty;
