@@ -202,6 +202,8 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             if (list == null)
             {
                 Write(0);
+                if (writeBasicType)
+                    Write(9);
             }
             else
             {
@@ -224,6 +226,8 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             if (list == null)
             {
                 Write(0);
+                if (writeBasicType)
+                    Write(3);
             }
             else
             {
@@ -246,6 +250,8 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
             if (list == null)
             {
                 Write(0);
+                if (writeBasicType)
+                    Write(0);
             }
             else
             {
