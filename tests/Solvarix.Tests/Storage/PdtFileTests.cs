@@ -166,6 +166,22 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void Many2One_FailedWrite_KeepsTheExistingPackage()
+        {
+            string pdn = Path.Combine(folders.Root, "pack.pdn");
+            File.WriteAllBytes(pdn, new byte[] { 1, 2, 3 });
+            string pdt = Path.Combine(folders.MySolvarixDir, "pack.pdt");
+            var oneFile = new OneFile(diagnostics);
+            Assert.True(oneFile.Many2One(pdt, new List<string> { pdn }, false).SavedOk);
+            var saved = File.ReadAllBytes(pdt);
+
+            // A source that is gone when it is packed makes both attempts fail part way.
+            Assert.False(oneFile.Many2One(pdt, new List<string> { pdn, Path.Combine(folders.Root, "gone.xml") }, false).SavedOk);
+
+            Assert.Equal(saved, File.ReadAllBytes(pdt));
+        }
+
+        [Fact]
         public async Task PdnFileWorker_WriteAll_ReadAll_KeepsNodesGraphicsPointDataAndChecks()
         {
             var creator = new PdtFileWorker(diagnostics, folders);
