@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Brimeto.Solvarix.Storage.Core.Model;
+using Brimeto.Solvarix.Storage.Core.Model.Construction;
 using Brimeto.Solvarix.Storage.Core.Model.Gis;
 using Brimeto.Solvarix.Storage.Core.Model.Graphic;
 using Brimeto.Solvarix.Storage.Core.Model.Info;
@@ -232,6 +233,34 @@ namespace Solvarix.Tests.Storage
             Assert.Equal("osm", reader.ProjectDataContainer.Wms.Source);
             var check = Assert.Single(Assert.Single(reader.ProjectDataContainer.VerifyObjectList).VerifyCheckRecordModels);
             Assert.Equal((1, VerifyType.STAKEOUT, VerifyAcceptMode.accept, false), (check.NodeIndex, check.FlagType, check.Mode, check.Include));
+        }
+
+        [Fact]
+        public async Task PdnFileWorker_WriteAll_ReadAll_StaysAlignedPastConstructionsAndMediaItDoesNotKeep()
+        {
+            var project = new PdtFileWorker(diagnostics, folders).CreateProjectDataForNew(new SurveyStaticPropertyModel(),
+                "osm", "UTM", "33N", "WGS84", "", null, ProjectionReductionType.None, "7");
+            // A perpendicular is not kept on read, the parallel after it is.
+            project.BaseConstructionModelList.Add(new ParallelConstructionModel { ConstructionType = ConstructType.Perpendicular, NodeIndex1 = 1, NodeIndex2 = 2 });
+            project.BaseConstructionModelList.Add(new ParallelConstructionModel { ConstructionType = ConstructType.Parallel, NodeIndex1 = 3, NodeIndex2 = 4, Offset = 1.5 });
+            // A laser scan is stored but not unpacked, the photo after it is.
+            string media = folders.GetProjectMediaFolder("m");
+            File.WriteAllBytes(Path.Combine(media, "scan.e57"), new byte[] { 9, 9, 9 });
+            File.WriteAllBytes(Path.Combine(media, "a.jpg"), new byte[] { 1, 2, 3, 4 });
+            project.MediaFileList.Add(new MediaFileModel { FileName = "scan.e57", CapsuleType = CapsuleType.LaserScan });
+            project.MediaFileList.Add(new MediaFileModel { FileName = "a.jpg", CapsuleType = CapsuleType.Photo });
+            string pdnPath = Path.Combine(folders.MySolvarixDir, "m.pdn");
+
+            new PdnFileWorker(diagnostics, folders, pdnPath) { ProjectDataContainer = project }.WriteAll();
+            File.Delete(Path.Combine(media, "a.jpg"));
+            var reader = new PdnFileWorker(diagnostics, folders, pdnPath);
+            await reader.ReadAll();
+
+            Assert.Equal(ReadWriteFileStatusType.Finish, reader.ReadWriteFileStatus);
+            var kept = Assert.IsType<ParallelConstructionModel>(Assert.Single(reader.ProjectDataContainer.BaseConstructionModelList));
+            Assert.Equal((3, 4, 1.5), (kept.NodeIndex1, kept.NodeIndex2, kept.Offset));
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(Path.Combine(media, "a.jpg")));
+            Assert.Equal("osm", reader.ProjectDataContainer.Wms.Source);
         }
 
         [Fact]
