@@ -17,6 +17,7 @@ using Brimeto.Solvarix.Storage.Core.Model.Verify;
 using Brimeto.Solvarix.Storage.Core.Result;
 using Brimeto.Solvarix.Storage.Core.Types;
 using Brimeto.Solvarix.Storage.Pdt11;
+using Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker;
 using Brimeto.Solvarix.Storage.Pdt11.InfoXmlWorker;
 using Brimeto.Solvarix.Storage.Pdt11.PdnWorker;
 using Brimeto.Solvarix.Storage.Pdt11.TemplateWorker;
@@ -261,6 +262,25 @@ namespace Solvarix.Tests.Storage
             Assert.Equal((3, 4, 1.5), (kept.NodeIndex1, kept.NodeIndex2, kept.Offset));
             Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(Path.Combine(media, "a.jpg")));
             Assert.Equal("osm", reader.ProjectDataContainer.Wms.Source);
+        }
+
+        [Fact]
+        public void DataXmlFileWorker_ReadsBackDecimalsWrittenWithAnExponent()
+        {
+            string path = Path.Combine(folders.MySolvarixDir, "d_DATA.xml");
+            var worker = new DataXmlFileWorker(diagnostics, path, new List<GisDefinitionModel>
+            {
+                new GisDefinitionModel { Name = "Tree", DefinitionElementModelList = new List<GisDefinitionElementModel> { new GisDefinitionDecimalElementModel { Name = "Height" } } }
+            });
+            // Written as "1E-05" and "1.5E+20".
+            worker.WriteGisDataModelList(new[] { 0.00001, 1.5e20 }.Select(v => new GisRecordModel
+            {
+                TableName = "Tree", GisRecordValueList = new List<GisRecordValueModel> { new GisRecordValueDoubleModel { Name = "Height", Value = v } }
+            }).ToList());
+
+            var values = worker.ReadGisDataModelList().Select(r => ((GisRecordValueDoubleModel)r.GisRecordValueList.Single()).Value);
+
+            Assert.Equal(new double?[] { 0.00001, 1.5e20 }, values);
         }
 
         [Fact]
