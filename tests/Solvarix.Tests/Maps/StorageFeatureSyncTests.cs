@@ -208,7 +208,8 @@ namespace Solvarix.Tests.Maps
                 request.Path == "/projects/p1/layers" && request.Query("query.workspaceId") == "ws1"
                     ? LocalHttpServer.Response.Json("{\"total\":1,\"items\":[{\"id\":\"l1\",\"layerName\":\"Trees\",\"style\":{\"name\":\"green\",\"lineColor\":255},\"template\":{\"id\":\"t1\",\"geometryType\":\"Point\"}}]}")
                 : request.Path == "/projects/p1/templates/t1"
-                    ? LocalHttpServer.Response.Json("{\"id\":\"t1\",\"seriesId\":\"66666666-6666-6666-6666-666666666666\",\"template\":{\"name\":\"Tree\",\"geometryType\":\"Point\",\"fields\":[{\"type\":\"Text\",\"name\":\"Species\",\"displayName\":\"Species\"}]}}")
+                    ? LocalHttpServer.Response.Json("{\"id\":\"t1\",\"seriesId\":\"66666666-6666-6666-6666-666666666666\",\"template\":{\"name\":\"Tree\",\"geometryType\":\"Point\",\"fields\":[" +
+                        "{\"type\":\"Text\",\"name\":\"Species\",\"displayName\":\"Species\",\"isVisible\":true},{\"type\":\"Text\",\"name\":\"Internal\",\"isVisible\":false}]}}")
                     : LocalHttpServer.Response.Json("{}", 404)))
             {
                 MapsServices.Register(server.BaseUri);
@@ -224,30 +225,11 @@ namespace Solvarix.Tests.Maps
                 var definition = template.GisDefinitionModelList.Single();
                 Assert.Equal(("Tree", "t1"), (definition.Name, definition.ExternalId));
                 Assert.Contains(definition.DefinitionElementModelList, e => e.Name == "Species");
+                // Fields marked invisible are read as hidden, visible ones as shown.
+                Assert.False(definition.DefinitionElementModelList.Single(e => e.Name == "Species").Hidden);
+                Assert.True(definition.DefinitionElementModelList.Single(e => e.Name == "Internal").Hidden);
                 var feature = template.FeatureGroupModelList.SelectMany(g => g.FeatureModelList).Single();
                 Assert.Equal(("Tree", "Tree", "Trees"), (feature.Name, feature.GisName, feature.LayerName));
-            }
-        }
-
-        [Fact]
-        public async Task TemplateFieldsMarkedInvisibleAreReadAsHidden()
-        {
-            using (var server = new LocalHttpServer(request =>
-                request.Path == "/projects/p1/layers" && request.Query("query.workspaceId") == "ws1"
-                    ? LocalHttpServer.Response.Json("{\"total\":1,\"items\":[{\"id\":\"l1\",\"layerName\":\"Trees\",\"style\":{\"name\":\"green\",\"lineColor\":255},\"template\":{\"id\":\"t1\",\"geometryType\":\"Point\"}}]}")
-                : request.Path == "/projects/p1/templates/t1"
-                    ? LocalHttpServer.Response.Json("{\"id\":\"t1\",\"template\":{\"name\":\"Tree\",\"geometryType\":\"Point\",\"fields\":[" +
-                        "{\"type\":\"Text\",\"name\":\"Species\",\"isVisible\":true},{\"type\":\"Text\",\"name\":\"Internal\",\"isVisible\":false}]}}")
-                    : LocalHttpServer.Response.Json("{}", 404)))
-            {
-                MapsServices.Register(server.BaseUri);
-                var worker = new TemplateMapsWorker(DependencyManager.Get<IConnectMaps>(), "p1", "ws1");
-
-                await worker.ReadAll(new Brimeto.Solvarix.Storage.Core.Result.DeserializeDataResult());
-
-                var elements = worker.TemplateDataContainer.GisDefinitionModelList.Single().DefinitionElementModelList;
-                Assert.False(elements.Single(e => e.Name == "Species").Hidden);
-                Assert.True(elements.Single(e => e.Name == "Internal").Hidden);
             }
         }
     }
