@@ -24,23 +24,18 @@ namespace Brimeto.Solvarix.Core.Base
 	{
 		public partial class store: IStore
         {
-            // The add-node pieces read the session and the diagnostics under these names.
-            private ISolvarix asf => iface;
-            private Brimeto.Solvarix.IDiagnostics.IDiagnostics ars => diagnostics;
-
-
             /// <summary>
             /// Shared add path for all computed nodes. Returns the new node index, or -1 when no
             /// node was added. The project is marked modified on every call, even when the add
             /// fails.
             /// </summary>
-            private int aj(basenode node, coord c, bool nodechosen, bool suppressPN, verify_parcel parcel)
+            private int AddComputedNode(basenode node, coord c, bool nodechosen, bool suppressPN, verify_parcel parcel)
             {
                 pointdatarec pardat = null;
                 freenode fn = null;
                 int nodeindex;
-                // suppressPN selects ai with point-number assignment turned off; otherwise ah
-                // decides it. Both may set nodechosen, fn and pardat, which the steps below use.
+                // suppressPN selects NodeAdd with point-number assignment turned off; otherwise
+                // NodeAdd decides it. Both may set nodechosen, fn and pardat, which the steps below use.
                 if (suppressPN)
                 {
                     nodeindex = NodeAdd(c, ref nodechosen, false, ref fn, ref pardat);
@@ -65,7 +60,7 @@ namespace Brimeto.Solvarix.Core.Base
                         }
                         catch (Exception ex)
                         {
-                            ars.CommonDiagnostics(
+                            diagnostics.CommonDiagnostics(
                                 ex,
                                 "Add node failed[2]. Insufficient memory?"
                             );
@@ -74,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Base
                             // nothing was added.
                             WRAP.NODE_RemoveFreenodeData(fn, nodeindex, GetPointRecordFromFreenode(fn));
                             nodeindex = -1;
-                            asf.Messx_Simple(
+                            iface.Messx_Simple(
                             $"Add node failed[2]. Insufficient memory?",
                             LanguageManager.GetTrText("ApplicationName"));
                         }
@@ -94,9 +89,9 @@ namespace Brimeto.Solvarix.Core.Base
             }
 
 
-            private int ak(basenode node, coord c, bool nodechosen, bool suppressPN)
+            private int AddComputedNode(basenode node, coord c, bool nodechosen, bool suppressPN)
             {
-                return aj(node, c, nodechosen, suppressPN, null);
+                return AddComputedNode(node, c, nodechosen, suppressPN, null);
             }
 
             public int AddBilateration(
@@ -111,7 +106,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 bilatnode node = new bilatnode(b1, d1, b2, d2, lhs);
                 c.type = 2;
-                return ak(node, c, false, suppressPN);
+                return AddComputedNode(node, c, false, suppressPN);
             }
 
             public int Addbearing(
@@ -126,7 +121,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 bearingnode node = new bearingnode(b1, d1, a1, v1, instht);
                 c.type = 12;
-                return ak(node, c, false, suppressPN);
+                return AddComputedNode(node, c, false, suppressPN);
             }
 
             public int AddHiddenPoint(
@@ -147,7 +142,7 @@ namespace Brimeto.Solvarix.Core.Base
                 hiddenpointnode node = new hiddenpointnode(resecnodeidx, mode, b1,
                     b2, b3, b4, ext, d12, d23, d34);
                 c.type = 23;
-                return ak(node, c, false, suppressPN);
+                return AddComputedNode(node, c, false, suppressPN);
             }
 
             public int Addconstruct(
@@ -158,7 +153,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 constructnode node = new constructnode(con1, con2);
                 c.type = 21;
-                return ak(node, c, false, suppressPN);
+                return AddComputedNode(node, c, false, suppressPN);
             }
 
             public int Addconstruct(
@@ -203,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 chainnode node = new chainnode(b1, d1, b2, d2, lhs, meas);
                 c.type = 4;
-                return ak(node, c, false, suppressPN);
+                return AddComputedNode(node, c, false, suppressPN);
             }
 
             public int AddNormal(
@@ -215,7 +210,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 normalnode node = new normalnode(b1, b2, r);
                 c.type = 7;
-                return ak(node, c, false, suppressPN);
+                return AddComputedNode(node, c, false, suppressPN);
             }
 
             public int AddExtend(
@@ -228,7 +223,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 extendnode node = new extendnode(b1, b2, extnd, slope);
                 c.type = 5;
-                return ak(node, c, false, suppressPN);
+                return AddComputedNode(node, c, false, suppressPN);
             }
 
             public int Addtotstn(
@@ -237,10 +232,10 @@ namespace Brimeto.Solvarix.Core.Base
                     bool suppressPN)
             {
                 c.type = 10;
-                return ak(totstn, c, false, suppressPN);
+                return AddComputedNode(totstn, c, false, suppressPN);
             }
 
-            private int al(
+            private int AddVerifyTotstn(
                 coord c,
                 totstnnode tsnode,
                 bool suppressPN,
@@ -248,7 +243,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 verifytotstnnode node = new verifytotstnnode(tsnode);
                 c.type = 17;
-                return aj(node, c, false, suppressPN, parcel);
+                return AddComputedNode(node, c, false, suppressPN, parcel);
             }
 
 
@@ -267,13 +262,13 @@ namespace Brimeto.Solvarix.Core.Base
                 // Datum and preset are stamped only when a preset is active. The datum is
                 // overwritten only when the measurements have not already been corrected, so a
                 // corrected reading keeps its own datum.
-                if (asf.CoordinateSystem != null)
+                if (iface.CoordinateSystem != null)
                 {
-                    if (asf.CoordinateSystem.OurPreset != null)
+                    if (iface.CoordinateSystem.OurPreset != null)
                     {
-                        if (!asf.CoordinateSystem.CheckCorrectedMeasurements(gps))
-                            gps.grec.datum = asf.CoordinateSystem.Datum;
-                        gps.grec.preset = asf.CoordinateSystem.Name;
+                        if (!iface.CoordinateSystem.CheckCorrectedMeasurements(gps))
+                            gps.grec.datum = iface.CoordinateSystem.Datum;
+                        gps.grec.preset = iface.CoordinateSystem.Name;
                     }
                 }
 
@@ -319,7 +314,7 @@ namespace Brimeto.Solvarix.Core.Base
                     gps.grec.sensor_reflevel = 0.0;
                 }
 
-                return aj(gps, c, false, suppressPN, null);
+                return AddComputedNode(gps, c, false, suppressPN, null);
             }
 
             /// <summary>
@@ -350,7 +345,7 @@ namespace Brimeto.Solvarix.Core.Base
             /// record uses angular fit-to-point. Only the first list holding that record ID decides
             /// the result.
             /// </summary>
-            private bool am()
+            private bool CurrentCheckIsAngularFit()
             {
                 if (WRAP.VERI_StoreValid == false)
                 {
@@ -401,18 +396,18 @@ namespace Brimeto.Solvarix.Core.Base
                 {
                     verifygpsnode gpxnode = new verifygpsnode(gps);
 
-                    if (asf.CoordinateSystem != null)
+                    if (iface.CoordinateSystem != null)
                     {
-                        if (!asf.CoordinateSystem.CheckCorrectedMeasurements(gps))
-                            ((gpsnode)gpxnode).grec.datum = asf.CoordinateSystem.Datum;
-                        ((gpsnode)gpxnode).grec.preset = asf.CoordinateSystem.Name;
+                        if (!iface.CoordinateSystem.CheckCorrectedMeasurements(gps))
+                            ((gpsnode)gpxnode).grec.datum = iface.CoordinateSystem.Datum;
+                        ((gpsnode)gpxnode).grec.preset = iface.CoordinateSystem.Name;
                     }
 
                     // The parcel captures the setting-out coordinate as it is now, before the new
                     // node is added.
                     verify_parcel parcel = new verify_parcel(setoutnode, flagtype, acceptmode, coordAtIndex(setoutnode));
 
-                    nodeindex = aj(gpxnode, c, false, false, parcel);
+                    nodeindex = AddComputedNode(gpxnode, c, false, false, parcel);
                     newvered = new verifyaddrec();
 
                     // Post-construction checks always use point numbers and never pins, whatever
@@ -426,7 +421,7 @@ namespace Brimeto.Solvarix.Core.Base
                     // In angular mode, a 3D fit drops the pin and a 2D fit drops point numbers.
                     // Any other mode keeps both, with point numbers used only if IncludePinCoord
                     // allows them.
-                    if (am())
+                    if (CurrentCheckIsAngularFit())
                     {
                         bool usepn = IncludePinCoord(setoutnode);
                         bool usepin = true;
@@ -472,7 +467,7 @@ namespace Brimeto.Solvarix.Core.Base
                 xcoord = new coord(c);
                 xcoord.type = 17;
                 parcel = new verify_parcel(setoutnode, flagtype, acceptmode, coordAtIndex(setoutnode));
-                nodeindex = al(xcoord, vtsnode, false, parcel);
+                nodeindex = AddVerifyTotstn(xcoord, vtsnode, false, parcel);
                 newvered = new verifyaddrec();
 
                 if (flagtype == VerifyType.PostConstruction)
@@ -481,7 +476,7 @@ namespace Brimeto.Solvarix.Core.Base
                     return nodeindex;
                 }
 
-                if (am())
+                if (CurrentCheckIsAngularFit())
                 {
                     bool usepn = IncludePinCoord(setoutnode);
                     bool usepin = true;
