@@ -218,7 +218,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// The graphics that use one of the nodes: with usefixedNodeCount those whose node count is
         /// fixed (they cannot lose a node and go with it), otherwise those that can lose nodes.
         /// </summary>
-        private List<int> cz(List<int> nodeindices, bool usefixedNodeCount)
+        private List<int> GraphicsUsingNodes(List<int> nodeindices, bool usefixedNodeCount)
         {
             List<int> ret = new List<int>();
             for (int index = 0; index < WRAP.GFX_ListCount; index++)
@@ -356,7 +356,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// <summary>
         /// The graphics that use the node.
         /// </summary>
-        private List<int> cg(int nodeindex)
+        private List<int> GraphicsUsingNode(int nodeindex)
         {
             List<int> ret = new List<int>();
             for (int index = 0; index < WRAP.GFX_ListCount; index++)

@@ -339,7 +339,7 @@ public partial class store : IStore
 
     public List<int> FindAllGraphicDependenies(List<int> nodeindices, bool usefixedNodeCount)
     {
-        return cz(nodeindices, usefixedNodeCount);
+        return GraphicsUsingNodes(nodeindices, usefixedNodeCount);
     }
 
     public RemoveNodeResult RemoveNodes(List<int> indexList)

@@ -282,16 +282,16 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// <summary>
         /// CurrentRequest and lastMessageId are always written together here.
         /// </summary>
-        private void SetRequest(messageid sx)
+        private void SetRequest(messageid request)
         {
-            CurrentRequest = sx;
-            lastMessageId = sx;
+            CurrentRequest = request;
+            lastMessageId = request;
         }
 
-        private void ShowMessage(string sy)
+        private void ShowMessage(string message)
         {
             // Shows the prompt for 3000 ms, not in red.
-            iface.SendTopMessageStripEvent(sy, true, 3000, false);
+            iface.SendTopMessageStripEvent(message, true, 3000, false);
         }
 
         public void endsearchmode(object MBmodalParent)
@@ -303,12 +303,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Clears the request before showing the parent again. A null parent only clears the
         /// request.
         /// </summary>
-        private void CloseSearch(MBmodal_Parent sz)
+        private void CloseSearch(MBmodal_Parent modalParent)
         {
             Request_Null();
-            if (sz != null)
+            if (modalParent != null)
             {
-                sz.Show();
+                modalParent.Show();
             }
         }
 

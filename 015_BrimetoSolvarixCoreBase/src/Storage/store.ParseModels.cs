@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Constructions read back from the project are worked out again from their stored node
         /// indices; the parallel and oblique ones carry that as their method flag.
         /// </summary>
-        private bool l(BaseConstructionModel baseConstructionModel)
+        private bool IsParallelOrOblique(BaseConstructionModel baseConstructionModel)
         {
             return baseConstructionModel is ParallelConstructionModel || baseConstructionModel is ObliqueConstructionModel;
         }
@@ -43,7 +43,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private ConstructRec ParseConstructRec(BaseConstructionModel baseConstructionModel)
         {
             // This value is passed only to the parallel and oblique constructions.
-            var geonometh = l(baseConstructionModel);
+            var geonometh = IsParallelOrOblique(baseConstructionModel);
             switch (baseConstructionModel)
             {
                 case ParallelConstructionModel x:

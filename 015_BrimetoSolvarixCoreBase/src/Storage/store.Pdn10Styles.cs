@@ -181,7 +181,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         graphicModel.AreaStyleIndex = styleIndexdefaultarea;
                 }
                 else if (graphicModel is PointGraphicModel pointGraphicModel)
-                    f(layerIndexNew, pointGraphicModel, styleMap, container);
+                    SetupPointStyle(layerIndexNew, pointGraphicModel, styleMap, container);
                 else if (graphicModel is SymbolGraphicModel symbolGraphicModel)
                     SetupSymbolStyle(layerIndexNew, symbolGraphicModel, styleMap, container);
                 else if (graphicModel is TextGraphicModel textGraphicModel)
@@ -194,7 +194,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// A plain point takes the first default point style without a symbol in the layer colour;
         /// when there is none, such a style named "P_layer" is made for it.
         /// </summary>
-        private void f(int layerIndex, PointGraphicModel pointGraphicModel, Dictionary<string, int> styleMap, ProjectDataContainer container)
+        private void SetupPointStyle(int layerIndex, PointGraphicModel pointGraphicModel, Dictionary<string, int> styleMap, ProjectDataContainer container)
         {
             LayerModel layerModel = container.LayerModelList[layerIndex];
             for (int index = 0; index < container.StyleModelList.Count; ++index)

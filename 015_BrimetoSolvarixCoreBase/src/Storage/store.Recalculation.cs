@@ -269,7 +269,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             // Shapes that use the start node. With no such shape there is nothing to refresh.
-            var glist = cg(startnodeindex);
+            var glist = GraphicsUsingNode(startnodeindex);
             if (glist.Count <= 0)
             {
                 return;

@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             MoveElementsAtNode(worldmouse, ref coords, ref indices, imprecision);
             if (indices.Count > 0)
             {
-                foundgraphiclist.AddRange(cg(indices[0]));
+                foundgraphiclist.AddRange(GraphicsUsingNode(indices[0]));
             }
             return foundgraphiclist.Count;
         }
