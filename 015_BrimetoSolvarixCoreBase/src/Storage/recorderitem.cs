@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// Taken from the dependency container when the item is created, so any item can log
         /// diagnostics without the log being passed in.
         /// </summary>
-        private readonly IDiagnostics.IDiagnostics arh = DependencyManager.Get<IDiagnostics.IDiagnostics>();
+        private readonly IDiagnostics.IDiagnostics diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
 
         protected recorderitemtype itemtype;
         protected object thedata;
@@ -269,7 +269,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             if (ss != null)
             {
-                arh.tpdiagwrite(ss);
+                diagnostics.tpdiagwrite(ss);
             }
         }
 
@@ -426,7 +426,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 catch (Exception x)
                 {
-                    arh.CommonDiagnostics(x, "", DiagnosticsLevel.Error);
+                    diagnostics.CommonDiagnostics(x, "", DiagnosticsLevel.Error);
                 }
 
             }
@@ -546,7 +546,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // A failed read is only logged. The reader position can be left partway through
                 // the item.
-                arh.CommonDiagnostics(x, "", DiagnosticsLevel.Error);
+                diagnostics.CommonDiagnostics(x, "", DiagnosticsLevel.Error);
             }
 
         }

@@ -14,7 +14,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 	/// Records list of nodes (and coords) to delete.
 	/// </summary>
 	public class recorder_deletelist_node : recorderitem {
-		private List<compact_gfxnoderef> aa = new();
+		private List<compact_gfxnoderef> nodeRefs = new();
 
 		/// <summary>
 		/// Creating recorderitem.
@@ -31,11 +31,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				if ((i >= 0) && (i < ncf)) {
 					// Indices outside the processed node list are dropped silently, and the
 					// coordinate is stored with each index so replay can find the node again.
-					aa.Add(new compact_gfxnoderef(i, new compact_coord(st.coordAtIndex(i))));
+					nodeRefs.Add(new compact_gfxnoderef(i, new compact_coord(st.coordAtIndex(i))));
 				}
 			}
-			thedata = aa;
-			description = "Delete " + aa.Count + " nodes";
+			thedata = nodeRefs;
+			description = "Delete " + nodeRefs.Count + " nodes";
 		}
 
 		/// <summary>
@@ -49,10 +49,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 			// order SaveItem writes.
 			int nn = sr.ReadInteger();
 			for (int i = 0; i < nn; i++) {
-				aa.Add(new compact_gfxnoderef(sr));
+				nodeRefs.Add(new compact_gfxnoderef(sr));
 			}
-			thedata = aa;
-			description = "Delete " + aa.Count + " nodes";
+			thedata = nodeRefs;
+			description = "Delete " + nodeRefs.Count + " nodes";
 		}
 
 		/// <summary>
@@ -63,8 +63,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 			base.SaveItem(sw);
 			// The count is written first because the reading constructor uses it to know how many
 			// node references follow.
-			sw.Write(aa.Count);
-			foreach (compact_gfxnoderef cnr in aa) {
+			sw.Write(nodeRefs.Count);
+			foreach (compact_gfxnoderef cnr in nodeRefs) {
 				cnr.Write(sw);
 			}
 		}
@@ -80,10 +80,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 			if (diag) {
 				tempdiag("**recorder_deletelist_node --HANDLED--");
 			}
-			if (aa.Count > 0) {
-				List<int> nlist = new(aa.Count);
+			if (nodeRefs.Count > 0) {
+				List<int> nlist = new(nodeRefs.Count);
 				// find all nodes in list, adding node numbers to temporary list
-				foreach (compact_gfxnoderef cc in aa) {
+				foreach (compact_gfxnoderef cc in nodeRefs) {
 					// Nodes are matched by their saved coordinate rather than their saved index,
 					// because indices can shift between recording and replay; nodes no longer
 					// present are skipped.
@@ -110,7 +110,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 	/// Records changes in pointdata values.
 	/// </summary>
 	public class recorder_update_pointdata : recorderitem {
-		private readonly IDiagnostics.IDiagnostics arm;
+		private readonly IDiagnostics.IDiagnostics diagnostics;
 		/// <summary>
 		/// Index of the node the point data belongs to.
 		/// </summary>
@@ -144,7 +144,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 		/// <param name="st"></param>
 		public recorder_update_pointdata(pointdatarec origpdr, pointdatarec newpdr, int pdrindex, PtnoFormat pformat, 
 				int nodeindex, coord ncoord, store st) {
-					arm = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
+					diagnostics = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
 			itemtype = recorderitemtype.pointdata_update;
 			pointFormat = ptnoFormatconv.ToByte(pformat);
 			nodeC = new compact_coord(ncoord);
@@ -167,7 +167,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 		/// <param name="st"></param>
 		public recorder_update_pointdata(bool dummy, pointdatarec origpdr, pointdatarec newpdr, int pdrindex, PtnoFormat pformat, 
 				int nodeindex, coord ncoord, store st) {
-			arm = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
+			diagnostics = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
 			itemtype = recorderitemtype.pointdata_changenode;
 			pointFormat = ptnoFormatconv.ToByte(pformat);
 			nodeC = new compact_coord(ncoord);
@@ -182,7 +182,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 		/// </summary>
 		/// <param name="sr"></param>
 		public recorder_update_pointdata(surveyreader sr) : base(sr) {
-			arm = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
+			diagnostics = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
 			nodeIndex = -1;
 			indexval = -1;
 			nodeC = new compact_coord();
@@ -209,7 +209,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 		/// only the item type differs.
 		/// </summary>
 		public recorder_update_pointdata(bool dummy, surveyreader sr) : base(sr) {
-			arm = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
+			diagnostics = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
 			itemtype = recorderitemtype.pointdata_changenode;
 			nodeIndex = -1;
 			indexval = -1;
@@ -311,7 +311,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					// find the point index to update
 					if (index == -1) {
 						// node not found
-						arm.CommonDiagnostics(Description, "UNHANDLED (No node)", IDiagnostics.Types.DiagnosticsLevel.Monitor);
+						diagnostics.CommonDiagnostics(Description, "UNHANDLED (No node)", IDiagnostics.Types.DiagnosticsLevel.Monitor);
 						return false;
 					}
 					int kk = -1;
@@ -321,7 +321,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 					// ii is the point data record of the node
 					if (ii == -1) {
 						// something went wrong here
-						arm.CommonDiagnostics(Description, "UNHANDLED (No record)", IDiagnostics.Types.DiagnosticsLevel.Monitor);
+						diagnostics.CommonDiagnostics(Description, "UNHANDLED (No record)", IDiagnostics.Types.DiagnosticsLevel.Monitor);
 						return false;
 					} else {
 						// A new record is built from the saved new values and bound to the node
@@ -343,7 +343,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				}
 			}
 			// no point system, or the point being updated is in a different format to the current point format
-			arm.CommonDiagnostics(Description, "UNHANDLED (Inactive/invalid)", IDiagnostics.Types.DiagnosticsLevel.Monitor);
+			diagnostics.CommonDiagnostics(Description, "UNHANDLED (Inactive/invalid)", IDiagnostics.Types.DiagnosticsLevel.Monitor);
 			return false;
 		}
 
