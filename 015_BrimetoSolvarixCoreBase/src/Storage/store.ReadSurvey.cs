@@ -143,8 +143,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       /// </summary>
       public Guid SurveyId
       {
-         get { return hashcode20231106; }
-         private set { hashcode20231106 = value; }
+         get { return surveyId; }
+         private set { surveyId = value; }
       }
       /// <summary>
       /// id number assigned to the EPSG coordinate system

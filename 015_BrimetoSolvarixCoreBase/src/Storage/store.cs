@@ -66,7 +66,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private string fileNameRTCMOnlineTransformation = string.Empty;
         private int? pointManagerSelectedNodeId ;
         private short CalculateExistGSofTypeMask = -1;
-        private Guid hashcode20231106 = Guid.NewGuid();
+        private Guid surveyId = Guid.NewGuid();
         private string lastWmsCrs = "EPSG:4326";
         private dtmset dtmSet;
         private List<int> indexList = new List<int>(4);
