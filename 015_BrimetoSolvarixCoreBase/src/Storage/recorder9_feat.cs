@@ -524,13 +524,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
     /// Example: 0x3A gives type 10 (InCorrectOrder) and mode 48 (AutoSetWithValidate). Bit 7 is
     /// masked off and ignored.
     /// </summary>
-    private void unpackdescriptor( byte pq )
+    private void unpackdescriptor( byte descriptor )
     {
       // lo nibble
-      byte lonib = (byte)(pq & 0x0F);
+      byte lonib = (byte)(descriptor & 0x0F);
 
       // hi nibble
-      byte hinib = (byte)(pq & 0x70);
+      byte hinib = (byte)(descriptor & 0x70);
 
       switch( lonib )
       {

@@ -273,20 +273,20 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
             return recordindex;
         }
 
-        private int FindNodeIndex(store pj)
+        private int FindNodeIndex(store st)
         {
             int num = -1;
             // The saved index is trusted only when it is in range and the node there still sits at
             // the saved coordinate; otherwise the node is searched for by coordinate, and -1 means
             // neither worked.
-            if ((nodeIndex >= 0) && (nodeIndex < pj.WRAP.NODE_FreenodeCount) &&
-                Mathematics.SolvarixMath.coincidentxyz(ModelTransistion.Parser.Parse(pj.coordAtIndex(nodeIndex)), ModelTransistion.Parser.Parse(nodeC.AsCoord)))
+            if ((nodeIndex >= 0) && (nodeIndex < st.WRAP.NODE_FreenodeCount) &&
+                Mathematics.SolvarixMath.coincidentxyz(ModelTransistion.Parser.Parse(st.coordAtIndex(nodeIndex)), ModelTransistion.Parser.Parse(nodeC.AsCoord)))
             {
                 num = nodeIndex;
             }
             if (num == -1)
             {
-                num = pj.NodeExistsReverse(nodeC.AsCoord);
+                num = st.NodeExistsReverse(nodeC.AsCoord);
             }
             return num;
         }
