@@ -399,8 +399,8 @@ namespace Brimeto.Solvarix.Core.Base
                     if (iface.CoordinateSystem != null)
                     {
                         if (!iface.CoordinateSystem.CheckCorrectedMeasurements(gps))
-                            ((gpsnode)gpxnode).grec.datum = iface.CoordinateSystem.Datum;
-                        ((gpsnode)gpxnode).grec.preset = iface.CoordinateSystem.Name;
+                            gpxnode.grec.datum = iface.CoordinateSystem.Datum;
+                        gpxnode.grec.preset = iface.CoordinateSystem.Name;
                     }
 
                     // The parcel captures the setting-out coordinate as it is now, before the new
@@ -521,8 +521,7 @@ namespace Brimeto.Solvarix.Core.Base
                 // before the type is reset to 1.
                 if (sno == 999)
                 {
-                    bool allcpin = false;
-                    allowpn = allcpin;
+                    allowpn = false;
                 }
 
                 c.type = 1;
