@@ -7,83 +7,83 @@ namespace Brimeto.Solvarix.Storage.Core.Model
     /// </summary>
     public class ObservationExtraPropertyModel : BasePropertyModel
     {
-        private double au;
-        private double av;
-        private bool aw;
-        private double ax;
-        private double ay;
-        private double az;
-        private double ba;
-        private double bb;
-        private double bc;
-        private bool bd;
-        private double be;
-        private bool bf;
-        private double bg;
-        private double bh;
-        private double bi;
-        private double bj;
-        private double bk;
-        private bool bl;
-        private int bm;
-        private double bn;
-        private double bo;
-        private double bp;
-        private double bq;
-        private double br;
-        private double bs;
-        private double bt;
-        private double bu;
-        private double bv;
-        private double bw;
-        private double bx;
-        private double by;
-        private double bz;
-        private double ca;
-        private bool cb;
-        private double cc;
-        private double cd;
-        private double ce;
-        private double cf;
-        private int cg;
-        private bool ch;
-        private short ci;
-        private short cj;
-        private string ck;
-        private short cl;
-        private short cm;
-        private string cn;
+        private double prismOffset;
+        private double scale;
+        private bool useErrors;
+        private double constDistWt;
+        private double sqrtDistWt;
+        private double linearDistWt;
+        private double sqrDistWt;
+        private double angWt;
+        private double centWt;
+        private bool useNeighbor;
+        private double neighborExponent;
+        private bool useOrientLimit;
+        private double orientLimit;
+        private double temp;
+        private double pres;
+        private double mslHt;
+        private double radius;
+        private bool curvature;
+        private int weatherModel;
+        private double carrierWavelength;
+        private double refractionIndex;
+        private double vax;
+        private double vqx;
+        private double vlx;
+        private double vaf;
+        private double vqf;
+        private double vlf;
+        private double levelConst;
+        private double verLimit;
+        private double testVerLimit;
+        private double colError;
+        private double indexCorr;
+        private double edmScale;
+        private bool stationCall;
+        private double aveObs;
+        private double calibLimit;
+        private double gpsSetOutLimit;
+        private double orientCheckVal;
+        private int checkValOrder;
+        private bool orientFirstFlag;
+        private short driverIdTs;
+        private short deviceEdmTs;
+        private string deviceNameTs;
+        private short driverIdGnss;
+        private short deviceAntennaIdGnss;
+        private string deviceNameGnss;
         public double PrismOffset
         {
             get
             {
-                return this.au;
+                return this.prismOffset;
             }
             set
             {
-                this.au = value;
+                this.prismOffset = value;
             }
         }
         public double Scale
         {
             get
             {
-                return this.av;
+                return this.scale;
             }
             set
             {
-                this.av = value;
+                this.scale = value;
             }
         }
         public bool UseErrors
         {
             get
             {
-                return this.aw;
+                return this.useErrors;
             }
             set
             {
-                this.aw = value;
+                this.useErrors = value;
             }
         }
         /// <summary>
@@ -95,77 +95,77 @@ namespace Brimeto.Solvarix.Storage.Core.Model
         {
             get
             {
-                return this.ax;
+                return this.constDistWt;
             }
             set
             {
-                this.ax = value;
+                this.constDistWt = value;
             }
         }
         public double SqrtDistWt
         {
             get
             {
-                return this.ay;
+                return this.sqrtDistWt;
             }
             set
             {
-                this.ay = value;
+                this.sqrtDistWt = value;
             }
         }
         public double LinearDistWt
         {
             get
             {
-                return this.az;
+                return this.linearDistWt;
             }
             set
             {
-                this.az = value;
+                this.linearDistWt = value;
             }
         }
         public double SqrDistWt
         {
             get
             {
-                return this.ba;
+                return this.sqrDistWt;
             }
             set
             {
-                this.ba = value;
+                this.sqrDistWt = value;
             }
         }
         public double AngWt
         {
             get
             {
-                return this.bb;
+                return this.angWt;
             }
             set
             {
-                this.bb = value;
+                this.angWt = value;
             }
         }
         public double CentWt
         {
             get
             {
-                return this.bc;
+                return this.centWt;
             }
             set
             {
-                this.bc = value;
+                this.centWt = value;
             }
         }
         public bool UseNeighbor
         {
             get
             {
-                return this.bd;
+                return this.useNeighbor;
             }
             set
             {
-                this.bd = value;
+                this.useNeighbor = value;
             }
         }
         /// <summary>
@@ -176,22 +176,22 @@ namespace Brimeto.Solvarix.Storage.Core.Model
         {
             get
             {
-                return this.be;
+                return this.neighborExponent;
             }
             set
             {
-                this.be = value;
+                this.neighborExponent = value;
             }
         }
         public bool UseOrientLimit
         {
             get
             {
-                return this.bf;
+                return this.useOrientLimit;
             }
             set
             {
-                this.bf = value;
+                this.useOrientLimit = value;
             }
         }
         /// <summary>
@@ -203,66 +203,66 @@ namespace Brimeto.Solvarix.Storage.Core.Model
         {
             get
             {
-                return this.bg;
+                return this.orientLimit;
             }
             set
             {
-                this.bg = value;
+                this.orientLimit = value;
             }
         }
         public double Temp
         {
             get
             {
-                return this.bh;
+                return this.temp;
             }
             set
             {
-                this.bh = value;
+                this.temp = value;
             }
         }
         public double Pres
         {
             get
             {
-                return this.bi;
+                return this.pres;
             }
             set
             {
-                this.bi = value;
+                this.pres = value;
             }
         }
         public double MslHt
         {
             get
             {
-                return this.bj;
+                return this.mslHt;
             }
             set
             {
-                this.bj = value;
+                this.mslHt = value;
             }
         }
         public double Radius
         {
             get
             {
-                return this.bk;
+                return this.radius;
             }
             set
             {
-                this.bk = value;
+                this.radius = value;
             }
         }
         public bool Curvature
         {
             get
             {
-                return this.bl;
+                return this.curvature;
             }
             set
             {
-                this.bl = value;
+                this.curvature = value;
             }
         }
         /// <summary>
@@ -272,220 +272,220 @@ namespace Brimeto.Solvarix.Storage.Core.Model
         {
             get
             {
-                return this.bm;
+                return this.weatherModel;
             }
             set
             {
-                this.bm = value;
+                this.weatherModel = value;
             }
         }
         public double CarrierWavelength
         {
             get
             {
-                return this.bn;
+                return this.carrierWavelength;
             }
             set
             {
-                this.bn = value;
+                this.carrierWavelength = value;
             }
         }
         public double RefractionIndex
         {
             get
             {
-                return this.bo;
+                return this.refractionIndex;
             }
             set
             {
-                this.bo = value;
+                this.refractionIndex = value;
             }
         }
         public double Vax
         {
             get
             {
-                return this.bp;
+                return this.vax;
             }
             set
             {
-                this.bp = value;
+                this.vax = value;
             }
         }
         public double Vqx
         {
             get
             {
-                return this.bq;
+                return this.vqx;
             }
             set
             {
-                this.bq = value;
+                this.vqx = value;
             }
         }
         public double Vlx
         {
             get
             {
-                return this.br;
+                return this.vlx;
             }
             set
             {
-                this.br = value;
+                this.vlx = value;
             }
         }
         public double Vaf
         {
             get
             {
-                return this.bs;
+                return this.vaf;
             }
             set
             {
-                this.bs = value;
+                this.vaf = value;
             }
         }
         public double Vqf
         {
             get
             {
-                return this.bt;
+                return this.vqf;
             }
             set
             {
-                this.bt = value;
+                this.vqf = value;
             }
         }
         public double Vlf
         {
             get
             {
-                return this.bu;
+                return this.vlf;
             }
             set
             {
-                this.bu = value;
+                this.vlf = value;
             }
         }
         public double LevelConst
         {
             get
             {
-                return this.bv;
+                return this.levelConst;
             }
             set
             {
-                this.bv = value;
+                this.levelConst = value;
             }
         }
         public double VerLimit
         {
             get
             {
-                return this.bw;
+                return this.verLimit;
             }
             set
             {
-                this.bw = value;
+                this.verLimit = value;
             }
         }
         public double TestVerLimit
         {
             get
             {
-                return this.bx;
+                return this.testVerLimit;
             }
             set
             {
-                this.bx = value;
+                this.testVerLimit = value;
             }
         }
         public double ColError
         {
             get
             {
-                return this.by;
+                return this.colError;
             }
             set
             {
-                this.by = value;
+                this.colError = value;
             }
         }
         public double IndexCorr
         {
             get
             {
-                return this.bz;
+                return this.indexCorr;
             }
             set
             {
-                this.bz = value;
+                this.indexCorr = value;
             }
         }
         public double EdmScale
         {
             get
             {
-                return this.ca;
+                return this.edmScale;
             }
             set
             {
-                this.ca = value;
+                this.edmScale = value;
             }
         }
         public bool StationCall
         {
             get
             {
-                return this.cb;
+                return this.stationCall;
             }
             set
             {
-                this.cb = value;
+                this.stationCall = value;
             }
         }
         public double AveObs
         {
             get
             {
-                return this.cc;
+                return this.aveObs;
             }
             set
             {
-                this.cc = value;
+                this.aveObs = value;
             }
         }
         public double CalibLimit
         {
             get
             {
-                return this.cd;
+                return this.calibLimit;
             }
             set
             {
-                this.cd = value;
+                this.calibLimit = value;
             }
         }
         public double GpsSetOutLimit
         {
             get
             {
-                return this.ce;
+                return this.gpsSetOutLimit;
             }
             set
             {
-                this.ce = value;
+                this.gpsSetOutLimit = value;
             }
         }
         public double OrientCheckVal
         {
             get
             {
-                return this.cf;
+                return this.orientCheckVal;
             }
             set
             {
-                this.cf = value;
+                this.orientCheckVal = value;
             }
         }
         /// <summary>
@@ -495,22 +495,22 @@ namespace Brimeto.Solvarix.Storage.Core.Model
         {
             get
             {
-                return this.cg;
+                return this.checkValOrder;
             }
             set
             {
-                this.cg = value;
+                this.checkValOrder = value;
             }
         }
         public bool OrientFirstFlag
         {
             get
             {
-                return this.ch;
+                return this.orientFirstFlag;
             }
             set
             {
-                this.ch = value;
+                this.orientFirstFlag = value;
             }
         }
         /// <summary>
@@ -522,66 +522,66 @@ namespace Brimeto.Solvarix.Storage.Core.Model
         {
             get
             {
-                return this.ci;
+                return this.driverIdTs;
             }
             set
             {
-                this.ci = value;
+                this.driverIdTs = value;
             }
         }
         public short DeviceEdmTs
         {
             get
             {
-                return this.cj;
+                return this.deviceEdmTs;
             }
             set
             {
-                this.cj = value;
+                this.deviceEdmTs = value;
             }
         }
         public string DeviceNameTs
         {
             get
             {
-                return this.ck;
+                return this.deviceNameTs;
             }
             set
             {
-                this.ck = value;
+                this.deviceNameTs = value;
             }
         }
         public short DriverIdGnss
         {
             get
             {
-                return this.cl;
+                return this.driverIdGnss;
             }
             set
             {
-                this.cl = value;
+                this.driverIdGnss = value;
             }
         }
         public short DeviceAntennaIdGnss
         {
             get
             {
-                return this.cm;
+                return this.deviceAntennaIdGnss;
             }
             set
             {
-                this.cm = value;
+                this.deviceAntennaIdGnss = value;
             }
         }
         public string DeviceNameGnss
         {
             get
             {
-                return this.cn;
+                return this.deviceNameGnss;
             }
             set
             {
-                this.cn = value;
+                this.deviceNameGnss = value;
             }
         }
         /// <summary>
