@@ -53,37 +53,37 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
 
         #region Section View List
 
-        private SectionViewListBlockModel ReadSectionViewListBlockModel(PdnBinaryReader iv)
+        private SectionViewListBlockModel ReadSectionViewListBlockModel(PdnBinaryReader readStream)
         {
-            SectionViewBlockModel om;
+            SectionViewBlockModel sectionViewBlock;
             var sectionViewListBlock = new SectionViewListBlockModel
             {
                 SectionViewBlocks = new List<SectionViewBlockModel>()
             };
-            var nn = iv.ReadInt32();
-            for (var i = 0; i < nn; i++)
+            var count = readStream.ReadInt32();
+            for (var i = 0; i < count; i++)
             {
-                om = ReadSectionViewBlockModel(iv);
-                if (om != null)
+                sectionViewBlock = ReadSectionViewBlockModel(readStream);
+                if (sectionViewBlock != null)
                 {
-                    sectionViewListBlock.SectionViewBlocks.Add(om);
+                    sectionViewListBlock.SectionViewBlocks.Add(sectionViewBlock);
                 }
             }
 
             return sectionViewListBlock;
         }
 
-        private SectionViewBlockModel ReadSectionViewBlockModel(PdnBinaryReader jb)
+        private SectionViewBlockModel ReadSectionViewBlockModel(PdnBinaryReader readStream)
         {
             return new SectionViewBlockModel
             {
-                Name = jb.ReadString(),
-                Coordinate1 = jb.ReadCoordinateXyz(),
-                Coordinate2 = jb.ReadCoordinateXyz(),
-                Bl = jb.ReadDouble(),
-                Vm = jb.ReadDouble(),
-                St = jb.ReadDouble(),
-                ANodes = jb.ReadIntValueList()
+                Name = readStream.ReadString(),
+                Coordinate1 = readStream.ReadCoordinateXyz(),
+                Coordinate2 = readStream.ReadCoordinateXyz(),
+                Bl = readStream.ReadDouble(),
+                Vm = readStream.ReadDouble(),
+                St = readStream.ReadDouble(),
+                ANodes = readStream.ReadIntValueList()
             };
         }
 
@@ -91,159 +91,159 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
 
         #region New DTM Set
 
-        private NewDtmSetBlockModel ReadNewDTMSetBlockModel(PdnBinaryReader je)
+        private NewDtmSetBlockModel ReadNewDTMSetBlockModel(PdnBinaryReader readStream)
         {
-            var vi = new NewDtmSetBlockModel();
+            var newDtmSetBlock = new NewDtmSetBlockModel();
 
-            var sc = je.ReadInt32();
+            var count = readStream.ReadInt32();
 
-            if (sc > 0)
+            if (count > 0)
             {
-                vi.Limits = (je.ReadRectangleBox());
+                newDtmSetBlock.Limits = (readStream.ReadRectangleBox());
 
-                var nh = ReadNewDtmBlockModelList(je, sc);
+                var newDtmBlocks = ReadNewDtmBlockModelList(readStream, count);
 
-                vi.NewDtmsList = (nh);
+                newDtmSetBlock.NewDtmsList = (newDtmBlocks);
             }
             else
             {
-                vi.Limits = new RectangleBoxModel
+                newDtmSetBlock.Limits = new RectangleBoxModel
                 {
                     MaximumCoordinateModel = new CoordinateModel(),
                     MinimumCoordinateModel = new CoordinateModel()
                 };
 
-                vi.NewDtmsList = new List<NewDtmBlockModel>();
+                newDtmSetBlock.NewDtmsList = new List<NewDtmBlockModel>();
             }
 
-            return vi;
+            return newDtmSetBlock;
         }
 
-        private void WriteNewDtmSetBlockModel(PdnBinaryWriter jf, NewDtmSetBlockModel jg)
+        private void WriteNewDtmSetBlockModel(PdnBinaryWriter writeStream, NewDtmSetBlockModel newDtmSetBlock)
         {
-            if (jg == null)
+            if (newDtmSetBlock == null)
             {
-                jg = new NewDtmSetBlockModel();
+                newDtmSetBlock = new NewDtmSetBlockModel();
             }
 
-            if (jg.NewDtmsList == null)
+            if (newDtmSetBlock.NewDtmsList == null)
             {
-                jg.NewDtmsList = new List<NewDtmBlockModel>();
+                newDtmSetBlock.NewDtmsList = new List<NewDtmBlockModel>();
             }
 
-            var limits = jg.Limits;
+            var limits = newDtmSetBlock.Limits;
             if (limits == null)
             {
-                jg.Limits = (new RectangleBoxModel
+                newDtmSetBlock.Limits = (new RectangleBoxModel
                 {
                     MaximumCoordinateModel = new CoordinateModel(),
                     MinimumCoordinateModel = new CoordinateModel()
                 });
             }
 
-            var position = jf.Position;
-            jf.Write(0L);
-            jf.Write(1);
-            jf.Write(jg.NewDtmsList.Count);
-            if (jg.NewDtmsList.Any())
+            var position = writeStream.Position;
+            writeStream.Write(0L);
+            writeStream.Write(1);
+            writeStream.Write(newDtmSetBlock.NewDtmsList.Count);
+            if (newDtmSetBlock.NewDtmsList.Any())
             {
-                jf.Write(jg.Limits);
-                WriteNewDtmBlockModelList(jf, jg.NewDtmsList);
+                writeStream.Write(newDtmSetBlock.Limits);
+                WriteNewDtmBlockModelList(writeStream, newDtmSetBlock.NewDtmsList);
             }
 
-            var position1 = jf.Position;
-            WriteBackToWriteStream(jf, position, position1);
+            var position1 = writeStream.Position;
+            WriteBackToWriteStream(writeStream, position, position1);
         }
 
-        private List<NewDtmBlockModel> ReadNewDtmBlockModelList(PdnBinaryReader jh, int ji)
+        private List<NewDtmBlockModel> ReadNewDtmBlockModelList(PdnBinaryReader readStream, int count)
         {
-            NewDtmBlockModel op;
-            var rc = new List<NewDtmBlockModel>();
-            for (var i = 0; i < ji; i++)
+            NewDtmBlockModel newDtmBlock;
+            var newDtmBlocks = new List<NewDtmBlockModel>();
+            for (var i = 0; i < count; i++)
             {
-                op = ReadNewDtmBlockModel(jh);
-                if (op != null)
+                newDtmBlock = ReadNewDtmBlockModel(readStream);
+                if (newDtmBlock != null)
                 {
-                    rc.Add(op);
+                    newDtmBlocks.Add(newDtmBlock);
                 }
             }
 
-            return rc;
+            return newDtmBlocks;
         }
 
-        private void WriteNewDtmBlockModelList(PdnBinaryWriter jj, List<NewDtmBlockModel> jk)
+        private void WriteNewDtmBlockModelList(PdnBinaryWriter writeStream, List<NewDtmBlockModel> newDtmBlocks)
         {
-            jk.ForEach(xx => WriteNewDtmBlock(jj, xx));
+            newDtmBlocks.ForEach(newDtmBlock => WriteNewDtmBlock(writeStream, newDtmBlock));
         }
 
-        private NewDtmBlockModel ReadNewDtmBlockModel(PdnBinaryReader jl)
+        private NewDtmBlockModel ReadNewDtmBlockModel(PdnBinaryReader readStream)
         {
-            VertexPointerModel os;
-            var rc = new NewDtmBlockModel();
-            rc.Limits = (jl.ReadRectangleBox());
-            rc.LevelMinimum = jl.ReadDouble();
-            rc.LevelMaximum = jl.ReadDouble();
-            rc.LevelStep = jl.ReadDouble();
-            rc.Levels = jl.ReadDoubleValueList();
-            rc.IndexLevelInc = jl.ReadDouble();
-            rc.IndexLevels = jl.ReadDoubleValueList();
-            rc.TPoints = jl.ReadInt32();
-            rc.MaximalVertexStored = jl.ReadInt32();
-            rc.Vertex = (jl.ReadCoordinateXyzList(rc.MaximalVertexStored));
-            rc.TTris = jl.ReadInt32();
-            rc.MaximalTriangeleStored = jl.ReadInt32();
-            rc.Triangle = new List<VertexPointerModel>();
-            for (var i = 0; i < rc.MaximalTriangeleStored; i++)
+            VertexPointerModel triangle;
+            var newDtmBlock = new NewDtmBlockModel();
+            newDtmBlock.Limits = (readStream.ReadRectangleBox());
+            newDtmBlock.LevelMinimum = readStream.ReadDouble();
+            newDtmBlock.LevelMaximum = readStream.ReadDouble();
+            newDtmBlock.LevelStep = readStream.ReadDouble();
+            newDtmBlock.Levels = readStream.ReadDoubleValueList();
+            newDtmBlock.IndexLevelInc = readStream.ReadDouble();
+            newDtmBlock.IndexLevels = readStream.ReadDoubleValueList();
+            newDtmBlock.TPoints = readStream.ReadInt32();
+            newDtmBlock.MaximalVertexStored = readStream.ReadInt32();
+            newDtmBlock.Vertex = (readStream.ReadCoordinateXyzList(newDtmBlock.MaximalVertexStored));
+            newDtmBlock.TTris = readStream.ReadInt32();
+            newDtmBlock.MaximalTriangeleStored = readStream.ReadInt32();
+            newDtmBlock.Triangle = new List<VertexPointerModel>();
+            for (var i = 0; i < newDtmBlock.MaximalTriangeleStored; i++)
             {
-                os = new VertexPointerModel();
-                os.Vv1 = jl.ReadInt32();
-                os.Vv2 = jl.ReadInt32();
-                os.Vv3 = jl.ReadInt32();
-                rc.Triangle.Add(os);
+                triangle = new VertexPointerModel();
+                triangle.Vv1 = readStream.ReadInt32();
+                triangle.Vv2 = readStream.ReadInt32();
+                triangle.Vv3 = readStream.ReadInt32();
+                newDtmBlock.Triangle.Add(triangle);
             }
 
-            return rc;
+            return newDtmBlock;
         }
 
-        private void WriteNewDtmBlock(PdnBinaryWriter jm, NewDtmBlockModel jn)
+        private void WriteNewDtmBlock(PdnBinaryWriter writeStream, NewDtmBlockModel newDtmBlock)
         {
-            jm.Write(jn.Limits);
+            writeStream.Write(newDtmBlock.Limits);
 
-            jm.Write(jn.LevelMinimum);
+            writeStream.Write(newDtmBlock.LevelMinimum);
 
-            jm.Write(jn.LevelMaximum);
+            writeStream.Write(newDtmBlock.LevelMaximum);
 
-            jm.Write(jn.LevelStep);
+            writeStream.Write(newDtmBlock.LevelStep);
 
-            jm.Write(jn.Levels, false, true);
+            writeStream.Write(newDtmBlock.Levels, false, true);
 
-            jm.Write(jn.IndexLevelInc);
+            writeStream.Write(newDtmBlock.IndexLevelInc);
 
-            jm.Write(jn.IndexLevels, false, true);
+            writeStream.Write(newDtmBlock.IndexLevels, false, true);
 
-            jm.Write(jn.TPoints);
+            writeStream.Write(newDtmBlock.TPoints);
 
-            jm.Write(jn.MaximalVertexStored);
+            writeStream.Write(newDtmBlock.MaximalVertexStored);
 
-            foreach (var coordinate in jn.Vertex)
+            foreach (var coordinate in newDtmBlock.Vertex)
             {
-                jm.WriteCoordinateXyz(coordinate);
+                writeStream.WriteCoordinateXyz(coordinate);
             }
 
-            jm.Write(jn.TTris);
+            writeStream.Write(newDtmBlock.TTris);
 
-            jm.Write(jn.MaximalTriangeleStored);
+            writeStream.Write(newDtmBlock.MaximalTriangeleStored);
 
-            ProcessLookAndTriangles(jm, jn);
+            WriteTriangles(writeStream, newDtmBlock);
         }
 
-        private void ProcessLookAndTriangles(PdnBinaryWriter jm, NewDtmBlockModel nl)
+        private void WriteTriangles(PdnBinaryWriter writeStream, NewDtmBlockModel newDtmBlock)
         {
-            foreach (var datum in nl.Triangle)
+            foreach (var datum in newDtmBlock.Triangle)
             {
-                jm.Write(datum.Vv1);
-                jm.Write(datum.Vv2);
-                jm.Write(datum.Vv3);
+                writeStream.Write(datum.Vv1);
+                writeStream.Write(datum.Vv2);
+                writeStream.Write(datum.Vv3);
             }
         }
 
@@ -251,31 +251,31 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
 
         #region Transformation
 
-        private TransformationBlockModel ReadTransformationBlockModel(PdnBinaryReader jo)
+        private TransformationBlockModel ReadTransformationBlockModel(PdnBinaryReader readStream)
         {
             var transformationBlock = new TransformationBlockModel
             {
-                TransformationEnabled = jo.ReadBoolean()
+                TransformationEnabled = readStream.ReadBoolean()
             };
             var calibrationWorker = new PdnFileWorkerCalibration();
-            var transformation = calibrationWorker.ReadGnssCalibrationRecordModel(jo);
+            var transformation = calibrationWorker.ReadGnssCalibrationRecordModel(readStream);
 
             transformationBlock.Transformation = transformation;
 
             return transformationBlock;
         }
 
-        private void WriteTransformationBlockModel(PdnBinaryWriter jp, TransformationBlockModel jq)
+        private void WriteTransformationBlockModel(PdnBinaryWriter writeStream, TransformationBlockModel transformationBlock)
         {
-            if (jq == null)
+            if (transformationBlock == null)
             {
-                jq = new TransformationBlockModel();
+                transformationBlock = new TransformationBlockModel();
             }
 
-            var transformation = jq.Transformation;
+            var transformation = transformationBlock.Transformation;
             if (transformation == null)
             {
-                jq.Transformation = new GnssCalibrationRecordModel
+                transformationBlock.Transformation = new GnssCalibrationRecordModel
                 {
                     CalibrationObsRecords = new List<CalibrationObsRecordModel>(),
 
@@ -283,46 +283,46 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
                 };
             }
 
-            var position = jp.Position;
-            jp.Write(0L);
-            jp.Write(2);
-            jp.Write(jq.TransformationEnabled);
+            var position = writeStream.Position;
+            writeStream.Write(0L);
+            writeStream.Write(2);
+            writeStream.Write(transformationBlock.TransformationEnabled);
             var pdnFileWorkerCalibration = new PdnFileWorkerCalibration();
-            pdnFileWorkerCalibration.WriteGnssCalibrationRecordModel(jp, jq.Transformation);
+            pdnFileWorkerCalibration.WriteGnssCalibrationRecordModel(writeStream, transformationBlock.Transformation);
 
-            var position1 = jp.Position;
-            WriteBackToWriteStream(jp, position, position1);
+            var position1 = writeStream.Position;
+            WriteBackToWriteStream(writeStream, position, position1);
         }
 
         #endregion
 
         #region GIS Field Selection
 
-        private GisFieldSelectionMk1BlockModel ReadGisFieldSelectionMk1BlockModel(PdnBinaryReader jr)
+        private GisFieldSelectionMk1BlockModel ReadGisFieldSelectionMk1BlockModel(PdnBinaryReader readStream)
         {
             return new GisFieldSelectionMk1BlockModel
             {
-                ColumnName = jr.ReadString(),
-                Selected = jr.ReadStringValueList()
+                ColumnName = readStream.ReadString(),
+                Selected = readStream.ReadStringValueList()
             };
         }
 
-        private void WriteGisFieldSelectionMk1BlockModel(PdnBinaryWriter js, GisFieldSelectionMk1BlockModel jt)
+        private void WriteGisFieldSelectionMk1BlockModel(PdnBinaryWriter writeStream, GisFieldSelectionMk1BlockModel gisFieldSelectionBlock)
         {
-            if (jt == null)
+            if (gisFieldSelectionBlock == null)
             {
-                jt = new GisFieldSelectionMk1BlockModel();
+                gisFieldSelectionBlock = new GisFieldSelectionMk1BlockModel();
             }
 
-            var position = js.Position;
-            js.Write(0L);
-            js.Write(3);
-            js.Write(jt.ColumnName);
-            js.Write(jt.Selected, false);
+            var position = writeStream.Position;
+            writeStream.Write(0L);
+            writeStream.Write(3);
+            writeStream.Write(gisFieldSelectionBlock.ColumnName);
+            writeStream.Write(gisFieldSelectionBlock.Selected, false);
 
-            var position2 = js.Position;
+            var position2 = writeStream.Position;
 
-            WriteBackToWriteStream(js, position, position2);
+            WriteBackToWriteStream(writeStream, position, position2);
         }
 
         #endregion
