@@ -26,7 +26,7 @@ namespace Brimeto.OBVANEX.Dialog.Droid
         /// </summary>
         private readonly ITranslationManager translationManager;
         private BitmapDrawable bitmapDrawable;
-        private ResourceHelper rh;
+        private ResourceHelper resourceHelper;
 
         /// <summary>
         /// Creates a new instance of this fragment.
@@ -69,14 +69,14 @@ namespace Brimeto.OBVANEX.Dialog.Droid
         {
             // The helper is created here rather than in the constructor because OnActivityCreated
             // reads views through it, and this method always runs before that one.
-            this.rh = new ResourceHelper(Application.Context);
-            View view = inflater.Inflate(this.rh.GetLayoutId("image_review_fragment"), container, false);
+            this.resourceHelper = new ResourceHelper(Application.Context);
+            View view = inflater.Inflate(this.resourceHelper.GetLayoutId("image_review_fragment"), container, false);
 
             // Both button labels are looked up through the translation manager by id, so "Replace"
             // and "Remove" are keys, not display text.
-            view.FindViewById<Button>(this.rh.GetViewId("replaceButton")).Text =
+            view.FindViewById<Button>(this.resourceHelper.GetViewId("replaceButton")).Text =
                 this.translationManager.GetTranslationFromId("Replace");
-            view.FindViewById<Button>(this.rh.GetViewId("removeButton")).Text =
+            view.FindViewById<Button>(this.resourceHelper.GetViewId("removeButton")).Text =
                 this.translationManager.GetTranslationFromId("Remove");
             return view;
         }
@@ -87,12 +87,12 @@ namespace Brimeto.OBVANEX.Dialog.Droid
             base.OnActivityCreated(savedInstanceState);
             // The view lookups and click handlers are set up here, after OnCreateView has returned
             // the inflated layout, so this.View is not null.
-            ImageView imageView = this.View.FindViewById<ImageView>(this.rh.GetViewId("imageReviewView"));
+            ImageView imageView = this.View.FindViewById<ImageView>(this.resourceHelper.GetViewId("imageReviewView"));
 
-            Button replaceButton = this.View.FindViewById<Button>(this.rh.GetViewId("replaceButton"));
+            Button replaceButton = this.View.FindViewById<Button>(this.resourceHelper.GetViewId("replaceButton"));
             replaceButton.Click += this.OnReplace;
 
-            Button removeButton = this.View.FindViewById<Button>(this.rh.GetViewId("removeButton"));
+            Button removeButton = this.View.FindViewById<Button>(this.resourceHelper.GetViewId("removeButton"));
             removeButton.Click += this.OnRemove;
 
             if (this.Arguments != null)
