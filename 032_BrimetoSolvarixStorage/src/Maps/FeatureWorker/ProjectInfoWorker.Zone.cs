@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
                 }
             }
 
-            this.diagnostics.CommonDiagnostics(nk, "not possible to identify a zone: " + zone, DiagnosticsLevel.Information);
+            this.diagnostics.CommonDiagnostics(ClassName, "not possible to identify a zone: " + zone, DiagnosticsLevel.Information);
 
             return standardZone;
         }

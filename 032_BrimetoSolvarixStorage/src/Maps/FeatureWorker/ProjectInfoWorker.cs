@@ -31,7 +31,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
             {"USSurveyFoot", DistUnitType.USFEET},
             {"InternationalFoot", DistUnitType.FEET},
         };
-        private const string nk = "ProjectInfoWorker";
+        private const string ClassName = "ProjectInfoWorker";
 
         public ProjectInfoWorker(IDiagnostics diagnostics, IConnectMaps connectMaps, string projectId, string workspaceId) {
             this.diagnostics = diagnostics;
@@ -70,7 +70,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
 
             // Only an id that was well formed but not found, or a failed listing, is logged; a
             // malformed id returns silently.
-            this.diagnostics.CommonDiagnostics(nk, "not possible to identify a datum: " + datum, DiagnosticsLevel.Information);
+            this.diagnostics.CommonDiagnostics(ClassName, "not possible to identify a datum: " + datum, DiagnosticsLevel.Information);
 
             return standardDatum;
         }
@@ -97,7 +97,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
                 }
             }
 
-            this.diagnostics.CommonDiagnostics(nk, "not possible to identify a geoid: " + geoid, DiagnosticsLevel.Information);
+            this.diagnostics.CommonDiagnostics(ClassName, "not possible to identify a geoid: " + geoid, DiagnosticsLevel.Information);
 
             return standardGeoid;
         }
@@ -128,7 +128,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
                 }
             }
 
-            this.diagnostics.CommonDiagnostics(nk, "not possible to identify a zone group: " + system, DiagnosticsLevel.Information);
+            this.diagnostics.CommonDiagnostics(ClassName, "not possible to identify a zone group: " + system, DiagnosticsLevel.Information);
 
             return standardSystem;
         }
