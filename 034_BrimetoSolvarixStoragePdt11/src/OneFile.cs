@@ -355,11 +355,11 @@ namespace Brimeto.Solvarix.Storage.Pdt11
                         // Each char is written as one 16-bit word. The reader rebuilds the name
                         // the same way.
                         char[] array = filenameInPdt.ToCharArray();
-                        char ppp;
+                        char nameChar;
                         for (int t = 0; t < array.Length; t++)
                         {
-                            ppp = array[t];
-                            binaryWriter.Write((ushort)ppp);
+                            nameChar = array[t];
+                            binaryWriter.Write((ushort)nameChar);
                         }
 
                         diagnostics.SaveProjectDiagnostics(new Dictionary<string, string>
