@@ -102,7 +102,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             // A feature matches when either of the two metadata fields equals this workspace id,
             // so features tagged under either field are read.
-            var sq = new Query
+            var workspaceQuery = new Query
             {
                 Filter = new[]
                 {
@@ -110,7 +110,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 }
             };
 
-            var featureCollectionResponse = await this.featureService.GetAllFeatures(this.projectId, sq, 1000, CoordinateType.Local);
+            var featureCollectionResponse = await this.featureService.GetAllFeatures(this.projectId, workspaceQuery, 1000, CoordinateType.Local);
 
             var listFeatureCollection = featureCollectionResponse?.FeatureCollection?.Features;
             if (listFeatureCollection == null)

@@ -52,25 +52,25 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                             // A listed graphic id that is missing from GraphicModelList is
                             // skipped.
                             if (graphicId < 0 || graphicId >= this.ProjectDataContainer.GraphicModelList.Count) continue;
-                            var b = this.ProjectDataContainer.GraphicModelList[graphicId];
-                            var s = b.GraphicsStatusModes;
+                            var graphic = this.ProjectDataContainer.GraphicModelList[graphicId];
+                            var status = graphic.GraphicsStatusModes;
 
-                            switch (s)
+                            switch (status)
                             {
                                 case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_NEW:
-                                    groupedCollection.NewFeatures.Add(new(gis, b));
+                                    groupedCollection.NewFeatures.Add(new(gis, graphic));
                                     handled = true;
                                     break;
 
                                 case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_MODIFIED:
-                                    groupedCollection.ChangedFeatures.Add(new(gis, b));
+                                    groupedCollection.ChangedFeatures.Add(new(gis, graphic));
                                     handled = true;
                                     break;
 
                                 case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_CHANGED:
                                 case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_DISABLED:
                                 case GraphicsStatusModes.MAPPED_EXPORT_SUCCESSFULLY_DELETED:
-                                    groupedCollection.DeletedFeatures.Add(new(gis, b));
+                                    groupedCollection.DeletedFeatures.Add(new(gis, graphic));
                                     handled = true;
                                     break;
 
@@ -109,12 +109,12 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             if (this.currentUser == null)
                 this.currentUser = await this.localMaps.GetCurrentUser();
 
-            foreach (var l in tupleList)
+            foreach (var pair in tupleList)
             {
                 // Without a parseable SolvarixGuid a fresh id is used, which fits only ADD; for
                 // UPDATE and DELETE it is logged, yet processing still continues with the new id.
                 Guid guid;
-                if (!Guid.TryParse(l.GisModel.SolvarixGuid, out guid))
+                if (!Guid.TryParse(pair.GisModel.SolvarixGuid, out guid))
                 {
                     guid = Guid.NewGuid();
                     if (mode == FeatureExportMode.UPDATE ||
@@ -128,32 +128,32 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 // The geometry comes from the paired graphic, or from the record's first graphic
                 // when none was paired. Records without resolvable geometry are skipped, so their
                 // pair keeps a null Feature.
-                BaseGraphicModel graphicModel = l.GraphicModel ?? this.GetFirstGraphic(l.GisModel.SolvarixGraphicIdList);
+                BaseGraphicModel graphicModel = pair.GraphicModel ?? this.GetFirstGraphic(pair.GisModel.SolvarixGraphicIdList);
                 if (graphicModel == null)
                 {
                     this.diagnostics.CommonDiagnostics(
                         "CreateSingleCollection",
                         "no geometry there for " +
-                        l.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
+                        pair.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
                     continue;
                 }
 
                 // An explicitly paired graphic is kept; the resolved graphic is filled in only
                 // when none was given.
-                if (l.GraphicModel == null)
-                    l.GraphicModel = graphicModel;
+                if (pair.GraphicModel == null)
+                    pair.GraphicModel = graphicModel;
 
-                var parsed = this.GetFeatureMetadata(graphicModel, l.GisModel);
+                var parsed = this.GetFeatureMetadata(graphicModel, pair.GisModel);
                 if (parsed == null)
                 {
                     this.diagnostics.CommonDiagnostics(
                         "CreateSingleCollection",
                         "no geometry or metadata for " +
-                        l.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
+                        pair.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
                     continue;
                 }
 
-                var f = new MapFeature
+                var feature = new MapFeature
                 {
                     Id = guid,
                     Metadata = parsed.Item1
@@ -164,47 +164,47 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 switch (mode)
                 {
                     case FeatureExportMode.DELETE:
-                        f.Metadata.Add(this.isDeletedKey, true);
+                        feature.Metadata.Add(this.isDeletedKey, true);
                         break;
 
                     case FeatureExportMode.ADD:
-                        f.Geometry = parsed.Item2;
-                        f.Properties = await this.GetFeatureProperties(
-                            f,
-                            l.GisModel);
-                        f.Metadata.Add(this.isNewKey, true);
-                        f.Metadata.Add(this.collectedByKey, this.currentUser.Id);
+                        feature.Geometry = parsed.Item2;
+                        feature.Properties = await this.GetFeatureProperties(
+                            feature,
+                            pair.GisModel);
+                        feature.Metadata.Add(this.isNewKey, true);
+                        feature.Metadata.Add(this.collectedByKey, this.currentUser.Id);
                         break;
 
                     case FeatureExportMode.UPDATE:
-                        f.Geometry = parsed.Item2;
-                        f.Properties = await this.GetFeatureProperties(
-                            f,
-                            l.GisModel);
-                        f.Metadata.Add(this.updatedByKey, this.currentUser.Id);
+                        feature.Geometry = parsed.Item2;
+                        feature.Properties = await this.GetFeatureProperties(
+                            feature,
+                            pair.GisModel);
+                        feature.Metadata.Add(this.updatedByKey, this.currentUser.Id);
                         break;
 
                     default:
                         break;
                 }  // switch type
 
-                l.Feature = f;
+                pair.Feature = feature;
 
                 // An eTag is expected only on updates; its presence for add or delete, or its
                 // absence for update, is logged but does not stop the feature from being built.
-                if (!string.IsNullOrEmpty(l.GisModel.SolvarixETag))
+                if (!string.IsNullOrEmpty(pair.GisModel.SolvarixETag))
                 {
                     this.diagnostics.CommonDiagnostics(
                         string.Format(
                             "add eTag disabled: {0} : {1}",
-                            l.GisModel.SolvarixId,
-                            l.GisModel.SolvarixETag), DiagnosticsLevel.UNUSUAL);
+                            pair.GisModel.SolvarixId,
+                            pair.GisModel.SolvarixETag), DiagnosticsLevel.UNUSUAL);
                     if (mode != FeatureExportMode.UPDATE)
                         this.diagnostics.CommonDiagnostics(
                             "CreateSingleCollection",
                             string.Format(
                                 "eTag false available for new or changed feature {0}",
-                                f.Id), DiagnosticsLevel.UNUSUAL);
+                                feature.Id), DiagnosticsLevel.UNUSUAL);
                 }
                 else
                 {
@@ -213,7 +213,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                             "CreateSingleCollection",
                             string.Format(
                                 "mandatory eTag missing for {0}",
-                                f.Id), DiagnosticsLevel.UNUSUAL);
+                                feature.Id), DiagnosticsLevel.UNUSUAL);
                 }
             }  // for each gis
         }
@@ -221,7 +221,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         private async Task<bool> DeleteFeature(SolvarixFeaturePair pair)
         {
             // The feature is looked up by its id, so Feature.Id must be set before this call.
-            var qr =
+            var queryResult =
                 await this.featureService.GetAllFeatures(
                     this.projectId,
                     this.CreateIdQuery((Guid)pair.Feature.Id),
@@ -233,15 +233,15 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 
             // A failed query or an empty eTag set is treated as "feature no longer exists" and
             // nothing is sent to the server.
-            if (qr.IsSuccessStatusCode == false ||
-                qr.FeatureCollection.ETags.Count == 0)
+            if (queryResult.IsSuccessStatusCode == false ||
+                queryResult.FeatureCollection.ETags.Count == 0)
             {
                 this.diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to delete does not exist: " + pair.GisModel.SolvarixGuid, DiagnosticsLevel.UNUSUAL);
                 return false;
             }
 
             // here we check the delta saved to preserve changes by the web client if any.
-            string recentETag = qr.FeatureCollection.ETags.Values.First();
+            string recentETag = queryResult.FeatureCollection.ETags.Values.First();
             // Deletion goes ahead only when the locally stored eTag equals the server's current
             // one; a mismatch means the server copy changed since the last sync, so the feature is
             // kept and false is returned.
