@@ -881,9 +881,9 @@ namespace Brimeto.Solvarix.Storage.STDM
                         if (File.Exists(zipName))
                             File.Delete(zipName);
                         // The using declaration finishes the archive when the if block ends.
-                        using var zp = ZipFile.Open(zipName, ZipArchiveMode.Create);
+                        using var archive = ZipFile.Open(zipName, ZipArchiveMode.Create);
                         foreach (var archivedFile in archivedFiles)
-                            zp.CreateEntryFromFile(archivedFile, Path.GetFileName(archivedFile));
+                            archive.CreateEntryFromFile(archivedFile, Path.GetFileName(archivedFile));
                     }
                 }
                 else
@@ -950,9 +950,9 @@ namespace Brimeto.Solvarix.Storage.STDM
                         var archivedFiles = Directory.GetFiles(outputPath).Where(a => a.Contains(gisProfile.GisProfileName) && !a.EndsWith(".tzp"));
                         if (File.Exists(zipName))
                             File.Delete(zipName);
-                        using var zp = ZipFile.Open(zipName, ZipArchiveMode.Create);
+                        using var archive = ZipFile.Open(zipName, ZipArchiveMode.Create);
                         foreach (var archivedFile in archivedFiles)
-                            zp.CreateEntryFromFile(archivedFile, Path.GetFileName(archivedFile));
+                            archive.CreateEntryFromFile(archivedFile, Path.GetFileName(archivedFile));
                     }
                 }
             }
