@@ -463,14 +463,13 @@ namespace Brimeto.Solvarix.Storage.Pdt11
         /// warning for each. The default file names follow PdtName, so "site" gives site.cod,
         /// site.lsg, site.sdn and site.tem.
         /// </summary>
-        private void AddDefaultProjectionStaticProperties(ProjectDataContainer poc)
+        private void AddDefaultProjectionStaticProperties(ProjectDataContainer projectDataContainer)
         {
-            SurveyStaticPropertyModel spm = poc.SurveyStaticProperty;
-            if (spm == null)
+            if (projectDataContainer.SurveyStaticProperty == null)
             {
                 _diagnostics.CommonDiagnostics(ConstLogTag,
                     "ProjectDataContainer.SurveyStaticProperty not assigned.", DiagnosticsLevel.Warning);
-                poc.SurveyStaticProperty = new SurveyStaticPropertyModel
+                projectDataContainer.SurveyStaticProperty = new SurveyStaticPropertyModel
                 {
                     FileNameCodes = _pdtName + ".cod",
                     FilenameLsgpl = _pdtName + ".lsg",
@@ -479,11 +478,11 @@ namespace Brimeto.Solvarix.Storage.Pdt11
                 };
             }
 
-            if (poc.PointData == null)
+            if (projectDataContainer.PointData == null)
             {
                 _diagnostics.CommonDiagnostics(ConstLogTag, "ProjectDataContainer.PointData not assigned.",
                     DiagnosticsLevel.Warning);
-                poc.PointData = CreatePointDataModel(null);
+                projectDataContainer.PointData = CreatePointDataModel(null);
             }
         }
 
