@@ -23,10 +23,10 @@ namespace Brimeto.OBVANEX.Dialog.Droid
         View view = _resourceHelper.LoadLayout("list_checkedtextcheck");
         CheckedTextView checkedTextView = view.FindViewById<CheckedTextView>(_resourceHelper.GetViewId("checkedTextView"));
         checkedTextView.Checked = selected.Contains(stringChoice);
-        ((View) checkedTextView).Click += new EventHandler(Checked_OnClick);
-        ((View) checkedTextView).Id = num++;
-        ((TextView) checkedTextView).Text = stringChoice;
-        ((ViewGroup) _radioGroup).AddView(view);
+        checkedTextView.Click += new EventHandler(Checked_OnClick);
+        checkedTextView.Id = num++;
+        checkedTextView.Text = stringChoice;
+        _radioGroup.AddView(view);
         _checkedTextViews.Add(checkedTextView);
       }
       if (!ListElement.AllowNonDomainValues)
@@ -34,12 +34,12 @@ namespace Brimeto.OBVANEX.Dialog.Droid
       bool otherChecked = !string.IsNullOrEmpty(ListElement.OtherTextValue);
       View view1 = _resourceHelper.LoadLayout("list_checkedtextcheck");
       CheckedTextView otherTextView = view1.FindViewById<CheckedTextView>(_resourceHelper.GetViewId("checkedTextView"));
-      ((View) otherTextView).Id = num;
+      otherTextView.Id = num;
       otherTextView.Checked = otherChecked;
-      ((View) _otherEditText).Enabled = otherChecked;
-      ((TextView) otherTextView).Text = _otherText;
-      ((View) otherTextView).Click += new EventHandler(OnOtherClicked);
-      ((ViewGroup) _radioGroup).AddView(view1);
+      _otherEditText.Enabled = otherChecked;
+      otherTextView.Text = _otherText;
+      otherTextView.Click += new EventHandler(OnOtherClicked);
+      _radioGroup.AddView(view1);
       _otherCheckedTextView = otherTextView;
     }
 
@@ -54,14 +54,14 @@ namespace Brimeto.OBVANEX.Dialog.Droid
       if (_otherCheckedTextView != null)
       {
         _otherCheckedTextView.Checked = false;
-        ((View) _otherEditText).Enabled = false;
+        _otherEditText.Enabled = false;
         ListElement.OtherTextValue = string.Empty;
       }
 
       string fromFieldValue = ((StringElement) ListElement).StringValue;
-      ((Element) ListElement).Value = ListElement.ObjectChoices[((View) clicked).Id];
+      ((Element) ListElement).Value = ListElement.ObjectChoices[clicked.Id];
       if (ListElement.StringValue != fromFieldValue && SelectedItemChanged != null)
-        SelectedItemChanged((object) this, EventArgs.Empty);
+        SelectedItemChanged(this, EventArgs.Empty);
 
       UpdateEditState(false);
       if (_dialog != null)
@@ -76,8 +76,8 @@ namespace Brimeto.OBVANEX.Dialog.Droid
     {
       if (_otherEditText == null)
         return;
-      ((TextView) _otherEditText).SetCursorVisible(true);
-      ((View) _otherEditText).RequestFocus();
+      _otherEditText.SetCursorVisible(true);
+      _otherEditText.RequestFocus();
     }
   }
 }
