@@ -49,7 +49,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
         /// <summary>
         /// A column of the field's type carrying the settings GetGisDefinitionElementModel reads.
         /// </summary>
-        private DataColumn CGetColumnFromGisElementModel(GisDefinitionElementModel gisDefinitionElementModel)
+        private DataColumn GetColumnFromGisElementModel(GisDefinitionElementModel gisDefinitionElementModel)
         {
             var column = new DataColumn
             {

@@ -211,7 +211,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 
             foreach (GisDefinitionElementModel gisDefinitionElementModel in definitionElementModelList)
             {
-                DataColumn column = CGetColumnFromGisElementModel(gisDefinitionElementModel);
+                DataColumn column = GetColumnFromGisElementModel(gisDefinitionElementModel);
 
                 // Order matters: each list or relationship model must be tested before the plainer
                 // type it can also match by `is`. For example, a relationship model would
