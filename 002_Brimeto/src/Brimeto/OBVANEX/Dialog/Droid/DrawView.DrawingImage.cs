@@ -9,15 +9,15 @@ namespace Brimeto.OBVANEX.Dialog.Droid
         /// </summary>
         public Bitmap GetDrawingImage()
         {
-            var b = Bitmap.CreateBitmap(Width, Height, Bitmap.Config.Argb8888);
+            var bitmap = Bitmap.CreateBitmap(Width, Height, Bitmap.Config.Argb8888);
             _paint.StrokeWidth = 10;
             _paint.Color = Color.Black;
-            using (Canvas c1 = new Canvas(b))
+            using (Canvas canvas = new Canvas(bitmap))
             {
-                c1.DrawColor(Color.White);
-                c1.DrawPath(_path, _paint);
+                canvas.DrawColor(Color.White);
+                canvas.DrawPath(_path, _paint);
             }
-            return b;
+            return bitmap;
         }
     }
 }

@@ -17,14 +17,14 @@ namespace Brimeto.OBVANEX.Dialog.Droid
     {
       _checkedTextViews.Clear();
       List<string> selected = (ListElement.Value as IEnumerable<object>)?.Select(o => o?.ToString()).ToList() ?? new List<string>();
-      int num = 0;
+      int rowId = 0;
       foreach (string stringChoice in ListElement.StringChoices)
       {
         View view = _resourceHelper.LoadLayout("list_checkedtextcheck");
         CheckedTextView checkedTextView = view.FindViewById<CheckedTextView>(_resourceHelper.GetViewId("checkedTextView"));
         checkedTextView.Checked = selected.Contains(stringChoice);
         checkedTextView.Click += new EventHandler(Checked_OnClick);
-        checkedTextView.Id = num++;
+        checkedTextView.Id = rowId++;
         checkedTextView.Text = stringChoice;
         _radioGroup.AddView(view);
         _checkedTextViews.Add(checkedTextView);
@@ -32,14 +32,14 @@ namespace Brimeto.OBVANEX.Dialog.Droid
       if (!ListElement.AllowNonDomainValues)
         return;
       bool otherChecked = !string.IsNullOrEmpty(ListElement.OtherTextValue);
-      View view1 = _resourceHelper.LoadLayout("list_checkedtextcheck");
-      CheckedTextView otherTextView = view1.FindViewById<CheckedTextView>(_resourceHelper.GetViewId("checkedTextView"));
-      otherTextView.Id = num;
+      View otherView = _resourceHelper.LoadLayout("list_checkedtextcheck");
+      CheckedTextView otherTextView = otherView.FindViewById<CheckedTextView>(_resourceHelper.GetViewId("checkedTextView"));
+      otherTextView.Id = rowId;
       otherTextView.Checked = otherChecked;
       _otherEditText.Enabled = otherChecked;
       otherTextView.Text = _otherText;
       otherTextView.Click += new EventHandler(OnOtherClicked);
-      _radioGroup.AddView(view1);
+      _radioGroup.AddView(otherView);
       _otherCheckedTextView = otherTextView;
     }
 
