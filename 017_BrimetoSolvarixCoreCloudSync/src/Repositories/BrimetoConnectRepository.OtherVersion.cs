@@ -4,7 +4,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 {
     public partial class BrimetoConnectRepository
     {
-        // from BrimetoConnectRepository.2.cs
+        // from BrimetoConnectRepository.CreateProject.cs
         #region CreateBrimetoConnectProject
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         }
         #endregion
 
-        // from BrimetoConnectRepository.2.cs
+        // from BrimetoConnectRepository.CreateProject.cs
         /// <summary>
         /// DownloadTemplateFiles
         /// </summary>
@@ -412,7 +412,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             return UploadStatus.Success;
         }
 
-        // from BrimetoConnectRepository.2.cs
+        // from BrimetoConnectRepository.CreateProject.cs
             // update the status - progress on EditProjectSheet
             SolvarixTaskStatus.Status = 33;
             SolvarixTaskStatus.SyncMessage = "Creating Project...";
@@ -425,7 +425,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 
             // The status is already set to 33 before this check, so a missing pdt path leaves that
             // progress showing.
-        // from BrimetoConnectRepository.2.cs
+        // from BrimetoConnectRepository.CreateProject.cs
             try
             {
                 Directory.CreateDirectory(FoldNewName);
@@ -529,7 +529,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // recursive folder delete.
                 if (!string.IsNullOrEmpty(PdtFileName__Path))
                     File.Delete(PdtFileName__Path);
-        // from BrimetoConnectRepository.2.cs
+        // from BrimetoConnectRepository.CreateProject.cs
 
         private async Task<IStorage?> CreateStorage(BrimetoConnectClient brimetoConnectClient, Project project )
         {
@@ -747,7 +747,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             }
             return collection;
         }
-        // from BrimetoConnectRepository.10.cs
+        // from BrimetoConnectRepository.SynchronizedData.cs
         /// <summary>
         /// Method get Brimeto Connect licenses
         /// </summary>
