@@ -25,25 +25,25 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         }
 
         /// <summary>
-        /// Custom accessors store handlers in firstProjectHandler, so subscribing adds to the same delegate
+        /// Custom accessors store handlers in projectAddedHandler, so subscribing adds to the same delegate
         /// OnSolvarixProjectAdded raises. The handler receives the project's Id, not the model.
         /// </summary>
         public event EventHandler<Guid> SolvarixProjectAddedGuid
         {
-             add { firstProjectHandler += value; }
-             remove { firstProjectHandler -= value; }
+             add { projectAddedHandler += value; }
+             remove { projectAddedHandler -= value; }
         }
 
         public event EventHandler<Guid> SolvarixProjectRemovedGuid
         {
-             add { secondProjectHandler += value; }
-             remove { secondProjectHandler -= value; }
+             add { projectRemovedHandler += value; }
+             remove { projectRemovedHandler -= value; }
         }
 
         public event EventHandler<Guid> SolvarixProjectUpdatedGuid
         {
-             add { thirdProjectHandler += value; }
-             remove { thirdProjectHandler -= value; }
+             add { projectUpdatedHandler += value; }
+             remove { projectUpdatedHandler -= value; }
         }
 
         private void OnSolvarixProjectAdded(SolvarixProjectModel solvarixProject)
@@ -53,7 +53,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (solvarixProject == null)
                 return;
             // Notify
-            firstProjectHandler?.Invoke(this, solvarixProject.Id);
+            projectAddedHandler?.Invoke(this, solvarixProject.Id);
         }
 
         private void OnSolvarixProjectRemoved(SolvarixProjectModel solvarixProject)
@@ -61,7 +61,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (solvarixProject == null)
                 return;
             // Notify
-            secondProjectHandler?.Invoke(this, solvarixProject.Id);
+            projectRemovedHandler?.Invoke(this, solvarixProject.Id);
         }
 
         private void OnSolvarixProjectUpdated(SolvarixProjectModel solvarixProject)
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (solvarixProject == null)
                 return;
             // Notify
-            thirdProjectHandler?.Invoke(this, solvarixProject.Id);
+            projectUpdatedHandler?.Invoke(this, solvarixProject.Id);
         }
     }
 }

@@ -27,11 +27,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             rootResource.AllowAutoRedirect = true;
             rootResource.Address = loginCredential.ServiceModel.Url;
             // This source is never cancelled here, so the check cannot be cancelled from Login.
-            CancellationTokenSource c = new CancellationTokenSource();
+            CancellationTokenSource cancellationSource = new CancellationTokenSource();
 
-            LoginResult result = await LoginAsync(loginCredential, c.Token);
-
-            return result;
+            return await LoginAsync(loginCredential, cancellationSource.Token);
         }
     }
 }

@@ -47,9 +47,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         private string folderPath;
         private Resource resource;
 
-        private EventHandler<Guid> firstProjectHandler;
-        private EventHandler<Guid> secondProjectHandler;
-        private EventHandler<Guid> thirdProjectHandler;
+        private EventHandler<Guid> projectAddedHandler;
+        private EventHandler<Guid> projectRemovedHandler;
+        private EventHandler<Guid> projectUpdatedHandler;
 
         private Resource CurrentResource 
         {
@@ -212,9 +212,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         public async Task<LoginResult> VerifyLogin(CloudLoginModel cloudLoginModel)
         {
             await CloudWriteLogMethod("Started WebDavRepository.VerifyLogin()");
-            var r = await LoginAsync(cloudLoginModel, CancellationToken.None);
+            var result = await LoginAsync(cloudLoginModel, CancellationToken.None);
             await CloudWriteLogMethod("Finished WebDavRepository.VerifyLogin()");
-            return r;
+            return result;
         }
 
         public async Task Logout()
