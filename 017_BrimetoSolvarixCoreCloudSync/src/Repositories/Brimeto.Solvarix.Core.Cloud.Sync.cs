@@ -12,11 +12,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         : Interfaces.IRepository
     {
 
-        async Task OnTodoChangedAsync(Connect.Data.Models.SyncProgressEventArgs<Connect.Data.Models.Todo> d, string projectId)
+        async Task OnTodoChangedAsync(Connect.Data.Models.SyncProgressEventArgs<Connect.Data.Models.Todo> args, string projectId)
         {
             diagnostics.LaunchpadDiagnostics(
-                $"Change received {d.Count}/{d.TotalCount}: added: {d.Added.Count}, " +
-                $"updated: {d.Updated.Count}, deleted: {d.Deleted.Count}");
+                $"Change received {args.Count}/{args.TotalCount}: added: {args.Added.Count}, " +
+                $"updated: {args.Updated.Count}, deleted: {args.Deleted.Count}");
 
             using var storage = TryGetBrimetoConnectDatabase(projectId);
 
@@ -25,7 +25,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // is changed in the cache.
             if (project is null || project.IsDeleted) return;
 
-            foreach (var todo in d.Added)
+            foreach (var todo in args.Added)
             {
                 var file = TryGetFileFromTodo(storage, todo);
                 if (file is null) continue;
@@ -51,7 +51,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
             }
 
-            foreach (var todo in d.Updated)
+            foreach (var todo in args.Updated)
             {
                 var file = TryGetFileFromTodo(storage, todo);
                 if (file is null) continue;
@@ -77,7 +77,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 }
             }
 
-            foreach (var todo in d.Deleted)
+            foreach (var todo in args.Deleted)
             {
                 await using var context = await ProjectCacheContext.GetProjectCacheAsync();
                 var project1 = context.SolvarixProjectModels

@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             // Any exception in the creation steps is logged and turned into false, so callers only
             // see success or failure.
-            bool flag = false;
+            bool created = false;
 
             // lets create the project 
             string serverLocation = "northAmerica";
@@ -41,11 +41,11 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // finally save the license with the project
                 Brimeto.Connect.Client.Models.Project updatedProject = project;
-                var ll = await Client.GetLicensesAsync();
+                var licenses = await Client.GetLicensesAsync();
                 // The licence must match the option on both Uses and Expiry; if none matches,
                 // License stays null and the project is created without one. updatedProject is the
                 // same object as project, so the licence reaches CreateProjectAsync.
-                updatedProject.License = ll.FirstOrDefault(x => ((x.Uses == licenseOption.BrimetoLicense.Uses) && (x.Expiry == licenseOption.BrimetoLicense.Expiry)));
+                updatedProject.License = licenses.FirstOrDefault(x => ((x.Uses == licenseOption.BrimetoLicense.Uses) && (x.Expiry == licenseOption.BrimetoLicense.Expiry)));
                 project = await Client.CreateProjectAsync(project);
 
                 IProjectClient tcClient = await Client.GetProjectClientAsync(project);
@@ -56,15 +56,15 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 CancellationTokenSource cts = new CancellationTokenSource();
                 // Success depends on the final initialization, not only on project creation; a
                 // project can exist remotely even when this returns false.
-                flag = await this.RetrieveNewRemoteProjects(Client, cts.Token);
+                created = await this.RetrieveNewRemoteProjects(Client, cts.Token);
             }
             catch (Exception ex)
             {
                 diagnostics.LaunchpadDiagnostics(ex, "Error creating Brimeto Connect Project");
-                flag = false;
+                created = false;
             }
 
-            return flag;
+            return created;
         }
         /// <summary>
         /// This method deletes a Brimeto Connect project with all dependend objects.
@@ -100,8 +100,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
                 // A minimal project with only Identifier and Location is enough to get a project
                 // client for the sync.
-                var prj = await Client.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project { Identifier = project.Identifier, Location = project.Location });
-                syncClient = SyncClient.Create(prj);
+                var projectClient = await Client.GetProjectClientAsync(new Brimeto.Connect.Client.Models.Project { Identifier = project.Identifier, Location = project.Location });
+                syncClient = SyncClient.Create(projectClient);
             }
             catch (Exception ex)
             {                    
