@@ -37,14 +37,14 @@ namespace Brimeto.Connect.Maps
 
         public async Task<bool> UploadToSpatialWorkspace(string filepath, string sasurl)
         {
-            bool flag;
+            bool uploaded;
             try
             {
                 // A missing or empty path or address, or an absent file, is reported as false
                 // without logging.
                 if (string.IsNullOrEmpty(filepath) || string.IsNullOrEmpty(sasurl) || !File.Exists(filepath))
                 {
-                    flag = false;
+                    uploaded = false;
                 }
                 else
                 {
@@ -56,15 +56,15 @@ namespace Brimeto.Connect.Maps
 
                     // Success is judged only by the text TFWebClient returns being empty; any
                     // non-empty reply counts as failure.
-                    flag = uploadResult == string.Empty;
+                    uploaded = uploadResult == string.Empty;
                 }
             }
             catch (Exception ex)
             {
                 diagnostics.LaunchpadDiagnostics(ex, Client);
-                flag = false;
+                uploaded = false;
             }
-            return flag;
+            return uploaded;
         }
     }
 }

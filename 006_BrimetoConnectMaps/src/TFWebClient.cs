@@ -441,7 +441,7 @@ namespace Brimeto.Connect.Maps
                     long totalLength = response.ContentLength;
                     using (BinaryReader reader = new BinaryReader(response.GetResponseStream()))
                     {
-                        byte[] bar;
+                        byte[] body;
                         // A known length is read in one call; casting to int limits this path to
                         // bodies under 2 GB. A length of -1 falls to the copy branch, which reads
                         // until the stream ends.
@@ -449,18 +449,18 @@ namespace Brimeto.Connect.Maps
                         {
                             // ReadBytes can return fewer bytes than asked if the stream ends
                             // early; the shorter array is returned as is.
-                            bar = reader.ReadBytes((int)totalLength);
+                            body = reader.ReadBytes((int)totalLength);
                         }
                         else
                         {
                             using (var memoryStream = new MemoryStream())
                             {
                                 reader.BaseStream.CopyTo(memoryStream);
-                                bar = memoryStream.ToArray();
+                                body = memoryStream.ToArray();
                             }
                         }
                         HandleResponseBytes(null);
-                        return bar;
+                        return body;
                     }
                 }
                 finally

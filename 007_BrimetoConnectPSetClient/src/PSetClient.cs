@@ -270,8 +270,7 @@ namespace Brimeto.Connect.PSet.Client
             {
                 // The body is deserialized before the response is disposed at the end of the using
                 // block.
-                ResponseType y = await response.Content.ReadAsAsync<ResponseType>(cancellationToken).ConfigureAwait(false);
-                return y;
+                return await response.Content.ReadAsAsync<ResponseType>(cancellationToken).ConfigureAwait(false);
             }
         }
 
