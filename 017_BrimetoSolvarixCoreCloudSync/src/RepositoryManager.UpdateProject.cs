@@ -21,15 +21,13 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync
 
             if (repository is null)
             {
-                var unauthorized = new LoginResult
+                return new LoginResult
                 {
                     LoginStatus = LoginStatus.LoginSuccessful
                 };
-                return unauthorized;
             }
 
-            var authorized = await repository.VerifyLogin(cloudLoginModel);
-            return authorized;
+            return await repository.VerifyLogin(cloudLoginModel);
         }
 
         public async Task UpdateProject(SolvarixProjectModel solvarixProjectModel, bool isSaCloudProject, Action<double> progress, bool stopHere = false)
