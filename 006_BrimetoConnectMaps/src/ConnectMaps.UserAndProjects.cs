@@ -63,8 +63,7 @@ namespace Brimeto.Connect.Maps
             // The workspace filter is sent as the query.workspaceId parameter, so the layers
             // returned are scoped to that workspace within the project.
             var request = await GetRequestAsync($"projects/{projectId}/layers?query.workspaceId={workspaceId}");
-            var result = await ExecuteGetAsync<LayersModel>(request);
-            return result;
+            return await ExecuteGetAsync<LayersModel>(request);
         }
 
         /// <summary>

@@ -559,8 +559,7 @@ namespace Brimeto.Connect.Maps
                         total += bytesRead;
                     }
                 }
-                string result = data.ToString();
-                return result;
+                return data.ToString();
             }
             finally
             {

@@ -30,8 +30,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             await Task.Delay(0);
             // A single option with default values, so callers always have one upload choice.
-            var options = new List<UploadOptionModel>() { new UploadOptionModel() };
-            return options;
+            return new List<UploadOptionModel>() { new UploadOptionModel() };
         }
 
         public virtual async Task<List<BrimetoConnectLicenseOptionModel>> GetBrimetoConnectLicenses()

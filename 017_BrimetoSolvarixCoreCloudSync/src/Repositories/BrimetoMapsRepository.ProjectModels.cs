@@ -36,14 +36,14 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         {
             // Only workspaces with a coordinate zone become projects; the rest give null.
             if (workspace.CoordinateSystem == null || string.IsNullOrEmpty(workspace.CoordinateSystem.ZoneComponentId))
-                return (SolvarixProjectModel)null;
+                return null;
 
             string projectDir = this.ProjectFileDescriptor.MySolvarixDir;
             string pdtFilePath = Path.Combine(projectDir, workspace.Name + ".pdt");
             // The workspace name comes from the cloud, so a name such as "..\x" could resolve
             // outside the local folder; such workspaces are skipped rather than written elsewhere.
             if (!IsInsideFolder(projectDir, pdtFilePath))
-                return (SolvarixProjectModel)null;
+                return null;
 
             // The image is fetched only after both checks pass, so skipped workspaces cost no
             // download.

@@ -61,9 +61,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
 					return false;
 				}
 
-				foreach (var temp in remoteProjects)
+				foreach (var remoteProject in remoteProjects)
 				{
-					var remoteProject = temp;
 					if (cancellationToken.IsCancellationRequested)
 					{
 						return false;
