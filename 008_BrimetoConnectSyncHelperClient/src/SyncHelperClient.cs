@@ -225,30 +225,30 @@ namespace Brimeto.Connect.SyncHelper.Client
             var folderItems = new List<FolderItem>();
 
             // add all folders with FULL_ACCESS
-            var folders1 = GetFolderItems(projectId, folderId, EntityType.Folder,
+            var fullAccessFolders = GetFolderItems(projectId, folderId, EntityType.Folder,
                 permission: AccessLevel.Full, parameters: parameters, cancellationToken: cancellationToken);
 
             // add all folders with READ
-            var folders2 = GetFolderItems(projectId, folderId, EntityType.Folder,
+            var readFolders = GetFolderItems(projectId, folderId, EntityType.Folder,
                 permission: AccessLevel.Read, parameters: parameters, cancellationToken: cancellationToken);
 
             // add all files with FULL_ACCESS
-            var files1 = GetFolderItems(projectId, folderId, EntityType.File,
+            var fullAccessFiles = GetFolderItems(projectId, folderId, EntityType.File,
                 permission: AccessLevel.Full, parameters: parameters, cancellationToken: cancellationToken);
 
             // add all files with READ
-            var files2 = GetFolderItems(projectId, folderId, EntityType.File,
+            var readFiles = GetFolderItems(projectId, folderId, EntityType.File,
                 permission: AccessLevel.Read, parameters: parameters, cancellationToken: cancellationToken);
 
             // Blocks the calling thread, so calling this from a thread with a single-threaded
             // synchronization context can deadlock only if the awaited calls resume there; the
             // awaits use ConfigureAwait(false) to avoid that. Any failure surfaces as an
             // AggregateException.
-            Task.WaitAll(folders1, folders2, files1, files2);
-            folderItems.AddRange(folders1.Result);
-            folderItems.AddRange(folders2.Result);
-            folderItems.AddRange(files1.Result);
-            folderItems.AddRange(files2.Result);
+            Task.WaitAll(fullAccessFolders, readFolders, fullAccessFiles, readFiles);
+            folderItems.AddRange(fullAccessFolders.Result);
+            folderItems.AddRange(readFolders.Result);
+            folderItems.AddRange(fullAccessFiles.Result);
+            folderItems.AddRange(readFiles.Result);
 
             return folderItems.ToArray();
         }
