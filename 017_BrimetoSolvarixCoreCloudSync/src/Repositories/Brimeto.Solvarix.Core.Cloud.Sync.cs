@@ -80,27 +80,27 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             foreach (var todo in args.Deleted)
             {
                 await using var context = await ProjectCacheContext.GetProjectCacheAsync();
-                var project1 = context.SolvarixProjectModels
+                var cachedProject = context.SolvarixProjectModels
                   .Include(p => p.SolvarixProjectLocalModel)
                   .Include(p => p.SolvarixProjectCloudModel)
                   .Where(p => p.SolvarixProjectCloudModel is Model.BrimetoConnectSolvarixProjectCloudModel)
                   .FirstOrDefault(p => (Model.BrimetoConnectSolvarixProjectCloudModel)p.SolvarixProjectCloudModel != null
                     && string.Equals(((Model.BrimetoConnectSolvarixProjectCloudModel)p.SolvarixProjectCloudModel).BrimetoConnectTodoIdentifier, todo.Identifier));
-                if (project1 is null) continue;
+                if (cachedProject is null) continue;
 
-                if (project1.SolvarixProjectLocalModel is null)
+                if (cachedProject.SolvarixProjectLocalModel is null)
                 {
-                    context.Remove(project1);
+                    context.Remove(cachedProject);
                     await context.SaveChangesAsync("[OnTodoChanged] remove object", "all");
                     // Listeners are told after the save, so they only see the removal once it is
                     // persisted.
-                    OnSolvarixProjectRemoved(project1);
+                    OnSolvarixProjectRemoved(cachedProject);
                 }
                 else
                 {
-                    context.Remove(project1.SolvarixProjectCloudModel);
+                    context.Remove(cachedProject.SolvarixProjectCloudModel);
                     await context.SaveChangesAsync("[OnTodoChanged] update object", "SolvarixProjectCloudModel");
-                    OnSolvarixProjectUpdated(project1);
+                    OnSolvarixProjectUpdated(cachedProject);
                 }
             }
         }

@@ -194,10 +194,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                 // order gives back the full line.
                 if (space > strSpeceStartPos) i = space;
 
-                var sBStr = logString.Substring(strSpeceStartPos, i - strSpeceStartPos);
+                var chunk = logString.Substring(strSpeceStartPos, i - strSpeceStartPos);
                 strSpeceStartPos = i;
 
-                diagnostics.CommonDiagnostics(sBStr);
+                diagnostics.CommonDiagnostics(chunk);
                 // Yields between writes so a long message does not hold the calling thread for
                 // every chunk in one go.
                 await Task.Yield();
