@@ -64,7 +64,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         // The handler is added on every start and never removed here, so repeated
                         // runs on the same step raise progress more than once per change.
                         currentCalibrationStep.StateChanged += CalibrationStep_StateChanged;
-                        uu = -1;
+                        calibrationNodeIndex = -1;
                         calibrationContainer.BeginRunCalibration(CalibrationRunCallback);
                         statusTimerCallback = CalibrationConfirm_Tick;
                         // One-shot timer: fires once after 1000 ms and has no period. Its tick
@@ -124,7 +124,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         IsCalibrating = true;
                         diagnostics.GNSSDiagnostics("  **DoMagnetometerAlignment 1 Calibrate");
                         currentCalibrationStep.StateChanged += CalibrationStep_StateChanged;
-                        uu = -1;
+                        calibrationNodeIndex = -1;
                         calibrationContainer.BeginRunCalibration(CalibrationRunCallback);
                         statusTimerCallback = CalibrationConfirm_Tick;
                         statusTimer = new Timer(statusTimerCallback, null, 1000, Timeout.Infinite);

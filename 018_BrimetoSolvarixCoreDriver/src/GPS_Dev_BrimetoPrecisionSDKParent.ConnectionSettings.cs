@@ -323,7 +323,7 @@ namespace Brimeto.Solvarix.Core.Driver
             StopCorrections();
             Task.Delay(3000);
             this.doAutoStartCorrections = true;
-            this.ts = true;
+            this.correctionsRestartRequested = true;
         }
 
         /// <summary>

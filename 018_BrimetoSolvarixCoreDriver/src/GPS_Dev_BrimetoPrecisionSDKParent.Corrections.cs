@@ -220,7 +220,7 @@ namespace Brimeto.Solvarix.Core.Driver
             connectedcorr = false;
             this.rtxQuickstartRunning = false;
             this.tr = false;
-            this.ts = false;
+            this.correctionsRestartRequested = false;
             this.referenceSource = null;
             this.referenceSourceSystem = null;
             if (_intaface.CoordinateSystem != null)

@@ -166,13 +166,13 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private void RequestStatus_Tick(object timerState)
         {
-            if (tl)
+            if (showDialingBanner)
             {
-                tm++;
+                dialingDotCount++;
                 string message5 = "";
-                // Cycles one to five dots. tm = 6 gives 1 dot and tm = 10 gives 5. The default
-                // case is reached only after tm wraps negative.
-                switch ((tm % 5))
+                // Cycles one to five dots: a count of 6 gives 1 dot and 10 gives 5. The default
+                // case is reached only after the count wraps negative.
+                switch ((dialingDotCount % 5))
                 {
                     case 1:
                         message5 = "●";

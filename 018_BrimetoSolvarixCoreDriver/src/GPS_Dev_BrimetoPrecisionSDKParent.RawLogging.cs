@@ -421,7 +421,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     // start of the calibration are received.
                     currentCalibrationStep.StateChanged += new EventHandler<Ssi.Interfaces.Calibration.CalibrationStateChangedEventArgs>(this.CalibrationStep_StateChanged);
                     // The node index is stored so that completion handling can refer to it.
-                    this.uu = nodeindex;
+                    this.calibrationNodeIndex = nodeindex;
                     this.calibrationContainer.BeginRunCalibration(new AsyncCallback(this.CalibrationRunCallback));
                     statusTimerCallback = new TimerCallback(CalibrationConfirm_Tick);
                     // This is a one-shot timer that fires once after 1000 ms. A period of Infinite

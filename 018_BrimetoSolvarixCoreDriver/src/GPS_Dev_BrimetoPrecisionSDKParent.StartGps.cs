@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Driver
         public override bool StartGPS()
         {
             string text = "";
-            tt = false;
+            startFailed = false;
             int num;
             if (!Model.Model.Instance.ApplicationManager.TestConfig.useReceiverEM100)
             {
@@ -53,7 +53,7 @@ namespace Brimeto.Solvarix.Core.Driver
             to = false;
             tp = false;
             tn = false;
-            ts = false;
+            correctionsRestartRequested = false;
             text = LanguageManager.GetTrText("_PleaseWait");
 
             // When getInfo is false on an EM100, the receiver-specific initialisation text
@@ -86,7 +86,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // Quality values are reset only after the early returns, so an already running
             // receiver keeps its current values.
             ResetQualityValues(true);
-            tq = false;
+            antennaHeightConfigured = false;
 
             IDriver driver = null;
             // The first driver whose license name fits the selected model wins, and the loop stops
@@ -150,8 +150,8 @@ namespace Brimeto.Solvarix.Core.Driver
                 break;
             }
 
-            // Only a newly chosen driver replaces tv, and the sensor created from this.Driver
-            // replaces tw after tw is disposed.
+            // Only a newly chosen driver replaces the current one, and the sensor created from
+            // this.Driver replaces the old sensor after it is disposed.
             if (driver != null)
             {
                 this.driver = driver;
@@ -159,15 +159,15 @@ namespace Brimeto.Solvarix.Core.Driver
                 sensor = this.Driver.CreateSensor();
             }
 
-            // A non-empty tc aborts the start. Its text is shown once, then tc is cleared so the
+            // A non-empty startErrorMessage aborts the start. Its text is shown once, then cleared so the
             // next attempt does not stop on the same message.
-            if (tc != "")
+            if (startErrorMessage != "")
             {
-                ShowMessageBox("Brimeto Precision SDK", tc + "!");
+                ShowMessageBox("Brimeto Precision SDK", startErrorMessage + "!");
                 Running = false;
-                tc = "";
+                startErrorMessage = "";
                 instart = false;
-                tt = true;
+                startFailed = true;
                 return Running;
             }
 
@@ -184,7 +184,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 ShowMessageBox("Brimeto Precision SDK", "Brimeto Precision SDK not found!");
                 Running = false;
                 instart = false;
-                tt = true;
+                startFailed = true;
                 return Running;
             }
 
@@ -195,7 +195,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 ShowMessageBox("Brimeto Precision SDK", "Port is already open!");
                 Running = true;
                 instart = false;
-                tt = true;
+                startFailed = true;
                 return Running;
             }
 
@@ -272,7 +272,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
                     Sensor.ConnectionStateChanged -= Sensor_ConnectionStateChanged;
                     Running = false;
-                    tt = true;
+                    startFailed = true;
                     return Running;
                 }
             }
@@ -284,7 +284,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 Sensor.ConnectionStateChanged -= Sensor_ConnectionStateChanged;
                 KillBanner();
                 Running = false;
-                tt = true;
+                startFailed = true;
                 return Running;
             }
 
@@ -397,7 +397,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /// </summary>
         private void EndConnect(IAsyncResult ar)
         {
-            tt = false;
+            startFailed = false;
             string message = LanguageManager.GetTrText("$_aa_ISU");
             string title = LanguageManager.GetTrText("_S9_Init");
             try
@@ -480,7 +480,7 @@ namespace Brimeto.Solvarix.Core.Driver
             catch (Exception ex)
             {
                 Sensor.ConnectionStateChanged -= Sensor_ConnectionStateChanged;
-                tt = true;
+                startFailed = true;
                 Running = false;
                 instart = false;
                 UpdateSatCount(-1);

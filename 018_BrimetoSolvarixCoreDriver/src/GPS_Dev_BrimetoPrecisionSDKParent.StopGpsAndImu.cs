@@ -64,7 +64,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
         diagnostics.GNSSDiagnostics("*****StopGPS TPSDK 3****");
         KillBanner();
         Running = false;
-        tq = false;
+        antennaHeightConfigured = false;
         if (Sensor.ConnectionState == ConnectionState.Ready || Sensor.ConnectionState == ConnectionState.Connected)
         {
             DisconnectMode dMode = DisconnectMode.Default;

@@ -212,7 +212,7 @@ namespace Brimeto.Solvarix.Core.Driver
             if (MainThread.IsMainThread)
             {
                 SetSatelliteMask(trackGlonass, trackGalileo, trackSbas);
-                return up;
+                return satelliteMaskSet;
             }
             bool result = false;
             using (var done = new System.Threading.ManualResetEventSlim(false))
@@ -222,7 +222,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     try
                     {
                         SetSatelliteMask(trackGlonass, trackGalileo, trackSbas);
-                        result = up;
+                        result = satelliteMaskSet;
                     }
                     finally
                     {
@@ -237,10 +237,10 @@ namespace Brimeto.Solvarix.Core.Driver
         private void SetSatelliteMask(bool trackGlonass, bool trackGalileo, bool trackSbas)
         {
             diagnostics.GNSSDiagnostics(" SetSatelliteMask start");
-            // Without tz no mask can be sent, so the result flag is set to false.
+            // Without the satellites interface no mask can be sent, so the result flag is set to false.
             if (satellites == null)
             {
-                up = false;
+                satelliteMaskSet = false;
                 return;
             }
             diagnostics.GNSSDiagnostics("**SetSatelliteMask: Mask=" + elevationmask + " Glonass: " + trackGlonass + " Galileo: " + trackGalileo + " SBAS: " + trackSbas);
@@ -287,14 +287,14 @@ namespace Brimeto.Solvarix.Core.Driver
                 diagnostics.GNSSDiagnostics("Setting Satellite tracking/elevation Mask");
                 satellites.SetSatelliteMask(mask);
                 diagnostics.GNSSDiagnostics("Setting Satellite Mask OK");
-                // up records the outcome of the last attempt and is what
+                // satelliteMaskSet records the outcome of the last attempt and is what
                 // SetSatelliteMaskOnMainThread returns.
-                up = true;
+                satelliteMaskSet = true;
             }
             catch (Exception ex)
             {
                 diagnostics.GNSSDiagnostics(ex, "Setting Satellite Mask failed");
-                up = false;
+                satelliteMaskSet = false;
             }
         }
 
@@ -384,9 +384,9 @@ namespace Brimeto.Solvarix.Core.Driver
             }
             if (_gnssDriverModel != null)
             {
-                // tq becomes true when something changed or the pole height is non-zero; with no
+                // The flag becomes true when something changed or the pole height is non-zero; with no
                 // driver model it keeps its earlier value.
-                tq = result || !_gnssDriverModel.RoverPoleHeight.Equals(0.0);
+                antennaHeightConfigured = result || !_gnssDriverModel.RoverPoleHeight.Equals(0.0);
             }
             return result;
         }

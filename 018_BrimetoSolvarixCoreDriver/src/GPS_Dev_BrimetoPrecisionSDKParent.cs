@@ -155,20 +155,20 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         // Start/stop state of the receiver session, set and read by the start and stop sequences.
-        private string tc = "";
-        private bool tl;
-        private int tm;
+        private string startErrorMessage = "";
+        private bool showDialingBanner;
+        private int dialingDotCount;
         private bool tn;
         private bool to;
         private bool tp;
-        private bool tq;
+        private bool antennaHeightConfigured;
         private bool tr;
-        private bool ts;
-        private bool tt;
-        private bool up;
+        private bool correctionsRestartRequested;
+        private bool startFailed;
+        private bool satelliteMaskSet;
 
         // Node index of the running calibration (-1: none).
-        private int uu;
+        private int calibrationNodeIndex;
 
         // Last minute of licence time left that was reported, so each minute is reported once.
         private int uy = -1;
