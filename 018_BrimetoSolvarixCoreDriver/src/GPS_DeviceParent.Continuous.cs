@@ -63,12 +63,12 @@ namespace Brimeto.Solvarix.Core.Driver {
                 oldnode.grec.antvoff = node.grec.antvoff;
                 oldnode.grec.geoidsep = node.grec.geoidsep;
 
-                oldnode.grec.svsused = rw;
-                oldnode.grec.hdop = rx;
-                oldnode.grec.pdop = ry;
-                oldnode.grec.rms1D = rz;
-                oldnode.grec.rms2D = sa;
-                oldnode.grec.rms3D = w;
+                oldnode.grec.svsused = _worstSvsUsed;
+                oldnode.grec.hdop = _worstHdop;
+                oldnode.grec.pdop = _worstPdop;
+                oldnode.grec.rms1D = _worstRms1D;
+                oldnode.grec.rms2D = _worstRms2D;
+                oldnode.grec.rms3D = _worstRms3D;
                 oldnode.grec.wgs84.lat = aveEarth.lat;
                 oldnode.grec.wgs84.lon = aveEarth.lon;
                 oldnode.grec.wgs84.alt = aveEarth.alt;
@@ -375,16 +375,16 @@ namespace Brimeto.Solvarix.Core.Driver {
 
         public bool Running {
             get {
-                return rr;
+                return _running;
             }
             // Clearing Running also stops the same-point timer; every set, including an unchanged
             // value, is broadcast.
             set {
-                rr = value;
-                if (!rr) {
+                _running = value;
+                if (!_running) {
                     stopsamepointtimer();
                 }
-                _intaface.SendGPSrunningEvent(rr);
+                _intaface.SendGPSrunningEvent(_running);
             }
         }
 

@@ -52,11 +52,11 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             get
             {
-                return ru;
+                return _gettingRadioFrequencies;
             }
             set
             {
-                ru = value;
+                _gettingRadioFrequencies = value;
             }
         }
 
@@ -64,11 +64,11 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             get
             {
-                return rv;
+                return _wasReceiverStartedToGetChannels;
             }
             set
             {
-                rv = value;
+                _wasReceiverStartedToGetChannels = value;
             }
         } 
         public ICommunicatorProvider WiFiCommunicatorProvider
@@ -111,7 +111,7 @@ namespace Brimeto.Solvarix.Core.Driver
         protected List<GPS_DisplayParent> DisplayClients = new List<GPS_DisplayParent>();
         protected List<satrec> Satellites = new List<satrec>();
         public gpsnode node = new gpsnode();
-        private readonly gpsnode rt = new gpsnode();
+        private readonly gpsnode _oldNode = new gpsnode();
 
         public TrotterGnssAntenna UsedExternalGNSSAntenna { get => _antenna; set => _antenna = value; }
 
@@ -141,7 +141,7 @@ namespace Brimeto.Solvarix.Core.Driver
         private XList correctionsTwoWayXlist = new XList();
         protected DeviceInfo _deviceInfo = new DeviceInfo();
 
-        public gpsnode oldnode { get => rt; }
+        public gpsnode oldnode { get => _oldNode; }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="GPS_DeviceParent"></see> class.

@@ -112,8 +112,8 @@ namespace Brimeto.Solvarix.Core.Driver
 		//Signals whether to show the GPS position as a map markup or not
 		public bool ShowOnMap
 		{
-			get { return rs; }
-			set { rs = value; }
+			get { return _showOnMap; }
+			set { _showOnMap = value; }
 		}
 
 		//The holder for this device of the latest received corrections
@@ -575,8 +575,8 @@ namespace Brimeto.Solvarix.Core.Driver
 		}		
 		public virtual bool ShowMessageShutDownReceiver
 		{
-			get { return aj; }
-			set { aj = value; }
+			get { return _showMessageShutDownReceiver; }
+			set { _showMessageShutDownReceiver = value; }
 		}
 		public virtual bool SkyPlotActive
 		{

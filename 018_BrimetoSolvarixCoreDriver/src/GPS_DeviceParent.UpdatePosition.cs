@@ -344,12 +344,12 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 avecoord.copyfrom(c);
                 aveEarth.copyfrom(e);
-                rw = node.grec.svsused;
-                rx = node.grec.hdop;
-                ry = node.grec.pdop;
-                rz = node.grec.rms1D;
-                sa = node.grec.rms2D;
-                w = node.grec.rms3D;
+                _worstSvsUsed = node.grec.svsused;
+                _worstHdop = node.grec.hdop;
+                _worstPdop = node.grec.pdop;
+                _worstRms1D = node.grec.rms1D;
+                _worstRms2D = node.grec.rms2D;
+                _worstRms3D = node.grec.rms3D;
             }
             else
             {
@@ -365,12 +365,12 @@ namespace Brimeto.Solvarix.Core.Driver
                 aveEarth.alt = ((e.alt + (aveEarth.alt * _gnssDriverModel.MeasureModeSettings.gpscoll_count)) / (_gnssDriverModel.MeasureModeSettings.gpscoll_count + 1));
                 // Over the averaging run the quality figures keep the worst epoch: fewest
                 // satellites and largest DOP and RMS values.
-                rw = Math.Min(rw, node.grec.svsused);
-                rx = Math.Max(rx, node.grec.hdop);
-                ry = Math.Max(ry, node.grec.pdop);
-                rz = Math.Max(rz, node.grec.rms1D);
-                sa = Math.Max(sa, node.grec.rms2D);
-                w = Math.Max(w, node.grec.rms3D);
+                _worstSvsUsed = Math.Min(_worstSvsUsed, node.grec.svsused);
+                _worstHdop = Math.Max(_worstHdop, node.grec.hdop);
+                _worstPdop = Math.Max(_worstPdop, node.grec.pdop);
+                _worstRms1D = Math.Max(_worstRms1D, node.grec.rms1D);
+                _worstRms2D = Math.Max(_worstRms2D, node.grec.rms2D);
+                _worstRms3D = Math.Max(_worstRms3D, node.grec.rms3D);
 
             }
             // The increment comes after the mean update because the formulas above need the count

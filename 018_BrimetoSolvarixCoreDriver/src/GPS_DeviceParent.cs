@@ -213,20 +213,20 @@ public partial class GPS_DeviceParent : IDisposable, IGNSSUnit, IObservable<GNSS
 
     // Backing fields of Running, ShowOnMap, GettingRadioFrequencies,
     // WasReceiverStartedToGetChannels and ShowMessageShutDownReceiver.
-    private bool rr;
-    private bool rs;
-    private bool ru;
-    private bool rv;
-    private bool aj;
+    private bool _running;
+    private bool _showOnMap;
+    private bool _gettingRadioFrequencies;
+    private bool _wasReceiverStartedToGetChannels;
+    private bool _showMessageShutDownReceiver;
 
     // Worst quality seen over the epochs of an averaging session (fewest satellites, largest
     // HDOP, PDOP and 1D/2D/3D RMS), written to the averaged node when it ends.
-    private int rw;
-    private double rx;
-    private double ry;
-    private double rz;
-    private double sa;
-    private double w;
+    private int _worstSvsUsed;
+    private double _worstHdop;
+    private double _worstPdop;
+    private double _worstRms1D;
+    private double _worstRms2D;
+    private double _worstRms3D;
 
     /// <summary>
     /// Virtual, so a derived driver can override how handlers are added and removed for this event.
