@@ -13,7 +13,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /*The gps unit must call a display method to allow it ot update its UI*/
         public class GPS_DisplayParent : IDisposable
         {
-                private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics wb;
+                private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics _diagnostics;
                 /// <summary>
                 /// Set before Decouple runs, so a second Dispose call, or one made after Decouple
                 /// threw, does not unregister again.
@@ -28,7 +28,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
                 public GPS_DisplayParent()
                 {
-                        this.wb = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
+                        this._diagnostics = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
                 }
 
                 /// <summary>
@@ -38,7 +38,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 /// </summary>
                 public GPS_DisplayParent(GPS_DeviceParent gpsunit)
                 {
-                        this.wb = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
+                        this._diagnostics = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
                         this.GPSunit = gpsunit;
                         if (GPSunit != null)
                         {
@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         {
                                 // Failures are reported to diagnostics and not rethrown, so
                                 // Dispose never throws to the caller.
-                                this.wb.GNSSDiagnostics(ec, "");
+                                this._diagnostics.GNSSDiagnostics(ec, "");
                         }
                 }
 
@@ -98,7 +98,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         }
                         catch (Exception ec)
                         {
-                                this.wb.GNSSDiagnostics(ec, "");
+                                this._diagnostics.GNSSDiagnostics(ec, "");
                         }
 
                         return;
