@@ -66,13 +66,13 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         protected commondata2 data2;
         protected bool isBelgium = false;
         protected bool ignorecalibration = false;
-        private readonly ICoordinateSystemManager ps;
-        private readonly IUnitManager pt;
+        private readonly ICoordinateSystemManager _coordinateSystemManager;
+        private readonly IUnitManager _unitManager;
 
         public projection()
         {
-            ps = DependencyManager.Get<ICoordinateSystemManager>();
-            pt = DependencyManager.Get<IUnitManager>();
+            _coordinateSystemManager = DependencyManager.Get<ICoordinateSystemManager>();
+            _unitManager = DependencyManager.Get<IUnitManager>();
         }
 
         public IGeoid Geoid
@@ -331,11 +331,11 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         {
             // On success the datum manager's current datum is replaced and the name stored. On
             // failure both stay unchanged.
-            datumrec dummy = ps.current_datum;
-            if (DatumrecTools.GetDatumFromFile(_dRec, ref dummy, ps.datumfile, datum))
+            datumrec dummy = _coordinateSystemManager.current_datum;
+            if (DatumrecTools.GetDatumFromFile(_dRec, ref dummy, _coordinateSystemManager.datumfile, datum))
             {
                 _datum = datum;
-                ps.current_datum = dummy;
+                _coordinateSystemManager.current_datum = dummy;
                 return true;
             }
             else
@@ -711,7 +711,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             // conversion also applies the easting and northing sign flags.
             if (ToSurveyUnits == true)
             {
-                SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, pt.distanceunit, ps.ENegate, ps.NNegate);
+                SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             }
             pgps.grec.validcoord = true;     /// set coordinate valid flag
             return true;
@@ -773,7 +773,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             coord c = pgps.grec.newc;
             if (FromSurveyUnits == true)
             {
-                SolvarixUnits.ConvertFromSurveyUnits(ref c, pt.distanceunit, ps.ENegate, ps.NNegate);
+                SolvarixUnits.ConvertFromSurveyUnits(ref c, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             }
 
             double x = c.x;
@@ -985,7 +985,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             pgps.grec.newc.x = Multiply(radius, obliqueLon);
             pgps.grec.newc.y = ScaledMercatorLatitude(radius, obliqueLat);
             pgps.grec.newc.z = pgps.grec.newobs.alt;
-            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             pgps.grec.validcoord = true;
             return true;
         }
@@ -993,7 +993,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         public bool InverseObliqueMercatorSwiss(ref gpsnode pgps)
         {
             coord cc = pgps.grec.newc;
-            SolvarixUnits.ConvertFromSurveyUnits(ref cc, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertFromSurveyUnits(ref cc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             double lat0 = _originLatitude;
             double radius = GeometricMean(MeridianRadius(_dRec.a, _dRec.e_squared, lat0), PrimeVerticalRadius(_dRec.a, _dRec.e_squared, lat0)) * _distortFactor;
             double c = GaussSphereConstant(_dRec.e_squared, lat0);
@@ -1057,7 +1057,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             pgps.grec.newc.z = pgps.grec.newobs.alt;
             // Unlike TransverseMercator, this always converts to survey units. The inverse always
             // converts back.
-            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             pgps.grec.validcoord = true;
             return true;
         }
@@ -1066,7 +1066,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         {
             coord c = new coord(0.0, 0.0, 0.0);
             c = pgps.grec.newc;
-            SolvarixUnits.ConvertFromSurveyUnits(ref c, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertFromSurveyUnits(ref c, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             double x = c.x;
             double y = c.y;
             double baseLat = _baseParallel;
@@ -1180,7 +1180,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             pgps.grec.newc.x = x;
             pgps.grec.newc.y = y;
             pgps.grec.newc.z = pgps.grec.newobs.alt;
-            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             pgps.grec.validcoord = true;
             return true;
         }
@@ -1196,7 +1196,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             double psi0 = IsometricLatitude(baseLat);
             double r0 = radius * cotBase;
             c = pgps.grec.newc;
-            SolvarixUnits.ConvertFromSurveyUnits(ref c, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertFromSurveyUnits(ref c, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             double x = c.x;
             double y = c.y;
             // theta is the cone angle of the point measured from the central meridian. x/(k0·r0 −
@@ -1320,7 +1320,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             double lat = pgps.grec.newobs.lat;
             DoubleConformalPlane(lat, dlon, ref pgps.grec.newc);
             pgps.grec.newc.z = pgps.grec.newobs.alt;
-            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             pgps.grec.validcoord = true;
             return true;
         }
@@ -1341,7 +1341,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             coord c = new coord(0.0, 0.0, 0.0);
             SetupDoubleConformal();
             c = pgps.grec.newc;
-            SolvarixUnits.ConvertFromSurveyUnits(ref c, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertFromSurveyUnits(ref c, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             double x = c.x;
             double y = c.y;
 
@@ -1628,13 +1628,13 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             // The UTM false origin values are metres. The unit is forced to metres while
             // projecting and adding offsets, then restored, and the result is converted to survey
             // units exactly once.
-            DistUnitType saved = pt.distanceunit;
-            pt.distanceunit = DistUnitType.METRES;
+            DistUnitType saved = _unitManager.distanceunit;
+            _unitManager.distanceunit = DistUnitType.METRES;
             GetUTMData(ref pgps);
             bool result = TransverseMercator(ref pgps, false);
             AddMapOffset(ref pgps, true);
-            pt.distanceunit = saved;
-            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, saved, ps.ENegate, ps.NNegate);
+            _unitManager.distanceunit = saved;
+            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, saved, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             return result;
         }
 
@@ -1648,14 +1648,14 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             // Only newobs should change. The grid coordinate is saved here and restored after the
             // offsets and unit conversion have modified it in place.
             coord original = pgps.grec.newc;
-            SolvarixUnits.ConvertFromSurveyUnits(ref pgps.grec.newc, pt.distanceunit, ps.ENegate, ps.NNegate);
-            DistUnitType saved = pt.distanceunit;
-            pt.distanceunit = DistUnitType.METRES;
+            SolvarixUnits.ConvertFromSurveyUnits(ref pgps.grec.newc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
+            DistUnitType saved = _unitManager.distanceunit;
+            _unitManager.distanceunit = DistUnitType.METRES;
             // SubtractMapOffset runs while the unit is still forced to metres, so the metre-based
             // false origin matches the converted coordinate.
             SubtractMapOffset(ref pgps, true);
             bool result = InverseTransverseMercator(ref pgps, false);
-            pt.distanceunit = saved;
+            _unitManager.distanceunit = saved;
             pgps.grec.newc = original;
             return result;
         }
@@ -1793,7 +1793,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             pgps.grec.newc.x = dist * ua;
             pgps.grec.newc.y = dist * mower;
             pgps.grec.newc.z = pgps.grec.newobs.alt;
-            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             pgps.grec.validcoord = true;
             return true;
         }
@@ -1802,7 +1802,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         {
             double g, h;
             coord c = pgps.grec.newc;
-            SolvarixUnits.ConvertFromSurveyUnits(ref c, pt.distanceunit, ps.ENegate, ps.NNegate);
+            SolvarixUnits.ConvertFromSurveyUnits(ref c, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             double raf = PrimeVerticalRadius(this._dRec.a, this._dRec.e_squared, this._phi0);
             double dist = MeridianRadius(this._dRec.a, this._dRec.e_squared, this._phi0);
             double radius = GeometricMean(dist, raf);
@@ -1952,7 +1952,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             gps.grec.newc.z = gps.grec.newobs.alt;
             if (ToSurveyUnits == true)
             {
-                SolvarixUnits.ConvertToSurveyUnits(ref gps.grec.newc, pt.distanceunit, ps.ENegate, ps.NNegate);
+                SolvarixUnits.ConvertToSurveyUnits(ref gps.grec.newc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             }
             return true;
         }
@@ -1984,7 +1984,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             c = gps.grec.newc;
             if (FromSurveyUnits == true)
             {
-                SolvarixUnits.ConvertFromSurveyUnits(ref c, pt.distanceunit, ps.ENegate, ps.NNegate);
+                SolvarixUnits.ConvertFromSurveyUnits(ref c, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             }
 
             double x = c.x;
@@ -2173,7 +2173,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
 
         public string ToEsriStringUnitDistance()
         {
-            var dout = pt.distanceunit;
+            var dout = _unitManager.distanceunit;
             string esriunitdist;
             // Any unit other than feet or US feet is written as metres.
             switch (dout)
