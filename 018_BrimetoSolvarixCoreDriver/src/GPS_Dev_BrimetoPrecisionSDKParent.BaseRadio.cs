@@ -420,7 +420,7 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
-        /// Reads one sensor property through ug. Returns default(TValue) (null for strings, 0 for
+        /// Reads one sensor property through sensorProperties. Returns default(TValue) (null for strings, 0 for
         /// ints) when the property is absent or the read throws, so callers must treat those values
         /// as "not available".
         /// </summary>
@@ -442,7 +442,7 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
-        /// Returns null when ui is not set or the query throws; callers need to handle null.
+        /// Returns null when inertialNavigation is not set or the query throws; callers need to handle null.
         /// </summary>
         private CalibrationAgeInformation GetCalibrationAgeInformation()
         {

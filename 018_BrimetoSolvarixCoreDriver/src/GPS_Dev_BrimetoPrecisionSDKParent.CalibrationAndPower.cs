@@ -175,7 +175,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // Disarm the one-shot timer before confirming so the callback cannot fire again while
             // the Complete step is being confirmed.
             statusTimer.Change(Timeout.Infinite, Timeout.Infinite);
-            // Confirms the Complete step captured when the run started; ur is always set before
+            // Confirms the Complete step captured when the run started; currentCalibrationStep is set before
             // the timer is created.
             currentCalibrationStep.Confirm();
         }

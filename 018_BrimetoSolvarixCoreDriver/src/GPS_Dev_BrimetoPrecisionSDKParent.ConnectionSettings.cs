@@ -20,7 +20,7 @@ namespace Brimeto.Solvarix.Core.Driver
         /// <summary>
         /// Reads which satellite mask parameters the receiver supports and creates one object for
         /// each of elevation mask, GLONASS, Galileo and SBAS. A field stays null when its type is
-        /// unsupported or cannot be created. If tz is missing, or the list cannot be read, the
+        /// unsupported or cannot be created. If satellites is missing, or the list cannot be read, the
         /// method returns early and leaves all four fields as they were.
         /// </summary>
         private void CheckTrackingCapabilities()
@@ -348,7 +348,7 @@ namespace Brimeto.Solvarix.Core.Driver
         }
 
         /// <summary>
-        /// Creates parameters from tw, not from a sensor argument like the builders above.
+        /// Creates parameters from this.sensor, not from a sensor argument like the builders above.
         /// </summary>
         private IConnectionParameter CreateConnectionParameter(ConnectionParameterType parameterType)
         {

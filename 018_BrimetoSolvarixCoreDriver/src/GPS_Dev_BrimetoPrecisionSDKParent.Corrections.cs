@@ -262,7 +262,7 @@ namespace Brimeto.Solvarix.Core.Driver
             if (!Running) return false;
             if (!supportsRTX) return false;
             if (rtxQuickStart == null) return false;
-            // The current state is read fresh from ud on every call. Only states outside the three
+            // The current state is read fresh from rtxQuickStart on every call. Only states outside the three
             // named ones start a new reference position.
             rtxInitState = rtxQuickStart.CurrentState;
 

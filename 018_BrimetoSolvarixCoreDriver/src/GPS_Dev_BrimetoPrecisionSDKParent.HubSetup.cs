@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Driver
     {
         /// <summary>
         /// Starts a correction session through the hub correction source over the controller's
-        /// internet link. Returns 1 when ua is null, 2 when the receiver lists no
+        /// internet link. Returns 1 when rtkSurvey is null, 2 when the receiver lists no
         /// ControllerInternet link, and 0 otherwise, including when the start throws or the source
         /// could not be created.
         /// </summary>
@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Driver
             IsBusy = true;
             diagnostics.GNSSDiagnostics("****Sequence_RoverBrimetoHubSetup****");
             CorrectionParams.Diagnostics();
-            // The cast assumes this factory call returns a hub settings source. When uo is null
+            // The cast assumes this factory call returns a hub settings source. When the source is null
             // nothing is subscribed and the method still returns 0 with IsBusy cleared.
             brimetoHubSettings = (ICorrectionDataSourceBrimetoHubSettings)rtkSurvey.CreateCorrectionDataSource(CorrectionDataSourceType.BrimetoHubSetting);
             try
@@ -108,7 +108,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
         /// <summary>
         /// Ends a connected or data-flowing survey, or cancels one that is still starting. Any
-        /// other state is treated as already ended and returns true. Returns false only when ua is
+        /// other state is treated as already ended and returns true. Returns false only when rtkSurvey is
         /// null or the end call throws.
         /// </summary>
         private bool EndRtkSurvey()
@@ -353,7 +353,7 @@ namespace Brimeto.Solvarix.Core.Driver
 
         private void RunTiltCalibration(GPS_DeviceParent.SensorConfigType calibrationType, int count)
         {
-            // Does nothing unless the bubble is supported and both ub and ue exist. An unlisted
+            // Does nothing unless the bubble is supported and both electronicBubble and calibration exist. An unlisted
             // calibration type shows only the "#C" prefix as its message. The choice callback
             // receives the same type and count.
             if (supportsBubble)

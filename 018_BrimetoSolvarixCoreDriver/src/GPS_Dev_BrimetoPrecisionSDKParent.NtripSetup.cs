@@ -19,7 +19,7 @@ namespace Brimeto.Solvarix.Core.Driver
     public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
     {
         /// <summary>
-        /// Starts an RTK survey fed by an NTRIP caster. Returns 1 when ua is null, 2 when the
+        /// Starts an RTK survey fed by an NTRIP caster. Returns 1 when rtkSurvey is null, 2 when the
         /// chosen internet link type is not offered by the receiver, otherwise 0, even after a
         /// failed start. With onlyProbingSupport set, blank credentials and an empty mount point
         /// are sent so the caster answers with its mount point list through OnMountPointRequested.
@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.Core.Driver
                         if (onlyProbingSupport)
                         {
                             // This null check always holds, since the enclosing block runs only
-                            // when um is not null.
+                            // when ntripSettings is not null.
                             if (ntripSettings != null)
                                 ntripSettings.MountPointRequested += OnMountPointRequested;
                             ntripSettings.User = " ";

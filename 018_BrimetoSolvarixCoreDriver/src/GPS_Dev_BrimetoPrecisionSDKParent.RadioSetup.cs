@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.Core.Driver
             // Only the first pass may request the NtripV1 feature. Either retry path clears this,
             // so the retry starts the survey with an empty feature list.
             bool firstTime = SupportsEmbeddedCorrDevices();
-            bool sc = true;
+            bool isLastAttempt = true;
             bool secondAttemptBecauseOfLTETimeout = true;
             bool secondAttemptBecauseOfXfill = true;
             IsBusy = true;
@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     }
                     else
                     {
-                        sc = true;
+                        isLastAttempt = true;
                     }
 
                     if (CorrectionParams.RADIO.UseInternal)
@@ -191,20 +191,20 @@ namespace Brimeto.Solvarix.Core.Driver
                     diagnostics.GNSSDiagnostics(SetUpCorrectionsFailed, "RTK Survey start failed");
 
                     // An XFILL failure retries the whole setup once more without the NtripV1
-                    // feature. Because sc is false, the finally block leaves IsBusy set and the
-                    // banner in place during the retry. The retry pass sets sc again (firstTime is
+                    // feature. Because isLastAttempt is false, the finally block leaves IsBusy set and the
+                    // banner in place during the retry. The retry pass sets it again (firstTime is
                     // then false), so its own outcome releases the wait event.
                     if (SetUpCorrectionsFailed.Message.ToUpper().Contains("XFILL") && secondAttemptBecauseOfXfill)
                     {
                         secondAttemptBecauseOfXfill = false;
-                        sc = false; // 2nd attempt
+                        isLastAttempt = false; // 2nd attempt
                         firstTime = false;
                         doLoop = 1;
                     }
                     else if (SetUpCorrectionsFailed.Message.Contains("1036") && secondAttemptBecauseOfLTETimeout)
                     {
                         secondAttemptBecauseOfLTETimeout = false;
-                        sc = false;
+                        isLastAttempt = false;
                         firstTime = false;
                         doLoop = 1;
                     }
@@ -220,7 +220,7 @@ namespace Brimeto.Solvarix.Core.Driver
                     // This runs on every pass that is not a retry, including the plain
                     // failure path. The wait event is signalled and the banner is shown for three
                     // seconds before it is removed. The sleep blocks the calling thread.
-                    if (sc)
+                    if (isLastAttempt)
                     {
                         if (connectedcorr)
                         {

@@ -170,14 +170,14 @@ namespace Brimeto.Solvarix.Core.Driver
 
             if (handler != null)
             {
-                // The event is raised through the field rm, not the local handler copy, so a
-                // subscriber removed between the null check and this call can still leave rm null
+                // The event is raised through the NewGPSEvent field, not the local handler copy, so a
+                // subscriber removed between the null check and this call can still leave it null
                 // here.
                 NewGPSEvent(this, args);
             }
 
             // The location is published after the event handlers run, so handlers see the previous
-            // Geographic value on rq rather than this fix.
+            // Geographic value on _locationManager rather than this fix.
             coord ll = new coord(node.grec.newobs.lat, node.grec.newobs.lon, node.grec.newobs.alt);
             _locationManager.Geographic = new SolvarixLocation(ll, LocationType.geographic, SolvarixLocation.QualityFromGNSS(node, _gnssDriverModel));
         }
