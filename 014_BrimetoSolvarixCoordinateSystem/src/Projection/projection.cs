@@ -1784,14 +1784,14 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             }
             double sinDist = 2.0 * sinHalf * cosHalf;
             double cosDist = 1.0 - 2.0 * hav;
-            // Stereographic radius 2·k·R·tan(d/2). ua and mower are the east and north direction
+            // Stereographic radius 2·k·R·tan(d/2), times the east and north direction
             // cosines. At the origin sinDist is 0.
             double dist = 2.0 * this._sFactor * radius * tanHalf;
-            double ua = Math.Sin(sphereLon) * Math.Cos(sphereLat) / sinDist;
-            double mower = (Math.Sin(sphereLat) - Math.Sin(ss) * cosDist) / (Math.Cos(ss) * sinDist);
+            double eastCosine = Math.Sin(sphereLon) * Math.Cos(sphereLat) / sinDist;
+            double northCosine = (Math.Sin(sphereLat) - Math.Sin(ss) * cosDist) / (Math.Cos(ss) * sinDist);
 
-            pgps.grec.newc.x = dist * ua;
-            pgps.grec.newc.y = dist * mower;
+            pgps.grec.newc.x = dist * eastCosine;
+            pgps.grec.newc.y = dist * northCosine;
             pgps.grec.newc.z = pgps.grec.newobs.alt;
             SolvarixUnits.ConvertToSurveyUnits(ref pgps.grec.newc, _unitManager.distanceunit, _coordinateSystemManager.ENegate, _coordinateSystemManager.NNegate);
             pgps.grec.validcoord = true;
