@@ -205,18 +205,18 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
 
         public bool IGtoETRS(ref gpsnode gps)
         {
-            double num = 0.0;
-            double num2 = 0.0;
+            double dlat = 0.0;
+            double dlon = 0.0;
             // wgs84 is first set from newobs so that its other fields carry over; on failure it
             // holds the unshifted position.
             gps.grec.wgs84 = gps.grec.newobs;
-            if (!deltachange(gps.grec.newobs, ref num, ref num2))
+            if (!deltachange(gps.grec.newobs, ref dlat, ref dlon))
             {
                 return false;
             }
 
-            gps.grec.wgs84.lat = gps.grec.newobs.lat + num;
-            gps.grec.wgs84.lon = gps.grec.newobs.lon + num2;
+            gps.grec.wgs84.lat = gps.grec.newobs.lat + dlat;
+            gps.grec.wgs84.lon = gps.grec.newobs.lon + dlon;
             return true;
         }
 
@@ -291,8 +291,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
             }
 
             _stream.Seek(offset, SeekOrigin.Begin);
-            float result = _binaryReader.ReadSingle();
-            value = result;
+            value = _binaryReader.ReadSingle();
             return true;
         }
 
@@ -325,27 +324,27 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
                     break;
             }
 
-            int num = EastingIndex(easting);
-            int num2 = NorthingIndex(northing);
+            int column = EastingIndex(easting);
+            int row = NorthingIndex(northing);
             // Both indices must lie inside the grid before any cell is read.
-            if (num < 0 || num2 < 0 || num > _columns - 1 || num2 > _rows - 1)
+            if (column < 0 || row < 0 || column > _columns - 1 || row > _rows - 1)
             {
                 return false;
             }
 
-            double num3 = _gridSpacing * (double)(num + _eastingOffset);
-            double num5 = _gridSpacing * (double)(num2 + _northingOffset);
-            double num4 = easting - num3;
-            double num6 = northing - num5;
-            double num7 = num4 / _gridSpacing;
-            double num8 = num6 / _gridSpacing;
-            if (!ReadGridValue(num, num2, ref value00) || !ReadGridValue(num + 1, num2, ref value10) || !ReadGridValue(num + 1, num2 + 1, ref value11) || !ReadGridValue(num, num2 + 1, ref value01))
+            double cellEasting = _gridSpacing * (double)(column + _eastingOffset);
+            double cellNorthing = _gridSpacing * (double)(row + _northingOffset);
+            double eastingInCell = easting - cellEasting;
+            double northingInCell = northing - cellNorthing;
+            double fx = eastingInCell / _gridSpacing;
+            double fy = northingInCell / _gridSpacing;
+            if (!ReadGridValue(column, row, ref value00) || !ReadGridValue(column + 1, row, ref value10) || !ReadGridValue(column + 1, row + 1, ref value11) || !ReadGridValue(column, row + 1, ref value01))
             {
                 return false;
             }
             // The four weights always sum to 1, so equal corner values return that value
             // unchanged.
-            height = (1.0 - num7) * (1.0 - num8) * value00 + num7 * (1.0 - num8) * value10 + num7 * num8 * value11 + (1.0 - num7) * num8 * value01;
+            height = (1.0 - fx) * (1.0 - fy) * value00 + fx * (1.0 - fy) * value10 + fx * fy * value11 + (1.0 - fx) * fy * value01;
             return true;
         }
 

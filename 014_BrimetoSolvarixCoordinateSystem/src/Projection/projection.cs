@@ -364,17 +364,17 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         /// <summary>
         /// The geoid model takes precedence. It only replaces the height: newobs.alt and newc.z
         /// become the WGS84 ellipsoidal height minus the model height. Otherwise the grid-shift
-        /// offsets are applied, and dy selects the inverse direction.
+        /// offsets are applied, inverted when inverse is set.
         /// </summary>
-        private bool DoOSNIOSI(ref gpsnode dx, bool dy)
+        private bool DoOSNIOSI(ref gpsnode gps, bool inverse)
         {
             if (osi != null)
             {
-                double ww = 0;
-                if (osi.getOSGM02ht(ref ww, dx.grec.wgs84))
+                double geoidHeight = 0;
+                if (osi.getOSGM02ht(ref geoidHeight, gps.grec.wgs84))
                 {
-                    dx.grec.newobs.alt = dx.grec.wgs84.alt - ww;
-                    dx.grec.newc.z = dx.grec.newobs.alt;
+                    gps.grec.newobs.alt = gps.grec.wgs84.alt - geoidHeight;
+                    gps.grec.newc.z = gps.grec.newobs.alt;
                     return true;
                 }
                 else
@@ -385,12 +385,12 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
 
             if (ostran != null)
             {
-                if (dy == true)
+                if (inverse == true)
                 {
-                    return ostran.doalloffsetsinverted(ref dx.grec.newc);
+                    return ostran.doalloffsetsinverted(ref gps.grec.newc);
                 }
 
-                return ostran.doalloffsets(ref dx.grec.newc);
+                return ostran.doalloffsets(ref gps.grec.newc);
             }
             else
             {
