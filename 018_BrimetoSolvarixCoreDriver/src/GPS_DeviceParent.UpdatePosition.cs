@@ -236,8 +236,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 if (timepassed.TotalMilliseconds > 3000)
                 {
                     storedDateTime = now;//reset the counter since we are sending now
-                    string ttt = _translationManager.GetTranslationFromId("GNSS_AccurayLow") + Environment.NewLine + _translationManager.GetTranslationFromId("GNSS_PleaseWait");
-                    _intaface.SendNotification(ttt);
+                    _intaface.SendNotification(_translationManager.GetTranslationFromId("GNSS_AccurayLow") + Environment.NewLine + _translationManager.GetTranslationFromId("GNSS_PleaseWait"));
                 }//else throw the message away....
             }
 
