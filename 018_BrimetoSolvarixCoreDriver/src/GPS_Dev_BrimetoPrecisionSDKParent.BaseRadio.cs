@@ -332,10 +332,10 @@ namespace Brimeto.Solvarix.Core.Driver
                         string[] array = text.Split(' ');
                         if (array.Length != 2 || !deviceInfo.DeviceName.Contains(array[0]) || !deviceInfo.DeviceName.Contains(array[1]))
                         {
-                            int num = deviceInfo.DeviceName.IndexOf(';');
-                            if (num > 0)
+                            int separatorIndex = deviceInfo.DeviceName.IndexOf(';');
+                            if (separatorIndex > 0)
                             {
-                                deviceInfo.DeviceName = deviceInfo.DeviceName.Substring(0, num);
+                                deviceInfo.DeviceName = deviceInfo.DeviceName.Substring(0, separatorIndex);
                             }
                             DeviceInfo deviceInfo2 = deviceInfo;
                             deviceInfo2.DeviceName = deviceInfo2.DeviceName + "; " + text;

@@ -313,35 +313,35 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
                     try
                     {
                         TiltSensorCalibrationState tcs = tiltedMeasurement.GetTiltSensorCalibrationState();
-                        int flag2 = -1;
+                        int bubbleState = -1;
                         switch (tcs)
                         {
                             case TiltSensorCalibrationState.MotionSensorNotAvailable:
                                 // Status codes 100..104 go to UpdateBubbles; an unmatched state
                                 // stays -1 and the bubbles are not updated.
-                                flag2 = 104;
+                                bubbleState = 104;
                                 break;
 
                             case TiltSensorCalibrationState.NotCalibrated:
-                                flag2 = 101;
+                                bubbleState = 101;
                                 break;
 
                             case TiltSensorCalibrationState.CalibratingMotionSensor:
-                                flag2 = 102;
+                                bubbleState = 102;
                                 break;
 
                             case TiltSensorCalibrationState.Calibrated:
-                                flag2 = 103;
+                                bubbleState = 103;
                                 break;
 
                             case TiltSensorCalibrationState.CalibratingTiltSensor:
-                                flag2 = 100;
+                                bubbleState = 100;
                                 break;
                         }
 
                         try
                         {
-                            if (flag2 != -1) UpdateBubbles(TiltY, TiltX, flag2, TiltCalibrationHoursLeft);
+                            if (bubbleState != -1) UpdateBubbles(TiltY, TiltX, bubbleState, TiltCalibrationHoursLeft);
                         }
                         catch (Exception e)
                         {

@@ -19,7 +19,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             add
             {
-                // Lock-free add: if another thread swaps ro between the read and the
+                // Lock-free add: if another thread swaps _gnssBubbleHandler between the read and the
                 // CompareExchange, the exchange returns that newer value and the loop retries the
                 // combine against it, so no concurrent subscription is lost.
                 GNSSBubbleEventHandler current = _gnssBubbleHandler;
@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Core.Driver
             remove
             {
                 // Same retry loop as add. Delegate.Remove yields null once the last handler is
-                // gone, so ro is null when there are no subscribers.
+                // gone, so _gnssBubbleHandler is null when there are no subscribers.
                 GNSSBubbleEventHandler current = _gnssBubbleHandler;
                 GNSSBubbleEventHandler previous;
                 do

@@ -137,11 +137,11 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
         /// </summary>
         public double a(int i, int j)
         {
-            int num;
+            int index;
             while (true)
             {
-                num = 4 * j + i;
-                if (num < _geoid.Count)
+                index = 4 * j + i;
+                if (index < _geoid.Count)
                 {
                     break;
                 }
@@ -149,7 +149,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
                 return 0.0;
             }
 
-            return _geoid[num].lat;
+            return _geoid[index].lat;
         }
 
         /// <summary>
@@ -157,11 +157,11 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
         /// </summary>
         public double b(int i, int j)
         {
-            int num;
+            int index;
             while (true)
             {
-                num = 4 * j + i;
-                if (num < _geoid.Count)
+                index = 4 * j + i;
+                if (index < _geoid.Count)
                 {
                     break;
                 }
@@ -169,7 +169,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
                 return 0.0;
             }
 
-            return _geoid[num].lon;
+            return _geoid[index].lon;
         }
 
         /// <summary>
