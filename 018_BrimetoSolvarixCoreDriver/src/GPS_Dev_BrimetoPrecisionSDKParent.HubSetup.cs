@@ -91,10 +91,10 @@ namespace Brimeto.Solvarix.Core.Driver
                     IsBusy = false;
                 }
             }
-            catch (Exception aa)
+            catch (Exception ex)
             {
-                UpdateBanner("", "", LanguageManager.GetTrText("_NTRIP_failed"), aa.Message, "#AS_BAD");
-                diagnostics.GNSSDiagnostics(aa, "RTK Survey start failed:");
+                UpdateBanner("", "", LanguageManager.GetTrText("_NTRIP_failed"), ex.Message, "#AS_BAD");
+                diagnostics.GNSSDiagnostics(ex, "RTK Survey start failed:");
                 connectedcorr = false;
                 IsBusy = false;
                 // Releases anyone waiting on waitEvent so a failed start does not block them. The

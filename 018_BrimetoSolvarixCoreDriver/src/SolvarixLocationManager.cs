@@ -150,17 +150,17 @@ namespace Brimeto.Solvarix.Core.Driver
             this.backsideIds.Add(id);
             count = this.backsideIds.Count;
 
-            coord lu;
+            coord measured;
             this.backsideGeographics.Add(geographic);
 
-            // If the reference is not set, lu comes back as NaN and the NaN passes into the
+            // If the reference is not set, measured comes back as NaN and the NaN passes into the
             // running mean, so add backsights only after the reference is set.
-            lu = this.ToTopocentric(geographic.Coordinates);
+            measured = this.ToTopocentric(geographic.Coordinates);
 
             double planeAzimuth = SolvarixCogo.FindAngle(this.referencePlane.Coordinates.y, this.referencePlane.Coordinates.x, plane.Coordinates.y, plane.Coordinates.x);
             // The offset is the azimuth of the measured point minus the azimuth of its known plane
             // position, both taken from the reference plane point.
-            azimuthOffset = SolvarixCogo.FindAngle(this.referencePlane.Coordinates.y, this.referencePlane.Coordinates.x, lu.y, lu.x) - planeAzimuth;
+            azimuthOffset = SolvarixCogo.FindAngle(this.referencePlane.Coordinates.y, this.referencePlane.Coordinates.x, measured.y, measured.x) - planeAzimuth;
             azimuthOffset = Math.IEEERemainder(azimuthOffset, 2.0 * Math.PI);
             this.backsidePlanes.Add(plane);
 
@@ -186,17 +186,17 @@ namespace Brimeto.Solvarix.Core.Driver
             return this.backsideIds.Count;
         }
 
-        private double AddCurvatureCorrection(ref coord lu)
+        private double AddCurvatureCorrection(ref coord point)
         {
             // Earth curvature drop is about d^2/(2R) with R = 6370000 m. At 1000 m horizontal
             // distance this gives about 0.078 m added to z.
-            double correction = (lu.x * lu.x + lu.y * lu.y + lu.z * lu.z) / 2.0 / 6370000.0;
+            double correction = (point.x * point.x + point.y * point.y + point.z * point.z) / 2.0 / 6370000.0;
 
-            lu.z = lu.z + correction;
+            point.z = point.z + correction;
             return correction;
         }
 
-        private coord ToTopocentric(coord lv)
+        private coord ToTopocentric(coord latLonAlt)
         {
             double scale;
 
@@ -219,7 +219,7 @@ namespace Brimeto.Solvarix.Core.Driver
             scale = 1.0;
 
             //convert into true cartesian
-            Brimeto.Solvarix.Tools.datum7pt.GetXYZFromLatLonAlt(ref dxyz.x, ref dxyz.y, ref dxyz.z, lv.x, lv.y, lv.z);
+            Brimeto.Solvarix.Tools.datum7pt.GetXYZFromLatLonAlt(ref dxyz.x, ref dxyz.y, ref dxyz.z, latLonAlt.x, latLonAlt.y, latLonAlt.z);
 
             //remove the reference offset
             double[] delta = { (dxyz.x - referenceCartesian.Coordinates.x), (dxyz.y - referenceCartesian.Coordinates.y), (dxyz.z - referenceCartesian.Coordinates.z) };
