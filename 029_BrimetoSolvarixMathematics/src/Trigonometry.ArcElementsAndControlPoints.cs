@@ -10,8 +10,8 @@ namespace Brimeto.Solvarix.Mathematics
         /// The state trapzd keeps between its calls: the number of new points of the next stage
         /// and the running estimate.
         /// </summary>
-        private static int be;
-        private static double bf;
+        private static int trapzdNewPoints;
+        private static double trapzdEstimate;
 
         /// <summary>
         /// Adds the points of a polyline approximation to a circular arc to poly, with chords of

@@ -257,8 +257,8 @@ namespace Brimeto.Solvarix.Mathematics
         /// <param name="n">must be an integer</param>
         public static double trapzd(integrationfunction p, double a, double b, int n)
         {
-            // Trapezoid refinement that keeps state between calls in be (the number of new points)
-            // and bf (the running estimate). Calls must go n = 1, 2, 3 and so on, with the same p,
+            // Trapezoid refinement that keeps state between calls in trapzdNewPoints (the number of new points)
+            // and trapzdEstimate (the running estimate). Calls must go n = 1, 2, 3 and so on, with the same p,
             // a and b; n = 1 resets the sequence.
             var int_element = 0d;
             int j = 0;
@@ -269,35 +269,33 @@ namespace Brimeto.Solvarix.Mathematics
             }
             if (n == 1)
             {
-                be = 1;
+                trapzdNewPoints = 1;
                 // First stage: a single trapezoid. For example, a=0, b=2, p(x)=x gives 0.5*2*(0+2)
                 // = 2.
-                double inter = 0.5 * (b - a) * (p(a) + p(b));
-                bf = inter;
+                trapzdEstimate = 0.5 * (b - a) * (p(a) + p(b));
             }
             else
             {
-                double it = be;
-                // New points lie midway between the previous abscissas, spaced (b-a)/be apart.
-                // Only these are evaluated, because the earlier ones are already contained in bf.
+                double it = trapzdNewPoints;
+                // New points lie midway between the previous abscissas, spaced (b-a)/trapzdNewPoints apart.
+                // Only these are evaluated, because the earlier ones are already contained in trapzdEstimate.
                 int_element = (b - a) / it;
                 double x = a + (int_element / 2.0); //'this is the first guess
                 double sum = 0.0;
 
-                for (j = 1; j <= be; j++)
+                for (j = 1; j <= trapzdNewPoints; j++)
                 {
                     sum += p(x);
                     x += int_element;
                 }
                 // Each call doubles the count of new midpoints: 1, 2, 4, and so on.
-                be += be;
+                trapzdNewPoints += trapzdNewPoints;
                 // The new estimate averages the old one with the midpoint sum. For example, with
                 // p(x)=x on [0,2] at n=2: sum = p(1) = 1, giving 0.5*(2 + 2*1/1) = 2.
-                double inter = 0.5 * (bf + (b - a) * sum / it);
-                bf = inter;
+                trapzdEstimate = 0.5 * (trapzdEstimate + (b - a) * sum / it);
             }
 
-            return bf;
+            return trapzdEstimate;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Brimeto.Solvarix.Mathematics
     /// Fills list with the value of each control point's basis function of the curve order at
     /// parameter u, one value per control point in order.
     /// </summary>
-    private void c(ref List<double> list, double u)
+    private void FillBasisValues(ref List<double> list, double u)
     {
       list.Clear();
       for (int i = 0; i < points.Count; i++)

@@ -170,7 +170,7 @@ namespace Brimeto.Solvarix.Mathematics
       {
         double num2 = j * step;
 
-        c(ref list, num2);
+        FillBasisValues(ref list, num2);
 
         double num3 = weightSum(list);
 
