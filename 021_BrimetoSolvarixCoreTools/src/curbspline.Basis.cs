@@ -7,7 +7,7 @@ namespace Brimeto.Solvarix.Core.Tools
         /// nkn is the knot vector, h the homogeneous weights; b[1..n] receives the basis values,
         /// which sum to 1.
         /// </summary>
-        private static void c(int k, double t, int n, int[] nkn, double[] h, ref double[] b)
+        private static void RationalBasis(int k, double t, int n, int[] nkn, double[] h, ref double[] b)
         {
             int nplusc = n + k;
             double[] temp = new double[nplusc + 1];

@@ -145,7 +145,7 @@ namespace Brimeto.Solvarix.Core.Tools
                 // Snaps to the top knot when float drift leaves the last sample just short of it.
                 if ((double)nkn[nplusc] - num2 < 5e-06)
                     num2 = (double)nkn[nplusc];
-                curbspline.c(k, num2, n, nkn, xknots, ref b);
+                curbspline.RationalBasis(k, num2, n, nkn, xknots, ref b);
                 for (int index2 = 1; index2 <= 3; ++index2)
                 {
                     int num4 = index2;
@@ -190,7 +190,7 @@ namespace Brimeto.Solvarix.Core.Tools
             {
                 if ((double)nkn[nplusc] - num2 < 5e-06)
                     num2 = (double)nkn[nplusc];
-                curbspline.c(k, num2, n, nkn, xknots, ref b);
+                curbspline.RationalBasis(k, num2, n, nkn, xknots, ref b);
                 for (int index2 = 1; index2 <= 3; ++index2)
                 {
                     int num4 = index2;

@@ -15,10 +15,10 @@ namespace Brimeto.Solvarix.Core.Tools
     {
         protected readonly IGNSSSettingManager _gnssSettings;
      
-        private System.Collections.Generic.List<decimal> gf;
+        private System.Collections.Generic.List<decimal> solveBcol;
 
 
-        private NetMatCollection b;
+        private NetMatCollection solveMatrix;
 
 
         public matrixinv()
@@ -32,32 +32,32 @@ namespace Brimeto.Solvarix.Core.Tools
         /// </summary>
         public decimal peekBentry(int row)
         {
-            if (gf == null || b == null)
+            if (solveBcol == null || solveMatrix == null)
             {
                 return 0;
             }
 
-            if (row < 0 || row >= gf.Count)
+            if (row < 0 || row >= solveBcol.Count)
             {
                 return 0;
             }
 
-            return gf[row];
+            return solveBcol[row];
         }
 
         public void pokeBentry(int row, decimal val)
         {
-            if (gf == null || b == null)
+            if (solveBcol == null || solveMatrix == null)
             {
                 return;
             }
-            if (row < 0 || row >= gf.Count)
+            if (row < 0 || row >= solveBcol.Count)
             {
                 return;
             }
             else
             {
-                gf[row] = val;
+                solveBcol[row] = val;
             }
         }
 
@@ -69,39 +69,39 @@ namespace Brimeto.Solvarix.Core.Tools
         /// </summary>
         public decimal peekentry(int row, int col)
         {
-            if (b == null)
+            if (solveMatrix == null)
             {
                 return 0;
             }
-            if (row < 0 || row >= b.Count)
+            if (row < 0 || row >= solveMatrix.Count)
             {
                 return 0;
             }
-            System.Collections.Generic.List<decimal> ff = b[row];
-            if (col < 0 || col >= ff.Count)
+            System.Collections.Generic.List<decimal> rowValues = solveMatrix[row];
+            if (col < 0 || col >= rowValues.Count)
             {
                 return 0;
             }
             else
             {
-                return ff[col];
+                return rowValues[col];
             }
         }
 
         public void pokeentry(int row, int col, decimal val)
         {
-            if (b == null)
+            if (solveMatrix == null)
             {
                 return;
             }
 
-            if (row >= 0 && row < b.Count)
+            if (row >= 0 && row < solveMatrix.Count)
             {
-                System.Collections.Generic.List<decimal> ff = b[row];
+                System.Collections.Generic.List<decimal> rowValues = solveMatrix[row];
 
-                if (col >= 0 && col < ff.Count)
+                if (col >= 0 && col < rowValues.Count)
                 {
-                    ff[col] = val;
+                    rowValues[col] = val;
                 }
             }
         }
@@ -121,11 +121,11 @@ namespace Brimeto.Solvarix.Core.Tools
             System.Collections.Generic.List<int> columnwh;
             System.Collections.Generic.List<int> pivWh;
 
-            b = RowCol;
-            gf = Bcol;
+            solveMatrix = RowCol;
+            solveBcol = Bcol;
 
             // An empty matrix skips both loops and returns true with nothing changed.
-            nmax = b.Count;
+            nmax = solveMatrix.Count;
             // pivWh counts how often each column has served as pivot (0 = unused, 1 = used). rowwh
             // and columnwh record, per step, the row the pivot was found in and the column it was
             // moved to, so the swaps can be undone afterwards.

@@ -12,7 +12,7 @@ public partial class tollim
 	/// distance, hzAng and vAng the corrected angles, e the horizontal distance (with scale and
 	/// sea-level reduction) and dH the height difference from instrument to target.
 	/// </summary>
-	private static bool e(ObservationExtraPropertyModel extra, double dist, double hzAngle, double vAngle, double lrOff, double fbOff, out double d, out double hzAng, out double vAng, out double e, out double dH)
+	private static bool ApplyMeasurementCorrections(ObservationExtraPropertyModel extra, double dist, double hzAngle, double vAngle, double lrOff, double fbOff, out double d, out double hzAng, out double vAng, out double e, out double dH)
 	{
 		d = 0.0;
 		e = 0.0;
