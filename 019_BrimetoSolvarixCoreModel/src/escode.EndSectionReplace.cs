@@ -9,7 +9,7 @@ namespace Brimeto.Solvarix.Core.Model
             get
             {
                 int requiredPoints = GetRemainingNodesforGFx(CurrentGraphic);
-                // A positive count from b makes the graphic type decide. Only arcs and circles may
+                // A positive count from GetRemainingNodesforGFx makes the graphic type decide. Only arcs and circles may
                 // end the section then, and any other graphic returns false.
                 if (requiredPoints > 0)
                 {
@@ -19,7 +19,7 @@ namespace Brimeto.Solvarix.Core.Model
                     return false;
                 }
 
-                // With no count from b, the feature type sets the minimum. Lines and areas need at
+                // With no count from GetRemainingNodesforGFx, the feature type sets the minimum. Lines and areas need at
                 // least two placed points, and every other feature needs one.
                 EscodeFeature feature = definition.FeatureType;
                 if (feature == EscodeFeature.Line || feature == EscodeFeature.Area)
