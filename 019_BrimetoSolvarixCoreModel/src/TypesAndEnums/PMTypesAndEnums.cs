@@ -101,17 +101,17 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
     /// </summary>
     public class polarec
     {
-        private double e;
+        private double horizontalAngle;
 
-        private double f;
+        private double verticalAngle;
 
-        private double g;
+        private double distance;
 
         public double h
         {
             get
             {
-                return e;
+                return horizontalAngle;
             }
             set
             {
@@ -124,8 +124,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                     {
                         // Adding one turn at a time means a large negative angle loops many times;
                         // the outer loop repeats until the value is no longer negative.
-                        double d = value + 360;
-                        value = d;
+                        value += 360;
                     }
                     else
                     {
@@ -139,7 +138,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                 }
 
 
-                e = value;
+                horizontalAngle = value;
             }
         }
 
@@ -147,11 +146,11 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         {
             get
             {
-                return f;
+                return verticalAngle;
             }
             set
             {
-                f = value;
+                verticalAngle = value;
             }
         }
 
@@ -159,7 +158,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         {
             get
             {
-                return g;
+                return distance;
             }
             set
             {
@@ -167,7 +166,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                 // freshly built polarec keeps 0 when given a negative d.
                 if (value >= 0)
                 {
-                    g = value;
+                    distance = value;
                 }
             }
         }

@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		/// dignore, bit 5 dzstatus. Each clear mask is the complement of its bit, for example 0xfe
 		/// for bit 0.
 		/// </summary>
-		private byte b = 0;
+		private byte flagBits = 0;
 
 		/// <summary>
 		/// -1 marks an observation with no extra record.
@@ -138,15 +138,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			get
 			{
-				return (b & 1) == 1;
+				return (flagBits & 1) == 1;
 			}
 
 			set
 			{
 				if (value == true)
-					b |= 1;
+					flagBits |= 1;
 				else
-					b = (byte)(b & 0xfe);
+					flagBits = (byte)(flagBits & 0xfe);
 			}
 		}
 
@@ -154,15 +154,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			get
 			{
-				return (b & 2) == 2;
+				return (flagBits & 2) == 2;
 			}
 
 			set
 			{
 				if (value == true)
-					b |= 2;
+					flagBits |= 2;
 				else
-					b = (byte)(b & 0xfd);
+					flagBits = (byte)(flagBits & 0xfd);
 			}
 		}
 
@@ -170,15 +170,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			get
 			{
-				return (b & 4) == 4;
+				return (flagBits & 4) == 4;
 			}
 
 			set
 			{
 				if (value == true)
-					b |= 4;
+					flagBits |= 4;
 				else
-					b = (byte)(b & 0xfb);
+					flagBits = (byte)(flagBits & 0xfb);
 			}
 		}
 
@@ -186,15 +186,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			get
 			{
-				return (b & 8) == 8;
+				return (flagBits & 8) == 8;
 			}
 
 			set
 			{
 				if (value == true)
-					b |= 8;
+					flagBits |= 8;
 				else
-					b = (byte)(b & 0xf7);
+					flagBits = (byte)(flagBits & 0xf7);
 			}
 		}
 
@@ -202,15 +202,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			get
 			{
-				return (b & 16) == 16;
+				return (flagBits & 16) == 16;
 			}
 
 			set
 			{
 				if (value == true)
-					b |= 16;
+					flagBits |= 16;
 				else
-					b = (byte)(b & 0xef);
+					flagBits = (byte)(flagBits & 0xef);
 			}
 		}
 
@@ -218,15 +218,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			get
 			{
-				return (b & 32) == 32;
+				return (flagBits & 32) == 32;
 			}
 
 			set
 			{
 				if (value == true)
-					b |= 32;
+					flagBits |= 32;
 				else
-					b = (byte)(b & 0xdf);
+					flagBits = (byte)(flagBits & 0xdf);
 			}
 		}
 	}
@@ -240,7 +240,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		/// Packed flags: bit 0 freescale, bit 1 Isplacement, bit 2 coordvalid. Adding a flag needs
 		/// a new bit and its matching clear mask.
 		/// </summary>
-		private byte b = 0;
+		private byte flagBits = 0;
 
 		public double theoht = 0.0;
 		/// <summary>
@@ -262,15 +262,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			get
 			{
-				return (b & 0x1) == 0x1;
+				return (flagBits & 0x1) == 0x1;
 			}
 
 			set
 			{
 				if (value == true)
-					b |= 1;
+					flagBits |= 1;
 				else
-					b = (byte)(b & 0xfe);
+					flagBits = (byte)(flagBits & 0xfe);
 
 			}
 		}
@@ -279,15 +279,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			get
 			{
-				return (b & 0x2) == 0x2;
+				return (flagBits & 0x2) == 0x2;
 			}
 
 			set
 			{
 				if (value == true)
-					b |= 0x2;
+					flagBits |= 0x2;
 				else
-					b = (byte)(b & 0xfd);
+					flagBits = (byte)(flagBits & 0xfd);
 			}
 		}
 
@@ -295,15 +295,15 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 		{
 			get
 			{
-				return (b & 0x4) == 0x4;
+				return (flagBits & 0x4) == 0x4;
 			}
 
 			set
 			{
 				if (value == true)
-					b |= 0x4;
+					flagBits |= 0x4;
 				else
-					b = (byte)(b & 0xfb);
+					flagBits = (byte)(flagBits & 0xfb);
 			}
 		}
 	}
