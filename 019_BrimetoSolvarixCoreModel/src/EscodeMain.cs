@@ -143,8 +143,8 @@ namespace Brimeto.Solvarix.Core.Model
 
                 RemainingNodes = rec.Remaining;
                 CurrentGraphic = rec.GraphicType;
-                extend_gfx = rec.extendinfo.gi;
-                extend_node = rec.extendinfo.ni;
+                extend_gfx = rec.extendinfo.graphicIndex;
+                extend_node = rec.extendinfo.nodeIndex;
                 extend_isend = rec.extendinfo.endnode;
 
                 rec.ReinstateList(this);
@@ -172,8 +172,8 @@ namespace Brimeto.Solvarix.Core.Model
             escodeURrecord tmp = TheHistoryList[UndoIndex]; // MOVE tmp copy TO restore
             RemainingNodes = tmp.Remaining;
             CurrentGraphic = tmp.GraphicType;
-            extend_gfx = tmp.extendinfo.gi;
-            extend_node = tmp.extendinfo.ni;
+            extend_gfx = tmp.extendinfo.graphicIndex;
+            extend_node = tmp.extendinfo.nodeIndex;
             extend_isend = tmp.extendinfo.endnode;
 
             tmp.ReinstateList(this);
@@ -218,8 +218,8 @@ namespace Brimeto.Solvarix.Core.Model
             escodeURrecord tmp = TheHistoryList[UndoIndex]; // MOVE tmp copy TO restore 
             RemainingNodes = tmp.Remaining;
             CurrentGraphic = tmp.GraphicType;
-            extend_gfx = tmp.extendinfo.gi;
-            extend_node = tmp.extendinfo.ni;
+            extend_gfx = tmp.extendinfo.graphicIndex;
+            extend_node = tmp.extendinfo.nodeIndex;
             extend_isend = tmp.extendinfo.endnode;
 
             tmp.ReinstateList(this);

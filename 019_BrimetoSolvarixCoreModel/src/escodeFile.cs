@@ -99,18 +99,18 @@ namespace Brimeto.Solvarix.Core.Model
 
 	public class EscodeExtend
 	{
-		public int gi = -1;
-		public int ni = -1;
+		public int graphicIndex = -1;
+		public int nodeIndex = -1;
 		public bool endnode = true;
 
 		public EscodeExtend()
 		{
 			; // extending - do nothing
 		}
-		public EscodeExtend(int gg, int nn, bool isendnode)
+		public EscodeExtend(int graphicIndex, int nodeIndex, bool isendnode)
 		{
-			gi = gg;
-			ni = nn;
+			this.graphicIndex = graphicIndex;
+			this.nodeIndex = nodeIndex;
 			endnode = isendnode;
 		}
     }

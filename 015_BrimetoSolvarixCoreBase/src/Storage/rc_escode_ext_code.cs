@@ -84,7 +84,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 // History entries are rebuilt from their fields. TheSnapshotList is passed through
                 // as it is, so it stays shared with the source record.
-                history.Add(new escodeURrecord(record.TheSnapshotList, record.Remaining, record.GraphicType, record.extendinfo.gi, record.extendinfo.ni, record.extendinfo.endnode));
+                history.Add(new escodeURrecord(record.TheSnapshotList, record.Remaining, record.GraphicType, record.extendinfo.graphicIndex, record.extendinfo.nodeIndex, record.extendinfo.endnode));
             }
             GisRecordModel = original_escode.GisRecordModel;
         }
@@ -137,7 +137,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             foreach (escodeURrecord record in history)
             {
-                ret.TheHistoryList.Add(new escodeURrecord(record.TheSnapshotList, record.Remaining, record.GraphicType, record.extendinfo.gi, record.extendinfo.ni, record.extendinfo.endnode));
+                ret.TheHistoryList.Add(new escodeURrecord(record.TheSnapshotList, record.Remaining, record.GraphicType, record.extendinfo.graphicIndex, record.extendinfo.nodeIndex, record.extendinfo.endnode));
             }
             ret.GisRecordModel = GisRecordModel;
             return ret;
@@ -216,7 +216,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             foreach (escodeURrecord record in original_escode.TheHistoryList)
             {
-                history.Add(new escodeURrecord(record.TheSnapshotList, record.Remaining, record.GraphicType, record.extendinfo.gi, record.extendinfo.ni, record.extendinfo.endnode));
+                history.Add(new escodeURrecord(record.TheSnapshotList, record.Remaining, record.GraphicType, record.extendinfo.graphicIndex, record.extendinfo.nodeIndex, record.extendinfo.endnode));
             }
             GisRecordModel = original_escode.GisRecordModel;
         }
@@ -262,7 +262,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             foreach (escodeURrecord record in history)
             {
-                ret.TheHistoryList.Add(new escodeURrecord(record.TheSnapshotList, record.Remaining, record.GraphicType, record.extendinfo.gi, record.extendinfo.ni, record.extendinfo.endnode));
+                ret.TheHistoryList.Add(new escodeURrecord(record.TheSnapshotList, record.Remaining, record.GraphicType, record.extendinfo.graphicIndex, record.extendinfo.nodeIndex, record.extendinfo.endnode));
             }
             ret.GisRecordModel = GisRecordModel;
             return ret;

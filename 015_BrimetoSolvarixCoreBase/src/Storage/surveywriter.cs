@@ -768,8 +768,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 Write(ch.Remaining);
                 cgind = (short) ch.GraphicType;
                 Write(cgind);
-                Write(ch.extendinfo.gi);
-                Write(ch.extendinfo.ni);
+                Write(ch.extendinfo.graphicIndex);
+                Write(ch.extendinfo.nodeIndex);
                 Write(ch.extendinfo.endnode);
             }
 
@@ -841,8 +841,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 Write(ch.Remaining);
                 cgind = (short) ch.GraphicType;
                 Write(cgind);
-                Write(ch.extendinfo.gi);
-                Write(ch.extendinfo.ni);
+                Write(ch.extendinfo.graphicIndex);
+                Write(ch.extendinfo.nodeIndex);
                 Write(ch.extendinfo.endnode);
             }
         }
