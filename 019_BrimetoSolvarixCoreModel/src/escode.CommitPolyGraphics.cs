@@ -24,7 +24,7 @@ namespace Brimeto.Solvarix.Core.Model {
     {
       // Set only when an existing poly object was replaced in place; it picks the lighter redraw
       // mode at the end.
-      bool d = false;
+      bool replacedInPlace = false;
       AllowRedo = false;
       // True only for the first pass of the point loop. On later passes a polyline or morphpoly
       // run starts two points back, so it joins the element already drawn.
@@ -339,7 +339,7 @@ namespace Brimeto.Solvarix.Core.Model {
 
                     store.ReplaceGraphic(gpo, extend_gfx);
                     PreviousGFXindex = extend_gfx;
-                    d = true;
+                    replacedInPlace = true;
                   }
                 }
                 if (extendedpolyobject)
@@ -625,7 +625,7 @@ namespace Brimeto.Solvarix.Core.Model {
         {
           intface.CurrentGraphicID = PreviousGFXindex;
           intface.IsNodeIndex = false;
-          if (d)
+          if (replacedInPlace)
             intface.RedrawMap(RedrawMapMode.RedrawAfterChangingButWhenNotErasing);
           else
             intface.RedrawMap(RedrawMapMode.Redraw);

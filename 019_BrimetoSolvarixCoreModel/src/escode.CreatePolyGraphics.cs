@@ -24,14 +24,14 @@ namespace Brimeto.Solvarix.Core.Model
         /// </summary>
         public graphics createpolygraphics()
         {
-            int             sp = 0;
+            int             lineStyle = 0;
             int             i = 0;
             double          newcrad;
             escodepoint     Pn;
             escodepoint     Pc;
             escodepoint     Pn2;
             int             mixindex;
-            int             df;
+            int             areaStyle;
 
             bool first = true;
             List<polymixelement> polymix_elements = new List<polymixelement>();
@@ -45,11 +45,11 @@ namespace Brimeto.Solvarix.Core.Model
                 switch (definition.StyleName)
                 {
                     default:
-                        sp = store.GetLineStyleModelFromString(definition.StyleName);
+                        lineStyle = store.GetLineStyleModelFromString(definition.StyleName);
                         break;
                 }
 
-                df = store.GetAreaStyleModelFromString(definition.AreaStyleName);
+                areaStyle = store.GetAreaStyleModelFromString(definition.AreaStyleName);
 
                 if (ThePointsList.Count > 1)
                 {
@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 if (RectHeightValid == true)
                                 {
                                     graphicsrect2 R = new graphicsrect2(graphicFactory.GetGraphicWrapper(GraphicType.GraphRect2),
-                                        P1.NodeIndex, P2.NodeIndex, RectangleHeight, layerindex, sp, df);
+                                        P1.NodeIndex, P2.NodeIndex, RectangleHeight, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return R;
@@ -77,7 +77,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 {
                                     double hei = 0.001; // the height can't be zero, so just set to a small amount
                                     graphicsrect2 R = new graphicsrect2(graphicFactory.GetGraphicWrapper(GraphicType.GraphRect2),
-                                        P1.NodeIndex, P2.NodeIndex, hei, layerindex, sp, df);
+                                        P1.NodeIndex, P2.NodeIndex, hei, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return R;
@@ -88,7 +88,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     Pc = ThePointsList[i++];
                                     Pn = ThePointsList[i++];
                                     graphicsrect3 R = new graphicsrect3(graphicFactory.GetGraphicWrapper(GraphicType.GraphRect3),
-                                        P1.NodeIndex, Pc.NodeIndex, Pn.NodeIndex, layerindex, sp, df);
+                                        P1.NodeIndex, Pc.NodeIndex, Pn.NodeIndex, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return R;
@@ -98,7 +98,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 if (CircleRadValid == true)
                                 {
                                     graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
-                                        P1.NodeIndex, layerindex, sp, df);
+                                        P1.NodeIndex, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return C;
@@ -110,7 +110,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     // value. The ending event is not sent, because the graphic is
                                     // not finished yet.
                                     graphicscircle D = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
-                                        P1.NodeIndex, 1, layerindex, sp, df);
+                                        P1.NodeIndex, 1, layerindex, lineStyle, areaStyle);
                                     intface.SendGeneralSignalPlus(this, GeneralSignalPlus.Escode_CreateAskCircle1, D);
                                     CleanUp();
                                     return D;
@@ -120,7 +120,7 @@ namespace Brimeto.Solvarix.Core.Model
                             case EscodeType.Circle2:
                                 Pn = ThePointsList[i++]; // second node
                                 graphicscircle2 C2 = new graphicscircle2(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle2),
-                                    P1.NodeIndex, Pn.NodeIndex, layerindex, sp, df);
+                                    P1.NodeIndex, Pn.NodeIndex, layerindex, lineStyle, areaStyle);
                                 intface.Send_ESCodeEnding_Event();
                                 CleanUp();
                                 return C2;
@@ -130,7 +130,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     Pn = ThePointsList[i++];    // second node
                                     Pn2 = ThePointsList[i++];   // third node
                                     graphicscircle3 C3 = new graphicscircle3(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle3), P1.NodeIndex,
-                                        Pn.NodeIndex, Pn2.NodeIndex, layerindex, sp, df);
+                                        Pn.NodeIndex, Pn2.NodeIndex, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return C3;
@@ -160,7 +160,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 else
                                 {
                                     graphicsarc3 A3 = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GraphArc), P1.NodeIndex, Pn.NodeIndex,
-                                        Pn2.NodeIndex, layerindex, sp, df);
+                                        Pn2.NodeIndex, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return A3;
@@ -192,7 +192,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 else
                                 {
                                     graphicsarc3 A = new graphicsarc3(graphicFactory.GetGraphicWrapper(GraphicType.GraphArc), Pn.NodeIndex, Pc.NodeIndex,
-                                        Pn2.NodeIndex, layerindex, sp, df);
+                                        Pn2.NodeIndex, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return A;
@@ -250,7 +250,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     {
                                         graphicspolyline PL = new graphicspolyline(
                                                                     graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline),
-                                                                    mixnodes, layerindex, sp, df);
+                                                                    mixnodes, layerindex, lineStyle, areaStyle);
                                         intface.Send_ESCodeEnding_Event();
                                         CleanUp();
                                         return PL;
@@ -315,7 +315,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     polyelr.autoradius = Model.Instance.StoreManager.blendautoradius;
 
                                     IGraphicWrapper wrapper = graphicFactory.GetGraphicWrapper(GraphicType.GFX_POLYOBJECT);
-                                    graphicspolyobject pol = new graphicspolyobject(wrapper, layerindex, sp, df);
+                                    graphicspolyobject pol = new graphicspolyobject(wrapper, layerindex, lineStyle, areaStyle);
                                     pol.updatepars(polyr, polyelr, null);
 
                                     // Every node is paired with one blend entry, so nodes and
@@ -370,7 +370,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 {
                                     graphicspolyline gpl = new graphicspolyline(
                                         graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline),
-                                        mixn, layerindex, sp, df);
+                                        mixn, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return gpl;
@@ -396,7 +396,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 {
                                     graphicspolyline gpl = new graphicspolyline(
                                         graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline),
-                                        mixn, layerindex, sp, df);
+                                        mixn, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return gpl;
@@ -412,7 +412,7 @@ namespace Brimeto.Solvarix.Core.Model
                         if (usepolymix == true)
                         {
                             graphicspolymix gpm = new graphicspolymix(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyMix),
-                                polymix_elements, layerindex, sp, df);
+                                polymix_elements, layerindex, lineStyle, areaStyle);
                             intface.Send_ESCodeEnding_Event();
                             CleanUp();
                             return gpm;
@@ -432,7 +432,7 @@ namespace Brimeto.Solvarix.Core.Model
                             if (CircleRadValid == true)
                             {
                                 graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
-                                    P.NodeIndex, CircleRadius, layerindex, sp, df);
+                                    P.NodeIndex, CircleRadius, layerindex, lineStyle, areaStyle);
                                 intface.Send_ESCodeEnding_Event();
                                 CleanUp();
                                 return C;
@@ -446,7 +446,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 if (newcrad > 0.0)
                                 {
                                     graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
-                                        P.NodeIndex, newcrad, layerindex, sp, df);
+                                        P.NodeIndex, newcrad, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return C;

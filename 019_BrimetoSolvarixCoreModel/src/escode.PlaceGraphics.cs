@@ -33,27 +33,27 @@ namespace Brimeto.Solvarix.Core.Model
                 return;
             }
             int layerindex = store.GetLayerIndex(definition.LayerName);
-            int sp = store.GetLineStyleModelFromString(definition.StyleName);
-            int df = store.GetAreaStyleModelFromString(definition.AreaStyleName);
+            int lineStyle = store.GetLineStyleModelFromString(definition.StyleName);
+            int areaStyle = store.GetAreaStyleModelFromString(definition.AreaStyleName);
             int n1 = ThePointsList[0].NodeIndex;
             graphics g = null;
             switch (CurrentGraphic)
             {
                 case EscodeType.Point:
-                    g = new graphicspoint(graphicFactory.GetGraphicWrapper(GraphicType.GraphPoint), n1, layerindex, sp, df);
+                    g = new graphicspoint(graphicFactory.GetGraphicWrapper(GraphicType.GraphPoint), n1, layerindex, lineStyle, areaStyle);
                     break;
                 case EscodeType.SymbolType:
-                    g = new graphicssymbol(graphicFactory.GetGraphicWrapper(GraphicType.GraphSymbol), n1, layerindex, sp, df, SymbolName, SymbolHeight, definition.SymbolWidth, definition.SymbolRotation);
+                    g = new graphicssymbol(graphicFactory.GetGraphicWrapper(GraphicType.GraphSymbol), n1, layerindex, lineStyle, areaStyle, SymbolName, SymbolHeight, definition.SymbolWidth, definition.SymbolRotation);
                     break;
                 case EscodeType.OrientedSymbolType:
                     if (ThePointsList.Count < 2)
                     {
                         return;
                     }
-                    g = new graphicssymbol(graphicFactory.GetGraphicWrapper(GraphicType.GraphSymbol), n1, ThePointsList[1].NodeIndex, layerindex, sp, df, SymbolName);
+                    g = new graphicssymbol(graphicFactory.GetGraphicWrapper(GraphicType.GraphSymbol), n1, ThePointsList[1].NodeIndex, layerindex, lineStyle, areaStyle, SymbolName);
                     break;
                 case EscodeType.Circle:
-                    g = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle), n1, CircleRadius, layerindex, sp, df);
+                    g = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle), n1, CircleRadius, layerindex, lineStyle, areaStyle);
                     break;
             }
             if (g != null)
@@ -74,13 +74,13 @@ namespace Brimeto.Solvarix.Core.Model
                 return;
             }
             int layerindex = store.GetLayerIndex(definition.LayerName);
-            int sp = store.GetLineStyleModelFromString(definition.StyleName);
-            int df = store.GetAreaStyleModelFromString(definition.AreaStyleName);
+            int lineStyle = store.GetLineStyleModelFromString(definition.StyleName);
+            int areaStyle = store.GetAreaStyleModelFromString(definition.AreaStyleName);
             macrorec m = new macrorec();
             m.name = textToUse;
             m.ht = definition.TextHeight;
             m.rot = definition.TextRotation;
-            graphicstext g = new graphicstext(graphicFactory.GetGraphicWrapper(GraphicType.GraphText), ThePointsList[0].NodeIndex, layerindex, sp, df, m);
+            graphicstext g = new graphicstext(graphicFactory.GetGraphicWrapper(GraphicType.GraphText), ThePointsList[0].NodeIndex, layerindex, lineStyle, areaStyle, m);
             intface.Send_ESCodeEnding_Event(Name);
             PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(g, this, false);
         }
