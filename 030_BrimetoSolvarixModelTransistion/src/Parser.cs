@@ -62,75 +62,74 @@ namespace Brimeto.Solvarix.ModelTransistion
 
         private static dimlen Parse(DimLenGraphicModel dimLenGraphicModel)
         {
-            var b = Parse<dimlen>(dimLenGraphicModel);
-            b.measuredlength = dimLenGraphicModel.MeasuredLength;
-            b.sdconst = dimLenGraphicModel.SdConst;
-            b.measuredlength = dimLenGraphicModel.MeasuredLength;
-            b.offset = dimLenGraphicModel.Offset;
-            return b;
+            var graphic = Parse<dimlen>(dimLenGraphicModel);
+            graphic.measuredlength = dimLenGraphicModel.MeasuredLength;
+            graphic.sdconst = dimLenGraphicModel.SdConst;
+            graphic.measuredlength = dimLenGraphicModel.MeasuredLength;
+            graphic.offset = dimLenGraphicModel.Offset;
+            return graphic;
         }
 
         private static graphicstext Parse(TextGraphicModel textGraphicModel)
         {
-            var b = Parse<graphicstext>(textGraphicModel);
+            var graphic = Parse<graphicstext>(textGraphicModel);
 
-            b.overidelayer = textGraphicModel.OverrideLayer;
+            graphic.overidelayer = textGraphicModel.OverrideLayer;
             // The text specification is cloned rather than shared, so the core record and the
             // model can be changed independently.
-            b.textspec = ObjectClone.Clone(textGraphicModel.TextSpecification);
-            return b;
+            graphic.textspec = ObjectClone.Clone(textGraphicModel.TextSpecification);
+            return graphic;
         }
 
         private static graphicspolyline Parse(PolyLineGraphicModel polyLineGraphicModel)
         {
-            var b = Parse<graphicspolyline>(polyLineGraphicModel);
-            b.fillme = polyLineGraphicModel.FillMe;
-            return b;
+            var graphic = Parse<graphicspolyline>(polyLineGraphicModel);
+            graphic.fillme = polyLineGraphicModel.FillMe;
+            return graphic;
         }
 
         private static graphicssymbol Parse(SymbolGraphicModel symbolGraphicModel)
         {
-            var b = Parse<graphicssymbol>(symbolGraphicModel);
+            var graphic = Parse<graphicssymbol>(symbolGraphicModel);
 
-            b.pointmode = symbolGraphicModel.PointMode;
-            b.srec = Parse(symbolGraphicModel.MacroRectangle);
+            graphic.pointmode = symbolGraphicModel.PointMode;
+            graphic.srec = Parse(symbolGraphicModel.MacroRectangle);
             // Each anchor coordinate is converted to a new coord; a null anchor list throws inside
             // Select.
-            b.anchors = symbolGraphicModel.Anchors.Select(Parse).ToList();
+            graphic.anchors = symbolGraphicModel.Anchors.Select(Parse).ToList();
 
-            return b;
+            return graphic;
         }
 
         private static graphicspoint Parse(PointGraphicModel pointGraphicModel)
         {
-            var b = Parse<graphicspoint>(pointGraphicModel);
-            b.pointindex = pointGraphicModel.PointIndex;
-            return b;
+            var graphic = Parse<graphicspoint>(pointGraphicModel);
+            graphic.pointindex = pointGraphicModel.PointIndex;
+            return graphic;
         }
 
         private static graphicspermstn Parse(PermStrGraphicModel permStrGraphicModel)
         {
-            var b = Parse<graphicspermstn>(permStrGraphicModel);
-            ((graphicstext)b).textspec = ObjectClone.Clone(permStrGraphicModel.TextSpecification);
-            return b;
+            var graphic = Parse<graphicspermstn>(permStrGraphicModel);
+            ((graphicstext)graphic).textspec = ObjectClone.Clone(permStrGraphicModel.TextSpecification);
+            return graphic;
         }
 
         private static graphicsline Parse(LineGraphicModel lineGraphicModel)
         {
-            var b = Parse<graphicsline>(lineGraphicModel);
-            return b;
+            return Parse<graphicsline>(lineGraphicModel);
         }
 
         private static graphicspolyobject Parse(FlowLineGraphicModel flowLineGraphicModel)
         {
-            var b = Parse<graphicspolyobject>(flowLineGraphicModel);
-            b.spec = Parse(flowLineGraphicModel.Specification);
-            b.pelrec = Parse(flowLineGraphicModel.PolyElementRec);
+            var graphic = Parse<graphicspolyobject>(flowLineGraphicModel);
+            graphic.spec = Parse(flowLineGraphicModel.Specification);
+            graphic.pelrec = Parse(flowLineGraphicModel.PolyElementRec);
             // Blend elements are converted one by one in list order, which preserves their
             // sequence.
-            b.blends =
+            graphic.blends =
                 flowLineGraphicModel.PolyElementRecList.Select(e => Parse(e)).ToList();
-            return b;
+            return graphic;
         }
 
         private static polyelementrec Parse(PolyElementRecModel polyElementRecModel)
@@ -162,62 +161,59 @@ namespace Brimeto.Solvarix.ModelTransistion
 
         private static graphicscircle3 Parse(Circle3GraphicModel circle3GraphicModel)
         {
-            var b = Parse<graphicscircle3>(circle3GraphicModel);
-            return b;
+            return Parse<graphicscircle3>(circle3GraphicModel);
         }
 
         private static graphicscircle2 Parse(Circle2GraphicModel circle2GraphicModel)
         {
-            var b = Parse<graphicscircle2>(circle2GraphicModel);
-            return b;
+            return Parse<graphicscircle2>(circle2GraphicModel);
         }
 
         private static graphicscircle Parse(CircleGraphicModel circleGraphicModel)
         {
-            var b = Parse<graphicscircle>(circleGraphicModel);
-            b.radius = circleGraphicModel.Radius;
+            var graphic = Parse<graphicscircle>(circleGraphicModel);
+            graphic.radius = circleGraphicModel.Radius;
 
-            return b;
+            return graphic;
         }
 
         private static graphicsarc3 Parse(Arc3GraphicModel arc3GraphicModel)
         {
-            var b = Parse<graphicsarc3>(arc3GraphicModel);
-            b.definedbybulge = arc3GraphicModel.DefinedByBulge;
-            b.bulge = arc3GraphicModel.Bulge;
+            var graphic = Parse<graphicsarc3>(arc3GraphicModel);
+            graphic.definedbybulge = arc3GraphicModel.DefinedByBulge;
+            graphic.bulge = arc3GraphicModel.Bulge;
 
-            return b;
+            return graphic;
         }
 
         private static graphicspolymix Parse(PolyMixGraphicModel polyMixGraphicModel)
         {
-            var b = Parse<graphicspolymix>(polyMixGraphicModel);
-            ((graphics)b).nodes =
+            var graphic = Parse<graphicspolymix>(polyMixGraphicModel);
+            ((graphics)graphic).nodes =
                 polyMixGraphicModel.PolyMixElementList.SelectMany(e => e.NodeIndexList)
                                    .ToList();
             // Each polymix element keeps its own Guid; the node index list is passed through to
             // the constructor as given.
-            b.pmelist =
+            graphic.pmelist =
                 polyMixGraphicModel.PolyMixElementList.Select(p =>
                                        new polymixelement(p.PmePolyMixType, p.NodeIndexList)
                                        {
                                            GUID = p.Guid
                                        })
                                    .ToList();
-            return b;
+            return graphic;
         }
 
         private static graphicsrect3 Parse(Rect3GraphicModel rect3GraphicModel)
         {
-            var b = Parse<graphicsrect3>(rect3GraphicModel);
-            return b;
+            return Parse<graphicsrect3>(rect3GraphicModel);
         }
 
         private static graphicsrect2 Parse(Rect2GraphicModel rect2GraphicModel)
         {
-            var c = Parse<graphicsrect2>(rect2GraphicModel);
-            c.rheight = rect2GraphicModel.RectangleHeight;
-            return c;
+            var graphic = Parse<graphicsrect2>(rect2GraphicModel);
+            graphic.rheight = rect2GraphicModel.RectangleHeight;
+            return graphic;
         }
 
         /// <summary>
@@ -295,59 +291,58 @@ namespace Brimeto.Solvarix.ModelTransistion
 
         private static DimLenGraphicModel Parse(dimlen dimlen)
         {
-            var b = Parse<DimLenGraphicModel>(dimlen);
-            b.MeasuredLength = dimlen.measuredlength;
-            b.SdConst = dimlen.sdconst;
-            b.MeasuredLength = dimlen.measuredlength;
-            b.Offset = dimlen.offset;
-            return b;
+            var model = Parse<DimLenGraphicModel>(dimlen);
+            model.MeasuredLength = dimlen.measuredlength;
+            model.SdConst = dimlen.sdconst;
+            model.MeasuredLength = dimlen.measuredlength;
+            model.Offset = dimlen.offset;
+            return model;
         }
 
         private static TextGraphicModel Parse(graphicstext graphicstext)
         {
-            var b = Parse<TextGraphicModel>(graphicstext);
+            var model = Parse<TextGraphicModel>(graphicstext);
 
-            b.OverrideLayer = graphicstext.overidelayer;
-            b.TextSpecification = ObjectClone.Clone(graphicstext.textspec);
-            return b;
+            model.OverrideLayer = graphicstext.overidelayer;
+            model.TextSpecification = ObjectClone.Clone(graphicstext.textspec);
+            return model;
         }
 
         private static PolyLineGraphicModel Parse(graphicspolyline graphicspolyline)
         {
-            var b = Parse<PolyLineGraphicModel>(graphicspolyline);
-            b.FillMe = graphicspolyline.fillme;
-            return b;
+            var model = Parse<PolyLineGraphicModel>(graphicspolyline);
+            model.FillMe = graphicspolyline.fillme;
+            return model;
         }
 
         private static SymbolGraphicModel Parse(graphicssymbol graphicssymbol)
         {
-            var b = Parse<SymbolGraphicModel>(graphicssymbol);
+            var model = Parse<SymbolGraphicModel>(graphicssymbol);
 
-            b.PointMode = graphicssymbol.pointmode;
-            b.MacroRectangle = Parse(graphicssymbol.srec);
-            b.Anchors = graphicssymbol.anchors.Select(Parse).ToList();
+            model.PointMode = graphicssymbol.pointmode;
+            model.MacroRectangle = Parse(graphicssymbol.srec);
+            model.Anchors = graphicssymbol.anchors.Select(Parse).ToList();
 
-            return b;
+            return model;
         }
 
         private static PointGraphicModel Parse(graphicspoint graphicspoint)
         {
-            var b = Parse<PointGraphicModel>(graphicspoint);
-            b.PointIndex = graphicspoint.pointindex;
-            return b;
+            var model = Parse<PointGraphicModel>(graphicspoint);
+            model.PointIndex = graphicspoint.pointindex;
+            return model;
         }
 
         private static PermStrGraphicModel Parse(graphicspermstn graphicspermstn)
         {
-            var b = Parse<PermStrGraphicModel>(graphicspermstn);
-            b.TextSpecification = ObjectClone.Clone(((graphicstext)graphicspermstn).textspec);
-            return b;
+            var model = Parse<PermStrGraphicModel>(graphicspermstn);
+            model.TextSpecification = ObjectClone.Clone(((graphicstext)graphicspermstn).textspec);
+            return model;
         }
 
         private static LineGraphicModel Parse(graphicsline graphicsline)
         {
-            var b = Parse<LineGraphicModel>(graphicsline);
-            return b;
+            return Parse<LineGraphicModel>(graphicsline);
         }
 
         private static FlowLineGraphicModel Parse(graphicspolyobject graphicspolyobject)
@@ -391,59 +386,56 @@ namespace Brimeto.Solvarix.ModelTransistion
 
         private static Circle3GraphicModel Parse(graphicscircle3 graphicscircle3)
         {
-            var b = Parse<Circle3GraphicModel>(graphicscircle3);
-            return b;
+            return Parse<Circle3GraphicModel>(graphicscircle3);
         }
 
         private static Circle2GraphicModel Parse(graphicscircle2 graphicscircle2)
         {
-            var b = Parse<Circle2GraphicModel>(graphicscircle2);
-            return b;
+            return Parse<Circle2GraphicModel>(graphicscircle2);
         }
 
         private static CircleGraphicModel Parse(graphicscircle graphicscircle)
         {
-            var b = Parse<CircleGraphicModel>(graphicscircle);
-            b.Radius = graphicscircle.radius;
+            var model = Parse<CircleGraphicModel>(graphicscircle);
+            model.Radius = graphicscircle.radius;
 
-            return b;
+            return model;
         }
 
         private static Arc3GraphicModel Parse(graphicsarc3 graphicsarc3)
         {
-            var b = Parse<Arc3GraphicModel>(graphicsarc3);
-            b.DefinedByBulge = graphicsarc3.definedbybulge;
-            b.Bulge = graphicsarc3.bulge;
+            var model = Parse<Arc3GraphicModel>(graphicsarc3);
+            model.DefinedByBulge = graphicsarc3.definedbybulge;
+            model.Bulge = graphicsarc3.bulge;
 
-            return b;
+            return model;
         }
 
         private static PolyMixGraphicModel Parse(graphicspolymix graphicspolymix)
         {
-            var b = Parse<PolyMixGraphicModel>(graphicspolymix);
+            var model = Parse<PolyMixGraphicModel>(graphicspolymix);
             // Only pmelist is converted back; the flat node list comes from the shared base copy,
             // and nodelist is assigned by reference.
-            b.PolyMixElementList =
+            model.PolyMixElementList =
                 graphicspolymix.pmelist.Select(p => new PolyMixElementModel
                                 { 
                                     PmePolyMixType = p.pmtype, Guid = p.GUID,
                                     NodeIndexList = p.nodelist, 
                                 })
                                .ToList();
-            return b;
+            return model;
         }
 
         private static Rect3GraphicModel Parse(graphicsrect3 graphicsrect3)
         {
-            var b = Parse<Rect3GraphicModel>(graphicsrect3);
-            return b;
+            return Parse<Rect3GraphicModel>(graphicsrect3);
         }
 
         private static Rect2GraphicModel Parse(graphicsrect2 graphicsrect2)
         {
-            var c = Parse<Rect2GraphicModel>(graphicsrect2);
-            c.RectangleHeight = graphicsrect2.rheight;
-            return c;
+            var model = Parse<Rect2GraphicModel>(graphicsrect2);
+            model.RectangleHeight = graphicsrect2.rheight;
+            return model;
         }
 
         #endregion
