@@ -61,7 +61,7 @@ namespace Brimeto.Solvarix.Mathematics
     /// <param name="i"></param>
     /// <param name="k"></param>
     /// <returns></returns>
-    public int t(int i, int k)
+    public int knot(int i, int k)
     {
       // For k 3, i from 3 up to Count + 1 gives i - 2, so i 3 gives 1. Values below that range
       // give 0, values above it give the last knot.
@@ -86,14 +86,14 @@ namespace Brimeto.Solvarix.Mathematics
       
       if (num == 1)
       {
-        if (t(i, order) <= u && u < t(i + 1, order))
+        if (knot(i, order) <= u && u < knot(i + 1, order))
           return 1;
 
         return 0;
       }
 
       // higher orders are built recursively from the lower order
-      return (u - t(i, order)) * basis(i, isN - 1, u) / (t(i + isN - 1, order) - t(i, order)) + (t(i + isN, order) - u) * basis(i + 1, isN - 1, u) / (t(i + isN, order) - t(i + 1, order));
+      return (u - knot(i, order)) * basis(i, isN - 1, u) / (knot(i + isN - 1, order) - knot(i, order)) + (knot(i + isN, order) - u) * basis(i + 1, isN - 1, u) / (knot(i + isN, order) - knot(i + 1, order));
     }
 
     /// <summary>
