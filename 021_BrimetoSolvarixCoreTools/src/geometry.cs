@@ -200,13 +200,11 @@ namespace Brimeto.Solvarix.Core.Tools
         public static List<coord> Get_Internal_Cloud(List<coord> general_cloud, List<coord> ring)
         {
             List<coord> fin_list = new List<coord>();
-            coord ga;
             foreach (coord g in general_cloud)
             {
-                ga = g;
-                if (IsPointInRing(ring, ga, -1))
+                if (IsPointInRing(ring, g, -1))
                 {
-                    fin_list.Add(ga);
+                    fin_list.Add(g);
                 }
             }
             // Ring coords always go on the end, even when the same positions are already in the
@@ -481,8 +479,7 @@ namespace Brimeto.Solvarix.Core.Tools
 
             for (int i = 0; i < coordlists.Count;)
             {
-                bool ac = allcoincident(Parser.Parse(coordlists[i]));
-                if (ac)
+                if (allcoincident(Parser.Parse(coordlists[i])))
                 {
                     // The index is not advanced after RemoveAt, because the next list has moved
                     // down into slot i.

@@ -41,10 +41,10 @@ namespace Brimeto.Solvarix.Core.Tools
                     return 0.0;
                 if (row < 0 || row >= W.Count)
                     return 0.0;
-                List<double> op = W[row];
-                if (col < 0 || col >= op.Count)
+                List<double> rowValues = W[row];
+                if (col < 0 || col >= rowValues.Count)
                     return 0.0;
-                return op[col];
+                return rowValues[col];
             }
         }
         public static void pokeentry(int row, int col, double val)
@@ -54,10 +54,10 @@ namespace Brimeto.Solvarix.Core.Tools
                     return;
                 if (row < 0 || row >= W.Count)
                     return;
-                List<double> op = W[row];
-                if (col < 0 || col >= op.Count)
+                List<double> rowValues = W[row];
+                if (col < 0 || col >= rowValues.Count)
                     return;
-                op[col] = val;
+                rowValues[col] = val;
             }
         }
 
@@ -887,22 +887,22 @@ namespace Brimeto.Solvarix.Core.Tools
             {
                 resobstype ros = levels.resobs[n];
 
-                double so;
-                double so1;
-                double so2;
-                double so3;
-                double so4;
+                double slopeDist;
+                double hzAngle;
+                double vAngle;
+                double horDist;
+                double heightDiff;
 
-                tollim.CorrectMeasurementObs(ref St, ref ros, out so, out so1, out so2, out so3, out so4);
+                tollim.CorrectMeasurementObs(ref St, ref ros, out slopeDist, out hzAngle, out vAngle, out horDist, out heightDiff);
                 // Only distances above 0.1 get a distance equation. Every observation gets an
                 // angle equation.
                 if (ros.Dist > 0.1)
                 {
-                    resdimdistobject x = new resdimdistobject(datum, scale_factor, orientation, ros.c, so3);
+                    resdimdistobject x = new resdimdistobject(datum, scale_factor, orientation, ros.c, horDist);
                     dims.Add(x);
                 }
 
-                double rad = SolvarixUnits.DegreesToRadians(so1);
+                double rad = SolvarixUnits.DegreesToRadians(hzAngle);
                 resdimangobject zz = new resdimangobject(datum, scale_factor, orientation, ros.c, rad);
                 dims.Add(zz);
             }
@@ -958,22 +958,22 @@ namespace Brimeto.Solvarix.Core.Tools
                 ros.dignore = true;
                 if (ros.Dist > 0)
                 {
-                    double tt;
-                    double tt1;
-                    double tol;
-                    double so;
-                    double so2;
+                    double slopeDist;
+                    double hzAngle;
+                    double vAngle;
+                    double horDist;
+                    double heightDiff;
 
 
-                    tollim.CorrectMeasurementObs(ref St, ref ros, out tt, out tt1, out tol, out so, out so2);
+                    tollim.CorrectMeasurementObs(ref St, ref ros, out slopeDist, out hzAngle, out vAngle, out horDist, out heightDiff);
 
                     tempx = levels.resheader.c.x +
-                            so * (levels.resheader.scale_factor) *
-                            SolvarixMath.sin_degree(tt1 + levels.resheader.orientation);
+                            horDist * (levels.resheader.scale_factor) *
+                            SolvarixMath.sin_degree(hzAngle + levels.resheader.orientation);
 
                     tempy = levels.resheader.c.y +
-                            so * (levels.resheader.scale_factor) *
-                            SolvarixMath.cos_degree(tt1 + levels.resheader.orientation);
+                            horDist * (levels.resheader.scale_factor) *
+                            SolvarixMath.cos_degree(hzAngle + levels.resheader.orientation);
 
                     ros.dignore = false;
                     ros.d.x = ros.c.x - tempx;
@@ -1007,19 +1007,19 @@ namespace Brimeto.Solvarix.Core.Tools
             {
                 if (row < 0 || row >= Count)
                     return;
-                List<double> op = this[row];
-                if (col < 0 || col >= op.Count)
+                List<double> rowValues = this[row];
+                if (col < 0 || col >= rowValues.Count)
                     return;
-                op[col] = value;
+                rowValues[col] = value;
             }
 
             public double peekentry(int row, int col)
             {
                 if (row >= 0 && row < Count)
                 {
-                    List<double> op = this[row];
-                    if (col >= 0 && col < op.Count)
-                        return (double)op[col];
+                    List<double> rowValues = this[row];
+                    if (col >= 0 && col < rowValues.Count)
+                        return rowValues[col];
                 }
                 return 0.0;
             }
