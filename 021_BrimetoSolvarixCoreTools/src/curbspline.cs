@@ -73,46 +73,46 @@ namespace Brimeto.Solvarix.Core.Tools
             // One output point per pixelsperelement of xy length, kept between 4 and 2000. For
             // example, 500 / 2 gives 250 points. A zero pixelsperelement gives infinity and so
             // 2000.
-            double num1 = d / pixelsperelement;
-            int num2;
-            if ((num1 > 2000.0))
+            double rawCount = d / pixelsperelement;
+            int pointCount;
+            if ((rawCount > 2000.0))
             {
-                num2 = 2000;
+                pointCount = 2000;
             }
-            else if ((num1 < 4.0))
+            else if ((rawCount < 4.0))
             {
-                num2 = 4;
+                pointCount = 4;
             }
             else
             {
-                num2 = (int)num1;
+                pointCount = (int)rawCount;
             }
-            int b = 3;
+            int order = 3;
             // All arrays are 1-based and slot 0 is unused. Anchors are packed as x,y,z triples.
-            double[] n = new double[3 * count + 1];
-            double[] numArray = new double[count + 1];
-            double[] ord = new double[3 * num2 + 1];
+            double[] anchorXyz = new double[3 * count + 1];
+            double[] weights = new double[count + 1];
+            double[] ord = new double[3 * pointCount + 1];
             int i = 1;
             foreach (coord anchor in anchors)
             {
-                n[i] = anchor.x;
-                n[i + 1] = anchor.y;
-                n[i + 2] = anchor.z;
+                anchorXyz[i] = anchor.x;
+                anchorXyz[i + 1] = anchor.y;
+                anchorXyz[i + 2] = anchor.z;
                 i += 3;
             }
             for (int index = 1; index <= count; ++index)
-                numArray[index] = 1.0;
-            for (int index = 1; index <= 3 * num2; ++index)
+                weights[index] = 1.0;
+            for (int index = 1; index <= 3 * pointCount; ++index)
                 ord[index] = 0.0;
             if ((closed))
-                curbspline.PeriodicBSpline(count - 2, b, num2, n, numArray, ref ord);
+                curbspline.PeriodicBSpline(count - 2, order, pointCount, anchorXyz, weights, ref ord);
             else
-                curbspline.OpenBSpline(count, b, num2, n, numArray, ref ord);
+                curbspline.OpenBSpline(count, order, pointCount, anchorXyz, weights, ref ord);
             // The first point is added before the loop, so the loop's first point matches it and
             // is dropped. Only consecutive coincident points are removed.
             coord coord5 = new coord(ord[1], ord[2], ord[3]);
             pts.Add(coord5);
-            for (int index = 1; index <= 3 * num2; index += 3)
+            for (int index = 1; index <= 3 * pointCount; index += 3)
             {
                 coord coord1 = new coord(ord[index], ord[index + 1], ord[index + 2]);
                 if ((!SolvarixMath.coincidentxyz(Parser.Parse(coord5), Parser.Parse(coord1))))
@@ -135,33 +135,32 @@ namespace Brimeto.Solvarix.Core.Tools
                 nkn[i] = 0;
             curbspline.OpenKnots(n, k, ref nkn);
             int index1 = 0;
-            double num2 = 0.0;
+            double param = 0.0;
             // The step splits 0..top knot into ipts-1 gaps, so the first and last samples land on
             // the ends. ipts is at least 4, so this never divides by zero.
-            double num1 = (double)nkn[nplusc] / (double)(ipts - 1);
-            int num3 = 1;
-            while (num3 <= ipts)
+            double step = (double)nkn[nplusc] / (double)(ipts - 1);
+            int sample = 1;
+            while (sample <= ipts)
             {
                 // Snaps to the top knot when float drift leaves the last sample just short of it.
-                if ((double)nkn[nplusc] - num2 < 5e-06)
-                    num2 = (double)nkn[nplusc];
-                curbspline.RationalBasis(k, num2, n, nkn, xknots, ref b);
+                if ((double)nkn[nplusc] - param < 5e-06)
+                    param = (double)nkn[nplusc];
+                curbspline.RationalBasis(k, param, n, nkn, xknots, ref b);
                 for (int index2 = 1; index2 <= 3; ++index2)
                 {
-                    int num4 = index2;
+                    int xIndex = index2;
                     ord[index1 + index2] = 0.0;
                     for (int i = 1; i <= n; ++i)
                     {
-                        // num4 steps by 3 so that each axis sums only its own component over all
+                        // xIndex steps by 3 so that each axis sums only its own component over all
                         // control points.
-                        double num5 = b[i] * x[num4];
-                        ord[index1 + index2] = ord[index1 + index2] + num5;
-                        num4 += 3;
+                        ord[index1 + index2] = ord[index1 + index2] + b[i] * x[xIndex];
+                        xIndex += 3;
                     }
                 }
                 index1 += 3;
-                num2 += num1;
-                ++num3;
+                param += step;
+                ++sample;
             }
         }
 
@@ -183,28 +182,27 @@ namespace Brimeto.Solvarix.Core.Tools
             curbspline.PeriodicKnots(n, k, ref nkn);
             int index1 = 0;
             // The parameter runs from k-1 to n in ipts-1 equal steps.
-            double num2 = k - 1;
-            double num1 = (double)(n - k + 1) / (double)(ipts - 1);
-            int num3 = 1;
-            while (num3 <= ipts)
+            double param = k - 1;
+            double step = (double)(n - k + 1) / (double)(ipts - 1);
+            int sample = 1;
+            while (sample <= ipts)
             {
-                if ((double)nkn[nplusc] - num2 < 5e-06)
-                    num2 = (double)nkn[nplusc];
-                curbspline.RationalBasis(k, num2, n, nkn, xknots, ref b);
+                if ((double)nkn[nplusc] - param < 5e-06)
+                    param = (double)nkn[nplusc];
+                curbspline.RationalBasis(k, param, n, nkn, xknots, ref b);
                 for (int index2 = 1; index2 <= 3; ++index2)
                 {
-                    int num4 = index2;
+                    int xIndex = index2;
                     ord[index1 + index2] = 0.0;
                     for (int i = 1; i <= n; ++i)
                     {
-                        double num5 = b[i] * x[num4];
-                        ord[index1 + index2] = ord[index1 + index2] + num5;
-                        num4 += 3;
+                        ord[index1 + index2] = ord[index1 + index2] + b[i] * x[xIndex];
+                        xIndex += 3;
                     }
                 }
                 index1 += 3;
-                num2 += num1;
-                ++num3;
+                param += step;
+                ++sample;
             }
         }
     }
