@@ -65,7 +65,7 @@ namespace Brimeto.Solvarix.Mathematics
     {
       // For k 3, i from 3 up to Count + 1 gives i - 2, so i 3 gives 1. Values below that range
       // give 0, values above it give the last knot.
-      int num = this.points.Count + 1;
+      int lastRising = this.points.Count + 1;
 
       if (i < k)
         return 0;
@@ -73,18 +73,16 @@ namespace Brimeto.Solvarix.Mathematics
       if (k > i)
         return 0;
 
-      if (i <= num)
+      if (i <= lastRising)
         return i - k + 1;
 
-      return num - k + 1;
+      return lastRising - k + 1;
     }
 
     // returns the value of the basis function of order isN at parameter u
     private double basis(int i, int isN, double u)
     {   // order 1: 1 if u is in [t(i), t(i+1)), otherwise 0
-      int num = isN;
-      
-      if (num == 1)
+      if (isN == 1)
       {
         if (knot(i, order) <= u && u < knot(i + 1, order))
           return 1;
@@ -103,19 +101,18 @@ namespace Brimeto.Solvarix.Mathematics
     private double length()
     {
       double result = 0.0;
-      CoordinateModel ori = null;
-      bool flag = false;
+      CoordinateModel previous = null;
+      bool hasPrevious = false;
 
       foreach (CoordinateModel item in points)
       {
-        if (flag)
+        if (hasPrevious)
         {
-          double num = SolvarixCogo.FindXYZdistance(item, ori);
-          result += num;
+          result += SolvarixCogo.FindXYZdistance(item, previous);
         }
 
-        flag = true;
-        ori = item;
+        hasPrevious = true;
+        previous = item;
       }
 
       return result;
@@ -127,11 +124,11 @@ namespace Brimeto.Solvarix.Mathematics
       if (aw.Count != weights.Count)
         return 1.0;
 
-      double num = 0.0;
+      double sum = 0.0;
       for (int i = 0; i < aw.Count; i++)
-        num += weights[i] * aw[i];
+        sum += weights[i] * aw[i];
 
-      return num;
+      return sum;
     }
 
     /// <summary>
@@ -158,37 +155,37 @@ namespace Brimeto.Solvarix.Mathematics
 
       // The sample count comes from the control polygon length, not the curve length. It is at
       // least 1, so a zero-length polygon still gives two samples.
-      int num = (int)(length() / stepLength);
-      if (num <= 0)
-        num = 1;
+      int sampleCount = (int)(length() / stepLength);
+      if (sampleCount <= 0)
+        sampleCount = 1;
 
       // Example: knotSpan 3 and a length of 6 at stepLength 0.2 give 30 samples, so step is 0.1.
-      step = (double)knotSpan / (double)num;
+      step = (double)knotSpan / (double)sampleCount;
 
-      // The loop runs to num inclusive, so num + 1 points are produced and both ends are covered.
-      for (int j = 0; j <= num; j++)
+      // The loop runs to sampleCount inclusive, so sampleCount + 1 points are produced and both ends are covered.
+      for (int j = 0; j <= sampleCount; j++)
       {
-        double num2 = j * step;
+        double u = j * step;
 
-        FillBasisValues(ref list, num2);
+        FillBasisValues(ref list, u);
 
-        double num3 = weightSum(list);
+        double weightTotal = weightSum(list);
 
         CoordinateModel cm = new CoordinateModel();
 
         for (int k = 0; k < points.Count; k++)
         {
           CoordinateModel coordinateModel = points[k];
-          cm.X += weights[k] * (double)list[k] * coordinateModel.X;
-          cm.Y += weights[k] * (double)list[k] * coordinateModel.Y;
-          cm.Z += weights[k] * (double)list[k] * coordinateModel.Z;
+          cm.X += weights[k] * list[k] * coordinateModel.X;
+          cm.Y += weights[k] * list[k] * coordinateModel.Y;
+          cm.Z += weights[k] * list[k] * coordinateModel.Z;
         }
 
         // Dividing by the weighted basis sum makes the result a weighted average of the control
         // points.
-        cm.X /= num3;
-        cm.Y /= num3;
-        cm.Z /= num3;
+        cm.X /= weightTotal;
+        cm.Y /= weightTotal;
+        cm.Z /= weightTotal;
         splinecoords.Add(cm);
       }
 
