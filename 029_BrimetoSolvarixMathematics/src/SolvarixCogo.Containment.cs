@@ -16,9 +16,9 @@ namespace Brimeto.Solvarix.Mathematics
 		/// </summary>
 		public static void Bearing(CoordinateModel c1, double bearing, double vang, double distance, double instht, out CoordinateModel c, ProjectionReductionType projectionReductionType, double falseEasting, double zoneOriginScale)
 		{
-			double num;
-			double num1;
-			double num2;
+			double dy;
+			double dx;
+			double mathAngle;
 			c = c1;
 			if (distance != 0)
 			{
@@ -26,20 +26,20 @@ namespace Brimeto.Solvarix.Mathematics
 				{
 					// Horizontal component of the slope distance, e.g. 100 at vang 90 gives 100,
 					// at vang 60 about 86.6.
-					double single = distance * SolvarixMath.sin_degree(vang);
+					double horDist = distance * SolvarixMath.sin_degree(vang);
 					// Converts a clockwise-from-north bearing to a counter-clockwise-from-east
 					// angle, e.g. bearing 30 gives 420, then 60 after the wrap below.
-					num2 = 450 - bearing;
-					if (num2 > 360)
+					mathAngle = 450 - bearing;
+					if (mathAngle > 360)
 					{
-						num2 -= 360;
+						mathAngle -= 360;
 					}
 					// The horizontal distance is scaled for the projection before being split into
 					// X and Y offsets.
-					double single1 = ProjectionReduction.Reduction(projectionReductionType, single, c1, SolvarixUnits.DegreesToRadians(num2), falseEasting, zoneOriginScale);
-					num1 = single1 * SolvarixMath.cos_degree(num2);
-					num = single1 * SolvarixMath.sin_degree(num2);
-					c.Y += num;
+					double reducedDist = ProjectionReduction.Reduction(projectionReductionType, horDist, c1, SolvarixUnits.DegreesToRadians(mathAngle), falseEasting, zoneOriginScale);
+					dx = reducedDist * SolvarixMath.cos_degree(mathAngle);
+					dy = reducedDist * SolvarixMath.sin_degree(mathAngle);
+					c.Y += dy;
 					// Height adds the instrument height to the start height.
 					c.Z = (instht + c1.Z) + distance * SolvarixMath.cos_degree(vang);
 				}
@@ -52,9 +52,9 @@ namespace Brimeto.Solvarix.Mathematics
 			{
 				return;
 			}
-			// X offset is applied here, after the zero checks, because num1 is only assigned on
+			// X offset is applied here, after the zero checks, because dx is only assigned on
 			// that path.
-			c.X += num1;
+			c.X += dx;
 		}
 
 		public static bool iscoordinrect(CoordinateModel c, RectangleBoxModel r)
@@ -105,80 +105,80 @@ namespace Brimeto.Solvarix.Mathematics
 			double value;
 			if (c.X >= polybounds.MinimumCoordinateModel.X && c.X <= polybounds.MaximumCoordinateModel.X && c.Y >= polybounds.MinimumCoordinateModel.Y && c.Y <= polybounds.MaximumCoordinateModel.Y)
 			{
-				List<double> nums = new List<double>();
-				int num = 0;
-				while (num < polyCoordinateModel.Count)
+				List<double> crossings = new List<double>();
+				int i = 0;
+				while (i < polyCoordinateModel.Count)
 				{
 					// Wraps to vertex 0 so the closing edge is included.
-					int num2 = (num + 1) % polyCoordinateModel.Count;
-					if (polyCoordinateModel[num].X.Equals(c.X))
+					int next = (i + 1) % polyCoordinateModel.Count;
+					if (polyCoordinateModel[i].X.Equals(c.X))
 					{
-						value = polyCoordinateModel[num].Y - c.Y;
+						value = polyCoordinateModel[i].Y - c.Y;
 						if (value.Equals(0))
 						{
 							// A point lying on a vertex or edge counts as inside.
 							return true;
 						}
-						if (polyCoordinateModel[num2].X < c.X)
+						if (polyCoordinateModel[next].X < c.X)
 						{
-							nums.Add(value);
+							crossings.Add(value);
 						}
 					}
-					else if (!polyCoordinateModel[num2].X.Equals(c.X))
+					else if (!polyCoordinateModel[next].X.Equals(c.X))
 					{
-						if (polyCoordinateModel[num].X < c.X)
+						if (polyCoordinateModel[i].X < c.X)
 						{
-							if (polyCoordinateModel[num2].X > c.X)
+							if (polyCoordinateModel[next].X > c.X)
 							{
-								double num3 = (c.X - polyCoordinateModel[num].X) / (polyCoordinateModel[num2].X - polyCoordinateModel[num].X);
-								value = polyCoordinateModel[num].Y + (polyCoordinateModel[num2].Y - polyCoordinateModel[num].Y) * num3 - c.Y;
+								double fraction = (c.X - polyCoordinateModel[i].X) / (polyCoordinateModel[next].X - polyCoordinateModel[i].X);
+								value = polyCoordinateModel[i].Y + (polyCoordinateModel[next].Y - polyCoordinateModel[i].Y) * fraction - c.Y;
 								if (value.Equals(0))
 								{
 									return true;
 								}
-								nums.Add(value);
+								crossings.Add(value);
 							}
 						}
-						else if (polyCoordinateModel[num2].X < c.X)
+						else if (polyCoordinateModel[next].X < c.X)
 						{
-							double num4 = (c.X - polyCoordinateModel[num2].X) / (polyCoordinateModel[num].X - polyCoordinateModel[num2].X);
-							value = polyCoordinateModel[num2].Y + (polyCoordinateModel[num].Y - polyCoordinateModel[num2].Y) * num4 - c.Y;
+							double fraction = (c.X - polyCoordinateModel[next].X) / (polyCoordinateModel[i].X - polyCoordinateModel[next].X);
+							value = polyCoordinateModel[next].Y + (polyCoordinateModel[i].Y - polyCoordinateModel[next].Y) * fraction - c.Y;
 							if (value.Equals(0))
 							{
 								return true;
 							}
-							nums.Add(value);
+							crossings.Add(value);
 						}
 					}
 					else
 					{
-						value = polyCoordinateModel[num2].Y - c.Y;
+						value = polyCoordinateModel[next].Y - c.Y;
 						if (value.Equals(0))
 						{
 							return true;
 						}
-						if (polyCoordinateModel[num].X < c.X)
+						if (polyCoordinateModel[i].X < c.X)
 						{
-							nums.Add(value);
+							crossings.Add(value);
 						}
 					}
-					num = num + 1;
+					i = i + 1;
 				}
-				nums.Sort();
+				crossings.Sort();
 				// An odd count of crossings returns false; otherwise the point is inside when an
 				// odd number of crossings lie above it.
-				if (nums.Count % 2 == 0)
+				if (crossings.Count % 2 == 0)
 				{
-					int num6 = 0;
-					foreach (double num7 in nums)
+					int above = 0;
+					foreach (double crossing in crossings)
 					{
-						if (num7 <= 0)
+						if (crossing <= 0)
 						{
 							continue;
 						}
-						num6++;
+						above++;
 					}
-					return num6 % 2 != 0;
+					return above % 2 != 0;
 				}
 			}
 			return false;
