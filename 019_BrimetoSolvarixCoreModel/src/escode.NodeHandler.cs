@@ -28,12 +28,12 @@ namespace Brimeto.Solvarix.Core.Model
             // This snapshot is compared with PointsPlaced at the end to decide whether a change
             // event still has to be sent.
             Mem_PointsPlaced = PointsPlaced;
-            // flag becomes true once a change event has been sent in this call, so the closing
-            // check does not send a second one. flag2 asks for the temporary boundary polyline to
+            // changeEventSent becomes true once a change event has been sent in this call, so the closing
+            // check does not send a second one. growTemporaryPolyline asks for the temporary boundary polyline to
             // be grown.
-            var flag = false;
+            var changeEventSent = false;
             AllowRedo = false;
-            var flag2 = false;
+            var growTemporaryPolyline = false;
             RedoGFXindex = -1;
             // Placing a new node after some undos throws away the redo branch. For example, with
             // five records and UndoIndex 3, records 3 and 4 are removed.
@@ -93,7 +93,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 if (Model.Instance.ApplicationManager.mainButtonMode != MainButtonMode.EntryMenu)
                                 {
                                     intface.Send_ESChange_Event();
-                                    flag = true;
+                                    changeEventSent = true;
                                 }
                                 break;
 
@@ -117,15 +117,15 @@ namespace Brimeto.Solvarix.Core.Model
                                 break;
 
                             // When an arc has all its nodes, it switches to a two-node QRarc.
-                            // flag2 is set so the node that completed it is also added to the
+                            // growTemporaryPolyline is set so the node that completed it is also added to the
                             // boundary polyline.
                             case EscodeType.Arc:
                             case EscodeType.QRarc:
-                                flag2 = true;
+                                growTemporaryPolyline = true;
                                 CurrentGraphic = EscodeType.QRarc;
                                 RemainingNodes = GetRemainingNodesforGFx(CurrentGraphic);
                                 intface.Send_ESChange_Event();
-                                flag = true;
+                                changeEventSent = true;
                                 break;
 
                             case EscodeType.Circle1:
@@ -138,7 +138,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     commitpolygraphics(false, false);
                                     RemainingNodes = GetRemainingNodesforGFx(CurrentGraphic);
                                     intface.Send_ESChange_Event();
-                                    flag = true;
+                                    changeEventSent = true;
                                 }
                                 else
                                 {
@@ -152,7 +152,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 commitpolygraphics(false, false);
                                 RemainingNodes = GetRemainingNodesforGFx(CurrentGraphic);
                                 intface.Send_ESChange_Event();
-                                flag = true;
+                                changeEventSent = true;
                                 break;
 
                             case EscodeType.Rectangle2:
@@ -161,7 +161,7 @@ namespace Brimeto.Solvarix.Core.Model
                                     commitpolygraphics(false, false);
                                     RemainingNodes = GetRemainingNodesforGFx(CurrentGraphic);
                                     intface.Send_ESChange_Event();
-                                    flag = true;
+                                    changeEventSent = true;
                                 }
                                 else
                                 {
@@ -175,19 +175,19 @@ namespace Brimeto.Solvarix.Core.Model
                                 CurrentGraphic = EscodeType.QRarc;
                                 RemainingNodes = GetRemainingNodesforGFx(CurrentGraphic);
                                 intface.Send_ESChange_Event();
-                                flag = true;
+                                changeEventSent = true;
                                 break;
                         }
                     }
                 }
                 else
                 {
-                    flag2 = true;
+                    growTemporaryPolyline = true;
                 }
             }
             else if (definition.FeatureType == EscodeFeature.Line || definition.FeatureType == EscodeFeature.Area)
             {
-                flag2 = true;
+                growTemporaryPolyline = true;
             }
 
             // The list is captured once so that the same object is locked and later released, even
@@ -197,14 +197,14 @@ namespace Brimeto.Solvarix.Core.Model
             try
             {
                 Monitor.Enter(lastSavedTemporaryElements, ref lockTaken);
-                if (flag2 && intface.LastSavedTemporaryElements != null)
+                if (growTemporaryPolyline && intface.LastSavedTemporaryElements != null)
                 {
-                    int num = store.GetLayerIndex(definition.LayerName);
+                    int layerIndex = store.GetLayerIndex(definition.LayerName);
                     int lineStyleModelFromString = store.GetLineStyleModelFromString(definition.StyleName);
                     int areaStyleModelFromString = store.GetAreaStyleModelFromString(definition.AreaStyleName);
-                    // num2 is the index of the node just placed. For example, with three points
+                    // lastPlacedIndex is the index of the node just placed. For example, with three points
                     // placed, it is 2.
-                    int num2 = PointsPlaced - 1;
+                    int lastPlacedIndex = PointsPlaced - 1;
                     graphicspolyline graphicspolyline = null;
                     int polygonIndex = FindIndexForEscodeIndex(intface.EscodeWorker.EscodeIndex);
                     switch (CurrentGraphic)
@@ -221,7 +221,7 @@ namespace Brimeto.Solvarix.Core.Model
                             // If the node just placed is the start node of a replace or split, a
                             // new polyline is started instead of extending the existing one.
                             if ((intface.EscodeWorker.ReplaceSectionPending || intface.EscodeWorker.SplitPending)
-                                && ThePointsList[num2].NodeIndex == intface.EscodeWorker.ReplaceSectionData.StartNodeIndex)
+                                && ThePointsList[lastPlacedIndex].NodeIndex == intface.EscodeWorker.ReplaceSectionData.StartNodeIndex)
                             {
                                 polygonIndex = -1;
                             }
@@ -231,21 +231,21 @@ namespace Brimeto.Solvarix.Core.Model
                             if (polygonIndex == -1)
                             {
                                 List<int> list = new List<int>();
-                                for (int i = 0; i <= num2; i++)
+                                for (int i = 0; i <= lastPlacedIndex; i++)
                                 {
                                     list.Add(ThePointsList[i].NodeIndex);
                                 }
                                 // The layer is looked up again from the worker's current escode,
                                 // which overrides the definition layer found above.
-                                num = store.GetLayerIndex(intface.EscodeWorker.Escodes[intface.EscodeWorker.EscodeIndex].LayerName);
-                                graphicspolyline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline), list, num, lineStyleModelFromString, areaStyleModelFromString);
+                                layerIndex = store.GetLayerIndex(intface.EscodeWorker.Escodes[intface.EscodeWorker.EscodeIndex].LayerName);
+                                graphicspolyline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline), list, layerIndex, lineStyleModelFromString, areaStyleModelFromString);
                                 intface.LastSavedTemporaryElements.Add(graphicspolyline);
                                 intface.LastSavedTemporaryEscodeIndics.Add(intface.EscodeWorker.EscodeIndex);
                             }
                             else if (intface.LastSavedTemporaryElements[polygonIndex].id == GraphicType.GraphPolyPolyline)
                             {
                                 graphicspolyline = (graphicspolyline)intface.LastSavedTemporaryElements[polygonIndex];
-                                graphicspolyline.addnode(ThePointsList[num2].NodeIndex);
+                                graphicspolyline.addnode(ThePointsList[lastPlacedIndex].NodeIndex);
                             }
                             break;
                     }
@@ -268,7 +268,7 @@ namespace Brimeto.Solvarix.Core.Model
             }
 
             // This sends a change event when the point count moved but no event has gone out yet.
-            if (!flag && PointsPlaced != Mem_PointsPlaced)
+            if (!changeEventSent && PointsPlaced != Mem_PointsPlaced)
             {
                 intface.Send_ESChange_Event();
             }
@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.Core.Model
             {
                 return;
             }
-            var flag = false;
+            var changeEventSent = false;
             AllowRedo = false;
             if (definition.FeatureType == EscodeFeature.Point && CurrentGraphic == EscodeType.Text)
             {
@@ -383,12 +383,12 @@ namespace Brimeto.Solvarix.Core.Model
                 if (Model.Instance.ApplicationManager.mainButtonMode != MainButtonMode.EntryMenu)
                 {
                     intface.Send_ESChange_Event();
-                    flag = true;
+                    changeEventSent = true;
                 }
             }
             // This compares against the snapshot taken by node_handler, so the count is measured
             // across both calls.
-            if (!flag && PointsPlaced != Mem_PointsPlaced)
+            if (!changeEventSent && PointsPlaced != Mem_PointsPlaced)
             {
                 intface.Send_ESChange_Event();
             }
