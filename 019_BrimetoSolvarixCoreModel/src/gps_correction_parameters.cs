@@ -50,33 +50,33 @@ public partial class GPS_CorrCombined_params
         {
             return false;
         }
-        GPS_CorrCombined_params gPS_CorrCombined_params = (GPS_CorrCombined_params)obj;
-        if (!(CommonName == gPS_CorrCombined_params.CommonName))
+        GPS_CorrCombined_params other = (GPS_CorrCombined_params)obj;
+        if (!(CommonName == other.CommonName))
         {
             return false;
         }
-        bool flag = UseInternal == gPS_CorrCombined_params.UseInternal;
-        if (flag)
+        bool equal = UseInternal == other.UseInternal;
+        if (equal)
         {
             // The checks stop at the first mismatch, and the RADIO settings are compared last. The
             // top-level UseInternal flag is compared, but it is never logged.
-            flag = mode == gPS_CorrCombined_params.mode;
+            equal = mode == other.mode;
         }
-        if (flag)
+        if (equal)
         {
-            flag = NTRIP.IsEqual(gPS_CorrCombined_params.NTRIP);
+            equal = NTRIP.IsEqual(other.NTRIP);
         }
-        if (flag)
+        if (equal)
         {
-            flag = GSM.IsEqual(gPS_CorrCombined_params.GSM);
+            equal = GSM.IsEqual(other.GSM);
         }
-        if (flag)
+        if (equal)
         {
-            flag = RTX.IsEqual(gPS_CorrCombined_params.RTX);
+            equal = RTX.IsEqual(other.RTX);
         }
-        if (flag)
+        if (equal)
         {
-            return RADIO.IsEqual(gPS_CorrCombined_params.RADIO);
+            return RADIO.IsEqual(other.RADIO);
         }
         return false;
     }

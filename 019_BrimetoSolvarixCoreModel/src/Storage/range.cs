@@ -73,9 +73,9 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			string text = pointNumber;
-			for (int num = 0; num < text.Length; num++)
+			for (int i = 0; i < text.Length; i++)
 			{
-				char c = text[num];
+				char c = text[i];
 				switch (c)
 				{
 					case '0':
@@ -132,8 +132,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 		/// </summary>
 		public bool AddToRange(string newNumber)
 		{
-			bool flag = IsStringNumberAvailable(newNumber);
-			if (!flag)
+			if (!IsStringNumberAvailable(newNumber))
 			{
 				return false;
 			}
@@ -230,9 +229,8 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 			{
 				try
 				{
-					long startNumber2 = long.Parse(RationalisePointNumber(startNumber));
-					long num = GetFirstFreeNumberAbove(startNumber2);
-					return num.ToString();
+					long startValue = long.Parse(RationalisePointNumber(startNumber));
+					return GetFirstFreeNumberAbove(startValue).ToString();
 				}
 				catch
 				{
@@ -248,16 +246,16 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 		/// </summary>
 		public string GetLargestPointNumber()
 		{
-			int num = 0;
+			int longestKey = 0;
 			foreach (KeyValuePair<string, string> item in PointNumberList)
 			{
-				if (item.Key.Length > num)
+				if (item.Key.Length > longestKey)
 				{
-					num = item.Key.Length;
+					longestKey = item.Key.Length;
 				}
 			}
 			string text = string.Empty;
-			text = text.PadRight(num, ' ');
+			text = text.PadRight(longestKey, ' ');
 			foreach (KeyValuePair<string, string> item2 in PointNumberList)
 			{
 				if (PointIDhelper.NatCompare(item2.Key, text) > 0)
