@@ -75,7 +75,7 @@ namespace Brimeto.Solvarix.Mathematics
         {
             for (var index = 0; index < coordinates.Count; index++)
             {
-                clearoffset(index, zoffset, ref coordinates);
+                AddVerticalOffset(index, zoffset, ref coordinates);
             }
         }
     }

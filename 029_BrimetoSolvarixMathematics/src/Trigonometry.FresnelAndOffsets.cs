@@ -119,7 +119,7 @@ namespace Brimeto.Solvarix.Mathematics
 			return 0;
 		}
 
-		private static void clearoffset(int index, double offset, ref List<CoordinateModel> coordinates)
+		private static void AddVerticalOffset(int index, double offset, ref List<CoordinateModel> coordinates)
 		{
 			try
 			{
