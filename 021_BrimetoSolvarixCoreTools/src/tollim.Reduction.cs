@@ -9,13 +9,13 @@ public partial class tollim
 	/// <summary>
 	/// Corrects one total-station measurement (slope distance, horizontal direction and zenith
 	/// angle in degrees, target offsets left/right and front/back). d is the corrected slope
-	/// distance, hzAng and vAng the corrected angles, e the horizontal distance (with scale and
+	/// distance, hzAng and vAng the corrected angles, horizontalDist the horizontal distance (with scale and
 	/// sea-level reduction) and dH the height difference from instrument to target.
 	/// </summary>
-	private static bool ApplyMeasurementCorrections(ObservationExtraPropertyModel extra, double dist, double hzAngle, double vAngle, double lrOff, double fbOff, out double d, out double hzAng, out double vAng, out double e, out double dH)
+	private static bool ApplyMeasurementCorrections(ObservationExtraPropertyModel extra, double dist, double hzAngle, double vAngle, double lrOff, double fbOff, out double d, out double hzAng, out double vAng, out double horizontalDist, out double dH)
 	{
 		d = 0.0;
-		e = 0.0;
+		horizontalDist = 0.0;
 		dH = 0.0;
 		vAng = vAngle + extra.IndexCorr;
 		double sinV = SolvarixMath.sin_degree(vAng);
@@ -64,7 +64,7 @@ public partial class tollim
 		{
 			horDist *= extra.Radius / (extra.Radius + extra.MslHt);
 		}
-		e = horDist * extra.Scale;
+		horizontalDist = horDist * extra.Scale;
 		return true;
 	}
 

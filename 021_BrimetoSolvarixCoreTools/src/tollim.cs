@@ -144,19 +144,19 @@ public partial class tollim
 		return result;
 	}
 
-	public static bool CorrectMeasurement(ref ObservationExtraPropertyModel observationExtraPropertyModel, double dist, double hzAngle, double vAngle, double lrOff, double fbOff, out double d, out double hzAng, out double vAng, out double e, out double dH)
+	public static bool CorrectMeasurement(ref ObservationExtraPropertyModel observationExtraPropertyModel, double dist, double hzAngle, double vAngle, double lrOff, double fbOff, out double d, out double hzAng, out double vAng, out double horizontalDist, out double dH)
 	{
-		return tollim.ApplyMeasurementCorrections(observationExtraPropertyModel, dist, hzAngle, vAngle, lrOff, fbOff, out d, out hzAng, out vAng, out e, out dH);
+		return tollim.ApplyMeasurementCorrections(observationExtraPropertyModel, dist, hzAngle, vAngle, lrOff, fbOff, out d, out hzAng, out vAng, out horizontalDist, out dH);
 	}
 
-	public static bool CorrectMeasurementObs(ref IStore store, ref resobstype pr, out double d, out double hzAng, out double vAng, out double e, out double dH)
+	public static bool CorrectMeasurementObs(ref IStore store, ref resobstype pr, out double d, out double hzAng, out double vAng, out double horizontalDist, out double dH)
 	{
 		ObservationExtraPropertyModel observationExtraPropertyModel = ObservationExtraPropertyModel.Default;
 		store.GetExtra(ref observationExtraPropertyModel, pr.obsextra_index);
-		return tollim.ApplyMeasurementCorrections(observationExtraPropertyModel, pr.Dist, pr.Hz_Ang, pr.V_Ang, pr.lroffset, pr.fboffset, out d, out hzAng, out vAng, out e, out dH);
+		return tollim.ApplyMeasurementCorrections(observationExtraPropertyModel, pr.Dist, pr.Hz_Ang, pr.V_Ang, pr.lroffset, pr.fboffset, out d, out hzAng, out vAng, out horizontalDist, out dH);
 	}
 
-	public static void CorrectMeasurementWithoutScaling(ref ObservationExtraPropertyModel observationExtraPropertyModel, double dist, double hzAngle, double vAngle, double lrOff, double fbOff, out double d, out double hzAng, out double vAng, out double e, out double dH)
+	public static void CorrectMeasurementWithoutScaling(ref ObservationExtraPropertyModel observationExtraPropertyModel, double dist, double hzAngle, double vAngle, double lrOff, double fbOff, out double d, out double hzAng, out double vAng, out double horizontalDist, out double dH)
 	{
 		// The caller's model is changed while the correction runs, so Scale and MslHt are set to
 		// neutral values here and put back afterwards. Any other reader of the same model sees the
@@ -165,7 +165,7 @@ public partial class tollim
 		observationExtraPropertyModel.Scale = 1.0;
 		double savedMslHt = observationExtraPropertyModel.MslHt;
 		observationExtraPropertyModel.MslHt = 0.0;
-		tollim.ApplyMeasurementCorrections(observationExtraPropertyModel, dist, hzAngle, vAngle, lrOff, fbOff, out d, out hzAng, out vAng, out e, out dH);
+		tollim.ApplyMeasurementCorrections(observationExtraPropertyModel, dist, hzAngle, vAngle, lrOff, fbOff, out d, out hzAng, out vAng, out horizontalDist, out dH);
 		observationExtraPropertyModel.Scale = savedScale;
 		observationExtraPropertyModel.MslHt = savedMslHt;
 	}
