@@ -463,9 +463,9 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// <summary>
         /// 813 to 818 fill in after TA_EDIT (812) and must stay below MODALMAX (849).
         /// </summary>
-        NAVIGATE_LINE_SELECT_GRAPHIC = 813, //DSFA#88 SOLVARIX-1470  Add a button to review and modify a previously defined graphic for navigation
-        NAVIGATE_LINE_OFFSET = 814, //SOLVARIX-1456 //DSFA#88 Enable navigation to a defined horizontal and vertical offset for a line or graphic
-        NAVIGATE_LINE_OK = 815,  //DSFA#88 SOLVARIX-1472
+        NAVIGATE_LINE_SELECT_GRAPHIC = 813, // Add a button to review and modify a previously defined graphic for navigation
+        NAVIGATE_LINE_OFFSET = 814, // Enable navigation to a defined horizontal and vertical offset for a line or graphic
+        NAVIGATE_LINE_OK = 815,
         SR_TOGGLE = 816, // Sun Runner
         SR_TOGGLEGREY = 817, // Moon Runner
         SR_ACCEPT = 818,
@@ -485,11 +485,11 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         /// The first real stake-out value is 870. STAKEOUT_MIN (869) is one below it, so a test of
         /// value &gt; STAKEOUT_MIN still starts at NAVIGATE_LINE.
         /// </summary>
-        NAVIGATE_LINE = 870, // DSFA#88
+        NAVIGATE_LINE = 870,
 
-        SO_POINT_SOFSTART = 871, // DSFA#40 SOLVARIX-392 Stakeout Start of Features
-        SO_POINT_SOFNEXT = 872, // DSFA#40 SOLVARIX-392 Stakeout Start of Features next button
-        SO_SOF_END = 873, // DSFA#40 SOLVARIX-392 Stakeout Start of Features next button
+        SO_POINT_SOFSTART = 871, // Stakeout Start of Features
+        SO_POINT_SOFNEXT = 872, // Stakeout Start of Features next button
+        SO_SOF_END = 873, // Stakeout Start of Features next button
 
         /// <summary>
         /// The direction pairs stay adjacent: north/south, east/west and up/down.

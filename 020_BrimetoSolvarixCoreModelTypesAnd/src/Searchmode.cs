@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         SEARCH_GISDELETERECORD = 44,
         SEARCH_GISPICKGISITEM = 45,
 
-        SEARCH_DIGITIZEPOS = 46, //DSFA #40
+        SEARCH_DIGITIZEPOS = 46,
 
         SEARCH_GISVIEWRECORD = 47, // When doing a GIS query just to view it...
 
@@ -137,7 +137,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
 
         SEARCH_GISSPLITRECORD = 87,
 
-        SEARCH_NODEEXTERNALREPLYNOTVERIFY = 88, // New search mode added as part of PR 213
+        SEARCH_NODEEXTERNALREPLYNOTVERIFY = 88,
         
         SEARCH_GRAPHICEXTERNAL = 89,
         
@@ -145,7 +145,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
         
         SEARCH_LEFTBUTTONDOWN = 91,
 
-        SEARCH_NODEEXTERNALNOVERIFY = 92, // New search mode added as part of PR 288.
+        SEARCH_NODEEXTERNALNOVERIFY = 92,
 
         SEARCH_ERASEPOLYLINE = 93,
         

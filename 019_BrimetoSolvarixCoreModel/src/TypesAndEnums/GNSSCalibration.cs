@@ -239,7 +239,7 @@ namespace Brimeto.Solvarix.Core.Model.TypesAndEnums
                     np++;
                     sum.x += cobs.planecoord.x;
                     sum.y += cobs.planecoord.y;
-                    sum.z += cobs.planecoord.z; // bug5744: 22-sept-15:japanse kalibrate needed z as well
+                    sum.z += cobs.planecoord.z; // the Japanese calibration needs z as well
                 }
             }
             // With no usable observation, centroid stays a fresh coord and 0 is returned, so the
