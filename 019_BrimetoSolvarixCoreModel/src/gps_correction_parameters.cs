@@ -7,7 +7,7 @@ namespace Brimeto.Solvarix.Core.Model;
 
 public partial class GPS_CorrCombined_params
 {
-    private readonly IDiagnostics.IDiagnostics b;
+    private readonly IDiagnostics.IDiagnostics _diagnostics;
 
     public string CommonName = "";
 
@@ -29,14 +29,14 @@ public partial class GPS_CorrCombined_params
     /// </summary>
     public GPS_CorrCombined_params(string commonname, GpsCorrectionMode Mode)
     {
-        b = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
+        _diagnostics = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
         CommonName = commonname;
         mode = Mode;
     }
 
     public GPS_CorrCombined_params(GPS_CorrCombined_params clone)
     {
-        b = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
+        _diagnostics = DependencyInjection.DependencyManager.Get<IDiagnostics.IDiagnostics>();
         // The copy takes every value from the clone through CopyFrom, after the logger has been
         // set.
         CopyFrom(clone);
@@ -87,22 +87,19 @@ public partial class GPS_CorrCombined_params
     /// </summary>
     public void Diagnostics()
     {
-        IDiagnostics.IDiagnostics iDiagnostics = b;
-        iDiagnostics.GNSSDiagnostics(" Corrections parameters");
-        IDiagnostics.IDiagnostics iDiagnostics2 = b;
-        iDiagnostics2.GNSSDiagnostics(" Name: " + CommonName);
-        IDiagnostics.IDiagnostics iDiagnostics3 = b;
-        iDiagnostics3.GNSSDiagnostics(" Type: " + mode.ToString());
+        _diagnostics.GNSSDiagnostics(" Corrections parameters");
+        _diagnostics.GNSSDiagnostics(" Name: " + CommonName);
+        _diagnostics.GNSSDiagnostics(" Type: " + mode.ToString());
         switch (mode)
         {
             case GpsCorrectionMode.NTRIP:
-                b.GNSSDiagnostics(" Internal:     " + NTRIP.UseInternal);
-                b.GNSSDiagnostics(" CasterID:     " + NTRIP.CasterID);
-                b.GNSSDiagnostics(" Format:       " + NTRIP.Format);
-                b.GNSSDiagnostics(" Host.Address: " + NTRIP.Host.Address);
-                b.GNSSDiagnostics(" Host.Port:    " + NTRIP.Host.Port);
-                b.GNSSDiagnostics(" MountPoint:   " + NTRIP.MountPoint);
-                b.GNSSDiagnostics(" RefFrameId:   " + NTRIP.UID1);
+                _diagnostics.GNSSDiagnostics(" Internal:     " + NTRIP.UseInternal);
+                _diagnostics.GNSSDiagnostics(" CasterID:     " + NTRIP.CasterID);
+                _diagnostics.GNSSDiagnostics(" Format:       " + NTRIP.Format);
+                _diagnostics.GNSSDiagnostics(" Host.Address: " + NTRIP.Host.Address);
+                _diagnostics.GNSSDiagnostics(" Host.Port:    " + NTRIP.Host.Port);
+                _diagnostics.GNSSDiagnostics(" MountPoint:   " + NTRIP.MountPoint);
+                _diagnostics.GNSSDiagnostics(" RefFrameId:   " + NTRIP.UID1);
                 // Only when the value holds at least two ';'-separated parts are the name and
                 // epoch logged, as in "Frame;2010.0" giving name "Frame" and epoch "2010.0". A
                 // value with no ';' logs neither line.
@@ -111,40 +108,40 @@ public partial class GPS_CorrCombined_params
                 {
                     break;
                 }
-                b.GNSSDiagnostics(" RefFrameName: " + refFrame[0]);
-                b.GNSSDiagnostics(" RefFrameEpoch:" + refFrame[1]);
+                _diagnostics.GNSSDiagnostics(" RefFrameName: " + refFrame[0]);
+                _diagnostics.GNSSDiagnostics(" RefFrameEpoch:" + refFrame[1]);
                 break;
             // A raw TCP/IP link has no fields of its own; it reads its host and port from the
             // NTRIP settings.
             case GpsCorrectionMode.TcpIp:
-                b.GNSSDiagnostics(" Host.Address: " + NTRIP.Host.Address);
-                b.GNSSDiagnostics(" Host.Port:    " + NTRIP.Host.Port);
+                _diagnostics.GNSSDiagnostics(" Host.Address: " + NTRIP.Host.Address);
+                _diagnostics.GNSSDiagnostics(" Host.Port:    " + NTRIP.Host.Port);
                 break;
             case GpsCorrectionMode.GSM:
-                b.GNSSDiagnostics(" Internal:  " + GSM.UseInternal);
-                b.GNSSDiagnostics(" Dial:      " + GSM.Dial);
-                b.GNSSDiagnostics(" Hangup:    " + GSM.Hangup);
-                b.GNSSDiagnostics(" Init1:     " + GSM.Init1);
-                b.GNSSDiagnostics(" Init2:     " + GSM.Init2);
+                _diagnostics.GNSSDiagnostics(" Internal:  " + GSM.UseInternal);
+                _diagnostics.GNSSDiagnostics(" Dial:      " + GSM.Dial);
+                _diagnostics.GNSSDiagnostics(" Hangup:    " + GSM.Hangup);
+                _diagnostics.GNSSDiagnostics(" Init1:     " + GSM.Init1);
+                _diagnostics.GNSSDiagnostics(" Init2:     " + GSM.Init2);
                 // The number and PIN are logged only as "####" or "not set", so their values never
                 // reach the log. A null value counts as set, because only string.Empty gives "not
                 // set".
-                b.GNSSDiagnostics(" Number:    " + ((GSM.Number != string.Empty) ? "####" : "not set"));
-                b.GNSSDiagnostics(" PIN:       " + ((GSM.PIN != string.Empty) ? "####" : "not set"));
+                _diagnostics.GNSSDiagnostics(" Number:    " + ((GSM.Number != string.Empty) ? "####" : "not set"));
+                _diagnostics.GNSSDiagnostics(" PIN:       " + ((GSM.PIN != string.Empty) ? "####" : "not set"));
                 // The serial port and its parameters are logged only for an external modem.
                 if (!GSM.UseInternal)
                 {
-                    b.GNSSDiagnostics(" Port:      " + GSM.PortName);
-                    b.GNSSDiagnostics(" Parameter: " + GSM.COMpar);
+                    _diagnostics.GNSSDiagnostics(" Port:      " + GSM.PortName);
+                    _diagnostics.GNSSDiagnostics(" Parameter: " + GSM.COMpar);
                 }
                 break;
             case GpsCorrectionMode.RTX:
-                b.GNSSDiagnostics(" Internal: " + RTX.UseInternal);
+                _diagnostics.GNSSDiagnostics(" Internal: " + RTX.UseInternal);
                 break;
             case GpsCorrectionMode.Radio:
-                b.GNSSDiagnostics(" Internal: " + RADIO.UseInternal);
-                b.GNSSDiagnostics(" Channel:  " + RADIO.channel);
-                b.GNSSDiagnostics(" Stream:   " + RADIO.stream);
+                _diagnostics.GNSSDiagnostics(" Internal: " + RADIO.UseInternal);
+                _diagnostics.GNSSDiagnostics(" Channel:  " + RADIO.channel);
+                _diagnostics.GNSSDiagnostics(" Stream:   " + RADIO.stream);
                 break;
             case GpsCorrectionMode.None:
                 break;
