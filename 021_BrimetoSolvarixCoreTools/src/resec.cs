@@ -225,12 +225,12 @@ public partial class resec {
     // Be careful with the station .theoht
     if (index < 0 || index >= rnode.resobs.Count) return;
     resobstype obs = rnode.resobs[index];
-    var fc = new coord(0, 0, 0);
-    store.coordAtIndex(ref fc, obs.target_number);
+    var targetCoord = new coord(0, 0, 0);
+    store.coordAtIndex(ref targetCoord, obs.target_number);
     // Horizontal distance from the station to the target coordinate; a non-positive squared sum is
     // forced to zero before the square root.
-    double dist = SolvarixMath.sqr(fc.x - rnode.resheader.c.x) +
-                  SolvarixMath.sqr(fc.y - rnode.resheader.c.y);
+    double dist = SolvarixMath.sqr(targetCoord.x - rnode.resheader.c.x) +
+                  SolvarixMath.sqr(targetCoord.y - rnode.resheader.c.y);
     if (dist > 0) {
       dist = Math.Sqrt(dist);
     } else {
@@ -238,20 +238,20 @@ public partial class resec {
     }
 
     var o = obs;
-    double sa = SolvarixMath.sin_degree(obs.V_Ang);
-    if (Math.Abs(sa) < min_dist) {
+    double sinZenith = SolvarixMath.sin_degree(obs.V_Ang);
+    if (Math.Abs(sinZenith) < min_dist) {
       o.dzstatus = false;
       return;
     }
 
     o.dzstatus = true;
-    double ca = SolvarixMath.cos_degree(obs.V_Ang);
+    double cosZenith = SolvarixMath.cos_degree(obs.V_Ang);
     // Height difference from horizontal distance and zenith angle: 100 m at 89 degrees gives about
     // 100 * 0.01745 = 1.75 m.
-    double di = dist * ca / sa;
+    double heightDiff = dist * cosZenith / sinZenith;
     // Station height implied by this sight: target height minus the height difference, plus staff
     // height, minus theoht.
-    o.d.z = o.c.z - di + obs.Staffht - rnode.resheader.theoht;
+    o.d.z = o.c.z - heightDiff + obs.Staffht - rnode.resheader.theoht;
     rnode.resobs[index] = o;
   }
   /// <summary>
