@@ -53,14 +53,14 @@ namespace Brimeto.Solvarix.Core.Tools
             // caller's list is changed in place.
             if ((closed))
             {
-                coord coord1 = anchors[0];
-                coord coord2 = anchors[1];
-                coord coord3 = anchors[anchors.Count - 2];
-                coord coord4 = anchors[anchors.Count - 1];
-                anchors.Insert(0, coord3);
-                anchors.Insert(1, coord4);
-                anchors.Add(coord1);
-                anchors.Add(coord2);
+                coord first = anchors[0];
+                coord second = anchors[1];
+                coord beforeLast = anchors[anchors.Count - 2];
+                coord last = anchors[anchors.Count - 1];
+                anchors.Insert(0, beforeLast);
+                anchors.Insert(1, last);
+                anchors.Add(first);
+                anchors.Add(second);
             }
             int count = anchors.Count;
             double d = 0.0;
@@ -110,15 +110,15 @@ namespace Brimeto.Solvarix.Core.Tools
                 curbspline.OpenBSpline(count, order, pointCount, anchorXyz, weights, ref ord);
             // The first point is added before the loop, so the loop's first point matches it and
             // is dropped. Only consecutive coincident points are removed.
-            coord coord5 = new coord(ord[1], ord[2], ord[3]);
-            pts.Add(coord5);
+            coord lastAdded = new coord(ord[1], ord[2], ord[3]);
+            pts.Add(lastAdded);
             for (int index = 1; index <= 3 * pointCount; index += 3)
             {
-                coord coord1 = new coord(ord[index], ord[index + 1], ord[index + 2]);
-                if ((!SolvarixMath.coincidentxyz(Parser.Parse(coord5), Parser.Parse(coord1))))
+                coord point = new coord(ord[index], ord[index + 1], ord[index + 2]);
+                if ((!SolvarixMath.coincidentxyz(Parser.Parse(lastAdded), Parser.Parse(point))))
                 {
-                    coord5 = coord1;
-                    pts.Add(coord1);
+                    lastAdded = point;
+                    pts.Add(point);
                 }
             }
             return true;
