@@ -28,8 +28,8 @@ namespace Brimeto.Solvarix.Mathematics
         {
             var polyMixCoordinates = new List<List<CoordinateModel>>();
             var points = new List<CoordinateModel>();
-            CoordinateModel coordinateModel1;
-            CoordinateModel coordinateModel2;
+            CoordinateModel arcStart;
+            CoordinateModel arcEnd;
             ArcRecordModel arc = default;
 
             // Points accumulate across Line and Arc elements until a Break or the end, so
@@ -53,17 +53,17 @@ namespace Brimeto.Solvarix.Mathematics
                 case PolymixType.Arc:
                 {
                     // Nodes are ordered start, middle, end.
-                    coordinateModel1 = coordinateDictionary[polyMixElement.NodeIndexList[0]];
-                    var coordinateModel3 = coordinateDictionary[polyMixElement.NodeIndexList[1]];
-                    coordinateModel2 = coordinateDictionary[polyMixElement.NodeIndexList[2]];
-                    arc = Trigonometry.Arc3PtsToCircular(coordinateModel1, coordinateModel3, coordinateModel2);
+                    arcStart = coordinateDictionary[polyMixElement.NodeIndexList[0]];
+                    var arcMiddle = coordinateDictionary[polyMixElement.NodeIndexList[1]];
+                    arcEnd = coordinateDictionary[polyMixElement.NodeIndexList[2]];
+                    arc = Trigonometry.Arc3PtsToCircular(arcStart, arcMiddle, arcEnd);
                     // A degenerate arc, such as three collinear points, is kept as its three raw
                     // points.
                     if (arc.Degenerate)
                     {
-                        points.Add(coordinateModel1);
-                        points.Add(coordinateModel3);
-                        points.Add(coordinateModel2);
+                        points.Add(arcStart);
+                        points.Add(arcMiddle);
+                        points.Add(arcEnd);
                         break;
                     }
 
@@ -72,15 +72,15 @@ namespace Brimeto.Solvarix.Mathematics
                     // The generated points may run end to start; reversing when the last point is
                     // nearer the start keeps the run heading towards the arc's end.
                     if (list.Count > 1 &&
-                        SolvarixCogo.Distancexy(coordinateModel1, list[list.Count - 1]) <
-                        SolvarixCogo.Distancexy(coordinateModel1, list[0])) list.Reverse();
+                        SolvarixCogo.Distancexy(arcStart, list[list.Count - 1]) <
+                        SolvarixCogo.Distancexy(arcStart, list[0])) list.Reverse();
 
-                    foreach (var coordinateModel4 in list)
-                        points.Add(coordinateModel4);
+                    foreach (var arcPoint in list)
+                        points.Add(arcPoint);
 
                     // The exact end node is appended after the generated points; any near
                     // duplicate is dropped later.
-                    points.Add(coordinateModel2);
+                    points.Add(arcEnd);
                     break;
                 }
                 case PolymixType.Break:
@@ -90,16 +90,16 @@ namespace Brimeto.Solvarix.Mathematics
 
                     // Copies the points so the closed run does not share CoordinateModel instances
                     // with the dictionary.
-                    var list1 = new List<CoordinateModel>(points.Count);
-                    foreach (var coordinateModel4 in points)
-                        list1.Add(new CoordinateModel
+                    var run = new List<CoordinateModel>(points.Count);
+                    foreach (var point in points)
+                        run.Add(new CoordinateModel
                         {
-                            X = coordinateModel4.X,
-                            Y = coordinateModel4.Y,
-                            Z = coordinateModel4.Z
+                            X = point.X,
+                            Y = point.Y,
+                            Z = point.Z
                         });
 
-                    polyMixCoordinates.Add(list1);
+                    polyMixCoordinates.Add(run);
                     // Clearing is safe because the run was copied above.
                     points.Clear();
                     break;
