@@ -475,7 +475,7 @@ namespace Brimeto.Solvarix.Core.Tools
         // assumption: start coords never coincident, same for end coords, but start and end might be.
         public static List<List<coord>> JoinUpListsWherePossible(List<List<coord>> coordlists)
         {
-            List<List<coord>> list1 = new List<List<coord>>();
+            List<List<coord>> joined = new List<List<coord>>();
 
             for (int i = 0; i < coordlists.Count;)
             {
@@ -497,7 +497,7 @@ namespace Brimeto.Solvarix.Core.Tools
                 // A single point cannot be joined, so it is passed through unchanged.
                 if (currlist.Count == 1)
                 {
-                    list1.Add(currlist);
+                    joined.Add(currlist);
                     continue;
                 }
 
@@ -538,7 +538,7 @@ namespace Brimeto.Solvarix.Core.Tools
                     {
                         // Prepending is done by building nextlist followed by currlist without its
                         // first point, then copying it back. This way currlist keeps its identity
-                        // for the later list1.Add.
+                        // for the later joined.Add.
                         List<coord> anotherlist = new List<coord>();
                         anotherlist.AddRange(nextlist);
                         for (int k = 1; k < currlist.Count; k++)
@@ -576,9 +576,9 @@ namespace Brimeto.Solvarix.Core.Tools
                     }
                 }
 
-                list1.Add(currlist);
+                joined.Add(currlist);
             }
-            return list1;
+            return joined;
         }
 
         /// <summary>
