@@ -110,8 +110,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 			{
 				try
 				{
-					long testNumber2 = long.Parse(RationalisePointNumber(testNumber));
-					return IsLongNumberAvailable(testNumber2);
+					return IsLongNumberAvailable(long.Parse(RationalisePointNumber(testNumber)));
 				}
 				catch
 				{
@@ -123,8 +122,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 
 		public bool AddToRange(long newNumber)
 		{
-			string newNumber2 = newNumber.ToString();
-			return AddToRange(newNumber2);
+			return AddToRange(newNumber.ToString());
 		}
 
 		/// <summary>
@@ -150,8 +148,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 			{
 				try
 				{
-					long newNumber2 = long.Parse(RationalisePointNumber(newNumber));
-					return AddToRange(newNumber2);
+					return AddToRange(long.Parse(RationalisePointNumber(newNumber)));
 				}
 				catch
 				{
@@ -163,8 +160,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 
 		public bool RemoveFromRange(long dumpNumber)
 		{
-			string dumpNumber2 = dumpNumber.ToString();
-			return RemoveFromRange(dumpNumber2);
+			return RemoveFromRange(dumpNumber.ToString());
 		}
 
 		/// <summary>
@@ -191,8 +187,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 			{
 				try
 				{
-					long dumpNumber2 = long.Parse(RationalisePointNumber(dumpNumber));
-					return RemoveFromRange(dumpNumber2);
+					return RemoveFromRange(long.Parse(RationalisePointNumber(dumpNumber)));
 				}
 				catch
 				{
@@ -208,8 +203,7 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 		/// </summary>
 		public long GetFirstFreeNumberAbove(long startNumber)
 		{
-			string startNumber2 = startNumber.ToString();
-			string firstFreeNumberAbove = GetFirstFreeNumberAbove(startNumber2);
+			string firstFreeNumberAbove = GetFirstFreeNumberAbove(startNumber.ToString());
 			try
 			{
 				return long.Parse(firstFreeNumberAbove);
