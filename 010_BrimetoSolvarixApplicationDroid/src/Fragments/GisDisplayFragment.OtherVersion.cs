@@ -2,7 +2,7 @@
 // photo. It asks a GIS editor activity for the photo's guid and gallery (GISEditorActivity,
 // GetPhotoGuid, OpenGalleryPhoto) and calls VExecGis, none of which exists in the project, and
 // nothing hooks this handler. The job it does stands in OnActivityResult's Image_Review_Request path
-// (GisDisplayFragment.4.cs).
+// (GisDisplayFragment.ActivityResult.cs).
 using Android.Content;
 using Android.Dialog.Results;
 using Android.OS;
