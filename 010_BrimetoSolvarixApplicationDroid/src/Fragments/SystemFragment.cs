@@ -28,145 +28,145 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 	/// </summary>
 	public partial class SystemFragment : SolvarixPropertyFragment
 	{
-		private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics chy;
+		private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics _diagnostics;
 
-		private readonly Brimeto.Solvarix.IFolderProvider.IFolderProvider chz;
-		private readonly IRepositoryManager ao;
-		private readonly INotificationManager bc;
+		private readonly Brimeto.Solvarix.IFolderProvider.IFolderProvider _folderProvider;
+		private readonly IRepositoryManager _repositoryManager;
+		private readonly INotificationManager _notificationManager;
 		private readonly IBrimetoLicensingV2 cia;
-		private readonly IServiceUrlProvider bn;
-		private View cib;
+		private readonly IServiceUrlProvider _serviceUrlProvider;
+		private View _view;
 
-		private CheckBox bo;
-		private CheckBox bp;
-		private CheckBox bq;
-		private CheckBox br;
-		private CheckBox bs;
-		private CheckBox bt;
-		private CheckBox bu;
-		private CheckBox bv;
-		private CheckBox bw;
-		private CheckBox bx;
-		private ISolvarix cic;
-		private CheckBox by;
-		private Spinner bz;
-		private Spinner ca;
-		private Spinner cb;
-		private CheckBox cc;
-		private CheckBox cd;
-		private CheckBox ce;
-		private CheckBox cf;
-		private CheckBox cg;
+		private CheckBox _checkBoxKeepOnDisplay;
+		private CheckBox _checkBoxDisableManualMapRotation;
+		private CheckBox _checkBoxCommonLogging;
+		private CheckBox _checkBoxGnssLogging;
+		private CheckBox _checkBoxTsLogging;
+		private CheckBox _checkBoxLaunchpadLogging;
+		private CheckBox _checkBoxRtkLogging;
+		private CheckBox _checkBoxMapLogging;
+		private CheckBox _checkBoxMemoryLogging;
+		private CheckBox _checkBoxDiagnostics;
+		private ISolvarix _intaface;
+		private CheckBox _checkBoxKeepMapStable;
+		private Spinner _spinnerZoomingThreshold;
+		private Spinner _spinnerRotationThreshold;
+		private Spinner _spinnerScrollThreshold;
+		private CheckBox _checkBoxUseAutoScrollThreshold;
+		private CheckBox _checkBoxAllowExitWithoutSave;
+		private CheckBox _checkBoxAllowAutoRotation;
+		private CheckBox _checkBoxEnableViewGis;
+		private CheckBox _checkBoxEnableThumbnails;
 		private CheckBox ch;
-		private Spinner ci;
+		private Spinner _spinnerEnvironment;
 		private CheckBox cj;
-		private Spinner ck;
-		private EditText cl;
-		private readonly List<string> cm;
-		private readonly List<string> cn;
+		private Spinner _spinnerBrimetoEnvironment;
+		private EditText _editTextLoggingEmail;
+		private readonly List<string> _zoomingThresholds;
+		private readonly List<string> _rotationThresholds;
 
-		private readonly List<string> co;
-
-		// Entfernung ab der Map Bewegung wahrgenommen wird
-		private readonly Dictionary<double, int> cp;
-
-		private bool cq;
-		private string cr;
-
-		private int cs;
-		private string ct;
+		private readonly List<string> _scrollingThresholds;
 
 		// Entfernung ab der Map Bewegung wahrgenommen wird
-		private double cu;
-		private int cv;
+		private readonly Dictionary<double, int> _scrollThresholdPositions;
 
-		private bool cw;
-		private bool cx;
-		private bool cy;
-		private bool cz;
-		private BrimetoEndpointType da;
-		private bool db;
+		private bool _disableManualMapRotation;
+		private string _zoomingThresholdValue;
+
+		private int _zoomingThresholdPosition;
+		private string _rotationThresholdValue;
+
+		// Entfernung ab der Map Bewegung wahrgenommen wird
+		private double _mapScrollThreshold;
+		private int _rotationThresholdPosition;
+
+		private bool _useGnssInternalModem;
+		private bool _allowViewGis;
+		private bool _allowThumbnails;
+		private bool _allowExitWithoutSave;
+		private BrimetoEndpointType _selectedBrimetoEndpointType;
+		private bool _brimetoEnvironmentChanged;
 
 		public SystemFragment()
 		{
-			chy = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
-			ao = DependencyManager.Get<IRepositoryManager>();
-			chz = DependencyManager.Get<Brimeto.Solvarix.IFolderProvider.IFolderProvider>();
-			cm = new List<string>();
-			cn = new List<string>();
-			bo = null;
-			bp = null;
-			bq = null;
-			br = null;
-			bs = null;
-			bt = null;
+			_diagnostics = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
+			_repositoryManager = DependencyManager.Get<IRepositoryManager>();
+			_folderProvider = DependencyManager.Get<Brimeto.Solvarix.IFolderProvider.IFolderProvider>();
+			_zoomingThresholds = new List<string>();
+			_rotationThresholds = new List<string>();
+			_checkBoxKeepOnDisplay = null;
+			_checkBoxDisableManualMapRotation = null;
+			_checkBoxCommonLogging = null;
+			_checkBoxGnssLogging = null;
+			_checkBoxTsLogging = null;
+			_checkBoxLaunchpadLogging = null;
 			// Maps a scroll threshold value to its position in the scroll spinner. Keys are
 			// compared as doubles, so a stored value must match a key exactly to be found.
-			cp = new Dictionary<double, int>
+			_scrollThresholdPositions = new Dictionary<double, int>
 			{
 				{1.1, 0}, {1.2, 1}, {1.3, 2}, {1.4, 3},
 				{1.5, 4}, {1.6, 5}, {1.7, 6}, {1.8, 7},
 				{1.9, 8}, {2.0, 9}, {5, 10}, {10, 11},
 				{12, 12}, {15, 13}, {30, 14}, {60, 15}
 			};
-			cic = DependencyManager.Get<ISolvarix>();
-			bc = DependencyManager.Get<INotificationManager>();
-			bu = null;
-			co = new List<string>();
-			bv = null;
-			cn = new List<string>();
-			cib = null;
-			bn = DependencyManager.Get<IServiceUrlProvider>();
+			_intaface = DependencyManager.Get<ISolvarix>();
+			_notificationManager = DependencyManager.Get<INotificationManager>();
+			_checkBoxRtkLogging = null;
+			_scrollingThresholds = new List<string>();
+			_checkBoxMapLogging = null;
+			_rotationThresholds = new List<string>();
+			_view = null;
+			_serviceUrlProvider = DependencyManager.Get<IServiceUrlProvider>();
 			cia = DependencyManager.Get<IBrimetoLicensingV2>();
 		}
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
 			// The view returned by the base class is replaced by the inflated layout. If inflation
-			// throws, the exception is logged and whatever cib holds at that point is returned.
-			cib = base.OnCreateView(inflater, container, savedInstanceState);
+			// throws, the exception is logged and whatever _view holds at that point is returned.
+			_view = base.OnCreateView(inflater, container, savedInstanceState);
 			try
 			{
-				cib = inflater.Inflate(Resource.Layout.settings_system, container, false);
+				_view = inflater.Inflate(Resource.Layout.settings_system, container, false);
 
 				//load of elements done using resource ids
-				by = cib.FindViewById<CheckBox>(Resource.Id.checkBoxKeepMapStable);
-				bz = cib.FindViewById<Spinner>(Resource.Id.spinnerKeepMapStable);
-				ca = cib.FindViewById<Spinner>(Resource.Id.spinnerAutoRotateThreshold);
-				cb = cib.FindViewById<Spinner>(Resource.Id.spinnerAutoScrollThreshold);
-				cc = cib.FindViewById<CheckBox>(Resource.Id.checkBoxUseAutoScrollThreshold);
-				cd = cib.FindViewById<CheckBox>(Resource.Id.checkBoxAllowExitWithoutSave);
-				ce = cib.FindViewById<CheckBox>(Resource.Id.checkBoxAllowAutoRotation);
-				cf = cib.FindViewById<CheckBox>(Resource.Id.checkBoxEnableViewGIS);
-				cg = cib.FindViewById<CheckBox>(Resource.Id.checkBoxEnableThumbnails);
-				bp = cib.FindViewById<CheckBox>(Resource.Id.checkBoxDisableManualMapRotation);
-				bx = cib.FindViewById<CheckBox>(Resource.Id.checkBoxDiagnostics);
-				ch = cib.FindViewById<CheckBox>(Resource.Id.checkBoxLicenseTypeCommercial);
-				cj = cib.FindViewById<CheckBox>(Resource.Id.checkBoxLicenseTypeEnterpriseCloud);
-				bo = cib.FindViewById<CheckBox>(Resource.Id.keepOnDisplay);
-				ci = cib.FindViewById<Spinner>(Resource.Id.spinnerEnv);
-				ck = cib.FindViewById<Spinner>(Resource.Id.spinnerBrimetoEnv);
-				bq = cib.FindViewById<CheckBox>(Resource.Id.checkBoxCommonLogging);
-				br = cib.FindViewById<CheckBox>(Resource.Id.checkBoxGNSSLogging);
-				bs = cib.FindViewById<CheckBox>(Resource.Id.checkBoxTSLogging);
-				bt = cib.FindViewById<CheckBox>(Resource.Id.checkBoxLaunchpadLogging);
-				bu = cib.FindViewById<CheckBox>(Resource.Id.checkBoxRTKLogging);
-				bv = cib.FindViewById<CheckBox>(Resource.Id.checkBoxMapLogging);
-				bw = cib.FindViewById<CheckBox>(Resource.Id.checkBoxMemoryLogging);
-				cl = cib.FindViewById<EditText>(Resource.Id.editTextLoggingEmail);
-				bz.ItemSelected += bz_ItemSelected;
-				ca.ItemSelected += ca_ItemSelected;
-				ce.Click += CheckBoxAllowAutorotation_Click;
-				by.Click += checkBoxDisableManualMapRotation_Click;
-				cc.Click += CheckBoxAllowautoscrollthreshold_Click;
-				cf.Click += CheckBoxEnableViewGIS_Click;
-				cg.Click += CheckBoxEnableThumbnails_Click;
-				chy.CommonDiagnostics("Fragment", "System started");
+				_checkBoxKeepMapStable = _view.FindViewById<CheckBox>(Resource.Id.checkBoxKeepMapStable);
+				_spinnerZoomingThreshold = _view.FindViewById<Spinner>(Resource.Id.spinnerKeepMapStable);
+				_spinnerRotationThreshold = _view.FindViewById<Spinner>(Resource.Id.spinnerAutoRotateThreshold);
+				_spinnerScrollThreshold = _view.FindViewById<Spinner>(Resource.Id.spinnerAutoScrollThreshold);
+				_checkBoxUseAutoScrollThreshold = _view.FindViewById<CheckBox>(Resource.Id.checkBoxUseAutoScrollThreshold);
+				_checkBoxAllowExitWithoutSave = _view.FindViewById<CheckBox>(Resource.Id.checkBoxAllowExitWithoutSave);
+				_checkBoxAllowAutoRotation = _view.FindViewById<CheckBox>(Resource.Id.checkBoxAllowAutoRotation);
+				_checkBoxEnableViewGis = _view.FindViewById<CheckBox>(Resource.Id.checkBoxEnableViewGIS);
+				_checkBoxEnableThumbnails = _view.FindViewById<CheckBox>(Resource.Id.checkBoxEnableThumbnails);
+				_checkBoxDisableManualMapRotation = _view.FindViewById<CheckBox>(Resource.Id.checkBoxDisableManualMapRotation);
+				_checkBoxDiagnostics = _view.FindViewById<CheckBox>(Resource.Id.checkBoxDiagnostics);
+				ch = _view.FindViewById<CheckBox>(Resource.Id.checkBoxLicenseTypeCommercial);
+				cj = _view.FindViewById<CheckBox>(Resource.Id.checkBoxLicenseTypeEnterpriseCloud);
+				_checkBoxKeepOnDisplay = _view.FindViewById<CheckBox>(Resource.Id.keepOnDisplay);
+				_spinnerEnvironment = _view.FindViewById<Spinner>(Resource.Id.spinnerEnv);
+				_spinnerBrimetoEnvironment = _view.FindViewById<Spinner>(Resource.Id.spinnerBrimetoEnv);
+				_checkBoxCommonLogging = _view.FindViewById<CheckBox>(Resource.Id.checkBoxCommonLogging);
+				_checkBoxGnssLogging = _view.FindViewById<CheckBox>(Resource.Id.checkBoxGNSSLogging);
+				_checkBoxTsLogging = _view.FindViewById<CheckBox>(Resource.Id.checkBoxTSLogging);
+				_checkBoxLaunchpadLogging = _view.FindViewById<CheckBox>(Resource.Id.checkBoxLaunchpadLogging);
+				_checkBoxRtkLogging = _view.FindViewById<CheckBox>(Resource.Id.checkBoxRTKLogging);
+				_checkBoxMapLogging = _view.FindViewById<CheckBox>(Resource.Id.checkBoxMapLogging);
+				_checkBoxMemoryLogging = _view.FindViewById<CheckBox>(Resource.Id.checkBoxMemoryLogging);
+				_editTextLoggingEmail = _view.FindViewById<EditText>(Resource.Id.editTextLoggingEmail);
+				_spinnerZoomingThreshold.ItemSelected += ZoomingThresholdSpinner_ItemSelected;
+				_spinnerRotationThreshold.ItemSelected += RotationThresholdSpinner_ItemSelected;
+				_checkBoxAllowAutoRotation.Click += CheckBoxAllowAutorotation_Click;
+				_checkBoxKeepMapStable.Click += checkBoxDisableManualMapRotation_Click;
+				_checkBoxUseAutoScrollThreshold.Click += CheckBoxAllowautoscrollthreshold_Click;
+				_checkBoxEnableViewGis.Click += CheckBoxEnableViewGIS_Click;
+				_checkBoxEnableThumbnails.Click += CheckBoxEnableThumbnails_Click;
+				_diagnostics.CommonDiagnostics("Fragment", "System started");
 
-				var buttonBack = cib.FindViewById<SolvarixButton>(Resource.Id.BackFromSystemFragment);
-				SolvarixButton buttonSaveSettings = cib.FindViewById<SolvarixButton>(Resource.Id.SaveSettingsButton);
-				SolvarixButton currentButtonBackFromSettings = cib.FindViewById<SolvarixButton>(Resource.Id.BackFromSettingsButton);
-				SolvarixButton buttondiag = cib.FindViewById<SolvarixButton>(Resource.Id.diagnosticsButtonSystem);
+				var buttonBack = _view.FindViewById<SolvarixButton>(Resource.Id.BackFromSystemFragment);
+				SolvarixButton buttonSaveSettings = _view.FindViewById<SolvarixButton>(Resource.Id.SaveSettingsButton);
+				SolvarixButton currentButtonBackFromSettings = _view.FindViewById<SolvarixButton>(Resource.Id.BackFromSettingsButton);
+				SolvarixButton buttondiag = _view.FindViewById<SolvarixButton>(Resource.Id.diagnosticsButtonSystem);
 
 				buttonBack.ButtonFunction = M_buttonbarfunc.Mb_Ret;
 				buttonBack.Click += BackButton_Click;
@@ -186,11 +186,11 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				FillEnvironments();
 				FillBrimetoEnvironments();
 
-				if (cic != null)
+				if (_intaface != null)
 				{
-					if (!(bo is null)) //if there is one of these is not null there is more likely the others are added as well
+					if (!(_checkBoxKeepOnDisplay is null)) //if there is one of these is not null there is more likely the others are added as well
 					{
-						bo.Checked = Model.Instance.ApplicationManager.keepDisplayOn;
+						_checkBoxKeepOnDisplay.Checked = Model.Instance.ApplicationManager.keepDisplayOn;
 					}
 
 					var email = string.Empty;
@@ -198,51 +198,51 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					// If no address is configured, the logging default is used.
 					if (!config.FindEntry("DiagnosticToAdress", ref email))
 					{
-						email = chy.LoggingConfig.DefaultToAddress;
+						email = _diagnostics.LoggingConfig.DefaultToAddress;
 					}
-					cl.Text = email;
+					_editTextLoggingEmail.Text = email;
 
-					var loggingConfig = chy.LoggingConfig;
+					var loggingConfig = _diagnostics.LoggingConfig;
 					if (loggingConfig != null)
 					{
-						if (!(bx is null)) //if there is one of these is not null there is more likely the others are added as well
+						if (!(_checkBoxDiagnostics is null)) //if there is one of these is not null there is more likely the others are added as well
 						{
-							bx.Checked = loggingConfig.Diagnostics;
+							_checkBoxDiagnostics.Checked = loggingConfig.Diagnostics;
 						}
 
-						if (!(bq is null))
+						if (!(_checkBoxCommonLogging is null))
 						{
-							bq.Checked = loggingConfig.CommonLogging;
+							_checkBoxCommonLogging.Checked = loggingConfig.CommonLogging;
 						}
 
-						if (!(br is null))
+						if (!(_checkBoxGnssLogging is null))
 						{
-							br.Checked = loggingConfig.GNSSLogging;
+							_checkBoxGnssLogging.Checked = loggingConfig.GNSSLogging;
 						}
 
-						if (!(bs is null))
+						if (!(_checkBoxTsLogging is null))
 						{
-							bs.Checked = loggingConfig.TSLogging;
+							_checkBoxTsLogging.Checked = loggingConfig.TSLogging;
 						}
 
-						if (!(bt is null))
+						if (!(_checkBoxLaunchpadLogging is null))
 						{
-							bt.Checked = loggingConfig.LaunchpadLogging;
+							_checkBoxLaunchpadLogging.Checked = loggingConfig.LaunchpadLogging;
 						}
 
-						if (!(bu is null))
+						if (!(_checkBoxRtkLogging is null))
 						{
-							bu.Checked = loggingConfig.RTKLogging;
+							_checkBoxRtkLogging.Checked = loggingConfig.RTKLogging;
 						}
 
-						if (!(bv is null))
+						if (!(_checkBoxMapLogging is null))
 						{
-							bv.Checked = loggingConfig.MapLogging;
+							_checkBoxMapLogging.Checked = loggingConfig.MapLogging;
 						}
 
-						if (!(bw is null))
+						if (!(_checkBoxMemoryLogging is null))
 						{
-							bw.Checked = loggingConfig.MemoryLogging;
+							_checkBoxMemoryLogging.Checked = loggingConfig.MemoryLogging;
 						}
 					}
 				}
@@ -269,9 +269,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			}
 			catch (Exception ex)
 			{
-				chy.CommonDiagnostics(ex);
+				_diagnostics.CommonDiagnostics(ex);
 			}
-			return cib;
+			return _view;
 		}
 
 		public override void ReferenceStrings()
@@ -304,13 +304,13 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 						SaveSettings();
 						// A changed Brimeto environment empties the caches and signs in anew;
 						// CleanupCache_Finished leaves the page once the cleanup is done.
-						if (db)
+						if (_brimetoEnvironmentChanged)
 						{
-							bn.BrimetoServicesDeploymentEnvironmentType = da;
+							_serviceUrlProvider.BrimetoServicesDeploymentEnvironmentType = _selectedBrimetoEndpointType;
 							ClearLocalClearTcfCache();
 							_ = LoginBrimetoIdentity();
-							ao.CleanUpCacheFinished += CleanupCache_Finished;
-							ao.CleanUpCache();
+							_repositoryManager.CleanUpCacheFinished += CleanupCache_Finished;
+							_repositoryManager.CleanUpCache();
 							return;
 						}
 						break;
@@ -321,7 +321,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			}
 			catch (Exception ex)
 			{
-				chy.CommonDiagnostics(ex);
+				_diagnostics.CommonDiagnostics(ex);
 			}
 		}
 
@@ -332,30 +332,30 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		private void SaveSettings()
 		{
 			var applicationManager = Model.Instance.ApplicationManager;
-			if (!(bo is null))
+			if (!(_checkBoxKeepOnDisplay is null))
 			{
-				applicationManager.keepDisplayOn = bo.Checked;
+				applicationManager.keepDisplayOn = _checkBoxKeepOnDisplay.Checked;
 			}
-			applicationManager.useScrollThreshold = ce.Checked;
-			var scrollThreshold = cp.FirstOrDefault(p => p.Value == cb.SelectedItemPosition);
+			applicationManager.useScrollThreshold = _checkBoxAllowAutoRotation.Checked;
+			var scrollThreshold = _scrollThresholdPositions.FirstOrDefault(p => p.Value == _spinnerScrollThreshold.SelectedItemPosition);
 			if (scrollThreshold.Key > 0)
 			{
 				applicationManager.mapScrollThreshold = scrollThreshold.Key;
 			}
-			applicationManager.TestConfig.AllowThumbnails = cy;
-			config.UpdateEntry("DiagnosticToAdress", cl.Text);
+			applicationManager.TestConfig.AllowThumbnails = _allowThumbnails;
+			config.UpdateEntry("DiagnosticToAdress", _editTextLoggingEmail.Text);
 
-			var loggingConfig = chy.LoggingConfig;
+			var loggingConfig = _diagnostics.LoggingConfig;
 			if (loggingConfig != null)
 			{
-				loggingConfig.Diagnostics = bx?.Checked ?? loggingConfig.Diagnostics;
-				loggingConfig.CommonLogging = bq?.Checked ?? loggingConfig.CommonLogging;
-				loggingConfig.GNSSLogging = br?.Checked ?? loggingConfig.GNSSLogging;
-				loggingConfig.TSLogging = bs?.Checked ?? loggingConfig.TSLogging;
-				loggingConfig.LaunchpadLogging = bt?.Checked ?? loggingConfig.LaunchpadLogging;
-				loggingConfig.RTKLogging = bu?.Checked ?? loggingConfig.RTKLogging;
-				loggingConfig.MapLogging = bv?.Checked ?? loggingConfig.MapLogging;
-				loggingConfig.MemoryLogging = bw?.Checked ?? loggingConfig.MemoryLogging;
+				loggingConfig.Diagnostics = _checkBoxDiagnostics?.Checked ?? loggingConfig.Diagnostics;
+				loggingConfig.CommonLogging = _checkBoxCommonLogging?.Checked ?? loggingConfig.CommonLogging;
+				loggingConfig.GNSSLogging = _checkBoxGnssLogging?.Checked ?? loggingConfig.GNSSLogging;
+				loggingConfig.TSLogging = _checkBoxTsLogging?.Checked ?? loggingConfig.TSLogging;
+				loggingConfig.LaunchpadLogging = _checkBoxLaunchpadLogging?.Checked ?? loggingConfig.LaunchpadLogging;
+				loggingConfig.RTKLogging = _checkBoxRtkLogging?.Checked ?? loggingConfig.RTKLogging;
+				loggingConfig.MapLogging = _checkBoxMapLogging?.Checked ?? loggingConfig.MapLogging;
+				loggingConfig.MemoryLogging = _checkBoxMemoryLogging?.Checked ?? loggingConfig.MemoryLogging;
 				ModelSerialiser.saveLoggingConfig();
 			}
 
@@ -363,7 +363,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			{
 				FillTestSettings();
 			}
-			ModelSerialiser.Save(cic);
+			ModelSerialiser.Save(_intaface);
 			ModelSerialiser.ForceSaveConfigFile();
 		}
 
@@ -375,8 +375,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		{
 			ch.Visibility = ViewStates.Visible;
 			cj.Visibility = ViewStates.Visible;
-			ci.Visibility = ViewStates.Visible;
-			ck.Visibility = ViewStates.Visible;
+			_spinnerEnvironment.Visibility = ViewStates.Visible;
+			_spinnerBrimetoEnvironment.Visibility = ViewStates.Visible;
 		}
 
 		private void UpdateTestSettingsState()
@@ -385,28 +385,27 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 			if (cachedConfig != null)
 			{
-				cq = cachedConfig.DisableManualMapRotation;
+				_disableManualMapRotation = cachedConfig.DisableManualMapRotation;
 
 				// Thresholds are kept as strings so they can be matched against the spinner list
 				// entries in FillSpinner.
-				cr = cachedConfig.ThresholdZoomingValue.ToString();
+				_zoomingThresholdValue = cachedConfig.ThresholdZoomingValue.ToString();
 
-				ct = cachedConfig.ThresholdRotationValue.ToString();
+				_rotationThresholdValue = cachedConfig.ThresholdRotationValue.ToString();
 
-				cw = cachedConfig.useGNSSInternalModem;
+				_useGnssInternalModem = cachedConfig.useGNSSInternalModem;
 
 			}
 			// Unlike the fields above, these are read even when cachedConfig is null.
-			cu = Model.Instance.ApplicationManager.mapScrollThreshold;
-			cz = Model.Instance.ApplicationManager.allowExitWithoutSave;
-			cx = cachedConfig?.AllowViewGIS ?? false;
-			cy = cachedConfig?.AllowThumbnails ?? false;
+			_mapScrollThreshold = Model.Instance.ApplicationManager.mapScrollThreshold;
+			_allowExitWithoutSave = Model.Instance.ApplicationManager.allowExitWithoutSave;
+			_allowViewGis = cachedConfig?.AllowViewGIS ?? false;
+			_allowThumbnails = cachedConfig?.AllowThumbnails ?? false;
 		}
 
 		private void FillWithLastData()
 		{
-			var by_on = by;
-			by_on.Checked = cq;
+			_checkBoxKeepMapStable.Checked = _disableManualMapRotation;
 
 			var enabled = Model.Instance.ApplicationManager.useScrollThreshold;
 
@@ -414,19 +413,19 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			// only while that box is checked.
 			if (enabled)
 			{
-				ce.Checked = true;
-				cb.Enabled = true;
+				_checkBoxAllowAutoRotation.Checked = true;
+				_spinnerScrollThreshold.Enabled = true;
 			}
 			else
 			{
-				ce.Checked = false;
-				cb.Enabled = false;
+				_checkBoxAllowAutoRotation.Checked = false;
+				_spinnerScrollThreshold.Enabled = false;
 			}
 
-			cc.Checked = cw;
-			cg.Checked = cy;
-			cf.Checked = cx;
-			cd.Checked = cz;
+			_checkBoxUseAutoScrollThreshold.Checked = _useGnssInternalModem;
+			_checkBoxEnableThumbnails.Checked = _allowThumbnails;
+			_checkBoxEnableViewGis.Checked = _allowViewGis;
+			_checkBoxAllowExitWithoutSave.Checked = _allowExitWithoutSave;
 			cj.Checked = cia.LicensingType == LicensingType.LicenseServer;
 			ch.Checked = cia.LicensingType == LicensingType.OnDevice;
 		}
@@ -458,20 +457,20 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		private void FillZoomingThresholds()
 		{
-			cm.Clear();
-			cm.AddRange(new List<string>() { "60", "80", "100", "120", "140", "160", "180", "200" });
+			_zoomingThresholds.Clear();
+			_zoomingThresholds.AddRange(new List<string>() { "60", "80", "100", "120", "140", "160", "180", "200" });
 		}
 
 		private void FillWithLastDataZoomingThresholds()
 		{
-			if (cm.Count > 0)
+			if (_zoomingThresholds.Count > 0)
 			{
-				var pos = FillSpinner(cr, cm);
+				var pos = FillSpinner(_zoomingThresholdValue, _zoomingThresholds);
 
-				var customAdapter = new ArrayAdapter<string>(cib.Context, Resource.Layout.SpinnerLayout, cm);
-				bz.Adapter = customAdapter;
-				bz.SetSelection(pos);
-				cs = pos;
+				var customAdapter = new ArrayAdapter<string>(_view.Context, Resource.Layout.SpinnerLayout, _zoomingThresholds);
+				_spinnerZoomingThreshold.Adapter = customAdapter;
+				_spinnerZoomingThreshold.SetSelection(pos);
+				_zoomingThresholdPosition = pos;
 			}
 		}
 
@@ -481,17 +480,17 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		private void FillRotationThresholds()
 		{
-			cn.Clear();
-			cn.AddRange(new List<string>() { "6", "8", "10", "12", "14", "16", "18", "20" });
+			_rotationThresholds.Clear();
+			_rotationThresholds.AddRange(new List<string>() { "6", "8", "10", "12", "14", "16", "18", "20" });
 		}
 
 		private void FillWithLastDataRotationThresholds()
 		{
-			var pos = FillSpinner(ct, cn);
-			var customAdapter = new ArrayAdapter<string>(cib.Context, Resource.Layout.SpinnerLayout, cn);
-			ca.Adapter = customAdapter;
-			ca.SetSelection(pos);
-			cv = pos;
+			var pos = FillSpinner(_rotationThresholdValue, _rotationThresholds);
+			var customAdapter = new ArrayAdapter<string>(_view.Context, Resource.Layout.SpinnerLayout, _rotationThresholds);
+			_spinnerRotationThreshold.Adapter = customAdapter;
+			_spinnerRotationThreshold.SetSelection(pos);
+			_rotationThresholdPosition = pos;
 		}
 
 		#endregion
@@ -500,8 +499,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		private void FillScrollingThresholds()
 		{
-			co.Clear();
-			co.AddRange(new List<string>() { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "25", "50", "60", "75", "150", "300" });
+			_scrollingThresholds.Clear();
+			_scrollingThresholds.AddRange(new List<string>() { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "25", "50", "60", "75", "150", "300" });
 		}
 
 		private void FillWithLastDataScrollingThresholds()
@@ -509,11 +508,11 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			// A missing key leaves index at 0, so a stored threshold that is not one of these
 			// exact double keys selects the first entry. The match is on exact double equality,
 			// e.g. 5.0 finds position 10.
-			cp.TryGetValue(cu, out var index);
+			_scrollThresholdPositions.TryGetValue(_mapScrollThreshold, out var index);
 
-			var customAdapter = new ArrayAdapter<string>(cib.Context, Resource.Layout.SpinnerLayout, co);
-			cb.Adapter = customAdapter;
-			cb.SetSelection(index);
+			var customAdapter = new ArrayAdapter<string>(_view.Context, Resource.Layout.SpinnerLayout, _scrollingThresholds);
+			_spinnerScrollThreshold.Adapter = customAdapter;
+			_spinnerScrollThreshold.SetSelection(index);
 		}
 
 		#endregion
@@ -522,35 +521,35 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		{
 			var environments = System.Enum.GetValues(typeof(Brimeto.Solvarix.TypesAndEnums.EnvironmentType)).Cast<Brimeto.Solvarix.TypesAndEnums.EnvironmentType>().ToList();
 			var customAdapter = new ListToStringAdapter<Brimeto.Solvarix.TypesAndEnums.EnvironmentType>(Context, environments);
-			ci.Adapter = customAdapter;
+			_spinnerEnvironment.Adapter = customAdapter;
 			// FindIndex returns -1 when the current provider value is not in the enum list.
 			var newSelectionIndex = environments.FindIndex(ValidEnvironment);
-			ci.SetSelection(newSelectionIndex);
+			_spinnerEnvironment.SetSelection(newSelectionIndex);
 		}
 
 		private void FillBrimetoEnvironments()
 		{
 			var environments = System.Enum.GetValues(typeof(BrimetoEndpointType)).Cast<BrimetoEndpointType>().ToList();
 			var customAdapter = new ListToStringAdapter<BrimetoEndpointType>(Context, environments);
-			ck.Adapter = customAdapter;
+			_spinnerBrimetoEnvironment.Adapter = customAdapter;
 			var newSelectionIndex = environments.FindIndex(ValidBrimetoEnvironment);
-			ck.SetSelection(newSelectionIndex);
+			_spinnerBrimetoEnvironment.SetSelection(newSelectionIndex);
 		}
 
 		/// <summary>
 		/// Keeps the zoom spinner position; FillTestSettings turns it back into a value.
 		/// </summary>
-		private void bz_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+		private void ZoomingThresholdSpinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
 		{
-			cs = e.Position;
+			_zoomingThresholdPosition = e.Position;
 		}
 
 		/// <summary>
 		/// Keeps the rotation spinner position; FillTestSettings turns it back into a value.
 		/// </summary>
-		private void ca_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+		private void RotationThresholdSpinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
 		{
-			cv = e.Position;
+			_rotationThresholdPosition = e.Position;
 		}
 
 		private async Task LoginBrimetoIdentity()
@@ -558,7 +557,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			// The configured state is reset before the coordinate system database is synced. The
 			// token comes from a new source that nothing here cancels.
 			TGLConfig.ResetConfigured();
-			await ao.CoordinateSystemDatabaseRepository.CheckAndUpdateCoordinateSystemDatabaseFile(new System.Threading.CancellationTokenSource().Token);
+			await _repositoryManager.CoordinateSystemDatabaseRepository.CheckAndUpdateCoordinateSystemDatabaseFile(new System.Threading.CancellationTokenSource().Token);
 		}
 
 		#region Visibilty of LogTypes
@@ -573,30 +572,30 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			{
 				if (visible)
 				{
-					cib.FindViewById<LinearLayout>(Resource.Id.tableLayoutSettings).Visibility = ViewStates.Gone;
-					cib.FindViewById<LinearLayout>(Resource.Id.commonLoggingLine).Visibility = ViewStates.Visible;
-					cib.FindViewById<LinearLayout>(Resource.Id.GNSSLine).Visibility = ViewStates.Visible;
-					cib.FindViewById<LinearLayout>(Resource.Id.TotalStationLine).Visibility = ViewStates.Visible;
-					cib.FindViewById<LinearLayout>(Resource.Id.LaunchpadLine).Visibility = ViewStates.Visible;
-					cib.FindViewById<LinearLayout>(Resource.Id.RTKLine).Visibility = ViewStates.Visible;
-					cib.FindViewById<LinearLayout>(Resource.Id.MapLine).Visibility = ViewStates.Visible;
-					cib.FindViewById<LinearLayout>(Resource.Id.MemoryLine).Visibility = ViewStates.Visible;
+					_view.FindViewById<LinearLayout>(Resource.Id.tableLayoutSettings).Visibility = ViewStates.Gone;
+					_view.FindViewById<LinearLayout>(Resource.Id.commonLoggingLine).Visibility = ViewStates.Visible;
+					_view.FindViewById<LinearLayout>(Resource.Id.GNSSLine).Visibility = ViewStates.Visible;
+					_view.FindViewById<LinearLayout>(Resource.Id.TotalStationLine).Visibility = ViewStates.Visible;
+					_view.FindViewById<LinearLayout>(Resource.Id.LaunchpadLine).Visibility = ViewStates.Visible;
+					_view.FindViewById<LinearLayout>(Resource.Id.RTKLine).Visibility = ViewStates.Visible;
+					_view.FindViewById<LinearLayout>(Resource.Id.MapLine).Visibility = ViewStates.Visible;
+					_view.FindViewById<LinearLayout>(Resource.Id.MemoryLine).Visibility = ViewStates.Visible;
 				}
 				else
 				{
-					cib.FindViewById<LinearLayout>(Resource.Id.tableLayoutSettings).Visibility = ViewStates.Visible;
-					cib.FindViewById<LinearLayout>(Resource.Id.commonLoggingLine).Visibility = ViewStates.Gone;
-					cib.FindViewById<LinearLayout>(Resource.Id.GNSSLine).Visibility = ViewStates.Gone;
-					cib.FindViewById<LinearLayout>(Resource.Id.TotalStationLine).Visibility = ViewStates.Gone;
-					cib.FindViewById<LinearLayout>(Resource.Id.LaunchpadLine).Visibility = ViewStates.Gone;
-					cib.FindViewById<LinearLayout>(Resource.Id.RTKLine).Visibility = ViewStates.Gone;
-					cib.FindViewById<LinearLayout>(Resource.Id.MapLine).Visibility = ViewStates.Gone;
-					cib.FindViewById<LinearLayout>(Resource.Id.MemoryLine).Visibility = ViewStates.Gone;
+					_view.FindViewById<LinearLayout>(Resource.Id.tableLayoutSettings).Visibility = ViewStates.Visible;
+					_view.FindViewById<LinearLayout>(Resource.Id.commonLoggingLine).Visibility = ViewStates.Gone;
+					_view.FindViewById<LinearLayout>(Resource.Id.GNSSLine).Visibility = ViewStates.Gone;
+					_view.FindViewById<LinearLayout>(Resource.Id.TotalStationLine).Visibility = ViewStates.Gone;
+					_view.FindViewById<LinearLayout>(Resource.Id.LaunchpadLine).Visibility = ViewStates.Gone;
+					_view.FindViewById<LinearLayout>(Resource.Id.RTKLine).Visibility = ViewStates.Gone;
+					_view.FindViewById<LinearLayout>(Resource.Id.MapLine).Visibility = ViewStates.Gone;
+					_view.FindViewById<LinearLayout>(Resource.Id.MemoryLine).Visibility = ViewStates.Gone;
 				}
 			}
 			catch (System.Exception ex)
 			{
-				chy.CommonDiagnostics(ex);
+				_diagnostics.CommonDiagnostics(ex);
 			}
 
 		}
@@ -605,27 +604,27 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		private void checkBoxDisableManualMapRotation_Click(object sender, EventArgs e)
 		{
-			cq = ((CheckBox)sender).Checked;
+			_disableManualMapRotation = ((CheckBox)sender).Checked;
 		}
 
 		private void CheckBoxAllowAutorotation_Click(object sender, EventArgs e)
 		{
 			// The scroll spinner is usable only while auto-rotation is checked.
-			cb.Enabled = ce.Checked;
+			_spinnerScrollThreshold.Enabled = _checkBoxAllowAutoRotation.Checked;
 		}
 
 		private  void CheckBoxAllowautoscrollthreshold_Click(object sender, EventArgs e)
 		{
-			cw = ((CheckBox)sender).Checked;
+			_useGnssInternalModem = ((CheckBox)sender).Checked;
 		}
 
 		private void CheckBoxEnableThumbnails_Click(object sender, EventArgs e)
 		{
-			cy = ((CheckBox)sender).Checked;
+			_allowThumbnails = ((CheckBox)sender).Checked;
 		}
 		private void CheckBoxEnableViewGIS_Click(object sender, EventArgs e)
 		{
-			cx = ((CheckBox)sender).Checked;
+			_allowViewGis = ((CheckBox)sender).Checked;
 		}
 
 		/// <summary>
@@ -635,15 +634,15 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		private void FillTestSettings()
 		{
 			var testConfig = Model.Instance.ApplicationManager.TestConfig;
-			testConfig.DisableManualMapRotation = cq;
-			var thresholdZoomingValue = cs;
+			testConfig.DisableManualMapRotation = _disableManualMapRotation;
+			var thresholdZoomingValue = _zoomingThresholdPosition;
 			var thresholdZoomingThreshold = 0;
 			// Positions outside the list leave the stored zooming value as it was.
-			if ((thresholdZoomingValue >= thresholdZoomingThreshold) && (thresholdZoomingValue < cm.Count))
+			if ((thresholdZoomingValue >= thresholdZoomingThreshold) && (thresholdZoomingValue < _zoomingThresholds.Count))
 			{
 				try
 				{
-					var parsedItem = int.Parse(cm[thresholdZoomingValue]);
+					var parsedItem = int.Parse(_zoomingThresholds[thresholdZoomingValue]);
 					if (parsedItem > 0)
 					{
 						testConfig.ThresholdZoomingValue = parsedItem;
@@ -651,18 +650,18 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				}
 				catch (Exception ex)
 				{
-					chy.CommonDiagnostics(ex);
+					_diagnostics.CommonDiagnostics(ex);
 				}
 			}
-			var thresholdRotationValue = cv;
+			var thresholdRotationValue = _rotationThresholdPosition;
 			var thresholdRotationThreshold = 0;
 			// Same rule as for zooming: an out-of-range position leaves
 			// ThresholdRotationValue unchanged.
-			if ((thresholdRotationValue >= thresholdRotationThreshold) && (thresholdRotationValue < cn.Count))
+			if ((thresholdRotationValue >= thresholdRotationThreshold) && (thresholdRotationValue < _rotationThresholds.Count))
 			{
 				try
 				{
-					var parsedItem = int.Parse(cn[thresholdRotationValue]);
+					var parsedItem = int.Parse(_rotationThresholds[thresholdRotationValue]);
 					if (parsedItem > 0)
 					{
 						testConfig.ThresholdRotationValue = parsedItem;
@@ -670,20 +669,20 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				}
 				catch (Exception ex)
 				{
-					chy.CommonDiagnostics(ex);
+					_diagnostics.CommonDiagnostics(ex);
 				}
 			}
 
 			try
 			{
-				Model.Instance.ApplicationManager.allowExitWithoutSave = cd.Checked;
+				Model.Instance.ApplicationManager.allowExitWithoutSave = _checkBoxAllowExitWithoutSave.Checked;
 			}
 			catch (Exception ex)
 			{
-				chy.CommonDiagnostics(ex);
+				_diagnostics.CommonDiagnostics(ex);
 			}
 
-			testConfig.useGNSSInternalModem = cw;
+			testConfig.useGNSSInternalModem = _useGnssInternalModem;
 			// Cloud takes precedence when both boxes are checked, and it is also the result when
 			// neither is checked, so commercial is chosen only when it alone is ticked.
 			if (cj.Checked)
@@ -700,24 +699,25 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			}
 
 
-			var envIndex = ci.SelectedItemPosition;
-			var selectedEnvType = ((ListToStringAdapter<Brimeto.Solvarix.TypesAndEnums.EnvironmentType>)ci.Adapter).Items[envIndex];
+			var envIndex = _spinnerEnvironment.SelectedItemPosition;
+			var selectedEnvType = ((ListToStringAdapter<Brimeto.Solvarix.TypesAndEnums.EnvironmentType>)_spinnerEnvironment.Adapter).Items[envIndex];
 			// The Solvarix environment is applied to the provider at once. The Brimeto environment
-			// below is only recorded in da, with db set when it differs from the current one.
-			if (!(bn.SolvarixServicesDeploymentEnvironmentType == selectedEnvType))
+			// below is only recorded in _selectedBrimetoEndpointType, with _brimetoEnvironmentChanged set when
+			// it differs from the current one.
+			if (!(_serviceUrlProvider.SolvarixServicesDeploymentEnvironmentType == selectedEnvType))
 			{
-				bn.SolvarixServicesDeploymentEnvironmentType = selectedEnvType;
+				_serviceUrlProvider.SolvarixServicesDeploymentEnvironmentType = selectedEnvType;
 			}
 
-			var selectedBrimetoEnvTypeIndex = ck.SelectedItemPosition;
-			da = ((ListToStringAdapter<BrimetoEndpointType>)ck.Adapter).Items[selectedBrimetoEnvTypeIndex];
-			if (!(bn.BrimetoServicesDeploymentEnvironmentType == da))
+			var selectedBrimetoEnvTypeIndex = _spinnerBrimetoEnvironment.SelectedItemPosition;
+			_selectedBrimetoEndpointType = ((ListToStringAdapter<BrimetoEndpointType>)_spinnerBrimetoEnvironment.Adapter).Items[selectedBrimetoEnvTypeIndex];
+			if (!(_serviceUrlProvider.BrimetoServicesDeploymentEnvironmentType == _selectedBrimetoEndpointType))
 			{
-				db = true;
+				_brimetoEnvironmentChanged = true;
 			}
 
-			testConfig.AllowViewGIS = cx;
-			testConfig.AllowThumbnails = cy;
+			testConfig.AllowViewGIS = _allowViewGis;
+			testConfig.AllowThumbnails = _allowThumbnails;
 
 			// Persists the test configuration with the values written above. The licensing type,
 			// the environment and allowExitWithoutSave are set on their own objects, not on
@@ -727,15 +727,15 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		private void CleanupCache_Finished(object sender, bool success)
 		{
-			(ao ?? DependencyManager.Get<IRepositoryManager>()).CleanUpCacheFinished -= CleanupCache_Finished;
+			(_repositoryManager ?? DependencyManager.Get<IRepositoryManager>()).CleanUpCacheFinished -= CleanupCache_Finished;
 			if (!success)
 			{
-				(bc ?? DependencyManager.Get<INotificationManager>()).SendSolvarixNotification($"Cleaning cache up did not succeed.", ToastType.Error);
+				(_notificationManager ?? DependencyManager.Get<INotificationManager>()).SendSolvarixNotification($"Cleaning cache up did not succeed.", ToastType.Error);
 				return;
 			}
 
 			// The page that opened this one signs out and starts again on the chosen environment.
-			Xamarin.Forms.MessagingCenter.Send(this, "SystemPageResult", new SystemPageResult { RequiresCleanup = true, BrimetoEndpointType = da });
+			Xamarin.Forms.MessagingCenter.Send(this, "SystemPageResult", new SystemPageResult { RequiresCleanup = true, BrimetoEndpointType = _selectedBrimetoEndpointType });
 
 			// The fragment may already be detached when the cleanup finishes, in which case there
 			// is no activity to navigate back from.
@@ -755,7 +755,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		private void ClearLocalClearTcfCache()
 		{
 
-			string path = Path.Combine(chz.SolvarixWMS, "Cache");
+			string path = Path.Combine(_folderProvider.SolvarixWMS, "Cache");
 			if (Directory.Exists(path))
 			{
 				// This deletes the Cache folder recursively, including all its subfolders. Nothing
@@ -767,12 +767,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		private bool ValidEnvironment(Brimeto.Solvarix.TypesAndEnums.EnvironmentType t)
 		{
-			return t == bn.SolvarixServicesDeploymentEnvironmentType;
+			return t == _serviceUrlProvider.SolvarixServicesDeploymentEnvironmentType;
 		}
 
 		private bool ValidBrimetoEnvironment(BrimetoEndpointType t)
 		{
-			return t == bn.BrimetoServicesDeploymentEnvironmentType;
+			return t == _serviceUrlProvider.BrimetoServicesDeploymentEnvironmentType;
 		}
 
 
