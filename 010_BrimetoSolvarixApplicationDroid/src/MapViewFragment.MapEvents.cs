@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
                 // Each collection is added on a thread-pool task without being awaited, so
                 // collections may finish loading in any order after this method returns.
-                var job = new bdn { buk = this, rcol = rcol };
+                var job = new RasterRedrawJob { fragment = this, rcol = rcol };
                 Task.Run(job.UpdateRasterBoundsAndDraw);
             }
         }

@@ -6,10 +6,10 @@ namespace Brimeto.Solvarix.Application.Droid
 {
     internal partial class MapViewFragment : SolvarixPropertyFragment
     {
-        private sealed partial class bdn
+        private sealed partial class RasterRedrawJob
         {
             // The fragment and the raster collection this redraw works on.
-            internal MapViewFragment buk;
+            internal MapViewFragment fragment;
             internal RasterCollection rcol;
 
             internal void UpdateRasterBoundsAndDraw()
@@ -20,13 +20,13 @@ namespace Brimeto.Solvarix.Application.Droid
                 {
                     // The upper corners use yend and the lower corners use yorg, so the grid's y
                     // axis grows upward. Swapping them would flip the geographic box vertically.
-                    earthcoord upperLeft = buk._intaface.CoordinateSystem.DeriveWGS84FromCoord(
+                    earthcoord upperLeft = fragment._intaface.CoordinateSystem.DeriveWGS84FromCoord(
                         new coord(raster.xorg, raster.yend, raster.height));
-                    earthcoord lowerLeft = buk._intaface.CoordinateSystem.DeriveWGS84FromCoord(
+                    earthcoord lowerLeft = fragment._intaface.CoordinateSystem.DeriveWGS84FromCoord(
                         new coord(raster.xorg, raster.yorg, raster.height));
-                    earthcoord upperRight = buk._intaface.CoordinateSystem.DeriveWGS84FromCoord(
+                    earthcoord upperRight = fragment._intaface.CoordinateSystem.DeriveWGS84FromCoord(
                         new coord(raster.xend, raster.yend, raster.height));
-                    earthcoord lowerRight = buk._intaface.CoordinateSystem.DeriveWGS84FromCoord(
+                    earthcoord lowerRight = fragment._intaface.CoordinateSystem.DeriveWGS84FromCoord(
                         new coord(raster.xend, raster.yorg, raster.height));
                     // DeriveWGS84FromCoord gives latitude and longitude in radians, which are
                     // turned into degrees here. Altitude is passed through unchanged.
