@@ -966,7 +966,7 @@ namespace Brimeto.Solvarix.Application.Droid
             StylePolyLineModel lineStyle = solvarixStore.GetLineStyleModel(g.LineStyleIndex);
             StyleAreaModel areaStyle = solvarixStore.GetAreaStyleModel(g.AreaStyleIndex);
             graphicsrect2 graphicsrect2 = g as graphicsrect2;
-            var pvl = _graphicsFactory.GetGraphicWrapper(g);
+            var graphicWrapper = _graphicsFactory.GetGraphicWrapper(g);
 
             ResetMapCoordinatesIfChanged(g);
 
@@ -976,10 +976,10 @@ namespace Brimeto.Solvarix.Application.Droid
             // stored in MapCoordinates[0] for the next redraw.
             if (g.MapCoordinates.Count < 1)
             {
-                if (pvl == null)
+                if (graphicWrapper == null)
                     return;
                 List<earthcoord> rectPoints = new List<earthcoord>();
-                if (DrawingHelper.Instance.FillSavedGraphicMapCoordinates(pvl.generateRectangle(), ref rectPoints, false))
+                if (DrawingHelper.Instance.FillSavedGraphicMapCoordinates(graphicWrapper.generateRectangle(), ref rectPoints, false))
                 {
                     edgesPoints.AddRange(rectPoints);
                     g.MapCoordinates.Add(rectPoints);
@@ -1006,17 +1006,17 @@ namespace Brimeto.Solvarix.Application.Droid
             StylePolyLineModel lineStyle = solvarixStore.GetLineStyleModel(g.LineStyleIndex);
             StyleAreaModel areaStyle = solvarixStore.GetAreaStyleModel(g.AreaStyleIndex);
             graphicspolyobject graphic = g as graphicspolyobject;
-            IGraphicWrapper pvl = _graphicsFactory.GetGraphicWrapper(g);
+            IGraphicWrapper graphicWrapper = _graphicsFactory.GetGraphicWrapper(g);
 
             ResetMapCoordinatesIfChanged(g);
 
             List<earthcoord> edgesPoints = new List<earthcoord>();
             if (g.MapCoordinates.Count < 1)
             {
-                if (pvl == null)
+                if (graphicWrapper == null)
                     return;
 
-                var input = pvl.Exploded();
+                var input = graphicWrapper.Exploded();
                 if (input != null)
                 {
                     List<coord> allNodes = new List<coord>();
@@ -1161,11 +1161,11 @@ namespace Brimeto.Solvarix.Application.Droid
             if (g.nodes.Count <= 1)
                 return;
 
-            var pvl = _graphicsFactory.GetGraphicWrapper(graphicscircle2);
-            if (pvl == null)
+            var graphicWrapper = _graphicsFactory.GetGraphicWrapper(graphicscircle2);
+            if (graphicWrapper == null)
                 return;
             List<coord> edgesCoord = new List<coord>();
-            if (!pvl.generatecurve(ref edgesCoord))
+            if (!graphicWrapper.generatecurve(ref edgesCoord))
                 return;
 
             ResetMapCoordinatesIfChanged(g);
@@ -1178,7 +1178,7 @@ namespace Brimeto.Solvarix.Application.Droid
                 List<earthcoord> circlePoints = new List<earthcoord>();
                 // The circle is rebuilt from the centre node and the wrapper's radius, not from
                 // the curve generated above. That curve only decides whether drawing goes on.
-                if (DrawingHelper.Instance.GeneratePolyLineFromCircleCentreRad(centre, pvl.Radius, ref circlePoints))
+                if (DrawingHelper.Instance.GeneratePolyLineFromCircleCentreRad(centre, graphicWrapper.Radius, ref circlePoints))
                 {
                     edgesPoints.AddRange(circlePoints);
                     g.MapCoordinates.Add(circlePoints);

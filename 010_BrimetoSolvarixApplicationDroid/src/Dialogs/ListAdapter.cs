@@ -67,10 +67,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 (view.FindViewById(Resource.Id.row_param_text) as TextView).Text = item.Caption;
                 (view.FindViewById(Resource.Id.row_param_value) as TextView).Text = item.Val;
             }
-            catch(Exception ecp)
+            catch(Exception ex)
             {
                 // Errors are logged and the possibly half-filled view is still returned.
-                _Diagnostics.CommonDiagnostics(ecp, "ParamListAdapter Failed. GetView");
+                _Diagnostics.CommonDiagnostics(ex, "ParamListAdapter Failed. GetView");
             }
             return view;
         }

@@ -1580,9 +1580,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     }
                 }
             }
-            catch ( Exception tha )
+            catch ( Exception ex )
             {
-                solvarix.messx_SimpleWarning(Resources.GetString(Resource.String.gpoinfomessagebearerfailure) + " " + path + " " + Resources.GetString(Resource.String.gpoinfomessagebearerfailure2) + " " + tha.Message, "GPRS Bearer Presets");
+                solvarix.messx_SimpleWarning(Resources.GetString(Resource.String.gpoinfomessagebearerfailure) + " " + path + " " + Resources.GetString(Resource.String.gpoinfomessagebearerfailure2) + " " + ex.Message, "GPRS Bearer Presets");
                 return;
             }
             AlertDialog.Builder builder = new AlertDialog.Builder(Activity);

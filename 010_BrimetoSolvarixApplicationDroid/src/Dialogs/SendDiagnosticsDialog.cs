@@ -129,7 +129,7 @@ public class SendDiagnosticsDialog : InSphereDialogFragment
         base.OnPause();
     }
 
-    private void OnSend_Click(object ate, EventArgs atf)
+    private void OnSend_Click(object sender, EventArgs e)
     {
         if (_choiceCallback is null)
         {
@@ -161,7 +161,7 @@ public class SendDiagnosticsDialog : InSphereDialogFragment
         Dismiss();
     }
 
-    private void OnCancel_Click(object ate, EventArgs ath)
+    private void OnCancel_Click(object sender, EventArgs e)
     {
         if (_choiceCallback is null)
         {

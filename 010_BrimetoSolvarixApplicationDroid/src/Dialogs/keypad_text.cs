@@ -127,12 +127,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         /// Fills the entry box before the view is returned; CurrentView must already be inflated or
         /// this throws.
         /// </summary>
-        private void setCurrentValue(string apn)
+        private void setCurrentValue(string text)
         {
             EditText editText = (EditText)CurrentView.FindViewById(Resource.Id.ete_entry);
             var delbtn = (SolvarixButton)this.CurrentView.FindViewById(Resource.Id.btn_neg);
 
-            editText.Text = apn;
+            editText.Text = text;
 
         }
 

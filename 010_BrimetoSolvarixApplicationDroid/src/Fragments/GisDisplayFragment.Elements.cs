@@ -84,7 +84,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					}
 					else
 					{
-						GisRecordValueModel gisRecordValueModel2 = gisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel jte) => string.Equals(jte.Name, gdRelationship.RelationIndexName, StringComparison.CurrentCultureIgnoreCase));
+						GisRecordValueModel gisRecordValueModel2 = gisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel candidate) => string.Equals(candidate.Name, gdRelationship.RelationIndexName, StringComparison.CurrentCultureIgnoreCase));
 						// A value is copied only when both sides have the same runtime type. Any
 						// type other than string or long is left unchanged.
 						if (gisRecordValueModel2 != null && gisRecordValueModel.GetType() == gisRecordValueModel2.GetType())

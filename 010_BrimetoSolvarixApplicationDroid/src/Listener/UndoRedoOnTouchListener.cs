@@ -41,13 +41,13 @@ namespace Brimeto.Solvarix.Application.Droid.Listener
         /// <summary>
         /// Update the swipe area and the minimal swipe distance from the parent of the given view.
         /// </summary>
-        /// <param name="vvv"></param>
-        public void GetSizes(View vvv)
+        /// <param name="view"></param>
+        public void GetSizes(View view)
         {
             {
                 // The loop body runs at most once because of the break. With no parent, the swipe
                 // area and MinSwipe keep their previous values.
-                View parent = (View)vvv.Parent;
+                View parent = (View)view.Parent;
                 while (parent != null)
                 {
                     if (isPortrait())
