@@ -190,7 +190,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
         /// </summary>
         protected void DetectSupportedAbis()
         {
-            var abi3 = string.Empty;
+            var usedAbi = string.Empty;
 
             // Moved inside trying to use SupportedAbis for later API levels, since in a 64-bit capable
             // api device in 32-bit mode, the CpuAbi always returns 32-bit
@@ -218,7 +218,7 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
                     {
                         // Splitting the joined string just recovers the first list entry, for
                         // example "arm64-v8a;armeabi-v7a" gives "arm64-v8a".
-                        abi3 = trienseAbiListAsString.Split(';')[0];
+                        usedAbi = trienseAbiListAsString.Split(';')[0];
 
                         d_diagnostics.CommonEvent("Android Abis, supported: " + trienseAbiListAsString);
                         d_diagnostics.CommonDiagnostics("Android Abis, supported: " + trienseAbiListAsString);
@@ -228,26 +228,26 @@ namespace Brimeto.Solvarix.Application.Droid.Activities
             else
             {
 #pragma warning disable CS0618 // Typ oder Element ist veraltet
-                abi3 = Android.OS.Build.CpuAbi;
+                usedAbi = Android.OS.Build.CpuAbi;
 #pragma warning restore CS0618 // Typ oder Element ist veraltet
             }
 
             // With no ABI known, DeviceArchitecture keeps its earlier value and nothing is logged
             // as used.
-            if (string.IsNullOrEmpty(abi3))
+            if (string.IsNullOrEmpty(usedAbi))
             {
                 return;
             }
 
             //remember cpu architecture
-            d_diagnostics.DeviceArchitecture = abi3;
+            d_diagnostics.DeviceArchitecture = usedAbi;
 
             // append architecture information for easier readability in logs
-            var deviceBitness = abi3.Contains("64") ? " (64-bit)" : " (32-bit)";
+            var deviceBitness = usedAbi.Contains("64") ? " (64-bit)" : " (32-bit)";
 
-            d_diagnostics.CommonEvent("Android Abis, used: " + abi3);
+            d_diagnostics.CommonEvent("Android Abis, used: " + usedAbi);
 
-            d_diagnostics.CommonDiagnostics("Android Abis, used: " + abi3 + deviceBitness);
+            d_diagnostics.CommonDiagnostics("Android Abis, used: " + usedAbi + deviceBitness);
         }
 
         /// <summary>

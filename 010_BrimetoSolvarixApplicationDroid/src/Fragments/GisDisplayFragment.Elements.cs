@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					{
 						continue;
 					}
-					GisRecordValueModel gisRecordValueModel = GisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel ite) => string.Equals(ite.Name, gdRelationship.Name, StringComparison.CurrentCultureIgnoreCase));
+					GisRecordValueModel gisRecordValueModel = GisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel item) => string.Equals(item.Name, gdRelationship.Name, StringComparison.CurrentCultureIgnoreCase));
 					if (gisRecordValueModel == null)
 					{
 						continue;
@@ -84,7 +84,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					}
 					else
 					{
-						GisRecordValueModel gisRecordValueModel2 = gisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel candidate) => string.Equals(candidate.Name, gdRelationship.RelationIndexName, StringComparison.CurrentCultureIgnoreCase));
+						GisRecordValueModel gisRecordValueModel2 = gisRecordModel.GisRecordValueList.FirstOrDefault((GisRecordValueModel item) => string.Equals(item.Name, gdRelationship.RelationIndexName, StringComparison.CurrentCultureIgnoreCase));
 						// A value is copied only when both sides have the same runtime type. Any
 						// type other than string or long is left unchanged.
 						if (gisRecordValueModel2 != null && gisRecordValueModel.GetType() == gisRecordValueModel2.GetType())
@@ -149,7 +149,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			// Records carrying SolvaRix_Guid get an extra read-only "Information" page, numbered one
 			// past the decoded pages. For example, with 3 pages it becomes page 4, and
 			// GetGisElement places undefined information fields there.
-			if (GisRecordModel.GisRecordValueList.Any((GisRecordValueModel ite) => string.Equals(ite.Name, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase)))
+			if (GisRecordModel.GisRecordValueList.Any((GisRecordValueModel item) => string.Equals(item.Name, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase)))
 			{
 				GISpageinfo item = new GISpageinfo(string.Format("PageNo = {0}^PageTitle = Information^TabText = Information^PageCol = -2894893", list.Count + 1));
 				list.Add(item);
@@ -169,9 +169,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					// A header element is added the first time a page is seen. The Find call
 					// guards against duplicate headers when values for one page are not
 					// contiguous. A page number with no decoded page info gets no header.
-					if (num != element.PageNumber && list2.Find((OBVANEXElements.Element ite) => ite is OBVANEXElements.PageElement && ite.PageNumber == element.PageNumber) == null)
+					if (num != element.PageNumber && list2.Find((OBVANEXElements.Element item) => item is OBVANEXElements.PageElement && item.PageNumber == element.PageNumber) == null)
 					{
-						GISpageinfo pageInfo = list.Find((GISpageinfo ite) => ite.Number == element.PageNumber);
+						GISpageinfo pageInfo = list.Find((GISpageinfo item) => item.Number == element.PageNumber);
 						if (pageInfo != null)
 						{
 							num = pageInfo.Number;
@@ -201,7 +201,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			{
 				return null;
 			}
-			GisDefinitionElementModel gisDefinitionElementModel = this.gisDefinitionModel.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel ite) => string.Equals(ite.Name, recordValue.Name, StringComparison.CurrentCultureIgnoreCase));
+			GisDefinitionElementModel gisDefinitionElementModel = this.gisDefinitionModel.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel item) => string.Equals(item.Name, recordValue.Name, StringComparison.CurrentCultureIgnoreCase));
 			if (gisDefinitionElementModel == null)
 			{
 				// A value with no matching definition is shown only when it is GIS information. It
@@ -255,7 +255,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			{
 				return null;
 			}
-			GisDefinitionElementModel gisDefinitionElementModel = this.gisDefinitionModel.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel ite) => string.Equals(ite.Name, element.ColumnName, StringComparison.CurrentCultureIgnoreCase));
+			GisDefinitionElementModel gisDefinitionElementModel = this.gisDefinitionModel.DefinitionElementModelList.FirstOrDefault((GisDefinitionElementModel item) => string.Equals(item.Name, element.ColumnName, StringComparison.CurrentCultureIgnoreCase));
 			if (gisDefinitionElementModel == null)
 			{
 				return null;

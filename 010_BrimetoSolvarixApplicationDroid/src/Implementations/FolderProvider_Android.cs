@@ -155,7 +155,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
             {
                 // Every app-specific external directory except the primary one, so only removable
                 // or secondary volumes remain.
-                additionalSdCardPaths = externalFilesDirs.Where(ix => ix != null).Select(iy => iy.AbsolutePath).Where(ja => !string.Equals(ja, _primaryPath)).ToList();
+                additionalSdCardPaths = externalFilesDirs.Where(dir => dir != null).Select(dir => dir.AbsolutePath).Where(path => !string.Equals(path, _primaryPath)).ToList();
             }
 
             if(additionalSdCardPaths == null || !additionalSdCardPaths.Any() )
@@ -165,7 +165,7 @@ namespace Brimeto.Solvarix.Application.Droid.Implementations
 
             // Text before the first "Android" segment, e.g.
             // "/storage/1A2B-3C4D/Android/data/pkg/files" becomes "/storage/1A2B-3C4D/".
-            List<string> sdCards = additionalSdCardPaths.Select(iz => iz.Split("Android")[0]).ToList();
+            List<string> sdCards = additionalSdCardPaths.Select(path => path.Split("Android")[0]).ToList();
 
             // Lists all app-specific paths first, then their roots in the same order.
             List<string> cardPaths = new List<string>();
