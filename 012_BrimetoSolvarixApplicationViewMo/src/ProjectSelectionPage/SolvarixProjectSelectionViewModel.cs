@@ -46,7 +46,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
                     List<SolvarixProjectViewModel> list = new List<SolvarixProjectViewModel>(SolvarixProjectViewModels);
                     foreach (string s in split)
                     {
-                        list = list.Where(ad => ad.SearchFor(s)).ToList();
+                        list = list.Where(project => project.SearchFor(s)).ToList();
                     }
 
                     _filteredSolvarixProjectViewModels.Clear();
@@ -84,13 +84,13 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
 
         public ObservableCollection<SolvarixProjectViewModel> SolvarixProjectViewModels => _solvarixProjectViewModels;
 
-        public ICommand AddProjectCommand => new Command(() => me.ShowPage(PageType.ProjectCreate));
+        public ICommand AddProjectCommand => new Command(() => _navigationManager.ShowPage(PageType.ProjectCreate));
 
         public SolvarixProjectSelectionViewModel()
         {
             _filteredSolvarixProjectViewModels = new ObservableCollection<SolvarixProjectViewModel>();
             _solvarixProjectViewModels = new ObservableCollection<SolvarixProjectViewModel>();
-            me = DependencyManager.Get<INavigationManager>();
+            _navigationManager = DependencyManager.Get<INavigationManager>();
 
             _repositoryManager = DependencyManager.Get<IRepositoryManager>();
             _diagnostics = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
@@ -122,7 +122,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
             // This finds the first project older than this one and inserts before it. With dates
             // 5, 3, 1 and a new date of 4, idx is 1 and the list becomes 5, 4, 3, 1. A project
             // with an equal date goes after the existing one.
-            var idx = list.FindIndex(ad => ad.LastModified < projectModel.LastModified);
+            var idx = list.FindIndex(project => project.LastModified < projectModel.LastModified);
 
             await MainThread.InvokeOnMainThreadAsync(() =>
             {
@@ -245,7 +245,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
                     }
 
                     var projectViewModel = new SolvarixProjectViewModel(model);
-                    var idx = localList.FindIndex(ad => ad.LastModified < projectViewModel.LastModified);
+                    var idx = localList.FindIndex(project => project.LastModified < projectViewModel.LastModified);
                     if (idx >= 0)
                     {
                         localList.Insert(idx, projectViewModel);
@@ -289,7 +289,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
         private async Task RemoveProjectAsync(object sender, Guid id)
         {
             var list = GetSolvarixProjectList();
-            var pv = list.FirstOrDefault(ad => ad.Id.Equals(id));
+            var pv = list.FirstOrDefault(project => project.Id.Equals(id));
             if (pv != null)
             {
                 await MainThread.InvokeOnMainThreadAsync(() =>
@@ -306,7 +306,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
             // With Guid.Empty no lookup is done, so the project is added as new.
             if (id != Guid.Empty)
             {
-                pv = list.FirstOrDefault(ad => ad.Id.Equals(id));
+                pv = list.FirstOrDefault(project => project.Id.Equals(id));
             }
 
             var model = await _repositoryManager.GetSolvarixProjectModel(id);
@@ -338,7 +338,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectSelectionPage
             await _repositoryManager.Sync();
         }
 
-        private readonly INavigationManager me;
+        private readonly INavigationManager _navigationManager;
         private readonly IRepositoryManager _repositoryManager;
         private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics _diagnostics;
         private readonly IBrimetoLicensingV2 _licensing;
