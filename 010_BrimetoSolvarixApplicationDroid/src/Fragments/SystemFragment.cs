@@ -388,7 +388,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				_disableManualMapRotation = cachedConfig.DisableManualMapRotation;
 
 				// Thresholds are kept as strings so they can be matched against the spinner list
-				// entries in FillSpinner.
+				// entries in SpinnerPositionOf.
 				_zoomingThresholdValue = cachedConfig.ThresholdZoomingValue.ToString();
 
 				_rotationThresholdValue = cachedConfig.ThresholdRotationValue.ToString();
@@ -435,7 +435,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		/// absent, or null, yields the last position, because the loop stops at Count - 1 without
 		/// testing that entry. For the zoom list, "60" gives 0, "140" gives 4 and "999" gives 7.
 		/// </summary>
-		private int FillSpinner(string value, List<string> list)
+		private int SpinnerPositionOf(string value, List<string> list)
 		{
 			var i = 0;
 			if (list != null && list.Count > 0)
@@ -465,7 +465,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 		{
 			if (_zoomingThresholds.Count > 0)
 			{
-				var pos = FillSpinner(_zoomingThresholdValue, _zoomingThresholds);
+				var pos = SpinnerPositionOf(_zoomingThresholdValue, _zoomingThresholds);
 
 				var customAdapter = new ArrayAdapter<string>(_view.Context, Resource.Layout.SpinnerLayout, _zoomingThresholds);
 				_spinnerZoomingThreshold.Adapter = customAdapter;
@@ -486,7 +486,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
 		private void FillWithLastDataRotationThresholds()
 		{
-			var pos = FillSpinner(_rotationThresholdValue, _rotationThresholds);
+			var pos = SpinnerPositionOf(_rotationThresholdValue, _rotationThresholds);
 			var customAdapter = new ArrayAdapter<string>(_view.Context, Resource.Layout.SpinnerLayout, _rotationThresholds);
 			_spinnerRotationThreshold.Adapter = customAdapter;
 			_spinnerRotationThreshold.SetSelection(pos);
