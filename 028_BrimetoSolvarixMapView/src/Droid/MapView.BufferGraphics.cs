@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 {
     public partial class MapView : OpenTK.Platform.Android.AndroidGameView, IMapView
     {
-        private void bj(SolvarixRenderType renderType, VBOObject vboObject, int lineIndex = 1)
+        private void UpdateObjectVertices(SolvarixRenderType renderType, VBOObject vboObject, int lineIndex = 1)
         {
 
             // Nothing is recomputed while jd is false; the caller must retry once it turns true.
@@ -349,29 +349,29 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// With skipVertexCheck set only the index buffer id decides; otherwise both ids must be
+        /// With drawArrays set only the vertex buffer id decides; otherwise both ids must be
         /// nonzero.
         /// </summary>
-        private bool bk(bool skipVertexCheck, uint vertexId, uint indexId)
+        private bool HasDrawableBuffers(bool drawArrays, uint indexId, uint vertexId)
         {
-            if (skipVertexCheck)
+            if (drawArrays)
             {
-                return indexId != 0;
+                return vertexId != 0;
             }
 
-            if (vertexId <= 0)
+            if (indexId <= 0)
             {
                 return false;
             }
 
-            return indexId != 0;
+            return vertexId != 0;
         }
 
         /// <summary>
-        /// Only SolvarixGraphic and PointWithGraphic draw through bm; every other type goes to RenderGraphicObjects
+        /// Only SolvarixGraphic and PointWithGraphic draw through DrawBufferGraphics; every other type goes to RenderGraphicObjects
         /// and returns.
         /// </summary>
-        private void bl(SolvarixRenderType renderType)
+        private void RenderGraphicLayer(SolvarixRenderType renderType)
         {
             bool updateBuffers = false;
             switch (renderType)
@@ -429,10 +429,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                     return;
             }
 
-            bm(renderType, updateBuffers);
+            DrawBufferGraphics(renderType, updateBuffers);
         }
 
-        private void bm(SolvarixRenderType renderType, bool updateBuffers)
+        private void DrawBufferGraphics(SolvarixRenderType renderType, bool updateBuffers)
         {
             if (afm == null)
             {
@@ -532,7 +532,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
             }
 
-            // Colors and indices are uploaded only when bl saw a changed count; the vertex upload
+            // Colors and indices are uploaded only when RenderGraphicLayer saw a changed count; the vertex upload
             // is skipped if the point loop above already did it.
             if (updateBuffers)
             {

@@ -39,13 +39,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         bool flag = true;
                         bool flag2 = true;
-                        if (vboGraphicElement == null || !this.bk(vboGraphicElement.useDrawArray, vboGraphicElement.IndicsId, vboGraphicElement.VertexId))
+                        if (vboGraphicElement == null || !this.HasDrawableBuffers(vboGraphicElement.useDrawArray, vboGraphicElement.IndicsId, vboGraphicElement.VertexId))
                         {
                             continue;
                         }
                         if (renderType == SolvarixRenderType.PointWithGraphic || renderType == SolvarixRenderType.TemporaryNodeMarker || renderType == SolvarixRenderType.StoredStakedPoints || renderType == SolvarixRenderType.StakeFixedGraphics)
                         {
-                            this.bj(renderType, vboGraphicElement, 1);
+                            this.UpdateObjectVertices(renderType, vboGraphicElement, 1);
                         }
                         if (vboGraphicElement.lineWidth > 1f)
                         {

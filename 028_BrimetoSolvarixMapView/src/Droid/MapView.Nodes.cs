@@ -309,9 +309,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
         }
         // config entries holding the tint colours of the red, amber and green GNSS cursors
-        private readonly string kd = "gnssCursorRedColor";
-        private readonly string ke = "gnssCursorAmberColor";
-        private readonly string kf = "gnssCursorGreenColor";
+        private readonly string GnssCursorRedColorKey = "gnssCursorRedColor";
+        private readonly string GnssCursorAmberColorKey = "gnssCursorAmberColor";
+        private readonly string GnssCursorGreenColorKey = "gnssCursorGreenColor";
 
         /// <summary>An Android colour as the GL colour (channels 0..1).</summary>
         private OpenTK.Graphics.Color4 ConvertDroidColor(Color color)

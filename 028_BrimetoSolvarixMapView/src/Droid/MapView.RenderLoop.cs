@@ -123,27 +123,27 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 GL.UniformMatrix4(ii[0], false, ref iz);
                 StopRendering();
-                bl(SolvarixRenderType.SolvarixGraphic);
+                RenderGraphicLayer(SolvarixRenderType.SolvarixGraphic);
 
-                bl(SolvarixRenderType.PointWithGraphic);
-                bl(SolvarixRenderType.TemporaryGraphic);
-                bl(SolvarixRenderType.TemporaryNodeMarker);
+                RenderGraphicLayer(SolvarixRenderType.PointWithGraphic);
+                RenderGraphicLayer(SolvarixRenderType.TemporaryGraphic);
+                RenderGraphicLayer(SolvarixRenderType.TemporaryNodeMarker);
 
-                bl(SolvarixRenderType.StoredStakedPoints);
-                bl(SolvarixRenderType.FocusGraphic);
-                bl(SolvarixRenderType.ConstructionGraphic);
+                RenderGraphicLayer(SolvarixRenderType.StoredStakedPoints);
+                RenderGraphicLayer(SolvarixRenderType.FocusGraphic);
+                RenderGraphicLayer(SolvarixRenderType.ConstructionGraphic);
 
-                bl(SolvarixRenderType.StakeFixedGraphics);
+                RenderGraphicLayer(SolvarixRenderType.StakeFixedGraphics);
                 // The scale bar and compass are drawn with their own matrices ji and jj instead of
                 // iz, which keeps them out of the map transform.
                 GL.UniformMatrix4(ii[0], false, ref ji);
                 StopRendering();
 
-                bl(SolvarixRenderType.LegendMapScale);
+                RenderGraphicLayer(SolvarixRenderType.LegendMapScale);
                 GL.UniformMatrix4(ii[0], false, ref jj);
                 StopRendering();
 
-                bl(SolvarixRenderType.LegendCompass);
+                RenderGraphicLayer(SolvarixRenderType.LegendCompass);
                 // Legend text and the GNSS cursor switch back to il with blending on, so they are
                 // drawn last and sit above everything else.
                 GL.UseProgram(il);

@@ -255,9 +255,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 // The order of this list must match the switch below, which maps each index to its
                 // BitmapType.
-                images.Add(ProcessRedundantWidgetJava(Resource.Drawable.CursorRed, kd, bitmapConfig));
-                images.Add(ProcessRedundantWidgetJava(Resource.Drawable.CursorAmber, ke, bitmapConfig));
-                images.Add(ProcessRedundantWidgetJava(Resource.Drawable.CursorGreen, kf, bitmapConfig));
+                images.Add(ProcessRedundantWidgetJava(Resource.Drawable.CursorRed, GnssCursorRedColorKey, bitmapConfig));
+                images.Add(ProcessRedundantWidgetJava(Resource.Drawable.CursorAmber, GnssCursorAmberColorKey, bitmapConfig));
+                images.Add(ProcessRedundantWidgetJava(Resource.Drawable.CursorGreen, GnssCursorGreenColorKey, bitmapConfig));
                 images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.NodeAtlas, options));
                 images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.FontAtlas, options));
                 images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.Stamp_RedCross, options));
