@@ -14,7 +14,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 		public int ms3;
 		public int ms4;
 		public int count;
-		public string s = string.Empty;
+		public string message = string.Empty;
 		public bool batteryStatus;
 		public bool simple = true;
 		/// <summary>
@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 		{
 			ms1 = milliseconds;
 			count = pointcount;
-			s = mess;
+			message = mess;
 			simple = true;
 		}
 		public MapViewDiagEventArgs(int milli1,int milli2,int milli3,int milli4,int pointcount, string mess)
@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			ms3 = milli3;
 			ms4 = milli4;
 			count = pointcount;
-			s = mess;
+			message = mess;
 			simple = false;
 		}
 	}
