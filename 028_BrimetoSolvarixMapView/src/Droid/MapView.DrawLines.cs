@@ -29,7 +29,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // Copying the handler to a local first means a listener removed on another thread
             // cannot null it between the check and the call.
-            var mapRenderIDHandler = lt;
+            var mapRenderIDHandler = _onSolvarixRenderSpecificGraphic;
             mapRenderIDHandler?.Invoke(this,
                 new SolvarixRenderIDEventArgs(this, gfxID, false, false, true, true, true));
         }
@@ -43,9 +43,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (InitialLoading == true)
                 return;
 
-            if (lt == null || gfxID <= -1)
+            if (_onSolvarixRenderSpecificGraphic == null || gfxID <= -1)
                 return;
-            lt?.Invoke(this,
+            _onSolvarixRenderSpecificGraphic?.Invoke(this,
                 new SolvarixRenderIDEventArgs(this, gfxID, false, false, true, false, IsHighlighted));
         }
         

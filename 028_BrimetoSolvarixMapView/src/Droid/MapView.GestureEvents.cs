@@ -10,32 +10,32 @@ namespace Brimeto.Solvarix.MapView.Droid
     {
         public event EventHandler<EventArgs> OnGetWMSConfigParameters
         {
-            add { lp += value; }
-            remove { lp -= value; }
+            add { _onGetWMSConfigParameters += value; }
+            remove { _onGetWMSConfigParameters -= value; }
         }
 
         public event EventHandler<SolvarixSaveMapParameterEventArgs> OnSaveMapParameters
         {
-            add { lq += value; }
-            remove { lq -= value; }
+            add { _onSaveMapParameters += value; }
+            remove { _onSaveMapParameters -= value; }
         }
 
         public event EventHandler<SolvarixConvertEventArgs> OnGetCenterFromNodes
         {
-            add { lr += value; }
-            remove { lr -= value; }
+            add { _onGetCenterFromNodes += value; }
+            remove { _onGetCenterFromNodes -= value; }
         }
 
         public event EventHandler<SolvarixRenderEventArgs> OnSolvarixRender
         {
-            add { ls += value; }
-            remove { ls -= value; }
+            add { _onSolvarixRender += value; }
+            remove { _onSolvarixRender -= value; }
         }
 
         public event EventHandler<SolvarixRenderIDEventArgs> OnSolvarixRenderSpecificGraphic
         {
-            add { lt += value; }
-            remove { lt -= value; }
+            add { _onSolvarixRenderSpecificGraphic += value; }
+            remove { _onSolvarixRenderSpecificGraphic -= value; }
         }
 
         public void OnLongPress(MotionEvent motionEvent)

@@ -17,11 +17,11 @@ namespace Brimeto.Solvarix.MapView.Droid
 		{
 			get
 			{
-				return ags;
+				return _snapMode;
 			}
 			set
 			{
-				ags = value;
+				_snapMode = value;
 			}
 		}
 
@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			Model.Instance.MapSettingModel.currentMapLayer = name;
 			Model.Instance.MapSettingModel.smoothZoom = SmoothZoom;
 			Model.Instance.MapSettingModel.lastUsedZoomLevel = Zoom;
-			Model.Instance.MapSettingModel.snapMode = ags;
+			Model.Instance.MapSettingModel.snapMode = _snapMode;
 			Model.Instance.MapSettingModel.mapCenterLat = Center.Latitude;
 			Model.Instance.MapSettingModel.mapCenterLon = Center.Longitude;
 			Model.Instance.MapSettingModel.mapOrientation = RotationAngle;
@@ -74,14 +74,14 @@ namespace Brimeto.Solvarix.MapView.Droid
 			{
 				ys.CommonDiagnostics(ex, "SaveGeneralMapConfigValues");
 			}
-			agx = true;
+			_mapSettingsChanged = true;
 		}
 
 		private void RestoreGeneralMapConfigValues()
 		{
 			// Centre values are taken from settings only on this condition or after a save in this
 			// session; otherwise they stay NaN and Center is left alone.
-			bool flag = agw || !agz;
+			bool flag = _loadProject || !_crsWasChanged;
 			if (Model.Instance.MapSettingModel.lastUsedZoomLevel > 0)
 			{
 				agg = Model.Instance.MapSettingModel.lastUsedZoomLevel;
@@ -92,18 +92,18 @@ namespace Brimeto.Solvarix.MapView.Droid
 			double num = double.NaN;
 			double num2 = double.NaN;
 			double num3 = 0.0;
-			if ((!hm && flag) || agx)
+			if ((!_lastProjectLocationAvailable && flag) || _mapSettingsChanged)
 			{
 				num = Model.Instance.MapSettingModel.mapCenterLat;
 				num2 = Model.Instance.MapSettingModel.mapCenterLon;
 			}
 			RotationAngle = (float)Model.Instance.MapSettingModel.mapOrientation;
 			hn = Model.Instance.MapSettingModel.currentMapLayer;
-			ags = Model.Instance.MapSettingModel.snapMode;
+			_snapMode = Model.Instance.MapSettingModel.snapMode;
 			GNSSAutoscroll = Model.Instance.MapSettingModel.gnssAutoscroll;
 			ShowCommentsInMap = Model.Instance.MapSettingModel.showCommentsInMap;
 			SmoothZoom = Model.Instance.MapSettingModel.smoothZoom;
-			if (hm)
+			if (_lastProjectLocationAvailable)
 			{
 				RestoreImportantParameter();
 			}
@@ -111,15 +111,15 @@ namespace Brimeto.Solvarix.MapView.Droid
 			{
 				Center = new Coordinate(num, num2, num3);
 			}
-			// Unless a save happened or agw is set, rotation and zoom fall back to north-up at
+			// Unless a save happened or _loadProject is set, rotation and zoom fall back to north-up at
 			// zoom 16, overriding the restored values above.
-			if (agx || agw)
+			if (_mapSettingsChanged || _loadProject)
 			{
 				return;
 			}
 			RotationAngle = 0f;
 			Zoom = 16;
-			if (agz)
+			if (_crsWasChanged)
 			{
 				Center = _defaultCenter;
 			}
@@ -152,8 +152,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 			jw = true;
 			age = -1;
 			ahb = mapProvider.Type == providerType.None;
-			agj = mapProvider.MinZoomLevel;
-			agi = mapProvider.MaxZoomLevel;
+			_minTileZoom = mapProvider.MinZoomLevel;
+			_maxTileZoom = mapProvider.MaxZoomLevel;
 			if (mapProvider.Type == providerType.GetMap)
 			{
 				mapProvider.Format = WMSformat;
@@ -175,11 +175,11 @@ namespace Brimeto.Solvarix.MapView.Droid
 		/// </summary>
 		private int CalculateZoom(GeographicBoundingBox boundingBox)
 		{
-			int result = agj;
+			int result = _minTileZoom;
 			// A degenerate box gives half the maximum zoom, e.g. 9 when the maximum is 19.
 			if (boundingBox.Height == 0.0 || boundingBox.Width == 0.0)
 			{
-				return agi / 2;
+				return _maxTileZoom / 2;
 			}
 			int num = result;
 			Point point = default(Point);
@@ -197,9 +197,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 			}
 			// Above the provider's maximum zoom the screen centre is doubled once per extra level,
 			// so it matches pixel coordinates at that maximum.
-			if (Zoom > agi)
+			if (Zoom > _maxTileZoom)
 			{
-				int num8 = Zoom - agi;
+				int num8 = Zoom - _maxTileZoom;
 				for (num = 0; num < num8; num++)
 				{
 					num6 *= 2.0;

@@ -244,7 +244,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         public void RedrawSpecificElement(bool isNode, int identifier, bool renderMap = false)
         {
-            lt?.Invoke(this, new SolvarixRenderIDEventArgs(this, identifier, isNode, false, false));
+            _onSolvarixRenderSpecificGraphic?.Invoke(this, new SolvarixRenderIDEventArgs(this, identifier, isNode, false, false));
             if (renderMap)
                 Render = true;
         }

@@ -22,19 +22,19 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 		public SmoothZoomMode SmoothZoomMode
 		{
-			get{ return aan; }
+			get{ return _currentSmoothZoomMode; }
 			set 
 			{ 
 				// Any change here, even to the same mode, forces the projection to be recomputed.
 				ReCalulateProjection = true;
-				aan = value;
+				_currentSmoothZoomMode = value;
 			}
 		}
 
 		public double StoreLastRasterResolution
 		{
-			get{ return abz; }
-			set{ abz = value; }
+			get{ return _lastRasterResolution; }
+			set{ _lastRasterResolution = value; }
 		}
 
 		/// <summary>
@@ -168,22 +168,22 @@ namespace Brimeto.Solvarix.MapView.Droid
 		
 		public bool StartHighlightingGraphics
 		{
-			set{kg = value;}
-			get{return kg;}
+			set{_startHighlightingGraphics = value;}
+			get{return _startHighlightingGraphics;}
 		}
 
 		public bool Render
 		{
-			get{return kh;}
-			set{kh = value;}
+			get{return _render;}
+			set{_render = value;}
 		}
 
 		public bool ReCalulateProjection
 		{
-			get{ return agb; } 
+			get{ return _recalculateProjection; } 
 			set
 			{
-				agb = value; 
+				_recalculateProjection = value; 
 				// Setting this to true also turns Render on, but setting it to false leaves Render
 				// as it is.
 				if (value) 
@@ -195,31 +195,31 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 		public float RotationAngle
 		{
-			get { return it; }
+			get { return _rotationAngle; }
 			set 
 			{ 
 				this.ReCalulateProjection = true;
-				this.it = value; 
+				this._rotationAngle = value; 
 			}
 		}
 
 		public float LonProjection
 		{
-			get { return this.iu; }
+			get { return this._lonProjection; }
 			set
 			{
 				this.ReCalulateProjection = true;
-				this.iu = value;
+				this._lonProjection = value;
 			}
 		}
 
 		public float LatProjection
 		{
-			get { return this.iv; }
+			get { return this._latProjection; }
 			set
 			{
 				this.ReCalulateProjection = true;
-				this.iv = value;
+				this._latProjection = value;
 			}
 		}
 
@@ -238,14 +238,14 @@ namespace Brimeto.Solvarix.MapView.Droid
 		/// </summary> 
 		public float Scale
 		{
-			get { return @is; }
+			get { return _scale; }
 			set
 			{
 				// ReCalulateProjection already sets Render, so setting Render here again changes
 				// nothing.
 				ReCalulateProjection = true;
 				Render = true;
-				@is = value;
+				_scale = value;
 			}
 		}
 		/// <summary> 
@@ -284,8 +284,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 		public int LastUsedZoomBeforeScale
 		{
-			get{return this.ki;}
-			set{this.ki = value;}
+			get{return this._lastUsedZoomBeforeScale;}
+			set{this._lastUsedZoomBeforeScale = value;}
 		}
 
 		public int TileZoomLevel { get { return this.Zoom; } }
@@ -321,86 +321,86 @@ namespace Brimeto.Solvarix.MapView.Droid
 		} 
 		#endregion 
 
-		public int MinTileZoom { get { return this.agj; } }
-		public int MaxTileZoom { get { return this.agi; } }
+		public int MinTileZoom { get { return this._minTileZoom; } }
+		public int MaxTileZoom { get { return this._maxTileZoom; } }
 
 
 
 		//this flag switch true during loading the project the first time 
 		public bool InitialLoading
 		{
-			get { return kj; }
-			set { kj = value; }
+			get { return _initialLoading; }
+			set { _initialLoading = value; }
 		}
 
 		//on first using tvi3dmap need some time for setup graphics card 
 		public bool ExchangeTileGPU
 		{
-			get { return kk; }
-			set { kk = value; }
+			get { return _exchangeTileGPU; }
+			set { _exchangeTileGPU = value; }
 		}
 
 		//on first using tvi3dmap need some time for setup graphics card 
 		public bool FillNodeGPU
 		{
-			get { return kl; }
-			set { kl = value; }
+			get { return _fillNodeGPU; }
+			set { _fillNodeGPU = value; }
 		}
 
 		//on first using tvi3dmap need some time for setup graphics card 
 		public bool FillGraphicGPU
 		{
-			get { return km; }
-			set { km = value; }
+			get { return _fillGraphicGPU; }
+			set { _fillGraphicGPU = value; }
 		}
 
 		//on first using tvi3dmap need some time for setup graphics card 
 		public bool FillOverlayGraphicGPU
 		{
-			get { return kn; }
-			set { kn = value; }
+			get { return _fillOverlayGraphicGPU; }
+			set { _fillOverlayGraphicGPU = value; }
 		}
 
 		//on first using tvi3dmap need some time for setup graphics card 
 		public bool FillPointGraphicGPU
 		{
-			get { return ko; }
-			set { ko = value; }
+			get { return _fillPointGraphicGPU; }
+			set { _fillPointGraphicGPU = value; }
 		}
 
 
 		//on first using tvi3dmap need some time for setup graphics card 
 		public bool FillTextGraphicGPU
 		{
-			get { return kp; }
-			set { kp = value; }
+			get { return _fillTextGraphicGPU; }
+			set { _fillTextGraphicGPU = value; }
 		}
 
 		//on first using tvi3dmap need some time for setup graphics card 
 		public bool FillTextGISLabelGPU
 		{
-			get { return kq; }
-			set { kq = value; }
+			get { return _fillTextGISLabelGPU; }
+			set { _fillTextGISLabelGPU = value; }
 		}
 
 		//on first using tvi3dmap need some time for setup graphics card 
 		public bool FillPointWithBitmapGPU
 		{
-			get { return kr; }
-			set { kr = value; }
+			get { return _fillPointWithBitmapGPU; }
+			set { _fillPointWithBitmapGPU = value; }
 		}
 
 		public Brimeto.Solvarix.MapView.Droid.Core.Map.MapProvider CurrentLayer
 		{
 			get
 			{
-				// Each read builds a new manager and copies the provider's zoom range into agj and
-				// agi. MinTileZoom and MaxTileZoom only hold current values after this getter has
+				// Each read builds a new manager and copies the provider's zoom range into _minTileZoom and
+				// _maxTileZoom. MinTileZoom and MaxTileZoom only hold current values after this getter has
 				// run.
 				Brimeto.Solvarix.MapView.Droid.Core.Map.TileServiceManager manager = new Brimeto.Solvarix.MapView.Droid.Core.Map.TileServiceManager(); 
 				Brimeto.Solvarix.MapView.Droid.Core.Map.MapProvider provider = manager.SelectedMapProvider; 
-				this.agj = provider.MinZoomLevel;
-				this.agi = provider.MaxZoomLevel;
+				this._minTileZoom = provider.MinZoomLevel;
+				this._maxTileZoom = provider.MaxZoomLevel;
 				return provider; 
 			}
 		}
@@ -410,11 +410,11 @@ namespace Brimeto.Solvarix.MapView.Droid
 		{
 			get
 			{
-				return this.hm;
+				return this._lastProjectLocationAvailable;
 			}
 			set
 			{
-				this.hm = value;
+				this._lastProjectLocationAvailable = value;
 			}
 		}
 
@@ -422,55 +422,55 @@ namespace Brimeto.Solvarix.MapView.Droid
 		{
 			get
 			{
-				return this.agw; 
+				return this._loadProject; 
 			}
 			set
 			{
-				this.agw = value; 
+				this._loadProject = value; 
 			}
 		}
 		public bool CRSWasChanged
 		{
 			get
 			{
-				return this.agz; 
+				return this._crsWasChanged; 
 			}
 			set
 			{
-				this.agz = value; 
+				this._crsWasChanged = value; 
 			}
 		}
 		public bool MapSettingsChanged
 		{
 			get
 			{
-				return this.agx; 
+				return this._mapSettingsChanged; 
 			}
 			set
 			{
-				this.agx = value;
+				this._mapSettingsChanged = value;
 			}
 		}
 		public bool ShowMapViewAgain
 		{
 			get
 			{
-				return this.agu; 
+				return this._showMapViewAgain; 
 			}
 			set
 			{
-				this.agu = value; 
+				this._showMapViewAgain = value; 
 			}
 		}
 		public bool UsedInclinometer
 		{
 			get
 			{
-				return this.agv; 
+				return this._usedInclinometer; 
 			}
 			set
 			{
-				this.agv = value; 
+				this._usedInclinometer = value; 
 			}
 		}
 		#endregion 

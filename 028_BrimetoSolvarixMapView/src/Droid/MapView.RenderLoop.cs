@@ -62,7 +62,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// With force set the frame is drawn but never presented; subscribers of mh are notified
+        /// With force set the frame is drawn but never presented; subscribers of _onScreenShot are notified
         /// instead and the queued actions in ht stay pending.
         /// </summary>
         private void RenderLoop(bool force)
@@ -168,7 +168,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 if (force)
                 {
-                    mh?.Invoke(this, EventArgs.Empty);
+                    _onScreenShot?.Invoke(this, EventArgs.Empty);
                     return;
                 }
 

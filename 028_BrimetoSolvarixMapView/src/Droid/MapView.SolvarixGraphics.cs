@@ -20,8 +20,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </value>
         public bool MapWasMovedBefore
         {
-            get { return acb; }
-            set { acb = value; }
+            get { return _mapWasMovedBefore; }
+            set { _mapWasMovedBefore = value; }
         }
 
         #region Methods
@@ -118,7 +118,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // restored afterwards, and ju is cleared even when no handler is attached.
             if (this.ju)
             {
-                if (ls != null)
+                if (_onSolvarixRender != null)
                 {
                     this.aax = false;
                     this.ack = false;
@@ -135,7 +135,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     DrawSavedStakeoutPoints = false;
 
                     SolvarixRenderEventArgs required = new SolvarixRenderEventArgs(this);
-                    ls(this, required);
+                    _onSolvarixRender(this, required);
 
                     DrawFocusGraphicElements = drawFocus;
                     this.DrawConstructionGraphicElements = drawConstruction;
@@ -199,7 +199,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			
             if (jy)
             {
-                if (lt != null)
+                if (_onSolvarixRenderSpecificGraphic != null)
                 {
                     int i = 0;
                     bool drawFocusGraphicElements = DrawFocusGraphicElements;
@@ -232,7 +232,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 // redraws it, so the index is not drawn twice.
                                 DeleteSolvarixGraphicsOverIndics(nums, false, true);
                             }
-                            lt(this, new SolvarixRenderIDEventArgs(this, item, true, false, false));
+                            _onSolvarixRenderSpecificGraphic(this, new SolvarixRenderIDEventArgs(this, item, true, false, false));
                         }
                     }
 					
@@ -248,7 +248,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         ka.RemoveAt(i);
                         if (num > -1)
                         {
-                            lt(this, new SolvarixRenderIDEventArgs(this, num, false, this.DrawConstructionGraphicElements, false));
+                            _onSolvarixRenderSpecificGraphic(this, new SolvarixRenderIDEventArgs(this, num, false, this.DrawConstructionGraphicElements, false));
                         }
                     }
 					
@@ -441,7 +441,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             // A render is also needed when the resolution has changed since the last call or the
             // map was moved. co() is run before reporting that.
-            if (abz != resolution || acb)
+            if (_lastRasterResolution != resolution || _mapWasMovedBefore)
             {
                 ConstructionModeFlip();
                 
@@ -508,7 +508,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			
             if (mapWasMoved)
             {
-                this.acb = true;
+                this._mapWasMovedBefore = true;
             }
             
             this.jv = true;

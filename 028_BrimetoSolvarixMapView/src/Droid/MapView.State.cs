@@ -26,42 +26,42 @@ namespace Brimeto.Solvarix.MapView.Droid
         private Brimeto.Solvarix.IDiagnostics.IDiagnostics mApplication => ys;
 
         // backing fields of the public properties
-        private SmoothZoomMode aan;
-        private bool kg;
-        private bool kh;
-        private bool agb;
-        private float it;
-        private float @is = 1f;
-        private bool kj;
-        private bool kk;
-        private bool kl;
-        private bool km;
-        private bool kn;
-        private bool ko;
-        private bool kp;
-        private bool kq;
-        private bool kr;
-        private int agy;
-        private bool ks;
-        private int kt = 1000;
-        private int ku = 1000;
-        private int kv = 1000;
-        private int kw = 1000;
-        private int kx = 1000;
-        private bool ky;
-        private bool kz;
-        private double la;
-        private Brimeto.Solvarix.MapView.Core.GeographicBoundingBox hl = new Brimeto.Solvarix.MapView.Core.GeographicBoundingBox();
-        private bool aak;
-        private bool lb;
-        private bool lc;
-        private bool ld;
-        private int le;
-        private bool lf;
-        private bool lg;
-        private bool lh;
-        private bool aep;
-        private bool li;
+        private SmoothZoomMode _currentSmoothZoomMode;
+        private bool _startHighlightingGraphics;
+        private bool _render;
+        private bool _recalculateProjection;
+        private float _rotationAngle;
+        private float _scale = 1f;
+        private bool _initialLoading;
+        private bool _exchangeTileGPU;
+        private bool _fillNodeGPU;
+        private bool _fillGraphicGPU;
+        private bool _fillOverlayGraphicGPU;
+        private bool _fillPointGraphicGPU;
+        private bool _fillTextGraphicGPU;
+        private bool _fillTextGISLabelGPU;
+        private bool _fillPointWithBitmapGPU;
+        private int _showNodesInMap;
+        private bool _showCommentsInMap;
+        private int _initialNodeCount = 1000;
+        private int _initialGraphicCount = 1000;
+        private int _initialGraphicElementCount = 1000;
+        private int _initialGraphicPointElementCount = 1000;
+        private int _initialTextElementCount = 1000;
+        private bool _disableManualMapRotationGeneral;
+        private bool _disableManualMapRotation;
+        private double _pixelsPerMeter;
+        private Brimeto.Solvarix.MapView.Core.GeographicBoundingBox _geoBoundingBox = new Brimeto.Solvarix.MapView.Core.GeographicBoundingBox();
+        private bool _renderingStopped;
+        private bool _drawFocusGraphicElements;
+        private bool _drawConstructionGraphicElements;
+        private bool _useTemporarySolvarixGraphic;
+        private int _lastSavedStakeZoom;
+        private bool _drawSavedStakeoutPoints;
+        private bool _renderStakeoutText;
+        private bool _southAzimuth;
+        private bool _focus1IsActive;
+        private bool _isInVeKosNrw;
 
         // GL context, shared context and the locks that guard them
         private AndroidGraphicsContext hs;
@@ -255,9 +255,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int hp;
 
         // zoom levels and scales
-        private int agi;
+        private int _maxTileZoom;
         private int agf;
-        private int agj;
+        private int _minTileZoom;
         private int agg;
         private int age;
         private int aar;
@@ -267,20 +267,20 @@ namespace Brimeto.Solvarix.MapView.Droid
         private float jh;
         private double jg;
         private float jl;
-        private double abz;
-        private bool acb;
+        private double _lastRasterResolution;
+        private bool _mapWasMovedBefore;
         private bool acc;
         private bool acd;
 
         // state flags
         private bool aas;
         private bool aal;
-        private bool agu;
-        private bool agv;
-        private bool agw;
-        private bool agx;
-        private bool agz;
-        private bool hm;
+        private bool _showMapViewAgain;
+        private bool _usedInclinometer;
+        private bool _loadProject;
+        private bool _mapSettingsChanged;
+        private bool _crsWasChanged;
+        private bool _lastProjectLocationAvailable;
         private bool ij;
         private bool ik;
         private bool jd;
@@ -296,7 +296,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private string hn;
         private int aha;
         private int agh = 16; // zoom level; 16 is the level RestoreGeneralMapConfigValues falls back to
-        private int ags;
+        private int _snapMode;
         private SnapRenderMode agr;
 
         // context, helpers and screen layout
@@ -320,13 +320,13 @@ namespace Brimeto.Solvarix.MapView.Droid
         private Android.OS.Handler renderHandler;
 
         // events raised under their backing fields
-        private EventHandler<EventArgs> lp;
-        private EventHandler<SolvarixSaveMapParameterEventArgs> lq;
-        private EventHandler<SolvarixConvertEventArgs> lr;
-        private EventHandler<SolvarixRenderEventArgs> ls;
-        private EventHandler<SolvarixRenderIDEventArgs> lt;
-        private EventHandler<MapViewDiagEventArgs> mg;
-        private EventHandler<EventArgs> mh;
+        private EventHandler<EventArgs> _onGetWMSConfigParameters;
+        private EventHandler<SolvarixSaveMapParameterEventArgs> _onSaveMapParameters;
+        private EventHandler<SolvarixConvertEventArgs> _onGetCenterFromNodes;
+        private EventHandler<SolvarixRenderEventArgs> _onSolvarixRender;
+        private EventHandler<SolvarixRenderIDEventArgs> _onSolvarixRenderSpecificGraphic;
+        private EventHandler<MapViewDiagEventArgs> _onMapViewDiagEvent;
+        private EventHandler<EventArgs> _onScreenShot;
         private EventHandler onGraphicZoomToAll;
         private EventHandler<MapViewMotionEventArgs> onMapTapped;
         private EventHandler<MapViewMotionEventArgs> onMapLongPressed;
@@ -413,9 +413,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         private PointF previousTouchPoint;
         private PointF panStartPoint;
         // camera, counters and flags read by the pieces
-        private float iu;
-        private float iv;
-        private int ki;
+        private float _lonProjection;
+        private float _latProjection;
+        private int _lastUsedZoomBeforeScale;
         private int agk;
         private int js;
         private int jt;

@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             add
             {
-                EventHandler<MapViewDiagEventArgs> eventHandler = this.mg;
+                EventHandler<MapViewDiagEventArgs> eventHandler = this._onMapViewDiagEvent;
                 EventHandler<MapViewDiagEventArgs> eventHandler2;
                 do
                 {
@@ -39,13 +39,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // CompareExchange returns the value the field held before the swap. If that
                     // differs from the snapshot, another thread changed the handler list in
                     // between, so the loop builds the copy again.
-                    eventHandler = Interlocked.CompareExchange<EventHandler<MapViewDiagEventArgs>>(ref this.mg, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange<EventHandler<MapViewDiagEventArgs>>(ref this._onMapViewDiagEvent, value2, eventHandler2);
                 }
                 while (eventHandler != eventHandler2);
             }
             remove
             {
-                EventHandler<MapViewDiagEventArgs> eventHandler = this.mg;
+                EventHandler<MapViewDiagEventArgs> eventHandler = this._onMapViewDiagEvent;
                 EventHandler<MapViewDiagEventArgs> eventHandler2;
                 do
                 {
@@ -53,7 +53,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // Delegate.Remove returns null once the last handler is removed, which leaves
                     // the field null and makes RaiseMapViewDiagEvent skip raising.
                     EventHandler<MapViewDiagEventArgs> value2 = (EventHandler<MapViewDiagEventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange<EventHandler<MapViewDiagEventArgs>>(ref this.mg, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange<EventHandler<MapViewDiagEventArgs>>(ref this._onMapViewDiagEvent, value2, eventHandler2);
                 }
                 while (eventHandler != eventHandler2);
             }
@@ -61,31 +61,31 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         /// <summary>
         /// Uses the same lock-free compare-and-swap pattern as OnMapViewDiagEvent, applied to the
-        /// field mh.
+        /// field _onScreenShot.
         /// </summary>
         public event EventHandler<EventArgs> OnScreenShot
         {
             add
             {
-                EventHandler<EventArgs> eventHandler = this.mh;
+                EventHandler<EventArgs> eventHandler = this._onScreenShot;
                 EventHandler<EventArgs> eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.mh, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this._onScreenShot, value2, eventHandler2);
                 }
                 while (eventHandler != eventHandler2);
             }
             remove
             {
-                EventHandler<EventArgs> eventHandler = this.mh;
+                EventHandler<EventArgs> eventHandler = this._onScreenShot;
                 EventHandler<EventArgs> eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.mh, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this._onScreenShot, value2, eventHandler2);
                 }
                 while (eventHandler != eventHandler2);
             }
@@ -96,9 +96,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Nothing is raised when no handler is attached or the args are null. The field is
             // read twice here, so a handler removed between the check and the call on another
             // thread can make this line see null.
-            if (this.mg != null && args != null)
+            if (this._onMapViewDiagEvent != null && args != null)
             {
-                this.mg(this, args);
+                this._onMapViewDiagEvent(this, args);
             }
         }
 

@@ -59,23 +59,23 @@ namespace Brimeto.Solvarix.MapView.Droid
 			}
 
 			int num2 = 0;
-			if (Zoom > agi && agf < agi)
+			if (Zoom > _maxTileZoom && agf < _maxTileZoom)
 			{
-				num2 = agi - agf;
+				num2 = _maxTileZoom - agf;
 			}
-			else if (Zoom > agi && agi < agf)
+			else if (Zoom > _maxTileZoom && _maxTileZoom < agf)
 			{
-				num2 = agi - agf;
+				num2 = _maxTileZoom - agf;
 			}
-			else if (Zoom > agf && agi < agf)
-			{
-				num2 = TileZoomLevel - agf;
-			}
-			else if (Zoom > agf && agi > agf)
+			else if (Zoom > agf && _maxTileZoom < agf)
 			{
 				num2 = TileZoomLevel - agf;
 			}
-			else if (Zoom >= agi && agi > agf)
+			else if (Zoom > agf && _maxTileZoom > agf)
+			{
+				num2 = TileZoomLevel - agf;
+			}
+			else if (Zoom >= _maxTileZoom && _maxTileZoom > agf)
 			{
 				num2 = TileZoomLevel - agf;
 			}

@@ -17,10 +17,10 @@ namespace Brimeto.Solvarix.MapView.Droid
   {
     public int ShowNodesInMap
     {
-      get => agy;
+      get => _showNodesInMap;
       set
       {
-        agy = value;
+        _showNodesInMap = value;
         if (AllowDrawNodes == true)
           jd = true;
         Render = true;
@@ -29,50 +29,50 @@ namespace Brimeto.Solvarix.MapView.Droid
 
     public bool ShowCommentsInMap
     {
-      get => ks;
-      set => ks = value;
+      get => _showCommentsInMap;
+      set => _showCommentsInMap = value;
     }
 
     public int InitialNodeCount
     {
-      get => kt;
-      set => kt = value;
+      get => _initialNodeCount;
+      set => _initialNodeCount = value;
     }
 
     public int InitialGraphicCount
     {
-      get => ku;
-      set => ku = value;
+      get => _initialGraphicCount;
+      set => _initialGraphicCount = value;
     }
 
     public int InitialGraphicElementCount
     {
-      get => kv;
-      set => kv = value;
+      get => _initialGraphicElementCount;
+      set => _initialGraphicElementCount = value;
     }
 
     public int InitialGraphicPointElementCount
     {
-      get => kw;
-      set => kw = value;
+      get => _initialGraphicPointElementCount;
+      set => _initialGraphicPointElementCount = value;
     }
 
     public int InitialTextElementCount
     {
-      get => kx;
-      set => kx = value;
+      get => _initialTextElementCount;
+      set => _initialTextElementCount = value;
     }
 
     public bool DisableManualMapRotationGeneral
     {
-      get => ky;
-      set => ky = value;
+      get => _disableManualMapRotationGeneral;
+      set => _disableManualMapRotationGeneral = value;
     }
 
     public bool DisableManualMapRotation
     {
-      get => kz;
-      set => kz = value;
+      get => _disableManualMapRotation;
+      set => _disableManualMapRotation = value;
     }
 
     public float Orientation
@@ -89,25 +89,25 @@ namespace Brimeto.Solvarix.MapView.Droid
 
     public double PixelsPerMeter
     {
-      get => la;
-      private set => la = value;
+      get => _pixelsPerMeter;
+      private set => _pixelsPerMeter = value;
     }
 
     public Brimeto.Solvarix.MapView.Core.GeographicBoundingBox GeoBoundingBox
     {
-      get => hl;
+      get => _geoBoundingBox;
       set
       {
         if (value != null)
         {
-          hl.Valid = value.Valid;
-          hl.MaxLatitude = value.MaxLatitude;
-          hl.MaxLongitude = value.MaxLongitude;
-          hl.MinLatitude = value.MinLatitude;
-          hl.MinLongitude = value.MinLongitude;
+          _geoBoundingBox.Valid = value.Valid;
+          _geoBoundingBox.MaxLatitude = value.MaxLatitude;
+          _geoBoundingBox.MaxLongitude = value.MaxLongitude;
+          _geoBoundingBox.MinLatitude = value.MinLatitude;
+          _geoBoundingBox.MinLongitude = value.MinLongitude;
         }
         else
-          hl = new Brimeto.Solvarix.MapView.Core.GeographicBoundingBox();
+          _geoBoundingBox = new Brimeto.Solvarix.MapView.Core.GeographicBoundingBox();
 
       }
     }
@@ -127,28 +127,28 @@ namespace Brimeto.Solvarix.MapView.Droid
     {
       get
       {
-        // Half of the converted snap diameter gives the radius. The getter also raises lq each
+        // Half of the converted snap diameter gives the radius. The getter also raises _onSaveMapParameters each
         // time it is read.
-        double snapRadiusMapPixelRadius = GetPixelDistance(ConvertDpToPixel(ags)) / 2;
-        lq?.Invoke(this, new SolvarixSaveMapParameterEventArgs(UpdateMapParameter.snapRadius, snapRadiusMapPixelRadius));
+        double snapRadiusMapPixelRadius = GetPixelDistance(ConvertDpToPixel(_snapMode)) / 2;
+        _onSaveMapParameters?.Invoke(this, new SolvarixSaveMapParameterEventArgs(UpdateMapParameter.snapRadius, snapRadiusMapPixelRadius));
         return snapRadiusMapPixelRadius;
       }
     }
 
     public bool RenderingStopped
     {
-      get => aak;
+      get => _renderingStopped;
       set
       {
         // Render is requested only on the transition from stopped to running. Setting the same
         // value again does nothing.
-        if (aak == value)
+        if (_renderingStopped == value)
           return;
 
         if (value == false)
           Render = true;
 
-        aak = value;
+        _renderingStopped = value;
       }
     }
 
@@ -160,43 +160,43 @@ namespace Brimeto.Solvarix.MapView.Droid
 
     public bool DrawFocusGraphicElements
     {
-      get => lb;
-      set => lb = value;
+      get => _drawFocusGraphicElements;
+      set => _drawFocusGraphicElements = value;
     }
 
     public bool DrawConstructionGraphicElements
     {
-      get => lc;
-      set => lc = value;
+      get => _drawConstructionGraphicElements;
+      set => _drawConstructionGraphicElements = value;
     }
     public bool UseTemporarySolvarixGraphic
     {
-      get => ld;
-      set => ld = value;
+      get => _useTemporarySolvarixGraphic;
+      set => _useTemporarySolvarixGraphic = value;
     }
 
     public int LastSavedStakeZoom
     {
-      get => le;
-      set => le = value;
+      get => _lastSavedStakeZoom;
+      set => _lastSavedStakeZoom = value;
     }
 
     public bool DrawSavedStakeoutPoints
     {
-      get => lf;
-      set => lf = value;
+      get => _drawSavedStakeoutPoints;
+      set => _drawSavedStakeoutPoints = value;
     }
 
     public bool RenderStakeoutText
     {
-      get => lg;
-      set => lg = value;
+      get => _renderStakeoutText;
+      set => _renderStakeoutText = value;
     }
 
     public bool SouthAzimuth
     {
-      get => lh;
-      set => lh = value;
+      get => _southAzimuth;
+      set => _southAzimuth = value;
     }
 
 
@@ -207,21 +207,21 @@ namespace Brimeto.Solvarix.MapView.Droid
 
     public bool focus1IsActive
     {
-      get => aep;
+      get => _focus1IsActive;
       set
       {
         // While stakeout is active, a value equal to aeq is ignored.
         if (StakeoutActivated && value == aeq)
           return;
 
-        aep = value;
+        _focus1IsActive = value;
       }
     }
 
     public bool IsInVeKosNrw
     {
-      get => li;
-      set => li = value;
+      get => _isInVeKosNrw;
+      set => _isInVeKosNrw = value;
     }
 
     /// <summary>
@@ -400,14 +400,14 @@ namespace Brimeto.Solvarix.MapView.Droid
     {
       base.OnLoad(e);
 
-      // When agu or agv is set, only the saved settings are restored, and only if agx asks for it. The event raise and
+      // When _showMapViewAgain or _usedInclinometer is set, only the saved settings are restored, and only if _mapSettingsChanged asks for it. The event raise and
       // size setup are skipped.
-      if (agu == true || agv == true)
+      if (_showMapViewAgain == true || _usedInclinometer == true)
       {
-        if (agx == true)
+        if (_mapSettingsChanged == true)
         {
           RestoreGeneralMapConfigValues();
-          agx = false;
+          _mapSettingsChanged = false;
         }
 
         return;
@@ -415,7 +415,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
       RestoreGeneralMapConfigValues();
 
-      lp?.Invoke(this, new EventArgs());
+      _onGetWMSConfigParameters?.Invoke(this, new EventArgs());
 
       // The programs are built only when both Width and Height are zero, for example after
       // ResetMapViewSize.
@@ -437,7 +437,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       {
         DrawLegends();
         ij = false;
-        agb = true;
+        _recalculateProjection = true;
         RedrawMap(RedrawMapMode.Complete);
       }
 
@@ -450,7 +450,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       base.OnResize(e);
 
       // This path refreshes only and skips the full setup below, so that setup is not repeated.
-      if (ik == true && aal == false && agu == false && agv == false)
+      if (ik == true && aal == false && _showMapViewAgain == false && _usedInclinometer == false)
       {
         RefreshAfterResize();
         return;
@@ -460,9 +460,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         OrientationChangedBeforeResume = false;
         RefreshAfterResize();
       }
-      // agu and agv are cleared one at a time, agu first, so a pending agv is handled on the next
+      // _showMapViewAgain and _usedInclinometer are cleared one at a time, _showMapViewAgain first, so a pending _usedInclinometer is handled on the next
       // resize.
-      if (agu == true || agv == true)
+      if (_showMapViewAgain == true || _usedInclinometer == true)
       {
         MakeCurrent();
         if (jw == true)
@@ -477,10 +477,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
         aaw = true;
         Render = true;
-        if (agu == true)
-          agu = false;
-        else if (agv == true)
-          agv = false;
+        if (_showMapViewAgain == true)
+          _showMapViewAgain = false;
+        else if (_usedInclinometer == true)
+          _usedInclinometer = false;
         return;
       }
 
@@ -496,10 +496,10 @@ namespace Brimeto.Solvarix.MapView.Droid
 
       // Jumps to the bounding-box zoom only when it is valid and differs by more than one level. A
       // result of 0 or less is ignored.
-      if (agw == true && hl.Valid == true)
+      if (_loadProject == true && _geoBoundingBox.Valid == true)
       {
         int currentZoom = Zoom;
-        int boundingBoxZoom = CalculateZoomLevel(hl);
+        int boundingBoxZoom = CalculateZoomLevel(_geoBoundingBox);
         if (boundingBoxZoom > 0 && Math.Abs(currentZoom - boundingBoxZoom) > 1)
           Zoom = boundingBoxZoom;
       }

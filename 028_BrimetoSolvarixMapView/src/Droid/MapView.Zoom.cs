@@ -248,9 +248,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Zooming out stops at zoom 4; at 4 or lower nothing happens.
             if (Zoom > 4)
             {
-                if (Zoom < CurrentLayer.MaxZoomLevel - 1 && agi < CurrentLayer.MaxZoomLevel)
+                if (Zoom < CurrentLayer.MaxZoomLevel - 1 && _maxTileZoom < CurrentLayer.MaxZoomLevel)
                 {
-                    agi = CurrentLayer.MaxZoomLevel;
+                    _maxTileZoom = CurrentLayer.MaxZoomLevel;
                 }
 
                 // The centre is rescaled only while the current zoom is within the tile range;
@@ -310,13 +310,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 int i = Zoom;
                 int max = CurrentLayer.MaxZoomLevel - 1;
 
-                // This loop always runs at most once; it only raises agi to the layer maximum when
+                // This loop always runs at most once; it only raises _maxTileZoom to the layer maximum when
                 // the zoom is below that maximum less one.
                 while (i < max)
                 {
-                    if (agi < CurrentLayer.MaxZoomLevel)
+                    if (_maxTileZoom < CurrentLayer.MaxZoomLevel)
                     {
-                        agi = CurrentLayer.MaxZoomLevel;
+                        _maxTileZoom = CurrentLayer.MaxZoomLevel;
                         break;
                     }
 
@@ -331,9 +331,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             if (Zoom < _maxZoomLevel)
             {
-                if (Zoom < CurrentLayer.MaxZoomLevel - 1 && agi < CurrentLayer.MaxZoomLevel)
+                if (Zoom < CurrentLayer.MaxZoomLevel - 1 && _maxTileZoom < CurrentLayer.MaxZoomLevel)
                 {
-                    agi = CurrentLayer.MaxZoomLevel;
+                    _maxTileZoom = CurrentLayer.MaxZoomLevel;
                 }
 
                 if (Zoom < MaxTileZoom)
@@ -415,9 +415,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 while (i < max)
                 {
-                    if (agi < CurrentLayer.MaxZoomLevel)
+                    if (_maxTileZoom < CurrentLayer.MaxZoomLevel)
                     {
-                        agi = CurrentLayer.MaxZoomLevel;
+                        _maxTileZoom = CurrentLayer.MaxZoomLevel;
                         break;
                     }
                     break;
