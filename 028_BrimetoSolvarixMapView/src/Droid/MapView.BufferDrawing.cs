@@ -79,9 +79,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // The node dictionary is locked while its centroids are copied into
                             // the shared float array, so the loop never sees the collection change
                             // under it.
-                            lock (aei)
+                            lock (_nodeBuffers)
                             {
-                                foreach (var value in aei.Values)
+                                foreach (var value in _nodeBuffers.Values)
                                 {
                                     var item = value as VBONodeObject;
                                     if (item != null)

@@ -458,7 +458,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             finally
             {
-                lk = null;
+                _tileLoaderThread = null;
             }
         }
 
@@ -493,7 +493,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     return;
 
                 var corners = GetPlaneCorners(descriptor.BBoxUser);
-                lock (hq)
+                lock (_frameLock)
                 {
                     ht.Enqueue(() => AddTileTexture(image.Bmp, corners, descriptor));
                 }

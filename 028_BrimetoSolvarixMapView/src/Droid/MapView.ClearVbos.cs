@@ -252,11 +252,11 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <param name="isRender">if set to <c>true</c> [is render].</param>
         private void clearStreamOfVBO(bool isRender = false)
         {
-            // aej is locked while it is cleared, so another thread holding the same lock never
+            // _textBuffers is locked while it is cleared, so another thread holding the same lock never
             // sees it half emptied.
-            lock (aej)
+            lock (_textBuffers)
             {
-                aej.Clear();
+                _textBuffers.Clear();
             }
 
             if (!aas)
@@ -347,15 +347,15 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // The lock is held through both the loop and Clear, so no entry can be added between
             // releasing the objects and emptying the map.
-            lock (aek)
+            lock (_tileGraphics)
             {
                 // Only the entries that pass the filter are handed on for release. Clear then drops every
                 // entry, including the ones that were not passed.
-                foreach (VBOGraphicObject graphicObject in aek.Values.Where(x => x.vboGraphicElements.Count > 0))
+                foreach (VBOGraphicObject graphicObject in _tileGraphics.Values.Where(x => x.vboGraphicElements.Count > 0))
                 {
                     ReleaseVBOGraphicElementObject(graphicObject, true, aas);
                 }
-                aek.Clear();
+                _tileGraphics.Clear();
             }
         }
     }

@@ -60,7 +60,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             // appends "3" to the key. Repeated calls with the same pair reuse one
                             // buffer instead of creating a new one each time.
                             var key = GetGflag(graphicElement) + currentIndex.ToString();
-                            if (aej.ContainsKey(key) == false)
+                            if (_textBuffers.ContainsKey(key) == false)
                             {
                                 vboBufferText = CreateNewVBOBufferObjectWithSolvarixID(currentIndex, "2DText", true);
                                 objectBufferIsNew = true;
@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             else
                             {
                                 //use the old one, with tthem together for faster rendering
-                                vboBufferText = aej[key];
+                                vboBufferText = _textBuffers[key];
                             }
                         }
 
@@ -99,12 +99,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 // Strings of 5 and then 3 characters give an ObjectLength of 8.
                                 vboBufferText.ObjectLength += text.Length;
 
-                                // Reusing a buffer only rewrites an entry in aej, so writes to it
+                                // Reusing a buffer only rewrites an entry in _textBuffers, so writes to it
                                 // are serialised here. The creation path registers through
                                 // AddBufferToLayer instead.
-                                lock (aej) // get ownership of the lock
+                                lock (_textBuffers) // get ownership of the lock
                                 {
-                                    aej[vboBufferText.SolvarixID] = vboBufferText;
+                                    _textBuffers[vboBufferText.SolvarixID] = vboBufferText;
                                 }
                             }
                         }

@@ -30,10 +30,10 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             // The filter is lazy and is only enumerated inside the lock, so the Show flags are
             // read while the dictionary is locked.
-            this.afh = dictionary.Values.Where((VBOGraphicObject p) => p.Show);
+            this._shownGraphics = dictionary.Values.Where((VBOGraphicObject p) => p.Show);
             lock (dictionary)
             {
-                foreach (VBOGraphicObject item in this.afh)
+                foreach (VBOGraphicObject item in this._shownGraphics)
                 {
                     foreach (VBOObject vboGraphicElement in item.vboGraphicElements)
                     {
@@ -215,7 +215,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             // Without a cache the image is disposed here, because no background task will take it
             // over.
-            if (this.hq == null)
+            if (this._frameLock == null)
             {
                 image.Dispose();
                 return;
@@ -281,7 +281,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 return;
             }
-            if (this.hq == null)
+            if (this._frameLock == null)
             {
                 image.Dispose();
                 return;

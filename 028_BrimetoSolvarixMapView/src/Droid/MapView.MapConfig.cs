@@ -150,7 +150,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			}
 			agf = TileZoomLevel;
 			jw = true;
-			age = -1;
+			_previousZoom = -1;
 			ahb = mapProvider.Type == providerType.None;
 			_minTileZoom = mapProvider.MinZoomLevel;
 			_maxTileZoom = mapProvider.MaxZoomLevel;

@@ -13,19 +13,19 @@ namespace Brimeto.Solvarix.MapView.Droid
         private void AlwaysRender()
         {
             var glControl = this.GraphicsContext;
-            if (glControl == null || aek.Count == 0)
+            if (glControl == null || _tileGraphics.Count == 0)
             {
                 return;
             }
             var renderGLContextCallback = new Action(clearStreamObject);
-            lock (hq)
+            lock (_frameLock)
             {
-                if (hs != null)
+                if (_androidGraphicsContext != null)
                 {
-                    hs.MakeCurrent(null);
-                    hs.MakeCurrent(this.WindowInfo);
+                    _androidGraphicsContext.MakeCurrent(null);
+                    _androidGraphicsContext.MakeCurrent(this.WindowInfo);
                     renderGLContextCallback();
-                    hs.MakeCurrent(null);
+                    _androidGraphicsContext.MakeCurrent(null);
                 }
                 else
                     clearStreamObject();
@@ -42,45 +42,45 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // Monitor.Enter with a gotLock flag makes sure the finally block exits the monitor
                 // only when it was really taken, even if Enter itself throws.
-                Monitor.Enter(ael, ref gotLock);
+                Monitor.Enter(_queuedTiles, ref gotLock);
 
                 // Objects with no VBO elements hold no GPU buffers, so they are skipped, but Clear
                 // below still drops them from the list.
-                foreach (VBOGraphicObject modeDiffer in ael.Where(x => x.vboGraphicElements.Count > 0))
+                foreach (VBOGraphicObject modeDiffer in _queuedTiles.Where(x => x.vboGraphicElements.Count > 0))
                 {
                     // The depth flag follows aas here, while the temporary list always releases
                     // with depth.
                     ReleaseVBOGraphicElementObject(modeDiffer, true, aas);
                 }
 
-                ael.Clear();
+                _queuedTiles.Clear();
             }
             finally
             {
                 if (gotLock)
-                    Monitor.Exit(ael);
+                    Monitor.Exit(_queuedTiles);
             }
         }
 
         private void ConstructionModeFlip()
         {
             var glControl = this.GraphicsContext;
-            if (glControl == null || ael.Count == 0)
+            if (glControl == null || _queuedTiles.Count == 0)
             {
                 return;
             }
             var renderGLContextCallback = new Action(ConstructionModeFlipGraphicReady);
-            lock (hq)
+            lock (_frameLock)
             {
-                if (hs != null)
+                if (_androidGraphicsContext != null)
                 {
                     // The context is released first and then made current on this view's window,
                     // so the release callback runs with the shared context bound on the calling
                     // thread; it is released again afterwards so no thread keeps it bound.
-                    hs.MakeCurrent(null);
-                    hs.MakeCurrent(this.WindowInfo);
+                    _androidGraphicsContext.MakeCurrent(null);
+                    _androidGraphicsContext.MakeCurrent(this.WindowInfo);
                     renderGLContextCallback();
-                    hs.MakeCurrent(null);
+                    _androidGraphicsContext.MakeCurrent(null);
                 }
                 else
                     ConstructionModeFlipGraphicReady();
@@ -93,19 +93,19 @@ namespace Brimeto.Solvarix.MapView.Droid
         private void AlwaysRenderTemporary()
         {
             var glControl = this.GraphicsContext;
-            if (glControl == null || aem.Count == 0)
+            if (glControl == null || _queuedStickyNotes.Count == 0)
             {
                 return;
             }
             var renderGLContextCallback = new Action(AlwaysRenderTemporaryGraphicReady);
-            lock (hq)
+            lock (_frameLock)
             {
-                if (hs != null)
+                if (_androidGraphicsContext != null)
                 {
-                    hs.MakeCurrent(null);
-                    hs.MakeCurrent(this.WindowInfo);
+                    _androidGraphicsContext.MakeCurrent(null);
+                    _androidGraphicsContext.MakeCurrent(this.WindowInfo);
                     renderGLContextCallback();
-                    hs.MakeCurrent(null);
+                    _androidGraphicsContext.MakeCurrent(null);
                 }
                 else
                     AlwaysRenderTemporaryGraphicReady();
@@ -120,19 +120,19 @@ namespace Brimeto.Solvarix.MapView.Droid
             bool gotLock = false;
             try
             {
-                Monitor.Enter(aem, ref gotLock);
+                Monitor.Enter(_queuedStickyNotes, ref gotLock);
 
-                foreach (VBOGraphicObject element in aem.Where(x => x.vboGraphicElements.Count > 0))
+                foreach (VBOGraphicObject element in _queuedStickyNotes.Where(x => x.vboGraphicElements.Count > 0))
                 {
                     ReleaseVBOGraphicElementObject(element, true, true);
                 }
 
-                aem.Clear();
+                _queuedStickyNotes.Clear();
             }
             finally
             {
                 if (gotLock)
-                    Monitor.Exit(aem);
+                    Monitor.Exit(_queuedStickyNotes);
             }
         }
 
@@ -221,8 +221,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         private void StakeFixedGraphicsModeFlip(bool stakeoutFlag)
         {
             // The non-short-circuit & still evaluates both flags, and the null and empty checks on
-            // aet keep an empty stakeout set from causing a release pass.
-            if (StakeoutActivated & stakeoutFlag && aet != null && aet.Count > 0)
+            // _stakeFixedGraphics keep an empty stakeout set from causing a release pass.
+            if (StakeoutActivated & stakeoutFlag && _stakeFixedGraphics != null && _stakeFixedGraphics.Count > 0)
             {
                 SolvarixModeFlip(SolvarixRenderType.StakeFixedGraphics, false);
             }

@@ -71,7 +71,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
 
             PlaneCoordinate plane = ConvertToPlaneCoordinate(coordWgs84);
-            int index = currentNodeIndex > -1 ? currentNodeIndex : aei.Count;
+            int index = currentNodeIndex > -1 ? currentNodeIndex : _nodeBuffers.Count;
             VBONodeObject node = CreateNewVBONodeObjectWithSolvarixID(index, string.IsNullOrEmpty(graphicName) ? "Node" : graphicName);
             node.Nodetype = (int)type;
             node.ListIndex = index;
@@ -79,9 +79,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             node.CentroidY = plane.northing;
             node.CentroidZ = plane.level;
 
-            lock (aei)
+            lock (_nodeBuffers)
             {
-                aei[node.SolvarixID] = node;
+                _nodeBuffers[node.SolvarixID] = node;
             }
 
             if (!string.IsNullOrEmpty(pointName))
@@ -279,25 +279,25 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (layer)
             {
                 case SolvarixRenderType.Tiles:
-                    return aek;
+                    return _tileGraphics;
                 case SolvarixRenderType.PointWithGraphic:
-                    return aen;
+                    return _pointWithGraphicObjects;
                 case SolvarixRenderType.SolvarixPointBitmaps:
-                    return aeo;
+                    return _pointBitmapGraphics;
                 case SolvarixRenderType.FocusGraphic:
-                    return aev;
+                    return _focusGraphics;
                 case SolvarixRenderType.FocusGraphicText:
-                    return aeu;
+                    return _focusTextGraphics;
                 case SolvarixRenderType.StoredStakedPoints:
-                    return aey;
+                    return _storedStakedPointGraphics;
                 case SolvarixRenderType.StakeFixedGraphics:
-                    return aet;
+                    return _stakeFixedGraphics;
                 case SolvarixRenderType.TemporaryGraphic:
-                    return aew;
+                    return _temporaryGraphics;
                 case SolvarixRenderType.TemporaryNodeMarker:
-                    return aex;
+                    return _temporaryNodeMarkerGraphics;
                 case SolvarixRenderType.ConstructionGraphic:
-                    return afb;
+                    return _constructionGraphics;
                 case SolvarixRenderType.LegendText:
                 case SolvarixRenderType.LegendMapScale:
                 case SolvarixRenderType.LegendCompass:

@@ -299,23 +299,23 @@ namespace Brimeto.Solvarix.MapView.Droid
 		{ 
 			get 
 			{ 
-				lock (hu) 
+				lock (_zoomLock) 
 				{ 
-					return agh; 
+					return _zoom; 
 				} 
 			} 
 			set 
 			{ 
-				lock (hu) 
+				lock (_zoomLock) 
 				{ 
 					// Setting the same zoom again returns early and leaves agk untouched.
-					if (agh == value) 
+					if (_zoom == value) 
 						return;
 
-					agh = value; 
+					_zoom = value; 
 					// agk always tracks 16 minus the zoom, for example zoom 12 gives 4 and zoom 18
-					// gives -2. It is updated under the same lock as agh.
-					this.agk = 16 - agh; 
+					// gives -2. It is updated under the same lock as _zoom.
+					this.agk = 16 - _zoom; 
 				} 
 			} 
 		} 

@@ -9,7 +9,7 @@ namespace Brimeto.Solvarix.MapView.Droid
     public partial class MapView : AndroidGameView, IMapView
     {
         /// <summary>
-        /// The buffer objects of a layer by their SolvarixID: nodes in aei, the texts in aej.
+        /// The buffer objects of a layer by their SolvarixID: nodes in _nodeBuffers, the texts in _textBuffers.
         /// Other layers keep no buffer objects.
         /// </summary>
         private Dictionary<string, VBOBufferObject> GetVBOList(SolvarixRenderType layer)
@@ -17,12 +17,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (layer)
             {
                 case SolvarixRenderType.SolvarixNodes:
-                    return aei;
+                    return _nodeBuffers;
                 case SolvarixRenderType.SolvarixNodeText:
                 case SolvarixRenderType.SolvarixText:
                 case SolvarixRenderType.TemporaryGraphicText:
                 case SolvarixRenderType.FocusGraphicTextItems:
-                    return aej;
+                    return _textBuffers;
                 default:
                     return null;
             }

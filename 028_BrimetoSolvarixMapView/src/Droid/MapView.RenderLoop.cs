@@ -74,9 +74,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            // Drawing holds the hq lock for the whole frame, so the buffers and counters read here
+            // Drawing holds the _frameLock lock for the whole frame, so the buffers and counters read here
             // only change between frames when writers take the same lock.
-            lock (hq)
+            lock (_frameLock)
             {
                 var clearColor = ColorHelper.GetColor(_context, Resource.Color.BrimetoGrayLight);
                 GL.ClearColor((float)clearColor.R, (float)clearColor.G, (float)clearColor.B, (float)clearColor.A);
@@ -94,9 +94,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // multiplied by alpha.
                 GL.BlendFunc(BlendingFactorSrc.One, BlendingFactorDest.OneMinusSrcAlpha);
                 StopRendering();
-                // Textured passes use program il with matrix iz; the same pair is restored later
+                // Textured passes use program il with matrix _mapMatrix; the same pair is restored later
                 // before the GNSS cursor.
-                GL.UniformMatrix4(ih[0], false, ref iz);
+                GL.UniformMatrix4(ih[0], false, ref _mapMatrix);
 
                 StopRendering();
                 // Call order is draw order: tiles and raster backgrounds first so points, nodes,
@@ -121,7 +121,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.UseProgram(io);
                 StopRendering();
 
-                GL.UniformMatrix4(ii[0], false, ref iz);
+                GL.UniformMatrix4(ii[0], false, ref _mapMatrix);
                 StopRendering();
                 RenderGraphicLayer(SolvarixRenderType.SolvarixGraphic);
 
@@ -134,13 +134,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 RenderGraphicLayer(SolvarixRenderType.ConstructionGraphic);
 
                 RenderGraphicLayer(SolvarixRenderType.StakeFixedGraphics);
-                // The scale bar and compass are drawn with their own matrices ji and jj instead of
-                // iz, which keeps them out of the map transform.
-                GL.UniformMatrix4(ii[0], false, ref ji);
+                // The scale bar and compass are drawn with their own matrices _scaleBarMatrix and _compassMatrix instead of
+                // _mapMatrix, which keeps them out of the map transform.
+                GL.UniformMatrix4(ii[0], false, ref _scaleBarMatrix);
                 StopRendering();
 
                 RenderGraphicLayer(SolvarixRenderType.LegendMapScale);
-                GL.UniformMatrix4(ii[0], false, ref jj);
+                GL.UniformMatrix4(ii[0], false, ref _compassMatrix);
                 StopRendering();
 
                 RenderGraphicLayer(SolvarixRenderType.LegendCompass);
@@ -154,12 +154,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.BlendFunc(BlendingFactorSrc.One, BlendingFactorDest.OneMinusSrcAlpha);
 
                 StopRendering();
-                GL.UniformMatrix4(ih[0], false, ref ji);
+                GL.UniformMatrix4(ih[0], false, ref _scaleBarMatrix);
                 StopRendering();
 
                 RenderActions(SolvarixRenderType.LegendText);
-                // iz is restored so the GNSS cursor follows the map transform again.
-                GL.UniformMatrix4(ih[0], false, ref iz);
+                // _mapMatrix is restored so the GNSS cursor follows the map transform again.
+                GL.UniformMatrix4(ih[0], false, ref _mapMatrix);
                 StopRendering();
 
                 RenderActions(SolvarixRenderType.GNSSCursor);
@@ -258,11 +258,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                     case SolvarixRenderType.Tiles:
                     {
                         // The flattened tile sequence is rebuilt only when the tile count changes;
-                        // a change that keeps the count keeps the old afd.
-                        if (aek.Count != afw)
+                        // a change that keeps the count keeps the old _tileElements.
+                        if (_tileGraphics.Count != _tileElementsCount)
                         {
-                            afd = aek.Values.SelectMany(v => v.vboGraphicElements);
-                            afw = aek.Count;
+                            _tileElements = _tileGraphics.Values.SelectMany(v => v.vboGraphicElements);
+                            _tileElementsCount = _tileGraphics.Count;
                         }
                         // With abp set, tiles go through DrawBufferNodes and the other tile path is skipped; the tile batch
                         // is uploaded first once for each ExchangeTileGPU request.
@@ -274,26 +274,26 @@ namespace Brimeto.Solvarix.MapView.Droid
                                 ExchangeTileGPU = false;
                             }
 
-                            DrawBufferNodes(afd);
+                            DrawBufferNodes(_tileElements);
                             break;
                         }
 
-                        // age holds a pending zoom level; it is drawn once before the current
+                        // _previousZoom holds a pending zoom level; it is drawn once before the current
                         // TileZoomLevel and then reset to -1.
-                        if (age != -1)
+                        if (_previousZoom != -1)
                         {
-                            RenderAction(renderType, afd, age);
-                            age = -1;
+                            RenderAction(renderType, _tileElements, _previousZoom);
+                            _previousZoom = -1;
                         }
 
-                        RenderAction(renderType, afd, TileZoomLevel);
+                        RenderAction(renderType, _tileElements, TileZoomLevel);
                         break;
                     }
                     case SolvarixRenderType.RasterBackground:
                     {
                         var allItems = new List<VBOObject>();
 
-                        foreach (VBOGraphicObject vboGraphicElement in ael)
+                        foreach (VBOGraphicObject vboGraphicElement in _queuedTiles)
                         {
                             allItems.AddRange(vboGraphicElement.vboGraphicElements);
                         }
@@ -305,14 +305,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         // Point bitmaps, focus text and GNSS cursor sequences are rebuilt every
                         // frame, unlike tiles and legend text.
-                        afj = aeo.Values.SelectMany(v => v.vboGraphicElements);
-                        RenderAction(renderType, afj, -1);
+                        _pointBitmapElements = _pointBitmapGraphics.Values.SelectMany(v => v.vboGraphicElements);
+                        RenderAction(renderType, _pointBitmapElements, -1);
                         break;
                     }
                     case SolvarixRenderType.SolvarixStickyNotes:
                     {
                         List<VBOObject> allItems = new List<VBOObject>();
-                        foreach (VBOGraphicObject vboGraphicElement in aem)
+                        foreach (VBOGraphicObject vboGraphicElement in _queuedStickyNotes)
                         {
                             allItems.AddRange(vboGraphicElement.vboGraphicElements);
                         }
@@ -350,7 +350,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         var renderTransformation = false;
                         // A change in node count forces a re-transform; aaz is updated only by the
                         // node text pass, so both node passes see the same change in one frame.
-                        if(aaz!=aei.Count)
+                        if(aaz!=_nodeBuffers.Count)
                         {
                             // Going from zero nodes to some raises aaw, which the frame clears
                             // after the swap.
@@ -362,7 +362,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                             if (renderType == SolvarixRenderType.SolvarixNodeText)
                             {
-                                aaz = aei.Count;
+                                aaz = _nodeBuffers.Count;
                             }
                         }
                             
@@ -380,29 +380,29 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
                     case SolvarixRenderType.LegendText:
                     {
-                        // Legend text is flattened only once; later changes to afa are not picked
-                        // up while aff is set.
-                        if (aff == null)
+                        // Legend text is flattened only once; later changes to _legendTextGraphics are not picked
+                        // up while _legendTextElements is set.
+                        if (_legendTextElements == null)
                         {
-                            aff =
-                                afa.Values.SelectMany(v => v.vboGraphicElements);
+                            _legendTextElements =
+                                _legendTextGraphics.Values.SelectMany(v => v.vboGraphicElements);
                         }
 
-                        RenderAction(renderType, aff, -1);
+                        RenderAction(renderType, _legendTextElements, -1);
                         break;
                     }
                     case SolvarixRenderType.FocusGraphicText:
                     {
-                        afg =
+                        _focusTextElements =
                             GetSolvarixGraphicElementList(renderType, false).Values.SelectMany(
                                 v => v.vboGraphicElements);
-                        RenderAction(renderType, afg, -1);
+                        RenderAction(renderType, _focusTextElements, -1);
                         break;
                     }
                     case SolvarixRenderType.GNSSCursor:
                     {
-                        afi = _gnssCursors.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
-                        RenderAction(renderType, afi, -1);
+                        _gnssCursorElements = _gnssCursors.Values.SelectMany(v => v.VboGraphicObject.vboGraphicElements);
+                        RenderAction(renderType, _gnssCursorElements, -1);
                         break;
                     }
                 }

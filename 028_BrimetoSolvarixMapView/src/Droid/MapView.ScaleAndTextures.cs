@@ -129,8 +129,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                             }
                         }
 
-                        // The previous zoom is kept in age before Zoom changes.
-                        age = Zoom;
+                        // The previous zoom is kept in _previousZoom before Zoom changes.
+                        _previousZoom = Zoom;
                         // Increase zoom level
                         ++Zoom;
                         break;
@@ -155,7 +155,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             }
                         }
 
-                        age = Zoom;
+                        _previousZoom = Zoom;
                         // Decrease zoom level
                         --Zoom;
                         break;

@@ -144,7 +144,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             agr = drawMode;
             // Valid snapped points are appended to those already stored, not substituted for them.
-            agt.AddRange(pointList.Where(d => d.IsValid()).Where(d => d != null));
+            _snappedPoints.AddRange(pointList.Where(d => d.IsValid()).Where(d => d != null));
             // The saved zoom is only reset when the caller passed at least one point, even if none
             // of them were valid.
             ResetLastZoomInForSnapPoints(pointList.Count);
@@ -178,10 +178,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <returns>True if succeeded</returns>
         public bool ClearSnappedPoints()
         {
-            if (agt.Count <= 0)
+            if (_snappedPoints.Count <= 0)
                 return false;
 
-            agt.Clear();
+            _snappedPoints.Clear();
 
             ClearGraphicElements(SolvarixRenderType.TemporaryNodeMarker, false);
 
@@ -199,12 +199,12 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private void CheckGraphicsState()
         {
-            if (agt.Count <= 0) return;
+            if (_snappedPoints.Count <= 0) return;
             // Markers are not drawn while the initial load is still in progress.
             if (InitialLoading) return;
             if (agr == SnapRenderMode.ShowOnlyAllPoints)
             {
-                foreach (var snappedPoint in agt)
+                foreach (var snappedPoint in _snappedPoints)
                 {
                     DrawCircle(snappedPoint, 10f);
                 }
@@ -212,7 +212,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             else
             {
                 // In every other mode only the most recently added point gets a marker.
-                DrawCircle(agt[agt.Count - 1], 10f);
+                DrawCircle(_snappedPoints[_snappedPoints.Count - 1], 10f);
             }
 
             jx = false;

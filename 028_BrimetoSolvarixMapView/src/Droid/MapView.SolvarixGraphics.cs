@@ -259,13 +259,13 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
 			
             // Construction graphics are requested only while the construction list is empty. Once
-            // handlers fill aev, later frames skip the event until the list is cleared again.
+            // handlers fill _focusGraphics, later frames skip the event until the list is cleared again.
             if (DrawConstructionGraphicElements)
             {
                 bool flag = false;
-                lock (aev)
+                lock (_focusGraphics)
                 {
-                    flag = this.aev.Count == 0;
+                    flag = this._focusGraphics.Count == 0;
                 }
 				
                 if (flag)
@@ -291,12 +291,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 bool flag2 = false;
                 // A redraw is needed when the stakeout list is empty or its count differs from
                 // afv. For example, with afv = 3 and four stored points, flag2 becomes true.
-                lock (aey)
+                lock (_storedStakedPointGraphics)
                 {
-                    flag2 = this.aey.Count == 0;
-                    if (this.aey.Count > 0)
+                    flag2 = this._storedStakedPointGraphics.Count == 0;
+                    if (this._storedStakedPointGraphics.Count > 0)
                     {
-                        flag2 = !(afv == aey.Count);
+                        flag2 = !(afv == _storedStakedPointGraphics.Count);
                     }
                 }
                 
@@ -322,22 +322,22 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
             }
 			
-            // The temporary node markers are rebuilt when markers are pending in agt and either
+            // The temporary node markers are rebuilt when markers are pending in _snappedPoints and either
             // none of them are drawn yet or jx forces a rebuild.
-            if (agt.Count > 0 && (GetSolvarixGraphicElementList(SolvarixRenderType.TemporaryNodeMarker, false).Count == 0 || jx))
+            if (_snappedPoints.Count > 0 && (GetSolvarixGraphicElementList(SolvarixRenderType.TemporaryNodeMarker, false).Count == 0 || jx))
             {
                 CheckGraphicsState();
             }
 			
             if (DrawFocusGraphicElements)
             {
-                lock (hr)
+                lock (_focusGraphicsLock)
                 {
                     Dictionary<string, VBOGraphicObject> focusGraphics = GetSolvarixGraphicElementList(SolvarixRenderType.FocusGraphic, true);
-                    // Focus graphics are requested only when none exist, and either aeu is empty
-                    // or the stakeout line is active. The lock on hr keeps this check and the
+                    // Focus graphics are requested only when none exist, and either _focusTextGraphics is empty
+                    // or the stakeout line is active. The lock on _focusGraphicsLock keeps this check and the
                     // request together.
-                    if (focusGraphics.Count == 0 && (aeu.Count == 0 || StakeoutLineActivated))
+                    if (focusGraphics.Count == 0 && (_focusTextGraphics.Count == 0 || StakeoutLineActivated))
                     {
 						
                         bool drawConstructionGraphicElements1 = this.DrawConstructionGraphicElements;

@@ -64,13 +64,13 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool _isInVeKosNrw;
 
         // GL context, shared context and the locks that guard them
-        private AndroidGraphicsContext hs;
+        private AndroidGraphicsContext _androidGraphicsContext;
         private IGraphicsContext sharedGraphicsContext;
         private IWindowInfo sharedWindowInfo;
-        private readonly object hq = new object();
-        private readonly object hr = new object();
-        private readonly object hu = new object();
-        private readonly object aeg = new object();
+        private readonly object _frameLock = new object();
+        private readonly object _focusGraphicsLock = new object();
+        private readonly object _zoomLock = new object();
+        private readonly object _tileArraysLock = new object();
         public bool IsGLReady;
         public bool IsSleep;
 
@@ -92,9 +92,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool _useInvalidate;
 
         // projection matrices and camera
-        private Matrix4 iz;
-        private Matrix4 ji;
-        private Matrix4 jj;
+        private Matrix4 _mapMatrix;
+        private Matrix4 _scaleBarMatrix;
+        private Matrix4 _compassMatrix;
         private Matrix4 _projectionForTexture;
         private Matrix4 _projectionForObject;
         private Matrix4 _projectionForProjection;
@@ -193,7 +193,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int aea;
         private int afu;
         private int afv;
-        private int afw;
+        private int _tileElementsCount;
         private int aba;
         private int afy;
         private int afz;
@@ -208,32 +208,32 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool aaw;
 
         // graphic objects by kind
-        private readonly Dictionary<string, VBOGraphicObject> aek = new Dictionary<string, VBOGraphicObject>();
-        private readonly List<VBOGraphicObject> ael = new List<VBOGraphicObject>();
-        private readonly List<VBOGraphicObject> aem = new List<VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _tileGraphics = new Dictionary<string, VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> _queuedTiles = new List<VBOGraphicObject>();
+        private readonly List<VBOGraphicObject> _queuedStickyNotes = new List<VBOGraphicObject>();
         private readonly List<VBOBufferObject> aeh = new List<VBOBufferObject>();
-        private readonly Dictionary<string, VBOBufferObject> aei = new Dictionary<string, VBOBufferObject>();
-        private readonly Dictionary<string, VBOBufferObject> aej = new Dictionary<string, VBOBufferObject>();
-        private readonly Dictionary<string, VBOGraphicObject> aeo = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> afa = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> aet = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> aeu = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> aev = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> aey = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> afb = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> aen = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> aew = new Dictionary<string, VBOGraphicObject>();
-        private readonly Dictionary<string, VBOGraphicObject> aex = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOBufferObject> _nodeBuffers = new Dictionary<string, VBOBufferObject>();
+        private readonly Dictionary<string, VBOBufferObject> _textBuffers = new Dictionary<string, VBOBufferObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _pointBitmapGraphics = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _legendTextGraphics = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _stakeFixedGraphics = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _focusTextGraphics = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _focusGraphics = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _storedStakedPointGraphics = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _constructionGraphics = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _pointWithGraphicObjects = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _temporaryGraphics = new Dictionary<string, VBOGraphicObject>();
+        private readonly Dictionary<string, VBOGraphicObject> _temporaryNodeMarkerGraphics = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> _solvarixGraphics = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> _gisLabelGraphics = new Dictionary<string, VBOGraphicObject>();
         private readonly Dictionary<string, VBOGraphicObject> _graphicObjectDict = new Dictionary<string, VBOGraphicObject>();
         private Dictionary<string, VBOGraphicObject> m_dcLegendObjects = new Dictionary<string, VBOGraphicObject>();
-        private IEnumerable<VBOObject> afd;
-        private IEnumerable<VBOObject> aff;
-        private IEnumerable<VBOObject> afg;
-        private IEnumerable<VBOObject> afi;
-        private IEnumerable<VBOObject> afj;
-        private readonly List<Coordinate> agt = new List<Coordinate>();
+        private IEnumerable<VBOObject> _tileElements;
+        private IEnumerable<VBOObject> _legendTextElements;
+        private IEnumerable<VBOObject> _focusTextElements;
+        private IEnumerable<VBOObject> _gnssCursorElements;
+        private IEnumerable<VBOObject> _pointBitmapElements;
+        private readonly List<Coordinate> _snappedPoints = new List<Coordinate>();
         private readonly List<int> jz = new List<int>();
         private readonly List<int> ka = new List<int>();
 
@@ -248,10 +248,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int agn;
         private bool abt;
         private bool ahb;
-        private readonly Queue<Descriptor> lj = new Queue<Descriptor>();
+        private readonly Queue<Descriptor> _tileDownloadQueue = new Queue<Descriptor>();
         private Queue<Descriptor> processingQueue;
         private readonly Queue<Action> ht = new Queue<Action>();
-        private Thread lk;
+        private Thread _tileLoaderThread;
         private int hp;
 
         // zoom levels and scales
@@ -259,7 +259,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int agf;
         private int _minTileZoom;
         private int agg;
-        private int age;
+        private int _previousZoom;
         private int aar;
         private int aaq;
         private float aao;
@@ -295,7 +295,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool m_bComputeCenter;
         private string hn;
         private int aha;
-        private int agh = 16; // zoom level; 16 is the level RestoreGeneralMapConfigValues falls back to
+        private int _zoom = 16; // zoom level; 16 is the level RestoreGeneralMapConfigValues falls back to
         private int _snapMode;
         private SnapRenderMode agr;
 
@@ -424,6 +424,6 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool aeq;
         private Coordinate afx;
         private uint[] jp;
-        private IEnumerable<VBOGraphicObject> afh;
+        private IEnumerable<VBOGraphicObject> _shownGraphics;
     }
 }

@@ -124,8 +124,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private bool HasCoordinates(Brimeto.Solvarix.MapView.Core.Coordinate point)
         {
-            // The point argument is never read; the result depends only on whether agt is set.
-            return this.agt != null;
+            // The point argument is never read; the result depends only on whether _snappedPoints is set.
+            return this._snappedPoints != null;
         }
 
         public partial class TextRendering

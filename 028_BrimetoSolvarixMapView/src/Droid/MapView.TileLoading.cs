@@ -13,20 +13,20 @@ namespace Brimeto.Solvarix.MapView.Droid
 		private void ProcessActionQueue()
 		{
 			hp = 0;
-			if (lj == null)
+			if (_tileDownloadQueue == null)
 			{
 				return;
 			}
 
 			// Locked because LoadTileInThread enqueues into the same queue from other threads.
-			lock (lj)
+			lock (_tileDownloadQueue)
 			{
-				for (int i = 0; i < lj.Count; i++)
+				for (int i = 0; i < _tileDownloadQueue.Count; i++)
 				{
-					lj.Dequeue();
+					_tileDownloadQueue.Dequeue();
 				}
 
-				lj.Clear();
+				_tileDownloadQueue.Clear();
 			}
 
 			if (ht.Count == 0)
@@ -215,29 +215,29 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 		private void LoadTileInThread(Descriptor item)
 		{
-			lock (lj)
+			lock (_tileDownloadQueue)
 			{
-				// Skips tiles already queued, and starts at most one loader thread while lk is
+				// Skips tiles already queued, and starts at most one loader thread while _tileLoaderThread is
 				// set.
-				if (lj.Contains(item))
+				if (_tileDownloadQueue.Contains(item))
 				{
 					return;
 				}
-				lj.Enqueue(item);
+				_tileDownloadQueue.Enqueue(item);
 			}
 
-			if (lk != null)
+			if (_tileLoaderThread != null)
 			{
 				return;
 			}
 
-			lk = new Thread(ProcessTileQueue)
+			_tileLoaderThread = new Thread(ProcessTileQueue)
 			{
 				Priority = System.Threading.ThreadPriority.Highest,
 				IsBackground = true
 			};
 
-			lk.Start();
+			_tileLoaderThread.Start();
 		}
 
 		/// <summary>

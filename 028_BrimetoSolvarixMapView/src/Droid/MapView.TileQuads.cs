@@ -11,7 +11,7 @@ namespace Brimeto.Solvarix.MapView.Droid
     {
         /// <summary>
         /// Builds a textured quad from four corners in its own vertex, index and texture-coordinate
-        /// buffers and queues it in ael. A texture id of 0 is GL's "no texture", so the quad is
+        /// buffers and queues it in _queuedTiles. A texture id of 0 is GL's "no texture", so the quad is
         /// dropped and no buffers are made.
         /// </summary>
         private void AddTile(uint textureId, PlaneCoordinate cornerA, PlaneCoordinate cornerB, PlaneCoordinate cornerC, PlaneCoordinate cornerD)
@@ -79,15 +79,15 @@ namespace Brimeto.Solvarix.MapView.Droid
             VBOGraphicObject item = new VBOGraphicObject();
             item.vboGraphicElements.Add(vbObject);
 
-            // ael is locked because other code locks it around its own use of the same list.
-            lock (ael)
+            // _queuedTiles is locked because other code locks it around its own use of the same list.
+            lock (_queuedTiles)
             {
-                ael.Add(item);
+                _queuedTiles.Add(item);
             }
         }
 
         /// <summary>
-        /// This builds the same quad as AddTile but queues it in aem as "StickyNote". Here a
+        /// This builds the same quad as AddTile but queues it in _queuedStickyNotes as "StickyNote". Here a
         /// texture id of 0 is not filtered out.
         /// </summary>
         private void AddStickyNote(uint textureId, PlaneCoordinate cornerA, PlaneCoordinate cornerB, PlaneCoordinate cornerC, PlaneCoordinate cornerD)
@@ -139,15 +139,15 @@ namespace Brimeto.Solvarix.MapView.Droid
             VBOGraphicObject item = new VBOGraphicObject();
             item.vboGraphicElements.Add(vbObject);
 
-            lock (aem)
+            lock (_queuedStickyNotes)
             {
-                aem.Add(item);
+                _queuedStickyNotes.Add(item);
             }
         }
 
         /// <summary>
         /// This builds its own buffers like AddTile and adds no batch slot. It tags the quad with
-        /// the descriptor's zoom and stores it in aek under descriptor.ToString(). Dictionary.Add
+        /// the descriptor's zoom and stores it in _tileGraphics under descriptor.ToString(). Dictionary.Add
         /// throws on a key that is already there.
         /// </summary>
         private void AddDescriptorTile(Descriptor descriptor, uint textureId, PlaneCoordinate cornerA, PlaneCoordinate cornerB, PlaneCoordinate cornerC, PlaneCoordinate cornerD)
@@ -204,9 +204,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             };
             item.vboGraphicElements.Add(vbObject);
 
-            lock (aek)
+            lock (_tileGraphics)
             {
-                aek.Add(descriptor.ToString(), item);
+                _tileGraphics.Add(descriptor.ToString(), item);
             }
         }
 
@@ -227,7 +227,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             BitmapType bitmapType = BitmapType.MapTile;
             GetTexturedRenderArrays(bitmapType, out float[] vertexAttributes, out float[] textureAttributes, out uint[] drawIndex);
-            // If any shared array is missing, the method returns before aek is touched, so the
+            // If any shared array is missing, the method returns before _tileGraphics is touched, so the
             // tile is never recorded under its descriptor.
             if (vertexAttributes == null || textureAttributes == null || drawIndex == null)
             {
@@ -236,9 +236,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             try
             {
-                // The writes are made under aeg so the shared arrays are not changed partway
-                // through by other code that locks aeg.
-                lock (aeg)
+                // The writes are made under _tileArraysLock so the shared arrays are not changed partway
+                // through by other code that locks _tileArraysLock.
+                lock (_tileArraysLock)
                 {
                     vertexAttributes[vertexOffset] = (float)cornerA.easting;
                     vertexAttributes[vertexOffset + 1] = (float)cornerA.northing;
@@ -275,7 +275,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             catch (Exception ex)
             {
                 // An out-of-range slot or any other failure is reported and the method returns
-                // before the GPU update and before aek.Add, so no half-registered tile is left in
+                // before the GPU update and before _tileGraphics.Add, so no half-registered tile is left in
                 // the dictionary.
                 RaiseOnMapViewError(ex, -1);
                 ys.MapDiagnostics(ex, "");
@@ -310,17 +310,17 @@ namespace Brimeto.Solvarix.MapView.Droid
             };
             item.vboGraphicElements.Add(vbObject);
 
-            // aek is keyed by descriptor.ToString(), and Dictionary.Add throws if the key is
+            // _tileGraphics is keyed by descriptor.ToString(), and Dictionary.Add throws if the key is
             // already present. The same descriptor must therefore not be added twice without being
             // removed first.
-            lock (aek)
+            lock (_tileGraphics)
             {
-                aek.Add(descriptor.ToString(), item);
+                _tileGraphics.Add(descriptor.ToString(), item);
             }
         }
 
         /// <summary>
-        /// This returns before any draw call when there is no GL context. Clearing aff and setting
+        /// This returns before any draw call when there is no GL context. Clearing _legendTextElements and setting
         /// Render makes the next frame use the redrawn legends.
         /// </summary>
         private void DrawLegends()
@@ -333,7 +333,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             ModeFlipRenderType(SolvarixRenderType.LegendText, true, aas);
             ModeFlipRenderType(SolvarixRenderType.LegendMapScale, aas, true);
             ModeFlipRenderType(SolvarixRenderType.LegendCompass, true, true);
-            aff = null;
+            _legendTextElements = null;
             Render = true;
         }
 

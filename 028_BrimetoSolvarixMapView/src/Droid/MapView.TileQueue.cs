@@ -29,11 +29,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                     Descriptor descriptor = null;
                     // The queue is shared with producers, so every read of it takes the lock, but
                     // the download itself runs outside the lock.
-                    lock (lj)
+                    lock (_tileDownloadQueue)
                     {
-                        if (lj.Count > 0)
+                        if (_tileDownloadQueue.Count > 0)
                         {
-                            descriptor = lj.Dequeue();
+                            descriptor = _tileDownloadQueue.Dequeue();
                         }
                     }
 
@@ -55,11 +55,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                         descriptor = null;
                     }
 
-                    lock (lj)
+                    lock (_tileDownloadQueue)
                     {
                         // Re-checked under the lock after each item, so descriptors enqueued
                         // during a download are still processed before the loop exits.
-                        needsThrottle = lj.Count < minimumQueueLength;
+                        needsThrottle = _tileDownloadQueue.Count < minimumQueueLength;
                     }
                 }
                 while (!needsThrottle);

@@ -523,13 +523,13 @@ namespace Brimeto.Solvarix.MapView.Droid
       try
       {
         // Releases the current context before a second context is created that shares it. Failure
-        // leaves hs null, and MakeCurrent then reclaims the main context.
+        // leaves _androidGraphicsContext null, and MakeCurrent then reclaims the main context.
         GraphicsContext.MakeCurrent(null);
-        hs = new AndroidGraphicsContext(GraphicsMode, WindowInfo, GraphicsContext, ContextRenderingApi, GraphicsContextFlags.Embedded);
+        _androidGraphicsContext = new AndroidGraphicsContext(GraphicsMode, WindowInfo, GraphicsContext, ContextRenderingApi, GraphicsContextFlags.Embedded);
       }
       catch
       {
-        hs = null;
+        _androidGraphicsContext = null;
       }
       MakeCurrent();
 

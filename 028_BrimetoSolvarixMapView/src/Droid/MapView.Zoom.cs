@@ -101,9 +101,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Without a graphics context there is nothing to clear.
             if (base.GraphicsContext != null)
             {
-                lock (afb)
+                lock (_constructionGraphics)
                 {
-                    afb.Clear();
+                    _constructionGraphics.Clear();
                 }
             }
         }
@@ -115,17 +115,17 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return false;
             }
 
-            if (aek == null)
+            if (_tileGraphics == null)
             {
                 return false;
             }
 
-            // The check runs under the aek lock; an error is logged and is treated as not loaded.
-            lock (aek)
+            // The check runs under the _tileGraphics lock; an error is logged and is treated as not loaded.
+            lock (_tileGraphics)
             {
                 try
                 {
-                    if (aek.ContainsKey(key))
+                    if (_tileGraphics.ContainsKey(key))
                     {
                         return true;
                     }
@@ -285,7 +285,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
 
                 // The zoom before the step is kept as the starting level for the smooth zoom.
-                age = Zoom; ////zoom level saved for smooth zoom!
+                _previousZoom = Zoom; ////zoom level saved for smooth zoom!
 
                 Zoom--;
 
@@ -362,7 +362,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
 
 
-                age = Zoom; //zoom level saved for smooth zoom!
+                _previousZoom = Zoom; //zoom level saved for smooth zoom!
 
                 Zoom++;
 

@@ -17,16 +17,16 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (layer)
             {
                 case SolvarixRenderType.SolvarixNodeText:
-                    lock (this.aej)
+                    lock (this._textBuffers)
                     {
                         // Remove before Add keeps one entry per SolvarixID, so a newer object
                         // replaces the older one and Add cannot throw on a duplicate key.
-                        if (this.aej.ContainsKey(vboBufferObject.SolvarixID))
+                        if (this._textBuffers.ContainsKey(vboBufferObject.SolvarixID))
                         {
-                            this.aej.Remove(vboBufferObject.SolvarixID);
+                            this._textBuffers.Remove(vboBufferObject.SolvarixID);
                         }
 
-                        this.aej.Add(vboBufferObject.SolvarixID, vboBufferObject);
+                        this._textBuffers.Add(vboBufferObject.SolvarixID, vboBufferObject);
                     }
 
                     break;
@@ -55,7 +55,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 case SolvarixRenderType.PointWithGraphic:
                     // This lock is held around AddSolvarixGraphicsList, which takes a second lock on
                     // the list it gets for the layer.
-                    lock (this.aen)
+                    lock (this._pointWithGraphicObjects)
                     {
                         this.AddSolvarixGraphicsList(
                             SolvarixRenderType.PointWithGraphic,
@@ -65,7 +65,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     break;
 
                 case SolvarixRenderType.FocusGraphic:
-                    lock (this.hr)
+                    lock (this._focusGraphicsLock)
                     {
                         this.AddSolvarixGraphicsList(SolvarixRenderType.FocusGraphic, vboGraphicElement);
                     }
@@ -73,7 +73,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     break;
 
                 case SolvarixRenderType.SolvarixPointBitmaps:
-                    lock (this.aeo)
+                    lock (this._pointBitmapGraphics)
                     {
                         this.AddSolvarixGraphicsList(SolvarixRenderType.SolvarixPointBitmaps, vboGraphicElement);
                     }
@@ -81,7 +81,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     break;
 
                 case SolvarixRenderType.FocusGraphicText:
-                    lock (this.aeu)
+                    lock (this._focusTextGraphics)
                     {
                         this.AddSolvarixGraphicsList(SolvarixRenderType.FocusGraphicText, vboGraphicElement);
                     }
@@ -89,7 +89,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     break;
 
                 case SolvarixRenderType.StoredStakedPoints:
-                    lock (this.aey)
+                    lock (this._storedStakedPointGraphics)
                     {
                         this.AddSolvarixGraphicsList(SolvarixRenderType.StoredStakedPoints, vboGraphicElement);
                     }
@@ -97,7 +97,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     break;
 
                 case SolvarixRenderType.TemporaryGraphic:
-                    lock (this.aew)
+                    lock (this._temporaryGraphics)
                     {
                         this.AddSolvarixGraphicsList(SolvarixRenderType.TemporaryGraphic, vboGraphicElement);
                     }
@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     break;
 
                 case SolvarixRenderType.TemporaryNodeMarker:
-                    lock (this.aex)
+                    lock (this._temporaryNodeMarkerGraphics)
                     {
                         this.AddSolvarixGraphicsList(SolvarixRenderType.TemporaryNodeMarker, vboGraphicElement);
                     }

@@ -57,9 +57,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // returns after it, either deleting that bitmap or redrawing the full map
                         // with point bitmaps.
                         solvarixId = "G" + index.ToString();
-                        if (this.aeo != null)
+                        if (this._pointBitmapGraphics != null)
                         {
-                            if (this.aeo.ContainsKey(solvarixId))
+                            if (this._pointBitmapGraphics.ContainsKey(solvarixId))
                             {
                                 this.DeleteSolvarixGraphic(SolvarixRenderType.SolvarixPointBitmaps, solvarixId, false);
                                 // This return also skips setting Render.
@@ -75,11 +75,11 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     // The key is checked before the lock, so a missing node is skipped without
                     // locking.
-                    if (this.aei.ContainsKey(solvarixId) == false) continue;
+                    if (this._nodeBuffers.ContainsKey(solvarixId) == false) continue;
 
-                    lock (this.aei)
+                    lock (this._nodeBuffers)
                     {
-                        var node = this.aei[solvarixId] as VBONodeObject;
+                        var node = this._nodeBuffers[solvarixId] as VBONodeObject;
 
                         if (node != null)
                         {
@@ -87,7 +87,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             node = null;
                         }
 
-                        this.aei.Remove(solvarixId);
+                        this._nodeBuffers.Remove(solvarixId);
                     }
 
                     if (reduceObjectCounter)
