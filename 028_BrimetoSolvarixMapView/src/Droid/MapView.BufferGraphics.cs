@@ -434,12 +434,12 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void DrawBufferGraphics(SolvarixRenderType renderType, bool updateBuffers)
         {
-            if (afm == null)
+            if (_graphicLineBuffers == null)
             {
                 return;
             }
 
-            if (afn == null)
+            if (_graphicLineVaos == null)
             {
                 return;
             }

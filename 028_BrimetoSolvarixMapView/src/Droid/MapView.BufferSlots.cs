@@ -17,7 +17,7 @@ namespace Brimeto.Solvarix.MapView.Droid
     /// </summary>
     public partial class MapView : AndroidGameView, IMapView
     {
-        // Text layers in the order their vertex array objects (afp) and buffers (afo, five for
+        // Text layers in the order their vertex array objects (_textVaos) and buffers (_textAndStreamBuffers, five for
         // each layer) are made; the textured streams follow with three buffers each.
         private static readonly SolvarixRenderType[] TextLayers =
         {
@@ -46,8 +46,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <summary>Vertex array objects of the textured streams: point bitmaps, sprites, tiles.</summary>
         private void InitializeFrameBuffer2()
         {
-            jp = new uint[3];
-            GL.GenVertexArrays(jp.Length, jp);
+            _streamVaos = new uint[3];
+            GL.GenVertexArrays(_streamVaos.Length, _streamVaos);
             CheckMapGLError();
         }
 
@@ -65,67 +65,67 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <summary>Line batches of SolvarixGraphic and PointWithGraphic: one vertex array and three buffers each.</summary>
         private void GenerateFrameBuffer()
         {
-            afn = new uint[2];
-            GL.GenVertexArrays(afn.Length, afn);
+            _graphicLineVaos = new uint[2];
+            GL.GenVertexArrays(_graphicLineVaos.Length, _graphicLineVaos);
             CheckMapGLError();
-            afm = new uint[6];
-            GL.GenBuffers(afm.Length, afm);
+            _graphicLineBuffers = new uint[6];
+            GL.GenBuffers(_graphicLineBuffers.Length, _graphicLineBuffers);
             CheckMapGLError();
         }
 
         /// <summary>Text layers (five buffers each) and textured streams (three buffers each).</summary>
         private void GenerateFrameBufferTexture()
         {
-            afp = new uint[TextLayers.Length];
-            GL.GenVertexArrays(afp.Length, afp);
+            _textVaos = new uint[TextLayers.Length];
+            GL.GenVertexArrays(_textVaos.Length, _textVaos);
             CheckMapGLError();
-            afo = new uint[TextLayers.Length * 5 + 3 * 3];
-            GL.GenBuffers(afo.Length, afo);
+            _textAndStreamBuffers = new uint[TextLayers.Length * 5 + 3 * 3];
+            GL.GenBuffers(_textAndStreamBuffers.Length, _textAndStreamBuffers);
             CheckMapGLError();
         }
 
         private void GetLineBuffers(SolvarixRenderType renderType, out uint vertexArrayId, out uint vertexBufferId, out uint colorBufferId, out uint indexBufferId)
         {
             int slot = renderType == SolvarixRenderType.SolvarixGraphic ? 0 : renderType == SolvarixRenderType.PointWithGraphic ? 1 : -1;
-            if (slot < 0 || afn == null || afm == null)
+            if (slot < 0 || _graphicLineVaos == null || _graphicLineBuffers == null)
             {
                 vertexArrayId = vertexBufferId = colorBufferId = indexBufferId = 0;
                 return;
             }
-            vertexArrayId = afn[slot];
-            vertexBufferId = afm[slot * 3];
-            colorBufferId = afm[slot * 3 + 1];
-            indexBufferId = afm[slot * 3 + 2];
+            vertexArrayId = _graphicLineVaos[slot];
+            vertexBufferId = _graphicLineBuffers[slot * 3];
+            colorBufferId = _graphicLineBuffers[slot * 3 + 1];
+            indexBufferId = _graphicLineBuffers[slot * 3 + 2];
         }
 
         private void GetExtendedBuffers(SolvarixRenderType type, out uint vao, out uint verticesId, out uint texturesId, out uint extra1Id, out uint extra2Id, out uint indicesId)
         {
             int slot = Array.IndexOf(TextLayers, type);
-            if (slot < 0 || afp == null || afo == null)
+            if (slot < 0 || _textVaos == null || _textAndStreamBuffers == null)
             {
                 vao = verticesId = texturesId = extra1Id = extra2Id = indicesId = 0;
                 return;
             }
-            vao = afp[slot];
-            verticesId = afo[slot * 5];
-            texturesId = afo[slot * 5 + 1];
-            extra1Id = afo[slot * 5 + 2];
-            extra2Id = afo[slot * 5 + 3];
-            indicesId = afo[slot * 5 + 4];
+            vao = _textVaos[slot];
+            verticesId = _textAndStreamBuffers[slot * 5];
+            texturesId = _textAndStreamBuffers[slot * 5 + 1];
+            extra1Id = _textAndStreamBuffers[slot * 5 + 2];
+            extra2Id = _textAndStreamBuffers[slot * 5 + 3];
+            indicesId = _textAndStreamBuffers[slot * 5 + 4];
         }
 
         private void GetStreamBuffers(int stream, out uint vao, out uint verticesId, out uint texturesId, out uint indicesId)
         {
-            if (stream < 0 || jp == null || afo == null)
+            if (stream < 0 || _streamVaos == null || _textAndStreamBuffers == null)
             {
                 vao = verticesId = texturesId = indicesId = 0;
                 return;
             }
             int first = TextLayers.Length * 5 + stream * 3;
-            vao = jp[stream];
-            verticesId = afo[first];
-            texturesId = afo[first + 1];
-            indicesId = afo[first + 2];
+            vao = _streamVaos[stream];
+            verticesId = _textAndStreamBuffers[first];
+            texturesId = _textAndStreamBuffers[first + 1];
+            indicesId = _textAndStreamBuffers[first + 2];
         }
 
         /// <summary>Point bitmaps and snap points stream from the sprite batch.</summary>
@@ -167,13 +167,13 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (type)
             {
                 case SolvarixRenderType.SolvarixText:
-                    buffer = adk; elements = adl; colors = adm; anchors = adn; indices = ado;
+                    buffer = _solvarixTextPositions; elements = _solvarixTextAtlasCoords; colors = _solvarixTextColors; anchors = _solvarixTextAnchors; indices = _solvarixTextIndices;
                     break;
                 case SolvarixRenderType.SolvarixGISLabels:
-                    buffer = adt; elements = adu; colors = adv; anchors = adw; indices = adx;
+                    buffer = _gisLabelPositions; elements = _gisLabelAtlasCoords; colors = _gisLabelColors; anchors = _gisLabelAnchors; indices = _gisLabelIndices;
                     break;
                 case SolvarixRenderType.TemporaryGraphicText:
-                    buffer = aeb; elements = aec; colors = aed; anchors = aee; indices = aef;
+                    buffer = _tempTextPositions; elements = _tempTextAtlasCoords; colors = _tempTextColors; anchors = _tempTextAnchors; indices = _tempTextIndices;
                     break;
                 case SolvarixRenderType.SolvarixNodeText:
                     buffer = abk; elements = abl; colors = abm; anchors = abn; indices = abo;
@@ -203,10 +203,10 @@ namespace Brimeto.Solvarix.MapView.Droid
             int count;
             switch (type)
             {
-                case SolvarixRenderType.SolvarixText: count = increment ? ++adi : adi; break;
-                case SolvarixRenderType.SolvarixGISLabels: count = increment ? ++adr : adr; break;
-                case SolvarixRenderType.TemporaryGraphicText: count = increment ? ++adz : adz; break;
-                case SolvarixRenderType.SolvarixNodeText: count = increment ? ++abj : abj; break;
+                case SolvarixRenderType.SolvarixText: count = increment ? ++_solvarixTextCount : _solvarixTextCount; break;
+                case SolvarixRenderType.SolvarixGISLabels: count = increment ? ++_gisLabelCount : _gisLabelCount; break;
+                case SolvarixRenderType.TemporaryGraphicText: count = increment ? ++_tempTextCount : _tempTextCount; break;
+                case SolvarixRenderType.SolvarixNodeText: count = increment ? ++_nodeTextCount : _nodeTextCount; break;
                 default: return -1;
             }
 
@@ -263,7 +263,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         #region Sprites and points
 
-        /// <summary>Counted sprites of a bitmap batch (abb for the sprite group, abq for tiles); -1 when the batch is full.</summary>
+        /// <summary>Counted sprites of a bitmap batch (_spriteCount for the sprite group, _screenTileCount for tiles); -1 when the batch is full.</summary>
         private int GetNodeCount(BitmapType type, bool increment)
         {
             GettingMappedBufferInformation(type, out var vertices, out _, out _);
@@ -274,9 +274,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             int count;
             if (type == BitmapType.TMX_HIGH_ACCURACY_SETS || type == BitmapType.MapTile)
-                count = increment ? ++abq : abq;
+                count = increment ? ++_screenTileCount : _screenTileCount;
             else
-                count = increment ? ++abb : abb;
+                count = increment ? ++_spriteCount : _spriteCount;
 
             return count < vertices.Length / 12 ? count : -1;
         }

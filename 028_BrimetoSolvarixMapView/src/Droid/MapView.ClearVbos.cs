@@ -43,7 +43,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // aaz is also reset by clearStoreAndStakedPointsTexVBO, so clearing either the
                 // small snap points or the stored points zeroes this shared counter.
                 aaz = 0;
-                abb = 0;
+                _spriteCount = 0;
                 Array.Clear(abc, 0, firstLength);
                 Array.Clear(abd, 0, secondLength);
                 Array.Clear(abe, 0, idsLength);
@@ -65,7 +65,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // The counter is reset and AlwaysRender runs before the aas check, so these happen even when the
             // arrays below are kept.
-            abq = 0;
+            _screenTileCount = 0;
             AlwaysRender();
             if (isRefreshNow)
             {
@@ -76,17 +76,17 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // The line buffers may be null here, unlike the other buffers in this file, which
                 // are cleared without a null check.
-                if (abu != null)
+                if (_screenTileVertices != null)
                 {
-                    Array.Clear(abu, 0, abu.Length);
+                    Array.Clear(_screenTileVertices, 0, _screenTileVertices.Length);
                 }
-                if (abv != null)
+                if (_screenTileTexCoords != null)
                 {
-                    Array.Clear(abv, 0, abv.Length);
+                    Array.Clear(_screenTileTexCoords, 0, _screenTileTexCoords.Length);
                 }
-                if (abw != null)
+                if (_screenTileIndices != null)
                 {
-                    Array.Clear(abw, 0, abw.Length);
+                    Array.Clear(_screenTileIndices, 0, _screenTileIndices.Length);
                 }
             }
 
@@ -107,7 +107,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (!aas)
             {
                 abi = 0;
-                abj = 0;
+                _nodeTextCount = 0;
                 aaz = 0;
                 int firstLength = abk.Length;
                 int secondLength = abm.Length;
@@ -138,12 +138,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 acf = 0;
                 acg = 0;
-                int firstLength = ach.Length;
-                int secondLength = aci.Length;
-                int idsLength = acj.Length;
-                Array.Clear(ach, 0, firstLength);
-                Array.Clear(aci, 0, secondLength);
-                Array.Clear(acj, 0, idsLength);
+                int firstLength = _graphicLineVertices.Length;
+                int secondLength = _graphicLineColors.Length;
+                int idsLength = _graphicLineIndices.Length;
+                Array.Clear(_graphicLineVertices, 0, firstLength);
+                Array.Clear(_graphicLineColors, 0, secondLength);
+                Array.Clear(_graphicLineIndices, 0, idsLength);
             }
 
             // Both the stake fixed clear and the large snap point clear redraw through w.
@@ -166,12 +166,12 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 acl = 0;
                 acm = 0;
-                int firstLength = acn.Length;
-                int secondLength = aco.Length;
-                int idsLength = acp.Length;
-                Array.Clear(acn, 0, firstLength);
-                Array.Clear(aco, 0, secondLength);
-                Array.Clear(acp, 0, idsLength);
+                int firstLength = _pointGraphicLineVertices.Length;
+                int secondLength = _pointGraphicLineColors.Length;
+                int idsLength = _pointGraphicLineIndices.Length;
+                Array.Clear(_pointGraphicLineVertices, 0, firstLength);
+                Array.Clear(_pointGraphicLineColors, 0, secondLength);
+                Array.Clear(_pointGraphicLineIndices, 0, idsLength);
             }
 
             if (isRenderNow)
@@ -190,18 +190,18 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (!aas)
             {
                 adh = 0;
-                adi = 0;
+                _solvarixTextCount = 0;
                 adj = 0;
-                int firstLength = adk.Length;
-                int secondLength = adm.Length;
-                int thirdLength = adl.Length;
-                int fourthLength = adn.Length;
-                int idsLength = ado.Length;
-                Array.Clear(adk, 0, firstLength);
-                Array.Clear(adm, 0, secondLength);
-                Array.Clear(adl, 0, thirdLength);
-                Array.Clear(adn, 0, fourthLength);
-                Array.Clear(ado, 0, idsLength);
+                int firstLength = _solvarixTextPositions.Length;
+                int secondLength = _solvarixTextColors.Length;
+                int thirdLength = _solvarixTextAtlasCoords.Length;
+                int fourthLength = _solvarixTextAnchors.Length;
+                int idsLength = _solvarixTextIndices.Length;
+                Array.Clear(_solvarixTextPositions, 0, firstLength);
+                Array.Clear(_solvarixTextColors, 0, secondLength);
+                Array.Clear(_solvarixTextAtlasCoords, 0, thirdLength);
+                Array.Clear(_solvarixTextAnchors, 0, fourthLength);
+                Array.Clear(_solvarixTextIndices, 0, idsLength);
             }
 
             if (isRenderNow)
@@ -223,18 +223,18 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // together with the counters.
                 adp = false;
                 adq = 0;
-                adr = 0;
+                _gisLabelCount = 0;
                 ads = 0;
-                int firstLength = adt.Length;
-                int secondLength = adv.Length;
-                int thirdLength = adu.Length;
-                int fourthLength = adw.Length;
-                int idsLength = adx.Length;
-                Array.Clear(adt, 0, firstLength);
-                Array.Clear(adv, 0, secondLength);
-                Array.Clear(adu, 0, thirdLength);
-                Array.Clear(adw, 0, fourthLength);
-                Array.Clear(adx, 0, idsLength);
+                int firstLength = _gisLabelPositions.Length;
+                int secondLength = _gisLabelColors.Length;
+                int thirdLength = _gisLabelAtlasCoords.Length;
+                int fourthLength = _gisLabelAnchors.Length;
+                int idsLength = _gisLabelIndices.Length;
+                Array.Clear(_gisLabelPositions, 0, firstLength);
+                Array.Clear(_gisLabelColors, 0, secondLength);
+                Array.Clear(_gisLabelAtlasCoords, 0, thirdLength);
+                Array.Clear(_gisLabelAnchors, 0, fourthLength);
+                Array.Clear(_gisLabelIndices, 0, idsLength);
             }
 
             if (isRenderNow)
@@ -264,18 +264,18 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // ady goes back to -1 rather than 0, unlike every other counter reset in this
                 // file.
                 ady = -1;
-                adz = 0;
+                _tempTextCount = 0;
                 aea = 0;
-                int vertsLength = aeb.Length;
-                int secondLength = aed.Length;
-                int thirdLength = aec.Length;
-                int fourthLength = aee.Length;
-                int typeLength = aef.Length;
-                Array.Clear(aeb, 0, vertsLength);
-                Array.Clear(aed, 0, secondLength);
-                Array.Clear(aec, 0, thirdLength);
-                Array.Clear(aee, 0, fourthLength);
-                Array.Clear(aef, 0, typeLength);
+                int vertsLength = _tempTextPositions.Length;
+                int secondLength = _tempTextColors.Length;
+                int thirdLength = _tempTextAtlasCoords.Length;
+                int fourthLength = _tempTextAnchors.Length;
+                int typeLength = _tempTextIndices.Length;
+                Array.Clear(_tempTextPositions, 0, vertsLength);
+                Array.Clear(_tempTextColors, 0, secondLength);
+                Array.Clear(_tempTextAtlasCoords, 0, thirdLength);
+                Array.Clear(_tempTextAnchors, 0, fourthLength);
+                Array.Clear(_tempTextIndices, 0, typeLength);
             }
 
             if (isRender)

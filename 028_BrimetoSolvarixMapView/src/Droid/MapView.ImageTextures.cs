@@ -243,7 +243,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             uint num;
             // Two slots are always kept free in the texture table; once it is nearly full, tile
             // loading is restarted and rendering stops instead of overflowing the table.
-            if (this.abq > this.agl.Length - 2)
+            if (this._screenTileCount > this.agl.Length - 2)
             {
                 this.ClearScreen();
                 this.RenderingStopped = true;

@@ -248,7 +248,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // directly and both of their counters reset to zero.
                 DeleteSolvarixBufferObjects(renderType);
                 aaz = 0;
-                abb = 0;
+                _spriteCount = 0;
             }
             else
             {

@@ -82,57 +82,57 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 		private void Delete()
 		{ 
-			if (afm != null && afm.Length != 0) 
+			if (_graphicLineBuffers != null && _graphicLineBuffers.Length != 0) 
 			{ 
 				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
 				CheckMapGLError();
 				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
 				CheckMapGLError();
-				GL.DeleteBuffers(afm.Length, afm); 
+				GL.DeleteBuffers(_graphicLineBuffers.Length, _graphicLineBuffers); 
 				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
 				CheckMapGLError();
-				afm = null;
+				_graphicLineBuffers = null;
 			} 
-			if (afn != null && afn.Length != 0)
+			if (_graphicLineVaos != null && _graphicLineVaos.Length != 0)
 			{
 				GL.BindVertexArray (0);
 				CheckMapGLError();
-				GL.DeleteVertexArrays(afn.Length, afn); 
+				GL.DeleteVertexArrays(_graphicLineVaos.Length, _graphicLineVaos); 
 				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
 				CheckMapGLError();
-				afn = null;
+				_graphicLineVaos = null;
 			}
 		} 
 
 		private void Delete2()
 		{ 
-			if (afo != null && afo.Length != 0) 
+			if (_textAndStreamBuffers != null && _textAndStreamBuffers.Length != 0) 
 			{ 
 				GL.BindBuffer(BufferTarget.ArrayBuffer, 0); 
 				CheckMapGLError();
 				GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0); 
 				CheckMapGLError();
-				GL.DeleteBuffers(afo.Length, afo); 
+				GL.DeleteBuffers(_textAndStreamBuffers.Length, _textAndStreamBuffers); 
 				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
 				CheckMapGLError();
-				afo = null;
+				_textAndStreamBuffers = null;
 			} 
-			if (afp != null && afp.Length != 0)
+			if (_textVaos != null && _textVaos.Length != 0)
 			{
 				GL.BindVertexArray (0);
 				CheckMapGLError();
-				GL.DeleteVertexArrays(afp.Length, afp); 
+				GL.DeleteVertexArrays(_textVaos.Length, _textVaos); 
 				CheckMapGLError();
 				GL.Flush();
 				GL.Finish();
 				CheckMapGLError();
-				afp = null;
+				_textVaos = null;
 			}
 		} 
 

@@ -110,14 +110,14 @@ namespace Brimeto.Solvarix.MapView.Droid
             switch (renderType)
             {
                 case SolvarixRenderType.SolvarixGraphic:
-                    vertices = ach;
-                    colors = aci;
-                    indices = acj;
+                    vertices = _graphicLineVertices;
+                    colors = _graphicLineColors;
+                    indices = _graphicLineIndices;
                     break;
                 case SolvarixRenderType.PointWithGraphic:
-                    vertices = acn;
-                    colors = aco;
-                    indices = acp;
+                    vertices = _pointGraphicLineVertices;
+                    colors = _pointGraphicLineColors;
+                    indices = _pointGraphicLineIndices;
                     break;
                 default:
                     vertices = null;
@@ -242,15 +242,15 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         /// <summary>
         /// The shared batch a textured bitmap type is written into. Map tiles are batched in the
-        /// screen tile slots (abu, abv, abw); the other types have no batch here.
+        /// screen tile slots (_screenTileVertices, _screenTileTexCoords, _screenTileIndices); the other types have no batch here.
         /// </summary>
         private void GetTexturedRenderArrays(Rendering.BitmapType bitmapType, out float[] vertices, out float[] texCoords, out uint[] indices)
         {
             if (bitmapType == Rendering.BitmapType.MapTile)
             {
-                vertices = abu;
-                texCoords = abv;
-                indices = abw;
+                vertices = _screenTileVertices;
+                texCoords = _screenTileTexCoords;
+                indices = _screenTileIndices;
                 return;
             }
             vertices = null;

@@ -221,23 +221,23 @@ namespace Brimeto.Solvarix.MapView.Droid
                             return;
                         break;
                     case SolvarixRenderType.SolvarixPointBitmaps:
-                        if (abb == 0 || !aax)
+                        if (_spriteCount == 0 || !aax)
                             return;
                         break;
                     case SolvarixRenderType.SolvarixText:
-                        if (adi == 0 || !abf)
+                        if (_solvarixTextCount == 0 || !abf)
                             return;
                         break;
                     case SolvarixRenderType.SolvarixGISLabels:
-                        if (adr == 0 || !adp)
+                        if (_gisLabelCount == 0 || !adp)
                             return;
                         break;
                     case SolvarixRenderType.TemporaryGraphicText:
-                        if (adz == 0 || !abf)
+                        if (_tempTextCount == 0 || !abf)
                             return;
                         break;
                     case SolvarixRenderType.SolvarixNodeText:
-                        if (abj == 0 || !abf)
+                        if (_nodeTextCount == 0 || !abf)
                             return;
                         break;
                 }
@@ -519,9 +519,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
                 case Rendering.BitmapType.TMX_HIGH_ACCURACY_SETS:
                 {
-                    newFloat = abu;
-                    newUFloat = abv;
-                    newUInt = abw;
+                    newFloat = _screenTileVertices;
+                    newUFloat = _screenTileTexCoords;
+                    newUInt = _screenTileIndices;
                     break;
                 }
                 default:

@@ -268,14 +268,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                     reuse = abt;
 
                     // No available texture?
-                    if (abq >= agl.Count())
+                    if (_screenTileCount >= agl.Count())
                     {
                         // Return zero
                         return 0;
                     }
 
                     //Fetch id and increment
-                    tileId = agl[abq++];
+                    tileId = agl[_screenTileCount++];
                 }
                 else
                 {

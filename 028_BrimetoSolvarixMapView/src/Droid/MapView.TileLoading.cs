@@ -122,9 +122,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 				return;
 			}
 
-			int numberOfIterations = abq;
+			int numberOfIterations = _screenTileCount;
 			int numberOfVertices = agl.Length - 2;
-			// When abq exceeds the vertex count of agl, loading is handed to the threaded loader
+			// When _screenTileCount exceeds the vertex count of agl, loading is handed to the threaded loader
 			// and no tile range is scanned here.
 			if (numberOfIterations > numberOfVertices)
 			{

@@ -212,18 +212,18 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         /// <summary>
         /// Writes one quad into the shared batch arrays that GetTexturedRenderArrays hands back for MapTile, instead
-        /// of creating separate buffers for this tile. abq is taken as the 1-based slot of this
+        /// of creating separate buffers for this tile. _screenTileCount is taken as the 1-based slot of this
         /// tile in the batch. Slot 3, for example, writes vertex floats 24..35, texture floats
         /// 16..23 and indices 12..17.
         /// </summary>
         private void AddBatchedTile(Descriptor descriptor, uint textureId, PlaneCoordinate cornerA, PlaneCoordinate cornerB, PlaneCoordinate cornerC, PlaneCoordinate cornerD)
         {
             // Each slot holds 4 corners of 3 floats (12), 4 corners of 2 texture floats (8) and 2
-            // triangles of 3 indices (6). If abq is 0, the offsets go negative and the write
+            // triangles of 3 indices (6). If _screenTileCount is 0, the offsets go negative and the write
             // throws inside the try, so the tile is not added.
-            int vertexOffset = 12 * abq - 12;
-            int textureOffset = 8 * abq - 8;
-            int indexOffset = 6 * abq - 6;
+            int vertexOffset = 12 * _screenTileCount - 12;
+            int textureOffset = 8 * _screenTileCount - 8;
+            int indexOffset = 6 * _screenTileCount - 6;
 
             BitmapType bitmapType = BitmapType.MapTile;
             GetTexturedRenderArrays(bitmapType, out float[] vertexAttributes, out float[] textureAttributes, out uint[] drawIndex);
@@ -284,7 +284,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The first tile in a batch uploads the MapTile batch directly. Every later tile only sets
             // ExchangeTileGPU, so the GPU copy is refreshed afterwards.
-            if (abq == 1)
+            if (_screenTileCount == 1)
             {
                 UpdateTileBatch(BitmapType.MapTile);
             }

@@ -23,35 +23,35 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             adh = 0;
 
-            adi = 0;
+            _solvarixTextCount = 0;
             adj = 0;
 
             // Text quads: 12 floats for four xyz corners, 8 for four uv pairs, 6 indices for two
             // triangles. The extra buffer setting is counted in thousands of elements.
-            adk = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+            _solvarixTextPositions = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
 
-            adl = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 8];
+            _solvarixTextAtlasCoords = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 8];
 
-            adm = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+            _solvarixTextColors = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
 
-            adn = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+            _solvarixTextAnchors = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
 
-            ado = new uint[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 6];
+            _solvarixTextIndices = new uint[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 6];
 
             adq = 0;
 
-            adr = 0;
+            _gisLabelCount = 0;
             ads= 0;
 
-            adt = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+            _gisLabelPositions = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
 
-            adu = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 8];
+            _gisLabelAtlasCoords = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 8];
 
-            adv = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+            _gisLabelColors = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
 
-            adw = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
+            _gisLabelAnchors = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
 
-            adx = new uint[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 6];
+            _gisLabelIndices = new uint[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 6];
 
             acf = 0;
 
@@ -59,20 +59,20 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // Graphic elements use 6 position floats and 2 indices per element, i.e. one line
             // segment of two xyz points, with 8 further floats per element.
-            ach = new float[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 6];
+            _graphicLineVertices = new float[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 6];
 
-            aci = new float[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 8];
+            _graphicLineColors = new float[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 8];
 
-            acj = new uint[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 2];
+            _graphicLineIndices = new uint[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 2];
 
             acl = 0;
             acm = 0;
 
-            acn = new float[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 6];
+            _pointGraphicLineVertices = new float[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 6];
 
-            aco = new float[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 8];
+            _pointGraphicLineColors = new float[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 8];
 
-            acp = new uint[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 2];
+            _pointGraphicLineIndices = new uint[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 2];
         }
 
         private void InitializeScreenTextedGraphicArray(out uint[] ar)
@@ -82,11 +82,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             // texture floats and 6 indices, i.e. a quad of four vertices drawn as two triangles.
             int num = (Width / 256 + 12) * (Height / 256 + 12);
 
-            abu = new float[num * 12];
+            _screenTileVertices = new float[num * 12];
 
-            abv = new float[num * 8];
+            _screenTileTexCoords = new float[num * 8];
 
-            abw = new uint[num * 6];
+            _screenTileIndices = new uint[num * 6];
 
             ar = new uint[num];
 
@@ -392,7 +392,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 InitializeVertexArrays();
             }
-            if (jp == null)
+            if (_streamVaos == null)
             {
                 InitializeFrameBuffer2();
             }
@@ -400,11 +400,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 GenerateRenderBuffer();
             }
-            if (afm == null)
+            if (_graphicLineBuffers == null)
             {
                 GenerateFrameBuffer();
             }
-            if (afo == null)
+            if (_textAndStreamBuffers == null)
             {
                 GenerateFrameBufferTexture();
             }
