@@ -143,7 +143,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     catch (Exception ex)
                     {
                         RaiseOnMapViewError(ex, -1);
-                        ys.MapDiagnostics(ex, "DrawBufferNodes");
+                        _mapDiagnostics.MapDiagnostics(ex, "DrawBufferNodes");
                     }
                 }
             }
@@ -288,7 +288,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             catch (Exception ex)
             {
                 RaiseOnMapViewError(ex, -1);
-                ys.MapDiagnostics(ex, "RenderAction, DrawTextures");
+                _mapDiagnostics.MapDiagnostics(ex, "RenderAction, DrawTextures");
             }
 
         }
@@ -408,7 +408,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             catch (Exception ex)
             {
                 RaiseOnMapViewError(ex, -1);
-                ys.MapDiagnostics(ex, "RenderAction, DrawTextureVBO");
+                _mapDiagnostics.MapDiagnostics(ex, "RenderAction, DrawTextureVBO");
             }
         }
         

@@ -325,7 +325,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         catch (Exception ex)
                         {
                             RaiseOnMapViewError(ex, -1);
-                            ys.MapDiagnostics(ex, "Update vertices");
+                            _mapDiagnostics.MapDiagnostics(ex, "Update vertices");
                         }
 
                         break;
@@ -528,7 +528,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 catch (Exception ex)
                 {
                     RaiseOnMapViewError(ex, -1);
-                    ys.MapDiagnostics(ex, "DrawBufferGraphics");
+                    _mapDiagnostics.MapDiagnostics(ex, "DrawBufferGraphics");
                 }
             }
 

@@ -327,7 +327,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             catch (Exception ex)
             {
                 RaiseOnMapViewError(ex, -1);
-                ys.MapDiagnostics(ex, "Clean up");
+                _mapDiagnostics.MapDiagnostics(ex, "Clean up");
             }
 
             // When aas is set, ju is left alone and no redraw is asked for here. The clear methods

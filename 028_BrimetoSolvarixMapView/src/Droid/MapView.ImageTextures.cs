@@ -236,14 +236,14 @@ namespace Brimeto.Solvarix.MapView.Droid
             bool flag = this.IsGraphicObjectLoaded(descriptor.ToString());
             // Only a bitmap with both sides zero is rejected; a bitmap with just one side zero
             // still goes on to upload.
-            if (flag || this.RenderingStopped || bitmap == null || this.agl == null || (bitmap.Height == 0 && bitmap.Width == 0))
+            if (flag || this.RenderingStopped || bitmap == null || this._tileTextureIds == null || (bitmap.Height == 0 && bitmap.Width == 0))
             {
                 return;
             }
             uint num;
             // Two slots are always kept free in the texture table; once it is nearly full, tile
             // loading is restarted and rendering stops instead of overflowing the table.
-            if (this._screenTileCount > this.agl.Length - 2)
+            if (this._screenTileCount > this._tileTextureIds.Length - 2)
             {
                 this.ClearScreen();
                 this.RenderingStopped = true;
@@ -266,7 +266,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void AddOverlayTexture(Bitmap bitmap, IReadOnlyList<PlaneCoordinate> corners)
         {
-            if (bitmap == null || this.agm == null || (bitmap.Height == 0 && bitmap.Width == 0))
+            if (bitmap == null || this._rasterTextureSets == null || (bitmap.Height == 0 && bitmap.Width == 0))
             {
                 return;
             }
@@ -296,7 +296,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void AddImageTexture(Bitmap bitmap, IReadOnlyList<PlaneCoordinate> corners)
         {
-            if (bitmap == null || this.ago == null || (bitmap.Height == 0 && bitmap.Width == 0))
+            if (bitmap == null || this._imageTextureIds == null || (bitmap.Height == 0 && bitmap.Width == 0))
             {
                 return;
             }

@@ -54,7 +54,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			string name = ((mapProvider != null) ? mapProvider.Name : text);
 			if (mapProvider == null)
 			{
-				ys.MapDiagnostics("SaveCurrentMapConfig", "object <currentLayer> is not correct saved!");
+				_mapDiagnostics.MapDiagnostics("SaveCurrentMapConfig", "object <currentLayer> is not correct saved!");
 			}
 			Model.Instance.MapSettingModel.currentMapLayer = name;
 			Model.Instance.MapSettingModel.smoothZoom = SmoothZoom;
@@ -72,7 +72,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			}
 			catch (Exception ex)
 			{
-				ys.CommonDiagnostics(ex, "SaveGeneralMapConfigValues");
+				_mapDiagnostics.CommonDiagnostics(ex, "SaveGeneralMapConfigValues");
 			}
 			_mapSettingsChanged = true;
 		}
@@ -151,7 +151,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			agf = TileZoomLevel;
 			jw = true;
 			_previousZoom = -1;
-			ahb = mapProvider.Type == providerType.None;
+			_hasNoMapProvider = mapProvider.Type == providerType.None;
 			_minTileZoom = mapProvider.MinZoomLevel;
 			_maxTileZoom = mapProvider.MaxZoomLevel;
 			if (mapProvider.Type == providerType.GetMap)

@@ -146,7 +146,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             catch (Exception ex)
             {
-                ys.MapDiagnostics(ex, "DrawPointWithTextureOpenTK");
+                _mapDiagnostics.MapDiagnostics(ex, "DrawPointWithTextureOpenTK");
             }
 
             // centroidOriginal is first set to Invalid and then overwritten with the position's
@@ -344,7 +344,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Failures are logged and swallowed, so a bad line is skipped and the rest of the
                 // frame can still be drawn.
                 RaiseOnMapViewError(e, 1);
-                ys.MapDiagnostics(e, "DrawLineOpenTK");
+                _mapDiagnostics.MapDiagnostics(e, "DrawLineOpenTK");
             }
         }
 
@@ -369,7 +369,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 catch (Exception e)
                 {
                     RaiseOnMapViewError(e, -1);
-                    ys.MapDiagnostics(e, "DrawLinesOpenTK");
+                    _mapDiagnostics.MapDiagnostics(e, "DrawLinesOpenTK");
                 }
             }
         }

@@ -61,7 +61,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             catch (Exception ex)
             {
                 RaiseOnMapViewError(ex, -1);
-                this.ys.MapDiagnostics(ex, "DrawEllipseOpenTK");
+                this._mapDiagnostics.MapDiagnostics(ex, "DrawEllipseOpenTK");
             }
         }
         /// <summary>
@@ -353,7 +353,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 catch (Exception ex)
                 {
                     RaiseOnMapViewError(ex, -1);
-                    ys.MapDiagnostics(ex, "DrawTextBufferArray");
+                    _mapDiagnostics.MapDiagnostics(ex, "DrawTextBufferArray");
                     // The error is logged and then rethrown, so callers see the failure and the
                     // slots written before it remain filled.
                     throw;

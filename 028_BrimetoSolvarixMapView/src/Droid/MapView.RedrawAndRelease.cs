@@ -264,10 +264,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private bool RasterCountChanged(List<int> rastercountList, int maxCount)
         {
-            for (int i = 0; i < rastercountList.Count && i < agm.Count; i++)
+            for (int i = 0; i < rastercountList.Count && i < _rasterTextureSets.Count; i++)
             {
                 int wanted = rastercountList[i] > maxCount ? maxCount : rastercountList[i];
-                if (agm[i].Length != wanted)
+                if (_rasterTextureSets[i].Length != wanted)
                     return true;
             }
             return false;

@@ -56,8 +56,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             var error = GL.GetErrorCode();
             if (error != ErrorCode.NoError)
             {
-                ys.MapDiagnostics("GL ERROR:", error.ToString());
-                ys.MapDiagnostics("at: ", Environment.StackTrace);
+                _mapDiagnostics.MapDiagnostics("GL ERROR:", error.ToString());
+                _mapDiagnostics.MapDiagnostics("at: ", Environment.StackTrace);
             }
         }
 
@@ -189,7 +189,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 catch (Exception ex)
                 {
                     RaiseOnMapViewError(ex, -1);
-                    ys.MapDiagnostics(ex, "MapView SwapBuffers");
+                    _mapDiagnostics.MapDiagnostics(ex, "MapView SwapBuffers");
                 }
 
                 // Queued actions run only after a presented frame, inside the lock, and the queue
@@ -217,7 +217,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 switch (renderType)
                 {
                     case SolvarixRenderType.Tiles:
-                        if (ahb)
+                        if (_hasNoMapProvider)
                             return;
                         break;
                     case SolvarixRenderType.SolvarixPointBitmaps:
@@ -412,7 +412,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // A failing layer is reported and skipped, so the rest of the frame is still
                 // drawn.
                 RaiseOnMapViewError(myEx, -1);
-                ys.MapDiagnostics(myEx, "RenderAction11, DrawTextures");
+                _mapDiagnostics.MapDiagnostics(myEx, "RenderAction11, DrawTextures");
             }
         }
 

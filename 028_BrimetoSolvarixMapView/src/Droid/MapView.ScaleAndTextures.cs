@@ -263,39 +263,39 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 if (!useTileSet)
                 {
-                    // Pool textures are updated in place when abt is set, and given new storage
+                    // Pool textures are updated in place when _reuseTileTextures is set, and given new storage
                     // otherwise.
-                    reuse = abt;
+                    reuse = _reuseTileTextures;
 
                     // No available texture?
-                    if (_screenTileCount >= agl.Count())
+                    if (_screenTileCount >= _tileTextureIds.Count())
                     {
                         // Return zero
                         return 0;
                     }
 
                     //Fetch id and increment
-                    tileId = agl[_screenTileCount++];
+                    tileId = _tileTextureIds[_screenTileCount++];
                 }
                 else
                 {
-                    // Reuse is tracked separately for each tile set, indexed by agn.
-                    reuse = aca[agn];
+                    // Reuse is tracked separately for each tile set, indexed by _rasterSetIndex.
+                    reuse = _rasterTextureSetReused[_rasterSetIndex];
 
-                    if (abr >= agm[agn].Length - 1)
+                    if (_nextRasterTexture >= _rasterTextureSets[_rasterSetIndex].Length - 1)
                     {
                         // Landscape views allow up to 20 tiles; other orientations use ig as the
                         // limit.
                         int tileLimit = this.Width > this.Height ? 20 : ig;
-                        if (agm[agn].Length > tileLimit)
+                        if (_rasterTextureSets[_rasterSetIndex].Length > tileLimit)
                         {
                             // Once the set is larger than the limit, the set is marked for reuse,
                             // so its textures are later updated in place.
-                            aca[agn] = true;
+                            _rasterTextureSetReused[_rasterSetIndex] = true;
                         }
 
                         // No available texture?
-                        if (abr >= agm[agn].Length)
+                        if (_nextRasterTexture >= _rasterTextureSets[_rasterSetIndex].Length)
                         {
                             // Return zero
                             return 0;
@@ -303,7 +303,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
 
                     //Fetch id and increment
-                    tileId = agm[agn][abr++];
+                    tileId = _rasterTextureSets[_rasterSetIndex][_nextRasterTexture++];
                 }
                 
                 // Bind this Id to current 2D texture
@@ -401,7 +401,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // already taken from the pool.
                 RaiseOnMapViewError(ex, -1);
 
-                ys.MapDiagnostics(ex, "MapView LoadTileTexture");
+                _mapDiagnostics.MapDiagnostics(ex, "MapView LoadTileTexture");
             }
 
             // Return texture id
@@ -420,14 +420,14 @@ namespace Brimeto.Solvarix.MapView.Droid
             try
             {
                 // no available texutre?
-                if (abs >= ago.Count())
+                if (_nextImageTexture >= _imageTextureIds.Count())
                 {
                     // Return zero
                     return 0;
                 }
 
                 // Fetch id
-                tileId = ago[abs++];
+                tileId = _imageTextureIds[_nextImageTexture++];
 
                 // Bind this Id to current 2D texture
                 GL.BindTexture(TextureTarget.Texture2D, tileId);
@@ -439,7 +439,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 if (!bm.IsRecycled)
                 {
                     // Refresh texture with new image
-                    if (abt)
+                    if (_reuseTileTextures)
                     {
                         // Load tile
                         GLUtils.TexSubImage2D(
@@ -520,7 +520,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Errors are logged and the fetched id is still returned.
                 RaiseOnMapViewError(ex, -1);
 
-                ys.MapDiagnostics(ex, "MapView LoadTileTexture");
+                _mapDiagnostics.MapDiagnostics(ex, "MapView LoadTileTexture");
             }
 
             // Return texture id
@@ -580,7 +580,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 RaiseOnMapViewError(e, -1);
                 // On failure the result is null, and the out dimensions still hold the view size.
                 screenshot = null;
-                ys.MapDiagnostics(e, "");
+                _mapDiagnostics.MapDiagnostics(e, "");
             }
             return screenshot;
         }

@@ -336,7 +336,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
             }
 
             vboGraphic.vboGraphicElements.Add(vboElement);
-            ys.MapDiagnostics("Add new graphic object");
+            _mapDiagnostics.MapDiagnostics("Add new graphic object");
         }
 
         jd = true;

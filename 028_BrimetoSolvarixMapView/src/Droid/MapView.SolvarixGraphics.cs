@@ -361,8 +361,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return;
             }
 
-            agn = 0;
-            abr = 0;
+            _rasterSetIndex = 0;
+            _nextRasterTexture = 0;
 			
             jv = false;
             if (OnSolvarixRasterBackground != null)
@@ -466,14 +466,14 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
 
             // This picks the first resolution strictly greater than the zoom value and stores its
-            // index in agn. The list is assumed to be in ascending order.
+            // index in _rasterSetIndex. The list is assumed to be in ascending order.
             double zoomtipp = _zoomLevelScales[Zoom];
             for (int i = 0; i < resolutions.Length; i++)
             {
                 if (zoomtipp < resolutions[i])
                 {
                     pixelSize = resolutions[i];
-                    agn = i;
+                    _rasterSetIndex = i;
                     break;
                 }
             }
@@ -483,7 +483,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (pixelSize == 0)
             {
                 pixelSize = Enumerable.Max(resolutions);
-                agn = Enumerable.ToList<double>(resolutions).IndexOf(pixelSize);
+                _rasterSetIndex = Enumerable.ToList<double>(resolutions).IndexOf(pixelSize);
             }
             
             return pixelSize;
@@ -497,14 +497,14 @@ namespace Brimeto.Solvarix.MapView.Droid
         public void StartRasterRendering(bool mapWasMoved=false)
         {
 			
-            // Without any entries in agm there is nothing to render, so the moved flag and jv stay
+            // Without any entries in _rasterTextureSets there is nothing to render, so the moved flag and jv stay
             // untouched.
-            if (agm.Count <= 0)
+            if (_rasterTextureSets.Count <= 0)
             {
                 return;
             }
 			
-            abr = 0;
+            _nextRasterTexture = 0;
 			
             if (mapWasMoved)
             {

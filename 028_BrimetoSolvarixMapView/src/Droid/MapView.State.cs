@@ -21,9 +21,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         private const int GraphicExtraBuffer = 2;
         private const int ScreenGraphicExtraBuffer = 2;
 
-        private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics ys = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
-        private Brimeto.Solvarix.IDiagnostics.IDiagnostics DiagnosticsLogger => ys;
-        private Brimeto.Solvarix.IDiagnostics.IDiagnostics mApplication => ys;
+        private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics _mapDiagnostics = Brimeto.Solvarix.DependencyInjection.DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
+        private Brimeto.Solvarix.IDiagnostics.IDiagnostics DiagnosticsLogger => _mapDiagnostics;
+        private Brimeto.Solvarix.IDiagnostics.IDiagnostics mApplication => _mapDiagnostics;
 
         // backing fields of the public properties
         private SmoothZoomMode _currentSmoothZoomMode;
@@ -238,16 +238,16 @@ namespace Brimeto.Solvarix.MapView.Droid
         private readonly List<int> ka = new List<int>();
 
         // tiles
-        private readonly List<uint[]> agm = new List<uint[]>();
-        private readonly List<bool> aca = new List<bool>();
-        private uint[] agl;
-        private uint[] ago;
+        private readonly List<uint[]> _rasterTextureSets = new List<uint[]>();
+        private readonly List<bool> _rasterTextureSetReused = new List<bool>();
+        private uint[] _tileTextureIds;
+        private uint[] _imageTextureIds;
         private int _screenTileCount;
-        private int abr;
-        private int abs;
-        private int agn;
-        private bool abt;
-        private bool ahb;
+        private int _nextRasterTexture;
+        private int _nextImageTexture;
+        private int _rasterSetIndex;
+        private bool _reuseTileTextures;
+        private bool _hasNoMapProvider;
         private readonly Queue<Descriptor> _tileDownloadQueue = new Queue<Descriptor>();
         private Queue<Descriptor> processingQueue;
         private readonly Queue<Action> ht = new Queue<Action>();

@@ -112,23 +112,23 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 		private void ProcessScreenView()
 		{
-			if (ahb)
+			if (_hasNoMapProvider)
 			{
 				return;
 			}
 
-			if (agl == null)
+			if (_tileTextureIds == null)
 			{
 				return;
 			}
 
 			int numberOfIterations = _screenTileCount;
-			int numberOfVertices = agl.Length - 2;
-			// When _screenTileCount exceeds the vertex count of agl, loading is handed to the threaded loader
+			int numberOfVertices = _tileTextureIds.Length - 2;
+			// When _screenTileCount exceeds the vertex count of _tileTextureIds, loading is handed to the threaded loader
 			// and no tile range is scanned here.
 			if (numberOfIterations > numberOfVertices)
 			{
-				abt = true;
+				_reuseTileTextures = true;
 				clearLineTexVBO(false, false);
 				StartLoadTilesThreading(false, false);
 				return;
@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			}
 
 			bool hasRange = CalculateTutalNoOFRows(out int startX, out int startY, out int endX, out int endY);
-			if (ahb || !hasRange || TileZoomLevel > MaxTileZoom)
+			if (_hasNoMapProvider || !hasRange || TileZoomLevel > MaxTileZoom)
 			{
 				return;
 			}

@@ -278,7 +278,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // before the GPU update and before _tileGraphics.Add, so no half-registered tile is left in
                 // the dictionary.
                 RaiseOnMapViewError(ex, -1);
-                ys.MapDiagnostics(ex, "");
+                _mapDiagnostics.MapDiagnostics(ex, "");
                 return;
             }
 

@@ -320,7 +320,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       ContextRenderingApi = GLVersion.ES3;
       try
       {
-        ys.MapDiagnostics("TexturedGraphic", "Loading with high quality settings and antialiasing (4x MSAA)");
+        _mapDiagnostics.MapDiagnostics("TexturedGraphic", "Loading with high quality settings and antialiasing (4x MSAA)");
         // 32-bit colour, 24-bit depth, 8-bit stencil and 4 samples, which gives 4x MSAA.
         GraphicsMode = new GraphicsMode(new ColorFormat(32), 24, 8, 4);
         base.CreateFrameBuffer();
@@ -329,12 +329,12 @@ namespace Brimeto.Solvarix.MapView.Droid
       catch (Exception exception)
       {
         RaiseOnMapViewError(exception, -1);
-        ys.MapDiagnostics(exception, "TexturedGraphic");
+        _mapDiagnostics.MapDiagnostics(exception, "TexturedGraphic");
       }
 
       try
       {
-        ys.MapDiagnostics("TexturedGraphic", "Loading with high quality settings");
+        _mapDiagnostics.MapDiagnostics("TexturedGraphic", "Loading with high quality settings");
         // Same colour, depth and stencil as the first attempt but with no stencil and no
         // multisampling.
         GraphicsMode = new GraphicsMode(new ColorFormat(32), 24, 0, 0);
@@ -344,12 +344,12 @@ namespace Brimeto.Solvarix.MapView.Droid
       catch (Exception exception)
       {
         RaiseOnMapViewError(exception, -1);
-        ys.MapDiagnostics(exception, "TexturedGraphic");
+        _mapDiagnostics.MapDiagnostics(exception, "TexturedGraphic");
       }
 
       try
       {
-        ys.MapDiagnostics("TexturedGraphic", "Loading with default settings");
+        _mapDiagnostics.MapDiagnostics("TexturedGraphic", "Loading with default settings");
         // Keeps whatever GraphicsMode the previous failed attempt left set.
         base.CreateFrameBuffer();
         return;
@@ -357,12 +357,12 @@ namespace Brimeto.Solvarix.MapView.Droid
       catch (Exception exception)
       {
         RaiseOnMapViewError(exception, -1);
-        ys.MapDiagnostics(exception, "TexturedGraphic");
+        _mapDiagnostics.MapDiagnostics(exception, "TexturedGraphic");
       }
 
       try
       {
-        ys.MapDiagnostics("TexturedGraphic", "Loading with custom Android settings (low mode)");
+        _mapDiagnostics.MapDiagnostics("TexturedGraphic", "Loading with custom Android settings (low mode)");
         GraphicsMode = new AndroidGraphicsMode(new ColorFormat(16), 0, 0, 0, 0, false);
         base.CreateFrameBuffer();
         return;
@@ -370,12 +370,12 @@ namespace Brimeto.Solvarix.MapView.Droid
       catch (Exception exception)
       {
         RaiseOnMapViewError(exception, -1);
-        ys.MapDiagnostics(exception, "TexturedGraphic: ");
+        _mapDiagnostics.MapDiagnostics(exception, "TexturedGraphic: ");
       }
 
       try
       {
-        ys.MapDiagnostics("TexturedGraphic", "Loading with no Android settings");
+        _mapDiagnostics.MapDiagnostics("TexturedGraphic", "Loading with no Android settings");
         GraphicsMode = new AndroidGraphicsMode(new ColorFormat(0), 4, 0, 0, 0, false);
         base.CreateFrameBuffer();
         return;
@@ -383,10 +383,10 @@ namespace Brimeto.Solvarix.MapView.Droid
       catch (Exception exception)
       {
         RaiseOnMapViewError(exception, -1);
-        ys.MapDiagnostics(exception, "TexturedGraphic");
+        _mapDiagnostics.MapDiagnostics(exception, "TexturedGraphic");
       }
 
-      ys.MapDiagnostics("Can't load egl, aborting");
+      _mapDiagnostics.MapDiagnostics("Can't load egl, aborting");
       throw new Exception("Can't load egl, aborting");
     }
 
@@ -486,10 +486,10 @@ namespace Brimeto.Solvarix.MapView.Droid
 
       if (jw == true)
         jw = false;
-      if (agl == null)
-        InitializeScreenTextedGraphicArray(out agl);
-      if (ago == null)
-        InitializeScreenTexturedGraphicArray(out ago);
+      if (_tileTextureIds == null)
+        InitializeScreenTextedGraphicArray(out _tileTextureIds);
+      if (_imageTextureIds == null)
+        InitializeScreenTexturedGraphicArray(out _imageTextureIds);
       if (_nodeTextures != null && _nodeTextures.Count == 0)
         InitGraphicBitmaps(Bitmap.Config.Argb8888);
       InitializeBuffers();

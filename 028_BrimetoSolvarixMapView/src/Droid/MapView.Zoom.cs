@@ -132,7 +132,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
                 catch (Exception ex)
                 {
-                    ys.MapDiagnostics(ex, "Check map tile rendering");
+                    _mapDiagnostics.MapDiagnostics(ex, "Check map tile rendering");
                 }
             }
 

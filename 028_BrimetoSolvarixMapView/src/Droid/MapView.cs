@@ -107,7 +107,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Cap on textures per raster layer: the screen's 256-pixel tiles plus a margin of six
             // in each direction, e.g. 1080x1920 gives (4+6)*(7+6) = 130.
             int num = (Width / 256 + 6) * (Height / 256 + 6);
-            if (agm.Count != 0&& agm.Count == rastercountList.Count)
+            if (_rasterTextureSets.Count != 0&& _rasterTextureSets.Count == rastercountList.Count)
             {
                 // Textures are kept when the list has the same length and RasterCountChanged
                 // reports no change against the cap; otherwise every set is rebuilt.
@@ -117,7 +117,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     return;
                 }
             }
-            foreach (uint[] value in agm)
+            foreach (uint[] value in _rasterTextureSets)
             {
                 // Unbinds before deleting so no texture from this set is still bound while its
                 // name is freed.
@@ -130,15 +130,15 @@ namespace Brimeto.Solvarix.MapView.Droid
                 CheckMapGLError();
             }
             acc = true;
-            agm.Clear();
-            aca.Clear();
+            _rasterTextureSets.Clear();
+            _rasterTextureSetReused.Clear();
             foreach (int num2 in rastercountList)
             {
-                // Each layer gets the smaller of its requested count and the cap; agm and aca stay
+                // Each layer gets the smaller of its requested count and the cap; _rasterTextureSets and _rasterTextureSetReused stay
                 // index-aligned, one entry per layer.
                 InitializeScreenTextedGraphicArray((num2 > num) ? num : num2, out uint[] item);
-                agm.Add(item);
-                aca.Add(false);
+                _rasterTextureSets.Add(item);
+                _rasterTextureSetReused.Add(false);
             }
         }
         private void InitializeScreenTextedGraphicArray(int rasterTileCount, out uint[] ar)
@@ -293,7 +293,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     // in _nodeTextures.
                     if (Java.Lang.Object.ReferenceEquals(images[num], null))
                     {
-                        ys.MapDiagnostics(string.Format("InitGraphicBitmaps: Bitmap \"{0}\" not assigned!", num));
+                        _mapDiagnostics.MapDiagnostics(string.Format("InitGraphicBitmaps: Bitmap \"{0}\" not assigned!", num));
                         continue;
                     }
 
@@ -359,7 +359,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             catch (System.Exception e)
             {
                 RaiseOnMapViewError(e, -1);
-                ys.MapDiagnostics(e, "");
+                _mapDiagnostics.MapDiagnostics(e, "");
             }
         }
 
@@ -378,7 +378,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             catch (System.Exception e)
             {
                 RaiseOnMapViewError(e, -1);
-                ys.MapDiagnostics(e, "");
+                _mapDiagnostics.MapDiagnostics(e, "");
             }
         }
 
@@ -431,7 +431,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             catch (System.Exception e)
             {
                 RaiseOnMapViewError(e, -1);
-                ys.MapDiagnostics(e, "");
+                _mapDiagnostics.MapDiagnostics(e, "");
             }
         }
     }

@@ -225,7 +225,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             catch (System.Exception ex)
             {
                 this.RaiseOnMapViewError(ex, -1);
-                this.ys.MapDiagnostics(ex, "AddObjectToSolvarixVBOList failed. Rendertype: " + layer.ToString());
+                this._mapDiagnostics.MapDiagnostics(ex, "AddObjectToSolvarixVBOList failed. Rendertype: " + layer.ToString());
             }
 
         }
