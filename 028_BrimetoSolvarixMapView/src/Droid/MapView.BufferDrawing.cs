@@ -186,13 +186,13 @@ namespace Brimeto.Solvarix.MapView.Droid
             // These uniforms are reset to the plain texture state with no rotation before drawing.
             // Otherwise values left over from an earlier object, such as a rotation flag or raster
             // tint, would carry over.
-            GL.Uniform1(ih[3], 0);
+            GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformUseRotations], 0);
             CheckMapGLError();
-            GL.Uniform1(ih[6], 0);
+            GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformCalcRotationMatrix], 0);
             CheckMapGLError();
-            GL.Uniform1(ih[5], 0f);
+            GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformUsecolor], 0f);
             CheckMapGLError();
-            GL.Uniform1(ih[9], 1f);
+            GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformAlphaModulateCoeff], 1f);
             CheckMapGLError();
             GL.BindTexture(TextureTarget.Texture2D, textureid);
             CheckMapGLError();
@@ -314,32 +314,32 @@ namespace Brimeto.Solvarix.MapView.Droid
                         mat2 = OpenTK.Matrix4.CreateTranslation((float)newvbo.centroidOriginal.easting, (float)newvbo.centroidOriginal.northing, (float)newvbo.centroidOriginal.level);
                         var matM = OpenTK.Matrix4.Mult(mat1, mat);
                         newvbo.rotationMatrix = OpenTK.Matrix4.Mult(matM, mat2);
-                        GL.UniformMatrix4(ih[4], false, ref newvbo.rotationMatrix);
+                        GL.UniformMatrix4(_textureProgramUniforms[(int)uniformsHandle.uniformRotationsMatrix], false, ref newvbo.rotationMatrix);
                         CheckMapGLError();
                     }
                 }
 
                 // A value of 1 tells the shader to apply the rotation matrix that was just
                 // uploaded. With no heading the value stays 0 and no matrix is sent.
-                GL.Uniform1(ih[3], rotate);
+                GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformUseRotations], rotate);
                 CheckMapGLError();
-                GL.Uniform1(ih[6], 0);
+                GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformCalcRotationMatrix], 0);
                 CheckMapGLError();
-                GL.Uniform1(ih[5], 0f);
+                GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformUsecolor], 0f);
                 CheckMapGLError();
-                GL.Uniform1(ih[9], 1f);
+                GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformAlphaModulateCoeff], 1f);
                 CheckMapGLError();
                 GL.BindTexture(TextureTarget.Texture2D, newvbo.TextureId);
                 CheckMapGLError();
-                // A raster background switches the shader into mode 2 and applies the aby colour
-                // and the abx value in place of the defaults set above.
+                // A raster background switches the shader into mode 2 and applies the _imageTransparentColor colour
+                // and the _imageOpacity value in place of the defaults set above.
                 if (type == SolvarixRenderType.RasterBackground)
                 {
-                    GL.Uniform1(ih[5], 2f);
+                    GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformUsecolor], 2f);
                     CheckMapGLError();
-                    GL.Uniform4(ih[2], aby);
+                    GL.Uniform4(_textureProgramUniforms[(int)uniformsHandle.uniformsHandleColor], _imageTransparentColor);
                     CheckMapGLError();
-                    GL.Uniform1(ih[9], abx);
+                    GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformAlphaModulateCoeff], _imageOpacity);
                     CheckMapGLError();
                 }
 

@@ -227,8 +227,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (vao == 0 || count <= 0 || _nodeTextures == null || !_nodeTextures.TryGetValue(BitmapType.FontAtlas, out var fontTexture))
                 return;
 
-            GL.Uniform1(ih[(int)uniformsHandle.uniformUseRotations], nodeText ? 1 : 0);
-            GL.Uniform1(ih[(int)uniformsHandle.uniformAlphaModulateCoeff], 1f);
+            GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformUseRotations], nodeText ? 1 : 0);
+            GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformAlphaModulateCoeff], 1f);
             GL.BindTexture(TextureTarget.Texture2D, fontTexture);
             CheckMapGLError();
             GL.BindVertexArray(vao);
@@ -375,14 +375,14 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             if (vbo.vaoID <= 0 || vbo.IndicsId <= 0)
                 return;
-            GL.Uniform1(ih[(int)uniformsHandle.uniformUsecolor], 1f);
-            GL.Uniform1(ih[(int)uniformsHandle.uniformAlphaModulateCoeff], 1f / indexAdjust);
+            GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformUsecolor], 1f);
+            GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformAlphaModulateCoeff], 1f / indexAdjust);
             GL.BindVertexArray(vbo.vaoID);
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, vbo.IndicsId);
             GL.DrawElements(BeginMode.LineLoop, vbo.IndicsLength, DrawElementsType.UnsignedInt, IntPtr.Zero);
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
             GL.BindVertexArray(0);
-            GL.Uniform1(ih[(int)uniformsHandle.uniformUsecolor], 0f);
+            GL.Uniform1(_textureProgramUniforms[(int)uniformsHandle.uniformUsecolor], 0f);
             CheckMapGLError();
         }
 
@@ -495,7 +495,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 var corners = GetPlaneCorners(descriptor.BBoxUser);
                 lock (_frameLock)
                 {
-                    ht.Enqueue(() => AddTileTexture(image.Bmp, corners, descriptor));
+                    _pendingGlActions.Enqueue(() => AddTileTexture(image.Bmp, corners, descriptor));
                 }
                 Render = true;
             }

@@ -63,7 +63,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         /// <summary>
         /// With force set the frame is drawn but never presented; subscribers of _onScreenShot are notified
-        /// instead and the queued actions in ht stay pending.
+        /// instead and the queued actions in _pendingGlActions stay pending.
         /// </summary>
         private void RenderLoop(bool force)
         {
@@ -84,7 +84,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
                 StopRendering();
-                GL.UseProgram(il);
+                GL.UseProgram(_textureProgram);
 
                 StopRendering();
                 GL.Enable(EnableCap.Blend);
@@ -94,9 +94,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // multiplied by alpha.
                 GL.BlendFunc(BlendingFactorSrc.One, BlendingFactorDest.OneMinusSrcAlpha);
                 StopRendering();
-                // Textured passes use program il with matrix _mapMatrix; the same pair is restored later
+                // Textured passes use program _textureProgram with matrix _mapMatrix; the same pair is restored later
                 // before the GNSS cursor.
-                GL.UniformMatrix4(ih[0], false, ref _mapMatrix);
+                GL.UniformMatrix4(_textureProgramUniforms[(int)uniformsHandle.uniformsHandleMVPTextureMatrix], false, ref _mapMatrix);
 
                 StopRendering();
                 // Call order is draw order: tiles and raster backgrounds first so points, nodes,
@@ -117,11 +117,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.Disable(EnableCap.Blend);
 
                 StopRendering();
-                // Non-textured geometry uses program io, drawn with blending off.
-                GL.UseProgram(io);
+                // Non-textured geometry uses program _objectProgram, drawn with blending off.
+                GL.UseProgram(_objectProgram);
                 StopRendering();
 
-                GL.UniformMatrix4(ii[0], false, ref _mapMatrix);
+                GL.UniformMatrix4(_objectProgramUniforms[0], false, ref _mapMatrix);
                 StopRendering();
                 RenderGraphicLayer(SolvarixRenderType.SolvarixGraphic);
 
@@ -136,17 +136,17 @@ namespace Brimeto.Solvarix.MapView.Droid
                 RenderGraphicLayer(SolvarixRenderType.StakeFixedGraphics);
                 // The scale bar and compass are drawn with their own matrices _scaleBarMatrix and _compassMatrix instead of
                 // _mapMatrix, which keeps them out of the map transform.
-                GL.UniformMatrix4(ii[0], false, ref _scaleBarMatrix);
+                GL.UniformMatrix4(_objectProgramUniforms[0], false, ref _scaleBarMatrix);
                 StopRendering();
 
                 RenderGraphicLayer(SolvarixRenderType.LegendMapScale);
-                GL.UniformMatrix4(ii[0], false, ref _compassMatrix);
+                GL.UniformMatrix4(_objectProgramUniforms[0], false, ref _compassMatrix);
                 StopRendering();
 
                 RenderGraphicLayer(SolvarixRenderType.LegendCompass);
-                // Legend text and the GNSS cursor switch back to il with blending on, so they are
+                // Legend text and the GNSS cursor switch back to _textureProgram with blending on, so they are
                 // drawn last and sit above everything else.
-                GL.UseProgram(il);
+                GL.UseProgram(_textureProgram);
                 StopRendering();
 
                 GL.Enable(EnableCap.Blend);
@@ -154,12 +154,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 GL.BlendFunc(BlendingFactorSrc.One, BlendingFactorDest.OneMinusSrcAlpha);
 
                 StopRendering();
-                GL.UniformMatrix4(ih[0], false, ref _scaleBarMatrix);
+                GL.UniformMatrix4(_textureProgramUniforms[(int)uniformsHandle.uniformsHandleMVPTextureMatrix], false, ref _scaleBarMatrix);
                 StopRendering();
 
                 RenderActions(SolvarixRenderType.LegendText);
                 // _mapMatrix is restored so the GNSS cursor follows the map transform again.
-                GL.UniformMatrix4(ih[0], false, ref _mapMatrix);
+                GL.UniformMatrix4(_textureProgramUniforms[(int)uniformsHandle.uniformsHandleMVPTextureMatrix], false, ref _mapMatrix);
                 StopRendering();
 
                 RenderActions(SolvarixRenderType.GNSSCursor);
@@ -194,8 +194,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 // Queued actions run only after a presented frame, inside the lock, and the queue
                 // is drained completely.
-                while (ht.Count > 0)
-                    ht.Dequeue().Invoke();
+                while (_pendingGlActions.Count > 0)
+                    _pendingGlActions.Dequeue().Invoke();
 
                 // The angle drawn this frame is kept in jl, and the one-frame flags jd, aaw and
                 // aay are cleared for the next frame.

@@ -184,9 +184,9 @@ public partial class MapView : AndroidGameView, Interface.IMapView
         // rendering.
         if (useTransparentColor)
         {
-            aby = ConvertDroidColor(transparentColor);
+            _imageTransparentColor = ConvertDroidColor(transparentColor);
         }
-        abx = opacity;
+        _imageOpacity = opacity;
         AddImageTexture(img.Bmp, bbPts);
     }
 

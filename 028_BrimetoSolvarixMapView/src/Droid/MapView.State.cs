@@ -81,10 +81,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int _fragmentShader;
         private int _vertexShaderObject;
         private int _fragmentShaderObject;
-        private int il;
-        private int io;
-        private int[] ih = new int[16];
-        private int[] ii = new int[16];
+        private int _textureProgram;
+        private int _objectProgram;
+        private int[] _textureProgramUniforms = new int[16];
+        private int[] _objectProgramUniforms = new int[16];
         private int[] _hUniformsTexture = new int[16];
         private int[] _hUniformsObject = new int[16];
         private int _loaded;
@@ -250,7 +250,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool _hasNoMapProvider;
         private readonly Queue<Descriptor> _tileDownloadQueue = new Queue<Descriptor>();
         private Queue<Descriptor> processingQueue;
-        private readonly Queue<Action> ht = new Queue<Action>();
+        private readonly Queue<Action> _pendingGlActions = new Queue<Action>();
         private Thread _tileLoaderThread;
         private int hp;
 
@@ -306,8 +306,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int ig = 10;
         private int abg;
         private int abh;
-        private float abx = 1f;
-        private Color4 aby;
+        private float _imageOpacity = 1f;
+        private Color4 _imageTransparentColor;
         private float aga = 1f;
         private int _geoSphereRenderPointSizePixels = 10;
         private Bitmap compassBitmap;

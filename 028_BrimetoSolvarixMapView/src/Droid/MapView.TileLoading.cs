@@ -29,17 +29,17 @@ namespace Brimeto.Solvarix.MapView.Droid
 				_tileDownloadQueue.Clear();
 			}
 
-			if (ht.Count == 0)
+			if (_pendingGlActions.Count == 0)
 			{
 				return;
 			}
 
-			while (ht.Count > 0)
+			while (_pendingGlActions.Count > 0)
 			{
-				ht.Dequeue().Invoke();
+				_pendingGlActions.Dequeue().Invoke();
 			}
 
-			ht.Clear();
+			_pendingGlActions.Clear();
 		}
 
 		/// <summary>
