@@ -383,14 +383,14 @@ namespace Brimeto.Solvarix.MapView.Droid
                         return;
                     }
 
-                    if (acf != GetBuffersIndex(renderType, false))
+                    if (_drawnGraphicVersion != GetBuffersIndex(renderType, false))
                     {
                         // aaw becomes true only when the previous value was 0, so vertex
                         // attributes are bound once on the first nonzero result, and buffers are
                         // re-uploaded whenever the value changes.
-                        aaw = acf == 0;
+                        aaw = _drawnGraphicVersion == 0;
                         updateBuffers = true;
-                        acf = GetBuffersIndex(renderType, false);
+                        _drawnGraphicVersion = GetBuffersIndex(renderType, false);
                     }
 
                     break;
@@ -402,11 +402,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                         return;
                     }
 
-                    if (acl != GetBuffersIndex(renderType, false))
+                    if (_drawnPointGraphicVersion != GetBuffersIndex(renderType, false))
                     {
-                        aaw = acl == 0;
+                        aaw = _drawnPointGraphicVersion == 0;
                         updateBuffers = true;
-                        acl = GetBuffersIndex(renderType, false);
+                        _drawnPointGraphicVersion = GetBuffersIndex(renderType, false);
                     }
 
                     break;

@@ -136,8 +136,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             if (!aas)
             {
-                acf = 0;
-                acg = 0;
+                _drawnGraphicVersion = 0;
+                _graphicVersion = 0;
                 int firstLength = _graphicLineVertices.Length;
                 int secondLength = _graphicLineColors.Length;
                 int idsLength = _graphicLineIndices.Length;
@@ -164,8 +164,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (!aas)
             {
-                acl = 0;
-                acm = 0;
+                _drawnPointGraphicVersion = 0;
+                _pointGraphicVersion = 0;
                 int firstLength = _pointGraphicLineVertices.Length;
                 int secondLength = _pointGraphicLineColors.Length;
                 int idsLength = _pointGraphicLineIndices.Length;
@@ -189,9 +189,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             if (!aas)
             {
-                adh = 0;
+                _drawnSolvarixTextVersion = 0;
                 _solvarixTextCount = 0;
-                adj = 0;
+                _solvarixTextVersion = 0;
                 int firstLength = _solvarixTextPositions.Length;
                 int secondLength = _solvarixTextColors.Length;
                 int thirdLength = _solvarixTextAtlasCoords.Length;
@@ -222,9 +222,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // adp is the only boolean flag reset by these clear methods. It is cleared
                 // together with the counters.
                 adp = false;
-                adq = 0;
+                _drawnGisLabelVersion = 0;
                 _gisLabelCount = 0;
-                ads = 0;
+                _gisLabelVersion = 0;
                 int firstLength = _gisLabelPositions.Length;
                 int secondLength = _gisLabelColors.Length;
                 int thirdLength = _gisLabelAtlasCoords.Length;
@@ -261,11 +261,11 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             if (!aas)
             {
-                // ady goes back to -1 rather than 0, unlike every other counter reset in this
+                // _drawnTempTextVersion goes back to -1 rather than 0, unlike every other counter reset in this
                 // file.
-                ady = -1;
+                _drawnTempTextVersion = -1;
                 _tempTextCount = 0;
-                aea = 0;
+                _tempTextVersion = 0;
                 int vertsLength = _tempTextPositions.Length;
                 int secondLength = _tempTextColors.Length;
                 int thirdLength = _tempTextAtlasCoords.Length;
@@ -300,7 +300,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // Reset before clearing the buffers, so it is zero even if one of the clear calls
             // below throws.
-            jl = 0f;
+            _lastDrawnRotation = 0f;
             // Cleanup runs in a fixed order. An exception stops the remaining steps, and it is
             // only reported, never rethrown.
             try

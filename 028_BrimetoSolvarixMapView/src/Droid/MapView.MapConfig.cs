@@ -84,7 +84,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			bool flag = _loadProject || !_crsWasChanged;
 			if (Model.Instance.MapSettingModel.lastUsedZoomLevel > 0)
 			{
-				agg = Model.Instance.MapSettingModel.lastUsedZoomLevel;
+				_lastUsedZoomLevel = Model.Instance.MapSettingModel.lastUsedZoomLevel;
 				Zoom = Model.Instance.MapSettingModel.lastUsedZoomLevel;
 			}
 			// NaN marks "no saved centre"; NaN never equals itself, but double.Equals treats NaN
@@ -98,7 +98,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 				num2 = Model.Instance.MapSettingModel.mapCenterLon;
 			}
 			RotationAngle = (float)Model.Instance.MapSettingModel.mapOrientation;
-			hn = Model.Instance.MapSettingModel.currentMapLayer;
+			_currentMapLayer = Model.Instance.MapSettingModel.currentMapLayer;
 			_snapMode = Model.Instance.MapSettingModel.snapMode;
 			GNSSAutoscroll = Model.Instance.MapSettingModel.gnssAutoscroll;
 			ShowCommentsInMap = Model.Instance.MapSettingModel.showCommentsInMap;

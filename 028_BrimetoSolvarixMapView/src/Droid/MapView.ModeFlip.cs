@@ -261,13 +261,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 {
                     // The counter for the cleared type is reset before its objects are released.
                     case SolvarixRenderType.SolvarixGraphic:
-                        acg = 0;
+                        _graphicVersion = 0;
                         break;
                     case SolvarixRenderType.ConstructionGraphic:
-                        adc = 0;
+                        _constructionGraphicVersion = 0;
                         break;
                     case SolvarixRenderType.TemporaryGraphic:
-                        acx = 0;
+                        _temporaryGraphicVersion = 0;
                         break;
                     case SolvarixRenderType.FocusGraphic:
                         afu = 0;

@@ -406,11 +406,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             // After the recolour the counter that belongs to this render type is lowered by one.
             if (portType == SolvarixRenderType.SolvarixText)
             {
-                adh--;
+                _drawnSolvarixTextVersion--;
             }
             else if (portType == SolvarixRenderType.TemporaryGraphicText)
             {
-                ady--;
+                _drawnTempTextVersion--;
             }
             else if (portType == SolvarixRenderType.SolvarixNodeText)
             {
@@ -418,7 +418,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else
             {
-                acf--;
+                _drawnGraphicVersion--;
             }
         }
         #endregion Draw Rendering Methods

@@ -16,11 +16,11 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // The flag makes this a one-shot start: repeated calls never start a second loop at 30
             // updates per second.
-            if (ik)
+            if (_renderLoopStarted)
                 return;
 
             Run(30);
-            ik = true;
+            _renderLoopStarted = true;
         }
 
         private void StopRendering()
@@ -197,9 +197,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                 while (_pendingGlActions.Count > 0)
                     _pendingGlActions.Dequeue().Invoke();
 
-                // The angle drawn this frame is kept in jl, and the one-frame flags jd, aaw and
+                // The angle drawn this frame is kept in _lastDrawnRotation, and the one-frame flags jd, aaw and
                 // aay are cleared for the next frame.
-                jl = RotationAngle;
+                _lastDrawnRotation = RotationAngle;
                 if (jd == true)
                     jd = !jd;
                 if (aaw == true)
@@ -328,15 +328,15 @@ namespace Brimeto.Solvarix.MapView.Droid
                         {
                             // Each text layer keeps its own stored version, so one layer changing
                             // does not mark the others modified.
-                            modified = IsGraphicModified(renderType, ref ady);
+                            modified = IsGraphicModified(renderType, ref _drawnTempTextVersion);
                         }
                         else if (renderType == SolvarixRenderType.SolvarixGISLabels)
                         {
-                            modified = IsGraphicModified(renderType, ref adq);
+                            modified = IsGraphicModified(renderType, ref _drawnGisLabelVersion);
                         }
                         else
                         {
-                            modified = IsGraphicModified(renderType, ref adh);
+                            modified = IsGraphicModified(renderType, ref _drawnSolvarixTextVersion);
                         }
 
                         DrawTextLayer(renderType, aba, modified, false);
@@ -449,43 +449,43 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 case SolvarixRenderType.SolvarixGraphic:
                     if (increment)
-                        acg++;
-                    currentVersionIndex = acg;
+                        _graphicVersion++;
+                    currentVersionIndex = _graphicVersion;
                     break;
                 case SolvarixRenderType.TemporaryGraphic:
                     if (increment)
-                        acx++;
-                    currentVersionIndex = acx;
+                        _temporaryGraphicVersion++;
+                    currentVersionIndex = _temporaryGraphicVersion;
                     break;
                 case SolvarixRenderType.PointWithGraphic:
                     if (increment)
-                        acm++;
-                    currentVersionIndex = acm;
+                        _pointGraphicVersion++;
+                    currentVersionIndex = _pointGraphicVersion;
                     break;
                 case SolvarixRenderType.ConstructionGraphic:
                     if (increment)
-                        adc++;
-                    currentVersionIndex = adc;
+                        _constructionGraphicVersion++;
+                    currentVersionIndex = _constructionGraphicVersion;
                     break;
                 case SolvarixRenderType.FocusGraphic:
                     if (increment)
-                        act++;
-                    currentVersionIndex = act;
+                        _focusGraphicVersion++;
+                    currentVersionIndex = _focusGraphicVersion;
                     break;
                 case SolvarixRenderType.SolvarixText:
                     if (increment)
-                        adj++;
-                    currentVersionIndex = adj;
+                        _solvarixTextVersion++;
+                    currentVersionIndex = _solvarixTextVersion;
                     break;
                 case SolvarixRenderType.SolvarixGISLabels:
                     if (increment)
-                        ads++;
-                    currentVersionIndex = ads;
+                        _gisLabelVersion++;
+                    currentVersionIndex = _gisLabelVersion;
                     break;
                 case SolvarixRenderType.TemporaryGraphicText:
                     if (increment)
-                        aea++;
-                    currentVersionIndex = aea;
+                        _tempTextVersion++;
+                    currentVersionIndex = _tempTextVersion;
                     break;
                 default:
                     break;

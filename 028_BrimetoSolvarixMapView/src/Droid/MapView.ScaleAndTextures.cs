@@ -79,9 +79,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     break;
                 case SmoothZoomMode.StakeOut:
-                    // StakeOut targets the scale in aao directly, while the other modes look up a
+                    // StakeOut targets the scale in _stakeZoomTarget directly, while the other modes look up a
                     // scale in _zoomLevelScales by zoom level.
-                    smoothZoomMax = aao;
+                    smoothZoomMax = _stakeZoomTarget;
                     break;
                 case SmoothZoomMode.SnapPoints:
                     // If _zoomLevelScales has no entry for the key, TryGetValue leaves smoothZoomMax at 0.
@@ -163,7 +163,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     case SmoothZoomMode.StakeOut:
                        
                         // Obtain zoom this scale on current latitude
-                        var currentZoomLevel = LatitudeToZoomLevel(aap);
+                        var currentZoomLevel = LatitudeToZoomLevel(_stakeZoomStart);
                         // Both scales are turned into zoom levels so the number of discrete steps
                         // can be taken from their difference.
                         var smoothZoomZoomLevel = LatitudeToZoomLevel(smoothZoomMax);
@@ -172,7 +172,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         int zoomSteps = Math.Abs(currentZoomLevel - smoothZoomZoomLevel);
                         
                         // Zoom out-in directly
-                        if (aap < smoothZoomMax)
+                        if (_stakeZoomStart < smoothZoomMax)
                         {
                             // Perform zoom out-in
                             for (int i = 0; i < (zoomSteps); ++i)

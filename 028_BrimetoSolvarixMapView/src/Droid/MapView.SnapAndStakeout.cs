@@ -142,7 +142,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// <param name="pointList">New PointList</param>
         public void SetSnappedPoints(List<Coordinate> pointList, SnapRenderMode drawMode, bool reCreatePoints = false)
         {
-            agr = drawMode;
+            _currentSnapRenderMode = drawMode;
             // Valid snapped points are appended to those already stored, not substituted for them.
             _snappedPoints.AddRange(pointList.Where(d => d.IsValid()).Where(d => d != null));
             // The saved zoom is only reset when the caller passed at least one point, even if none
@@ -202,7 +202,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (_snappedPoints.Count <= 0) return;
             // Markers are not drawn while the initial load is still in progress.
             if (InitialLoading) return;
-            if (agr == SnapRenderMode.ShowOnlyAllPoints)
+            if (_currentSnapRenderMode == SnapRenderMode.ShowOnlyAllPoints)
             {
                 foreach (var snappedPoint in _snappedPoints)
                 {
@@ -223,10 +223,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // Clearing the stored distance makes the next SetCurrentZoomStakeout call apply even
             // if it passes the same value as before.
-            jg = 0;
+            _lastStakeDistance = 0;
             StakeoutActivated = false;
-            aap = ElevProjection;
-            aao = jh;
+            _stakeZoomStart = ElevProjection;
+            _stakeZoomTarget = _savedStakeZoom;
             SmoothZoomMode = SmoothZoomMode.StakeOut;
             RedrawMap(RedrawMapMode.PrepareStakeout);
         }
@@ -269,25 +269,25 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Written as a negated comparison so that NaN is rejected along with negative values.
             if (!(zoomInFactor >= 0)) return;
             // A repeated distance skips the update so the smooth zoom is not restarted.
-            if (jg == distance) return;
+            if (_lastStakeDistance == distance) return;
             if (zoomInFactor <= 10)
             {
                 // The divisor grows in steps with the input: 5 gives 0.1 / 2 = 0.05, 20 gives 0.4
                 // / 2.5 = 0.16, and 100 gives 2 / 3 ≈ 0.667.
-                aao = (float)distance / 2f;
+                _stakeZoomTarget = (float)distance / 2f;
             }
             else if (zoomInFactor < 40)
             {
-                aao = (float)distance / 2.5f;
+                _stakeZoomTarget = (float)distance / 2.5f;
             }
             else
             {
-                aao = (float)distance / 3.0f;
+                _stakeZoomTarget = (float)distance / 3.0f;
             }
-            aap = ElevProjection;
+            _stakeZoomStart = ElevProjection;
 
             SmoothZoomMode = SmoothZoomMode.StakeOut;
-            jg = distance;
+            _lastStakeDistance = distance;
         }
 
         /// <summary>
@@ -295,9 +295,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         public void SaveLastStakeZoom()
         {
-            jg = 0;
+            _lastStakeDistance = 0;
             // The current projection is saved so that ZoomStakeLast can return to it later.
-            jh = ElevProjection;
+            _savedStakeZoom = ElevProjection;
         }
 
         /// <summary>

@@ -141,21 +141,21 @@ namespace Brimeto.Solvarix.MapView.Droid
                     this.DrawConstructionGraphicElements = drawConstruction;
                     DrawSavedStakeoutPoints = drawStakeout;
 					
-                    // A count of zero from the handlers leaves the last known graphic count in js
+                    // A count of zero from the handlers leaves the last known graphic count in _lastGraphicCount
                     // unchanged.
                     if (required.countGraphics != 0)
                     {
-                        if (required.countGraphics != this.js)
+                        if (required.countGraphics != this._lastGraphicCount)
                         {
-                            this.js = required.countGraphics;
+                            this._lastGraphicCount = required.countGraphics;
                         }
                     }
 					
                     // As with graphics, a node count of zero does not overwrite the last known
-                    // value in jt.
-                    if (required.countNodes != 0 && required.countNodes != this.jt)
+                    // value in _lastNodeCount.
+                    if (required.countNodes != 0 && required.countNodes != this._lastNodeCount)
                     {
-                        this.jt = required.countNodes;
+                        this._lastNodeCount = required.countNodes;
                     }
                 }
                 this.ju = false;

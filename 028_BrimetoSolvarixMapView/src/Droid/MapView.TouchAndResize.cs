@@ -433,7 +433,7 @@ namespace Brimeto.Solvarix.MapView.Droid
     {
       // A full redraw happens only after a positive button height offset has been set through
       // SetButtonHeightOffSet.
-      if (aha > 0)
+      if (_buttonHeightOffset > 0)
       {
         DrawLegends();
         ij = false;
@@ -450,7 +450,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       base.OnResize(e);
 
       // This path refreshes only and skips the full setup below, so that setup is not repeated.
-      if (ik == true && aal == false && _showMapViewAgain == false && _usedInclinometer == false)
+      if (_renderLoopStarted == true && aal == false && _showMapViewAgain == false && _usedInclinometer == false)
       {
         RefreshAfterResize();
         return;
@@ -548,7 +548,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
     public void SetButtonHeightOffSet(int currentStatusBarHeight)
     {
-      aha = currentStatusBarHeight;
+      _buttonHeightOffset = currentStatusBarHeight;
     }
 
     public void SetStatusBarOffset(int currentStatusBarOffset)

@@ -21,10 +21,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private void InitializeGraphicArrays()
         {
-            adh = 0;
+            _drawnSolvarixTextVersion = 0;
 
             _solvarixTextCount = 0;
-            adj = 0;
+            _solvarixTextVersion = 0;
 
             // Text quads: 12 floats for four xyz corners, 8 for four uv pairs, 6 indices for two
             // triangles. The extra buffer setting is counted in thousands of elements.
@@ -38,10 +38,10 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             _solvarixTextIndices = new uint[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 6];
 
-            adq = 0;
+            _drawnGisLabelVersion = 0;
 
             _gisLabelCount = 0;
-            ads= 0;
+            _gisLabelVersion= 0;
 
             _gisLabelPositions = new float[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 12];
 
@@ -53,9 +53,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             _gisLabelIndices = new uint[(InitialTextElementCount + (ScreenGraphicExtraBuffer * 1000)) * 6];
 
-            acf = 0;
+            _drawnGraphicVersion = 0;
 
-            acg = 0;
+            _graphicVersion = 0;
 
             // Graphic elements use 6 position floats and 2 indices per element, i.e. one line
             // segment of two xyz points, with 8 further floats per element.
@@ -65,8 +65,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             _graphicLineIndices = new uint[(InitialGraphicElementCount + (GraphicExtraBuffer * 1000)) * 2];
 
-            acl = 0;
-            acm = 0;
+            _drawnPointGraphicVersion = 0;
+            _pointGraphicVersion = 0;
 
             _pointGraphicLineVertices = new float[(InitialGraphicPointElementCount + (GraphicExtraBuffer * 1000)) * 6];
 

@@ -196,8 +196,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                             break;
                         case SolvarixRenderType.TemporaryGraphic:
                         case SolvarixRenderType.TemporaryNodeMarker:
-                            this.aft++;
-                            vboGraphicElement.SolvarixID = "T" + this.aft.ToString();
+                            this._lastTemporaryId++;
+                            vboGraphicElement.SolvarixID = "T" + this._lastTemporaryId.ToString();
                             break;
 
 
