@@ -53,7 +53,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (mode == null)
                 return;
 
-            if (afk == null || afl == null)
+            if (_spriteVariantIndexBuffers == null || _spriteIndexBuffer == null)
                 return;
 
             bool extraPass = false;

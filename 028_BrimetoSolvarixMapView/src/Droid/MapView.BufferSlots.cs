@@ -51,14 +51,14 @@ namespace Brimeto.Solvarix.MapView.Droid
             CheckMapGLError();
         }
 
-        /// <summary>Index buffers of the sprite batch: without ID (afl) and background, outline, mask (afk).</summary>
+        /// <summary>Index buffers of the sprite batch: without ID (_spriteIndexBuffer) and background, outline, mask (_spriteVariantIndexBuffers).</summary>
         private void GenerateRenderBuffer()
         {
-            afk = new uint[3];
-            GL.GenBuffers(afk.Length, afk);
+            _spriteVariantIndexBuffers = new uint[3];
+            GL.GenBuffers(_spriteVariantIndexBuffers.Length, _spriteVariantIndexBuffers);
             CheckMapGLError();
-            afl = new uint[1];
-            GL.GenBuffers(afl.Length, afl);
+            _spriteIndexBuffer = new uint[1];
+            GL.GenBuffers(_spriteIndexBuffer.Length, _spriteIndexBuffer);
             CheckMapGLError();
         }
 

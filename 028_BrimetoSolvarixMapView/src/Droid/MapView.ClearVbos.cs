@@ -37,16 +37,16 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 // Array.Clear sets every element to its default value and keeps the length. The
                 // buffers stay allocated at the same size for refilling.
-                int firstLength = abc.Length;
-                int secondLength = abd.Length;
-                int idsLength = abe.Length;
-                // aaz is also reset by clearStoreAndStakedPointsTexVBO, so clearing either the
+                int firstLength = _spriteVertices.Length;
+                int secondLength = _spriteTexCoords.Length;
+                int idsLength = _spriteIndices.Length;
+                // _drawnNodeCount is also reset by clearStoreAndStakedPointsTexVBO, so clearing either the
                 // small snap points or the stored points zeroes this shared counter.
-                aaz = 0;
+                _drawnNodeCount = 0;
                 _spriteCount = 0;
-                Array.Clear(abc, 0, firstLength);
-                Array.Clear(abd, 0, secondLength);
-                Array.Clear(abe, 0, idsLength);
+                Array.Clear(_spriteVertices, 0, firstLength);
+                Array.Clear(_spriteTexCoords, 0, secondLength);
+                Array.Clear(_spriteIndices, 0, idsLength);
             }
 
             if (isRenderNow)
@@ -108,7 +108,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 abi = 0;
                 _nodeTextCount = 0;
-                aaz = 0;
+                _drawnNodeCount = 0;
                 int firstLength = abk.Length;
                 int secondLength = abm.Length;
                 int thirdLength = abl.Length;

@@ -43,9 +43,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (HapticFeedback)
                 PerformHapticFeedback(FeedbackConstants.LongPress);
 
-            // Touches inside the aaf rectangle are consumed here and never reach the mc handler;
+            // Touches inside the _compassTouchArea rectangle are consumed here and never reach the MapViewOnLongPress handler;
             // the coordinates are truncated to whole pixels before the hit test.
-            if (aaf.Contains((int)motionEvent.GetX(), (int)motionEvent.GetY()))
+            if (_compassTouchArea.Contains((int)motionEvent.GetX(), (int)motionEvent.GetY()))
             {
                 // RenderingStopped brackets the rotation reset and compass-status event so the
                 // angle, flag and listeners all change before rendering resumes.
@@ -54,7 +54,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 DisableManualMapRotation = false;
                 MapECompassStatusChange(false);
                 RenderingStopped = false;
-                // Long press always switches the compass mode off, but kc is left as it was, so
+                // Long press always switches the compass mode off, but _compassModeOn is left as it was, so
                 // the next tap toggles from its earlier value.
                 jd = true;
                 return;
@@ -68,14 +68,14 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         public void OnSingleTapConfirmed(MotionEvent motionEvent)
         {
-            if (aaf.Contains((int)motionEvent.GetX(), (int)motionEvent.GetY()))
+            if (_compassTouchArea.Contains((int)motionEvent.GetX(), (int)motionEvent.GetY()))
             {
-                // kc flips on every tap inside aaf and drives both DisableManualMapRotation and
+                // _compassModeOn flips on every tap inside _compassTouchArea and drives both DisableManualMapRotation and
                 // the compass event.
-                kc = !kc;
+                _compassModeOn = !_compassModeOn;
                 RenderingStopped = true;
-                DisableManualMapRotation = kc;
-                MapECompassStatusChange(kc);
+                DisableManualMapRotation = _compassModeOn;
+                MapECompassStatusChange(_compassModeOn);
                 RenderingStopped = false;
                 return;
             }

@@ -247,7 +247,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // Focus text items live in a separate text buffer list, so they are deleted
                 // directly and both of their counters reset to zero.
                 DeleteSolvarixBufferObjects(renderType);
-                aaz = 0;
+                _drawnNodeCount = 0;
                 _spriteCount = 0;
             }
             else

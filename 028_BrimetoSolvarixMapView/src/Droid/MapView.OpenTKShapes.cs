@@ -222,10 +222,10 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 return false;
             }
-            // The texture cell size comes from a 33 by 66 glyph cell divided by abg and abh; abg
-            // or abh equal to zero would give an infinite size.
-            var charwidth = 33 / (float)abg;
-            var charheight = 66 / (float)abh;
+            // The texture cell size comes from a 33 by 66 glyph cell divided by _fontAtlasWidth and _fontAtlasHeight; _fontAtlasWidth
+            // or _fontAtlasHeight equal to zero would give an infinite size.
+            var charwidth = 33 / (float)_fontAtlasWidth;
+            var charheight = 66 / (float)_fontAtlasHeight;
 
             // ht is the step between characters, wd is the quad extent along northing and vt is
             // the extent along easting, all scaled by maxWidth.
@@ -414,7 +414,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
             else if (portType == SolvarixRenderType.SolvarixNodeText)
             {
-                aaz--;
+                _drawnNodeCount--;
             }
             else
             {

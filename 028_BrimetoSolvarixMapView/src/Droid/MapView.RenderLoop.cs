@@ -348,13 +348,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                         if(AllowDrawNodes==false)
                             return;
                         var renderTransformation = false;
-                        // A change in node count forces a re-transform; aaz is updated only by the
+                        // A change in node count forces a re-transform; _drawnNodeCount is updated only by the
                         // node text pass, so both node passes see the same change in one frame.
-                        if(aaz!=_nodeBuffers.Count)
+                        if(_drawnNodeCount!=_nodeBuffers.Count)
                         {
                             // Going from zero nodes to some raises aaw, which the frame clears
                             // after the swap.
-                            if (aaz == 0)
+                            if (_drawnNodeCount == 0)
                             {
                                 aaw = true;
                             }
@@ -362,7 +362,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                             if (renderType == SolvarixRenderType.SolvarixNodeText)
                             {
-                                aaz = _nodeBuffers.Count;
+                                _drawnNodeCount = _nodeBuffers.Count;
                             }
                         }
                             
@@ -495,7 +495,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         }
 
         /// <summary>
-        /// The listed bitmap kinds share one group of arrays (abc, abd, abe) and high-accuracy sets
+        /// The listed bitmap kinds share one group of arrays (_spriteVertices, _spriteTexCoords, _spriteIndices) and high-accuracy sets
         /// use their own. Any other kind gets null for all three, so callers must check.
         /// </summary>
         private void GettingMappedBufferInformation(Rendering.BitmapType bitmaptype, out float[] newFloat,
@@ -512,9 +512,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                 case Rendering.BitmapType.COMPASS_FILL_BLACK:
                 case Rendering.BitmapType.COMPASS_OUTLINE_BLACK:
                 {
-                    newFloat = abc;
-                    newUFloat = abd;
-                    newUInt = abe;
+                    newFloat = _spriteVertices;
+                    newUFloat = _spriteTexCoords;
+                    newUInt = _spriteIndices;
                     break;
                 }
                 case Rendering.BitmapType.TMX_HIGH_ACCURACY_SETS:
@@ -553,10 +553,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                 case Rendering.BitmapType.COMPASS_FILL_BLACK:
                 case Rendering.BitmapType.COMPASS_OUTLINE_BLACK:
                 {
-                    indicesBufferWithoutID = afl[0];
-                    indicesBufferWithBackgroundID = afk[0];
-                    indicesBufferWithOutlineID = afk[1];
-                    indicesBufferWithMaskId = afk[2];
+                    indicesBufferWithoutID = _spriteIndexBuffer[0];
+                    indicesBufferWithBackgroundID = _spriteVariantIndexBuffers[0];
+                    indicesBufferWithOutlineID = _spriteVariantIndexBuffers[1];
+                    indicesBufferWithMaskId = _spriteVariantIndexBuffers[2];
                     break;
                 }
                 case Rendering.BitmapType.TMX_HIGH_ACCURACY_SETS:

@@ -85,7 +85,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     break;
                 case SmoothZoomMode.SnapPoints:
                     // If _zoomLevelScales has no entry for the key, TryGetValue leaves smoothZoomMax at 0.
-                    _zoomLevelScales.TryGetValue(aar, out smoothZoomMax);
+                    _zoomLevelScales.TryGetValue(_smoothZoomTo, out smoothZoomMax);
                     break;
             }
             bool outOfRange = false;
@@ -194,10 +194,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                         break;
                     case SmoothZoomMode.SnapPoints:
                         // Obtain zoom steps count
-                        int snapPointSteps = Math.Abs(aar - aaq);
+                        int snapPointSteps = Math.Abs(_smoothZoomTo - _smoothZoomFrom);
 
                         // Zoom out-in directly
-                        if (aaq < aar)
+                        if (_smoothZoomFrom < _smoothZoomTo)
                         {
                             // Perform zoom out-in
                             for (int i = 0; i < snapPointSteps; ++i)

@@ -159,8 +159,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             // A factor of zero or less means no zoom-in was saved, so there is nothing to undo.
             if (SaveMapZoomInFactor <= 0)
                 return;
-            aar = Zoom - SaveMapZoomInFactor;
-            aaq = Zoom;
+            _smoothZoomTo = Zoom - SaveMapZoomInFactor;
+            _smoothZoomFrom = Zoom;
             SmoothZoomMode = SmoothZoomMode.SnapPoints;
             // Clearing the factor makes a second call a no-op until a new zoom-in is saved.
             SaveMapZoomInFactor = 0;

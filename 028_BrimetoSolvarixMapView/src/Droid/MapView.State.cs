@@ -114,8 +114,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         private uint[] _textVaos;
         private uint[] jq;
         private uint[] jr;
-        private uint[] afk;
-        private uint[] afl;
+        private uint[] _spriteVariantIndexBuffers;
+        private uint[] _spriteIndexBuffer;
         private uint[] m_iBuffers;
         private uint[] m_iBuffersId;
         private uint[] m_iBuffersVAO;
@@ -136,9 +136,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         private Dictionary<string, int> shaderPrograms;
 
         // vertex data of the screen texts, graphics and nodes
-        private float[] abc;
-        private float[] abd;
-        private uint[] abe;
+        private float[] _spriteVertices;
+        private float[] _spriteTexCoords;
+        private uint[] _spriteIndices;
         private float[] abk;
         private float[] abm;
         private float[] abl;
@@ -170,7 +170,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private uint[] _tempTextIndices;
 
         // element counts and version counters of the buffers above
-        private int aaz;
+        private int _drawnNodeCount;
         private int _spriteCount;
         private int abi;
         private int _nodeTextCount;
@@ -260,8 +260,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         private int _minTileZoom;
         private int _lastUsedZoomLevel;
         private int _previousZoom;
-        private int aar;
-        private int aaq;
+        private int _smoothZoomTo;
+        private int _smoothZoomFrom;
         private float _stakeZoomTarget;
         private double _stakeZoomStart;
         private float _savedStakeZoom;
@@ -290,7 +290,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool jx;
         private bool jy;
         private bool ju;
-        private bool kc;
+        private bool _compassModeOn;
         private bool m_bFireUpdateCopyright;
         private bool m_bComputeCenter;
         private string _currentMapLayer;
@@ -302,10 +302,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         // context, helpers and screen layout
         private int m_iBottomBarHeight;
         private double m_dPixelsWithoutUnits;
-        private Rect aaf = new Rect();
+        private Rect _compassTouchArea = new Rect();
         private int ig = 10;
-        private int abg;
-        private int abh;
+        private int _fontAtlasWidth;
+        private int _fontAtlasHeight;
         private float _imageOpacity = 1f;
         private Color4 _imageTransparentColor;
         private float aga = 1f;

@@ -189,8 +189,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The target and start levels are set before the mode is switched, since the
             // snap-points smooth zoom reads both.
-            aar = zoomLevel;
-            aaq = currentZoom; //zoom level saved for smooth zoom!
+            _smoothZoomTo = zoomLevel;
+            _smoothZoomFrom = currentZoom; //zoom level saved for smooth zoom!
             SmoothZoomMode = SmoothZoomMode.SnapPoints;
 
             return true;
@@ -236,8 +236,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                 SaveMapZoomInFactor += deltaZoom;
             }
 
-            aar = zoomLevel; //zoomlevel saved for smooth zoom!
-            aaq = currentZoom; //zoom level saved for smooth zoom!
+            _smoothZoomTo = zoomLevel; //zoomlevel saved for smooth zoom!
+            _smoothZoomFrom = currentZoom; //zoom level saved for smooth zoom!
             this.SmoothZoomMode = SmoothZoomMode.SnapPoints;
             return true;
         }

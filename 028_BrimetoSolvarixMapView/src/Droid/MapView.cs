@@ -269,8 +269,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                 images.Add(BitmapFactory.DecodeResource(Resources, Resource.Drawable.takesketch, options));
                 // The font atlas is index 4; its pixel size is kept for computing glyph texture
                 // coordinates.
-                abg = images[4].Width;
-                abh = images[4].Height;
+                _fontAtlasWidth = images[4].Width;
+                _fontAtlasHeight = images[4].Height;
                 array = new uint[images.Count];
                 GL.GenTextures(images.Count, array);
                 CheckMapGLError();
@@ -396,7 +396,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 InitializeFrameBuffer2();
             }
-            if (afk == null)
+            if (_spriteVariantIndexBuffers == null)
             {
                 GenerateRenderBuffer();
             }

@@ -92,8 +92,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     if (reduceObjectCounter)
                     {
-                        // aaz goes down by one for each node actually removed.
-                        this.aaz--;
+                        // _drawnNodeCount goes down by one for each node actually removed.
+                        this._drawnNodeCount--;
                     }
                 }
             }
