@@ -330,13 +330,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 _mapDiagnostics.MapDiagnostics(ex, "Clean up");
             }
 
-            // When aas is set, ju is left alone and no redraw is asked for here. The clear methods
+            // When aas is set, _solvarixRenderRequested is left alone and no redraw is asked for here. The clear methods
             // above still set Render on their own.
             if (aas)
             {
                 return;
             }
-            ju = true;
+            _solvarixRenderRequested = true;
             Render = true;
         }
 

@@ -283,10 +283,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                 lock (modeDifferCollection)
                 {
                     bool hasDepth = true;
-                    // Point bitmaps use their own depth setting from acs; every other type
+                    // Point bitmaps use their own depth setting from _pointBitmapsHaveDepth; every other type
                     // releases with depth.
                     if (renderType == SolvarixRenderType.SolvarixPointBitmaps)
-                        hasDepth = acs;
+                        hasDepth = _pointBitmapsHaveDepth;
 
                     foreach (VBOGraphicObject modeDiffer in modeDifferCollection.Values)
                     {

@@ -151,7 +151,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Existing temporary markers are dropped so that CheckGraphicsState can draw the
             // current set.
             ClearGraphicElements(SolvarixRenderType.TemporaryNodeMarker, false);
-            jx = reCreatePoints;
+            _recreateSnapPoints = reCreatePoints;
         }
 
         public void ResetLastZoomInForSnapPoints()
@@ -215,7 +215,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 DrawCircle(_snappedPoints[_snappedPoints.Count - 1], 10f);
             }
 
-            jx = false;
+            _recreateSnapPoints = false;
             Render = true;
         }
 

@@ -115,8 +115,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 			            
             // Full refresh: the stored-graphics event runs with the focus, construction and
             // stakeout flags forced off, so handlers only produce stored graphics. The flags are
-            // restored afterwards, and ju is cleared even when no handler is attached.
-            if (this.ju)
+            // restored afterwards, and _solvarixRenderRequested is cleared even when no handler is attached.
+            if (this._solvarixRenderRequested)
             {
                 if (_onSolvarixRender != null)
                 {
@@ -158,7 +158,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         this._lastNodeCount = required.countNodes;
                     }
                 }
-                this.ju = false;
+                this._solvarixRenderRequested = false;
             }
             else
             {
@@ -323,8 +323,8 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
 			
             // The temporary node markers are rebuilt when markers are pending in _snappedPoints and either
-            // none of them are drawn yet or jx forces a rebuild.
-            if (_snappedPoints.Count > 0 && (GetSolvarixGraphicElementList(SolvarixRenderType.TemporaryNodeMarker, false).Count == 0 || jx))
+            // none of them are drawn yet or _recreateSnapPoints forces a rebuild.
+            if (_snappedPoints.Count > 0 && (GetSolvarixGraphicElementList(SolvarixRenderType.TemporaryNodeMarker, false).Count == 0 || _recreateSnapPoints))
             {
                 CheckGraphicsState();
             }

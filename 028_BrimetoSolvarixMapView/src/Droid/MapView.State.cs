@@ -201,7 +201,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool aay;
         private bool abf;
         private bool abp;
-        private bool acs;
+        private bool _pointBitmapsHaveDepth;
         private bool adp;
         private bool ace;
         private bool ack;
@@ -287,9 +287,9 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool jm;
         private bool jv;
         private bool jw;
-        private bool jx;
+        private bool _recreateSnapPoints;
         private bool jy;
-        private bool ju;
+        private bool _solvarixRenderRequested;
         private bool _compassModeOn;
         private bool m_bFireUpdateCopyright;
         private bool m_bComputeCenter;
