@@ -102,22 +102,22 @@ namespace Brimeto.Solvarix.MapView.Droid
             }
         }
 
-        private void InvokeCl()
+        private void InvokeClearStreamObject()
         {
             this.clearStreamObject();
         }
 
-        private void InvokeCn()
+        private void InvokeConstructionModeFlipGraphicReady()
         {
             this.ConstructionModeFlipGraphicReady();
         }
 
-        private void InvokeCq()
+        private void InvokeAlwaysRenderTemporaryGraphicReady()
         {
             this.AlwaysRenderTemporaryGraphicReady();
         }
 
-        private void InvokeDr()
+        private void InvokeCreateProgramObject()
         {
             this.CreateProgramObject();
         }
