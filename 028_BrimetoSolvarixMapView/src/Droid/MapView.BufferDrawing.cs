@@ -68,7 +68,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (floats == null || floats2 == null || uints == null)
                 return;
 
-            if (jd)
+            if (_verticesChanged)
             {
                 if (aax)
                 {
@@ -198,9 +198,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             CheckMapGLError();
             GL.BindVertexArray(buffer04);
             CheckMapGLError();
-            // Attribute pointers are set only when aaw is set, and the flag records whether the
+            // Attribute pointers are set only when _bindVertexAttributes is set, and the flag records whether the
             // array buffer binding has to be cleared afterwards.
-            if (aaw)
+            if (_bindVertexAttributes)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer05);
                 CheckMapGLError();

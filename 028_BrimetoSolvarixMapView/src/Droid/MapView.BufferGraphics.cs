@@ -20,8 +20,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         private void UpdateObjectVertices(SolvarixRenderType renderType, VBOObject vboObject, int lineIndex = 1)
         {
 
-            // Nothing is recomputed while jd is false; the caller must retry once it turns true.
-            if (!jd)
+            // Nothing is recomputed while _verticesChanged is false; the caller must retry once it turns true.
+            if (!_verticesChanged)
             {
                 return;
             }
@@ -385,10 +385,10 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     if (_drawnGraphicVersion != GetBuffersIndex(renderType, false))
                     {
-                        // aaw becomes true only when the previous value was 0, so vertex
+                        // _bindVertexAttributes becomes true only when the previous value was 0, so vertex
                         // attributes are bound once on the first nonzero result, and buffers are
                         // re-uploaded whenever the value changes.
-                        aaw = _drawnGraphicVersion == 0;
+                        _bindVertexAttributes = _drawnGraphicVersion == 0;
                         updateBuffers = true;
                         _drawnGraphicVersion = GetBuffersIndex(renderType, false);
                     }
@@ -404,7 +404,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     if (_drawnPointGraphicVersion != GetBuffersIndex(renderType, false))
                     {
-                        aaw = _drawnPointGraphicVersion == 0;
+                        _bindVertexAttributes = _drawnPointGraphicVersion == 0;
                         updateBuffers = true;
                         _drawnPointGraphicVersion = GetBuffersIndex(renderType, false);
                     }
@@ -476,7 +476,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             GL.LineWidth(lineWidth);
             CheckMapGLError();
 
-            if (jd && ack && renderType == SolvarixRenderType.PointWithGraphic)
+            if (_verticesChanged && ack && renderType == SolvarixRenderType.PointWithGraphic)
             {
                 try
                 {
@@ -564,9 +564,9 @@ namespace Brimeto.Solvarix.MapView.Droid
             bool attributesBound = false;
             GL.BindVertexArray(vertexArrayId);
             CheckMapGLError();
-            // Attribute pointers are set only when aaw is true; otherwise the vertex array object
+            // Attribute pointers are set only when _bindVertexAttributes is true; otherwise the vertex array object
             // is relied on to keep the layout of position at slot 0 and RGBA colour at slot 1.
-            if (aaw)
+            if (_bindVertexAttributes)
             {
                 GL.BindBuffer(BufferTarget.ArrayBuffer, vertexBufferId);
                 CheckMapGLError();

@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 RenderingStopped = false;
                 // Long press always switches the compass mode off, but _compassModeOn is left as it was, so
                 // the next tap toggles from its earlier value.
-                jd = true;
+                _verticesChanged = true;
                 return;
             }
 

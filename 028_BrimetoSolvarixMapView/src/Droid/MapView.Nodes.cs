@@ -50,14 +50,14 @@ namespace Brimeto.Solvarix.MapView.Droid
         public void SetImperialUnits(bool value)
         {
             UnitFormatter.ImperialUnits = value;
-            jd = true;
+            _verticesChanged = true;
             Render = true;
         }
 
         public void SetMapScaleSteps(double[] steps)
         {
             _mapScaleSteps = steps;
-            jd = true;
+            _verticesChanged = true;
             Render = true;
         }
 
@@ -87,7 +87,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (!string.IsNullOrEmpty(pointName))
                 DrawText(SolvarixRenderType.SolvarixNodeText, coordWgs84, pointName, pointTextColor, 1f, false, index);
 
-            jd = true;
+            _verticesChanged = true;
             Render = true;
         }
 
@@ -186,7 +186,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 foreach (VBOObject element in graphic.vboGraphicElements)
                     element.color = newColor;
             }
-            jd = true;
+            _verticesChanged = true;
             Render = true;
         }
 
@@ -213,7 +213,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     ReleaseVBOGraphicElementObject(graphic, true, hasDepth);
                 graphics.Clear();
             }
-            jd = true;
+            _verticesChanged = true;
             Render = true;
         }
 
@@ -227,7 +227,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 foreach (int id in graphiclist)
                     temporary.Remove("T" + id);
             }
-            jd = true;
+            _verticesChanged = true;
             Render = true;
         }
 

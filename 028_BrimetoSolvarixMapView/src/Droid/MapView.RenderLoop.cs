@@ -197,13 +197,13 @@ namespace Brimeto.Solvarix.MapView.Droid
                 while (_pendingGlActions.Count > 0)
                     _pendingGlActions.Dequeue().Invoke();
 
-                // The angle drawn this frame is kept in _lastDrawnRotation, and the one-frame flags jd, aaw and
+                // The angle drawn this frame is kept in _lastDrawnRotation, and the one-frame flags _verticesChanged, _bindVertexAttributes and
                 // aay are cleared for the next frame.
                 _lastDrawnRotation = RotationAngle;
-                if (jd == true)
-                    jd = !jd;
-                if (aaw == true)
-                    aaw = !aaw;
+                if (_verticesChanged == true)
+                    _verticesChanged = !_verticesChanged;
+                if (_bindVertexAttributes == true)
+                    _bindVertexAttributes = !_bindVertexAttributes;
                 aay = false;
             }
         }
@@ -242,9 +242,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                         break;
                 }
 
-                // aba takes the value of afy once per frame while jd is set; aay stops later
+                // aba takes the value of afy once per frame while _verticesChanged is set; aay stops later
                 // passes in the same frame from taking it again.
-                if (jd)
+                if (_verticesChanged)
                 {
                     if (!aay)
                     {
@@ -352,11 +352,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                         // node text pass, so both node passes see the same change in one frame.
                         if(_drawnNodeCount!=_nodeBuffers.Count)
                         {
-                            // Going from zero nodes to some raises aaw, which the frame clears
+                            // Going from zero nodes to some raises _bindVertexAttributes, which the frame clears
                             // after the swap.
                             if (_drawnNodeCount == 0)
                             {
-                                aaw = true;
+                                _bindVertexAttributes = true;
                             }
                             renderTransformation = true;
 
@@ -421,7 +421,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         /// <summary>
         /// Returns true when the version of the layer differs from the stored one, and stores the
-        /// new version. A first change away from 0 also raises aaw.
+        /// new version. A first change away from 0 also raises _bindVertexAttributes.
         /// </summary>
         bool IsGraphicModified(SolvarixRenderType type, ref int currentVersion)
         {
@@ -432,7 +432,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 bModified = true;
                 if (currentVersion == 0)
-                    aaw = true;
+                    _bindVertexAttributes = true;
                 currentVersion = GetBuffersIndex(type, false);
             }
 

@@ -242,9 +242,9 @@ namespace Brimeto.Solvarix.MapView.Droid
                 _startUpdateMapScale = true;
             }
 
-            // jd is set on every call that gets here, whether or not the target scale was reached
+            // _verticesChanged is set on every call that gets here, whether or not the target scale was reached
             // this frame.
-            jd = true;
+            _verticesChanged = true;
         }
 
         /// <summary>

@@ -322,7 +322,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
 
     /// <summary>
     /// If no graphic object exists yet, one is created and named after the element. A null element
-    /// adds nothing, but jd is still set to true.
+    /// adds nothing, but _verticesChanged is still set to true.
     /// </summary>
     private void AddVboToItsLayer(ref VBOGraphicObject vboGraphic, VBOObject vbo)
     {
@@ -339,7 +339,7 @@ public partial class MapView : AndroidGameView, Interface.IMapView
             _mapDiagnostics.MapDiagnostics("Add new graphic object");
         }
 
-        jd = true;
+        _verticesChanged = true;
     }
 
     /// <summary>

@@ -205,7 +205,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool adp;
         private bool ace;
         private bool ack;
-        private bool aaw;
+        private bool _bindVertexAttributes;
 
         // graphic objects by kind
         private readonly Dictionary<string, VBOGraphicObject> _tileGraphics = new Dictionary<string, VBOGraphicObject>();
@@ -283,7 +283,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private bool _lastProjectLocationAvailable;
         private bool ij;
         private bool _renderLoopStarted;
-        private bool jd;
+        private bool _verticesChanged;
         private bool jm;
         private bool jv;
         private bool jw;

@@ -22,7 +22,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       {
         _showNodesInMap = value;
         if (AllowDrawNodes == true)
-          jd = true;
+          _verticesChanged = true;
         Render = true;
       }
     }
@@ -475,7 +475,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
           ConstructionModeFlip();
         }
-        aaw = true;
+        _bindVertexAttributes = true;
         Render = true;
         if (_showMapViewAgain == true)
           _showMapViewAgain = false;
@@ -533,7 +533,7 @@ namespace Brimeto.Solvarix.MapView.Droid
       }
       MakeCurrent();
 
-      aaw = true;
+      _bindVertexAttributes = true;
       _startUpdateMapScale = true;
       StartLoadTilesThreading(true, false);
       StartRenderingContinuously();

@@ -452,7 +452,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     }
                 }
                 // The flag is set inside the camera lock, together with the new scale values.
-                jd = true;
+                _verticesChanged = true;
             }
         }
         private void ResetRendering()

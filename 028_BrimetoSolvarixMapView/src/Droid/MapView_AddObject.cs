@@ -135,7 +135,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                 vboList = this.GetVBOList(layer);
 
-                // An unknown layer has no list, so the call returns without setting jd.
+                // An unknown layer has no list, so the call returns without setting _verticesChanged.
                 if (vboList == null) return;
 
                 // Lock and add/replace element in VBO list.
@@ -158,8 +158,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                 }
             }
 
-            // jd is set only after a successful add.
-            this.jd = true;
+            // _verticesChanged is set only after a successful add.
+            this._verticesChanged = true;
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     vboGraphicElementList1.Add(vboGraphicElement.SolvarixID, vboGraphicElement);
                 }
 
-                this.jd = true;
+                this._verticesChanged = true;
             }
             catch (System.Exception ex)
             {
