@@ -82,7 +82,7 @@ namespace Brimeto.Solvarix.Core.Base
 				}
 				else
 				{
-					ajo.CommonDiagnostics("GISmain", string.Format("gisDefinitionElementModel is unknown {0}", current), DiagnosticsLevel.Brief);
+					_diagnostics.CommonDiagnostics("GISmain", string.Format("gisDefinitionElementModel is unknown {0}", current), DiagnosticsLevel.Brief);
 				}
 				// A definition element of none of the four kinds is logged and then throws, so the
 				// record is never half-built.
@@ -99,13 +99,13 @@ namespace Brimeto.Solvarix.Core.Base
 			// Cleared only after every field has gone through UpdateRecordValueModelColor, so the
 			// last measured point's image path fills this one record and is not reused by the next
 			// record created.
-			ajm.ExternalMeasuredPoint = null;
+			_solvarix.ExternalMeasuredPoint = null;
 			if (addToDatabase)
 			{
-				ajm.Store.GisDataModelList.Add(gisRecordModel);
+				_solvarix.Store.GisDataModelList.Add(gisRecordModel);
 				// The recorder row is built from the record as it stands here, before
 				// the generated values are filled and AddGisInformationData runs.
-				ajm.Store.Recorder_Add(recorderitemtype.gis_add, ajm.Store.CreateRecorderGISrow(gisDefinitionModel, gisRecordModel, new List<int>
+				_solvarix.Store.Recorder_Add(recorderitemtype.gis_add, _solvarix.Store.CreateRecorderGISrow(gisDefinitionModel, gisRecordModel, new List<int>
 				{
 					graphicId
 				}), graphicId);
@@ -127,7 +127,7 @@ namespace Brimeto.Solvarix.Core.Base
 		/// </summary>
 		private void UpdateRecordValueModelColor(GisDefinitionModel gisDefinitionRow, GisDefinitionElementModel gisDefinitionElementRow, GisRecordValueModel gisRecordValueModelRow)
 		{
-			ExternalMeasuredPoint externalMeasuredPoint = ajm.ExternalMeasuredPoint;
+			ExternalMeasuredPoint externalMeasuredPoint = _solvarix.ExternalMeasuredPoint;
 			if (externalMeasuredPoint == null)
 			{
 				return;
@@ -250,7 +250,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					catch (Exception ex)
 					{
-						ajo.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = b;
 					break;
@@ -271,7 +271,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					catch (Exception ex2)
 					{
-						ajo.CommonDiagnostics(ex2, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex2, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = num;
 					break;
@@ -292,7 +292,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					catch (Exception ex3)
 					{
-						ajo.CommonDiagnostics(ex3, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex3, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = num2;
 					break;
@@ -313,7 +313,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					catch (Exception ex4)
 					{
-						ajo.CommonDiagnostics(ex4, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex4, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = num3;
 					break;
@@ -337,7 +337,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					catch (Exception ex5)
 					{
-						ajo.CommonDiagnostics(ex5, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex5, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = result3;
 					break;
@@ -358,7 +358,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					catch (Exception ex6)
 					{
-						ajo.CommonDiagnostics(ex6, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex6, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = result;
 					break;
@@ -380,7 +380,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					catch (Exception ex7)
 					{
-						ajo.CommonDiagnostics(ex7, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex7, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = result2;
 					break;
@@ -396,7 +396,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					catch (Exception ex8)
 					{
-						ajo.CommonDiagnostics(ex8, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex8, "", DiagnosticsLevel.Brief);
 						dateTime = DateTime.Now;
 					}
 					rowToSetPropertyValue[columnIndex] = dateTime;
@@ -424,7 +424,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					catch (Exception ex9)
 					{
-						ajo.CommonDiagnostics(ex9, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex9, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = result4;
 					break;
@@ -436,7 +436,7 @@ namespace Brimeto.Solvarix.Core.Base
 			}
 			catch (Exception ex10)
 			{
-				ajo.CommonDiagnostics(ex10, "", DiagnosticsLevel.Brief);
+				_diagnostics.CommonDiagnostics(ex10, "", DiagnosticsLevel.Brief);
 			}
 		}
 
@@ -463,13 +463,13 @@ namespace Brimeto.Solvarix.Core.Base
 			};
 			foreach (GISstrobject current in gisObjectList)
 			{
-				afy afy = new afy();
-				afy.aks = current;
-				int j = gisDefinitionModel.DefinitionElementModelList.FindIndex(afy.a);
+				ElementNameMatch nameMatch = new ElementNameMatch();
+				nameMatch.enteredValue = current;
+				int j = gisDefinitionModel.DefinitionElementModelList.FindIndex(nameMatch.Matches);
 				// FindIndex returns -1 when no element matches, and such entries are skipped.
 				if (j >= 0 && j < gisDefinitionModel.DefinitionElementModelList.Count)
 				{
-					UpdateGisRecordModel(gisRecordModel, gisDefinitionModel, j, afy.aks.value, gisDefinitionModel.DefinitionElementModelList[j].GisType);
+					UpdateGisRecordModel(gisRecordModel, gisDefinitionModel, j, nameMatch.enteredValue.value, gisDefinitionModel.DefinitionElementModelList[j].GisType);
 				}
 			}
 			return gisRecordModel;

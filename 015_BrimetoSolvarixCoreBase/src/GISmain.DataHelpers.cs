@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Core.Base
             int index = lastGisRecord.GisRecordValueList.FindIndex(x => x.Name == gisDefinitionModel.Name);
             if (index < 0)
                 return defaultVal;
-            return z(lastGisRecord, index);
+            return RecordValueAt(lastGisRecord, index);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace Brimeto.Solvarix.Core.Base
             gisRecordModel.GisRecordValueList.RemoveAll(v => v.IsGisInformation);
             if (graphicId < 0)
                 return;
-            graphics graphic = ajm.Store.GFX_GetData(graphicId);
+            graphics graphic = _solvarix.Store.GFX_GetData(graphicId);
             if (graphic == null)
                 return;
             gisRecordModel.GisRecordValueList.Add(new GisRecordValueStringModel
@@ -86,7 +86,7 @@ namespace Brimeto.Solvarix.Core.Base
             gisRecordModel.GisRecordValueList.Add(new GisRecordValueStringModel
             {
                 Name = "Layer",
-                Value = ajm.Store.GetLayer(graphic.LayerIndex)?.Name,
+                Value = _solvarix.Store.GetLayer(graphic.LayerIndex)?.Name,
                 IsGisInformation = true
             });
         }

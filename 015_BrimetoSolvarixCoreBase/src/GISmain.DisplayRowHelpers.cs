@@ -13,7 +13,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// <summary>
         /// The page layout text of a table (decoded by DecodePages).
         /// </summary>
-        private string f(GisDefinitionModel gisDefinitionModel)
+        private string PageLayoutText(GisDefinitionModel gisDefinitionModel)
         {
             return gisDefinitionModel.PageProperties;
         }
@@ -21,7 +21,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// <summary>
         /// Whether the field is kept out of view.
         /// </summary>
-        private bool g(GisDefinitionElementModel element)
+        private bool IsElementHidden(GisDefinitionElementModel element)
         {
             return element.Hidden || element.DoNotDisplay;
         }
@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// The display format of the field: the date/time format of a date field, otherwise its
         /// advanced type.
         /// </summary>
-        private string h(GisDefinitionElementModel element)
+        private string ElementDisplayFormat(GisDefinitionElementModel element)
         {
             if (element is GisDefinitionDateTimeElementModel dateTimeElement)
             {
@@ -42,7 +42,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// <summary>
         /// The rank of the field on its page; -1 when it has none.
         /// </summary>
-        private int i(GisDefinitionElementModel element)
+        private int ElementRank(GisDefinitionElementModel element)
         {
             return element.Rank ?? -1;
         }
@@ -51,7 +51,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// The default shown for the field of the table (the previous value when the field takes
         /// it over).
         /// </summary>
-        private string j(GisDefinitionModel gisDefinitionModel, GisDefinitionElementModel element, int index)
+        private string ElementDefaultText(GisDefinitionModel gisDefinitionModel, GisDefinitionElementModel element, int index)
         {
             return GetStringDefaultValue(gisDefinitionModel.Name, element, string.Empty);
         }
@@ -59,7 +59,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// <summary>
         /// The stored value of the record at index, or null when the record has none there.
         /// </summary>
-        private object z(GisRecordModel gisRecordModel, int index)
+        private object RecordValueAt(GisRecordModel gisRecordModel, int index)
         {
             if (gisRecordModel?.GisRecordValueList == null || index < 0 || index >= gisRecordModel.GisRecordValueList.Count)
             {
@@ -82,30 +82,30 @@ namespace Brimeto.Solvarix.Core.Base
         /// <summary>
         /// The date/time format shows both a date and a time.
         /// </summary>
-        private bool m(GisDefinitionDateTimeElementModel element)
+        private bool ShowsDateAndTime(GisDefinitionDateTimeElementModel element)
         {
-            return n(element) && (element.DateTimeFormat ?? string.Empty).IndexOfAny(new[] { 'd', 'M', 'y' }) >= 0;
+            return ShowsTime(element) && (element.DateTimeFormat ?? string.Empty).IndexOfAny(new[] { 'd', 'M', 'y' }) >= 0;
         }
 
         /// <summary>
         /// The date/time format shows a time.
         /// </summary>
-        private bool n(GisDefinitionDateTimeElementModel element)
+        private bool ShowsTime(GisDefinitionDateTimeElementModel element)
         {
             return (element.DateTimeFormat ?? string.Empty).IndexOfAny(new[] { 'H', 'h', 'm', 's' }) >= 0;
         }
 
-        private List<string> o(GisDefinitionLongListElementModel element)
+        private List<string> SelectionList(GisDefinitionLongListElementModel element)
         {
             return element.Selection;
         }
 
-        private List<string> o(GisDefinitionDecimalListElementModel element)
+        private List<string> SelectionList(GisDefinitionDecimalListElementModel element)
         {
             return element.Selection;
         }
 
-        private List<string> o(GisDefinitionStringListElementModel element)
+        private List<string> SelectionList(GisDefinitionStringListElementModel element)
         {
             return element.Selection;
         }
@@ -113,7 +113,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// <summary>
         /// The codes of an extended list (its descriptions are looked up separately).
         /// </summary>
-        private List<string> o(GisDefinitionStringExtListElementModel element)
+        private List<string> SelectionList(GisDefinitionStringExtListElementModel element)
         {
             return new List<string>(element.Selection.Keys);
         }
@@ -121,13 +121,13 @@ namespace Brimeto.Solvarix.Core.Base
         /// <summary>
         /// Finds the table element an entered value belongs to (by name).
         /// </summary>
-        private sealed class afy
+        private sealed class ElementNameMatch
         {
-            public GISstrobject aks;
+            public GISstrobject enteredValue;
 
-            public bool a(GisDefinitionElementModel element)
+            public bool Matches(GisDefinitionElementModel element)
             {
-                return element != null && aks != null && element.Name == aks.name;
+                return element != null && enteredValue != null && element.Name == enteredValue.name;
             }
         }
     }

@@ -16,8 +16,8 @@ namespace Brimeto.Solvarix.Core.Base
 		public List<Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo> GIS_GISforGraphicfromGisRecord(int graphicId, out string tableName)
 		{
 			List<Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo> result = new List<Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo>();
-			List<GisDefinitionModel> list = this.ajm.Store.GisDefinitionModelList;
-			List<GisRecordModel> list2 = this.ajm.Store.GisDataModelList;
+			List<GisDefinitionModel> list = this._solvarix.Store.GisDefinitionModelList;
+			List<GisRecordModel> list2 = this._solvarix.Store.GisDataModelList;
 			tableName = "";
 			if (list != null && list2 != null)
 			{
@@ -50,7 +50,7 @@ namespace Brimeto.Solvarix.Core.Base
 											if (current == graphicId)
 											{
 												tableName = item.TableName;
-												string definition = f(item_1);
+												string definition = PageLayoutText(item_1);
 												List<GISpageinfo> list3 = (definition == null) ? new List<GISpageinfo>() : DecodePages(definition);
 												// Holds the highest page number seen so far. It
 												// starts at -1, the same value given to elements
@@ -104,7 +104,7 @@ namespace Brimeto.Solvarix.Core.Base
 														}
 														if (gisDefinitionElementModel is GisDefinitionBoolElementModel gisDefinitionBoolElementModel)
 														{
-															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionBoolElementModel), gisDefinitionBoolElementModel.ReadOnly, gisDefinitionBoolElementModel.Compulsory, gisDefinitionBoolElementModel.Name, gisDefinitionBoolElementModel.LabelName, gisDefinitionBoolElementModel.SystemType.ToString(), gisDefinitionBoolElementModel.ExtendedType, h(gisDefinitionBoolElementModel), i(gisDefinitionBoolElementModel), num4, j(item_1, gisDefinitionBoolElementModel, num3), z(item, num3), num2));
+															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, IsElementHidden(gisDefinitionBoolElementModel), gisDefinitionBoolElementModel.ReadOnly, gisDefinitionBoolElementModel.Compulsory, gisDefinitionBoolElementModel.Name, gisDefinitionBoolElementModel.LabelName, gisDefinitionBoolElementModel.SystemType.ToString(), gisDefinitionBoolElementModel.ExtendedType, ElementDisplayFormat(gisDefinitionBoolElementModel), ElementRank(gisDefinitionBoolElementModel), num4, ElementDefaultText(item_1, gisDefinitionBoolElementModel, num3), RecordValueAt(item, num3), num2));
 														}
 														else if (gisDefinitionElementModel is GisDefinitionLongElementModel gisDefinitionLongElementModel)
 														{
@@ -113,22 +113,22 @@ namespace Brimeto.Solvarix.Core.Base
 															// in the keys.
 															if (!(gisDefinitionLongElementModel is GisDefinitionLongListElementModel gisDefinitionLongListElementModel))
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionLongElementModel), gisDefinitionLongElementModel.ReadOnly, gisDefinitionLongElementModel.Compulsory, gisDefinitionLongElementModel.Name, gisDefinitionLongElementModel.LabelName, gisDefinitionLongElementModel.SystemType.FullName, gisDefinitionLongElementModel.ExtendedType, h(gisDefinitionLongElementModel), i(gisDefinitionLongElementModel), num4, j(item_1, gisDefinitionLongElementModel, num3), z(item, num3), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, IsElementHidden(gisDefinitionLongElementModel), gisDefinitionLongElementModel.ReadOnly, gisDefinitionLongElementModel.Compulsory, gisDefinitionLongElementModel.Name, gisDefinitionLongElementModel.LabelName, gisDefinitionLongElementModel.SystemType.FullName, gisDefinitionLongElementModel.ExtendedType, ElementDisplayFormat(gisDefinitionLongElementModel), ElementRank(gisDefinitionLongElementModel), num4, ElementDefaultText(item_1, gisDefinitionLongElementModel, num3), RecordValueAt(item, num3), num2));
 															}
 															else if (gisDefinitionLongListElementModel.Selection != null)
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionLongListElementModel), gisDefinitionLongListElementModel.ReadOnly, gisDefinitionLongListElementModel.Compulsory, gisDefinitionLongListElementModel.Name, gisDefinitionLongListElementModel.LabelName, gisDefinitionLongListElementModel.SystemType.FullName, gisDefinitionLongListElementModel.ExtendedType, h(gisDefinitionLongListElementModel), i(gisDefinitionLongListElementModel), num4, j(item_1, gisDefinitionLongListElementModel, num3), z(item, num3), o(gisDefinitionLongListElementModel), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, IsElementHidden(gisDefinitionLongListElementModel), gisDefinitionLongListElementModel.ReadOnly, gisDefinitionLongListElementModel.Compulsory, gisDefinitionLongListElementModel.Name, gisDefinitionLongListElementModel.LabelName, gisDefinitionLongListElementModel.SystemType.FullName, gisDefinitionLongListElementModel.ExtendedType, ElementDisplayFormat(gisDefinitionLongListElementModel), ElementRank(gisDefinitionLongListElementModel), num4, ElementDefaultText(item_1, gisDefinitionLongListElementModel, num3), RecordValueAt(item, num3), SelectionList(gisDefinitionLongListElementModel), num2));
 															}
 														}
 														else if (gisDefinitionElementModel is GisDefinitionDecimalElementModel gisDefinitionDecimalElementModel)
 														{
 															if (!(gisDefinitionDecimalElementModel is GisDefinitionDecimalListElementModel gisDefinitionDecimalListElementModel))
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionDecimalElementModel), gisDefinitionDecimalElementModel.ReadOnly, gisDefinitionDecimalElementModel.Compulsory, gisDefinitionDecimalElementModel.Name, gisDefinitionDecimalElementModel.LabelName, gisDefinitionDecimalElementModel.SystemType.FullName, gisDefinitionDecimalElementModel.ExtendedType, h(gisDefinitionDecimalElementModel), i(gisDefinitionDecimalElementModel), num4, j(item_1, gisDefinitionDecimalElementModel, num3), z(item, num3), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, IsElementHidden(gisDefinitionDecimalElementModel), gisDefinitionDecimalElementModel.ReadOnly, gisDefinitionDecimalElementModel.Compulsory, gisDefinitionDecimalElementModel.Name, gisDefinitionDecimalElementModel.LabelName, gisDefinitionDecimalElementModel.SystemType.FullName, gisDefinitionDecimalElementModel.ExtendedType, ElementDisplayFormat(gisDefinitionDecimalElementModel), ElementRank(gisDefinitionDecimalElementModel), num4, ElementDefaultText(item_1, gisDefinitionDecimalElementModel, num3), RecordValueAt(item, num3), num2));
 															}
 															else if (gisDefinitionDecimalListElementModel.Selection != null)
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionDecimalListElementModel), gisDefinitionDecimalListElementModel.ReadOnly, gisDefinitionDecimalListElementModel.Compulsory, gisDefinitionDecimalListElementModel.Name, gisDefinitionDecimalListElementModel.LabelName, gisDefinitionDecimalListElementModel.SystemType.FullName, gisDefinitionDecimalListElementModel.ExtendedType, h(gisDefinitionDecimalListElementModel), i(gisDefinitionDecimalListElementModel), num4, j(item_1, gisDefinitionDecimalListElementModel, num3), z(item, num3), o(gisDefinitionDecimalListElementModel), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, IsElementHidden(gisDefinitionDecimalListElementModel), gisDefinitionDecimalListElementModel.ReadOnly, gisDefinitionDecimalListElementModel.Compulsory, gisDefinitionDecimalListElementModel.Name, gisDefinitionDecimalListElementModel.LabelName, gisDefinitionDecimalListElementModel.SystemType.FullName, gisDefinitionDecimalListElementModel.ExtendedType, ElementDisplayFormat(gisDefinitionDecimalListElementModel), ElementRank(gisDefinitionDecimalListElementModel), num4, ElementDefaultText(item_1, gisDefinitionDecimalListElementModel, num3), RecordValueAt(item, num3), SelectionList(gisDefinitionDecimalListElementModel), num2));
 															}
 														}
 														else if (gisDefinitionElementModel is GisDefinitionDateTimeElementModel gisDefinitionDateTimeElementModel)
@@ -136,8 +136,8 @@ namespace Brimeto.Solvarix.Core.Base
 															// When both checks are true, "timedate" wins over
 															// "time". When neither is true, the format stays
 															// "date".
-															bool dateCheck_3 = n(gisDefinitionDateTimeElementModel);
-															bool dateCheck_2 = m(gisDefinitionDateTimeElementModel);
+															bool dateCheck_3 = ShowsTime(gisDefinitionDateTimeElementModel);
+															bool dateCheck_2 = ShowsDateAndTime(gisDefinitionDateTimeElementModel);
 															string g_2 = "date";
 															if (dateCheck_2)
 															{
@@ -147,7 +147,7 @@ namespace Brimeto.Solvarix.Core.Base
 															{
 																g_2 = "time";
 															}
-															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionDateTimeElementModel), gisDefinitionDateTimeElementModel.ReadOnly, gisDefinitionDateTimeElementModel.Compulsory, gisDefinitionDateTimeElementModel.Name, gisDefinitionDateTimeElementModel.LabelName, gisDefinitionDateTimeElementModel.SystemType.FullName, g_2, h(gisDefinitionDateTimeElementModel), i(gisDefinitionDateTimeElementModel), num4, j(item_1, gisDefinitionDateTimeElementModel, num3), z(item, num3), num2));
+															result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, IsElementHidden(gisDefinitionDateTimeElementModel), gisDefinitionDateTimeElementModel.ReadOnly, gisDefinitionDateTimeElementModel.Compulsory, gisDefinitionDateTimeElementModel.Name, gisDefinitionDateTimeElementModel.LabelName, gisDefinitionDateTimeElementModel.SystemType.FullName, g_2, ElementDisplayFormat(gisDefinitionDateTimeElementModel), ElementRank(gisDefinitionDateTimeElementModel), num4, ElementDefaultText(item_1, gisDefinitionDateTimeElementModel, num3), RecordValueAt(item, num3), num2));
 														}
 														else if (gisDefinitionElementModel is GisDefinitionStringElementModel gisDefinitionStringElementModel)
 														{
@@ -155,16 +155,16 @@ namespace Brimeto.Solvarix.Core.Base
 															{
 																if (!(gisDefinitionStringElementModel is GisDefinitionStringExtListElementModel gisDefinitionStringExtListElementModel))
 																{
-																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionStringElementModel), gisDefinitionStringElementModel.ReadOnly, gisDefinitionStringElementModel.Compulsory, gisDefinitionStringElementModel.Name, gisDefinitionStringElementModel.LabelName, gisDefinitionStringElementModel.SystemType.FullName, gisDefinitionStringElementModel.ExtendedType, h(gisDefinitionStringElementModel), i(gisDefinitionStringElementModel), num4, j(item_1, gisDefinitionStringElementModel, num3), z(item, num3), num2));
+																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, IsElementHidden(gisDefinitionStringElementModel), gisDefinitionStringElementModel.ReadOnly, gisDefinitionStringElementModel.Compulsory, gisDefinitionStringElementModel.Name, gisDefinitionStringElementModel.LabelName, gisDefinitionStringElementModel.SystemType.FullName, gisDefinitionStringElementModel.ExtendedType, ElementDisplayFormat(gisDefinitionStringElementModel), ElementRank(gisDefinitionStringElementModel), num4, ElementDefaultText(item_1, gisDefinitionStringElementModel, num3), RecordValueAt(item, num3), num2));
 																}
 																else if (gisDefinitionStringExtListElementModel.Selection != null)
 																{
-																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionStringExtListElementModel), gisDefinitionStringExtListElementModel.ReadOnly, gisDefinitionStringExtListElementModel.Compulsory, gisDefinitionStringExtListElementModel.Name, gisDefinitionStringExtListElementModel.LabelName, gisDefinitionStringExtListElementModel.SystemType.FullName, gisDefinitionStringExtListElementModel.ExtendedType, h(gisDefinitionStringExtListElementModel), i(gisDefinitionStringExtListElementModel), num4, j(item_1, gisDefinitionStringExtListElementModel, num3), z(item, num3), o(gisDefinitionStringExtListElementModel), num2));
+																	result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, IsElementHidden(gisDefinitionStringExtListElementModel), gisDefinitionStringExtListElementModel.ReadOnly, gisDefinitionStringExtListElementModel.Compulsory, gisDefinitionStringExtListElementModel.Name, gisDefinitionStringExtListElementModel.LabelName, gisDefinitionStringExtListElementModel.SystemType.FullName, gisDefinitionStringExtListElementModel.ExtendedType, ElementDisplayFormat(gisDefinitionStringExtListElementModel), ElementRank(gisDefinitionStringExtListElementModel), num4, ElementDefaultText(item_1, gisDefinitionStringExtListElementModel, num3), RecordValueAt(item, num3), SelectionList(gisDefinitionStringExtListElementModel), num2));
 																}
 															}
 															else if (gisDefinitionStringListElementModel.Selection != null)
 															{
-																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, g(gisDefinitionStringListElementModel), gisDefinitionStringListElementModel.ReadOnly, gisDefinitionStringListElementModel.Compulsory, gisDefinitionStringListElementModel.Name, gisDefinitionStringListElementModel.LabelName, gisDefinitionStringListElementModel.SystemType.FullName, gisDefinitionStringListElementModel.ExtendedType, h(gisDefinitionStringListElementModel), i(gisDefinitionStringListElementModel), num4, j(item_1, gisDefinitionStringListElementModel, num3), z(item, num3), o(gisDefinitionStringListElementModel), num2));
+																result.Add(new Brimeto.Solvarix.Core.Model.TypesAndEnums.GISdatainfo(false, IsElementHidden(gisDefinitionStringListElementModel), gisDefinitionStringListElementModel.ReadOnly, gisDefinitionStringListElementModel.Compulsory, gisDefinitionStringListElementModel.Name, gisDefinitionStringListElementModel.LabelName, gisDefinitionStringListElementModel.SystemType.FullName, gisDefinitionStringListElementModel.ExtendedType, ElementDisplayFormat(gisDefinitionStringListElementModel), ElementRank(gisDefinitionStringListElementModel), num4, ElementDefaultText(item_1, gisDefinitionStringListElementModel, num3), RecordValueAt(item, num3), SelectionList(gisDefinitionStringListElementModel), num2));
 															}
 														}
 														// num only moves upward. An element on a lower page
@@ -175,7 +175,7 @@ namespace Brimeto.Solvarix.Core.Base
 															num = num4;
 														}
 														// The key advances once for every non-null element,
-														// whether or not a row was added. z(item, num3) is
+														// whether or not a row was added. RecordValueAt(item, num3) is
 														// still given the element's own index, which counts
 														// null entries.
 														num2++;
@@ -200,7 +200,7 @@ namespace Brimeto.Solvarix.Core.Base
 										}
 										catch (Exception ex)
 										{
-											this.ajo.CommonDiagnostics(ex);
+											this._diagnostics.CommonDiagnostics(ex);
 										}
 									}
 								}

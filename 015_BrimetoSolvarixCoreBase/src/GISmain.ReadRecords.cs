@@ -176,7 +176,7 @@ namespace Brimeto.Solvarix.Core.Base
 
         private GisRecordModel GetCorrespondingGisRecord(int graphicId)
         {
-            return ajm.Store.GisDataModelList.FirstOrDefault(x => x.SolvarixGraphicIdList.Contains(graphicId));
+            return _solvarix.Store.GisDataModelList.FirstOrDefault(x => x.SolvarixGraphicIdList.Contains(graphicId));
         }
 
         public GisRecordModel ReadGisRecordModelForGraphic(int graphicId, bool refreshAutoFields, bool cloneRecord)
@@ -201,7 +201,7 @@ namespace Brimeto.Solvarix.Core.Base
         public GisRecordModel ReadGisRecordModelForGraphic(string gisId, bool refreshAutoFields, bool cloneRecord)
         {
             // This overload matches on the record's guid and adds no graphic information.
-            GisRecordModel correspondingRecord = ajm.Store.GisDataModelList.FirstOrDefault(x => x.SolvarixGuid == gisId);
+            GisRecordModel correspondingRecord = _solvarix.Store.GisDataModelList.FirstOrDefault(x => x.SolvarixGuid == gisId);
 
             if (cloneRecord)
                 correspondingRecord = CloneGisRecordModel(correspondingRecord);
@@ -216,7 +216,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (gisRecord == null)
             {
-                ajo.CommonDiagnostics("CloneGisRecordModel", "gisRecord == null", DiagnosticsLevel.Information);
+                _diagnostics.CommonDiagnostics("CloneGisRecordModel", "gisRecord == null", DiagnosticsLevel.Information);
                 return null;
             }
             try
@@ -237,7 +237,7 @@ namespace Brimeto.Solvarix.Core.Base
             catch (Exception exc)
             {
                 // Any serializer failure is logged and yields null, the same as a null input.
-                ajo.CommonDiagnostics(exc, "CloneGisRecordModel failed", DiagnosticsLevel.Information);
+                _diagnostics.CommonDiagnostics(exc, "CloneGisRecordModel failed", DiagnosticsLevel.Information);
                 return null;
             }
         }
@@ -245,7 +245,7 @@ namespace Brimeto.Solvarix.Core.Base
         public GisRecordModel GetLastGisRecordModelFromTableName(string tableName)
         {
             // FindLast returns the matching record nearest the end of the store list.
-            GisRecordModel gisRecord = ajm.Store.GisDataModelList.FindLast(x => x.TableName == tableName);
+            GisRecordModel gisRecord = _solvarix.Store.GisDataModelList.FindLast(x => x.TableName == tableName);
             
             return gisRecord;
         }

@@ -56,11 +56,11 @@ namespace Brimeto.Solvarix.Core.Base
             // Special code to return right values for .gis.solvarixId linking
             if (string.Equals(relationIndexName, "SolvaRix_Guid", StringComparison.InvariantCultureIgnoreCase))
             {
-                gisRecordModel = ajm.Store.GisDataModelList.FirstOrDefault(g => g.SolvarixGuid == value);
+                gisRecordModel = _solvarix.Store.GisDataModelList.FirstOrDefault(g => g.SolvarixGuid == value);
             }
             else
             {
-                foreach (GisRecordModel gisRecordModelTemp in ajm.Store.GisDataModelList.Where(g => relationToTableNames.Contains(g.TableName)))
+                foreach (GisRecordModel gisRecordModelTemp in _solvarix.Store.GisDataModelList.Where(g => relationToTableNames.Contains(g.TableName)))
                 {
                     // Once a match is set, the loop stops at the next record, so later records
                     // with the same key are never returned.
@@ -174,7 +174,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (string.IsNullOrEmpty(displayValue))
             {
                 listExtDisplayValueType = ListExtDisplayValueType.KeyAndName;
-                displayValue = ajn.GetTranslationFromId("unknownValue");
+                displayValue = _translationManager.GetTranslationFromId("unknownValue");
             }
 
             switch (listExtDisplayValueType)
@@ -325,7 +325,7 @@ namespace Brimeto.Solvarix.Core.Base
                         return returnvalue;
                     }
 
-                    returnvalue = z(gisRecordModel, index)?.ToString() ?? string.Empty;
+                    returnvalue = RecordValueAt(gisRecordModel, index)?.ToString() ?? string.Empty;
                 }
                 else if (defaultValue.ToUpper().Equals("DEFAULT TRUE"))
                 {

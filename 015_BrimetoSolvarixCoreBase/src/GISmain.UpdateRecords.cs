@@ -36,20 +36,20 @@ namespace Brimeto.Solvarix.Core.Base
 
             // The display edits a clone of the stored record (ReadGisRecordModelForGraphic with
             // cloneRecord), which is the stored one by its guid.
-            var oldData = ajm.Store.GisDataModelList.FindIndex(x => x == gisRecordModel || x.SolvarixGuid == gisRecordModel.SolvarixGuid);
+            var oldData = _solvarix.Store.GisDataModelList.FindIndex(x => x == gisRecordModel || x.SolvarixGuid == gisRecordModel.SolvarixGuid);
             if (oldData < 0)
             {
                 // add new item to table
-                ajm.Store.GisDataModelList.Add(gisRecordModel);
+                _solvarix.Store.GisDataModelList.Add(gisRecordModel);
                 UpdateSolvarixGeneratedValues(gisRecordModel);
-                ajm.Store.Recorder_Add(Storage.recorderitemtype.gis_add, ajm.Store.CreateRecorderGISrow(gidx, gisRecordModel, new List<int>() { graphicId }), graphicId);
+                _solvarix.Store.Recorder_Add(Storage.recorderitemtype.gis_add, _solvarix.Store.CreateRecorderGISrow(gidx, gisRecordModel, new List<int>() { graphicId }), graphicId);
                 // A new record is logged as an add here. It then also goes through the replace
                 // logging below, with its pre-status-change snapshot as the old row.
-                oldData = ajm.Store.GisDataModelList.Count - 1;
+                oldData = _solvarix.Store.GisDataModelList.Count - 1;
             }
 
-            var oldgid = ajm.Store.GisDataModelList[oldData];
-            var recordergidfrom = oldgid == null ? null : ajm.Store.CreateRecorderGISrow(gidx, oldgid) as Storage.compact_GISrow;
+            var oldgid = _solvarix.Store.GisDataModelList[oldData];
+            var recordergidfrom = oldgid == null ? null : _solvarix.Store.CreateRecorderGISrow(gidx, oldgid) as Storage.compact_GISrow;
 
             // The "from" snapshot above is taken before this status change. When the record was
             // found in the list, oldgid can be the same object, so building the snapshot after
@@ -59,18 +59,18 @@ namespace Brimeto.Solvarix.Core.Base
             // from its own graphic when edited without one (the GIS manager).
             AddGisInformationData(graphicId < 0 && gisRecordModel.SolvarixGraphicIdList?.Count > 0 ? gisRecordModel.SolvarixGraphicIdList[0] : graphicId, gisRecordModel);
 
-            ajm.Store.GisDataModelList[oldData] = gisRecordModel;
+            _solvarix.Store.GisDataModelList[oldData] = gisRecordModel;
             // With no old snapshot, the change is logged as an add instead of a replace.
             if (recordergidfrom == null)
             {
-                recordergidfrom = ajm.Store.CreateRecorderGISrow(gidx, gisRecordModel) as Storage.compact_GISrow;
-                ajm.Store.Recorder_Add(Storage.recorderitemtype.gis_add, recordergidfrom, graphicId);
+                recordergidfrom = _solvarix.Store.CreateRecorderGISrow(gidx, gisRecordModel) as Storage.compact_GISrow;
+                _solvarix.Store.Recorder_Add(Storage.recorderitemtype.gis_add, recordergidfrom, graphicId);
             }
             else
             {
-                var recordegidto = ajm.Store.CreateRecorderGISrow(gidx, gisRecordModel) as Storage.compact_GISrow;
+                var recordegidto = _solvarix.Store.CreateRecorderGISrow(gidx, gisRecordModel) as Storage.compact_GISrow;
                 var rwin = new Storage.compact_GISrowTWIN(recordergidfrom, recordegidto);
-                ajm.Store.Recorder_Add(Storage.recorderitemtype.gis_replace, rwin, graphicId);
+                _solvarix.Store.Recorder_Add(Storage.recorderitemtype.gis_replace, rwin, graphicId);
             }
         }
 
@@ -81,23 +81,23 @@ namespace Brimeto.Solvarix.Core.Base
             GisDefinitionModel gidx = GetGisDefinition(tableName);
             if (gidx == null) { return; }
 
-            int oldData = ajm.Store.GisDataModelList.FindIndex(x => x == gisRecordModel);
+            int oldData = _solvarix.Store.GisDataModelList.FindIndex(x => x == gisRecordModel);
             if (oldData < 0) { return; }
-            GisRecordModel oldgid = ajm.Store.GisDataModelList[oldData];
+            GisRecordModel oldgid = _solvarix.Store.GisDataModelList[oldData];
             if (oldgid == null) { return; }
 
-            Storage.compact_GISrow recordergidfrom = ajm.Store.CreateRecorderGISrow(gidx, oldgid) as Storage.compact_GISrow;
+            Storage.compact_GISrow recordergidfrom = _solvarix.Store.CreateRecorderGISrow(gidx, oldgid) as Storage.compact_GISrow;
 
             // Deletion is soft: the record stays in the list with a changed status, and it is
             // logged as a replace so undo can restore the old status.
             gisRecordModel.SolvarixDeleted = GISstatusHelper.ToDeleted(gisRecordModel.SolvarixDeleted);
 
-            ajm.Store.GisDataModelList[oldData] = gisRecordModel;
+            _solvarix.Store.GisDataModelList[oldData] = gisRecordModel;
 
-            Storage.compact_GISrow recordegidto = ajm.Store.CreateRecorderGISrow(gidx, gisRecordModel) as Storage.compact_GISrow;
+            Storage.compact_GISrow recordegidto = _solvarix.Store.CreateRecorderGISrow(gidx, gisRecordModel) as Storage.compact_GISrow;
             Storage.compact_GISrowTWIN rwin = new Storage.compact_GISrowTWIN(recordergidfrom, recordegidto);
             // -1 is passed because this change is not tied to any graphic.
-            ajm.Store.Recorder_Add(Storage.recorderitemtype.gis_replace, rwin, -1);
+            _solvarix.Store.Recorder_Add(Storage.recorderitemtype.gis_replace, rwin, -1);
         }
 
 
@@ -119,13 +119,13 @@ namespace Brimeto.Solvarix.Core.Base
 
             gisRecordModel.SolvarixGraphicIdList.Add(gid); // keep only us in the list
             // store the raw record
-            ajm.Store.GisDataModelList.Add(gisRecordModel);
+            _solvarix.Store.GisDataModelList.Add(gisRecordModel);
             // if we are the first graphic display or store in the definition the
             // SolvarixGeneratedValue
             UpdateSolvarixGeneratedValues(new List<int>() { gid });
             addto = new List<int>() { gid };
             // add to item list
-            ajm.Store.Recorder_Add(Storage.recorderitemtype.gis_add, ajm.Store.CreateRecorderGISrow(gidx, gisRecordModel, addto), gid);
+            _solvarix.Store.Recorder_Add(Storage.recorderitemtype.gis_add, _solvarix.Store.CreateRecorderGISrow(gidx, gisRecordModel, addto), gid);
 
             return true;
         }
@@ -134,7 +134,7 @@ namespace Brimeto.Solvarix.Core.Base
 
             // Numbering is per definition, and Append(0) makes an empty table start at 1. For
             // example, existing IDs 3 and 7 give 8. Gaps are never reused.
-            return ajm.Store.GisDataModelList.Where(a => a.TableName == gisDefinitionModel.Name).Select(a => a.SolvarixId).Append(0).Max() + 1;
+            return _solvarix.Store.GisDataModelList.Where(a => a.TableName == gisDefinitionModel.Name).Select(a => a.SolvarixId).Append(0).Max() + 1;
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Brimeto.Solvarix.Core.Base
         public List<GIScapsuleInfo> GIS_GetGIScapsules()
         {
             List<GIScapsuleInfo> ret = new List<GIScapsuleInfo>();
-            foreach (var gidefinition in ajm.Store.GisDefinitionModelList)
+            foreach (var gidefinition in _solvarix.Store.GisDefinitionModelList)
             {
                 foreach (var definitionElementModel in gidefinition.DefinitionElementModelList)
                 {
@@ -190,7 +190,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                     // Records belong to the definition by table name, and values belong to this
                     // element by name.
-                    var rows = ajm.Store.GisDataModelList.Where(x => x.TableName == gidefinition.Name).ToList();
+                    var rows = _solvarix.Store.GisDataModelList.Where(x => x.TableName == gidefinition.Name).ToList();
                     foreach (var valuemodel in rows.SelectMany(x => x.GisRecordValueList).Where(x=>x.Name == gibase.Name).ToList())
                     {
                         if (valuemodel is GisRecordValueStringModel recordValueStringModel)
@@ -253,7 +253,7 @@ namespace Brimeto.Solvarix.Core.Base
             gisSolvarixGenerated.ResetData();
 
             // determine row to computer
-            var graphicIdRows = from x in graphicIdList select ajm.Store.GisDataModelList.Find(y => y.SolvarixGraphicIdList.Contains(x));
+            var graphicIdRows = from x in graphicIdList select _solvarix.Store.GisDataModelList.Find(y => y.SolvarixGraphicIdList.Contains(x));
             foreach (var row in graphicIdRows.Where(a => a != null).ToList())
             {
                 // determine definition for this row

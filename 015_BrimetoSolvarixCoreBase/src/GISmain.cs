@@ -25,10 +25,6 @@ namespace Brimeto.Solvarix.Core.Base
         private readonly ITranslationManager _translationManager;
         private readonly IDiagnostics _diagnostics;
         private const string ClassName = "GISmain";
-        // The other pieces read the same services under these names.
-        private ISolvarix ajm => _solvarix;
-        private ITranslationManager ajn => _translationManager;
-        private IDiagnostics ajo => _diagnostics;
 
         private string _relationFromGlobalID = "";
         private string _relationToGlobalID = "";
