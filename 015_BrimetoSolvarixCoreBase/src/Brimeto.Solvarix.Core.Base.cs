@@ -17,8 +17,8 @@ namespace Brimeto.Solvarix.Core.Base
             add
             {
                 // The snapshot is read once before the loop. Each retry reuses the value returned
-                // by the exchange and never re-reads am.
-                EventHandler<MessBoxSlaveEventArgs> eventHandler = am;
+                // by the exchange and never re-reads _progressDialogEvent.
+                EventHandler<MessBoxSlaveEventArgs> eventHandler = _progressDialogEvent;
                 EventHandler<MessBoxSlaveEventArgs> eventHandler2;
                 do
                 {
@@ -30,116 +30,116 @@ namespace Brimeto.Solvarix.Core.Base
                     // The compare-exchange writes the new list only if the field still holds the
                     // snapshot. It always returns the value it found, so on a lost race that fresh
                     // value feeds the next try and no concurrent add is lost.
-                    eventHandler = Interlocked.CompareExchange(ref am, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref _progressDialogEvent, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }
             remove
             {
-                EventHandler<MessBoxSlaveEventArgs> eventHandler = am;
+                EventHandler<MessBoxSlaveEventArgs> eventHandler = _progressDialogEvent;
                 EventHandler<MessBoxSlaveEventArgs> eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     // Remove takes out only the last occurrence of value. A handler added twice
                     // stays subscribed once. A handler not in the list leaves the snapshot
-                    // unchanged. Removing the only handler gives null, so raisers must check am
+                    // unchanged. Removing the only handler gives null, so raisers must check _progressDialogEvent
                     // for null.
                     EventHandler<MessBoxSlaveEventArgs> value2 = (EventHandler<MessBoxSlaveEventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref am, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref _progressDialogEvent, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }
         }
 
         /// <summary>
-        /// Same pattern as ProgressDialogEvent, backed by an.
+        /// Same pattern as ProgressDialogEvent, backed by _topMessageEvent.
         /// </summary>
         public event EventHandler<MultiPurposeEventArgs> TopMessageEvent
         {
             add
             {
-                EventHandler<MultiPurposeEventArgs> eventHandler = an;
+                EventHandler<MultiPurposeEventArgs> eventHandler = _topMessageEvent;
                 EventHandler<MultiPurposeEventArgs> eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler<MultiPurposeEventArgs> value2 = (EventHandler<MultiPurposeEventArgs>)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref an, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref _topMessageEvent, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }
             remove
             {
-                EventHandler<MultiPurposeEventArgs> eventHandler = an;
+                EventHandler<MultiPurposeEventArgs> eventHandler = _topMessageEvent;
                 EventHandler<MultiPurposeEventArgs> eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler<MultiPurposeEventArgs> value2 = (EventHandler<MultiPurposeEventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref an, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref _topMessageEvent, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }
         }
 
         /// <summary>
-        /// Same pattern as ProgressDialogEvent, backed by ao.
+        /// Same pattern as ProgressDialogEvent, backed by _generalSignalEvent.
         /// </summary>
         public event EventHandler<GeneralSignalEventArgs> GeneralSignalEvent
         {
             add
             {
-                EventHandler<GeneralSignalEventArgs> eventHandler = ao;
+                EventHandler<GeneralSignalEventArgs> eventHandler = _generalSignalEvent;
                 EventHandler<GeneralSignalEventArgs> eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler<GeneralSignalEventArgs> value2 = (EventHandler<GeneralSignalEventArgs>)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref ao, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref _generalSignalEvent, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }
             remove
             {
-                EventHandler<GeneralSignalEventArgs> eventHandler = ao;
+                EventHandler<GeneralSignalEventArgs> eventHandler = _generalSignalEvent;
                 EventHandler<GeneralSignalEventArgs> eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler<GeneralSignalEventArgs> value2 = (EventHandler<GeneralSignalEventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref ao, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref _generalSignalEvent, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }
         }
 
         /// <summary>
-        /// Same pattern as ProgressDialogEvent, backed by ap.
+        /// Same pattern as ProgressDialogEvent, backed by _generalSignalPlusEvent.
         /// </summary>
         public event EventHandler<GeneralSignalPlusEventArgs> GeneralSignalPlusEvent
         {
             add
             {
-                EventHandler<GeneralSignalPlusEventArgs> eventHandler = ap;
+                EventHandler<GeneralSignalPlusEventArgs> eventHandler = _generalSignalPlusEvent;
                 EventHandler<GeneralSignalPlusEventArgs> eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler<GeneralSignalPlusEventArgs> value2 = (EventHandler<GeneralSignalPlusEventArgs>)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref ap, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref _generalSignalPlusEvent, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }
             remove
             {
-                EventHandler<GeneralSignalPlusEventArgs> eventHandler = ap;
+                EventHandler<GeneralSignalPlusEventArgs> eventHandler = _generalSignalPlusEvent;
                 EventHandler<GeneralSignalPlusEventArgs> eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler<GeneralSignalPlusEventArgs> value2 = (EventHandler<GeneralSignalPlusEventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref ap, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref _generalSignalPlusEvent, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }

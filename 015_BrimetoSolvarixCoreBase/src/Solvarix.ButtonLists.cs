@@ -22,9 +22,9 @@ namespace Brimeto.Solvarix.Core.Base
             // The keypad type travels as its integer value in intVal1. The receiver has to cast it
             // back to Keypadtype.
             lEvent.intVal1 = (int)keyPadtype;
-            // With no handler on ak, no dialog is raised and returnCallback is never invoked. The
+            // With no handler on ShowDialogEvent, no dialog is raised and returnCallback is never invoked. The
             // caller must not wait on it.
-            ak?.Invoke(this, lEvent);
+            ShowDialogEvent?.Invoke(this, lEvent);
         }
 
 
@@ -33,20 +33,20 @@ namespace Brimeto.Solvarix.Core.Base
             // This dialog has no entry text, so an empty string is passed rather than null.
             var lEvent = new MessageBoxEventArgs((int)Brimeto.Solvarix.Storage.Core.Interfaces.MessageBoxDialogType.MeasurementMode, title, string.Empty);
             lEvent.ReturnCallback = returnCallback;
-            // As with KeypadLatLon, returnCallback only runs if a handler on ak raises the dialog.
-            ak?.Invoke(this, lEvent);
+            // As with KeypadLatLon, returnCallback only runs if a handler on ShowDialogEvent raises the dialog.
+            ShowDialogEvent?.Invoke(this, lEvent);
         }
 
         public string GetTranText(string lookup)
         {
-            // The result depends entirely on alr. This overload gives no fallback of its own for
+            // The result depends entirely on _translationManager. This overload gives no fallback of its own for
             // an unknown id.
-            return alr.GetTranslationFromId(lookup);
+            return _translationManager.GetTranslationFromId(lookup);
         }
         public string GetTranText(string lookup, string fallback)
         {
-            // The fallback is handed to alr for use when lookup has no translation.
-            return alr.GetTranslationFromId(lookup, fallback);
+            // The fallback is handed to _translationManager for use when lookup has no translation.
+            return _translationManager.GetTranslationFromId(lookup, fallback);
         }
 
         /// <summary>
@@ -57,11 +57,11 @@ namespace Brimeto.Solvarix.Core.Base
         /// <param name="ml">the new collection</param>
         private void addlast(M_buttonbarfunc fm, ref List<M_buttonbarfunc> ml)
         {
-            // The value of x decides how a none entry is handled. Packed drops it, so the
+            // The value of _buttonPresentation decides how a none entry is handled. Packed drops it, so the
             // remaining functions close up. Withblanks keeps none in its slot. Withgaps swaps it
             // for blank, so the slot still counts toward centring but shows as an ordinary blank.
-            // Any other value of x adds nothing at all, not even a real function.
-            switch (x)
+            // Any other value of _buttonPresentation adds nothing at all, not even a real function.
+            switch (_buttonPresentation)
             {
                 case MBmodal_presentation.packed:
                     if (fm != M_buttonbarfunc.none) ml.Add(fm);
@@ -232,55 +232,55 @@ namespace Brimeto.Solvarix.Core.Base
         public void BroadcastMainButtonEvent(M_buttonbarfunc bfunc)
         {
             // With no subscriber the press is dropped silently. No event args are built.
-            if (aw != null)
+            if (MainButtonBroadcastHandler != null)
             {
                 MainButtonEventArgs lEvent = new MainButtonEventArgs(bfunc);
-                aw(this, lEvent);
+                MainButtonBroadcastHandler(this, lEvent);
             }
         }
 
         public void BroadcastMainLongButtonEvent(M_buttonbarfunc bfunc)
         {
-            if (aw != null)
+            if (MainButtonBroadcastHandler != null)
             {
                 // The true flag marks this as the long-press form. Otherwise it is the same event
                 // as BroadcastMainButtonEvent.
                 MainButtonEventArgs lEvent = new MainButtonEventArgs(bfunc, true);
-                aw(this, lEvent);
+                MainButtonBroadcastHandler(this, lEvent);
             }
         }
 
         public void SendMainModalEnableEvent(List<M_buttonbarfunc> blist, bool Enable)
         {
-            if (au != null)
+            if (MainModalEnableEvent != null)
             {
-                foreach (var bf in blist)
+                foreach (var SendCoords in blist)
                 {
-                    // The AssetEvent flag in ds only follows Enable when a listener is attached to
-                    // au. With no subscriber the flag keeps its old value. If AssetEvent appears
+                    // The AssetEvent flag in _tssOkEnabled only follows Enable when a listener is attached to
+                    // MainModalEnableEvent. With no subscriber the flag keeps its old value. If AssetEvent appears
                     // more than once, the outcome is the same.
-                    if (bf == M_buttonbarfunc.AssetEvent) ds = Enable;
+                    if (SendCoords == M_buttonbarfunc.AssetEvent) _tssOkEnabled = Enable;
                 }
                 // Listeners get the same list instance, not a copy.
-                au(this, new MainModalEnableArgs(blist, Enable));
+                MainModalEnableEvent(this, new MainModalEnableArgs(blist, Enable));
             }
         }
 
         public void SendMainModalEnableEvent(List<M_buttonbarfunc> blist, bool Enable, bool ClearFirst)
         {
-            // This overload passes ClearFirst to the listener and leaves ds unchanged, even when
+            // This overload passes ClearFirst to the listener and leaves _tssOkEnabled unchanged, even when
             // blist holds AssetEvent.
-            if (au != null) au(this, new MainModalEnableArgs(blist, Enable, ClearFirst));
+            if (MainModalEnableEvent != null) MainModalEnableEvent(this, new MainModalEnableArgs(blist, Enable, ClearFirst));
         }
 
         public void SendMainModalEnsureEvent(M_buttonbarfunc NewFunc, List<M_buttonbarfunc> CouldBe)
         {
             List<M_buttonbarfunc> ml;
 
-            if (av != null)
+            if (MainModalEnsureEvent != null)
             {
                 // NewFunc always comes first, followed by the CouldBe candidates in their given
-                // order. CouldBe must not be null once av has a listener.
+                // order. CouldBe must not be null once MainModalEnsureEvent has a listener.
                 ml = new List<M_buttonbarfunc>(1 + CouldBe.Count);
                 ml.Add(NewFunc);
                 foreach (var f in CouldBe)
@@ -290,24 +290,24 @@ namespace Brimeto.Solvarix.Core.Base
 
                 // Nothing is sent when CouldBe is empty, because there is no alternative to ensure
                 // against.
-                if (ml.Count > 1) av(this, new MainModalEnableArgs(ml, true)); ;
+                if (ml.Count > 1) MainModalEnsureEvent(this, new MainModalEnableArgs(ml, true)); ;
             }
         }
 
         public void SendMainModalEvent(MainModalEventArgs args)
         {
-            // Args are forwarded unchanged. With no listener on at, the event is dropped.
-            if (at != null) at(this, args);
+            // Args are forwarded unchanged. With no listener on MainModalStateEvent, the event is dropped.
+            if (MainModalStateEvent != null) MainModalStateEvent(this, args);
         }
 
         public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo)
         {
-            if (at != null)
+            if (MainModalStateEvent != null)
             {
                 // Only built when a listener exists. Without one, mess, blist and the latch
                 // request are discarded.
                 MainModalEventArgs args = new MainModalEventArgs(mess, blist, latchthisone, updatetopstrip, restoreTo);
-                at(this, args);
+                MainModalStateEvent(this, args);
             }
 
         }
@@ -315,13 +315,13 @@ namespace Brimeto.Solvarix.Core.Base
                                         bool updatetopstrip, MainButtonMode restoreTo,
                                         MainButtonCollectSubMode smode)
         {
-            if (at != null)
+            if (MainModalStateEvent != null)
             {
                 // Same as the five-argument overload, with the collect sub-mode added for the
                 // listener.
                 MainModalEventArgs args = new MainModalEventArgs(mess, blist, latchthisone,
                     updatetopstrip, restoreTo, smode);
-                at(this, args);
+                MainModalStateEvent(this, args);
             }
 
         }

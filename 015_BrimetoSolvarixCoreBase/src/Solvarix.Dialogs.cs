@@ -46,11 +46,11 @@ namespace Brimeto.Solvarix.Core.Base
         /// <param name="returnCallback">The return callback anonymous method.</param>
         public void SendShowCalibrationResultsDialog(List<mainlistitem> items, int gpscalibindex, bool isTransformation, string report, Action<DialogResult, object> returnCallback)
         {
-            // With no subscriber on ak nothing is shown and returnCallback is never invoked, so
+            // With no subscriber on ShowDialogEvent nothing is shown and returnCallback is never invoked, so
             // callers must not depend on it running. The args object is built before that check
             // either way.
             var message = new MessageBoxEventArgs((int)MessageBoxDialogType.ShowCalibrationResultsDialog, string.Empty, string.Empty);
-            if (ak != null)
+            if (ShowDialogEvent != null)
             {
 
                 // The dialog gets its own copy of the list, so later Add or Remove calls on the
@@ -65,7 +65,7 @@ namespace Brimeto.Solvarix.Core.Base
                     message.bool1 = isTransformation;
                     message.intVal1 = gpscalibindex;
                     message.B0 = report;
-                    ak(this, message);
+                    ShowDialogEvent(this, message);
                 }
             }
         }
@@ -81,17 +81,17 @@ namespace Brimeto.Solvarix.Core.Base
         public void SendShowCalibrationSettingsDialog(double scale, bool isfixed, bool calclevel, Action<DialogResult, object> returnCallback)
         {
             var message = new MessageBoxEventArgs((int)MessageBoxDialogType.GNSSCalibrationSettingsDialog, string.Empty, string.Empty);
-            if (ak != null)
+            if (ShowDialogEvent != null)
             {
 
-                // If ak has no subscriber, the settings are never shown and returnCallback never
+                // If ShowDialogEvent has no subscriber, the settings are never shown and returnCallback never
                 // runs.
                 message.ReturnCallback = returnCallback;
 
                 // Scale, fixed flag and level flag travel together as one GNSSCalibrationSettings
                 // object in data rather than in the generic slots.
                 message.data = new GNSSCalibrationSettings(scale, isfixed, calclevel);
-                ak(this, message);
+                ShowDialogEvent(this, message);
             }
         }
 
@@ -99,14 +99,14 @@ namespace Brimeto.Solvarix.Core.Base
         {
             // Raised with empty EventArgs, so handlers get no parameters and only learn that the
             // request happened.
-            cw?.Invoke(this, new EventArgs());
+            _startIMUCalibrationsOverTMMEvent?.Invoke(this, new EventArgs());
         }
 
         public void SendGNSSProgressEvent(string valuestring, bool valid, int ZeroToTen, bool withbuttons)
         {
             var args = new TypesAndEnums.MultiPurposeEventArgs(valid, withbuttons, ZeroToTen, valuestring);
-            // If nobody subscribes to br, the progress update is dropped without error.
-            br?.Invoke(this, args);
+            // If nobody subscribes to GNSSProgressEvent, the progress update is dropped without error.
+            GNSSProgressEvent?.Invoke(this, args);
 
         }
 
@@ -114,25 +114,25 @@ namespace Brimeto.Solvarix.Core.Base
         {
             // This call carries the close flag along with the other fields; it does not close
             // anything itself.
-            al?.Invoke(this, new MessBoxSlaveEventArgs(message, title, report, subreport, iconname, percent, close));
+            MessageBoxSlaveEvent?.Invoke(this, new MessBoxSlaveEventArgs(message, title, report, subreport, iconname, percent, close));
         }
         public void ProgressDialogCommand(string message, string title, string report, string subreport, string iconname, int percent, bool close)
         {
-            if (am != null)
+            if (_progressDialogEvent != null)
             {
                 var args = new MessBoxSlaveEventArgs(message, title, report, subreport, iconname, percent, close);
                 // This differs from SendMessBoxSlaveCommand in the flags: the dialog shows a
-                // percentage and not raw numbers, and it is raised on am instead of al.
+                // percentage and not raw numbers, and it is raised on _progressDialogEvent instead of MessageBoxSlaveEvent.
                 args.ShowPercent = true;
                 args.ShowNumbers = false;
-                am(this, args);
+                _progressDialogEvent(this, args);
             }
         }
         public void SendStakeoutAcceptWanted(object sender, double H_error, bool H_ok, double V_error, bool V_ok, string Unitsuffix, bool UseVert, gpsnode Node, stakeoutoptype optype, bool averaged)
         {
             // The handler is copied to a local first, so a subscriber removed between the null
             // check and the call cannot cause a NullReferenceException.
-            var acceptEvent = cf;
+            var acceptEvent = _stakeoutAcceptEvent;
             // The caller's sender is passed through unchanged, so handlers see the original
             // source, not this Solvarix.
             acceptEvent?.Invoke(sender, new StakeoutAcceptEventArgs(H_error, H_ok, V_error, V_ok, Unitsuffix, UseVert, Node, optype, averaged));
@@ -158,7 +158,7 @@ namespace Brimeto.Solvarix.Core.Base
             // The same local copy guards against a subscriber being removed between check and
             // invoke. Acceptance is reported back only through acceptAction; with no subscriber it
             // is never called.
-            var acceptEvent = cg;
+            var acceptEvent = _stakeoutLineAcceptEvent;
             acceptEvent?.Invoke(
                     this,
                     new StakeoutLineAcceptEventArgs
@@ -178,38 +178,38 @@ namespace Brimeto.Solvarix.Core.Base
         }
         public void SendShowNotSupportedMessage()
         {
-            cs?.Invoke(this, new EventArgs());
+            ShowNotSupportedMessageEvent?.Invoke(this, new EventArgs());
         }
         public void ChoiceAlert(object sender, string title, string message, List<string> buttontexts, ChoiceAlertID FunctionID, object data)
         {
             // Fire-and-forget: the reply is not routed through a callback here, and handlers
             // receive this Solvarix as sender instead of the sender argument.
-            ag?.Invoke(this, new MessageBoxEventArgs(title, message, buttontexts, FunctionID, data));
+            ChoiceAlertEvent?.Invoke(this, new MessageBoxEventArgs(title, message, buttontexts, FunctionID, data));
         }
 
         public void ChoiceDialog(string title, string message, List<string> buttontexts, ChoiceAlertID FunctionID, object data, Action<int, ChoiceAlertID, object> handler)
         {
-            // This overload goes to ai and carries a handler that receives the chosen index, the
-            // FunctionID and data. The overload without a handler goes to ah, so the two are
+            // This overload goes to ChoiceDialogWithHandlerEvent and carries a handler that receives the chosen index, the
+            // FunctionID and data. The overload without a handler goes to ChoiceDialogEvent, so the two are
             // handled by different subscribers.
-            if (ai != null)
+            if (ChoiceDialogWithHandlerEvent != null)
             {
                 var args = new MessageBoxEventArgs(title, message, buttontexts, FunctionID, data);
                 args.Handler = handler;
-                ai(this, args);
+                ChoiceDialogWithHandlerEvent(this, args);
             }
         }
 
         public void ChoiceDialog(string title, string message, List<string> buttontexts, ChoiceAlertID FunctionID, object data)
         {
-            ah?.Invoke(this, new MessageBoxEventArgs(title, message, buttontexts, FunctionID, data));
+            ChoiceDialogEvent?.Invoke(this, new MessageBoxEventArgs(title, message, buttontexts, FunctionID, data));
         }
 
         public void SpinnerDialog(string title, string subtitle, List<string> spinnerContent, ChoiceAlertID FunctionID, object data)
         {
             // The spinner entries use the same list slot as button texts, and subtitle takes the
             // place of message.
-            aj?.Invoke(this, new MessageBoxEventArgs(title, subtitle, spinnerContent, FunctionID, data));
+            SpinnerDialogEvent?.Invoke(this, new MessageBoxEventArgs(title, subtitle, spinnerContent, FunctionID, data));
         }
         #endregion
 
@@ -227,11 +227,11 @@ namespace Brimeto.Solvarix.Core.Base
         /// <param name="message"></param>
         public void Messx_Simple(string message, string title)
         {
-            if (af != null)
+            if (MessageBoxEvent != null)
             {
-                // Dialog type 1 with title and message; with no subscriber on af the message is
+                // Dialog type 1 with title and message; with no subscriber on MessageBoxEvent the message is
                 // silently dropped.
-                af(this, new MessageBoxEventArgs(1, title, message));
+                MessageBoxEvent(this, new MessageBoxEventArgs(1, title, message));
             }
         }
 
@@ -245,26 +245,26 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         public void RequestMessageBox(string title, string message, object data)
         {
-            if (af != null)
+            if (MessageBoxEvent != null)
             {
-                af(this, new MessageBoxEventArgs(title, message, data));
+                MessageBoxEvent(this, new MessageBoxEventArgs(title, message, data));
             }
         }
 
         public void messx_SimpleWarning(string message, string title)
         {
-            if (af != null)
+            if (MessageBoxEvent != null)
             {
                 // This raises exactly the same args as Messx_Simple, so the UI cannot tell a
                 // warning apart from a simple message.
-                af(this, new MessageBoxEventArgs(1, title, message));
+                MessageBoxEvent(this, new MessageBoxEventArgs(1, title, message));
             }
 
         }
 
         public void KeypadDistance(string title, string entrytext, DistUnitType distanceunit, bool allownegative, bool allowsecondinstrument, bool allowunitconvertion, Action<DialogResult, object> returnCallback)
         {
-            var Event = ak;
+            var Event = ShowDialogEvent;
             if (Event != null)
             {
                 var message = new MessageBoxEventArgs((int)MessageBoxDialogType.Distance, title, entrytext);
@@ -276,7 +276,7 @@ namespace Brimeto.Solvarix.Core.Base
                 message.bool3 = allowunitconvertion;
                 message.bool2 = allowsecondinstrument;
                 message.ReturnCallback = returnCallback;
-                ak(this, message);
+                ShowDialogEvent(this, message);
 
 
             }
@@ -286,7 +286,7 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void KeypadDistanceDismissfirst(string title, string entrytext, DistUnitType distanceunit, bool allownegative, bool allowsecondinstrument, bool allowunitconvertion, Action<DialogResult, object> returnCallback)
         {
-            var Event = ak;
+            var Event = ShowDialogEvent;
             if (Event != null)
             {
                 var message = new MessageBoxEventArgs((int)MessageBoxDialogType.Distance2, title, entrytext);
@@ -299,13 +299,13 @@ namespace Brimeto.Solvarix.Core.Base
                 message.intVal1 = (int)distanceunit;
                 message.ReturnCallback = returnCallback;
                 message.B0 = "";
-                ak(this, message);
+                ShowDialogEvent(this, message);
             }
         }
 
         public void KeypadDistanceDismissfirstPlus(string title, string entrytext, DistUnitType distanceunit, bool allownegative, bool allowsecondinstrument, bool allowunitconvertion, string GISname, Action<DialogResult, object, string> returnCallbackP)
         {
-            var Event = ak;
+            var Event = ShowDialogEvent;
             if (Event != null)
             {
                 // Distance3 reports back through the three-argument callback. B0 carries the GIS
@@ -319,14 +319,14 @@ namespace Brimeto.Solvarix.Core.Base
                 message.ReturnCallback = null;
                 message.ReturnCallbackPlus = returnCallbackP;
                 message.intVal1 = (int)distanceunit;
-                ak(this, message);
+                ShowDialogEvent(this, message);
 
             }
         }
 
         public void KeypadAngle(string title, string entrytext, angleunittype angtype, bool allownegative, Action<DialogResult, object> returnCallback)
         {
-            var Event = ak;
+            var Event = ShowDialogEvent;
             if (Event != null)
             {
                 var message = new MessageBoxEventArgs((int)MessageBoxDialogType.Angle, title, entrytext);
@@ -335,17 +335,17 @@ namespace Brimeto.Solvarix.Core.Base
                 // angleunittype.
                 message.intVal1 = (int)angtype;
                 message.ReturnCallback = returnCallback;
-                ak(this, message);
+                ShowDialogEvent(this, message);
             }
         }
 
         public void AskForText(MessageBoxEventArgs messageBoxEvent)
         {
-            if (ak != null)
+            if (ShowDialogEvent != null)
             {
                 // The caller's args are raised unchanged, so the caller must have set the dialog
                 // type and the callback itself.
-                ak(this, messageBoxEvent);
+                ShowDialogEvent(this, messageBoxEvent);
             }
 
 
@@ -353,26 +353,26 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void KeypadText(string title, string entrytext, Action<DialogResult, object> returnCallback)
         {
-            var Event = ak;
+            var Event = ShowDialogEvent;
             if (Event != null)
             {
                 var message = new MessageBoxEventArgs((int)MessageBoxDialogType.Text, title, entrytext);
                 message.ReturnCallback = returnCallback;
-                ak(this, message);
+                ShowDialogEvent(this, message);
 
             }
         }
 
         public void KeypadTextHint(string title, string hint, string message, Action<DialogResult, object> returnCallback)
         {
-            var Event = ak;
+            var Event = ShowDialogEvent;
             if (Event != null)
             {
                 // This uses the four-argument constructor, with hint and message as separate
                 // fields, unlike KeypadText which has a single entry text.
                 var msg = new MessageBoxEventArgs((int)MessageBoxDialogType.TextWithHint, title, hint, message);
                 msg.ReturnCallback = returnCallback;
-                ak(this, msg);
+                ShowDialogEvent(this, msg);
 
             }
         }

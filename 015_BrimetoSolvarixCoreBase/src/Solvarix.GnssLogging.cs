@@ -24,33 +24,33 @@ namespace Brimeto.Solvarix.Core.Base
   {
     #region public method
     /// <summary>
-    /// Applies a receiver choice; refused with false while the current unit u is running, so an
+    /// Applies a receiver choice; refused with false while the current unit _gnssUnit is running, so an
     /// active session is never swapped out. Returns true whenever it gets past that check, even if
     /// no unit is created.
     /// </summary>
     public bool SetGNSSdevice(gpsmanufacturer GNSS_maker, GpsModel GNSS_model, TrotterGnssAntenna Antenna_model, string comportname, comparams portparams, BrimetoPrecisionSDKparams brimetoparams, int whoasked)
     {
-      if (u != null)
+      if (_gnssUnit != null)
       {
-        if (u.Running)
+        if (_gnssUnit.Running)
         {
           return false;
         }
       }
 
       // Same maker and model on the SDK path with a real connection: the existing unit gets the
-      // new connection parameters before u is replaced below.
-      if (u != null && GNSS_maker == u.GPS_manufacturer() && GNSS_model == u.GPS_model() && u.BrimetoPrecisionSDK && brimetoparams.Connection != TrmConnectionType.Unknown)
+      // new connection parameters before _gnssUnit is replaced below.
+      if (_gnssUnit != null && GNSS_maker == _gnssUnit.GPS_manufacturer() && GNSS_model == _gnssUnit.GPS_model() && _gnssUnit.BrimetoPrecisionSDK && brimetoparams.Connection != TrmConnectionType.Unknown)
       {
-        u.ForceConnection(brimetoparams);
+        _gnssUnit.ForceConnection(brimetoparams);
       }
 
-      u = alw.GetGnssUnit(this, GNSS_maker, GNSS_model, brimetoparams);
-      if (u != null)
+      _gnssUnit = _gnssDeviceFactory.GetGnssUnit(this, GNSS_maker, GNSS_model, brimetoparams);
+      if (_gnssUnit != null)
       {
         if (Antenna_model != TrotterGnssAntenna.Intern)
         {
-          u.UsedExternalGNSSAntenna = Antenna_model;
+          _gnssUnit.UsedExternalGNSSAntenna = Antenna_model;
         }
 
         // Fired only when a unit was created, so listeners refresh the rover antenna height for
@@ -90,7 +90,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (Stakeout.Stakestage == StakeOutStage.STAKE_MEASURE)
             {
               gpsnode gpsnodenew = new(node);
-              num = Store.AddGPSnode(gpsnodenew.grec.newc, gpsnodenew, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SensorGetValue(), false);
+              num = Store.AddGPSnode(gpsnodenew.grec.newc, gpsnodenew, _gnssDriverModel.Sensor_Use, _gnssDriverModel.Sensor_Add, _gnssDriverModel.Sensor_UseRef, _gnssDriverModel.Sensor_RefLevel, SensorGetValue(), false);
             }
             else
             {
@@ -108,7 +108,7 @@ namespace Brimeto.Solvarix.Core.Base
                 mBmodal_StakeoutLine.AddMeasuredNode(node, averaged);
               }
 
-              alv.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
+              _sounds.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
               // Line modes return early: the modal owns the node, so StoreAndFeatureLogNode and
               // NODE_STORED are skipped, yet the beep still plays even when no modal is open.
               return;
@@ -121,13 +121,13 @@ namespace Brimeto.Solvarix.Core.Base
                 mBmodal_NavigateLine.AddMeasuredNode(node, averaged);
               }
 
-              alv.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
+              _sounds.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
               return;
             }
           case MainButtonMode.GUIDE_VALUE:
             {
               gpsnode gpsnodenew3 = new(node);
-              num = l.AddGPSnode(gpsnodenew3.grec.newc, gpsnodenew3, false, false, false, 0.0, 0.0, false);
+              num = _store.AddGPSnode(gpsnodenew3.grec.newc, gpsnodenew3, false, false, false, 0.0, 0.0, false);
               SendGeneralSignal(this, GeneralSignal.POINT_COLLECTED);
               break;
             }
@@ -154,30 +154,30 @@ namespace Brimeto.Solvarix.Core.Base
                     }
                     else
                     {
-                      aln.GNSSDiagnostics("Error: Store calibration point, isn't a calibration ");
+                      _diagnostics.GNSSDiagnostics("Error: Store calibration point, isn't a calibration ");
                     }
                   }
                 }
                 catch
                 {
-                  aln.GNSSDiagnostics("Error: Store calibration point");
+                  _diagnostics.GNSSDiagnostics("Error: Store calibration point");
                 }
               }
 
               gpsnode gpsnodenew2 = new(node);
               // Calibration points take zero sensor values so the offset settings cannot shift
               // them. All other points use the current sensor configuration.
-              num = ((flag2 == false) ? l.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, false, false, false, 0.0, 0.0, flag) : l.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SensorGetValue(), flag));
+              num = ((flag2 == false) ? _store.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, false, false, false, 0.0, 0.0, flag) : _store.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, _gnssDriverModel.Sensor_Use, _gnssDriverModel.Sensor_Add, _gnssDriverModel.Sensor_UseRef, _gnssDriverModel.Sensor_RefLevel, SensorGetValue(), flag));
               break;
             }
         }
         StoreAndFeatureLogNode(num, averaged);
         SendGeneralSignal(this, GeneralSignal.NODE_STORED);
-        alv.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
+        _sounds.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
       }
       catch (Exception ex)
       {
-        aln.CommonDiagnostics(ex);
+        _diagnostics.CommonDiagnostics(ex);
       }
     }
 
@@ -190,11 +190,11 @@ namespace Brimeto.Solvarix.Core.Base
       int num = -1;
       if (index >= 0)
       {
-        num = l.SendIndexForNewNode(index);
+        num = _store.SendIndexForNewNode(index);
       }
 
       IsNodeIndex = true;
-      ab = num;
+      _currentGraphicID = num;
 
       RedrawMap(RedrawMapMode.Normal);
     }
@@ -203,9 +203,9 @@ namespace Brimeto.Solvarix.Core.Base
     {
       // The log start time is prefixed to the file name, so backups from separate sessions do not
       // overwrite each other in the export folder.
-      var file = System.IO.Path.Combine(alo.ExportPath, aln.LoggingConfig.StartTime + System.IO.Path.GetFileName(backupPdtPath));
+      var file = System.IO.Path.Combine(_folderProvider.ExportPath, _diagnostics.LoggingConfig.StartTime + System.IO.Path.GetFileName(backupPdtPath));
 
-      if (ZipContainer.CompressFileListZip(aln, new[] { backupPdtPath, backupRecPath }, file))
+      if (ZipContainer.CompressFileListZip(_diagnostics, new[] { backupPdtPath, backupRecPath }, file))
       {
         return file;
       }
@@ -221,9 +221,9 @@ namespace Brimeto.Solvarix.Core.Base
 
     public void StartEpochCollection(CollectionMode mode)
     {
-      if (u != null)
+      if (_gnssUnit != null)
       {
-        u.StartAveraging(mode);
+        _gnssUnit.StartAveraging(mode);
       }
     }
 
@@ -233,12 +233,12 @@ namespace Brimeto.Solvarix.Core.Base
     /// </summary>
     public void StopEpochCollection()
     {
-      MeasureModeSettings measureModeSettings = alu.MeasureModeSettings;
+      MeasureModeSettings measureModeSettings = _gnssDriverModel.MeasureModeSettings;
       measureModeSettings.gpscoll_count = -1;
 
-      if (u != null)
+      if (_gnssUnit != null)
       {
-        u.StopAveraging("StopEpochCollection");
+        _gnssUnit.StopAveraging("StopEpochCollection");
       }
 
       RedrawMap(RedrawMapMode.PRESERVE);
@@ -246,46 +246,46 @@ namespace Brimeto.Solvarix.Core.Base
 
     public void StartGNSSContinuous(ContinuousMode mode)
     {
-      MeasureModeSettings measureModeSettings = alu.MeasureModeSettings;
+      MeasureModeSettings measureModeSettings = _gnssDriverModel.MeasureModeSettings;
       // 0 marks collection as running, so the next button press stops it. It is set even when no
       // unit exists.
       measureModeSettings.gpscoll_count = 0;
-      if (u == null)
+      if (_gnssUnit == null)
       {
         return;
       }
 
-      u.StartContinuous(mode);
+      _gnssUnit.StartContinuous(mode);
       Send_LatchButton_Event(M_buttonbarfunc.GNSS, latch: true);
     }
 
     public void StopGNSSContinuous()
     {
-      MeasureModeSettings measureModeSettings = alu.MeasureModeSettings;
+      MeasureModeSettings measureModeSettings = _gnssDriverModel.MeasureModeSettings;
       measureModeSettings.gpscoll_count = -1;
 
-      if (u == null)
+      if (_gnssUnit == null)
       {
         return;
       }
 
-      u.StopContinuous();
+      _gnssUnit.StopContinuous();
       Send_LatchButton_Event(M_buttonbarfunc.GNSS, latch: false);
     }
 
     /// <summary>
-    /// Button handler: chooses start or stop from gps_fix_mode, z and gpscoll_count. A value of -1
-    /// in z means stop.
+    /// Button handler: chooses start or stop from gps_fix_mode, _satCount and gpscoll_count. A value of -1
+    /// in _satCount means stop.
     /// </summary>
     public void ReactGNSSButton()
     {
       if (!EscodeWorker.CodingActive && (IsInVeKosNrw() || IsMapsProject()))
       {
-        alq.SendSolvarixNotification(alr.GetTranslationFromId("iFeatureRequired"), ToastType.Warning);
+        _notificationManager.SendSolvarixNotification(_translationManager.GetTranslationFromId("iFeatureRequired"), ToastType.Warning);
         return;
       }
 
-      int gps_fix_mode = alu.MeasureModeSettings.gpscoll_mode;
+      int gps_fix_mode = _gnssDriverModel.MeasureModeSettings.gpscoll_mode;
       MainButtonMode mainButtonMode = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode;
       // Continuous modes (2 and above) are not used in stake-out through guide modes; those fall
       // back to mode 0, the default latch measure.
@@ -296,32 +296,32 @@ namespace Brimeto.Solvarix.Core.Base
 
       bool flag = false;
       int brimetoAxis = 0;
-      // With a mock location source and z at 0, z is temporarily set to 4 so that rover height is
+      // With a mock location source and _satCount at 0, _satCount is temporarily set to 4 so that rover height is
       // not applied. The old value is restored at the end.
-      if (AndroidMockLocationConnected && z == 0)
+      if (AndroidMockLocationConnected && _satCount == 0)
       {
         flag = true;
-        brimetoAxis = z;
-        z = 4;
+        brimetoAxis = _satCount;
+        _satCount = 4;
       }
 
 
-      if (z < 0)
+      if (_satCount < 0)
       {
-        z = -1;
+        _satCount = -1;
       }
 
       // 99 is only kept while the unit is running; otherwise it is treated as stop. A missing
       // unit counts as not running.
-      if (z == 99 && (u == null || !u.Running))
+      if (_satCount == 99 && (_gnssUnit == null || !_gnssUnit.Running))
       {
-        z = -1;
+        _satCount = -1;
       }
 
-      aln.GNSSDiagnostics("GNSSSensorStarting: " + ((u != null && !GNSS_ON)).ToString() + " " + DateTime.Now);
-      GNSSSensorStarting = u != null && !GNSS_ON;
-      // Rover height is applied only for z in 0..3 on a running unit.
-      if (u != null && u.Running && z > -1 && z < 4)
+      _diagnostics.GNSSDiagnostics("GNSSSensorStarting: " + ((_gnssUnit != null && !GNSS_ON)).ToString() + " " + DateTime.Now);
+      GNSSSensorStarting = _gnssUnit != null && !GNSS_ON;
+      // Rover height is applied only for _satCount in 0..3 on a running unit.
+      if (_gnssUnit != null && _gnssUnit.Running && _satCount > -1 && _satCount < 4)
       {
         ApplyRoverHeight();
       }
@@ -329,16 +329,16 @@ namespace Brimeto.Solvarix.Core.Base
       switch (gps_fix_mode)
       {
         case 1:
-          if (z == -1)
+          if (_satCount == -1)
           {
-            if (u != null)
+            if (_gnssUnit != null)
             {
-              u.ShowOnMap = true;
+              _gnssUnit.ShowOnMap = true;
             }
 
             StopGNSSCollection(false);
           }
-          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          else if (_gnssDriverModel.MeasureModeSettings.gpscoll_count < 0)
           {
             // An extended photo workflow may take over the press; in that case averaging is not
             // started.
@@ -346,7 +346,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
               if (AndroidMockLocationConnected == true && flag == true)
               {
-                z = brimetoAxis;
+                _satCount = brimetoAxis;
               }
 
               return;
@@ -357,11 +357,11 @@ namespace Brimeto.Solvarix.Core.Base
 
           break;
         case 2:
-          if (z == -1)
+          if (_satCount == -1)
           {
             StopGNSSCollection(false);
           }
-          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          else if (_gnssDriverModel.MeasureModeSettings.gpscoll_count < 0)
           {
             StartGNSSContinuous(ContinuousMode.CONT1HZ);
           }
@@ -372,11 +372,11 @@ namespace Brimeto.Solvarix.Core.Base
 
           break;
         case 3:
-          if (z == -1)
+          if (_satCount == -1)
           {
             StopGNSSCollection(false);
           }
-          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          else if (_gnssDriverModel.MeasureModeSettings.gpscoll_count < 0)
           {
             StartGNSSContinuous(ContinuousMode.CONT4HZ);
           }
@@ -387,11 +387,11 @@ namespace Brimeto.Solvarix.Core.Base
 
           break;
         case 4:
-          if (z == -1)
+          if (_satCount == -1)
           {
             StopGNSSCollection(false);
           }
-          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          else if (_gnssDriverModel.MeasureModeSettings.gpscoll_count < 0)
           {
             StartGNSSContinuous(ContinuousMode.CONT8HZ);
           }
@@ -402,16 +402,16 @@ namespace Brimeto.Solvarix.Core.Base
 
           break;
         case 5:
-          if (z == -1)
+          if (_satCount == -1)
           {
-            if (u != null)
+            if (_gnssUnit != null)
             {
-              u.ShowOnMap = true;
+              _gnssUnit.ShowOnMap = true;
             }
 
             StopGNSSCollection(false);
           }
-          else if (alu.MeasureModeSettings.gpscoll_count < 0)
+          else if (_gnssDriverModel.MeasureModeSettings.gpscoll_count < 0)
           {
             StartEpochCollection(CollectionMode.Fourhz2Bye);
           }
@@ -423,10 +423,10 @@ namespace Brimeto.Solvarix.Core.Base
       }
 
 
-      // Restores z after the mock-location override. The early return above restores it as well.
+      // Restores _satCount after the mock-location override. The early return above restores it as well.
       if (AndroidMockLocationConnected == true && flag == true)
       {
-        z = brimetoAxis;
+        _satCount = brimetoAxis;
       }
     }
     #endregion

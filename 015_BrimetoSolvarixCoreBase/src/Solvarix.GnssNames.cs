@@ -22,53 +22,53 @@ public partial class Solvarix : ISolvarix
             // Reading this property is not side-effect free: when the receiver is running a
             // process it shows a translated message box before returning false, so poll it only
             // where that prompt is wanted.
-            if (u != null && u.RunningProcess)
+            if (_gnssUnit != null && _gnssUnit.RunningProcess)
             {
-                Messx_Simple(alr.GetTranslationFromId("_messx1"), alr.GetTranslationFromId("_messx2"));
+                Messx_Simple(_translationManager.GetTranslationFromId("_messx1"), _translationManager.GetTranslationFromId("_messx2"));
                 return false;
             }
             return true;
         }
     }
 
-    public IGNSSUnit GNSSUnit => u;
+    public IGNSSUnit GNSSUnit => _gnssUnit;
 
     /// <summary>
     /// With no receiver assigned the generic prefix is used, so configuration lookups still resolve
     /// to a fixed key family.
     /// </summary>
-    public string GNSSUnitPrefix => u == null ? "GPSGEN" : u.configprefix;
+    public string GNSSUnitPrefix => _gnssUnit == null ? "GPSGEN" : _gnssUnit.configprefix;
 
-    public string GNSSUnitRTPrefix => u == null ? "GPSGENRT" : u.RTconfigprefix;
+    public string GNSSUnitRTPrefix => _gnssUnit == null ? "GPSGENRT" : _gnssUnit.RTconfigprefix;
 
     public List<RasterCollectionModel> RasterCollections
     {
-        get => dl;
-        private set => dl = value;
+        get => _rasterCollections;
+        private set => _rasterCollections = value;
     }
 
     public int CurrentGraphicID
     {
-        get => ab;
-        set => ab = value;
+        get => _currentGraphicID;
+        set => _currentGraphicID = value;
     }
 
     public bool IsNodeIndex
     {
-        get => dm;
-        set => dm = value;
+        get => _isNodeIndex;
+        set => _isNodeIndex = value;
     }
-    public ITSUnit TSUnit => m;
+    public ITSUnit TSUnit => _tsUnit;
 
     /// <summary>
     /// The GIS object is created on first read and reused after that.
     /// </summary>
-    public IGISmain GisMain => p ?? (p = new GISmain(this));
+    public IGISmain GisMain => _gisMain ?? (_gisMain = new GISmain(this));
 
     public bool IsProjectLoaded
     {
-        get => dn;
-        set => dn = value;
+        get => _isProjectLoaded;
+        set => _isProjectLoaded = value;
     }
 
     public bool SupportInVeKosBB => config.FindEntry("Project_INVEKOS_Brandenburg", false);
@@ -87,24 +87,24 @@ public partial class Solvarix : ISolvarix
 
     public void UpdateProjPreset()
     {
-        if (alx == null)
+        if (_coordinateSystem == null)
         {
             return;
         }
 
         // Restarting with both flags false happens before the signal so listeners read the
         // refreshed SouthAzimuth.
-        alx.Restart(false, false);
-        SendGeneralSignalPlus(this, GeneralSignalPlus.projectionparms_unlocked, alx.SouthAzimuth);
+        _coordinateSystem.Restart(false, false);
+        SendGeneralSignalPlus(this, GeneralSignalPlus.projectionparms_unlocked, _coordinateSystem.SouthAzimuth);
     }
 
     public void CheckForRasterBackgrounds()
     {
-        aln.CommonDiagnostics("Check for raster backgrounds", DiagnosticsLevel.deep);
+        _diagnostics.CommonDiagnostics("Check for raster backgrounds", DiagnosticsLevel.deep);
         // The list is cleared before the folder check, so a missing mosaics folder leaves no stale
         // entries behind.
         SolvarixModel.Instance.MapSettingModel.rasterMaps.Clear();
-        if (!IO.Directory.Exists(alo.Mosaics))
+        if (!IO.Directory.Exists(_folderProvider.Mosaics))
         {
             return;
         }
@@ -112,7 +112,7 @@ public partial class Solvarix : ISolvarix
         // Only a file named datainfo.xml, matched case-insensitively, in a direct subfolder of the
         // mosaics folder counts as a raster background; other xml files and deeper folders are
         // ignored.
-        foreach (IO.FileInfo xmlFile in new IO.DirectoryInfo(alo.Mosaics)
+        foreach (IO.FileInfo xmlFile in new IO.DirectoryInfo(_folderProvider.Mosaics)
                      .GetDirectories()
                      .SelectMany((IO.DirectoryInfo dir) => dir.GetFiles("*.xml"), (IO.DirectoryInfo dir, IO.FileInfo file) => new
                      {
@@ -130,7 +130,7 @@ public partial class Solvarix : ISolvarix
             }
             SolvarixModel.Instance.MapSettingModel.rasterMaps.Add(IO.Path.GetFileNameWithoutExtension(xmlFile.Name),
                 xmlFile.FullName);
-            aln.CommonDiagnostics("Available raster background: " + xmlFile.Name);
+            _diagnostics.CommonDiagnostics("Available raster background: " + xmlFile.Name);
         }
 
         TocConfig rasterConfig = Store.ProjectDataContainer.SurveyStaticProperty.RasterConfig;
@@ -180,7 +180,7 @@ public partial class Solvarix : ISolvarix
             gpsmanufacturer.panasonic => "Panasonic",
             gpsmanufacturer.android => "Android",
             gpsmanufacturer.garviRo => "GarviRo",
-            _ => alr.GetTranslationFromId("_gl_Unknown"),
+            _ => _translationManager.GetTranslationFromId("_gl_Unknown"),
         };
     }
 
@@ -298,7 +298,7 @@ public partial class Solvarix : ISolvarix
             case GpsModel.Simple_NMEA:
                 return "Generic";
             default:
-                return alr.GetTranslationFromId("_gl_Unknown");
+                return _translationManager.GetTranslationFromId("_gl_Unknown");
         }
     }
 
@@ -311,7 +311,7 @@ public partial class Solvarix : ISolvarix
         {
             {
                 TrotterGnssAntenna.Intern,
-                alr.GetTranslationFromId("_tbds_InternalAntenna")
+                _translationManager.GetTranslationFromId("_tbds_InternalAntenna")
             },
             {
                 TrotterGnssAntenna.ASH111660,
@@ -383,12 +383,12 @@ public partial class Solvarix : ISolvarix
     public void RedrawSpecificGraphic(int identifier, bool isNodeIndex)
     {
         // Event arguments carry the node flag, a fixed 0.0 and the identifier, in that order.
-        ca?.Invoke(this, new MultiPurposeEventArgs(isNodeIndex, 0.0, identifier));
+        _redrawSpecificGraphicEvent?.Invoke(this, new MultiPurposeEventArgs(isNodeIndex, 0.0, identifier));
     }
 
     private void RaiseRedrawMap(RedrawMapMode fl)
     {
-        bz?.Invoke(this, new RedrawMapEventArgs(fl));
+        _redrawAllGraphicsEvent?.Invoke(this, new RedrawMapEventArgs(fl));
     }
 
     /// <summary>
@@ -397,11 +397,11 @@ public partial class Solvarix : ISolvarix
     /// </summary>
     public bool IsSendCoordEventHandlerRegistered(string prospectiveHandler)
     {
-        if (bf != null)
+        if (SendCoords != null)
         {
             // The invocation list is a snapshot, so handlers added or removed during the loop do
             // not affect this check.
-            Delegate[] invocationList = bf.GetInvocationList();
+            Delegate[] invocationList = SendCoords.GetInvocationList();
             int i = 0;
             for (int num = invocationList.Length; i < num; i++)
             {
@@ -417,15 +417,15 @@ public partial class Solvarix : ISolvarix
     public void Send_LatchButton_Event(M_buttonbarfunc functionID, bool latch)
     {
         // Nothing is raised when no handler is attached.
-        if (@as != null)
+        if (LatchButtonEvent != null)
         {
             LatchButtonEventArgs latchButtonEventArgs = new LatchButtonEventArgs(functionID, latch);
-            @as(this, latchButtonEventArgs);
+            LatchButtonEvent(this, latchButtonEventArgs);
         }
     }
 
     public void SendGeneralSignal(object sender, GeneralSignal signal)
     {
-        ao?.Invoke(sender, new GeneralSignalEventArgs(signal));
+        _generalSignalEvent?.Invoke(sender, new GeneralSignalEventArgs(signal));
     }
 }

@@ -20,9 +20,9 @@ namespace Brimeto.Solvarix.Core.Base
             var GPSnode = givennode;
             var gnodeacceptance = givenPOSACC;
 
-            // When z is -1, GNSS is started without the function needing it, and no position
+            // When _satCount is -1, GNSS is started without the function needing it, and no position
             // request is made.
-            if (z == -1)
+            if (_satCount == -1)
             {
                 StartGPS(false);
                 return;
@@ -45,25 +45,25 @@ namespace Brimeto.Solvarix.Core.Base
                 GPSnode = ReturnCurrentGNSSnode();
 
                 // The online-transformation check runs only when the caller passed no node or no
-                // acceptance. A caller that supplies both skips it, even if l.UseRTCMOnlineTrafo
-                // is set and t is missing or not initialised.
-                if (l.UseRTCMOnlineTrafo && (t == null || !t.Initialised))
+                // acceptance. A caller that supplies both skips it, even if _store.UseRTCMOnlineTrafo
+                // is set and _rtcmOnlineTransformation is missing or not initialised.
+                if (_store.UseRTCMOnlineTrafo && (_rtcmOnlineTransformation == null || !_rtcmOnlineTransformation.Initialised))
                 {
-                    var title = alr.GetTranslationFromId("_RTCM_OT");
-                    var text = alr.GetTranslationFromId("_RTCM_nodata");
+                    var title = _translationManager.GetTranslationFromId("_RTCM_OT");
+                    var text = _translationManager.GetTranslationFromId("_RTCM_nodata");
                     var theme = "AS_BAD";
                     var buttons = new List<string>
                     {
-                        alr.GetTranslationFromId("Picker_Feature.but_disable"),
-                        alr.GetTranslationFromId("_PleaseWait")
+                        _translationManager.GetTranslationFromId("Picker_Feature.but_disable"),
+                        _translationManager.GetTranslationFromId("_PleaseWait")
                     };
                     //"not receiving transformation": no rtcm data
-                    alp.ShowChoiceAlert(title, text, buttons, x =>
+                    _navigationManager.ShowChoiceAlert(title, text, buttons, x =>
                     {
                         //temp disable transformation
                         if (x == 1)
                         {
-                            l.UseRTCMOnlineTrafo = false;
+                            _store.UseRTCMOnlineTrafo = false;
                         }
 
                         //re-send the GNSS POSITION -REQUEST
@@ -71,17 +71,17 @@ namespace Brimeto.Solvarix.Core.Base
 
                     }, theme);
                     // Nothing is accepted here. Either button leads to GNSS_Respond_AcceptClick,
-                    // and the first button (reported as 1) also clears l.UseRTCMOnlineTrafo before that
+                    // and the first button (reported as 1) also clears _store.UseRTCMOnlineTrafo before that
                     // call.
                     return;
                 }
             }
 
-            // Zero is what ReturnAcceptabilityOfPosition gives when u is null, so a missing u ends
+            // Zero is what ReturnAcceptabilityOfPosition gives when _gnssUnit is null, so a missing _gnssUnit ends
             // up in the out-of-bounds toast.
             if (gnodeacceptance == 0 || gnodeacceptance == PosAcceptability.Out_of_bounds)
             {
-                SendNotification(alr.GetTranslationFromId("PositionOutOfBounds"), ToastType.Warning);
+                SendNotification(_translationManager.GetTranslationFromId("PositionOutOfBounds"), ToastType.Warning);
                 return;
             }
 
@@ -90,7 +90,7 @@ namespace Brimeto.Solvarix.Core.Base
             switch (gnodeacceptance)
             {
                 case PosAcceptability.BAD_pos_request:
-                    SendNotification(alr.GetTranslationFromId("BadPointMeasurement"), ToastType.Warning);
+                    SendNotification(_translationManager.GetTranslationFromId("BadPointMeasurement"), ToastType.Warning);
                     return;
                 case PosAcceptability.Radial_POS_REQUEST_accepted:
                     if (HandleExtendedType("gnss_photo"))
@@ -110,7 +110,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 case PosAcceptability.Occupation_POS_REQUEST:
                     strmeasvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(GPSnode.grec.rms2D, Model.Instance.UnitManager.distanceunit);
-                    strlimitvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpsmaxrms_green, Model.Instance.UnitManager.distanceunit);
+                    strlimitvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(_gnssDriverModel.gpsmaxrms_green, Model.Instance.UnitManager.distanceunit);
                     // The message always states the measured value as exceeding the limit. It is
                     // formatted in the current distance unit.
                     strmessage = $"RMS: {strmeasvalue} > {strlimitvalue} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}";
@@ -120,15 +120,15 @@ namespace Brimeto.Solvarix.Core.Base
                     // 0.03 and 0.04 give 0.05. It is formatted with the distance unit, the same as
                     // its tolerance.
                     strmeasvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), Model.Instance.UnitManager.distanceunit);
-                    strlimitvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpscoll_tiltTolerance, Model.Instance.UnitManager.distanceunit);
+                    strlimitvalue = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(_gnssDriverModel.gpscoll_tiltTolerance, Model.Instance.UnitManager.distanceunit);
                     strmessage = $"Tilt: {strmeasvalue} > {strlimitvalue} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}";
                     break;
                 case PosAcceptability.Both_POS_REQUEST:
                     {
                         var strRMS = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(GPSnode.grec.rms2D, Model.Instance.UnitManager.distanceunit);
-                        var strRMSlimit = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpsmaxrms_green, Model.Instance.UnitManager.distanceunit);
+                        var strRMSlimit = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(_gnssDriverModel.gpsmaxrms_green, Model.Instance.UnitManager.distanceunit);
                         var strTILT = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(Math.Sqrt(GPSnode.grec.tiltSensor.TiltX * GPSnode.grec.tiltSensor.TiltX + GPSnode.grec.tiltSensor.TiltY * GPSnode.grec.tiltSensor.TiltY), Model.Instance.UnitManager.distanceunit);
-                        var strTILTlimit = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(alu.gpscoll_tiltTolerance, Model.Instance.UnitManager.distanceunit);
+                        var strTILTlimit = Brimeto.Solvarix.Tools.SolvarixString.DisplayDistance(_gnssDriverModel.gpscoll_tiltTolerance, Model.Instance.UnitManager.distanceunit);
                         strmessage = $"RMS: {strRMS} > {strRMSlimit} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}\nTilt: {strTILT} > {strTILTlimit} {Tools.SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit)}";
                         break;
                     }
@@ -136,31 +136,31 @@ namespace Brimeto.Solvarix.Core.Base
 
             if (!string.IsNullOrEmpty(strmessage))
             {
-                var strmessageTitle = alr.GetTranslationFromId("_messx24");
+                var strmessageTitle = _translationManager.GetTranslationFromId("_messx24");
 
                 var strlist = new List<string>
                 {
-                    alr.GetTranslationFromId("_messx22"),
-                    alr.GetTranslationFromId("_messx23")
+                    _translationManager.GetTranslationFromId("_messx22"),
+                    _translationManager.GetTranslationFromId("_messx23")
                 };
                 var theme = "AS_BAD";
                 // The two choices are handled by ShowOutcome, which receives the index of the
                 // chosen button.
-                alp.ShowChoiceAlert(strmessageTitle, strmessage, strlist, ShowOutcome, theme);
+                _navigationManager.ShowChoiceAlert(strmessageTitle, strmessage, strlist, ShowOutcome, theme);
 
                 // Choice 1 (_messx22) takes the position in spite of the limits, with the sensor
                 // settings as a logged GNSS point uses them; choice 2 leaves it.
                 void ShowOutcome(int choice)
                 {
                     if (choice == 1)
-                        GNSS_Respond_AcceptClick(GPSnode, alu.Sensor_Use, alu.Sensor_Add, alu.Sensor_UseRef, alu.Sensor_RefLevel, SENval);
+                        GNSS_Respond_AcceptClick(GPSnode, _gnssDriverModel.Sensor_Use, _gnssDriverModel.Sensor_Add, _gnssDriverModel.Sensor_UseRef, _gnssDriverModel.Sensor_RefLevel, SENval);
                 }
             }
         }
 
         private void IssueNoGPSnode()
         {
-            SendNotification(alr.GetTranslationFromId("_messx4"), ToastType.Warning);
+            SendNotification(_translationManager.GetTranslationFromId("_messx4"), ToastType.Warning);
         }
 
         #region functions
@@ -192,12 +192,12 @@ namespace Brimeto.Solvarix.Core.Base
 
             if (string.Equals(thisGisDef.ExtendedType, "gnss_photo"))
             {
-                alp.ShowCameraPage(true);
+                _navigationManager.ShowCameraPage(true);
                 return true;
             }
             else if (string.Equals(thisGisDef.ExtendedType, "sticky_note"))
             {
-                alp.ShowSketchPage();
+                _navigationManager.ShowSketchPage();
                 return true;
             }
 
@@ -229,66 +229,66 @@ namespace Brimeto.Solvarix.Core.Base
         public bool IsMapsProject()
         {
             // Any non-empty global CRS id marks the project as a maps project.
-            return !string.IsNullOrEmpty(l.ProjectInfoModel.GlobalCrsId);
+            return !string.IsNullOrEmpty(_store.ProjectInfoModel.GlobalCrsId);
         }
 
         public PosAcceptability ReturnAcceptabilityOfPosition()
         {
-            // Without u this returns the default (zero) acceptability, which callers treat as out
+            // Without _gnssUnit this returns the default (zero) acceptability, which callers treat as out
             // of bounds.
-            return u?.ReportPosAcceptability() ?? default(PosAcceptability);
+            return _gnssUnit?.ReportPosAcceptability() ?? default(PosAcceptability);
         }
 
         public gpsnode ReturnCurrentGNSSnode()
         {
-            // The node is built anew from u.oldnode. Null means there is no u, and callers must
+            // The node is built anew from _gnssUnit.oldnode. Null means there is no _gnssUnit, and callers must
             // check for it.
-            if (u != null)
-                return new gpsnode(u.oldnode);
+            if (_gnssUnit != null)
+                return new gpsnode(_gnssUnit.oldnode);
             return null;
         }
 
         public bool IsGNSSContinuousTimerRunning()
         {
-            if (u == null) return false;
-            // With continuous mode off, this reports false without asking u.
-            if (u.Continuous != ContinuousMode.OFF)
-                return u.IsGNSSContinuousTimerRunning();
+            if (_gnssUnit == null) return false;
+            // With continuous mode off, this reports false without asking _gnssUnit.
+            if (_gnssUnit.Continuous != ContinuousMode.OFF)
+                return _gnssUnit.IsGNSSContinuousTimerRunning();
             return false;
         }
 
         public void StopGNSSContinuousTimer()
         {
-            if (u == null) return;
-            // Pausing is a no-op when u is missing or continuous mode is off.
-            if (u.Continuous == ContinuousMode.OFF) return;
-            u.ContinuousTimerPause(true);
+            if (_gnssUnit == null) return;
+            // Pausing is a no-op when _gnssUnit is missing or continuous mode is off.
+            if (_gnssUnit.Continuous == ContinuousMode.OFF) return;
+            _gnssUnit.ContinuousTimerPause(true);
         }
 
         public void StartGNSSContinuousTimer()
         {
-            if (u == null) return;
-            // Resuming is a no-op when u is missing or continuous mode is off.
-            if (u.Continuous == ContinuousMode.OFF) return;
-            u.ContinuousTimerPause(false);
+            if (_gnssUnit == null) return;
+            // Resuming is a no-op when _gnssUnit is missing or continuous mode is off.
+            if (_gnssUnit.Continuous == ContinuousMode.OFF) return;
+            _gnssUnit.ContinuousTimerPause(false);
         }
 
         public void GNSS_Respond_AcceptClick()
         {
-            if (u == null) { return; }
-            u.AcceptPosition(false);
+            if (_gnssUnit == null) { return; }
+            _gnssUnit.AcceptPosition(false);
         }
 
         public void GNSS_Respond_AcceptClick(gpsnode gnode, bool useSEN, bool addOFF, bool useREF, double REFlevel, double SENval)
         {
-            if (u != null)
-                u.AcceptPosition(gnode, useSEN, addOFF, useREF, REFlevel, SENval);
+            if (_gnssUnit != null)
+                _gnssUnit.AcceptPosition(gnode, useSEN, addOFF, useREF, REFlevel, SENval);
         }
 
         private void StartGPS(bool fuNeedsGPS)
         {
             //start GPS
-            if (u != null && u.Running)
+            if (_gnssUnit != null && _gnssUnit.Running)
                 IssueNoGPSnode();
             TurnOnGNSS(fuNeedsGPS);
         }
@@ -302,22 +302,22 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void SendLoadingTextUpdate(string text)
         {
-            if (cl != null)
+            if (UpdateLoadingTextEvent != null)
             {
                 // The text is a translation id, not display text.
-                var dataEventArgs = new DataEventArgs(this, alr.GetTranslationFromId(text));
-                cl(this, dataEventArgs);
+                var dataEventArgs = new DataEventArgs(this, _translationManager.GetTranslationFromId(text));
+                UpdateLoadingTextEvent(this, dataEventArgs);
             }
         }
 
         public void SendPointNumberUpdate(string number, string comment)
         {
-            bt?.Invoke(this, new PointEventArgs(number, comment));
+            PointNumberUpdateEvent?.Invoke(this, new PointEventArgs(number, comment));
         }
 
         public void SendPointNumberUpdate(string code)
         {
-            bt?.Invoke(this, new PointEventArgs(code));
+            PointNumberUpdateEvent?.Invoke(this, new PointEventArgs(code));
         }
 
         public void UpdatePNlevelDisplay_Temporary(bool showlevels)
@@ -343,8 +343,8 @@ namespace Brimeto.Solvarix.Core.Base
             if (codename != null && codename != "")
             {
                 GeneralSignalPlusEventArgs Esargs = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ES_AddCode, codename);
-                if (ap != null)
-                    ap(this, Esargs);
+                if (_generalSignalPlusEvent != null)
+                    _generalSignalPlusEvent(this, Esargs);
             }
         }
 
@@ -354,8 +354,8 @@ namespace Brimeto.Solvarix.Core.Base
             if (pagename != null && pagename != "")
             {
                 GeneralSignalPlusEventArgs Esargs = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ES_AddPage, pagename);
-                if (ap != null)
-                    ap(this, Esargs);
+                if (_generalSignalPlusEvent != null)
+                    _generalSignalPlusEvent(this, Esargs);
             }
         }
 
@@ -365,38 +365,38 @@ namespace Brimeto.Solvarix.Core.Base
             if (codename != null && codename != "")
             {
                 GeneralSignalPlusEventArgs Esargs = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ES_ReplaceCode, codename);
-                if (ap != null)
-                    ap(this, Esargs);
+                if (_generalSignalPlusEvent != null)
+                    _generalSignalPlusEvent(this, Esargs);
             }
         }
 
         public void Send_ESDisableCode_Event()
         {
             GeneralSignalPlusEventArgs Esargs = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ES_DisableCode, null);
-            if (ap != null)
-                ap(this, Esargs);
+            if (_generalSignalPlusEvent != null)
+                _generalSignalPlusEvent(this, Esargs);
         }
 
         public void Send_ESRemoveCode_Event()
         {
             GeneralSignalPlusEventArgs Esargs = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ES_RemoveCode, null);
-            if (ap != null)
-                ap(this, Esargs);
+            if (_generalSignalPlusEvent != null)
+                _generalSignalPlusEvent(this, Esargs);
         }
 
         public void Send_ESRemoveAllCode_Event()
         {
             GeneralSignalPlusEventArgs Esargs = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ES_RemoveAllCodes, null);
-            if (ap != null)
-                ap(this, Esargs);
+            if (_generalSignalPlusEvent != null)
+                _generalSignalPlusEvent(this, Esargs);
         }
 
         public void Send_ESCodeEnding_Event()
         {
-            if ((bk != null))
+            if ((ESCodeEnding_Event != null))
             {
                 EventArgs Esargs = new EventArgs();
-                bk(this, Esargs);
+                ESCodeEnding_Event(this, Esargs);
             }
         }
 
@@ -410,59 +410,59 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void Send_ESChange_Event()
         {
-            if (bl != null)
+            if (ESChange_Event != null)
             {
                 var multiPurposeEventArgs = new MultiPurposeEventArgs(false, 0);
-                bl(this, multiPurposeEventArgs);
+                ESChange_Event(this, multiPurposeEventArgs);
             }
         }
 
         public void Send_ESUndoRedoChange_Event(bool undo, bool redo)
         {
-            if (bl != null)
+            if (ESChange_Event != null)
             {
                 // Both flags are passed as given, so the receiver can enable undo and redo
                 // independently.
                 var multiPurposeEventArgs = new MultiPurposeEventArgs(undo, redo, 0);
-                bl(this, multiPurposeEventArgs);
+                ESChange_Event(this, multiPurposeEventArgs);
             }
         }
 
         public void Send_ESUndoPresent_Event(bool showundo)
         {
-            if (bl != null)
+            if (ESChange_Event != null)
             {
                 // The flag means showundo here. EsMultiPurpose selects how the receiver reads it.
                 var multiPurposeEventArgs = new MultiPurposeEventArgs(showundo, (int)EsMultiPurpose.ShowUndoRedo);
-                bl(this, multiPurposeEventArgs);
+                ESChange_Event(this, multiPurposeEventArgs);
             }
         }
 
         public void Send_ESUndoPresent_EventX(bool showundo)
         {
-            if (bl != null)
+            if (ESChange_Event != null)
             {
                 // Same flag as the undo variant, but tagged ShowCmd.
                 var multiPurposeEventArgs = new MultiPurposeEventArgs(showundo, (int)EsMultiPurpose.ShowCmd);
-                bl(this, multiPurposeEventArgs);
+                ESChange_Event(this, multiPurposeEventArgs);
             }
         }
 
         public void Send_ESClear_Event()
         {
-            if (bl != null)
+            if (ESChange_Event != null)
             {
                 var multiPurposeEventArgs = new MultiPurposeEventArgs(false, (int)EsMultiPurpose.ClearAllUndos);
-                bl(this, multiPurposeEventArgs);
+                ESChange_Event(this, multiPurposeEventArgs);
             }
         }
 
         public void Send_ESUpdateIcons_Event()
         {
-            if (bl != null)
+            if (ESChange_Event != null)
             {
                 var multiPurposeEventArgs = new MultiPurposeEventArgs(false, (int)EsMultiPurpose.UpdateIcons);
-                bl(this, multiPurposeEventArgs);
+                ESChange_Event(this, multiPurposeEventArgs);
             }
         }
 

@@ -21,32 +21,32 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         public event EventHandler<MultiPurposeEventArgs> RedrawSpecificGraphicEvent
         {
-            add { SubscribeHandler(ref ca, value); }
-            remove { UnsubscribeHandler(ref ca, value); }
+            add { SubscribeHandler(ref _redrawSpecificGraphicEvent, value); }
+            remove { UnsubscribeHandler(ref _redrawSpecificGraphicEvent, value); }
         }
 
         public event EventHandler<MultiPurposeEventArgs> ActivateFocusGraphicEvent
         {
-            add { SubscribeHandler(ref cb, value); }
-            remove { UnsubscribeHandler(ref cb, value); }
+            add { SubscribeHandler(ref _activateFocusGraphicEvent, value); }
+            remove { UnsubscribeHandler(ref _activateFocusGraphicEvent, value); }
         }
 
         public event EventHandler<MultiPurposeEventArgs> ActivateConstructionGraphicEvent
         {
-            add { SubscribeHandler(ref cc, value); }
-            remove { UnsubscribeHandler(ref cc, value); }
+            add { SubscribeHandler(ref _activateConstructionGraphicEvent, value); }
+            remove { UnsubscribeHandler(ref _activateConstructionGraphicEvent, value); }
         }
 
         public event EventHandler<GISlocateGFXEventArgs> ShowMapOptionMenuEvent
         {
-            add { SubscribeHandler(ref cd, value); }
-            remove { UnsubscribeHandler(ref cd, value); }
+            add { SubscribeHandler(ref _showMapOptionMenuEvent, value); }
+            remove { UnsubscribeHandler(ref _showMapOptionMenuEvent, value); }
         }
 
         public event EventHandler<ESCodeExtendPPEventArgs> iFeatureExtendProcess
         {
-            add { SubscribeHandler(ref ce, value); }
-            remove { UnsubscribeHandler(ref ce, value); }
+            add { SubscribeHandler(ref _featureExtendProcess, value); }
+            remove { UnsubscribeHandler(ref _featureExtendProcess, value); }
         }
 
         /// <summary>

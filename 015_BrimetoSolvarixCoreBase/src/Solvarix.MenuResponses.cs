@@ -23,10 +23,10 @@ namespace Brimeto.Solvarix.Core.Base
     public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, List<string> bTextlist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo)
     {
       // With no subscribers the event is not raised and the arguments are not built.
-      if (at != null)
+      if (MainModalStateEvent != null)
       {
         MainModalEventArgs e = new MainModalEventArgs(mess, blist, bTextlist, latchthisone, updatetopstrip, restoreTo);
-        at(this, e);
+        MainModalStateEvent(this, e);
       }
     }
 
@@ -37,34 +37,34 @@ namespace Brimeto.Solvarix.Core.Base
     /// <param name="blist">The blist.</param>
     public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo, MainButtonMode SetTo)
     {
-      if (at != null)
+      if (MainModalStateEvent != null)
       {
         MainModalEventArgs e = new MainModalEventArgs(mess, blist, latchthisone, updatetopstrip, restoreTo, SetTo);
-        at(this, e);
+        MainModalStateEvent(this, e);
       }
     }
     public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, List<string> bTextlist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo, MainButtonMode SetTo)
     {
-      if (at != null)
+      if (MainModalStateEvent != null)
       {
         MainModalEventArgs e = new MainModalEventArgs(mess, blist, bTextlist, latchthisone, updatetopstrip, restoreTo, SetTo);
-        at(this, e);
+        MainModalStateEvent(this, e);
       }
     }
     public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo, TopButtonMode TopButMode)
     {
-      if (at != null)
+      if (MainModalStateEvent != null)
       {
         MainModalEventArgs e = new MainModalEventArgs(mess, blist, latchthisone, updatetopstrip, restoreTo, TopButMode);
-        at(this, e);
+        MainModalStateEvent(this, e);
       }
     }
     public void SendMainModalEvent(string mess, List<M_buttonbarfunc> blist, M_buttonbarfunc latchthisone, bool updatetopstrip, MainButtonMode restoreTo, TopButtonMode TopButMode, int requestID)
     {
-      if (at != null)
+      if (MainModalStateEvent != null)
       {
         MainModalEventArgs e = new MainModalEventArgs(mess, blist, latchthisone, updatetopstrip, restoreTo, TopButMode, requestID);
-        at(this, e);
+        MainModalStateEvent(this, e);
       }
     }
     #region Message and context Menu handlers
@@ -123,13 +123,13 @@ namespace Brimeto.Solvarix.Core.Base
         MBmodal = new MBmodal_EnterData(this, true);
         return;
       }
-      // A base configuration in progress is not discarded: its values are stored, it is kept in s,
+      // A base configuration in progress is not discarded: its values are stored, it is kept in _pausedBaseConfiguration,
       // and the enter-data modal replaces it. ReStartModalStartBaseConfiguration brings it back
       // later. Any other active modal leaves this call doing nothing.
       if (MBmodal is MBmodal_BaseConfiguration bc)
       {
-        alu.BaseNodeEnterData = true;
-        s = bc;
+        _gnssDriverModel.BaseNodeEnterData = true;
+        _pausedBaseConfiguration = bc;
         bc.StoreBaseStationValues();
         MBmodal = new MBmodal_EnterData(this, true);
       }
@@ -161,16 +161,16 @@ namespace Brimeto.Solvarix.Core.Base
     {
       if (MBmodal == null)
       {
-        string messagett = alr.GetTranslationFromId("sc_Title");
-        string messageTxt = alr.GetTranslationFromId("sc_StartMessage");
-        string gpsCalibrationDirectory = alo.Calibrations;
+        string messagett = _translationManager.GetTranslationFromId("sc_Title");
+        string messageTxt = _translationManager.GetTranslationFromId("sc_StartMessage");
+        string gpsCalibrationDirectory = _folderProvider.Calibrations;
         if (!Directory.Exists(gpsCalibrationDirectory))
         {
           Directory.CreateDirectory(gpsCalibrationDirectory);
         }
 
         // add in the list of loadable files from GPS calibrations directory
-        string fileserializerdir = Path.Combine(alo.MySolvarixDir, "");
+        string fileserializerdir = Path.Combine(_folderProvider.MySolvarixDir, "");
 
         DirectoryInfo MyO_directory = new DirectoryInfo(fileserializerdir);
         DirectoryInfo MyG_directory = new DirectoryInfo(gpsCalibrationDirectory);
@@ -206,10 +206,10 @@ namespace Brimeto.Solvarix.Core.Base
         }
         // store entering into the GNSS calibration
 
-        als.lastgpscalibsession = als.gpscalibsession;
+        _gnssSettingManager.lastgpscalibsession = _gnssSettingManager.gpscalibsession;
         // A negative gpscalibsession means no calibration session is active. With saved files the
         // user may start a new one or load one.
-        if (als.gpscalibsession < 0)
+        if (_gnssSettingManager.gpscalibsession < 0)
         {
           if (calibrationfiles != null)
           {
@@ -217,9 +217,9 @@ namespace Brimeto.Solvarix.Core.Base
             {
               List<string> blist = new List<string>()
               {
-                alr.GetTranslationFromId("_gl_Start"),
-                alr.GetTranslationFromId("_gl_Load"),
-            alr.GetTranslationFromId("_Cancel")
+                _translationManager.GetTranslationFromId("_gl_Start"),
+                _translationManager.GetTranslationFromId("_gl_Load"),
+            _translationManager.GetTranslationFromId("_Cancel")
               };
               ChoiceDialog(messagett, messageTxt, blist, ChoiceAlertID.Integratedgpscalibration, null);
               return;
@@ -229,7 +229,7 @@ namespace Brimeto.Solvarix.Core.Base
 
         // No active session and no loadable files, so the calibration modal opens in defaults mode
         // without asking.
-        if (als.gpscalibsession < 0)
+        if (_gnssSettingManager.gpscalibsession < 0)
         {
           // we don't have any calibration options available, go to 'defaults' mode
 
@@ -244,11 +244,11 @@ namespace Brimeto.Solvarix.Core.Base
           {
             List<string> blist = new List<string>()
             {
-              alr.GetTranslationFromId("_gl_New"),
-              alr.GetTranslationFromId("_gl_Edit"),
-              alr.GetTranslationFromId("_gl_Load"),
-                alr.GetTranslationFromId("_gl_Disable"),
-                alr.GetTranslationFromId("_Cancel")
+              _translationManager.GetTranslationFromId("_gl_New"),
+              _translationManager.GetTranslationFromId("_gl_Edit"),
+              _translationManager.GetTranslationFromId("_gl_Load"),
+                _translationManager.GetTranslationFromId("_gl_Disable"),
+                _translationManager.GetTranslationFromId("_Cancel")
             };
             ChoiceDialog(messagett, messageTxt, blist, ChoiceAlertID.Integratedgpscalibration, true);
             return;
@@ -256,10 +256,10 @@ namespace Brimeto.Solvarix.Core.Base
         }
         List<string> blist2 = new List<string>()
         {
-          alr.GetTranslationFromId("_gl_New"),
-          alr.GetTranslationFromId("_gl_Edit"),
-         alr.GetTranslationFromId("_gl_Disable"),
-         alr.GetTranslationFromId("_Cancel")
+          _translationManager.GetTranslationFromId("_gl_New"),
+          _translationManager.GetTranslationFromId("_gl_Edit"),
+         _translationManager.GetTranslationFromId("_gl_Disable"),
+         _translationManager.GetTranslationFromId("_Cancel")
         };
         ChoiceDialog(messagett, messageTxt, blist2, ChoiceAlertID.Integratedgpscalibration, true);
       }
@@ -269,7 +269,7 @@ namespace Brimeto.Solvarix.Core.Base
     {
       // add in the list of loadable files from GPS calibrations directory
       //
-      DirectoryInfo MyG_directory = new DirectoryInfo(Path.Combine(alo.Calibrations, ""));
+      DirectoryInfo MyG_directory = new DirectoryInfo(Path.Combine(_folderProvider.Calibrations, ""));
       FileInfo[] calibrationfiles = null;
       try
       {
@@ -277,7 +277,7 @@ namespace Brimeto.Solvarix.Core.Base
       }
       catch (Exception err)
       {
-        aln.CommonDiagnostics(err, "", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Standard);
+        _diagnostics.CommonDiagnostics(err, "", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.Standard);
         calibrationfiles = null;
       }
       // A read failure is logged and no dialog is shown. An empty directory still opens the
@@ -289,7 +289,7 @@ namespace Brimeto.Solvarix.Core.Base
       // chosen index maps to its file.
       List<string> blist = calibrationfiles.Select((gr) => { return (Path.GetFileNameWithoutExtension(gr.Name)); }).ToList();
 
-      SpinnerDialog(alr.GetTranslationFromId("sc_Title"), alr.GetTranslationFromId("sc_SubTitle"), blist, ChoiceAlertID.Integratedgpscalibration, calibrationfiles);
+      SpinnerDialog(_translationManager.GetTranslationFromId("sc_Title"), _translationManager.GetTranslationFromId("sc_SubTitle"), blist, ChoiceAlertID.Integratedgpscalibration, calibrationfiles);
 
 
     }
@@ -308,7 +308,7 @@ namespace Brimeto.Solvarix.Core.Base
         Store.AddGPSCalibration(thedata.WRAP.CAL_GetData(0));
         // The active session becomes the maximum session index minus one. For example, if that
         // maximum is 3 after the add, gpscalibsession becomes 2.
-        als.gpscalibsession = thisone = Store.GetMaxGPSCalibrationSessionIndex() - 1;
+        _gnssSettingManager.gpscalibsession = thisone = Store.GetMaxGPSCalibrationSessionIndex() - 1;
         Store.RecalculateSurvey(RecalculationMode.gnss_calibration, 0);
         RedrawMap(RedrawMapMode.Normal);
       }
@@ -342,18 +342,18 @@ namespace Brimeto.Solvarix.Core.Base
 
     public void NotThisMethod()
     {
-      string them = alr.GetTranslationFromId("_Notavail");
+      string them = _translationManager.GetTranslationFromId("_Notavail");
 
       // When move node is active its message wins over split line.
       if (EditFunctionWorker.MoveNodeActive)
       {
-        them = alr.GetTranslationFromId("_NotavailFor") + " " + alr.GetTranslationFromId("edit_movenode");
+        them = _translationManager.GetTranslationFromId("_NotavailFor") + " " + _translationManager.GetTranslationFromId("edit_movenode");
       }
       else
       {
         if (EditFunctionWorker.SplitLineActive)
         {
-          them = alr.GetTranslationFromId("_NotavailFor") + " " + alr.GetTranslationFromId("edit_splitline");
+          them = _translationManager.GetTranslationFromId("_NotavailFor") + " " + _translationManager.GetTranslationFromId("edit_splitline");
         }
       }
       SendNotification(them, ToastType.Error);
@@ -361,15 +361,15 @@ namespace Brimeto.Solvarix.Core.Base
 
     public void ReStartModalStartBaseConfiguration()
     {
-      // Restores the base configuration kept in s by respond_menu_enterdatanode and shows it
-      // again. s is cleared in every case, so a second call restores nothing.
-      if ((s is MBmodal_BaseConfiguration bc))
+      // Restores the base configuration kept in _pausedBaseConfiguration by respond_menu_enterdatanode and shows it
+      // again. _pausedBaseConfiguration is cleared in every case, so a second call restores nothing.
+      if ((_pausedBaseConfiguration is MBmodal_BaseConfiguration bc))
       {
-        MBmodal = s;
+        MBmodal = _pausedBaseConfiguration;
         if (MBmodal is MBmodal_BaseConfiguration mbn)
           mbn.Show();
       }
-      s = null;
+      _pausedBaseConfiguration = null;
     }
 
 
@@ -378,22 +378,22 @@ namespace Brimeto.Solvarix.Core.Base
     /// <inheritdoc />
     public void UpdateAntennaHeight(double antennaHeight)
     {
-      alu.RoverPoleHeight = antennaHeight;
+      _gnssDriverModel.RoverPoleHeight = antennaHeight;
       SendRoverAntHtChangedEvent(0);
     }
     /// <inheritdoc />
     public double ElevationMask
     {
       // Reads 0 when there is no receiver. Setting the value then has no effect.
-      get { return u != null ? u.elevmask : 0; }
-      set { if (u != null) u.elevmask = value; }
+      get { return _gnssUnit != null ? _gnssUnit.elevmask : 0; }
+      set { if (_gnssUnit != null) _gnssUnit.elevmask = value; }
     }
 
     public bool Gives2Drms
     {
       get
       {
-        return u != null && u.gives2Drms;
+        return _gnssUnit != null && _gnssUnit.gives2Drms;
       }
     }
 
@@ -404,12 +404,12 @@ namespace Brimeto.Solvarix.Core.Base
     {
       // With no receiver, or no manufacturer and model known, the device configuration is loaded
       // and the receiver is not started here.
-      if (u == null || (u.GPS_manufacturer() == gpsmanufacturer.none && u.GPS_model() == GpsModel.Unknown))
+      if (_gnssUnit == null || (_gnssUnit.GPS_manufacturer() == gpsmanufacturer.none && _gnssUnit.GPS_model() == GpsModel.Unknown))
       {
         ModelSerialiser.loadSolvarixGNSSDevice();
         return;
       }
-      if (u.Running)
+      if (_gnssUnit.Running)
         return;
       else
       {
@@ -418,26 +418,26 @@ namespace Brimeto.Solvarix.Core.Base
         {
           if (Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode == MainButtonMode.ReturnFromDownload)
           {
-            u.SwitchToBaseOrRover(false);
+            _gnssUnit.SwitchToBaseOrRover(false);
           }
           else
           {
-            u.SwitchToBaseOrRover(true);
+            _gnssUnit.SwitchToBaseOrRover(true);
           }
         }
 
         // The message handler is attached before StartGPS so messages raised during start-up reach
         // it. If start fails it is detached again, so repeated attempts never stack handlers.
-        u.MessageBoxEvent += af;
+        _gnssUnit.MessageBoxEvent += MessageBoxEvent;
       }
 
-      if (u.StartGPS())
+      if (_gnssUnit.StartGPS())
       {
         // -2 is sent as the satellite count right after a successful start.
         SendUpdateSatelliteCount(this, -2);
         return;
       }
-      u.MessageBoxEvent -= af;
+      _gnssUnit.MessageBoxEvent -= MessageBoxEvent;
     }
 
     public void TurnOffGNSS(Action callback = null)
@@ -451,33 +451,33 @@ namespace Brimeto.Solvarix.Core.Base
     /// </summary>
     public void TurnOffGNSS(object sender, Action callback)
     {
-      if (u != null && u.Running)
+      if (_gnssUnit != null && _gnssUnit.Running)
       {
-        u.StopGPS(true);
-        u.MessageBoxEvent -= af;
+        _gnssUnit.StopGPS(true);
+        _gnssUnit.MessageBoxEvent -= MessageBoxEvent;
       }
       callback?.Invoke();
     }
 
     public ShareConfig ShareConfig
     {
-      get { return q; }
-      set { q = value; }
+      get { return _shareConfig; }
+      set { _shareConfig = value; }
     }
 
     public IMBmodal MBmodal
     {
-      get { return r; }
+      get { return _mbModal; }
       // The value must be an MBmodal_Parent or null. Any other IMBmodal throws
       // InvalidCastException.
-      set { r = (MBmodal_Parent)value; }
+      set { _mbModal = (MBmodal_Parent)value; }
     }
     public GeneralSignal PostSearchSignal
     {
-      get { return y; }
-      set { y = value; }
+      get { return _postSearchSignal; }
+      set { _postSearchSignal = value; }
     }
 
-    public bool TSSOKEnabled => ds;
+    public bool TSSOKEnabled => _tssOkEnabled;
   }
 }

@@ -16,7 +16,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             add
             {
-                EventHandler<System.EventArgs>? current = bv;
+                EventHandler<System.EventArgs>? current = _redrawSurveyStartEvent;
                 EventHandler<System.EventArgs>? previous;
                 // The loop retries with the newer list until no other add or remove lands between
                 // the read and the exchange, so no concurrent subscription is lost.
@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Base
                     // CompareExchange writes combined only if the field still equals previous, and
                     // it always returns the value it found; if another thread changed the field
                     // meanwhile, that value differs from previous.
-                    current = Interlocked.CompareExchange(ref bv, combined, previous);
+                    current = Interlocked.CompareExchange(ref _redrawSurveyStartEvent, combined, previous);
                 }
                 while (current != previous);
             }
@@ -38,7 +38,7 @@ namespace Brimeto.Solvarix.Core.Base
             // to allow for no subscribers.
             remove
             {
-                EventHandler<System.EventArgs>? current = bv;
+                EventHandler<System.EventArgs>? current = _redrawSurveyStartEvent;
                 EventHandler<System.EventArgs>? previous;
                 do
                 {
@@ -47,7 +47,7 @@ namespace Brimeto.Solvarix.Core.Base
                     // be removed twice; if value is not in the list, the list comes back unchanged
                     // and the exchange just rewrites it.
                     var reduced = (EventHandler<System.EventArgs>?)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref bv, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _redrawSurveyStartEvent, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -57,25 +57,25 @@ namespace Brimeto.Solvarix.Core.Base
         {
             add
             {
-                EventHandler<System.EventArgs>? current = bw;
+                EventHandler<System.EventArgs>? current = _redrawSurveyEndEvent;
                 EventHandler<System.EventArgs>? previous;
                 do
                 {
                     previous = current;
                     var combined = (EventHandler<System.EventArgs>?)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref bw, combined, previous);
+                    current = Interlocked.CompareExchange(ref _redrawSurveyEndEvent, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<System.EventArgs>? current = bw;
+                EventHandler<System.EventArgs>? current = _redrawSurveyEndEvent;
                 EventHandler<System.EventArgs>? previous;
                 do
                 {
                     previous = current;
                     var reduced = (EventHandler<System.EventArgs>?)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref bw, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _redrawSurveyEndEvent, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -85,25 +85,25 @@ namespace Brimeto.Solvarix.Core.Base
         {
             add
             {
-                EventHandler<System.EventArgs>? current = bx;
+                EventHandler<System.EventArgs>? current = _redrawMapEndEvent;
                 EventHandler<System.EventArgs>? previous;
                 do
                 {
                     previous = current;
                     var combined = (EventHandler<System.EventArgs>?)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref bx, combined, previous);
+                    current = Interlocked.CompareExchange(ref _redrawMapEndEvent, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<System.EventArgs>? current = bx;
+                EventHandler<System.EventArgs>? current = _redrawMapEndEvent;
                 EventHandler<System.EventArgs>? previous;
                 do
                 {
                     previous = current;
                     var reduced = (EventHandler<System.EventArgs>?)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref bx, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _redrawMapEndEvent, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -113,25 +113,25 @@ namespace Brimeto.Solvarix.Core.Base
         {
             add
             {
-                EventHandler<System.EventArgs>? current = by;
+                EventHandler<System.EventArgs>? current = _recreateMapViewFragment;
                 EventHandler<System.EventArgs>? previous;
                 do
                 {
                     previous = current;
                     var combined = (EventHandler<System.EventArgs>?)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref by, combined, previous);
+                    current = Interlocked.CompareExchange(ref _recreateMapViewFragment, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<System.EventArgs>? current = by;
+                EventHandler<System.EventArgs>? current = _recreateMapViewFragment;
                 EventHandler<System.EventArgs>? previous;
                 do
                 {
                     previous = current;
                     var reduced = (EventHandler<System.EventArgs>?)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref by, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _recreateMapViewFragment, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -145,25 +145,25 @@ namespace Brimeto.Solvarix.Core.Base
         {
             add
             {
-                EventHandler<RedrawMapEventArgs>? current = bz;
+                EventHandler<RedrawMapEventArgs>? current = _redrawAllGraphicsEvent;
                 EventHandler<RedrawMapEventArgs>? previous;
                 do
                 {
                     previous = current;
                     var combined = (EventHandler<RedrawMapEventArgs>?)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref bz, combined, previous);
+                    current = Interlocked.CompareExchange(ref _redrawAllGraphicsEvent, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<RedrawMapEventArgs>? current = bz;
+                EventHandler<RedrawMapEventArgs>? current = _redrawAllGraphicsEvent;
                 EventHandler<RedrawMapEventArgs>? previous;
                 do
                 {
                     previous = current;
                     var reduced = (EventHandler<RedrawMapEventArgs>?)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref bz, reduced, previous);
+                    current = Interlocked.CompareExchange(ref _redrawAllGraphicsEvent, reduced, previous);
                 }
                 while (current != previous);
             }

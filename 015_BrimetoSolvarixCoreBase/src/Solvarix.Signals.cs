@@ -13,7 +13,7 @@ namespace Brimeto.Solvarix.Core.Base
         {
             // The null-conditional invoke reads the delegate once, so a handler that unsubscribes
             // in between cannot cause a null call.
-            ap?.Invoke(sender, new GeneralSignalPlusEventArgs(signal, data));
+            _generalSignalPlusEvent?.Invoke(sender, new GeneralSignalPlusEventArgs(signal, data));
         }
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         public void SendGeneralSignalPlus(object sender, GeneralSignalPlus signal, object data, bool flag)
         {
-            ap?.Invoke(sender, new GeneralSignalPlusEventArgs(signal, data, flag));
+            _generalSignalPlusEvent?.Invoke(sender, new GeneralSignalPlusEventArgs(signal, data, flag));
         }
 
         public void SendSolvarixLicensingMessage(object sender, SolvarixLicensingSignal signal, object data)
@@ -144,20 +144,20 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void SendRedrawSurveyStart()
         {
-            if (bv != null)
-                bv(this, new EventArgs());
+            if (_redrawSurveyStartEvent != null)
+                _redrawSurveyStartEvent(this, new EventArgs());
         }
 
         public void SendRedrawSurveyEnd()
         {
-            if (bw != null)
-                bw(this, new EventArgs());
+            if (_redrawSurveyEndEvent != null)
+                _redrawSurveyEndEvent(this, new EventArgs());
         }
 
         public void SendRedrawMapEnd()
         {
-            if (bx != null)
-                bx(this, new EventArgs());
+            if (_redrawMapEndEvent != null)
+                _redrawMapEndEvent(this, new EventArgs());
         }
 
         /// <summary>
@@ -425,9 +425,9 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void SendNetworkStateChanged(bool connected)
         {
-            if (cv != null)
+            if (_networkStateChanged != null)
             {
-                cv(this, new MultiPurposeEventArgs(connected, 0));
+                _networkStateChanged(this, new MultiPurposeEventArgs(connected, 0));
             }
         }
 

@@ -21,86 +21,86 @@ namespace Brimeto.Solvarix.Core.Base
         public void Send_ESCodeExtendPointProcess(coord c, double adjustedscanrad, double radScreenPoint)
         {
             // With no handler attached the event is dropped and nothing is raised.
-            if (ce != null)
+            if (_featureExtendProcess != null)
             {
-                ce(this, new ESCodeExtendPPEventArgs(c, adjustedscanrad, radScreenPoint));
+                _featureExtendProcess(this, new ESCodeExtendPPEventArgs(c, adjustedscanrad, radScreenPoint));
             }
         }
 
         public void Send_ESrecord_Event(escoderecordtype rectype, string ID_old, string ID_new, int index)
         {
-            if (ap != null)
+            if (_generalSignalPlusEvent != null)
             {
                 // This overload carries both old and new IDs. The single-ID overload below raises
                 // the same ESrecordadd signal.
                 escoderecordpack forsending = new escoderecordpack(rectype, ID_old, ID_new, index);
                 GeneralSignalPlusEventArgs x = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ESrecordadd, forsending);
-                ap(this, x);
+                _generalSignalPlusEvent(this, x);
             }
         }
 
         public void Send_ESrecord_Event(escoderecordtype rectype, string ID, int index)
         {
-            if (ap != null)
+            if (_generalSignalPlusEvent != null)
             {
                 escoderecordpack forsending = new escoderecordpack(rectype, ID, index);
                 GeneralSignalPlusEventArgs x = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ESrecordadd, forsending);
-                ap(this, x);
+                _generalSignalPlusEvent(this, x);
             }
         }
 
         public void Send_GISquery(coord c, double adjustedscanrad, double radScreenPoint, int querymode)
         {
-            if (cm != null)
+            if (queryGISProcess != null)
             {
-                cm(this, new GISlocateGFXEventArgs(c, adjustedscanrad, radScreenPoint, querymode));
+                queryGISProcess(this, new GISlocateGFXEventArgs(c, adjustedscanrad, radScreenPoint, querymode));
             }
         }
 
         public void Send_ESReshowAdd_Event()
         {
-            if (bl != null)
+            if (ESChange_Event != null)
             {
                 // Add and alter reshow share the false flag and differ only in the code, 100 here
                 // and 101 below.
                 MultiPurposeEventArgs merge = new MultiPurposeEventArgs(false, 100);
-                bl(this, merge);
+                ESChange_Event(this, merge);
             }
         }
 
         public void Send_ESReshowAlter_Event()
         {
-            if (bl != null)
+            if (ESChange_Event != null)
             {
                 MultiPurposeEventArgs merge = new MultiPurposeEventArgs(false, 101);
-                bl(this, merge);
+                ESChange_Event(this, merge);
             }
         }
 
         public void Send_ESeditAdd(object data)
         {
-            if (ap != null)
+            if (_generalSignalPlusEvent != null)
             {
                 GeneralSignalPlusEventArgs editnode_create = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ESeditadd, data);
-                ap(this, editnode_create);
+                _generalSignalPlusEvent(this, editnode_create);
             }
         }
 
         public void Send_ESeditEdit(object data)
         {
-            if (ap != null)
+            if (_generalSignalPlusEvent != null)
             {
                 GeneralSignalPlusEventArgs editnode_edit = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ESeditedit, data);
-                ap(this, editnode_edit);
+                _generalSignalPlusEvent(this, editnode_edit);
             }
         }
 
         public void Send_ESeditCopy(object data)
         {
-            if (ap != null)
+            if (_generalSignalPlusEvent != null)
             {
                 GeneralSignalPlusEventArgs editnode_copy = new GeneralSignalPlusEventArgs(GeneralSignalPlus.ESeditcopy, data);
-                ap(this, editnode_copy);
+                _generalSignalPlusEvent(this, editnode_copy);
             }
         }
 
@@ -113,17 +113,17 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 // With no project info, the file's write time is returned but not recorded
                 // anywhere.
-                if (l.ProjectInfoModel == null)
+                if (_store.ProjectInfoModel == null)
                 {
                     return File.GetLastWriteTime(filename);
                 }
                 // LastModified only moves forward: it takes the file's write time when the file is
                 // newer, and a stored time that is already newer is kept and returned.
-                if (l.ProjectInfoModel.LastModified.DateTime < File.GetLastWriteTime(filename))
+                if (_store.ProjectInfoModel.LastModified.DateTime < File.GetLastWriteTime(filename))
                 {
-                    l.ProjectInfoModel.LastModified = File.GetLastWriteTime(filename);
+                    _store.ProjectInfoModel.LastModified = File.GetLastWriteTime(filename);
                 }
-                return l.ProjectInfoModel.LastModified.DateTime;
+                return _store.ProjectInfoModel.LastModified.DateTime;
             }
             // A missing file yields DateTime.MinValue, so it compares as older than any real
             // timestamp.
@@ -152,8 +152,8 @@ namespace Brimeto.Solvarix.Core.Base
             CRSFilter localcrsfilter = new CRSFilter();
             // Bounding boxes must be loaded before the default map position is picked from the
             // selected system's id.
-            localcrsfilter.LoadBoundingBoxes(alo.FixedDir);
-            SystemIdentity current = new SystemIdentity(als.Survey_SystemSelected);
+            localcrsfilter.LoadBoundingBoxes(_folderProvider.FixedDir);
+            SystemIdentity current = new SystemIdentity(_gnssSettingManager.Survey_SystemSelected);
             localcrsfilter.SetDefaultMapLatLon(current.SystemId);
         }
 
@@ -180,17 +180,15 @@ namespace Brimeto.Solvarix.Core.Base
         /// <returns>the stakeout modal, or null if the current modal is not a stakeout</returns>
         private MBmodal_Stakeout GetSOInstance()
         {
-            MBmodal_Parent x = r;
             // The as-cast gives null when the current modal is not a stakeout modal, which every
             // caller treats as stakeout inactive.
-            MBmodal_Stakeout y = x as MBmodal_Stakeout;
-            return y;
+            return _mbModal as MBmodal_Stakeout;
         }
 
         public void StartServiceStakeOut(StakeoutEventArgs fe)
         {
             // The line stakeout's events (its offset and chainage) go to the line stakeout.
-            (r as MBmodal_StakeoutLine)?.StartServiceStakeOut(fe);
+            (_mbModal as MBmodal_StakeoutLine)?.StartServiceStakeOut(fe);
             if (GetSOInstance() == null)
             {
                 return;
@@ -326,7 +324,7 @@ namespace Brimeto.Solvarix.Core.Base
             catch (Exception e)
             {
                 // Any failure while storing is only shown as a message and is not rethrown.
-                Messx_Simple(alr.GetTranslationFromId("_gl_Exception") + e.Message, alr.GetTranslationFromId("_modalName13"));
+                Messx_Simple(_translationManager.GetTranslationFromId("_gl_Exception") + e.Message, _translationManager.GetTranslationFromId("_modalName13"));
             }
         }
 
@@ -395,7 +393,7 @@ namespace Brimeto.Solvarix.Core.Base
             }
             catch (Exception e)
             {
-                Messx_Simple(alr.GetTranslationFromId("_gl_Exception") + e.Message, alr.GetTranslationFromId("_modalName13"));
+                Messx_Simple(_translationManager.GetTranslationFromId("_gl_Exception") + e.Message, _translationManager.GetTranslationFromId("_modalName13"));
             }
         }
 
@@ -431,7 +429,7 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 // Data that is null or not a BilaterationType is only logged, and nothing is
                 // stored.
-                aln.CommonDiagnostics("PointNumberAlert_Handler", "Bilateration casting exception");
+                _diagnostics.CommonDiagnostics("PointNumberAlert_Handler", "Bilateration casting exception");
             }
         }
         #endregion

@@ -36,7 +36,7 @@ namespace Brimeto.Solvarix.Core.Base
             }
             else
             {
-                aln.CommonDiagnostics("PointNumberAlert_Handler", "Extend casting exception", DiagnosticsLevel.Note);
+                _diagnostics.CommonDiagnostics("PointNumberAlert_Handler", "Extend casting exception", DiagnosticsLevel.Note);
             }
         }
 
@@ -56,7 +56,7 @@ namespace Brimeto.Solvarix.Core.Base
             }
             else
             {
-                aln.CommonDiagnostics("PointNumberAlert_Handler", "Construction casting exception", DiagnosticsLevel.Note);
+                _diagnostics.CommonDiagnostics("PointNumberAlert_Handler", "Construction casting exception", DiagnosticsLevel.Note);
             }
         }
 
@@ -80,7 +80,7 @@ namespace Brimeto.Solvarix.Core.Base
             }
             else
             {
-                aln.CommonDiagnostics("PointNumberAlert_Handler", "ChainAndOffset casting exception", DiagnosticsLevel.Note);
+                _diagnostics.CommonDiagnostics("PointNumberAlert_Handler", "ChainAndOffset casting exception", DiagnosticsLevel.Note);
             }
         }
     }

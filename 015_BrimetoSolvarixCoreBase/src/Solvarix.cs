@@ -17,20 +17,20 @@ namespace Brimeto.Solvarix.Core.Base
         /// These service fields are readonly, so they can be assigned only in a constructor and
         /// stay the same for the life of this instance.
         /// </summary>
-        private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics aln;
-        private readonly Brimeto.Solvarix.IFolderProvider.IFolderProvider alo;
-        private readonly Brimeto.Solvarix.Core.Utils.Interfaces.INavigationManager alp;
-        private readonly Brimeto.Solvarix.Core.Utils.Interfaces.INotificationManager alq;
-        private readonly Brimeto.Solvarix.Core.Utils.Interfaces.ITranslationManager alr;
-        private readonly Brimeto.Solvarix.Core.Model.Interfaces.IGNSSSettingManager als;
-        private readonly Brimeto.Solvarix.Core.Model.Interfaces.IGNSSDriverModel alu;
-        private readonly Brimeto.Solvarix.Interfaces.ISounds alv;
-        private readonly Brimeto.Solvarix.Core.Model.Interfaces.IGnssDeviceFactory alw;
+        private readonly Brimeto.Solvarix.IDiagnostics.IDiagnostics _diagnostics;
+        private readonly Brimeto.Solvarix.IFolderProvider.IFolderProvider _folderProvider;
+        private readonly Brimeto.Solvarix.Core.Utils.Interfaces.INavigationManager _navigationManager;
+        private readonly Brimeto.Solvarix.Core.Utils.Interfaces.INotificationManager _notificationManager;
+        private readonly Brimeto.Solvarix.Core.Utils.Interfaces.ITranslationManager _translationManager;
+        private readonly Brimeto.Solvarix.Core.Model.Interfaces.IGNSSSettingManager _gnssSettingManager;
+        private readonly Brimeto.Solvarix.Core.Model.Interfaces.IGNSSDriverModel _gnssDriverModel;
+        private readonly Brimeto.Solvarix.Interfaces.ISounds _sounds;
+        private readonly Brimeto.Solvarix.Core.Model.Interfaces.IGnssDeviceFactory _gnssDeviceFactory;
         /// <summary>
         /// Unlike the services above, this field is not readonly, so the coordinate system can be
         /// replaced after construction.
         /// </summary>
-        private ICoordinateSystem alx;
+        private ICoordinateSystem _coordinateSystem;
 
         /// <summary>
         /// Both events stay null until a handler subscribes, so raising either one needs a null
@@ -46,18 +46,18 @@ namespace Brimeto.Solvarix.Core.Base
         /// <summary>
         /// Starts as null, so readers must handle the case where no point has been set.
         /// </summary>
-        private ExternalMeasuredPoint da = null;
+        private ExternalMeasuredPoint _externalMeasuredPoint = null;
         private bool _ismeasureFullAutomatic = false;
         private bool _isMeasureViaWeb = false;
         private bool _storeAsTextFile = false;
         private bool _sendTextFile = false;
         private string txtMeasureExt;
         private string txtPacketTerminator;
-        private IAdministration dh;
-        private ITemplateInfo di;
+        private IAdministration _administration;
+        private ITemplateInfo _templateInfo;
         private bool _isFileOpeningStarted;
         private bool _isFileOpeningFinished;
-        private List<RasterCollectionModel> dl;
+        private List<RasterCollectionModel> _rasterCollections;
         private bool _isSideRDown;
         private bool _isCurrentlyChangingLongitude = false;
         private bool _isCurrentlyChangingLatitude = false;
@@ -75,100 +75,80 @@ namespace Brimeto.Solvarix.Core.Base
         /// The readonly members here are fixed at construction. The others in this region can be
         /// reassigned later, so reads of them may see null before they are set.
         /// </summary>
-        private readonly IPreset k;
+        private readonly IPreset _preset;
 
-        private store l;
+        private store _store;
 
-        private readonly ITSUnit m;
+        private readonly ITSUnit _tsUnit;
 
-        private readonly EscodeWorker n;
-        private readonly EditFunctionWorker o;
+        private readonly EscodeWorker _escodeWorker;
+        private readonly EditFunctionWorker _editFunctionWorker;
 
-        private GISmain p;
+        private GISmain _gisMain;
 
-        private MBmodal_Parent r;
-        private MBmodal_Parent s;
+        private MBmodal_Parent _mbModal;
+        private MBmodal_Parent _pausedBaseConfiguration;
 
-        private RTCMOnlineTransformation t;
+        private RTCMOnlineTransformation _rtcmOnlineTransformation;
 
-        private IGNSSUnit u;
+        private IGNSSUnit _gnssUnit;
 
-        private Stakeout v;
+        private Stakeout _stakeout;
 
-        private MBmodal_presentation x;
+        private MBmodal_presentation _buttonPresentation;
 
         private int setGnssQuarterOrHalfYield;
 
-        private GeneralSignal y;
+        private GeneralSignal _postSearchSignal;
         #endregion
 
         #region Fields the other pieces read
-        private int z;
-        private int ab;
-        private bool cx;
-        private bool cy;
-        private bool cz;
-        private bool db;
-        private bool dc;
-        private bool dd;
-        private bool de;
-        private string df;
-        private string dg;
-        private bool dj;
-        private bool dk;
-        private bool dm;
-        private bool dn;
-        private bool ds;
+        private int _satCount;
+        private int _currentGraphicID;
+        private bool _setFreeNodes;
+        private bool _snapMapPoints;
+        private bool _snapMapGraphics;
+        private bool _snapPointsOverSelectionBar;
+        private bool _contextMenuActive;
+        private bool _mapOptionRestrict;
+        private bool _isProjectStartup;
+        private string _defaultPointNumber;
+        private string _lastTemplateName;
+        private bool _gnssSensorStarting;
+        private bool _androidMockLocationConnected;
+        private bool _isNodeIndex;
+        private bool _isProjectLoaded;
+        private bool _tssOkEnabled;
 
         // Backing fields of the events declared with their own add/remove accessors.
-        private EventHandler<MessBoxSlaveEventArgs> am;
-        private EventHandler<MultiPurposeEventArgs> an;
-        private EventHandler<GeneralSignalEventArgs> ao;
-        private EventHandler<GeneralSignalPlusEventArgs> ap;
+        private EventHandler<MessBoxSlaveEventArgs> _progressDialogEvent;
+        private EventHandler<MultiPurposeEventArgs> _topMessageEvent;
+        private EventHandler<GeneralSignalEventArgs> _generalSignalEvent;
+        private EventHandler<GeneralSignalPlusEventArgs> _generalSignalPlusEvent;
         private EventHandler<SolvarixLicensingEventArgs> aq;
-        private EventHandler<EventArgs> bv;
-        private EventHandler<EventArgs> bw;
-        private EventHandler<EventArgs> bx;
-        private EventHandler<EventArgs> by;
-        private EventHandler<RedrawMapEventArgs> bz;
-        private EventHandler<MultiPurposeEventArgs> ca;
-        private EventHandler<MultiPurposeEventArgs> cb;
-        private EventHandler<MultiPurposeEventArgs> cc;
-        private EventHandler<GISlocateGFXEventArgs> cd;
-        private EventHandler<ESCodeExtendPPEventArgs> ce;
-        private EventHandler<StakeoutAcceptEventArgs> cf;
-        private EventHandler<StakeoutLineAcceptEventArgs> cg;
-        private EventHandler<MultiPurposeEventArgs> ch;
-        private EventHandler<MultiPurposeEventArgs> ci;
-        private EventHandler<UpdateStakeProgressUIEventArgs> cj;
-        private EventHandler<MultiPurposeEventArgs> cu;
-        private EventHandler<MultiPurposeEventArgs> cv;
-        private EventHandler<EventArgs> cw;
+        private EventHandler<EventArgs> _redrawSurveyStartEvent;
+        private EventHandler<EventArgs> _redrawSurveyEndEvent;
+        private EventHandler<EventArgs> _redrawMapEndEvent;
+        private EventHandler<EventArgs> _recreateMapViewFragment;
+        private EventHandler<RedrawMapEventArgs> _redrawAllGraphicsEvent;
+        private EventHandler<MultiPurposeEventArgs> _redrawSpecificGraphicEvent;
+        private EventHandler<MultiPurposeEventArgs> _activateFocusGraphicEvent;
+        private EventHandler<MultiPurposeEventArgs> _activateConstructionGraphicEvent;
+        private EventHandler<GISlocateGFXEventArgs> _showMapOptionMenuEvent;
+        private EventHandler<ESCodeExtendPPEventArgs> _featureExtendProcess;
+        private EventHandler<StakeoutAcceptEventArgs> _stakeoutAcceptEvent;
+        private EventHandler<StakeoutLineAcceptEventArgs> _stakeoutLineAcceptEvent;
+        private EventHandler<MultiPurposeEventArgs> _stakeoutCenter;
+        private EventHandler<MultiPurposeEventArgs> _showStakeProgressUI;
+        private EventHandler<UpdateStakeProgressUIEventArgs> _updateStakeProgressUI;
+        private EventHandler<MultiPurposeEventArgs> _showSkyplot;
+        private EventHandler<MultiPurposeEventArgs> _networkStateChanged;
+        private EventHandler<EventArgs> _startIMUCalibrationsOverTMMEvent;
 
         // The other pieces raise these events under these names.
-        private EventHandler<MessageBoxEventArgs> af => MessageBoxEvent;
-        private EventHandler<MessageBoxEventArgs> ag => ChoiceAlertEvent;
-        private EventHandler<MessageBoxEventArgs> ah => ChoiceDialogEvent;
-        private EventHandler<MessageBoxEventArgs> ai => ChoiceDialogWithHandlerEvent;
-        private EventHandler<MessageBoxEventArgs> aj => SpinnerDialogEvent;
-        private EventHandler<MessageBoxEventArgs> ak => ShowDialogEvent;
-        private EventHandler<MessBoxSlaveEventArgs> al => MessageBoxSlaveEvent;
-        private EventHandler<LatchButtonEventArgs> @as => LatchButtonEvent;
-        private EventHandler<MainModalEventArgs> at => MainModalStateEvent;
-        private EventHandler<MainModalEnableArgs> au => MainModalEnableEvent;
-        private EventHandler<MainModalEnableArgs> av => MainModalEnsureEvent;
-        private EventHandler<MainButtonEventArgs> aw => MainButtonBroadcastHandler;
-        private EventHandler<SendCoordsEventArgs> bf => SendCoords;
-        private EventHandler<EventArgs> bk => ESCodeEnding_Event;
-        private EventHandler<MultiPurposeEventArgs> bl => ESChange_Event;
-        private EventHandler<MultiPurposeEventArgs> br => GNSSProgressEvent;
-        private EventHandler<PointEventArgs> bt => PointNumberUpdateEvent;
-        private EventHandler<DataEventArgs> cl => UpdateLoadingTextEvent;
-        private EventHandler<GISlocateGFXEventArgs> cm => queryGISProcess;
-        private EventHandler<EventArgs> cs => ShowNotSupportedMessageEvent;
         private EventHandler<CompassChangedEventArgs> CompassChangedEvent => AzimuthEvent;
-        private EventHandler<MultiPurposeEventArgs> ConstructionGraphicEvent => cc;
-        private EventHandler<MultiPurposeEventArgs> FocusGraphicEvent => cb;
+        private EventHandler<MultiPurposeEventArgs> ConstructionGraphicEvent => _activateConstructionGraphicEvent;
+        private EventHandler<MultiPurposeEventArgs> FocusGraphicEvent => _activateFocusGraphicEvent;
         private EventHandler<GFXselEventArgs> GFXselectionMade => GFXselectedEvent;
         private EventHandler<MultiPurposeEventArgs> GPSrunningEvent => GNSSrunningEvent;
         private EventHandler<MultiPurposeEventArgs> InfoSatellitesCountChanged => GNSSNumberOfSatellitesEvent;
@@ -184,15 +164,15 @@ namespace Brimeto.Solvarix.Core.Base
         private EventHandler<EventArgs> SendGNSSButtonOffEvent => GNSSButtonOffEvent;
         private EventHandler<EventArgs> SendShowCRSDialogAfterExceptionEvent => ShowCRSDialog;
         private EventHandler<MultiPurposeEventArgs> SendUpdateStakeoutDistanceEvent => UpdateStakeoutDistanceUI;
-        private EventHandler<MultiPurposeEventArgs> SetStakeoutCenterInMapEvent => ch;
+        private EventHandler<MultiPurposeEventArgs> SetStakeoutCenterInMapEvent => _stakeoutCenter;
         private EventHandler<MessageBoxEventArgs> ShowMessageBox => MessageBoxEvent;
-        private EventHandler<MultiPurposeEventArgs> ShowSkyplotEvent => cu;
-        private EventHandler<MultiPurposeEventArgs> ShowStakeProgressUIEvent => ci;
+        private EventHandler<MultiPurposeEventArgs> ShowSkyplotEvent => _showSkyplot;
+        private EventHandler<MultiPurposeEventArgs> ShowStakeProgressUIEvent => _showStakeProgressUI;
         private EventHandler<SolvarixLicensingEventArgs> SolvarixLicensingMessage => aq;
-        private EventHandler<MultiPurposeEventArgs> TopMessageStripEvent => an;
+        private EventHandler<MultiPurposeEventArgs> TopMessageStripEvent => _topMessageEvent;
         private EventHandler<MultiPurposeEventArgs> UpdateGNSSButtonNotCorrectNTRIPMode => GNSSNotCorrectNTRIPModeEvent;
-        private EventHandler<UpdateStakeProgressUIEventArgs> UpdateStakeProgressUIEvent => cj;
-        private EventHandler<GISlocateGFXEventArgs> _ShowMapOptionMenu => cd;
+        private EventHandler<UpdateStakeProgressUIEventArgs> UpdateStakeProgressUIEvent => _updateStakeProgressUI;
+        private EventHandler<GISlocateGFXEventArgs> _ShowMapOptionMenu => _showMapOptionMenuEvent;
         private EventHandler<Brimeto.Solvarix.Core.Model.ErrorEventArgs> msgLoadErrorEvent => ErrorEvent;
         private EventHandler<NotificationEventArgs> msgNotification => NotificationEvent;
         private EventHandler<EventArgs> signalEndSearch => SignalEndSearch;

@@ -26,7 +26,7 @@ namespace Brimeto.Solvarix.Core.Base
         // Subscriptions use a lock-free compare-and-swap loop on the backing delegate field, so
         // add and remove may run from any thread.
         System.EventHandler<MultiPurposeEventArgs> handler = default;
-        System.EventHandler<MultiPurposeEventArgs> handler2 = this.cu;
+        System.EventHandler<MultiPurposeEventArgs> handler2 = this._showSkyplot;
         while (true)
         {
           handler = handler2;
@@ -34,7 +34,7 @@ namespace Brimeto.Solvarix.Core.Base
           // CompareExchange installs the combined list only if the field still holds the snapshot
           // it was built from; if another thread changed it meanwhile, the loop retries with the
           // newer value, so no concurrent subscription is lost.
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cu, value2, handler);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this._showSkyplot, value2, handler);
           // Reference equality is intended here: success means the field still pointed at exactly
           // the snapshot this iteration read.
           if ((object)handler2 == (object)handler)
@@ -45,14 +45,14 @@ namespace Brimeto.Solvarix.Core.Base
       remove
       {
         System.EventHandler<MultiPurposeEventArgs> handler = default;
-        System.EventHandler<MultiPurposeEventArgs> handler2 = this.cu;
+        System.EventHandler<MultiPurposeEventArgs> handler2 = this._showSkyplot;
         while (true)
         {
           handler = handler2;
           // Removing a handler that was never added leaves the list unchanged; Delegate.Remove
           // takes out only the last matching occurrence when the same handler was added twice.
           var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Remove(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cu, value2, handler);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this._showSkyplot, value2, handler);
           if ((object)handler2 == (object)handler)
             break;
         }
@@ -67,12 +67,12 @@ namespace Brimeto.Solvarix.Core.Base
       add
       {
         System.EventHandler<MultiPurposeEventArgs> handler = default;
-        System.EventHandler<MultiPurposeEventArgs> handler2 = this.cv;
+        System.EventHandler<MultiPurposeEventArgs> handler2 = this._networkStateChanged;
         while (true)
         {
           handler = handler2;
           var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Combine(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cv, value2, handler);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this._networkStateChanged, value2, handler);
           if ((object)handler2 == (object)handler)
             break;
         }
@@ -81,12 +81,12 @@ namespace Brimeto.Solvarix.Core.Base
       remove
       {
         System.EventHandler<MultiPurposeEventArgs> handler = default;
-        System.EventHandler<MultiPurposeEventArgs> handler2 = this.cv;
+        System.EventHandler<MultiPurposeEventArgs> handler2 = this._networkStateChanged;
         while (true)
         {
           handler = handler2;
           var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Remove(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cv, value2, handler);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this._networkStateChanged, value2, handler);
           if ((object)handler2 == (object)handler)
             break;
         }
@@ -101,12 +101,12 @@ namespace Brimeto.Solvarix.Core.Base
       add
       {
         System.EventHandler<System.EventArgs> handler = default;
-        System.EventHandler<System.EventArgs> handler2 = this.cw;
+        System.EventHandler<System.EventArgs> handler2 = this._startIMUCalibrationsOverTMMEvent;
         while (true)
         {
           handler = handler2;
           var value2 = (System.EventHandler<System.EventArgs>)System.Delegate.Combine(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cw, value2, handler);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this._startIMUCalibrationsOverTMMEvent, value2, handler);
           if ((object)handler2 == (object)handler)
             break;
         }
@@ -115,12 +115,12 @@ namespace Brimeto.Solvarix.Core.Base
       remove
       {
         System.EventHandler<System.EventArgs> handler = default;
-        System.EventHandler<System.EventArgs> handler2 = this.cw;
+        System.EventHandler<System.EventArgs> handler2 = this._startIMUCalibrationsOverTMMEvent;
         while (true)
         {
           handler = handler2;
           var value2 = (System.EventHandler<System.EventArgs>)System.Delegate.Remove(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this.cw, value2, handler);
+          handler2 = System.Threading.Interlocked.CompareExchange(ref this._startIMUCalibrationsOverTMMEvent, value2, handler);
           if ((object)handler2 == (object)handler)
             break;
         }
@@ -130,12 +130,12 @@ namespace Brimeto.Solvarix.Core.Base
     public IAdministration SolvarixAdministration
     {
       get
-      { return this.dh; }
+      { return this._administration; }
       private set
-      { this.dh = value; }
+      { this._administration = value; }
     }
 
-    private ShareConfig q = new ShareConfig();
+    private ShareConfig _shareConfig = new ShareConfig();
     private string projectName = string.Empty;
 
     /// <summary>
@@ -158,15 +158,15 @@ namespace Brimeto.Solvarix.Core.Base
     {
       // Services are resolved once at construction, so they must be registered with
       // DependencyManager before any Solvarix is created.
-      this.aln = DependencyManager.Get<IDiagnostics>();
-      this.alo = DependencyManager.Get<IFolderProvider>();
-      this.alp = DependencyManager.Get<INavigationManager>();
-      this.alq = DependencyManager.Get<INotificationManager>();
-      this.alr = DependencyManager.Get<ITranslationManager>();
-      this.als = DependencyManager.Get<IGNSSSettingManager>();
-      this.alu = DependencyManager.Get<IGNSSDriverModel>();
-      this.alv = DependencyManager.Get<ISounds>();
-      this.alw = DependencyManager.Get<IGnssDeviceFactory>();
+      this._diagnostics = DependencyManager.Get<IDiagnostics>();
+      this._folderProvider = DependencyManager.Get<IFolderProvider>();
+      this._navigationManager = DependencyManager.Get<INavigationManager>();
+      this._notificationManager = DependencyManager.Get<INotificationManager>();
+      this._translationManager = DependencyManager.Get<ITranslationManager>();
+      this._gnssSettingManager = DependencyManager.Get<IGNSSSettingManager>();
+      this._gnssDriverModel = DependencyManager.Get<IGNSSDriverModel>();
+      this._sounds = DependencyManager.Get<ISounds>();
+      this._gnssDeviceFactory = DependencyManager.Get<IGnssDeviceFactory>();
 
       this.IsNodeIndex = false;
       this.IsProjectLoaded = true;
@@ -174,14 +174,14 @@ namespace Brimeto.Solvarix.Core.Base
       this.IsProjectStartup = false;
       // The store and the workers receive this instance, so they are created only after the
       // services above are assigned.
-      this.l = new Storage.store(this);
-      this.k = new Brimeto.Solvarix.CoordinateSystem.Projection.preset();
-      this.n = new EscodeWorker(this);
-      this.o = new EditFunctionWorker(this);
+      this._store = new Storage.store(this);
+      this._preset = new Brimeto.Solvarix.CoordinateSystem.Projection.preset();
+      this._escodeWorker = new EscodeWorker(this);
+      this._editFunctionWorker = new EditFunctionWorker(this);
       this.SolvarixAdministration = new Administration();
       this.DefaultPointNumber = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.defaultPointNumber;
       // -1 marks the satellite count as not yet known, before any fix is reported.
-      this.z = -1;
+      this._satCount = -1;
       this.RasterCollections = new List<RasterCollectionModel>();
       // Constructing a session also resets the shared application button mode to measuring.
       Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode = MainButtonMode.MEASURE;
@@ -212,65 +212,65 @@ namespace Brimeto.Solvarix.Core.Base
     public bool SetFreeNodes
     {
       get
-      { return this.cx; }
+      { return this._setFreeNodes; }
       set
-      { this.cx = value; }
+      { this._setFreeNodes = value; }
     }
 
     public bool SnapMapPoints
     {
       get
-      { return this.cy; }
+      { return this._snapMapPoints; }
       set
-      { this.cy = value; }
+      { this._snapMapPoints = value; }
     }
 
     public bool SnapMapGraphics
     {
       get
-      { return this.cz; }
+      { return this._snapMapGraphics; }
       set
-      { this.cz = value; }
+      { this._snapMapGraphics = value; }
     }
 
     public ExternalMeasuredPoint ExternalMeasuredPoint
     {
       get
-      { return this.da; }
+      { return this._externalMeasuredPoint; }
       set
-      { this.da = value; }
+      { this._externalMeasuredPoint = value; }
     }
 
     public bool SnapPointsOverSelectionBar
     {
       get
-      { return this.db; }
+      { return this._snapPointsOverSelectionBar; }
       set
-      { this.db = value; }
+      { this._snapPointsOverSelectionBar = value; }
     }
 
     public bool ContextMenuActive
     {
       get
-      { return this.dc; }
+      { return this._contextMenuActive; }
       set
-      { this.dc = value; }
+      { this._contextMenuActive = value; }
     }
 
     public bool MapOptionRestrict
     {
       get
-      { return this.dd; }
+      { return this._mapOptionRestrict; }
       set
-      { this.dd = value; }
+      { this._mapOptionRestrict = value; }
     }
 
     public bool IsProjectStartup
     {
       get
-      { return this.de; }
+      { return this._isProjectStartup; }
       set
-      { this.de = value; }
+      { this._isProjectStartup = value; }
     }
 
     /// <summary>
@@ -283,12 +283,12 @@ namespace Brimeto.Solvarix.Core.Base
     {
       get
       {
-        return this.z;
+        return this._satCount;
       }
 
       set
       {
-        this.z = value;
+        this._satCount = value;
       }
     }
 
@@ -302,12 +302,12 @@ namespace Brimeto.Solvarix.Core.Base
     {
       get
       {
-        return this.df;
+        return this._defaultPointNumber;
       }
 
       set
       {
-        this.df = value;
+        this._defaultPointNumber = value;
       }
     }
 
@@ -354,17 +354,17 @@ namespace Brimeto.Solvarix.Core.Base
     public string LastTemplateName
     {
       get
-      { return this.dg; }
+      { return this._lastTemplateName; }
 
       set
-      { this.dg = value; }
+      { this._lastTemplateName = value; }
     }
 
     public IFocus GraphicFocus
     {
       get
       {
-        return this.l.fokus;
+        return this._store.fokus;
       }
     }
 
@@ -372,7 +372,7 @@ namespace Brimeto.Solvarix.Core.Base
     {
       get
       {
-        return this.l;
+        return this._store;
       }
     }
 
@@ -384,28 +384,28 @@ namespace Brimeto.Solvarix.Core.Base
       get
       {
         // Created lazily on first access and kept for the rest of the session.
-        return this.v ?? (this.v = new Stakeout(this));
+        return this._stakeout ?? (this._stakeout = new Stakeout(this));
       }
     }
 
     public ITemplateInfo Templateinfo
     {
       get
-      { return this.di; }
+      { return this._templateInfo; }
       set
-      { this.di = value; }
+      { this._templateInfo = value; }
     }
 
     public IEditfunctionWorker EditFunctionWorker
     {
       get
-      { return this.o; }
+      { return this._editFunctionWorker; }
     }
 
     public IEscodeWorker EscodeWorker
     {
       get
-      { return this.n; }
+      { return this._escodeWorker; }
     }
 
     public ICoordinateSystem CoordinateSystem
@@ -413,12 +413,12 @@ namespace Brimeto.Solvarix.Core.Base
       get
       {
         // Created lazily on first access; later reads return the same instance.
-        if (this.alx == null)
+        if (this._coordinateSystem == null)
         {
-          this.alx = new CoordinateSystem(this);
+          this._coordinateSystem = new CoordinateSystem(this);
         }
 
-        return this.alx;
+        return this._coordinateSystem;
       }
     }
 
@@ -426,18 +426,18 @@ namespace Brimeto.Solvarix.Core.Base
     {
       get
       {
-        return this.k;
+        return this._preset;
       }
     }
 
     public IRtcmOnlineTransformation RtcmOnlineTransformation
     {
       get
-      { return this.t; }
+      { return this._rtcmOnlineTransformation; }
       // The cast throws InvalidCastException for any implementation other than
       // RTCMOnlineTransformation; null passes through.
       set
-      { this.t = (RTCMOnlineTransformation)value; }
+      { this._rtcmOnlineTransformation = (RTCMOnlineTransformation)value; }
     }
 
     /// <summary>
@@ -448,14 +448,14 @@ namespace Brimeto.Solvarix.Core.Base
     {
       if (true == this.GNSS_ON)
       {
-        if (this.u.Continuous != ContinuousMode.OFF)
+        if (this._gnssUnit.Continuous != ContinuousMode.OFF)
         {
           return true;
         }
 
         // A collection count of zero or more also counts as continuous measuring, even when the
         // continuous mode is off.
-        if (this.alu.MeasureModeSettings.gpscoll_count >= 0)
+        if (this._gnssDriverModel.MeasureModeSettings.gpscoll_count >= 0)
         {
           return true;
         }
@@ -473,12 +473,12 @@ namespace Brimeto.Solvarix.Core.Base
     {
       if (true == this.GNSS_ON)
       {
-        if (this.u.Mode == CollectionMode.SINGLE_SHOT)
+        if (this._gnssUnit.Mode == CollectionMode.SINGLE_SHOT)
         {
           return false;
         }
 
-        if (this.u.Averaging == true)
+        if (this._gnssUnit.Averaging == true)
         {
           return true;
         }
@@ -497,14 +497,14 @@ namespace Brimeto.Solvarix.Core.Base
     {
       if (true == this.GNSS_ON)
       {
-        if (this.u.Averaging == false)
+        if (this._gnssUnit.Averaging == false)
         {
-          SendNotification(this.alr.GetTranslationFromId("AveragedAlreadyFinished"), ToastType.Error);
+          SendNotification(this._translationManager.GetTranslationFromId("AveragedAlreadyFinished"), ToastType.Error);
         }
         else
         {
           // The caller string is passed through to the collector unchanged.
-          this.u.StopAveraging(caller);
+          this._gnssUnit.StopAveraging(caller);
         }
       }
     }
@@ -514,24 +514,24 @@ namespace Brimeto.Solvarix.Core.Base
       get
       {
         // Null-safe: an absent collector counts as not running.
-        return this.u != null && this.u.Running == true;
+        return this._gnssUnit != null && this._gnssUnit.Running == true;
       }
     }
 
     public bool GNSSSensorStarting
     {
       get
-      { return this.dj; }
+      { return this._gnssSensorStarting; }
       set
-      { this.dj = value; }
+      { this._gnssSensorStarting = value; }
     }
 
     public bool AndroidMockLocationConnected
     {
       get
-      { return this.dk; }
+      { return this._androidMockLocationConnected; }
       set
-      { this.dk = value; }
+      { this._androidMockLocationConnected = value; }
     }
   }
 }

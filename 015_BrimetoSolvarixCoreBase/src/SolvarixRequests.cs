@@ -37,7 +37,7 @@ namespace Brimeto.Solvarix.Core.Base
             }
             else
             {
-                aln.CommonDiagnostics("PointNumberAlert_Handler", "EnterData casting exception " + callerID);
+                _diagnostics.CommonDiagnostics("PointNumberAlert_Handler", "EnterData casting exception " + callerID);
             }
         }
 
@@ -46,12 +46,12 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         public void SendMessBoxProgressCommand(string message, string title, string percentText, int percent, bool close)
         {
-            if (am != null)
+            if (_progressDialogEvent != null)
             {
                 var args = new MessBoxSlaveEventArgs(message, title, percentText, "", "", percent, close);
                 args.ShowPercent = true;
                 args.ShowNumbers = false;
-                am(this, args);
+                _progressDialogEvent(this, args);
             }
         }
 
@@ -99,22 +99,22 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         private void StopGNSSCollection(bool useData)
         {
-            alu.MeasureModeSettings.gpscoll_count = -1;
-            if (u == null)
+            _gnssDriverModel.MeasureModeSettings.gpscoll_count = -1;
+            if (_gnssUnit == null)
             {
                 return;
             }
-            if (u.Continuous != ContinuousMode.OFF)
+            if (_gnssUnit.Continuous != ContinuousMode.OFF)
             {
-                u.StopContinuous();
+                _gnssUnit.StopContinuous();
             }
             if (useData)
             {
-                u.StopAveragingUseData();
+                _gnssUnit.StopAveragingUseData();
             }
             else
             {
-                u.StopAveraging("StopGNSSCollection");
+                _gnssUnit.StopAveraging("StopGNSSCollection");
             }
         }
 
@@ -123,7 +123,7 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         private void ApplyRoverHeight()
         {
-            u?.SetAntenntaHeightToReceiver();
+            _gnssUnit?.SetAntenntaHeightToReceiver();
         }
     }
 }
