@@ -25,8 +25,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
     public partial class GraphicCircle2Wrapper : BaseGraphicsWrapper
     {
 
-        private graphicscircle2 axc;
-        private double c;
+        private graphicscircle2 _circle;
+        private double _radius;
 
         public GraphicCircle2Wrapper() : base()
         {
@@ -36,19 +36,19 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         public GraphicCircle2Wrapper(graphics circle2):base(circle2)
         {
             WT = WrapperType.Circ2;
-            axc = (graphicscircle2)circle2;
+            _circle = (graphicscircle2)circle2;
         }
 
         public override double Radius{
-            get {return c;}
+            get {return _radius;}
         }
 
 
         public override graphics GraphicElement { 
             set { 
                 // base.GraphicElement is only updated when the value cast to a circle is not null.
-                axc = (graphicscircle2)value;
-                if (axc != null)
+                _circle = (graphicscircle2)value;
+                if (_circle != null)
                     base.GraphicElement = value;
             } 
         }
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         {
             // The cached radius is reset first so that Radius reads 0 whenever the curve cannot be
             // built, and is only filled after both nodes resolve.
-            c = 0;
+            _radius = 0;
             coords.Clear();
             // Node 0 is the centre and node 1 is the edge point. Fewer than two nodes means there
             // is no circle to build.
@@ -84,13 +84,13 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 
             // Radius is the planar xy distance from centre to edge point, so height differences
             // are ignored. For example, centre (0,0) and edge (3,4) give a radius of 5.
-            c = SolvarixMath.sqrt(SolvarixCogo.SquareOfDistancexy(c1.Parse(), c2.Parse()));
+            _radius = SolvarixMath.sqrt(SolvarixCogo.SquareOfDistancexy(c1.Parse(), c2.Parse()));
 
             // The vertex spacing follows the current pixel size and scale factor, so the same
             // circle can give a different number of polygon points at different zoom levels.
             double elementsize = Trigonometry.elementsize((double)Brimeto.Solvarix.Core.Model.Model.Instance.StoreManager.arcpixelsize, Brimeto.Solvarix.Core.Model.Model.Instance.StoreManager.scalefactor, Brimeto.Solvarix.Core.Model.Model.Instance.StoreManager.arcelementsize);
             List<CoordinateModel> l = coords.Parse();
-            Trigonometry.PolyCircle(c1.Parse(), c, ref l, elementsize);
+            Trigonometry.PolyCircle(c1.Parse(), _radius, ref l, elementsize);
             // The outline is converted into a new list and the ref parameter is pointed at it, so
             // callers must read coords after the call rather than keep the list they passed in.
             coords = l.Parse();
@@ -105,13 +105,13 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             // enough.
             if (!includehidden)
             {
-                if (!this.axc.validAndVisible)
+                if (!this._circle.validAndVisible)
                     return Constants.HUGEVAL;
             }
-            else if (!this.axc.valid)
+            else if (!this._circle.valid)
                 return Constants.HUGEVAL;
 
-            int layerid = this.axc.layermodifier(this.axc.LayerIndex);
+            int layerid = this._circle.layermodifier(this._circle.LayerIndex);
             _layer = st.GetLayer(layerid);
 
             // Elements on a frozen layer never count as near, shown by returning HUGEVAL.
@@ -156,7 +156,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         {
             // Deleted circles explode to an empty list. Use ExplodedRegardlessOfStatus to ignore
             // status.
-            if (GraphicsstatusHelper.IsDeleted(axc.status)) return new List<List<coord>>();
+            if (GraphicsstatusHelper.IsDeleted(_circle.status)) return new List<List<coord>>();
             return this.explodedmethod(false);
         }
 
@@ -198,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 
         public override List<List<freenode>> ExplodedNodes()
         {
-            if (GraphicsstatusHelper.IsDeleted(axc.status)) return new List<List<freenode>>();
+            if (GraphicsstatusHelper.IsDeleted(_circle.status)) return new List<List<freenode>>();
             if (_nodes.Count < 2) return new List<List<freenode>>();
 
             List<List<freenode>> l_cp = new List<List<freenode>>();

@@ -20,7 +20,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
     /// </summary>
     public class GraphicLineWrapper : BaseGraphicsWrapper
     {
-        private graphicsline g;
+        private graphicsline _line;
 
         #region ctors
 
@@ -35,7 +35,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             WT = WrapperType.Line;
             // A direct cast, so a non-line element throws InvalidCastException here instead of
             // producing a wrapper.
-            g = (graphicsline)lineObject;
+            _line = (graphicsline)lineObject;
         }
         #endregion
 
@@ -47,8 +47,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             {
                 // A direct cast throws for a non-line element; null passes, but the base element
                 // is then left unchanged.
-                g = (graphicsline)value;
-                if (g != null)
+                _line = (graphicsline)value;
+                if (_line != null)
                 {
                     base.GraphicElement = value;
                 }
@@ -76,12 +76,12 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                     if (first)
                     {
                         first = false;
-                        g.bound.setmin(node.c.x, node.c.y, node.c.z);
-                        g.bound.setmax(node.c.x, node.c.y, node.c.z);
+                        _line.bound.setmin(node.c.x, node.c.y, node.c.z);
+                        _line.bound.setmax(node.c.x, node.c.y, node.c.z);
                     }
                     else
                     {
-                        g.bound.update(node.c);
+                        _line.bound.update(node.c);
                     }
                 }
             }

@@ -20,7 +20,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 	/// </summary>
 	public class GraphicRectangle3Wrapper : BaseGraphicsWrapper
 	{
-		private graphicsrect3 m;
+		private graphicsrect3 _rectangle;
 
 		public GraphicRectangle3Wrapper()
 		{
@@ -30,13 +30,13 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 		public GraphicRectangle3Wrapper(graphics rect3) : this()
 		{
 			WT = WrapperType.Rect3;
-			m = (graphicsrect3)rect3;
+			_rectangle = (graphicsrect3)rect3;
 		}
 
 		public override graphics GraphicElement {
 			set {
-				m = (graphicsrect3)value;
-				if (m != null) { base.GraphicElement = value; }
+				_rectangle = (graphicsrect3)value;
+				if (_rectangle != null) { base.GraphicElement = value; }
 			}
 		}
 
@@ -141,7 +141,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 		public override List<List<coord>> Exploded() {
 			List<List<coord>> l = new List<List<coord>>();
 
-			if (!GraphicsstatusHelper.IsDeleted(m.status)) l.Add(generateRectangle());
+			if (!GraphicsstatusHelper.IsDeleted(_rectangle.status)) l.Add(generateRectangle());
 
 			return l;
 		}
@@ -188,7 +188,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 			List<freenode> _nodes = new List<freenode>();
 			List<List<freenode>> result = new List<List<freenode>>();
 
-			if (!GraphicsstatusHelper.IsDeleted(m.status))
+			if (!GraphicsstatusHelper.IsDeleted(_rectangle.status))
 				foreach (coord a in generateRectangle())
 					_nodes.Add(new freenode(a, -1, _store));
 			result.Add(_nodes);

@@ -10,18 +10,18 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
 {
     public class GraphicTextWrapper : BaseGraphicsWrapper
     {
-        private graphicstext p;
+        private graphicstext _text;
 
         public GraphicTextWrapper() : base() { WT = WrapperType.Text; }
 
-        public GraphicTextWrapper(graphics text) : base(text) { WT = WrapperType.Text; p = (graphicstext)text; }
+        public GraphicTextWrapper(graphics text) : base(text) { WT = WrapperType.Text; _text = (graphicstext)text; }
 
         public override graphics GraphicElement {
             set {
-                // The cast throws if value is not a graphicstext. A null value clears p but leaves
+                // The cast throws if value is not a graphicstext. A null value clears _text but leaves
                 // the base element as it was.
-                p = (graphicstext)value;
-                if (p!=null)
+                _text = (graphicstext)value;
+                if (_text!=null)
                 {
                     base.GraphicElement = value;
                 } 
@@ -40,11 +40,11 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         public double gettextangle()
         {
             // Missing or empty text gives angle 0 before any node lookup.
-            if (p.textspec ==null)
+            if (_text.textspec ==null)
             {
                 return 0;
             }
-            if (p.textspec.Text.Length == 0)
+            if (_text.textspec.Text.Length == 0)
             {
                 return 0;
             }
@@ -64,7 +64,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             }
             if (l.Count < 2)
             {
-                return p.textspec.Angle;
+                return _text.textspec.Angle;
             }
             coord c1 = (coord)l[0];
             coord c2 = (coord)l[1];
@@ -80,14 +80,14 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             // never are.
             if (includehidden == false)
             {
-                if (p.validAndVisible == false)
+                if (_text.validAndVisible == false)
                 {
                     return Constants.HUGEVAL;
                 }
             }
             else
             {
-                if (p.valid == false)
+                if (_text.valid == false)
                 {
                     return Constants.HUGEVAL;
                 }
