@@ -312,13 +312,13 @@ namespace Brimeto.Solvarix.Application.Droid
                         // example "N" and "1.25 m" give "N  1.25 m".
                         if (e.a_string != "")
                         {
-                            left.Text = e.a_string + "  " + fre.a;
+                            left.Text = e.a_string + "  " + fre.Main;
                         }
                         else
                         {
-                            left.Text = fre.a;
+                            left.Text = fre.Main;
                         }
-                        right.Text = " (" + fre.b + ")";
+                        right.Text = " (" + fre.Detail + ")";
                         left.SetTextSize(ComplexUnitType.Dip, 15);
                         right.SetTextSize(ComplexUnitType.Dip, 15);
                     }

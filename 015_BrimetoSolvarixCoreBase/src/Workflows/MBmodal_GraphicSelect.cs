@@ -328,18 +328,18 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
     }
 
     /// <summary>
-    /// Holds two display strings; the modal fills a with the item name and b with its layer or node
-    /// type.
+    /// Holds two display strings; the modal fills Main with the item name and Detail with its layer
+    /// or node type.
     /// </summary>
     public class twostr
     {
-        public string a = "";
-        public string b = "";
+        public string Main = "";
+        public string Detail = "";
 
         public twostr(string A, string B)
         {
-            a = A;
-            b = B;
+            Main = A;
+            Detail = B;
         }
     }
 }
