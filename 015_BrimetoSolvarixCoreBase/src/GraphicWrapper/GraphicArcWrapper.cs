@@ -22,9 +22,9 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         public GraphicArcWrapper(graphics arc) : base(arc)
         {
             WT = WrapperType.Arc;
-            axb = (graphicsarc3)arc;
+            _arc = (graphicsarc3)arc;
         }
-        public override graphics GraphicElement { set { axb = (graphicsarc3)value; if (axb != null) base.GraphicElement = value; } }
+        public override graphics GraphicElement { set { _arc = (graphicsarc3)value; if (_arc != null) base.GraphicElement = value; } }
         #region Type Specific
         public override bool generatecurve(ref List<coord> coords)
         {
@@ -34,10 +34,10 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             for (var ii = _nodes.Count; ii < 3; ii++)
             {
                 // arc defined by bulge...if third node holds any information... will not be respected
-                if (axb.definedbybulge && (_nodes.Count != 2)) return false;
+                if (_arc.definedbybulge && (_nodes.Count != 2)) return false;
                 // A three-point arc needs exactly three nodes; with only two stored, this rejects
                 // it.
-                if (!axb.definedbybulge && _nodes.Count != 3) return false;
+                if (!_arc.definedbybulge && _nodes.Count != 3) return false;
             }
             var arc = new ArcRecordModel();
             coord ct = new coord(), t0 = new coord(), t1 = new coord();
@@ -49,7 +49,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             if (!_store.coordAtIndex(ref ct, startnode)) return false;
             startnode = _nodes[1];
             if (!_store.coordAtIndex(ref t0, startnode)) return false;
-            if (axb.definedbybulge) SolvarixCogo.ProcessBulge(Parser.Parse(ct), Parser.Parse(t0), axb.bulge, ref arc);
+            if (_arc.definedbybulge) SolvarixCogo.ProcessBulge(Parser.Parse(ct), Parser.Parse(t0), _arc.bulge, ref arc);
             else
             {
                 startnode = _nodes[2];
@@ -125,7 +125,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             list.Add(vertices);
             return Parser.Parse(list);
         }
-        public override List<List<coord>> Exploded() => GraphicsstatusHelper.IsDeleted(axb.status) ? new List<List<coord>>() : generatecurveexp(false);
+        public override List<List<coord>> Exploded() => GraphicsstatusHelper.IsDeleted(_arc.status) ? new List<List<coord>>() : generatecurveexp(false);
         public override List<List<coord>> ExplodedRegardlessOfStatus() => generatecurveexp(true);
         public override double getmindist(coord c, IStore st, bool includehidden)
         {
@@ -133,10 +133,10 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             {
                 // With hidden items included, only validity is checked; otherwise the arc must
                 // also be visible.
-                if (!axb.valid) return Constants.HUGEVAL;
+                if (!_arc.valid) return Constants.HUGEVAL;
             }
-            else if (!axb.validAndVisible) return Constants.HUGEVAL;
-            var finalIndex = layermodifier(axb.LayerIndex);
+            else if (!_arc.validAndVisible) return Constants.HUGEVAL;
+            var finalIndex = layermodifier(_arc.LayerIndex);
             _layer = st.GetLayer(finalIndex);
             // A frozen layer takes no part in picking, so it reports the same huge distance as an
             // invalid arc.
@@ -151,7 +151,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
         public override List<simpleGraphicsNode> GetSimpleLineNodes()
         {
             var retlist = new List<simpleGraphicsNode>();
-            if (GraphicsstatusHelper.IsDeleted(axb.status)) return retlist;
+            if (GraphicsstatusHelper.IsDeleted(_arc.status)) return retlist;
             var isvalid = _nodes != null && _nodes.Count >= 3;
             if (!isvalid) return retlist;
             int startnode;
@@ -169,14 +169,14 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             double dist1;
             // dist0 is the length from the first node to the second, and dist1 from the third node
             // to the second.
-            var retValue = new simpleGraphicsNode((graphics)axb, c0, c1, cf, dist0, dist1 = SolvarixCogo.Distancexy(Parser.Parse(cf), Parser.Parse(c1)));
+            var retValue = new simpleGraphicsNode((graphics)_arc, c0, c1, cf, dist0, dist1 = SolvarixCogo.Distancexy(Parser.Parse(cf), Parser.Parse(c1)));
             retlist.Add(retValue);
             return retlist;
         }
         public override List<List<freenode>> ExplodedNodes()
         {
             var retval = new List<List<freenode>>();
-            if (GraphicsstatusHelper.IsDeleted(axb.status)) return retval;
+            if (GraphicsstatusHelper.IsDeleted(_arc.status)) return retval;
             var list2n = new List<freenode>();
             var upperx = new List<CoordinateModel>();
             var isvalid = _nodes != null && _nodes.Count >= 3;
@@ -207,7 +207,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             retval.Add(list2n);
             return retval;
         }
-        graphicsarc3 axb;
+        graphicsarc3 _arc;
         #endregion
     }
 }
