@@ -15,7 +15,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 {
     public partial class MBmodal_EnterData : MBmodal_Parent
     {
-        private readonly IDiagnostics.IDiagnostics app;
+        private readonly IDiagnostics.IDiagnostics diagnostics;
         ICoordinateSystemManager _iCoordinateSystemManager;
         ITranslationManager _iTranslation;
         INavigationManager _INavigation;
@@ -31,14 +31,14 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
         public MBmodal_EnterData(ISolvarix iface, bool allowlocal) : base(iface)
         {
-            this.app = DependencyManager.Get<IDiagnostics.IDiagnostics>();
+            this.diagnostics = DependencyManager.Get<IDiagnostics.IDiagnostics>();
             _iCoordinateSystemManager = DependencyManager.Get<ICoordinateSystemManager>();
             _iTranslation = DependencyManager.Get<ITranslationManager>();
             _INavigation = DependencyManager.Get<INavigationManager>();
             _IGNSSDriver = DependencyManager.Get<IGNSSDriverModel>();
 
             // log that ENTRY button has been pressed:
-            this.app.CommonDiagnostics("EnterData: start", DiagnosticsLevel.Debug);
+            this.diagnostics.CommonDiagnostics("EnterData: start", DiagnosticsLevel.Debug);
             SetMyFunction(toolboxtypes.EnterData, toolboxcategory.enter);
 
             List<M_buttonbarfunc> lbf;
