@@ -65,14 +65,14 @@ namespace Brimeto.Solvarix.Core.Base
 
         public void FindGFXObjectToEdit(ReplaceSectionType RSS, GeneralSignalPlus signal)
         {
-            // flag and flag2 select which search the store runs: replace-section asks with false,
+            // areasOnly and includeCurves select which search the store runs: replace-section asks with false,
             // true and every other signal with true, false.
-            var flag = true;
-            var flag2 = false;
+            var areasOnly = true;
+            var includeCurves = false;
             if (signal == GeneralSignalPlus.ReplaceSectionStart)
             {
-                flag = false;
-                flag2 = true;
+                areasOnly = false;
+                includeCurves = true;
             }
 
             if (RSS == null)
@@ -82,15 +82,15 @@ namespace Brimeto.Solvarix.Core.Base
 
             try
             {
-                var list = _MyStore.Request_PolyGraphics_ContainingStartEndNodes(RSS, flag, flag2);
-                var num = list.Count;
+                var candidates = _MyStore.Request_PolyGraphics_ContainingStartEndNodes(RSS, areasOnly, includeCurves);
+                var foundCount = candidates.Count;
                 var i = 0;
                 graphics graphics = null;
-                var flag3 = false;
-                while (i < list.Count)
+                var touchesPickedNode = false;
+                while (i < candidates.Count)
                 {
-                    flag3 = false;
-                    graphics = _MyStore.GFX_GetData(list[i]);
+                    touchesPickedNode = false;
+                    graphics = _MyStore.GFX_GetData(candidates[i]);
                     if (graphics == null)
                     {
                         i++;
@@ -100,18 +100,18 @@ namespace Brimeto.Solvarix.Core.Base
                     if (graphics.id == GraphicType.GraphPolyMix)
                     {
                         var pmelist = (graphicspolymix)graphics;
-                        foreach (polymixelement item in pmelist.pmelist)
+                        foreach (polymixelement element in pmelist.pmelist)
                         {
-                            switch (item.pmtype)
+                            switch (element.pmtype)
                             {
                                 case PolymixType.ELEMENT:
                                     // Only the second node of an element is checked; a polymix
                                     // whose element has either picked node there is dropped from
                                     // the candidates.
-                                    if (!flag3 && (item.nodelist[1] == RSS.StartNodeIndex ||
-                                                   item.nodelist[1] == RSS.EndNodeIndex))
+                                    if (!touchesPickedNode && (element.nodelist[1] == RSS.StartNodeIndex ||
+                                                   element.nodelist[1] == RSS.EndNodeIndex))
                                     {
-                                        flag3 = true;
+                                        touchesPickedNode = true;
                                     }
 
                                     break;
@@ -123,11 +123,11 @@ namespace Brimeto.Solvarix.Core.Base
                         }
                     }
 
-                    if (flag3)
+                    if (touchesPickedNode)
                     {
                         // The entry is removed without moving i, so the next item, now at the same
                         // index, is checked next.
-                        list.RemoveAt(i);
+                        candidates.RemoveAt(i);
                     }
                     else
                     {
@@ -137,7 +137,7 @@ namespace Brimeto.Solvarix.Core.Base
 
                 // A changed count means some shapes were dropped, and the user is warned even if
                 // others remain.
-                if (list.Count != num)
+                if (candidates.Count != foundCount)
                 {
                     if (signal == GeneralSignalPlus.ReplaceSectionStart)
                     {
@@ -153,11 +153,11 @@ namespace Brimeto.Solvarix.Core.Base
 
                 // One candidate goes straight on to the next step; several open a selection
                 // dialog, internal for a split and external for a replace.
-                if (list.Count > 0)
+                if (candidates.Count > 0)
                 {
-                    if (list.Count == 1)
+                    if (candidates.Count == 1)
                     {
-                        RSS.GFXindex = list[0];
+                        RSS.GFXindex = candidates[0];
                         if (signal == GeneralSignalPlus.ReplaceSectionStart)
                         {
                             _MySolvarix.SendGeneralSignalPlus(this,
@@ -174,14 +174,14 @@ namespace Brimeto.Solvarix.Core.Base
                     }
                     else if (signal == GeneralSignalPlus.SplitLineStart)
                     {
-                        _MySolvarix.MBmodal = new MBmodal_GraphicSelect(_MySolvarix, list, GFXselfunc.INTERNAL, null, RSS);
+                        _MySolvarix.MBmodal = new MBmodal_GraphicSelect(_MySolvarix, candidates, GFXselfunc.INTERNAL, null, RSS);
                     }
                     else if (signal == GeneralSignalPlus.ReplaceSectionStart)
                     {
-                        _MySolvarix.MBmodal = new MBmodal_GraphicSelect(_MySolvarix, list, GFXselfunc.ReplaceSection, null, RSS);
+                        _MySolvarix.MBmodal = new MBmodal_GraphicSelect(_MySolvarix, candidates, GFXselfunc.ReplaceSection, null, RSS);
                     }
                 }
-                else if (num == 0)
+                else if (foundCount == 0)
                 {
                     notificationManager.SendSolvarixNotification(translationManager.GetTranslationFromId("_messx51"),
                         ToastType.Error);
@@ -198,7 +198,7 @@ namespace Brimeto.Solvarix.Core.Base
             if (RSS == null) return;
             // Defaults to a closed area when the graphic is missing or is not one of the three
             // shape types.
-            var flag = true;
+            var isClosedArea = true;
             var graphics = _MyStore.GFX_GetData(RSS.GFXindex);
             if (graphics != null)
             {
@@ -207,18 +207,18 @@ namespace Brimeto.Solvarix.Core.Base
                 switch (id)
                 {
                     case GraphicType.GraphPolyPolyline:
-                        flag = ((graphicspolyline) graphics).IsClosedArea(_MyStore);
+                        isClosedArea = ((graphicspolyline) graphics).IsClosedArea(_MyStore);
                         break;
                     case GraphicType.GFX_POLYOBJECT:
-                        flag = ((graphicspolyobject) graphics).IsClosedArea(_MyStore);
+                        isClosedArea = ((graphicspolyobject) graphics).IsClosedArea(_MyStore);
                         break;
                     case GraphicType.GraphPolyMix:
-                        flag = ((graphicspolymix) graphics).IsClosedArea;
+                        isClosedArea = ((graphicspolymix) graphics).IsClosedArea;
                         break;
                 }
             }
 
-            _MySolvarix.respond_selectroute(RSS, flag);
+            _MySolvarix.respond_selectroute(RSS, isClosedArea);
         }
 
         public void ReplaceSelectGraphic(ReplaceSectionType RSS, GeneralSignalPlus signal)
@@ -232,13 +232,13 @@ namespace Brimeto.Solvarix.Core.Base
             _MySolvarix.EscodeWorker.ReplaceSectionPending = signal == GeneralSignalPlus.ReplaceSectionNoSplit;
             Model.Model.Instance.ApplicationManager.FeatureCollect = true;
             var type = EscodeFeature.GRAPHIC;
-            var type2 = EscodeType.PolyLine;
+            var escodeType = EscodeType.PolyLine;
             graphicspolymix graphicspolymix = null;
-            var flag = false;
+            var hasArc = false;
             // A polyobject is handled as a split rather than a replace-section.
             if (graphics.id == GraphicType.GFX_POLYOBJECT)
             {
-                type2 = EscodeType.SPLITLINE;
+                escodeType = EscodeType.SPLITLINE;
             }
             else if (graphics.id == GraphicType.GraphPolyMix)
             {
@@ -246,86 +246,86 @@ namespace Brimeto.Solvarix.Core.Base
                 // Elements are optimised before the arc check, so the check and the walk below see
                 // the optimised list.
                 graphicspolymix.OptimiseElements();
-                foreach (polymixelement item in graphicspolymix.pmelist)
+                foreach (polymixelement element in graphicspolymix.pmelist)
                 {
                     // Any arc in the polymix switches to the per-element walk instead of the flat
                     // node list.
-                    if (!flag && item.pmtype == PolymixType.Arc)
+                    if (!hasArc && element.pmtype == PolymixType.Arc)
                     {
-                        flag = true;
+                        hasArc = true;
                     }
                 }
             }
 
-            var list2 = new List<int>();
-            var list3 = new List<List<int>>();
-            if (flag)
+            var sectionNodes = new List<int>();
+            var elementRuns = new List<List<int>>();
+            if (hasArc)
             {
-                var list = new List<List<int>>();
-                foreach (polymixelement item2 in graphicspolymix.pmelist)
+                var elementNodeLists = new List<List<int>>();
+                foreach (polymixelement element in graphicspolymix.pmelist)
                 {
-                    if (item2.pmtype != PolymixType.Arc)
+                    if (element.pmtype != PolymixType.Arc)
                     {
-                        var list4 = new List<int>(item2.nodelist.Count);
-                        foreach (var item3 in item2.nodelist)
+                        var elementNodes = new List<int>(element.nodelist.Count);
+                        foreach (var node in element.nodelist)
                         {
-                            list4.Add(item3);
+                            elementNodes.Add(node);
                         }
 
                         // Each element's nodes are reversed, and then the element order too, so
                         // the whole path runs backwards.
                         if (RSS.reversewind)
                         {
-                            list4.Reverse();
+                            elementNodes.Reverse();
                         }
 
-                        list.Add(list4);
+                        elementNodeLists.Add(elementNodes);
                     }
                 }
 
                 if (RSS.reversewind)
                 {
-                    list.Reverse();
+                    elementNodeLists.Reverse();
                 }
 
-                var num = -1;
-                var num2 = -1;
-                var flag2 = false;
-                for (var i = 0; i < list.Count; i++)
+                var endElement = -1;
+                var endNode = -1;
+                var endFound = false;
+                for (var i = 0; i < elementNodeLists.Count; i++)
                 {
-                    for (var j = 0; j < list[i].Count; j++)
+                    for (var j = 0; j < elementNodeLists[i].Count; j++)
                     {
-                        if (!flag2 && RSS.EndNodeIndex == list[i][j])
+                        if (!endFound && RSS.EndNodeIndex == elementNodeLists[i][j])
                         {
-                            num = i;
-                            num2 = j;
-                            flag2 = true;
+                            endElement = i;
+                            endNode = j;
+                            endFound = true;
                         }
                     }
                 }
 
-                var num3 = num;
-                var num4 = num2;
-                var list5 = new List<int>();
+                var elementIndex = endElement;
+                var nodeIndex = endNode;
+                var run = new List<int>();
                 // The walk starts at the end node, runs forward and wraps from the last element
                 // back to the first, so it only stops if the start node is found; if the end node
-                // was not found, num stays -1 and indexing throws.
-                while (RSS.StartNodeIndex != list[num3][num4])
+                // was not found, endElement stays -1 and indexing throws.
+                while (RSS.StartNodeIndex != elementNodeLists[elementIndex][nodeIndex])
                 {
-                    list5.Add(list[num3][num4]);
-                    num4++;
-                    if (num4 >= list[num3].Count)
+                    run.Add(elementNodeLists[elementIndex][nodeIndex]);
+                    nodeIndex++;
+                    if (nodeIndex >= elementNodeLists[elementIndex].Count)
                     {
-                        num3++;
-                        num4 = 0;
+                        elementIndex++;
+                        nodeIndex = 0;
                         // Each element reached is closed off as its own node run, so arc elements,
                         // which were left out above, split the section into separate lists rather
                         // than being joined across.
-                        list3.Add(list5);
-                        list5 = new List<int>();
-                        if (num3 >= list.Count)
+                        elementRuns.Add(run);
+                        run = new List<int>();
+                        if (elementIndex >= elementNodeLists.Count)
                         {
-                            num3 = 0;
+                            elementIndex = 0;
                         }
                     }
                 }
@@ -333,42 +333,42 @@ namespace Brimeto.Solvarix.Core.Base
                 // The start node is added after the loop so the last run includes both picked
                 // ends; for example, end at 4 and start at 1 in a closed ring 0..5 gives runs
                 // ending 4,5,0,1.
-                list5.Add(RSS.StartNodeIndex);
-                list3.Add(list5);
+                run.Add(RSS.StartNodeIndex);
+                elementRuns.Add(run);
             }
             else
             {
-                var list6 = new List<int>(graphics.nodes.Count);
-                foreach (var item4 in graphics.nodes)
+                var nodes = new List<int>(graphics.nodes.Count);
+                foreach (var node in graphics.nodes)
                 {
-                    list6.Add(item4);
+                    nodes.Add(node);
                 }
 
                 if (RSS.reversewind)
                 {
-                    list6.Reverse();
+                    nodes.Reverse();
                 }
 
-                var num5 = -1;
-                for (var k = 0; k < list6.Count; k++)
+                var endPosition = -1;
+                for (var k = 0; k < nodes.Count; k++)
                 {
-                    if (num5 < 0 && RSS.EndNodeIndex == list6[k])
+                    if (endPosition < 0 && RSS.EndNodeIndex == nodes[k])
                     {
-                        num5 = k;
+                        endPosition = k;
                     }
                 }
 
-                var num6 = num5;
+                var position = endPosition;
                 // Walks the node list from the end node and wraps to index 0, so on a closed shape
                 // the section between the picks is taken the short way in the chosen winding; it
                 // never stops if the start node is absent.
-                while (RSS.StartNodeIndex != list6[num6])
+                while (RSS.StartNodeIndex != nodes[position])
                 {
-                    list2.Add(list6[num6]);
-                    num6++;
-                    if (num6 >= list6.Count)
+                    sectionNodes.Add(nodes[position]);
+                    position++;
+                    if (position >= nodes.Count)
                     {
-                        num6 = 0;
+                        position = 0;
                     }
                 }
 
@@ -377,7 +377,7 @@ namespace Brimeto.Solvarix.Core.Base
                 if (signal == GeneralSignalPlus.ReplaceSectionNoSplit ||
                     signal == GeneralSignalPlus.SplitLineStartToSplitLineSearchGFX)
                 {
-                    list2.Add(RSS.StartNodeIndex);
+                    sectionNodes.Add(RSS.StartNodeIndex);
                 }
             }
 
@@ -386,32 +386,32 @@ namespace Brimeto.Solvarix.Core.Base
             LayerModel layer = _MyStore.GetLayer(graphics.LayerIndex);
             StylePolyLineModel styleLineModel = _MyStore.GetLineStyleModel(graphics.LineStyleIndex);
             StyleAreaModel styleAreaModel = _MyStore.GetAreaStyleModel(graphics.AreaStyleIndex);
-            var text = layer != null ? layer.Name : "default";
-            var text2 = styleLineModel != null ? styleLineModel.Name : "L_default";
-            var text3 = styleAreaModel != null ? styleAreaModel.Name : string.Empty;
+            var layerName = layer != null ? layer.Name : "default";
+            var lineStyleName = styleLineModel != null ? styleLineModel.Name : "L_default";
+            var areaStyleName = styleAreaModel != null ? styleAreaModel.Name : string.Empty;
 
             var escodeDefinition =
-                new EscodeDefinition("X------X", text, text2, text3, ""
-                    , type, type2, false, "", false);
-            List<int> list8 = new List<int>();
+                new EscodeDefinition("X------X", layerName, lineStyleName, areaStyleName, ""
+                    , type, escodeType, false, "", false);
+            List<int> otherPiece = new List<int>();
             switch (signal)
             {
                 case GeneralSignalPlus.ReplaceSectionNoSplit:
                 {
-                    var num7 = -1;
-                    var num8 = -1;
+                    var startAt = -1;
+                    var endAt = -1;
                     // Only the first match of each pick is used, so a node that appears twice in
                     // the line is matched at its earlier position.
                     for (var l = 0; l < graphics.nodes.Count; l++)
                     {
-                        if (num7 < 0 && graphics.nodes[l] == RSS.StartNodeIndex)
+                        if (startAt < 0 && graphics.nodes[l] == RSS.StartNodeIndex)
                         {
-                            num7 = l;
+                            startAt = l;
                         }
 
-                        if (num8 < 0 && graphics.nodes[l] == RSS.EndNodeIndex)
+                        if (endAt < 0 && graphics.nodes[l] == RSS.EndNodeIndex)
                         {
-                            num8 = l;
+                            endAt = l;
                         }
                     }
 
@@ -420,31 +420,31 @@ namespace Brimeto.Solvarix.Core.Base
                     // end and one from the other line end to the start node.
                     if (!RSS.ReplaceIsClosedArea)
                     {
-                        list2.Clear();
+                        sectionNodes.Clear();
                         if (RSS.reversewind)
                         {
                             // With reversed winding the pieces run backwards: from the end node
                             // down to index 0, and from the last node down to the start node.
-                            for (var num9 = num8; num9 >= 0; num9--)
+                            for (var num9 = endAt; num9 >= 0; num9--)
                             {
-                                list2.Add(graphics.nodes[num9]);
+                                sectionNodes.Add(graphics.nodes[num9]);
                             }
 
-                            for (var num10 = graphics.nodes.Count - 1; num10 >= num7; num10--)
+                            for (var num10 = graphics.nodes.Count - 1; num10 >= startAt; num10--)
                             {
-                                list8.Add(graphics.nodes[num10]);
+                                otherPiece.Add(graphics.nodes[num10]);
                             }
                         }
                         else
                         {
-                            for (var m = num8; m < graphics.nodes.Count; m++)
+                            for (var m = endAt; m < graphics.nodes.Count; m++)
                             {
-                                list2.Add(graphics.nodes[m]);
+                                sectionNodes.Add(graphics.nodes[m]);
                             }
 
-                            for (var n = 0; n <= num7; n++)
+                            for (var n = 0; n <= startAt; n++)
                             {
-                                list8.Add(graphics.nodes[n]);
+                                otherPiece.Add(graphics.nodes[n]);
                             }
                         }
                     }
@@ -456,7 +456,7 @@ namespace Brimeto.Solvarix.Core.Base
             }
 
             var escode = new escode(_MySolvarix, DependencyManager.Get<IGraphicsFactory>(), escodeDefinition, 999);
-            escode.FillTemporayGraphicToEditGraphics(list2, list8, list3, -1);
+            escode.FillTemporayGraphicToEditGraphics(sectionNodes, otherPiece, elementRuns, -1);
             _MySolvarix.EscodeWorker.FillReplaceGraphicIFeature(escode);
             _MySolvarix.EscodeWorker.NodeIndexEventHandler(RSS.StartNodeIndex);
         }
