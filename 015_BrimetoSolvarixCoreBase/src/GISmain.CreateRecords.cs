@@ -22,11 +22,11 @@ namespace Brimeto.Solvarix.Core.Base
 			{
 				return null;
 			}
-			int num = GIS_GetNextSolvarixID(gisDefinitionModel);
+			int solvarixId = GIS_GetNextSolvarixID(gisDefinitionModel);
 			GisRecordModel gisRecordModel = new GisRecordModel
 			{
 				TableName = tableName,
-				SolvarixId = num,
+				SolvarixId = solvarixId,
 				SolvarixGraphicIdList = new List<int>(),
 				SolvarixGuid = Guid.NewGuid().ToString(),
 				SolvarixDeleted = GisStatusModes.GIS_NEW,
@@ -173,27 +173,27 @@ namespace Brimeto.Solvarix.Core.Base
 		/// </summary>
 		private void SetPropertyValue(DataRow rowToSetPropertyValue, int columnIndex, object value, string defaultValueSet = "")
 		{
-			string text = null;
-			string text2 = null;
+			string targetType = null;
+			string valueType = null;
 			try
 			{
-				bool flag = false;
-				text = rowToSetPropertyValue[columnIndex].GetType().FullName;
-				text2 = value.GetType().FullName;
+				bool typeFromDefault = false;
+				targetType = rowToSetPropertyValue[columnIndex].GetType().FullName;
+				valueType = value.GetType().FullName;
 				// If the cell is DBNull and no defaultValueSet is given, the type is
 				// "System.DBNull", which matches no case, so the cell is left unchanged. A null
 				// value throws here, is logged by the outer catch, and also leaves the cell
 				// unchanged.
-				if (!string.IsNullOrEmpty(defaultValueSet) && text == "System.DBNull")
+				if (!string.IsNullOrEmpty(defaultValueSet) && targetType == "System.DBNull")
 				{
-					text = defaultValueSet;
-					flag = true;
+					targetType = defaultValueSet;
+					typeFromDefault = true;
 				}
 				// If the value already has the cell's type, it is cast and stored directly without
 				// parsing.
-				if (text == text2 && !flag)
+				if (targetType == valueType && !typeFromDefault)
 				{
-					switch (text)
+					switch (targetType)
 					{
 					case "System.Byte":
 						rowToSetPropertyValue[columnIndex] = (byte)value;
@@ -229,7 +229,7 @@ namespace Brimeto.Solvarix.Core.Base
 					}
 					return;
 				}
-				switch (text)
+				switch (targetType)
 				{
 				case "System.Byte":
 				{
@@ -257,65 +257,65 @@ namespace Brimeto.Solvarix.Core.Base
 				}
 				case "System.Int16":
 				{
-					short num = 0;
+					short shortValue = 0;
 					try
 					{
 						if (rowToSetPropertyValue[columnIndex] != DBNull.Value)
 						{
-							num = (short)rowToSetPropertyValue[columnIndex];
+							shortValue = (short)rowToSetPropertyValue[columnIndex];
 						}
 						if (!string.IsNullOrEmpty(value.ToString()))
 						{
-							num = short.Parse(value.ToString());
+							shortValue = short.Parse(value.ToString());
 						}
 					}
 					catch (Exception ex2)
 					{
 						_diagnostics.CommonDiagnostics(ex2, "", DiagnosticsLevel.Brief);
 					}
-					rowToSetPropertyValue[columnIndex] = num;
+					rowToSetPropertyValue[columnIndex] = shortValue;
 					break;
 				}
 				case "System.Int32":
 				{
-					int num2 = 0;
+					int intValue = 0;
 					try
 					{
 						if (rowToSetPropertyValue[columnIndex] != DBNull.Value)
 						{
-							num2 = (int)rowToSetPropertyValue[columnIndex];
+							intValue = (int)rowToSetPropertyValue[columnIndex];
 						}
 						if (!string.IsNullOrEmpty(value.ToString()))
 						{
-							num2 = int.Parse(value.ToString());
+							intValue = int.Parse(value.ToString());
 						}
 					}
 					catch (Exception ex3)
 					{
 						_diagnostics.CommonDiagnostics(ex3, "", DiagnosticsLevel.Brief);
 					}
-					rowToSetPropertyValue[columnIndex] = num2;
+					rowToSetPropertyValue[columnIndex] = intValue;
 					break;
 				}
 				case "System.Int64":
 				{
-					long num3 = 0L;
+					long longValue = 0L;
 					try
 					{
 						if (rowToSetPropertyValue[columnIndex] != DBNull.Value)
 						{
-							num3 = (long)rowToSetPropertyValue[columnIndex];
+							longValue = (long)rowToSetPropertyValue[columnIndex];
 						}
 						if (!string.IsNullOrEmpty(value.ToString()))
 						{
-							num3 = long.Parse(value.ToString());
+							longValue = long.Parse(value.ToString());
 						}
 					}
 					catch (Exception ex4)
 					{
 						_diagnostics.CommonDiagnostics(ex4, "", DiagnosticsLevel.Brief);
 					}
-					rowToSetPropertyValue[columnIndex] = num3;
+					rowToSetPropertyValue[columnIndex] = longValue;
 					break;
 				}
 				case "System.Decimal":
@@ -411,16 +411,16 @@ namespace Brimeto.Solvarix.Core.Base
 						{
 							result4 = (bool)rowToSetPropertyValue[columnIndex];
 						}
-						string text4 = value.ToString().ToLower();
-						bool flag2 = false;
+						string lowerText = value.ToString().ToLower();
+						bool isTrue = false;
 						// Unlike the numeric cases, the existing value is always overwritten. Text
 						// containing "true" or "1" gives true, so "10" gives true, while "" and
 						// "0" give false.
-						if (text4.Contains("true") || text4.Contains("1"))
+						if (lowerText.Contains("true") || lowerText.Contains("1"))
 						{
-							flag2 = true;
+							isTrue = true;
 						}
-						result4 = flag2;
+						result4 = isTrue;
 					}
 					catch (Exception ex9)
 					{
@@ -452,11 +452,11 @@ namespace Brimeto.Solvarix.Core.Base
 			{
 				return null;
 			}
-			int num = GIS_GetNextSolvarixID(gisDefinitionModel);
+			int solvarixId = GIS_GetNextSolvarixID(gisDefinitionModel);
 			GisRecordModel gisRecordModel = new GisRecordModel
 			{
 				TableName = tableName,
-				SolvarixId = num,
+				SolvarixId = solvarixId,
 				SolvarixGuid = Guid.NewGuid().ToString(),
 				SolvarixDeleted = GisStatusModes.GIS_NEW,
 				GisRecordValueList = new List<GisRecordValueModel>(gisDefinitionModel.DefinitionElementModelList.Count)
