@@ -73,7 +73,7 @@ namespace Brimeto.Solvarix.Core.Base
     {
       try
       {
-        int num = -1;
+        int nodeIndex = -1;
         switch (Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.mainButtonMode)
         {
           case MainButtonMode.stakeoutGPS:
@@ -90,12 +90,12 @@ namespace Brimeto.Solvarix.Core.Base
             if (Stakeout.Stakestage == StakeOutStage.STAKE_MEASURE)
             {
               gpsnode gpsnodenew = new(node);
-              num = Store.AddGPSnode(gpsnodenew.grec.newc, gpsnodenew, _gnssDriverModel.Sensor_Use, _gnssDriverModel.Sensor_Add, _gnssDriverModel.Sensor_UseRef, _gnssDriverModel.Sensor_RefLevel, SensorGetValue(), false);
+              nodeIndex = Store.AddGPSnode(gpsnodenew.grec.newc, gpsnodenew, _gnssDriverModel.Sensor_Use, _gnssDriverModel.Sensor_Add, _gnssDriverModel.Sensor_UseRef, _gnssDriverModel.Sensor_RefLevel, SensorGetValue(), false);
             }
             else
             {
               verifygpsnode verifygpsnode = new(node);
-              num = Store.AddverifyGPSnode(Stakeout.StakeOutTarget, verifygpsnode.grec.newc, verifygpsnode, VerifyType.FIXED_STD, VerifyAcceptMode.ALWAYS_ACCEPT);
+              nodeIndex = Store.AddverifyGPSnode(Stakeout.StakeOutTarget, verifygpsnode.grec.newc, verifygpsnode, VerifyType.FIXED_STD, VerifyAcceptMode.ALWAYS_ACCEPT);
               Stakeout.AddStakedNode(Stakeout.StakeOutTarget);
             }
 
@@ -127,16 +127,16 @@ namespace Brimeto.Solvarix.Core.Base
           case MainButtonMode.GUIDE_VALUE:
             {
               gpsnode gpsnodenew3 = new(node);
-              num = _store.AddGPSnode(gpsnodenew3.grec.newc, gpsnodenew3, false, false, false, 0.0, 0.0, false);
+              nodeIndex = _store.AddGPSnode(gpsnodenew3.grec.newc, gpsnodenew3, false, false, false, 0.0, 0.0, false);
               SendGeneralSignal(this, GeneralSignal.POINT_COLLECTED);
               break;
             }
           default:
             {
-              // flag marks a calibration point with a target (isuppoint). flag2 false then stores
+              // isUpPoint marks a calibration point with a target (isuppoint). useSensorOffsets false then stores
               // it without sensor offsets.
-              bool flag = false;
-              bool flag2 = true;
+              bool isUpPoint = false;
+              bool useSensorOffsets = true;
               if (MBmodal != null)
               {
                 try
@@ -148,8 +148,8 @@ namespace Brimeto.Solvarix.Core.Base
                     {
                       if (mBmodal_GNSScalibration.HasTarget)
                       {
-                        flag = true;
-                        flag2 = false;
+                        isUpPoint = true;
+                        useSensorOffsets = false;
                       }
                     }
                     else
@@ -167,11 +167,11 @@ namespace Brimeto.Solvarix.Core.Base
               gpsnode gpsnodenew2 = new(node);
               // Calibration points take zero sensor values so the offset settings cannot shift
               // them. All other points use the current sensor configuration.
-              num = ((flag2 == false) ? _store.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, false, false, false, 0.0, 0.0, flag) : _store.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, _gnssDriverModel.Sensor_Use, _gnssDriverModel.Sensor_Add, _gnssDriverModel.Sensor_UseRef, _gnssDriverModel.Sensor_RefLevel, SensorGetValue(), flag));
+              nodeIndex = ((useSensorOffsets == false) ? _store.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, false, false, false, 0.0, 0.0, isUpPoint) : _store.AddGPSnode(gpsnodenew2.grec.newc, gpsnodenew2, _gnssDriverModel.Sensor_Use, _gnssDriverModel.Sensor_Add, _gnssDriverModel.Sensor_UseRef, _gnssDriverModel.Sensor_RefLevel, SensorGetValue(), isUpPoint));
               break;
             }
         }
-        StoreAndFeatureLogNode(num, averaged);
+        StoreAndFeatureLogNode(nodeIndex, averaged);
         SendGeneralSignal(this, GeneralSignal.NODE_STORED);
         _sounds.PlayBeep(SolvarixSoundType.BEEP_SUCCESS);
       }
@@ -187,14 +187,14 @@ namespace Brimeto.Solvarix.Core.Base
     /// </summary>
     public void StoreAndFeatureLogNode(int index, bool averaged)
     {
-      int num = -1;
+      int newNodeIndex = -1;
       if (index >= 0)
       {
-        num = _store.SendIndexForNewNode(index);
+        newNodeIndex = _store.SendIndexForNewNode(index);
       }
 
       IsNodeIndex = true;
-      _currentGraphicID = num;
+      _currentGraphicID = newNodeIndex;
 
       RedrawMap(RedrawMapMode.Normal);
     }
@@ -294,13 +294,13 @@ namespace Brimeto.Solvarix.Core.Base
         gps_fix_mode = 0;
       }
 
-      bool flag = false;
+      bool satCountOverridden = false;
       int brimetoAxis = 0;
       // With a mock location source and _satCount at 0, _satCount is temporarily set to 4 so that rover height is
       // not applied. The old value is restored at the end.
       if (AndroidMockLocationConnected && _satCount == 0)
       {
-        flag = true;
+        satCountOverridden = true;
         brimetoAxis = _satCount;
         _satCount = 4;
       }
@@ -344,7 +344,7 @@ namespace Brimeto.Solvarix.Core.Base
             // started.
             if (HandleExtendedType("gnss_photo"))
             {
-              if (AndroidMockLocationConnected == true && flag == true)
+              if (AndroidMockLocationConnected == true && satCountOverridden == true)
               {
                 _satCount = brimetoAxis;
               }
@@ -424,7 +424,7 @@ namespace Brimeto.Solvarix.Core.Base
 
 
       // Restores _satCount after the mock-location override. The early return above restores it as well.
-      if (AndroidMockLocationConnected == true && flag == true)
+      if (AndroidMockLocationConnected == true && satCountOverridden == true)
       {
         _satCount = brimetoAxis;
       }
