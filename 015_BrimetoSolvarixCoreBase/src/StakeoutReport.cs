@@ -75,18 +75,17 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         public void AddStakeoutReportEntry(string pointname, string pointcode,  double easting, double northing, double height, double deltaEasting, double deltaNorthing, double deltaHeight, bool goodH, bool goodV)
         {
-            StakeoutReportEntry entry, item = new StakeoutReportEntry();
-            item.pointName = pointname;
-            item.pointCode = pointcode;
-            item.E = easting;
-            item.N= northing;
-            item.Ele = height;
-            item.dE = deltaEasting;
-            item.dN= deltaNorthing;
-            item.dH = deltaHeight;
-            item.goodH = goodH;
-            item.goodV = goodV;
-            entry = item;
+            StakeoutReportEntry entry = new StakeoutReportEntry();
+            entry.pointName = pointname;
+            entry.pointCode = pointcode;
+            entry.E = easting;
+            entry.N= northing;
+            entry.Ele = height;
+            entry.dE = deltaEasting;
+            entry.dN= deltaNorthing;
+            entry.dH = deltaHeight;
+            entry.goodH = goodH;
+            entry.goodV = goodV;
             _entries.Add(entry);
         }
 
@@ -96,10 +95,10 @@ namespace Brimeto.Solvarix.Core.Base
         /// </summary>
         public int Prepare()
         {
-            List<int> list = new List<int>();
+            List<int> calculatedNodes = new List<int>();
             freenode freenode;
             bool flag;
-            double num, num2, num3;
+            double dE, dN, dH;
             var _store = _solvarix.Store;
             // First pass only collects indices of calculated free nodes with a non-negative
             // status. The second loop then reads them again through GetAnyFreenode.
@@ -107,11 +106,11 @@ namespace Brimeto.Solvarix.Core.Base
             {
                 freenode = (freenode)_store.NODE_GetData(y, Brimeto.Solvarix.Storage.Core.Types.PointType.FreeNode);
                 if (freenode != null && freenode.status >= 0 && freenode.NodeState == nodestate.calc)
-                { list.Add(y); }
+                { calculatedNodes.Add(y); }
             }
-            foreach (int item in list)
+            foreach (int nodeIndex in calculatedNodes)
             {
-                freenode = _store.GetAnyFreenode(item);
+                freenode = _store.GetAnyFreenode(nodeIndex);
                 List<verifycheckrec> result = new List<verifycheckrec>();
                 flag = false;
                 // A point with no verify collection is skipped and adds no row. A point with
@@ -133,18 +132,18 @@ namespace Brimeto.Solvarix.Core.Base
                             // Differences are the staked point minus the stakeout target, so a
                             // positive dE means the staked point lies east of the target. Both
                             // coordinates are read as they are stored, with no conversion.
-                            num = stakeNode.c.E - freenode.c.E;
-                            num2 = stakeNode.c.N - freenode.c.N;
-                            num3 = stakeNode.c.L - freenode.c.L;
+                            dE = stakeNode.c.E - freenode.c.E;
+                            dN = stakeNode.c.N - freenode.c.N;
+                            dH = stakeNode.c.L - freenode.c.L;
                             // Both the east and the north difference must be within
                             // stakeout_Hlimit, each taken on its own, so for a 0.05 limit, dE 0.04
                             // and dN -0.04 still pass even though the plan distance is about
                             // 0.057.
-                            bool goodH = Math.Abs(num) <= Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit && Math.Abs(num2) <= Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit;
+                            bool goodH = Math.Abs(dE) <= Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit && Math.Abs(dN) <= Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Hlimit;
                             // Only the height difference is checked against the vertical limit. A
                             // difference exactly equal to the limit still counts as good.
-                            bool goodV = Math.Abs(num3) <= Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Vlimit;
-                            AddStakeoutReportEntry(_store.GetPointNumberFromFreenode(freenode), _store.GetPointCodeFromFreenode(freenode), freenode.c.E, freenode.c.N, freenode.c.L, num, num2, num3, goodH, goodV);
+                            bool goodV = Math.Abs(dH) <= Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel.stakeout_Vlimit;
+                            AddStakeoutReportEntry(_store.GetPointNumberFromFreenode(freenode), _store.GetPointCodeFromFreenode(freenode), freenode.c.E, freenode.c.N, freenode.c.L, dE, dN, dH, goodH, goodV);
                         }
                     }
                 }
