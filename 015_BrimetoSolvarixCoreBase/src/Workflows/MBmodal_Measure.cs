@@ -60,16 +60,16 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             // Holds only the given node index, passed with its coordinate so the handler gets a
             // matching one-entry pair of lists.
-            List<int> list = new List<int>();
-            list.Add(nodeIdx);
+            List<int> nodeIndices = new List<int>();
+            nodeIndices.Add(nodeIdx);
 
             freenode node = Intface.Store.GetAnyFreenode(nodeIdx);
-            List<coord> list2 = new List<coord>();
-            list2.Add(node.c);
+            List<coord> coords = new List<coord>();
+            coords.Add(node.c);
             // Flags above are set before this call so the handler treats the existing node as the
             // first point, exactly as if it had been picked on the map with a picker_frame
             // message.
-            this.send_coord_handler (this, new SendCoordsEventArgs (messageid.picker_frame, ref list2, ref list));
+            this.send_coord_handler (this, new SendCoordsEventArgs (messageid.picker_frame, ref coords, ref nodeIndices));
             }
 
         public override string Name
@@ -262,8 +262,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
         private void OnMouseDown(object mo, MouseCoordEventArgs mp)
             {
             // A mouse down redraws the markers only when at least one point is set.
-            bool flag = this._firstPointSet;
-            if (flag || _secondPointSet)
+            if (this._firstPointSet || _secondPointSet)
                 {
                 this.UpdateFocus();
                 }
@@ -273,8 +272,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             {
             // Any active pick ends search mode and switches snapping back to grid before the
             // coordinate is used. With no pick active, the store is sent Request_Null instead.
-            bool flag1 = this._pickingFirstPoint;
-            if (flag1 || (this._pickingSecondPoint || this._pickingNode))
+            if (this._pickingFirstPoint || (this._pickingSecondPoint || this._pickingNode))
                 {
                 Intface.Store.endsearchmode(this);
                 Intface.SendGeneralSignalPlus(this, GeneralSignalPlus.RequestSnaps, new RequestSnapEventArgs(messageid.graphic_snap, snapPointMode.SnapToGrid));
