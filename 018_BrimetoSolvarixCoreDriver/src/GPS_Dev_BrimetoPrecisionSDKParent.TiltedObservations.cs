@@ -73,10 +73,10 @@ namespace Brimeto.Solvarix.Core.Driver
 			// Tilt handling applies only while averaging in Codelite mode. The same condition
 			// decides whether ground precision and ground coordinates replace the phase-centre
 			// values further down.
-			bool flag = collectionMode == CollectionMode.Codelite && averaging;
+			bool tiltAveraging = collectionMode == CollectionMode.Codelite && averaging;
 			bool showCheckImuNonZ = false;
 			String observations;
-			if (flag)
+			if (tiltAveraging)
 			{
 				observations = "Tilt-Pos:";
 			}
@@ -87,12 +87,11 @@ namespace Brimeto.Solvarix.Core.Driver
 			bool imuNotAligned = false;
 			try
 			{
-				IObservationContainer observations2 = args.GetObservations();
+				IObservationContainer container = args.GetObservations();
 				GpsCorrectionMode gpsCorrectionMode = CorrectionParams.mode;
-				bool flag3 = observations2.HasObservation<ISolutionTypeObservation>(ObservationType.SolutionType);
-				if (flag3)
+				if (container.HasObservation<ISolutionTypeObservation>(ObservationType.SolutionType))
 				{
-					ISolutionTypeObservation observation = observations2.GetObservation<ISolutionTypeObservation>(ObservationType.SolutionType);
+					ISolutionTypeObservation observation = container.GetObservation<ISolutionTypeObservation>(ObservationType.SolutionType);
 					observations += " RTK: " + observation.SolutionType;
 					observation.SolutionType.ToString();
 					switch (observation.SolutionType)
@@ -136,54 +135,49 @@ namespace Brimeto.Solvarix.Core.Driver
 							break;
 					}
 				}
-				bool flag4 = observations2.HasObservation<IRtkProgressObservation>(ObservationType.RtkProgress);
-				if (flag4)
+				if (container.HasObservation<IRtkProgressObservation>(ObservationType.RtkProgress))
 				{
-					observations2.GetObservations();
-					RTKProgressStatus? rtkprogressstatus = new RTKProgressStatus?(observations2.GetObservation<IRtkProgressObservation>(ObservationType.RtkProgress).RTKProgressStatus);
+					container.GetObservations();
+					RTKProgressStatus? rtkprogressstatus = new RTKProgressStatus?(container.GetObservation<IRtkProgressObservation>(ObservationType.RtkProgress).RTKProgressStatus);
 					diagnostics.GNSSDiagnostics(string.Format("RTK Progress: {0}", rtkprogressstatus));
-					bool flag5 = rtkprogressstatus == RTKProgressStatus.Initialising || rtkprogressstatus == RTKProgressStatus.SearchInProgress;
-					if (flag5)
+					if (rtkprogressstatus == RTKProgressStatus.Initialising || rtkprogressstatus == RTKProgressStatus.SearchInProgress)
 					{
 						// The task is not awaited. While _movingToNearestBase is set, later
 						// Initialising or SearchInProgress epochs launch no second move.
-						bool flag6 = _autoChooseNearestBase && !_movingToNearestBase;
-						if (flag6)
+						if (_autoChooseNearestBase && !_movingToNearestBase)
 						{
 							Task.Run(MoveRoverToNearestBase);
 						}
 					}
 				}
-				bool flag7 = observations2.HasObservation<IGpsTimeObservation>(ObservationType.GpsTime);
-				if (flag7)
+				if (container.HasObservation<IGpsTimeObservation>(ObservationType.GpsTime))
 				{
-					IGpsTimeObservation observation2 = observations2.GetObservation<IGpsTimeObservation>(ObservationType.GpsTime);
+					IGpsTimeObservation gpsTimeObservation = container.GetObservation<IGpsTimeObservation>(ObservationType.GpsTime);
 					observations = string.Concat(new string[]
 					{
 						observations,
 						" Time: ",
-						observation2.GpsTime.ToShortDateString(),
+						gpsTimeObservation.GpsTime.ToShortDateString(),
 						" ",
-						observation2.GpsTime.ToLongTimeString()
+						gpsTimeObservation.GpsTime.ToLongTimeString()
 					});
 					// Seconds since midnight, taken from the hour, minute and second of GPS time.
 					// For example, 13:05:07 gives 3600*13 + 60*5 + 7 = 47107.
-					node.grec.UTCtime = 3600 * observation2.GpsTime.Hour + 60 * observation2.GpsTime.Minute + observation2.GpsTime.Second;
-					node.TimeStamp = observation2.GpsTime.Ticks;
+					node.grec.UTCtime = 3600 * gpsTimeObservation.GpsTime.Hour + 60 * gpsTimeObservation.GpsTime.Minute + gpsTimeObservation.GpsTime.Second;
+					node.TimeStamp = gpsTimeObservation.GpsTime.Ticks;
 					_intaface.CoordinateSystem.RtxEpoch = node.RtxEpoch;
 				}
-				bool flag8 = observations2.HasObservation<IRtkStatusObservation>(ObservationType.RtkStatus);
-				if (flag8)
+				if (container.HasObservation<IRtkStatusObservation>(ObservationType.RtkStatus))
 				{
-					IRtkStatusObservation observation3 = observations2.GetObservation<IRtkStatusObservation>(ObservationType.RtkStatus);
-					switch (observation3.RTKErrorStatus)
+					IRtkStatusObservation rtkStatusObservation = container.GetObservation<IRtkStatusObservation>(ObservationType.RtkStatus);
+					switch (rtkStatusObservation.RTKErrorStatus)
 					{
 						// An IMU error overrides the quality set from the solution type above. It
 						// is sent as a general signal only once, because _imuErrorSignalled is
 						// never cleared here.
 						case RTKErrorStatus.IMU_Error:
 							node.grec.quality = GpsQuality.GPS;
-							diagnostics.GNSSDiagnostics("IMU error. RTK error: " + observation3.RTKErrorStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMU error. RTK error: " + rtkStatusObservation.RTKErrorStatus.ToString());
 							if (!_imuErrorSignalled)
 							{
 								_imuErrorSignalled = true;
@@ -192,7 +186,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							break;
 						case RTKErrorStatus.IMU_Bias_Error:
 							node.grec.quality = GpsQuality.GPS;
-							diagnostics.GNSSDiagnostics("IMU excessive bias error. RTK error: " + observation3.RTKErrorStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMU excessive bias error. RTK error: " + rtkStatusObservation.RTKErrorStatus.ToString());
 							if (!_imuErrorSignalled)
 							{
 								_imuErrorSignalled = true;
@@ -201,28 +195,27 @@ namespace Brimeto.Solvarix.Core.Driver
 							break;
 					}
 				}
-				bool flag9 = observations2.HasObservation<IIMUAlignmentStatusObservation>(ObservationType.IMUAlignmentStatus);
-				if (flag9)
+				if (container.HasObservation<IIMUAlignmentStatusObservation>(ObservationType.IMUAlignmentStatus))
 				{
-					bool flag10 = observations2.HasObservation<IGroundCoordinateObservation>(ObservationType.GroundCoordinate);
+					bool hasGroundCoordinate = container.HasObservation<IGroundCoordinateObservation>(ObservationType.GroundCoordinate);
 					// This is only recomputed when an alignment status arrives. Otherwise it stays
 					// false for this epoch, so ground values are then used only in the averaging
 					// tilt mode.
-					showCheckImuNonZ = (_imuCheckEnabled && this.isAtuctioningEnabled() && flag10);
-					IIMUAlignmentStatusObservation observation4 = observations2.GetObservation<IIMUAlignmentStatusObservation>(ObservationType.IMUAlignmentStatus);
-					switch (observation4.AlignmentStatus)
+					showCheckImuNonZ = (_imuCheckEnabled && this.isAtuctioningEnabled() && hasGroundCoordinate);
+					IIMUAlignmentStatusObservation alignmentObservation = container.GetObservation<IIMUAlignmentStatusObservation>(ObservationType.IMUAlignmentStatus);
+					switch (alignmentObservation.AlignmentStatus)
 					{
 						case IMUAlignmentStatus.Aligned:
-							diagnostics.GNSSDiagnostics("IMUAlignmentStatus: " + observation4.AlignmentStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus: " + alignmentObservation.AlignmentStatus.ToString());
 							// imualignment still holds the previous epoch's status at this point.
 							// The toast therefore fires only on the change into Aligned.
-							if (imuAlignmentStatus != observation4.AlignmentStatus)
+							if (imuAlignmentStatus != alignmentObservation.AlignmentStatus)
 							{
 								this._intaface.SendNotification(LanguageManager.GetTrText("_messBx185"), ToastType.LengthShort);
 							}
 							break;
 						case IMUAlignmentStatus.Unknown:
-							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unknown. IMU state: " + observation4.AlignmentStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unknown. IMU state: " + alignmentObservation.AlignmentStatus.ToString());
 							// Unknown, Unaligned and Aligning all drop quality to Stand_Alone.
 							// Unlike the Aligned toast, these notifications repeat on every epoch.
 							node.grec.quality = GpsQuality.GPS;
@@ -230,7 +223,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							break;
 						case IMUAlignmentStatus.Unaligned:
 						case IMUAlignmentStatus.Aligning:
-							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unaligned. IMU state: " + observation4.AlignmentStatus.ToString());
+							diagnostics.GNSSDiagnostics("IMUAlignmentStatus unaligned. IMU state: " + alignmentObservation.AlignmentStatus.ToString());
 							this._intaface.SendNotification(LanguageManager.GetTrText("_messBx184"), ToastType.LengthLong);
 							node.grec.quality = GpsQuality.GPS;
 							break;
@@ -238,7 +231,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							diagnostics.GNSSDiagnostics("IMUAlignmentStatus not defined");
 							break;
 					}
-					imuAlignmentStatus = observation4.AlignmentStatus;
+					imuAlignmentStatus = alignmentObservation.AlignmentStatus;
 					// This feeds the 2.0 offset added to precision and ground precision below.
 					imuNotAligned = (imuAlignmentStatus != IMUAlignmentStatus.Aligned);
 				}
@@ -251,30 +244,25 @@ namespace Brimeto.Solvarix.Core.Driver
                 {
 					older1x = string.Empty;
                 }
-				bool flag11 = observations2.HasObservation<ICorrectionAgeObservation>(ObservationType.CorrectionAge);
-				if (flag11)
+				if (container.HasObservation<ICorrectionAgeObservation>(ObservationType.CorrectionAge))
 				{
-					ICorrectionAgeObservation observation5 = observations2.GetObservation<ICorrectionAgeObservation>(ObservationType.CorrectionAge);
-					bool flag12 = observation5 != null;
-					if (flag12)
+					ICorrectionAgeObservation correctionAgeObservation = container.GetObservation<ICorrectionAgeObservation>(ObservationType.CorrectionAge);
+					if (correctionAgeObservation != null)
 					{
-						bool flag13 = isAtuctioningEnabled();
+						bool imuEnabled = isAtuctioningEnabled();
 						node.grec.ageok = true;
-						rtkage = observation5.Age.TotalSeconds;
+						rtkage = correctionAgeObservation.Age.TotalSeconds;
 						observations = observations + " Age: " + rtkage.ToString("F3");
 						// 99.9 is used as the "no usable corrections" age. Any age at or above it
 						// always means disconnected.
-						bool flag14 = rtkage < 99.9;
-						if (flag14)
+						if (rtkage < 99.9)
 						{
-							bool flag15 = forcedDisconnect;
-							if (flag15)
+							if (forcedDisconnect)
 							{
 								// While a disconnect is forced, corrections count as disconnected
-								// when flag13 is set or the age exceeds 10 s. In that case the age
+								// when the IMU is enabled or the age exceeds 10 s. In that case the age
 								// is pinned to 99.9.
-								bool flag16 = flag13 || rtkage > 10.0;
-								if (flag16)
+								if (imuEnabled || rtkage > 10.0)
 								{
 									connectedcorr = false;
 									rtkage = 99.9;
@@ -282,8 +270,7 @@ namespace Brimeto.Solvarix.Core.Driver
 							}
 							else
 							{
-								bool flag17 = _dpcsCorrectionConnection != null && _dpcsCorrectionConnection.SurveyState == SurveyState.Running && flag13;
-								if (flag17)
+								if (_dpcsCorrectionConnection != null && _dpcsCorrectionConnection.SurveyState == SurveyState.Running && imuEnabled)
 								{
 									connectedcorr = false;
 								}
@@ -323,31 +310,29 @@ namespace Brimeto.Solvarix.Core.Driver
 					SendCorrChangeEvent(false, 99.9f, 0U, gpsCorrectionMode, older1x);
 				}
 				
-				bool flag18 = observations2.HasObservation<IDilutionOfPrecisionObservation>(ObservationType.DilutionOfPrecision);
-				if (flag18)
+				if (container.HasObservation<IDilutionOfPrecisionObservation>(ObservationType.DilutionOfPrecision))
 				{
-					IDilutionOfPrecisionObservation observation6 = observations2.GetObservation<IDilutionOfPrecisionObservation>(ObservationType.DilutionOfPrecision);
+					IDilutionOfPrecisionObservation dopObservation = container.GetObservation<IDilutionOfPrecisionObservation>(ObservationType.DilutionOfPrecision);
 					observations = string.Concat(new string[]
 					{
 						observations,
 						" DOP: ",
-						observation6.HDOP.ToString("F2"),
+						dopObservation.HDOP.ToString("F2"),
 						" ",
-						observation6.VDOP.ToString("F2"),
+						dopObservation.VDOP.ToString("F2"),
 						" ",
-						observation6.PDOP.ToString("F2")
+						dopObservation.PDOP.ToString("F2")
 					});
-					hdop = (node.grec.hdop = observation6.HDOP);
-					vdop = (node.grec.vdop = observation6.VDOP);
-					pdop = (node.grec.pdop = observation6.PDOP);
+					hdop = (node.grec.hdop = dopObservation.HDOP);
+					vdop = (node.grec.vdop = dopObservation.VDOP);
+					pdop = (node.grec.pdop = dopObservation.PDOP);
 					UpdateDOPValue(node.grec.hdop, gpsdoptype.hdop);
 					UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
 					UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
 				}
-				bool flag19 = observations2.HasObservation<IExtendedDilutionOfPrecisionObservation>(ObservationType.ExtendedDilutionOfPrecision);
-				if (flag19)
+				if (container.HasObservation<IExtendedDilutionOfPrecisionObservation>(ObservationType.ExtendedDilutionOfPrecision))
 				{
-					IExtendedDilutionOfPrecisionObservation extendedDilutionOfPrecisionObservation = observations2.GetObservation<IExtendedDilutionOfPrecisionObservation>(ObservationType.ExtendedDilutionOfPrecision);
+					IExtendedDilutionOfPrecisionObservation extendedDilutionOfPrecisionObservation = container.GetObservation<IExtendedDilutionOfPrecisionObservation>(ObservationType.ExtendedDilutionOfPrecision);
 					observations = string.Concat(new string[]
 					{
 						observations,
@@ -367,64 +352,59 @@ namespace Brimeto.Solvarix.Core.Driver
 					UpdateDOPValue(node.grec.vdop, gpsdoptype.vdop);
 					UpdateDOPValue(node.grec.pdop, gpsdoptype.pdop);
 				}
-				bool flag20 = false;
-				bool flag21 = observations2.HasObservation<IRmsObservation>(ObservationType.Rms);
-				if (flag21)
+				bool hasAccuracy = false;
+				if (container.HasObservation<IRmsObservation>(ObservationType.Rms))
 				{
-					IRmsObservation rms = observations2.GetObservation<IRmsObservation>(ObservationType.Rms);
+					IRmsObservation rms = container.GetObservation<IRmsObservation>(ObservationType.Rms);
 					observations = observations + " RMS: " + rms.Rms.ToString();
-					double rms2 = rms.Rms;
-					node.grec.rms3D = rms2;
+					double rmsValue = rms.Rms;
+					node.grec.rms3D = rmsValue;
 					// Rms, Prec and GroundPrec are applied in that order. The last one present
 					// wins, and _accuracy records which one it was.
-					UpdateCombinedRMSValue(0.0, 0.0, rms2);
-					flag20 = true;
+					UpdateCombinedRMSValue(0.0, 0.0, rmsValue);
+					hasAccuracy = true;
 					_accuracy = accuracyEstimate.Rms;
 				}
-				bool flag22 = observations2.HasObservation<IPrecisionObservation>(ObservationType.Precision);
-				if (flag22)
+				if (container.HasObservation<IPrecisionObservation>(ObservationType.Precision))
 				{
-					IPrecisionObservation observation7 = observations2.GetObservation<IPrecisionObservation>(ObservationType.Precision);
+					IPrecisionObservation precisionObservation = container.GetObservation<IPrecisionObservation>(ObservationType.Precision);
 					observations = string.Concat(new string[]
 					{
 						observations,
 						" Prec: ",
-						observation7.HorizontalPrecision.ToString("F3"),
+						precisionObservation.HorizontalPrecision.ToString("F3"),
 						" ",
-						observation7.VerticalPrecision.ToString("F3")
+						precisionObservation.VerticalPrecision.ToString("F3")
 					});
-					double num = observation7.VerticalPrecision;
-					double num2 = observation7.HorizontalPrecision;
-					bool flag23 = imuNotAligned;
-					if (flag23)
+					double vertical = precisionObservation.VerticalPrecision;
+					double horizontal = precisionObservation.HorizontalPrecision;
+					if (imuNotAligned)
 					{
 						// An unaligned IMU adds 2.0 to both precisions, so the position reads as
 						// poor. For example, vertical 0.020 and horizontal 0.015 become 2.020 and
 						// 2.015.
-						num += 2.0;
-						num2 += 2.0;
-						diagnostics.GNSSDiagnostics("Added IMU offset: " + num.ToString("F3") + " " + num2.ToString("F3"));
+						vertical += 2.0;
+						horizontal += 2.0;
+						diagnostics.GNSSDiagnostics("Added IMU offset: " + vertical.ToString("F3") + " " + horizontal.ToString("F3"));
 					}
-					node.grec.rms1D = num;
-					node.grec.rms2D = num2;
+					node.grec.rms1D = vertical;
+					node.grec.rms2D = horizontal;
 					// rms3D is the root of the summed squares of the vertical and horizontal
 					// values. For example, 0.03 and 0.04 give 0.05.
-					node.grec.rms3D = Math.Sqrt(num * num + num2 * num2);
+					node.grec.rms3D = Math.Sqrt(vertical * vertical + horizontal * horizontal);
 					// These are kept so the ground coordinate block can copy them into the tilt
 					// precision. For that reason this block must run before it.
-					_rtstd = num2;
-					_intst = num;
-					UpdateCombinedRMSValue(num, num2, node.grec.rms3D);
-					flag20 = true;
+					_rtstd = horizontal;
+					_intst = vertical;
+					UpdateCombinedRMSValue(vertical, horizontal, node.grec.rms3D);
+					hasAccuracy = true;
 					_accuracy = accuracyEstimate.Prec;
 				}
-				bool flag24 = observations2.HasObservation<IGroundPrecisionObservation>(ObservationType.GroundPrecision);
-				if (flag24)
+				if (container.HasObservation<IGroundPrecisionObservation>(ObservationType.GroundPrecision))
 				{
-					bool flag25 = flag || showCheckImuNonZ;
-					if (flag25)
+					if (tiltAveraging || showCheckImuNonZ)
 					{
-						IGroundPrecisionObservation groundPrecisionObservation = observations2.GetObservation<IGroundPrecisionObservation>(ObservationType.GroundPrecision);
+						IGroundPrecisionObservation groundPrecisionObservation = container.GetObservation<IGroundPrecisionObservation>(ObservationType.GroundPrecision);
 						observations = string.Concat(new string[]
 						{
 							observations,
@@ -433,20 +413,19 @@ namespace Brimeto.Solvarix.Core.Driver
 							" ",
 							((IPrecisionObservation)groundPrecisionObservation).VerticalPrecision.ToString("F3")
 						});
-						double num3 = ((IPrecisionObservation)groundPrecisionObservation).VerticalPrecision;
-						double num4 = ((IPrecisionObservation)groundPrecisionObservation).HorizontalPrecision;
-						bool flag26 = imuNotAligned;
-						if (flag26)
+						double groundVertical = ((IPrecisionObservation)groundPrecisionObservation).VerticalPrecision;
+						double groundHorizontal = ((IPrecisionObservation)groundPrecisionObservation).HorizontalPrecision;
+						if (imuNotAligned)
 						{
-							num3 += 2.0;
-							num4 += 2.0;
-							diagnostics.GNSSDiagnostics("Ground prec added IMU offset: " + num3.ToString("F3") + " " + num4.ToString("F3"));
+							groundVertical += 2.0;
+							groundHorizontal += 2.0;
+							diagnostics.GNSSDiagnostics("Ground prec added IMU offset: " + groundVertical.ToString("F3") + " " + groundHorizontal.ToString("F3"));
 						}
-						node.grec.rms1D = num3;
-						node.grec.rms2D = num4;
-						node.grec.rms3D = Math.Sqrt(num3 * num3 + num4 * num4);
-						UpdateCombinedRMSValue(num3, num4, node.grec.rms3D);
-						flag20 = true;
+						node.grec.rms1D = groundVertical;
+						node.grec.rms2D = groundHorizontal;
+						node.grec.rms3D = Math.Sqrt(groundVertical * groundVertical + groundHorizontal * groundHorizontal);
+						UpdateCombinedRMSValue(groundVertical, groundHorizontal, node.grec.rms3D);
+						hasAccuracy = true;
 						_accuracy = accuracyEstimate.GroundPrec;
 					}
 				}
@@ -454,11 +433,9 @@ namespace Brimeto.Solvarix.Core.Driver
 				// estimate only switches _accuracy to DOP and keeps the previous rms values. From
 				// the next epoch on, rms is derived from DOP times 1.96. For example, hdop 1.2
 				// gives rms2D 2.352.
-				bool flag27 = !flag20;
-				if (flag27)
+				if (!hasAccuracy)
 				{
-					bool flag28 = _accuracy == accuracyEstimate.Rms || _accuracy == accuracyEstimate.Prec || _accuracy == accuracyEstimate.GroundPrec;
-					if (flag28)
+					if (_accuracy == accuracyEstimate.Rms || _accuracy == accuracyEstimate.Prec || _accuracy == accuracyEstimate.GroundPrec)
 					{
 						_accuracy = accuracyEstimate.DOP;
 					}
@@ -470,11 +447,10 @@ namespace Brimeto.Solvarix.Core.Driver
 						UpdateCombinedRMSValue(node.grec.rms1D, node.grec.rms2D, node.grec.rms3D);
 					}
 				}
-				bool flag29 = observations2.HasObservation<ICoordinateObservation>(ObservationType.Coordinate);
-				if (flag29)
+				if (container.HasObservation<ICoordinateObservation>(ObservationType.Coordinate))
 				{
 					this.lastPosition = DateTime.Now;
-					coordinates = observations2.GetObservation<ICoordinateObservation>(ObservationType.Coordinate).Coordinates;
+					coordinates = container.GetObservation<ICoordinateObservation>(ObservationType.Coordinate).Coordinates;
 					observations = string.Concat(new string[]
 					{
 						observations,
@@ -494,8 +470,7 @@ namespace Brimeto.Solvarix.Core.Driver
 					// In tilt mode the phase-centre position is kept unchanged as the tilt phase
 					// copy. Otherwise the antenna height is subtracted so that alt becomes a
 					// ground height.
-					bool flag30 = flag || showCheckImuNonZ;
-					if (flag30)
+					if (tiltAveraging || showCheckImuNonZ)
 					{
 						node.grec.tilt.wgs84Phase.copyfrom(node.grec.wgs84);
 					}
@@ -510,39 +485,35 @@ namespace Brimeto.Solvarix.Core.Driver
 					node.grec.baseid = referenceID;
 				}
 				observations += "\n";
-				bool flag31 = observations2.HasObservation<IGroundCoordinateObservation>(ObservationType.GroundCoordinate);
 				
 				// In tilt mode the ground coordinate replaces the phase-centre position written
 				// above. This is why the Coordinate block must come first.
-				if (flag31)
+				if (container.HasObservation<IGroundCoordinateObservation>(ObservationType.GroundCoordinate))
 				{
-					bool flag32 = flag || showCheckImuNonZ;
-					if (flag32)
+					if (tiltAveraging || showCheckImuNonZ)
 					{
 						this.lastPosition = DateTime.Now;
-						Ssi.Interfaces.Gnss.Coordinates coordinates2 = ((Ssi.Interfaces.Gnss.Positioning.ICoordinateObservation)observations2.GetObservation<IGroundCoordinateObservation>(ObservationType.GroundCoordinate)).Coordinates;
-						observations = observations + "Ground Lat " + SolvarixUnits.RadiansToDegrees(coordinates2.Latitude).ToString("F6") + "\n";
-						observations = observations + "Ground Lon " + SolvarixUnits.RadiansToDegrees(coordinates2.Longitude).ToString("F6") + "\n";
-						observations = observations + "Ground Hgt " + coordinates2.Height.ToString("F3") + "\n";
-						node.grec.wgs84.lon = coordinates2.Longitude;
-						node.grec.wgs84.lat = coordinates2.Latitude;
-						node.grec.wgs84.alt = coordinates2.Height;
+						Ssi.Interfaces.Gnss.Coordinates groundCoordinates = ((Ssi.Interfaces.Gnss.Positioning.ICoordinateObservation)container.GetObservation<IGroundCoordinateObservation>(ObservationType.GroundCoordinate)).Coordinates;
+						observations = observations + "Ground Lat " + SolvarixUnits.RadiansToDegrees(groundCoordinates.Latitude).ToString("F6") + "\n";
+						observations = observations + "Ground Lon " + SolvarixUnits.RadiansToDegrees(groundCoordinates.Longitude).ToString("F6") + "\n";
+						observations = observations + "Ground Hgt " + groundCoordinates.Height.ToString("F3") + "\n";
+						node.grec.wgs84.lon = groundCoordinates.Longitude;
+						node.grec.wgs84.lat = groundCoordinates.Latitude;
+						node.grec.wgs84.alt = groundCoordinates.Height;
 						node.grec.tilt.hPrecisionPhase = (float)_rtstd;
 						node.grec.tilt.vPrecisionPhase = (float)_intst;
 					}
 				}
-				bool flag33 = observations2.HasObservation<IMagneticDisturbanceObservation>(ObservationType.MagneticDisturbance);
-				if (flag33)
+				if (container.HasObservation<IMagneticDisturbanceObservation>(ObservationType.MagneticDisturbance))
 				{
-					IMagneticDisturbanceObservation magneticDisturbanceObservation = observations2.GetObservation<IMagneticDisturbanceObservation>(ObservationType.MagneticDisturbance);
+					IMagneticDisturbanceObservation magneticDisturbanceObservation = container.GetObservation<IMagneticDisturbanceObservation>(ObservationType.MagneticDisturbance);
 					// Values are clamped to 255 before the byte cast. Without this, a larger value
 					// would not saturate at 255.
 					node.grec.tilt.MagneticDisturbanceDir = ((magneticDisturbanceObservation.MagneticDirectionDisturbance > 255.0) ? byte.MaxValue : ((byte)magneticDisturbanceObservation.MagneticDirectionDisturbance));
 					node.grec.tilt.MagneticDisturbanceStr = ((magneticDisturbanceObservation.MagneticStrengthDisturbance > 255.0) ? byte.MaxValue : ((byte)magneticDisturbanceObservation.MagneticStrengthDisturbance));
 					// Disturbance is flagged when the larger of direction and strength exceeds 50.
 					// For example, 40 and 51 set the flag.
-					bool flag34 = Math.Max(node.grec.tilt.MagneticDisturbanceDir, node.grec.tilt.MagneticDisturbanceStr) > 50;
-					if (flag34)
+					if (Math.Max(node.grec.tilt.MagneticDisturbanceDir, node.grec.tilt.MagneticDisturbanceStr) > 50)
 					{
 						this.MagneticDisturbanceExceeded = true;
 					}
@@ -553,79 +524,68 @@ namespace Brimeto.Solvarix.Core.Driver
 					observations = observations + "Magnetic Dir Dist " + node.grec.tilt.MagneticDisturbanceDir.ToString();
 					observations = observations + " Magnetic Str Dist " + node.grec.tilt.MagneticDisturbanceStr.ToString() + "\n";
 				}
-				bool flag35 = observations2.HasObservation<ITiltObservation>(ObservationType.Tilt);
-				if (flag35)
+				if (container.HasObservation<ITiltObservation>(ObservationType.Tilt))
 				{
-					ITiltObservation observation8 = observations2.GetObservation<ITiltObservation>(ObservationType.Tilt);
+					ITiltObservation tiltObservation = container.GetObservation<ITiltObservation>(ObservationType.Tilt);
 					// Only these fields are updated here. They reach node.grec.tilt later, and
 					// only when the bubble is supported and the collection mode allows it.
-					Roll = SolvarixUnits.RadiansToDegrees(observation8.Roll);
-					Pitch = SolvarixUnits.RadiansToDegrees(observation8.Pitch);
-					Yaw = SolvarixUnits.RadiansToDegrees(observation8.Yaw);
+					Roll = SolvarixUnits.RadiansToDegrees(tiltObservation.Roll);
+					Pitch = SolvarixUnits.RadiansToDegrees(tiltObservation.Pitch);
+					Yaw = SolvarixUnits.RadiansToDegrees(tiltObservation.Yaw);
 					observations = observations + "Pitch " + node.grec.tilt.Pitch.ToString("F6");
 					observations = observations + " Roll " + node.grec.tilt.Roll.ToString("F6");
 					observations = observations + " Yaw " + node.grec.tilt.Yaw.ToString("F6") + "\n";
 				}
-				bool flag36 = observations2.HasObservation<ITiltPrecisionObservation>(ObservationType.TiltPrecision);
-				if (flag36)
+				if (container.HasObservation<ITiltPrecisionObservation>(ObservationType.TiltPrecision))
 				{
-					ITiltPrecisionObservation observation9 = observations2.GetObservation<ITiltPrecisionObservation>(ObservationType.TiltPrecision);
-					node.grec.tilt.sRoll = (float)SolvarixUnits.RadiansToDegrees(observation9.RollPrecision);
-					node.grec.tilt.sPitch = (float)SolvarixUnits.RadiansToDegrees(observation9.PitchPrecision);
-					node.grec.tilt.sYaw = (float)SolvarixUnits.RadiansToDegrees(observation9.YawPrecision);
+					ITiltPrecisionObservation tiltPrecisionObservation = container.GetObservation<ITiltPrecisionObservation>(ObservationType.TiltPrecision);
+					node.grec.tilt.sRoll = (float)SolvarixUnits.RadiansToDegrees(tiltPrecisionObservation.RollPrecision);
+					node.grec.tilt.sPitch = (float)SolvarixUnits.RadiansToDegrees(tiltPrecisionObservation.PitchPrecision);
+					node.grec.tilt.sYaw = (float)SolvarixUnits.RadiansToDegrees(tiltPrecisionObservation.YawPrecision);
 					observations = observations + "Pitch Std " + node.grec.tilt.sPitch.ToString("F3");
 					observations = observations + " Roll Std " + node.grec.tilt.sRoll.ToString("F3");
 					observations = observations + " Yaw Std " + node.grec.tilt.sYaw.ToString("F3") + "\n";
 				}
-				bool flag37 = observations2.HasObservation<IEpochObservation>(ObservationType.Epoch);
-				if (flag37)
+				if (container.HasObservation<IEpochObservation>(ObservationType.Epoch))
 				{
-					observations = observations + " Ep: " + observations2.GetObservation<IEpochObservation>(ObservationType.Epoch).Epoch.ToString();
+					observations = observations + " Ep: " + container.GetObservation<IEpochObservation>(ObservationType.Epoch).Epoch.ToString();
 				}
-				bool flag38 = observations2.HasObservation<ISatellitesObservation>(ObservationType.Satellites);
-				if (flag38)
+				if (container.HasObservation<ISatellitesObservation>(ObservationType.Satellites))
 				{
-					node.grec.svsused = observations2.GetObservation<ISatellitesObservation>(ObservationType.Satellites).NumberOfSatellites;
+					node.grec.svsused = container.GetObservation<ISatellitesObservation>(ObservationType.Satellites).NumberOfSatellites;
 					observations = observations + " SVused: " + node.grec.svsused.ToString();
 				}
-				bool flag39 = observations2.HasObservation<IReferenceSourceObservation>(ObservationType.ReferenceSource);
-				if (flag39)
+				if (container.HasObservation<IReferenceSourceObservation>(ObservationType.ReferenceSource))
 				{
-					IReferenceSourceObservation observation10 = observations2.GetObservation<IReferenceSourceObservation>(ObservationType.ReferenceSource);
-					bool flag40 = observation10 != null;
-					if (flag40)
+					IReferenceSourceObservation referenceSourceObservation = container.GetObservation<IReferenceSourceObservation>(ObservationType.ReferenceSource);
+					if (referenceSourceObservation != null)
 					{
-						bool flag41 = observation10.ReferenceSystem != null;
-						if (flag41)
+						if (referenceSourceObservation.ReferenceSystem != null)
 						{
-							diagnostics.GNSSDiagnostics("ReferenceSource", string.Format("Source-ReferenceFrame: {0} Epoch: {1}", observation10.ReferenceSystem.Name, observation10.ReferenceSystem.Epoch));
+							diagnostics.GNSSDiagnostics("ReferenceSource", string.Format("Source-ReferenceFrame: {0} Epoch: {1}", referenceSourceObservation.ReferenceSystem.Name, referenceSourceObservation.ReferenceSystem.Epoch));
 						}
 					}
 				}
-				bool flag42 = observations2.HasObservation<IReferenceSystemObservation>(ObservationType.ReferenceSystem);
-				if (flag42)
+				if (container.HasObservation<IReferenceSystemObservation>(ObservationType.ReferenceSystem))
 				{
-					IReferenceSystemObservation observation11 = observations2.GetObservation<IReferenceSystemObservation>(ObservationType.ReferenceSystem);
-					bool flag43 = observation11 != null;
-					if (flag43)
+					IReferenceSystemObservation referenceSystemObservation = container.GetObservation<IReferenceSystemObservation>(ObservationType.ReferenceSystem);
+					if (referenceSystemObservation != null)
 					{
-						bool flag44 = observation11.ReferenceSystem != null;
-						if (flag44)
+						if (referenceSystemObservation.ReferenceSystem != null)
 						{
-							node.grec.datum = getDatum(observation11.ReferenceSystem);
+							node.grec.datum = getDatum(referenceSystemObservation.ReferenceSystem);
 							// A diagnostic is written only when the reference system name changes.
 							// This keeps the log from repeating every epoch.
-							bool flag45 = !_lastRefStr.Equals(observation11.ReferenceSystem.Name);
-							_lastRefStr = observation11.ReferenceSystem.Name;
-							bool flag46 = flag45;
-							if (flag46)
+							bool refChanged = !_lastRefStr.Equals(referenceSystemObservation.ReferenceSystem.Name);
+							_lastRefStr = referenceSystemObservation.ReferenceSystem.Name;
+							if (refChanged)
 							{
 								diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-ReferenceSystem: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
 								{
-									observation11.ReferenceSystem.Name,
-									observation11.ReferenceSystem.Epoch,
-									observation11.ReferenceSystem.GlobalEpsgId,
-									observation11.ReferenceSystem.TectonicPlate
+									referenceSystemObservation.ReferenceSystem.Name,
+									referenceSystemObservation.ReferenceSystem.Epoch,
+									referenceSystemObservation.ReferenceSystem.GlobalEpsgId,
+									referenceSystemObservation.ReferenceSystem.TectonicPlate
 								}));
 							}
 						}
@@ -635,14 +595,12 @@ namespace Brimeto.Solvarix.Core.Driver
 				{
 					// If the receiver sends no reference system, the datum falls back to the
 					// caster's reference system. If that is absent too, it is left empty.
-					bool flag47 = referenceSourceSystem != null;
-					if (flag47)
+					if (referenceSourceSystem != null)
 					{
 						node.grec.datum = getDatum(referenceSourceSystem);
-						bool flag48 = !_lastRefStr.Equals(node.grec.datum);
+						bool refChanged = !_lastRefStr.Equals(node.grec.datum);
 						_lastRefStr = node.grec.datum;
-						bool flag49 = flag48;
-						if (flag49)
+						if (refChanged)
 						{
 							diagnostics.GNSSDiagnostics("ReferenceSystem", string.Format("Source-From-Caster: {0} Epoch: {1} GlobalEpsgId: {2} Tectonic plate: {3}", new object[]
 							{
@@ -656,10 +614,9 @@ namespace Brimeto.Solvarix.Core.Driver
 					else
 					{
 						node.grec.datum = string.Empty;
-						bool flag50 = !_lastRefStr.Equals(node.grec.datum);
+						bool refChanged = !_lastRefStr.Equals(node.grec.datum);
 						_lastRefStr = node.grec.datum;
-						bool flag51 = flag50;
-						if (flag51)
+						if (refChanged)
 						{
 							diagnostics.GNSSDiagnostics("ReferenceSystem", "Source: not available");
 						}
@@ -674,16 +631,13 @@ namespace Brimeto.Solvarix.Core.Driver
 				node.grec.tilt.Roll = 0f;
 				node.grec.tilt.Pitch = 0f;
 				node.grec.tilt.Yaw = 0f;
-				bool flag52 = supportsBubble;
-				if (flag52)
+				if (supportsBubble)
 				{
-					bool flag53 = collectionMode == CollectionMode.Codelite || collectionMode == CollectionMode.TBC || _gnssDriverModel.gpscoll_SurePoint;
-					if (flag53)
+					if (collectionMode == CollectionMode.Codelite || collectionMode == CollectionMode.TBC || _gnssDriverModel.gpscoll_SurePoint)
 					{
 						// Tilt is applied to the position only when TiltFlag is 3 or 5. The raw
 						// values are still stored in either case.
-						bool flag54 = this.TiltFlag == 3 || this.TiltFlag == 5;
-						if (flag54)
+						if (this.TiltFlag == 3 || this.TiltFlag == 5)
 						{
 							node.grec.tiltSensor.UseTilt = true;
 						}
@@ -709,11 +663,9 @@ namespace Brimeto.Solvarix.Core.Driver
 				// A position is reported only when coordinates exist, quality is not Invalid and
 				// at least one satellite is used. svsused can still hold the previous epoch's
 				// count.
-				bool flag55 = !node.grec.wgs84.isEmpty();
-				if (flag55)
+				if (!node.grec.wgs84.isEmpty())
 				{
-					bool flag56 = node.grec.quality != GpsQuality.INVALID && node.grec.svsused > 0;
-					if (flag56)
+					if (node.grec.quality != GpsQuality.INVALID && node.grec.svsused > 0)
 					{
 						older1x = (isAtuctioningEnabled()) ? imuAlignmentStatus.ToString() : String.Empty;
 						UpdatePosition(node.grec.wgs84, "", node.grec.tiltSensor.UseTilt, array, older1x);
@@ -722,11 +674,9 @@ namespace Brimeto.Solvarix.Core.Driver
 				}
 				// Satellite count and correction mode are pushed only while running and outside a
 				// running process.
-				bool flag57 = !RunningProcess;
-				if (flag57)
+				if (!RunningProcess)
 				{
-					bool flag58 = Running;
-					if (flag58)
+					if (Running)
 					{
 						UpdateSatCountOrCorrectionMode(node.grec.CorrectionMode, node.grec.quality, node.grec.svsused);
 					}
