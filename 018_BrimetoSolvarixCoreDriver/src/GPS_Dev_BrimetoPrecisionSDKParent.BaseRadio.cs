@@ -389,11 +389,11 @@ namespace Brimeto.Solvarix.Core.Driver
                         IServiceRequiredInfo info2 = serviceInfo.GetInfo<IServiceRequiredInfo>();
                         if (info2 != null)
                         {
-                            string text2 = (((IServiceInfo<bool>)info2).Value ? "Yes" : "No");
+                            string serviceRequired = (((IServiceInfo<bool>)info2).Value ? "Yes" : "No");
                             DeviceInfo deviceInfo3 = deviceInfo;
                             // Service becomes the date followed by the required flag, or only the
                             // flag text if no date was available.
-                            deviceInfo3.Service = deviceInfo3.Service + " Service required: " + text2;
+                            deviceInfo3.Service = deviceInfo3.Service + " Service required: " + serviceRequired;
                         }
                     }
                     // Subscriptions are cleared before LoadSubscriptions() runs, so stale entries from an earlier

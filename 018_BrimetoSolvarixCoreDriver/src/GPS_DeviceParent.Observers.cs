@@ -271,57 +271,56 @@ namespace Brimeto.Solvarix.Core.Driver
 		{
 			// Stays false when the unit supports no correction link at all, so the warning is
 			// always shown then, whatever the mode.
-			bool flag = false;
-			bool flag2 = _intaface.GNSSUnit.supportsGSM || _intaface.GNSSUnit.supportsGSMExternal || _intaface.GNSSUnit.supportsGPRS || _intaface.GNSSUnit.supportsGPRSExternal || _intaface.GNSSUnit.supportsRADIO || _intaface.GNSSUnit.supportsRADIOExternal || _intaface.GNSSUnit.supportsSBAS || _intaface.GNSSUnit.supportsRTX;
-			if (flag2)
+			bool correctionSupported = false;
+			if (_intaface.GNSSUnit.supportsGSM || _intaface.GNSSUnit.supportsGSMExternal || _intaface.GNSSUnit.supportsGPRS || _intaface.GNSSUnit.supportsGPRSExternal || _intaface.GNSSUnit.supportsRADIO || _intaface.GNSSUnit.supportsRADIOExternal || _intaface.GNSSUnit.supportsSBAS || _intaface.GNSSUnit.supportsRTX)
 			{
 				switch (CorrectionParams.mode)
 				{
 				// Each mode is checked against the internal or external capability flag, chosen by
 				// CorrectionParams.UseInternal. RTX and SBAS have no external variant.
 				case StorageTypes.GpsCorrectionMode.DLayer_VRS_RADIO:
-					flag = (CorrectionParams.UseInternal ? _intaface.GNSSUnit.supportsRADIO : _intaface.GNSSUnit.supportsRADIOExternal);
+					correctionSupported = (CorrectionParams.UseInternal ? _intaface.GNSSUnit.supportsRADIO : _intaface.GNSSUnit.supportsRADIOExternal);
 					break;
 				case StorageTypes.GpsCorrectionMode.DLayer_VRS_GPRS:
 				// DLayer_VRS_Both is tested only against GPRS support; GSM support is not
 				// consulted for it.
 				case StorageTypes.GpsCorrectionMode.DLayer_VRS_Both:
-					flag = (CorrectionParams.UseInternal ? _intaface.GNSSUnit.supportsGPRS : _intaface.GNSSUnit.supportsGPRSExternal);
+					correctionSupported = (CorrectionParams.UseInternal ? _intaface.GNSSUnit.supportsGPRS : _intaface.GNSSUnit.supportsGPRSExternal);
 					break;
 				case StorageTypes.GpsCorrectionMode.DLayer_VRS_GSM:
-					flag = (CorrectionParams.UseInternal ? _intaface.GNSSUnit.supportsGSM : _intaface.GNSSUnit.supportsGSMExternal);
+					correctionSupported = (CorrectionParams.UseInternal ? _intaface.GNSSUnit.supportsGSM : _intaface.GNSSUnit.supportsGSMExternal);
 					break;
 				case StorageTypes.GpsCorrectionMode.RTXCorr:
-					flag = _intaface.GNSSUnit.supportsRTX;
+					correctionSupported = _intaface.GNSSUnit.supportsRTX;
 					break;
 				case StorageTypes.GpsCorrectionMode.SBAS:
-					flag = _intaface.GNSSUnit.supportsSBAS;
+					correctionSupported = _intaface.GNSSUnit.supportsSBAS;
 					break;
 				case StorageTypes.GpsCorrectionMode.Code:
-					flag = true;
+					correctionSupported = true;
 					break;
 				// Code and any unlisted mode count as supported whenever the unit has at least one
 				// correction capability.
 				default:
-					flag = true;
+					correctionSupported = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!correctionSupported)
 			{
-				List<string> list = new List<string>();
-				string translationFromId = _translationManager.GetTranslationFromId("_Warning");
-				string translationFromId2 = _translationManager.GetTranslationFromId("_gl_OK");
+				List<string> buttons = new List<string>();
+				string title = _translationManager.GetTranslationFromId("_Warning");
+				string okText = _translationManager.GetTranslationFromId("_gl_OK");
 				string text = _translationManager.GetTranslationFromId("InValidDataCorrection");
 				// Only nGS receivers get the extra hint to choose another correction source.
 				if (_intaface.GNSSUnit.GPS_manufacturer() == Brimeto.Solvarix.Core.Model.TypesAndEnums.gpsmanufacturer.nGS)
 				{
 					text = text + "\n" + _translationManager.GetTranslationFromId("ChooseDataCorrection");
 				}
-				list.Add(translationFromId2);
-				_intaface.ChoiceAlert(this, translationFromId, text, list, ChoiceAlertID.Generic_Notification, null);
+				buttons.Add(okText);
+				_intaface.ChoiceAlert(this, title, text, buttons, ChoiceAlertID.Generic_Notification, null);
 			}
-			return flag;
+			return correctionSupported;
 		}
 
 		/// <summary>
