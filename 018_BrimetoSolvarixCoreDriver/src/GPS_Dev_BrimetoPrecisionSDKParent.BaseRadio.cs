@@ -337,8 +337,7 @@ namespace Brimeto.Solvarix.Core.Driver
                             {
                                 deviceInfo.DeviceName = deviceInfo.DeviceName.Substring(0, separatorIndex);
                             }
-                            DeviceInfo deviceInfo2 = deviceInfo;
-                            deviceInfo2.DeviceName = deviceInfo2.DeviceName + "; " + text;
+                            deviceInfo.DeviceName = deviceInfo.DeviceName + "; " + text;
                         }
                     }
                     else if (text != null)
@@ -386,14 +385,13 @@ namespace Brimeto.Solvarix.Core.Driver
                             text = ((IServiceInfo<DateTime>)info).Value.ToShortDateString();
                             deviceInfo.Service = text;
                         }
-                        IServiceRequiredInfo info2 = serviceInfo.GetInfo<IServiceRequiredInfo>();
-                        if (info2 != null)
+                        IServiceRequiredInfo requiredInfo = serviceInfo.GetInfo<IServiceRequiredInfo>();
+                        if (requiredInfo != null)
                         {
-                            string serviceRequired = (((IServiceInfo<bool>)info2).Value ? "Yes" : "No");
-                            DeviceInfo deviceInfo3 = deviceInfo;
+                            string serviceRequired = (((IServiceInfo<bool>)requiredInfo).Value ? "Yes" : "No");
                             // Service becomes the date followed by the required flag, or only the
                             // flag text if no date was available.
-                            deviceInfo3.Service = deviceInfo3.Service + " Service required: " + serviceRequired;
+                            deviceInfo.Service = deviceInfo.Service + " Service required: " + serviceRequired;
                         }
                     }
                     // Subscriptions are cleared before LoadSubscriptions() runs, so stale entries from an earlier

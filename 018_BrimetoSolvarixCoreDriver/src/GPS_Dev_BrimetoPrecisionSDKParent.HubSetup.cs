@@ -169,36 +169,36 @@ namespace Brimeto.Solvarix.Core.Driver
             if (showDialingBanner)
             {
                 dialingDotCount++;
-                string message5 = "";
+                string dots = "";
                 // Cycles one to five dots: a count of 6 gives 1 dot and 10 gives 5. The default
                 // case is reached only after the count wraps negative.
                 switch ((dialingDotCount % 5))
                 {
                     case 1:
-                        message5 = "●";
+                        dots = "●";
                         break;
 
                     case 2:
-                        message5 = "●●";
+                        dots = "●●";
                         break;
 
                     case 3:
-                        message5 = "●●●";
+                        dots = "●●●";
                         break;
 
                     case 4:
-                        message5 = "●●●●";
+                        dots = "●●●●";
                         break;
 
                     case 0:
-                        message5 = "●●●●●";
+                        dots = "●●●●●";
                         break;
 
                     default:
-                        message5 = string.Empty;
+                        dots = string.Empty;
                         break;
                 }
-                UpdateBanner(LanguageManager.GetTrText("_SSI_mgs_dialing") + " " + CorrectionParams.GSM.Number, LanguageManager.GetTrText("$_gsm"), "", message5, "");
+                UpdateBanner(LanguageManager.GetTrText("_SSI_mgs_dialing") + " " + CorrectionParams.GSM.Number, LanguageManager.GetTrText("$_gsm"), "", dots, "");
             }
             // A null Sensor does not stop the tick here. Only a sensor that exists but is not
             // connected ends it.

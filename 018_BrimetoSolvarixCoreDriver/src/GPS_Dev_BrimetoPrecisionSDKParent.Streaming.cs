@@ -240,8 +240,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
             int qzssCount = 0;
             int beidouCount = 0;
             ISatelliteContainer satelliteContainer = e.SatelliteContainer;
-            ISatelliteContainer satelliteContainer2 = satelliteContainer;
-            if (satelliteContainer2 == null)
+            if (satelliteContainer == null)
             {
                 return;
             }
@@ -251,7 +250,7 @@ public partial class GPS_Dev_BrimetoPrecisionSDKParent : GPS_DeviceParent
             satsmem.Clear();
             // Satellites whose Constellation is zero are skipped entirely, so they appear neither
             // in the sky plot list nor in any count.
-            foreach (ISatellite item in from r in satelliteContainer2.Satellites where r.Constellation != 0 select r)
+            foreach (ISatellite item in from r in satelliteContainer.Satellites where r.Constellation != 0 select r)
             {
                 satrec satrec = new satrec();
                 satrec.satno = item.Number;

@@ -336,10 +336,10 @@ namespace Brimeto.Solvarix.Core.Driver
                     if (antennaInternal != null)
                     {
                         int id = antennaInternal.ID;
-                        AntennaHeightConfiguration heightConfiguration2 = antennaInternal.HeightConfiguration;
-                        if (UpdateAntennaHeightConfiguration(ref heightConfiguration2))
+                        AntennaHeightConfiguration heightConfiguration = antennaInternal.HeightConfiguration;
+                        if (UpdateAntennaHeightConfiguration(ref heightConfiguration))
                         {
-                            antennaInternal.HeightConfiguration = heightConfiguration2;
+                            antennaInternal.HeightConfiguration = heightConfiguration;
                             // The internal antenna is written back only when its height
                             // configuration changed.
                             ssiAntenna.SetAntenna(antennaInternal);
