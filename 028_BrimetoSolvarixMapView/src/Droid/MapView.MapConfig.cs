@@ -39,12 +39,12 @@ namespace Brimeto.Solvarix.MapView.Droid
 				newY = y;
 				return;
 			}
-			int num = Width / 2;
-			int num2 = Height / 2;
-			double num3 = (double)(x - num) * Math.Cos(angle * Math.PI / 180.0) - (double)(y - num2) * Math.Sin(angle * Math.PI / 180.0);
-			newX = num + (int)num3;
-			double num4 = (double)(x - num) * Math.Sin(angle * Math.PI / 180.0) + (double)(y - num2) * Math.Cos(angle * Math.PI / 180.0);
-			newY = num2 + (int)num4;
+			int centerX = Width / 2;
+			int centerY = Height / 2;
+			double rotatedDx = (double)(x - centerX) * Math.Cos(angle * Math.PI / 180.0) - (double)(y - centerY) * Math.Sin(angle * Math.PI / 180.0);
+			newX = centerX + (int)rotatedDx;
+			double rotatedDy = (double)(x - centerX) * Math.Sin(angle * Math.PI / 180.0) + (double)(y - centerY) * Math.Cos(angle * Math.PI / 180.0);
+			newY = centerY + (int)rotatedDy;
 		}
 
 		public void SaveCurrentMapConfig()
@@ -81,7 +81,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 		{
 			// Centre values are taken from settings only on this condition or after a save in this
 			// session; otherwise they stay NaN and Center is left alone.
-			bool flag = _loadProject || !_crsWasChanged;
+			bool useSavedCenter = _loadProject || !_crsWasChanged;
 			if (Model.Instance.MapSettingModel.lastUsedZoomLevel > 0)
 			{
 				_lastUsedZoomLevel = Model.Instance.MapSettingModel.lastUsedZoomLevel;
@@ -89,13 +89,13 @@ namespace Brimeto.Solvarix.MapView.Droid
 			}
 			// NaN marks "no saved centre"; NaN never equals itself, but double.Equals treats NaN
 			// as equal to NaN, so the check below works.
-			double num = double.NaN;
-			double num2 = double.NaN;
-			double num3 = 0.0;
-			if ((!_lastProjectLocationAvailable && flag) || _mapSettingsChanged)
+			double latitude = double.NaN;
+			double longitude = double.NaN;
+			double elevation = 0.0;
+			if ((!_lastProjectLocationAvailable && useSavedCenter) || _mapSettingsChanged)
 			{
-				num = Model.Instance.MapSettingModel.mapCenterLat;
-				num2 = Model.Instance.MapSettingModel.mapCenterLon;
+				latitude = Model.Instance.MapSettingModel.mapCenterLat;
+				longitude = Model.Instance.MapSettingModel.mapCenterLon;
 			}
 			RotationAngle = (float)Model.Instance.MapSettingModel.mapOrientation;
 			_currentMapLayer = Model.Instance.MapSettingModel.currentMapLayer;
@@ -107,9 +107,9 @@ namespace Brimeto.Solvarix.MapView.Droid
 			{
 				RestoreImportantParameter();
 			}
-			else if (!num.Equals(double.NaN) && !num2.Equals(double.NaN))
+			else if (!latitude.Equals(double.NaN) && !longitude.Equals(double.NaN))
 			{
-				Center = new Coordinate(num, num2, num3);
+				Center = new Coordinate(latitude, longitude, elevation);
 			}
 			// Unless a save happened or _loadProject is set, rotation and zoom fall back to north-up at
 			// zoom 16, overriding the restored values above.
@@ -181,29 +181,29 @@ namespace Brimeto.Solvarix.MapView.Droid
 			{
 				return _maxTileZoom / 2;
 			}
-			int num = result;
+			int zoom = result;
 			Point point = default(Point);
 			Point point2 = default(Point);
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
-			int num5 = 0;
-			double num6;
-			double num7;
+			int prevMinX = 0;
+			int prevMinY = 0;
+			int prevMaxX = 0;
+			int prevMaxY = 0;
+			double centerX;
+			double centerY;
 			lock (_ScreenCenter)
 			{
-				num6 = _screenCenter.X;
-				num7 = _screenCenter.Y;
+				centerX = _screenCenter.X;
+				centerY = _screenCenter.Y;
 			}
 			// Above the provider's maximum zoom the screen centre is doubled once per extra level,
 			// so it matches pixel coordinates at that maximum.
 			if (Zoom > _maxTileZoom)
 			{
-				int num8 = Zoom - _maxTileZoom;
-				for (num = 0; num < num8; num++)
+				int extraLevels = Zoom - _maxTileZoom;
+				for (zoom = 0; zoom < extraLevels; zoom++)
 				{
-					num6 *= 2.0;
-					num7 *= 2.0;
+					centerX *= 2.0;
+					centerY *= 2.0;
 				}
 			}
 			if (Math.Abs(boundingBox.Width) < 1E-06 && Math.Abs(boundingBox.Height) < 1E-06)
@@ -212,20 +212,20 @@ namespace Brimeto.Solvarix.MapView.Droid
 			}
 			while (true)
 			{
-				// Tile coordinates times 256 give world pixel positions at zoom num.
-				double num10 = 256.0 * Descriptor.LatitudeToTileY(num, boundingBox.MinLatitude);
-				double num12 = 256.0 * Descriptor.LatitudeToTileY(num, boundingBox.MaxLatitude);
-				double num13 = 256.0 * Descriptor.LongitudeToTileX(num, boundingBox.MinLongitude);
-				double num11 = 256.0 * Descriptor.LongitudeToTileX(num, boundingBox.MaxLongitude);
-				point2.Y = (int)(num10 - num7) + Height / 2;
-				point.Y = (int)(num12 - num7) + Height / 2;
-				point2.X = (int)(num13 - num6) + Width / 2;
-				point.X = (int)(num11 - num6) + Width / 2;
-				double num15 = Math.Abs(point.X - point2.X);
-				double num16 = Math.Abs(point.Y - point2.Y);
+				// Tile coordinates times 256 give world pixel positions at that zoom.
+				double minLatY = 256.0 * Descriptor.LatitudeToTileY(zoom, boundingBox.MinLatitude);
+				double maxLatY = 256.0 * Descriptor.LatitudeToTileY(zoom, boundingBox.MaxLatitude);
+				double minLonX = 256.0 * Descriptor.LongitudeToTileX(zoom, boundingBox.MinLongitude);
+				double maxLonX = 256.0 * Descriptor.LongitudeToTileX(zoom, boundingBox.MaxLongitude);
+				point2.Y = (int)(minLatY - centerY) + Height / 2;
+				point.Y = (int)(maxLatY - centerY) + Height / 2;
+				point2.X = (int)(minLonX - centerX) + Width / 2;
+				point.X = (int)(maxLonX - centerX) + Width / 2;
+				double boxWidth = Math.Abs(point.X - point2.X);
+				double boxHeight = Math.Abs(point.Y - point2.Y);
 				// The box projects to a single unchanged pixel, so further zooming gains nothing;
 				// the result is then at least the current zoom.
-				if (point2.X == num2 && point2.Y == num3 && point.X == num4 && point.Y == num5 && num15.Equals(0.0) && num16.Equals(0.0))
+				if (point2.X == prevMinX && point2.Y == prevMinY && point.X == prevMaxX && point.Y == prevMaxY && boxWidth.Equals(0.0) && boxHeight.Equals(0.0))
 				{
 					if (result < Zoom)
 					{
@@ -233,16 +233,16 @@ namespace Brimeto.Solvarix.MapView.Droid
 					}
 					return result;
 				}
-				if (num15 > (double)(Width + 150) || num16 > (double)(Height + 150))
+				if (boxWidth > (double)(Width + 150) || boxHeight > (double)(Height + 150))
 				{
 					return result;
 				}
-				result = num;
-				num2 = point2.X;
-				num3 = point2.Y;
-				num4 = point.X;
-				num5 = point.Y;
-				num++;
+				result = zoom;
+				prevMinX = point2.X;
+				prevMinY = point2.Y;
+				prevMaxX = point.X;
+				prevMaxY = point.Y;
+				zoom++;
 			}
 		}
 
