@@ -58,35 +58,35 @@ namespace Brimeto.Solvarix.MapView.Droid
 				return;
 			}
 
-			int num2 = 0;
+			int levelShift = 0;
 			if (Zoom > _maxTileZoom && agf < _maxTileZoom)
 			{
-				num2 = _maxTileZoom - agf;
+				levelShift = _maxTileZoom - agf;
 			}
 			else if (Zoom > _maxTileZoom && _maxTileZoom < agf)
 			{
-				num2 = _maxTileZoom - agf;
+				levelShift = _maxTileZoom - agf;
 			}
 			else if (Zoom > agf && _maxTileZoom < agf)
 			{
-				num2 = TileZoomLevel - agf;
+				levelShift = TileZoomLevel - agf;
 			}
 			else if (Zoom > agf && _maxTileZoom > agf)
 			{
-				num2 = TileZoomLevel - agf;
+				levelShift = TileZoomLevel - agf;
 			}
 			else if (Zoom >= _maxTileZoom && _maxTileZoom > agf)
 			{
-				num2 = TileZoomLevel - agf;
+				levelShift = TileZoomLevel - agf;
 			}
 
-			int num = 0;
-			// Each pass doubles (num2 > 0) or halves the centre; num2 = -3 divides it by 8.
-			while (num < Math.Abs(num2))
+			int pass = 0;
+			// Each pass doubles (levelShift > 0) or halves the centre; levelShift = -3 divides it by 8.
+			while (pass < Math.Abs(levelShift))
 			{
 				lock (_ScreenCenter)
 				{
-					if (num2 > 0)
+					if (levelShift > 0)
 					{
 						_screenCenter.X *= 2.0;
 						_centerOsmSpace.X *= 2.0;
@@ -106,7 +106,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 					Coordinate center = Center;
 					Center = new Coordinate(center.Latitude, center.Longitude, center.Elevation);
 				}
-				num++;
+				pass++;
 			}
 		}
 
@@ -181,36 +181,36 @@ namespace Brimeto.Solvarix.MapView.Droid
 		/// Returns Point.Empty when there is no centre lock object; callers treat that as off
 		/// screen.
 		/// </summary>
-		private System.Drawing.Point GetScreenPosition(double textstype, double x2, int tiletpye)
+		private System.Drawing.Point GetScreenPosition(double tileX, double tileY, int tileZoom)
 		{
-			double num3 = 0;
-			double num = 0;
-			// Scales a tile coordinate at zoom tiletpye to 256-pixel units at the current zoom;
+			double centerX = 0;
+			double centerY = 0;
+			// Scales a tile coordinate at zoom tileZoom to 256-pixel units at the current zoom;
 			// one level coarser doubles it.
-			double num2 = Math.Pow(2.0, TileZoomLevel - tiletpye);
-			textstype = textstype * num2 * 256.0;
-			x2 = x2 * num2 * 256.0;
+			double scale = Math.Pow(2.0, TileZoomLevel - tileZoom);
+			tileX = tileX * scale * 256.0;
+			tileY = tileY * scale * 256.0;
 			if (_ScreenCenter == null)
 			{
 				return System.Drawing.Point.Empty;
 			}
 			object obj = _ScreenCenter;
-			bool tileLoad = false;
+			bool lockTaken = false;
 			try
 			{
-				System.Threading.Monitor.Enter(obj, ref tileLoad);
-				num3 = _screenCenter.X;
-				num = _screenCenter.Y;
+				System.Threading.Monitor.Enter(obj, ref lockTaken);
+				centerX = _screenCenter.X;
+				centerY = _screenCenter.Y;
 			}
 			finally
 			{
-				if (tileLoad)
+				if (lockTaken)
 				{
 					System.Threading.Monitor.Exit(obj);
 				}
 
 			}
-			return new System.Drawing.Point((int)(textstype - num3) + this.Width / 2, (int)(x2 - num) + this.Height / 2);
+			return new System.Drawing.Point((int)(tileX - centerX) + this.Width / 2, (int)(tileY - centerY) + this.Height / 2);
 		}
 
 		private void LoadTileInThread(Descriptor item)
@@ -260,22 +260,22 @@ namespace Brimeto.Solvarix.MapView.Droid
 				return false;
 			}
 
-			int num = 2;
-			int num2 = 2;
+			int marginX = 2;
+			int marginY = 2;
 			if (Width > Height)
 			{
-				num += 6;
-				num2 += 2;
+				marginX += 6;
+				marginY += 2;
 			}
 			object obj = _ScreenCenter;
 			bool lockTaken = false;
-			double num3;
-			double num4;
+			double centerTileX;
+			double centerTileY;
 			try
 			{
 				System.Threading.Monitor.Enter(obj, ref lockTaken);
-				num3 = (double)_screenCenter.X / 256.0;
-				num4 = (double)_screenCenter.Y / 256.0;
+				centerTileX = _screenCenter.X / 256.0;
+				centerTileY = _screenCenter.Y / 256.0;
 			}
 			finally
 			{
@@ -286,10 +286,10 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 			}
 			// Centre x 1000 px on a 512 px-wide view gives floor(3.906 - 1) - 2 = 0.
-			initialX = (int)Math.Floor(num3 - (double)Width / 2.0 / 256.0) - num;
-			startY = (int)Math.Floor(num4 - (double)Height / 2.0 / 256.0) - num2;
-			endX = (int)Math.Floor(num3 + (double)Width / 2.0 / 256.0) + num;
-			endY = (int)Math.Floor(num4 + (double)Height / 2.0 / 256.0) + num2;
+			initialX = (int)Math.Floor(centerTileX - (double)Width / 2.0 / 256.0) - marginX;
+			startY = (int)Math.Floor(centerTileY - (double)Height / 2.0 / 256.0) - marginY;
+			endX = (int)Math.Floor(centerTileX + (double)Width / 2.0 / 256.0) + marginX;
+			endY = (int)Math.Floor(centerTileY + (double)Height / 2.0 / 256.0) + marginY;
 			return true;
 		}
 
