@@ -45,11 +45,11 @@ public class WMSCapabilities
 		Stream stream = null;
 		Stream stream2 = null;
 		byte[] array = null;
-		string text = "";
+		string step = "";
 		try
 		{
             Tools.primitives.diagnostics("Capabilities.GetCapabilities(" + url + ")");
-            text = "Step 1: ";
+            step = "Step 1: ";
             httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
 			// With no credentials given, the process default credentials are sent.
 			httpWebRequest.Credentials = ((credentials == null) ? CredentialCache.DefaultCredentials : credentials);
@@ -62,36 +62,36 @@ public class WMSCapabilities
 			// a host, and with no host the request goes direct.
 			if (Global.WebProxy != null)
 			{
-				Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: Proxy1: " + Global.WebProxy);
+				Tools.primitives.diagnostics(step + "Capabilities.GetCapabilities: Proxy1: " + Global.WebProxy);
 				httpWebRequest.Proxy = Global.WebProxy;
 			}
 			else
 			{
-				Global.GetDefaultProxy(out var text2, out var num);
-				if (text2 != string.Empty)
+				Global.GetDefaultProxy(out var proxyHost, out var proxyPort);
+				if (proxyHost != string.Empty)
 				{
-					Tools.primitives.diagnostics("Capabilities.GetCapabilities: Proxy2: " + text2 + ":" + num.ToString());
-					httpWebRequest.Proxy = new WebProxy(text2, num);
+					Tools.primitives.diagnostics("Capabilities.GetCapabilities: Proxy2: " + proxyHost + ":" + proxyPort.ToString());
+					httpWebRequest.Proxy = new WebProxy(proxyHost, proxyPort);
 				}
 				else
 				{
 					httpWebRequest.Proxy = null;
 				}
 			}
-			text = "Step 2: ";
+			step = "Step 2: ";
 			if (!TryGetResponse(httpWebRequest, out webResponse))
 			{
-				Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: GetResponse failed");
+				Tools.primitives.diagnostics(step + "Capabilities.GetCapabilities: GetResponse failed");
 				return false;
 			}
-			text = "Step 3: ";
+			step = "Step 3: ";
 			// A response object without HaveResponse is treated as failure, with no Error set.
 			if (!httpWebRequest.HaveResponse)
 			{
 				return false;
 			}
-			text = "Step 4: ";
-			Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: has reponse");
+			step = "Step 4: ";
+			Tools.primitives.diagnostics(step + "Capabilities.GetCapabilities: has reponse");
 			stream2 = webResponse.GetResponseStream();
 			// The response is read in chunks of 64000 bytes. Reading finishes inside the try, so
 			// the data survives the streams being closed in finally.
@@ -100,7 +100,7 @@ public class WMSCapabilities
 		catch (Exception ex)
 		{
 			Error = ex.Message;
-			Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: exception(1): " + Error);
+			Tools.primitives.diagnostics(step + "Capabilities.GetCapabilities: exception(1): " + Error);
 			return false;
 		}
 		finally
@@ -131,48 +131,48 @@ public class WMSCapabilities
 			Error = "No data returned";
 			return false;
 		}
-		text = "Step 5: ";
+		step = "Step 5: ";
 		try
 		{
-			string text3 = Encoding.UTF8.GetString(array, 0, array.Length);
+			string response = Encoding.UTF8.GetString(array, 0, array.Length);
 			// Servers can answer with an exception report instead of capabilities; that document
 			// is logged and rejected before parsing.
-			if (text3.StartsWith("<ServiceExceptionReport"))
+			if (response.StartsWith("<ServiceExceptionReport"))
 			{
-				Tools.primitives.diagnostics(text3);
-				Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities: ");
+				Tools.primitives.diagnostics(response);
+				Tools.primitives.diagnostics(step + "Capabilities.GetCapabilities: ");
 				return false;
 			}
-			text = "Step 6: ";
+			step = "Step 6: ";
 			// Cuts out the whole DOCTYPE block by counting '<' against '>' until they balance, so
 			// nested declarations inside it go too. Only runs when the DOCTYPE is not the very
 			// first character (index above zero).
-			int num2 = text3.IndexOf("<!DOCTYPE");
-			int num3 = num2;
-			int num4 = 0;
-			if (num2 > 0)
+			int index = response.IndexOf("<!DOCTYPE");
+			int end = index;
+			int depth = 0;
+			if (index > 0)
 			{
 				do
 				{
-					if (text3[num3] == '<')
+					if (response[end] == '<')
 					{
-						num4++;
+						depth++;
 					}
-					if (text3[num3] == '>')
+					if (response[end] == '>')
 					{
-						num4--;
+						depth--;
 					}
-					num3++;
+					end++;
 				}
-				while (num4 != 0);
-				text3 = text3.Remove(num2, num3 - num2);
+				while (depth != 0);
+				response = response.Remove(index, end - index);
 			}
 			// Drops any leading text before the XML declaration, such as a byte-order mark or
 			// whitespace; LoadXml rejects a declaration that is not at the start.
-			num2 = text3.IndexOf("<?", StringComparison.OrdinalIgnoreCase);
-			if (num2 > 0)
+			index = response.IndexOf("<?", StringComparison.OrdinalIgnoreCase);
+			if (index > 0)
 			{
-				text3 = text3.Remove(0, num2);
+				response = response.Remove(0, index);
 			}
 			XmlDocument xmlDocument = new XmlDocument();
 			// With no resolver, the document never fetches external DTDs or entities while
@@ -180,14 +180,14 @@ public class WMSCapabilities
 			xmlDocument.XmlResolver = null;
 			try
 			{
-				xmlDocument.LoadXml(text3);
+				xmlDocument.LoadXml(response);
 			}
 			catch
 			{
-                Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities.LoadXml: ");
+                Tools.primitives.diagnostics(step + "Capabilities.GetCapabilities.LoadXml: ");
                 return false;
 			}
-			text = "Step 7: ";
+			step = "Step 7: ";
 			NameTable nt = new NameTable();
 			namespaceManager = new XmlNamespaceManager(nt);
 			if (((XmlElement)xmlDocument.DocumentElement).Attributes["version"] != null)
@@ -228,42 +228,42 @@ public class WMSCapabilities
 			{
 				updateSequence = ((XmlElement)xmlDocument.DocumentElement).Attributes["updateSequence"].Value;
 			}
-			text = "Step 8: ";
+			step = "Step 8: ";
 			XmlNode xmlNode = xmlDocument.DocumentElement.SelectSingleNode("sm:Service", namespaceManager);
 			if (xmlNode == null)
 			{
 				Error = "No Service element returned";
-				Tools.primitives.diagnostics(text + "GetCapabilities error(1): " + Error);
+				Tools.primitives.diagnostics(step + "GetCapabilities error(1): " + Error);
 				return false;
 			}
 			Service = new WMSService(namespaceManager);
 			if (!Service.Parse(xmlNode))
 			{
 				Error = "Error processing Service";
-				Tools.primitives.diagnostics(text + "GetCapabilities error(3): " + Error);
+				Tools.primitives.diagnostics(step + "GetCapabilities error(3): " + Error);
 				return false;
 			}
-			text = "Step 9: ";
+			step = "Step 9: ";
 			XmlNode xmlNode2 = xmlDocument.DocumentElement.SelectSingleNode("sm:Capability", namespaceManager);
 			if (xmlNode2 == null)
 			{
 				Error = "No Service element returned";
-				Tools.primitives.diagnostics(text + "GetCapabilities error(1): " + Error);
+				Tools.primitives.diagnostics(step + "GetCapabilities error(1): " + Error);
 				return false;
 			}
 			Capability = new WMSCapability(namespaceManager);
 			if (!Capability.Parse(xmlNode2))
 			{
 				Error = "Error processing Capability";
-				Tools.primitives.diagnostics(text + "GetCapabilities error(4): " + Error);
+				Tools.primitives.diagnostics(step + "GetCapabilities error(4): " + Error);
 				return false;
 			}
-			text = "Step 10: ";
+			step = "Step 10: ";
 		}
 		catch (Exception ex2)
 		{
 			Error = ex2.Message;
-			Tools.primitives.diagnostics(text + "Capabilities.GetCapabilities exception(2): " + Error);
+			Tools.primitives.diagnostics(step + "Capabilities.GetCapabilities exception(2): " + Error);
 			return false;
 		}
 		Tools.primitives.diagnostics("Capabilities.GetCapabilities OK");
@@ -314,13 +314,13 @@ public class WMSCapabilities
 		{
 			return null;
 		}
-		string text = Path.Combine(mapProviderTileCacheFolder, mapProviderName);
-		if (!Directory.Exists(text))
+		string cacheFolder = Path.Combine(mapProviderTileCacheFolder, mapProviderName);
+		if (!Directory.Exists(cacheFolder))
 		{
 			return null;
 		}
 		WMSCapabilities wMSCapabilities = new WMSCapabilities();
-		WMSCapability wMSCapability = wMSCapabilities.ParseCachedCapability(text);
+		WMSCapability wMSCapability = wMSCapabilities.ParseCachedCapability(cacheFolder);
 		if (wMSCapability == null)
 		{
 			return null;
@@ -367,27 +367,27 @@ public class WMSCapabilities
 	/// trims trailing '&amp;'. For example, "a?x=1&amp;VERSION=1.3.0&amp;y=2" becomes "a?x=1". A
 	/// match at index 0 or no match leaves the string unchanged.
 	/// </summary>
-	private static string RemoveVersionParameter(string to)
+	private static string RemoveVersionParameter(string url)
 	{
-		int num = to.IndexOf("VERSION=");
-		if (num < 1)
+		int index = url.IndexOf("VERSION=");
+		if (index < 1)
 		{
-			return to;
+			return url;
 		}
-		to = to.Substring(0, num);
-		to = to.TrimEnd('&');
-		return to;
+		url = url.Substring(0, index);
+		url = url.TrimEnd('&');
+		return url;
 	}
 
 	/// <summary>
 	/// Parses from the cache directory path, with no namespace manager, and returns null on
 	/// failure.
 	/// </summary>
-	private WMSCapability ParseCachedCapability(string tr)
+	private WMSCapability ParseCachedCapability(string path)
 	{
-		new DirectoryInfo(tr);
+		new DirectoryInfo(path);
 		WMSCapability wMSCapability = new WMSCapability(null);
-		if (!wMSCapability.Parse(tr))
+		if (!wMSCapability.Parse(path))
 		{
 			return null;
 		}
