@@ -90,7 +90,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                                         // types: types 2, 3, 6, 22 and 28 use distmult / 2.5
                                         // (distmult 5 gives 2), type 5 uses distmult / 1.5, and
                                         // all others use the full distmult.
-                                        float num = distmult;
+                                        float halfWidth = distmult;
                                         switch (item.Nodetype)
                                         {
                                             case 2:
@@ -98,10 +98,10 @@ namespace Brimeto.Solvarix.MapView.Droid
                                             case 6:
                                             case 22:
                                             case 28:
-                                                num /= 2.5f;
+                                                halfWidth /= 2.5f;
                                                 break;
                                             case 5:
-                                                num /= 1.5f;
+                                                halfWidth /= 1.5f;
                                                 break;
                                         }
 
@@ -109,20 +109,20 @@ namespace Brimeto.Solvarix.MapView.Droid
                                         // of x, y, z), so ListIndex 3 starts at float 36. Only x
                                         // and y are rewritten; z slots 2, 5, 8 and 11 keep their
                                         // uploaded values.
-                                        int num2 = item.ListIndex * 12;
-                                        // Corners form a square of half-width num around the
-                                        // centroid: slot 0 is (x-num, y-num), slot 3 is (x+num,
-                                        // y-num), slot 6 is (x-num, y+num), slot 9 is (x+num,
-                                        // y+num). With centroid (100, 50) and num 2 the square
+                                        int offset = item.ListIndex * 12;
+                                        // Corners form a square of half-width h = halfWidth around the
+                                        // centroid: slot 0 is (x-h, y-h), slot 3 is (x+h,
+                                        // y-h), slot 6 is (x-h, y+h), slot 9 is (x+h,
+                                        // y+h). With centroid (100, 50) and halfWidth 2 the square
                                         // spans 98..102 by 48..52.
-                                        floats[num2 + 9] = (float)((double)item.CentroidX + (double)num);
-                                        floats[num2 + 0] = (float)((double)item.CentroidX - (double)num);
-                                        floats[num2 + 10] = (float)((double)item.CentroidY + (double)num);
-                                        floats[num2 + 4] = (float)((double)item.CentroidY - (double)num);
-                                        floats[num2 + 1] = (float)((double)item.CentroidY - (double)num);
-                                        floats[num2 + 6] = (float)((double)item.CentroidX - (double)num);
-                                        floats[num2 + 3] = (float)((double)item.CentroidX + (double)num);
-                                        floats[num2 + 7] = (float)((double)item.CentroidY + (double)num);
+                                        floats[offset + 9] = (float)((double)item.CentroidX + (double)halfWidth);
+                                        floats[offset + 0] = (float)((double)item.CentroidX - (double)halfWidth);
+                                        floats[offset + 10] = (float)((double)item.CentroidY + (double)halfWidth);
+                                        floats[offset + 4] = (float)((double)item.CentroidY - (double)halfWidth);
+                                        floats[offset + 1] = (float)((double)item.CentroidY - (double)halfWidth);
+                                        floats[offset + 6] = (float)((double)item.CentroidX - (double)halfWidth);
+                                        floats[offset + 3] = (float)((double)item.CentroidX + (double)halfWidth);
+                                        floats[offset + 7] = (float)((double)item.CentroidY + (double)halfWidth);
                                     }
                                 }
                             }
@@ -181,7 +181,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             // The index count passed to DrawElements is the length of the whole index array, so
             // every uploaded index is drawn as triangles.
-            int num3 = uints.Length;
+            int indexCount = uints.Length;
             textureid = _nodeTextures[drawBmpType];
             // These uniforms are reset to the plain texture state with no rotation before drawing.
             // Otherwise values left over from an earlier object, such as a rotation flag or raster
@@ -219,7 +219,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             GL.BindBuffer(BufferTarget.ElementArrayBuffer, (int)buffer07);
             CheckMapGLError();
-            GL.DrawElements(BeginMode.Triangles, num3, DrawElementsType.UnsignedInt, IntPtr.Zero);
+            GL.DrawElements(BeginMode.Triangles, indexCount, DrawElementsType.UnsignedInt, IntPtr.Zero);
             CheckMapGLError();
 
             if (buffer04 > 0)
