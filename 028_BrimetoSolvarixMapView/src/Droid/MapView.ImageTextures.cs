@@ -37,8 +37,8 @@ namespace Brimeto.Solvarix.MapView.Droid
                 {
                     foreach (VBOObject vboGraphicElement in item.vboGraphicElements)
                     {
-                        bool flag = true;
-                        bool flag2 = true;
+                        bool unbindArrayBuffer = true;
+                        bool setVertexAttributes = true;
                         if (vboGraphicElement == null || !this.HasDrawableBuffers(vboGraphicElement.useDrawArray, vboGraphicElement.IndicsId, vboGraphicElement.VertexId))
                         {
                             continue;
@@ -89,11 +89,11 @@ namespace Brimeto.Solvarix.MapView.Droid
                             }
                             else
                             {
-                                flag = false;
-                                flag2 = false;
+                                unbindArrayBuffer = false;
+                                setVertexAttributes = false;
                             }
                         }
-                        if (flag2)
+                        if (setVertexAttributes)
                         {
                             // Indexed elements carry three floats per vertex, array-drawn elements
                             // two.
@@ -185,7 +185,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                             GL.BindBuffer(BufferTarget.ElementArrayBuffer, 0);
                             this.CheckMapGLError();
                         }
-                        if (flag)
+                        if (unbindArrayBuffer)
                         {
                             GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
                             this.CheckMapGLError();
@@ -233,10 +233,10 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // A tile whose descriptor key is already known is skipped, so the same tile is never
             // uploaded twice.
-            bool flag = this.IsGraphicObjectLoaded(descriptor.ToString());
+            bool alreadyLoaded = this.IsGraphicObjectLoaded(descriptor.ToString());
             // Only a bitmap with both sides zero is rejected; a bitmap with just one side zero
             // still goes on to upload.
-            if (flag || this.RenderingStopped || bitmap == null || this._tileTextureIds == null || (bitmap.Height == 0 && bitmap.Width == 0))
+            if (alreadyLoaded || this.RenderingStopped || bitmap == null || this._tileTextureIds == null || (bitmap.Height == 0 && bitmap.Width == 0))
             {
                 return;
             }

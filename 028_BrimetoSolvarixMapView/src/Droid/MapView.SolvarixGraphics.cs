@@ -262,15 +262,15 @@ namespace Brimeto.Solvarix.MapView.Droid
             // handlers fill _focusGraphics, later frames skip the event until the list is cleared again.
             if (DrawConstructionGraphicElements)
             {
-                bool flag = false;
+                bool noFocusGraphics = false;
                 lock (_focusGraphics)
                 {
-                    flag = this._focusGraphics.Count == 0;
+                    noFocusGraphics = this._focusGraphics.Count == 0;
                 }
 				
-                if (flag)
+                if (noFocusGraphics)
                 {
-                    bool flag1 = DrawFocusGraphicElements;
+                    bool drawFocusGraphicElements = DrawFocusGraphicElements;
                     bool drawSavedStakeoutPoints = DrawSavedStakeoutPoints;
                     DrawFocusGraphicElements = false;
                     DrawSavedStakeoutPoints = false;
@@ -280,7 +280,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         OnSolvarixConstructionRender(this, new SolvarixRenderEventArgs(this, 0));
                     }
 					
-                    DrawFocusGraphicElements = flag1;
+                    DrawFocusGraphicElements = drawFocusGraphicElements;
                     DrawSavedStakeoutPoints = drawSavedStakeoutPoints;
                 }
             }
@@ -288,19 +288,19 @@ namespace Brimeto.Solvarix.MapView.Droid
             if (DrawSavedStakeoutPoints)
             {
                 
-                bool flag2 = false;
+                bool stakeoutRenderNeeded = false;
                 // A redraw is needed when the stakeout list is empty or its count differs from
-                // afv. For example, with afv = 3 and four stored points, flag2 becomes true.
+                // afv. For example, with afv = 3 and four stored points, stakeoutRenderNeeded becomes true.
                 lock (_storedStakedPointGraphics)
                 {
-                    flag2 = this._storedStakedPointGraphics.Count == 0;
+                    stakeoutRenderNeeded = this._storedStakedPointGraphics.Count == 0;
                     if (this._storedStakedPointGraphics.Count > 0)
                     {
-                        flag2 = !(afv == _storedStakedPointGraphics.Count);
+                        stakeoutRenderNeeded = !(afv == _storedStakedPointGraphics.Count);
                     }
                 }
                 
-                if (flag2)
+                if (stakeoutRenderNeeded)
                 {
                     // Stored staked points are redrawn only when afv is greater than 0, that is,
                     // when a previous count exists.
@@ -309,7 +309,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                         RedrawStoredStakedPoints();
                     }
 					
-                    bool flag3 = DrawFocusGraphicElements;
+                    bool drawFocusGraphicElements = DrawFocusGraphicElements;
                     bool drawConstructionGraphicElements = this.DrawConstructionGraphicElements;
                     DrawFocusGraphicElements = false;
                     this.DrawConstructionGraphicElements = false;
@@ -317,7 +317,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                     {
                         OnSolvarixStakeoutPointRender(this, new SolvarixRenderEventArgs(this, 0));
                     }
-                    DrawFocusGraphicElements = flag3;
+                    DrawFocusGraphicElements = drawFocusGraphicElements;
                     this.DrawConstructionGraphicElements = drawConstructionGraphicElements;
                 }
             }
