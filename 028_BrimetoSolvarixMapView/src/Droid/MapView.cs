@@ -80,15 +80,15 @@ namespace Brimeto.Solvarix.MapView.Droid
             // Same 256-pixel tile count as the raster cap but with a margin of twelve, e.g.
             // 1080x1920 gives (4+12)*(7+12) = 304 slots; each slot has 12 position floats, 8
             // texture floats and 6 indices, i.e. a quad of four vertices drawn as two triangles.
-            int num = (Width / 256 + 12) * (Height / 256 + 12);
+            int slotCount = (Width / 256 + 12) * (Height / 256 + 12);
 
-            _screenTileVertices = new float[num * 12];
+            _screenTileVertices = new float[slotCount * 12];
 
-            _screenTileTexCoords = new float[num * 8];
+            _screenTileTexCoords = new float[slotCount * 8];
 
-            _screenTileIndices = new uint[num * 6];
+            _screenTileIndices = new uint[slotCount * 6];
 
-            ar = new uint[num];
+            ar = new uint[slotCount];
 
             GenerateTextures(ref ar);
         }
@@ -96,8 +96,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
         private void InitializeScreenTexturedGraphicArray(out uint[] @as)
         {
-            int num = (Width / 256 + 12) * (Height / 256 + 12);
-            @as = new uint[num];
+            int slotCount = (Width / 256 + 12) * (Height / 256 + 12);
+            @as = new uint[slotCount];
 
             GenerateTextures(ref @as);
         }
@@ -106,13 +106,12 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // Cap on textures per raster layer: the screen's 256-pixel tiles plus a margin of six
             // in each direction, e.g. 1080x1920 gives (4+6)*(7+6) = 130.
-            int num = (Width / 256 + 6) * (Height / 256 + 6);
+            int textureCap = (Width / 256 + 6) * (Height / 256 + 6);
             if (_rasterTextureSets.Count != 0&& _rasterTextureSets.Count == rastercountList.Count)
             {
                 // Textures are kept when the list has the same length and RasterCountChanged
                 // reports no change against the cap; otherwise every set is rebuilt.
-                bool flag = !RasterCountChanged(rastercountList, num);
-                if (flag)
+                if (!RasterCountChanged(rastercountList, textureCap))
                 {
                     return;
                 }
@@ -132,11 +131,11 @@ namespace Brimeto.Solvarix.MapView.Droid
             acc = true;
             _rasterTextureSets.Clear();
             _rasterTextureSetReused.Clear();
-            foreach (int num2 in rastercountList)
+            foreach (int requestedCount in rastercountList)
             {
                 // Each layer gets the smaller of its requested count and the cap; _rasterTextureSets and _rasterTextureSetReused stay
                 // index-aligned, one entry per layer.
-                InitializeScreenTextedGraphicArray((num2 > num) ? num : num2, out uint[] item);
+                InitializeScreenTextedGraphicArray((requestedCount > textureCap) ? textureCap : requestedCount, out uint[] item);
                 _rasterTextureSets.Add(item);
                 _rasterTextureSetReused.Add(false);
             }
@@ -154,17 +153,17 @@ namespace Brimeto.Solvarix.MapView.Droid
         {
             // Casting to int truncates toward zero, so 1234.5678 metres becomes 123456 hundredths;
             // for negatives the cast rounds toward zero, not down.
-            int num = (int)(coord.easting * 100.0);
-            int num2 = (int)(coord.northing * 100.0);
+            int eastingCm = (int)(coord.easting * 100.0);
+            int northingCm = (int)(coord.northing * 100.0);
             // Only element 0, the lowest digit, is used: 123456 minus 6 gives 123450, a multiple
             // of ten. For a negative value C# % keeps the sign, so -123456 minus -6 gives -123450,
             // again toward zero.
-            int[] array = ToReverseDigitArray(num);
-            int[] array2 = ToReverseDigitArray(num2);
+            int[] eastingDigits = ToReverseDigitArray(eastingCm);
+            int[] northingDigits = ToReverseDigitArray(northingCm);
             return new int[2]
             {
-            num - array[0],
-            num2 - array2[0]
+            eastingCm - eastingDigits[0],
+            northingCm - northingDigits[0]
             };
         }
         /// <summary>
