@@ -239,8 +239,8 @@ namespace Brimeto.Solvarix.MapView.Droid
         private void InitGraphicBitmaps(Bitmap.Config bitmapConfig)
         {
             List<Android.Graphics.Bitmap> images = default(List<Android.Graphics.Bitmap>);
-            uint[] array = default(uint[]);
-            int num = default(int);
+            uint[] textureIds = default(uint[]);
+            int index = default(int);
 
             try
             {
@@ -270,12 +270,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // coordinates.
                 _fontAtlasWidth = images[4].Width;
                 _fontAtlasHeight = images[4].Height;
-                array = new uint[images.Count];
-                GL.GenTextures(images.Count, array);
+                textureIds = new uint[images.Count];
+                GL.GenTextures(images.Count, textureIds);
                 CheckMapGLError();
-                for (num = 0; num < array.Length; num++)
+                for (index = 0; index < textureIds.Length; index++)
                 {
-                    GL.BindTexture(TextureTarget.Texture2D, array[num]);
+                    GL.BindTexture(TextureTarget.Texture2D, textureIds[index]);
                     CheckMapGLError();
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (int)TextureMagFilter.Linear);
                     CheckMapGLError();
@@ -290,67 +290,67 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     // A failed decode leaves its texture name generated but empty and unregistered
                     // in _nodeTextures.
-                    if (Java.Lang.Object.ReferenceEquals(images[num], null))
+                    if (Java.Lang.Object.ReferenceEquals(images[index], null))
                     {
-                        _mapDiagnostics.MapDiagnostics(string.Format("InitGraphicBitmaps: Bitmap \"{0}\" not assigned!", num));
+                        _mapDiagnostics.MapDiagnostics(string.Format("InitGraphicBitmaps: Bitmap \"{0}\" not assigned!", index));
                         continue;
                     }
 
                     // The pixels must stay locked only for the upload, then the bitmap is recycled
                     // since GL keeps its own copy.
-                    GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, images[num].Width, images[num].Height, 0,
-                    PixelFormat.Rgba, PixelType.UnsignedByte, images[num].LockPixels());
+                    GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, images[index].Width, images[index].Height, 0,
+                    PixelFormat.Rgba, PixelType.UnsignedByte, images[index].LockPixels());
                     CheckMapGLError();
-                    images[num].UnlockPixels();
+                    images[index].UnlockPixels();
                     GL.GenerateMipmap(TextureTarget.Texture2D);
                     CheckMapGLError();
                     GL.Flush();
                     GL.Finish();
                     CheckMapGLError();
-                    images[num].Recycle();
-                    ((Java.Lang.Object)images[num]).Dispose();
-                    images[num] = null;
+                    images[index].Recycle();
+                    ((Java.Lang.Object)images[index]).Dispose();
+                    images[index] = null;
                     GL.BindTexture(TextureTarget.Texture2D, 0);
                     CheckMapGLError();
                     // _nodeTextures.Add throws on a duplicate key, so calling this twice without clearing
                     // _nodeTextures ends in the catch below and later textures are not registered.
-                    switch (num)
+                    switch (index)
                     {
                         case 0:
-                            _nodeTextures.Add(BitmapType.RedCursor, array[num]);
+                            _nodeTextures.Add(BitmapType.RedCursor, textureIds[index]);
                             break;
                         case 1:
-                            _nodeTextures.Add(BitmapType.AmberCursor, array[num]);
+                            _nodeTextures.Add(BitmapType.AmberCursor, textureIds[index]);
                             break;
                         case 2:
-                            _nodeTextures.Add(BitmapType.GreenCursor, array[num]);
+                            _nodeTextures.Add(BitmapType.GreenCursor, textureIds[index]);
                             break;
                         case 3:
-                            _nodeTextures.Add(BitmapType.NodeAtlas, array[num]);
+                            _nodeTextures.Add(BitmapType.NodeAtlas, textureIds[index]);
                             break;
                         case 4:
-                            _nodeTextures.Add(BitmapType.FontAtlas, array[num]);
+                            _nodeTextures.Add(BitmapType.FontAtlas, textureIds[index]);
                             break;
                         case 5:
-                            _nodeTextures.Add(BitmapType.Stamp_RedCross, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_RedCross, textureIds[index]);
                             break;
                         case 6:
-                            _nodeTextures.Add(BitmapType.Stamp_GreenTick, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_GreenTick, textureIds[index]);
                             break;
                         case 7:
-                            _nodeTextures.Add(BitmapType.Stamp_Exclamation, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_Exclamation, textureIds[index]);
                             break;
                         case 8:
-                            _nodeTextures.Add(BitmapType.Stamp_Question, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_Question, textureIds[index]);
                             break;
                         case 9:
-                            _nodeTextures.Add(BitmapType.Stamp_Camera, array[num]);
+                            _nodeTextures.Add(BitmapType.Stamp_Camera, textureIds[index]);
                             break;
                         case 10:
-                            _nodeTextures.Add(BitmapType.CursorCamera, array[num]);
+                            _nodeTextures.Add(BitmapType.CursorCamera, textureIds[index]);
                             break;
                         case 11:
-                            _nodeTextures.Add(BitmapType.CursorSketch, array[num]);
+                            _nodeTextures.Add(BitmapType.CursorSketch, textureIds[index]);
                             break;
                     }
                 }
