@@ -393,18 +393,18 @@ namespace Brimeto.Solvarix.MapView.Core
                 resarray[resarraycount++] = thisres;
                 return;
             }
-            bool flag = false;
+            bool alreadyListed = false;
             for (count = 0; count < resarraycount; count++)
             {
                 // Exact double equality is used, so values differing only by rounding count as
                 // separate levels.
                 if (thisres.Equals(resarray[count]))
                 {
-                    flag = true;
+                    alreadyListed = true;
                     break;
                 }
             }
-            if (flag == false)
+            if (alreadyListed == false)
             {
                 resarray[resarraycount++] = thisres;
             }

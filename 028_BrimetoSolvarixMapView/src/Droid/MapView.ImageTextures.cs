@@ -240,7 +240,7 @@ namespace Brimeto.Solvarix.MapView.Droid
             {
                 return;
             }
-            uint num;
+            uint textureId;
             // Two slots are always kept free in the texture table; once it is nearly full, tile
             // loading is restarted and rendering stops instead of overflowing the table.
             if (this._screenTileCount > this._tileTextureIds.Length - 2)
@@ -250,16 +250,16 @@ namespace Brimeto.Solvarix.MapView.Droid
                 this.StartLoadTilesThreading(true, false);
                 return;
             }
-            num = this.LoadTileOsmTexture(bitmap, false);
+            textureId = this.LoadTileOsmTexture(bitmap, false);
             // Which of the two ways the tile texture is registered depends on a flag that the
             // background store sets once it has written a tile to the cache.
             if (this.abp)
             {
-                this.AddBatchedTile(descriptor, num, corners[0], corners[1], corners[2], corners[3]);
+                this.AddBatchedTile(descriptor, textureId, corners[0], corners[1], corners[2], corners[3]);
             }
             else
             {
-                this.AddDescriptorTile(descriptor, num, corners[0], corners[1], corners[2], corners[3]);
+                this.AddDescriptorTile(descriptor, textureId, corners[0], corners[1], corners[2], corners[3]);
             }
             this.Render = true;
         }

@@ -49,9 +49,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 
 		public void SaveCurrentMapConfig()
 		{
-			string text = "Google Maps";
 			MapProvider mapProvider = CurrentLayer;
-			string name = ((mapProvider != null) ? mapProvider.Name : text);
+			string name = ((mapProvider != null) ? mapProvider.Name : "Google Maps");
 			if (mapProvider == null)
 			{
 				_mapDiagnostics.MapDiagnostics("SaveCurrentMapConfig", "object <currentLayer> is not correct saved!");

@@ -238,17 +238,17 @@ namespace Brimeto.Solvarix.MapView.Droid
 					
                     while (ka.Count > 0)
                     {
-                        int num = -1;
+                        int graphicIndex = -1;
 						
                         // The ka queue is read while holding the lock on jz, not on ka itself.
                         lock (jz)
                         {
-                            num = ka[i];
+                            graphicIndex = ka[i];
                         }
                         ka.RemoveAt(i);
-                        if (num > -1)
+                        if (graphicIndex > -1)
                         {
-                            _onSolvarixRenderSpecificGraphic(this, new SolvarixRenderIDEventArgs(this, num, false, this.DrawConstructionGraphicElements, false));
+                            _onSolvarixRenderSpecificGraphic(this, new SolvarixRenderIDEventArgs(this, graphicIndex, false, this.DrawConstructionGraphicElements, false));
                         }
                     }
 					

@@ -194,11 +194,11 @@ namespace Brimeto.Solvarix.MapView.Droid
 			{
 				return System.Drawing.Point.Empty;
 			}
-			object obj = _ScreenCenter;
+			object lockObject = _ScreenCenter;
 			bool lockTaken = false;
 			try
 			{
-				System.Threading.Monitor.Enter(obj, ref lockTaken);
+				System.Threading.Monitor.Enter(lockObject, ref lockTaken);
 				centerX = _screenCenter.X;
 				centerY = _screenCenter.Y;
 			}
@@ -206,7 +206,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			{
 				if (lockTaken)
 				{
-					System.Threading.Monitor.Exit(obj);
+					System.Threading.Monitor.Exit(lockObject);
 				}
 
 			}
@@ -267,13 +267,13 @@ namespace Brimeto.Solvarix.MapView.Droid
 				marginX += 6;
 				marginY += 2;
 			}
-			object obj = _ScreenCenter;
+			object lockObject = _ScreenCenter;
 			bool lockTaken = false;
 			double centerTileX;
 			double centerTileY;
 			try
 			{
-				System.Threading.Monitor.Enter(obj, ref lockTaken);
+				System.Threading.Monitor.Enter(lockObject, ref lockTaken);
 				centerTileX = _screenCenter.X / 256.0;
 				centerTileY = _screenCenter.Y / 256.0;
 			}
@@ -281,7 +281,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 			{
 				if (lockTaken)
 				{
-					System.Threading.Monitor.Exit(obj);
+					System.Threading.Monitor.Exit(lockObject);
 				}
 
 			}
