@@ -58,14 +58,14 @@ namespace Brimeto.Solvarix.MapView.Droid
 
             bool extraPass = false;
             float[] floats;
-            float[] floats2;
+            float[] texCoords;
             uint[] uints;
-            GettingMappedBufferInformation(drawBmpType, out floats, out floats2, out uints);
+            GettingMappedBufferInformation(drawBmpType, out floats, out texCoords, out uints);
 
             uint buffer04, buffer05, buffer06, buffer07;
             GetIndicesPartioningIDMapped(drawBmpType, out buffer04, out buffer05, out buffer06, out buffer07);
 
-            if (floats == null || floats2 == null || uints == null)
+            if (floats == null || texCoords == null || uints == null)
                 return;
 
             if (_verticesChanged)
@@ -166,7 +166,7 @@ namespace Brimeto.Solvarix.MapView.Droid
 
                     GL.BindBuffer(BufferTarget.ArrayBuffer, (int)buffer06);
                     CheckMapGLError();
-                    GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(floats2.Length * 4), floats2);
+                    GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, (IntPtr)(texCoords.Length * 4), texCoords);
                     CheckMapGLError();
                     GL.BindBuffer(BufferTarget.ArrayBuffer, 0);
                     CheckMapGLError();

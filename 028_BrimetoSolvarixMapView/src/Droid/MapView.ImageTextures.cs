@@ -311,41 +311,41 @@ namespace Brimeto.Solvarix.MapView.Droid
         /// </summary>
         private double GetPixelDistance(int pixels)
         {
-            Coordinate coordinate = this.ScreenPointToPMGeodeticCoordinate(base.Width / 2, base.Height / 2, false);
-            Coordinate coordinate2 = this.ScreenPointToPMGeodeticCoordinate(base.Width / 2 + pixels, base.Height / 2, false);
-            return Datum.WGS84.Distance(coordinate.Latitude, coordinate.Longitude, coordinate2.Latitude, coordinate2.Longitude);
+            Coordinate center = this.ScreenPointToPMGeodeticCoordinate(base.Width / 2, base.Height / 2, false);
+            Coordinate offsetPoint = this.ScreenPointToPMGeodeticCoordinate(base.Width / 2 + pixels, base.Height / 2, false);
+            return Datum.WGS84.Distance(center.Latitude, center.Longitude, offsetPoint.Latitude, offsetPoint.Longitude);
         }
 
         private PlaneCoordinate[] GetPlaneCorners(GeographicBoundingBox boundingBox, bool useMinMax = false)
         {
-            Coordinate coordinate;
-            Coordinate coordinate2;
-            Coordinate coordinate3;
-            Coordinate coordinate4;
+            Coordinate lowerLeft;
+            Coordinate lowerRight;
+            Coordinate upperRight;
+            Coordinate upperLeft;
             // With useMinMax the corners are built from the latitude and longitude extremes rather
             // than from the box's own corner properties.
             if (useMinMax)
             {
-                coordinate = new Coordinate(boundingBox.MinLatitude, boundingBox.MinLongitude);
-                coordinate2 = new Coordinate(boundingBox.MinLatitude, boundingBox.MaxLongitude);
-                coordinate3 = new Coordinate(boundingBox.MaxLatitude, boundingBox.MaxLongitude);
-                coordinate4 = new Coordinate(boundingBox.MaxLatitude, boundingBox.MinLongitude);
+                lowerLeft = new Coordinate(boundingBox.MinLatitude, boundingBox.MinLongitude);
+                lowerRight = new Coordinate(boundingBox.MinLatitude, boundingBox.MaxLongitude);
+                upperRight = new Coordinate(boundingBox.MaxLatitude, boundingBox.MaxLongitude);
+                upperLeft = new Coordinate(boundingBox.MaxLatitude, boundingBox.MinLongitude);
             }
             else
             {
-                coordinate = boundingBox.LowerLeft;
-                coordinate2 = boundingBox.LowerRight;
-                coordinate3 = boundingBox.UpperRight;
-                coordinate4 = boundingBox.UpperLeft;
+                lowerLeft = boundingBox.LowerLeft;
+                lowerRight = boundingBox.LowerRight;
+                upperRight = boundingBox.UpperRight;
+                upperLeft = boundingBox.UpperLeft;
             }
             // The order is upper-left, upper-right, lower-left, lower-right, the order the texture
             // methods expect for corners 0 to 3.
             return new PlaneCoordinate[4]
             {
-                this.ConvertToPlaneCoordinate(coordinate4),
-                this.ConvertToPlaneCoordinate(coordinate3),
-                this.ConvertToPlaneCoordinate(coordinate),
-                this.ConvertToPlaneCoordinate(coordinate2)
+                this.ConvertToPlaneCoordinate(upperLeft),
+                this.ConvertToPlaneCoordinate(upperRight),
+                this.ConvertToPlaneCoordinate(lowerLeft),
+                this.ConvertToPlaneCoordinate(lowerRight)
             };
         }
     }

@@ -340,16 +340,16 @@ namespace Brimeto.Solvarix.MapView.Droid
                     if (focusGraphics.Count == 0 && (_focusTextGraphics.Count == 0 || StakeoutLineActivated))
                     {
 						
-                        bool drawConstructionGraphicElements1 = this.DrawConstructionGraphicElements;
-                        bool drawSavedStakeoutPoints1 = DrawSavedStakeoutPoints;
+                        bool drawConstructionGraphicElements = this.DrawConstructionGraphicElements;
+                        bool drawSavedStakeoutPoints = DrawSavedStakeoutPoints;
                         this.DrawConstructionGraphicElements = false;
                         DrawSavedStakeoutPoints = false;
                         if (OnSolvarixFocusRender != null)
                         {
                             OnSolvarixFocusRender(this, new SolvarixRenderEventArgs(this, 0));
                         }
-                        this.DrawConstructionGraphicElements = drawConstructionGraphicElements1;
-                        DrawSavedStakeoutPoints = drawSavedStakeoutPoints1;
+                        this.DrawConstructionGraphicElements = drawConstructionGraphicElements;
+                        DrawSavedStakeoutPoints = drawSavedStakeoutPoints;
                     }
                 }
             }
