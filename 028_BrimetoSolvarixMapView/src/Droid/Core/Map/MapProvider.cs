@@ -232,9 +232,9 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
                 {
                     while (e.MoveNext())
                     {
-                        XElement e1 = e.Current;
-                        string val = e1.Value;
-                        string name = e1.Name.LocalName;
+                        XElement element = e.Current;
+                        string val = element.Value;
+                        string name = element.Name.LocalName;
                         switch (name)
                         {
                             case "FriendlyName":
@@ -325,12 +325,12 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
                 if (!string.IsNullOrEmpty(Username) && !string.IsNullOrEmpty(Password))
                     Credentials = new System.Net.NetworkCredential(Username, Password);
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 // A parse error is logged and kept in WebResult. Fields read before the failure
                 // keep their values, and the address is still preprocessed.
-                Diagnostics.MapDiagnostics(ex1, "MapProvider Error");
-                WebResult = ex1.Message;
+                Diagnostics.MapDiagnostics(ex, "MapProvider Error");
+                WebResult = ex.Message;
             }
             // This runs for every well-named node, even after a parse error, so PreprocessedUrl
             // always reflects the last URL read.
@@ -428,11 +428,11 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
                 }
                 return true;
             }
-            catch (System.Exception ex1)
+            catch (System.Exception ex)
             {
                 DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>()
-                    .MapDiagnostics(ex1, "DownloadFile exception: url: " + ur);
-                WebResult = ex1.Message;
+                    .MapDiagnostics(ex, "DownloadFile exception: url: " + ur);
+                WebResult = ex.Message;
                 return false;
             }
             finally
@@ -485,21 +485,21 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
                 }
                 else
                 {
-                    double height2 = desc.BBoxUser.Height;
-                    double width2 = desc.BBoxUser.Width;
+                    double boxHeight = desc.BBoxUser.Height;
+                    double boxWidth = desc.BBoxUser.Width;
 
                     // This evens out the width and height of the user box by moving MaxLongitude
                     // and MinLatitude by half of the difference. It changes desc.BBoxUser itself,
                     // so the caller sees the changed box afterwards.
-                    if (width2 > height2)
+                    if (boxWidth > boxHeight)
                     {
-                        desc.BBoxUser.MaxLongitude -= (width2 - height2) / 2;
-                        desc.BBoxUser.MinLatitude -= (width2 - height2) / 2;
+                        desc.BBoxUser.MaxLongitude -= (boxWidth - boxHeight) / 2;
+                        desc.BBoxUser.MinLatitude -= (boxWidth - boxHeight) / 2;
                     }
-                    else if (width2 < height2)
+                    else if (boxWidth < boxHeight)
                     {
-                        desc.BBoxUser.MaxLongitude += (height2 - width2) / 2;
-                        desc.BBoxUser.MinLatitude += (height2 - width2) / 2;
+                        desc.BBoxUser.MaxLongitude += (boxHeight - boxWidth) / 2;
+                        desc.BBoxUser.MinLatitude += (boxHeight - boxWidth) / 2;
                     }
                     bottomLeft = new Coordinate(desc.BBoxUser.MinLatitude, desc.BBoxUser.MinLongitude);
                     topRight = new Coordinate(desc.BBoxUser.MaxLatitude, desc.BBoxUser.MaxLongitude);
@@ -585,24 +585,24 @@ namespace Brimeto.Solvarix.MapView.Droid.Core.Map
                         // Characters that are not valid in paths are stripped from the layer names
                         // so they can serve as a folder name. If nothing is left, the folder is
                         // named "L".
-                        string s3 = Layers.Replace(":", "");
-                        s3 = s3.Replace("\\", "");
-                        s3 = s3.Replace("/", "");
-                        s3 = s3.Replace("|", "");
-                        s3 = s3.Replace("<", "");
-                        s3 = s3.Replace(">", "");
-                        s3 = s3.Replace("?", "");
-                        s3 = s3.Replace("\"", "");
+                        string layerFolder = Layers.Replace(":", "");
+                        layerFolder = layerFolder.Replace("\\", "");
+                        layerFolder = layerFolder.Replace("/", "");
+                        layerFolder = layerFolder.Replace("|", "");
+                        layerFolder = layerFolder.Replace("<", "");
+                        layerFolder = layerFolder.Replace(">", "");
+                        layerFolder = layerFolder.Replace("?", "");
+                        layerFolder = layerFolder.Replace("\"", "");
 
-                        if (s3.Length == 0)
-                            s3 = "L";
+                        if (layerFolder.Length == 0)
+                            layerFolder = "L";
 
                         // A cache-type GetMap provider stores its tiles directly in the layer
                         // folder, without zoom or X subfolders.
                         if (IsCache)
-                            return TileCacheFolder + Path.DirectorySeparatorChar + Name + Path.DirectorySeparatorChar + s3;
+                            return TileCacheFolder + Path.DirectorySeparatorChar + Name + Path.DirectorySeparatorChar + layerFolder;
 
-                        return TileCacheFolder + Path.DirectorySeparatorChar + Name + Path.DirectorySeparatorChar + s3 + Path.DirectorySeparatorChar + desc.Zoom + Path.DirectorySeparatorChar + desc.X;
+                        return TileCacheFolder + Path.DirectorySeparatorChar + Name + Path.DirectorySeparatorChar + layerFolder + Path.DirectorySeparatorChar + desc.Zoom + Path.DirectorySeparatorChar + desc.X;
                     }
                     break;
             }

@@ -43,8 +43,8 @@ public class WMSCapabilities
 		HttpWebRequest httpWebRequest = null;
 		WebResponse webResponse = null;
 		Stream stream = null;
-		Stream stream2 = null;
-		byte[] array = null;
+		Stream responseStream = null;
+		byte[] responseBytes = null;
 		string step = "";
 		try
 		{
@@ -92,10 +92,10 @@ public class WMSCapabilities
 			}
 			step = "Step 4: ";
 			Tools.primitives.diagnostics(step + "Capabilities.GetCapabilities: has reponse");
-			stream2 = webResponse.GetResponseStream();
+			responseStream = webResponse.GetResponseStream();
 			// The response is read in chunks of 64000 bytes. Reading finishes inside the try, so
 			// the data survives the streams being closed in finally.
-			array = Global.ReadFully(stream2, 64000);
+			responseBytes = Global.ReadFully(responseStream, 64000);
 		}
 		catch (Exception ex)
 		{
@@ -110,10 +110,10 @@ public class WMSCapabilities
 				stream.Close();
 				stream = null;
 			}
-			if (stream2 != null)
+			if (responseStream != null)
 			{
-				stream2.Close();
-				stream2 = null;
+				responseStream.Close();
+				responseStream = null;
 			}
 			if (webResponse != null)
 			{
@@ -126,7 +126,7 @@ public class WMSCapabilities
 				httpWebRequest = null;
 			}
 		}
-		if (array == null)
+		if (responseBytes == null)
 		{
 			Error = "No data returned";
 			return false;
@@ -134,7 +134,7 @@ public class WMSCapabilities
 		step = "Step 5: ";
 		try
 		{
-			string response = Encoding.UTF8.GetString(array, 0, array.Length);
+			string response = Encoding.UTF8.GetString(responseBytes, 0, responseBytes.Length);
 			// Servers can answer with an exception report instead of capabilities; that document
 			// is logged and rejected before parsing.
 			if (response.StartsWith("<ServiceExceptionReport"))
@@ -229,30 +229,30 @@ public class WMSCapabilities
 				updateSequence = ((XmlElement)xmlDocument.DocumentElement).Attributes["updateSequence"].Value;
 			}
 			step = "Step 8: ";
-			XmlNode xmlNode = xmlDocument.DocumentElement.SelectSingleNode("sm:Service", namespaceManager);
-			if (xmlNode == null)
+			XmlNode serviceNode = xmlDocument.DocumentElement.SelectSingleNode("sm:Service", namespaceManager);
+			if (serviceNode == null)
 			{
 				Error = "No Service element returned";
 				Tools.primitives.diagnostics(step + "GetCapabilities error(1): " + Error);
 				return false;
 			}
 			Service = new WMSService(namespaceManager);
-			if (!Service.Parse(xmlNode))
+			if (!Service.Parse(serviceNode))
 			{
 				Error = "Error processing Service";
 				Tools.primitives.diagnostics(step + "GetCapabilities error(3): " + Error);
 				return false;
 			}
 			step = "Step 9: ";
-			XmlNode xmlNode2 = xmlDocument.DocumentElement.SelectSingleNode("sm:Capability", namespaceManager);
-			if (xmlNode2 == null)
+			XmlNode capabilityNode = xmlDocument.DocumentElement.SelectSingleNode("sm:Capability", namespaceManager);
+			if (capabilityNode == null)
 			{
 				Error = "No Service element returned";
 				Tools.primitives.diagnostics(step + "GetCapabilities error(1): " + Error);
 				return false;
 			}
 			Capability = new WMSCapability(namespaceManager);
-			if (!Capability.Parse(xmlNode2))
+			if (!Capability.Parse(capabilityNode))
 			{
 				Error = "Error processing Capability";
 				Tools.primitives.diagnostics(step + "GetCapabilities error(4): " + Error);
@@ -260,9 +260,9 @@ public class WMSCapabilities
 			}
 			step = "Step 10: ";
 		}
-		catch (Exception ex2)
+		catch (Exception ex)
 		{
-			Error = ex2.Message;
+			Error = ex.Message;
 			Tools.primitives.diagnostics(step + "Capabilities.GetCapabilities exception(2): " + Error);
 			return false;
 		}
