@@ -181,8 +181,8 @@ namespace Brimeto.Solvarix.MapView.Droid
 				return _maxTileZoom / 2;
 			}
 			int zoom = result;
-			Point point = default(Point);
-			Point point2 = default(Point);
+			Point maxCorner = default(Point);
+			Point minCorner = default(Point);
 			int prevMinX = 0;
 			int prevMinY = 0;
 			int prevMaxX = 0;
@@ -216,15 +216,15 @@ namespace Brimeto.Solvarix.MapView.Droid
 				double maxLatY = 256.0 * Descriptor.LatitudeToTileY(zoom, boundingBox.MaxLatitude);
 				double minLonX = 256.0 * Descriptor.LongitudeToTileX(zoom, boundingBox.MinLongitude);
 				double maxLonX = 256.0 * Descriptor.LongitudeToTileX(zoom, boundingBox.MaxLongitude);
-				point2.Y = (int)(minLatY - centerY) + Height / 2;
-				point.Y = (int)(maxLatY - centerY) + Height / 2;
-				point2.X = (int)(minLonX - centerX) + Width / 2;
-				point.X = (int)(maxLonX - centerX) + Width / 2;
-				double boxWidth = Math.Abs(point.X - point2.X);
-				double boxHeight = Math.Abs(point.Y - point2.Y);
+				minCorner.Y = (int)(minLatY - centerY) + Height / 2;
+				maxCorner.Y = (int)(maxLatY - centerY) + Height / 2;
+				minCorner.X = (int)(minLonX - centerX) + Width / 2;
+				maxCorner.X = (int)(maxLonX - centerX) + Width / 2;
+				double boxWidth = Math.Abs(maxCorner.X - minCorner.X);
+				double boxHeight = Math.Abs(maxCorner.Y - minCorner.Y);
 				// The box projects to a single unchanged pixel, so further zooming gains nothing;
 				// the result is then at least the current zoom.
-				if (point2.X == prevMinX && point2.Y == prevMinY && point.X == prevMaxX && point.Y == prevMaxY && boxWidth.Equals(0.0) && boxHeight.Equals(0.0))
+				if (minCorner.X == prevMinX && minCorner.Y == prevMinY && maxCorner.X == prevMaxX && maxCorner.Y == prevMaxY && boxWidth.Equals(0.0) && boxHeight.Equals(0.0))
 				{
 					if (result < Zoom)
 					{
@@ -237,10 +237,10 @@ namespace Brimeto.Solvarix.MapView.Droid
 					return result;
 				}
 				result = zoom;
-				prevMinX = point2.X;
-				prevMinY = point2.Y;
-				prevMaxX = point.X;
-				prevMaxY = point.Y;
+				prevMinX = minCorner.X;
+				prevMinY = minCorner.Y;
+				prevMaxX = maxCorner.X;
+				prevMaxY = maxCorner.Y;
 				zoom++;
 			}
 		}

@@ -300,38 +300,38 @@ namespace Brimeto.Solvarix.MapView.Droid
 				return false;
 			}
 
-			System.Drawing.Point point = GetScreenPosition(descriptor.X, descriptor.Y, descriptor.Zoom);
-			System.Drawing.Point point2 = GetScreenPosition(descriptor.X + 1, descriptor.Y + 1, descriptor.Zoom);
-			if (point.IsEmpty || point2.IsEmpty)
+			System.Drawing.Point topLeft = GetScreenPosition(descriptor.X, descriptor.Y, descriptor.Zoom);
+			System.Drawing.Point bottomRight = GetScreenPosition(descriptor.X + 1, descriptor.Y + 1, descriptor.Zoom);
+			if (topLeft.IsEmpty || bottomRight.IsEmpty)
 			{
 				return false;
 			}
 
 			// Slack in pixels allowed beyond the view edges; landscape uses up to a full width or
 			// height, and rotation doubles it.
-			int x2 = 128;
-			int y = 128;
+			int slackX = 128;
+			int slackY = 128;
 			if (Width > Height)
 			{
-				x2 = (Width >= 1500) ? (Width / 2) : Width;
-				y = (Height < 900) ? Height : (Height / 2);
+				slackX = (Width >= 1500) ? (Width / 2) : Width;
+				slackY = (Height < 900) ? Height : (Height / 2);
 			}
 
 			if (RotationAngle != 0f)
 			{
-				x2 *= 2;
-				y *= 2;
+				slackX *= 2;
+				slackY *= 2;
 				// With rotation, the tile counts if any of its four rotated corners falls inside
 				// the widened view.
-				RotatePoint(point.X, point.Y, RotationAngle, out int x5, out int y5);
-				RotatePoint(point2.X, point2.Y, RotationAngle, out int x6, out int y6);
-				RotatePoint(point.X, point2.Y, RotationAngle, out int x3, out int y3);
-				RotatePoint(point2.X, point.Y, RotationAngle, out int x4, out int y4);
-				Android.Graphics.Rect rect = new Android.Graphics.Rect(-x2, -y, Width + x2, Height + y);
+				RotatePoint(topLeft.X, topLeft.Y, RotationAngle, out int x5, out int y5);
+				RotatePoint(bottomRight.X, bottomRight.Y, RotationAngle, out int x6, out int y6);
+				RotatePoint(topLeft.X, bottomRight.Y, RotationAngle, out int x3, out int y3);
+				RotatePoint(bottomRight.X, topLeft.Y, RotationAngle, out int x4, out int y4);
+				Android.Graphics.Rect rect = new Android.Graphics.Rect(-slackX, -slackY, Width + slackX, Height + slackY);
 				return rect.Contains(x5, y5) || rect.Contains(x6, y6) || rect.Contains(x3, y3) || rect.Contains(x4, y4);
 			}
 
-			return point.X < Width + x2 && point2.X >= -x2 && point.Y < Height + y && point2.Y >= -y;
+			return topLeft.X < Width + slackX && bottomRight.X >= -slackX && topLeft.Y < Height + slackY && bottomRight.Y >= -slackY;
 		}
 	}
 }
