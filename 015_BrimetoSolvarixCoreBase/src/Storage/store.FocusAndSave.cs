@@ -226,9 +226,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return serializeDataResult;
             }
 
-            var text = Path.Combine(folderProvider.MySolvarixDir, projectName + ".pdt");
+            var pdtPath = Path.Combine(folderProvider.MySolvarixDir, projectName + ".pdt");
 
-            serializeDataResult.Pack = this.Combine(text, false, true, caller);
+            serializeDataResult.Pack = this.Combine(pdtPath, false, true, caller);
 
             // Project exchange and background saves return straight after combining. They never
             // make a backup and never clean up old files, whatever the save result.
@@ -256,107 +256,106 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         private string getbackuppath()
         {
-            var arg = this.iface.ProjectName;
+            var projectName = this.iface.ProjectName;
             // Second-level timestamps keep repeated backups apart; two backups within the same
             // second would collide.
-            var str = $"{arg}_{DateTime.UtcNow:yyyyMMdd-HHmmss}";
-            var text = Path.Combine(this.folderProvider.Backup, str);
+            var str = $"{projectName}_{DateTime.UtcNow:yyyyMMdd-HHmmss}";
+            var backupDir = Path.Combine(this.folderProvider.Backup, str);
             var zipPath = Path.Combine(this.folderProvider.Backup, str + ".zip");
             try
             {
-                Directory.CreateDirectory(text);
+                Directory.CreateDirectory(backupDir);
                 var directoryInfo = new DirectoryInfo(this.folderProvider.MySolvarixDir);
                 // Project files are matched by name containing the project name, so other projects
                 // whose names include it are copied too.
-                foreach (var fileInfo in directoryInfo.GetFiles().Where(info => info.Name.Contains(arg)))
+                foreach (var fileInfo in directoryInfo.GetFiles().Where(info => info.Name.Contains(projectName)))
                 {
                     try
                     {
-                        fileInfo.CopyTo(Path.Combine(text, fileInfo.Name));
+                        fileInfo.CopyTo(Path.Combine(backupDir, fileInfo.Name));
                     }
-                    catch (Exception arg2)
+                    catch (Exception ex)
                     {
-                        this.diagnostics.CommonDiagnostics(arg2,
+                        this.diagnostics.CommonDiagnostics(ex,
                             "error fetching project file " + fileInfo.Name,
                             DiagnosticsLevel.Information);
                     }
                 }
             }
-            catch (Exception arg3)
+            catch (Exception ex)
             {
-                this.diagnostics.CommonDiagnostics(arg3, "error fetching project files",
+                this.diagnostics.CommonDiagnostics(ex, "error fetching project files",
                     DiagnosticsLevel.Information);
             }
 
-            var text2 = Path.Combine(text, "Media");
+            var mediaBackupDir = Path.Combine(backupDir, "Media");
             try
             {
-                Directory.CreateDirectory(text2);
-                var text3 = this.folderProvider.GetProjectMediaFolder(arg);
-                var directoryInfo2 = new DirectoryInfo(text3);
-                var files = directoryInfo2.GetFiles();
-                var num = 0;
-                while (files is { Length: > 0 } && num < files.Length)
+                Directory.CreateDirectory(mediaBackupDir);
+                var directoryInfo2 = new DirectoryInfo(this.folderProvider.GetProjectMediaFolder(projectName));
+                var mediaFiles = directoryInfo2.GetFiles();
+                var mediaIndex = 0;
+                while (mediaFiles is { Length: > 0 } && mediaIndex < mediaFiles.Length)
                 {
-                    var fileInfo2 = files[num];
+                    var mediaFile = mediaFiles[mediaIndex];
                     try
                     {
-                        fileInfo2.CopyTo(Path.Combine(text2, fileInfo2.Name));
+                        mediaFile.CopyTo(Path.Combine(mediaBackupDir, mediaFile.Name));
                     }
-                    catch (Exception arg4)
+                    catch (Exception ex)
                     {
-                        this.diagnostics.CommonDiagnostics(arg4,
-                            "error fetching media file " + fileInfo2.Name,
+                        this.diagnostics.CommonDiagnostics(ex,
+                            "error fetching media file " + mediaFile.Name,
                             DiagnosticsLevel.Information);
                     }
 
-                    num++;
+                    mediaIndex++;
                 }
             }
-            catch (Exception arg5)
+            catch (Exception ex)
             {
-                this.diagnostics.CommonDiagnostics(arg5, "error fetching media files",
+                this.diagnostics.CommonDiagnostics(ex, "error fetching media files",
                     DiagnosticsLevel.Information);
             }
 
-            var text4 = Path.Combine(text, "Log");
+            var logBackupDir = Path.Combine(backupDir, "Log");
             try
             {
-                Directory.CreateDirectory(text4);
+                Directory.CreateDirectory(logBackupDir);
                 var logFileDir = this.folderProvider.LogFileDir;
                 var directoryInfo3 = new DirectoryInfo(logFileDir);
-                var files2 = directoryInfo3.GetFiles();
-                var num2 = 0;
-                while (files2 is { Length: > 0 } && num2 < files2.Length)
+                var logFiles = directoryInfo3.GetFiles();
+                var logIndex = 0;
+                while (logFiles is { Length: > 0 } && logIndex < logFiles.Length)
                 {
-                    var fileInfo3 = files2[num2];
+                    var logFile = logFiles[logIndex];
                     try
                     {
-                        fileInfo3.CopyTo(Path.Combine(text4, fileInfo3.Name));
+                        logFile.CopyTo(Path.Combine(logBackupDir, logFile.Name));
                     }
-                    catch (Exception arg6)
+                    catch (Exception ex)
                     {
-                        this.diagnostics.CommonDiagnostics(arg6,
-                            "error fetching log file " + fileInfo3.Name,
+                        this.diagnostics.CommonDiagnostics(ex,
+                            "error fetching log file " + logFile.Name,
                             DiagnosticsLevel.Information);
                     }
 
-                    num2++;
+                    logIndex++;
                 }
             }
-            catch (Exception arg7)
+            catch (Exception ex)
             {
-                this.diagnostics.CommonDiagnostics(arg7, "error fetching log files",
+                this.diagnostics.CommonDiagnostics(ex, "error fetching log files",
                     DiagnosticsLevel.Information);
             }
 
             try
             {
-                System.IO.Compression.ZipFile.CreateFromDirectory(text, zipPath);
+                System.IO.Compression.ZipFile.CreateFromDirectory(backupDir, zipPath);
             }
-            catch (Exception arg8)
+            catch (Exception ex)
             {
-                this.diagnostics.CommonDiagnostics(arg8, "error zipping files",
+                this.diagnostics.CommonDiagnostics(ex, "error zipping files",
                     DiagnosticsLevel.Information);
                 return zipPath;
             }
@@ -370,11 +369,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             try
             {
-                Directory.Delete(text, true);
+                Directory.Delete(backupDir, true);
             }
-            catch (Exception arg9)
+            catch (Exception ex)
             {
-                this.diagnostics.CommonDiagnostics(arg9, "error deleting backup folder",
+                this.diagnostics.CommonDiagnostics(ex, "error deleting backup folder",
                     DiagnosticsLevel.Information);
             }
 
@@ -444,8 +443,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 this.diagnostics.tpdiagwriteClocked("Serialize Start " + filenamebase);
             }
 
-            var text = Path.Combine(this.folderProvider.MySolvarixDir, filenamebase + ".pdn");
-            var wri = new surveywriter(text);
+            var pdnPath = Path.Combine(this.folderProvider.MySolvarixDir, filenamebase + ".pdn");
+            var wri = new surveywriter(pdnPath);
             // Capsule file names have to be registered with the writer before WriteSurvey is
             // called.
             this.SaveAllNodesToWriter(ref wri);
