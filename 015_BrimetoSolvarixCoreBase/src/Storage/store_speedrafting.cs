@@ -118,8 +118,8 @@ public partial class store : IStore
     /// <returns>Succes</returns>
     public bool AlterGPSantennaHeight(int index, double newantht)
     {
-        double num = default(double);
-        double num2 = default(double);
+        double heightRatio = default(double);
+        double heightChange = default(double);
         pointdatarec pndr = default(pointdatarec);
         coord c = default(coord);
         coord c2 = default(coord);
@@ -135,21 +135,21 @@ public partial class store : IStore
         {
             return false;
         }
-        int index2 = fn.extra_index;
+        int extraIndex = fn.extra_index;
         // Ratio of the new effective height to the old one (antht minus antvoff), used below to
         // scale the tilt precisions. Example: old 2.0 - 0.1 = 1.9, new 3.8 gives 2.0. An antht
         // equal to antvoff divides by zero.
-        num = newantht / (gpsnode.grec.antht - gpsnode.grec.antvoff);
+        heightRatio = newantht / (gpsnode.grec.antht - gpsnode.grec.antvoff);
         // Height change as a difference: with the same old effective height of 1.9 and a new
-        // height of 2.3, num2 is 0.4.
-        num2 = newantht - (gpsnode.grec.antht - gpsnode.grec.antvoff);
-        gpsnode.grec.antht += num2;
+        // height of 2.3, heightChange is 0.4.
+        heightChange = newantht - (gpsnode.grec.antht - gpsnode.grec.antvoff);
+        gpsnode.grec.antht += heightChange;
 
         // For any collection mode other than 10 the antenna sits plumb over the point, so the
         // whole height change is taken off the WGS84 altitude.
         if (gpsnode.grec.collectionmode != 10)
         {
-            gpsnode.grec.wgs84.alt -= num2;
+            gpsnode.grec.wgs84.alt -= heightChange;
         }
         else
         {
@@ -160,13 +160,13 @@ public partial class store : IStore
             // are converted to cartesian XYZ here.
             datum7pt.GetXYZFromLatLonAltWGS84(ref c, gpsnode.grec.wgs84);
             datum7pt.GetXYZFromLatLonAltWGS84(ref c2, gpsnode.grec.tilt.wgs84Phase);
-            double num3 = num2 / SolvarixCogo.Distancexyz(Parser.Parse(c), Parser.Parse(c2));
-            c3 = new coord(c.x + (c.x - c2.x) * num3, c.y + (c.y - c2.y) * num3, c.z + (c.z - c2.z) * num3, c.type);
+            double offsetFactor = heightChange / SolvarixCogo.Distancexyz(Parser.Parse(c), Parser.Parse(c2));
+            c3 = new coord(c.x + (c.x - c2.x) * offsetFactor, c.y + (c.y - c2.y) * offsetFactor, c.z + (c.z - c2.z) * offsetFactor, c.type);
             datum7pt.GetLatLonAltFromXYZWGS84(c3, ref gpsnode.grec.wgs84);
             // Only the part of each precision above the phase-centre precision is scaled by the
             // height ratio, so the phase precision itself stays fixed.
-            gpsnode.grec.rms2D = (gpsnode.grec.rms2D - gpsnode.grec.tilt.hPrecisionPhase) * num + gpsnode.grec.tilt.hPrecisionPhase;
-            gpsnode.grec.rms1D = (gpsnode.grec.rms1D - gpsnode.grec.tilt.vPrecisionPhase) * num + gpsnode.grec.tilt.vPrecisionPhase;
+            gpsnode.grec.rms2D = (gpsnode.grec.rms2D - gpsnode.grec.tilt.hPrecisionPhase) * heightRatio + gpsnode.grec.tilt.hPrecisionPhase;
+            gpsnode.grec.rms1D = (gpsnode.grec.rms1D - gpsnode.grec.tilt.vPrecisionPhase) * heightRatio + gpsnode.grec.tilt.vPrecisionPhase;
         }
 
         // Without a coordinate system no grid coordinate can be derived. The GPS record has
@@ -181,7 +181,7 @@ public partial class store : IStore
         pndr = GetPointRecordFromFreenode(fn);
         // Writes the GPS record at extra_index and the owning free node at index in one replace,
         // passing the old owner coordinate so the change can be tracked.
-        WRAP.NODE_ReplaceData(gpsnode, index2, fn, index, pndr, PointType.GNSS, owneroldcoord, this);
+        WRAP.NODE_ReplaceData(gpsnode, extraIndex, fn, index, pndr, PointType.GNSS, owneroldcoord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }
@@ -194,7 +194,7 @@ public partial class store : IStore
     /// <returns>Succes</returns>
     public bool AlterVerifyGPSantennaHeight(int index, double newantht)
     {
-        double num = default(double);
+        double heightChange = default(double);
         freenode fn = GetAnyFreenode(index);
         if (fn == null)
         {
@@ -206,12 +206,12 @@ public partial class store : IStore
         {
             return false;
         }
-        int index2 = fn.extra_index;
+        int extraIndex = fn.extra_index;
         // A verify node applies only the plain height difference to antht and altitude, with no
         // tilt handling.
-        num = newantht - (verifygpsnode.grec.antht - verifygpsnode.grec.antvoff);
-        verifygpsnode.grec.antht += num;
-        verifygpsnode.grec.wgs84.alt -= num;
+        heightChange = newantht - (verifygpsnode.grec.antht - verifygpsnode.grec.antvoff);
+        verifygpsnode.grec.antht += heightChange;
+        verifygpsnode.grec.wgs84.alt -= heightChange;
         if (iface.CoordinateSystem == null)
         {
             return false;
@@ -222,7 +222,7 @@ public partial class store : IStore
         coord
             c2 = iface.CoordinateSystem.CalcCoord(ref grecSpeedraft, verifygpsnode.grec.wgs84, true, true);
         fn.c = new coord(c2.x, c2.y, c2.z, c2.type);
-        WRAP.NODE_ReplaceData(verifygpsnode, index2, fn, index, GetPointRecordFromFreenode(fn), PointType.VerifyGPS, owneroldcoord, this);
+        WRAP.NODE_ReplaceData(verifygpsnode, extraIndex, fn, index, GetPointRecordFromFreenode(fn), PointType.VerifyGPS, owneroldcoord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;
     }
