@@ -425,14 +425,14 @@ namespace Brimeto.Solvarix.Core.Base
                         {
                             // With reversed winding the pieces run backwards: from the end node
                             // down to index 0, and from the last node down to the start node.
-                            for (var num9 = endAt; num9 >= 0; num9--)
+                            for (var m = endAt; m >= 0; m--)
                             {
-                                sectionNodes.Add(graphics.nodes[num9]);
+                                sectionNodes.Add(graphics.nodes[m]);
                             }
 
-                            for (var num10 = graphics.nodes.Count - 1; num10 >= startAt; num10--)
+                            for (var n = graphics.nodes.Count - 1; n >= startAt; n--)
                             {
-                                otherPiece.Add(graphics.nodes[num10]);
+                                otherPiece.Add(graphics.nodes[n]);
                             }
                         }
                         else
@@ -471,31 +471,31 @@ namespace Brimeto.Solvarix.Core.Base
             // The node being moved is kept so the loop below can look it up in other nodes'
             // required lists.
             tempGraphicIndex = moveData.nodeIndex;
-            var flag = true;
-            for (var num = 0; num < _MySolvarix.Store.NODE_FreenodeCount; num++)
+            var noDependant = true;
+            for (var i = 0; i < _MySolvarix.Store.NODE_FreenodeCount; i++)
             {
                 // Once a dependant is found the rest of the loop is skipped; the moved node itself
                 // is never checked.
-                if (!flag || num == moveData.nodeIndex)
+                if (!noDependant || i == moveData.nodeIndex)
                 {
                     continue;
                 }
 
-                var freenode = (freenode) _MySolvarix.Store.NODE_GetData(num, PointType.LINE);
+                var freenode = (freenode) _MySolvarix.Store.NODE_GetData(i, PointType.LINE);
                 if (freenode != null && !PointsstatusHelper.IsDeleted(freenode.status))
                 {
                     // A live line node that needs the moved node means a plain move could break
                     // it, so the user is asked how to go on.
-                    List<int> list = freenode.AllRequiredNodes(_MySolvarix.Store);
-                    if (list.Count > 0 && list.Contains(tempGraphicIndex))
+                    List<int> requiredNodes = freenode.AllRequiredNodes(_MySolvarix.Store);
+                    if (requiredNodes.Count > 0 && requiredNodes.Contains(tempGraphicIndex))
                     {
-                        flag = false;
+                        noDependant = false;
                     }
                 }
             }
 
             SearchForFinalGraphic = false;
-            if (!flag)
+            if (!noDependant)
             {
                 List<string> options = new List<string>
                 {
@@ -559,18 +559,18 @@ namespace Brimeto.Solvarix.Core.Base
 
             _MySolvarix.EscodeWorker.LineSplitData.CopyFrom(LSSplit);
             _MySolvarix.EscodeWorker.SplitPending = true;
-            var type = EscodeFeature.GRAPHIC;
-            var type2 = EscodeType.REPLACESECTION;
+            var feature = EscodeFeature.GRAPHIC;
+            var escodeType = EscodeType.REPLACESECTION;
             SplitLineActive = true;
             LayerModel layer = _MyStore.GetLayer(graphics.LayerIndex);
             StylePolyLineModel styleLineModel = _MyStore.GetLineStyleModel(graphics.LineStyleIndex);
             StyleAreaModel styleAreaModel = _MyStore.GetAreaStyleModel(graphics.AreaStyleIndex);
-            string text = layer != null ? layer.Name : "default";
-            var text2 = styleLineModel != null ? styleLineModel.Name : "L_default";
-            var text3 = styleAreaModel != null ? styleAreaModel.Name : string.Empty;
+            string layerName = layer != null ? layer.Name : "default";
+            var lineStyleName = styleLineModel != null ? styleLineModel.Name : "L_default";
+            var areaStyleName = styleAreaModel != null ? styleAreaModel.Name : string.Empty;
             EscodeDefinition escodeDefinition =
-                new EscodeDefinition("empty", text, text2, text3, "",
-                    type, type2, false, "", false);
+                new EscodeDefinition("empty", layerName, lineStyleName, areaStyleName, "",
+                    feature, escodeType, false, "", false);
             escode escode = new escode(_MySolvarix, DependencyManager.Get<IGraphicsFactory>(), escodeDefinition, 9999);
             List<int> rewind = new List<int>();
             // The temporary graphic is just the two picked nodes, start then end.
@@ -585,10 +585,10 @@ namespace Brimeto.Solvarix.Core.Base
         public void FinishSplitLine(coord node)
         {
             SplitLineActive = false;
-            var flag = _MySolvarix.EscodeWorker.PerformSplitLineAtNode(node, true);
+            var splitDone = _MySolvarix.EscodeWorker.PerformSplitLineAtNode(node, true);
             // The non-short-circuit OR means both sides are always evaluated; the split stays
             // active only when a split is still pending and the split at the node succeeded.
-            if (!_MySolvarix.EscodeWorker.SplitPending | !flag)
+            if (!_MySolvarix.EscodeWorker.SplitPending | !splitDone)
             {
                 SplitLineActive = false;
             }
