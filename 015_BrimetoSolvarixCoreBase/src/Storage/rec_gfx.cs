@@ -151,18 +151,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       this.status = sr.ReadByte();
       if (Brimeto.Solvarix.Core.Model.Constants.REAdiag1)
         this.diag.tpdiagwriteClocked("COMREAD[7]:" + this.status.ToString());
-      int num1 = sr.ReadInteger();
+      int nodeCount = sr.ReadInteger();
       if (Brimeto.Solvarix.Core.Model.Constants.REAdiag1)
-        this.diag.tpdiagwriteClocked("COMREAD[8]:" + num1.ToString());
-      int num2 = 7;
+        this.diag.tpdiagwriteClocked("COMREAD[8]:" + nodeCount.ToString());
+      int readStep = 7;
       int index = 0;
-      while (index < num1)
+      while (index < nodeCount)
       {
         // Read nodes are appended, so the existing list should be empty before this runs.
         this.nodes.Add(new compact_gfxnoderef(sr));
         if (Brimeto.Solvarix.Core.Model.Constants.REAdiag1)
-          this.diag.tpdiagwriteClocked("COMREAD[" + num2.ToString() + "]:node");
-        ++num2;
+          this.diag.tpdiagwriteClocked("COMREAD[" + readStep.ToString() + "]:node");
+        ++readStep;
         ++index;
       }
     }
