@@ -586,7 +586,7 @@ namespace Brimeto.Solvarix.Core.Base
                 graphicelements.Add(graphics);
             }
 
-            var list = new List<GraphicWaypointsPair>();
+            var pairs = new List<GraphicWaypointsPair>();
 
             foreach (var graphicelement in graphicelements)
             {
@@ -622,10 +622,10 @@ namespace Brimeto.Solvarix.Core.Base
                     pair.Waypoints.AddRange(polyline);
                 }
 
-                list.Add(pair);
+                pairs.Add(pair);
             }
 
-            return list;
+            return pairs;
         }
 
         public NavigateLineCorridorDefinition CalculateNavigateLineCorridor(graphics graphics, double corridorOffset)
@@ -686,19 +686,19 @@ namespace Brimeto.Solvarix.Core.Base
                 ref waypointRightList);
             navigateLineCorridorDefinition.WaypointRightList = Parser.Parse(waypointRightList);
 
-            List<CoordinateModel> list = new List<CoordinateModel>();
+            List<CoordinateModel> areaRing = new List<CoordinateModel>();
 
             // Right side, then the left side in reverse order, then the first right point again
             // form a closed ring for the corridor area.
-            list.AddRange(waypointRightList);
-            list.AddRange(waypointLeftList);
+            areaRing.AddRange(waypointRightList);
+            areaRing.AddRange(waypointLeftList);
 
             if (waypointRightList.Count > 0)
             {
-                list.Add(waypointRightList[0]);
+                areaRing.Add(waypointRightList[0]);
             }
 
-            navigateLineCorridorDefinition.AreaCoords = Parser.Parse(list);
+            navigateLineCorridorDefinition.AreaCoords = Parser.Parse(areaRing);
 
             return navigateLineCorridorDefinition;
         }
@@ -707,14 +707,13 @@ namespace Brimeto.Solvarix.Core.Base
         {
             // Sums plan distances along the path; it needs at least one point and throws on an
             // empty list.
-            coord item0 = allWaypoints[0];
-            coord coordinate0 = item0;
+            coord previous = allWaypoints[0];
             double totalDone = 0;
 
-            foreach (coord coordinate1 in allWaypoints.Skip(1))
+            foreach (coord waypoint in allWaypoints.Skip(1))
             {
-                totalDone += SolvarixCogo.Distancexy(Parser.Parse(coordinate0), Parser.Parse(coordinate1));
-                coordinate0 = coordinate1;
+                totalDone += SolvarixCogo.Distancexy(Parser.Parse(previous), Parser.Parse(waypoint));
+                previous = waypoint;
             }
 
             return totalDone;
