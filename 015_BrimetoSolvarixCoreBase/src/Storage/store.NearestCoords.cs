@@ -130,9 +130,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         private int InternalGetNearestCoordsWithPoints(coord Target, ref List<earthcoord> posll, ref List<coord> CoordList, ref List<int> Indices, double Radius, bool includeVerify)
         {
-            int num = 0;
+            int found = 0;
             double sqrRadius = Radius * Radius;
-            List<DistanceCoordClass> list = new List<DistanceCoordClass>();
+            List<DistanceCoordClass> nearby = new List<DistanceCoordClass>();
             int index = 0;
             while (index < WRAP.NODE_FreenodeCount)
             {
@@ -152,8 +152,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         if (dist <= sqrRadius)
                         {
                             DistanceCoordClass indextoCoord = new DistanceCoordClass(dist, pFree.c, index);
-                            list.Add(indextoCoord);
-                            ++num;
+                            nearby.Add(indextoCoord);
+                            ++found;
                         }
                     }
                 }
@@ -162,8 +162,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             IncreasingDistanceCoordClass comparer = new IncreasingDistanceCoordClass();
-            list.Sort(comparer);
-            foreach (DistanceCoordClass item in list)
+            nearby.Sort(comparer);
+            foreach (DistanceCoordClass item in nearby)
             {
                 // Unlike the typed search, every coord gets an entry, with -1 where the index is
                 // negative, so Indices and CoordList stay aligned position by position.
@@ -179,7 +179,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 CoordList.Add(item.c);
             }
 
-            return num;
+            return found;
         }
 
         public int GetNearestCoords(coord target, ref List<coord> coordlist, ref List<int> indices, double radius, bool includeVerify)
@@ -211,12 +211,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         private bool GetDist(graphics g, coord target, double radius, out double dist)
         {
             dist = 0.0;
-            bool flag = false;
             // The result is true only when the distance is strictly below radius. A graphic at
             // exactly radius does not count, while the node searches accept equality.
             dist = graphicsFactory.GetGraphicWrapper(g).getmindist(target, this, false);
-            flag = (dist < radius);
-            return flag;
+            return dist < radius;
         }
 
         /// <summary>
