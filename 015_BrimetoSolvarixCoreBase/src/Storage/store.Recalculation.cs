@@ -154,7 +154,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 else
                 {
-                    var list = WRAP.NODE_GetList(PointType.point);
+                    var pointNodes = WRAP.NODE_GetList(PointType.point);
                     if (isGNSSPoint)
                     {
                         var lastpoint = (freenode)NODE_GetData(NODE_FreenodeCount - 1, PointType.point);
@@ -183,17 +183,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                 orignodeindex,
                                 GetPointRecordFromFreenode(lastpoint),
                                 PointType.GNSS, orignode.c, this);
-                            if (list != null)
+                            if (pointNodes != null)
                             {
-                                list[orignodeindex] = replacement;
-                                var mod = (freenode)list[NODE_FreenodeCount - 1];
+                                pointNodes[orignodeindex] = replacement;
+                                var mod = (freenode)pointNodes[NODE_FreenodeCount - 1];
                                 if (mod != null)
                                 {
                                     // The appended point is marked deleted rather than removed, so
                                     // the indices of all other free nodes stay unchanged.
                                     mod.status = PointsstatusHelper.ToDeleted(mod.status);
                                     mod.pointType = PointType.point;
-                                    list[NODE_FreenodeCount - 1] = mod;
+                                    pointNodes[NODE_FreenodeCount - 1] = mod;
                                     // The project model is matched by identity, not by index. A
                                     // model with no matching identity is left untouched.
                                     var index = this.ProjectDataContainer.NodeList.FindIndex(
@@ -222,9 +222,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         // reference shapes hold to it stay valid.
                         WRAP.NODE_ReplaceData(newnode, orignodeindex, newnode, orignodeindex, GetPointRecordFromFreenode(newnode),
                             PointType.point, orignode.c, this);
-                        if (list != null)
+                        if (pointNodes != null)
                         {
-                            list[orignodeindex] = newnode;
+                            pointNodes[orignodeindex] = newnode;
                         }
                     }
 
@@ -311,7 +311,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return;
             }
 
-            bool flag;
+            bool changed;
             var node = (freenode)WRAP.NODE_GetData(nodeindex, PointType.point);
             // Copies are taken before the recalculation changes node.c, so that the change can be
             // detected.
@@ -323,14 +323,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return;
             }
 
-            flag = false;
+            changed = false;
             // A node that is not a plain point is recalculated from its measurement data. A plain
             // point only goes through the coordinate transformation.
             if (node.c.type != (int)PointType.point)
             {
                 node.recalcflag = true;
                 var cnode = MoreDataAtPointNumberOK(node);
-                flag = true;
+                changed = true;
                 var type = (PointType)node.c.type;
                 switch (type)
                 {
@@ -379,24 +379,24 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 case PointType.turnPoint:
                 case PointType.seperatorPoint:
                 case PointType.totalStationVertex:
-                    flag = false;
+                    changed = false;
                     break;
                 default:
                     node.c = node.recalculate(this);
                     break;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     // A recalculated node counts as changed only when its new coordinate differs
                     // from the previous one.
-                    flag = !lastknowncoordinate.IdenticalCoord(node.c);
+                    changed = !lastknowncoordinate.IdenticalCoord(node.c);
                 }
             }
             else
             {
                 // Transformed plain points are always written back, whether or not they moved.
-                flag = true;
+                changed = true;
                 node.c = NodeCalculations.recalculateTransformation(this, node);
             }
 
@@ -423,7 +423,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
             }
 
-            if (!flag && !hadAdjustByVerify)
+            if (!changed && !hadAdjustByVerify)
             {
                 return;
             }
@@ -470,7 +470,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             var node = (freenode)WRAP.NODE_GetData(nodeindex, PointType.point);
             // The previous coordinate is passed to the replace call as the old position.
             coord p2 = new coord(node.c);
-            bool flag;
+            bool recalculated;
             basenode cnode;
             gpsnode gnss;
 
@@ -479,7 +479,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return;
             }
 
-            flag = false;
+            recalculated = false;
             if (node.c.type != (int)PointType.point)
             {
                 node.recalcflag = true;
@@ -489,7 +489,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     return;
                 }
 
-                flag = true;
+                recalculated = true;
                 if (node.c.type == (int)PointType.GNSS)
                 {
                     gnss = (gpsnode)cnode;
@@ -497,11 +497,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
                 else
                 {
-                    flag = false;
+                    recalculated = false;
                 }
             }
 
-            if (!flag)
+            if (!recalculated)
             {
                 return;
             }
