@@ -134,9 +134,9 @@ public partial class store : IStore
     // Special for resection nodes
     private void LinkResectionNodes()
     {
-        List<basenode> list = new();
-        list.AddRange(WRAP.NODE_GetList(PointType.FreeNode));
-        foreach (freenode freenode in list)
+        List<basenode> freeNodes = new();
+        freeNodes.AddRange(WRAP.NODE_GetList(PointType.FreeNode));
+        foreach (freenode freenode in freeNodes)
         {
             if (freenode.status < 0)
             {
@@ -154,16 +154,16 @@ public partial class store : IStore
                 continue;
             }
 
-            int num = resnode.GetOriginalFixedNodeIndex();
-            if (num < 0 || num >= WRAP.NODE_FreenodeCount)
+            int fixedIndex = resnode.GetOriginalFixedNodeIndex();
+            if (fixedIndex < 0 || fixedIndex >= WRAP.NODE_FreenodeCount)
             {
                 // An original fixed-node index outside the free-node range means the fixed point
                 // is gone, so a new free node is added at the resection point's coordinate and
                 // linked instead.
-                num = Addfreenode(freenode.c);
+                fixedIndex = Addfreenode(freenode.c);
             }
 
-            ((freenode)WRAP.NODE_GetData(num, PointType.FreeNode)).resection_index = freenode.common_index;
+            ((freenode)WRAP.NODE_GetData(fixedIndex, PointType.FreeNode)).resection_index = freenode.common_index;
         }
     }
 
@@ -280,7 +280,7 @@ public partial class store : IStore
     private List<undeleteGISrecord> MarkGisRecordsDeleted(List<int> graphicIndices)
     {
         GisRecordModel gis = null;
-        List<undeleteGISrecord> list = new();
+        List<undeleteGISrecord> gisUndo = new();
         foreach (var index in graphicIndices)
         {
             DeleteGraphic(index);
@@ -298,7 +298,7 @@ public partial class store : IStore
         }
 
         // The returned list is always empty here, so undo receives no GIS records from this step.
-        return list;
+        return gisUndo;
     }
 
     // Delete
@@ -324,10 +324,10 @@ public partial class store : IStore
                 }
             }
 
-            List<undeleteGISrecord> item = MarkGisRecordsDeleted(indices);
+            List<undeleteGISrecord> gisUndo = MarkGisRecordsDeleted(indices);
             // Graphic deletion is recorded for undo with an empty node list, since only graphics
             // are removed here.
-            undelete.AddMixedBag(new List<undeleteNoderecord>(), indices, item);
+            undelete.AddMixedBag(new List<undeleteNoderecord>(), indices, gisUndo);
         }
         catch (Exception ex)
         {
