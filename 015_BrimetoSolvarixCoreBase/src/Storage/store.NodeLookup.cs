@@ -39,24 +39,24 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 return false;
             }
             // The difference is old minus new, so the point's height rises by the same amount the
-            // staff is shortened. Example: staff 1.80 changed to 1.50 gives num = 0.30, and z =
+            // staff is shortened. Example: staff 1.80 changed to 1.50 gives heightChange = 0.30, and z =
             // 100.00 becomes 100.30.
-            double num = totstnnode.staffht - newstaff;
+            double heightChange = totstnnode.staffht - newstaff;
             // Only an exact match counts as no change. Any nonzero difference, however small,
             // still goes through the full update and marks the model modified.
-            if (num.Equals(0.0))
+            if (heightChange.Equals(0.0))
             {
                 return false;
             }
             int extra_index = freenode.extra_index;
             coord other = new coord(freenode.c);
-            other.z += num;
+            other.z += heightChange;
             // The displayed coordinate and the pin coordinate are both updated in place through
             // copyfrom. Each gets the same z shift, so the pair stays consistent.
             coord target = freenode.c;
             target.copyfrom(other);
             other.copyfrom(freenode.pincoord);
-            other.z += num;
+            other.z += heightChange;
             target = freenode.pincoord;
             target.copyfrom(other);
             // The staff height is set only after both coordinates have moved. Every early return
@@ -88,17 +88,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         {
             for (int i = 0; i < 2; i++)
             {
-                int num = WRAP.NODE_FreenodeCount - 1;
-                while (num >= 0)
+                int nodeIndex = WRAP.NODE_FreenodeCount - 1;
+                while (nodeIndex >= 0)
                 {
                     // The result of the as-cast is used without a null check. The slot must
                     // therefore hold a freenode.
-                    freenode freenode = WRAP.NODE_GetData(num, PointType.FreeNode) as freenode;
+                    freenode freenode = WRAP.NODE_GetData(nodeIndex, PointType.FreeNode) as freenode;
                     if (freenode.status >= 0 && (i != 0 || freenode.c.type == c.type) && SolvarixMath.coincidentxyz(Parser.Parse(freenode.c), Parser.Parse(c)))
                     {
-                        return num;
+                        return nodeIndex;
                     }
-                    num--;
+                    nodeIndex--;
                 }
             }
             return -1;
