@@ -1070,7 +1070,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         private List<BaseNodeModel> ParseNodeList(StoreWrapper wrap)
         {
-            var list = new List<BaseNodeModel>();
+            var nodeModels = new List<BaseNodeModel>();
             for (int i = 0; i < 24; i++)
             {
                 List<basenode> tnode = wrap.NODE_GetList(i);
@@ -1083,74 +1083,74 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         case PointType.Bearing:
                             var bearingModelList =
                                 tnode.Cast<bearingnode>().Select(Parser.Parse).ToList();
-                            list.AddRange(bearingModelList);
+                            nodeModels.AddRange(bearingModelList);
                             break;
                         case PointType.Bilateration:
                             var bilaterationModelList =
                                 tnode.Cast<bilatnode>().Select(Parser.Parse).ToList();
-                            list.AddRange(bilaterationModelList);
+                            nodeModels.AddRange(bilaterationModelList);
                             break;
                         case PointType.Chain:
                             var chainAndOffsetModelList =
                                 tnode.Cast<chainnode>().Select(Parser.Parse).ToList();
-                            list.AddRange(chainAndOffsetModelList);
+                            nodeModels.AddRange(chainAndOffsetModelList);
                             break;
                         case PointType.Normal:
                             var normalModelList =
                                 tnode.Cast<normalnode>().Select(Parser.Parse).ToList();
-                            list.AddRange(normalModelList);
+                            nodeModels.AddRange(normalModelList);
                             break;
                         case PointType.Construct:
                             var constructNodeModelList =
                                 tnode.Cast<constructnode>().Select(ParseConstructNodeModel).ToList();
-                            list.AddRange(constructNodeModelList);
+                            nodeModels.AddRange(constructNodeModelList);
                             break;
                         case PointType.Extend:
                             var extendNodeModelList =
                                 tnode.Cast<extendnode>().Select(Parser.Parse).ToList();
-                            list.AddRange(extendNodeModelList);
+                            nodeModels.AddRange(extendNodeModelList);
                             break;
                         case PointType.HiddenPoint:
                             var hiddenNodeModelList =
                                 tnode.Cast<hiddenpointnode>().Select(Parser.Parse).ToList();
-                            list.AddRange(hiddenNodeModelList);
+                            nodeModels.AddRange(hiddenNodeModelList);
                             break;
                         case PointType.FreeNode:
                             var freeNodeModelList =
                                 tnode.Cast<freenode>().Select(Parser.Parse).ToList();
-                            list.AddRange(freeNodeModelList);
+                            nodeModels.AddRange(freeNodeModelList);
                             break;
                         case PointType.GNSS:
                             var gnssNodeModelList = tnode.Cast<gpsnode>()
                                 .Select(gnssNode => Parser.Parse(gnssNode, null))
                                 .ToList();
-                            list.AddRange(gnssNodeModelList);
+                            nodeModels.AddRange(gnssNodeModelList);
                             break;
                         case PointType.Resection:
                             var resectionNodeModelList =
                                 tnode.Cast<resnode>().Select(Parser.Parse).ToList();
-                            list.AddRange(resectionNodeModelList);
+                            nodeModels.AddRange(resectionNodeModelList);
                             break;
                         case PointType.TotalStation:
                             var totalStationModelList = tnode.Cast<totstnnode>()
                                 .Select(totalStationNode => Parser.Parse(totalStationNode, null)).ToList();
-                            list.AddRange(totalStationModelList);
+                            nodeModels.AddRange(totalStationModelList);
                             break;
                         case PointType.VerifyGPS:
                             var verifyGnssNodeModelList =
                                 tnode.Cast<verifygpsnode>().Select(Parser.Parse).ToList();
-                            list.AddRange(verifyGnssNodeModelList);
+                            nodeModels.AddRange(verifyGnssNodeModelList);
                             break;
                         case PointType.VerifyTotalStaion:
                             var verifyTotalStationNodeModelList =
                                 tnode.Cast<verifytotstnnode>().Select(Parser.Parse).ToList();
-                            list.AddRange(verifyTotalStationNodeModelList);
+                            nodeModels.AddRange(verifyTotalStationNodeModelList);
                             break;
                     }
                 }
             }
 
-            return list;
+            return nodeModels;
         }
 
         private ConstructNodeModel ParseConstructNodeModel(constructnode constructNode)
@@ -1353,12 +1353,11 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         private List<BaseBlockModel> ParseBlockModelList(store store)
         {
-            var list = new List<BaseBlockModel>()
+            return new List<BaseBlockModel>()
             {
                 ParseSectionViewListBlockModel(store), ParseNewDtmSetBlockModel(store),
                 ParseTransformationBlockModel(store), ParseGisFieldSelectionMk1BlockModel(store),
             };
-            return list;
         }
 
         /// <summary>
