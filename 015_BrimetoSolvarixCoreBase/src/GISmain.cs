@@ -81,7 +81,7 @@ namespace Brimeto.Solvarix.Core.Base
             }
             else
             {
-                var list = new List<string>();
+                var labels = new List<string>();
                 foreach (var aa in _solvarix.Store.GisDefinitionModelList)
                 {
                     var type = "";
@@ -123,9 +123,9 @@ namespace Brimeto.Solvarix.Core.Base
                             }
                     }
                     // Gives entries such as "Trees (Point)" when types[0] is "Point".
-                    list.Add(aa.Name + " (" + type + ")");
+                    labels.Add(aa.Name + " (" + type + ")");
                 }
-                return list;
+                return labels;
             }
         }
 
