@@ -32,11 +32,11 @@ public class rec_gfxpolymix : rec_gfx
 		: base(gfxID, sr)
 	{
 		// A count of zero or less leaves pmelist null rather than an empty list.
-		int num = sr.ReadInteger();
-		if (num > 0)
+		int count = sr.ReadInteger();
+		if (count > 0)
 		{
-			pmelist = new List<compact_polymixelement>(num);
-			for (int i = 0; i < num; i++)
+			pmelist = new List<compact_polymixelement>(count);
+			for (int i = 0; i < count; i++)
 			{
 				pmelist.Add(new compact_polymixelement(sr));
 			}
@@ -45,16 +45,15 @@ public class rec_gfxpolymix : rec_gfx
 
 	public override void WriteAllData(surveywriter sw)
 	{
-		surveywriter surveywriter = sw;
-		base.WriteAllData(surveywriter);
-		int num;
+		base.WriteAllData(sw);
+		int count;
 		// A null list is written as a count of 0 with no elements following.
 		if (pmelist != null)
-			num = pmelist.Count;
+			count = pmelist.Count;
 		else
-			num = 0;
-		sw.Write(num);
-		if (num <= 0)
+			count = 0;
+		sw.Write(count);
+		if (count <= 0)
 			return;
 		using List<compact_polymixelement>.Enumerator enumerator = pmelist.GetEnumerator();
 		while (enumerator.MoveNext())

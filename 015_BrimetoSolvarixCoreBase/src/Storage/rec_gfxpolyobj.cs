@@ -35,10 +35,10 @@ public class rec_gfxpolyobj : rec_gfxpolyline
 	{
 		// The count comes before the blends; zero or a negative count reads no blends and leaves
 		// the list empty.
-		int num = sr.ReadInteger();
-		if (num > 0)
+		int count = sr.ReadInteger();
+		if (count > 0)
 		{
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 			{
 				blends.Add(new compact_polyelementrec(sr));
 			}
@@ -52,8 +52,7 @@ public class rec_gfxpolyobj : rec_gfxpolyline
 	public override void WriteAllData(surveywriter sw)
 	{
 		base.WriteAllData(sw);
-		int num = blends.Count;
-		sw.Write(num);
+		sw.Write(blends.Count);
 		using (List<compact_polyelementrec>.Enumerator enumerator = blends.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
