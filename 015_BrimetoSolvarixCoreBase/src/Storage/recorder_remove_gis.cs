@@ -44,9 +44,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                         string returnstring = "REmove GIS ";
                         // The stored data is cast to a list of objects, so any other data type
                         // throws here and falls back to the base description.
-                        List<object> list = (List<object>)thedata;
+                        List<object> values = (List<object>)thedata;
                         bool first = true;
-                        foreach (object o in list)
+                        foreach (object o in values)
                             if (o != null)
                             {
                                 // The first non-null value is taken as the table name and cast to

@@ -275,20 +275,20 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 
         private int FindNodeIndex(store st)
         {
-            int num = -1;
+            int foundIndex = -1;
             // The saved index is trusted only when it is in range and the node there still sits at
             // the saved coordinate; otherwise the node is searched for by coordinate, and -1 means
             // neither worked.
             if ((nodeIndex >= 0) && (nodeIndex < st.WRAP.NODE_FreenodeCount) &&
                 Mathematics.SolvarixMath.coincidentxyz(ModelTransistion.Parser.Parse(st.coordAtIndex(nodeIndex)), ModelTransistion.Parser.Parse(nodeC.AsCoord)))
             {
-                num = nodeIndex;
+                foundIndex = nodeIndex;
             }
-            if (num == -1)
+            if (foundIndex == -1)
             {
-                num = st.NodeExistsReverse(nodeC.AsCoord);
+                foundIndex = st.NodeExistsReverse(nodeC.AsCoord);
             }
-            return num;
+            return foundIndex;
         }
 
 		/// <summary>
