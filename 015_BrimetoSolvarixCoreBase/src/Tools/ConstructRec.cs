@@ -122,11 +122,11 @@ namespace Brimeto.Solvarix.Tools.ConstructRec
         {
             get
             {
-                var list = new List<int>(3);
-                if (NodeIndex1 >= 0) list.Add(NodeIndex1);
-                if (NodeIndex2 >= 0 && !list.Contains(NodeIndex2)) list.Add(NodeIndex2);
-                if (NodeIndex3 >= 0 && !list.Contains(NodeIndex3)) list.Add(NodeIndex3);
-                return list;
+                var nodes = new List<int>(3);
+                if (NodeIndex1 >= 0) nodes.Add(NodeIndex1);
+                if (NodeIndex2 >= 0 && !nodes.Contains(NodeIndex2)) nodes.Add(NodeIndex2);
+                if (NodeIndex3 >= 0 && !nodes.Contains(NodeIndex3)) nodes.Add(NodeIndex3);
+                return nodes;
             }
         }
 
