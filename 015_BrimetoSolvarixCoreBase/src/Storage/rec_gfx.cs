@@ -114,13 +114,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         this.diag.tpdiagwriteClocked("COMWRITE[8]:" + count.ToString());
       // The node diagnostic tags start at 7, so for example the first node logs
       // "COMWRITE[7]:node". These numbers overlap the field tags above.
-      int num = 7;
+      int writeStep = 7;
       foreach (compact_gfxnoderef node in this.nodes)
       {
         node.Write(ps);
         if (Brimeto.Solvarix.Core.Model.Constants.REAdiag1)
-          this.diag.tpdiagwriteClocked("COMWRITE[" + num.ToString() + "]:node");
-        ++num;
+          this.diag.tpdiagwriteClocked("COMWRITE[" + writeStep.ToString() + "]:node");
+        ++writeStep;
       }
     }
 
