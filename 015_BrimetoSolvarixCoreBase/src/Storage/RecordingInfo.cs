@@ -156,7 +156,6 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public bool Read(surveyreader sr)
         {
-            bool flag;
             try
             {
                 this.Clear();
@@ -178,9 +177,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
             catch
             {
-                flag = false;
+                return false;
             }
-            return flag;
         }
     }
 }

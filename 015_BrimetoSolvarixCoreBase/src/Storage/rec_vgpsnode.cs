@@ -49,8 +49,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
       }
       else
       {
-        bool flag = false;
-        sw.Write(flag);
+        sw.Write(false);
       }
     }
 
