@@ -168,7 +168,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         public override bool Replay(ISolvarix pm, store st)
         {
-            Boolean flag = false;
+            Boolean coordSysApplied = false;
             if (Constants.ReplayDiag)
                 this.tempdiag("**recorder_configpack_update --HANDLED--");
 
@@ -178,7 +178,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 // Projection is forced off on replay whatever the recorded
                 // CoordSys_UseSolvarixProjection says.
                 coordinateSystemManager.UseSolvarixProjection = false;
-                flag = false;
+                coordSysApplied = false;
                 coordinateSystemManager.UseBrimetoGeodeticLibrary = CoordSys_UseBrimetoGeodeticLibrary;
                 gNSSSettingManager.gpspresetselected = CoordSys_gpspresetselected;
                 gNSSSettingManager.Survey_SystemSelected = CoordSys_SystemSelected;
@@ -189,7 +189,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 {
                     Model.Instance.ApplicationManager.iSolvarix.CoordinateSystem.WriteBrimetoCoordinateSystemSettings(this.brimetobindata);
                 }
-                flag = true;
+                coordSysApplied = true;
             }
             if ((this.flags & 0x08) == 0x08)
             {
@@ -218,7 +218,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
             // Called only after the coordinate system block; a reduction-only entry does not
             // enforce a projection change.
-            if (flag == true)
+            if (coordSysApplied == true)
                 Model.Instance.ApplicationManager.iSolvarix.EnforceProjChange(false);
 
 
