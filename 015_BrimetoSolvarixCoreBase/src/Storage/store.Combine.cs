@@ -315,7 +315,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // gives sdis 4, and a node offset by (1, 1) has df 2, so it is kept.
             double sdis = searchdis * searchdis;
 
-            List<DistanceCoordClass> list = new List<DistanceCoordClass>();
+            List<DistanceCoordClass> nearby = new List<DistanceCoordClass>();
 
             int j = 0;
 
@@ -333,16 +333,16 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     continue;
 
                 DistanceCoordClass dcc = new DistanceCoordClass(df, node.c, j);
-                list.Add(dcc);
+                nearby.Add(dcc);
                 cnt++;
             }
 
             var icdc = new IncreasingDistanceCoordClass();
 
 
-            list.Sort(icdc);
+            nearby.Sort(icdc);
 
-            foreach (var lidx in list)
+            foreach (var lidx in nearby)
             {
                 if (lidx.index < 0)
                     continue;

@@ -333,15 +333,15 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         /// </summary>
         private int NodeIndexOfLastResection(int nodeindex)
         {
-            List<basenode> list = WRAP.NODE_GetList(PointType.RESECTION_SET);
-            if (list == null)
+            List<basenode> resections = WRAP.NODE_GetList(PointType.RESECTION_SET);
+            if (resections == null)
             {
                 return -1;
             }
 
-            for (int i = list.Count - 1; i >= 0; i--)
+            for (int i = resections.Count - 1; i >= 0; i--)
             {
-                if (list[i] != null && list[i].common_index == nodeindex)
+                if (resections[i] != null && resections[i].common_index == nodeindex)
                 {
                     return i;
                 }

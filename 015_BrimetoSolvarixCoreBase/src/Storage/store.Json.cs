@@ -52,12 +52,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage {
 				}
 				result.ProjectData = true;
 				diagnostics.LaunchpadDiagnostics("Decompressing");
-				OneFile obj = new OneFile(this.diagnostics);
+				OneFile oneFile = new OneFile(this.diagnostics);
 				List<string> files = null;
 				try {
 					// Unpack failures are logged and swallowed; a null or empty file list is
 					// treated as a failed unpack below.
-					files = obj.One2Many(pdtfilename, SolvarixConversion.SurveyFileExtensionList(true), null, null, cancellationToken);
+					files = oneFile.One2Many(pdtfilename, SolvarixConversion.SurveyFileExtensionList(true), null, null, cancellationToken);
 				} catch (Exception e) {
 					diagnostics.LaunchpadDiagnostics(e, "");
 				}
