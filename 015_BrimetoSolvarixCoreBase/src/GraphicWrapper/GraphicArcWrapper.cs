@@ -107,7 +107,7 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
             if (ados) _store.coordAtIndexIncludingDeleted(ref t1, startnode);
             var arc = Trigonometry.Arc3PtsToCircular(Parser.Parse(ct), Parser.Parse(t0), Parser.Parse(t1));
             List<CoordinateModel> vertices = new List<CoordinateModel>();
-            List<List<CoordinateModel>> list = new List<List<CoordinateModel>>();
+            List<List<CoordinateModel>> polylines = new List<List<CoordinateModel>>();
             if (arc.Degenerate)
             {
                 vertices.Add(Parser.Parse(ct));
@@ -122,8 +122,8 @@ namespace Brimeto.Solvarix.Core.Base.GraphicWrapper
                 Trigonometry.PolyArc(arc, ref arcpoints, Brimeto.Solvarix.Core.Model.Model.Instance.StoreManager.arcelementsize);
                 foreach (CoordinateModel p in arcpoints) vertices.Add(p);
             }
-            list.Add(vertices);
-            return Parser.Parse(list);
+            polylines.Add(vertices);
+            return Parser.Parse(polylines);
         }
         public override List<List<coord>> Exploded() => GraphicsstatusHelper.IsDeleted(_arc.status) ? new List<List<coord>>() : generatecurveexp(false);
         public override List<List<coord>> ExplodedRegardlessOfStatus() => generatecurveexp(true);

@@ -64,10 +64,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // b 0 freescale
             // b 1 Isplacement
             // b 2 coordvalid
-            int num = sr.ReadInteger();
+            int obsCount = sr.ReadInteger();
             // A zero count gives an empty list. A negative count also skips the loop and gives an
             // empty list.
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < obsCount; i++)
             {
                 this.resobs.Add(new compact_resobstype(sr));
             }

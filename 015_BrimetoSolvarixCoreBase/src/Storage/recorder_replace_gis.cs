@@ -48,10 +48,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                         // The stored data is expected as a list of two value lists, old first and
                         // new second; with fewer than two lists only the prefix is returned.
-                        List<List<object>> list = (List<List<object>>)thedata;
-                        if (list.Count > 1)
+                        List<List<object>> rows = (List<List<object>>)thedata;
+                        if (rows.Count > 1)
                         {
-                            List<object> o = (List<object>)list[0];
+                            List<object> o = (List<object>)rows[0];
 
                             bool first = true;
                             foreach (object v in o)
@@ -69,7 +69,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             // the text.
                             returnstring += " WITH ";
 
-                            o = (List<object>)list[1];
+                            o = (List<object>)rows[1];
 
                             first = true;
                             foreach (object v in o)
