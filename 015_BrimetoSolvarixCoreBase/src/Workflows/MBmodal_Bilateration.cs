@@ -437,8 +437,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 		private bool CheckNodesCoincide() {
 			if (!firstcoord_ok || !secondcoord_ok)
 				return false;
-			bool flag = SolvarixMath.coincidentxy(ModelTransistion.Parser.Parse(first_coord), ModelTransistion.Parser.Parse(second_coord));
-			if (flag) {
+			if (SolvarixMath.coincidentxy(ModelTransistion.Parser.Parse(first_coord), ModelTransistion.Parser.Parse(second_coord))) {
 				string message1 = translationManager.GetTranslationFromId("_BilatMess3");
 				string message2 = translationManager.GetTranslationFromId("_BilatMess4");
 				Intface.SendTopMessageStripEvent(message1 + "\n" + message2, true, 2000, true);
