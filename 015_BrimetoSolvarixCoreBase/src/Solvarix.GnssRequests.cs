@@ -50,7 +50,7 @@ namespace Brimeto.Solvarix.Core.Base
                 if (_store.UseRTCMOnlineTrafo && (_rtcmOnlineTransformation == null || !_rtcmOnlineTransformation.Initialised))
                 {
                     var title = _translationManager.GetTranslationFromId("_RTCM_OT");
-                    var text = _translationManager.GetTranslationFromId("_RTCM_nodata");
+                    var message = _translationManager.GetTranslationFromId("_RTCM_nodata");
                     var theme = "AS_BAD";
                     var buttons = new List<string>
                     {
@@ -58,7 +58,7 @@ namespace Brimeto.Solvarix.Core.Base
                         _translationManager.GetTranslationFromId("_PleaseWait")
                     };
                     //"not receiving transformation": no rtcm data
-                    _navigationManager.ShowChoiceAlert(title, text, buttons, x =>
+                    _navigationManager.ShowChoiceAlert(title, message, buttons, x =>
                     {
                         //temp disable transformation
                         if (x == 1)

@@ -93,8 +93,8 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                 var buttonBarFunction = buttonBarFunctions[i];
                 var key = GetKey(buttonBarFunction);
                 if (string.IsNullOrEmpty(key)) continue;
-                var text = GetStringId(buttonBarFunction);
-                if (string.IsNullOrEmpty(text)) continue;
+                var textId = GetStringId(buttonBarFunction);
+                if (string.IsNullOrEmpty(textId)) continue;
                 var image = GetImageId(buttonBarFunction);
                 if (string.IsNullOrEmpty(image)) continue;
                 // The index i counts within the filtered list. Example: in the collect list,
@@ -104,7 +104,7 @@ namespace Brimeto.Solvarix.Core.Base.ButtonBar
                 {
                     MButtonBarFunction = buttonBarFunction,
                     Key = key,
-                    Text = text,
+                    Text = textId,
                     Image = image,
                     Postition = newPos
                 });
