@@ -19,36 +19,36 @@ namespace Brimeto.Solvarix.Core.Base
                 // The snapshot is read once before the loop. Each retry reuses the value returned
                 // by the exchange and never re-reads _progressDialogEvent.
                 EventHandler<MessBoxSlaveEventArgs> eventHandler = _progressDialogEvent;
-                EventHandler<MessBoxSlaveEventArgs> eventHandler2;
+                EventHandler<MessBoxSlaveEventArgs> snapshot;
                 do
                 {
-                    eventHandler2 = eventHandler;
+                    snapshot = eventHandler;
                     // Delegates are immutable, so Combine builds a new list and never changes the
                     // snapshot. Combining with a null value gives back the snapshot, and the
                     // exchange then succeeds as a no-op.
-                    EventHandler<MessBoxSlaveEventArgs> value2 = (EventHandler<MessBoxSlaveEventArgs>)Delegate.Combine(eventHandler2, value);
+                    EventHandler<MessBoxSlaveEventArgs> updated = (EventHandler<MessBoxSlaveEventArgs>)Delegate.Combine(snapshot, value);
                     // The compare-exchange writes the new list only if the field still holds the
                     // snapshot. It always returns the value it found, so on a lost race that fresh
                     // value feeds the next try and no concurrent add is lost.
-                    eventHandler = Interlocked.CompareExchange(ref _progressDialogEvent, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref _progressDialogEvent, updated, snapshot);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)eventHandler != snapshot);
             }
             remove
             {
                 EventHandler<MessBoxSlaveEventArgs> eventHandler = _progressDialogEvent;
-                EventHandler<MessBoxSlaveEventArgs> eventHandler2;
+                EventHandler<MessBoxSlaveEventArgs> snapshot;
                 do
                 {
-                    eventHandler2 = eventHandler;
+                    snapshot = eventHandler;
                     // Remove takes out only the last occurrence of value. A handler added twice
                     // stays subscribed once. A handler not in the list leaves the snapshot
                     // unchanged. Removing the only handler gives null, so raisers must check _progressDialogEvent
                     // for null.
-                    EventHandler<MessBoxSlaveEventArgs> value2 = (EventHandler<MessBoxSlaveEventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref _progressDialogEvent, value2, eventHandler2);
+                    EventHandler<MessBoxSlaveEventArgs> updated = (EventHandler<MessBoxSlaveEventArgs>)Delegate.Remove(snapshot, value);
+                    eventHandler = Interlocked.CompareExchange(ref _progressDialogEvent, updated, snapshot);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)eventHandler != snapshot);
             }
         }
 
@@ -60,26 +60,26 @@ namespace Brimeto.Solvarix.Core.Base
             add
             {
                 EventHandler<MultiPurposeEventArgs> eventHandler = _topMessageEvent;
-                EventHandler<MultiPurposeEventArgs> eventHandler2;
+                EventHandler<MultiPurposeEventArgs> snapshot;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler<MultiPurposeEventArgs> value2 = (EventHandler<MultiPurposeEventArgs>)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref _topMessageEvent, value2, eventHandler2);
+                    snapshot = eventHandler;
+                    EventHandler<MultiPurposeEventArgs> updated = (EventHandler<MultiPurposeEventArgs>)Delegate.Combine(snapshot, value);
+                    eventHandler = Interlocked.CompareExchange(ref _topMessageEvent, updated, snapshot);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)eventHandler != snapshot);
             }
             remove
             {
                 EventHandler<MultiPurposeEventArgs> eventHandler = _topMessageEvent;
-                EventHandler<MultiPurposeEventArgs> eventHandler2;
+                EventHandler<MultiPurposeEventArgs> snapshot;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler<MultiPurposeEventArgs> value2 = (EventHandler<MultiPurposeEventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref _topMessageEvent, value2, eventHandler2);
+                    snapshot = eventHandler;
+                    EventHandler<MultiPurposeEventArgs> updated = (EventHandler<MultiPurposeEventArgs>)Delegate.Remove(snapshot, value);
+                    eventHandler = Interlocked.CompareExchange(ref _topMessageEvent, updated, snapshot);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)eventHandler != snapshot);
             }
         }
 
@@ -91,26 +91,26 @@ namespace Brimeto.Solvarix.Core.Base
             add
             {
                 EventHandler<GeneralSignalEventArgs> eventHandler = _generalSignalEvent;
-                EventHandler<GeneralSignalEventArgs> eventHandler2;
+                EventHandler<GeneralSignalEventArgs> snapshot;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler<GeneralSignalEventArgs> value2 = (EventHandler<GeneralSignalEventArgs>)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref _generalSignalEvent, value2, eventHandler2);
+                    snapshot = eventHandler;
+                    EventHandler<GeneralSignalEventArgs> updated = (EventHandler<GeneralSignalEventArgs>)Delegate.Combine(snapshot, value);
+                    eventHandler = Interlocked.CompareExchange(ref _generalSignalEvent, updated, snapshot);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)eventHandler != snapshot);
             }
             remove
             {
                 EventHandler<GeneralSignalEventArgs> eventHandler = _generalSignalEvent;
-                EventHandler<GeneralSignalEventArgs> eventHandler2;
+                EventHandler<GeneralSignalEventArgs> snapshot;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler<GeneralSignalEventArgs> value2 = (EventHandler<GeneralSignalEventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref _generalSignalEvent, value2, eventHandler2);
+                    snapshot = eventHandler;
+                    EventHandler<GeneralSignalEventArgs> updated = (EventHandler<GeneralSignalEventArgs>)Delegate.Remove(snapshot, value);
+                    eventHandler = Interlocked.CompareExchange(ref _generalSignalEvent, updated, snapshot);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)eventHandler != snapshot);
             }
         }
 
@@ -122,26 +122,26 @@ namespace Brimeto.Solvarix.Core.Base
             add
             {
                 EventHandler<GeneralSignalPlusEventArgs> eventHandler = _generalSignalPlusEvent;
-                EventHandler<GeneralSignalPlusEventArgs> eventHandler2;
+                EventHandler<GeneralSignalPlusEventArgs> snapshot;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler<GeneralSignalPlusEventArgs> value2 = (EventHandler<GeneralSignalPlusEventArgs>)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref _generalSignalPlusEvent, value2, eventHandler2);
+                    snapshot = eventHandler;
+                    EventHandler<GeneralSignalPlusEventArgs> updated = (EventHandler<GeneralSignalPlusEventArgs>)Delegate.Combine(snapshot, value);
+                    eventHandler = Interlocked.CompareExchange(ref _generalSignalPlusEvent, updated, snapshot);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)eventHandler != snapshot);
             }
             remove
             {
                 EventHandler<GeneralSignalPlusEventArgs> eventHandler = _generalSignalPlusEvent;
-                EventHandler<GeneralSignalPlusEventArgs> eventHandler2;
+                EventHandler<GeneralSignalPlusEventArgs> snapshot;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler<GeneralSignalPlusEventArgs> value2 = (EventHandler<GeneralSignalPlusEventArgs>)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref _generalSignalPlusEvent, value2, eventHandler2);
+                    snapshot = eventHandler;
+                    EventHandler<GeneralSignalPlusEventArgs> updated = (EventHandler<GeneralSignalPlusEventArgs>)Delegate.Remove(snapshot, value);
+                    eventHandler = Interlocked.CompareExchange(ref _generalSignalPlusEvent, updated, snapshot);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)eventHandler != snapshot);
             }
         }
 
