@@ -26,18 +26,18 @@ namespace Brimeto.Solvarix.Core.Base
         // Subscriptions use a lock-free compare-and-swap loop on the backing delegate field, so
         // add and remove may run from any thread.
         System.EventHandler<MultiPurposeEventArgs> handler = default;
-        System.EventHandler<MultiPurposeEventArgs> handler2 = this._showSkyplot;
+        System.EventHandler<MultiPurposeEventArgs> found = this._showSkyplot;
         while (true)
         {
-          handler = handler2;
-          var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Combine(handler, value);
+          handler = found;
+          var updated = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Combine(handler, value);
           // CompareExchange installs the combined list only if the field still holds the snapshot
           // it was built from; if another thread changed it meanwhile, the loop retries with the
           // newer value, so no concurrent subscription is lost.
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this._showSkyplot, value2, handler);
+          found = System.Threading.Interlocked.CompareExchange(ref this._showSkyplot, updated, handler);
           // Reference equality is intended here: success means the field still pointed at exactly
           // the snapshot this iteration read.
-          if ((object)handler2 == (object)handler)
+          if ((object)found == (object)handler)
             break;
         }
       }
@@ -45,15 +45,15 @@ namespace Brimeto.Solvarix.Core.Base
       remove
       {
         System.EventHandler<MultiPurposeEventArgs> handler = default;
-        System.EventHandler<MultiPurposeEventArgs> handler2 = this._showSkyplot;
+        System.EventHandler<MultiPurposeEventArgs> found = this._showSkyplot;
         while (true)
         {
-          handler = handler2;
+          handler = found;
           // Removing a handler that was never added leaves the list unchanged; Delegate.Remove
           // takes out only the last matching occurrence when the same handler was added twice.
-          var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Remove(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this._showSkyplot, value2, handler);
-          if ((object)handler2 == (object)handler)
+          var updated = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Remove(handler, value);
+          found = System.Threading.Interlocked.CompareExchange(ref this._showSkyplot, updated, handler);
+          if ((object)found == (object)handler)
             break;
         }
       }
@@ -67,13 +67,13 @@ namespace Brimeto.Solvarix.Core.Base
       add
       {
         System.EventHandler<MultiPurposeEventArgs> handler = default;
-        System.EventHandler<MultiPurposeEventArgs> handler2 = this._networkStateChanged;
+        System.EventHandler<MultiPurposeEventArgs> found = this._networkStateChanged;
         while (true)
         {
-          handler = handler2;
-          var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Combine(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this._networkStateChanged, value2, handler);
-          if ((object)handler2 == (object)handler)
+          handler = found;
+          var updated = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Combine(handler, value);
+          found = System.Threading.Interlocked.CompareExchange(ref this._networkStateChanged, updated, handler);
+          if ((object)found == (object)handler)
             break;
         }
       }
@@ -81,13 +81,13 @@ namespace Brimeto.Solvarix.Core.Base
       remove
       {
         System.EventHandler<MultiPurposeEventArgs> handler = default;
-        System.EventHandler<MultiPurposeEventArgs> handler2 = this._networkStateChanged;
+        System.EventHandler<MultiPurposeEventArgs> found = this._networkStateChanged;
         while (true)
         {
-          handler = handler2;
-          var value2 = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Remove(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this._networkStateChanged, value2, handler);
-          if ((object)handler2 == (object)handler)
+          handler = found;
+          var updated = (System.EventHandler<MultiPurposeEventArgs>)System.Delegate.Remove(handler, value);
+          found = System.Threading.Interlocked.CompareExchange(ref this._networkStateChanged, updated, handler);
+          if ((object)found == (object)handler)
             break;
         }
       }
@@ -101,13 +101,13 @@ namespace Brimeto.Solvarix.Core.Base
       add
       {
         System.EventHandler<System.EventArgs> handler = default;
-        System.EventHandler<System.EventArgs> handler2 = this._startIMUCalibrationsOverTMMEvent;
+        System.EventHandler<System.EventArgs> found = this._startIMUCalibrationsOverTMMEvent;
         while (true)
         {
-          handler = handler2;
-          var value2 = (System.EventHandler<System.EventArgs>)System.Delegate.Combine(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this._startIMUCalibrationsOverTMMEvent, value2, handler);
-          if ((object)handler2 == (object)handler)
+          handler = found;
+          var updated = (System.EventHandler<System.EventArgs>)System.Delegate.Combine(handler, value);
+          found = System.Threading.Interlocked.CompareExchange(ref this._startIMUCalibrationsOverTMMEvent, updated, handler);
+          if ((object)found == (object)handler)
             break;
         }
       }
@@ -115,13 +115,13 @@ namespace Brimeto.Solvarix.Core.Base
       remove
       {
         System.EventHandler<System.EventArgs> handler = default;
-        System.EventHandler<System.EventArgs> handler2 = this._startIMUCalibrationsOverTMMEvent;
+        System.EventHandler<System.EventArgs> found = this._startIMUCalibrationsOverTMMEvent;
         while (true)
         {
-          handler = handler2;
-          var value2 = (System.EventHandler<System.EventArgs>)System.Delegate.Remove(handler, value);
-          handler2 = System.Threading.Interlocked.CompareExchange(ref this._startIMUCalibrationsOverTMMEvent, value2, handler);
-          if ((object)handler2 == (object)handler)
+          handler = found;
+          var updated = (System.EventHandler<System.EventArgs>)System.Delegate.Remove(handler, value);
+          found = System.Threading.Interlocked.CompareExchange(ref this._startIMUCalibrationsOverTMMEvent, updated, handler);
+          if ((object)found == (object)handler)
             break;
         }
       }
