@@ -269,9 +269,9 @@ namespace Brimeto.Solvarix.Core.Base
 							shortValue = short.Parse(value.ToString());
 						}
 					}
-					catch (Exception ex2)
+					catch (Exception ex)
 					{
-						_diagnostics.CommonDiagnostics(ex2, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = shortValue;
 					break;
@@ -290,9 +290,9 @@ namespace Brimeto.Solvarix.Core.Base
 							intValue = int.Parse(value.ToString());
 						}
 					}
-					catch (Exception ex3)
+					catch (Exception ex)
 					{
-						_diagnostics.CommonDiagnostics(ex3, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = intValue;
 					break;
@@ -311,78 +311,78 @@ namespace Brimeto.Solvarix.Core.Base
 							longValue = long.Parse(value.ToString());
 						}
 					}
-					catch (Exception ex4)
+					catch (Exception ex)
 					{
-						_diagnostics.CommonDiagnostics(ex4, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 					}
 					rowToSetPropertyValue[columnIndex] = longValue;
 					break;
 				}
 				case "System.Decimal":
 				{
-					decimal result3 = default(decimal);
+					decimal decimalValue = default(decimal);
 					try
 					{
 						if (rowToSetPropertyValue[columnIndex] != DBNull.Value)
 						{
-							result3 = (decimal)rowToSetPropertyValue[columnIndex];
+							decimalValue = (decimal)rowToSetPropertyValue[columnIndex];
 						}
 						if (!string.IsNullOrEmpty(value.ToString()))
 						{
 							// NumberStyles.Any with the invariant culture accepts thousands
 							// separators, so "1,5" gives 15 and "1.5" gives 1.5. The same applies
 							// to double and float.
-							result3 = decimal.Parse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture);
+							decimalValue = decimal.Parse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture);
 						}
 					}
-					catch (Exception ex5)
+					catch (Exception ex)
 					{
-						_diagnostics.CommonDiagnostics(ex5, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 					}
-					rowToSetPropertyValue[columnIndex] = result3;
+					rowToSetPropertyValue[columnIndex] = decimalValue;
 					break;
 				}
 				case "System.Double":
 				{
-					double result = 0.0;
+					double doubleValue = 0.0;
 					try
 					{
 						if (rowToSetPropertyValue[columnIndex] != DBNull.Value)
 						{
-							result = (double)rowToSetPropertyValue[columnIndex];
+							doubleValue = (double)rowToSetPropertyValue[columnIndex];
 						}
 						if (!string.IsNullOrEmpty(value.ToString()))
 						{
-							result = double.Parse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture);
+							doubleValue = double.Parse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture);
 						}
 					}
-					catch (Exception ex6)
+					catch (Exception ex)
 					{
-						_diagnostics.CommonDiagnostics(ex6, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 					}
-					rowToSetPropertyValue[columnIndex] = result;
+					rowToSetPropertyValue[columnIndex] = doubleValue;
 					break;
 				}
 				case "System.Float":
 				case "System.Single":
 				{
-					float result2 = 0f;
+					float floatValue = 0f;
 					try
 					{
 						if (rowToSetPropertyValue[columnIndex] != DBNull.Value)
 						{
-							result2 = (float)rowToSetPropertyValue[columnIndex];
+							floatValue = (float)rowToSetPropertyValue[columnIndex];
 						}
 						if (!string.IsNullOrEmpty(value.ToString()))
 						{
-							result2 = float.Parse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture);
+							floatValue = float.Parse(value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture);
 						}
 					}
-					catch (Exception ex7)
+					catch (Exception ex)
 					{
-						_diagnostics.CommonDiagnostics(ex7, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 					}
-					rowToSetPropertyValue[columnIndex] = result2;
+					rowToSetPropertyValue[columnIndex] = floatValue;
 					break;
 				}
 				case "System.DateTime":
@@ -394,9 +394,9 @@ namespace Brimeto.Solvarix.Core.Base
 						// DateTime.Now, not the old cell value.
 						dateTime = DateTime.Parse(value.ToString());
 					}
-					catch (Exception ex8)
+					catch (Exception ex)
 					{
-						_diagnostics.CommonDiagnostics(ex8, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 						dateTime = DateTime.Now;
 					}
 					rowToSetPropertyValue[columnIndex] = dateTime;
@@ -404,12 +404,12 @@ namespace Brimeto.Solvarix.Core.Base
 				}
 				case "System.Boolean":
 				{
-					bool result4 = false;
+					bool boolValue = false;
 					try
 					{
 						if (rowToSetPropertyValue[columnIndex] != DBNull.Value)
 						{
-							result4 = (bool)rowToSetPropertyValue[columnIndex];
+							boolValue = (bool)rowToSetPropertyValue[columnIndex];
 						}
 						string lowerText = value.ToString().ToLower();
 						bool isTrue = false;
@@ -420,13 +420,13 @@ namespace Brimeto.Solvarix.Core.Base
 						{
 							isTrue = true;
 						}
-						result4 = isTrue;
+						boolValue = isTrue;
 					}
-					catch (Exception ex9)
+					catch (Exception ex)
 					{
-						_diagnostics.CommonDiagnostics(ex9, "", DiagnosticsLevel.Brief);
+						_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 					}
-					rowToSetPropertyValue[columnIndex] = result4;
+					rowToSetPropertyValue[columnIndex] = boolValue;
 					break;
 				}
 				case "System.String":
@@ -434,9 +434,9 @@ namespace Brimeto.Solvarix.Core.Base
 					break;
 				}
 			}
-			catch (Exception ex10)
+			catch (Exception ex)
 			{
-				_diagnostics.CommonDiagnostics(ex10, "", DiagnosticsLevel.Brief);
+				_diagnostics.CommonDiagnostics(ex, "", DiagnosticsLevel.Brief);
 			}
 		}
 
