@@ -227,12 +227,12 @@ namespace Brimeto.Solvarix.Core.Base
                                                                                       new System.Xml.Linq.XElement("th","[" + _unitShortHeight + "]")),
                                                        new System.Xml.Linq.XElement("tr", new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("colspan", "10"), new System.Xml.Linq.XElement("hr")))
                                                        );
-            string str, str2, str3, str4 = null, str5 = null, str6 = null;
+            string dEText, dNText, dHText, eastingText = null, northingText = null, heightText = null;
             foreach (var entry in _entries)
             {
                 // The coordinates are formatted with 3 decimals in the coordinate system units.
-                // The str4 to str6 variables are written again for every row.
-                SolvarixString.DisplayCoordinates(new coord(entry.E, entry.N, entry.Ele), _coordinateSystemManager.crsHorizontalUnit, _coordinateSystemManager.crsVerticallUnit, 3, ref str4, ref str5, ref str6);
+                // The three coordinate texts are written again for every row.
+                SolvarixString.DisplayCoordinates(new coord(entry.E, entry.N, entry.Ele), _coordinateSystemManager.crsHorizontalUnit, _coordinateSystemManager.crsVerticallUnit, 3, ref eastingText, ref northingText, ref heightText);
                 var horizontalUnit = _coordinateSystemManager.crsHorizontalUnit;
                 var verticalUnit = _coordinateSystemManager.crsVerticallUnit;
                 // GRID is swapped for the application distance unit only when formatting the
@@ -241,19 +241,19 @@ namespace Brimeto.Solvarix.Core.Base
                 {
                     horizontalUnit = Brimeto.Solvarix.Core.Model.Model.Instance.UnitManager.distanceunit;
                 }
-                str = SolvarixString.DisplayDistance(entry.dE, horizontalUnit);
-                str2 = SolvarixString.DisplayDistance(entry.dN, horizontalUnit);
-                str3 = SolvarixString.DisplayDistance(entry.dH, verticalUnit);
+                dEText = SolvarixString.DisplayDistance(entry.dE, horizontalUnit);
+                dNText = SolvarixString.DisplayDistance(entry.dN, horizontalUnit);
+                dHText = SolvarixString.DisplayDistance(entry.dH, verticalUnit);
                 _infoTable.Add(new System.Xml.Linq.XElement("tr",
                               new System.Xml.Linq.XAttribute("style", "text-decoration:none"),
                               new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("align", "center"), entry.pointName),
                               new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("align", "center"), entry.pointCode),
-                              new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("align", "right"), str4),
-                              new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("align", "right"), str5),
-                              new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("align", "right"), str6),
-                              new System.Xml.Linq.XElement("td", (entry.goodH ? new System.Xml.Linq.XAttribute("style", "color:black") : new System.Xml.Linq.XAttribute("style", "color:red")), new System.Xml.Linq.XAttribute("align", "right"), str),
-                              new System.Xml.Linq.XElement("td", (entry.goodH ? new System.Xml.Linq.XAttribute("style", "color:black") : new System.Xml.Linq.XAttribute("style", "color:red")), new System.Xml.Linq.XAttribute("align", "right"), str2),
-                              new System.Xml.Linq.XElement("td", (entry.goodV ? new System.Xml.Linq.XAttribute("style", "color:black") : new System.Xml.Linq.XAttribute("style", "color:red")), new System.Xml.Linq.XAttribute("align", "right"), str3)
+                              new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("align", "right"), eastingText),
+                              new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("align", "right"), northingText),
+                              new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("align", "right"), heightText),
+                              new System.Xml.Linq.XElement("td", (entry.goodH ? new System.Xml.Linq.XAttribute("style", "color:black") : new System.Xml.Linq.XAttribute("style", "color:red")), new System.Xml.Linq.XAttribute("align", "right"), dEText),
+                              new System.Xml.Linq.XElement("td", (entry.goodH ? new System.Xml.Linq.XAttribute("style", "color:black") : new System.Xml.Linq.XAttribute("style", "color:red")), new System.Xml.Linq.XAttribute("align", "right"), dNText),
+                              new System.Xml.Linq.XElement("td", (entry.goodV ? new System.Xml.Linq.XAttribute("style", "color:black") : new System.Xml.Linq.XAttribute("style", "color:red")), new System.Xml.Linq.XAttribute("align", "right"), dHText)
                               ));
             }
             _infoTable.Add(new System.Xml.Linq.XElement("tr", new System.Xml.Linq.XElement("td", new System.Xml.Linq.XAttribute("colspan", "10"), new System.Xml.Linq.XElement("hr"))));
