@@ -487,17 +487,17 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             // Model entries are matched by their type name and their own Index, not by list
             // position. If no match is found, the model list is left unchanged while the node list
             // has already been replaced.
-            var index2 = st.ProjectDataContainer.NodeList.FindIndex(x => x.GetType().Name.Equals(name)
+            var modelIndex = st.ProjectDataContainer.NodeList.FindIndex(x => x.GetType().Name.Equals(name)
                 && x.Index == nodeModel.Index);
             //Yes I really need to jump from node index to model index like this.
             //My data model does not use indexes in the usual array way because I wanted to be able to
             //remove points without effecting indices.
-            if (index2 >= 0)
+            if (modelIndex >= 0)
             {
-                st.ProjectDataContainer.NodeList.Insert(index2, nodeModel);
-                if (index2 + 1 < st.ProjectDataContainer.NodeList.Count)
+                st.ProjectDataContainer.NodeList.Insert(modelIndex, nodeModel);
+                if (modelIndex + 1 < st.ProjectDataContainer.NodeList.Count)
                 {
-                    st.ProjectDataContainer.NodeList.RemoveAt(index2 + 1);
+                    st.ProjectDataContainer.NodeList.RemoveAt(modelIndex + 1);
                 }
             }
 
@@ -520,14 +520,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                     // The free node model is matched by Index alone, without checking its type.
                     // This means the first entry with that Index, of any type, is the one
                     // replaced.
-                    int index3 = st.ProjectDataContainer.NodeList.FindIndex(x => x.Index == findex);
+                    int freeModelIndex = st.ProjectDataContainer.NodeList.FindIndex(x => x.Index == findex);
 
-                    if (index3 >= 0)
+                    if (freeModelIndex >= 0)
                     {
-                        st.ProjectDataContainer.NodeList.Insert(index3, Parser.Parse(freedata));
-                        if (index3 + 1 < st.ProjectDataContainer.NodeList.Count)
+                        st.ProjectDataContainer.NodeList.Insert(freeModelIndex, Parser.Parse(freedata));
+                        if (freeModelIndex + 1 < st.ProjectDataContainer.NodeList.Count)
                         {
-                            st.ProjectDataContainer.NodeList.RemoveAt(index3 + 1);
+                            st.ProjectDataContainer.NodeList.RemoveAt(freeModelIndex + 1);
                         }
                     }
                 }
