@@ -1417,10 +1417,10 @@ namespace Brimeto.Solvarix.Core.Base
 
             var index = -1;
 
-            for (var index2 = 0; index2 < modgraphic.pmelist.Count; index2++)
+            for (var i = 0; i < modgraphic.pmelist.Count; i++)
                 if (index < 0)
-                    if (modgraphic.pmelist[index2].IsIdentical(section[0]))
-                        index = index2;
+                    if (modgraphic.pmelist[i].IsIdentical(section[0]))
+                        index = i;
 
             // When the forward section is not found, the reversed section is tried. If that fails
             // too, no card is added and the graphic is left unchanged.
@@ -1468,10 +1468,10 @@ namespace Brimeto.Solvarix.Core.Base
         {
             var index = -1;
 
-            for (var index2 = 0; index2 < modgraphic.pmelist.Count; index2++)
+            for (var i = 0; i < modgraphic.pmelist.Count; i++)
                 if (index < 0)
-                    if (modgraphic.pmelist[index2].IsIdentical(reversedsection[0]))
-                        index = index2;
+                    if (modgraphic.pmelist[i].IsIdentical(reversedsection[0]))
+                        index = i;
 
             if (index < 0)
                 return;
