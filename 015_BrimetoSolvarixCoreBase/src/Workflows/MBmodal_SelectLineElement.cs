@@ -339,8 +339,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             if (_instructOBJ is not null && _instructOBJ.StartNodeIndex > -1)
             {
-                TypesAndEnums.coord obj = Intface.Store.coordAtIndex(_instructOBJ.StartNodeIndex);
-                Store.addtofocus(obj, Kolor.Red, "1");
+                Store.addtofocus(Intface.Store.coordAtIndex(_instructOBJ.StartNodeIndex), Kolor.Red, "1");
             }
             else
             {
@@ -351,8 +350,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
 
             if (_instructOBJ is not null && _instructOBJ.EndNodeIndex > -1)
             {
-                var obj = Intface.Store.coordAtIndex(_instructOBJ.EndNodeIndex);
-                Store.addtofocus(obj, Kolor.Red, "2");
+                Store.addtofocus(Intface.Store.coordAtIndex(_instructOBJ.EndNodeIndex), Kolor.Red, "2");
             }
             else
             {
