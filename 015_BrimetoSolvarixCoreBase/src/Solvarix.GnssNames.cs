@@ -403,7 +403,7 @@ public partial class Solvarix : ISolvarix
             // not affect this check.
             Delegate[] invocationList = SendCoords.GetInvocationList();
             int i = 0;
-            for (int num = invocationList.Length; i < num; i++)
+            for (int count = invocationList.Length; i < count; i++)
             {
                 if (invocationList[i].Method.Name == prospectiveHandler)
                 {

@@ -435,9 +435,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 // The items are copied into this object's own list, so later changes to
                 // pdr.strings are not seen here.
-                foreach (string str6 in pdr.strings)
+                foreach (string s in pdr.strings)
                 {
-                    strings.Add(str6);
+                    strings.Add(s);
                 }
             }
         }
