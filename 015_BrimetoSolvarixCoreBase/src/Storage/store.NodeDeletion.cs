@@ -296,8 +296,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             switch (true)
             {
                 case true:
-                    var type1 = point1.pointType;
-                    switch (type1)
+                    switch (point1.pointType)
                     {
                         // Standard points rely on no other nodes.
                         case PointType.STANDARD:

@@ -106,13 +106,13 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             continue;
                         }
 
-                        for (var index1 = 0;
-                             index1 < gfx.nodes.Count;
-                             index1++)
+                        for (var i = 0;
+                             i < gfx.nodes.Count;
+                             i++)
                         {
-                            if (gfx.nodes[index1] == orignodeindex)
+                            if (gfx.nodes[i] == orignodeindex)
                             {
-                                gfx.nodes[index1] = nugetindex;
+                                gfx.nodes[i] = nugetindex;
                             }
                         }
 
@@ -124,16 +124,16 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                             var gpoly = (graphicspolymix)gfx;
                             foreach (var pmele in gpoly.pmelist)
                             {
-                                for (var index1 = 0;
-                                     index1 < pmele.nodelist.Count;
-                                     index1++)
+                                for (var i = 0;
+                                     i < pmele.nodelist.Count;
+                                     i++)
                                 {
-                                    if (pmele.nodelist[index1] != orignodeindex)
+                                    if (pmele.nodelist[i] != orignodeindex)
                                     {
                                         continue;
                                     }
 
-                                    pmele.nodelist[index1] = nugetindex;
+                                    pmele.nodelist[i] = nugetindex;
                                     gfx.status =
                                         GraphicsstatusHelper.TryToChanged(gfx.status);
                                 }
