@@ -164,9 +164,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             pdr.putnote(2, pointData.note2);
             pdr.putnote(3, pointData.note3);
             pdr.strings.Clear();
-            foreach (var obj in pointData.strings)
+            foreach (var s in pointData.strings)
             {
-                pdr.strings.Add(obj);
+                pdr.strings.Add(s);
             }
 
             var idx = st.Pointsystem.AddRecord(pdr);
