@@ -254,26 +254,26 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
             // The search goes only one level deep. Fields inside a group are checked, but the
             // group's own element is skipped.
-            foreach (Field item2 in dialogListFragment.Fields)
+            foreach (Field field in dialogListFragment.Fields)
             {
-                if (item2 is GroupField { ChildFields: var childFields })
+                if (field is GroupField { ChildFields: var childFields })
                 {
-                    foreach (Field item3 in childFields)
+                    foreach (Field childField in childFields)
                     {
                         // Matching uses reference equality, so the element must be the same
                         // instance the form was built from.
-                        if (item3.Element == element)
+                        if (childField.Element == element)
                         {
-                            return item3;
+                            return childField;
                         }
                     }
 
                     continue;
                 }
 
-                if (item2.Element == element)
+                if (field.Element == element)
                 {
-                    return item2;
+                    return field;
                 }
             }
 

@@ -139,29 +139,29 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			{
 				return new List<OBVANEXElements.Element>();
 			}
-			List<GISpageinfo> list = this._solvarix.GisMain.DecodePages(this.gisDefinitionModel.PageProperties);
+			List<GISpageinfo> pages = this._solvarix.GisMain.DecodePages(this.gisDefinitionModel.PageProperties);
 			// When the first page is titled "Non" (spaces ignored), it is renamed after the
 			// definition.
-			if (list.Count > 0 && string.Equals(list[0].PageTitle.Replace(" ", ""), "Non"))
+			if (pages.Count > 0 && string.Equals(pages[0].PageTitle.Replace(" ", ""), "Non"))
 			{
-				list[0].PageTitle = this.gisDefinitionModel.Name;
+				pages[0].PageTitle = this.gisDefinitionModel.Name;
 			}
 			// Records carrying SolvaRix_Guid get an extra read-only "Information" page, numbered one
 			// past the decoded pages. For example, with 3 pages it becomes page 4, and
 			// GetGisElement places undefined information fields there.
 			if (GisRecordModel.GisRecordValueList.Any((GisRecordValueModel item) => string.Equals(item.Name, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase)))
 			{
-				GISpageinfo item = new GISpageinfo(string.Format("PageNo = {0}^PageTitle = Information^TabText = Information^PageCol = -2894893", list.Count + 1));
-				list.Add(item);
+				GISpageinfo item = new GISpageinfo(string.Format("PageNo = {0}^PageTitle = Information^TabText = Information^PageCol = -2894893", pages.Count + 1));
+				pages.Add(item);
 			}
-			List<OBVANEXElements.Element> list2 = new List<OBVANEXElements.Element>();
-			int num = -1;
+			List<OBVANEXElements.Element> elements = new List<OBVANEXElements.Element>();
+			int lastPageNumber = -1;
 			using (List<GisRecordValueModel>.Enumerator enumerator = GisRecordModel.GisRecordValueList.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					GisRecordValueModel zlItem = enumerator.Current;
-					OBVANEXElements.Element element = this.GetGisElement(zlItem, list.Count);
+					OBVANEXElements.Element element = this.GetGisElement(zlItem, pages.Count);
 					if (element == null || !element.Visible)
 					{
 						continue;
@@ -169,30 +169,30 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					// A header element is added the first time a page is seen. The Find call
 					// guards against duplicate headers when values for one page are not
 					// contiguous. A page number with no decoded page info gets no header.
-					if (num != element.PageNumber && list2.Find((OBVANEXElements.Element item) => item is OBVANEXElements.PageElement && item.PageNumber == element.PageNumber) == null)
+					if (lastPageNumber != element.PageNumber && elements.Find((OBVANEXElements.Element item) => item is OBVANEXElements.PageElement && item.PageNumber == element.PageNumber) == null)
 					{
-						GISpageinfo pageInfo = list.Find((GISpageinfo item) => item.Number == element.PageNumber);
+						GISpageinfo pageInfo = pages.Find((GISpageinfo item) => item.Number == element.PageNumber);
 						if (pageInfo != null)
 						{
-							num = pageInfo.Number;
+							lastPageNumber = pageInfo.Number;
 							OBVANEXElements.Element pageElement = new OBVANEXElements.PageElement(pageInfo.TabPageText);
 							pageElement.PageNumber = pageInfo.Number;
 							// Rank 0 with the sort below puts each header before its page's
 							// fields, as long as field ranks are not negative.
 							pageElement.Rank = 0;
-							list2.Add(pageElement);
+							elements.Add(pageElement);
 						}
 					}
-					list2.Add(element);
+					elements.Add(element);
 				}
 			}
-			list2.Sort(new IncreasingElementPageClass());
+			elements.Sort(new IncreasingElementPageClass());
 			// If any element is the focused column, the user must save before leaving the form.
-			if (list2.Any(IsFocusedColumn1))
+			if (elements.Any(IsFocusedColumn1))
 			{
 				this.OnSaveBeforeLeaveRequired(true);
 			}
-			return list2;
+			return elements;
 		}
 
 		private OBVANEXElements.Element GetGisElement(GisRecordValueModel recordValue, int pageNumber)

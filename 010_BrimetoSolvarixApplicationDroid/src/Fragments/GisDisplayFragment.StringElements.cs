@@ -57,10 +57,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					break;
 				case "tree":
 				{
-					var list = definition as GisDefinitionStringListElementModel;
-					var list2 = list?.Selection ?? new List<string>();
-					List<string> list3 = list2;
-					element = new ListElement(caption, value, list3);
+					var treeList = definition as GisDefinitionStringListElementModel;
+					var selection = treeList?.Selection ?? new List<string>();
+					element = new ListElement(caption, value, selection);
 					break;
 				}
 				case "radio button":
@@ -75,30 +74,28 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				}
 				case "photo":
 				{
-					var list4 = new List<ImageElementItem>();
+					var images = new List<ImageElementItem>();
 					bool allowMultipleImages;
 					if(definition.AllowMultipleImages != null)
 					{
-						bool? allowMultipleImages2 = definition.AllowMultipleImages;
-						allowMultipleImages = allowMultipleImages2.Value;
+						allowMultipleImages = definition.AllowMultipleImages.Value;
 					}
 					else
 						allowMultipleImages = false;
-					bool flag = allowMultipleImages;
 					if(!string.IsNullOrEmpty(value))
 					{
 						// With multiple images the stored value holds paths joined by '|'.
 						// Otherwise the whole value is one image, even if it contains '|'.
-						if(flag)
-							list4.AddRange(from x in value.Split(new char[1]
+						if(allowMultipleImages)
+							images.AddRange(from x in value.Split(new char[1]
 							{
 								'|'
 							})
 							select new ImageElementItem(x));
 						else
-							list4.Add(new ImageElementItem(value));
+							images.Add(new ImageElementItem(value));
 					}
-					element = new ImageElement(caption, list4, flag);
+					element = new ImageElement(caption, images, allowMultipleImages);
 					break;
 				}
 				case "barcode":
@@ -127,8 +124,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					RelationshipType relationType = gisDefinitionRelationshipElementModel.RelationType;
 					// Related records are matched on SolvaRix_Guid unless the definition names
 					// another index column.
-					string text = gisDefinitionRelationshipElementModel.RelationIndexName ?? "SolvaRix_Guid";
-					List<string> list5 = gisDefinitionRelationshipElementModel.RelationDisplayColumns ?? new List<string>();
+					string indexColumn = gisDefinitionRelationshipElementModel.RelationIndexName ?? "SolvaRix_Guid";
+					List<string> displayColumns = gisDefinitionRelationshipElementModel.RelationDisplayColumns ?? new List<string>();
 					bool isQuery = gisDefinitionRelationshipElementModel.IsQuery;
 					// The relationship element gets true as its last argument unless the first
 					// related table is defined as a point GIS table. An empty RelationsTo matches
@@ -136,7 +133,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 					bool linkExist = (from x in _solvarix.Store.GisDefinitionModelList
 					where x.Name == relationsTo.FirstOrDefault()
 					select x).ToList().Any((GisDefinitionModel x) => string.Equals(x.GeometryType, "Point", StringComparison.InvariantCultureIgnoreCase));
-					element = new RelationshipElement(caption, value, relationsTo, relationType, text, list5, isQuery, tableName, recordGuid, !linkExist);
+					element = new RelationshipElement(caption, value, relationsTo, relationType, indexColumn, displayColumns, isQuery, tableName, recordGuid, !linkExist);
 					(element as RelationshipElement).OnQueryRelations += GetGisRelationText;
 					(element as RelationshipElement).OnDisplayTextChanged += GetLinkedGisTextAsDictionary;
 					break;
@@ -154,8 +151,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 							int selectionMaxLength;
 							if(gisDefinitionStringExtListElementModel.MaxLength != null)
 							{
-								int? maxLength = gisDefinitionStringExtListElementModel.MaxLength;
-								selectionMaxLength = maxLength.Value;
+								selectionMaxLength = gisDefinitionStringExtListElementModel.MaxLength.Value;
 							}
 							else
 								selectionMaxLength = 0;
@@ -208,8 +204,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 							element = new EntryElement(tableName, caption, value);
 						break;
 					}
-					List<string> list5 = SortSelection(gisDefinitionStringListElementModel.Selection, gisDefinitionStringListElementModel.SortList);
-					element = new ListElement(caption, value, list5);
+					List<string> sortedSelection = SortSelection(gisDefinitionStringListElementModel.Selection, gisDefinitionStringListElementModel.SortList);
+					element = new ListElement(caption, value, sortedSelection);
 					break;
 				}
 			}
@@ -231,8 +227,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 				int maxLength;
 				if(definition.MaxLength != null)
 				{
-					int? maxLength2 = definition.MaxLength;
-					maxLength = maxLength2.Value;
+					maxLength = definition.MaxLength.Value;
 				}
 				else
 					maxLength = 0;
@@ -254,9 +249,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 			IEnumerable<GisRecordModel> source = from x in relatedGisRecordList
 			where x != null
 			select x;
-			List<string> list2 = (from x in source
+			List<string> guids = (from x in source
 			select x.SolvarixGuid).ToList();
-			return string.Join('|', list2);
+			return string.Join('|', guids);
 		}
 
 		/// <summary>
