@@ -1414,9 +1414,9 @@ namespace Brimeto.Solvarix.Application.Droid
                     bool allVertsValid = true;
                     // Only the last vertex tested decides the flag. The loop stops at the first
                     // invalid one, so any invalid vertex blocks the polyline.
-                    for (int num1 = 2; num1 < coords.Count; num1++)
+                    for (int vertexIndex = 2; vertexIndex < coords.Count; vertexIndex++)
                     {
-                        allVertsValid = coords[num1].IsValid();
+                        allVertsValid = coords[vertexIndex].IsValid();
                         if (!allVertsValid)
                             break;
                     }
@@ -1434,27 +1434,27 @@ namespace Brimeto.Solvarix.Application.Droid
                     // Builds the path 0 → vertices → 1. With one vertex all three points are added
                     // in a single step; otherwise the first vertex is prefixed with point 0 and
                     // the last is followed by point 1. Each vertex also gets a big marker.
-                    for (int num2 = 2; num2 < coords.Count; num2++)
+                    for (int vertexIndex = 2; vertexIndex < coords.Count; vertexIndex++)
                     {
                         if (coords.Count == 3)
                         {
                             polylinePoints.Add(renderPoints[0]);
-                            polylinePoints.Add(renderPoints[num2]);
+                            polylinePoints.Add(renderPoints[vertexIndex]);
                             polylinePoints.Add(renderPoints[1]);
                         }
-                        else if (num2 == 2)
+                        else if (vertexIndex == 2)
                         {
                             polylinePoints.Add(renderPoints[0]);
-                            polylinePoints.Add(renderPoints[num2]);
+                            polylinePoints.Add(renderPoints[vertexIndex]);
                         }
-                        else if (num2 == coords.Count - 1)
+                        else if (vertexIndex == coords.Count - 1)
                         {
-                            polylinePoints.Add(renderPoints[num2]);
+                            polylinePoints.Add(renderPoints[vertexIndex]);
                             polylinePoints.Add(renderPoints[1]);
                         }
                         else
                         {
-                            polylinePoints.Add(renderPoints[num2]);
+                            polylinePoints.Add(renderPoints[vertexIndex]);
                         }
                         aColor = GetCurrentFocusColor(index);
                         this._mapView.DrawEllipse(SolvarixRenderType.ALWAYS_OPAQUE, renderPoints[index], _bigSymbolSize, _bigSymbolSize,

@@ -352,16 +352,16 @@ namespace Brimeto.Solvarix.Application.Droid
             List<Brimeto.Solvarix.MapView.Core.Coordinate> coordinateList = new List<Brimeto.Solvarix.MapView.Core.Coordinate>();
             List<int> nodeIndexList = new List<int>();
             List<coord> searchCoordinates = new List<coord>();
-            int num = _store.GetNearestCoords(coord, ref searchCoordinates, ref nodeIndexList, searchRadiusMeter, false);
-            if (num <= 0)
+            int hitCount = _store.GetNearestCoords(coord, ref searchCoordinates, ref nodeIndexList, searchRadiusMeter, false);
+            if (hitCount <= 0)
             {
                 // With no hits, the empty lists are still sent, so receivers learn that nothing
                 // snapped.
                 _intaface.SendCoordinates(ref searchCoordinates, ref nodeIndexList, MessageID);
                 return;
             }
-            bool flag1 = false;
-            if (num > 1)
+            bool singleHit = false;
+            if (hitCount > 1)
             {
                 var isEqual = false;
                 // The first coordinate becomes the reference. Each next one must lie within 1 mm
@@ -413,10 +413,10 @@ namespace Brimeto.Solvarix.Application.Droid
                 }
             }
             else
-                flag1 = true;
+                singleHit = true;
             // Only a single hit reaches this point. Multiple hits are left to the selection bar or
             // the zoom.
-            if (flag1)
+            if (singleHit)
             {
                 if (_iMapView != null)
                 {
@@ -435,9 +435,9 @@ namespace Brimeto.Solvarix.Application.Droid
                 }
                 // Snapped points that cannot be converted to WGS84 are not drawn, but they are
                 // still sent below.
-                foreach (coord coord2 in searchCoordinates)
+                foreach (coord snappedCoord in searchCoordinates)
                 {
-                    Brimeto.Solvarix.MapView.Core.Coordinate relCoordWGS = DrawingHelper.Instance.CalculateWGS84PositionKeepCalibration(coord2);
+                    Brimeto.Solvarix.MapView.Core.Coordinate relCoordWGS = DrawingHelper.Instance.CalculateWGS84PositionKeepCalibration(snappedCoord);
                     if (relCoordWGS.IsValid())
                         coordinateList.Add(relCoordWGS);
                 }

@@ -866,20 +866,20 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 //Position to selected Caster
                 if ( casters.Count > 0 )
                 {
-                    int num = -1;
-                    int num2 = 0;
+                    int selectedIndex = -1;
+                    int casterIndex = 0;
                     foreach (CasterRecord caster in casters)
                     {
                         if ((caster.CountryCode + " - " + caster.CasterName).Equals(casterName))
                         {
-                            num = num2;
+                            selectedIndex = casterIndex;
                             break;
                         }
-                        num2++;
+                        casterIndex++;
                     }
                     // The index is checked against the spinner count too, in case the adapter was
                     // built from a shorter name list.
-                    if ( num >= 0 && num < casterSpinner.Count ) casterSpinner.SetSelection( num );
+                    if ( selectedIndex >= 0 && selectedIndex < casterSpinner.Count ) casterSpinner.SetSelection( selectedIndex );
                 }
                 rootView.Invalidate();
                 rootView.PostInvalidate();

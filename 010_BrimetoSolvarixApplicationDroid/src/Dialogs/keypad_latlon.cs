@@ -292,8 +292,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                                 }
                                 else
                                 {
-                                    string text1 = ((TextView)this.entryText).Text;
-                                    string str = text1.Remove(selectionStart - 1, 1);
+                                    string str = ((TextView)this.entryText).Text.Remove(selectionStart - 1, 1);
                                     ((TextView)this.entryText).Text = str;
                                     this.entryText.SetSelection(selectionStart - 1, selectionStart - 1);
                                 }
