@@ -260,7 +260,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
       {
         node.grec.wgs84.copyfrom(wgs84);
         node.grec.sessionindex = gnssSettingManager.gpscalibsession;
-        double num = 0.0, num2 = 0.0;
+        double north = 0.0, east = 0.0;
         double height = 0.0;
         double lat = node.grec.wgs84.lat;
         double lon = node.grec.wgs84.lon;
@@ -310,7 +310,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
                   errorCode = GeodeticX.geoCartesianToGeographic(rftPoints[0], rftPoints[1], rftPoints[2], out rftTargetPoints[0], out rftTargetPoints[1], out rftTargetPoints[2]);
                   // The grid transform takes the frame-shifted geographic position, not the raw
                   // lat/lon/alt, so the plate and epoch correction reaches the final N/E/height.
-                  errorCode = transformer.Transform(geoCoordinateTypes.GeoCoordTypeGeographic, rftTargetPoints[0], rftTargetPoints[1], rftTargetPoints[2], geoCoordinateTypes.GeoCoordTypeGrid, out num, out num2, out height);
+                  errorCode = transformer.Transform(geoCoordinateTypes.GeoCoordTypeGeographic, rftTargetPoints[0], rftTargetPoints[1], rftTargetPoints[2], geoCoordinateTypes.GeoCoordTypeGrid, out north, out east, out height);
                 }
               }
             }
@@ -319,7 +319,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
           {
             // Without coordinate checking, the raw WGS84 position goes straight from geographic to
             // grid, with no reference-frame or epoch step.
-            errorCode = transformer.Transform(geoCoordinateTypes.GeoCoordTypeGeographic, lat, lon, alt, geoCoordinateTypes.GeoCoordTypeGrid, out num, out num2, out height);
+            errorCode = transformer.Transform(geoCoordinateTypes.GeoCoordTypeGeographic, lat, lon, alt, geoCoordinateTypes.GeoCoordTypeGrid, out north, out east, out height);
           }
         }
         catch
@@ -329,9 +329,9 @@ namespace Brimeto.Solvarix.CoordinateSystem
         if (errorCode == geoErrorCode.Success)
         {
           node.grec.ENLvalid = true;
-          // The transformer yields north, then east. coord takes east first, hence (num2, num,
+          // The transformer yields north, then east. coord takes east first, hence (east, north,
           // height).
-          node.grec.newc = new coord(num2, num, height);
+          node.grec.newc = new coord(east, north, height);
           // Residual distribution runs on the projected grid coordinate and before calibration.
           // Swapping the two would apply the residuals to calibrated values.
           if ((coordinateSystemManager.DistributionOfResidualsGNSS != null) && (coordinateSystemManager.DistributionOfResidualsGNSS.ResidualDistributionMode != ResidualDistributionType.None))

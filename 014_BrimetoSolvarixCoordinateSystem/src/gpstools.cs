@@ -158,7 +158,6 @@ namespace Brimeto.Solvarix.CoordinateSystem
 
         public static bool ConvertFromLLAToENL(ref coord enl, CalibrationType ctype, earthcoord earth, bool iswgs84, IProjection ourpreset, double RtxEpoch)
         {
-            bool flag5 = true;
             ICoordinateSystemManager cssm = DependencyManager.Get<ICoordinateSystemManager>();
             enl = new coord(0.0, 0.0, 0.0);
             bool usepenmapprojection = cssm.UseSolvarixProjection;
@@ -249,7 +248,7 @@ namespace Brimeto.Solvarix.CoordinateSystem
                 ourpreset.AddMapOffsetTGL(ref enl, gcal, true);
             }
 
-            return flag5;
+            return true;
         }
 
         /// <summary>

@@ -29,12 +29,12 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
     /// </summary>
     public override bool transform(ref gpsnode gref, bool iswgs84, IRtcmOnlineTransformation rtcmOnlineTrafo)
     {
-      int num1;
+      int datumMissing;
       if (this._datum.Length == 0)
-        num1 = 1;
+        datumMissing = 1;
       else
-        num1 = 0;
-      if (num1 != 0)
+        datumMissing = 0;
+      if (datumMissing != 0)
         return false;
       int num2 = iswgs84 ? 1 : 0;
       if (num2 != 0)
@@ -42,12 +42,12 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         if ((num2 = this.ConvertToLocalDatum(ref gref, rtcmOnlineTrafo) ? 1 : 0) == 0)
           return false;
       }
-      int num3;
+      int projectionFailed;
       if (this.ObliqueMercatorSwiss(ref gref))
-        num3 = 0;
+        projectionFailed = 0;
       else
-        num3 = 1;
-      if (num3 != 0)
+        projectionFailed = 1;
+      if (projectionFailed != 0)
         return false;
       // Offset applied after projection; inverse removes it first, keeping the two symmetric.
       this.AddMapOffset(ref gref, true);
