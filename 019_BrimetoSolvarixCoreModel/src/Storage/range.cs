@@ -241,23 +241,23 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 		public string GetLargestPointNumber()
 		{
 			int longestKey = 0;
-			foreach (KeyValuePair<string, string> item in PointNumberList)
+			foreach (KeyValuePair<string, string> entry in PointNumberList)
 			{
-				if (item.Key.Length > longestKey)
+				if (entry.Key.Length > longestKey)
 				{
-					longestKey = item.Key.Length;
+					longestKey = entry.Key.Length;
 				}
 			}
-			string text = string.Empty;
-			text = text.PadRight(longestKey, ' ');
-			foreach (KeyValuePair<string, string> item2 in PointNumberList)
+			string largest = string.Empty;
+			largest = largest.PadRight(longestKey, ' ');
+			foreach (KeyValuePair<string, string> entry in PointNumberList)
 			{
-				if (PointIDhelper.NatCompare(item2.Key, text) > 0)
+				if (PointIDhelper.NatCompare(entry.Key, largest) > 0)
 				{
-					text = item2.Key;
+					largest = entry.Key;
 				}
 			}
-			return text;
+			return largest;
 		}
 	}
 }

@@ -172,18 +172,18 @@ namespace Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker
                 var value = (gisXmlElement == null) ? default : gisXmlElement.Value.TrimEnd(new char[1]);
                 if (gisDefinitionElementModel is GisDefinitionLongElementModel)
                 {
-                    long? num = default(long?);
+                    long? longValue = default(long?);
                     if (string.IsNullOrEmpty(value) == false)
                     {
                         // A value that fails to parse still becomes 0, not null, because the
                         // result of TryParse is ignored. Only an empty or missing element stays
                         // null.
-                        long.TryParse(value, out long result3);
-                        num = result3;
+                        long.TryParse(value, out long parsed);
+                        longValue = parsed;
                     }
 
                     gisRecordModel.GisRecordValueList.Add(new GisRecordValueLongModel
-                                                          {Name = gisDefinitionElementModel.Name, Value = num});
+                                                          {Name = gisDefinitionElementModel.Name, Value = longValue});
                 }
                 else if (gisDefinitionElementModel is GisDefinitionStringElementModel)
                 {
@@ -198,18 +198,18 @@ namespace Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker
                 }
                 else if (gisDefinitionElementModel is GisDefinitionDecimalElementModel)
                 {
-                    double? num2 = default;
+                    double? doubleValue = default;
                     if (string.IsNullOrEmpty(value) == false)
                     {
                         // Parsed with the invariant culture so that "3.5" reads the same on every
                         // machine. This must match the invariant formatting used when writing.
                         double.TryParse(value, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture,
-                            out double result);
-                        num2 = result;
+                            out double parsed);
+                        doubleValue = parsed;
                     }
 
                     gisRecordModel.GisRecordValueList.Add(new GisRecordValueDoubleModel
-                                                          {Name = gisDefinitionElementModel.Name, Value = num2});
+                                                          {Name = gisDefinitionElementModel.Name, Value = doubleValue});
                 }
                 else if (gisDefinitionElementModel is GisDefinitionBoolElementModel)
                 {
@@ -373,11 +373,11 @@ namespace Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker
             {
                 // Entries that are not integers are silently skipped, e.g. "3,x,7" gives [3, 7]. A
                 // missing or empty element gives an empty list, not null.
-                var list = text.Split(',').ToList();
+                var parts = text.Split(',').ToList();
                 var indexList = new List<int>();
-                foreach (string text3 in list)
+                foreach (string part in parts)
                 {
-                    bool success = int.TryParse(text3, out int result);
+                    bool success = int.TryParse(part, out int result);
                     if (success)
                     {
                         indexList.Add(result);

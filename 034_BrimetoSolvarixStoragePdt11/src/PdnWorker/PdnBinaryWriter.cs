@@ -86,8 +86,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
         public void Write(Color color)
         {
             // Packs alpha, red, green and blue into one int, e.g. opaque red is 0xFFFF0000.
-            int num1 = color.ToArgb();
-            Write(num1);
+            Write(color.ToArgb());
         }
 
         public void WriteCoordinateXyz(CoordinateModel coordinateModel)

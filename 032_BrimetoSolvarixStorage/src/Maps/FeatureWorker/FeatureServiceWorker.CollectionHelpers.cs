@@ -74,12 +74,11 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         {
             // The thumbnail sits beside the image with "_thumb" before the extension, e.g.
             // "a/b/photo.jpg" becomes "a/b/photo_thumb.jpg".
-            var text = Path.Combine(Path.GetDirectoryName(imagePath), Path.GetFileNameWithoutExtension(imagePath)) + "_thumb" +
+            var thumbnailPath = Path.Combine(Path.GetDirectoryName(imagePath), Path.GetFileNameWithoutExtension(imagePath)) + "_thumb" +
                        Path.GetExtension(imagePath);
-            var text2 = text;
             // Returns null when thumbnail creation reports failure, so callers must check for
             // null.
-            return thumbnailHandler.CreateThumbnail(thumbnailOption, imagePath, text2) ? text2 : null;
+            return thumbnailHandler.CreateThumbnail(thumbnailOption, imagePath, thumbnailPath) ? thumbnailPath : null;
         }
     }
 }
