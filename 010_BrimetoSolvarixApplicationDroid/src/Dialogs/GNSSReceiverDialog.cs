@@ -661,8 +661,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         break;
                 }
             }
-            ArrayAdapter<string> arrayAdapter = new ArrayAdapter<string>(rootView.Context, 2131427621, manufacturerNames);
-            manufacturerSpinner.Adapter = arrayAdapter;
+            manufacturerSpinner.Adapter = new ArrayAdapter<string>(rootView.Context, Resource.Layout.SpinnerControl, manufacturerNames);
             // IndexOf returns -1 when the current manufacturer is not listed, for example base
             // mode with a local device.
             manufacturerSpinner.SetSelection(manufacturers.IndexOf(Gpsmanufacturer));
@@ -675,23 +674,22 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 antennaNames.Add(solvarix.ExternalGNSSAntennaName(trotterGnssAntenna));
                 antennas.Add(trotterGnssAntenna);
             }
-            ArrayAdapter<string> arrayAdapter2 = new ArrayAdapter<string>(rootView.Context, 2131427621, antennaNames);
-            antennaSpinner.Adapter = arrayAdapter2;
+            antennaSpinner.Adapter = new ArrayAdapter<string>(rootView.Context, Resource.Layout.SpinnerControl, antennaNames);
             // Falls back to the first entry if the current antenna is not listed. With the list
             // built from every enum value, the upper check only guards against a mismatch.
-            int num = antennas.IndexOf(ExternalGNSSAntenna);
-            if (num >= 0)
+            int antennaIndex = antennas.IndexOf(ExternalGNSSAntenna);
+            if (antennaIndex >= 0)
             {
-                if (num >= antennas.Count)
+                if (antennaIndex >= antennas.Count)
                 {
-                    num = 0;
+                    antennaIndex = 0;
                 }
             }
             else
             {
-                num = 0;
+                antennaIndex = 0;
             }
-            antennaSpinner.SetSelection(num);
+            antennaSpinner.SetSelection(antennaIndex);
         }
 
         /// <summary>
@@ -815,12 +813,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             // If the previous model is not offered by this manufacturer, the first entry is shown.
             // LocalModel still holds the old value until OnModelSelected fires.
-            int num = models.IndexOf(LocalModel);
-            if (num < 0)
+            int modelIndex = models.IndexOf(LocalModel);
+            if (modelIndex < 0)
             {
-                num = 0;
+                modelIndex = 0;
             }
-            modelSpinner.SetSelection(num);
+            modelSpinner.SetSelection(modelIndex);
             SetModelVisibility(modelState);
             // Same model grouping as in LoadSettings. Parameters are reloaded from storage, so
             // edits made in this dialog to a Bluetooth, Wi-Fi or serial connection are lost when

@@ -33,11 +33,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				base.GetString(2131625516),
 				base.GetString(2131624291)
 			};
-			bool flag = this.mDialog != null;
-			if (flag)
+			if (this.mDialog != null)
 			{
-				this.mGNSSSettingsAdapter = new GNSSSettingsListAdapter(this.mDialog.Context, 2131427507, entries);
-				ListView listView = this.mDialog.FindViewById<ListView>(2131231148);
+				this.mGNSSSettingsAdapter = new GNSSSettingsListAdapter(this.mDialog.Context, Resource.Layout.ListItemNextCard, entries);
+				ListView listView = this.mDialog.FindViewById<ListView>(Resource.Id.SolvarixListView);
 				listView.Adapter = this.mGNSSSettingsAdapter;
 				listView.ItemClick += this.mListView_ItemClick;
 			}
@@ -51,8 +50,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 		private void mListView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
 		{
 			string item = this.mGNSSSettingsAdapter.GetItem(e.Position);
-			bool flag = item == null;
-			if (!flag)
+			if (item != null)
 			{
 				// Positions 0–4 follow the entries array order; reordering one without the other
 				// opens the wrong setting.

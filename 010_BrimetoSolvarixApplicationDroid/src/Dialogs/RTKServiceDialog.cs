@@ -567,8 +567,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void SaveExternalService()
         {
             // Only a true result continues. The dialog stays open when the input is rejected.
-            bool flag = ApplyExternalParameters(true);
-            if ( ! flag ) return;
+            if ( ! ApplyExternalParameters(true) ) return;
             IGNSSUnit gnssunit = solvarix.GNSSUnit;
             if ( gnssunit != null ) gnssunit.SaveBEARERconfig( bearerParams );
             if ( resultCallback != null )
@@ -591,8 +590,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             // A false result means the input was rejected, and the dialog stays open for
             // correction.
-            bool flag = ApplyNtripParameters( true );
-            if ( ! flag ) return;
+            if ( ! ApplyNtripParameters( true ) ) return;
             IGNSSUnit gnssunit = solvarix.GNSSUnit;
             if ( gnssunit != null ) gnssunit.SaveBEARERconfig( bearerParams );
             if ( resultCallback != null )
@@ -697,8 +695,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             try
             {
-                bool flag = SaveUserCasters();
-                if ( ! flag ) return;
+                if ( ! SaveUserCasters() ) return;
                 var transaction = ParentFragmentManager.BeginTransaction();
                 new NTRIPSettingsFragment( OnCasterSelected ).Show( transaction, "ntripCasterDialog" );
             }
@@ -824,20 +821,20 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // The flag is cleared before the write, so a failing write is not retried by the next
             // call.
             userCastersChanged = false;
-            List<string> list = new List<string>();
+            List<string> userLines = new List<string>();
             // The list is walked from the end. AddCasters inserts each user line at index 0, so
             // reversing here keeps the file order the same across a save and a reload. For
             // example, the file lines A, B load as B, A and are written back as A, B.
-            int num = casters.Count - 1;
-            while ( num >= 0 )
+            int casterIndex = casters.Count - 1;
+            while ( casterIndex >= 0 )
             {
-                CasterRecord casterRecord = casters[ num ];
-                if ( casterRecord != null && casterRecord.UserDefined ) list.Add( casterRecord.CasterLine() );
-                num--;
+                CasterRecord casterRecord = casters[ casterIndex ];
+                if ( casterRecord != null && casterRecord.UserDefined ) userLines.Add( casterRecord.CasterLine() );
+                casterIndex--;
             }
             // Only user defined casters are written. The shared casters file is never changed
             // here.
-            SolvarixString.WriteTextListToFile(UserCastersFilePath, list);
+            SolvarixString.WriteTextListToFile(UserCastersFilePath, userLines);
             return true;
         }
 
@@ -908,8 +905,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         {
             // The user caster file is updated first. Invalid caster input stops the save before
             // any configuration field changes.
-            bool flag = SaveUserCasters();
-            if ( ! flag ) return false;
+            if ( ! SaveUserCasters() ) return false;
             UpdateConfigName();
             int selectedItemPosition = casterSpinner.SelectedItemPosition;
             GPS_CorrCombined_params parameter = correctionParams.Parameter;
