@@ -483,13 +483,13 @@ namespace Brimeto.Solvarix.Application.Droid
                 return;
             // Preselects the stored layer by name. If it is missing from this server, the first
             // layer is used. For example, stored "roads" not in ["a","b"] selects index 0.
-            int num = wmsRasterLaName.IndexOf(model.Store.WMSConfigLayer);
-            if (num == -1)
-                num = 0;
+            int layerIndex = wmsRasterLaName.IndexOf(model.Store.WMSConfigLayer);
+            if (layerIndex == -1)
+                layerIndex = 0;
             Spinner rasterLayerSpinner = mainView.FindViewById<Spinner>(Resource.Id.valueRasterLayer);
             if (rasterLayerSpinner != null)
-                rasterLayerSpinner.SetSelection(num);
-            selectWMS = num;
+                rasterLayerSpinner.SetSelection(layerIndex);
+            selectWMS = layerIndex;
         }
 
         /// <summary>
@@ -522,7 +522,7 @@ namespace Brimeto.Solvarix.Application.Droid
             // the layer spinner is still being refilled.
             if (selectWMS == -1 || selectWMS >= wmsRasterLayers.Count)
                 return;
-            bool flag = true;
+            bool rootUsable = true;
             string str = wmsRasterLayers[selectWMS];
             List<string> tmpWMSValueCRS = new List<string>();
             if (capabilities.Capability.Layer.Crs != null && capabilities.Capability.Layer.Crs.Length != 0)
@@ -534,9 +534,9 @@ namespace Brimeto.Solvarix.Application.Droid
                 if (capabilities.Capability.Layer.Title != null && capabilities.Capability.Layer.Name != null)
                     FillWMSValueCRS(ref tmpWMSValueCRS, capabilities.Capability.Layer);
                 else
-                    flag = false;
+                    rootUsable = false;
             }
-            if (flag)
+            if (rootUsable)
                 FillProjectionRasterLayer(capabilities.Capability.Layer.ChildLayers, str, ref tmpWMSValueCRS);
             else
                 tmpWMSValueCRS.Clear();

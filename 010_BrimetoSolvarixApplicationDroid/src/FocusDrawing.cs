@@ -188,7 +188,7 @@ namespace Brimeto.Solvarix.Application.Droid
         /// </summary>
         private List<Coordinate> _convertCoordToCoordinate(List<coord> coordPoints)
         {
-            List<Coordinate> list = new List<Coordinate>();
+            List<Coordinate> coordinates = new List<Coordinate>();
             if (coordPoints != null)
             {
                 foreach (coord coordPoint in coordPoints)
@@ -200,12 +200,12 @@ namespace Brimeto.Solvarix.Application.Droid
                         TypesAndEnums.earthcoord earthcoord = Model.Instance.ApplicationManager.iSolvarix.CoordinateSystem.DeriveWGS84FromCoord(coordPoint);
                         item.Longitude = SolvarixUnits.RadiansToDegrees(earthcoord.lon);
                         item.Latitude = SolvarixUnits.RadiansToDegrees(earthcoord.lat);
-                        list.Add(item);
+                        coordinates.Add(item);
                     }
                 }
             }
 
-            return list;
+            return coordinates;
         }
 
         //The FocusDraw function controls the drawing of the focus cross and distances/bearings.
@@ -1284,16 +1284,16 @@ namespace Brimeto.Solvarix.Application.Droid
                         }
                         ++index;
                     }
-                    for (int num = 1; num < coords.Count; num++)
+                    for (int pointIndex = 1; pointIndex < coords.Count; pointIndex++)
                     {
-                        spCo10 = coords[num - 1];
-                        spCo11 = coords[num];
+                        spCo10 = coords[pointIndex - 1];
+                        spCo11 = coords[pointIndex];
                         if (spCo10.IsValid() && spCo11.IsValid())
                         {
                             // marcCrossPoints is never cleared inside this loop, so each call gets
                             // all pairs collected so far and earlier segments are passed again.
-                            marcCrossPoints.Add(renderPoints[num - 1]);
-                            marcCrossPoints.Add(renderPoints[num]);
+                            marcCrossPoints.Add(renderPoints[pointIndex - 1]);
+                            marcCrossPoints.Add(renderPoints[pointIndex]);
                             aColor = GetCurrentFocusColor(0);
                             this._mapView.DrawSingleLineWithArrow(marcCrossPoints, 3.0f, aColor, false, false);
                         }

@@ -38,8 +38,7 @@ namespace Brimeto.Solvarix.Application.Droid
         {
             // Switching on only starts the compass if it is not already running, so repeated "on"
             // events do not start it twice.
-            bool flag = e.active;
-            if (flag)
+            if (e.active)
             {
                 if (!_compassUnit.Running)
                     _compassUnit.StartCompass();
@@ -74,13 +73,13 @@ namespace Brimeto.Solvarix.Application.Droid
             rboxrec rboxrec = new rboxrec();
             if (count <= 0)
                 return;
-            for (int num = 0; num < count; ++num)
+            for (int nodeIndex = 0; nodeIndex < count; ++nodeIndex)
             {
-                freenode freenode = (freenode)_store.NODE_GetData(num, PointType.FreeNode);
+                freenode freenode = (freenode)_store.NODE_GetData(nodeIndex, PointType.FreeNode);
                 // The box starts with inverted limits only when node 0 is valid. If node 0 is null
                 // or invalid, the box keeps its default values, and later points are compared
                 // against those.
-                if (freenode != null && freenode.c.IsValid() && num == 0)
+                if (freenode != null && freenode.c.IsValid() && nodeIndex == 0)
                 {
                     rboxrec.mincoord.x = Constants.HUGEVAL;
                     rboxrec.maxcoord.x = -Constants.HUGEVAL;
@@ -154,11 +153,11 @@ namespace Brimeto.Solvarix.Application.Droid
             // The map rotates on every callback whether or not calibration is needed. The azimuth
             // is narrowed from double to float for the view.
             int notificationId = 0;
-            double num = e.Azimuth;
+            double azimuth = e.Azimuth;
             if (_iMapView != null)
             {
                 IMapView iMapView = _iMapView;
-                float orientation = (float)num;
+                float orientation = (float)azimuth;
                 iMapView.Orientation = orientation;
             }
             // Only one calibration notice is kept at a time. Its id is stored, so it is sent once

@@ -127,16 +127,16 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // A change in cloud mode, service URL, user name, password or the switch-organisation
             // setting against the stored login is what makes the save button appear; with none of
             // them changed it stays hidden.
-            bool flag               = p.ServiceModel.CloudMode != currentLoginModel.ServiceModel.CloudMode;
-            if (!string.Equals(p.ServiceModel.Url, currentLoginModel.ServiceModel.Url))            flag                                  = true;
-            if (!string.Equals(p.NetworkCredential.UserName, currentLoginModel.NetworkCredential.UserName)) flag                               = true;
-            if (!string.Equals(p.NetworkCredential.Password, currentLoginModel.NetworkCredential.Password)) flag                               = true;
+            bool settingsChanged               = p.ServiceModel.CloudMode != currentLoginModel.ServiceModel.CloudMode;
+            if (!string.Equals(p.ServiceModel.Url, currentLoginModel.ServiceModel.Url))            settingsChanged                                  = true;
+            if (!string.Equals(p.NetworkCredential.UserName, currentLoginModel.NetworkCredential.UserName)) settingsChanged                               = true;
+            if (!string.Equals(p.NetworkCredential.Password, currentLoginModel.NetworkCredential.Password)) settingsChanged                               = true;
 
             bool isChecked = false;
             config.FindEntry(ConfigurationKeyEnum.SwitchOrgCredentials.ToString(), ref isChecked);
-            if (switchOrgCheckBox.Checked != isChecked) flag = true;
+            if (switchOrgCheckBox.Checked != isChecked) settingsChanged = true;
 
-            if (flag)
+            if (settingsChanged)
                 saveButton.Visibility = ViewStates.Visible;
         }
 

@@ -245,8 +245,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                         case TypesAndEnums.Keypadtype.Longitude:
                             break;
                         default:
-                            bool flag = text.StartsWith("-");
-                            if (flag)
+                            if (text.StartsWith("-"))
                             {
                                 ((TextView)this.entryText).Text = text.Substring(1);
                                 return;

@@ -82,31 +82,31 @@ namespace Brimeto.Solvarix.Application.Droid.Helper
 			// Counts correction channels the receiver supports: GSM and GPRS count once each
 			// whether internal or external, plus radio, SBAS and RTX. Two or more are needed to
 			// open the corrections dialog.
-			string text = "unknown";
-			int num = 0;
+			string receiverName = "unknown";
+			int channelCount = 0;
 			if (solvarix.GNSSUnit != null)
 			{
 				if (solvarix.GNSSUnit.supportsGSM || solvarix.GNSSUnit.supportsGSMExternal)
 				{
-					num++;
+					channelCount++;
 				}
 				if (solvarix.GNSSUnit.supportsGPRS || solvarix.GNSSUnit.supportsGPRSExternal)
 				{
-					num++;
+					channelCount++;
 				}
 				if (solvarix.GNSSUnit.supportsRADIO)
 				{
-					num++;
+					channelCount++;
 				}
 				if (solvarix.GNSSUnit.supportsSBAS)
 				{
-					num++;
+					channelCount++;
 				}
 				if (solvarix.GNSSUnit.supportsRTX)
 				{
-					num++;
+					channelCount++;
 				}
-				text = solvarix.GNSSManufacturerName(solvarix.GNSSUnit.GPS_manufacturer()) + " " + solvarix.GNSSModelName(solvarix.GNSSUnit.GPS_model());
+				receiverName = solvarix.GNSSManufacturerName(solvarix.GNSSUnit.GPS_manufacturer()) + " " + solvarix.GNSSModelName(solvarix.GNSSUnit.GPS_model());
 			}
 			else
 			{
@@ -116,9 +116,9 @@ namespace Brimeto.Solvarix.Application.Droid.Helper
 			}
 			// A receiver with only one channel, e.g. SBAS alone, gets a toast instead, since there
 			// is nothing to choose.
-			if (num <= 1)
+			if (channelCount <= 1)
 			{
-				toastManager.ShowToastShort(context.GetString(2131624332) + "\n" + text, default(ToastType));
+				toastManager.ShowToastShort(context.GetString(Resource.String.RTKnotsupported) + "\n" + receiverName, default(ToastType));
 				return;
 			}
 			FragmentTransaction val = fragmentManager.BeginTransaction();
@@ -133,15 +133,15 @@ namespace Brimeto.Solvarix.Application.Droid.Helper
 			int currentChannelNumber = -1;
 			streamtype currentStreamType = default(streamtype);
 			MBmodal_BaseConfiguration mBmodal_BaseConfiguration = solvarix.MBmodal as MBmodal_BaseConfiguration;
-			string text = "unknown";
-			int num = 0;
+			string receiverName = "unknown";
+			int channelCount = 0;
 			if (solvarix.GNSSUnit != null)
 			{
 				if (solvarix.GNSSUnit.supportsRADIO)
 				{
-					num++;
+					channelCount++;
 				}
-				text = solvarix.GNSSManufacturerName(solvarix.GNSSUnit.GPS_manufacturer()) + " " + solvarix.GNSSModelName(solvarix.GNSSUnit.GPS_model());
+				receiverName = solvarix.GNSSManufacturerName(solvarix.GNSSUnit.GPS_manufacturer()) + " " + solvarix.GNSSModelName(solvarix.GNSSUnit.GPS_model());
 			}
 			else
 			{
@@ -149,9 +149,9 @@ namespace Brimeto.Solvarix.Application.Droid.Helper
 			}
 			// Base mode needs radio support; without it the toast names the receiver, or "unknown"
 			// when none is connected.
-			if (num <= 0)
+			if (channelCount <= 0)
 			{
-				toastManager.ShowToastShort(context.GetString(2131624332) + "\n" + text, default(ToastType));
+				toastManager.ShowToastShort(context.GetString(Resource.String.RTKnotsupported) + "\n" + receiverName, default(ToastType));
 				return;
 			}
 			if (mBmodal_BaseConfiguration != null)
