@@ -354,11 +354,11 @@ namespace Brimeto.Solvarix.Storage.Pdt11
 
                         // Each char is written as one 16-bit word. The reader rebuilds the name
                         // the same way.
-                        char[] array = filenameInPdt.ToCharArray();
+                        char[] nameChars = filenameInPdt.ToCharArray();
                         char nameChar;
-                        for (int t = 0; t < array.Length; t++)
+                        for (int t = 0; t < nameChars.Length; t++)
                         {
-                            nameChar = array[t];
+                            nameChar = nameChars[t];
                             binaryWriter.Write((ushort)nameChar);
                         }
 

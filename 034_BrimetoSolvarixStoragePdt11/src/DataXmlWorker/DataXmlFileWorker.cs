@@ -213,17 +213,17 @@ namespace Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker
                 }
                 else if (gisDefinitionElementModel is GisDefinitionBoolElementModel)
                 {
-                    bool? flag = null;
+                    bool? boolValue = null;
                     if (string.IsNullOrEmpty(value) == false)
                     {
                         // Only "true" or "false" (any case) parse. Any other non-empty text
                         // becomes false, not null.
-                        bool.TryParse(value, out bool result2);
-                        flag = result2;
+                        bool.TryParse(value, out bool parsed);
+                        boolValue = parsed;
                     }
 
                     gisRecordModel.GisRecordValueList.Add(new GisRecordValueBoolModel
-                                                          {Name = gisDefinitionElementModel.Name, Value = flag});
+                                                          {Name = gisDefinitionElementModel.Name, Value = boolValue});
                 }
             }
 

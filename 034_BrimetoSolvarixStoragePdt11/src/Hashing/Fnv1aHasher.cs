@@ -7,15 +7,15 @@ namespace Hashing {
 			{
 				return 0U;
 			}
-			uint num = 2166136261U;
+			uint hash = 2166136261U;
 			int i = 0;
 			while (i < text.Length)
 			{
 				// XOR comes before the multiply; the cast to uint keeps the product modulo 2^32.
-				num = (uint)((text[i] ^ (int)num) * 16777619U);
+				hash = (uint)((text[i] ^ (int)hash) * 16777619U);
 				i++;
 			}
-			return num;
+			return hash;
 		}
 	}
 }

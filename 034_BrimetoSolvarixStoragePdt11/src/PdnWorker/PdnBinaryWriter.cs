@@ -60,8 +60,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
         {
             // The version goes out as a four-byte int, so readers must read exactly four bytes
             // before anything else.
-            int num = (int)PdnVersion;
-            Write(num);
+            Write((int)PdnVersion);
         }
 
         public void WriteDataWithStartingLength(byte[] data)

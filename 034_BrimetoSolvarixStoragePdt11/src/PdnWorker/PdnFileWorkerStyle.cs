@@ -30,8 +30,8 @@ namespace Brimeto.Solvarix.Storage.Pdt11.PdnWorker
 
             // The count prefix is followed by that many records, each laid out as external id,
             // name, type tag, then a body that depends on the type.
-            var num = readStream.ReadInt32();
-            for (var i = 0; i < num; i++)
+            var styleCount = readStream.ReadInt32();
+            for (var i = 0; i < styleCount; i++)
             {
                 var externalId = readStream.ReadString();
                 var name = readStream.ReadString();

@@ -238,7 +238,7 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
             public int TreeIndex(string tablename, string columnname)
             {
                 // Zero-based position of the current tree, returned on the first match.
-                int num = 0;
+                int treeIndex = 0;
                 using (List<GIStreelist>.Enumerator enumerator = GetEnumerator())
                 {
                     while (enumerator.MoveNext())
@@ -254,9 +254,9 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                         }
                         if (isMatch)
                         {
-                            return num;
+                            return treeIndex;
                         }
-                        num++;
+                        treeIndex++;
                     }
                 }
                 return -1;
@@ -309,25 +309,25 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                 {
                     return result;
                 }
-                List<string> list = Brimeto.Solvarix.StringExtension.SolvarixStringExtension.ReadTextListFromFile(fullfilename);
+                List<string> lines = Brimeto.Solvarix.StringExtension.SolvarixStringExtension.ReadTextListFromFile(fullfilename);
                 string columnname = "";
-                string text = "";
+                string entryLine = "";
                 string heirarchy = "";
                 string name = "";
                 int counting = 0;
-                int num = 0;
+                int lineIndex = 0;
                 // Each record is a table name line, a column name line and an entry-count line, so
                 // at least three lines must remain; a trailing record with fewer lines is dropped.
-                while (num + 2 < list.Count)
+                while (lineIndex + 2 < lines.Count)
                 {
-                    string tablename = list[num++];
-                    columnname = list[num++];
+                    string tablename = lines[lineIndex++];
+                    columnname = lines[lineIndex++];
                     GIStreelist item = new GIStreelist(tablename, columnname);
                     try
                     {
                         // An unparsable count is logged and treated as zero, so the record still
                         // becomes an empty tree and the next line is read as the next table name.
-                        counting = int.Parse(list[num++]);
+                        counting = int.Parse(lines[lineIndex++]);
                     }
                     catch (System.Exception ex)
                     {
@@ -338,26 +338,26 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
                     // that exist; the loop exits once the list is used up.
                     for (int entry = 0; entry < counting; entry++)
                     {
-                        if (num < list.Count)
+                        if (lineIndex < lines.Count)
                         {
-                            text = list[num++];
+                            entryLine = lines[lineIndex++];
                             // An entry line has the form hierarchy@@name, for example "1.2@@Oak"
                             // gives hierarchy "1.2" and name "Oak"; a line without the marker, or
                             // with it at the very start, is skipped but still counts toward the
                             // record's entries.
-                            int separator = text.IndexOf("@@");
+                            int separator = entryLine.IndexOf("@@");
                             if (separator <= 0)
                             {
                                 continue;
                             }
-                            heirarchy = text.Substring(0, separator);
-                            if (text.Length <= separator + 2)
+                            heirarchy = entryLine.Substring(0, separator);
+                            if (entryLine.Length <= separator + 2)
                             {
                                 name = "";
                             }
                             else
                             {
-                                name = text.Substring(separator + 2);
+                                name = entryLine.Substring(separator + 2);
                             }
                             // Only entries whose hierarchy has at least two characters and whose
                             // name is non-empty are kept, so "1@@Oak" is dropped.

@@ -198,32 +198,30 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			{
 				item.Template.Fields = new List<TemplateItemField>();
 			}
-			// num is the page number given to each element. It starts at 1 and only moves on after
+			// pageNumber is the page given to each element. It starts at 1 and only moves on after
 			// a GnssDeviceModel field. rank is the 1-based position among the elements actually
 			// added.
-			int num = 1;
+			int pageNumber = 1;
 			int rank = 1;
-			string text = string.Empty;
+			string pageProperties = string.Empty;
 			foreach (TemplateItemField field in item.Template.Fields)
 			{
 				GisDefinitionElementModel gisDefinitionElementModel = null;
-				TemplateFieldTypeEnum type = field.Type;
-				TemplateFieldTypeEnum templateFieldTypeEnum = type;
 				// Field types not listed here, including SurveyEquipment, yield no element and are
 				// left out of the definition.
-				switch (templateFieldTypeEnum)
+				switch (field.Type)
 				{
 				case TemplateFieldTypeEnum.Choice:
-					gisDefinitionElementModel = ReadChoiseTextModel(field, num, rank);
+					gisDefinitionElementModel = ReadChoiseTextModel(field, pageNumber, rank);
 					break;
 				case TemplateFieldTypeEnum.DateTime:
-					gisDefinitionElementModel = ReadDateTimeModel(field, num, rank);
+					gisDefinitionElementModel = ReadDateTimeModel(field, pageNumber, rank);
 					break;
 				case TemplateFieldTypeEnum.Text:
-					gisDefinitionElementModel = ReadTextModel(field, num, rank);
+					gisDefinitionElementModel = ReadTextModel(field, pageNumber, rank);
 					break;
 				case TemplateFieldTypeEnum.Code128:
-					gisDefinitionElementModel = ReadBaseCodeModel(field, num, rank);
+					gisDefinitionElementModel = ReadBaseCodeModel(field, pageNumber, rank);
 					break;
 				case TemplateFieldTypeEnum.WholeNumber:
 				// A positive Scale makes these fields decimals with that many places. A null or
@@ -233,32 +231,32 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 				case TemplateFieldTypeEnum.GnssMeanRms3d:
 					if (field.Scale > 0)
 					{
-						gisDefinitionElementModel = ReadDecimalModel(field, num, rank);
+						gisDefinitionElementModel = ReadDecimalModel(field, pageNumber, rank);
 					}
 					else
 					{
-						gisDefinitionElementModel = ReadNumberModel(field, num, rank);
+						gisDefinitionElementModel = ReadNumberModel(field, pageNumber, rank);
 					}
 					break;
 				case TemplateFieldTypeEnum.YesNo:
-					gisDefinitionElementModel = ReadYesNoModel(field, num, rank);
+					gisDefinitionElementModel = ReadYesNoModel(field, pageNumber, rank);
 					break;
 				case TemplateFieldTypeEnum.Signature:
-					gisDefinitionElementModel = ReadSignatureModel(field, num, rank);
+					gisDefinitionElementModel = ReadSignatureModel(field, pageNumber, rank);
 					break;
 				case TemplateFieldTypeEnum.Photo:
-					gisDefinitionElementModel = ReadPhotoModel(field, num, rank);
+					gisDefinitionElementModel = ReadPhotoModel(field, pageNumber, rank);
 					break;
 				case TemplateFieldTypeEnum.Auto:
-					gisDefinitionElementModel = ReadAutoFieldModel(field, num, rank);
+					gisDefinitionElementModel = ReadAutoFieldModel(field, pageNumber, rank);
 					break;
 				case TemplateFieldTypeEnum.GnssDeviceModel:
 					// A GnssDeviceModel field adds no element. It appends ";" plus its display
 					// name to the page properties and starts a new page. For example, Text "A",
 					// GnssDeviceModel "Rx", Text "B" give A on page 1 with rank 1 and B on page 2
 					// with rank 2, and PageProperties becomes ";Rx".
-					text = AddPageProperties(field, text);
-					num++;
+					pageProperties = AddPageProperties(field, pageProperties);
+					pageNumber++;
 					break;
 				}
 				if (gisDefinitionElementModel != null)
@@ -274,7 +272,7 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 					// PageProperties is only written when an element is added, so a
 					// GnssDeviceModel field with no element after it does not show in the stored
 					// value.
-					gisModel.PageProperties = text;
+					gisModel.PageProperties = pageProperties;
 				}
 			}
 			m_data.GisDefinitionModelList.Add(gisModel);
