@@ -298,7 +298,7 @@ namespace Brimeto.Solvarix.Application.Droid
         /// <returns></returns>
         public bool ExistsReferenzCoordinateInGraphicObject(List<coord> savedMapCoords, int index, coord nodeCoord)
         {
-            var flag = false;
+            var identical = false;
 
             if (savedMapCoords == null) return false;
 
@@ -307,10 +307,10 @@ namespace Brimeto.Solvarix.Application.Droid
             if (index < savedMapCoords.Count)
             {
                 var savedMapCoord = savedMapCoords[index];
-                flag = nodeCoord.IdenticalCoord(savedMapCoord);
+                identical = nodeCoord.IdenticalCoord(savedMapCoord);
             }
 
-            return flag;
+            return identical;
         }
 
         /// <summary>

@@ -206,13 +206,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				// The dialog is sized square at 90 % of the width, but only when 90 % of the
 				// height is larger. For example, 1080×2340 gives 972, and since 2106 > 972 the
 				// layout is 972×972. In landscape the default size is kept.
-				int num = displayMetrics.WidthPixels * 9 / 10;
-				if (displayMetrics.HeightPixels * 9 / 10 > num)
+				int dialogSize = displayMetrics.WidthPixels * 9 / 10;
+				if (displayMetrics.HeightPixels * 9 / 10 > dialogSize)
 				{
 					Window window = Dialog.Window;
 					if (window != null)
 					{
-						window.SetLayout(num, num);
+						window.SetLayout(dialogSize, dialogSize);
 						window.SetGravity(GravityFlags.Center);
 					}
 				}

@@ -111,8 +111,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
 		public void Subscribe(IObservable<DeviceInfo> provider)
 		{
-			bool flag = provider != null;
-			if (flag)
+			if (provider != null)
 			{
 				// Keeps the subscription handle so OnCompleted can release it; a null provider
 				// leaves the dialog unsubscribed.
@@ -122,8 +121,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
 		public void Unsubscribe()
 		{
-			bool flag = this.unsubscriber != null;
-			if (flag)
+			if (this.unsubscriber != null)
 			{
 				this.unsubscriber.Dispose();
 			}

@@ -185,8 +185,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         /// </summary>
         bool HasNecessaryTokensForXYZMapProvider(string mapURL)
         {
-            bool flag = mapURL.Contains("{ZOOM}");
-            return flag || mapURL.Contains("{X}") || mapURL.Contains("{Y}")
+            return mapURL.Contains("{ZOOM}") || mapURL.Contains("{X}") || mapURL.Contains("{Y}")
                 || mapURL.Contains("{LAT}") || mapURL.Contains("{LON}") || mapURL.Contains("{QUADKEY}");
         }
 
@@ -196,8 +195,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         /// </summary>
         bool IsValidMapProviderURLFormatForType(string mapURL, providerType type)
         {
-            bool flag = HasNecessaryTokensForXYZMapProvider(mapURL);
-            return (((type == providerType.Tile) && (flag)) || ((type == providerType.GetMap) && (!flag)));
+            bool hasTileTokens = HasNecessaryTokensForXYZMapProvider(mapURL);
+            return (((type == providerType.Tile) && (hasTileTokens)) || ((type == providerType.GetMap) && (!hasTileTokens)));
         }
 
         /// <summary>

@@ -16,8 +16,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         {
             // Once set, isConfigured is never cleared in this file, so a second call does nothing unless
             // isConfigured is reset elsewhere.
-            bool flag = this.isConfigured;
-            if (!flag)
+            if (!this.isConfigured)
             {
                 this.isConfigured = true;
                 // Not awaited: ScanBarcode is async void, so this method returns before the scan
