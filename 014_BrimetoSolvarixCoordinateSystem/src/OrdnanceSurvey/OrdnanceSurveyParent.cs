@@ -71,10 +71,10 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
         public void Dispose()
         {
             // Unlike close(), this leaves the fields set after disposing.
-            BinaryReader obj = _binaryReader;
-            if (obj != null)
+            BinaryReader reader = _binaryReader;
+            if (reader != null)
             {
-                obj.Dispose();
+                reader.Dispose();
             }
         }
     }

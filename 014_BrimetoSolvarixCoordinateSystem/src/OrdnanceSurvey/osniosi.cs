@@ -95,10 +95,10 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
 
             // Any row with fewer than four comma-separated fields stops the parse and returns
             // false, but rows already added stay in _geoid.
-            foreach (string item in _lines)
+            foreach (string line in _lines)
             {
-                string[] array = item.Split(',');
-                if (array.Length < 4)
+                string[] fields = line.Split(',');
+                if (fields.Length < 4)
                 {
                     return false;
                 }
@@ -106,8 +106,8 @@ namespace Brimeto.Solvarix.CoordinateSystem.OrdnanceSurvey
                 // Only fields 2 and 3 are kept, as the lat and lon coefficients; alt is always
                 // zero.
                 earthcoord earthcoord = default(earthcoord);
-                earthcoord.lat = SolvarixStringExtension.getdouble(array[2]);
-                earthcoord.lon = SolvarixStringExtension.getdouble(array[3]);
+                earthcoord.lat = SolvarixStringExtension.getdouble(fields[2]);
+                earthcoord.lon = SolvarixStringExtension.getdouble(fields[3]);
                 earthcoord.alt = 0.0;
                 _geoid.Add(earthcoord);
             }

@@ -21,12 +21,12 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
     public override double GetlocalScale(gpsnode gref)
     {
       gpsnode type = new gpsnode();
-      int num;
+      int datumMissing;
       if (this._datum.Length == 0)
-        num = 1;
+        datumMissing = 1;
       else
-        num = 0;
-      if (num != 0)
+        datumMissing = 0;
+      if (datumMissing != 0)
         return 1.0;
       type = gref;
       return TransverseMercatorScale(type);
@@ -38,12 +38,12 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
       earthcoord wgs84 = gref.grec.wgs84;
       // Assigns newobs on the local copy grec; GetITM reads gref.grec.newobs directly.
       grec.newobs = wgs84;
-      int num;
+      int projectionFailed;
       if (this.GetITM(gref.grec.newobs, ref gref.grec.newc))
-        num = 0;
+        projectionFailed = 0;
       else
-        num = 1;
-      return num == 0;
+        projectionFailed = 1;
+      return projectionFailed == 0;
     }
 
     public override bool inversetransform(ref gpsnode gref, IRtcmOnlineTransformation rtcmOnlineTrafo)

@@ -69,12 +69,12 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
     private bool LocalGridInverseTransformationChecks(ref gpsnode gref)
     {
       gpscalibrec gcalib = this.calib;
-      int num;
+      int noCalibration;
       if (gcalib == null)
-        num = 1;
+        noCalibration = 1;
       else
-        num = 0;
-      if (num != 0)
+        noCalibration = 0;
+      if (noCalibration != 0)
         return false;
       coord local = default(coord);
       gpstools.Local3dToWorld(gref.grec.newc, ref local, gcalib.gcal);
@@ -88,12 +88,12 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
     private bool WGS84TransformationChecks(ref gpsnode gref)
     {
       gpscalibrec gcalib = this.calib;
-      int num;
+      int noCalibration;
       if (gcalib == null)
-        num = 1;
+        noCalibration = 1;
       else
-        num = 0;
-      if (num != 0)
+        noCalibration = 0;
+      if (noCalibration != 0)
         return false;
       coord newc = default(coord);
       gpstools.WorldToLocal2d(ref newc, gref.grec.newc, gcalib.gcal);
