@@ -43,20 +43,20 @@ namespace Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker
                     var dataXml = webXml.Root;
                     if (dataXml != null)
                     {
-                        var list = new List<GisRecordModel>();
+                        var records = new List<GisRecordModel>();
                         foreach (var element in dataXml.Elements())
                         {
                             var record = ReadGisRecordModel(element);
 
                             if (record != null)
                             {
-                                list.Add(record);
+                                records.Add(record);
                             }
 
                             ;
                         }
 
-                        return list;
+                        return records;
                     }
 
                     ;
@@ -187,14 +187,14 @@ namespace Brimeto.Solvarix.Storage.Pdt11.DataXmlWorker
                 }
                 else if (gisDefinitionElementModel is GisDefinitionStringElementModel)
                 {
-                    string text = string.Empty;
+                    string stringValue = string.Empty;
                     if (string.IsNullOrEmpty(value) == false)
                     {
-                        text = value;
+                        stringValue = value;
                     }
 
                     gisRecordModel.GisRecordValueList.Add(new GisRecordValueStringModel
-                                                          {Name = gisDefinitionElementModel.Name, Value = text});
+                                                          {Name = gisDefinitionElementModel.Name, Value = stringValue});
                 }
                 else if (gisDefinitionElementModel is GisDefinitionDecimalElementModel)
                 {

@@ -24,10 +24,10 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
 
             if (CsdManagement.csmGetListOfZones(new SystemIdentity(systemIdentity).Name, zoneIdentities) == default(csmErrorCode)) {
 
-                var list = new List<ZoneIdentity>();
-                list.AddRange(zoneIdentities.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(x => new ZoneIdentity(x)));
+                var zones = new List<ZoneIdentity>();
+                zones.AddRange(zoneIdentities.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(x => new ZoneIdentity(x)));
 
-                var resolvedZone = list.FirstOrDefault(x => x.SystemId == zoneId);
+                var resolvedZone = zones.FirstOrDefault(x => x.SystemId == zoneId);
 
                 if (resolvedZone != null) {
                     return resolvedZone.Identity;

@@ -56,12 +56,12 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
             // through to the logged fallback, the same as an id that is not in the list.
             if (CsdManagement.csmGetListOfDatums(datumIdentities) == default(csmErrorCode)) {
 
-                var list = new List<DatumIdentity>();
-                list.AddRange(datumIdentities.stringList.Split(new[] {CsdManagement.STRING_SEPARATOR}, StringSplitOptions.RemoveEmptyEntries).Select(x => new DatumIdentity(x)));
+                var datums = new List<DatumIdentity>();
+                datums.AddRange(datumIdentities.stringList.Split(new[] {CsdManagement.STRING_SEPARATOR}, StringSplitOptions.RemoveEmptyEntries).Select(x => new DatumIdentity(x)));
 
                 // Matching is an exact, case-sensitive comparison against the trimmed id, and on
                 // duplicates the first listed entry wins.
-                var resolvedDatum = list.FirstOrDefault(x => x.SystemId == datumId);
+                var resolvedDatum = datums.FirstOrDefault(x => x.SystemId == datumId);
 
                 if (resolvedDatum != null) {
                     return resolvedDatum.Identity;
@@ -87,10 +87,10 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
 
             if (CsdManagement.csmGetListOfGeoids(geoidIdentities) == default(csmErrorCode)) {
 
-                var list = new List<GeoidIdentity>();
-                list.AddRange(geoidIdentities.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(x => new GeoidIdentity(x)));
+                var geoids = new List<GeoidIdentity>();
+                geoids.AddRange(geoidIdentities.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(x => new GeoidIdentity(x)));
 
-                var resolvedGeoid = list.FirstOrDefault(x => x.SystemId == geoidId);
+                var resolvedGeoid = geoids.FirstOrDefault(x => x.SystemId == geoidId);
 
                 if (resolvedGeoid != null) {
                     return resolvedGeoid.Identity;
@@ -118,10 +118,10 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
 
             if (CsdManagement.csmGetListOfZoneGroups(systemIdentities) == default(csmErrorCode)) {
 
-                var list = new List<SystemIdentity>();
-                list.AddRange(systemIdentities.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(x => new SystemIdentity(x)));
+                var systems = new List<SystemIdentity>();
+                systems.AddRange(systemIdentities.stringList.Split(new[] { CsdManagement.STRING_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries).Select(x => new SystemIdentity(x)));
 
-                var resolvedSystem = list.FirstOrDefault(x => x.SystemId == systemId);
+                var resolvedSystem = systems.FirstOrDefault(x => x.SystemId == systemId);
 
                 if (resolvedSystem != null) {
                     return resolvedSystem.Identity;
@@ -144,7 +144,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
                 return null;
 
             var model = new EarthCoordinateModel();
-            var list = new List<EarthCoordinateModel>();
+            var viewCorners = new List<EarthCoordinateModel>();
 
             if (project.Bounds != null) {
                 // The centre is the plain average of the bounds, for example north 52 and south 50
@@ -166,7 +166,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
 
                 // The view list always holds the north-west corner first and the south-east corner
                 // second.
-                list = new List<EarthCoordinateModel> { nw, se };
+                viewCorners = new List<EarthCoordinateModel> { nw, se };
             }
 
             var info = new ProjectInfoModel {
@@ -176,7 +176,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker {
                 CreationDate = project.CreatedUtc.UtcDateTime.ToLocalTime(),
                 LastModified = project.UpdatedUtc.UtcDateTime.ToLocalTime(),
                 Location = model,
-                ViewWgs = list,
+                ViewWgs = viewCorners,
             };
 
             return info;

@@ -73,15 +73,15 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			}
 			// The GIS definition is built and stored before the feature, and the feature's GisName
 			// is the name returned here. An empty string means the item was null.
-			string text = ReadGisModel(item);
+			string gisName = ReadGisModel(item);
 			if (featureGroup.FeatureModelList == null)
 			{
 				featureGroup.FeatureModelList = new List<FeatureModel>();
 			}
-			FeatureModel featureModel = ReadFeatureModel(item.Template, text, layerName);
+			FeatureModel featureModel = ReadFeatureModel(item.Template, gisName, layerName);
 			if (featureModel == null)
 			{
-				m_diagnostics.CommonDiagnostics("[TemplateMapsWorkerGIS]", "ReadTemplateData: feature == null: gisName:" + text + " layerName: " + layerName);
+				m_diagnostics.CommonDiagnostics("[TemplateMapsWorkerGIS]", "ReadTemplateData: feature == null: gisName:" + gisName + " layerName: " + layerName);
 				return;
 			}
 			featureGroup.FeatureModelList.Add(featureModel);
