@@ -348,12 +348,12 @@ namespace Brimeto.Solvarix.CoordinateSystem
         {
           if (errorCode == geoErrorCode.ErrorTransformationNotPossible)
           {
-            string text = (IsTimeDependentTransformation ? translationManager.GetTranslationFromId("_RTX_TransformNotPossible") : translationManager.GetTranslationFromId("_NTRIP_TransformNotPossible"));
+            string message = (IsTimeDependentTransformation ? translationManager.GetTranslationFromId("_RTX_TransformNotPossible") : translationManager.GetTranslationFromId("_NTRIP_TransformNotPossible"));
             if (showWarning)
             {
-              solvarix.SendTopMessageStripEvent(text, true, 1000, ToastType.Info);
+              solvarix.SendTopMessageStripEvent(message, true, 1000, ToastType.Info);
             }
-            diagnostics.CommonDiagnostics(text);
+            diagnostics.CommonDiagnostics(message);
             node.grec.ENLvalid = false;
             IsTimeDependentTransformation = false;
             // The retry passes checkCoordinateDatum false and IsTimeDependentTransformation has

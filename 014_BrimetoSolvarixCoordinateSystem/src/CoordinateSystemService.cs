@@ -54,8 +54,8 @@ namespace Brimeto.Solvarix.CoordinateSystem
         {
             if (_cacheResults && _versionInfo != null)
                 return _versionInfo;
-            var text = await GetString("coordinatesystems/versionInfo");
-            var versionInfo = Deserialize<csmVersionInfo>(text);
+            var json = await GetString("coordinatesystems/versionInfo");
+            var versionInfo = Deserialize<csmVersionInfo>(json);
             if (_cacheResults && versionInfo != null)
                 _versionInfo = versionInfo;
             return versionInfo;

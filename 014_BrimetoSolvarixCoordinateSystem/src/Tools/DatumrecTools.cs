@@ -109,11 +109,11 @@ namespace Brimeto.Solvarix.Tools
             epoch = 0.0;
             if (string.IsNullOrWhiteSpace(datumname))
                 return;
-            string text = datumname.Trim();
+            string trimmedName = datumname.Trim();
             CSMStringContainer frameName = new CSMStringContainer();
             CSMStringContainer description = new CSMStringContainer();
             CSMStringContainer info = new CSMStringContainer();
-            if (text.StartsWith("EPSG:", StringComparison.OrdinalIgnoreCase) && uint.TryParse(text.Substring(5), out uint epsg))
+            if (trimmedName.StartsWith("EPSG:", StringComparison.OrdinalIgnoreCase) && uint.TryParse(trimmedName.Substring(5), out uint epsg))
             {
                 if (CsdManagement.csmGetReferenceFrameNameByEPSGID(epsg, frameName, description, out epoch, info) == csmErrorCode.Success)
                 {
@@ -122,7 +122,7 @@ namespace Brimeto.Solvarix.Tools
                 }
                 return;
             }
-            if (text.StartsWith("ISO:", StringComparison.OrdinalIgnoreCase) && uint.TryParse(text.Substring(4), out uint iso))
+            if (trimmedName.StartsWith("ISO:", StringComparison.OrdinalIgnoreCase) && uint.TryParse(trimmedName.Substring(4), out uint iso))
             {
                 if (CsdManagement.csmGetReferenceFrameNameByISOID(iso, frameName, description, out epoch, info) == csmErrorCode.Success)
                 {
@@ -140,7 +140,7 @@ namespace Brimeto.Solvarix.Tools
             {
                 double frameEpoch;
                 if (CsdManagement.csmGetReferenceFrameNameById(id, frameName, description, out frameEpoch, info) == csmErrorCode.Success &&
-                    string.Equals(frameName.stringValue, text, StringComparison.OrdinalIgnoreCase))
+                    string.Equals(frameName.stringValue, trimmedName, StringComparison.OrdinalIgnoreCase))
                 {
                     name = frameName.stringValue;
                     frameId = (int)id;
