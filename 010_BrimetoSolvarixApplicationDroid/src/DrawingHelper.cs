@@ -45,13 +45,13 @@ namespace Brimeto.Solvarix.Application.Droid
 
         public List<coord> FillSavedCoordinatesList(List<coord> pointArrayList)
         {
-            var list = new List<coord>();
+            var validCoords = new List<coord>();
             if (pointArrayList != null && pointArrayList.Count > 0)
             {
-                list.AddRange(pointArrayList.Cast<coord>().Where(s => s.IsValid()));
+                validCoords.AddRange(pointArrayList.Cast<coord>().Where(s => s.IsValid()));
             }
 
-            return list;
+            return validCoords;
         }
 
         public List<coord> FillSavedCoordinatesList(List<CoordinateModel> pointArrayList)

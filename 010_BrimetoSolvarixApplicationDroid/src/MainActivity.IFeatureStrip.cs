@@ -320,9 +320,9 @@ namespace Brimeto.Solvarix.Application.Droid
         /// </summary>
         internal void CheckEscodeGraphicGISListForAutomaticClose()
         {
-            var list = _intaface.EscodeWorker.GraphicGISList;
-            foreach (var gfxIndex in list.Keys.Where(g => g < 0 || g >= _intaface.Store.GFX_ListCount).ToList())
-                list.Remove(gfxIndex);
+            var graphicGisList = _intaface.EscodeWorker.GraphicGISList;
+            foreach (var gfxIndex in graphicGisList.Keys.Where(g => g < 0 || g >= _intaface.Store.GFX_ListCount).ToList())
+                graphicGisList.Remove(gfxIndex);
         }
 
         /// <summary>
@@ -331,13 +331,13 @@ namespace Brimeto.Solvarix.Application.Droid
         /// </summary>
         internal void AddGISAndShowGISObjectsAutomatic()
         {
-            var list = _intaface.EscodeWorker.GraphicGISList;
-            var graphics = list.Keys.ToList();
+            var graphicGisList = _intaface.EscodeWorker.GraphicGISList;
+            var graphics = graphicGisList.Keys.ToList();
             if (graphics.Count == 0)
                 return;
             if (graphics.Count == 1)
             {
-                AddOrEditGISExistingGraphicAutomatic(list[graphics[0]].GISname, graphics[0]);
+                AddOrEditGISExistingGraphicAutomatic(graphicGisList[graphics[0]].GISname, graphics[0]);
                 return;
             }
             _mainActivityHelper?.CollapseAllActionViews();

@@ -926,7 +926,7 @@ namespace Brimeto.Solvarix.Application.Droid
 
         private List<Coordinate> getGraphicRecPoints(graphics gfx)
         {
-            List<Coordinate> list = new List<Coordinate>();
+            List<Coordinate> recPoints = new List<Coordinate>();
 
             foreach (int nodeIndex in gfx.nodes)
             {
@@ -938,9 +938,9 @@ namespace Brimeto.Solvarix.Application.Droid
                     continue;
 
                 Coordinate recPoint = new Coordinate(node.RendercoordWGS84.lat, node.RendercoordWGS84.lon, node.RendercoordWGS84.alt);
-                list.Add(recPoint);
+                recPoints.Add(recPoint);
             }
-            return list;
+            return recPoints;
         }
 
         private void DrawLine(graphics g, bool drawWhite)

@@ -144,12 +144,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             else
             {
-                List<string> list = new List<string>();
-                list.Add(GetString(Resource.String.BacksightConfirm_Dim_Vertical));
-                list.Add(GetString(Resource.String.BacksightConfirm_Dim_Horizontal));
-                list.Add(GetString(Resource.String.BacksightConfirm_Dim_Both));
+                List<string> dimOptions = new List<string>();
+                dimOptions.Add(GetString(Resource.String.BacksightConfirm_Dim_Vertical));
+                dimOptions.Add(GetString(Resource.String.BacksightConfirm_Dim_Horizontal));
+                dimOptions.Add(GetString(Resource.String.BacksightConfirm_Dim_Both));
                 dimSpinner.Visibility = ViewStates.Visible;
-                ArrayAdapter<string> adapter = new ArrayAdapter<string>(rootView.Context, Resource.Layout.Spinner, list);
+                ArrayAdapter<string> adapter = new ArrayAdapter<string>(rootView.Context, Resource.Layout.Spinner, dimOptions);
                 dimSpinner.Adapter = adapter;
                 // Positions 1 and 0 are Horizontal and Vertical in the list above. A known station
                 // defaults to Horizontal, any other to Vertical, and dimValue is kept in step with

@@ -357,11 +357,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void PopulateZones()
         {
             string name = null;
-            var list = Directory.EnumerateFiles(_folderProvider.GeodataDir, "*.jxl").ToList();
+            var jxlFiles = Directory.EnumerateFiles(_folderProvider.GeodataDir, "*.jxl").ToList();
 
             _filteredTestZones = new List<ZoneIdentity>();
             // The "My Systems" entry is added once, and only when at least one JXL file exists.
-            if (list.ToList().Count > 0)
+            if (jxlFiles.ToList().Count > 0)
             {
                 var systemIdentity = new SystemIdentity(
                     "My Systems", TGLUtils.UserCoordSystemStartId);
@@ -372,7 +372,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             // Zone ids are numbered after the user start id, so the first valid file gets start id
             // plus one; skipped files use no number.
             var zoneNumber = TGLUtils.UserCoordSystemStartId;
-            foreach (var jxlFile in list)
+            foreach (var jxlFile in jxlFiles)
             {
                 var systemName = string.Empty;
                 var zoneName = string.Empty;

@@ -238,11 +238,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             // Only the current graphic is included. The result is every node index of that model,
             // in order.
             IEnumerable<int> nodeIdList = new List<int> { graphicId };
-            var list = nodeIdList.Select(index => _solvarix.Store.GraphicModelList[index]).ToList();
+            var graphicModels = nodeIdList.Select(index => _solvarix.Store.GraphicModelList[index]).ToList();
             
-            var nodeList = list.SelectMany(x => x.NodeIndices).ToList();
-
-            return nodeList;
+            return graphicModels.SelectMany(x => x.NodeIndices).ToList();
         }
 
         public Field GetField(Element element)
