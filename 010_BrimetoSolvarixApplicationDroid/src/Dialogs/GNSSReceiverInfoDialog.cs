@@ -74,15 +74,15 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 			// code is also ignored.
 			if (gnssunit != null && this.iSolvarix.GNSSUnit.Running)
 			{
-				string text = this.mCodeTextView.Text.Trim();
-				if (!(text != string.Empty))
+				string unlockCode = this.mCodeTextView.Text.Trim();
+				if (!(unlockCode != string.Empty))
 				{
 					return;
 				}
 				DateTime dateTime = default(DateTime);
 				// On a rejected code the list is left unchanged; on success the GPS is stopped and
 				// the info is re-read so new subscriptions appear.
-				if (!this.iSolvarix.GNSSUnit.SendSubscriptionUnlockCode(text, out dateTime))
+				if (!this.iSolvarix.GNSSUnit.SendSubscriptionUnlockCode(unlockCode, out dateTime))
 				{
 					return;
 				}
@@ -153,7 +153,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 		/// </summary>
 		private void LoadInfo(DeviceInfo info)
 		{
-			string text = null;
+			string antennaHeight = null;
 			this.InfoList.Clear();
 			DeviceInfo deviceInfo = info;
 			if (deviceInfo != null)
@@ -239,11 +239,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					Name = base.Resources.GetString(2131623945),
 					Info = info.GNSS.AntennaName
 				});
-				text = "";
+				antennaHeight = "";
 				// Height is formatted in the current distance unit and the unit suffix appended,
 				// e.g. "1.80 m".
-				SolvarixString.DisplayDistanceHigh(info.GNSS.BottomOfAntennaMount, out text, Model.Instance.UnitManager.distanceunit);
-				text = string.Concat(text, " ", SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit));
+				SolvarixString.DisplayDistanceHigh(info.GNSS.BottomOfAntennaMount, out antennaHeight, Model.Instance.UnitManager.distanceunit);
+				antennaHeight = string.Concat(antennaHeight, " ", SolvarixString.getunitsShort(Model.Instance.UnitManager.distanceunit));
 				// The listed models get a different antenna-height label from every other model;
 				// the value shown is the same.
 				switch (this.iSolvarix.GNSSUnit.GPS_model())
@@ -257,7 +257,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					{
 						Type = 1,
 						Name = base.Resources.GetString(2131623947),
-						Info = text
+						Info = antennaHeight
 					});
 					break;
 				default:
@@ -265,7 +265,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					{
 						Type = 1,
 						Name = base.Resources.GetString(2131623946),
-						Info = text
+						Info = antennaHeight
 					});
 					break;
 				}

@@ -777,13 +777,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         /// <param name="showWarning"></param>
         private bool IsValidHost(EditText edit, bool showWarning)
         {
-            string text = edit.Text.Trim();
-            bool empty = String.IsNullOrEmpty( text );
+            string host = edit.Text.Trim();
+            bool empty = String.IsNullOrEmpty( host );
             bool valid = true;
             if ( ! empty )
             {
-                valid = SolvarixString.IsValidIPAddress( text );
-                if ( ! valid ) valid = SolvarixString.IsValidHostname( text );
+                valid = SolvarixString.IsValidIPAddress( host );
+                if ( ! valid ) valid = SolvarixString.IsValidHostname( host );
             }
             if ( ! empty && valid ) return true;
             if ( showWarning )

@@ -302,8 +302,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         };
                 // Items[0] is read without a check, so this assumes the barcode already holds a
                 // value.
-                string text = "GIS " + element.Caption + " <" + element.Items[0] + ">?";
-                _navigationManager.ShowChoiceAlert(element.Caption, text, strings, delegate (int c0)
+                string question = "GIS " + element.Caption + " <" + element.Items[0] + ">?";
+                _navigationManager.ShowChoiceAlert(element.Caption, question, strings, delegate (int c0)
                 {
                     if (c0 == 1)
                     {

@@ -64,11 +64,11 @@ public class NativeDependencyLoader_Android : INativeDependencyLoader
 		}
 		// A name "foo" becomes "libfoo.so", the file naming Android uses for packaged native
 		// libraries.
-		string text = $"lib{libName}.so";
-		string path = LibDir + "/" + text;
+		string fileName = $"lib{libName}.so";
+		string path = LibDir + "/" + fileName;
 		if (!new FileInfo(path).Exists)
 		{
-			throw new Exception($"File {text} not found in {LibDir}");
+			throw new Exception($"File {fileName} not found in {LibDir}");
 		}
 		// The literal 2 matches RTLD_NOW, so all symbols resolve at load time. A zero handle from
 		// a failed dlopen is still stored, so LibLoaded reports true for it.
