@@ -230,15 +230,15 @@ namespace Brimeto.Solvarix.Core.Model
                             // as the polyline, so the two lists stay aligned.
                             if (polygonIndex == -1)
                             {
-                                List<int> list = new List<int>();
+                                List<int> nodeIndices = new List<int>();
                                 for (int i = 0; i <= lastPlacedIndex; i++)
                                 {
-                                    list.Add(ThePointsList[i].NodeIndex);
+                                    nodeIndices.Add(ThePointsList[i].NodeIndex);
                                 }
                                 // The layer is looked up again from the worker's current escode,
                                 // which overrides the definition layer found above.
                                 layerIndex = store.GetLayerIndex(intface.EscodeWorker.Escodes[intface.EscodeWorker.EscodeIndex].LayerName);
-                                graphicspolyline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline), list, layerIndex, lineStyleModelFromString, areaStyleModelFromString);
+                                graphicspolyline = new graphicspolyline(graphicFactory.GetGraphicWrapper(GraphicType.GraphPolyPolyline), nodeIndices, layerIndex, lineStyleModelFromString, areaStyleModelFromString);
                                 intface.LastSavedTemporaryElements.Add(graphicspolyline);
                                 intface.LastSavedTemporaryEscodeIndics.Add(intface.EscodeWorker.EscodeIndex);
                             }

@@ -102,14 +102,14 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 			{
 				return fname;
 			}
-			string text = string.Empty;
+			string extension = string.Empty;
 			if (newext != null)
 			{
-				text = newext;
+				extension = newext;
 			}
 			try
 			{
-				return Path.ChangeExtension(fname, text);
+				return Path.ChangeExtension(fname, extension);
 			}
 			catch
 			{

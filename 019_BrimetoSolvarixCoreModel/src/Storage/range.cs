@@ -72,10 +72,9 @@ namespace Brimeto.Solvarix.Core.Model.Storage
 		private string RationalisePointNumber(string pointNumber)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			string text = pointNumber;
-			for (int i = 0; i < text.Length; i++)
+			for (int i = 0; i < pointNumber.Length; i++)
 			{
-				char c = text[i];
+				char c = pointNumber[i];
 				switch (c)
 				{
 					case '0':
