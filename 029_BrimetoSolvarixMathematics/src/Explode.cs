@@ -67,15 +67,15 @@ namespace Brimeto.Solvarix.Mathematics
                         break;
                     }
 
-                    var list = new List<CoordinateModel>();
-                    Trigonometry.PolyArc(arc, ref list, elementSize);
+                    var arcPoints = new List<CoordinateModel>();
+                    Trigonometry.PolyArc(arc, ref arcPoints, elementSize);
                     // The generated points may run end to start; reversing when the last point is
                     // nearer the start keeps the run heading towards the arc's end.
-                    if (list.Count > 1 &&
-                        SolvarixCogo.Distancexy(arcStart, list[list.Count - 1]) <
-                        SolvarixCogo.Distancexy(arcStart, list[0])) list.Reverse();
+                    if (arcPoints.Count > 1 &&
+                        SolvarixCogo.Distancexy(arcStart, arcPoints[arcPoints.Count - 1]) <
+                        SolvarixCogo.Distancexy(arcStart, arcPoints[0])) arcPoints.Reverse();
 
-                    foreach (var arcPoint in list)
+                    foreach (var arcPoint in arcPoints)
                         points.Add(arcPoint);
 
                     // The exact end node is appended after the generated points; any near

@@ -139,7 +139,7 @@ namespace Brimeto.Solvarix.Mathematics
     /// <returns></returns>
     public bool regenerate(bool closed, ref List<CoordinateModel> splinecoords)
     {
-      List<double> list = new List<double>();
+      List<double> basisValues = new List<double>();
       // Cleared first so a false return never leaves stale points in the caller's list.
       splinecoords.Clear();
 
@@ -167,18 +167,18 @@ namespace Brimeto.Solvarix.Mathematics
       {
         double u = j * step;
 
-        FillBasisValues(ref list, u);
+        FillBasisValues(ref basisValues, u);
 
-        double weightTotal = weightSum(list);
+        double weightTotal = weightSum(basisValues);
 
         CoordinateModel cm = new CoordinateModel();
 
         for (int k = 0; k < points.Count; k++)
         {
           CoordinateModel coordinateModel = points[k];
-          cm.X += weights[k] * list[k] * coordinateModel.X;
-          cm.Y += weights[k] * list[k] * coordinateModel.Y;
-          cm.Z += weights[k] * list[k] * coordinateModel.Z;
+          cm.X += weights[k] * basisValues[k] * coordinateModel.X;
+          cm.Y += weights[k] * basisValues[k] * coordinateModel.Y;
+          cm.Z += weights[k] * basisValues[k] * coordinateModel.Z;
         }
 
         // Dividing by the weighted basis sum makes the result a weighted average of the control
