@@ -196,11 +196,11 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 							// on, an info message is shown instead.
 							if (services.Count < 8)
 							{
-								string text = services[position];
-								string rtkPrompt = ((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.additionalconfigparam) + " " + text;
+								string serviceName = services[position];
+								string rtkPrompt = ((Context)SolvarixApplication.CurrentActivity).GetString(Resource.String.additionalconfigparam) + " " + serviceName;
 								if (solvarix.GNSSUnit != null)
 								{
-									solvarix.GNSSUnit.ShowRTKConfig(GPS_CorrectionMode.none, text, rtkPrompt);
+									solvarix.GNSSUnit.ShowRTKConfig(GPS_CorrectionMode.none, serviceName, rtkPrompt);
 								}
 								// Mode 1 rebuilds the list and selects the entry whose name equals
 								// the prompt text, if there is one.

@@ -912,13 +912,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
         }
 
         private void OnWidthTextChanged (object sender, TextChangedEventArgs args) {
-            var text = RemoveExtraDecimalSeparator (widthEditText.Text);
+            var cleanedText = RemoveExtraDecimalSeparator (widthEditText.Text);
             // Assigning the corrected text raises TextChanged again. The second pass finds nothing
             // to remove, so the recursion stops there. The caret is moved to the end to follow the
             // trimmed text.
-            if (!text.Equals (widthEditText.Text)) {
-                widthEditText.Text = text;
-                widthEditText.SetSelection (text.Length);
+            if (!cleanedText.Equals (widthEditText.Text)) {
+                widthEditText.Text = cleanedText;
+                widthEditText.SetSelection (cleanedText.Length);
             }
 
             if (!Brimeto.Solvarix.StringExtension.SolvarixStringExtension.ConvertToDouble (widthEditText.Text, out var width))
@@ -927,10 +927,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
         }
 
         private void OnHeightTextChanged (object sender, TextChangedEventArgs args) {
-            var text = RemoveExtraDecimalSeparator (heightEditText.Text);
-            if (!text.Equals (heightEditText.Text)) {
-                heightEditText.Text = text;
-                heightEditText.SetSelection (text.Length);
+            var cleanedText = RemoveExtraDecimalSeparator (heightEditText.Text);
+            if (!cleanedText.Equals (heightEditText.Text)) {
+                heightEditText.Text = cleanedText;
+                heightEditText.SetSelection (cleanedText.Length);
             }
 
             if (!Brimeto.Solvarix.StringExtension.SolvarixStringExtension.ConvertToDouble (heightEditText.Text, out var height))
@@ -939,10 +939,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
         }
 
         private void OnRotationTextChanged (object sender, TextChangedEventArgs args) {
-            var text = RemoveExtraDecimalSeparator (rotationEditText.Text);
-            if (!text.Equals (rotationEditText.Text)) {
-                rotationEditText.Text = text;
-                rotationEditText.SetSelection (text.Length);
+            var cleanedText = RemoveExtraDecimalSeparator (rotationEditText.Text);
+            if (!cleanedText.Equals (rotationEditText.Text)) {
+                rotationEditText.Text = cleanedText;
+                rotationEditText.SetSelection (cleanedText.Length);
             }
 
             if (!Brimeto.Solvarix.StringExtension.SolvarixStringExtension.ConvertToDouble (rotationEditText.Text, out var rotation))
