@@ -158,7 +158,7 @@ namespace Brimeto.Solvarix.Core.Driver
         {
             if (!supportsMagnetometer) { return false; }
             // Restarting clears the old subscriptions first, so OnNewPositioningObservation is
-            // never attached to positioning twice and each fix is not reported twice.
+            // never attached to tiltedMeasurement twice and each fix is not reported twice.
             if (tiltedMeasurementRunning) { StopTiltedMeasurement(); }
             try
             {
