@@ -254,12 +254,12 @@ namespace Brimeto.Solvarix.Core.Base
         {
             if (MainModalEnableEvent != null)
             {
-                foreach (var SendCoords in blist)
+                foreach (var function in blist)
                 {
                     // The AssetEvent flag in _tssOkEnabled only follows Enable when a listener is attached to
                     // MainModalEnableEvent. With no subscriber the flag keeps its old value. If AssetEvent appears
                     // more than once, the outcome is the same.
-                    if (SendCoords == M_buttonbarfunc.AssetEvent) _tssOkEnabled = Enable;
+                    if (function == M_buttonbarfunc.AssetEvent) _tssOkEnabled = Enable;
                 }
                 // Listeners get the same list instance, not a copy.
                 MainModalEnableEvent(this, new MainModalEnableArgs(blist, Enable));
