@@ -81,7 +81,7 @@ namespace Brimeto.Solvarix.Mathematics
 
     // returns the value of the basis function of order isN at parameter u
     private double basis(int i, int isN, double u)
-    {   // order 1: 1 if u is in [t(i), t(i+1)), otherwise 0
+    {   // order 1: 1 if u is in [knot(i), knot(i+1)), otherwise 0
       if (isN == 1)
       {
         if (knot(i, order) <= u && u < knot(i + 1, order))
