@@ -239,7 +239,7 @@ namespace Brimeto.Solvarix.MapView.Droid
         private void InitGraphicBitmaps(Bitmap.Config bitmapConfig)
         {
             List<Android.Graphics.Bitmap> images = default(List<Android.Graphics.Bitmap>);
-            uint[] textureIds = default(uint[]);
+            uint[] nodeTextureIds = default(uint[]);
             int index = default(int);
 
             try
@@ -270,12 +270,12 @@ namespace Brimeto.Solvarix.MapView.Droid
                 // coordinates.
                 _fontAtlasWidth = images[4].Width;
                 _fontAtlasHeight = images[4].Height;
-                textureIds = new uint[images.Count];
-                GL.GenTextures(images.Count, textureIds);
+                nodeTextureIds = new uint[images.Count];
+                GL.GenTextures(images.Count, nodeTextureIds);
                 CheckMapGLError();
-                for (index = 0; index < textureIds.Length; index++)
+                for (index = 0; index < nodeTextureIds.Length; index++)
                 {
-                    GL.BindTexture(TextureTarget.Texture2D, textureIds[index]);
+                    GL.BindTexture(TextureTarget.Texture2D, nodeTextureIds[index]);
                     CheckMapGLError();
                     GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (int)TextureMagFilter.Linear);
                     CheckMapGLError();
@@ -317,40 +317,40 @@ namespace Brimeto.Solvarix.MapView.Droid
                     switch (index)
                     {
                         case 0:
-                            _nodeTextures.Add(BitmapType.RedCursor, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.RedCursor, nodeTextureIds[index]);
                             break;
                         case 1:
-                            _nodeTextures.Add(BitmapType.AmberCursor, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.AmberCursor, nodeTextureIds[index]);
                             break;
                         case 2:
-                            _nodeTextures.Add(BitmapType.GreenCursor, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.GreenCursor, nodeTextureIds[index]);
                             break;
                         case 3:
-                            _nodeTextures.Add(BitmapType.NodeAtlas, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.NodeAtlas, nodeTextureIds[index]);
                             break;
                         case 4:
-                            _nodeTextures.Add(BitmapType.FontAtlas, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.FontAtlas, nodeTextureIds[index]);
                             break;
                         case 5:
-                            _nodeTextures.Add(BitmapType.Stamp_RedCross, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.Stamp_RedCross, nodeTextureIds[index]);
                             break;
                         case 6:
-                            _nodeTextures.Add(BitmapType.Stamp_GreenTick, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.Stamp_GreenTick, nodeTextureIds[index]);
                             break;
                         case 7:
-                            _nodeTextures.Add(BitmapType.Stamp_Exclamation, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.Stamp_Exclamation, nodeTextureIds[index]);
                             break;
                         case 8:
-                            _nodeTextures.Add(BitmapType.Stamp_Question, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.Stamp_Question, nodeTextureIds[index]);
                             break;
                         case 9:
-                            _nodeTextures.Add(BitmapType.Stamp_Camera, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.Stamp_Camera, nodeTextureIds[index]);
                             break;
                         case 10:
-                            _nodeTextures.Add(BitmapType.CursorCamera, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.CursorCamera, nodeTextureIds[index]);
                             break;
                         case 11:
-                            _nodeTextures.Add(BitmapType.CursorSketch, textureIds[index]);
+                            _nodeTextures.Add(BitmapType.CursorSketch, nodeTextureIds[index]);
                             break;
                     }
                 }
