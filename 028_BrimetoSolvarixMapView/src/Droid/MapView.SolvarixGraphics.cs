@@ -440,7 +440,7 @@ namespace Brimeto.Solvarix.MapView.Droid
                 return true;
             }
             // A render is also needed when the resolution has changed since the last call or the
-            // map was moved. co() is run before reporting that.
+            // map was moved. ConstructionModeFlip() is run before reporting that.
             if (_lastRasterResolution != resolution || _mapWasMovedBefore)
             {
                 ConstructionModeFlip();
