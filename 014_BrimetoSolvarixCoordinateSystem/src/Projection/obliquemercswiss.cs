@@ -24,8 +24,8 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
     }
 
     /// <summary>
-    /// Fails with an empty datum; the datum shift only runs when iswgs84 is true, otherwise newobs
-    /// is taken as already in the local datum.
+    /// Fails with an empty datum; as in the other projections, the datum shift only runs when
+    /// iswgs84 is false, otherwise newobs is projected as it is.
     /// </summary>
     public override bool transform(ref gpsnode gref, bool iswgs84, IRtcmOnlineTransformation rtcmOnlineTrafo)
     {
@@ -36,7 +36,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
         datumMissing = 0;
       if (datumMissing != 0)
         return false;
-      int num2 = iswgs84 ? 1 : 0;
+      int num2 = !iswgs84 ? 1 : 0;
       if (num2 != 0)
       {
         if ((num2 = this.ConvertToLocalDatum(ref gref, rtcmOnlineTrafo) ? 1 : 0) == 0)
@@ -66,7 +66,7 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
       this.SubtractMapOffset(ref gref, true);
       if (!this.InverseObliqueMercatorSwiss(ref gref))
         return false;
-      // Inverse always converts back to WGS84, unlike transform, which only shifts WGS84 input.
+      // Inverse always converts back to WGS84; transform shifts only when iswgs84 is false.
       if (!this.ConvertFromLocalDatum(ref gref, rtcmOnlineTrafo))
         return false;
       return (num = !SolvarixMath.EarthCoordOK(Parser.Parse(gref.grec.newobs)) ? 1 : 0) == 0;

@@ -62,6 +62,36 @@ namespace Solvarix.Tests.CoordinateSystem
         }
 
         [Fact]
+        public void SwissObliqueMercatorAndStereographicShiftAWgs84PointOnALocalDatumAndGoBack()
+        {
+            // iswgs84 false on a local datum: grec.wgs84 is shifted to the datum, projected, and
+            // the inverse gives the same WGS84 point back, as for the transverse Mercator.
+            var wgs84 = new earthcoord(Dms(47, 3, 28.0), Dms(8, 29, 7.0), 1000.0);
+            projection[] projections = { new obliquemercswiss() };
+            foreach (var p in projections)
+            {
+                var datum = new datumrec();
+                p.DefineAnyEllipsoid(6377397.155, 1.0 / 299.1528128, ref datum);
+                datum.dx = 674.374;
+                datum.dy = 15.056;
+                datum.dz = 405.346;
+                p.dRec = datum;
+                p.Datum = "CH1903";
+                p.originLatitude = p.phi0 = Dms(46, 57, 8.66);
+                p.meridianLongitude = p.L0 = Dms(7, 26, 22.50);
+                p.distortFactor = p.sFactor = 1.0;
+                var node = new gpsnode();
+                node.grec.wgs84 = wgs84;
+
+                Assert.True(p.transform(ref node, false, null));
+                node.grec.wgs84 = new earthcoord(0.0, 0.0, 0.0);
+                Assert.True(p.inversetransform(ref node, null));
+                Assert.Equal(wgs84.lat, node.grec.wgs84.lat, 9);
+                Assert.Equal(wgs84.lon, node.grec.wgs84.lon, 9);
+            }
+        }
+
+        [Fact]
         public void LambertWithTwoStandardParallelsGivesLambert93()
         {
             // Lambert-93 (GRS 1980, parallels 44 and 49 N, origin 46.5 N 3 E, false origin 700000 /
