@@ -28,9 +28,9 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
             if (_datum.Length <= 0)
                 return false;
 
-            // Only WGS84 input needs a datum shift; positions already in the local datum go
-            // straight into the projection.
-            if (iswgs84)
+            // As in the other projections, the datum shift runs only when iswgs84 is false;
+            // otherwise newobs goes straight into the projection.
+            if (!iswgs84)
             {
                 if (!ConvertToLocalDatum(ref gref, rtcmOnlineTrafo))
                     return false;

@@ -67,7 +67,7 @@ namespace Solvarix.Tests.CoordinateSystem
             // iswgs84 false on a local datum: grec.wgs84 is shifted to the datum, projected, and
             // the inverse gives the same WGS84 point back, as for the transverse Mercator.
             var wgs84 = new earthcoord(Dms(47, 3, 28.0), Dms(8, 29, 7.0), 1000.0);
-            projection[] projections = { new obliquemercswiss() };
+            projection[] projections = { new obliquemercswiss(), new stereographic() };
             foreach (var p in projections)
             {
                 var datum = new datumrec();
