@@ -77,7 +77,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 						_downloadDialogCanceled = false;
 						_hasToRedraw = true;
 						// Sum of the queried file sizes; it becomes the progress bar maximum, so
-						// it must be computed in the same units the progress handler adds.
+						// it must be computed in the same units the progress handler shows.
 						_totalDownLoadSize = _csmGridfiles.Sum(f => f.file_size / 1000);
 						_completedDowloadSize = 0;
 
@@ -386,9 +386,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 				Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() =>
 				{
 					// Bytes are counted in units of 1000, so the bar advances in kilobytes; e.g.
-					// 250000 bytes received adds 250. BytesReceived is a running total per file,
-					// so repeated events add it again.
-					_completedDowloadSize += (int)(e.BytesReceived / 1000);
+					// 250000 bytes received shows 250. BytesReceived is a running total per file,
+					// so the bar shows it on top of the files already downloaded.
+					_completedDowloadSize = (_DownloadedDataInKB + e.BytesReceived) / 1000;
 					//aktuelle Date bei der FileListe mitteilen
 					var x = _downloadListAdapter.FindFileInfo(_downloadListAdapter.getCurrentLoadingFileName);
 					// A negative index means the current file is not in the list, and only the bar
