@@ -91,7 +91,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 
         private void Spinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
-			changestuff();
+			setState();
         }
         public override void ReferenceStrings()
         {

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using Android.App;
+using Android.Content;
+using Android.Widget;
+using Brimeto.Solvarix.Application.Droid.Dialogs;
+using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.Core.Model.TypesAndEnums;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.Storage.Core.Types;
+using Solvarix.Tests.Storage;
+using Solvarix.Tests.ViewModels;
+using Xunit;
+using SolvarixModel = Brimeto.Solvarix.Core.Model.Model;
+using AppResource = Brimeto.Solvarix.Application.Droid.Resource;
+
+namespace Solvarix.Tests.Android
+{
+    /// <summary>
+    /// 010's GNSS dialogs on a plain activity, the engine and the host's services recording (HostCalls): the
+    /// calibration's observation editor, the base picker's antenna height and the verify's accept.
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class GnssDialogTests : IDisposable
+    {
+        private readonly Application _app;
+        private readonly ISolvarix _engine;
+
+        public GnssDialogTests()
+        {
+            HostCalls.Reset();
+            DependencyManager.ResetService();
+            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
+            foreach (var service in new[] { typeof(ISolvarix), typeof(IToastManager), typeof(IGNSSDriverModel), typeof(ICoordinateSystemManager) })
+                HostCalls.Register(service);
+            _engine = SolvarixModel.Instance.ApplicationManager.iSolvarix;
+            SolvarixModel.Instance.ApplicationManager.iSolvarix = DependencyManager.Get<ISolvarix>();
+            _app = (Application)Application.Context ?? new Application();
+        }
+
+        public void Dispose()
+        {
+            SolvarixModel.Instance.ApplicationManager.iSolvarix = _engine;
+            DependencyManager.ResetService();
+            HostCalls.Reset();
+        }
+
+        public class Host : AndroidX.Fragment.App.FragmentActivity
+        {
+        }
+
+        private static global::Android.OS.Looper Looper => global::Android.OS.Looper.MainLooper;
+
+        /// <summary>Shows the dialog on a new host activity and lets the UI loop run once more (a spinner reports its selection then).</summary>
+        private T Show<T>(T dialog) where T : AndroidX.Fragment.App.DialogFragment
+        {
+            Looper.RunAndWait(() => ActivityHost.Start(_app, new Intent(_app, typeof(Host)), -1, null));
+            Looper.RunAndWait(() => dialog.Show(((Host)ActivityHost.Current).SupportFragmentManager, "dialog"));
+            Looper.RunAndWait(() => { });
+            return dialog;
+        }
+
+        private static void Click(AndroidX.Fragment.App.DialogFragment dialog, int id)
+        {
+            Looper.RunAndWait(() => dialog.Dialog.FindViewById<SolvarixButton>(id).PerformClick());
+            Looper.RunAndWait(() => { });
+        }
+
+        [Fact]
+        public void ObservationEditor_StoresTheChoiceOnTheObservationShownAfterNext()
+        {
+            // Two observations of the calibration point: the first used for plan and height, the second for plan.
+            var observations = new List<GNSS_obblock> { new GNSS_obblock(new calibobsrec { idtype = 3 }, 0), new GNSS_obblock(new calibobsrec { idtype = 2 }, 1) };
+            var dialog = Show(new GNSSObservationDialog(observations, (r, o) => { }));
+
+            // Next shows the second (its spinner turns to plan), where the user picks height only, then OK.
+            Click(dialog, AppResource.Id.Obs_Next);
+            Looper.RunAndWait(() => dialog.Dialog.FindViewById<Spinner>(AppResource.Id.ObsDimensionSpinner).SetSelection(2));
+            Looper.RunAndWait(() => { });
+            Click(dialog, AppResource.Id.Obs_OK);
+
+            Assert.Equal(3, observations[0].theob.idtype);
+            Assert.Equal(1, observations[1].theob.idtype);
+        }
+    }
+}
