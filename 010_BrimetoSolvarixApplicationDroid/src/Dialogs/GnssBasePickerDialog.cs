@@ -176,7 +176,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             }
             catch (Exception ex)
             {
-                m_toastManager.ShowToastShort(GetString(Brimeto.Solvarix.Application.Droid.Resource.String.TextNotAvailable), ToastType.Error);
+                // The menu is dismissed by now, so the string comes from the context it was shown in.
+                m_toastManager.ShowToastShort(CurrentContext.GetString(Brimeto.Solvarix.Application.Droid.Resource.String.TextNotAvailable), ToastType.Error);
                 m_diagnostics.CommonDiagnostics(ex, "", Brimeto.Solvarix.IDiagnostics.Types.DiagnosticsLevel.DiagnosticsLevel_Error);
             }
         }

@@ -85,5 +85,18 @@ namespace Solvarix.Tests.Android
             Assert.Equal(3, observations[0].theob.idtype);
             Assert.Equal(1, observations[1].theob.idtype);
         }
+
+        [Fact]
+        public void BasePickerAntennaHeight_AnEntryThatFailsAfterTheMenuClosed_ShowsTheErrorToast()
+        {
+            // The antenna offset opens the height keypad and closes the menu.
+            var picker = Show(new GnssBasePickerDialog());
+            Click(picker, AppResource.Id.btn_SolvarixPickerChoice2);
+            var keypadResult = (Action<DialogResult, object>)HostCalls.Last("KeypadDistance")[6];
+
+            // A result that is not a height (a text) fails: the closed menu shows its error toast.
+            Looper.RunAndWait(() => keypadResult(DialogResult.OK, "1.50"));
+            Assert.Equal(1, HostCalls.Count("ShowToastShort"));
+        }
     }
 }
