@@ -105,7 +105,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             buttonOK.Click += this.OKClick;
 
             // Hooked before SetData, so the SetSelection there can also raise ItemSelected. Both
-            // paths give the same index-to-mode mapping.
+            // paths give the same mode.
             spinner1.ItemSelected += Spinner1_ItemSelected;
 
             SolvarixButton buttonCancel = contentView.FindViewById<SolvarixButton>(Resource.Id.btnAccState_cancel);
@@ -268,8 +268,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 }
                 else
                 {
-                    // Index 0 maps to full overwrite in Spinner1_ItemSelected. When the
-                    // ItemSelected event fires, it can replace this mode.
+                    // The spinner shows index 0, and its report of that index keeps this mode
+                    // (Spinner1_ItemSelected); only the user's pick of an entry replaces it.
                     mode_selected = VerifyAcceptMode.DoNotMakeAnyPointChanges;
                     modeChecked = 0;
                 }
@@ -335,7 +335,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             switch (e.Position)
             {
                 case 0:
-                   mode_selected = VerifyAcceptMode.OverwritePointNorthEastHeight;//full coords
+                   // The spinner reports the index SetData chose; for a point failing its checks that is no change.
+                   if (mode_selected != VerifyAcceptMode.DoNotMakeAnyPointChanges)
+                       mode_selected = VerifyAcceptMode.OverwritePointNorthEastHeight;//full coords
                     break;
 
                 case 1:

@@ -98,5 +98,15 @@ namespace Solvarix.Tests.Android
             Looper.RunAndWait(() => keypadResult(DialogResult.OK, "1.50"));
             Assert.Equal(1, HostCalls.Count("ShowToastShort"));
         }
+
+        [Fact]
+        public void VerifyAccept_OfAPointFailingBothChecks_SavesWithNoPointChange()
+        {
+            // Measured 0.30 m and 0.20 m off the target (limits 0.03 m), not defaulting to a new point.
+            var verify = Show(new Info_Verify(new StakeoutAcceptEventArgs { h_err = 0.3, v_err = 0.2, OpType = stakeoutoptype.verifysubmit }, false));
+            Click(verify, AppResource.Id.btnAccState_OK);
+
+            Assert.Equal(VerifyAcceptMode.DoNotMakeAnyPointChanges, (VerifyAcceptMode)HostCalls.Last("RemotelogStakeoutGPSpoint")[2]);
+        }
     }
 }
