@@ -162,6 +162,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         readonly GPRS_BEARER_params bearerParams = new GPRS_BEARER_params();
         readonly GpsCorrCombinedParamsParcel correctionParams = new GpsCorrCombinedParamsParcel(new GPS_CorrCombined_params("unset", GpsCorrectionMode.None));
         readonly List<CasterRecord> casters = new List<CasterRecord>();
+        readonly List<string> otherUserCasterLines = new List<string>();   // user caster lines of other countries, not listed
         readonly List<string> casterNames = new List<string>();
         bool sendNmea = true;
         string dataFormat = "";
@@ -832,6 +833,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 if ( casterRecord != null && casterRecord.UserDefined ) userLines.Add( casterRecord.CasterLine() );
                 casterIndex--;
             }
+            // The user casters of other countries, left out of the list, are written back as read.
+            userLines.AddRange(otherUserCasterLines);
             // Only user defined casters are written. The shared casters file is never changed
             // here.
             SolvarixString.WriteTextListToFile(UserCastersFilePath, userLines);
@@ -1758,6 +1761,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private void LoadCasters(bool showAll)
         {
             casters.Clear();
+            otherUserCasterLines.Clear();
             RTKServiceFilter filter = new RTKServiceFilter();
             var applicationManager = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager;
             string countryCode = filter.ThreeLettersISOCountryCode(applicationManager?.GeoIP?.country_code);
@@ -1821,6 +1825,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                     if (userDefined) casters.Insert(0, casterRecord);
                     else casters.Add(casterRecord);
                 }
+                else if (userDefined) otherUserCasterLines.Add(line);
             }
         }
 

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using Android.App;
+using Android.Content;
+using Android.Widget;
+using AndroidX.Fragment.App;
+using Brimeto.Solvarix.Application.Droid.Dialogs;
+using Brimeto.Solvarix.Application.Droid.Views;
+using Brimeto.Solvarix.Application.GUI.Droid.Buttons;
+using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
+using Brimeto.Solvarix.Core.Driver;
+using Brimeto.Solvarix.Core.Model;
+using Brimeto.Solvarix.Core.Model.Interfaces;
+using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.Interfaces;
+using Brimeto.Solvarix.TypesAndEnums;
+using Solvarix.Tests.CloudSync;
+using Solvarix.Tests.Storage;
+using Solvarix.Tests.ViewModels;
+using Xunit;
+using Resource = Brimeto.Solvarix.Application.Droid.Resource;
+
+namespace Solvarix.Tests.Android
+{
+    /// <summary>
+    /// The app's own views and dialogs (010) on an activity: the project list's menu, the NTRIP user casters (L3),
+    /// the cloud template choice (C4) and the cloud login (A3).
+    /// </summary>
+    [Collection("DependencyManager")]
+    public class AppViewTests : IDisposable
+    {
+        private readonly Application _app = (Application)Application.Context ?? new Application();
+        private readonly global::Android.OS.Looper _looper = global::Android.OS.Looper.MainLooper;
+
+        public void Dispose() => DependencyManager.ResetService();
+
+        public class Host : FragmentActivity
+        {
+        }
+
+        private T Show<T>(T dialog) where T : DialogFragment
+        {
+            _looper.RunAndWait(() => ActivityHost.Start(_app, new Intent(_app, typeof(Host)), -1, null));
+            _looper.RunAndWait(() => dialog.Show(((Host)ActivityHost.Current).SupportFragmentManager, typeof(T).Name));
+            return dialog;
+        }
+
+        [Fact]
+        public void NtripUserCasters_OfOtherCountries_StayInTheirFileWhenAListedOneIsSaved()
+        {
+            DependencyManager.ResetService();
+            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
+            DependencyManager.Add<Brimeto.Solvarix.IFolderProvider.IFolderProvider, TempFolders>(InjectionType.SINGLETON);
+            foreach (var service in new[] { typeof(IToastManager), typeof(ISounds), typeof(ISolvarix), typeof(IProxyInfoProvider) })
+                HostCalls.Register(service);
+            using var folders = (TempFolders)DependencyManager.Get<Brimeto.Solvarix.IFolderProvider.IFolderProvider>();
+            var file = Path.Combine(folders.NtripDir, "NTRIPcasters.usr");
+            const string alps = "CAS;caster.example.ch;2101;Alps;Op;0;CHE;47.00;8.25;0.0.0.0;0";
+            File.WriteAllLines(file, new[] { alps });
+            var app = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager;
+            var (solvarix, geoIp) = (app.iSolvarix, app.GeoIP);
+            app.iSolvarix = DependencyManager.Get<ISolvarix>();
+            app.GeoIP = new Brimeto.Solvarix.Core.Model.TypesAndEnums.GeoIP { country_code = "DE" };
+            try
+            {
+                // The caster table (opened from the NTRIP page's add button) saves the user casters first; its form (no
+                // view here) adds the user's German caster to the file and hands it back, and the list, which shows
+                // the German casters only, selects it. The user changes its port and opens the table again.
+                var dialog = Show(new RTKServiceDialog(false, -1, 1, (code, result, data) => { }));
+                _looper.RunAndWait(() => dialog.View.FindViewById<ImageButton>(Resource.Id.AdButton).PerformClick());
+                var table = dialog.ParentFragmentManager.FindFragmentByTag("ntripCasterDialog");
+                var added = (Action<CasterRecord>)table.GetType().GetField("_OkCallback", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(table);
+                File.AppendAllLines(file, new[] { "CAS;caster.example.de;2101;Home;;0;DEU;;;;" });
+                _looper.RunAndWait(() => added(new CasterRecord { CasterName = "Home", CountryCode = "DEU", DomainIP = "caster.example.de", PortNumber = "2101" }));
+                _looper.RunAndWait(() =>
+                {
+                    dialog.View.FindViewById<EditText>(Resource.Id.PortNumber).Text = "2102";
+                    dialog.View.FindViewById<ImageButton>(Resource.Id.AdButton).PerformClick();
+                });
+
+                var lines = File.ReadAllLines(file);
+                Assert.Contains("CAS;caster.example.de;2102;Home;;0;DEU;;;;", lines);
+                Assert.Contains(alps, lines);
+            }
+            finally
+            {
+                (app.iSolvarix, app.GeoIP) = (solvarix, geoIp);
+            }
+        }
+    }
+}
