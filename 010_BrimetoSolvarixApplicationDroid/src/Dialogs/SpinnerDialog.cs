@@ -15,7 +15,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 {
     /// <summary>
     /// Lets the user pick one entry from a string list; OK and Cancel both report the highlighted
-    /// index, either to a generic callback or to the cloud template and upload handlers.
+    /// index, either to a generic callback or to the cloud template handler; only OK starts the
+    /// cloud upload handler.
     /// </summary>
     public class SpinnerDialog : InSphereDialogFragment
     {
@@ -142,12 +143,6 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 solvarixButtonCancel.Click += delegate {
                     _callback?.Invoke(1, _result, _callerId, _data);
                     _connectSpectrumArgs?.UpdateTemplateCallback?.Invoke(1, _spinnerContent[_result]);
-                    if (_connectSpectrumArgs != null)
-                    {
-                        // The upload handler also runs on Cancel, with the same arguments as on
-                        // OK.
-                        _connectSpectrumArgs.UploadCallback?.Invoke(_connectSpectrumArgs.ButtonId, _connectSpectrumArgs.ConnectInfo, _connectSpectrumArgs.FileName, _connectSpectrumArgs.Description, _spinnerContent[_result]);
-                    }
                     Dismiss();
                 };
             }

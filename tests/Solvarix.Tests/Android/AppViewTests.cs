@@ -91,5 +91,22 @@ namespace Solvarix.Tests.Android
                 (app.iSolvarix, app.GeoIP) = (solvarix, geoIp);
             }
         }
+
+        [Fact]
+        public void CloudSpinnerDialog_CancelStartsNoUpload()
+        {
+            DependencyManager.ResetService();
+            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
+            HostCalls.Register(typeof(IToastManager));
+            int? templateButton = null;
+            bool uploaded = false;
+            var args = new CloudEventArgs { UpdateTemplateCallback = (button, name) => templateButton = button, UploadCallback = (id, info, file, text, name) => uploaded = true };
+            var dialog = Show(new SpinnerDialog("Template", "Choose", new List<string> { "Survey" }, args));
+
+            _looper.RunAndWait(() => dialog.Dialog.FindViewById<SolvarixButton>(Resource.Id.ChoiceDialog_Cancel_Btn).PerformClick());
+
+            Assert.Equal(1, templateButton);
+            Assert.False(uploaded);
+        }
     }
 }
