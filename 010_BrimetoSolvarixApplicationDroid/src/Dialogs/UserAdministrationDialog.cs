@@ -321,8 +321,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                      NetworkCredential = new NetworkCredential(userName, password)
                  };
             var result = await repositoryManager.VerifyLogin(loginModel);
-            // A null result counts as a failed login, but GetLoginMessage reads loginResult
-            // without a null check, so a null result reaches that method unguarded.
+            // A null result counts as a failed login; GetLoginMessage then gives the default
+            // message.
             if (result == null || result.LoginStatus != LoginStatus.LoginSuccessful)
             {
                 MainThread.BeginInvokeOnMainThread(() =>
@@ -366,10 +366,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
         private string GetLoginMessage(LoginResult loginResult)
         {
             // A message sent by the service takes precedence; the fixed text for each status is
-            // used only when that message is empty.
-            if (!string.IsNullOrEmpty(loginResult.LoginFailedMessage))
+            // used only when that message is empty; no result gives the default text.
+            if (!string.IsNullOrEmpty(loginResult?.LoginFailedMessage))
                 return loginResult.LoginFailedMessage;
-            switch (loginResult.LoginStatus)
+            switch (loginResult?.LoginStatus)
             {
                 case LoginStatus.LoginFailedPermission:
                     return Resources.GetString(Resource.String.login_message_no_license);

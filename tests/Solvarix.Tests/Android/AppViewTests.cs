@@ -108,5 +108,26 @@ namespace Solvarix.Tests.Android
             Assert.Equal(1, templateButton);
             Assert.False(uploaded);
         }
+
+        [Fact]
+        public void CloudLogin_WithNoResultFromTheService_ShowsTheDefaultMessage()
+        {
+            // The list's WebDAV service (after No cloud) has no address, for which the WebDAV login gives no result.
+            using var host = new CloudSyncHost();
+            host.Authentication.WebDavNetworkCredential = new NetworkCredential();
+            var dialog = Show(new UserAdministrationDialog());
+            _looper.RunAndWait(() =>
+            {
+                dialog.Dialog.FindViewById<Spinner>(Resource.Id.userNameSpinner).SetSelection(1);
+                dialog.Dialog.FindViewById<TextView>(Resource.Id.solvarix_username).Text = "surveyor";
+                dialog.Dialog.FindViewById<TextView>(Resource.Id.solvarix_password).Text = "secret";
+                dialog.Dialog.FindViewById<SolvarixButton>(Resource.Id.dialogSaveButton).PerformClick();
+            });
+
+            string expected = _app.Resources.GetString(Resource.String.login_message_default), shown = null;
+            for (var watch = Stopwatch.StartNew(); shown != expected && watch.ElapsedMilliseconds < 5000; System.Threading.Thread.Sleep(50))
+                _looper.RunAndWait(() => shown = dialog.Dialog.FindViewById<TextView>(Resource.Id.loginResult).Text);
+            Assert.Equal(expected, shown);
+        }
     }
 }

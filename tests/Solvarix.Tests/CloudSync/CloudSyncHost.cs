@@ -50,6 +50,7 @@ namespace Solvarix.Tests.CloudSync
             Register(typeof(IBrimetoLicensingV2));
             Register(typeof(ISolvarix));
             Register(typeof(ISolvarixFileManager));
+            Register(typeof(IToastManager));
 
             Folders = (TempFolders)DependencyManager.Get<IFolderProvider>();
             SolvarixModel.Instance.ApplicationManager.iSolvarix = DependencyManager.Get<ISolvarix>();
