@@ -212,13 +212,14 @@ namespace Brimeto.Solvarix.Application.Droid.Views
 
                 case GUI.Droid.Id.Documentation:
                     {
-                        // ** Request logout **
-                        MessagingCenter.Send(this, "ProjectSelectionMenuResult", new ProjectSelectionMenuResult() { RequiresLogout = true });
+                        navigateToPage = PageType.openWebPage;
                         break;
                     }
 
                 case GUI.Droid.Id.Logout:
                     {
+                        // ** Request logout **
+                        MessagingCenter.Send(this, "ProjectSelectionMenuResult", new ProjectSelectionMenuResult() { RequiresLogout = true });
                         break;
                     }
 

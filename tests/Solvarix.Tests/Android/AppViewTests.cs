@@ -50,6 +50,26 @@ namespace Solvarix.Tests.Android
         }
 
         [Fact]
+        public void ProjectListMenu_DocumentationOpensTheHelpPage()
+        {
+            DependencyManager.ResetService();
+            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
+            foreach (var service in new[] { typeof(IRepositoryManager), typeof(Brimeto.Solvarix.Core.Utils.Interfaces.INavigationManager), typeof(IBrimetoLicensingV2),
+                typeof(Brimeto.Solvarix.Core.Utils.Interfaces.INotificationManager), typeof(ISolvarix) })
+                HostCalls.Register(service);
+            HostCalls.Reset();
+            _looper.RunAndWait(() => ActivityHost.Start(_app, new Intent(_app, typeof(Host)), -1, null));
+            ProjectSelectionMenu menu = null;
+            _looper.RunAndWait(() => ActivityHost.Current.SetContentView(menu = new ProjectSelectionMenu(ActivityHost.Current, null)));
+
+            // Rows: header, section, Settings, System, About, section, data collection, KML, divider, upgrade, entry page,
+            // coordinate setup, divider, Documentation.
+            _looper.RunAndWait(() => menu.FindViewHolderForAdapterPosition(13).ItemView.PerformClick());
+
+            Assert.Equal(PageType.openWebPage, HostCalls.Last("ShowPage")?[0]);
+        }
+
+        [Fact]
         public void NtripUserCasters_OfOtherCountries_StayInTheirFileWhenAListedOneIsSaved()
         {
             DependencyManager.ResetService();
