@@ -691,7 +691,8 @@ namespace Brimeto.Solvarix.Core.Base
 
             #region calculate area and perimeter to gfxops with jccarea
 
-            // The extreme values are reset on each call, but the counters are not.
+            // The counters and extreme values are reset on each call.
+            countAll = countGNSS = countNTRIP = countSBAS = countRTX = countUncorrected = 0;
             rmsMin = double.MaxValue;
             rmsMax = double.MinValue;
             satsMin = int.MaxValue;
@@ -945,10 +946,9 @@ namespace Brimeto.Solvarix.Core.Base
                         }
 
                         this.GISData.MeanRMS = measurementCounter.MeanRMS;
-                        // Percentages divide by the running totals, which are fields and are never
-                        // reset here, so they accumulate across graphics and across repeated
-                        // calls. If countAll is still zero the results are NaN rather than an
-                        // exception, since the division is floating point.
+                        // Percentages divide by the running totals of this call, which accumulate
+                        // across its graphics. If countAll is still zero the results are NaN rather
+                        // than an exception, since the division is floating point.
                         this.GISData.PercentNTRIP = (countNTRIP * 100D) / countAll;
                         this.GISData.PercentSBAS = (countSBAS * 100D) / countAll;
                         this.GISData.PercentRTX = (countRTX * 100D) / countAll;

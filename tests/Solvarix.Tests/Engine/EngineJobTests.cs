@@ -751,6 +751,27 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task QueryGis_H5_GeneratedShareOfUncorrectedPointsIsEachFeaturesOwn()
+        {
+            await PlaceTree(5, 5);
+            // A second tree measured with an NTRIP fixed position.
+            var fix = Fix(20, 20, 0);
+            fix.grec.quality = GpsQuality.RTKFIX;
+            fix.grec.CorrectionMode = GpsCorrectionMode.NTRIP;
+            _s.logGPSpoint(fix, false);
+            _s.Store.GisDefinitionModelList.Single(d => d.Name == "Tree").DefinitionElementModelList.Add(new GisDefinitionStringElementModel
+                { Name = "Uncorrected", SystemType = typeof(string), MaxLength = 10, GisType = "SolvaRix Generated", AdvancedType = "DataUncorrectedValue" });
+            _s.GisMain.CreateGisRecordModelForGraphic(0, "Tree", true, false);
+            _s.GisMain.CreateGisRecordModelForGraphic(1, "Tree", true, false);
+
+            string Uncorrected(int graphic) => _s.GisMain.GIS_GISforGraphicfromGisRecord(graphic).Single(d => d.columnname == "Uncorrected").dataval?.ToString();
+
+            Assert.Equal("0.00", Uncorrected(1));
+            Assert.Equal("100.00", Uncorrected(0));
+            Assert.Equal("0.00", Uncorrected(1));
+        }
+
+        [Fact]
         public async Task SaveAndCombine_B4_PacksTheProjectAndLeavesNoLooseFiles()
         {
             await CreateAndOpen();
