@@ -289,11 +289,13 @@ namespace Brimeto.Solvarix.Core.Base
 
                         // For a relationship column the text just taken is itself an id, so it is
                         // replaced by the display columns of the record it points to, joined with
-                        // ", ".
+                        // ", "; an id that points to no record stays as it is.
                         if (gisDefinitionElementModel is GisDefinitionRelationshipElementModel relations)
                         {
                             var to2 = re[re.Count - 1];
                             var relatedRecord = GetLastGisRecordModelFromTableNameAndIndexValue(relations.RelationsTo, relations.RelationIndexName, to2);
+                            if (relatedRecord == null)
+                                continue;
                             List<string> relatedTexts = new List<string>();
                             foreach (var relationDisplayColumn2 in relations.RelationDisplayColumns)
                             {

@@ -772,6 +772,27 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task RelatedRecordText_ADisplayedRelationToNoRecordKeepsItsId()
+        {
+            await CreateAndOpen();
+            _s.Store.GisDefinitionModelList.Add(new GisDefinitionModel
+            {
+                Name = "Owners", Label = "Owners",
+                DefinitionElementModelList = new List<GisDefinitionElementModel> { new GisDefinitionStringElementModel { Name = "Name", SystemType = typeof(string), MaxLength = 40 },
+                    new GisDefinitionRelationshipElementModel { Name = "Trees", SystemType = typeof(string), MaxLength = 200, GisType = "relationship", RelationsTo = new List<string> { "Tree" },
+                        RelationIndexName = "SolvaRix_Guid", RelationDisplayColumns = new List<string> { "Species" } } }
+            });
+            var owner = _s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false);
+            ((GisRecordValueStringModel)owner.GisRecordValueList[0]).Value = "Smith";
+            // The owner's tree was removed: its key links to no record.
+            ((GisRecordValueStringModel)owner.GisRecordValueList[1]).Value = "gone";
+
+            var text = _s.GisMain.GetLinkedGisTextAsDictionary(new List<string> { "Owners" }, "SolvaRix_Guid", owner.SolvarixGuid, new List<string> { "Name", "Trees" });
+
+            Assert.StartsWith("Smith, gone (", text[owner.SolvarixGuid]);
+        }
+
+        [Fact]
         public async Task SaveAndCombine_B4_PacksTheProjectAndLeavesNoLooseFiles()
         {
             await CreateAndOpen();
