@@ -274,7 +274,7 @@ namespace Brimeto.Solvarix.Core.Base
                         var gisDefinitionElementModel = gisDefinitionModel?.DefinitionElementModelList.FirstOrDefault(ac => ac.Name == relationDisplayColumn);
                         // For a choice column the stored code gets its choice text appended, as "A
                         // - text", but only when the code has an entry in the selection.
-                        if (gisDefinitionElementModel is GisDefinitionStringExtListElementModel tochoice)
+                        if (re2 != null && gisDefinitionElementModel is GisDefinitionStringExtListElementModel tochoice)
                         {
                             var and2 = re[re.Count - 1];
                             if ((!string.IsNullOrEmpty(and2)))
@@ -290,7 +290,7 @@ namespace Brimeto.Solvarix.Core.Base
                         // For a relationship column the text just taken is itself an id, so it is
                         // replaced by the display columns of the record it points to, joined with
                         // ", "; an id that points to no record stays as it is.
-                        if (gisDefinitionElementModel is GisDefinitionRelationshipElementModel relations)
+                        if (re2 != null && gisDefinitionElementModel is GisDefinitionRelationshipElementModel relations)
                         {
                             var to2 = re[re.Count - 1];
                             var relatedRecord = GetLastGisRecordModelFromTableNameAndIndexValue(relations.RelationsTo, relations.RelationIndexName, to2);

@@ -780,7 +780,8 @@ namespace Solvarix.Tests.Engine
                 Name = "Owners", Label = "Owners",
                 DefinitionElementModelList = new List<GisDefinitionElementModel> { new GisDefinitionStringElementModel { Name = "Name", SystemType = typeof(string), MaxLength = 40 },
                     new GisDefinitionRelationshipElementModel { Name = "Trees", SystemType = typeof(string), MaxLength = 200, GisType = "relationship", RelationsTo = new List<string> { "Tree" },
-                        RelationIndexName = "SolvaRix_Guid", RelationDisplayColumns = new List<string> { "Species" } } }
+                        RelationIndexName = "SolvaRix_Guid", RelationDisplayColumns = new List<string> { "Species" } },
+                    new GisDefinitionStringExtListElementModel { Name = "Kind", SystemType = typeof(string), MaxLength = 10 } }
             });
             var owner = _s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false);
             ((GisRecordValueStringModel)owner.GisRecordValueList[0]).Value = "Smith";
@@ -790,6 +791,10 @@ namespace Solvarix.Tests.Engine
             var text = _s.GisMain.GetLinkedGisTextAsDictionary(new List<string> { "Owners" }, "SolvaRix_Guid", owner.SolvarixGuid, new List<string> { "Name", "Trees" });
 
             Assert.StartsWith("Smith, gone (", text[owner.SolvarixGuid]);
+            // A new owner whose kind and tree are not chosen yet (no values), shown by those columns alone, keeps its short key.
+            var newOwner = _s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false);
+            text = _s.GisMain.GetLinkedGisTextAsDictionary(new List<string> { "Owners" }, "SolvaRix_Guid", newOwner.SolvarixGuid, new List<string> { "Kind", "Trees" });
+            Assert.StartsWith("(", text[newOwner.SolvarixGuid]);
         }
 
         [Fact]
