@@ -347,9 +347,6 @@ namespace Brimeto.Solvarix.Application.ViewModels.ProjectLoadingPage
 			projectDataWorker.ProjectDataContainer.SurveyStaticProperty.FileNameGisDisplay = globalTemplateLookupModel.GisDisplay;
 			projectDataWorker.ProjectDataContainer.SurveyStaticProperty.FilenameGisSearch = globalTemplateLookupModel.GisSearch;
 			projectDataWorker.ProjectDataContainer.SurveyStaticProperty.FileNameCodes = globalTemplateLookupModel.Feature;
-			// This assignment overwrites the Symbol value set a few lines above, so FileNameSymbol
-			// ends up holding the Xtt name.
-			projectDataWorker.ProjectDataContainer.SurveyStaticProperty.FileNameSymbol = globalTemplateLookupModel.Xtt;
 			projectDataWorker.ProjectDataContainer.SurveyStaticProperty.FileNameSofCodes = globalTemplateLookupModel.Sof;
 
 			// Version 1 templates store layer, point and line style files, and version 2 templates

@@ -103,6 +103,7 @@ namespace Solvarix.Tests.App
             Assert.Contains("MapView (surface", HostRun.LastScreen(output, "MainActivity"));
             // The project now holds the device's template.
             Assert.Contains("F=features_site", File.ReadAllText(Path.Combine(Files(dir), "Site1.tem")));
+            Assert.EndsWith("symbol_site.sdn", HostRun.SavedProject(dir, "Site1").SurveyStaticProperty.FileNameSymbol);
         }
     }
 }
