@@ -40,7 +40,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager
         private int _sortColumnIndex;
         private SortType _sortType;
 
-        public GisRecordRelationshipSelectionViewModel() : this(null)
+        public GisRecordRelationshipSelectionViewModel() : this(new GisRecordRelationshipSelectionInput())
         {
         }
 
