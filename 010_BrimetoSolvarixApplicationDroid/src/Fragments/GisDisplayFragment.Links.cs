@@ -270,10 +270,10 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
                 _solvarix.GisMain.RemoveGisRecord(gisDefinitionModel.Name, gisRecordModelToRemove);
 
-                // Graphics are deleted using the id list of the record shown in this form.
-                if (GisRecordModel.SolvarixGraphicIdList != null && GisRecordModel.SolvarixGraphicIdList.Any())
+                // Graphics are deleted using the id list of the removed linked record.
+                if (gisRecordModelToRemove?.SolvarixGraphicIdList != null && gisRecordModelToRemove.SolvarixGraphicIdList.Any())
                 {
-                    _solvarix.Store.REA_DeleteGraphics_Entry(GisRecordModel.SolvarixGraphicIdList);
+                    _solvarix.Store.REA_DeleteGraphics_Entry(gisRecordModelToRemove.SolvarixGraphicIdList);
                 }
             }
 

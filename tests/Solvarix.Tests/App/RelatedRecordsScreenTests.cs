@@ -71,6 +71,23 @@ namespace Solvarix.Tests.App
         }
 
         /// <summary>
+        /// Remove (the prompt's negative button) on a linked owner also removes the owner's record; the tree's own
+        /// point, shown in the form, stays.
+        /// </summary>
+        [Fact]
+        public void RelationField_RemoveRecord_KeepsTheTreesPoint()
+        {
+            string dir = null;
+            HostRun.Run(NodeGisCameraScreenTests.OpenProject + NodeGisCameraScreenTests.EditGis + AddLink + "item CollectionView 0\nclick Accept\nwait 1500\n" +
+                "click image_button_delete_relation\nwait 1000\nbutton negative\nwait 1000\nclick ibSave\nwait 1000\n" + EditScreenTests.Leave,
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "relationship", s => s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false), Owners); });
+
+            var saved = HostRun.SavedProject(dir, "Trees");
+            Assert.True(GISstatusHelper.IsDeleted(saved.GisDataModelList.Single(r => r.TableName == "Owners").SolvarixDeleted));
+            Assert.False(GraphicsstatusHelper.IsDeleted(saved.GraphicModelList.Single().GraphicsStatusModes));
+        }
+
+        /// <summary>
         /// The template's multiplicity of the related side: its upper bound picks one or several records, a lower
         /// bound of 1 keeps at least one selected.
         /// </summary>
