@@ -75,12 +75,10 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             base.OnResume();
             DialogListFragment.AddElements(_elements);
             List<int> pointsLinkedToNodeId = new List<int>();
-            // Collects the points that depend on this node. If the node is not part of a
-            // calibration it is added itself, so the list is never empty for such a node and
-            // antenna height and height get locked. In practice only calibration nodes with no
-            // dependents stay editable here.
+            // Collects the points that depend on this node. A node that is part of a calibration
+            // is added itself, so its antenna height and height get locked as well.
             _store.ListAllDependencies(_nodeIdx, ref pointsLinkedToNodeId, false);
-            if (!_store.IndexInCalibration(_nodeIdx))
+            if (_store.IndexInCalibration(_nodeIdx))
             {
                 pointsLinkedToNodeId.Add(_nodeIdx);
             }

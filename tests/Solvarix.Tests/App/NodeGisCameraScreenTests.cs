@@ -54,6 +54,8 @@ namespace Solvarix.Tests.App
             // Opened again, the form reads the node's number from the project.
             var screen = HostRun.LastScreen(output, "NodeEditActivity");
             Assert.Contains("TextView #dialog_LabelField \"Field point no\"\n        EditText #dialog_ValueField \"77\"", screen);
+            // The tree is a free node outside any calibration with no points built from it: its heights stay editable.
+            Assert.DoesNotContain("[toast] Enable editing", output);
         }
 
         [Fact]
