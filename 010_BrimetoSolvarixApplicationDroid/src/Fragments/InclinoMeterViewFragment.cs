@@ -86,6 +86,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
 
             camTargetView = rootView.FindViewById<Com.Garviro.Trotter.CamTargetView>(Resource.Id.camTargetView);
+            // A new target view starts with its own height, so the cached one is forgotten and
+            // SetAntennaHeight sends the pole height to it.
+            antennaHeight = double.NaN;
             return rootView;
         }
 
@@ -140,9 +143,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         public void SetAntennaHeight()
         {
             // The 0.001 tolerance avoids pushing a new height to the target view for float noise;
-            // the field starts at 1.2, so a pole height within 0.001 of 1.2 is never sent to the
-            // view.
-            if (Math.Abs(gnssDriverModel.RoverPoleHeight - antennaHeight) > 0.001)
+            // a forgotten (NaN) height always sends it.
+            if (!(Math.Abs(gnssDriverModel.RoverPoleHeight - antennaHeight) <= 0.001))
             {
                 antennaHeight = gnssDriverModel.RoverPoleHeight;
                 // Requires OnCreateView to have found the view; a layout without that id leaves
