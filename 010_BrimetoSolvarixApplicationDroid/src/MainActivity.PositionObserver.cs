@@ -333,8 +333,9 @@ namespace Brimeto.Solvarix.Application.Droid
             {
                 if (visibility)
                 {
-                    StakeoutProgressBarVisibility(_lastStakeoutTopMode);
+                    // Marked active first: the re-evaluation only shows the bar while it is active.
                     _isStakeoutProgressBarActive = true;
+                    StakeoutProgressBarVisibility(_lastStakeoutTopMode);
                     return;
                 }
                 progressbarLayout.Visibility = ViewStates.Invisible;
