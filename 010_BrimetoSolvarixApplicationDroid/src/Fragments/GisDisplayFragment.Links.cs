@@ -253,19 +253,20 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             if (pRemoveRecord)
             {
                 GisRecordModel gisRecordModelToRemove;
-                // When the relation key is the global id, the record is matched on GlobalId.
-                // Otherwise it is matched on the value in the column at the same position as this
-                // element in the definition.
+                // The record is matched on the key of the entry chosen (pCustomColumnName), not on
+                // the whole "|" joined value. When the relation key is the global id, the record is
+                // matched on GlobalId. Otherwise it is matched on the value in the column at the
+                // same position as this element in the definition.
                 if (string.Equals(pRelationshipElement.RelationIndexName, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => gisRecordModel.SolvarixGuid == ((StringElement)pRelationshipElement).StringValue);
+                    gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => gisRecordModel.SolvarixGuid == pCustomColumnName);
                 }
                 else
                 {
                     // Positions in DefinitionElementModelList line up with positions in each
                     // record's GisRecordValueList.
                     int indexToRemove = gisDefinitionModel.DefinitionElementModelList.FindIndex(i => i.Name == ((Element)pRelationshipElement).ColumnName);
-                    gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => (gisRecordModel.GisRecordValueList[indexToRemove] as GisRecordValueStringModel)?.Value == ((StringElement)pRelationshipElement).StringValue);
+                    gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => (gisRecordModel.GisRecordValueList[indexToRemove] as GisRecordValueStringModel)?.Value == pCustomColumnName);
                 }
 
                 _solvarix.GisMain.RemoveGisRecord(gisDefinitionModel.Name, gisRecordModelToRemove);

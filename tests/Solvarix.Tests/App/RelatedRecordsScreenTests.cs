@@ -71,19 +71,22 @@ namespace Solvarix.Tests.App
         }
 
         /// <summary>
-        /// Remove (the prompt's negative button) on a linked owner also removes the owner's record; the tree's own
-        /// point, shown in the form, stays.
+        /// Remove (the prompt's negative button) on the first of two linked owners also removes that owner's record,
+        /// and only it; the tree's own point, shown in the form, stays.
         /// </summary>
         [Fact]
-        public void RelationField_RemoveRecord_KeepsTheTreesPoint()
+        public void RelationField_RemoveRecord_RemovesThatOwnerAndKeepsTheTreesPoint()
         {
             string dir = null;
             HostRun.Run(NodeGisCameraScreenTests.OpenProject + NodeGisCameraScreenTests.EditGis + AddLink + "item CollectionView 0\nclick Accept\nwait 1500\n" +
+                AddLink + "item CollectionView 1\nclick Accept\nwait 1500\n" +
                 "click image_button_delete_relation\nwait 1000\nbutton negative\nwait 1000\nclick ibSave\nwait 1000\n" + EditScreenTests.Leave,
-                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "relationship", s => s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false), Owners); });
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "relationship", s => { s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false); s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false); }, Owners); });
 
             var saved = HostRun.SavedProject(dir, "Trees");
-            Assert.True(GISstatusHelper.IsDeleted(saved.GisDataModelList.Single(r => r.TableName == "Owners").SolvarixDeleted));
+            var owners = saved.GisDataModelList.Where(r => r.TableName == "Owners").ToList();
+            Assert.Equal(new[] { true, false }, owners.Select(r => GISstatusHelper.IsDeleted(r.SolvarixDeleted)));
+            Assert.DoesNotContain(owners[0].SolvarixGuid, ((GisRecordValueStringModel)saved.GisDataModelList.Single(r => r.TableName == "Tree").GisRecordValueList[0]).Value);
             Assert.False(GraphicsstatusHelper.IsDeleted(saved.GraphicModelList.Single().GraphicsStatusModes));
         }
 
