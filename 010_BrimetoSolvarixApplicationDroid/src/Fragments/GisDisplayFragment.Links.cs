@@ -279,9 +279,9 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             }
 
             string stringValue = ((StringElement)pRelationshipElement).StringValue;
-            // Replace removes every occurrence of the custom column name from the stored value,
-            // not only the first one.
-            string newValue = stringValue.Replace(pCustomColumnName, "");
+            // Every "|" separated entry equal to the custom column name is taken out of the stored
+            // value, with its separator; the other entries stay whole.
+            string newValue = string.Join("|", stringValue.Split('|').Where(entry => entry != pCustomColumnName));
 
             // An empty result is stored as null, so the element counts as having no links.
             if (!string.IsNullOrEmpty(newValue))

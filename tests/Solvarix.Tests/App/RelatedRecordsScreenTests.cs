@@ -86,7 +86,7 @@ namespace Solvarix.Tests.App
             var saved = HostRun.SavedProject(dir, "Trees");
             var owners = saved.GisDataModelList.Where(r => r.TableName == "Owners").ToList();
             Assert.Equal(new[] { true, false }, owners.Select(r => GISstatusHelper.IsDeleted(r.SolvarixDeleted)));
-            Assert.DoesNotContain(owners[0].SolvarixGuid, ((GisRecordValueStringModel)saved.GisDataModelList.Single(r => r.TableName == "Tree").GisRecordValueList[0]).Value);
+            Assert.Equal(owners[1].SolvarixGuid, ((GisRecordValueStringModel)saved.GisDataModelList.Single(r => r.TableName == "Tree").GisRecordValueList[0]).Value);
             Assert.False(GraphicsstatusHelper.IsDeleted(saved.GraphicModelList.Single().GraphicsStatusModes));
         }
 
