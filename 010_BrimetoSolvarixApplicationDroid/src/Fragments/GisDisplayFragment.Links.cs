@@ -255,18 +255,15 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                 GisRecordModel gisRecordModelToRemove;
                 // The record is matched on the key of the entry chosen (pCustomColumnName), not on
                 // the whole "|" joined value. When the relation key is the global id, the record is
-                // matched on GlobalId. Otherwise it is matched on the value in the column at the
-                // same position as this element in the definition.
+                // matched on GlobalId. Otherwise it is matched, among the records of the related
+                // tables, on the value in the relation's index column.
                 if (string.Equals(pRelationshipElement.RelationIndexName, "SolvaRix_Guid", StringComparison.CurrentCultureIgnoreCase))
                 {
                     gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => gisRecordModel.SolvarixGuid == pCustomColumnName);
                 }
                 else
                 {
-                    // Positions in DefinitionElementModelList line up with positions in each
-                    // record's GisRecordValueList.
-                    int indexToRemove = gisDefinitionModel.DefinitionElementModelList.FindIndex(i => i.Name == ((Element)pRelationshipElement).ColumnName);
-                    gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => (gisRecordModel.GisRecordValueList[indexToRemove] as GisRecordValueStringModel)?.Value == pCustomColumnName);
+                    gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => pRelationshipElement.RelationsTo.Contains(gisRecordModel.TableName) && (gisRecordModel.GisRecordValueList.FirstOrDefault(value => value.Name == pRelationshipElement.RelationIndexName) as GisRecordValueStringModel)?.Value == pCustomColumnName);
                 }
 
                 _solvarix.GisMain.RemoveGisRecord(gisDefinitionModel.Name, gisRecordModelToRemove);

@@ -72,21 +72,34 @@ namespace Solvarix.Tests.App
 
         /// <summary>
         /// Remove (the prompt's negative button) on the first of two linked owners also removes that owner's record,
-        /// and only it; the tree's own point, shown in the form, stays.
+        /// and only it; the tree's own point, shown in the form, stays. The link is keyed on the owner's record id, or
+        /// on its Name (second column: the owners get a Code column first, and the second one is named Jones).
         /// </summary>
-        [Fact]
-        public void RelationField_RemoveRecord_RemovesThatOwnerAndKeepsTheTreesPoint()
+        [Theory]
+        [InlineData("SolvaRix_Guid")]
+        [InlineData("Name")]
+        public void RelationField_RemoveRecord_RemovesThatOwnerAndKeepsTheTreesPoint(string indexName)
         {
             string dir = null;
             HostRun.Run(NodeGisCameraScreenTests.OpenProject + NodeGisCameraScreenTests.EditGis + AddLink + "item CollectionView 0\nclick Accept\nwait 1500\n" +
                 AddLink + "item CollectionView 1\nclick Accept\nwait 1500\n" +
                 "click image_button_delete_relation\nwait 1000\nbutton negative\nwait 1000\nclick ibSave\nwait 1000\n" + EditScreenTests.Leave,
-                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "relationship", s => { s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false); s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false); }, Owners); });
+                prepare: d => { dir = d; NodeGisCameraScreenTests.Device(d, "relationship", s =>
+                {
+                    s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false);
+                    s.GisMain.CreateGisRecordModelForGraphic(-1, "Owners", true, false);
+                    ((GisRecordValueStringModel)s.Store.GisDataModelList.Last().GisRecordValueList.Single(v => v.Name == "Name")).Value = "Jones";
+                }, tables =>
+                {
+                    Owners(tables);
+                    ((GisDefinitionRelationshipElementModel)tables[0].DefinitionElementModelList[0]).RelationIndexName = indexName;
+                    tables[1].DefinitionElementModelList.Insert(0, new GisDefinitionStringElementModel { Name = "Code", SystemType = typeof(string), MaxLength = 10 });
+                }); });
 
             var saved = HostRun.SavedProject(dir, "Trees");
             var owners = saved.GisDataModelList.Where(r => r.TableName == "Owners").ToList();
             Assert.Equal(new[] { true, false }, owners.Select(r => GISstatusHelper.IsDeleted(r.SolvarixDeleted)));
-            Assert.Equal(owners[1].SolvarixGuid, ((GisRecordValueStringModel)saved.GisDataModelList.Single(r => r.TableName == "Tree").GisRecordValueList[0]).Value);
+            Assert.Equal(indexName == "Name" ? "Jones" : owners[1].SolvarixGuid, ((GisRecordValueStringModel)saved.GisDataModelList.Single(r => r.TableName == "Tree").GisRecordValueList[0]).Value);
             Assert.False(GraphicsstatusHelper.IsDeleted(saved.GraphicModelList.Single().GraphicsStatusModes));
         }
 
