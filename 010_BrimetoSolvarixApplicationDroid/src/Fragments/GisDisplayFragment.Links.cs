@@ -266,7 +266,7 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
                     gisRecordModelToRemove = _solvarix.Store.GisDataModelList.FirstOrDefault(gisRecordModel => pRelationshipElement.RelationsTo.Contains(gisRecordModel.TableName) && (gisRecordModel.GisRecordValueList.FirstOrDefault(value => value.Name == pRelationshipElement.RelationIndexName) as GisRecordValueStringModel)?.Value == pCustomColumnName);
                 }
 
-                _solvarix.GisMain.RemoveGisRecord(gisDefinitionModel.Name, gisRecordModelToRemove);
+                _solvarix.GisMain.RemoveGisRecord(gisRecordModelToRemove?.TableName, gisRecordModelToRemove);
 
                 // Graphics are deleted using the id list of the removed linked record.
                 if (gisRecordModelToRemove?.SolvarixGraphicIdList != null && gisRecordModelToRemove.SolvarixGraphicIdList.Any())
