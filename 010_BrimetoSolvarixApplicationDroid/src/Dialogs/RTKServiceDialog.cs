@@ -833,7 +833,8 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
                 if ( casterRecord != null && casterRecord.UserDefined ) userLines.Add( casterRecord.CasterLine() );
                 casterIndex--;
             }
-            // The user casters of other countries, left out of the list, are written back as read.
+            // The user casters of other countries, left out of the list, follow as read (after the
+            // listed ones, so a line of another country may move down the file).
             userLines.AddRange(otherUserCasterLines);
             // Only user defined casters are written. The shared casters file is never changed
             // here.
