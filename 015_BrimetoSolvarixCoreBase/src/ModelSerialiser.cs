@@ -70,8 +70,7 @@ namespace Brimeto.Solvarix.Core.Base
             // offset. The later call wins, and both call solvarix.IsInVeKosNrw without a null check.
             loadGNSScommon();
 
-            // This also loads the base device, and the base load resets gps7_extAntenna to
-            // Internal. So the rover's external antenna value read here does not survive.
+            // This also loads the base device.
             loadSolvarixGNSSDevice();
 
             loadSolvarixGNSSQuality();
@@ -311,9 +310,6 @@ namespace Brimeto.Solvarix.Core.Base
                 model.gps7_basemodel = (GpsModel)temp;
             else
                 model.gps7_basemodel = GpsModel.KolidaExtMC03;
-            // This overwrites the rover's gps7_extAntenna, which loadSolvarixGNSSDevice set just
-            // before calling this.
-            model.gps7_extAntenna = TrotterGnssAntenna.Intern;
             model.TrmPSDK_BaseGNSS = PS_ReadFromConfig(model.gps7_basemanu, model.gps7_basemodel, true);
         }
 

@@ -116,6 +116,7 @@ namespace Solvarix.Tests.Driver
             model.gps7_manu = gpsmanufacturer.brimeto;
             model.gps7_model = GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries;
             model.TrmPSDK_GNSS = Bluetooth();
+            model.gps7_extAntenna = TrotterGnssAntenna.ASH111660;
 
             Brimeto.Solvarix.Core.Base.ModelSerialiser.Save(_s);
             model.TrmPSDK_GNSS = null;
@@ -123,6 +124,8 @@ namespace Solvarix.Tests.Driver
 
             Assert.Equal(TrmConnectionType.Bluetooth, model.TrmPSDK_GNSS.Connection);
             Assert.Equal("00:11:22:33:44:55", model.TrmPSDK_GNSS.BTAdress);
+            // The rover's external antenna survives the base device's load that follows it.
+            Assert.Equal(TrotterGnssAntenna.ASH111660, model.gps7_extAntenna);
         }
 
         [Fact]
