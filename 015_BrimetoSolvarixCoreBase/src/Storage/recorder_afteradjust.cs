@@ -86,12 +86,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             }
 
             //for some reason the same graphic is added twice - we need to secret second attempt for updating
-            int layindex = GetBestLayIndex(data.layername, data.layerindex, st);
             result = false;
             int index = -1;
 
             if (data != null)
             {
+                int layindex = GetBestLayIndex(data.layername, data.layerindex, st);
                 // The search only runs when the element held in Mem_RecGFX has the same kind as
                 // this record; otherwise result stays false and Replay returns false without
                 // touching storage.

@@ -229,6 +229,15 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public void AfterAdjustLogEntry_WithoutAGraphic_IsNotReplayed()
+        {
+            // An entry made with no graphic holds no element, so replaying it finds nothing to replace.
+            var entry = new Brimeto.Solvarix.Core.Base.Storage.recorder_afteradjust(null, 0, null);
+
+            Assert.False(entry.Replay(_s, null));
+        }
+
+        [Fact]
         public async Task CircleAndParallel_F5_StoreBothCrossingsOnce()
         {
             await CreateAndOpen();
