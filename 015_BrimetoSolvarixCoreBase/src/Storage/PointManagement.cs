@@ -157,9 +157,9 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         return null;
       if (nodeindex >= work.Store.NodeCount)
         return null;
-      // This cast result is dereferenced without a null check, unlike GetDescriptionArray, so the
-      // index bounds above are the only guard here.
       freenode node = (freenode)work.Store.NODE_GetData(nodeindex, PointType.FreeNode);
+      if (node == null)
+        return null;
       // Only GPS and verify-GPS nodes can qualify; every other point type gives null.
       switch (node.pointType)
       {
