@@ -10,12 +10,13 @@ namespace Brimeto.Solvarix.Core.Model
             {
                 int requiredPoints = GetRemainingNodesforGFx(CurrentGraphic);
                 // A positive count from GetRemainingNodesforGFx makes the graphic type decide. Only arcs and circles may
-                // end the section then, and any other graphic returns false.
+                // end the section then, and only while none of their points is placed (RemainingNodes still equals that
+                // count, as commitOnEndClose asks); any other graphic returns false.
                 if (requiredPoints > 0)
                 {
                     EscodeType graphic = CurrentGraphic;
                     if (graphic == EscodeType.Arc || graphic == EscodeType.Circle)
-                        return GetRemainingNodesforGFx(CurrentGraphic) == requiredPoints;
+                        return RemainingNodes == requiredPoints;
                     return false;
                 }
 

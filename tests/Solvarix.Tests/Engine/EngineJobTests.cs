@@ -483,6 +483,28 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task ReplaceSection_G5_WithItsArcNotAllPlaced_DoesNotEnd()
+        {
+            await PlaceFence((0, 0), (10, 0), (20, 0), (30, 0), (40, 0));
+            AnswerEditSignalsAsTheMainScreen();
+            _s.respond_menu_replacegraphic();
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_START);
+            Tap(20, 0, messageid.DODGE);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_END);
+            Tap(30, 0, messageid.DODGE);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_BACK);
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.done);
+
+            // The new route is an arc, of whose three points only one is placed.
+            _s.EscodeWorker.ESCODE_GraphicChanged(EscodeType.Arc);
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(25, 5, 0));
+
+            Assert.False(_s.EscodeWorker.PerformSectionReplace());
+            Assert.True(_s.EscodeWorker.ReplaceSectionPending);
+            Assert.Equal(new[] { 0.0, 10.0, 20.0, 30.0, 40.0 }, NodesOf(0).ConvertAll(n => n.x));
+        }
+
+        [Fact]
         public async Task FeatureCapture_E4_APointFeatureTapMakesItsGraphic()
         {
             await CreateAndOpen();
