@@ -359,9 +359,9 @@ namespace Brimeto.Solvarix.Core.Model
         }
 
         /// <summary>
-        /// This finishes a text graphic after its text has been asked for. A null value leaves
-        /// everything unchanged, while an empty string places no text but still resets the graphic
-        /// for the next one.
+        /// This finishes a text graphic or a permanent station after its text has been asked for. A
+        /// null value leaves everything unchanged, while an empty string places no text but still
+        /// resets the graphic for the next one.
         /// </summary>
         public void node_handler_Continued(string textToUse)
         {
@@ -371,7 +371,7 @@ namespace Brimeto.Solvarix.Core.Model
             }
             var changeEventSent = false;
             AllowRedo = false;
-            if (definition.FeatureType == EscodeFeature.Point && CurrentGraphic == EscodeType.Text)
+            if (definition.FeatureType == EscodeFeature.Point && (CurrentGraphic == EscodeType.Text || CurrentGraphic == EscodeType.PermanentStation))
             {
                 if (textToUse != "")
                 {

@@ -630,6 +630,34 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task FeatureCapture_E4_APermanentStationTakesItsTextAndStartsAgain()
+        {
+            await CreateAndOpen();
+            // As the text dialog answers the engine's text request.
+            _s.ShowDialogEvent += (o, e) =>
+            {
+                if (e.Id == 1003)
+                {
+                    e.Message = "BM1";
+                    e.ReturnCallback(DialogResult.OK, e);
+                }
+            };
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+            es.ESCODE_Add("TREE");
+            es.ESCODE_GraphicChanged(EscodeType.PermanentStation);
+
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(5, 5, 0));
+
+            var code = es.ESCODE_GetCurrentCode();
+            Assert.Equal((0, 1), (code.PointsPlaced, code.RemainingNodes));
+            await SaveAndReopen();
+            var station = Assert.IsAssignableFrom<Brimeto.Solvarix.Core.Model.Storage.graphicstext>(_s.Store.GFX_GetData(0));
+            Assert.Equal(5.0, At(station.nodes[0]).x, 6);
+        }
+
+        [Fact]
         public async Task FeatureUndo_PastTheStart_IsRefusedAndLeavesNothing()
         {
             await CreateAndOpen();
