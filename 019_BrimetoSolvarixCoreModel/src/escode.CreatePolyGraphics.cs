@@ -98,7 +98,7 @@ namespace Brimeto.Solvarix.Core.Model
                                 if (CircleRadValid == true)
                                 {
                                     graphicscircle C = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle),
-                                        P1.NodeIndex, layerindex, lineStyle, areaStyle);
+                                        P1.NodeIndex, CircleRadius, layerindex, lineStyle, areaStyle);
                                     intface.Send_ESCodeEnding_Event();
                                     CleanUp();
                                     return C;

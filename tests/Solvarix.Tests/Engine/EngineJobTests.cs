@@ -630,6 +630,24 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task FeatureCapture_E4_ACircleWithFurtherPointsKeepsTheCodesRadius()
+        {
+            await CreateAndOpen();
+            _s.Store.AddFeatureModel("Nature", new FeatureModel { Name = "RING", LayerName = "Vegetation", StyleName = "Hedge", EscodeFeature = EscodeFeature.Line, EscodeType = EscodeType.Circle, RotationOrRadius = 2.5 });
+            var es = _s.EscodeWorker;
+            es.CodingSuspend = false;
+            es.ESCODE_CodingGUIshowing(true);
+
+            // The circle's centre, then a point the line carries on with.
+            es.ESCODE_Add("RING");
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(30, 30, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(35, 30, 0));
+
+            var ring = Assert.IsType<Brimeto.Solvarix.Core.Model.Storage.graphicscircle>(es.ESCODE_GetCurrentCode().createpolygraphics());
+            Assert.Equal(2.5, ring.radius, 6);
+        }
+
+        [Fact]
         public async Task FeatureCapture_E4_APermanentStationTakesItsTextAndStartsAgain()
         {
             await CreateAndOpen();
