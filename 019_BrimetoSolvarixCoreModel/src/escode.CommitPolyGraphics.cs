@@ -127,7 +127,7 @@ namespace Brimeto.Solvarix.Core.Model {
                 // instead of being stored.
                 if (CircleRadValid)
                 {
-                  graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle), p.NodeIndex, layindex, lstyleindex, astyleindex);
+                  graphicscircle gc = new graphicscircle(graphicFactory.GetGraphicWrapper(GraphicType.GraphCircle), p.NodeIndex, CircleRadius, layindex, lstyleindex, astyleindex);
                   intface.Send_ESCodeEnding_Event(Name);
                   PreviousGFXindex = store.REA_AddGraphicWithOrWithoutGIS(gc, this, closeEscodeAutomatic);
                 }
