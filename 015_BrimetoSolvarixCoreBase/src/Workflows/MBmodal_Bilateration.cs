@@ -114,17 +114,18 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 			if (calculated) {
 				offerAccept = true;
 				choices.Add(acceptMessage);
-				close_after_add = true;
 			}
 			choices.Add(discardMessage);
 			choices.Add(cancelMessage);
 
-			// Index 0 is the first choice. With Accept offered: 1 discards and 2 cancels; without
-			// it, 1 cancels. Index 0 therefore has no action in either layout.
+			// The alert reports the choices in order as 1, 2 and 3. With Accept offered: 1 accepts,
+			// 2 discards and 3 cancels; without it, 1 discards and 2 cancels. Cancel has no action.
 			navigationManager.ShowChoiceAlert(Name, message, choices, index => {
 				if (offerAccept) {
-					if (index == 1)
+					if (index == 1) {
+						close_after_add = true;
 						Intface.BroadcastMainButtonEvent(M_buttonbarfunc.BI_CREATE);
+					}
 					else if (index == 2)
 						Intface.BroadcastMainButtonEvent(M_buttonbarfunc.BI_EXIT);
 				}

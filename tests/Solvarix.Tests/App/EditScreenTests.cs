@@ -74,6 +74,23 @@ namespace Solvarix.Tests.App
         }
 
         [Fact]
+        public void Bilateration_F3_CancelOnBackKeepsTheBarAfterAdd()
+        {
+            // With a solution, Back offers Accept, Discard and Cancel; after Cancel, Add stores the point and the
+            // bar stays for the next one, as Add does without the dialog.
+            var output = HostRun.Run(NodeGisCameraScreenTests.OpenProject + Collect + SecondPoint +
+                "click MainButton_5\nwait 1500\n" +
+                "click MainButton_0\nwait 1000\ntap 540 960\nwait 1000\nclick MainButton_1\nwait 1000\ntap 640 960\nwait 1000\n" +
+                "click MainButton_2\nwait 1000\ntype editTextValue 60\nclick but_ok\nwait 1000\n" +
+                "click MainButton_3\nwait 1000\ntype editTextValue 60\nclick but_ok\nwait 1000\n" +
+                "back\nwait 1000\nbutton negative\nwait 1000\nclick MainButton_4\nwait 1500\n",
+                prepare: d => NodeGisCameraScreenTests.Device(d));
+
+            Assert.Contains("[positive: Accept solution] [negative: Cancel] [neutral: Discard]", output);
+            Assert.Contains("SolvarixButton #MainButton_0 \"Ref 1\"", HostRun.LastScreen(output, "MainActivity"));
+        }
+
+        [Fact]
         public void MoveNode_G3_TheTreeTakesTheTappedPosition()
         {
             string dir = null;
