@@ -468,8 +468,8 @@ namespace Brimeto.Solvarix.Core.Driver
             diagnostics.GNSSDiagnostics($" Sequence_ConfigGNSS SetAntennaType done");
 
             // This is the receiver's own report of RTX support. It is used as-is for both the
-            // support and subscription flags.
-            Brimeto.Ssi.Interfaces.Gnss.Rtk.LinkParameterType[] supported = rtkSurvey.ListSupportedLinkParameterTypes().ToArray();
+            // support and subscription flags; a receiver without the RTK survey interface reports none.
+            Brimeto.Ssi.Interfaces.Gnss.Rtk.LinkParameterType[] supported = rtkSurvey?.ListSupportedLinkParameterTypes().ToArray();
 
             if (supported != null)
             {
