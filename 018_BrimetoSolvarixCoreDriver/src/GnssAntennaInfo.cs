@@ -172,10 +172,6 @@ namespace Brimeto.Solvarix.Core.Driver
                     break;
             }
 
-            // Copied before the external-antenna check, so an external antenna chosen below
-            // changes deviceInfo but not the driver model's height offset.
-            driverModel.AntennaHeightOffsetMetres = deviceInfo.GNSS.BottomOfAntennaMount;
-
             // External antennas apply only to models 504, 505, 1020 and 1021, and only when a GNSS
             // unit is present. Otherwise the internal antenna set above stays.
             if (solvarix.GNSSUnit != null)
@@ -185,6 +181,10 @@ namespace Brimeto.Solvarix.Core.Driver
                     SetExternalAntennaInfo(ref deviceInfo, solvarix);
                 }
             }
+
+            // Copied after the external-antenna check, so the driver model's height offset is the
+            // mount offset of the antenna in use.
+            driverModel.AntennaHeightOffsetMetres = deviceInfo.GNSS.BottomOfAntennaMount;
 
             Brimeto.Solvarix.IDiagnostics.IDiagnostics diagnostics = DependencyManager.Get<Brimeto.Solvarix.IDiagnostics.IDiagnostics>();
 
