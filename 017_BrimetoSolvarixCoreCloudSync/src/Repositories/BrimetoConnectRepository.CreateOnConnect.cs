@@ -91,6 +91,18 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             // before uploading or creating anything.
             if (pdtFile is not null && !pdtFile.IsDeleted)
                 return CreationStatus.FailedSolvarixProjectAlreadyExists;
+            // create todo, checked before the data file is added, so a refusal leaves no data file
+            // that a later attempt would take for a published project
+            var todo = storage.Todos.FirstOrDefault(o => o.Title == solvarixProjectModel.Name);
+            if (todo is not null && !todo.IsDeleted)
+                return CreationStatus.FailedSolvarixProjectAlreadyExists;
+            todo = new Todo { Title = solvarixProjectModel.Name, Text = "auto generated from field", Status = TodoStatus.RESOLVED.ToString() };
+            var currentSubAccountId = Client?.CurrentUser?.UserId;
+            if (storage?.Persons is null || string.IsNullOrEmpty(currentSubAccountId))
+                return CreationStatus.FailedInvalidParameter;
+            var person = storage.Persons.FirstOrDefault(o => o.Identifier == currentSubAccountId);
+            if (person is null)
+                return CreationStatus.FailedInvalidParameter;
             if (pdtFile is null || (pdtFile?.IsDeleted ?? false))
             {
                 try
@@ -113,17 +125,6 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             if (solvarixProjectModel.SolvarixProjectLocalModel.LastModifiedOnDevice is not null)
                 pdtFile.Modified = solvarixProjectModel.SolvarixProjectLocalModel.LastModifiedOnDevice.Value;
 
-            // create todo
-            var todo = storage.Todos.FirstOrDefault(o => o.Title == solvarixProjectModel.Name);
-            if (todo is not null && !todo.IsDeleted)
-                return CreationStatus.FailedSolvarixProjectAlreadyExists;
-            todo = new Todo { Title = solvarixProjectModel.Name, Text = "auto generated from field", Status = TodoStatus.RESOLVED.ToString() };
-            var currentSubAccountId = Client?.CurrentUser?.UserId;
-            if (storage?.Persons is null || string.IsNullOrEmpty(currentSubAccountId))
-                return CreationStatus.FailedInvalidParameter;
-            var person = storage.Persons.FirstOrDefault(o => o.Identifier == currentSubAccountId);
-            if (person is null)
-                return CreationStatus.FailedInvalidParameter;
             todo.AssignedTo.Add(person);
             todo = storage.Todos.Insert(todo);
             long todoLocalId = todo.Id;

@@ -170,6 +170,30 @@ namespace Solvarix.Tests.Cloud
         }
 
         [Fact]
+        public async Task Publish_C2_RefusedForALiveTodoOfItsNameIsPublishedOnceThatTodoIsRemoved()
+        {
+            // A todo of the survey's name, made on Connect without a survey file.
+            project.Todos.Add(new TodoEntry { Identifier = "t9", Title = "job2", Status = "OPEN", ModifiedOn = DateTime.UtcNow });
+            var repository = await SignedInAndSynced();
+            var diagnostics = new RecordingDiagnostics();
+            TestTemplate.WriteGlobal(diagnostics, folders, "site");
+            await new Brimeto.Solvarix.Storage.Pdt11.PdtFileWorker(diagnostics, folders, "job2", folders.MySolvarixDir).CreateNew("site", "new job", "north", "osm",
+                "UTM", "32N", "ETRS89", "EGM08", 120.0, Brimeto.Solvarix.Storage.Core.Types.AreaHeightReductionType.FixedHeight, true, new byte[] { 1 },
+                Brimeto.Solvarix.Storage.Core.Types.ProjectionReductionType.ScaleFactor, "100");
+            var pdtPath = Path.Combine(folders.MySolvarixDir, "job2.pdt");
+            var survey = new SolvarixProjectModel { Name = "job2", PdtFilePath = pdtPath, SolvarixProjectLocalModel = new SolvarixProjectLocalModel() };
+            var option = new UploadOptionModel { Identifier = project.Project.Identifier };
+
+            Assert.Equal(CreationStatus.FailedSolvarixProjectAlreadyExists, await repository.CreateSolvarixProjectModel(survey, null, false, option));
+            // The todo removed on Connect, the next sync brings its removal.
+            project.Todos.Single(t => t.Identifier == "t9").IsDeleted = true;
+            Assert.True(await repository.SyncNow(CancellationToken.None));
+            Assert.Equal(CreationStatus.Successful, await repository.CreateSolvarixProjectModel(survey, null, false, option));
+
+            Assert.Equal(File.ReadAllBytes(pdtPath), project.Files.Single(f => f.Entry.Name == "job2.pdt").Content);
+        }
+
+        [Fact]
         public async Task Delete_B6_RemovesTheSurveyOnConnectAndFromTheCache()
         {
             var repository = await SignedInAndSynced();
