@@ -43,6 +43,9 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
                     if (string.IsNullOrEmpty(folderPath))
                     {
                         resource.CreateFolder(cloudService.Url + SolvarixCloudFolder);
+                        // The new folder is taken from the listing, in the form it gives its entries.
+                        folderPath = resource.List(cloudService.Url)
+                            .FirstOrDefault(x => x?.EndsWith(SolvarixCloudFolder) == true);
                     }
                 }
                 catch (Exception e)

@@ -10,6 +10,7 @@ using Brimeto.Solvarix.Core.Cloud.Sync.CloudServices;
 using Brimeto.Solvarix.Core.Cloud.Sync.Enums;
 using Brimeto.Solvarix.Core.Cloud.Sync.Interfaces;
 using Brimeto.Solvarix.Core.Cloud.Sync.Models;
+using Brimeto.Solvarix.Core.Cloud.Sync.Repositories;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.Core.Utils.Enums;
 using Brimeto.Solvarix.DependencyInjection;
@@ -94,6 +95,24 @@ namespace Solvarix.Tests.CloudSync
             Assert.True(host.Manager.CloudAvailable);
             Assert.Equal("surveyor", host.Authentication.WebDavNetworkCredential.UserName);
             Assert.Contains(server.BaseUri.AbsolutePath + "My Solvarix/", server.Folders.Keys);
+        }
+
+        /// <summary>
+        /// The repository's first start on a server without the Solvarix folder makes the folder and
+        /// uploads into it.
+        /// </summary>
+        [Fact]
+        public async Task FirstStartMakesTheSolvarixFolderAndUploadsIntoIt()
+        {
+            var loginModel = LoginModel("secret");
+            new CloudServiceProvider().SelectedServiceModel = loginModel.ServiceModel;
+            host.Authentication.SetCredentials(CloudMode.WebDAV, loginModel.NetworkCredential);
+            var repository = new WebDavRepository();
+            await repository.InitAsync();
+
+            var path = WriteLocalProject("site", new byte[] { 9 });
+            Assert.Equal(CreationStatus.Successful, await repository.CreateSolvarixProjectModel(new SolvarixProjectModel { Name = "site", PdtFilePath = path }, null, false));
+            Assert.Equal(new byte[] { 9 }, server.Files[RemotePath("site.pdt")]);
         }
 
         [Fact]
