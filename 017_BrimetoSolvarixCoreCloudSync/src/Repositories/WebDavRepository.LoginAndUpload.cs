@@ -154,7 +154,7 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             {
             });
 
-            return UploadStatus.UploadSuccessful;
+            return creationStatus == CreationStatus.Successful ? UploadStatus.UploadSuccessful : UploadStatus.UploadFailedFile;
         }
 
         #endregion

@@ -280,8 +280,8 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var cloudModel = oldSolvarixProjectModel.SolvarixProjectCloudModel as SolvarixProjectWebDavCloudModel;
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 1");
             string cloudUrl = cloudModel?.Url;
-            // A project with no Url yet is treated as a first upload and takes the resource path
-            // as its Url.
+            // A project with no Url yet takes the resource path here; its upload below has no
+            // address to go to and fails, so this path is not recorded.
             if (string.IsNullOrEmpty(cloudModel?.Url))
             {
                 await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 2");
@@ -321,8 +321,10 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             var fileName = string.Concat(oldSolvarixProjectModel.Name, "_", oldSolvarixProjectModel.Title, "_", DateTimeOffset.Now.ToString("yyyy_MM_dd_hh_mm_ss_ff_tt"), ".pdt11");
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 9");
             // The project file goes up to its cloud address (UploadProjectAsync) before the cloud
-            // record is replaced.
-            await UploadProjectAsync(oldSolvarixProjectModel, progressChanged);
+            // record is replaced; an upload that fails returns its status and leaves the record.
+            var uploadStatus = await UploadProjectAsync(oldSolvarixProjectModel, progressChanged);
+            if (uploadStatus != UploadStatus.UploadSuccessful)
+                return uploadStatus;
 
             await CloudWriteLogMethod($"WebDavRepository.SaveSolvarixProjectModel Step: 10");
             var operationState = CloudOperationState.Completed;

@@ -207,6 +207,25 @@ namespace Solvarix.Tests.CloudSync
             Assert.True(File.Exists(path));
         }
 
+        /// <summary>
+        /// An upload that does not go out (its project has no cloud address) is reported as failed,
+        /// and no cloud record is kept for it.
+        /// </summary>
+        [Fact]
+        public async Task UploadThatDoesNotGoOutIsReportedAsFailed()
+        {
+            await ChooseWebDavAndLogIn();
+            var path = WriteLocalProject("site", new byte[] { 9 });
+            UpdateResult failed = null;
+            host.Manager.UpdateProjectFailed += (s, e) => failed = e;
+
+            await host.Manager.UpdateSolvarixProjectModel(new SolvarixProjectModel { Name = "site", PdtFilePath = path, SolvarixProjectCloudModel = new SolvarixProjectWebDavCloudModel() }, null, false, false);
+
+            Assert.Equal(UploadStatus.UploadFailedFile, failed?.UploadStatusCloud);
+            Assert.Empty(server.Files);
+            Assert.Empty(await host.Manager.GetSolvarixProjectCache());
+        }
+
         [Fact]
         public async Task LogoutDropsTheCloudServiceAndTheProjectCache()
         {
