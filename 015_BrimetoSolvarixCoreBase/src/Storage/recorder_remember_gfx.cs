@@ -58,20 +58,20 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
         /// <summary>
         /// Replay rebuilds the graphic into st.WRAP.MemGFX and does not add it to the model.
-        /// Returns true only when a graphic was built. Returns false for an unhandled type or when
-        /// too few node references resolve.
+        /// Returns true only when a graphic was built. Returns false when no graphic record is held,
+        /// for an unhandled type, or when too few node references resolve.
         /// </summary>
         public override bool Replay(ISolvarix pm, store st)
         {
             if (Model.Constants.ReplayDiag)
                 tempdiag("**recorder_remember_gfx --HANDLED--");
             rec_gfx gfxdat = (rec_gfx)thedata;
-            int layindex = gfxdat.layerindex;
-            int plindex = gfxdat.lineStyleIndex;
-            int pnindex = gfxdat.areaStyleIndex;
 			
             if (gfxdat != null)
             {
+                int layindex = gfxdat.layerindex;
+                int plindex = gfxdat.lineStyleIndex;
+                int pnindex = gfxdat.areaStyleIndex;
 	            // Set whenever the record exists, so it stays set even if this replay later
 	            // returns false.
 	            st.WRAP.Mem_RecGFX = gfxdat;
@@ -369,7 +369,8 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 }
             }
 
-            // Reached for an unhandled type or when too few node references resolved.
+            // Reached without a graphic record, for an unhandled type or when too few node references
+            // resolved.
             return false;
         }
     }

@@ -229,12 +229,12 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
-        public void AfterAdjustLogEntry_WithoutAGraphic_IsNotReplayed()
+        public void LogEntries_WithoutAGraphic_AreNotReplayed()
         {
-            // An entry made with no graphic holds no element, so replaying it finds nothing to replace.
-            var entry = new Brimeto.Solvarix.Core.Base.Storage.recorder_afteradjust(null, 0, null);
-
-            Assert.False(entry.Replay(_s, null));
+            // An entry made with no graphic holds no element, so replaying it finds nothing to replace or rebuild.
+            var st = (Brimeto.Solvarix.Core.Base.Storage.store)_s.Store;
+            Assert.False(new Brimeto.Solvarix.Core.Base.Storage.recorder_afteradjust(null, 0, null).Replay(_s, null));
+            Assert.False(new Brimeto.Solvarix.Core.Base.Storage.recorder_remember_gfx(null, 0, st).Replay(_s, st));
         }
 
         [Fact]
