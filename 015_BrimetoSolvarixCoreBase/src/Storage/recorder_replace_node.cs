@@ -265,6 +265,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 sw.Write (pointconv.ToByte (node.MyType));
                 node.WriteAllData (sw);
             }
+            else
+            {
+                // Without a snapshot the type byte is still written (255, read back as no type), so
+                // the reader takes no node data and stays in step.
+                sw.Write (pointconv.ToByte (PointType.undefined));
+            }
 
             NodeInfoToBeReplaced.Write (sw);
         }

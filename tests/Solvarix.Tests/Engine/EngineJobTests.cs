@@ -229,6 +229,29 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public void ReplaceNodeLogEntry_WithoutSnapshot_LeavesTheNextEntryReadable()
+        {
+            // A replaced bilateration point has no snapshot kind, so its entry holds no node data.
+            string rec = Path.Combine(_folders.MySolvarixDir, "replaced.rec");
+            var sw = new Brimeto.Solvarix.Core.Base.Storage.surveywriter(rec);
+            Assert.True(sw.open());
+            new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_node(new bilatnode(0, 5, 1, 5, true), new freenode { c = new coord(12, 34, 5) },
+                null, 3, 3, new coord(12, 34, 5), (Brimeto.Solvarix.Core.Base.Storage.store)_s.Store).SaveItem(sw);
+            new Brimeto.Solvarix.Core.Base.Storage.recorder_remove_node(new freenode { c = new coord(56, 78, 9) }, 4, null).SaveItem(sw);
+            sw.close();
+
+            var sr = new Brimeto.Solvarix.Core.Base.Storage.surveyreader(rec);
+            Assert.True(sr.open());
+            sr.ReadByte();
+            new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_node(sr);
+            sr.ReadByte();
+            var next = new Brimeto.Solvarix.Core.Base.Storage.recorder_remove_node(sr);
+            sr.close();
+
+            Assert.Contains("56.0", next.Description);
+        }
+
+        [Fact]
         public void LogEntries_WithoutAGraphic_AreNotReplayed()
         {
             // An entry made with no graphic holds no element, so replaying it finds nothing to replace or rebuild.
