@@ -282,7 +282,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             if (node_index >= 0)
             {
                 freenode node = (freenode)WRAP.NODE_GetData(node_index, PointType.FreeNode);
-                iface.EscodeWorker.NodeIndexEventHandler(node_index);
+                iface.EscodeWorker.NodeIndexEventHandler(node.common_index);
                 return node.common_index;
             }
             node_index = Addfreenode(c);
