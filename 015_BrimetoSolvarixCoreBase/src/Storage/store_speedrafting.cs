@@ -67,11 +67,12 @@ public partial class store : IStore
 
         freenode freenode2 = (freenode)WRAP.NODE_GetData(index, PointType.FreeNode);
         coord coordO = new coord(freenode2.c);
-        // A copy of the node is written back in its own slot. Through NODE_ReplaceData this goes
-        // into the list/versioning system rather than removing the entry.
+        // A copy of the node, marked deleted, is written back in its own slot. Through
+        // NODE_ReplaceData this goes into the list/versioning system rather than removing the entry.
         freenode fb = new freenode(freenode2, this);
         fb.pnr_id = freenode2.pnr_id;
         fb.pnr_index = freenode2.pnr_index;
+        fb.status = PointsstatusHelper.ToDeleted(fb.status);
         WRAP.NODE_ReplaceData(fb, index, fb, index, GetPointRecordFromFreenode(freenode2), PointType.FreeNode, coordO, this);
         RebuildSpatialNodeIndex();
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
