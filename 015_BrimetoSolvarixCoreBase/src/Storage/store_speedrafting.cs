@@ -283,9 +283,9 @@ public partial class store : IStore
         freenode.c = c;
         freenode value = new freenode(freenode, this);
         value.status = PointsstatusHelper.TryToChanged(freenode.status);
-        // This assumes the model list, filtered to PointStatus 0, lines up with the store's
-        // free-node indices. A shorter list throws here.
-        ProjectDataContainer.NodeList.Where((BaseNodeModel node) => ((node as FreeNodeModel)!.Flags & 7) == 0).Cast<FreeNodeModel>().ToList()[index].Coordinate = Parser.Parse(c);
+        // This assumes the free-node models, in list order and whatever their status, line up with
+        // the store's free-node indices. A shorter list throws here.
+        ProjectDataContainer.NodeList.Where((BaseNodeModel node) => node is FreeNodeModel).Cast<FreeNodeModel>().ToList()[index].Coordinate = Parser.Parse(c);
         WRAP.NODE_ReplaceData(value, index, value, index, GetPointRecordFromFreenode(freenode), PointType.FreeNode, coord, this);
         Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager.modified = true;
         return true;

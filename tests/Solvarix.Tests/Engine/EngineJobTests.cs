@@ -343,6 +343,18 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task EditNode_G1_MovesTwoPointsInTurn()
+        {
+            await CreateAndOpen();
+            int first = _s.Store.EnsureNodeExistsAndSendIndex(new coord(10, 20, 1));
+            int second = _s.Store.EnsureNodeExistsAndSendIndex(new coord(30, 40, 1));
+
+            Assert.True(_s.Store.AlterCoordOfNode(first, new coord(11, 21, 2)));
+            Assert.True(_s.Store.AlterCoordOfNode(second, new coord(31, 41, 2)));
+            Assert.Equal(new[] { 21.0, 41.0 }, ((Brimeto.Solvarix.Core.Base.Storage.store)_s.Store).CoordinateModelList.Select(c => c.Y));
+        }
+
+        [Fact]
         public async Task HiddenPoint_IsReadBackWithItsBasePoints()
         {
             await CreateAndOpen();
