@@ -56,15 +56,14 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 	    }
 		
 		rec_gfx gfx = (rec_gfx)thedata;
-		// The layer is resolved by name first, with the saved index as the alternative, so a
-		// replay can land on a different layer slot than the one recorded.
-		int lix = GetBestLayIndex(gfx.layername, gfx.layerindex, st);
-		int lnix = gfx.lineStyleIndex;
-		int agix = gfx.areaStyleIndex;
-		// gfx was already dereferenced just above, so a null record throws before it reaches this
-		// check.
+		// A null record is not replayed.
 		if ( gfx != null )
 		{
+		    // The layer is resolved by name first, with the saved index as the alternative, so a
+		    // replay can land on a different layer slot than the one recorded.
+		    int lix = GetBestLayIndex(gfx.layername, gfx.layerindex, st);
+		    int lnix = gfx.lineStyleIndex;
+		    int agix = gfx.areaStyleIndex;
 		    IGraphicWrapper g = DependencyManager.Get<IGraphicsFactory>().GetGraphicWrapper(gfx.MyType);
 		    
 		    switch ( gfx.MyType )
@@ -342,7 +341,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 			break;
 		    }
 		}
-	    // Returning false means nothing was added. This covers an invalid or unknown type, and
+	    // Returning false means nothing was added. This covers a null record, an invalid or unknown type, and
 	    // also too few resolved nodes for the shape, for example fewer than 2 for a line or fewer
 	    // than 3 for a 3-point circle.
 	    return false;

@@ -258,6 +258,7 @@ namespace Solvarix.Tests.Engine
             var st = (Brimeto.Solvarix.Core.Base.Storage.store)_s.Store;
             Assert.False(new Brimeto.Solvarix.Core.Base.Storage.recorder_afteradjust(null, 0, null).Replay(_s, null));
             Assert.False(new Brimeto.Solvarix.Core.Base.Storage.recorder_remember_gfx(null, 0, st).Replay(_s, st));
+            Assert.False(new Brimeto.Solvarix.Core.Base.Storage.recorder_add_gfx(null, 0, st).Replay(_s, st));
         }
 
         [Fact]
