@@ -42,12 +42,16 @@ namespace Solvarix.Tests.Android
         {
         }
 
-        private T Show<T>(T dialog) where T : DialogFragment
+        /// <summary>Shows the dialog on a new host activity (also for the other in-process dialog tests).</summary>
+        internal static T Show<T>(Application app, T dialog) where T : DialogFragment
         {
-            _looper.RunAndWait(() => ActivityHost.Start(_app, new Intent(_app, typeof(Host)), -1, null));
-            _looper.RunAndWait(() => dialog.Show(((Host)ActivityHost.Current).SupportFragmentManager, typeof(T).Name));
+            var looper = global::Android.OS.Looper.MainLooper;
+            looper.RunAndWait(() => ActivityHost.Start(app, new Intent(app, typeof(Host)), -1, null));
+            looper.RunAndWait(() => dialog.Show(((Host)ActivityHost.Current).SupportFragmentManager, typeof(T).Name));
             return dialog;
         }
+
+        private T Show<T>(T dialog) where T : DialogFragment => Show(_app, dialog);
 
         [Fact]
         public void ProjectListMenu_DocumentationOpensTheHelpPage()

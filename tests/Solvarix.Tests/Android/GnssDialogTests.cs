@@ -48,17 +48,12 @@ namespace Solvarix.Tests.Android
             HostCalls.Reset();
         }
 
-        public class Host : AndroidX.Fragment.App.FragmentActivity
-        {
-        }
-
         private static global::Android.OS.Looper Looper => global::Android.OS.Looper.MainLooper;
 
         /// <summary>Shows the dialog on a new host activity and lets the UI loop run once more (a spinner reports its selection then).</summary>
         private T Show<T>(T dialog) where T : AndroidX.Fragment.App.DialogFragment
         {
-            Looper.RunAndWait(() => ActivityHost.Start(_app, new Intent(_app, typeof(Host)), -1, null));
-            Looper.RunAndWait(() => dialog.Show(((Host)ActivityHost.Current).SupportFragmentManager, "dialog"));
+            AppViewTests.Show(_app, dialog);
             Looper.RunAndWait(() => { });
             return dialog;
         }

@@ -138,17 +138,23 @@ namespace Solvarix.Tests.Cloud
             Assert.Equal(UploadStatus.UploadFailedNoData, await repository.SaveSolvarixProjectModel(new SolvarixProjectModel { PdtFilePath = "elsewhere.pdt" }, null, false));
         }
 
-        [Fact]
-        public async Task Publish_C2_UploadsANewSurveyWithItsTemplateAndRefusesItTwice()
+        /// <summary>A project job2 made by the project file worker from a template; gives its .pdt path.</summary>
+        private async Task<string> NewSurvey()
         {
-            var repository = await SignedInAndSynced();
-            // A project made by the project file worker from a template.
             var diagnostics = new RecordingDiagnostics();
             TestTemplate.WriteGlobal(diagnostics, folders, "site");
             await new Brimeto.Solvarix.Storage.Pdt11.PdtFileWorker(diagnostics, folders, "job2", folders.MySolvarixDir).CreateNew("site", "new job", "north", "osm",
                 "UTM", "32N", "ETRS89", "EGM08", 120.0, Brimeto.Solvarix.Storage.Core.Types.AreaHeightReductionType.FixedHeight, true, new byte[] { 1 },
                 Brimeto.Solvarix.Storage.Core.Types.ProjectionReductionType.ScaleFactor, "100");
             var pdtPath = Path.Combine(folders.MySolvarixDir, "job2.pdt");
+            return pdtPath;
+        }
+
+        [Fact]
+        public async Task Publish_C2_UploadsANewSurveyWithItsTemplateAndRefusesItTwice()
+        {
+            var repository = await SignedInAndSynced();
+            var pdtPath = await NewSurvey();
             var pdtBytes = File.ReadAllBytes(pdtPath);
             var survey = new SolvarixProjectModel { Name = "job2", PdtFilePath = pdtPath, SolvarixProjectLocalModel = new SolvarixProjectLocalModel { Comment = "north field" } };
             var option = new UploadOptionModel { Identifier = project.Project.Identifier };
@@ -175,12 +181,7 @@ namespace Solvarix.Tests.Cloud
             // A todo of the survey's name, made on Connect without a survey file.
             project.Todos.Add(new TodoEntry { Identifier = "t9", Title = "job2", Status = "OPEN", ModifiedOn = DateTime.UtcNow });
             var repository = await SignedInAndSynced();
-            var diagnostics = new RecordingDiagnostics();
-            TestTemplate.WriteGlobal(diagnostics, folders, "site");
-            await new Brimeto.Solvarix.Storage.Pdt11.PdtFileWorker(diagnostics, folders, "job2", folders.MySolvarixDir).CreateNew("site", "new job", "north", "osm",
-                "UTM", "32N", "ETRS89", "EGM08", 120.0, Brimeto.Solvarix.Storage.Core.Types.AreaHeightReductionType.FixedHeight, true, new byte[] { 1 },
-                Brimeto.Solvarix.Storage.Core.Types.ProjectionReductionType.ScaleFactor, "100");
-            var pdtPath = Path.Combine(folders.MySolvarixDir, "job2.pdt");
+            var pdtPath = await NewSurvey();
             var survey = new SolvarixProjectModel { Name = "job2", PdtFilePath = pdtPath, SolvarixProjectLocalModel = new SolvarixProjectLocalModel() };
             var option = new UploadOptionModel { Identifier = project.Project.Identifier };
 

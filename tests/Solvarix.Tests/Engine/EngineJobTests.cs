@@ -468,6 +468,15 @@ namespace Solvarix.Tests.Engine
         /// </summary>
         private void ReplaceFenceSection(M_buttonbarfunc? chooseLine)
         {
+            PickFenceSection(chooseLine);
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(25, 5, 0));
+            _s.Store.EnsureNodeExistsAndSendIndex(new coord(30, 0, 0));
+            Assert.True(_s.EscodeWorker.PerformSectionReplace());
+        }
+
+        /// <summary>The start and end picks at (20,0) and (30,0) and the route step's done; the new route is pending.</summary>
+        private void PickFenceSection(M_buttonbarfunc? chooseLine)
+        {
             _s.respond_menu_replacegraphic();
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_START);
             Tap(20, 0, messageid.DODGE);
@@ -478,9 +487,6 @@ namespace Solvarix.Tests.Engine
                 _s.BroadcastMainButtonEvent(chooseLine.Value);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.done);
             Assert.True(_s.EscodeWorker.ReplaceSectionPending);
-            _s.Store.EnsureNodeExistsAndSendIndex(new coord(25, 5, 0));
-            _s.Store.EnsureNodeExistsAndSendIndex(new coord(30, 0, 0));
-            Assert.True(_s.EscodeWorker.PerformSectionReplace());
         }
 
         [Fact]
@@ -523,13 +529,7 @@ namespace Solvarix.Tests.Engine
         {
             await PlaceFence((0, 0), (10, 0), (20, 0), (30, 0), (40, 0));
             AnswerEditSignalsAsTheMainScreen();
-            _s.respond_menu_replacegraphic();
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_START);
-            Tap(20, 0, messageid.DODGE);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_END);
-            Tap(30, 0, messageid.DODGE);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.TBAR_BACK);
-            _s.BroadcastMainButtonEvent(M_buttonbarfunc.done);
+            PickFenceSection(null);
 
             // The new route is an arc, of whose three points only one is placed.
             _s.EscodeWorker.ESCODE_GraphicChanged(EscodeType.Arc);
