@@ -38,9 +38,10 @@ namespace Brimeto.Solvarix.Mathematics
             // a copy of c1 with X shifted, it keeps c1's other fields.
             if (SolvarixMath.coincidentxy(c1, c2))
             {
-                c = c1;
-                c.X += u;
+                c.X = c1.X + u;
+                c.Y = c1.Y;
                 c.Z = c1.Z;
+                c.Type = c1.Type;
                 return;
             }
 

@@ -87,6 +87,17 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void ExtendFromTwoPointsOnOnePlanPositionGoesAlongXAndLeavesTheFirstPoint()
+        {
+            // Both base points at (2,3): no direction, so the new point is 5 along +X from the first.
+            var first = C(2, 3, 7);
+            SolvarixCogo.Extend(out var along, first, C(2, 3, 9), 5, false, NoReduction, 0, 1);
+            AssertAt(along, 7, 3);
+            Assert.Equal(7, along.Z, 6);
+            AssertAt(first, 2, 3);
+        }
+
+        [Fact]
         public void HiddenPointReturnsItsCodesForBadInput()
         {
             // Taped 10 from P1 to P2 and 5 further: 1.5 times the vector (0,0,0)-(3,4,0).
