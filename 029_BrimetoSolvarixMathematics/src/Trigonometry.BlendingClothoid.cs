@@ -206,8 +206,8 @@ namespace Brimeto.Solvarix.Mathematics
             // c4 lies at height ht above c1 and c3 at height ht above c2. Together with c1 and c2
             // they form the rectangle c1, c2, c3, c4.
             c4 = new CoordinateModel();
-            c3.Z = c1.Z;
-            c4.Z = c2.Z;
+            c3.Z = c2.Z;
+            c4.Z = c1.Z;
 
             SolvarixCogo.SetRotate(c1.X, c1.Y, c2.X, c2.Y, out k);
             // In the rotated frame, c1 is the origin and the baseline runs along the positive X

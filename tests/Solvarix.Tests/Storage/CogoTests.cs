@@ -212,6 +212,17 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void RectangleOnABaseKeepsEachBaseCornersHeightOnTheCornerOppositeIt()
+        {
+            // Base (0,0,5)-(10,0,8), width 3 to the left: c4 is beside c1, c3 beside c2.
+            Trigonometry.RotRect2Coords(C(0, 0, 5), C(10, 0, 8), 3, out var c3, out var c4);
+            AssertAt(c4, 0, 3);
+            Assert.Equal(5, c4.Z, 6);
+            AssertAt(c3, 10, 3);
+            Assert.Equal(8, c3.Z, 6);
+        }
+
+        [Fact]
         public void CircleIsDividedIntoChordsNoLongerThanTheElementSize()
         {
             var ring = new List<CoordinateModel>();
