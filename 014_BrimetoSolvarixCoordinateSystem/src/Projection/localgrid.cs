@@ -54,10 +54,10 @@ namespace Brimeto.Solvarix.CoordinateSystem.Projection
 
     public override bool inversetransform(ref gpsnode gref, IRtcmOnlineTransformation rtcmOnlineTrafo)
     {
-      // Reverse order of transform: offset off, calibration undone, then unprojected.
-      this.SubtractMapOffset(ref gref, false);
+      // Reverse order of transform: calibration undone, offset off, then unprojected.
       if (!this.LocalGridInverseTransformationChecks(ref gref))
         return false;
+      this.SubtractMapOffset(ref gref, false);
       if (!this.InverseTransverseMercator(ref gref, true))
         return false;
       return SolvarixMath.EarthCoordOK(Parser.Parse(gref.grec.newobs));

@@ -4,6 +4,7 @@ using Brimeto.Solvarix.Core.Model.Interfaces;
 using Brimeto.Solvarix.Core.Model.Nodes;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
 using Brimeto.Solvarix.DependencyInjection;
+using Brimeto.Solvarix.Storage.Core.Types;
 using Xunit;
 
 namespace Solvarix.Tests.CoordinateSystem
@@ -169,6 +170,30 @@ namespace Solvarix.Tests.CoordinateSystem
             Assert.True(albers.InverseAlbersEqualArea(ref node, false));
             Assert.Equal(north.lat, node.grec.newobs.lat, 9);
             Assert.Equal(north.lon, node.grec.newobs.lon, 9);
+        }
+
+        [Fact]
+        public void CalibratedLocalGridGoesBackToTheWgs84PointItProjected()
+        {
+            // A plane calibration that shifts, turns 1 degree and scales by 1.0001, on a grid with
+            // a false easting of 500000.
+            var p = new localgrid { meridianLongitude = Dms(5, 0, 0), distortFactor = 1.0, falseEasting = 500000.0 };
+            p.calib = new gpscalibrec();
+            p.calib.gcal.validparams = true;
+            p.calib.gcal.ctype = CalibrationType.CalibPlane;
+            p.calib.gcal.pars[0] = 100.0;
+            p.calib.gcal.pars[1] = -50.0;
+            p.calib.gcal.pars[4] = 1.0001 * Math.Cos(Math.PI / 180.0);
+            p.calib.gcal.pars[5] = 1.0001 * Math.Sin(Math.PI / 180.0);
+            var point = new earthcoord(Dms(52, 0, 0), Dms(5, 10, 0), 0.0);
+            var node = new gpsnode();
+            node.grec.wgs84 = point;
+
+            Assert.True(p.transform(ref node, true, null));
+            node.grec.newobs = new earthcoord(0.0, 0.0, 0.0);
+            Assert.True(p.inversetransform(ref node, null));
+            Assert.Equal(point.lat, node.grec.newobs.lat, 9);
+            Assert.Equal(point.lon, node.grec.newobs.lon, 9);
         }
 
         [Fact]
