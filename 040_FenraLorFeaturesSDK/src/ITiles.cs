@@ -47,6 +47,6 @@ namespace FenraLor.Features.SDK
         /// <param name="geoBounds">The top left and bottom right coordinates.</param>
         /// <param name="zoom">A zoom.</param>
         /// <returns>A set of tile pairs to download.</returns>
-        IDictionary<int, int> GetTileCoordinates(GeoBounds geoBounds, int zoom);
+        ICollection<KeyValuePair<int, int>> GetTileCoordinates(GeoBounds geoBounds, int zoom);
     }
 }

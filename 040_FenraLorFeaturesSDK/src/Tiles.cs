@@ -133,7 +133,7 @@ namespace FenraLor.Features.SDK
         /// <param name="geoBounds">The top left and bottom right coordinates.</param>
         /// <param name="zoom">A zoom.</param>
         /// <returns>A set of tile pairs to download.</returns>
-        public IDictionary<int, int> GetTileCoordinates(GeoBounds geoBounds, int zoom)
+        public ICollection<KeyValuePair<int, int>> GetTileCoordinates(GeoBounds geoBounds, int zoom)
         {
             const double PiBy180 = Math.PI / 180.0;
 
@@ -162,14 +162,14 @@ namespace FenraLor.Features.SDK
             var xMaxTile = (int)Math.Ceiling(xRightBottom);
             var yMaxTile = (int)Math.Ceiling(yRightBottom);
 
-            // The keys are tile x values, and the loops visit every x from min to max paired with
-            // every y from min to max.
-            IDictionary<int, int> n = new Dictionary<int, int>();
+            // Each pair is a tile x and a tile y, and the loops visit every x from min to max paired
+            // with every y from min to max.
+            ICollection<KeyValuePair<int, int>> n = new List<KeyValuePair<int, int>>();
             for (int x = xMinTile; x <= xMaxTile; x++)
             {
                 for (int y = yMinTile; y <= yMaxTile; y++)
                 {
-                    n.Add(x, y);
+                    n.Add(new KeyValuePair<int, int>(x, y));
                 }
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
@@ -28,6 +29,25 @@ namespace Solvarix.Tests.Cloud
             Assert.True(collection.Equals(collectionBack));
             Assert.Equal("GEOMETRYCOLLECTION (POINT (1.5 -2), MULTILINESTRING ((0 0, 1 1)))", collectionBack.ToString());
             Assert.Equal("POINT (1 4)", shifted.ToString());
+        }
+
+        [Fact]
+        public void TileCoordinatesOfBoundsOverSeveralRowsPairEachColumnWithEachRow()
+        {
+            var client = new Client(new FixedTokenProvider("tok-1"), new DefaultBaseUriProvider(new Uri("http://127.0.0.1/")));
+            // At zoom 2, 10 E to 100 E spans columns 2.1 to 3.1 and 10 N to 10 S rows 1.9 to 2.1:
+            // columns 2 to 4 with rows 1 to 3.
+            var bounds = new GeoBounds
+            {
+                TopLeft = new GeoBounds.GeoBoundPoint { Lat = 10, Lon = 10 },
+                BottomRight = new GeoBounds.GeoBoundPoint { Lat = -10, Lon = 100 }
+            };
+
+            var tiles = client.Tiles.GetTileCoordinates(bounds, 2);
+
+            Assert.Equal(9, tiles.Count);
+            Assert.Contains(new KeyValuePair<int, int>(2, 1), tiles);
+            Assert.Contains(new KeyValuePair<int, int>(4, 3), tiles);
         }
 
         [Fact]
