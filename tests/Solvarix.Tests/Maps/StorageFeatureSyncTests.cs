@@ -43,6 +43,7 @@ namespace Solvarix.Tests.Maps
         {
             public readonly List<JObject> Features = new List<JObject>();
             public int PostStatus = 200;
+            public bool WithETags = true;
             public JToken Crs;
 
             public LocalHttpServer.Response Answer(LocalHttpServer.Request request)
@@ -61,7 +62,7 @@ namespace Solvarix.Tests.Maps
                     Crs = posted.GetValue("crs", StringComparison.OrdinalIgnoreCase);
                     return LocalHttpServer.Response.Json(posted.ToString());
                 }
-                var eTags = Features.Select(f => "\"" + (string)f.GetValue("id", StringComparison.OrdinalIgnoreCase) + "\":\"etag-1\"");
+                var eTags = Features.Where(f => WithETags).Select(f => "\"" + (string)f.GetValue("id", StringComparison.OrdinalIgnoreCase) + "\":\"etag-1\"");
                 return LocalHttpServer.Response.Json("{\"type\":\"FeatureCollection\",\"crs\":" + (Crs?.ToString() ?? "null") + ",\"total\":" + Features.Count + ",\"features\":[" +
                     string.Join(",", Features.Select(f => f.ToString())) + "],\"eTags\":{" + string.Join(",", eTags) + "}}");
             }
@@ -179,6 +180,25 @@ namespace Solvarix.Tests.Maps
                 Assert.Equal(GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_NEW, record.SolvarixDeleted);
                 Assert.Null(record.SolvarixETag);
                 Assert.Contains(MapsServices.Diagnostics.Messages, m => m.Contains("add new feature " + TreeGuid) && m.Contains("InternalServerError"));
+            }
+        }
+
+        [Fact]
+        public async Task ANewFeatureTheServerHoldsWithoutATagEndsItsSend()
+        {
+            var store = new FeatureStore { WithETags = false };
+            store.Features.Add(JObject.Parse("{\"type\":\"Feature\",\"id\":\"" + TreeGuid + "\",\"geometry\":{\"type\":\"Point\",\"coordinates\":[10.0,20.0]}}"));
+            using (var server = new LocalHttpServer(store.Answer))
+            {
+                MapsServices.Register(server.BaseUri);
+                var template = Template();
+                var sender = await Worker(server, template);
+
+                var sync = sender.CollectSyncContainer(ProjectWithNewTree(template));
+
+                Assert.Same(sync, await Task.WhenAny(sync, Task.Delay(10000)));
+                Assert.False(await sync);
+                Assert.Contains(MapsServices.Diagnostics.Messages, m => m.Contains("could not get back new feature: " + TreeGuid));
             }
         }
 

@@ -11,15 +11,15 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 	public partial class FeatureServiceWorker : ProjectDataWorkerBase
 	{
 		/// <summary>
-		/// Posts a new feature and stores the version tag read back afterwards. A feature that the
-		/// lookup already finds is routed to ChangeFeature instead of being posted twice.
+		/// Posts a new feature and stores the version tag read back afterwards. A feature whose tag
+		/// the lookup already finds is routed to ChangeFeature instead of being posted twice.
 		/// </summary>
 		private async Task<bool> AddFeature(SolvarixFeaturePair feature)
 		{
 			Query query = CreateIdQuery(feature.Feature.Id.Value);
 			FeatureCollectionResponse response = await featureService.GetAllFeatures(projectId, query, 1000, CoordinateType.Local);
 			FeatureCollection changes = CreateSingleCollection(FeatureExportMode.ADD);
-			if (response.IsSuccessStatusCode && response.FeatureCollection.Features.Count > 0)
+			if (response.IsSuccessStatusCode && response.FeatureCollection.ETags.Count > 0)
 			{
 				diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to add \"new\" does already exist: " + feature.GisModel.SolvarixGuid);
 				return await ChangeFeature(feature);
@@ -58,7 +58,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
 			Query query = CreateIdQuery(feature.Feature.Id.Value);
 			FeatureCollectionResponse response = await featureService.GetAllFeatures(projectId, query, 1000, CoordinateType.Local);
 			// A failed lookup or an empty tag set is treated as "not on the server" and handed to
-			// AddFeature, which in turn hands back here when the lookup finds the feature.
+			// AddFeature, which in turn hands back here only when the lookup finds the feature's tag.
 			if (!response.IsSuccessStatusCode || response.FeatureCollection.ETags.Count == 0)
 			{
 				diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to change does not exist: " + feature.GisModel.SolvarixGuid);
