@@ -203,6 +203,26 @@ namespace Solvarix.Tests.Maps
         }
 
         [Fact]
+        public async Task DeletingARecordWithoutATagReportsTheDifferentTag()
+        {
+            var store = new FeatureStore();
+            store.Features.Add(JObject.Parse("{\"type\":\"Feature\",\"id\":\"" + TreeGuid + "\",\"geometry\":{\"type\":\"Point\",\"coordinates\":[10.0,20.0]}}"));
+            using (var server = new LocalHttpServer(store.Answer))
+            {
+                MapsServices.Register(server.BaseUri);
+                var template = Template();
+                var project = ProjectWithNewTree(template);
+                project.GisDataModelList.Single().SolvarixDeleted = GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_DELETED;
+                var sender = await Worker(server, template);
+
+                Assert.False(await sender.CollectSyncContainer(project));
+
+                Assert.Contains(MapsServices.Diagnostics.Messages, m => m.Contains("Feature to delete has different eTag:  : etag-1"));
+                Assert.Equal(GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_DELETED, project.GisDataModelList.Single().SolvarixDeleted);
+            }
+        }
+
+        [Fact]
         public async Task AFeatureOnAnUnknownLayerIsNotReadAsAGraphic()
         {
             var store = new FeatureStore();

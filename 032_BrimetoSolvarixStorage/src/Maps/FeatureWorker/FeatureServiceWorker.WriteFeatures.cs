@@ -243,9 +243,9 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             // here we check the delta saved to preserve changes by the web client if any.
             string recentETag = queryResult.FeatureCollection.ETags.Values.First();
             // Deletion goes ahead only when the locally stored eTag equals the server's current
-            // one; a mismatch means the server copy changed since the last sync, so the feature is
-            // kept and false is returned.
-            if (pair.GisModel.SolvarixETag.Equals(recentETag) == false)
+            // one; a mismatch, or no stored eTag, means the server copy changed since the last sync
+            // or is unknown here, so the feature is kept and false is returned.
+            if (string.Equals(pair.GisModel.SolvarixETag, recentETag) == false)
             {
                 this.diagnostics.CommonDiagnostics("FeatureServiceWorker", "Feature to delete has different eTag: " + pair.GisModel.SolvarixETag + " : " + recentETag, DiagnosticsLevel.UNUSUAL);
 
