@@ -17,6 +17,7 @@ using Brimeto.Solvarix.Storage.Maps.FeatureWorker;
 using Brimeto.Solvarix.Storage.Maps.TemplateWorker;
 using Newtonsoft.Json.Linq;
 using Solvarix.Tests.Cloud;
+using Solvarix.Tests.Storage;
 using Xunit;
 
 namespace Solvarix.Tests.Maps
@@ -117,11 +118,11 @@ namespace Solvarix.Tests.Maps
             return project;
         }
 
-        private static async Task<FeatureServiceWorker> Worker(LocalHttpServer server, TemplateDataContainer template)
+        private static async Task<FeatureServiceWorker> Worker(LocalHttpServer server, TemplateDataContainer template, TempFolders folders = null)
         {
             var featureService = DependencyManager.Get<IFeatureService>();
             Assert.True(await featureService.Login(server.BaseUri.ToString()));
-            return new FeatureServiceWorker(MapsServices.Diagnostics, featureService, null, new Settings(), null,
+            return new FeatureServiceWorker(MapsServices.Diagnostics, featureService, folders, new Settings(), null,
                 DependencyManager.Get<IConnectMaps>(), null, "p1", "ws1", "farm", template, null);
         }
 
@@ -219,6 +220,28 @@ namespace Solvarix.Tests.Maps
 
                 Assert.Contains(MapsServices.Diagnostics.Messages, m => m.Contains("Feature to delete has different eTag:  : etag-1"));
                 Assert.Equal(GisStatusModes.MAPPED_EXPORT_SUCCESSFULLY_DELETED, project.GisDataModelList.Single().SolvarixDeleted);
+            }
+        }
+
+        [Fact]
+        public async Task APhotoThatIsAlreadyALinkIsSentAsItIsWithoutAnUpload()
+        {
+            var store = new FeatureStore();
+            var paths = new List<string>();
+            using (var folders = new TempFolders())
+            using (var server = new LocalHttpServer(request => { paths.Add(request.Path); return store.Answer(request); }))
+            {
+                MapsServices.Register(server.BaseUri);
+                var template = Template();
+                template.GisDefinitionModelList.Single().DefinitionElementModelList.Add(new GisDefinitionStringElementModel { Name = "Photo", GisType = "photo" });
+                var project = ProjectWithNewTree(template);
+                project.GisDataModelList.Single().GisRecordValueList.Add(new GisRecordValueStringModel { Name = "Photo", Value = "https://example.org/a.jpg" });
+                var sender = await Worker(server, template, folders);
+
+                Assert.True(await sender.CollectSyncContainer(project));
+
+                Assert.Equal("https://example.org/a.jpg", (string)store.Features.Single().SelectToken("Properties.Photo"));
+                Assert.DoesNotContain(paths, p => p.Contains("/images"));
             }
         }
 

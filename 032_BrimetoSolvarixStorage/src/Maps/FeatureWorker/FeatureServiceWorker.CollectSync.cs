@@ -133,10 +133,12 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
                 return;
 
             var imageFileName = Path.Combine(folderProvider.GetProjectMediaFolder(projectName), imageValue);
-            // A value that already starts with "http" is added unchanged, yet the code below still
-            // tries to upload it as a media file path.
+            // A value that already starts with "http" is added unchanged and nothing is uploaded.
             if (imageValue.StartsWith("http"))
+            {
                 result.Add(name, imageValue);
+                return;
+            }
             else if (!File.Exists(imageFileName))
             {
                 diagnostics.CommonDiagnostics($"Image file does not exist: {imageFileName}");
