@@ -281,6 +281,7 @@ namespace Solvarix.Tests.Maps
                 var result = await worker.ReadAll(new Brimeto.Solvarix.Storage.Core.Result.DeserializeDataResult());
 
                 Assert.True(result.LayerDefinition);
+                Assert.Equal(FileReadStatusType.Success, result.GisDefinition);
                 var template = worker.TemplateDataContainer;
                 var layer = Assert.IsType<LayerMapsExtensionModel>(template.LayerModelList.Single());
                 Assert.Equal(("l1", "Trees", "t1"), (layer.ExternalId, layer.Name, layer.TemplateId));

@@ -96,10 +96,9 @@ namespace Brimeto.Solvarix.Storage.Maps.TemplateWorker
 			if (deserializeDataResult.LayerDefinition && TemplateDataContainer.LayerModelList !=null)
 			{
 				deserializeDataResult.GisDefinition = await new TemplateMapsWorkerGIS(_diagnostics, _connectMaps,TemplateDataContainer).ReadTemplateOverLayers(BrimetoConnectProjectId)
-					? FileReadStatusType.NotFound
-					: FileReadStatusType.Success;
+					? FileReadStatusType.Success
+					: FileReadStatusType.NotFound;
 				deserializeDataResult.Lsg = FileReadStatusType.NotFound;
-				deserializeDataResult.GisDefinition = FileReadStatusType.NotFound;
 				deserializeDataResult.Feature = FileReadStatusType.NotFound;
 			}
 			return deserializeDataResult;
