@@ -156,12 +156,13 @@ namespace Brimeto.Solvarix.Storage.STDM
                         };
 
                         // A configured column named "area" (case-insensitive) is removed, so only
-                        // the generated area field keeps that name. The removal happens before the
-                        // new field is added, but its SourceIndex was taken from the count before
-                        // the removal.
+                        // the generated area field keeps that name. The fields after it, the new
+                        // area field among them, then move up one place, so each SourceIndex stays
+                        // its field's position.
                         var tmp = gisModel.DefinitionElementModelList.FirstOrDefault(a => string.Equals(a.Name, gisDoubleAre.Name, StringComparison.InvariantCultureIgnoreCase));
                         if (tmp != null) gisModel.DefinitionElementModelList.Remove(tmp);
                         gisModel.DefinitionElementModelList.Add(gisDoubleAre);
+                        if (tmp != null) gisModel.DefinitionElementModelList.Where(a => a.SourceIndex > tmp.SourceIndex).ToList().ForEach(a => a.SourceIndex--);
 
                         var gisDoublePerim = new GisDefinitionStringElementModel
                         {

@@ -89,6 +89,22 @@ namespace Solvarix.Tests.Maps
         }
 
         [Fact]
+        public void AConfiguredAreaColumnLeavesEachFieldItsOwnIndex()
+        {
+            var stc = Path.Combine(folders.Root, "configuration.stc");
+            File.WriteAllText(stc, "<Configuration version=\"1.7\"><Profile name=\"Local\" description=\"\"><ValueLists/><Associations/>" +
+                "<Entity name=\"lo_spatial_unit\" shortName=\"Spatial Unit\"><Columns><Column name=\"geom_polygon\" TYPE_INFO=\"GEOMETRY\"/>" +
+                "<Column name=\"area\" TYPE_INFO=\"VARCHAR\"/><Column name=\"code\" TYPE_INFO=\"VARCHAR\"/></Columns></Entity><Relations/></Profile></Configuration>");
+            var worker = new StdmTemplateWorker(diagnostics, folders, stc);
+
+            Assert.True(worker.ReadAll());
+
+            var fields = worker.GisProfileList.Single().GisDefinitionModel.Single(m => m.Name == "lo_spatial_unit").DefinitionElementModelList;
+            Assert.Single(fields, e => e.Name == "area");
+            Assert.Equal(Enumerable.Range(0, fields.Count), fields.Select(e => e.SourceIndex));
+        }
+
+        [Fact]
         public void AMissingOrUnreadableConfigurationReadsNothing()
         {
             var missing = new StdmTemplateWorker(diagnostics, folders, Path.Combine(folders.Root, "none.stc"));
