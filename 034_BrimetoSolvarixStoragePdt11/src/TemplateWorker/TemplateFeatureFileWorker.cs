@@ -619,26 +619,26 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 					result = result + this.GetTextStyleData(featureModel) + ",";
 					break;
 				case EscodeType.Circle1:
-					// Numbers are written with the current culture's default formatting, while
-					// Symbol1 sizes use two decimals through ConvertToString("F2").
-					result += $"{featureModel.RotationOrRadius},";
+					// Numbers are written with '.' in their shortest exact form, while Symbol1
+					// sizes use two decimals through ConvertToString("F2").
+					result += featureModel.RotationOrRadius.ConvertToString(string.Empty) + ",";
 					break;
 				case EscodeType.Text:
 					// Negative width or rotation is left out of the line; with only one of them
 					// written, a version 3 reader sees 10 values and finds no point code.
 					if (featureModel.Width >= 0)
 					{
-						result += $"{featureModel.Width},";
+						result += featureModel.Width.ConvertToString(string.Empty) + ",";
 					}
 
 					if (featureModel.RotationOrRadius >= 0)
 					{
-						result += $"{featureModel.RotationOrRadius},";
+						result += featureModel.RotationOrRadius.ConvertToString(string.Empty) + ",";
 					}
 
 					break;
 				case EscodeType.Rectangle2:
-					result += $"{featureModel.Height},";
+					result += featureModel.Height.ConvertToString(string.Empty) + ",";
 					break;
 			}
 
@@ -674,23 +674,23 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 					result = result + $"{this.GetTextStyleData(featureModel)}" + ",";
 					break;
 				case EscodeType.Circle1:
-					result += $"{featureModel.RotationOrRadius},";
+					result += featureModel.RotationOrRadius.ConvertToString(string.Empty) + ",";
 					break;
 				case EscodeType.Text:
 					if (featureModel.Width >= 0)
 					{
-						result += $"{featureModel.Width},";
+						result += featureModel.Width.ConvertToString(string.Empty) + ",";
 					}
 
 					if (featureModel.RotationOrRadius >= 0)
 					{
-						result += $"{featureModel.RotationOrRadius},";
+						result += featureModel.RotationOrRadius.ConvertToString(string.Empty) + ",";
 					}
 
 					break;
 				case EscodeType.Rectangle2:
 				{
-					result += $"{featureModel.Height},";
+					result += featureModel.Height.ConvertToString(string.Empty) + ",";
 					break;
 				}
 			}

@@ -416,6 +416,28 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void FeatureFile_WrittenUnderACommaDecimalCulture_ReadsBackTheRadiusAndPointCode()
+        {
+            var file = Path.Combine(folders.ConfigFilesDir, "features_comma.txt");
+            File.WriteAllLines(file, new[] { "$Nature", "[3],\"WELL\",\"Vegetation\",\"Hedge\",\"\",\"\",0,CIRCLE1,1.5,\"WL\"" });
+            var worker = new TemplateFeatureFileWorker(diagnostics, new TemplateDataContainer());
+            var groups = worker.ReadFeatureGroupModelList(file);
+            var saved = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                worker.WriteFeatureGroupModelList(file, groups);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = saved;
+            }
+
+            var feature = worker.ReadFeatureGroupModelList(file).Single().FeatureModelList.Single();
+            Assert.Equal((1.5, "WL"), (feature.RotationOrRadius, feature.DefaultPointCode));
+        }
+
+        [Fact]
         public async Task ReadAll_ReportsMissingAndDamagedPackages()
         {
             var missing = new PdtFileWorker(diagnostics, folders, "nothing", folders.MySolvarixDir);
