@@ -355,10 +355,11 @@ namespace Brimeto.Solvarix.Core.Base
             try
             {
                 string temp = "";
-                // The connection key has no "Base" prefix, so rover and base share it whenever
-                // their suffixes match. Only the port, channel and other keys below are kept apart
-                // by the prefix.
-                if (config.FindEntry(ConfigurationKeyEnum.TRM_connection.ToString() + NetStrConfigSuf, ref temp))
+                // The base's connection key has the "Base" prefix like the keys below, so a rover and
+                // base of the same make and model keep their own connection. A base saved before it
+                // had the prefix is read from the key without it.
+                if (config.FindEntry((isBase ? "Base" : "") + ConfigurationKeyEnum.TRM_connection.ToString() + NetStrConfigSuf, ref temp)
+                    || config.FindEntry(ConfigurationKeyEnum.TRM_connection.ToString() + NetStrConfigSuf, ref temp))
                 {
                     // These strings must match the ones PS_SaveToConfig writes exactly, since the
                     // comparison is case-sensitive. An unmatched string becomes Unknown.
@@ -1171,51 +1172,52 @@ namespace Brimeto.Solvarix.Core.Base
         {
             try
             {
+                string connectionKey = (isBase ? "Base" : "") + ConfigurationKeyEnum.TRM_connection.ToString() + session;
                 switch (parameters.Connection)
                 {
                     case TrmConnectionType.Bluetooth:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Bluetooth");
+                        config.UpdateEntry(connectionKey, "Bluetooth");
                         break;
                     case TrmConnectionType.BluetoothExternal:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "BluetoothExternal");
+                        config.UpdateEntry(connectionKey, "BluetoothExternal");
                         break;
                     case TrmConnectionType.BluetoothAdvanced:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "BluetoothAdvanced");
+                        config.UpdateEntry(connectionKey, "BluetoothAdvanced");
                         break;
                     case TrmConnectionType.Radio:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Radio");
+                        config.UpdateEntry(connectionKey, "Radio");
                         break;
                     case TrmConnectionType.Serial:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Serial");
+                        config.UpdateEntry(connectionKey, "Serial");
                         break;
                     case TrmConnectionType.Usb:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Usb");
+                        config.UpdateEntry(connectionKey, "Usb");
                         break;
                     case TrmConnectionType.Wifi:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Wifi");
+                        config.UpdateEntry(connectionKey, "Wifi");
                         break;
                     case TrmConnectionType.IP:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "IP");
+                        config.UpdateEntry(connectionKey, "IP");
                         break;
                     case TrmConnectionType.WiFiExternal:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "WiFiExternal");
+                        config.UpdateEntry(connectionKey, "WiFiExternal");
                         break;
                     case TrmConnectionType.IPExternal:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "IPExternal");
+                        config.UpdateEntry(connectionKey, "IPExternal");
                         break;
                     case TrmConnectionType.IPExternalEMPower:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "IPExternalEMPower");
+                        config.UpdateEntry(connectionKey, "IPExternalEMPower");
                         break;
                     case TrmConnectionType.AndroidService:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "AndroidService");
+                        config.UpdateEntry(connectionKey, "AndroidService");
                         break;
                     case TrmConnectionType.SerialOnBordExternal:
-                        config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "SerialOnBordExternal");
+                        config.UpdateEntry(connectionKey, "SerialOnBordExternal");
                         break;
                     default:
                         // Unknown is written explicitly, so on the next load the reader's default
                         // branch maps it back to Unknown.
-                        bool temp = config.UpdateEntry(ConfigurationKeyEnum.TRM_connection.ToString() + session, "Unknown");
+                        bool temp = config.UpdateEntry(connectionKey, "Unknown");
                         break;
                 }
                 string NetStrP = string.Empty;

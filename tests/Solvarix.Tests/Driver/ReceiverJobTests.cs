@@ -129,6 +129,21 @@ namespace Solvarix.Tests.Driver
         }
 
         [Fact]
+        public void RoverAndBaseOfTheSameReceiver_KeepTheirOwnConnection()
+        {
+            var model = DependencyManager.Get<IGNSSDriverModel>();
+            model.gps7_manu = model.gps7_basemanu = gpsmanufacturer.brimeto;
+            model.gps7_model = model.gps7_basemodel = GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries;
+            model.TrmPSDK_GNSS = Bluetooth();
+            model.TrmPSDK_BaseGNSS = new BrimetoPrecisionSDKparams { Connection = TrmConnectionType.Radio };
+
+            Brimeto.Solvarix.Core.Base.ModelSerialiser.Save(_s);
+            Brimeto.Solvarix.Core.Base.ModelSerialiser.loadSolvarixGNSSDevice();
+
+            Assert.Equal((TrmConnectionType.Bluetooth, TrmConnectionType.Radio), (model.TrmPSDK_GNSS.Connection, model.TrmPSDK_BaseGNSS.Connection));
+        }
+
+        [Fact]
         public void ChosenReceiver_L1_ComesFromTheFactory()
         {
             Assert.True(ChooseRover());
