@@ -4,6 +4,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Tools = Brimeto.Solvarix.Tools;
 using Brimeto.Solvarix.Application.GUI.Droid;
@@ -35,6 +36,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
         private EditText stakeoutVerticalEdit;
         private EditText verifyHorizontalEdit;
         private EditText verifyVerticalEdit;
+        // The metres texts TryConvertToMetres has written, so a field holding one is not converted again.
+        private readonly HashSet<string> metresTexts = new HashSet<string>();
 
         /// <summary>
         /// Dependencies are resolved when the fragment is constructed, so they are available before
@@ -265,8 +268,8 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
         /// <summary>
         /// Rewrites a field's text from the chosen distance unit to metres so the field holds what
-        /// ButtonClick saves. Returns false and leaves metresText empty when the text has exactly
-        /// three digits after the point or does not parse; the caller then keeps the text as it is.
+        /// ButtonClick saves. Returns false and leaves metresText empty when the text is a metres
+        /// text this method wrote before or does not parse; the caller then keeps the text as it is.
         /// </summary>
         private bool TryConvertToMetres(string text, out string metresText)
         {
@@ -274,12 +277,12 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             string result = "";
             metresText = result;
 
-            // Text with exactly three decimals matches the "F3" output below, so it is taken as
-            // already in metres. This stops a field from being converted a second time each time
-            // it regains focus. For example, "2.5" is converted, but "0.762" is kept.
+            // Text this method wrote below is taken as already in metres. This stops a field from
+            // being converted a second time each time it regains focus. For example, "2.5" is
+            // converted to "0.762", and that "0.762" is then kept.
             if (text.Contains("."))
             {
-                if (text.IndexOf(".") == text.Length - 4)
+                if (metresTexts.Contains(text))
                 {
                     converted = false;
                 }
@@ -306,9 +309,10 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
 
                 value = SolvarixUnits.ConvertToMetres(value, Model.Instance.UnitManager.distanceunit);
 
-                // Three fixed decimals (e.g. 3.048 gives "3.048") keep the output in the shape the
-                // dot-position check above recognises.
+                // Three fixed decimals (e.g. 3.048 gives "3.048"); the text is remembered for the
+                // check above.
                 metresText = value.ToString("F3", CultureInfo.InvariantCulture.NumberFormat);
+                metresTexts.Add(metresText);
             }
             catch
             {

@@ -58,5 +58,17 @@ namespace Solvarix.Tests.App
             Assert.Contains("EditText #StakeFineHLimitVal (hint \"0.050\")", HostRun.LastScreen(output, "MainActivity"));
             Assert.Contains("SO_H=0.05", SettingsScreenTests.Config(dir));
         }
+
+        [Fact]
+        public void StakeoutTolerance_InFeetWithThreeDecimals_IsStoredInMetres()
+        {
+            string dir = null;
+            HostRun.Run(MainMapScreenTests.OpenProject +
+                "item recyclerview_navigationdrawer 4\nwait 1000\ntype StakeFineHLimitVal 2.500\nclick OK\nwait 1000\n",
+                prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); File.AppendAllText(Path.Combine(ProjectListScreenTests.Files(d), "ApplicationData", "settings", "config.cfg"), "DistanceUnit=1\n"); });
+
+            // 2.5 ft is 0.762 m.
+            Assert.Equal("SO_H=0.762", SettingsScreenTests.Config(dir).Split("\n").Single(l => l.StartsWith("SO_H=")));
+        }
     }
 }
