@@ -946,6 +946,7 @@ namespace Brimeto.Solvarix.Core.Base
                         }
 
                         this.GISData.MeanRMS = measurementCounter.MeanRMS;
+                        this.GISData.MeanRMS3d = measurementCounter.MeanRMS3d;
                         // Percentages divide by the running totals of this call, which accumulate
                         // across its graphics. If countAll is still zero the results are NaN rather
                         // than an exception, since the division is floating point.

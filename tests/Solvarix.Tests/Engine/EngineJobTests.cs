@@ -885,6 +885,20 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task QueryGis_H5_Generated3DRmsIsThePointsRms()
+        {
+            await PlaceTree(5, 5);
+            var fix = Fix(20, 20, 0);
+            fix.grec.rms3D = 0.025;
+            _s.logGPSpoint(fix, false);
+            _s.Store.GisDefinitionModelList.Single(d => d.Name == "Tree").DefinitionElementModelList.Add(new GisDefinitionStringElementModel
+                { Name = "Rms3D", SystemType = typeof(string), MaxLength = 10, GisType = "SolvaRix Generated", AdvancedType = "DataRms3DValue" });
+            _s.GisMain.CreateGisRecordModelForGraphic(1, "Tree", true, false);
+
+            Assert.Equal("0.025", _s.GisMain.GIS_GISforGraphicfromGisRecord(1).Single(d => d.columnname == "Rms3D").dataval?.ToString());
+        }
+
+        [Fact]
         public async Task RelatedRecordText_ADisplayedRelationToNoRecordKeepsItsId()
         {
             await CreateAndOpen();
