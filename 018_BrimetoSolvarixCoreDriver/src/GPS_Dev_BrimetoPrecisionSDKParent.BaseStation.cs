@@ -166,8 +166,8 @@ namespace Brimeto.Solvarix.Core.Driver
                 // subscriptions, even if a stop happens while the start is still in progress.
                 tiltedMeasurementRunning = true;
                 // The normal stream is detached before the tilt stream is attached, so fixes come
-                // from only one source at a time. If a step fails, the catch re-attaches it so
-                // positions keep flowing.
+                // from only one source at a time. If a step fails, the catch detaches the tilt
+                // stream and re-attaches the normal one so positions keep flowing.
                 positioning.NewPositioningObservations -= OnNewPositioningObservation;
                 tiltedMeasurement.StreamingStateChanged += OnStreamingStateChanged;               
                 tiltedMeasurement.NewPositioningObservations += OnNewPositioningObservation;
@@ -180,6 +180,11 @@ namespace Brimeto.Solvarix.Core.Driver
                 // "3010" shows the calibration prompt; any other failure is only logged.
                 if (e.Message.Contains("3010")) { SecureTopMessageStripEvent("Sensor needs calibration", true, 3000, true); }
                 tiltedMeasurementRunning = false;
+                if (tiltedMeasurement != null)
+                {
+                    tiltedMeasurement.StreamingStateChanged -= OnStreamingStateChanged;
+                    tiltedMeasurement.NewPositioningObservations -= OnNewPositioningObservation;
+                }
                 positioning.NewPositioningObservations += OnNewPositioningObservation;
                 return false;
             }
