@@ -49,6 +49,10 @@ namespace Brimeto.Solvarix.Application.Droid.Fragments
             //Initialize layout manager
             var linearLayoutManager = new LinearLayoutManager(Activity);
 
+            // A fragment the system recreated through the default constructor has no view model
+            // yet; it gets a new one, as the entry screen gives its video page.
+            EntryPageYoutubeViewModel ??= new EntryPageYoutubeViewModel();
+
             //Initialize our recycler view adapter
             mEntryScreenYoutubeVideoSelectionRecyclerAdapter =
                 new EntryScreenYoutubeVideoSelectionRecyclerAdapter(EntryPageYoutubeViewModel);
