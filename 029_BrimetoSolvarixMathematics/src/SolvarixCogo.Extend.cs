@@ -38,10 +38,9 @@ namespace Brimeto.Solvarix.Mathematics
             // a copy of c1 with X shifted, it keeps c1's other fields.
             if (SolvarixMath.coincidentxy(c1, c2))
             {
-                c.X = c1.X + u;
-                c.Y = c1.Y;
+                c = CloneCoordinateModel(c1);
+                c.X += u;
                 c.Z = c1.Z;
-                c.Type = c1.Type;
                 return;
             }
 
