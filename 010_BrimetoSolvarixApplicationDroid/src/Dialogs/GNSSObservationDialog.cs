@@ -196,7 +196,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					if (callback != null)
 					{
 						diagnostics.CommonDiagnostics("GNSSObservationDialog Cancel", DiagnosticsLevel.Informational);
-						callback.Invoke(DialogResult.OK, new GNSSObservationReturnObject(DimValue.DV_DISABLED, observations));
+						callback.Invoke(DialogResult.Cancel, new GNSSObservationReturnObject(DimValue.DV_DISABLED, observations));
 					}
 					callback = null;
 					Dismiss();

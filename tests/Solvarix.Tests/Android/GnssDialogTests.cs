@@ -82,6 +82,18 @@ namespace Solvarix.Tests.Android
         }
 
         [Fact]
+        public void ObservationEditor_Cancel_ReportsCancel()
+        {
+            var results = new List<DialogResult>();
+            var observations = new List<GNSS_obblock> { new GNSS_obblock(new calibobsrec { idtype = 3 }, 0) };
+            var dialog = Show(new GNSSObservationDialog(observations, (r, o) => results.Add(r)));
+
+            Click(dialog, AppResource.Id.Obs_Cancel);
+
+            Assert.Equal(new[] { DialogResult.Cancel }, results);
+        }
+
+        [Fact]
         public void BasePickerAntennaHeight_AnEntryThatFailsAfterTheMenuClosed_ShowsTheErrorToast()
         {
             // The antenna offset opens the height keypad and closes the menu.
