@@ -1646,10 +1646,12 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             if ( dataStream.DataFormat != SourceTable.DataFormatType.Unknown ) dataFormat = dataStream.Format;
             else dataFormat = "Auto";
             // The "REF" text check avoids parsing Misc fields that are not reference frame JSON. A
-            // Misc field that contains "REF" but is not valid JSON makes DeserializeObject throw,
-            // and nothing here catches it.
+            // Misc field that contains "REF" but is not valid JSON is free text and carries no
+            // reference frame.
             if ( String.IsNullOrEmpty(dataStream.Misc) || ! dataStream.Misc.Contains("REF") ) return;
-            NtripReferenceFrameData ntripReferenceFrameData = JsonConvert.DeserializeObject<NtripReferenceFrameData>(dataStream.Misc);
+            NtripReferenceFrameData ntripReferenceFrameData;
+            try { ntripReferenceFrameData = JsonConvert.DeserializeObject<NtripReferenceFrameData>(dataStream.Misc); }
+            catch ( JsonException ) { return; }
             if ( ntripReferenceFrameData?.Ref == null ) return;
             referenceFrameId = ntripReferenceFrameData.Ref.Id;
             referenceFrameEpoch = ntripReferenceFrameData.Ref.Epoch;

@@ -117,6 +117,40 @@ namespace Solvarix.Tests.Android
         }
 
         [Fact]
+        public void NtripSourceTable_AStreamWhoseMiscIsTextWithRef_IsTakenAsItsMountPoint()
+        {
+            DependencyManager.ResetService();
+            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
+            DependencyManager.Add<Brimeto.Solvarix.IFolderProvider.IFolderProvider, TempFolders>(InjectionType.SINGLETON);
+            foreach (var service in new[] { typeof(IToastManager), typeof(ISounds), typeof(ISolvarix), typeof(IProxyInfoProvider) })
+                HostCalls.Register(service);
+            using var folders = (TempFolders)DependencyManager.Get<Brimeto.Solvarix.IFolderProvider.IFolderProvider>();
+            const string table = "STR;MOUNT1;Zurich;RTCM 3.2;1004(1);2;GPS;NET1;CHE;47.38;8.54;1;0;sNTRIP;none;B;N;9600;REF station Zurich\nENDSOURCETABLE\n";
+            using var caster = new Solvarix.Tests.Cloud.LocalHttpServer(r => new Solvarix.Tests.Cloud.LocalHttpServer.Response { Body = table, ContentType = "text/plain" });
+            var app = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager;
+            var solvarix = app.iSolvarix;
+            app.iSolvarix = DependencyManager.Get<ISolvarix>();
+            try
+            {
+                // The caster's table lists one stream, whose misc field is plain text holding "REF"; the user picks it.
+                var dialog = Show(new RTKServiceDialog(false, -1, 1, (code, result, data) => { }));
+                _looper.RunAndWait(() =>
+                {
+                    dialog.View.FindViewById<EditText>(Resource.Id.editShortTextLine_domainIP).Text = "127.0.0.1";
+                    dialog.View.FindViewById<EditText>(Resource.Id.PortNumber).Text = caster.BaseUri.Port.ToString();
+                    dialog.View.FindViewById<Button>(Resource.Id.NTRIPcasterFetchSourcetable).PerformClick();
+                });
+                _looper.RunAndWait(() => ((AlertDialog)Dialog.Showing[^1]).PerformItemClick(0));
+
+                Assert.Equal("MOUNT1", dialog.View.FindViewById<Button>(Resource.Id.NTRIPcasterFetchSourcetable).Text);
+            }
+            finally
+            {
+                app.iSolvarix = solvarix;
+            }
+        }
+
+        [Fact]
         public void CloudSpinnerDialog_CancelStartsNoUpload()
         {
             DependencyManager.ResetService();
