@@ -355,8 +355,10 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             case EscodeType.Arc:
             case EscodeType.Circle1:
             case EscodeType.Circle2:
+            case EscodeType.Circle3:
             case EscodeType.Rectangle2:
             case EscodeType.Rectangle3:
+            case EscodeType.NoGraphic:
                 title = Resources.GetString(2131625317);
                 styleNames = LineStyleNames;
                 break;
@@ -530,9 +532,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
         private void SelectStyle (int index) {
             // The style list chosen here must match the one OnStyleButtonClick showed, because the
             // index refers to that list. Text uses text styles, Point, Symbol1 and Symbol2
-            // use point styles, and all other types use line styles. Circle3 and NoGraphic
-            // fall to the default in both places, but the dialog's point-style default and this
-            // line-style default differ for them.
+            // use point styles, and all other types use line styles, as RefreshView shows them.
             switch (EscodeDefinition.DefaultGraphic)
             {
             case EscodeType.Point:

@@ -50,5 +50,22 @@ namespace Solvarix.Tests.App
             var saved = HostRun.SavedProject(dir, "Site1");
             Assert.Equal(new[] { 0, 1, 2, 3, 0 }, Assert.IsType<PolyMixGraphicModel>(Assert.Single(saved.GraphicModelList)).NodeIndices);
         }
+
+        [Fact]
+        public void StyleOfALineCodeDrawnAsCircle3_IsChosenFromTheLineStylesItsRowShows()
+        {
+            // A line code drawn as Circle3 (the line graphics' fourth): its style row shows line styles, and so does
+            // the style list its button opens (the template's one line style); the row picked is then shown.
+            var output = HostRun.Run(MainMapScreenTests.OpenProject +
+                "item recyclerview_navigationdrawer 22\nwait 2000\n" +
+                "click EcodeAdd\nwait 1000\ntype ife2editname FENCE\nclick ife2butnpage\nwait 1000\nitem 0\nwait 1000\n" +
+                "click ife2butntype\nwait 1000\nitem 1\nwait 1000\nclick ife2butngfx\nwait 1000\nitem 3\nwait 1000\n" +
+                "click ife2butnwhich\nwait 1000\nitem 0\nwait 1000\n",
+                prepare: MainMapScreenTests.TemplateAndNoCloud);
+
+            Assert.Contains("TextView #ife2titwhich \"Line style\"", output);
+            Assert.Contains("[dialog] \"Line style\"\n    0 (*) Hedge\n", output);
+            Assert.Contains("Button #ife2butnwhich \"Hedge\"", output);
+        }
     }
 }
