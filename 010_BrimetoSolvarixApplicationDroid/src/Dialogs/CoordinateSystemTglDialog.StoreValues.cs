@@ -397,7 +397,9 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 					{
 						var csmfile = (_downloadListAdapter.GetItem(x) as FileListItem);
 						csmfile.fileSize = $"{e.BytesReceived}";
-						_missingGridFilesListView.GetChildAt(x).FindViewById<TextView>(Resource.Id.lblListItemFilename).Text = csmfile.fileName;
+						// The list's children are its visible rows, counted from the first visible one;
+						// a row scrolled out of view has none and is redrawn by the refresh below.
+						_missingGridFilesListView.GetChildAt(x - _missingGridFilesListView.FirstVisiblePosition)?.FindViewById<TextView>(Resource.Id.lblListItemFilename).Text = csmfile.fileName;
 						_downloadListAdapter.NotifyDataSetChanged();
 					}
 					_progressBarCRS.Max = (int)_totalDownLoadSize;
