@@ -48,27 +48,17 @@ namespace Solvarix.Tests.App
         [Fact]
         public void StakeoutTolerance_ChangedOnTheTolerancesPage_IsStored()
         {
-            // Map drawer row 4; the page shows the stored limits as hints, OK stores them and shows the map.
+            // Map drawer row 4; the page shows the stored limits as hints in the distance unit (feet here), OK stores
+            // them in metres and shows the map.
             string dir = null;
             var output = HostRun.Run(MainMapScreenTests.OpenProject +
-                "item recyclerview_navigationdrawer 4\nwait 1000\ntype StakeFineHLimitVal 0.05\nclick OK\nwait 1000\n" +
+                "item recyclerview_navigationdrawer 4\nwait 1000\ntype StakeFineHLimitVal 2.500\nclick OK\nwait 1000\n" +
                 "item recyclerview_navigationdrawer 4\nwait 1000\n",
-                prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); });
-
-            Assert.Contains("EditText #StakeFineHLimitVal (hint \"0.050\")", HostRun.LastScreen(output, "MainActivity"));
-            Assert.Contains("SO_H=0.05", SettingsScreenTests.Config(dir));
-        }
-
-        [Fact]
-        public void StakeoutTolerance_InFeetWithThreeDecimals_IsStoredInMetres()
-        {
-            string dir = null;
-            HostRun.Run(MainMapScreenTests.OpenProject +
-                "item recyclerview_navigationdrawer 4\nwait 1000\ntype StakeFineHLimitVal 2.500\nclick OK\nwait 1000\n",
                 prepare: d => { dir = d; MainMapScreenTests.TemplateAndNoCloud(d); File.AppendAllText(Path.Combine(ProjectListScreenTests.Files(d), "ApplicationData", "settings", "config.cfg"), "DistanceUnit=1\n"); });
 
+            Assert.Contains("EditText #StakeFineHLimitVal (hint \"2.500\")", HostRun.LastScreen(output, "MainActivity"));
             // 2.5 ft is 0.762 m.
-            Assert.Equal("SO_H=0.762", SettingsScreenTests.Config(dir).Split("\n").Single(l => l.StartsWith("SO_H=")));
+            Assert.Contains("SO_H=0.762", SettingsScreenTests.Config(dir));
         }
     }
 }

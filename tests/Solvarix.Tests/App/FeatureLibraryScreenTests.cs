@@ -25,6 +25,9 @@ namespace Solvarix.Tests.App
                 "click EcodeAdd\nwait 1000\ntype ife2editname HEDGE\nclick ife2butnpage\nwait 1000\nitem 0\nwait 1000\n" +
                 "click ife2butntype\nwait 1000\nitem 2\nwait 1000\nclick ife2butngfx\nwait 1000\nitem 5\nwait 1000\nclick ife2save\nwait 1500\n" +
                 "item EscodeListview 1\nwait 1000\nclick btn_dontSave_yn\nwait 1000\ntype ife2editname OAK\nclick ife2save\nwait 1500\n" +
+                "click EcodeAdd\nwait 1000\ntype ife2editname FENCE\nclick ife2butnpage\nwait 1000\nitem 0\nwait 1000\n" +
+                "click ife2butntype\nwait 1000\nitem 1\nwait 1000\nclick ife2butngfx\nwait 1000\nitem 3\nwait 1000\n" +
+                "click ife2butnwhich\nwait 1000\nitem 0\nwait 1000\nclick ife2cancel\nwait 1000\n" +
                 "click Button_Cancel\nwait 2000\n" +
                 "click iFeatButMain\nwait 500\nitem listView1 1\nwait 1000\nitem listView2 1\nwait 1000\nclick MainButton_1\nwait 1000\nclick MainButton_2\nwait 1000\n" +
                 "tap 440 960\nwait 1500\ntap 540 960\nwait 1500\ntap 540 860\nwait 1500\ntap 440 860\nwait 1500\nclick iFeatImbutEnd\nwait 1500\n" +
@@ -35,6 +38,12 @@ namespace Solvarix.Tests.App
             Assert.Contains("ListView #EscodeListview 1 rows\n      0: TREE | Nature\n", output);
             Assert.Contains("ListView #EscodeListview 2 rows\n      0: HEDGE | Nature\n      1: TREE | Nature\n", output);
             Assert.Contains("ListView #EscodeListview 2 rows\n      0: HEDGE | Nature\n      1: OAK | Nature\n", output);
+
+            // A line code drawn as Circle3 (the line graphics' fourth), left unsaved: its style row shows line styles,
+            // and so does the list its button opens (the template's one line style); the row picked is then shown.
+            Assert.Contains("TextView #ife2titwhich \"Line style\"", output);
+            Assert.Contains("[dialog] \"Line style\"\n    0 (*) Hedge\n", output);
+            Assert.Contains("Button #ife2butnwhich \"Hedge\"", output);
 
             var file = Path.Combine(dir, "android-data", "com.solvarix.app", "external", "files", "My Solvarix", "Site1.cod");
             var group = Assert.Single(new TemplateFeatureFileWorker(new RecordingDiagnostics(), new TemplateDataContainer()).ReadFeatureGroupModelList(file));
@@ -49,23 +58,6 @@ namespace Solvarix.Tests.App
             Assert.Equal((EscodeFeature.Area, EscodeType.PolyLine), (group.FeatureModelList[1].EscodeFeature, group.FeatureModelList[1].EscodeType));
             var saved = HostRun.SavedProject(dir, "Site1");
             Assert.Equal(new[] { 0, 1, 2, 3, 0 }, Assert.IsType<PolyMixGraphicModel>(Assert.Single(saved.GraphicModelList)).NodeIndices);
-        }
-
-        [Fact]
-        public void StyleOfALineCodeDrawnAsCircle3_IsChosenFromTheLineStylesItsRowShows()
-        {
-            // A line code drawn as Circle3 (the line graphics' fourth): its style row shows line styles, and so does
-            // the style list its button opens (the template's one line style); the row picked is then shown.
-            var output = HostRun.Run(MainMapScreenTests.OpenProject +
-                "item recyclerview_navigationdrawer 22\nwait 2000\n" +
-                "click EcodeAdd\nwait 1000\ntype ife2editname FENCE\nclick ife2butnpage\nwait 1000\nitem 0\nwait 1000\n" +
-                "click ife2butntype\nwait 1000\nitem 1\nwait 1000\nclick ife2butngfx\nwait 1000\nitem 3\nwait 1000\n" +
-                "click ife2butnwhich\nwait 1000\nitem 0\nwait 1000\n",
-                prepare: MainMapScreenTests.TemplateAndNoCloud);
-
-            Assert.Contains("TextView #ife2titwhich \"Line style\"", output);
-            Assert.Contains("[dialog] \"Line style\"\n    0 (*) Hedge\n", output);
-            Assert.Contains("Button #ife2butnwhich \"Hedge\"", output);
         }
     }
 }
