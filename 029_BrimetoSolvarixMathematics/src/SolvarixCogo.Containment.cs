@@ -208,7 +208,7 @@ namespace Brimeto.Solvarix.Mathematics
 			else
 			{
 				// When c1 and c2 coincide there is no direction, so the offset is applied along X.
-				c = c1;
+				c = CloneCoordinateModel(c1);
 				c.X += single;
 				c.Z = c1.Z;
 			}
