@@ -359,6 +359,7 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs {
             case EscodeType.Rectangle2:
             case EscodeType.Rectangle3:
             case EscodeType.NoGraphic:
+            case EscodeType.Linear:
                 title = Resources.GetString(2131625317);
                 styleNames = LineStyleNames;
                 break;
