@@ -73,15 +73,21 @@ namespace Solvarix.Tests.Android
             Assert.Equal(PageType.openWebPage, HostCalls.Last("ShowPage")?[0]);
         }
 
-        [Fact]
-        public void NtripUserCasters_OfOtherCountries_StayInTheirFileWhenAListedOneIsSaved()
+        /// <summary>The services the corrections dialog (RTKServiceDialog) takes, with the device's folders.</summary>
+        static TempFolders CorrectionsDialogServices()
         {
             DependencyManager.ResetService();
             DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
             DependencyManager.Add<Brimeto.Solvarix.IFolderProvider.IFolderProvider, TempFolders>(InjectionType.SINGLETON);
             foreach (var service in new[] { typeof(IToastManager), typeof(ISounds), typeof(ISolvarix), typeof(IProxyInfoProvider) })
                 HostCalls.Register(service);
-            using var folders = (TempFolders)DependencyManager.Get<Brimeto.Solvarix.IFolderProvider.IFolderProvider>();
+            return (TempFolders)DependencyManager.Get<Brimeto.Solvarix.IFolderProvider.IFolderProvider>();
+        }
+
+        [Fact]
+        public void NtripUserCasters_OfOtherCountries_StayInTheirFileWhenAListedOneIsSaved()
+        {
+            using var folders = CorrectionsDialogServices();
             var file = Path.Combine(folders.NtripDir, "NTRIPcasters.usr");
             const string alps = "CAS;caster.example.ch;2101;Alps;Op;0;CHE;47.00;8.25;0.0.0.0;0";
             File.WriteAllLines(file, new[] { alps });
@@ -119,12 +125,7 @@ namespace Solvarix.Tests.Android
         [Fact]
         public void NtripSourceTable_AStreamWhoseMiscIsTextWithRef_IsTakenAsItsMountPoint()
         {
-            DependencyManager.ResetService();
-            DependencyManager.Add<Brimeto.Solvarix.IDiagnostics.IDiagnostics, RecordingDiagnostics>(InjectionType.SINGLETON);
-            DependencyManager.Add<Brimeto.Solvarix.IFolderProvider.IFolderProvider, TempFolders>(InjectionType.SINGLETON);
-            foreach (var service in new[] { typeof(IToastManager), typeof(ISounds), typeof(ISolvarix), typeof(IProxyInfoProvider) })
-                HostCalls.Register(service);
-            using var folders = (TempFolders)DependencyManager.Get<Brimeto.Solvarix.IFolderProvider.IFolderProvider>();
+            using var folders = CorrectionsDialogServices();
             const string table = "STR;MOUNT1;Zurich;RTCM 3.2;1004(1);2;GPS;NET1;CHE;47.38;8.54;1;0;sNTRIP;none;B;N;9600;REF station Zurich\nENDSOURCETABLE\n";
             using var caster = new Solvarix.Tests.Cloud.LocalHttpServer(r => new Solvarix.Tests.Cloud.LocalHttpServer.Response { Body = table, ContentType = "text/plain" });
             var app = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager;
