@@ -212,7 +212,7 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
-        public void RectangleOnABaseKeepsEachBaseCornersHeightOnTheCornerOppositeIt()
+        public void RectangleOnABaseKeepsEachBaseCornersHeightOnTheCornerBesideIt()
         {
             // Base (0,0,5)-(10,0,8), width 3 to the left: c4 is beside c1, c3 beside c2.
             Trigonometry.RotRect2Coords(C(0, 0, 5), C(10, 0, 8), 3, out var c3, out var c4);
