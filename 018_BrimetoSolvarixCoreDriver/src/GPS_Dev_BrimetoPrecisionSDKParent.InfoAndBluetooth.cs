@@ -191,7 +191,7 @@ namespace Brimeto.Solvarix.Core.Driver
             #endregion
 
             // Remembered so a receiver started only for this fetch is stopped again and its button
-            // turned off afterwards.
+            // turned off on every return after the start.
             bool wasRunning = Running;
             if (!Running)
             {
@@ -200,10 +200,16 @@ namespace Brimeto.Solvarix.Core.Driver
             }
 
             if(rtkSurvey == null)
+            {
+                if (!wasRunning) { StopGPS(false); _intaface.SendGNSSButtonOff(); }
                 return null;
+            }
 
             if (!CorrectionParams.NTRIP.UseInternal)
+            {
+                if (!wasRunning) { StopGPS(false); _intaface.SendGNSSButtonOff(); }
                 return null;
+            }
 
             // Make sure we support the internal internet interface
             if (!rtkSurvey.ListSupportedLinkParameterTypes().ToArray().Contains(LinkParameterType.InternalInternet))
@@ -211,6 +217,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 // Exits
                 diagnostics.GNSSDiagnostics("GetSourceTable: InternalInternet not supported");
 
+                if (!wasRunning) { StopGPS(false); _intaface.SendGNSSButtonOff(); }
                 KillBanner();
                 return null;
             }

@@ -300,6 +300,27 @@ namespace Solvarix.Tests.Driver
             }
         }
 
+        // A fetch that starts the receiver and finds no correction link on it stops the receiver again.
+        [Fact]
+        public void ReceiverSourceTable_L3_StartedForTheFetchWithoutALink_StopsAgain()
+        {
+            var unit = new FetchReceiver(_s);
+
+            Assert.Null(unit.GetSourceTable("127.0.0.1", "2101"));
+            Assert.False(unit.Running);
+        }
+
+        /// <summary>
+        /// The precision-SDK unit whose start, which needs a licensed driver, only marks it running
+        /// and whose stop marks it stopped.
+        /// </summary>
+        private sealed class FetchReceiver : GPS_Dev_BrimetoPrecisionSDKParent
+        {
+            public FetchReceiver(ISolvarix s) : base(s, Brimeto.Solvarix.Core.Model.Model.Instance.StakeoutModel, Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager) { }
+            public override bool StartGPS() => Running = true;
+            public override void StopGPS(bool sendShutdownGnss) => Running = false;
+        }
+
         // Source-table positions are written with a decimal point whatever the device's locale.
         [Fact]
         public void NtripSourceTable_PositionsReadTheSameUnderACommaDecimalCulture()
