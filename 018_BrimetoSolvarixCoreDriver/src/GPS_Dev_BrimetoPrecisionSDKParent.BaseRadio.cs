@@ -22,8 +22,8 @@ namespace Brimeto.Solvarix.Core.Driver
         /// <summary>
         /// Starts the receiver as an RTK base broadcasting corrections over the internal radio
         /// (channel) or an external radio (port, baud rate, parity). Returns 1 when there is no
-        /// receiver interface, 2 when the receiver lists no internal radio link type, and 0
-        /// otherwise, including when starting the survey throws.
+        /// receiver interface or starting the survey throws, 2 when the receiver lists no internal
+        /// radio link type, and 0 otherwise.
         /// </summary>
         private int SequenceBaseStartupRadio(bool useInternalRadio, baudratemodes baudrate, paritymodes parity, byte port, int channel)
         {
@@ -227,8 +227,7 @@ namespace Brimeto.Solvarix.Core.Driver
             try
             {
                 diagnostics.GNSSDiagnostics("****Sequence_BaseStartupRadio start");
-                // A failed start is only logged. The method still returns 0, so callers cannot
-                // tell from the result whether the base is transmitting.
+                // A failed start is logged and returns 1, without the "base started" banner.
                 rtkSurvey.StartSurvey(startParameters);
                 diagnostics.GNSSDiagnostics("****Sequence_BaseStartupRadio start done");
                 UpdateBanner(LanguageManager.GetTrText("_S9_BSdone"), LanguageManager.GetTrText("_modalName6"), "", "", "");
@@ -238,6 +237,7 @@ namespace Brimeto.Solvarix.Core.Driver
                 diagnostics.GNSSDiagnostics(ex2, "RTK Base start failed");
                 IsBusy = false;
                 KillBanner();
+                return 1;
             }
             finally
             {
@@ -248,8 +248,8 @@ namespace Brimeto.Solvarix.Core.Driver
                 Thread.Sleep(3000);
                 KillBanner();
             }
-            // This runs after the finally block even when the start failed, so the "base started"
-            // banner is shown again for another 3 seconds in that case too.
+            // After the finally block of a started survey the "base started" banner is shown again
+            // for another 3 seconds.
             UpdateBanner(LanguageManager.GetTrText("_S9_BSdone"), LanguageManager.GetTrText("_modalName6"), "", "", "");
             Thread.Sleep(3000);
             KillBanner();
