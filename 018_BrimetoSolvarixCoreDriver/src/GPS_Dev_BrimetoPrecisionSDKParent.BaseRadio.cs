@@ -324,11 +324,9 @@ namespace Brimeto.Solvarix.Core.Driver
                     // If the name does not already contain both words of a two-word model, any
                     // earlier suffix after ';' is cut off and the model is appended. For example,
                     // "R12i;old" with model "R12 X" becomes "R12i; R12 X". A name with ';' at
-                    // index 0 is not cut.
-                    if (deviceInfo.DeviceName != null && deviceInfo.DeviceName.Trim().Length > 0)
+                    // index 0 is not cut. A model that could not be read (null) leaves the name as it is.
+                    if (deviceInfo.DeviceName != null && deviceInfo.DeviceName.Trim().Length > 0 && text != null)
                     {
-                        // text may be null when the model property could not be read; Split then
-                        // throws, which lands in the catch and stops the rest of the read.
                         string[] array = text.Split(' ');
                         if (array.Length != 2 || !deviceInfo.DeviceName.Contains(array[0]) || !deviceInfo.DeviceName.Contains(array[1]))
                         {
