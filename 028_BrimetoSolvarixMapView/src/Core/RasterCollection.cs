@@ -527,11 +527,11 @@ namespace Brimeto.Solvarix.MapView.Core
             double theRes = 0.0; // The result
             if (resortflag)
             {
-                for (ii = 0; ii < resarraycount; ii++)
+                for (ii = resarraycount - 1; ii >= 0; ii--)
                 {
-                    // Takes the finest stored resolution not larger than the view's current pixel
+                    // Takes the coarsest stored resolution not larger than the view's current pixel
                     // size; if all are coarser the finest one is used. With 0.5, 2 and 8 and a
-                    // current size of 3, 0.5 is chosen.
+                    // current size of 3, 2 is chosen.
                     if (resarray[ii] <= currentres)
                     {
                         useoverview = true;

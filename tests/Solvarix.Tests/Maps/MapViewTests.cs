@@ -242,6 +242,29 @@ namespace Solvarix.Tests.Maps
         }
 
         [Fact]
+        public void AMosaicIsDrawnAtTheCoarsestOfItsLevelsThatFitsTheZoom()
+        {
+            var pmi = Path.Combine(_folders.Root, "levels.pmi");
+            using (var writer = new BinaryWriter(File.Create(pmi)))
+            {
+                writer.Write(3);
+                foreach (double res in new[] { 8.0, 0.5, 2.0 })
+                {
+                    writer.Write(2); writer.Write(0L); writer.Write(0);
+                    writer.Write(-res); writer.Write(res); writer.Write(1000.0); writer.Write(2000.0);
+                    writer.Write(100); writer.Write(100);
+                }
+            }
+            var map = NewMap(new Coordinate(47.0, 8.0, 0));
+            // Zoom 17's scale is 1.75, so the view takes 2 units a pixel; the 0.5 level is finer than needed.
+            map.Zoom = 17;
+
+            new RasterCollection(Path.ChangeExtension(pmi, ".pmw")).Draw(map);
+
+            Assert.Equal(2.0, map.StoreLastRasterResolution);
+        }
+
+        [Fact]
         public void MapPackTilesAreReadFromThePackAndMissingOnesAreNot()
         {
             TileManager.TileImageProxy = AndroidImageProxy.Instance;
