@@ -538,6 +538,17 @@ namespace Brimeto.Solvarix.Storage.Pdt11.TemplateWorker
 				case EscodeType.Rectangle2:
 					featureModel.Height = this.RequiredConvertionWithDoubleValue(requiredText[8], 0);
 					break;
+
+				case EscodeType.Text:
+					// Width and rotation are written at 8 and 9 before the point code; a line with
+					// only one of them (10 values) cannot tell which, so both stay unset.
+					if (requiredText.Count == 11)
+					{
+						featureModel.Width = this.RequiredConvertionWithDoubleValue(requiredText[8], 1);
+						featureModel.RotationOrRadius = this.RequiredConvertionWithDoubleValue(requiredText[9], 0);
+					}
+
+					break;
 			}
 
 			featureModel.DefaultPointCode = this.GetDefaultPointCodeV3(requiredText);

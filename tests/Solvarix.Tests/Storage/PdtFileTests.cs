@@ -394,13 +394,15 @@ namespace Solvarix.Tests.Storage
         [Fact]
         public void FeatureFile_GraphicTypes_AreReadAsTheFeatureCodeBuildsThemAndWrittenBack()
         {
-            // A template's feature lines name the polyline POLYGON and the rectangles RECT2 (with its height) and RECT3.
+            // A template's feature lines name the polyline POLYGON and the rectangles RECT2 (with its height) and RECT3;
+            // a TEXT line carries its width and rotation.
             var lines = new[]
             {
                 "$Nature",
                 "[3],\"FENCE\",\"Vegetation\",\"Hedge\",\"\",\"\",1,POLYGON,\"\"",
                 "[3],\"SLAB\",\"Vegetation\",\"Hedge\",\"\",\"\",2,RECT2,2.5,\"\"",
-                "[3],\"PAD\",\"Vegetation\",\"Hedge\",\"\",\"\",2,RECT3,\"\""
+                "[3],\"PAD\",\"Vegetation\",\"Hedge\",\"\",\"\",2,RECT3,\"\"",
+                "[3],\"NAME\",\"Vegetation\",\"Hedge\",\"\",\"\",0,TEXT,1.5,45,\"NM\""
             };
             var file = Path.Combine(folders.ConfigFilesDir, "features_types.txt");
             File.WriteAllLines(file, lines);
@@ -408,9 +410,10 @@ namespace Solvarix.Tests.Storage
 
             var groups = worker.ReadFeatureGroupModelList(file);
 
-            Assert.Equal(new[] { (EscodeFeature.Line, EscodeType.PolyLine), (EscodeFeature.Area, EscodeType.Rectangle2), (EscodeFeature.Area, EscodeType.Rectangle3) },
+            Assert.Equal(new[] { (EscodeFeature.Line, EscodeType.PolyLine), (EscodeFeature.Area, EscodeType.Rectangle2), (EscodeFeature.Area, EscodeType.Rectangle3), (EscodeFeature.Point, EscodeType.Text) },
                 groups.Single().FeatureModelList.Select(f => (f.EscodeFeature, f.EscodeType)));
             Assert.Equal(2.5, groups.Single().FeatureModelList[1].Height);
+            Assert.Equal((1.5, 45.0), (groups.Single().FeatureModelList[3].Width, groups.Single().FeatureModelList[3].RotationOrRadius));
             worker.WriteFeatureGroupModelList(file, groups);
             Assert.Equal(lines, File.ReadAllLines(file));
         }
