@@ -143,9 +143,9 @@ namespace Brimeto.Connect.Maps
         /// <param name="projectId">The unique identifier of the project.</param>
         /// <param name="filter">(Optional)The query filter to apply.</param>
         /// <param name="pageSize">(Optional)The page size (number of features per request). Default is 1000.</param>
-        /// <param name="coordinateType">(Optional)The coordinate type. Default is Local.</param>
+        /// <param name="coordinateType">(Optional)The coordinate type. Default is Global.</param>
         /// <returns>The combined <see cref="FeatureCollectionResponse"/> with all retrieved features.</returns>
-        public async Task<FeatureCollectionResponse> GetAllFeatures(string projectId, Query filter, int pageSize = 1000, CoordinateType coordinateType = CoordinateType.Local)
+        public async Task<FeatureCollectionResponse> GetAllFeatures(string projectId, Query filter, int pageSize = 1000, CoordinateType coordinateType = CoordinateType.Global)
         {
             var start = 0;
             // The first page always starts at offset 0. The filter argument is dereferenced, so it

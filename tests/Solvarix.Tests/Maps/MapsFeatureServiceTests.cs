@@ -123,11 +123,12 @@ namespace Solvarix.Tests.Maps
                 var featureService = DependencyManager.Get<IFeatureService>();
                 await featureService.Login(server.BaseUri.ToString());
 
-                var response = await featureService.GetAllFeatures("p1", TreeQuery(), 2, CoordinateType.Local);
+                // Through the class, as through the interface, the coordinates default to Global.
+                var response = await ((FeatureService)featureService).GetAllFeatures("p1", TreeQuery(), 2);
 
                 Assert.Equal(HttpStatusCode.InternalServerError, response.HttpStatusCode);
                 Assert.Null(response.FeatureCollection);
-                Assert.Single(server.Requests);
+                Assert.Equal("Global", Assert.Single(server.Requests).Query("coordinateType"));
             }
         }
 
