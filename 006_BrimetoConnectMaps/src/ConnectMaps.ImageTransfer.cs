@@ -90,9 +90,10 @@ namespace Brimeto.Connect.Maps
                                     }
                                     else
                                     {
-                                        // For a multipart body nothing is written to disk, yet the
-                                        // method still returns true.
+                                        // For a multipart body the content of its first part is
+                                        // written, and any existing file is replaced.
                                         var parser = new MultipartParser(stream, boundary);
+                                        File.WriteAllBytes(file.FullName, parser.FileContents);
                                     }
                                     {
                                         return true;

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Threading.Tasks;
 using Brimeto.Connect.Maps;
 using Brimeto.Solvarix.Core.Model.TypesAndEnums;
@@ -129,6 +131,26 @@ namespace Solvarix.Tests.Maps
                 Assert.Equal(HttpStatusCode.InternalServerError, response.HttpStatusCode);
                 Assert.Null(response.FeatureCollection);
                 Assert.Equal("Global", Assert.Single(server.Requests).Query("coordinateType"));
+            }
+        }
+
+        [Fact]
+        public async Task ImageOfAMultipartReplyIsWrittenToTheFile()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jpg");
+            using (var server = new LocalHttpServer(request => new LocalHttpServer.Response
+            {
+                BodyBytes = Encoding.ASCII.GetBytes("--b1\r\nContent-Type: image/jpeg\r\n\r\nJPEG\r\n--b1--\r\n"),
+                ContentType = "multipart/mixed; boundary=b1",
+            }))
+            {
+                MapsServices.Register(server.BaseUri);
+                var connectMaps = DependencyManager.Get<IConnectMaps>();
+
+                Assert.True(await connectMaps.DownloadImage(server.BaseUri + "images/i1", file));
+
+                Assert.Equal("JPEG", File.ReadAllText(file));
+                File.Delete(file);
             }
         }
 
