@@ -224,7 +224,7 @@ namespace Solvarix.Tests.Maps
         }
 
         [Fact]
-        public async Task APhotoThatIsAlreadyALinkIsSentAsItIsWithoutAnUpload()
+        public async Task PhotosThatAreAlreadyLinksAreSentAsTheyAreWithoutAnUpload()
         {
             var store = new FeatureStore();
             var paths = new List<string>();
@@ -235,12 +235,12 @@ namespace Solvarix.Tests.Maps
                 var template = Template();
                 template.GisDefinitionModelList.Single().DefinitionElementModelList.Add(new GisDefinitionStringElementModel { Name = "Photo", GisType = "photo" });
                 var project = ProjectWithNewTree(template);
-                project.GisDataModelList.Single().GisRecordValueList.Add(new GisRecordValueStringModel { Name = "Photo", Value = "https://example.org/a.jpg" });
+                project.GisDataModelList.Single().GisRecordValueList.Add(new GisRecordValueStringModel { Name = "Photo", Value = "https://example.org/a.jpg|https://example.org/b.jpg" });
                 var sender = await Worker(server, template, folders);
 
                 Assert.True(await sender.CollectSyncContainer(project));
 
-                Assert.Equal("https://example.org/a.jpg", (string)store.Features.Single().SelectToken("Properties.Photo"));
+                Assert.Equal("https://example.org/a.jpg|https://example.org/b.jpg", (string)store.Features.Single().SelectToken("Properties.Photo"));
                 Assert.DoesNotContain(paths, p => p.Contains("/images"));
             }
         }

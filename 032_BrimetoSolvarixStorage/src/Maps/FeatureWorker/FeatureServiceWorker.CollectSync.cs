@@ -103,8 +103,8 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             GisRecordValueStringModel stringValue = (GisRecordValueStringModel)value;
             var s = stringValue.Value;
             List<string> referenceIds = new List<string>();
-            // For example "a.jpg|b.jpg" uploads two images under the same name; because result.Add
-            // throws on a duplicate key, the second successful upload would fail.
+            // For example "a.jpg|b.jpg" uploads two images under the same name, and their links are
+            // sent in one value separated by '|' in the same order.
             if (s.Contains('|'))
             {
                 string[] splitted =
@@ -125,7 +125,8 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
         #region Internals Functions & Methods
 
         /// <summary>
-        /// Adds the image's download link to result under name; empty references are ignored.
+        /// Adds the image's download link to result under name, after a '|' when the name already
+        /// holds a link; empty references are ignored.
         /// </summary>
         private async Task UploadGeneratedImage(string imageValue, string name, bool initialized, IDictionary<string, object> result)
         {
@@ -136,7 +137,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             // A value that already starts with "http" is added unchanged and nothing is uploaded.
             if (imageValue.StartsWith("http"))
             {
-                result.Add(name, imageValue);
+                result[name] = result.TryGetValue(name, out var links) ? links + "|" + imageValue : imageValue;
                 return;
             }
             else if (!File.Exists(imageFileName))
@@ -154,7 +155,7 @@ namespace Brimeto.Solvarix.Storage.Maps.FeatureWorker
             {
                 var successOne = await localMaps.UploadImage(imageFileName, imageReferenceModel.UploadUrl);
                 if (successOne)
-                    result.Add(name, imageReferenceModel.DownloadUrl);
+                    result[name] = result.TryGetValue(name, out var links) ? links + "|" + imageReferenceModel.DownloadUrl : imageReferenceModel.DownloadUrl;
                 else
                     diagnostics.CommonDiagnostics($"Upload image \"{imageFileName}\" not successful!");
 
