@@ -114,9 +114,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             catch (Exception)
             {
                 // On any listing failure the resource is dropped and the listing is tried once
-                // more. An exception from this second attempt is not caught here and reaches the
-                // caller.
+                // more; with a folder known, over a new login awaited on a pool thread (without
+                // one, as before a login, the login only starts and no list is read). An
+                // exception from this second attempt is not caught here and reaches the caller.
                 resource = null;
+                if (!string.IsNullOrEmpty(folderPath))
+                    Task.Run(() => EnsureLoggedInAsync(cancellationToken)).GetAwaiter().GetResult();
                 resources = CurrentResource?.List(folderPath, requestedProperties.ToArray()).Where(item => true).ToList();
             }
 

@@ -50,6 +50,9 @@ namespace Solvarix.Tests.CloudSync
 
         public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
 
+        /// <summary>How many of the next listings of a folder's members (PROPFIND, Depth 1) answer 500.</summary>
+        public int FailingListings { get; set; }
+
         private async Task Serve()
         {
             while (listener.IsListening)
@@ -91,6 +94,12 @@ namespace Solvarix.Tests.CloudSync
                         response.AddHeader("Allow", Allow);
                         break;
                     case "PROPFIND":
+                        if (FailingListings > 0 && request.Headers["Depth"] == "1")
+                        {
+                            FailingListings--;
+                            response.StatusCode = 500;
+                            break;
+                        }
                         PropFind(path, request.Headers["Depth"], response);
                         break;
                     case "GET":

@@ -289,6 +289,11 @@ namespace Solvarix.Tests.CloudSync
             Assert.Equal(new[] { "office", "site" }, (await host.Manager.GetSolvarixProjectCache()).Select(p => p.Name).OrderBy(n => n));
             Assert.DoesNotContain(((MapsDiagnostics)DependencyManager.Get<IDiagnostics>()).Messages, m => m.StartsWith("Failed on Sync"));
 
+            // A listing the server fails once is tried again over a new login, so the sync keeps both projects.
+            server.FailingListings = 1;
+            await host.Manager.Sync();
+            Assert.Equal(new[] { "office", "site" }, (await host.Manager.GetSolvarixProjectCache()).Select(p => p.Name).OrderBy(n => n));
+
             server.Files.TryRemove(RemotePath("site.pdt"), out _);
             await host.Manager.Sync();
             site = (await host.Manager.GetSolvarixProjectCache()).Single(p => p.Name == "site");
