@@ -27,6 +27,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager
         private readonly ISolvarix _solvarix;
         private readonly INavigationManager _navigationManager;
         private bool _cancel;
+        private bool _gisRecordPageShown;
         private CancellationTokenSource _cancellationTokenSource;
         private bool _previouslySelectedGisRecordsSelected;
         private string _relationshipIndexName;
@@ -160,12 +161,17 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager
         });
 
         /// <summary>
-        /// The result is sent on every disappearance, including when an add or edit page is pushed
-        /// on top, and _cancel still holds its last value then.
+        /// The result is sent when the page is left, not when an add or edit page is pushed on top.
         /// </summary>
         public ICommand PageDisappearingCommand => new Command(() =>
         {
             _cancellationTokenSource?.Cancel();
+
+            if (_gisRecordPageShown)
+            {
+                _gisRecordPageShown = false;
+                return;
+            }
 
             UpdateGisRecordRelationshipSelectResult();
         });
@@ -348,6 +354,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager
             // screen; it is removed again in RefreshGisManagerView.
             MessagingCenter.Subscribe<GisRecordEditViewModel, GisRecordEditResult>(this, "GisRecordEditResult_" + SourceGisId, RefreshGisManagerView);
 
+            _gisRecordPageShown = true;
             _navigationManager.ShowGisDisplayPage(GisEntryStatus.AddGis,
                 -1, GisDefinitionViewModel.Name, null, SourceGisId);
         }
@@ -382,6 +389,7 @@ namespace Brimeto.Solvarix.Application.ViewModels.GisManager
 
             MessagingCenter.Subscribe<GisRecordEditViewModel, GisRecordEditResult>(this, "GisRecordEditResult_" + SourceGisId, RefreshGisManagerView);
 
+            _gisRecordPageShown = true;
             _navigationManager.ShowGisDisplayPage(GisEntryStatus.EditGis,
                 -1, GisDefinitionViewModel.Name, solvarixGuid, SourceGisId);
         }

@@ -124,6 +124,10 @@ namespace Solvarix.Tests.ViewModels
                 many.RefreshCommand.Execute(null);
                 Assert.Equal(2, many.GisRecordViewModels.Count);
                 Assert.Equal(oak.SolvarixGuid, ((GisRecordViewModel)Assert.Single(many.SelectedGisRecordViewModelList)).SolvarixGuid);
+                // The edit page opened from here covers the page; that returns no result yet.
+                many.EditGisRecordCommand.Execute(null);
+                many.PageDisappearingCommand.Execute(null);
+                Assert.Empty(results);
 
                 many.SelectedGisRecordViewModelList.Add(many.GisRecordViewModels.Single(r => r.SolvarixGuid == birch.SolvarixGuid));
                 many.OkCommand.Execute(null);
