@@ -185,6 +185,7 @@ namespace Brimeto.Solvarix.Application.Droid
             if (graphics == null || graphics.Count <= 0)
             {
                 _toastManager.ShowToastShort(Resources.GetText(Resource.String.SelectAgain), ToastType.Warning);
+                _intaface.ContextMenuActive = false;
                 return;
             }
 
