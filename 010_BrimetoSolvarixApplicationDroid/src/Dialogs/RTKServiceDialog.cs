@@ -1854,15 +1854,14 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
             public void OnCheckedChanged(RadioGroup group, int checkedId)
             {
                 if (bearerCredentialsLayout == null) return;
-                // The "other" bearer hides the credentials, and the phone shows them. Its summary
-                // states the reverse of what this code does.
+                // The "other" bearer shows the credentials, and the phone hides them.
                 if (checkedId == Resource.Id.RB_useother)
                 {
-                    bearerCredentialsLayout.Visibility = ViewStates.Gone;
+                    bearerCredentialsLayout.Visibility = ViewStates.Visible;
                 }
                 else if (checkedId == Resource.Id.RB_useinternal)
                 {
-                    bearerCredentialsLayout.Visibility = ViewStates.Visible;
+                    bearerCredentialsLayout.Visibility = ViewStates.Gone;
                 }
             }
         }

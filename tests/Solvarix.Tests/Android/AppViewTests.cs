@@ -152,6 +152,35 @@ namespace Solvarix.Tests.Android
         }
 
         [Fact]
+        public void NtripBearer_TheOtherBearerShowsItsCredentials_ThePhoneHidesThem()
+        {
+            using var folders = CorrectionsDialogServices();
+            var app = Brimeto.Solvarix.Core.Model.Model.Instance.ApplicationManager;
+            var solvarix = app.iSolvarix;
+            app.iSolvarix = DependencyManager.Get<ISolvarix>();
+            try
+            {
+                var dialog = Show(new RTKServiceDialog(false, -1, 1, (code, result, data) => { }));
+                // The bearer group's listener, told of each bearer checked as the group tells it (the device's layout
+                // holds the bearer buttons in their group).
+                var bearers = (RadioGroup.IOnCheckedChangeListener)Activator.CreateInstance(typeof(RTKServiceDialog).GetNestedType("BearerCheckedChangeListener", BindingFlags.NonPublic), true);
+                var shown = new List<global::Android.Views.ViewStates>();
+                foreach (var bearer in new[] { Resource.Id.RB_useother, Resource.Id.RB_useinternal })
+                    _looper.RunAndWait(() =>
+                    {
+                        bearers.OnCheckedChanged(null, bearer);
+                        shown.Add(dialog.View.FindViewById<LinearLayout>(Resource.Id.socketConnectParameters).Visibility);
+                    });
+
+                Assert.Equal(new[] { global::Android.Views.ViewStates.Visible, global::Android.Views.ViewStates.Gone }, shown);
+            }
+            finally
+            {
+                app.iSolvarix = solvarix;
+            }
+        }
+
+        [Fact]
         public void CloudSpinnerDialog_CancelStartsNoUpload()
         {
             DependencyManager.ResetService();
