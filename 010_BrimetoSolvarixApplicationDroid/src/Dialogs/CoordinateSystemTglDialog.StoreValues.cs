@@ -49,9 +49,13 @@ namespace Brimeto.Solvarix.Application.Droid.Dialogs
 							{
 								return false;
 							}
-							// Blocks the calling thread until the size query finishes; if the
-							// query still has not set _requiredFilesQueried, the dialog stays open
-							// and the user must press OK again.
+							// While the size query still runs, or if it has not set
+							// _requiredFilesQueried, the dialog stays open and the user must press OK
+							// again; the UI thread does not wait for the network.
+							if (!_queryFilesTask.IsCompleted)
+							{
+								return false;
+							}
 							_queryFilesTask.Wait();
 							if (!_requiredFilesQueried)
 							{
