@@ -30,7 +30,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             thedata = null;
 
             // If either argument is null, thedata stays null, so Replay returns false and SaveItem
-            // writes only the base fields and the index.
+            // writes only the base fields, the index and a no-type byte.
             if (node != null && fn != null)
             {
                 try
@@ -205,6 +205,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             {
                 sw.Write(pointconv.ToByte(tnode.MyType));
                 tnode.WriteAllData(sw);
+            }
+            else
+            {
+                // Without a record the type byte is still written (255, read back as no type), so
+                // the reader takes no node data and stays in step.
+                sw.Write(pointconv.ToByte(PointType.undefined));
             }
         }
 

@@ -229,14 +229,17 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
-        public void ReplaceNodeLogEntry_WithoutSnapshot_LeavesTheNextEntryReadable()
+        public void LogEntries_WithoutData_LeaveTheNextEntryReadable()
         {
-            // A replaced bilateration point has no snapshot kind, so its entry holds no node data.
+            // A replaced bilateration point has no snapshot kind and an added resection point no
+            // record kind, so their entries hold no node data.
+            var st = (Brimeto.Solvarix.Core.Base.Storage.store)_s.Store;
             string rec = Path.Combine(_folders.MySolvarixDir, "replaced.rec");
             var sw = new Brimeto.Solvarix.Core.Base.Storage.surveywriter(rec);
             Assert.True(sw.open());
             new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_node(new bilatnode(0, 5, 1, 5, true), new freenode { c = new coord(12, 34, 5) },
-                null, 3, 3, new coord(12, 34, 5), (Brimeto.Solvarix.Core.Base.Storage.store)_s.Store).SaveItem(sw);
+                null, 3, 3, new coord(12, 34, 5), st).SaveItem(sw);
+            new Brimeto.Solvarix.Core.Base.Storage.recorder_add_node(new resnode(), new freenode { c = new coord(1, 2, 3) }, null, 5, null, st).SaveItem(sw);
             new Brimeto.Solvarix.Core.Base.Storage.recorder_remove_node(new freenode { c = new coord(56, 78, 9) }, 4, null).SaveItem(sw);
             sw.close();
 
@@ -244,6 +247,8 @@ namespace Solvarix.Tests.Engine
             Assert.True(sr.open());
             sr.ReadByte();
             new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_node(sr);
+            sr.ReadByte();
+            new Brimeto.Solvarix.Core.Base.Storage.recorder_add_node(sr);
             sr.ReadByte();
             var next = new Brimeto.Solvarix.Core.Base.Storage.recorder_remove_node(sr);
             sr.close();
