@@ -62,12 +62,16 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             //then additional save data
             sw.Write(indexval);
             rec_gfx save = (rec_gfx)thedata;
-            // When no element is held, only the base fields and index are written, so the reader
-            // will still try to read a kind byte that is not there.
             if (save != null)
             {
                 sw.Write(graphicconv.ToByte(save.MyType));
                 save.WriteAllData(sw);
+            }
+            else
+            {
+                // Without a held element a kind byte is still written (Rcd, a kind for which no
+                // element data is read back), so the reader stays in step with the next record.
+                sw.Write(graphicconv.ToByte(GraphicType.Rcd));
             }
         }
 
