@@ -78,6 +78,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                 sw.Write(graphicconv.ToByte(g.MyType));
                 g.WriteAllData(sw);
             }
+            else
+            {
+                // Without a recorded graphic a type byte is still written (Rcd, a type for which
+                // no graphic data is read back), so the following log items read in step.
+                sw.Write(graphicconv.ToByte(GraphicType.Rcd));
+            }
 
         }
 

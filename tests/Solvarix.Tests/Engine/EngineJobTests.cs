@@ -232,7 +232,7 @@ namespace Solvarix.Tests.Engine
         public void LogEntries_WithoutData_LeaveTheNextEntryReadable()
         {
             // A replaced bilateration point has no snapshot kind and an added resection point no
-            // record kind, so their entries hold no node data; the graphic entry holds no graphic.
+            // record kind, so their entries hold no node data; the graphic entries hold no graphic.
             var st = (Brimeto.Solvarix.Core.Base.Storage.store)_s.Store;
             string rec = Path.Combine(_folders.MySolvarixDir, "replaced.rec");
             var sw = new Brimeto.Solvarix.Core.Base.Storage.surveywriter(rec);
@@ -241,6 +241,7 @@ namespace Solvarix.Tests.Engine
                 null, 3, 3, new coord(12, 34, 5), st).SaveItem(sw);
             new Brimeto.Solvarix.Core.Base.Storage.recorder_add_node(new resnode(), new freenode { c = new coord(1, 2, 3) }, null, 5, null, st).SaveItem(sw);
             new Brimeto.Solvarix.Core.Base.Storage.recorder_afteradjust(null, 6, null).SaveItem(sw);
+            new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_gfx(null, 7, st).SaveItem(sw);
             new Brimeto.Solvarix.Core.Base.Storage.recorder_remove_node(new freenode { c = new coord(56, 78, 9) }, 4, null).SaveItem(sw);
             sw.close();
 
@@ -252,6 +253,8 @@ namespace Solvarix.Tests.Engine
             new Brimeto.Solvarix.Core.Base.Storage.recorder_add_node(sr);
             sr.ReadByte();
             new Brimeto.Solvarix.Core.Base.Storage.recorder_afteradjust(sr);
+            sr.ReadByte();
+            new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_gfx(sr);
             sr.ReadByte();
             var next = new Brimeto.Solvarix.Core.Base.Storage.recorder_remove_node(sr);
             sr.close();
