@@ -45,6 +45,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             get
             {
                 rec_gfx gfx = (rec_gfx)thedata;
+                if (gfx == null)
+                {
+                    return base.Description;
+                }
                 return "Add " + SolvarixString.getgfxname(gfx.MyType);
             }
         }

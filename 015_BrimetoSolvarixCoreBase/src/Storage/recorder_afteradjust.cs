@@ -52,6 +52,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             get
             {
                 rec_gfx drec = (rec_gfx)thedata;
+                if (drec == null)
+                {
+                    return base.Description;
+                }
                 return "PostAdjust gfx " + SolvarixString.getgfxname(drec.MyType);
             }
         }

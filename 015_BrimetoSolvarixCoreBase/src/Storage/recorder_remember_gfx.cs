@@ -52,6 +52,10 @@ namespace Brimeto.Solvarix.Core.Base.Storage
             get
             {
                 rec_gfx gfx = (rec_gfx)thedata;
+                if (gfx == null)
+                {
+                    return base.Description;
+                }
                 return "Remember " + Brimeto.Solvarix.Tools.SolvarixString.getgfxname(gfx.MyType);
             }
         }

@@ -53,14 +53,18 @@ namespace Brimeto.Solvarix.Core.Base.Storage
         }
 
         /// <summary>
-        /// Assumes thedata was set by ProcessGraphic; an entry whose record is null would throw
-        /// here rather than return a name.
+        /// An entry whose record is null (no graphic, or one ProcessGraphic does not convert) gives
+        /// only its index, as in "Remove gfx:3".
         /// </summary>
         public override string Description
         {
             get
             {
                 rec_gfx rec = (rec_gfx)thedata;
+                if (rec == null)
+                {
+                    return base.Description;
+                }
                 return "Remove " + SolvarixString.getgfxname(graphicconv.ToGraphic(rec.id)) + ": " + indexval.ToString();
             }
         }

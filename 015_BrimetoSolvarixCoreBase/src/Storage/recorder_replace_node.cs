@@ -238,6 +238,12 @@ namespace Brimeto.Solvarix.Core.Base.Storage
 
                 rec_node node = (rec_node) thedata;
 
+                // Without a snapshot only the index is known, as in "Replace node:12".
+                if (node == null)
+                {
+                    return base.Description;
+                }
+
                 c.copyfrom (node.c);
 
                 // Reads, for example, "Replace <name> [12] {12} E:... N:... L:..." with values to

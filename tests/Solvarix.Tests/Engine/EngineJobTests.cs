@@ -248,11 +248,11 @@ namespace Solvarix.Tests.Engine
             var sr = new Brimeto.Solvarix.Core.Base.Storage.surveyreader(rec);
             Assert.True(sr.open());
             sr.ReadByte();
-            new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_node(sr);
+            Assert.Equal("Replace node:3", new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_node(sr).Description);
             sr.ReadByte();
             new Brimeto.Solvarix.Core.Base.Storage.recorder_add_node(sr);
             sr.ReadByte();
-            new Brimeto.Solvarix.Core.Base.Storage.recorder_afteradjust(sr);
+            Assert.Equal("PostAdjust gfx:6", new Brimeto.Solvarix.Core.Base.Storage.recorder_afteradjust(sr).Description);
             sr.ReadByte();
             new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_gfx(sr);
             sr.ReadByte();
@@ -265,11 +265,15 @@ namespace Solvarix.Tests.Engine
         [Fact]
         public void LogEntries_WithoutAGraphic_AreNotReplayed()
         {
-            // An entry made with no graphic holds no element, so replaying it finds nothing to replace or rebuild.
+            // An entry made with no graphic holds no element, so replaying it finds nothing to replace or rebuild,
+            // and its description names only its index.
             var st = (Brimeto.Solvarix.Core.Base.Storage.store)_s.Store;
             Assert.False(new Brimeto.Solvarix.Core.Base.Storage.recorder_afteradjust(null, 0, null).Replay(_s, null));
             Assert.False(new Brimeto.Solvarix.Core.Base.Storage.recorder_remember_gfx(null, 0, st).Replay(_s, st));
             Assert.False(new Brimeto.Solvarix.Core.Base.Storage.recorder_add_gfx(null, 0, st).Replay(_s, st));
+            Assert.Equal("Remember gfx:0", new Brimeto.Solvarix.Core.Base.Storage.recorder_remember_gfx(null, 0, st).Description);
+            Assert.Equal("Add gfx:0", new Brimeto.Solvarix.Core.Base.Storage.recorder_add_gfx(null, 0, st).Description);
+            Assert.Equal("Remove gfx:0", new Brimeto.Solvarix.Core.Base.Storage.recorder_remove_gfx(null, 0, st).Description);
         }
 
         [Fact]
