@@ -395,7 +395,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                                                   indexOfOldNode, newdata, PointType.GNSS,
                                                                   NodeInfoToBeReplaced.c.AsCoord, st);
 
-                                        break;
+                                        return true;
 
                                     case PointType.VerifyGPS:
                                         rec_vgpsnode rvgrec = (rec_vgpsnode) thedata;
@@ -414,7 +414,7 @@ namespace Brimeto.Solvarix.Core.Base.Storage
                                                                   indexOfOldNode, newdata, PointType.VerifyGPS,
                                                                   NodeInfoToBeReplaced.c.AsCoord, st);
 
-                                        break;
+                                        return true;
 
                                     // Only free, GPS and verify-GPS records are replayed. Any
                                     // other stored type returns false without changing the store.

@@ -277,6 +277,20 @@ namespace Solvarix.Tests.Engine
         }
 
         [Fact]
+        public async Task ReplaceNodeLogEntry_OfAGnssPoint_ReportsTheReplay()
+        {
+            await CreateAndOpen();
+            _s.logGPSpoint(Fix(100, 200, 10), false);
+            var st = (Brimeto.Solvarix.Core.Base.Storage.store)_s.Store;
+
+            var entry = new Brimeto.Solvarix.Core.Base.Storage.recorder_replace_node(Fix(100.5, 200, 10), new freenode { c = new coord(100.5, 200, 10) },
+                null, 0, 0, At(0), st);
+
+            Assert.True(entry.Replay(_s, st));
+            Assert.Equal(100.5, At(0).x, 6);
+        }
+
+        [Fact]
         public async Task CircleAndParallel_F5_StoreBothCrossingsOnce()
         {
             await CreateAndOpen();
