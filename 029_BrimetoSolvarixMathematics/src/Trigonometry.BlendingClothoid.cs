@@ -170,7 +170,7 @@ namespace Brimeto.Solvarix.Mathematics
                 {
                     cnw2 = cloth[i];
                     SolvarixCogo.RotateFromHor(cnw2.X, -cnw2.Y, k, out xw2, out yw2);
-                    cnw1 = new CoordinateModel { X = xw2, Y = yw2, Z = w1.Z };
+                    cnw1 = new CoordinateModel { X = xw2, Y = yw2, Z = wp.Z };
                     elements.Add(cnw1);
                 }
 
@@ -179,7 +179,7 @@ namespace Brimeto.Solvarix.Mathematics
                 {
                     cnw2 = cloth[i];
                     SolvarixCogo.RotateFromHor(cnw2.X, cnw2.Y, k, out xw2, out yw2);
-                    cnw1 = new CoordinateModel { X = xw2, Y = yw2, Z = wp.Z };
+                    cnw1 = new CoordinateModel { X = xw2, Y = yw2, Z = w1.Z };
                     elements.Add(cnw1);
                 }
 

@@ -223,6 +223,20 @@ namespace Solvarix.Tests.Storage
         }
 
         [Fact]
+        public void BlendedCornerKeepsEachLegsHeightOnItsHalfOfTheCurve()
+        {
+            // Legs 10 long rising 10 each, turning left and turning right: the curve starts 5 before
+            // the apex on the left leg (height 5) and ends 5 after it on the right leg (height 15).
+            foreach (var right in new[] { C(10, 10, 20), C(10, -10, 20) })
+            {
+                var curve = new List<CoordinateModel>();
+                Assert.True(Trigonometry.getblendingclothoid(ref curve, C(0, 0, 0), C(10, 0, 10), right, 0, 0.5, true));
+                Assert.Equal(5, curve[0].Z, 6);
+                Assert.Equal(15, curve[curve.Count - 1].Z, 6);
+            }
+        }
+
+        [Fact]
         public void CircleIsDividedIntoChordsNoLongerThanTheElementSize()
         {
             var ring = new List<CoordinateModel>();
