@@ -392,14 +392,16 @@ namespace Brimeto.Solvarix.Core.Base.Workflows {
 					if (getting_first) {
 						this.first_coord = new coord(tmp_coord.x, tmp_coord.y, tmp_coord.z, tmp_coord.type);
 						first_node_is = Store.EnsureNodeExists(first_coord);
-						// The ok flag is false while the two nodes coincide, so the same node
-						// cannot be used for both ends.
+						// The ok flag is set for the check against the other node and is false
+						// while the two nodes coincide, so the same node cannot be used for both ends.
+						firstcoord_ok = true;
 						nodes_coincide = CheckNodesCoincide();
 						firstcoord_ok = !nodes_coincide;
 					}
 					else if (getting_second) {
 						this.second_coord = new coord(tmp_coord.x, tmp_coord.y, tmp_coord.z, tmp_coord.type);
 						second_node_is = Store.EnsureNodeExists(this.second_coord);
+						secondcoord_ok = true;
 						nodes_coincide = CheckNodesCoincide();
 						secondcoord_ok = !nodes_coincide;
 					}

@@ -148,6 +148,12 @@ namespace Solvarix.Tests.Engine
             _s.respond_menu_bilatnode();
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_NODE1);
             Tap(0, 0, messageid.BILAT);
+            // Node 1 tapped again for node 2: the nodes coincide, and node 2 is picked again.
+            string strip = null;
+            _s.TopMessageEvent += (o, e) => strip = e.a_string;
+            _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_NODE2);
+            Tap(0, 0, messageid.BILAT);
+            Assert.StartsWith("_BilatMess3", strip);
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.BI_NODE2);
             Tap(10, 0, messageid.BILAT);
             _keypad.doubleValue1 = 6;
