@@ -114,10 +114,11 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
             get { return _isCalibrateModeUp; }
             // The setter has side effects. Entering calibrate mode subscribes to GNSS positions
             // and starts the compass. Leaving it unsubscribes, recalculates and stops the compass.
-            // Setting false twice unsubscribes twice, and the order of calls decides whether the
-            // compass is stopped.
+            // Setting false twice unsubscribes twice; only leaving a mode that was up stops the
+            // compass.
             set
             {
+                bool wasUp = this._isCalibrateModeUp;
                 this._isCalibrateModeUp = value;
                 this._SendVisualParams();
                 if (value)
@@ -135,7 +136,7 @@ namespace Brimeto.Solvarix.Core.Base.Workflows
                     // Once calibrate mode is cleared, this recalculates the corridor and not the
                     // position result, because the recalculation branches on the mode flag.
                     this._RecalculateNavigateLine();
-                    if (this._compassAlreadyRunning == false)
+                    if (wasUp && this._compassAlreadyRunning == false)
                     {
                         this._compassUnit.StopCompass();
                         this.Intface.SendGeneralSignal(this, GeneralSignal.navigateLineCorridorNeedRecalculation);

@@ -49,8 +49,9 @@ namespace Solvarix.Tests.Engine
             DependencyManager.ResetService();
             WorkflowTests.RegisterEngineServices();
             DependencyManager.Add<IGnssDeviceFactory, Receivers>(InjectionType.SINGLETON);
-            foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(ICompassUnit), typeof(IVersionInfo) })
+            foreach (var host in new[] { typeof(INavigationManager), typeof(INotificationManager), typeof(IToastManager), typeof(ISounds), typeof(IVersionInfo) })
                 WorkflowTests.Register(host);
+            DependencyManager.Add<ICompassUnit, Compass>(InjectionType.SINGLETON);
             DependencyManager.Add<ISolvarix, SolvarixEngine>(InjectionType.SINGLETON);
 
             _folders = (TempFolders)DependencyManager.Get<IFolderProvider>();
@@ -76,6 +77,17 @@ namespace Solvarix.Tests.Engine
         {
             public IGNSSUnit GetGnssUnit(ISolvarix solvarix, gpsmanufacturer gnssManufacturer, GpsModel gnssModel, BrimetoPrecisionSDKparams brimetoPrecisionSdKparams)
                 => (IGNSSUnit)Activator.CreateInstance(WorkflowTests.DefaultType(typeof(IGNSSUnit)));
+        }
+
+        /// <summary>The phone's compass: running from its start to its stop.</summary>
+        public class Compass : ICompassUnit
+        {
+            public bool DefaultActivatedInStakeout { get; set; }
+            public bool Running { get; private set; }
+            public double Declination { get; set; }
+            public object CurrentActivity { get; set; }
+            public bool StartCompass() => Running = true;
+            public bool StopCompass() => !(Running = false);
         }
 
         private async Task CreateAndOpen()
@@ -1006,6 +1018,21 @@ namespace Solvarix.Tests.Engine
             _s.BroadcastMainButtonEvent(M_buttonbarfunc.navigation_line_corridor);
 
             Assert.Equal(M_buttonbarfunc.NAVIGATE_LINE_EXIT, bar.buts[0]);
+        }
+
+        [Fact]
+        public async Task NavigateLine_J4_ClosedBeforeNavigatingLeavesTheCompassAnotherStartedRunning()
+        {
+            await CreateAndOpen();
+            _s.SetGNSSdevice(gpsmanufacturer.brimeto, GpsModel.GPS_Model_Datatypes_AllTypes_Brimeto_RSeries, TrotterGnssAntenna.Intern, "", null, null, 0);
+            var compass = DependencyManager.Get<ICompassUnit>();
+            compass.StartCompass();
+
+            _s.respond_menu_stakeout(M_buttonbarfunc.stakeout, new List<int> { 800, 600 }, false);
+            // Back with no line picked closes navigate line.
+            Assert.True(_s.MBmodal.HandleBack());
+
+            Assert.True(compass.Running);
         }
 
         [Fact]
