@@ -337,9 +337,8 @@ namespace Brimeto.Solvarix.Core.Driver
             {
                 PostionDevice_SSINewPositioningObservationEventArgs.ev_posType = StreamingPosOrNMEA.Normal;
 
-                // A fix without latitude, longitude or height is skipped and the batch goes on with
-                // the next one. Any other value the receiver leaves out keeps the one of the fix
-                // before, except the differential age, which is then 99.9 (no corrections).
+                // A fix with a missing value is skipped and the batch goes on with the next one; a
+                // fix without a differential age (no corrections) takes the no-corrections age 99.9.
                 if (positioningObservation.Wgs84Position.Latitude == null) { continue; }
                 PostionDevice_SSINewPositioningObservationEventArgs.ev_latitude = (double)positioningObservation.Wgs84Position.Latitude;
 
@@ -352,32 +351,32 @@ namespace Brimeto.Solvarix.Core.Driver
                 PostionDevice_SSINewPositioningObservationEventArgs.gpstypetext = text_int_convert(positioningObservation.SolutionType).Item1;
                 PostionDevice_SSINewPositioningObservationEventArgs.gpstypeshorttext = text_int_convert(positioningObservation.SolutionType).Item2;
 
+                if (positioningObservation.Wgs84Position.InverseFlattening == null) { continue; }
                 // The field named ev_ellhgt is filled from InverseFlattening, not from a height;
                 // it is forwarded as is in the ev_ellhgt slot.
-                if (positioningObservation.Wgs84Position.InverseFlattening != null)
-                    PostionDevice_SSINewPositioningObservationEventArgs.ev_ellhgt = (double)positioningObservation.Wgs84Position.InverseFlattening;
+                PostionDevice_SSINewPositioningObservationEventArgs.ev_ellhgt = (double)positioningObservation.Wgs84Position.InverseFlattening;
 
-                if (positioningObservation.NumberOfSatellites != null)
-                    PostionDevice_SSINewPositioningObservationEventArgs.numSVs = (ushort)positioningObservation.NumberOfSatellites;
+                if (positioningObservation.NumberOfSatellites == null) { continue; }
+                PostionDevice_SSINewPositioningObservationEventArgs.numSVs = (ushort)positioningObservation.NumberOfSatellites;
 
                 PostionDevice_SSINewPositioningObservationEventArgs.ev_differentialAge = positioningObservation.DifferentialAge ?? 99.9;
 
+                if (positioningObservation.HorisontalStandardDeviation == null) { continue; }
                 // The receiver gives one horizontal standard deviation, so the same value is used
                 // for both the latitude and the longitude precision.
-                if (positioningObservation.HorisontalStandardDeviation != null)
-                    PostionDevice_SSINewPositioningObservationEventArgs.ev_precislat = PostionDevice_SSINewPositioningObservationEventArgs.ev_precislon = (double)positioningObservation.HorisontalStandardDeviation;
+                PostionDevice_SSINewPositioningObservationEventArgs.ev_precislat = PostionDevice_SSINewPositioningObservationEventArgs.ev_precislon = (double)positioningObservation.HorisontalStandardDeviation;
 
-                if (positioningObservation.VerticalStandardDeviation != null)
-                    PostionDevice_SSINewPositioningObservationEventArgs.ev_precishgt = (double)positioningObservation.VerticalStandardDeviation;
+                if (positioningObservation.VerticalStandardDeviation == null) { continue; }
+                PostionDevice_SSINewPositioningObservationEventArgs.ev_precishgt = (double)positioningObservation.VerticalStandardDeviation;
 
-                if (positioningObservation.PDOP != null)
-                    PostionDevice_SSINewPositioningObservationEventArgs.ev_PDOP = (double)positioningObservation.PDOP;
+                if (positioningObservation.PDOP == null) { continue; }
+                PostionDevice_SSINewPositioningObservationEventArgs.ev_PDOP = (double)positioningObservation.PDOP;
 
-                if (positioningObservation.HDOP != null)
-                    PostionDevice_SSINewPositioningObservationEventArgs.ev_HDOP = (double)positioningObservation.HDOP;
+                if (positioningObservation.HDOP == null) { continue; }
+                PostionDevice_SSINewPositioningObservationEventArgs.ev_HDOP = (double)positioningObservation.HDOP;
 
-                if (positioningObservation.VDOP != null)
-                    PostionDevice_SSINewPositioningObservationEventArgs.ev_VDOP = (double)positioningObservation.VDOP;
+                if (positioningObservation.VDOP == null) { continue; }
+                PostionDevice_SSINewPositioningObservationEventArgs.ev_VDOP = (double)positioningObservation.VDOP;
 
                 PostionDevice_SSINewPositioningObservationEventArgs.strTimestamp = string.Format("{0:HH:mm:ss.ff}", DateTime.Now);
 
