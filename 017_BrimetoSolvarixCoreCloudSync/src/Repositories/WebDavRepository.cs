@@ -101,8 +101,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
         /// <summary>
         /// The server's time of a project's copy, as its listing gives it.
         /// </summary>
-        private DateTimeOffset? ListedTime(string pdtFilePath) =>
-            GetCloudProjectModels(CancellationToken.None).FirstOrDefault(p => p.PdtFilePath == pdtFilePath)?.SolvarixProjectCloudModel.LastModifiedOnCloud;
+        private DateTimeOffset? ListedTime(string pdtFilePath)
+        {
+            // A listing that fails leaves the time unknown; the upload before it went through.
+            try { return GetCloudProjectModels(CancellationToken.None).FirstOrDefault(p => p.PdtFilePath == pdtFilePath)?.SolvarixProjectCloudModel.LastModifiedOnCloud; }
+            catch (Exception) { return null; }
+        }
 
         private List<SolvarixProjectModel> GetCloudProjectModels(CancellationToken cancellationToken)
         {
@@ -114,13 +118,12 @@ namespace Brimeto.Solvarix.Core.Cloud.Sync.Repositories
             catch (Exception)
             {
                 // On any listing failure the resource is dropped and the listing is tried once
-                // more; with a folder known, over a new login awaited on a pool thread (without
-                // one, as before a login, the login only starts and no list is read). An
-                // exception from this second attempt is not caught here and reaches the caller.
+                // more. An exception from this second attempt is not caught here and reaches the
+                // caller, and so does the first one when the second finds no resource (its login
+                // only starts) while the Solvarix folder is known, rather than an empty cloud.
                 resource = null;
-                if (!string.IsNullOrEmpty(folderPath))
-                    Task.Run(() => EnsureLoggedInAsync(cancellationToken)).GetAwaiter().GetResult();
                 resources = CurrentResource?.List(folderPath, requestedProperties.ToArray()).Where(item => true).ToList();
+                if (resources == null && !string.IsNullOrEmpty(folderPath)) throw;
             }
 
             // With no resource available, the result is an empty list rather than null.

@@ -289,7 +289,7 @@ namespace Solvarix.Tests.CloudSync
             Assert.Equal(new[] { "office", "site" }, (await host.Manager.GetSolvarixProjectCache()).Select(p => p.Name).OrderBy(n => n));
             Assert.DoesNotContain(((MapsDiagnostics)DependencyManager.Get<IDiagnostics>()).Messages, m => m.StartsWith("Failed on Sync"));
 
-            // A listing the server fails once is tried again over a new login, so the sync keeps both projects.
+            // A listing the server fails fails that sync, which takes the cloud as it was, not as empty: both projects stay.
             server.FailingListings = 1;
             await host.Manager.Sync();
             Assert.Equal(new[] { "office", "site" }, (await host.Manager.GetSolvarixProjectCache()).Select(p => p.Name).OrderBy(n => n));
