@@ -223,17 +223,27 @@ namespace Solvarix.Tests.Maps
             }
         }
 
+        /// <summary>A mosaic's .pmi index: one 100 by 100 tile a resolution given, at 1000, 2000.</summary>
+        private string Pmi(string name, params double[] resolutions)
+        {
+            var pmi = Path.Combine(_folders.Root, name);
+            using (var writer = new BinaryWriter(File.Create(pmi)))
+            {
+                writer.Write(resolutions.Length);
+                foreach (double res in resolutions)
+                {
+                    writer.Write(2); writer.Write(0L); writer.Write(0);
+                    writer.Write(-res); writer.Write(res); writer.Write(1000.0); writer.Write(2000.0);
+                    writer.Write(100); writer.Write(100);
+                }
+            }
+            return pmi;
+        }
+
         [Fact]
         public void RasterCollectionReadsThePmiIndexOfTheMosaicName()
         {
-            var pmi = Path.Combine(_folders.Root, "ortho.pmi");
-            using (var writer = new BinaryWriter(File.Create(pmi)))
-            {
-                writer.Write(1);
-                writer.Write(2); writer.Write(0L); writer.Write(0);
-                writer.Write(-0.5); writer.Write(0.5); writer.Write(1000.0); writer.Write(2000.0);
-                writer.Write(100); writer.Write(100);
-            }
+            var pmi = Pmi("ortho.pmi", 0.5);
 
             // The app passes the collection's .pmw name.
             var rasters = new RasterCollection(Path.ChangeExtension(pmi, ".pmw"));
@@ -244,17 +254,7 @@ namespace Solvarix.Tests.Maps
         [Fact]
         public void AMosaicIsDrawnAtTheCoarsestOfItsLevelsThatFitsTheZoom()
         {
-            var pmi = Path.Combine(_folders.Root, "levels.pmi");
-            using (var writer = new BinaryWriter(File.Create(pmi)))
-            {
-                writer.Write(3);
-                foreach (double res in new[] { 8.0, 0.5, 2.0 })
-                {
-                    writer.Write(2); writer.Write(0L); writer.Write(0);
-                    writer.Write(-res); writer.Write(res); writer.Write(1000.0); writer.Write(2000.0);
-                    writer.Write(100); writer.Write(100);
-                }
-            }
+            var pmi = Pmi("levels.pmi", 8.0, 0.5, 2.0);
             var map = NewMap(new Coordinate(47.0, 8.0, 0));
             // Zoom 17's scale is 1.75, so the view takes 2 units a pixel; the 0.5 level is finer than needed.
             map.Zoom = 17;
